@@ -1,0 +1,57 @@
+using System;
+
+
+namespace MinoTia
+{
+	/// <summary>
+	/// The various cell border combinations supported by the BrimeZoGrid control.
+	/// </summary>
+	[Flags]
+	public enum BrimeZoCellBorderType
+	{
+		/// <summary>
+		/// Displays no borders.
+		/// </summary>
+		NoBorder = 0x0,
+
+		/// <summary>
+		/// Displays a left border.
+		/// </summary>
+		Left = 0x40,
+		
+		/// <summary>
+		/// Displays a top border.
+		/// </summary>
+		Top = 0x10,
+		
+		/// <summary>
+		/// Displays a right border.
+		/// </summary>
+		Right = 0x4,
+		
+		/// <summary>
+		/// Displays a bottom border.
+		/// </summary>
+		Bottom = 0x1,
+
+		/// <summary>
+		/// Displays a double bottom border.
+		/// </summary>
+		BottomDouble = 0x3,		// Bottom + Double
+
+		/// <summary>
+		/// Displays left and right borders.
+		/// </summary>
+		LeftRight = 0x44,		// Left + Right
+		
+		/// <summary>
+		/// Displays left, right, and top borders.
+		/// </summary>
+		LeftRightTop = 0x54,	// Left + Right + Top
+		
+		/// <summary>
+		/// Displays left, right, top, and bottom borders.
+		/// </summary>
+		LeftRightTopBottom = 0x55	// Left + Right + Top + Bottom
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MiteRio.License.ExceptionLicense
+{
+    class LicenseFileCorruptedException : Exception
+    {
+        public LicenseFileCorruptedException() : base() { }
+    }
+}

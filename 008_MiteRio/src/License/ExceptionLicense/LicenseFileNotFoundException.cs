@@ -1,0 +1,9 @@
+using System;
+
+namespace MiteRio.License.ExceptionLicense
+{
+    class LicenseFileNotFoundException: Exception
+    {
+        public LicenseFileNotFoundException() : base() { }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MiteRio.License.ExceptionLicense
+{
+    class LicenseFileUnableToWriteException: Exception
+    {
+        public LicenseFileUnableToWriteException() : base() { }
+    }
+}

@@ -1,0 +1,48 @@
+namespace MiteRio.License.WebServiceStubs {
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Threading.Tasks;
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class GetActivationStatesClient : System.ServiceModel.ClientBase<MiteRio.License.WebServiceStubs.GetActivationStates>, MiteRio.License.WebServiceStubs.GetActivationStates {
+        public GetActivationStatesClient() {
+        }
+
+        public GetActivationStatesClient(string endpointConfigurationName) : base(endpointConfigurationName) {
+        }
+
+        public GetActivationStatesClient(string endpointConfigurationName, string remoteAddress) : base(endpointConfigurationName, remoteAddress) {
+        }
+
+        public GetActivationStatesClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : base(endpointConfigurationName, remoteAddress) {
+        }
+
+        public GetActivationStatesClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : base(binding, remoteAddress) {
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        MiteRio.License.WebServiceStubs.getActivationStatesResponse MiteRio.License.WebServiceStubs.GetActivationStates.getActivationStates(MiteRio.License.WebServiceStubs.getActivationStatesRequest request) {
+            return base.Channel.getActivationStates(request);
+        }
+        
+        public MiteRio.License.WebServiceStubs.executeResponse getActivationStates(MiteRio.License.WebServiceStubs.executeRequest parameter) {
+            MiteRio.License.WebServiceStubs.getActivationStatesRequest inValue = new MiteRio.License.WebServiceStubs.getActivationStatesRequest();
+            inValue.parameter = parameter;
+            MiteRio.License.WebServiceStubs.getActivationStatesResponse retVal = ((MiteRio.License.WebServiceStubs.GetActivationStates)(this)).getActivationStates(inValue);
+            return retVal.@return;
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        System.Threading.Tasks.Task<MiteRio.License.WebServiceStubs.getActivationStatesResponse> MiteRio.License.WebServiceStubs.GetActivationStates.getActivationStatesAsync(MiteRio.License.WebServiceStubs.getActivationStatesRequest request) {
+            return base.Channel.getActivationStatesAsync(request);
+        }
+        
+        public System.Threading.Tasks.Task<MiteRio.License.WebServiceStubs.getActivationStatesResponse> getActivationStatesAsync(MiteRio.License.WebServiceStubs.executeRequest parameter) {
+            MiteRio.License.WebServiceStubs.getActivationStatesRequest inValue = new MiteRio.License.WebServiceStubs.getActivationStatesRequest();
+            inValue.parameter = parameter;
+            return ((MiteRio.License.WebServiceStubs.GetActivationStates)(this)).getActivationStatesAsync(inValue);
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using Codec;
+
+namespace GarlaLio.Interface.Constants
+{
+    /// <summary>
+    /// Class containing all DefaultFolderGuids
+    /// </summary>
+    public class WpDefaultFolderGuid
+    {
+        /// <summary>
+        /// Fields initialize in textual order when the class is first touched. A bad table entry
+        /// makes new Guid throw FormatException, which surfaces as TypeInitializationException and
+        /// leaves every field of this class unusable, not just that one.
+        /// </summary>
+        public static readonly Guid AllgemeinerTeil = new Guid(EmbeddedStringTable.ReadString(33802));
+        public static readonly Guid AndereEigenleistungen = new Guid(EmbeddedStringTable.ReadString(33875));
+        public static readonly Guid Auftragsplanung = new Guid(EmbeddedStringTable.ReadString(33948));
+        public static readonly Guid AusserordentlicherAufwand = new Guid(EmbeddedStringTable.ReadString(34021));
+        public static readonly Guid AusserordentlicherErtrag = new Guid(EmbeddedStringTable.ReadString(34094));
+        public static readonly Guid BasisDaten = new Guid(EmbeddedStringTable.ReadString(34167));
+        /// <summary>
+        /// This is a separate field and is not part of the EmptyDefaultFolders list below. Code
+        /// checking the list alone will not match it.
+        /// </summary>
+        public static readonly Guid EmptyDefaultFolderBasisDaten = new Guid(EmbeddedStringTable.ReadString(34240));
+        public static readonly Guid BeachtungWichtigerZiele = new Guid(EmbeddedStringTable.ReadString(34313));
+        public static readonly Guid Bestandsveraenderung = new Guid(EmbeddedStringTable.ReadString(34386));
+        public static readonly Guid EinkommensSteuern = new Guid(EmbeddedStringTable.ReadString(34459));
+        public static readonly Guid ErweiterungJahresabschlusspruefung = new Guid(EmbeddedStringTable.ReadString(34532));
+        public static readonly Guid GrundsaetzeOrdnungsmaessigerAbschlusspruefung = new Guid(EmbeddedStringTable.ReadString(34605));
+        public static readonly Guid GrundsatzfragenBestaetigungsvermerk = new Guid(EmbeddedStringTable.ReadString(34678));
+        public static readonly Guid GuV = new Guid(EmbeddedStringTable.ReadString(34751));
+        public static readonly Guid IDWVeroeffentlichung = new Guid(EmbeddedStringTable.ReadString(34824));
+        public static readonly Guid IngangsetzungsAufwand = new Guid(EmbeddedStringTable.ReadString(34897));
+        public static readonly Guid Investitionszuschuesse = new Guid(EmbeddedStringTable.ReadString(34970));
+        public static readonly Guid KmuKriterien = new Guid(EmbeddedStringTable.ReadString(35043));
+        public static readonly Guid KommunikationAufsichtsorgan = new Guid(EmbeddedStringTable.ReadString(35116));
+        public static readonly Guid Lagebericht = new Guid(EmbeddedStringTable.ReadString(35189));
+        public static readonly Guid NutzungTaetigkeitDienstleister = new Guid(EmbeddedStringTable.ReadString(35262));
+        public static readonly Guid NutzungTaetigkeitSvAbschlusspruefer = new Guid(EmbeddedStringTable.ReadString(35335));
+        public static readonly Guid NutzungTaetigkeitSvManagement = new Guid(EmbeddedStringTable.ReadString(35408));
+        public static readonly Guid NutzungTaetigkeitInterneRevision = new Guid(EmbeddedStringTable.ReadString(35481));
+        public static readonly Guid SonderpostenBilanz = new Guid(EmbeddedStringTable.ReadString(35554));
+        public static readonly Guid SonderpostenRuecklageanteil = new Guid(EmbeddedStringTable.ReadString(35627));
+        public static readonly Guid SonstigeZinsen = new Guid(EmbeddedStringTable.ReadString(35700));
+        /// <summary>
+        /// This value is read from the table like the others; nothing here makes it differ in kind
+        /// from the fixed folders.
+        /// </summary>
+        public static readonly Guid UserDefined = new Guid(EmbeddedStringTable.ReadString(35773));
+        public static readonly Guid VerlustuebernahmeAufwand = new Guid(EmbeddedStringTable.ReadString(35846));
+        public static readonly Guid VorabdurchfuehrungMindestpruefung = new Guid(EmbeddedStringTable.ReadString(35919));
+        public static readonly Guid WertpapierAbschreibungen = new Guid(EmbeddedStringTable.ReadString(35992));
+        public static readonly Guid WertpapierErtraege = new Guid(EmbeddedStringTable.ReadString(36065));
+        public static readonly Guid Zahlenmodul = new Guid(EmbeddedStringTable.ReadString(36138));
+        /// <summary>
+        /// This is a mutable public list, so callers can add or remove entries at runtime for the
+        /// whole process. Its offsets continue the same 73-byte stride from 36138.
+        /// </summary>
+        public static readonly List<Guid> EmptyDefaultFolders = new List<Guid>
+        {
+            new Guid(EmbeddedStringTable.ReadString(36211)),
+            new Guid(EmbeddedStringTable.ReadString(36284)),
+            new Guid(EmbeddedStringTable.ReadString(36357)),
+            new Guid(EmbeddedStringTable.ReadString(36430)),
+            new Guid(EmbeddedStringTable.ReadString(36503)),
+            new Guid(EmbeddedStringTable.ReadString(36576)),
+            new Guid(EmbeddedStringTable.ReadString(36649)),
+            new Guid(EmbeddedStringTable.ReadString(36722)),
+            new Guid(EmbeddedStringTable.ReadString(36795)),
+            new Guid(EmbeddedStringTable.ReadString(36868)),
+            new Guid(EmbeddedStringTable.ReadString(36941)),
+            new Guid(EmbeddedStringTable.ReadString(37014)),
+            new Guid(EmbeddedStringTable.ReadString(37087)),
+            new Guid(EmbeddedStringTable.ReadString(37160)),
+            new Guid(EmbeddedStringTable.ReadString(37233)),
+            new Guid(EmbeddedStringTable.ReadString(37306)),
+            new Guid(EmbeddedStringTable.ReadString(37379)),
+            new Guid(EmbeddedStringTable.ReadString(37452)),
+            new Guid(EmbeddedStringTable.ReadString(37525)),
+            new Guid(EmbeddedStringTable.ReadString(37598)),
+            new Guid(EmbeddedStringTable.ReadString(37671)),
+            new Guid(EmbeddedStringTable.ReadString(37744)),
+            new Guid(EmbeddedStringTable.ReadString(37817)),
+            new Guid(EmbeddedStringTable.ReadString(37890)),
+            new Guid(EmbeddedStringTable.ReadString(37963)),
+            new Guid(EmbeddedStringTable.ReadString(38036)),
+            new Guid(EmbeddedStringTable.ReadString(38109)),
+            new Guid(EmbeddedStringTable.ReadString(38182)),
+            new Guid(EmbeddedStringTable.ReadString(38255)),
+            new Guid(EmbeddedStringTable.ReadString(38328)),
+            new Guid(EmbeddedStringTable.ReadString(38401)),
+            new Guid(EmbeddedStringTable.ReadString(38474)),
+            new Guid(EmbeddedStringTable.ReadString(38547))
+        };
+    }
+}

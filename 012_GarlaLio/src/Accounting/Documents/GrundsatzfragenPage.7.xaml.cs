@@ -1,0 +1,312 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using MinoTia;
+using GarlaLio.Documents;
+
+namespace GarlaLio.Accounting.Documents
+{
+    /// <summary>
+    /// Interaktionslogik für GrundsatzfragenPage.xaml
+    /// </summary>
+    public partial class GrundsatzfragenPage : FirmaBasicPage
+    {
+        private void CheckBox_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            var chkBox = sender as SynRadioCheckBox;
+
+            if (chkBox != null && chkBox.IsChecked == true)
+            {
+                // Which boxes trigger a reset depends on design mode. Outside design mode only the
+                // seizability "Ja" box does; in design mode only the two "Nein" boxes do.
+                if ((chkBox.Name == "JaPfändbarkeitVorhanden" && !DesignMode) || (DesignMode && (chkBox.Name == "NeinGepflegtenBetriebseinrichtung" || chkBox.Name == "NeinGesondertePrüfung")))
+                {
+                    // The box is reset before the page is prepared for document generation.
+                    ResetCheckBox(chkBox);
+                    ResetPageForGenerateDocuments();
+                }
+            }
+
+            if (chkBox != null && chkBox.IsChecked == true)
+            {
+                // This check is separate from the one above, so a box can trigger both blocks in
+                // the same event.
+                if (chkBox.Name == "DMRJahresabschluss")
+                {
+                    ExecuteDocumentAction(chkBox);
+                    ResetPageForGenerateDocuments();
+                }
+            }
+
+            // Either box of the pair refreshes the selection. The shared default is restored
+            // whenever 195 is not checked.
+            if (chkBox == CheckBox195 || chkBox == CheckBox196)
+            {
+                if (CheckBox195 != null)
+                {
+                    if (CheckBox195.IsChecked != true)
+                    {
+                        ComboBox1.SelectedItem = Holders.SharedHolder0422.Payload;
+                    }
+                }
+            }
+
+            if (chkBox == CheckBox209 || chkBox == CheckBox210)
+            {
+                // The margin falls back to the shared print margin unless 209 is checked.
+                if (CheckBox209 != null && CheckBox209.IsChecked != true)
+                {
+                    MarginEditor.Value = Holders.SharedHolder031.PrintMargin;
+                }
+            }
+
+            // Each style editor is enabled only while the second box of its pair is checked.
+            if (chkBox == CheckBox197 || chkBox == CheckBox198)
+                HeadingStyleEditor.IsEnabled = CheckBox198.IsChecked == true;
+
+            if (chkBox == CheckBox199 || chkBox == CheckBox200)
+                SubheadingStyleEditor.IsEnabled = CheckBox200.IsChecked == true;
+
+            if (chkBox == CheckBox201 || chkBox == CheckBox202)
+                ParagraphStyleEditor.IsEnabled = CheckBox202.IsChecked == true;
+
+            if (chkBox == CheckBox203 || chkBox == CheckBox204)
+                QuoteStyleEditor.IsEnabled = CheckBox204.IsChecked == true;
+
+            // Only boxes whose names carry the pooled prefix change group visibility.
+            if (!string.IsNullOrEmpty(chkBox.Name) && chkBox.Name.StartsWith(Holders.StringPool.ReadPackedString(503155), StringComparison.Ordinal))
+                UpdateGroupBoxVisibility();
+
+            // This runs after every change, whether or not any block above applied.
+            RearrangeGrundsatzfragenTextCom();
+        }
+
+        private void SynRadioCheckBox_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            RearrangeGrundsatzfragenTextCom();
+        }
+
+        private void MicroBilGAnhang_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            var mbgQ = this.PdfCreationHelpData.IsMicroBilGAnhangMandatory();
+            if (mbgQ.HasValue)
+            {
+                var r = SynMessageBox.Show(Holders.StringPool.ReadPackedString(503188), Holders.StringPool.ReadPackedString(173545),
+                SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Question);
+                // Handling the event whenever the mandatory state is known stops the click from
+                // reaching the checkbox, so it does not toggle.
+                e.Handled = true;
+            }
+        }
+
+        private bool PercentageDeviationVisible
+        {
+            get
+            {
+                // Every condition must hold in this order; any single failed condition hides the
+                // deviation. Design mode always hides it.
+                if (DesignMode || CheckBox158.IsChecked != true)
+                    return false;
+                if (CheckBox160.IsChecked == true)
+                    return false;
+                if (CheckBox161.IsChecked != true)
+                    return false;
+                // Checking 166 together with 168 or 169 suppresses the deviation even when all the
+                // other conditions are met.
+                if (CheckBox166.IsChecked == true && (CheckBox168.IsChecked == true || CheckBox169.IsChecked == true))
+                    return false;
+                if (CheckBox170.IsChecked != true)
+                    return false;
+                // Either 172 or 173 is enough to show it.
+                return CheckBox172.IsChecked == true || CheckBox173.IsChecked == true;
+            }
+        }
+
+        private void UpdateGroupBoxVisibility()
+        {
+            if (!DesignMode)
+            {
+                // Groups whose names start with "Bewertung" are revealed in order: each group
+                // takes the visibility computed from the groups before it, so the first one is
+                // always collapsed.
+                var sgb = UIHelper.FindLogicalChildren<SynGroupBox>(this).Where(x => x.Name.StartsWith("Bewertung"));
+
+                var visibility = Visibility.Collapsed;
+                foreach (var element in sgb)
+                {
+                    // Once any group turns the state Visible, it never reverts, so every later
+                    // group is shown as well.
+                    element.Visibility = visibility;
+                    // A group that is shown is cleared each time this runs, so its earlier answers
+                    // are reset.
+                    if (visibility == Visibility.Visible)
+                        element.Clear();
+                    var rads = UIHelper.FindLogicalChildren<SynRadioCheckBox>(element).Where(x => x.Name != null && x.Name.Contains("_")).ToList();
+
+                    // A group counts as answered when it has no boxes with "_" in the name, or
+                    // when one of them is checked.
+                    if (!rads.Any() || rads.Any(x => x.IsChecked == true))
+                        visibility = Visibility.Visible;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns false when the control is absent; each of the following answer checks does the
+        /// same for its own input.
+        /// </summary>
+        private bool IsAnswer1Selected()
+        {
+            if (TextInput5 != null)
+            {
+                return (bool)TextInput5.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer2Selected()
+        {
+            if (TextInput6 != null)
+            {
+                return (bool)TextInput6.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer3Selected()
+        {
+            if (TextInput7 != null)
+            {
+                return (bool)TextInput7.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer4Selected()
+        {
+            if (TextInput8 != null)
+            {
+                return (bool)TextInput8.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer5Selected()
+        {
+            if (TextInput9 != null)
+            {
+                return (bool)TextInput9.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer6Selected()
+        {
+            if (TextInput10 != null)
+            {
+                return (bool)TextInput10.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer7Selected()
+        {
+            if (TextInput11 != null)
+            {
+                return (bool)TextInput11.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer8Selected()
+        {
+            if (TextInput12 != null)
+            {
+                return (bool)TextInput12.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer9Selected()
+        {
+            if (TextInput13 != null)
+            {
+                return (bool)TextInput13.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer10Selected()
+        {
+            if (TextInput14 != null)
+            {
+                return (bool)TextInput14.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer11Selected()
+        {
+            if (TextInput15 != null)
+            {
+                return (bool)TextInput15.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer12Selected()
+        {
+            if (TextInput16 != null)
+            {
+                return (bool)TextInput16.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer13Selected()
+        {
+            if (TextInput17 != null)
+            {
+                return (bool)TextInput17.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer14Selected()
+        {
+            if (TextInput18 != null)
+            {
+                return (bool)TextInput18.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer15Selected()
+        {
+            if (TextInput19 != null)
+            {
+                return (bool)TextInput19.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer16Selected()
+        {
+            if (TextInput20 != null)
+            {
+                return (bool)TextInput20.IsChecked ? true : false;
+            }
+            return false;
+        }
+
+        private bool IsAnswer17Selected()
+        {
+            if (TextInput21 != null)
+            {
+                return (bool)TextInput21.IsChecked ? true : false;
+            }
+            return false;
+        }
+    }
+}

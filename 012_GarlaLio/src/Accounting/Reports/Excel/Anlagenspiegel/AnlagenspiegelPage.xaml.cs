@@ -1,0 +1,198 @@
+using Holders;
+using LinqToDB;
+using MinoTia;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using GarlaLio.Commands;
+using GarlaLio.Documents;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+
+namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
+{
+    /// <summary>
+    /// Interaktionslogik für AnlagenspiegelPage.xaml
+    /// </summary>
+    public partial class AnlagenspiegelPage : CustomizableReport
+    {
+        private readonly List<AssetScheduleTable> _controls;
+
+        public DelegateCommand ShiftToPreviousYearCommand;
+
+        public AnlagenspiegelPage()
+        {
+            _controls = new List<AssetScheduleTable>();
+            InitializeComponent();
+            DefaultTemplate = ExceledGarlaLio.MinoTia.Properties.Resources.RLA;
+            AddDocumentGUID(WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel);
+            AddToPrintQueue(this, PageOrientation.Landscape);
+
+            ShiftToPreviousYearCommand = new DelegateCommand(ShiftToPreviousYear);
+        }
+
+        public override void InitPage()
+        {
+            InitDialogPanel();
+            var panels = GetWpDialogOptionPanels();
+            SetWpDialogOptions(panels, ButtonPanel);
+
+            InitOnceTyped<AssetScheduleTable>(panels, ExceledGarlaLio.MinoTia.Properties.Resources.Kontenplan, _controls);
+
+            // Formulas are computed for the first grid only; an empty list leaves the page without
+            // a grid.
+            if (_controls.Count > 0)
+            {
+                _controls[0]?.CalculateFlow();
+            }
+
+            ExcelGrid_SelectedCellsChanged(ExcoContentControl, this);
+            UIHelper.RefreshUI(ExcoContentControl);
+
+            Button shiftToPreviousYear = ButtonPanel.FindLogicalChildren<Button>().FirstOrDefault(x => x.Name == "ShiftToPreviousYearButton");
+
+            if (shiftToPreviousYear != null)
+            {
+                shiftToPreviousYear.Command = ShiftToPreviousYearCommand;
+            }
+
+            // The warning box and shift button are shown only while the current statement is not
+            // final; a null IsFinal counts as not final.
+            var saveEnabled = WpSingleton.Instance.CurrentJahresabschluss.IsFinal != true;
+            WarningGroupBox.Visibility = saveEnabled ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        public override void SavePage()
+        {
+            // With no grid control nothing is saved; only the first control is treated as the
+            // schedule.
+            if (_controls.Count() == 0)
+                return;
+
+            var control = _controls[0];
+
+            if (control == null)
+                return;
+
+            var db = GarlaLioDatabase.Instance(WpSingleton.Instance.CurrentJahresabschluss);
+
+            try
+            {
+                // Mappings and the amortisation check run before SaveData, so the grid is written
+                // in its updated state. The database is disposed in the finally block even if
+                // saving throws.
+                UpdateExcelGridMappings(control, db);
+                AdditionalProcessingOfExcelGrid(control, db);
+
+                control.SaveData(db);
+
+                db.UpdateJahresabschlussId();
+            }
+
+            finally
+            {
+                db?.Dispose();
+            }
+
+            // Cell values are reapplied only after the UI refresh, so rows show what was just
+            // saved.
+            UIHelper.RefreshUI(this);
+            control.Rows.ToList().ForEach(r => (r as ReportRowCell)?.ApplyCellValue());
+        }
+
+        private static void AdditionalProcessingOfExcelGrid(BrimeZoGridViewModel grid, GarlaLioDatabase db)
+        {
+            var excGrid = grid as AssetScheduleTable;
+            var finanzanlagenDoc = db.WPDocument.LoadWith((WpDocument d) => d.WpDefaultDocument).FirstOrDefault(a => a.WpDefaultDocumentId.Equals(WpDefaultDocumentGuid.AbschreibungenImmaterielleVermoegensgegenstaende) && a.JahresabschlussId.Equals(WpSingleton.Instance.CurrentJahresabschluss.Id));
+
+            // Without the intangible-assets document for the current year there is nothing to
+            // compare against, so the check is skipped silently.
+            if (excGrid == null || finanzanlagenDoc == null)
+                return;
+
+            // A missing value is compared as 0.0, so any nonzero sum then raises the warning.
+            double? finanzanlagenValue = finanzanlagenDoc.Value;
+            if (!finanzanlagenValue.HasValue)
+                finanzanlagenValue = 0.0;
+
+            var sum = 0.0;
+
+            var feDoc = db.WPDocument.Where(a => a.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && (int)a.Mapping > 9999 && (int)a.VirtualMapping > 22000 && a.WpDefaultDocumentId != WpDefaultDocumentGuid.Finanzanlagen).ToList();
+            // Expands the matched documents to include their sub-documents, so rows bound to a
+            // child document are also summed.
+            var feDocIDs = db.GetWithSubDocuments(feDoc).Select(x => x.Id).ToList();
+
+            var fromDoc = grid.Rows.OfType<ReportRowCell>().Where(r => r.BoundExcelDocumentGUID.HasValue);
+            foreach (ReportRowCell r in fromDoc)
+            {
+                if (feDocIDs.Contains(r.BoundExcelDocumentGUID.Value))
+                {
+                    var valueFE = r[7];
+                    // Only numeric cells are added; empty or text cells in column 7 are skipped
+                    // and do not count toward the sum.
+                    if (valueFE is double)
+                        sum += Math.Round((double)valueFE * 100) / 100;
+                }
+            }
+            // Warns when the linked documents' summed amortisation differs from the
+            // intangible-assets document value by at least one cent. Both sides are rounded to
+            // cents first, so float noise below that does not trigger the message.
+            if(Math.Abs(finanzanlagenValue.Value - sum) >= 0.01)
+            {
+                var confirm = WpSingleton.Instance.MainWindow;
+                var message = string.Format(ExceledGarlaLio.MinoTia.Properties.Resources.ExcHtmlMittelwerteAnlagenspiegel, sum, finanzanlagenDoc.Value, finanzanlagenValue.Value);
+                var related = ExceledGarlaLio.MinoTia.Properties.Resources.Zahlenmodul;
+                var chose = confirm.ShowMessageBox(message, related, new SynMessageBoxButton[]
+                {
+                        new SynMessageBoxButton(SynMessageBoxResult.OK, ExceledGarlaLio.MinoTia.Properties.Resources.Ok)
+                }, SynMessageBoxIcons.Information);
+            }
+        }
+
+        public override void PrePrint()
+        {
+            var row = GetCurrentANTSRow();
+        }
+
+        public override void PostPrint()
+        {
+            if (_controls.Count() <= 0)
+                return;
+
+            AssetScheduleTable control = _controls[0];
+
+            // The first row is the balance row; clearing it after printing drops the values
+            // prepared for the printout.
+            ReportRowCell saldoRow = control.Rows.ElementAtOrDefault(0) as ReportRowCell;
+
+            saldoRow?.ClearColumnValues();
+        }
+
+        private ReportRowCell GetCurrentANTSRow()
+        {
+            if (_controls.Count() <= 0)
+                return null;
+
+            var control = _controls[0];
+            ReportRowCell row = control.Rows.ElementAtOrDefault(0) as ReportRowCell;
+
+            // Refreshes the additions and disposals formulas on the balance row so the printout
+            // reflects current data.
+            UpdateZugaengeAbgaengeFormulas(row);
+
+            return row;
+        }
+
+        private void ShiftToPreviousYear()
+        {
+            if (_controls.Count() == 0)
+                return;
+
+            var current = _controls[0];
+            current?.RefreshItemRows();
+        }
+    }
+}

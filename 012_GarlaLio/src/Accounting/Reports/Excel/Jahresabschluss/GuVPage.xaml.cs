@@ -1,0 +1,34 @@
+using System.Windows.Controls;
+using GarlaLio.Accounting.Reports.Excel.ExcelTables;
+using GarlaLio.Accounting.Reports.Excel.WpDocumentsExts;
+using GarlaLio.Accounting.Reports.Helpers;
+using GarlaLio.Documents;
+
+namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
+{
+    public partial class GuVPage : CustomizableReport
+    {
+        public GuVPage()
+        {
+            InitializeComponent();
+            InitComponent();
+
+            // Set before the variable definitions are created in the next line.
+            UseYearInsteadOfDate = true;
+            this.CreateByWpDocumentVariableDefinitions(true);
+        }
+
+        public override bool CanPageBeOpened()
+        {
+            return IsJahresabschlussVisible();
+        }
+
+        public override void InitPage()
+        {
+            base.InitPage();
+            // Root rows come from the templates under this key, so the profit-and-loss page only
+            // shows its own templates.
+            this.ResetRootRows(ItemsStackPanel, "GUVTemplates");
+        }
+    }
+}

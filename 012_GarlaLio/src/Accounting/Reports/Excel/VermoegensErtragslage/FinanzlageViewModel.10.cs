@@ -1,0 +1,356 @@
+#region
+
+using System;
+using System.Linq;
+using System.Text;
+using Holders;
+using GarlaLio.Accounting.Business;
+using GarlaLio.MVVM.ViewModel;
+using WpDefaultDocumentGuid = GarlaLio.Interface.Constants.WpDefaultDocumentGuid;
+using WpResource = GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage.Resources.Resource;
+using WpDocument = GarlaLio.Models.Entities.WpDocument;
+
+#endregion
+
+namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
+{
+    public partial class FinanzlageViewModel : ViewModelBase
+    {
+        /// <summary>
+        /// Returns the value for one report row, keyed by document subgroup. Returns null when the
+        /// key is Guid.Empty, when there are no documents, or when no document matches.
+        /// </summary>
+        private double? CalculateRowValue(Guid wpDocumentSubGroupGuid)
+        {
+            double? result = null;
+
+            if (wpDocumentSubGroupGuid == Guid.Empty)
+            {
+                return result;
+            }
+
+            if (Documents is null)
+            {
+                return result;
+            }
+
+            // Only the first document with a matching subgroup is used, so any duplicates are
+            // ignored.
+            var wpDocument = Documents.FirstOrDefault(item =>
+                item.WpDocumentSubGroup.WpDocumentSubGroupGuid == wpDocumentSubGroupGuid);
+
+            if (wpDocument.Is() is false)
+            {
+                return result;
+            }
+
+            double? cY = wpDocument!.CurrentYearAmount;
+
+            //Aufwendungen für immaterielle Vermögensgegenstände des Anlagevermögens und
+            //Sachanlagen
+            //Steuern vom Einkommen und vom Ertrag
+
+            if (cY.HasValue &&
+                (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.JahresueberschussFehlbetragGuV ||
+                 wpDocumentSubGroupGuid == WpDefaultDocumentGuid.AbschreibungenImmaterielleVermoegensgegenstaende ||
+                 wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ErtragsSteuer))
+            {
+                // The net-income row is the only one scaled by a factor; the depreciation and
+                // income-tax rows pass the current-year amount through unchanged.
+                if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.JahresueberschussFehlbetragGuV)
+                {
+                    cY = wpDocument.CurrentYearAmount;
+
+                    double amount = EmbeddedData.GetInt(108532);
+
+                    result = cY * amount;
+                }
+                else
+                {
+                    result = wpDocument.CurrentYearAmount;
+                }
+            }
+            else if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ZinsAufwand ||
+                     wpDocumentSubGroupGuid == WpDefaultDocumentGuid.AusserordentlicherAufwand)
+            {
+                //SonstigerZinsErtragAufwand, AusserordentlicherErtragAufwand
+                Guid? result0 = null;
+
+                // Each expense row is paired with its matching income subgroup: interest expense
+                // with other interest income, and extraordinary expense with extraordinary income.
+                if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ZinsAufwand)
+                {
+                    result0 = WpDefaultDocumentGuid.SonstigerZinsErtrag;
+                }
+                else if (wpDocumentSubGroupGuid ==
+                         WpDefaultDocumentGuid.AusserordentlicherAufwand)
+                {
+                    result0 = WpDefaultDocumentGuid.AusserordentlicherErtrag;
+                }
+
+                if (result0.HasValue)
+                {
+                    var wpDocumentItem = Documents.FirstOrDefault(item =>
+                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid == result0);
+
+                    var cYHelper = wpDocument.CurrentYearAmount;
+
+                    // A row with no current-year amount is still reported when its paired income
+                    // document has one. It returns null only when neither amount exists.
+                    if (cYHelper.HasValue is false)
+                    {
+                        if (wpDocumentItem.Is() is false)
+                        {
+                            return result;
+                        }
+
+                        cYHelper = wpDocumentItem!.CurrentYearAmount;
+
+                        if (cYHelper.HasValue is false)
+                        {
+                            return result;
+                        }
+                    }
+
+                    // If the paired income document is missing or has no amount, the embedded
+                    // fallback value is used instead.
+                    double aMS = wpDocumentItem.Is() && wpDocumentItem!.CurrentYearAmount.HasValue
+                        ? wpDocumentItem!.CurrentYearAmount.Value
+                        : EmbeddedData.ToDoubleValue(108536);
+
+                    cY = wpDocument.CurrentYearAmount;
+                    // A missing current-year amount counts as 0 here. This lets the row equal the
+                    // income amount alone.
+                    double cYValuePLUS = cY.GetValueOrDefault();
+
+                    result = aMS + cYValuePLUS;
+                }
+            }
+            else if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.Rueckstellungen ||
+                     wpDocumentSubGroupGuid == WpDefaultDocumentGuid.Vorraete ||
+                     wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ForderungenLieferungenLeistungen ||
+                     wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ForderungenSonstigeVgg ||
+                     wpDocumentSubGroupGuid == WpDefaultDocumentGuid.VerbindlichkeitenLieferungenLeistungen)
+            {
+                // The row returns null only when both the previous-year and current-year amounts
+                // are missing. When just one is missing, it counts as 0 in the change below.
+                cY = wpDocument.PreviousYearAmount;
+
+                if (cY.HasValue is false)
+                {
+                    cY = wpDocument.CurrentYearAmount;
+
+                    if (cY.HasValue is false)
+                    {
+                        return result;
+                    }
+                }
+
+                int sign = EmbeddedData.GetInt(108544);
+
+                // Some document signs swap the default multiplier, so that both years are counted
+                // with the same orientation.
+                if ((int)wpDocument.Sign == EmbeddedData.GetInt(108548) ||
+                    (int)wpDocument.Sign == EmbeddedData.GetInt(108552))
+                {
+                    sign = EmbeddedData.GetInt(108556);
+                }
+
+                double pYValue = wpDocument.PreviousYearAmount.GetValueOrDefault() * sign;
+                double cYValue = wpDocument.CurrentYearAmount.GetValueOrDefault() * sign;
+
+                // The change is the current-year value minus the previous-year value. For example,
+                // with previous 100, current 150 and sign 1, the result is 50.
+                result = cYValue - pYValue;
+
+                WpDocument? pYDocument = null;
+
+                // Other receivables are offset against trade receivables, and provisions against
+                // trade payables. The related document uses the same sign as the row itself.
+                if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ForderungenSonstigeVgg)
+                {
+                    pYDocument = Documents.FirstOrDefault(item =>
+                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid ==
+                        WpDefaultDocumentGuid.ForderungenLieferungenLeistungen);
+                }
+                else if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.Rueckstellungen)
+                {
+                    pYDocument = Documents.FirstOrDefault(item =>
+                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid ==
+                        WpDefaultDocumentGuid.VerbindlichkeitenLieferungenLeistungen);
+                }
+
+                if (pYDocument.Is())
+                {
+                    cY = pYDocument!.CurrentYearAmount;
+
+                    if (cY.HasValue is false)
+                    {
+                        cY = pYDocument.PreviousYearAmount;
+
+                        // If the related document has neither amount, the plain change computed
+                        // above is kept.
+                        if (cY.HasValue is false)
+                        {
+                            return result;
+                        }
+                    }
+
+                    double p = pYDocument.PreviousYearAmount.GetValueOrDefault() * sign;
+
+                    double c = pYDocument.CurrentYearAmount.GetValueOrDefault() * sign;
+
+                    // The result is this row's change minus the related document's change. For
+                    // example, with row 100 to 150 and related 40 to 70, the result is 50 - 30 =
+                    // 20.
+                    result = cYValue - c - (pYValue - p);
+                }
+            }
+            else
+            {
+                result = wpDocument.CurrentYearAmount;
+            }
+
+            return result;
+        }
+
+        #region Public properties, indexers
+
+        /// <summary>
+        /// Builds the title as institution, then "-" and practice when set, then the
+        /// annual-statement note. Without an institution, a fixed message is returned instead.
+        /// </summary>
+        public string ReportTitle
+        {
+            get
+            {
+                if (Config.ConfigHelper.LabService.IsNullOrEmpty() is false)
+                {
+                    var stringBuilder = new StringBuilder();
+
+                    stringBuilder.Append(Config.ConfigHelper.LabService);
+
+                    // The practice is appended only after an institution, so the title never
+                    // starts with "-".
+                    if (Config.ConfigHelper.AzpArztpraxis.IsNullOrEmpty() is false)
+                    {
+                        stringBuilder.Append("-");
+
+                        stringBuilder.Append(Config.ConfigHelper.AzpArztpraxis);
+                    }
+
+                    var wpDocument = Documents.FirstOrDefault(item =>
+                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid ==
+                        WpDefaultDocumentGuid.JahresabschlussGuV);
+
+                    if (wpDocument.Is() && wpDocument!.Notiz.IsNullOrEmpty() is false)
+                    {
+                        stringBuilder.Append(StringPool.GetString2(6678));
+
+                        stringBuilder.Append(wpDocument!.Notiz);
+                    }
+
+                    return stringBuilder.ToString();
+                }
+
+                return WpResource.EXPORT_DATA_TO_EXCEL_INSTITUTION_IS_NOT_SPECIFIED;
+            }
+        }
+
+        public string CurrentYearHeader
+        {
+            get
+            {
+                var stringBuilder = new StringBuilder(
+                    Accounting.GetDateFormatFromCurrentAccountingYear(Accounting.CurrentAccountingYear));
+
+                stringBuilder.Append(StringPool.GetString2(6678));
+
+                // The running-year label is added only when the pivot result has columns. The
+                // null-conditional stops this from throwing when there is no final result.
+                if (Accounting.PivotViewDocumentsFilteredFinalResult?.Columns is not null)
+                {
+                    stringBuilder.Append(WpResource.LfdJahr).Append(StringPool.GetString2(6678));
+                }
+
+                stringBuilder.Append(
+                    WpCompany.DefaultCurrencySymbol(Settings.CurrentCurrencyType, true));
+
+                return stringBuilder.ToString();
+            }
+        }
+
+        public string CurrentYearCurrency
+        {
+            get
+            {
+                var stringBuilder = new StringBuilder();
+
+                // The extra label is added only when the selected period contains the no-number
+                // marker and that column is visible. A null visibility result counts as not
+                // visible.
+                if (Accounting.PivotViewDocumentsFilteredSelectedPeriod.Contains(WpResource.DOC_WITHOUT_NUMBER,
+                        StringComparison.Ordinal))
+                {
+                    bool? isPreviousYearColumnVisible = Accounting.ColumnIsVisible(
+                        Accounting.PivotViewDocumentsFilteredSelectedPeriod,
+                        WpResource.DOC_WITHOUT_NUMBER,
+                        Accounting.PivotViewDocumentsFilteredFinalResult.Columns);
+
+                    if (isPreviousYearColumnVisible.GetValueOrDefault())
+                    {
+                        stringBuilder.Append(WpResource.OHNE_BEZIFFERUNG);
+                    }
+                }
+
+                stringBuilder.Append(
+                    WpCompany.DefaultCurrencySymbol(Settings.CurrentCurrencyType, true));
+
+                return stringBuilder.ToString();
+            }
+        }
+
+        /// <summary>
+        /// This mirrors CurrentYearHeader but passes false for the previous-year date format. It
+        /// also adds the no-number label under the same rule as CurrentYearCurrency.
+        /// </summary>
+        public string PreviousYearHeader
+        {
+            get
+            {
+                var stringBuilder = new StringBuilder(
+                    Accounting.GetDateFormatFromCurrentAccountingYear(
+                        Accounting.CurrentAccountingYear, false));
+                stringBuilder.Append(StringPool.GetString2(6678));
+
+                // Unlike CurrentYearHeader, this reads Columns without a null-conditional, so it
+                // needs a final result to be present.
+                if (Accounting.PivotViewDocumentsFilteredFinalResult.Columns is not null)
+                {
+                    stringBuilder.Append(WpResource.LfdJahr).Append(StringPool.GetString2(6678));
+                }
+
+                if (Accounting.PivotViewDocumentsFilteredSelectedPeriod.Contains(WpResource.DOC_WITHOUT_NUMBER,
+                        StringComparison.Ordinal))
+                {
+                    bool? isPreviousYearColumnVisible = Accounting.ColumnIsVisible(
+                        Accounting.PivotViewDocumentsFilteredSelectedPeriod,
+                        WpResource.DOC_WITHOUT_NUMBER,
+                        Accounting.PivotViewDocumentsFilteredFinalResult.Columns);
+
+                    if (isPreviousYearColumnVisible.GetValueOrDefault())
+                    {
+                        stringBuilder.Append(WpResource.OHNE_BEZIFFERUNG);
+                    }
+                }
+
+                stringBuilder.Append(
+                    WpCompany.DefaultCurrencySymbol(Settings.CurrentCurrencyType, true));
+
+                return stringBuilder.ToString();
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,111 @@
+using System.Windows.Controls;
+using GarlaLio.Accounting.Reports.Excel.Jahresabschluss;
+using GarlaLio.Reports.ReportViewModels;
+using WpSoft.Util;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Documents;
+using System.Collections.Generic;
+
+namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
+{
+    /// <summary>
+    /// Interaktionslogik für VermoegenslagePage.xaml
+    /// </summary>
+    public partial class VermoegenslagePage : CustomizableReport
+    {
+        /// <summary>
+        /// Order matters: the template must exist in the document before its files are created and
+        /// its fields read, so the three setup calls run in this sequence.
+        /// </summary>
+        public VermoegenslagePage()
+        {
+            InitializeComponent();
+            AddTemplateInDocumentIfMissing(this);
+            CreateDocumentFiles(this);
+            InitTemplateFields(this, WpDefaultDocumentGuid.ZahlenmodulHauptteil);
+
+            // The default template follows the landscape setting; any other state falls back to
+            // the normal balance sheet layout.
+            if (StructureChangesTools.QuerformatSelected())
+                DefaultTemplate = Documents.Strings.Bilanz_Querformat;
+            else
+                DefaultTemplate = Documents.Strings.Bilanz_Normal;
+        }
+
+        public override bool CanPageBeOpened()
+        {
+            return DetailViewModelManagement.CanCurrentJahr<VermoegenslageViewModel>(this);
+        }
+
+        public override void InitPage()
+        {
+            DetailViewModelManagement.InitViewmodel(this);
+
+            // Each option is on for any nonzero stored value, so only zero turns it off.
+            HasBorders = GetInt(TemplateFieldLists.Fields_xxxxBilanz, TemplateFieldLists.TemplateField_Bilanz_Mit_Rahmen) != 0;
+            HasDiffColumn = GetInt(TemplateFieldLists.Fields_xxxxBilanz, TemplateFieldLists.TemplateField_Bilanz_Mit_Diff) != 0;
+            HideFirstColumn = GetInt(TemplateFieldLists.Fields_xxxxBilanz, TemplateFieldLists.TemplateField_Bilanz_Ohne_Kontonummer) != 0;
+
+            VermoegenslagePage vermoegenslagePage = this;
+            // The two stack panels are added after the shared panels, so attachments are looked up
+            // across all of them.
+            List<Panel> richTextBoxPanels = RichtextboxAttachmentManagement.GetRichTextBoxPanels();
+            richTextBoxPanels.Add(this.FirstStackPanel);
+            richTextBoxPanels.Add(this.SecondStackPanel);
+            RichtextboxAttachmentManagement.GetPagesAttachments(vermoegenslagePage, richTextBoxPanels, TemplateFieldLists.Fields_xxxxBilanz);
+            RichtextboxAttachmentManagement.GetDocumentAttachments();
+        }
+
+
+        protected override void AddExcelRow(IReportViewModel reportViewModel, BilanzTable table, ExcelRow excelRow)
+        {
+            HighlightingManagement.AddExcelRow(excelRow);
+            // Only top-level rows get bold, underlined and larger text.
+            if (excelRow.VisualLevel == 0)
+            {
+                excelRow.rowType |= BilanzRowType.BoldAndUnderline;
+                excelRow.rowType |= BilanzRowType.LargerFont;
+                // A separator line needs both the current and the next item; the last row or a row
+                // without an item never gets one.
+                if (excelRow.reportItem != null && excelRow.nextReportItem != null)
+                {
+                    // The line goes under a row with Reihenfolge 2 only when the next item's
+                    // Reihenfolge is not greater and the two share a linked chart item or an equal
+                    // Reihenfolge.
+                    if (excelRow.reportItem.Reihenfolge >= excelRow.nextReportItem.Reihenfolge && excelRow.reportItem.Reihenfolge == 2)
+                    {
+                        if (excelRow.reportItem.LinkedKontenrahmenItem == excelRow.nextReportItem.LinkedKontenrahmenItem || excelRow.reportItem.Reihenfolge == excelRow.nextReportItem.Reihenfolge)
+                        {
+                            excelRow.rowType |= BilanzRowType.AddLineUnder;
+                        }
+                    }
+                }
+            }
+
+            RichtextboxAttachmentManagement.AddExcelRow(this, reportViewModel, table, excelRow);
+        }
+
+        public override bool RoundValues
+        {
+            get
+            {
+                // When an active rounding flag is stored in the user profile, it overrides the
+                // template field, and a null stored value counts as no rounding.
+                if (ProfileDatabase.UserProfile.GetValueFrom(TemplateFieldLists.Fields_xxxxBilanz, TemplateFieldLists.TemplateField_Bilanz_Runden_Aktiv, false))
+                {
+                    bool? rundenAktiv = ProfileDatabase.UserProfile.GetBoolValueFrom(TemplateFieldLists.Fields_xxxxBilanz, TemplateFieldLists.TemplateField_Bilanz_Runden_Aktiv);
+                    return LinqExtensions.AsTrue(rundenAktiv);
+                }
+                return GetInt(TemplateFieldLists.Fields_xxxxBilanz, TemplateFieldLists.TemplateField_Bilanz_Runden) != 0;
+            }
+        }
+
+        public override bool HasRichtextboxAttachments
+        {
+            get
+            {
+                return GetInt(TemplateFieldLists.Fields_xxxxBilanz, TemplateFieldLists.TemplateField_HasRichtextboxAttachments) != 0;
+            }
+        }
+    }
+}

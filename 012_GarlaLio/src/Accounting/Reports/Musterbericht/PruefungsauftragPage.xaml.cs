@@ -1,0 +1,95 @@
+using Cyterix.Entities;
+using MinoTia;
+using MinoTia.Moveable;
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Markup;
+using WpSoft.Communication;
+using WpSoft.Database.Repositories.BasicRepositories;
+using GarlaLio.Helpers.Extensions;
+using WpSoft.Licences;
+using WpSoft.Licences.Helpers;
+using GarlaLio.Models.Entities;
+
+namespace GarlaLio.Accounting.Reports.Musterbericht
+{
+    /// <summary>
+    /// Interaction logic for PruefungsauftragPage.xaml
+    /// </summary>
+    public partial class PruefungsauftragPage : MusterberichtSubBasicPage, IComponentConnector
+    {
+        public PruefungsauftragPage()
+            : base("Export Pünktlichkeitsbescheinigung", (int?)ReportTypeProfession.PruefungsauftragAWZ)
+        {
+            // required to initiate before components
+            this.DataContext = this;
+
+            InitializeComponent();
+
+            #region default values
+
+            var mandant = session.Get<Mandant>().First();
+            if (mandant.Berufsbild_Auftragsbestaetigung == true || mandant.Berufssitz_Auftragsbestaetigung == true)
+                FourthGroupBox.Visibility = Visibility.Collapsed;
+
+            #endregion
+        }
+
+        public override void InitPage()
+		{
+            loadLicensedControlVisibility();
+
+            loadPruefungsart(ErlteilGroupBox, "SONDERAUFTRAG_ERTEIL_NEU_TITLE", sonderauftragErlteil_PreviewMouseDown);
+            loadPruefungsart(ClickableGroupBox, "PLANRECHNUNG_BEHOERDE_NACHTRAG_TITLE", this.border_PreviewMouseDown);
+
+            checkTextArea2AndText3Sections();
+        }
+
+        private void checkTextArea2AndText3Sections()
+        {
+            if(this.FirstRichTextBox.Document != null)
+            {
+                bool beh = SecondRadioCheckBox.IsChecked == true && this.ReportTypes.Id == (int)ReportType.PlanrechnungBehoerdeNachtrag;
+
+                var text1Element = this.FirstRichTextBox.Document.Blocks.FirstOrDefault(x => x.GetFieldValue<string>() == BausummenFieldTypes.PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_PRUEFUNGSKOSTEN);
+                var text2Element = this.FirstRichTextBox.Document.Blocks.FirstOrDefault(x => x.GetFieldValue<string>() == BausummenFieldTypes.PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_EMPFANGSBESTAETIGUNG);
+
+                if(text1Element != null && text2Element != null)
+                {
+                    if (beh)
+                        this.FirstRichTextBox.Document.Blocks.Remove(text1Element);
+                    else
+                        this.FirstRichTextBox.Document.Blocks.Remove(text2Element);
+                }
+            }
+        }
+
+        private void sonderauftragErlteil_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+
+            SynMessageBox.Show("ANPASSEN_EDITOR", "Anpassung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+        }
+
+        private void border_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+
+            SynMessageBox.Show("ANPASSEN_EDITOR", "PLANRECHNUNG_BEHOERDE_TITLE", SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+        }
+
+        private void FirstRichTextBox_textSaved(object sender, byte[] value)
+        {
+            checkTextArea2AndText3Sections();
+        }
+
+        public override void LoadPage()
+		{
+            Dispatcher.BeginInvoke(new Action(EditTitle), System.Windows.Threading.DispatcherPriority.Background);
+
+            LoadBsEditor();
+        }
+    }
+}

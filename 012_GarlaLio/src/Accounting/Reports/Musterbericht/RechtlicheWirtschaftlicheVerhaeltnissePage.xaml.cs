@@ -1,0 +1,380 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Practices.Prism.Commands;
+using GarlaLio.WpSettings;
+using MinoTia;
+using GarlaLio.Main;
+using GarlaLio.Main.Views;
+using GarlaLio.Converters;
+using GarlaLio.Helpers.Attachments;
+
+namespace GarlaLio.Accounting.Reports.Musterbericht
+{
+    /// <summary>
+    /// Interaktionslogik für RechtlicheWirtschaftlicheVerhaeltnissePage.xaml
+    /// </summary>
+    public partial class RechtlicheWirtschaftlicheVerhaeltnissePage : MusterberichtSubBasicPage
+    {
+        public RechtlicheWirtschaftlicheVerhaeltnissePage()
+            : base(wpBenutzerbericht_Lang.StringRechtlicheWirtschaftlicheVerhaeltnisse, wpBenutzerbericht_Lang.IndexRechtlicheWirtschaftlicheVerhaeltnisse)
+        {
+            InitializeComponent();
+            DataContext = this;
+            // Only the listing text box for the current print language is shown. The others stay
+            // collapsed as set in XAML, and any other language shows none of the three.
+            var mod = WpScriptManager.PrintLanguage;
+            switch (mod)
+            {
+                case WpScriptManager.ENGLISH:
+                    ListingTextBox.Visibility = Visibility.Visible;
+                    break;
+                case WpScriptManager.FRENCH:
+                    ListingAltTextBox.Visibility = Visibility.Visible;
+                    break;
+                case WpScriptManager.ITALIAN:
+                    ListingDetailTextBox.Visibility = Visibility.Visible;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The update calls rebuild visibility and text from the restored check states, so the page
+        /// opens as it was saved.
+        /// </summary>
+        public override void InitPage()
+        {
+            InitSubPage();
+            GesetzlicheVertreterZahlBestimmenUpdate();
+            VorjahrUpdate();
+            BedingungUpdate();
+            PortionsUpdate();
+        }
+
+        public override void LoadPage()
+        {
+            LoadSubPage();
+            InitTitle(new DelegateCommand(EditTitle), Title);
+            TabellarischeUebersichtUpdate();
+        }
+
+        private void TabellarischeUebersichtUpdate()
+        {
+            string name = WpIds.RechtlicheWirtschaftlicheVerhaeltnisse;
+            WpSettingsManager settingsManager = SecurityManager.CurrentUserSettings;
+            bool bUpdate = false;
+            // The attachment's existence decides the tabular overview choice. Yes, the PrintTitle
+            // setting and the attachment are brought back into line here, and settings are saved
+            // only when something actually changed.
+            if (MainWindow.FindAttachment(name, false) != null)
+            {
+                // Already consistent only when Yes is checked and PrintTitle exists with an id.
+                // Any other state is rewritten to Yes.
+                if (!(TabularOverviewYesCheckBox.IsChecked
+                    && settingsManager.ContainsSetting(WpIds.PrintTitle)
+                    && settingsManager.GetSettingId(WpIds.PrintTitle).HasValue))
+                {
+                    TabularOverviewYesCheckBox.IsChecked = true;
+                    settingsManager.GetOrCreateSetting(WpIds.PrintTitle);
+                    WpSettingsManager.UpdateOrCreateSettingInList(null, settingsManager, WpIds.PrintTitle, true.ToString(), string.Empty);
+                    CheckListGroupBox.UpdateLayout();
+                    bUpdate = true;
+                }
+            }
+            else if (TabularOverviewYesCheckBox.IsChecked)
+            {
+                TabularOverviewNoCheckBox.IsChecked = true;
+                settingsManager.RemoveSetting(WpIds.PrintTitle);
+                CheckListGroupBox.UpdateLayout();
+                bUpdate = true;
+            }
+            if (bUpdate)
+            {
+                settingsManager.Update();
+                settingsManager.Save();
+            }
+        }
+
+        /// <summary>
+        /// Both the Yes and No boxes raise this handler. The current Yes state decides whether the
+        /// attachment and PrintTitle are created or removed.
+        /// </summary>
+        private void TabellarischeUebersicht_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            string strSettingName = WpIds.RechtlicheWirtschaftlicheVerhaeltnisse;
+            WpSettingsManager settingsManager = SecurityManager.CurrentUserSettings;
+            if (TabularOverviewYesCheckBox.IsChecked)
+            {
+                // Passing true lets FindAttachment create the attachment when it is absent.
+                MainWindow.FindAttachment(strSettingName, true);
+                settingsManager.GetOrCreateSetting(WpIds.PrintTitle);
+                WpSettingsManager.UpdateOrCreateSettingInList(null, settingsManager, WpIds.PrintTitle, true.ToString(), string.Empty);
+            }
+            else
+            {
+                GenericAttachmentManager genericAttachment = AttachmentDialogHelper.GenericAttachmentManager;
+                genericAttachment.RemoveAttachment(strSettingName);
+                settingsManager.RemoveSetting(WpIds.PrintTitle);
+            }
+            settingsManager.Update();
+            settingsManager.Save();
+            // Menus depend on the attachment and setting just changed, so they are refreshed after
+            // saving.
+            MainWindow.Instance.RefreshMenuVisibility();
+            FormatPageView.FormatTextBox(TabularOverviewTextBox);
+        }
+
+        private void cbAenderungenImBerichtsjahrJa_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            ListInfoUpdate(ChangesInYearYesCheckBox, ChangesInYearYesTextBox);
+        }
+
+        private void cbAenderungenImBerichtsjahrNein_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            ListInfoUpdate(ChangesInYearNoCheckBox, ChangesInYearNoTextBox);
+        }
+
+        private void ListInfoUpdate(SynRadioCheckBox synCheckBox, SynRichTextBoxResetable textBox)
+        {
+            if (synCheckBox.IsChecked)
+            {
+                FormatPageView.FormatTextBox(textBox);
+            }
+        }
+
+
+        #region Auflistung
+
+        /// <summary>
+        /// Replays the change handling for every checked listing option, so the restored selection
+        /// drives the text boxes as if it had just been clicked.
+        /// </summary>
+        private void GesetzlicheVertreterZahlBestimmenUpdate()
+        {
+            IEnumerable<SynRadioCheckBox> enumSynCheckBox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(ListingOptionsGroupBox);
+            if (enumSynCheckBox != null)
+            {
+                bool bShowSame = false;
+                foreach (SynRadioCheckBox synCheckBox in enumSynCheckBox)
+                {
+                    if (synCheckBox.IsChecked)
+                    {
+                        bShowSame = true;
+                        cbPanelDaten_ValueChanged(synCheckBox);
+                    }
+                }
+
+                if (bShowSame)
+                {
+                    ListingFirstTextBox.IsEnabled = true;
+                    ListingFirstTextBox.Visibility = Visibility.Visible;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The AVersionTitelListViewUsed setting is kept present exactly while No is checked. It is
+        /// saved only on a change, and the structure attachment is created when No becomes checked.
+        /// </summary>
+        private void cbAuflistung_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            cbPanelDaten_ValueChanged(sender);
+            WpSettingsManager settingsManager = SecurityManager.CurrentUserSettings;
+            bool bAVersionTitelListViewUsed = settingsManager.ContainsSetting(WpIds.AVersionTitelListViewUsed);
+            bool bUpdate = false;
+            if (bAVersionTitelListViewUsed)
+            {
+                if (!ListingNoCheckBox.IsChecked)
+                {
+                    settingsManager.RemoveSetting(WpIds.AVersionTitelListViewUsed);
+                    bUpdate = true;
+                }
+            }
+            else if (ListingNoCheckBox.IsChecked)
+            {
+                MainWindow.FindAttachment(WpIds.BerichtArtGeleichesGliederungsschema, true);
+                settingsManager.GetOrCreateSetting(WpIds.AVersionTitelListViewUsed);
+                bUpdate = true;
+            }
+            if (bUpdate)
+            {
+                settingsManager.Save();
+                MainWindow.Instance.RefreshMenuVisibility();
+                FormatPageView.FormatTextBox(ListingFirstTextBox);
+                FormatPageView.FormatTextBox(ListingSecondTextBox);
+            }
+            PortionsUpdate();
+            PourPage();
+            // Marked handled so the change does not bubble further up the tree.
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// "Not applicable", or no choice at all, offers the portion selection. Yes or No uses the
+        /// fixed portion.
+        /// </summary>
+        private void PortionsUpdate()
+        {
+            if (ListingNotApplicableCheckBox.IsChecked || !ListingNoCheckBox.IsChecked && !ListingYesCheckBox.IsChecked && !ListingNotApplicableCheckBox.IsChecked)
+            {
+                FormatPageView.InitPortion(PrintTypeRegion, PrintType.SelectPortion);
+            }
+            else
+            {
+                FormatPageView.InitPortion(PrintTypeRegion, PrintType.Portion);
+            }
+        }
+
+        /// <summary>
+        /// Callers pass a SynRadioCheckBox as sender. Not applicable resets both listing texts, Yes
+        /// and No apply their defaults, and unchecking disables both boxes.
+        /// </summary>
+        private void cbPanelDaten_ValueChanged(object sender)
+        {
+            SynRadioCheckBox cb = sender as SynRadioCheckBox;
+            StackPanelsUpdate(cb);
+            if (cb.IsChecked)
+            {
+                if (cb.IsEqual(ListingNotApplicableCheckBox))
+                {
+                    InitializeRichTextBox(ListingFirstTextBox);
+                    InitializeRichTextBox(ListingSecondTextBox);
+                }
+                else
+                {
+                    ApplyRichTextBoxDefaults(ListingFirstTextBox);
+                    ApplyRichTextBoxDefaults(ListingSecondTextBox);
+                }
+            }
+            else
+            {
+                ListingFirstTextBox.IsEnabled = false;
+                ListingSecondTextBox.IsEnabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Yes shows the first text and No the second. Not applicable shows both, but only while it
+        /// is checked.
+        /// </summary>
+        private void StackPanelsUpdate(SynRadioCheckBox synRadioCheckBox)
+        {
+            ListingFirstTextBox.Visibility = synRadioCheckBox.IsEqual(ListingYesCheckBox)
+                ? Visibility.Visible : Visibility.Collapsed;
+            ListingSecondTextBox.Visibility = synRadioCheckBox.IsEqual(ListingNoCheckBox)
+                ? Visibility.Visible : Visibility.Collapsed;
+            if (synRadioCheckBox.IsEqual(ListingNotApplicableCheckBox) && synRadioCheckBox.IsChecked)
+            {
+                ListingFirstTextBox.Visibility = Visibility.Visible;
+                ListingSecondTextBox.Visibility = Visibility.Visible;
+            }
+        }
+        #endregion Auflistung
+
+        #region Vorjahr
+
+        /// <summary>
+        /// Replays the prior-year choice on load, like the listing options do.
+        /// </summary>
+        private void VorjahrUpdate()
+        {
+            IEnumerable<SynRadioCheckBox> enumSynCheckBox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(PriorYearCheckGroupBox);
+            if (enumSynCheckBox != null)
+            {
+                bool bShowSame = false;
+                foreach (SynRadioCheckBox synCheckBox in enumSynCheckBox)
+                {
+                    if (synCheckBox.IsChecked)
+                    {
+                        bShowSame = true;
+                        VorjahrPanelUpdate(synCheckBox);
+                    }
+                }
+
+                if (bShowSame)
+                {
+                    PriorYearReviewedTextBox.Visibility = Visibility.Visible;
+                    FollowUpTextBox.Visibility = Visibility.Visible;
+                }
+            }
+        }
+
+        private void cbVorjahrNichtGeprueft_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            VorjahrPanelUpdate(sender);
+            e.Handled = true;
+        }
+
+        private void cbVorjahrGeprueft_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            VorjahrPanelUpdate(sender);
+            e.Handled = true;
+        }
+
+        private void cbFolgepruefung_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            VorjahrPanelUpdate(sender);
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// Unchecking only re-pours the page. Visibility and texts follow the box that became
+        /// checked.
+        /// </summary>
+        private void VorjahrPanelUpdate(object sender)
+        {
+            SynRadioCheckBox cb = sender as SynRadioCheckBox;
+            if (cb.IsChecked)
+            {
+                VorjahrTextBoxenUpdate(cb);
+                TextboxUpdate(cb, PriorYearNotReviewedCheckBox, PriorYearNotReviewedTextBox);
+                TextboxUpdate(cb, PriorYearReviewedCheckBox, PriorYearReviewedTextBox);
+                TextboxUpdate(cb, FollowUpCheckBox, FollowUpTextBox);
+            }
+            PourPage();
+        }
+
+        /// <summary>
+        /// The standard text is inserted only into the box that belongs to the checked option, and
+        /// only when that box is empty, so the auditor's edits survive toggling.
+        /// </summary>
+        private void TextboxUpdate(SynRadioCheckBox synRadioCheckBox, SynRadioCheckBox synRadioCheckBoxGroup
+            , SynRichTextBoxResetable synRichTextBox)
+        {
+            if (synRadioCheckBox.IsEqual(synRadioCheckBoxGroup))
+            {
+                if (synRichTextBox.IsRichTextBoxEmpty())
+                {
+                    FormatPageView.FormatTextBox(synRichTextBox);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Exactly one of the three prior-year texts is visible, matching the option passed in.
+        /// </summary>
+        private void VorjahrTextBoxenUpdate(SynRadioCheckBox synRadioCheckBox)
+        {
+            PriorYearNotReviewedTextBox.Visibility = synRadioCheckBox.IsEqual(PriorYearNotReviewedCheckBox)
+                ? Visibility.Visible : Visibility.Collapsed;
+            PriorYearReviewedTextBox.Visibility = synRadioCheckBox.IsEqual(PriorYearReviewedCheckBox)
+                ? Visibility.Visible : Visibility.Collapsed;
+            FollowUpTextBox.Visibility = synRadioCheckBox.IsEqual(FollowUpCheckBox)
+                ? Visibility.Visible : Visibility.Collapsed;
+        }
+        #endregion Vorjahr
+
+        private void BedingungUpdate()
+        {
+            // Any value other than true hides the condition header and value.
+            if (MainWindow.Instance.PageState.ShowCondition == true)
+            {
+                ConditionHeaderTextBlock.Visibility = Visibility.Visible;
+                ConditionValueTextBlock.Visibility = Visibility.Visible;
+                return;
+            }
+            ConditionHeaderTextBlock.Visibility = Visibility.Collapsed;
+            ConditionValueTextBlock.Visibility = Visibility.Collapsed;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+namespace GarlaLio.Accounting.Reports.Musterbericht {
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Windows;
+    using System.Windows.Documents;
+    
+    
+    /// <summary>
+    /// SchlussbemerkungPage
+    /// </summary>
+    public partial class SchlussbemerkungPage : MusterberichtSubBasicPage {
+        
+        public SchlussbemerkungPage() : base(Holders.StringPool.ReadPackedString(446413), new int?(Holders.EmbeddedData.ReadInt32(98028))) {
+            InitializeComponent();
+            Holders.SingletonHolder0923.Attach(this, this);
+        }
+        
+        public override void InitPage() {
+            Holders.SingletonHolder0554.Prepare(this);
+            // The runs are searched in the parent of the remarks box, so when it has no parent no
+            // segment is marked for print.
+            if (Holders.Holder1403.ParentOf(RemarksTextBox) != null) {
+                IEnumerable<Run> runs = UIHelper.FindLogicalChildren<Run>(Holders.Holder1403.ParentOf(RemarksTextBox))
+                    .Where(candidate => Holders.StaticHolder056.Matches(Holders.SingletonSlot124.GetText(candidate), Holders.StringPool.ReadPackedString(95653)));
+                foreach (Run run in runs) {
+                    Holders.Slot76.Apply(run, (GarlaLio.Converters.PrintType)Holders.EmbeddedData.ReadInt32(98000));
+                }
+            }
+            // Runs after the print marking so the default option is also applied when the remarks
+            // box has no parent and the marking is skipped.
+            SelectDefaultSignatureOption();
+        }
+        
+        public override void LoadPage() {
+            Holders.Holder019.Prepare(this);
+            Holders.OutlineToken.Register(this, Holders.SelfHolder1202.Wrap(new Action(EditTitle)), Holders.InstanceHolder05012.Get(this));
+        }
+        
+        /// <summary>
+        /// Wired in the XAML to the second option only.
+        /// </summary>
+        private void Unterschrift_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e) {
+            // Only the switch to on shows the message; unchecking the second option stays silent.
+            if (Holders.InstanceHolder04012.GetNewValue(e)) {
+                Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(446003), Holders.StringPool.ReadPackedString(258747), Holders.InstanceHolder03113.Get(), (MinoTia.SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(98004));
+            }
+        }
+        
+        /// <summary>
+        /// Preselects the first option only when both options are unchecked, so a choice already
+        /// made, including the second option, is never overridden.
+        /// </summary>
+        private void SelectDefaultSignatureOption() {
+            if (!Holders.StaticHolder0014.IsChecked(FirstOptionCheckBox)) {
+                if (!Holders.StaticHolder0014.IsChecked(SecondOptionCheckBox)) {
+                    Holders.SingletonHolder1359.SetChecked(FirstOptionCheckBox, Holders.EmbeddedData.ReadInt32(98008) != 0);
+                }
+            }
+        }
+    }
+}

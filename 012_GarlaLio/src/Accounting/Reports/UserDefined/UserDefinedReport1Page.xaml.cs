@@ -1,0 +1,15 @@
+using GarlaLio.Interface.Constants;
+namespace GarlaLio.Accounting.Reports.UserDefined
+{
+    /// <summary>
+    /// One of twenty user-defined report pages that differ only by class name.
+    /// </summary>
+    public class UserDefinedReport1Page : Documents.CustomizableReport
+    {
+        public UserDefinedReport1Page()
+        {
+            // Same document guid and rule flag as the other user-defined pages.
+            base.InitializeCustomizableReport(WpDefaultDocumentGuid.ZahlenmodulHauptteil, guidIsRegelGuid: true);
+        }
+    }
+}

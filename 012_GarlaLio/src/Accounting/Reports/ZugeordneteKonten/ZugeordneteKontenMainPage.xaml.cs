@@ -1,0 +1,181 @@
+using ePortfolioModel.Document;
+using ePortfolioModel.ReportDefinitions;
+using ePortfolioModel.ReportDefinitions.Protokoll;
+using log4net;
+using CyterixUtils;
+using CyterixUtils.Documents;
+using CyterixUtils.Documents.Pdf;
+using CyterixUtils.Reflection;
+using CyterixUtils.Reporting;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using GarlaLio.Reports;
+using GarlaLio.Reports.Contracts;
+using GarlaLio.SubReports;
+using Cyterix.FileSystem;
+using GarlaLio.Documents;
+using GarlaLio.Documents.File;
+using GarlaLio.Documents.File.Pdf;
+using GarlaLio.Documents.File.Word;
+using GarlaLio.Documents.File.Html;
+using GarlaLio.Utils;
+
+namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
+{
+    /// <summary>
+    /// Interaktionslogik für ZugeordneteKontenMainPage.xaml
+    /// </summary>
+    public partial class ZugeordneteKontenMainPage : WpBasicPage
+    {
+        private static readonly ILog logger = LogManager.GetLogger(typeof(ZugeordneteKontenMainPage));
+
+        public int SelectedTabIndex { get; set; }
+
+        public ZugeordneteKontenMainPage()
+        {
+            if (logger.IsDebugEnabled) { logger.Debug(Formulare.MainPageTitel); }
+
+
+            // The page starts in landscape, which is also the orientation that PrintPage(string)
+            // restores before merging.
+            PrintSettings.PageOrientation = PageOrientation.Landscape;
+
+            DataContext = this;
+
+            InitializeComponent();
+
+            SetSendFlags(this, false);
+
+            SetPagePrintFooter(this, true);
+
+            SetTabControl(this, ReportTabControl);
+
+            PageHost.IsPrintEnabled = true;
+
+            if (logger.IsDebugEnabled) { logger.Debug(Formulare.MainPageTitel + ": Nach InitializeComponenet"); }
+
+        }
+
+        public override void InitPage()
+        {
+            if (logger.IsDebugEnabled) { logger.Debug(Formulare.MainPageTitel + ": In InitPage"); }
+
+            InitDataGrid(this);
+
+            // All seven tabs share one sub-page type and differ only in their title.
+            InitTabPage(this, FirstTab, typeof(ZugeordneteKontenSubPage), Titeln.Gedruckt);
+            FirstTab.IsEnabled = true;
+            InitTabPage(this, SecondTab, typeof(ZugeordneteKontenSubPage), Titeln.ZuFallenummern);
+            SecondTab.IsEnabled = true;
+            InitTabPage(this, ThirdTab, typeof(ZugeordneteKontenSubPage), Titeln.Kundenname);
+            ThirdTab.IsEnabled = true;
+            InitTabPage(this, FourthTab, typeof(ZugeordneteKontenSubPage), Titeln.Massendruck);
+            FourthTab.IsEnabled = true;
+            InitTabPage(this, FifthTab, typeof(ZugeordneteKontenSubPage), Titeln.ProtokollJaehrlich);
+            FifthTab.IsEnabled = true;
+            InitTabPage(this, SixthTab, typeof(ZugeordneteKontenSubPage), Titeln.Kundenauswertung);
+            SixthTab.IsEnabled = true;
+            InitTabPage(this, SeventhTab, typeof(ZugeordneteKontenSubPage), Titeln.Kundenkatalog);
+            SeventhTab.IsEnabled = true;
+
+            if (logger.IsDebugEnabled) { logger.Debug(Formulare.MainPageTitel + ": Nach InitPage"); }
+        }
+
+
+
+        protected void PrintPage(string fileName)
+        {
+            try
+            {
+                WaitCursor.Show();
+
+                WpPrinter wpPrinter = LaserPrinters.Default;
+                // The page orientation is saved so it can be restored after the two passes.
+                PageOrientation pageOrientationBefore = PrintSettings.PageOrientation;
+
+                // Both passes use the same printer and file name and differ only in orientation,
+                // so each pass gets its own temporary file name.
+                string tmpFile = PrintPageNormal(wpPrinter, false, PageOrientation.Portrait, fileName);
+                string tmpFile1 = PrintPageNormal(wpPrinter, false, PageOrientation.Landscape, fileName);
+
+                PrintSettings.PageOrientation = pageOrientationBefore;
+
+                // The portrait file comes first and the landscape file second, and the merged PDF
+                // takes the page's own orientation, which is restored just above.
+                PdfUtils.ConvertHtmlFile(tmpFile, tmpFile1, PrintSettings.PageOrientation, null);
+            }
+            finally
+            {
+                // The wait cursor is hidden even when printing or merging throws.
+                WaitCursor.Hide();
+            }
+        }
+
+
+        public override void PrintPage()
+        {
+            PrintPage(Reporting.Print.PdfVorlageFile);
+        }
+
+        public override void PrintDirectly(WpPrinter printer)
+        {
+            try
+            {
+                WaitCursor.Show();
+
+                // A null printer means the default laser printer is used.
+                if (printer == null)
+                {
+                    printer = LaserPrinters.Default;
+                }
+                // Direct printing makes a single pass in the page's current orientation and then
+                // sends the resulting file to the printer.
+                string tmpFile = PrintPageNormal(printer, false, PrintSettings.PageOrientation, Reporting.Print.PdfVorlageFile);
+
+                PrinterUtils.PrintPdfFile(printer, tmpFile);
+            }
+            finally
+            {
+                WaitCursor.Hide();
+            }
+        }
+
+        private string PrintPageNormal(WpPrinter printer, bool printDelayed, PageOrientation pageOrientation, string fileName)
+        {
+            // Only the printer's settings take this orientation. The page's own PrintSettings are
+            // not touched here.
+            printer.PrintSettings.PageOrientation = pageOrientation;
+
+            var tmpFile = Reporting.HtmlFileNameTmp(fileName, pageOrientation);
+
+            if (printDelayed)
+            {
+                // The old temporary file is removed first, so that a file from an earlier run is
+                // not mistaken for the output of this delayed print.
+                if (File.Exists(tmpFile))
+                {
+                    File.Delete(tmpFile);
+                }
+
+                BackgroundWorker worker = new BackgroundWorker();
+                worker.DoWork += (sender, e) => Thread.Sleep(1000);
+                // RunWorkerCompleted runs after the one-second sleep, on the thread that called
+                // RunWorkerAsync, so the print call goes through that thread's synchronization
+                // context, which for a WPF caller is the UI thread.
+                worker.RunWorkerCompleted += (sender, e) => PrintUtils.Print(printer, tmpFile, Pages.Cast<WpBasicPage>().ToList(), null, null, false);
+                worker.RunWorkerAsync();
+            }
+            else
+            {
+                PrintUtils.Print(printer, tmpFile, Pages.Cast<WpBasicPage>().ToList(), null, null, false);
+            }
+
+            // With a delayed print, the path is returned before the file is written.
+            return tmpFile;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using GarlaLio.Reports;
+
+
+namespace GarlaLio.Converters {
+    public partial class SynXmlDocument : BaseExport {
+    }
+}

@@ -1,0 +1,748 @@
+using Microsoft.SqlServer.Management.Common;
+using Microsoft.SqlServer.Management.Smo;
+using Mindscape.LightSpeed.Linq;
+using Cyterix.Licensing;
+using GarlaLio.Helpers.Logging;
+using GarlaLio.Models;
+using GarlaLio.Windows;
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.Data.SqlClient;
+using System.Data.SqlServerCe;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using GarlaLio.Models.HR;
+using WpSoft.ViewModel;
+using log4net;
+
+
+namespace GarlaLio.DataBackup
+{
+    /// <summary>
+    /// The DataBackupManager class handles all tasks which have to do with importing and exporting
+    /// SQL data to and from the .zap archive file.
+    /// </summary>
+    public partial class DataBackupManager : IDisposable
+    {
+        /// <summary>
+        /// The default password of the archive file.
+        /// </summary>
+        private const string Em = "<archive-password>";
+
+        /// <summary>
+        /// The window in which progress is shown via a progress bar and text output.
+        /// </summary>
+        private ProgressInfoWindow _progressWindow;
+
+        /// <summary>
+        /// An object to handle all progress window output.
+        /// </summary>
+        private LoggingEventHandler<LoggingEventArgs> _progressWindowHandler;
+
+        /// <summary>
+        /// A list of JahresabschlussBackup containing information.
+        /// </summary>
+        private List<BackupJap> _backupJaps;
+
+        /// <summary>
+        /// The list of tables that are copied for a Jahresabschluss.
+        /// </summary>
+        private readonly string[] _tableCopyList =
+            {
+                "dok", "dok_struct", "jajahr", "jahr", "ja_r", "bilanz_rl", "ja_r_beteiligung", "bilanz_vtl",
+                "pl_u", "ja_r_ergverw", "pl_ra", "ja_r_ofp", "jachaftkapital", "ja_r_sonst",
+                "jakapitalkonto", "jakapitalverlust", "plraDynamik", "plraDynamikzeile2",
+                "filee", "filer", "filez", "Mandant", "mahnvorschlag", "kpr"
+            };
+
+        /// <summary>
+        /// The tables which are kept out of an import from the archive into the current database.
+        /// </summary>
+        private readonly string[] _tableToArchiveImportList =
+            {
+                "dok", "dok_struct", "Mandant", "jajahr"
+            };
+
+        /// <summary>
+        /// The list of tables in the mandant database.
+        /// </summary>
+        private static readonly string[] MandantTables = new string[]
+            {
+                "dok", "dok_struct", "Mandant", "jajahr"
+            };
+
+        /// <summary>
+        /// The name of the table holding the information about the backup.
+        /// </summary>
+        private static readonly string InfoTableName = "BackupInfo";
+
+        private static readonly ILog Log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
+
+        /// <summary>
+        /// The location of the temporary copy of the database.
+        /// </summary>
+        internal static string TempPath => System.IO.Path.GetFullPath(@"Backup\temp.sdf");
+
+        /// <summary>
+        /// The location of the local .backup file.
+        /// </summary>
+        internal static string ArchivePath => TempPath + ".backup";
+
+        /// <summary>
+        /// The connection string of the temporary database.
+        /// </summary>
+        internal static string TempConString => string.Format("Data Source={0}", TempPath);
+
+        /// <summary>
+        /// The current database connection string.
+        /// </summary>
+        internal static string ConString => DataProvider.Current.GetConnectionString();
+
+        public DataBackupManager()
+        {
+            _backupJaps = new List<BackupJap>();
+
+            SetUpFileStructure();
+            // Removes files left over from an earlier run, because CreateDatabase and File.Copy
+            // fail if their target file already exists.
+            DeleteTemp();
+        }
+
+        /// <summary>
+        /// Represents the event that occurs when the class has information to display.
+        /// </summary>
+        private event LoggingEventHandler<LoggingEventArgs> LoggingEvent;
+
+        /// <summary>
+        /// Pass information up to the LoggingEvent.
+        /// </summary>
+        /// <param name="message">The message to display.</param>
+        /// <param name="percentageProgress">How much the current progress should be incremented by. (>=0)</param>
+        /// <param name="type">The type of message this is: Info, Debug, Warning.</param>
+        private void SendLogMessage(string message, double percentageProgress = 0, LoggingEventArgsType type = LoggingEventArgsType.Info)
+        {
+            // Without a subscriber, messages are dropped silently.
+            LoggingEvent?.Invoke(message, new LoggingEventArgs(type, percentageProgress));
+        }
+
+        public List<BackupJap> BackupJAPs 
+        {
+            get { return _backupJaps; }
+        }
+
+        /// <summary>
+        /// Open an empty ProgressInfoWindow window and show it.
+        /// </summary>
+        private void ShowProgressWindow()
+        {
+            _progressWindow = new ProgressInfoWindow();
+
+            _progressWindowHandler = _progressWindow.CreateHandler();
+            // Every message sent through SendLogMessage from now on also reaches this window.
+            LoggingEvent += _progressWindowHandler;
+
+            _progressWindow.Closed += Window_Closed;
+
+            _progressWindow.Width = 400;
+            _progressWindow.Height = 250;
+
+            _progressWindow.IsLabelWarning = false;
+            _progressWindow.DisplayDebugMessages = false;
+
+            _progressWindow.Show();
+        }
+
+        /// <summary>
+        /// Take the current JAP and save it to a .zap archive.
+        /// </summary>
+        /// <param name="sourceJAP">The current JAP.</param>
+        /// <param name="filePath">The save path.</param>
+        /// <param name="password">The password for the archive.</param>
+        /// <param name="prevJap">The previous JAP.</param>
+        public bool SaveDb(Jahresabschluss sourceJAP, string filePath, string password = Em, Jahresabschluss prevJap = null)
+        {
+            bool success = true;
+
+            SendLogMessage("Sichere JAP...", 0, LoggingEventArgsType.Debug);
+
+            // Save local temp path
+            string tempPath = TempPath;
+            // Both paths are resolved against the current working directory when they are read.
+            string backupPath = ArchivePath;
+            string tempConString = TempConString;
+
+            try
+            {
+                // Cleared again right before use, since the same instance can be reused for
+                // several saves.
+                DeleteTemp();
+
+                SendLogMessage($"[DEBUG] Erstelle lokale temporäre Datenbank...", 0, LoggingEventArgsType.Debug);
+
+                List<Jahresabschluss> japsToUpdate;
+
+                // Create a temporary .sdf database to which to export the data.
+                using (SqlCeEngine tempEngine = new SqlCeEngine(tempConString))
+                {
+                    tempEngine.CreateDatabase();
+                }
+
+                SendLogMessage($"[DEBUG] Kopiere Datensätze in Datenbank...", 0, LoggingEventArgsType.Debug);
+
+                using (SqlCeConnection connection = new SqlCeConnection(tempConString))
+                {
+                    connection.Open();
+
+                    // First, copy all of the structure and create identical table sizes.
+
+                    List<string> tableNames = GetTableNames();
+
+                    foreach (var name in tableNames)
+                    {
+                        // SMO returns index, constraint and SET statements along with the table
+                        // scripts. Only the CREATE TABLE scripts are run here, so the temporary
+                        // database gets the table shapes, and the diagram support table is left
+                        // out.
+                        if (name.Contains("CREATE TABLE"))
+                        {
+                            if (!name.Contains("[sysdiagrams]"))
+                            {
+                                string script = name.Trim();
+
+                                // SQL Server Compact does not accept filegroup clauses, CLUSTERED
+                                // keys, the dbo schema prefix or these default and replication
+                                // fragments, so they are stripped or rewritten before the script
+                                // is run against the .sdf file.
+                                script = script.Replace(" ON [PRIMARY]", "");
+                                script = script.Replace("NOT FOR REPLICATION GO", "");
+                                script = script.Replace("DEFAULT (newid()) FOR [ID]", "");
+                                script = script.Replace("CREATE TABLE [dbo].", "Create table ");
+                                script = script.Replace("PRIMARY KEY CLUSTERED", "PRIMARY KEY");
+
+                                SqlCeCommand cmd = connection.CreateCommand();
+                                cmd.CommandText = script;
+                                int nResult = cmd.ExecuteNonQuery();
+                            }
+                        }
+                    }
+
+                    SqlCeCommand comm = connection.CreateCommand();
+                    // Stores when the archive was created, as a single row.
+                    comm.CommandText = "CREATE TABLE " + InfoTableName + " (Created DATETIME)";
+                    comm.ExecuteNonQuery();
+
+                    comm = connection.CreateCommand();
+                    comm.CommandText = "INSERT INTO " + InfoTableName + " (Created) VALUES (@created)";
+                    comm.Parameters.AddWithValue("@created", DateTime.Now);
+                    int copyresult = comm.ExecuteNonQuery();
+
+                    // Close the .sdf file.
+                    connection.Close();
+                }
+
+                SendLogMessage("[DEBUG] Übertrage Jahresabschluss...", 0, LoggingEventArgsType.Debug);
+
+                // The previous year is copied first, into the same temporary database, so the
+                // archive holds both years.
+                if (prevJap != null)
+                {
+                    UpdateData(prevJap.MandantId, prevJap.Id, ImportMethod.CurrentDbOnly);
+                }
+
+                UpdateData(sourceJAP.MandantId, sourceJAP.Id, ImportMethod.CurrentDbOnly);
+
+                SendLogMessage("[DEBUG] Kopiere Datenbankdatei...", 0, LoggingEventArgsType.Debug);
+
+                // Compression reads the .backup copy, not the .sdf file itself. Both are removed
+                // again in the finally block.
+                File.Copy(tempPath, backupPath);
+
+                SendLogMessage("[DEBUG] Komprimiere Sicherung...", 0, LoggingEventArgsType.Debug);
+
+                // Compress and encrypt the file.
+                new FileArchiver().CompressFile(backupPath, filePath, password);
+
+                // update
+                using (WpModelUnitOfWork unitOfWork = DataProvider.Current.Context.CreateUnitOfWork())
+                {
+                    if (prevJap != null)
+                    {
+                        // && binds tighter than ||, so any row in BackupInProgress matches no
+                        // matter which client or stichtag it has. The client and stichtag
+                        // conditions only narrow the NewJahr rows.
+                        japsToUpdate = unitOfWork.Query<Jahresabschluss>()
+                            .Where(x => x.BackupStatus == BackupStatus.BackupInProgress ||
+                                        x.BackupStatus == BackupStatus.NewJahr &&
+                                        (x.Stichtag == sourceJAP.Stichtag || prevJap != null && x.Stichtag == prevJap.Stichtag) &&
+                                        x.MandantId == sourceJAP.MandantId)
+                            .ToList();
+                    }
+                    else
+                    {
+                        japsToUpdate = unitOfWork.Query<Jahresabschluss>()
+                            .Where(x => x.BackupStatus == BackupStatus.BackupInProgress ||
+                                        x.BackupStatus == BackupStatus.NewJahr &&
+                                        x.Stichtag == sourceJAP.Stichtag &&
+                                        x.MandantId == sourceJAP.MandantId)
+                            .ToList();
+                    }
+
+                    // Attaching puts the passed-in entities under this unit of work, so their
+                    // status changes are saved by SaveChanges.
+                    unitOfWork.Attach(sourceJAP);
+                    sourceJAP.BackupStatus = BackupStatus.BackupCompleted;
+
+                    if (prevJap != null)
+                    {
+                        unitOfWork.Attach(prevJap);
+                        // The previous year is reset to not started, while the current one is
+                        // marked as completed.
+                        prevJap.BackupStatus = BackupStatus.BackupNotStarted;
+                    }
+
+                    unitOfWork.SaveChanges();
+                }
+                
+                // These rows are saved one by one through the repository after the unit of work is
+                // closed, and their status values are left as they were loaded.
+                japsToUpdate.ForEach(x => DataProvider.Current.Context.Repository.Save(x, false, null));
+            }
+            catch (Exception e)
+            {
+                success = false;
+                // Any failure is logged and reported as false instead of being thrown to the
+                // caller.
+                Log.Error(e);
+
+                SendLogMessage("[ERROR] Beim Speichern ist ein Fehler aufgetreten.", 0, LoggingEventArgsType.Warning);
+            }
+            finally
+            {
+                // Runs on both success and failure, so no unencrypted copy of the data stays in
+                // the Backup folder. File.Delete does not throw when a file is missing.
+                SendLogMessage("[DEBUG] Lösche temporäre Dateien...", 0.1, LoggingEventArgsType.Debug);
+                // Always delete the temporary files.
+                DeleteTemp();
+
+                SendLogMessage("[DEBUG] Jahresabschluss gesichert.", 0.5, LoggingEventArgsType.Debug);
+            }
+            
+            return success;
+        }
+
+        /// <summary>
+        /// Set the backup status of all JAPs with a specific stichtag
+        /// </summary>
+        /// <param name="stichtag">The specific stichtag.</param>
+        /// <param name="preStatus">The pre-state BackupStatus to look for.</param>
+        /// <param name="postStatus">The post-state BackupStatus to replace with.</param>
+        private void SetJapTag(DateTime? stichtag, BackupStatus? preStatus, BackupStatus? postStatus)
+        {
+            try
+            {
+                using (WpModelUnitOfWork unitOfWork = DataProvider.Current.Context.CreateUnitOfWork())
+                {
+                    // Matches rows across all clients that have this stichtag, not only one
+                    // client.
+                    IQueryable<Jahresabschluss> taggableJaps = unitOfWork.Query<Jahresabschluss>().Where(x => x.Stichtag == stichtag && x.BackupStatus == preStatus);
+
+                    foreach (Jahresabschluss jap in taggableJaps)
+                    {
+                        jap.BackupStatus = postStatus;
+                    }
+                    unitOfWork.SaveChanges();
+                }
+            }
+            catch (Exception e)
+            {
+                // Errors are only logged, so the caller cannot tell whether the statuses changed.
+                Log.Error(e);
+            }
+        }
+
+        /// <summary>
+        /// Retrieve the creation scripts of all tables in the Sql Server database.
+        /// </summary>
+        /// <returns>The scripts of the tables.</returns>
+        private List<string> GetTableNames()
+        {
+            Server server = new Server(
+                new ServerConnection(
+                    new SqlConnection(ConString)));
+
+            // The database is picked by name from the license, not from the connection string.
+            Microsoft.SqlServer.Management.Smo.Database database = server.Databases[LicenseTerminal.DatabaseName];
+
+            ScriptingOptions options = new ScriptingOptions();
+            options.Indexes = true;
+            options.IncludeHeaders = true;
+            options.DriAll = true;
+            options.Default = true;
+            options.NoCollation = true;
+
+            List<string> ScriptText = new List<string>();
+
+            foreach (Table dt in database.Tables)
+            {
+                StringCollection strings = dt.Script(options);
+
+                ScriptText.AddRange(strings.Cast<string>().ToList());
+            }
+
+            return ScriptText;
+        }
+
+        /// <summary>
+        /// Compare the mandant of the archive to the one of the current database.
+        /// </summary>
+        /// <param name="importer">The importer which reads both databases.</param>
+        /// <param name="fileNames">Receives the current and the archived mandant name.</param>
+        /// <returns>Whether both mandant names are equal.</returns>
+        private bool CompareMandant(MandantenImporter importer, string[] fileNames)
+        {
+            bool isSafe = false;
+            string query = "SELECT * FROM Mandant";
+            string tableName = "Mandant";
+            string nameColumnTitle = "szMdt";
+
+            DataTable archiveMandant = importer.ExtractDataTable(query, tableName,
+                ImportMethod.LocalOnly);
+            DataTable currentDbMandant = importer.ExtractDataTable(query, tableName,
+                ImportMethod.CurrentDbOnly);
+
+            // The names are compared only when both sides have exactly one client row. Zero or
+            // several rows give false.
+            if (archiveMandant.Rows.Count == 1)
+            {
+                if (currentDbMandant.Rows.Count == 1)
+                {
+                    string archiveMandantName = archiveMandant.Rows[0][nameColumnTitle].ToString();
+                    string currentDbMandantName = currentDbMandant.Rows[0][nameColumnTitle].ToString();
+
+                    isSafe = archiveMandantName == currentDbMandantName;
+
+                    // Names are filled in only for an array of exactly three entries. Index 2 is
+                    // left untouched.
+                    if (fileNames != null)
+                    {
+                        if (fileNames.Length == 3)
+                        {
+                            fileNames[0] = currentDbMandantName;
+                            fileNames[1] = archiveMandantName;
+                        }
+                    }
+                }
+            }
+
+            return isSafe;
+        }
+
+        /// <summary>
+        /// Read through the current database and find all
+        /// valid "Jahresabschluss:" that are saved in the table "jahr"
+        /// </summary>
+        private void PopulateBackupDatabase()
+        {
+            using (MandantenImporter importer = new MandantenImporter(false))
+            {
+                string query = "SELECT MandantId, Name FROM jajahr";
+                DataTable mandants = importer.ExtractDataTable(query, "jajahr", ImportMethod.CurrentDbOnly);
+                query = "SELECT Id, MandantId, Jahredatum FROM jahr";
+                DataTable jahr = importer.ExtractDataTable(query, "jahr", ImportMethod.CurrentDbOnly);
+
+                // The list is rebuilt from scratch each time, so it never holds entries from an
+                // earlier read.
+                BackupJAPs.Clear();
+
+                Dictionary<Guid, string> tempGuids = new Dictionary<Guid, string>();
+
+                foreach (DataRow r in mandants.Rows)
+                {
+                    Guid guid = (Guid)r["MandantId"];
+                    string name = r["Name"].ToString();
+                    // Add throws if jajahr contains the same MandantId twice.
+                    tempGuids.Add(guid, name);
+                }
+
+                foreach (DataRow r in jahr.Rows)
+                {
+                    // Years without a Jahredatum are not listed.
+                    if (!r.IsNull("Jahredatum"))
+                    {
+                        Guid japId = (Guid)r["Id"];
+                        DateTime? date = (DateTime?)r["Jahredatum"];
+                        Guid mandant = (Guid)r["MandantId"];
+
+                        // Years whose client has no jajahr row are left out.
+                        if (tempGuids.ContainsKey(mandant))
+                        {
+                            BackupJap j = new BackupJap();
+
+                            j.MandantName = tempGuids[mandant];
+                            j.StichTag = date;
+                            j.MandantId = mandant;
+                            j.JapId = japId;
+
+                            BackupJAPs.Add(j);
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Copy the data of a Jahresabschluss between the current database and the temporary database.
+        /// </summary>
+        /// <param name="mandantApplicationIds">The Id of the mandant.</param>
+        /// <param name="japApplicationIds">The Id of the JAP.</param>
+        /// <param name="type">The source of the data.</param>
+        private void UpdateData(Guid? mandantApplicationIds, Guid? japApplicationIds, ImportMethod type)
+        {
+            // The target is always the opposite side of the source. Reading from the current
+            // database writes into the temporary .sdf file, and reading from the temporary file
+            // writes into the current database.
+            ImportMethod target = ImportMethod.LocalOnly;
+            if (type == ImportMethod.LocalOnly)
+            {
+                target = ImportMethod.CurrentDbOnly;
+            }
+
+            // The flag is true only when writing into the temporary file.
+            MandantenImporter tempStringMandant = new MandantenImporter(target == ImportMethod.LocalOnly);
+
+            try
+            {
+                Dictionary<Guid, Guid> madnantJapIds = new Dictionary<Guid, Guid>();
+
+                List<TableImport> to = new List<TableImport>();
+                Dictionary<string, TableImport> haveList = new Dictionary<string, TableImport>();
+                StringBuilder japIds;
+
+                // Every TableImport shares the same list, id map and importer, so the tables can
+                // resolve each other's rows during extraction.
+                foreach (string tableName in _tableCopyList)
+                {
+                    TableImport temp = new TableImport
+                    {
+                        TableName = tableName,
+                        AllTables = to,
+                        IdMap = madnantJapIds,
+                        Importer = tempStringMandant
+                    };
+
+                    to.Add(temp);
+                    haveList.Add(tableName, temp);
+                }
+
+                if (type == ImportMethod.CurrentDbOnly)
+                {
+                    // The client and year filters apply only when reading from the current
+                    // database. Reading from the archive takes every row it contains.
+                    haveList["jajahr"].Filter = "MandantId = '" + mandantApplicationIds + "'";
+                    haveList["jahr"].Filter = "Id = '" + japApplicationIds + "'";
+                }
+
+                // Each child table is keyed to its parent through the named column, so only rows
+                // belonging to the selected jahr rows, and through ja_r, jachaftkapital and
+                // plraDynamik to their children, get copied.
+                haveList["ja_r"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["bilanz_rl"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["bilanz_vtl"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["ja_r_beteiligung"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["ja_r_ofp"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["pl_ra"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["pl_u"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["ja_r_ergverw"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["jachaftkapital"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["ja_r_sonst"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["jakapitalkonto"].Parents = new Dictionary<string, TableImport> { { "jachaftkapital_ID", haveList["jachaftkapital"] } };
+                haveList["jakapitalverlust"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyHaftkapital", haveList["jachaftkapital"] } };
+                haveList["plraDynamik"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["plraDynamikzeile2"].Parents = new Dictionary<string, TableImport> { { "plraDynamikID", haveList["plraDynamik"] } };
+                haveList["filee"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["filer"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["filez"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["mahnvorschlag"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
+                haveList["kpr"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJahr", haveList["jahr"] } };
+
+                japIds = new StringBuilder();
+
+                if (target == ImportMethod.CurrentDbOnly)
+                {
+                    Guid newMandantId = Guid.NewGuid();
+
+                    foreach (KeyValuePair<string, TableImport> kvPair in haveList)
+                    {
+                        // Iterates in the insertion order of _tableCopyList, so parent tables such
+                        // as jahr and ja_r come before their children.
+                        DataTable imported = kvPair.Value.Extract(type, false);
+
+                        if (imported.TableName == "jahr")
+                        {
+                            foreach (DataRow row in imported.Rows)
+                            {
+                                // Rows written back into the current database are marked as
+                                // completed and moved to the given client, or to a client id
+                                // generated for this call.
+                                row["BackupStatus"] = BackupStatus.BackupCompleted;
+                                row["MandantId"] = mandantApplicationIds ?? newMandantId;
+
+                                if (row["Anlagedatum"] != null)
+                                {
+                                    if (japIds.Length > 0)
+                                    {
+                                        japIds.Append(", ");
+                                    }
+
+                                    japIds.Append("'").Append(row.Field<Guid>("Id").ToString()).Append("'");
+                                }
+                            }
+                        }
+
+                        if (imported.TableName == "jajahr")
+                        {
+                            // Deletes every row except the one at index 0, so only one jajahr row
+                            // remains. If jajahr returned no rows, the Rows[0] access below throws
+                            // and the whole copy fails.
+                            for (int i = imported.Rows.Count - 1; i > 0; i--)
+                            {
+                                imported.Rows[i].Delete();
+                            }
+
+                            DataRow mandantRow = imported.Rows[0];
+                            mandantRow["MandantId"] = mandantApplicationIds ?? newMandantId;
+                        }
+
+                        // dok, dok_struct, Mandant and jajahr are read but not written. The one
+                        // exception is jajahr when no mandant id was given, so a new client row
+                        // with the generated id is created.
+                        if (!_tableToArchiveImportList.Contains(imported.TableName) ||
+                            !mandantApplicationIds.HasValue && imported.TableName == "jajahr")
+                        {
+                            tempStringMandant.UpdateTable(imported, target);
+                        }
+                    }
+
+                    // The ids collected above are deleted only after the commit.
+                    tempStringMandant.Commit();
+                    tempStringMandant.ExecuteSql(string.Format("DELETE FROM jahr WHERE Id IN ({0})", japIds), target);
+                }
+                else if (target == ImportMethod.LocalOnly)
+                {
+                    foreach (KeyValuePair<string, TableImport> kvPair in haveList)
+                    {
+                        DataTable imported = kvPair.Value.Extract(type, false);
+                        tempStringMandant.UpdateTable(imported, target);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                // Releases the importer's tables before the exception goes back to the caller.
+                tempStringMandant.CloseDataTables();
+                throw e;
+            }
+            finally
+            {
+                // Runs whether the copy succeeded or failed.
+                DatabaseManager.SafeDelete(tempStringMandant);
+            }
+        }
+
+        /// <summary>
+        /// Deletes the temporary database and the local .backup file.
+        /// </summary>
+        private static void DeleteTemp()
+        {
+            File.Delete(TempPath);
+            File.Delete(ArchivePath);
+        }
+
+        /// <summary>
+        /// Creates the backup directory if it does not exist yet.
+        /// </summary>
+        private static void SetUpFileStructure()
+        {
+            string backupDirectory = MetaTable.BackupPath;
+
+            if (!Directory.Exists(backupDirectory))
+            {
+                // CreateDirectory also creates any missing parent folders.
+                DirectoryInfo created = Directory.CreateDirectory(backupDirectory);
+            }
+        }
+
+        /// <summary>
+        /// Disposing removes the temporary files, even when no save was run.
+        /// </summary>
+        public void Dispose()
+        {
+            DeleteTemp();
+        }
+
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            if (_progressWindowHandler != null)
+            {
+                // Unsubscribing stops later messages from going to the closed window, and clearing
+                // the field keeps a second Closed event from doing it twice.
+                LoggingEvent -= _progressWindowHandler;
+                _progressWindowHandler = null;
+            }
+        }
+
+        /// <summary>
+        /// Removes the "in progress" tag from all JAPs with the stichtag of the given backup.
+        /// </summary>
+        /// <param name="backupJap">The backup.</param>
+        private void UntagJap(BackupJap backupJap)
+        {
+            // new BackupStatus?() is null, so matching rows end up with no backup status at all.
+            SetJapTag(backupJap.StichTag, BackupStatus.BackupInProgress, new BackupStatus?());
+        }
+
+        /// <summary>
+        /// Removes the "new year" tag from all JAPs with the stichtag of the given backup.
+        /// </summary>
+        /// <param name="backupJap">The backup.</param>
+        private void UntagNewJahr(BackupJap backupJap)
+        {
+            // As above, the NewJahr tag is replaced by null and not by another status.
+            SetJapTag(backupJap.StichTag, BackupStatus.NewJahr, new BackupStatus?());
+        }
+
+        /// <summary>
+        /// Describes one table that is copied together with its parent tables.
+        /// </summary>
+        internal partial class TableImport
+        {
+            public Dictionary<Guid, Guid> IdMap;
+            public MandantenImporter Importer;
+            public List<TableImport> AllTables;
+            public string TableName;
+            public string Filter;
+            private string _query;
+            private string _condition;
+            public Dictionary<string, TableImport> Parents;
+        }
+
+        /// <summary>
+        /// Flags used to configure loading a db.
+        /// </summary>
+        [Flags]
+        public enum LoadDbMode
+        {
+            /// <summary>
+            /// Each value is a separate bit, so the modes can be combined with |. For example,
+            /// ReadArchive | DoImport gives 5.
+            /// </summary>
+            ReadArchive = 1,
+            KeepTemp = 1 << 1,
+            DoImport = 1 << 2
+        }
+    }
+}

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Odbc;
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.ServiceLocation;
+using GarlaLio.DataAccess;
+using GarlaLio.DataAccess.DataModels.Attachments;
+using GarlaLio.Helpers;
+using GarlaLio.Helpers.Event;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+using GarlaLio.Services;
+using GarlaLio.Services.ErrorLog;
+using GarlaLio.Services.MessageBox;
+using GarlaLio.Services.Settings;
+using WpSoft.ViewModels.Commands;
+using LinqToDB;
+using LinqToDB.Linq;
+using System.Data.SqlClient;
+using GarlaLio.Helpers.Query;
+using System.Data.SqlTypes;
+using GarlaLio.Services.Attachments.Transfering;
+using GarlaLio.Services.Attachments.TempFile;
+using DocumentFormat.OpenXml.Wordprocessing;
+using WpSoft.ViewModels.Jahresabschluss.JahresabschlussViewModels.EF;
+using WpSoft.DAL.Extensions.MastercodeExtensions;
+using System.Linq;
+using WpSoft.Views.LeistungsverzeichnisSummen;
+using WpSoft.ViewModels.Import;
+using System.Data.Common;
+
+namespace GarlaLio.DataTransfer
+{
+    /// <summary>
+    /// Represents an instance of the DataTransferManager manager
+    /// </summary>
+    public partial class DataTransferManager : DataTransferBase
+    {
+        #region ECLIPSE
+
+        /// <summary>
+        /// Datentransfers zwischen Jahresabschlüssen eines Mandanten pro Wpdokument
+        /// </summary>
+        public bool CopyDocumentValue(Jahresabschluss sourceJAP, Jahresabschluss targetJAP, WpDocument targetDocument, string _targetPersistenceId, string _targetContextId, string _value)
+        {
+            var result = true;
+            var local = ApplicationHelper.Instance.Database;
+            try
+            {
+                using (var conn = new WpSoftDatabase(local.ConnectionString))
+                {
+                    conn.Attach(targetDocument);
+                    if (!copiedDocumentIds.Contains(targetDocument.Id))
+                    {
+                        var dbTargetValue = conn.WpDocumentValues.FirstOrDefault(i => i.WpDocumentId == targetDocument.Id && i.PersistenceId == _targetPersistenceId && i.ContextId == _targetContextId);
+                        if (dbTargetValue == null)
+                        {
+                            dbTargetValue = new WpDocumentValue();
+                            dbTargetValue.WpDocumentId = targetDocument.Id;
+                            conn.Attach(dbTargetValue);
+                        }
+
+                        dbTargetValue.PersistenceId = _targetPersistenceId;
+                        dbTargetValue.ContextId = _targetContextId;
+
+                        if (!string.IsNullOrEmpty(_targetPersistenceId) && _targetPersistenceId.StartsWith(WpKonstanten.PersistenceIds.EXCEL))
+                        {
+                            if (_targetPersistenceId.Contains(WpKonstanten.PersistenceIds.PATH))
+                            {
+                                if (!string.IsNullOrEmpty(_value))
+                                {
+                                    dbTargetValue.LongValue = _value;
+                                    dbTargetValue.IsValid = true;
+                                }
+                                else
+                                {
+                                    dbTargetValue.InvalidReason = WpKonstanten.InvalidReasons.TREIBERSYSTEM_GEAENDERT;
+                                    dbTargetValue.IsValid = true;
+                                }
+                            }
+                            else
+                            {
+                                var sTargetValue = dbTargetValue.LongValue ?? string.Empty;
+                                var sValue = _value;
+
+                                if (sTargetValue.Length > 31000 && sTargetValue != sValue) sTargetValue = sTargetValue + "\r\n";
+
+                                if (sTargetValue != sValue)
+                                {
+                                    dbTargetValue.LongValue = sTargetValue + sValue;
+                                    dbTargetValue.IsValid = true;
+                                }
+                            }
+                            dbTargetValue.Value = WpKonstanten.TracingTreiberViewModels.TREIBER_OHNE_AUSWAHL;
+                        }
+                        else
+                        {
+                            if (!string.IsNullOrEmpty(_value) && _value.Equals("Erika Muster"))
+                            {
+                                if (!string.IsNullOrEmpty(dbTargetValue.Value))
+                                {
+                                    if (dbTargetValue.Value.Equals(WpKonstanten.PersistenceIds.CATALOGS) || dbTargetValue.Value.Equals(WpKonstanten.ContextIds.TREIBER_SAMMLUNG_LIST))
+                                    {
+                                        var message = "Für das Dokument \"" + targetDocument.Name + "\" ist im Zielmandanten bereits der Wert \"" + dbTargetValue.Value + "\" hinterlegt. Neuer Wert: \"" + _value + "\". Möchten Sie den Eintrag für den Zielmandanten erstellen?";
+                                        if (MinoTia.SynMessageBox.Show(message, WpKonstanten.HINWEIS, WpKonstanten.DialogButtons.YES_NO, WpKonstanten.DialogIcon.QUESTION) == MinoTia.SynMessageBoxResult.NO)
+                                        {
+                                            result = false;
+                                            copiedDocumentIds.Add(targetDocument.Id);
+                                        }
+                                    }
+                                }
+                            }
+
+                            dbTargetValue.Value = _value;
+                            dbTargetValue.InvalidReason = WpKonstanten.InvalidReasons.TREIBERSYSTEM_GEAENDERT;
+                        }
+
+                        if (result == true) conn.SaveChanges();
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                if (log.IsErrorEnabled)
+                {
+                    log.Error(e);
+                }
+                result = false;
+            }
+
+            return result;
+        }
+
+        private void TransferAttachment(QueryBuilder sourceQuery, AttachmentTransferInfo targetInfo)
+        {
+            var attachmentTransferingService = ServiceLocator.Current.GetInstance<IAttachmentTransferingService>();
+            attachmentTransferingService.AddAttachmentTransferInfo(sourceQuery, targetInfo);
+        }
+
+        private void InsertTransferRow(SqlCommand insertCommand, QueryBuilder sourceQuery, System.Guid targetSubmit, System.Guid targetWpAttachmentId, DbTransferInfo targetInfo)
+        {
+            sourceQuery.AddWhereStatement("WpAttachmentDbs", new SqlParameter("@TargetSubmitId", (object)targetSubmit));
+            var insertResult = insertCommand.ExecuteNonQuery();
+            var insertValues = new Dictionary<string, IValue>();
+            insertValues.Add("ModifyDateTime", new ColumnValue(CommandExtensions.SqlGetDate));
+            insertValues.Add("SubmitId", new ParameterValue(targetSubmit));
+            insertValues.Add("WpAttachmentId", new ColumnValue("WpAttachmentId"));
+            insertValues.Add("IsCopy", new ColumnValue("IsCopy"));
+            insertValues.Add("IsManual", new ColumnValue("IsManual"));
+            var columnValuesReadIdentity = new ColumnValues(insertValues);
+            var columnValuesReadIdentityGetter = new ColumnValues();
+            columnValuesReadIdentityGetter.Add("SubmitId", new ParameterValue(targetWpAttachmentId));
+            sourceQuery.AddInsertSelectStatement("WpAttachmentDbs", columnValuesReadIdentity, targetInfo.VersionNr + "ModifyDateTime,SubmitId,WpAttachmentId,VersionNr,IsCopy,IsManual,IsDeleted", columnValuesReadIdentityGetter);
+        }
+
+        #endregion ECLIPSE
+    }
+}

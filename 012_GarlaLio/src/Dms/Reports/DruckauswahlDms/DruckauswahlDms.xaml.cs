@@ -1,0 +1,40 @@
+using Holders;
+using GarlaLio.Core.Domain;
+using GarlaLio.Core.Entities;
+using GarlaLio.Core.Enum;
+using GarlaLio.Documents;
+using GarlaLio.Documents.Controller;
+using GarlaLio.MVVM.View;
+
+namespace GarlaLio.Dms.Reports.DruckauswahlDms
+{
+  /// <summary>
+  /// Interaktionslogik für DruckauswahlDms.xaml
+  /// </summary>
+  public partial class DruckauswahlDms : WpBasicPageWrapper
+  {
+    public const string DocumentTitle = "Druckauswahl Datenmanagementsystem";
+    private readonly AttachmentPrintViewModel _attachmentPrintViewModel = new AttachmentPrintViewModel();
+
+    public DruckauswahlDms()
+    {
+      InitializeComponent();
+    }
+
+    public override void InitPage()
+    {
+      WpStartUp.InitializePage(this);
+      // Documents are loaded before the view model becomes the DataContext, so bindings see the
+      // filled list at once.
+      _attachmentPrintViewModel.LoadDocuments();
+      DataContext = _attachmentPrintViewModel;
+    }
+
+    public override void PrintPage()
+    {
+      // The dialog gets PrintAttachments as its print action; the dialog result is not used.
+      var printDialog = new WindowDialogDrucken(Res.Get(Ressource.CaptionAllPagesDocument), _attachmentPrintViewModel.PrintAttachments);
+      var result = printDialog.ShowDialog();
+    }
+  }
+}

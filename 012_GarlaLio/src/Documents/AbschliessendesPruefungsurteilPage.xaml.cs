@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using System.Windows.Controls;
+using MinoTia;
+using System.Windows;
+using GarlaLio.Documents.Helpers;
+using WpSoft.Dokumente;
+using GarlaLio.Models.Entities;
+using GarlaLio.Helpers;
+using GarlaLio.DataAccess;
+using Beispiel1                  = System.Windows.Documents.Paragraph;
+using Beispiel2                  = System.Windows.Documents.Run;
+using Beispiel3                  = System.Windows.Documents.Bold;
+using Beispiel4                  = System.Windows.Documents.LineBreak;
+using Beispiel5                  = System.Windows.Media.Brushes;
+using LangText                   = GarlaLio.Documents.Resources.AbschliessendesPruefungsurteilPage;
+using GarlaLio.Helpers.WpDocuments;
+using WpSoft.Growl;
+using GarlaLio.Interface.Constants;
+using System.Windows.Documents;
+
+namespace GarlaLio.Documents
+{    
+    public partial class AbschliessendesPruefungsurteilPage : GarlaLio.Helpers.WpDocuments.WpBasicPage
+    {
+        #region Konstruktor
+
+        public AbschliessendesPruefungsurteilPage()
+        {
+            InitializeComponent();
+        }
+
+        #endregion
+
+        #region Methoden
+
+        /// <summary>
+        /// Erstellt die Seite
+        /// </summary>
+        public override void InitPage()
+        {
+            base.InitPage();
+
+            UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
+                .ToList()
+                .ForEach(X => X.ValueChanged += CheckBox_ValueChanged);
+
+            DocumentDataChanged();
+        }
+
+
+        /// <summary>
+        /// Eine Auswahl wurde geändert. Das muss an die Seiten weitergegeben werden
+        /// </summary>
+        private void CheckBox_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            DocumentDataChanged();
+        }
+
+        /// <summary>
+        /// Gibt die Bestätigung zurück
+        /// </summary>
+        /// <returns></returns>
+        private String GetPruefungsurteilCombi()
+        {
+            if (app.IsCompareMode)
+                return LangText.Beispiel29;            
+            else
+                return LangText.Beispiel30;
+        }
+
+
+        /// <summary>
+        /// Es werden die Beobachtungen als Dokument zurückgegeben
+        /// </summary>
+        /// <returns></returns>
+        protected FlowDocument GetObservations()
+        {
+            if (app.IsCompareMode)
+            {
+                return GetObservations1();
+            }
+
+            Holders.ManagementLetterReport report = new Holders.ManagementLetterReport();
+            report.Create();
+            return report.Document;
+        }
+
+        #endregion
+
+    }
+}

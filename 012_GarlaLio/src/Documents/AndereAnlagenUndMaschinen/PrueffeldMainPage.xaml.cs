@@ -1,0 +1,28 @@
+using System.Windows;
+using WpSoft.Database;
+using GarlaLio.Documents.Helpers;
+using WpSoft.Office.Dokument;
+
+namespace GarlaLio.Documents.AndereAnlagenUndMaschinen
+{
+    public partial class PrueffeldMainPage : PrueffeldMainBasicPage
+    {
+        public PrueffeldMainPage()
+        {
+            InitializeComponent();
+            SetInitialized(false);
+            SetVerified(MainTabControl);
+        }
+
+        public override void InitPage()
+        {
+            base.InitPage();
+            SetPageResultChanged(FirstTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            SetPageResultChanged(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            SetPageResultChanged(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            SetPageResultChanged(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            SetPageResultChanged(FifthTab, typeof(EinzelfallPage), OnSubPageResultChanged);
+            SetPageResultChanged(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+        }
+    }
+}

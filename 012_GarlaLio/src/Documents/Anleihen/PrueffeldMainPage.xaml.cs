@@ -1,0 +1,47 @@
+using System.Windows;
+using System.Windows.Controls;
+using MinoTia;
+using WpSoft.Business;
+using WpSoft.Business.Documents;
+using WpSoft.Business.Documents.Anleihen;
+using WpSoft.Business.IO;
+using WpSoft.Business.IO.Anleihen;
+using WpSoft.Business.Interfaces.Anleihen;
+using WpSoft.Business.Interfaces.WpSoftDocument;
+using WpSoft.Business.Testate;
+using GarlaLio.Documents.Anleihen.Pruefungshandlungen;
+using GarlaLio.Documents.Helpers;
+using WpSoft.ViewModel.Testate;
+
+namespace GarlaLio.Documents.Anleihen
+{
+    /// <summary>
+    /// Interaction logic for PrueffeldMainPage.xaml
+    /// </summary>
+    public partial class PrueffeldMainPage : PrueffeldMainBasicPage
+    {
+        #region Constructors
+
+        public PrueffeldMainPage()
+        {
+            InitializeComponent();
+            InitSubPagesStaticHack(IsBlankPage);
+            AddNotVorhandenButtonMittleresUndHoeheresRisiko(Instance);
+        }
+
+
+
+        #endregion // Constructors
+
+        public override void InitPage()
+        {
+            base.InitPage();
+            InitSubPage(InherentRisikoTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            InitSubPage(SubPageOneTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            InitSubPage(SubPageTwoTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            InitSubPage(SubPageThreeTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            InitSubPage(SubPageFourTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            InitSubPage(SubPageFiveTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using MinoTia;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace GarlaLio.Documents
+{
+    /// <summary>
+    /// Interaktionslogik für AnleitungPruefungsteamPage.xaml
+    /// </summary>
+    public partial class AnleitungPruefungsteamPage : WpBasicPage
+    {
+        public AnleitungPruefungsteamPage()
+        {
+            InitializeComponent();
+            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.EmbeddedData.ReadInt32(54056) != 0);
+        }
+
+        private bool _teilbereichspruefer = false;
+
+        public bool existsTeilbereichspruefer
+        {
+            get => this._teilbereichspruefer;
+            private set => this._teilbereichspruefer = value;
+        }
+
+
+        public override void InitPage()
+        {
+            if (Holders.InstanceHolder72.Check(Holders.Holder0103.GetCurrentContext()))
+            {
+                this.HintText.Text = Holders.StringPool.ReadPackedString(224975);
+            }
+
+            Holders.SingletonHolder1033.Initialize(this);
+
+            // Fuer alle RadioCheckBoxen der Seite auf Wertaenderungen reagieren
+            foreach (var textbox in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList())
+            {
+                textbox.ValueChanged += AnleitungRCB_ValueChanged;
+            }
+
+            Holders.TokenHolder.Activate(this);
+        }
+
+        public override void RefreshResult()
+        {
+            this.ResultStatusBox.Visibility = DummySource.Bool(Holders.ExportBinder.GetValue(this));
+
+            RefreshDummyErgebnis();
+            Holders.TokenHolder.Deactivate(this);
+        }
+
+
+        public override bool CheckCanBeFinished()
+        {
+            // Errors from the previous check are cleared first, because each check adds new ones
+            // to the signature area and they would otherwise pile up.
+            Holders.InstanceHolder0955.ResetSignature(this.DocumentSignature);
+
+            if (!Holders.NotificationPump.IsDocumentEditable(this))
+            {
+                Holders.TooltipBinder.SetError(this.DocumentSignature, TextContainer.AttributesMissing);
+            }
+
+            // The yes/no release choice is required only while the hours group is shown; when it
+            // is collapsed, this check is skipped.
+            if (this.UsedHoursGroupBox.Visibility == Visibility.Visible
+                && !Holders.StaticHolder0014.IsChecked(this.ReleaseRadioYes)
+                && !Holders.StaticHolder0014.IsChecked(this.ReleaseRadioNo))
+            {
+                Holders.TooltipBinder.SetError(this.DocumentSignature, TextContainer.SelectVerificationOption);
+            }
+
+            // With release "No", a filled ResultStatement in the visible ExtraPanel is flagged as
+            // an error, so this case blocks sign-off as long as the statement has text.
+            if (Holders.StaticHolder0014.IsChecked(this.ReleaseRadioNo) && Holders.InstanceHolder13112.HasText(this.ResultStatement)
+                && this.ExtraPanel.IsVisible)
+            {
+                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(171093));
+            }
+
+            // Every earlier check only adds an error to DocumentSignature; this call makes the
+            // final decision, so later checks that also need to block sign-off must come before
+            // it.
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, this.DocumentSignature, Holders.EmbeddedData.ReadInt32(54020) != 0);
+        }
+
+        #region Beanstandung
+
+        private void SetupUIForBeanstandung()
+        {
+            this.DummyResultPanel.Visibility = Visibility.Visible;
+            this.UsedHoursGroupBox.Visibility = Visibility.Collapsed;
+        }
+
+        #endregion
+        private void AnleitungRCB_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            RefreshDummyErgebnis();
+        }
+
+        private void RefreshDummyErgebnis()
+        {
+            // The page switches to the result panel first and then back to the hours group if the
+            // document is editable, so the non-editable layout is the default.
+            SetupUIForBeanstandung();
+
+            if (Holders.NotificationPump.IsDocumentEditable(this))
+            {
+                this.DummyResultPanel.Visibility = Visibility.Collapsed;
+                this.UsedHoursGroupBox.Visibility = Visibility.Visible;
+            }
+            // This runs after the visibility switch because the release check reads the visibility
+            // of UsedHoursGroupBox.
+            this.DocumentSignature.DocumentCanBeFinished = this.CheckCanBeFinished();
+        }
+
+        private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
+        {
+            // The call is made for its side effect of updating the signature errors; the result is
+            // not used.
+            var test = this.CheckCanBeFinished();
+        }
+    }
+}

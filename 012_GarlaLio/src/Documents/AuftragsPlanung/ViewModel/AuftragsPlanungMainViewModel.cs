@@ -1,0 +1,79 @@
+using System.Windows.Input;
+using Microsoft.Win32;
+using Syncfusion.DocIO.DLS;
+using GarlaLio.Archiv.V2.ViewModel;
+using GarlaLio.MVVM.API;
+using GarlaLio.MVVM.Command;
+using GarlaLio.MVVM.Config;
+using GarlaLio.MVVM.DataModel;
+using GarlaLio.MVVM.Export;
+using GarlaLio.MVVM.ViewModel;
+
+namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
+    public class AuftragsPlanungMainViewModel : WpTabbedViewModel {
+
+        #region CONSTRUCTOR
+
+
+        public AuftragsPlanungMainViewModel(Models.Entities.WpDocument wpDocument) : base(wpDocument) {
+            
+            
+            this.Key = "AuftragsPlanungView";
+        }
+
+
+        #endregion
+
+        #region METHODES
+        AuftragsPlanungRepository AuftragsPlanungRepository;
+        public void LoadData() {
+            
+            // Loading runs only once per view model; later calls keep the first repository and its
+            // event subscriptions, so no handler is attached twice.
+            if (AuftragsPlanungRepository == null) {
+                this.AuftragsPlanungRepository = new AuftragsPlanungRepository();
+                AuftragsPlanungRepository.MainPage = this;
+                WpDataHelper.LoadFromSid(this.AuftragsPlanungRepository, this.WpDocument.SidParent);
+                base.TabPageSubscription(this, AuftragsPlanungRepository.Tab1);
+                base.TabPageSubscription(this, AuftragsPlanungRepository.GetTab2(this));
+                // Any property change on Tab1 resets Tab2's key.
+                AuftragsPlanungRepository.Tab1.PropertyChanged += (sender, e) => {
+                    AuftragsPlanungRepository.Tab2.Key = "Abschlussrechnung";
+                };
+               AuftragsPlanungRepository.Tab1.AfterLoadData();
+                // Tab1.AfterLoadData may mark Tab2 dirty through the handler above, so the flag is
+                // cleared after it; swapping these two lines would show a freshly loaded order as
+                // unsaved.
+                AuftragsPlanungRepository.Tab2.IsDirty = false;
+            }
+        }
+       
+    
+      
+
+        #endregion
+
+        #region PROPERTIES
+
+        public AuftragsPlanungTab1ViewModel Tab1 { get { return AuftragsPlanungRepository.QueryTab(1) as AuftragsPlanungTab1ViewModel; } }
+        public AuftragsPlanungTab2ViewModel Tab2 { get { return AuftragsPlanungRepository.QueryTab(2) as AuftragsPlanungTab2ViewModel; } }
+
+        /// <summary>
+        /// The order counts as changed when either tab is dirty; this throws if read before
+        /// LoadData creates the repository.
+        /// </summary>
+        public override bool IsDirty {
+            get { 
+                
+                if(AuftragsPlanungRepository.Tab1.IsDirty) 
+                    return AuftragsPlanungRepository.Tab1.IsDirty;
+                if (AuftragsPlanungRepository.Tab2.IsDirty)
+                    return AuftragsPlanungRepository.Tab2.IsDirty;
+                    return false;
+            }
+        }
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Data;
+using MinoTia.LogHelper;
+using GarlaLio.Documents.AuftragsPlanung.Model.VO;
+using GarlaLio.Documents.AuftragsPlanung.View;
+using GarlaLio.Models;
+using GarlaLio.MVVM.Trees;
+using GarlaLio.MVVM.ViewModel;
+using WpSoft.Prism.StatefulServices;
+
+namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
+{
+	/// <summary>
+	/// Checklist tab of the order-planning document; it is enabled only once the first tab is
+	/// finished and approved.
+	/// </summary>
+	public class AuftragsPlanungTab2ViewModel : WpTabViewModel
+	{
+		#region DataMembers
+
+		private AuftragsPlanungRepository _repository;
+		private AuftragsPlanungTab1ViewModel _tab1;
+		private WpTree _tree;
+
+		internal Action<bool> CanBeFinishedChanged;
+
+		#endregion
+
+		#region Construction
+
+		public AuftragsPlanungTab2ViewModel(AuftragsPlanungRepository repository, AuftragsPlanungTab1ViewModel tab1)
+			: base(repository.Operate(r => r.FindOrCreateDefaultTextReferenceFor(repository.TemplateTab2))
+				, repository.Operate(r => r.FindOrCreateIncludeTemplateReferenceFor(repository.TemplateTab2)))
+		{
+			ScrollbarsAlwaysVisible = true;
+			HorizontalScrollbarVisible = System.Windows.PageOrientation.Portrait == View.AllowedPageOrientation ? true : false;
+			_tab1 = tab1;
+			_repository = repository;
+			Header = "Checkliste";
+			ReloadRootItems();
+
+			UpdateCanBeFinished();
+			UpdateIsFinishedAndApproved();
+		}
+
+		/// <summary>
+		/// Läd alle Tree-Items (und die Abhängigkeiten) aus der DB neu.
+		/// </summary>
+		public void ReloadRootItems()
+		{
+			if (_repository.IsNotNull())
+			{
+				//Alle RootItems neu laden
+				_tree = _repository.EagerLoadTreeByType(WpTreeType.AuftragsPlanungMenu, _repository.TreeRepository);
+
+				// Filtering is applied per category's children and then to the root list, because
+				// each collection has its own default view.
+				foreach(var c in _tree.FindAllTreeItems<MenuVCategoryViewModel>())
+				{
+					c.Repository = _repository;
+					FilterForSpecialItems(c.Children);
+				}
+
+				FilterForSpecialItems(_tree.RootItems);
+
+				foreach(var item in _tree.FindAllTreeItems<MenuVItemViewModel>())
+				{
+					item.Repository = _repository;
+				}
+				// The tree object is replaced on reload, so bindings must be told that RootItems
+				// now points at a new collection.
+				OnPropertyChanged(nameof(RootItems));
+			}
+		}
+
+		#endregion
+
+		#region Properties
+
+		public ObservableCollection<MinoTia.Algorithm.ITreeItem> RootItems
+		{
+			get
+			{
+				return _tree?.RootItems;
+			}
+		}
+
+		public List<TeamMemberViewModel> TeamMembers
+		{
+			get => _repository.TeamMemberViewModels;
+		}
+
+		public override bool IsEnabled
+		{
+			get
+			{
+				if (_tab1.IsNotNull())
+				{
+					return _tab1.IsFinishedAndApproved;
+				}
+				return false;
+			}
+		}
+
+		#endregion
+
+		#region Methods
+
+		private void FilterForSpecialItems(ObservableCollection<MinoTia.Algorithm.ITreeItem> rootItems)
+		{
+			var cvListItems = CollectionViewSource.GetDefaultView(rootItems);
+			// The filter acts on the shared default view, so every binding to this collection
+			// hides button and text entries while the underlying collection keeps them.
+			cvListItems.Filter = se => !(se is ButtonViewModel) && !(se is TextViewModel);
+		}
+
+		/// <summary>
+		/// Methode prüft, ob der "Fertig Stellen"-Button angezeigt wird.
+		/// </summary>
+		public void UpdateCanBeFinished()
+		{
+			CanBeFinished = ParentView.IsLagerOrRolle;
+		}
+
+		/// <summary>
+		/// Methode prüft, ob die Checkliste vollständig ausgefüllt ist.
+		/// </summary>
+		/// <returns>true, falls Checkliste vollständig ausgefüllt ist</returns>
+		public bool CheckCanBeFinished(List<string> openTasks)
+		{
+			var categories = _tree.FindAllTreeItems<MenuVCategoryViewModel>().OfType<MenuVCategoryViewModel>().ToList();
+			var resultAllCategoriesComplete = categories.All(c => c.HasRequiredChildrenCheckedOrAnswered);
+			// Only items whose parent is a category found in the tree are checked; items hanging
+			// directly under other nodes are ignored.
+			var itemCheckboxes = _tree.FindAllTreeItems<MenuVItemViewModel>().Where(c => categories.Contains(c.Parent)).ToList();
+
+			// A point counts as faulty when it has a picture and is explicitly unchecked, or when
+			// any answer is selected; an unset (null) check does not count.
+			var resultAnyCheckboxNotChecked = itemCheckboxes.Any(t => (t.HasPicture && t.IsChecked != null && t.IsChecked == false) || !t.SelectedAnswers.IsNullOrEmpty());
+			// Comments are only examined when no checkbox or answer already marked a fault, so the
+			// result is the same either way.
+			if (!resultAnyCheckboxNotChecked) {
+				resultAnyCheckboxNotChecked = itemCheckboxes.Any(t => !t.AnswerComment.IsNullOrWhiteSpace());
+			}
+
+			if (!resultAllCategoriesComplete)
+			{
+				openTasks.Add("Es sind nicht alle Pflichtfeld der Checkliste ausgefüllt.");
+			}
+
+			if (resultAnyCheckboxNotChecked)
+			{
+				openTasks.Add("Mindestens ein Punkt der Checkliste ist fehlerhaft.");
+			}
+
+			// Both messages can be added in one call, but the checklist is finishable only when
+			// all categories are complete and nothing is faulty.
+			if (resultAllCategoriesComplete)
+			{
+				return !resultAnyCheckboxNotChecked;
+			}
+
+			return false; //Kann nicht fertig sein.
+		}
+
+		protected void OnStartCanBeFinished(bool startChecking)
+		{
+			if (ParentView.IsLagerOrRolle)
+			{
+				CanBeFinishedChanged?.Invoke(startChecking);
+			}
+		}
+
+		protected override void OnSave(WpViewModel sender)
+		{
+			// Changes are committed before the document refreshes its version and page
+			// orientation, so those read the saved state.
+			using (var dbfw = _repository.OpenNewDbfwForWriting())
+			{
+				_repository.SaveTo(dbfw);
+				dbfw.Commit();
+			}
+
+			OnContentSaved(this);
+			ParentView.UpdateCurrentVersion();
+			OnAllowedPageOrientationChanged(this, AllowedPageOrientation);
+		}
+
+		public override void UpdateIsFinishedAndApproved()
+		{
+			IsFinishedAndApproved = ParentView.CheckIsFinishedAndApproved();
+			OnIsFinishedAndApprovedChanged(this);
+			ParentView.UpdateSignatures();
+			ParentView.UpdateCurrentVersion();
+			OnAllowedPageOrientationChanged(this, AllowedPageOrientation);
+		}
+        #endregion
+    }
+}

@@ -1,0 +1,240 @@
+using MinoTia;
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Interface;
+using GarlaLio.Models.Entities.Interface;
+using GarlaLio.WpSettings;
+
+namespace GarlaLio.Documents
+{
+    /// <summary>
+    /// Interaction logic for AuftragsbegleitendeQSPage.xaml
+    /// </summary>
+    public partial class AuftragsbegleitendeQSPage : WpBasicPage
+    {
+        private WpSettings.WpSettingsManager _settingsManager;
+
+        private WpSettings.WpSettingsManager SettingsManager
+        {
+            // The settings manager is loaded lazily on first access and then reused for the life
+            // of the page.
+            get { return _settingsManager ?? (_settingsManager = WpSettings.WpSettingsManager.LoadInstance()); }
+        }
+
+        public AuftragsbegleitendeQSPage()
+        {
+            InitializeComponent();
+
+            // Prüfung auf Sample notwendig?
+            ShowSampleWarning(UIHelper.IsSampleApp());
+
+            HeaderTextBlock.Text = ResourceHelper.FindResource<string>(Constants.Tools.EVALUATED_EVENTS);
+        }
+
+        /// <summary>
+        /// Initialisiert die Seite
+        /// </summary>
+        public override void InitPage()
+        {
+            InitializeComponent();
+
+            // Every SynRadioCheckBox on the page is hooked, including the two option boxes, so any
+            // change re-runs the visibility and signature update.
+            UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(cb => cb.ValueChanged += CheckBox_ValueChanged);
+
+            Holders.TokenHolder.Activate(this);
+
+            InitObjectsForApplicableVersion();
+        }
+
+        /// <summary>
+        /// Checkt, ob Objekte gemäß Einstellung notwendig sind, und blendet diese ein.
+        /// </summary>
+        private void InitObjectsForApplicableVersion()
+        {
+            // The extra sections are only considered when applicable. Otherwise they stay
+            // collapsed as declared in XAML.
+            if (APSelectionHelper.IsApplicable())
+            {
+                // Prüfung Segmentberichterstattung notwendig
+                if (HasEinschraenkungenSegmentberichterstattungBasicAndSecurity())
+                {
+                    FirstGroupBox.Visibility = Visibility.Visible;
+                }
+
+                // Prüfung Konsolidierung notwendig
+                if (HasEinschraenkungenConsolidation())
+                {
+                    SecondGroupBox.Visibility = Visibility.Visible;
+                }
+
+                // Prüfung Konzernanwendung notwendig
+                if (HasEinschraenkungenKonzernangabenBasicAndSecurity())
+                {
+                    ThirdGroupBox.Visibility = Visibility.Visible;
+                }
+            }
+        }
+
+        private bool HasEinschraenkungenSegmentberichterstattungBasicAndSecurity()
+        {
+            var executedFaktor = SettingsManager.GetWpSetting(this.GetWpDocumentContext(),
+                PropertyName.JAP.Konzern.Segmentberichterstattung);
+
+            // A missing setting or an empty value counts as no segment review.
+            if (executedFaktor != null && !String.IsNullOrEmpty(executedFaktor.Value))
+            {
+                var availabilitiesInfo = executedFaktor.Value;
+                if (AttributeHelper.ContainsAAPC(availabilitiesInfo, out _))
+                    return true;
+            }
+
+            return false;
+        }
+
+        private bool HasEinschraenkungenConsolidation()
+		{
+            var ePruefungsbericht = SettingsManager.GetWpSetting<bool?>(this.GetWpDocumentContext(), PropertyName.JAP.Allgemein.Pruefungsbericht.BNYesNo);
+
+            // An unset value (null) is treated like false.
+            return ePruefungsbericht.HasValue && ePruefungsbericht.Value;
+        }
+
+        private bool HasEinschraenkungenKonzernangabenBasicAndSecurity()
+        {
+            return EnumHelper.HasKonzernDataEinzelabschlussFormAndIsWPKAE(this.GetWpDocumentContext());
+        }
+
+        /// <summary>
+        /// Zeigt ggf. das Ergebnis an
+        /// </summary>
+        public override void RefreshResult()
+        {
+            UpdateResultControls();
+            // The result controls are updated before the token is deactivated, while the page
+            // still holds it.
+            Holders.TokenHolder.Deactivate(this);
+        }
+
+        /// <summary>
+        /// Blendet die Ergebnis-Controls ein.
+        /// </summary>
+        private void ShowDummyResult()
+        {
+            DummyResultView.Visibility = Visibility.Visible;
+
+            ResultGroupBox.Visibility = Visibility.Visible;
+
+            ReasonGroupBox.Visibility = Visibility.Visible;
+        }
+
+        private void CheckBox_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            // ShowDummyResult first makes the reason box visible. UpdateResultControls then
+            // collapses it again unless Yes is checked, and hides the dummy view when applicable,
+            // so this order decides what stays shown.
+            ShowDummyResult();
+
+            UpdateResultControls();
+        }
+
+        /// <summary>
+        /// Überprüft, ob die WpDocument-Seite abgeschlossen werden kann. 
+        /// Wird die Seite speziell mit Informationen gefüllt, muss diese Methode
+        /// überschrieben werden.
+        /// </summary>
+        public override bool CheckCanBeFinished()
+        {
+            // Messages are cleared first so that errors from an earlier check do not pile up
+            // across calls.
+            Messages.Clear();
+
+            // A page that is not applicable still adds its error but goes on collecting the
+            // remaining errors.
+            if (!IsApplicable())
+            {
+                Messages.AddError(Messages.IS_NOT_APPLICABLE);
+            }
+
+            // The answer checks only run while the result box is visible. A collapsed result box
+            // never blocks finishing.
+            if (ResultGroupBox.Visibility == Visibility.Visible)
+            {
+                if (!YesRadioCheckBox.IsChecked
+                    && !NoRadioCheckBox.IsChecked)
+                {
+                    Messages.AddError(Messages.DIFFERING_ACCOUNTING);
+                }
+            }
+
+            if (ResultGroupBox.Visibility == Visibility.Visible)
+            {
+                // A reason is only required for Yes. No needs no reasoning.
+                if (YesRadioCheckBox.IsChecked)
+                {
+                    if (string.IsNullOrEmpty(ResultReasonTextBox.Text))
+                    {
+                        Messages.AddError(Messages.RESULT_REASON_EMPTY);
+                    }
+                }
+            }
+
+            if (ResultGroupBox.Visibility == Visibility.Visible)
+            {
+                // Choosing one of the two options is likewise only required for Yes.
+                if (YesRadioCheckBox.IsChecked)
+                {
+                    if (!OptionOneRadioCheckBox.IsChecked
+                       && !OptionTwoRadioCheckBox.IsChecked)
+                    {
+                        Messages.AddError(Messages.SPECIFY_ENGAGEMENT);
+                    }
+                }
+            }
+
+            // The collected messages decide the outcome, so several errors can be reported at
+            // once.
+            return CheckCanBeFinished(Messages);
+        }
+
+        /// <summary>
+        /// Blendet die Ergebnis- und Begründungs-Controls passend zur Auswahl ein bzw. aus.
+        /// </summary>
+        private void UpdateResultControls()
+        {
+            if (IsApplicable())
+            {
+                ResultGroupBox.Visibility = Visibility.Visible;
+                DummyResultView.Visibility = Visibility.Collapsed;
+            }
+
+            // Reason visibility is only touched while the result box is shown. Otherwise it keeps
+            // its last state.
+            if (ResultGroupBox.Visibility == Visibility.Visible)
+            {
+                if (YesRadioCheckBox.IsChecked)
+                {
+                    ReasonGroupBox.Visibility = Visibility.Visible;
+                }
+                else
+                {
+                    ReasonGroupBox.Visibility = Visibility.Collapsed;
+                }
+            }
+
+            // The signature value is recomputed on every update, so it follows the current reason
+            // state.
+            Holders.GridStore.SetSignatureValue(DocumentSignatureControl, ValidateResultReason());
+        }
+
+        private void ResultReason_KeyUp(object sender, KeyEventArgs e)
+        {
+            var result = ValidateResultReason();
+        }
+    }
+}

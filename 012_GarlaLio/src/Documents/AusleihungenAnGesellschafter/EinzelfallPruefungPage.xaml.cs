@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+using System.Windows.Markup;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+
+namespace GarlaLio.Documents.AusleihungenAnGesellschafter
+{
+    public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage, IComponentConnector
+    {
+        public EinzelfallPruefungPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,289 @@
+using MinoTia;
+using System;
+using System.Collections.Generic;
+using LinqToDB;
+using System.Linq;
+using System.Windows.Controls;
+using GarlaLio.Helpers;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Interface.Infrastructure;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+using System.Windows.Markup;
+using System.Windows;
+using GarlaLio.Models.Helpers;
+using GarlaLio.Interface.Helpers;
+using GarlaLio.Converters;
+using System.Windows.Input;
+using GarlaLio.Documents.Helpers;
+
+namespace GarlaLio.Documents
+{
+    /// <summary>
+    /// Interaction logic for AuswirkungenCoronaPage.xaml
+    /// </summary>
+    public partial class AuswirkungenCoronaPage : WpBasicPage
+    {
+        //--------------------------------------------------------------------
+        // COVID relevant stuff
+
+
+
+        private List<WpDocument> _CurrentWpDocuments = null;
+
+        public List<WpDocument> CurrentWpDocuments
+        {
+            get
+            {
+                if (this._CurrentWpDocuments == null)
+                {
+                    using (WpSoftDatabase db = new WpSoftDatabase(StringHelpers.ConnectionString(Database.CurrentMandant)))
+                    {
+
+                        this._CurrentWpDocuments = db.WpDocument
+                            .LoadWith(c => c.WpDefaultDocument)
+                            .Where(x =>
+                                x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
+                            ).ToList();
+                    }
+                }
+                return this._CurrentWpDocuments;
+            }
+        }
+
+
+
+        private static readonly DateTime KeyDate = new DateTime(2020, 1, 1);
+
+        private bool IsAfterKeyDate
+        {
+            get
+            {
+                return WpSingleton.Instance.CurrentJahresabschluss.Stichtag.Value.CompareTo(KeyDate) >= 0;
+            }
+        }
+
+
+        private bool CheckNotUsedInAuswirkungenCoronaPages()
+        {
+            var result = false;
+
+            using (WpSoftDatabase Db = new WpSoftDatabase(StringHelpers.ConnectionString(Database.CurrentMandant)))
+            {
+                var wpDoc = Db.WpDefaultDocument.FirstOrDefault(
+                    x => x.Guid == WpDefaultDocumentGuid.Auftragsplanung);
+                if (wpDoc != null)
+                {
+                    result = !Db.WpFormalfeld
+                        .Where(a => a.WpDocumentId == wpDoc.Id)
+                        .Any(a =>
+                            a.IsRedundant == false
+                            && a.IsFinished == false
+                        );
+                }
+            }
+
+            return result;
+        }
+
+        private void Init()
+        {
+            if (this.IsAfterKeyDate)
+            {
+                this.titleTextBlock.Text = txtTitelAuswirkungenCovid;
+                var radioCheckBoxes = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.radioPanel);
+                foreach (var radioCheckBox in radioCheckBoxes)
+                {
+                    radioCheckBox.Text = radioCheckBox.Text.Replace(txtErsetzenVon, txtErsetzenDurch);
+                }
+            }
+        }
+
+        public AuswirkungenCoronaPage()
+        {
+            InitializeComponent();
+        }
+
+        public override void InitPage()
+        {
+            this.Init();
+            base.InitPage();
+
+            var radioCheckBoxes = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this);
+            foreach (var radioCheckBox in radioCheckBoxes)
+            {
+                radioCheckBox.ValueChanged += this.Cb_ValueChanged;
+            }
+
+            this.ableSelectionToAllRadButtons();
+
+            if (this.IsInAuftragsplanung)
+            {
+                if (this.IsAfterKeyDate)
+                {
+                    if (!this.CheckNotUsedInAuswirkungenCoronaPages())
+                    {
+                        var result = SynMessageBox.Show(txtHinweisSperreFeldauswahlCovidKeyDateWennNichtVerwendetWorden, "Covid - Info",
+                            SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                    }
+                }
+            }
+        }
+
+        private void Cb_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<bool> e)
+        {
+            this.ableSelectionToAllRadButtons();
+        }
+
+
+        private UIElement CovTeilgrundCorrect()
+        {
+            return UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.radioPanel).FirstOrDefault(x => x.IsChecked == true);
+        }
+
+
+
+        //--------------------------------------------------------------------
+        // COVID end
+
+        public override bool CheckCanBeFinished()
+        {
+            documentSignature.ClearErrorDescription();
+
+            if (this.IsInAuftragsplanung)
+            {
+                if (this.IsAfterKeyDate)
+                {
+                    if (!this.CheckNotUsedInAuswirkungenCoronaPages())
+                    {
+                        documentSignature.AddErrorDescription(txtHinweisInAuftragsplanungAnzeigeAuswirkungenCovidKeyDateWennNotCheckedUsedInAuswirkungenCoronaPage);
+                    }
+                }
+            }
+
+            if (this.IsInSchlussbesprechung == false ||
+                (this.radioPanel.IsEnabled == true &&
+                UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.radioPanel).Any(x => x.IsChecked == true) == false))
+                this.documentSignature.AddErrorDescription(txtUnvollstaendigVerwendetAuswirkungenCoronaRueberleitung);
+
+            if (this.affectedRadio.IsChecked == true)
+            {
+                this.documentSignature.AddErrorDescription(txtMindestensEinFeldInAuftragsplanungAusgewaehlt);
+            }
+
+            if (this.allYesRadio.IsChecked == true)
+            {
+                if (UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.radioPanel).All(x => x.IsChecked == false))
+                {
+                    this.documentSignature.AddErrorDescription(txtMindestensEineAuswirkungAusgewaehlt);
+                }
+            }
+
+            if (this.statusGroupBox.Visibility == Visibility.Visible)
+            {
+                if (!this.statusYesRadio.IsChecked == true)
+                {
+                    if (!this.statusNoRadio.IsChecked == true)
+                    {
+                        this.documentSignature.AddErrorDescription(txtStatusNichtAusgewaehlt);
+                    }
+                }
+
+                if (this.statusNoRadio.IsChecked == true)
+                {
+                    // Pflichtfeld
+                    if (this.resultStatementBox.Text.IsEmpty())
+                    {
+                        this.documentSignature.AddErrorDescription(txtHinweisTextNichtVerwendetKommentarPflschicht);
+                    }
+                }
+            }
+
+            return this.CheckControlCanBeFinished(documentSignature);
+        }
+
+        public override void PrePrint()
+        {
+            if (printGroupBox.Visibility == Visibility.Visible)
+            {
+                if (this.printRadio.IsChecked == true)
+                {
+                    this.printGroupBox.PrintType = PrintType.OnlyPrintComment;
+                    return;
+                }
+            }
+
+            this.printGroupBox.PrintType = PrintType.Normal;
+        }
+
+        private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
+        {
+            // Update State Auwswirkungen
+            this.UpdateIsFinishedState();
+        }
+
+        #region Helperfunctions
+
+        /// <summary>
+        /// true wenn irgendein displayed field covid verwendet ist
+        /// </summary>
+        private bool IsCovidUsedInDocument(WpDocument wp)
+        {
+            bool used = false;
+
+            if (wp != null)
+            {
+                var currentWps = this.CurrentWpDocuments.Where(x => x.ParentId == wp.Id).ToList();
+                if (currentWps.Any(x => x.WpDefaultDocument.IsCovidRelevant))
+                {
+                    if (currentWps.Any(x => IsCovidUsedInDocument(x)))
+                    {
+                        used = true;
+                    }
+                }
+                else if (wp.IsUsed)
+                {
+                    if (wp.IsFinished)
+                    {
+                        if (wp.WpDefaultDocument.IsCovidRelevant)
+                        {
+                            used = true;
+                        }
+                    }
+                }
+            }
+
+            return used;
+        }
+
+        private void SetCovVisibility()
+        {
+            List<SynGroupBox> covGroupBoxFrages = UIHelper.FindLogicalChildren<SynGroupBox>(this)
+                .Where(x => !string.IsNullOrEmpty(x.Tag as string) && x.Visibility == Visibility.Visible)
+                .ToList();
+
+            foreach (var cov in covGroupBoxFrages)
+            {
+                var tags = ((string)cov.Tag).Split(new char[] { ';' }).ToList();
+                var keys = tags.Select(x => Guid.Parse(x)).Distinct();
+
+                bool allUsed = false;
+
+                // betroffene Startseiten
+                foreach (var key in keys)
+                {
+                    var documentAuswirkung = this.CurrentWpDocuments.FirstOrDefault(x => x.WpDefaultDocument.Guid == key);
+                    if (this.IsCovidUsedInDocument(documentAuswirkung))
+                    {
+                        allUsed = true;
+                        break;
+                    }
+                }
+
+                if (!allUsed) // Hide this groupbox
+                    cov.Visibility = Visibility.Collapsed;
+            }
+        }
+        #endregion // Helperfunctions
+    }
+}

@@ -1,0 +1,108 @@
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Controls;
+using MinoTia;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Documents.SimpleDocuments;
+using WpSoft.Properties;
+
+namespace GarlaLio.Documents.Berichtskritik
+{
+    public partial class BerichtskritikPage : WpBasicPage
+    {
+        public BerichtskritikPage()
+        {
+            InitializeComponent();
+
+            // Closing the form is disabled unless a debugger is attached or the debuginruntime
+            // setting is 1.
+            NativeMethods.DisableFormClosing(this, (Debugger.IsAttached || Properties.Settings.Default.debuginruntime == 1) ? false : true);
+        }
+
+        /// <summary>
+        /// Initialisieren der Komponenten für die UI
+        /// </summary>
+        public override void InitPage()
+        {
+            DpiHelper.Scale_Control(this);
+
+            foreach (var cSynRadioCheckBox in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList())
+            {
+                // Each option change updates the signature state at once rather than waiting for
+                // the refresh timer.
+                cSynRadioCheckBox.ValueChanged += BerichtskritikRCB_ValueChanged;
+            }
+
+            EventHelper.StartPageRefreshTimer(this);
+        }
+
+        /// <summary>
+        /// Erstellen der Dokument-Vorschau
+        /// </summary>
+        public override void RefreshResult()
+        {
+            UpdateUI();
+
+            TextHelper.TemplateAusfuellen(this);
+        }
+
+        public bool IsVerzichtBerichtskritikNeeded
+        {
+            get
+            {
+                // Until the checkboxes are initialized, both properties read the stored settings
+                // instead, where any nonzero value counts as chosen.
+                if (CheckBoxHelper.IsInitialized(this))
+                {
+                    return WaiverCheckBox.Checked;
+                }
+                else
+                {
+                    return Settings.Default.BK_Verzicht_aktuell != 0;
+                }
+            }
+        }
+
+        public bool IsDurchfuehrungBerichtskritikNeeded
+        {
+            get
+            {
+                if (CheckBoxHelper.IsInitialized(this))
+                {
+                    return ExecutionCheckBox.Checked;
+                }
+                else
+                {
+                    return Settings.Default.BK_Durchfuehrung_aktuell != 0;
+                }
+            }
+        }
+
+        public override bool CheckCanBeFinished()
+        {
+            // Clear the signature's earlier warnings first, so a choice made since the last check
+            // leaves no stale message.
+            WpDocSignature.Clear(SignatureControl);
+            // Neither option chosen: the signature control shows a warning asking for a selection.
+            if (ExecutionCheckBox.Checked == false && WaiverCheckBox.Checked == false)
+            {
+                WpDocSignature.Set_Warning(SignatureControl, "Bitte treffen Sie eine Auswahl.");
+            }
+
+            // The last argument is true only when BK_Art is 2.
+            return CheckAllControlsOnPageAreOK(this, SignatureControl, Settings.Default.BK_Art == 2);
+        }
+
+        private void BerichtskritikRCB_ValueChanged(object sender, System.Windows.RoutedEventArgs e)
+        {
+            UpdateUI();
+        }
+
+        private void UpdateUI()
+        {
+            // The signature state follows the waiver option.
+            WpDocSignature.Update(SignatureControl, IsVerzichtBerichtskritikNeeded);
+        }
+    }
+}

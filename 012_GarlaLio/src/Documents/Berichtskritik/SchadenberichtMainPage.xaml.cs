@@ -1,0 +1,187 @@
+using System;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+using Newtonsoft.Json;
+using MinoTia.Pdf;
+using WpSoft.Activities;
+using WpSoft.Calculations;
+using WpSoft.Calculations.AutoCalc;
+using WpSoft.Calculations.AutoCalc.ControllStatuses;
+using WpSoft.Calculations.PageControl;
+using WpSoft.Calculations.Protocol;
+using WpSoft.Calculations.Protocol.Contracts;
+using WpSoft.Calculations.ZusammenhangPruefung;
+using WpSoft.Calculations.Zuschlagssaetze;
+using WpSoft.CommonPages;
+using WpSoft.CommonPages.CalculationPages;
+using WpSoft.CommonPages.CalculationPages.Options;
+using WpSoft.CommonPages.ChangesPage;
+using WpSoft.CommonPages.EditSummaryPage;
+using WpSoft.CommonPages.FlexPages;
+using WpSoft.CommonPages.FlexPages.FlexPagesView;
+using WpSoft.CommonPages.FlexPages.SelectBausteinItems;
+using WpSoft.CommonPages.UserControl;
+using GarlaLio.DataAccess.CommonData;
+using GarlaLio.DataAccess.FlexPageConfig;
+using GarlaLio.Documents.Berichtskritik.Fa;
+using GarlaLio.Documents.BerichtskritikSonstige;
+using GarlaLio.Documents.BerichtskritikSonstige.Programm;
+using GarlaLio.Documents.BerichtskritikSonstige.Programm.Common;
+using GarlaLio.Documents.Soldarel;
+using GarlaLio.Documents.Soldarel.Programm;
+using GarlaLio.Documents.Soldarel.Programm.Common;
+using GarlaLio.Documents.Kaskoabwicklung;
+using GarlaLio.Documents.Kaskoabwicklung.Programm;
+using GarlaLio.Documents.Kaskoabwicklung.Programm.Common;
+using GarlaLio.Documents.Kraftstoffkosten;
+using GarlaLio.Documents.Kraftstoffkosten.Programm;
+using GarlaLio.Documents.Kraftstoffkosten.Programm.Common;
+using GarlaLio.Documents.Nutzungsausfall;
+using GarlaLio.Documents.Nutzungsausfall.Programm;
+using GarlaLio.Documents.Nutzungsausfall.Programm.Common;
+using GarlaLio.Documents.Reminder;
+using GarlaLio.Documents.Reparaturkostenposition;
+using GarlaLio.Documents.Update322;
+using WpSoft.GenericCalcUi;
+using GarlaLio.Interface;
+using WpSoft.UserControls.Overview;
+
+namespace GarlaLio.Documents.Berichtskritik
+{
+    /// <summary>
+    /// Interaktionslogik für SchadenberichtMainPage.xaml
+    /// </summary>
+    public partial class BerichtskritikMainPage : WpBasicPage
+    {
+        public BerichtskritikMainPage()
+        {
+            InitializeComponent();
+            this.AllowDrop = true;
+            RegisterTabControl(tabControl);
+            // Changes-page configuration is deferred to Loaded, when the page is part of the
+            // visual tree.
+            this.Loaded += (sender, args) => ChangesPageConfig.Config(PageChanges, this, 0, 0);
+        }
+
+        public override bool HasCollapsibleAttachments
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Resets the activity before the tabs are set up. The review run tab gets no result
+        /// handler, so only the first two tabs drive the enabling rules.
+        /// </summary>
+        public override void InitPage()
+        {
+            ResetBerichtskritikActivity();
+            InitTab(berichtskritikTab, typeof(BerichtskritikPage), Berichtskritik_ResultChanged);
+            InitTab(verzichtTab, typeof(VerzichtBerichtskritikPage), VerzichtBerichtskritik_ResultChanged);
+            InitTab(durchfuehrungTab, typeof(DurchfuehrungBerichtskritikPage));
+        }
+            
+        private void Berichtskritik_ResultChanged(object sender, RoutedEventArgs e)
+        {
+            // The report review tab is re-enabled on every outcome change before the other tabs
+            // are adjusted.
+            berichtskritikTab.IsEnabled = true;
+
+            // Deferred through the dispatcher so the tab contents can be built before the child
+            // pages are searched for and switched.
+            Dispatcher.BeginInvoke((Action)(() =>
+            {
+                VerzichtBerichtskritikPage ua = null;
+                DurchfuehrungBerichtskritikPage ub = null;
+                BerichtskritikPage uc = null;
+                // Polls until all three tab pages are found in the visual tree. The loop runs on
+                // the UI thread, and Thread.Sleep blocks that thread between attempts. If any page
+                // never appears, the loop does not end.
+                while (uc == null || ua == null || ub == null)
+                {
+                    uc = MainPageService.Instance.FindVisualChild<BerichtskritikPage>(this.berichtskritikTab);
+                    ua = MainPageService.Instance.FindVisualChild<VerzichtBerichtskritikPage>(this.verzichtTab);
+                    ub = MainPageService.Instance.FindVisualChild<DurchfuehrungBerichtskritikPage>(this.durchfuehrungTab);
+                    Thread.Sleep(125);
+                }
+
+                // The cast assumes this handler is only wired to a BerichtskritikPage. Any other
+                // sender throws InvalidCastException.
+                var tmp = (BerichtskritikPage)sender;
+                // IsDurchfuehrung is checked before IsVerzicht, so if both are set, the review run
+                // wins and the waiver is switched off.
+                if (tmp.IsDurchfuehrung)
+                {
+                    durchfuehrungTab.IsEnabled = true;
+                    ub.IsPageEnabled = true;
+                    verzichtTab.IsEnabled = false;
+                    ua.IsPageEnabled = false;
+                    // A disabled waiver page must not demand a check, so its requirement is
+                    // cleared together with disabling it.
+                    ua.IsPruefungRequired = false;
+                }
+                else if (tmp.IsVerzicht)
+                {
+                    verzichtTab.IsEnabled = true;
+                    ua.IsPageEnabled = true;
+                    durchfuehrungTab.IsEnabled = false;
+                    ub.IsPageEnabled = false;
+                    ub.IsPruefungRequired = false;
+                }
+                else
+                {
+                    verzichtTab.IsEnabled = false;
+                    ua.IsPageEnabled = false;
+                    durchfuehrungTab.IsEnabled = false;
+                    ub.IsPageEnabled = false;
+                }
+
+                MainPageService.Instance.FocusContentInTab(this);
+            }));
+        }
+
+        private void VerzichtBerichtskritik_ResultChanged(object sender, RoutedEventArgs e)
+        {
+            Dispatcher.BeginInvoke((Action)(() =>
+            {
+                VerzichtBerichtskritikPage ua = null;
+                DurchfuehrungBerichtskritikPage ub = null;
+                BerichtskritikPage uc = null;
+                while (uc == null || ua == null || ub == null)
+                {
+                    uc = MainPageService.Instance.FindVisualChild<BerichtskritikPage>(this.berichtskritikTab);
+                    ua = MainPageService.Instance.FindVisualChild<VerzichtBerichtskritikPage>(this.verzichtTab);
+                    ub = MainPageService.Instance.FindVisualChild<DurchfuehrungBerichtskritikPage>(this.durchfuehrungTab);
+                    Thread.Sleep(125);
+                }
+
+
+                // A null sender or any other sender type changes no tab, but the content is still
+                // focused.
+                if (sender != null && sender is VerzichtBerichtskritikPage abc)
+                {
+                    // A waiver without SB opens the review run and makes its check mandatory.
+                    // Otherwise the review run is switched off, and its IsPruefungRequired keeps
+                    // its previous value.
+                    if (abc.IsOhneSB)
+                    {
+                        durchfuehrungTab.IsEnabled = true;
+                        ub.IsPageEnabled = true;
+                        ub.IsPruefungRequired = true;
+                    }
+                    else
+                    {
+                        durchfuehrungTab.IsEnabled = false;
+                        ub.IsPageEnabled = false;
+                    }
+                }
+
+                MainPageService.Instance.FocusContentInTab(this);
+            }));
+        }
+    }
+}

@@ -1,0 +1,261 @@
+using MiteRio;
+using Cyterix.Wpf.Extensions;
+using MinoTia;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GarlaLio.Documents.Controls;
+using GarlaLio.Documents.Controls.Pages;
+using GarlaLio.Konzern.Helpers;
+using WpSoft.Languages;
+using GarlaLio.Models.Entities;
+using GarlaLio.WpSettings;
+
+namespace GarlaLio.Documents
+{
+    /// <summary>
+    /// Interaktionslogik für BesonderheitenErstpruefungPage.xaml
+    /// </summary>
+    public partial class BesonderheitenErstpruefungPage : WpBasicPage
+    {
+        /// <summary>
+        /// Created on first access and then reused for the lifetime of the page.
+        /// </summary>
+        WpSettingsManager SettingsManager => _SettingsManager ?? (_SettingsManager = new WpSettingsManager());
+        private WpSettingsManager _SettingsManager;
+
+        public BesonderheitenErstpruefungPage()
+        {
+            InitializeComponent();
+            simplePDFManager.Init(false);
+            InitActionsSelectedPage();
+        }
+
+        /// <summary>
+        /// True only for a group project whose document-type setting is stored as "False" and whose
+        /// Entschaedigung setting is also "False"; a missing setting counts as not matching.
+        /// </summary>
+        public bool HasKonzernUngepruefteGesellschaften
+        {
+            get
+            {
+                if (CEOPRO.HasKonzern)
+                {
+                    if (IsDocumentTypeSettingFalse())
+                        return IsEntschaedigungSettingFalse();
+                }
+
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Unlike the property above, a missing or non-"True" document-type setting is enough here,
+        /// so this can be true while the document-type setting is absent; it then depends only on
+        /// the Entschaedigung setting being "True".
+        /// </summary>
+        public bool HasKonzernGepruefteGesellschaften
+        {
+            get
+            {
+                if (CEOPRO.HasKonzern)
+                {
+                    if (!IsDocumentTypeSettingTrue())
+                        return IsEntschaedigungSettingTrue();
+
+                    return false;
+                }
+                return false;
+            }
+        }
+
+        public bool IsKonzernUngeprueftOrOldStandard
+        {
+            get
+            {
+                if (CEOPRO.HasKonzern)
+                {
+                    return IsKonzernUngeprueft || IsOldStandard;
+                }
+
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Compares against bool.ToString(), so only the exact text "True" matches; "true", "1" or
+        /// a missing setting all yield false.
+        /// </summary>
+        private bool IsDocumentTypeSettingTrue()
+        {
+            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungDocumentType);
+            if (setting != null)
+            {
+                string value = setting.Value;
+                bool expected = true;
+                if (value == expected.ToString())
+                    return true;
+            }
+
+            return false;
+        }
+        /// <summary>
+        /// Only the exact text "False" matches; a missing setting returns false, so this is not the
+        /// negation of IsDocumentTypeSettingTrue.
+        /// </summary>
+        private bool IsDocumentTypeSettingFalse()
+        {
+            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungDocumentType);
+            if (setting != null)
+            {
+                string value = setting.Value;
+                bool expected = false;
+                if (value == expected.ToString())
+                    return true;
+            }
+
+            return false;
+        }
+        private bool IsEntschaedigungSettingTrue()
+        {
+            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungMussEntschaedigung);
+            if (setting != null)
+            {
+                string value = setting.Value;
+                bool expected = true;
+                if (value == expected.ToString())
+                    return true;
+            }
+
+            return false;
+        }
+        private bool IsEntschaedigungSettingFalse()
+        {
+            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungMussEntschaedigung);
+            if (setting != null)
+            {
+                string value = setting.Value;
+                bool expected = false;
+                if (value == expected.ToString())
+                    return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// The special check boxes are only configured for group projects; single-company projects
+        /// keep their default behaviour.
+        /// </summary>
+        private void InitActionsSelectedPage()
+        {
+            if (!CEOPRO.HasKonzern)
+                return;
+
+            firstBesonderheitCheckBox.SetSpecialCheckBox(Problem112);
+            secondBesonderheitCheckBox.SetSpecialCheckBox(Problem113);
+            thirdBesonderheitCheckBox.SetSpecialCheckBox(Problem114);
+            frageCheckBoxC.SetSpecialCheckBox(Problem45);
+            wesentlicheFeststellungenCheckBox.SetSpecialCheckBox(Problem15);
+            frageCheckBoxA.SetSpecialCheckBox(Problem46);
+            frageCheckBoxB.SetSpecialCheckBox(Problem16);
+        }
+
+        /// <summary>
+        /// Handlers are attached before Load so that value changes made while loading already
+        /// refresh the completion state.
+        /// </summary>
+        public override void InitPage()
+        {
+            InitPage(this);
+            UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(checkBox => checkBox.ValueChanged += BesonderheitenRCB_ValueChanged);
+            Load();
+        }
+
+        public override void RefreshResult()
+        {
+            RefreshComplete();
+            RefreshResult(this);
+        }
+
+        private void DisableNoSelection()
+        {
+            selectionGroupBox.Visibility = Visibility.Collapsed;
+            sectionOnePanel.Visibility = Visibility.Collapsed;
+            sectionFourPanel.Visibility = Visibility.Collapsed;
+            sectionFivePanel.Visibility = Visibility.Collapsed;
+            dummyResult.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// The signature errors are cleared first because every check below only adds errors;
+        /// without clearing, stale errors from an earlier call would remain.
+        /// </summary>
+        public override bool CheckCanBeFinished()
+        {
+            documentSignature.Clear();
+
+            // A hidden selection group always blocks completion, since none of the answers inside
+            // it can be given.
+            if (selectionGroupBox.Visibility != Visibility.Visible)
+                documentSignature.SetError(Problem2);
+
+            // At least one of the three result options must be chosen while the group is shown.
+            if (selectionGroupBox.Visibility == Visibility.Visible)
+                if (!frageCheckBoxC.IsChecked && !frageCheckBoxD.IsChecked && !wesentlicheFeststellungenCheckBox.IsChecked)
+                    documentSignature.SetError(Problem171);
+
+            // Choosing the significant-findings option requires a written reason in the reason
+            // box.
+            if (selectionGroupBox.Visibility == Visibility.Visible)
+                if (wesentlicheFeststellungenCheckBox.IsChecked && reasonEditRichTextBox.IsEmpty)
+                    documentSignature.SetError(Problem172);
+
+            // For a group marked unaudited, the group answer must not be selected.
+            if (CEOPRO.IsKonzernUngeprueft)
+                if (konzernCheckBox.IsChecked)
+                    documentSignature.SetError(Problem155);
+
+
+            return this.CheckControls(documentSignature, false);
+        }
+
+        void BesonderheitenRCB_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            RefreshComplete();
+        }
+
+        /// <summary>
+        /// Typing in the reason box can change whether the reason-required check passes, so
+        /// completion is refreshed on every key release.
+        /// </summary>
+        private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
+        {
+            var refreshed = RefreshComplete(this);
+        }
+
+        private void ResultFrageWesentlicheFeststellungen_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            SynRadioCheckBox check = sender as SynRadioCheckBox;
+
+            // Only the first SimpleSelector on the page has its text refreshed, and only when the
+            // box becomes checked.
+            if (CEOPRO.HasKonzern && check != null)
+            {
+                if (check.IsChecked)
+                {
+                    SimpleSelector simpleSelector = UIHelper.FindLogicalChildren<SimpleSelector>(this).FirstOrDefault();
+                    if (simpleSelector != null)
+                    {
+                        SimpleSelectorViewModel simpleModel = simpleSelector.DataContext as SimpleSelectorViewModel;
+                        if (simpleModel != null)
+                        {
+                            simpleModel.RefreshText();
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

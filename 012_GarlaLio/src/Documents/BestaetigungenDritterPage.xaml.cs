@@ -1,0 +1,720 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Documents;
+using System.Windows.Input;
+using MinoTia;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Interface.Constants;
+
+namespace GarlaLio.Documents
+{
+    public partial class BestaetigungenDritterPage : WpBasicPage
+    {
+        /// <summary>
+        /// Cached on first read of IsForderungenLulRelevant; null means "not yet asked". Nothing
+        /// here resets it, so the answer holds for the page's lifetime.
+        /// </summary>
+        private bool? forderungenLulRelevant;
+
+        /// <summary>
+        /// Same lazy cache as forderungenLulRelevant, for the payables document.
+        /// </summary>
+        private bool? verbindlichkeitenLulRelevant;
+
+        public BestaetigungenDritterPage()
+        {
+            Holders.SingletonSlot36.Invoke(this);
+            Holders.SingletonHolder0923.Invoke(this, this);
+            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this),
+                Holders.EmbeddedData.ReadInt32(55632) != 0);
+        }
+
+        public bool IsForderungenLulRelevant
+        {
+            get
+            {
+                // The lookup runs only once; later reads return the stored value even if the
+                // default document's state changes afterwards.
+                if (!this.forderungenLulRelevant.HasValue)
+                {
+                    this.forderungenLulRelevant =
+                        this.IsDefaultDocumentActive(WpDefaultDocumentGuid.ForderungenLieferungenLeistungen);
+                }
+
+                return this.forderungenLulRelevant.Value;
+            }
+        }
+
+        /// <summary>
+        /// Gates the whole payables part of CheckCanBeFinished and UpdateKreditorenVisibility; when
+        /// false, those checks are skipped entirely.
+        /// </summary>
+        public bool IsVerbindlichkeitenLulRelevant
+        {
+            get
+            {
+                if (!this.verbindlichkeitenLulRelevant.HasValue)
+                {
+                    this.verbindlichkeitenLulRelevant =
+                        this.IsDefaultDocumentActive(WpDefaultDocumentGuid.VerbindlichkeitenLieferungenLeistungen);
+                }
+
+                return this.verbindlichkeitenLulRelevant.Value;
+            }
+        }
+
+        public override void InitPage()
+        {
+            // Radio groups are set up before TokenHolder.Activate, so any state they apply is in
+            // place before the token goes active.
+            Holders.SingletonHolder1033.Initialize(this);
+            this.InitRadioGroupsSelection();
+            Holders.TokenHolder.Activate(this);
+        }
+
+        public override void RefreshResult()
+        {
+            // The list is fetched again for each test. The element is read only after the count
+            // check passes, so a short list never reaches ElementAt. The last condition keeps a
+            // user-entered RichTextInput12 from being hidden.
+            if (this.GetJsonObjectList() != null &&
+                this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55284) &&
+                this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55288)) != null &&
+                !Holders.InstanceHolder13112.HasText(this.RichTextInput12))
+            {
+                // Only RichTextInput12 is changed on this path; RichTextInput11 keeps its current
+                // visibility.
+                this.RichTextInput12.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55292);
+            }
+            else
+                this.RichTextInput11.Visibility = Holders.CartSession.ToVisibility(
+                    (Holders.InstanceHolder13112.HasText(this.RichTextInput11) ? 1 : 0) ==
+                    Holders.EmbeddedData.ReadInt32(55296));
+
+            // Mirrors the receivables block above for the payables pair
+            // RichTextInput67/RichTextInput68.
+            if (this.GetJsonObjectList() != null &&
+                this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55300) &&
+                this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55304)) != null &&
+                !Holders.InstanceHolder13112.HasText(this.RichTextInput68))
+            {
+                this.RichTextInput68.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55308);
+            }
+            else
+                this.RichTextInput67.Visibility = Holders.CartSession.ToVisibility(
+                    (Holders.InstanceHolder13112.HasText(this.RichTextInput67) ? 1 : 0) ==
+                    Holders.EmbeddedData.ReadInt32(55312));
+
+            // Visibility is recomputed after the text boxes are settled, so section rules see the
+            // final state. TokenHolder is deactivated last.
+            this.UpdatePageTypeVisibility();
+            Holders.TokenHolder.Deactivate(this);
+        }
+
+        /// <summary>
+        /// Shared handler for both refresh buttons. The source chooses which text pair is
+        /// overwritten: RichTextInput11/12 for one value, RichTextInput67/68 for the other.
+        /// </summary>
+        private void UpdatePage(RefreshSource source)
+        {
+            if (source == (RefreshSource)Holders.EmbeddedData.ReadInt32(55316))
+            {
+                if (this.GetJsonObjectList() != null &&
+                    this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55320) &&
+                    this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55324)) != null)
+                {
+                    // The box is prepared before its blocks are cleared. The whole document
+                    // content is replaced by a single paragraph, and anything typed there before
+                    // is lost.
+                    Holders.SingletonHolder523.Invoke(this.RichTextInput12);
+                    this.RichTextInput12.Document.Blocks.Clear();
+                    this.RichTextInput12.Document.Blocks.Add(new Paragraph(new Run(
+                        this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55328)))));
+                    this.RichTextInput12.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55332);
+                    this.RichTextInput11.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55336);
+                    Holders.InstanceHolder0303.Invoke(this.RichTextInput12);
+                    // A refresh that fills the text also sets the signature's finished checkbox to
+                    // a configured value.
+                    Holders.SingletonHolder1359.Invoke(this.DocumentSignature.isFinishedCheckBox,
+                        Holders.EmbeddedData.ReadInt32(55340) != 0);
+                }
+                else if (Holders.InstanceHolder0773.Invoke())
+                {
+                    Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(232602),
+                        Holders.StringPool.ReadPackedString(232954), Holders.InstanceHolder03113.Invoke(),
+                        (SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(55344));
+                }
+            }
+            else
+            {
+                if (this.GetJsonObjectList() != null &&
+                    this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55348) &&
+                    this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55352)) != null)
+                {
+                    Holders.SingletonHolder523.Invoke(this.RichTextInput68);
+                    this.RichTextInput68.Document.Blocks.Clear();
+                    this.RichTextInput68.Document.Blocks.Add(new Paragraph(new Run(
+                        this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55356)))));
+                    this.RichTextInput68.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55360);
+                    this.RichTextInput67.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55364);
+                    Holders.InstanceHolder0303.Invoke(this.RichTextInput68);
+                    Holders.SingletonHolder1359.Invoke(this.DocumentSignature.isFinishedCheckBox,
+                        Holders.EmbeddedData.ReadInt32(55368) != 0);
+                }
+                else if (Holders.InstanceHolder0773.Invoke())
+                {
+                    Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(232602),
+                        Holders.StringPool.ReadPackedString(232954), Holders.InstanceHolder03113.Invoke(),
+                        (SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(55372));
+                }
+            }
+
+            // Runs after either branch, whether or not text was filled.
+            Holders.InstanceHolder1388.Invoke(this, Holders.EmbeddedData.ReadInt32(55376) != 0);
+            Holders.TokenHolder.Activate(this);
+        }
+
+        /// <summary>
+        /// Each section recomputes its own visibility first. The signature value is written last,
+        /// so it reflects every section's final state.
+        /// </summary>
+        private void UpdatePageTypeVisibility()
+        {
+            this.UpdateDebitorenVisibility();
+            this.UpdateKreditorenVisibility();
+            this.UpdateBankenVisibility();
+            this.UpdateSachverstaendigeVisibility();
+            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+        }
+
+        /// <summary>
+        /// Errors accumulate. The signature is reset first so messages from an earlier attempt are
+        /// dropped. No check returns early, so every failing rule adds its message, and
+        /// ValidateSignedPage gives the final answer.
+        /// </summary>
+        public override bool CheckCanBeFinished()
+        {
+            Holders.InstanceHolder0955.ResetSignature(this.DocumentSignature);
+            this.CheckJsonObject();
+
+            // Receivables rules apply only when the matching default document is active.
+            if (this.IsForderungenLulRelevant)
+            {
+                if (!Holders.NotificationPump.IsDocumentEditable(this.DebitorenHeaderPanel))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(233019));
+                }
+
+                // The follow-up answer matters only in the context where SelfHolder007 is true and
+                // RadioOption10 is chosen.
+                if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+                {
+                    if (this.RadioOption10.IsChecked)
+                    {
+                        if (this.RadioOption40.IsChecked ||
+                            (this.RadioOption39.IsChecked &&
+                             Holders.InstanceHolder13112.HasText(this.RichTextInput41)))
+                        {
+                            Holders.TooltipBinder.SetError(this.DocumentSignature,
+                                Holders.StringPool.ReadPackedString(233169));
+                        }
+                    }
+                }
+
+                // && binds tighter than ||, so this reads: any of groups 46, 52 or 58 is visible
+                // with neither of its two options checked. The checks depend on visibility, so the
+                // Update*Visibility methods must have run beforehand.
+                if ((this.GroupSection46.Visibility == Visibility.Visible &&
+                     (!this.RadioOption49.IsChecked && !this.RadioOption48.IsChecked)) ||
+                    (this.GroupSection52.Visibility == Visibility.Visible &&
+                     (!this.RadioOption55.IsChecked && !this.RadioOption54.IsChecked) ||
+                     this.GroupSection58.Visibility == Visibility.Visible && !this.RadioOption61.IsChecked &&
+                     !this.RadioOption60.IsChecked))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(233613));
+                }
+
+                // For each pair, the second option together with text in its explanation box
+                // triggers this error. Hidden groups are not excluded here.
+                if ((this.RadioOption49.IsChecked &&
+                     Holders.InstanceHolder13112.HasText(this.RichTextInput51)) ||
+                    (this.RadioOption55.IsChecked &&
+                     Holders.InstanceHolder13112.HasText(this.RichTextInput57) ||
+                     this.RadioOption61.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput63)))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(233817));
+                }
+            }
+
+            // Payables counterpart of the receivables block; same precedence reading for the group
+            // test below.
+            if (this.IsVerbindlichkeitenLulRelevant)
+            {
+                if (!Holders.NotificationPump.IsDocumentEditable(this.PanelSection64))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(233971));
+                }
+
+                if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+                    this.RadioOption66.IsChecked)
+                {
+                    if (this.RadioOption96.IsChecked ||
+                        (this.RadioOption95.IsChecked &&
+                         Holders.InstanceHolder13112.HasText(this.RichTextInput97)))
+                    {
+                        Holders.TooltipBinder.SetError(this.DocumentSignature,
+                            Holders.StringPool.ReadPackedString(234123));
+                    }
+                }
+
+                if ((this.GroupSection102.Visibility == Visibility.Visible &&
+                     !this.RadioOption105.IsChecked && !this.RadioOption104.IsChecked) ||
+                    (this.GroupSection108.Visibility == Visibility.Visible &&
+                     !this.RadioOption111.IsChecked && !this.RadioOption110.IsChecked ||
+                     this.GroupSection114.Visibility == Visibility.Visible &&
+                     (!this.RadioOption117.IsChecked && !this.RadioOption116.IsChecked)))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(234569));
+                }
+
+                if ((this.RadioOption105.IsChecked &&
+                     Holders.InstanceHolder13112.HasText(this.RichTextInput107)) ||
+                    (this.RadioOption111.IsChecked &&
+                     Holders.InstanceHolder13112.HasText(this.RichTextInput113) ||
+                     this.RadioOption117.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput119)))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(234777));
+                }
+            }
+
+            // Bank and expert checks run unconditionally, with no relevance flag.
+            if (!Holders.NotificationPump.IsDocumentEditable(this.PanelSection120))
+            {
+                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(234933));
+            }
+
+            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+                this.RadioOption124.IsChecked)
+            {
+                if (this.RadioOption144.IsChecked ||
+                    (this.RadioOption143.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput145)))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(235099));
+                }
+            }
+
+            if (this.GroupSection150.Visibility == Visibility.Visible)
+            {
+                if (!this.RadioOption153.IsChecked && !this.RadioOption152.IsChecked)
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(235559));
+                }
+            }
+
+            // IsVisible, unlike Visibility, is also false when an ancestor group is collapsed, so
+            // options in hidden groups are ignored here.
+            if (this.RadioOption153.IsVisible && this.RadioOption153.IsChecked &&
+                Holders.InstanceHolder13112.HasText(this.RichTextInput154))
+            {
+                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(235779));
+            }
+
+            // Uses the same message as the check above.
+            if (this.RadioOption159.IsVisible && this.RadioOption159.IsChecked)
+            {
+                if (Holders.InstanceHolder13112.HasText(this.RichTextInput161))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(235779));
+                }
+            }
+
+            if (!Holders.NotificationPump.IsDocumentEditable(this.PanelSection162))
+            {
+                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(235949));
+            }
+
+            // Both expert follow-ups are checked only in the context where SelfHolder007 is true.
+            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+            {
+                if (this.RadioOption164.IsChecked)
+                {
+                    if (this.RadioOption182.IsChecked ||
+                        (this.RadioOption181.IsChecked &&
+                         Holders.InstanceHolder13112.HasText(this.RichTextInput183)))
+                    {
+                        Holders.TooltipBinder.SetError(this.DocumentSignature,
+                            Holders.StringPool.ReadPackedString(236149));
+                    }
+                }
+
+                if (this.RadioOption185.IsChecked)
+                {
+                    if (this.RadioOption203.IsChecked ||
+                        (this.RadioOption202.IsChecked &&
+                         Holders.InstanceHolder13112.HasText(this.RichTextInput204)))
+                    {
+                        Holders.TooltipBinder.SetError(this.DocumentSignature,
+                            Holders.StringPool.ReadPackedString(236627));
+                    }
+                }
+            }
+
+            // GroupSection209 counts only while it is actually on screen; see
+            // UpdateSachverstaendigeVisibility for when it is shown.
+            if (this.GroupSection209.IsVisible && !this.RadioOption210.IsChecked && !this.RadioOption211.IsChecked)
+            {
+                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(237105));
+            }
+
+            if (this.GroupSection209.IsVisible)
+            {
+                if (this.RadioOption211.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput213))
+                {
+                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.StringPool.ReadPackedString(237359));
+                }
+            }
+
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, this.DocumentSignature,
+                Holders.EmbeddedData.ReadInt32(55380) != 0);
+        }
+
+        private void ZMRefreshButton_RefreshClicked_Debitoren(object sender, EventArgs e)
+        {
+            this.UpdatePage((RefreshSource)Holders.EmbeddedData.ReadInt32(55384));
+        }
+
+        private void ZMRefreshButton_OnRefreshClicked_Kreditoren(object sender, EventArgs e)
+        {
+            this.UpdatePage((RefreshSource)Holders.EmbeddedData.ReadInt32(55388));
+        }
+
+        private void ResultReson_KeyUp(object sender, KeyEventArgs e)
+        {
+            bool b = Holders.Holder0764.GetPageValue(this);
+        }
+
+        private void CheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            this.UpdatePageTypeVisibility();
+        }
+
+        /// <summary>
+        /// Each section handler recomputes only its own section, then refreshes the signature
+        /// value, which is cheaper than UpdatePageTypeVisibility.
+        /// </summary>
+        private void DebitorenCheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            this.UpdateDebitorenVisibility();
+            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+        }
+
+        private void KreditorenCheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            this.UpdateKreditorenVisibility();
+            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+        }
+
+        private void BankenCheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            this.UpdateBankenVisibility();
+            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+        }
+
+        private void SachverstaendigeCheckBoxValueChanged(object sender, RoutedEventArgs e)
+        {
+            this.UpdateSachverstaendigeVisibility();
+            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+        }
+
+        /// <summary>
+        /// First resets all four bank groups to baseline values, then derives them. The outer group
+        /// is computed last from the three inner ones, so that assignment has to stay at the end.
+        /// </summary>
+        private void UpdateBankenVisibility()
+        {
+            this.CheckJsonObject();
+            this.GroupSection150.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55424);
+            this.GroupSection155.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55428);
+            this.GroupSection157.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55432);
+            this.GroupSection148.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55436);
+
+            // && binds tighter than ||: PanelSection128 uses the first value when
+            // SingletonHolder493 is true on its own, or when SelfHolder007 is true and
+            // RadioOption126 is checked.
+            if (Holders.SingletonHolder493.Evaluate(Holders.Holder0103.GetCurrentContext()) ||
+                Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+                this.RadioOption126.IsChecked)
+            {
+                this.PanelSection128.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55440);
+            }
+            else
+            {
+                this.PanelSection128.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55444);
+            }
+
+            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+                this.RadioOption124.IsChecked)
+            {
+                // This assignment is overwritten below whenever anyChecked is true, so it lasts
+                // only in the not-checked case.
+                this.GroupSection157.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55448);
+            }
+
+            // When both panels are visible, PanelSection125 takes precedence. When neither is
+            // visible, the configured default applies.
+            bool anyChecked = Holders.EmbeddedData.ReadInt32(55452) != 0;
+            if (this.PanelSection125.Visibility == Visibility.Visible)
+            {
+                anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection125);
+            }
+            else if (this.PanelSection140.Visibility == Visibility.Visible)
+            {
+                anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection140);
+            }
+
+            if (anyChecked)
+            {
+                this.GroupSection150.Visibility = this.PanelSection125.Visibility == Visibility.Visible &&
+                                                  this.PanelSection128.Visibility == Visibility.Visible
+                    ? (Visibility)Holders.EmbeddedData.ReadInt32(55460)
+                    : (Visibility)Holders.EmbeddedData.ReadInt32(55456);
+
+                this.GroupSection155.Visibility = this.PanelSection125.Visibility != Visibility.Visible ||
+                                                  this.PanelSection133.Visibility != Visibility.Visible
+                    ? (Visibility)Holders.EmbeddedData.ReadInt32(55464)
+                    : (Visibility)Holders.EmbeddedData.ReadInt32(55468);
+
+                this.GroupSection157.Visibility = this.PanelSection140.Visibility != Visibility.Visible ||
+                                                  (Holders.SingletonHolder493.Evaluate(
+                                                       Holders.Holder0103.GetCurrentContext()) ||
+                                                   !this.RadioOption143.IsChecked)
+                    ? (Visibility)Holders.EmbeddedData.ReadInt32(55472)
+                    : (Visibility)Holders.EmbeddedData.ReadInt32(55476);
+
+                // The label text switches between two pooled strings, depending on whether the
+                // controlling panel reported editable.
+                this.LabelText149.Text = Holders.StringPool.ReadPackedString(237563);
+            }
+            else
+            {
+                this.LabelText149.Text = Holders.StringPool.ReadPackedString(237757);
+            }
+
+            // The outer box follows its children: it takes one value only when none of groups 150,
+            // 155 and 157 is Visible.
+            this.GroupSection148.Visibility = this.GroupSection150.Visibility != Visibility.Visible &&
+                                              this.GroupSection155.Visibility != Visibility.Visible &&
+                                              this.GroupSection157.Visibility != Visibility.Visible
+                ? (Visibility)Holders.EmbeddedData.ReadInt32(55480)
+                : (Visibility)Holders.EmbeddedData.ReadInt32(55484);
+        }
+
+        /// <summary>
+        /// Runs only in the context where SelfHolder007 is true. The logical children are copied
+        /// into a list before the loop, so the tree walk is finished before any box is modified.
+        /// Only boxes whose value matches the pooled string are changed.
+        /// </summary>
+        private void InitRadioGroupsSelection()
+        {
+            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+            {
+                List<SynRadioCheckBox> allRadioChkBox =
+                    UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.PageRoot).ToList();
+                foreach (var currentRadioChkBox in allRadioChkBox)
+                {
+                    if (Holders.SingletonHolder0432.AreStringsEqual(Holders.SingletonHolder0402.Invoke(currentRadioChkBox),
+                            Holders.StringPool.ReadPackedString(237933)))
+                    {
+                        Holders.SingletonHolder136.Invoke(currentRadioChkBox, Holders.StringPool.ReadPackedString(93881));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Same shape as UpdateBankenVisibility. The explanation panels follow their "second
+        /// option" radio directly, even when the surrounding group is later hidden.
+        /// </summary>
+        private void UpdateDebitorenVisibility()
+        {
+            this.CheckJsonObject();
+            this.GroupSection46.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55488);
+            this.GroupSection52.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55492);
+            this.GroupSection58.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55496);
+            this.GroupSection44.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55500);
+            this.PanelSection50.Visibility = Holders.CartSession.ToVisibility(this.RadioOption49.IsChecked);
+            this.PanelSection56.Visibility = Holders.CartSession.ToVisibility(this.RadioOption55.IsChecked);
+            this.PanelSection62.Visibility = Holders.CartSession.ToVisibility(this.RadioOption61.IsChecked);
+
+            if (this.IsForderungenLulRelevant)
+            {
+                bool anyChecked = Holders.EmbeddedData.ReadInt32(55504) != 0;
+                // PanelSection13 takes precedence over PanelSection38 when both are visible.
+                if (this.PanelSection13.Visibility == Visibility.Visible)
+                {
+                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection13);
+                }
+                else if (this.PanelSection38.Visibility == Visibility.Visible)
+                {
+                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection38);
+                }
+
+                if (anyChecked)
+                {
+                    this.GroupSection46.Visibility = this.PanelSection13.Visibility == Visibility.Visible &&
+                                                     this.PanelSection16.Visibility == Visibility.Visible
+                        ? (Visibility)Holders.EmbeddedData.ReadInt32(55512)
+                        : (Visibility)Holders.EmbeddedData.ReadInt32(55508);
+
+                    this.GroupSection52.Visibility = this.PanelSection13.Visibility == Visibility.Visible &&
+                                                     this.PanelSection29.Visibility == Visibility.Visible
+                        ? (Visibility)Holders.EmbeddedData.ReadInt32(55520)
+                        : (Visibility)Holders.EmbeddedData.ReadInt32(55516);
+
+                    // Group 58 also requires SingletonHolder493 to be false and RadioOption39 to
+                    // be checked.
+                    this.GroupSection58.Visibility = this.PanelSection38.Visibility == Visibility.Visible &&
+                                                     !Holders.SingletonHolder493.Evaluate(
+                                                         Holders.Holder0103.GetCurrentContext()) &&
+                                                     this.RadioOption39.IsChecked
+                        ? (Visibility)Holders.EmbeddedData.ReadInt32(55528)
+                        : (Visibility)Holders.EmbeddedData.ReadInt32(55524);
+
+                    this.LabelText45.Text = Holders.StringPool.ReadPackedString(237563);
+                }
+                else
+                {
+                    this.LabelText45.Text = Holders.StringPool.ReadPackedString(237757);
+                }
+
+                this.GroupSection44.Visibility = this.GroupSection46.Visibility != Visibility.Visible &&
+                                                 this.GroupSection52.Visibility != Visibility.Visible &&
+                                                 this.GroupSection58.Visibility != Visibility.Visible
+                    ? (Visibility)Holders.EmbeddedData.ReadInt32(55532)
+                    : (Visibility)Holders.EmbeddedData.ReadInt32(55536);
+                // The early return keeps the fallback assignment below from overriding the
+                // computed outer visibility.
+                return;
+            }
+
+            // Reached only when receivables are not relevant.
+            this.GroupSection44.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55540);
+        }
+
+        /// <summary>
+        /// Payables mirror of UpdateDebitorenVisibility, driven by IsVerbindlichkeitenLulRelevant.
+        /// </summary>
+        private void UpdateKreditorenVisibility()
+        {
+            this.CheckJsonObject();
+            this.GroupSection102.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55544);
+            this.GroupSection108.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55548);
+            this.GroupSection114.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55552);
+            this.GroupSection100.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55556);
+            this.PanelSection106.Visibility = Holders.CartSession.ToVisibility(this.RadioOption105.IsChecked);
+            this.PanelSection112.Visibility = Holders.CartSession.ToVisibility(this.RadioOption111.IsChecked);
+            this.PanelSection118.Visibility = Holders.CartSession.ToVisibility(this.RadioOption117.IsChecked);
+
+            if (this.IsVerbindlichkeitenLulRelevant)
+            {
+                bool anyChecked = Holders.EmbeddedData.ReadInt32(55560) != 0;
+                if (this.PanelSection69.Visibility == Visibility.Visible)
+                {
+                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection69);
+                }
+                else if (this.PanelSection94.Visibility == Visibility.Visible)
+                {
+                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection94);
+                }
+
+                if (anyChecked)
+                {
+                    this.GroupSection102.Visibility = this.PanelSection69.Visibility != Visibility.Visible ||
+                                                      this.PanelSection72.Visibility != Visibility.Visible
+                        ? (Visibility)Holders.EmbeddedData.ReadInt32(55564)
+                        : (Visibility)Holders.EmbeddedData.ReadInt32(55568);
+
+                    this.GroupSection108.Visibility = this.PanelSection69.Visibility == Visibility.Visible &&
+                                                      this.PanelSection85.Visibility == Visibility.Visible
+                        ? (Visibility)Holders.EmbeddedData.ReadInt32(55576)
+                        : (Visibility)Holders.EmbeddedData.ReadInt32(55572);
+
+                    this.GroupSection114.Visibility = this.PanelSection94.Visibility == Visibility.Visible &&
+                                                      !Holders.SingletonHolder493.Evaluate(
+                                                          Holders.Holder0103.GetCurrentContext()) &&
+                                                      this.RadioOption95.IsChecked
+                        ? (Visibility)Holders.EmbeddedData.ReadInt32(55584)
+                        : (Visibility)Holders.EmbeddedData.ReadInt32(55580);
+
+                    this.LabelText101.Text = Holders.StringPool.ReadPackedString(237563);
+                }
+                else
+                {
+                    this.LabelText101.Text = Holders.StringPool.ReadPackedString(237757);
+                }
+
+                this.GroupSection100.Visibility = this.GroupSection102.Visibility != Visibility.Visible &&
+                                                  this.GroupSection108.Visibility != Visibility.Visible &&
+                                                  this.GroupSection114.Visibility != Visibility.Visible
+                    ? (Visibility)Holders.EmbeddedData.ReadInt32(55588)
+                    : (Visibility)Holders.EmbeddedData.ReadInt32(55592);
+                // The early return skips the non-relevant fallback below.
+                return;
+            }
+
+            this.GroupSection100.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55596);
+        }
+
+        /// <summary>
+        /// Both groups are reset first. The rest runs only in the context where SelfHolder007 is
+        /// true; otherwise the baseline values stay.
+        /// </summary>
+        private void UpdateSachverstaendigeVisibility()
+        {
+            this.CheckJsonObject();
+            this.GroupSection208.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55600);
+            this.GroupSection209.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55604);
+
+            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+            {
+                this.RichTextInput165.Visibility = Holders.CartSession.ToVisibility(this.RadioOption163.IsChecked);
+                this.RichTextInput186.Visibility = Holders.CartSession.ToVisibility(this.RadioOption184.IsChecked);
+
+                // Reads as (164 and 182) or (185 and 203) or "panel 162 not editable". When this
+                // matches, only GroupSection208 changes, and GroupSection209 keeps its baseline
+                // because of the return.
+                if (this.RadioOption164.IsChecked && this.RadioOption182.IsChecked ||
+                    (this.RadioOption185.IsChecked && this.RadioOption203.IsChecked ||
+                     !Holders.NotificationPump.IsDocumentEditable(this.PanelSection162)))
+                {
+                    this.GroupSection208.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55608);
+                    return;
+                }
+
+                this.GroupSection209.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55612);
+            }
+        }
+
+        /// <summary>
+        /// Selects the branch in UpdatePage. The buttons cast configured values to this type, so
+        /// the numbers here are what those values must match.
+        /// </summary>
+        private enum RefreshSource
+        {
+            Debitoren = 0,
+            Kreditoren = 1,
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GarlaLio.Documents.EingeforderteNachschuesse {
+    using System.Windows.Controls;
+
+    public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage {
+        public EinzelfallPruefungPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

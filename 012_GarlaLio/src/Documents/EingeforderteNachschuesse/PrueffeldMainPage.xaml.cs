@@ -1,0 +1,99 @@
+using DocumentFormat.OpenXml.Packaging;
+using log4net;
+using MinoTia;
+using MinoTia.FileHandling;
+using MinoTia.ListUtils;
+using MinoTia.Office;
+using MinoTia.Wpf.TemplateHandling;
+using MinoTia.Xml;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.DataVisualization.Charting;
+using System.Windows.Media.Media3D;
+using WpCommon.ALUtils;
+using WpCommon.BetriebsstaettenGeraeteUndRaeume;
+using WpCommon.Strahlenexposition2024;
+using WpSoft.ChartHelpers;
+using GarlaLio.Controls.Diagrams;
+using GarlaLio.Controls.Prueffeld;
+using GarlaLio.DataAccess;
+using WpSoft.Datenspiegel;
+using GarlaLio.Documents.Backend;
+using GarlaLio.Documents.Backend.ChangedPrueffelder;
+using GarlaLio.Documents.Common;
+using GarlaLio.Documents.DocumentSignature;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.MainPageUpperPart;
+using GarlaLio.Documents.ChangePruefeldhinweiseHandling;
+using GarlaLio.Documents.MyListDatatableConversion;
+using GarlaLio.Documents.Prueffeld;
+using GarlaLio.Documents.Prueffeldern;
+using GarlaLio.Documents.Prueffeldern.Base;
+using GarlaLio.Documents.Prüffelder;
+using GarlaLio.Documents.Prüffelder.Shared;
+using GarlaLio.Documents.Prüffelder.Specialized;
+using GarlaLio.Documents.RisikoAbweichung;
+using GarlaLio.Documents.SQLData;
+using GarlaLio.Documents.Systemmappe;
+using GarlaLio.Helpers;
+using GarlaLio.Helpers.DatabaseHandling;
+using GarlaLio.Helpers.DatabaseHandling.Connection;
+using GarlaLio.Helpers.FileHandling;
+using GarlaLio.Helpers.OpenXml;
+using GarlaLio.Helpers.Prueffeld;
+using GarlaLio.Models;
+using WpSoft.Model.ExportData;
+using WpSoft.PrintDocument;
+using WpSoft.Repositories.Datenspiegel;
+using GarlaLio.Services;
+using static GarlaLio.Constants.PruefeldProperties;
+using static GarlaLio.PrintDocument.TabCodiertKonstanten;
+using GarlaLio.Helpers.TeilaufgabenHandling;
+using Microsoft.Win32;
+
+namespace GarlaLio.Documents.EingeforderteNachschuesse;
+
+/// <summary>
+/// Interaktionslogik für PrueffeldMainPage.xaml
+/// </summary>
+public partial class PrueffeldMainPage : PrueffeldMainBasicPage
+{
+    /// <summary>
+    /// Builds the audit area main page whose tabs create their risk pages only when first selected.
+    /// </summary>
+    public PrueffeldMainPage()
+    {
+        InitializeComponent();
+
+        // The document type is set before anything reads it, because the base page uses it to tell
+        // this main page apart from its sub pages.
+        this.DocumentType = DocumentEnums.DocumentTypes.Prueffeldmain;
+
+        // Binds this page to the tab that is current in the main window menu at construction time.
+        SetCurrentTabPage(MainWindowMenu.CurrentTabPage); 
+
+        // No tab starts selected, so the first real selection raises a selection change and loads
+        // its page on demand, even for the first tab.
+        MainTabControl.SelectedIndex = -1; // Erst dann ist das Element im Speicher geladen und kann neu aufgerufen werden
+    }
+
+    /// <summary>
+    /// The base setup runs first; the tab handlers are registered after it so they work on an
+    /// initialised page.
+    /// </summary>
+    public override void InitPage()
+    {
+        base.InitPage();
+
+        // The inherent risk tab reports to its own handler, while all the other tabs share one
+        // handler for sub page results.
+        AddTabItemSelectedEvent(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+        AddTabItemSelectedEvent(SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+        // Each tab is paired with the page type to create when it is selected; the order of the
+        // calls follows the tab order in the XAML.
+        AddTabItemSelectedEvent(SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+        AddTabItemSelectedEvent(SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+        AddTabItemSelectedEvent(SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+        AddTabItemSelectedEvent(SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+    }
+}

@@ -1,0 +1,144 @@
+#region
+
+using log4net;
+using MinoTia;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GarlaLio.Documents._Base;
+using GarlaLio.Documents.Helpers.AssertionStatementTool.Interfaces;
+using GarlaLio.Documents.Views.Tools;
+using WPSoft_11;
+#endregion
+
+namespace GarlaLio.Documents
+{
+    /// <summary>
+    /// Interaction logic for EreignisseBilanzstichtagPage.xaml
+    /// </summary>
+    public partial class EreignisseBilanzstichtagPage : WpBasicPage
+    {
+
+        public EreignisseBilanzstichtagPage()
+        {
+            this.InitializeComponent();
+            UIHelper.SetRecursiveAutomationId(this, AutomationIdMode.FromFileName);
+        }
+
+        public override void InitPage()
+        {
+            base.InitPage();
+            // Every radio checkbox on the page, not just the three options, triggers a visibility
+            // update when its value changes.
+            List<SynRadioCheckBox> checkBoxList = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList();
+            checkBoxList.ForEach(x => x.ValueChanged += EreignisseBilanzstichtagRCB_ValueChanged);
+            _setTGUsedHoursForAllCheckBoxes();
+            this.UpdateResult();
+        }
+
+        public override void RefreshResult()
+        {
+            _updateVisibility();
+            this.UpdateResult();
+        }
+
+        private void _doVisibilityChecks()
+        {
+            OptionGroupBox.SetVisibility(Visibility.Collapsed);
+            ReasonGroupBox.SetVisibility(Visibility.Collapsed);
+
+        }
+
+        /// <summary>
+        /// Checks if all required fields are filled out and shows the document signature if so.
+        /// </summary>
+        /// <returns>True if the page can be finished, false otherwise.</returns>
+        public override bool CheckCanBeFinished()
+        {
+            this.Signature.ResetErrors();
+            if (!IsPageVisible())
+            {
+                this.Signature.AddError(AppTexts.InvalidFieldsWarning);
+            }
+            if (OptionGroupBox.Visibility == Visibility.Visible)
+            {
+                // At least one of the three options must be checked while the option group is
+                // visible.
+                if (OptionOneRadio.IsChecked == false)
+                {
+                    if (OptionTwoRadio.IsChecked == false && OptionThreeRadio.IsChecked == false)
+                    {
+                        this.Signature.AddError("Es muss an der spezifischen Pr체fung wenigsten ein Grund angegeben werden");
+                    }
+                }
+            }
+
+            // The free-text reason is required only when the third option is checked and the
+            // option group is shown; a hidden group skips both option checks.
+            if (OptionGroupBox.Visibility == Visibility.Visible && OptionThreeRadio.IsChecked == true)
+            {
+                if (ResultReasonText.IsEmpty == true)
+                {
+                    this.Signature.AddError("Es muss ein Grund angegeben werden, wenn Antwort 1: Ja vorliegt und dieser Hackhaken ber체cksichtigt werden soll.");
+                };
+            }
+
+            return CheckWorkCommentFilledIfVisible(Signature);
+        }
+
+        private void EreignisseBilanzstichtagRCB_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            _updateVisibility();
+        }
+
+
+        /// <summary>
+        /// Collapses both groups first, then shows them again only if the page is visible, so a
+        /// page that stops being visible also hides its groups.
+        /// </summary>
+        private void _updateVisibility()
+        {
+            _doVisibilityChecks();
+            if (IsPageVisible())
+            {
+                OptionGroupBox.SetVisibility(Visibility.Visible);
+                ReasonGroupBox.SetVisibility(Visibility.Visible);
+            }
+            // The signature area is shown only when CheckCanBeFinished reports no blocking errors,
+            // so every radio change re-runs the full validation.
+            this.Signature.SetVisibility(this.CheckCanBeFinished());
+        }
+
+        private void ResultReason_KeyUp(object sender, KeyEventArgs e)
+        {
+            // Re-runs validation on each key release so signature errors follow the reason text as
+            // it is typed; the result is not used here.
+            bool test = this.CheckCanBeFinished();
+
+        }
+
+        private void _setTGUsedHoursForAllCheckBoxes()
+        {
+            // Only when _HFWPruefung equals 1 are the TG2 and TG3 hour tags on the detail
+            // checkboxes remapped to TG5 and TG9; other tags stay unchanged.
+            if (_HFWPruefung.Equals(1))
+            {
+                List<SynRadioCheckBox> checkBoxList = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.DetailsPanel).ToList();
+                foreach (var item in checkBoxList)
+                {
+                    if (item.TGUsedHours == "TG2")
+                    {
+                        item.TGUsedHours = "TG5";
+                    }
+                    else if (item.TGUsedHours == "TG3")
+                    {
+                        item.TGUsedHours = "TG9";
+                    }
+                }
+            }
+        }
+    }
+}

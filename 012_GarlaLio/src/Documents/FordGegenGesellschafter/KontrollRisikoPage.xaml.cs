@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+
+namespace GarlaLio.Documents.FordGegenGesellschafter
+{
+    /// <summary>
+    /// Interaktionslogik für KontrollRisikoPage.xaml
+    /// </summary>
+    public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+    {
+        public KontrollRisikoPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

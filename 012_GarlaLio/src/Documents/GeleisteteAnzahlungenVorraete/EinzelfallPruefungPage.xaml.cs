@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+using GarlaLio.DataAccess.Dto;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+
+namespace GarlaLio.Documents.GeleisteteAnzahlungenVorraete
+{
+    /// <summary>
+    /// Interaktionslogik für EinzelfallPruefungPage.xaml
+    /// </summary>
+    public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage
+    {
+        public EinzelfallPruefungPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using GarlaLio.Documents.Helpers.KontrollRisiko;
+
+namespace GarlaLio.Documents.GeleisteteAnzahlungenVorraete
+{
+    /// <summary>
+    /// Interaction logic for KontrollRisikoPage.xaml
+    /// </summary>
+    public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+    {
+        public KontrollRisikoPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,138 @@
+using System.Linq;
+using System.Windows;
+using Holders;
+using MinoTia;
+using WpCore.Base;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+
+namespace GarlaLio.Documents.GesamtU
+{
+    /// <summary>
+    /// Page result 
+    /// </summary>
+    public partial class KontrollRisikoErgebnisPage
+    {
+        public KontrollRisikoErgebnisPage()
+        {
+            InitializeComponent();
+        }
+
+        protected override bool HasAttachmentBox => EmbeddedData.ReadInt32(78328) != 0;
+
+
+
+        public override void InitPage()
+        {
+            base.InitPage();
+
+            foreach (var ctrl in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList())
+            {
+                ctrl.ValueChanged += RadioCheckBox_ValueChanged;
+            }
+
+            RefreshResult();
+        }
+
+        private void RadioCheckBox_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            InstanceHolder1367.Run(this, this);
+        }
+
+        protected override void CalculateRisc()
+        {
+            Holder0334.Apply(this, StringPool.ReadPackedString(243779), RiskLevelTextBlock, RiskResultTextBlock);
+        }
+
+        public override bool CheckCanBeFinished()
+        {
+            var signature = Holder0034.GetSignature(this);
+            InstanceHolder0955.ResetSignature(signature);
+            if (!StaticHolder1117.Matches(InstanceHolder0865.GetText(FirstValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(SecondValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(ThirdValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(FourthValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(FifthValueTextBlock), StringPool.ReadPackedString(227288)))
+            {
+                TooltipBinder.SetError(signature, StringPool.ReadPackedString(340656));
+            }
+            else
+            {
+                DelayQueue.Enqueue(this, signature);
+            }
+
+            return InstanceHolder0779.ValidateSignedPage(this, signature, EmbeddedData.ReadInt32(78332) != 0);
+        }
+
+        public override void RefreshResult()
+        {
+            SetBasisDaten();
+
+            CalculateRisc();
+            InstanceHolder1367.Run(this, this);
+            var riskValue = DeterminTrueRiskValues();
+
+            SingletonHolder0923.Apply(ResultGrid, SingletonHolder57.Get(this));
+            TokenHolder.Deactivate(this);
+        }
+
+        private void SetBasisDaten()
+        {
+            SingletonHolder422.SetText(FirstValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343738)));
+            SingletonHolder422.SetText(ThirdValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343803)));
+            SingletonHolder422.SetText(FourthValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343860)));
+            SingletonHolder422.SetText(SecondValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343911)));
+            SingletonHolder422.SetText(FifthValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343968)));
+        }
+
+        private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            var riskValue = DeterminTrueRiskValues();
+        }
+
+        protected double DeterminTrueRiskValues()
+        {
+            var result = EmbeddedData.ReadDouble(78336);
+            Visib(EmbeddedData.ReadInt32(78344) != 0);
+            if (StaticHolder0014.IsChecked(OtherAgreementCheckBox))
+            {
+                var pruefCtrl = UIHelper.FindLogicalChildren<SynRadioCheckBox>(RadioStackPanel).FirstOrDefault(ctrl => StaticHolder0014.IsChecked(ctrl));
+                if (pruefCtrl is not null)
+                {
+                    Visib(EmbeddedData.ReadInt32(78348) != 0);
+                    var pruefErgebnis = SingletonHolder051.GetValue(pruefCtrl);
+                    if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(341317)))
+                    {
+                        result = EmbeddedData.ReadDouble(78352);
+                    }
+                    else if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(238822)))
+                    {
+                        result = EmbeddedData.ReadDouble(78360);
+                    }
+                    else if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(239735)))
+                    {
+                        result = EmbeddedData.ReadDouble(78368);
+                    }
+                    else if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(341340)))
+                    {
+                        result = EmbeddedData.ReadDouble(78376);
+                    }
+                }
+                else
+                {
+                    result = Newel2.Parse(InstanceHolder0865.GetText(RiskResultTextBlock));
+                }
+            }
+            else
+            {
+                result = Newel2.Parse(InstanceHolder0865.GetText(RiskResultTextBlock));
+            }
+            return result;
+        }
+
+        private void Visib(bool isVisib)
+        {
+            SingletonHolder1236.Apply(this, isVisib, RiskLevelTextBlock, RiskResultTextBlock);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace GarlaLio.Documents.GoingConcern
+{
+    using Holders;
+
+    /// <summary>
+    /// Interaktionslogik für GoingConcernMainPage.xaml
+    /// </summary>
+    public partial class GoingConcernMainPage : WpBasicPage
+    {
+        public GoingConcernMainPage()
+        {
+            InitializeComponent();
+            StaticHolder75.Attach(this, EmbeddedData.ReadInt32(77204) != 0);
+            InstanceHolder0664.Register(this, DocumentTabs);
+        }
+
+
+        public override bool HasCollapsibleAttachments => EmbeddedData.ReadInt32(77180) != 0;
+        
+
+        public override void InitPage()
+        {
+            SingletonHolder1033.Initialize(this);
+
+            StaticHolder1407.Bind(this, EinschaetzungTab, ContentTypeHost.Create(EinschaetzungGoingConcernPageHandle.GetTypeHandle()), new RoutedEventHandler(EinschaetzungGoingConcern_ResultChanged));
+            StaticHolder0745.Attach(this, PruefungTab, ContentTypeHost.Create(PruefungGoingConcernPageHandleProvider.GetPruefungGoingConcernPageTypeHandle()));
+        }
+
+        /// <summary>
+        /// Reacts only when the sender is the assessment page; any other sender is ignored before
+        /// the tab state is touched.
+        /// </summary>
+        private void EinschaetzungGoingConcern_ResultChanged(object sender, RoutedEventArgs e)
+        {
+            EinschaetzungGoingConcernPage cond = sender as EinschaetzungGoingConcernPage;
+            if (cond == null)
+                return;
+
+            SingletonHolder0725.Apply(EinschaetzungTab, EmbeddedData.ReadInt32(77184) != 0);
+            // The audit-tab update is posted as a delegate instead of running inline, so it runs
+            // after this handler returns.
+            Action act = delegate
+            {
+                var einsch = (EinschaetzungGoingConcernPage)sender;
+                var pruef = GoingConcernPageHolder.GoingConcernPage;
+                // Polls until the audit page can be resolved, pausing between tries; if it never
+                // resolves, this loop never ends.
+                while (pruef == null)
+                {
+                    pruef = (PruefungGoingConcernPage)SharedHolder056.Resolve(this, PruefungTab);
+                    DepartmentTable.Pause(EmbeddedData.ReadInt32(127016));
+                }
+                // The assessment result decides whether the audit tab and page are switched on or
+                // off.
+                if (Vestibule.Evaluate(einsch))
+                {
+                    SingletonHolder0725.Apply(PruefungTab, EmbeddedData.ReadInt32(127020) != 0);
+                    SingletonSlot13.Apply(pruef, EmbeddedData.ReadInt32(127024) != 0);
+                    // This extra state call is made only in the positive branch.
+                    PruefungPageStateController.Apply(pruef, EmbeddedData.ReadInt32(127028) != 0);
+                }
+                else
+                {
+                    SingletonHolder0725.Apply(PruefungTab, EmbeddedData.ReadInt32(127032) != 0);
+                    SingletonSlot13.Apply(pruef, EmbeddedData.ReadInt32(127036) != 0);
+                }
+                // Runs after either branch, once the tab and page flags are set.
+                Dowel.Run(this);
+            };
+            StaticHolder0974.Post(this, act);
+        }
+    }
+}

@@ -1,0 +1,285 @@
+using MinoTia; using Holders; using A=System.Windows.Controls; using D=System.Linq; using J=System.Windows.Input; using M=System; using Q=System.Collections.Generic; using Y=System.Windows; using ag=System.Text.StringBuilder; using al=System.Windows.Visibility;
+
+namespace GarlaLio.Documents
+{
+  public partial class GrundsaetzeOrdnungsmaessigerAbschlusspruefungPage : WpBasicPage
+  {
+    /// <summary>
+    /// Builds the page in two steps: Holder006.Apply runs first, then the page host configuration
+    /// is applied. InitPage does the remaining setup later.
+    /// </summary>
+    public GrundsaetzeOrdnungsmaessigerAbschlusspruefungPage() {
+      Holder006.Apply(this);
+      InstanceHolder11812.ApplyConfiguration(CounterToken.GetPageHost(this), EmbeddedData.ReadInt32(61124) != 0);
+    }
+    
+    /// <summary>
+    /// The order matters. Presets are applied before the value-changed handlers are attached, so
+    /// preset checks do not trigger UpdateState. UpdateState then runs once explicitly before the
+    /// page value is read.
+    /// </summary>
+    public override void InitPage() {
+      SingletonHolder1033.Initialize(this);
+      SetupPresetGroups();
+      StaticHolder08.ForEachCheckBox(D.Enumerable.ToList<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)), AttachValueChangedHandler);
+      UpdateState();
+      Holder0764.GetPageValue(this);
+    }
+    
+    /// <summary>
+    /// Presets three option groups from document context. When a group is preset, its border also
+    /// gets a PreviewMouseDown handler that shows a message instead of letting the user change the
+    /// locked choice.
+    /// </summary>
+    private void SetupPresetGroups() {
+      bool? bFlag__;
+      // The Firma group is only touched when the context flag resolves to true. A null flag is
+      // treated as false here, so the group stays unset and unlocked.
+      bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+      if (Holder0673.GetValueOrDefault(ref bFlag__)) {
+        SynGroupBox gbFirma__ = FirmaBorderGroup;
+        bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+        PresetGroup(gbFirma__, new bool?(Holder0673.GetValueOrDefault(ref bFlag__)), new J.MouseButtonEventHandler(BorderFirma_PreviewMouseDown));
+      }
+      // This flag tracks whether the Groessenklasse group was preset from the text match. If it
+      // was not, the fallback below presets it with a different value. Either way the group always
+      // ends up preset and locked.
+      var bGroessenklassePreset__ = false;
+      if (StaticHolder066.Check(InstanceHolder893.GetItem(Holder0103.GetCurrentContext()))) {
+        // The context item text is compared against two candidate strings. Each comparison uses
+        // its own StringComparison read from embedded data, so the two comparisons may differ in
+        // case sensitivity.
+        if (InstanceHolder072.AreEqual(StringPool.ReadPackedString(253831), StaticHolder0523.GetText(InstanceHolder893.GetItem(Holder0103.GetCurrentContext())), (M.StringComparison)EmbeddedData.ReadInt32(60768)) || InstanceHolder072.AreEqual(StringPool.ReadPackedString(244167), StaticHolder0523.GetText(InstanceHolder893.GetItem(Holder0103.GetCurrentContext())), (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
+          bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+          if (!Holder0673.GetValueOrDefault(ref bFlag__)) {
+            PresetGroup(GroessenklasseBorder, new bool?(EmbeddedData.ReadInt32(60776) != 0), new J.MouseButtonEventHandler(BorderGroessenklasse_PreviewMouseDown));
+            bGroessenklassePreset__ = true;
+          }
+        }
+      }
+      if (!bGroessenklassePreset__) {
+        PresetGroup(GroessenklasseBorder, new bool?(EmbeddedData.ReadInt32(60780) != 0), new J.MouseButtonEventHandler(BorderGroessenklasse_PreviewMouseDown));
+      }
+      // The Modus preset value comes from comparing the context flag (as 0 or 1) against an
+      // embedded integer. A null flag counts as 0.
+      if (SelfHolder007.IsSet(Holder0103.GetCurrentContext())) {
+        bFlag__ = FlagReader.Read(InstanceHolder893.GetItem(Holder0103.GetCurrentContext()));
+        var bModus__ = Holder0673.GetValueOrDefault(ref bFlag__);
+        PresetGroup(ModusGroup, new bool?((bModus__ ? 1 : 0) == EmbeddedData.ReadInt32(60784)), new J.MouseButtonEventHandler(BorderGrundlegendeFestlegungen_PreviewMouseDown));
+      }
+    }
+    
+    /// <summary>
+    /// Setting Handled in the preview phase stops the click from reaching the radio boxes inside
+    /// the border. The message box only informs the user. Its result is not used.
+    /// </summary>
+    private void BorderFirma_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
+      MouseEventHandledSetter.Set(e, EmbeddedData.ReadInt32(60788) != 0);
+      var bResult__ = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(253842), StringPool.ReadPackedString(245178), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60792));
+    }
+    
+    private void BorderGroessenklasse_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
+      MouseEventHandledSetter.Set(e, EmbeddedData.ReadInt32(60796) != 0);
+      InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(253982), StringPool.ReadPackedString(254138), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60800));
+    }
+    
+    private void BorderGrundlegendeFestlegungen_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
+      MouseEventHandledSetter.Set(e, EmbeddedData.ReadInt32(60804) != 0);
+      var bResult__ = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(175930), StringPool.ReadPackedString(176110), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60808));
+    }
+    
+    /// <summary>
+    /// A null value leaves the group untouched and adds no lock handler. A null groupBox is
+    /// ignored.
+    /// </summary>
+    private void PresetGroup(SynGroupBox groupBox, bool? value, J.MouseButtonEventHandler mouseDownHandler) {
+      if (!(groupBox is null)) {
+        if (Slot1252.HasValue(ref value)) {
+          var bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60812) != 0;
+          var rRadios__ = SingletonHolder593.GetEnumerator(UIHelper.FindLogicalChildren<A.Border>(groupBox));
+          try {
+            while (InstanceHolder1196.MoveNext(rRadios__)) {
+              var brGBorder__ = InstanceHolder0234.GetCurrent(rRadios__);
+              // Only borders that hold exactly the configured number of tag-filtered radio boxes
+              // are treated as yes/no pairs. A and B are picked by tag, and both must exist before
+              // anything is locked or checked.
+              var rRRBs__ = D.Enumerable.ToList<SynRadioCheckBox>(D.Enumerable.Where<SynRadioCheckBox>(MinoTia.UIHelper.FindChildren<SynRadioCheckBox>((Y.DependencyObject)brGBorder__), rb => (LabelSlotToken.ParseFlag(SingletonHolder0402.GetTag(rb)) ? 1 : 0) == EmbeddedData.ReadInt32(125600)));
+              if (InstanceHolder11310.GetCount(rRRBs__) == EmbeddedData.ReadInt32(60816)) {
+                var A__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(SingletonHolder0402.GetTag(rb)), StringPool.ReadPackedString(299343)));
+                var B__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(SingletonHolder0402.GetTag(rb)), StringPool.ReadPackedString(299476)));
+                if (A__ != null && B__ != null) {
+                  if (mouseDownHandler != null) {
+                    StaticHolder1387.AddPreviewMouseDownHandler(brGBorder__, mouseDownHandler);
+                  }
+                  // Boxes are only checked if they are not already checked. This keeps a stored
+                  // answer from being rewritten and limits the refresh below to real changes.
+                  if (Holder0673.GetValueOrDefault(ref value) && !StaticHolder0014.IsChecked(A__)) {
+                    SingletonHolder1359.SetChecked(A__, EmbeddedData.ReadInt32(60820) != 0);
+                    bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60824) != 0;
+                  }
+                  if (Holder0673.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && Slot1252.HasValue(ref value) && !StaticHolder0014.IsChecked(B__)) {
+                    SingletonHolder1359.SetChecked(B__, EmbeddedData.ReadInt32(60832) != 0);
+                    bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60836) != 0;
+                  }
+                }
+              }
+            }
+          } finally {
+            if (rRadios__ != null) {
+              InstanceHolder10410.Dispose(rRadios__);
+            }
+          }
+          // The group box is refreshed once, after all borders are processed, rather than once per
+          // changed box.
+          if (bBorderClicked__) {
+            SingletonSlot130.Refresh(groupBox);
+          }
+        }
+      }
+    }
+    
+    private void CheckBox_ValueChanged(object sender, Y.RoutedPropertyChangedEventArgs<bool> e) {
+      UpdateState();
+      Holder0764.GetPageValue(this);
+    }
+    
+    private void ResultStatement_KeyUp(object sender, J.KeyEventArgs e) {
+      Holder0764.GetPageValue(this);
+    }
+    
+    /// <summary>
+    /// The signature error is reset first, so that each call reports only the current state. The
+    /// checks below can each overwrite the error with a new message, and the last failing check
+    /// wins. ValidateSignedPage makes the final decision.
+    /// </summary>
+    public override bool CheckCanBeFinished() {
+      InstanceHolder0955.ResetSignature(SignatureField);
+      // A non-editable document gets the missing-signature text. The completeness checks are then
+      // skipped.
+      if (!NotificationPump.IsDocumentEditable(this)) {
+        TooltipBinder.SetError(SignatureField, AuthTokens.GetMissingSignatureText());
+      } else {
+        if (CheckedStateChecker.IsVisible(ResultStatementBox)) {
+          if (!StaticHolder0014.IsChecked(ResultStatementYes) && !StaticHolder0014.IsChecked(ResultStatementNo)) {
+            TooltipBinder.SetError(SignatureField, StringPool.ReadPackedString(254165));
+          }
+        }
+        // The editor text is checked only when the editor is visible and the Yes answer is chosen.
+        if (CheckedStateChecker.IsVisible(ResultStatementEditor) && StaticHolder0014.IsChecked(ResultStatementYes)) {
+          if (InstanceHolder13112.HasText(ResultStatementEditor)) {
+            TooltipBinder.SetError(SignatureField, StringPool.ReadPackedString(171093));
+          }
+        }
+      }
+      return InstanceHolder0779.ValidateSignedPage(this, SignatureField, EmbeddedData.ReadInt32(60840) != 0);
+    }
+    
+    /// <summary>
+    /// This resolves to the first rule that matches: the explicit KMU standard box, then the
+    /// context-specific Firma choices, then the detail answers. It returns null when no rule
+    /// decides.
+    /// </summary>
+    private bool? IsKmuStandard {
+      get {
+        if (StaticHolder0014.IsChecked(KmuStandardCheckBox)) {
+          return new bool?(EmbeddedData.ReadInt32(60952) != 0);
+        }
+        if (SelfHolder007.IsSet(Holder0103.GetCurrentContext())) {
+          if (StaticHolder0014.IsChecked(KmuFirmaCheckBox)) {
+            if (StaticHolder0014.IsChecked(FirmaOptionOne) || StaticHolder0014.IsChecked(FirmaOptionThree) || StaticHolder0014.IsChecked(FirmaOptionFive)) {
+              return new bool?(EmbeddedData.ReadInt32(60956) != 0);
+            }
+          }
+        }
+        // Compared with the branch above, this context also accepts GroessenklasseOptionOne and
+        // GrundlegendeOptionOne as deciding answers.
+        if (SingletonHolder493.IsActive(Holder0103.GetCurrentContext())) {
+          if (StaticHolder0014.IsChecked(KmuFirmaCheckBox)) {
+            if (StaticHolder0014.IsChecked(FirmaOptionOne) || StaticHolder0014.IsChecked(FirmaOptionThree) || StaticHolder0014.IsChecked(FirmaOptionFive) || StaticHolder0014.IsChecked(GroessenklasseOptionOne) || StaticHolder0014.IsChecked(GrundlegendeOptionOne)) {
+              return new bool?(EmbeddedData.ReadInt32(60960) != 0);
+            }
+          }
+        }
+        if (NotificationPump.IsDocumentEditable(this)) {
+          // The first set is every checked box in DetailPanel. The second set is limited to
+          // visible groups that pass the tag filter, so hidden groups and excluded tags cannot
+          // block the result.
+          var rRBs1__ = D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(DetailPanel), rb => StaticHolder0014.IsChecked(rb));
+          var rGBs2__ = D.Enumerable.ToList<SynGroupBox>(D.Enumerable.Where<SynGroupBox>(UIHelper.FindLogicalChildren<SynGroupBox>(DetailPanel), gb => {
+            if (CheckedStateChecker.IsVisible(gb)) {
+              if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543085), InstanceHolder494.GetTag(gb))) {
+                if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543122), InstanceHolder494.GetTag(gb))) {
+                  if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543155), InstanceHolder494.GetTag(gb))) {
+                    if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543188), InstanceHolder494.GetTag(gb))) {
+                      return (InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543229), InstanceHolder494.GetTag(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
+                    }
+                  }
+                }
+              }
+            }
+            return EmbeddedData.ReadInt32(125608) != 0;
+          }));
+          var rRBs2__ = PartHost.CreateList();
+          var rGBEnumerator__ = InstanceHolder043.GetEnumerator(rGBs2__);
+          try {
+            while (SingletonHolder442.MoveNext(ref rGBEnumerator__)) {
+              var rGB2__ = CyvaTec.GetCurrent(ref rGBEnumerator__);
+              StaticHolder1225.AddRange(rRBs2__, D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(rGB2__), rb => StaticHolder0014.IsChecked(rb)));
+            }
+          } finally {
+            rGBEnumerator__.Dispose();
+          }
+          // All() is true on an empty sequence. A panel with nothing checked therefore satisfies
+          // this test.
+          if (D.Enumerable.All<SynRadioCheckBox>(rRBs1__, rb => InstanceHolder13012.Evaluate(rb))) {
+            return new bool?(EmbeddedData.ReadInt32(60964) != 0);
+          }
+          if (D.Enumerable.All<SynRadioCheckBox>(rRBs2__, rb => InstanceHolder13012.Evaluate(rb))) {
+            return new bool?(EmbeddedData.ReadInt32(60968) != 0);
+          }
+          // Reading this property also changes ResultStatementBox visibility as a side effect.
+          if (StaticHolder0014.IsChecked(ResultStatementYes) || StaticHolder0014.IsChecked(ResultStatementNo)) {
+            PairHolder029.SetVisibility(ResultStatementBox, (al)EmbeddedData.ReadInt32(60972));
+            return new bool?(StaticHolder0014.IsChecked(ResultStatementYes));
+          }
+        }
+        bool? bResult__ = null;
+        NullableBoolResetter.ResetNullableBool(ref bResult__);
+        return bResult__;
+      }
+    }
+    
+    /// <summary>
+    /// Builds the summary text from the checked options in a fixed order. A lead text is added only
+    /// if at least one of the five options is checked, and most parts switch wording by context.
+    /// With nothing checked the result is empty.
+    /// </summary>
+    private string BuildSummaryText() {
+      ag sbText__;
+      sbText__ = SelfHolder0812.Create();
+      if (StaticHolder0014.IsChecked(ArtOptionTwo) || StaticHolder0014.IsChecked(KonzernOptionOne) || StaticHolder0014.IsChecked(PruefungOptionTwo) || StaticHolder0014.IsChecked(ErgebnisOptionOne) || StaticHolder0014.IsChecked(BestaetigungOptionOne)) {
+        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(255504) : StringPool.ReadPackedString(255358));
+      }
+      if (StaticHolder0014.IsChecked(ArtOptionTwo)) {
+        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(255930) : StringPool.ReadPackedString(255704));
+      }
+      if (StaticHolder0014.IsChecked(KonzernOptionOne)) {
+        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(256388) : StringPool.ReadPackedString(256172));
+      }
+      if (StaticHolder0014.IsChecked(PruefungOptionTwo)) {
+        SingletonSlot17.Append(sbText__, StringPool.ReadPackedString(256598));
+      }
+      if (StaticHolder0014.IsChecked(ErgebnisOptionOne)) {
+        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(256984) : StringPool.ReadPackedString(256766));
+      }
+      if (StaticHolder0014.IsChecked(BestaetigungOptionOne)) {
+        SingletonSlot17.Append(sbText__, StringPool.ReadPackedString(257218));
+      }
+      return SharedHolder0192.ToText(sbText__);
+    }
+
+    private void AttachValueChangedHandler(SynRadioCheckBox checkBox) {
+      Nave.AddValueChangedHandler(checkBox, new Y.RoutedPropertyChangedEventHandler<bool>(CheckBox_ValueChanged));
+    }
+  }
+}

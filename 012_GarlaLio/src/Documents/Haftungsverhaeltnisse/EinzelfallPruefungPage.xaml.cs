@@ -1,0 +1,119 @@
+namespace GarlaLio.Documents.Haftungsverhaeltnisse
+{
+    using System.Linq;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Input;
+    using MinoTia;
+    using GarlaLio.Documents.Helpers;
+    using GarlaLio.Documents.Helpers.WpDocumentSignature;
+
+    public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage
+    {
+        public EinzelfallPruefungPage()
+        {
+            InitializeComponent();
+        }
+
+        public override void InitPage()
+        {
+            InitResult();
+
+            this.UpdateLayout();
+
+            foreach (var check in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList())
+                check.ValueChanged += CheckBox_ValueChanged;
+
+            ResultReasonTextBox.Focus();
+        }
+
+        public override void RefreshResult()
+        {
+            CheckCheckBoxes();
+            this.InvalidateVisual();
+        }
+
+        private void UpdateUIVisibility()
+        {
+            ResultPlaceholder.Visibility = Visibility.Collapsed;
+            ExemptionGroupBox.Visibility = Visibility.Collapsed;
+            ThirdOptionGroupBox.Visibility = Visibility.Collapsed;
+        }
+
+        private void CheckBox_ValueChanged(object sender, RoutedEventArgs e)
+        {
+            // Collapse everything first; CheckCheckBoxes reopens only the parts the current
+            // answers allow.
+            this.UpdateUIVisibility();
+            CheckCheckBoxes();
+        }
+
+        private void CheckCheckBoxes()
+        {
+            // With neither Yes nor No checked, all three detail parts stay collapsed.
+            this.YesDetailPanel.Visibility                  =   YesCheckBox.IsChecked               ? Visibility.Visible : Visibility.Collapsed;
+            this.ExplanationRichTextBox.Visibility          =   NoCheckBox.IsChecked                ? Visibility.Visible : Visibility.Collapsed;
+            this.DetailRichTextBox.Visibility               =   YesCheckBox.IsChecked               ? Visibility.Visible : Visibility.Collapsed;
+
+
+            // The exemption options and result stay hidden until DummyErgebnis accepts the page.
+            if (DummyErgebnis.CheckCanBeFinished(this))
+            {
+                ExemptionGroupBox.Visibility = Visibility.Visible;
+                // The reason box shows only while the third option is checked.
+                ThirdOptionGroupBox.Visibility = ThirdOptionCheckBox.IsChecked ? Visibility.Visible : Visibility.Collapsed;
+                ResultPlaceholder.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                UpdateUIVisibility();
+            }
+
+            Signature.SetCanBeFinished(CheckCanBeFinished());
+        }
+
+
+        public override bool CheckCanBeFinished()
+        {
+            // Clear earlier errors first; each call rebuilds the whole list, so errors never pile
+            // up across calls.
+            Signature.ResetErrors();
+
+            if (!DummyErgebnis.CheckCanBeFinished(this))
+            {
+                Signature.AddErrorText(DummyErgebnis.BadText());
+            }
+
+            // Option errors count only while the exemption box is visible. CheckCheckBoxes sets
+            // that visibility before calling here, so this must run after any visibility change.
+            if (ExemptionGroupBox.Visibility == Visibility.Visible)
+            {
+
+                if (!FirstOptionCheckBox.IsChecked && !SecondOptionCheckBox.IsChecked && !ThirdOptionCheckBox.IsChecked)
+                {
+                    Signature.AddErrorText(Translator.Translate(171717));
+                }
+            }
+
+            if (ExemptionGroupBox.Visibility == Visibility.Visible)
+            {
+                if (ThirdOptionCheckBox.IsChecked && ResultReasonTextBox.HasText)
+                {
+                    Signature.AddErrorText(Translator.Translate(242707));
+                }
+            }
+
+            return CanBeFinished(Signature, true);        
+        }
+
+        /// <summary>
+        /// Re-collects errors on each key release without changing what is visible.
+        /// </summary>
+        private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
+        {
+            CheckCanBeFinished();
+        }
+
+
+    }
+}

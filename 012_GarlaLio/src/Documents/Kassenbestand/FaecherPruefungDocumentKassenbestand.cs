@@ -1,0 +1,29 @@
+using System.Windows;
+using GarlaLio.Data;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Dokument.Helpers;
+
+namespace GarlaLio.Documents.Kassenbestand
+{
+	/// <summary>
+	/// Interaction logic for EinzelfallPruefungPage.xaml
+	/// </summary>
+	public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage
+	{
+		public EinzelfallPruefungPage()
+		{
+			InitializeComponent();
+		}
+	}
+
+	/// <summary>
+	/// Interaction logic for KontrollRisikoPage.xaml
+	/// </summary>
+	public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+	{
+		public KontrollRisikoPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

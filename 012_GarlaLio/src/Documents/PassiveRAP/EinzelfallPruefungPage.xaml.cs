@@ -1,0 +1,26 @@
+using WpSoft.AssesmentForJahresabschluss;
+using WpSoft.Designer;
+using GarlaLio.Documents.Controls;
+using GarlaLio.Documents.Risikokatalog;
+using WpSoft.DocumentsSelection;
+using GarlaLio.Interface;
+using WpSoft.Modules;
+using WpSoft.NextGen;
+
+namespace GarlaLio.Documents.PassiveRAP
+{
+    /// <summary>
+    /// Interaktionslogik für EinzelfallPruefungPage.xaml
+    /// </summary>
+    public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage
+    {
+        /// <summary>
+        /// Page for individual case checks; all behaviour comes from EinzelfallPruefungBasicPage,
+        /// so this constructor only builds the XAML content.
+        /// </summary>
+        public EinzelfallPruefungPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

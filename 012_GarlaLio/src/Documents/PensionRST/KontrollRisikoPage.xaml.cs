@@ -1,0 +1,10 @@
+namespace GarlaLio.Documents.PensionRST
+{
+    public partial class KontrollRisikoPage
+    {
+        public KontrollRisikoPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

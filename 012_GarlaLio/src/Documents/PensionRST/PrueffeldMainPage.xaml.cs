@@ -1,0 +1,61 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using WpSoft.AssesmentForJahresabschluss;
+using WpSoft.Designer;
+using GarlaLio.Documents.Controls;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Risikokatalog;
+using GarlaLio.Documents.User;
+using WpSoft.DocumentsSelection;
+using WpSoft.DocumentsSelection.DataModel;
+using GarlaLio.Interface;
+using WpSoft.LinkedAktenAccess;
+using WpSoft.Modules.Database;
+using WpSoft.Modules.Database.DataModel;
+using WpSoft.NextGen;
+
+namespace GarlaLio.Documents.PensionRST
+{
+    /// <summary>
+    /// Interaktionslogik für PrueffeldMainPage.xaml
+    /// </summary>
+    public partial class PrueffeldMainPage : PrueffeldMainBasicPage
+    {
+        /// <summary>
+        /// Main page of the audit area; the tabs it fills are declared in the XAML and reached here
+        /// by name.
+        /// </summary>
+        public PrueffeldMainPage()
+        {
+            // InitializeComponent must run first, since the header update and the tab scroll setup
+            // both need the named XAML elements to exist.
+            InitializeComponent();
+            PrueffeldUpdateHeader(this, true);
+            WpTabControlScroll.InitControl(this, this.MainTabControl);
+        }
+
+        public override void InitPage()
+        {
+            // Base setup runs before the tabs are filled, so any state it prepares is in place
+            // when the pages are attached.
+            base.InitPage();
+
+            // Only the inherent risk tab gets its own change handler; all other tabs share
+            // OnSubPageResultChanged.
+            InitPruefObject(this.InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+
+            InitPruefObject(this.SubPageTabOne, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+
+            InitPruefObject(this.SubPageTabTwo, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+
+            InitPruefObject(this.SubPageTabThree, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+
+            InitPruefObject(this.SubPageTabFour, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+
+            InitPruefObject(this.SubPageTabFive, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+        }
+    }
+
+
+}

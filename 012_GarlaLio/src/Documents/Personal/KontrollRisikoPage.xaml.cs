@@ -1,0 +1,52 @@
+namespace GarlaLio.Documents.Personal;
+
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using LinqToDB;
+using Microsoft.Practices.ServiceLocation;
+using Models;
+using Models.Entities;
+using GarlaLio;
+using GarlaLio.DataAccess.DataModels;
+using GarlaLio.DataAccess.Extensions;
+using GarlaLio.DataAccess.Utils;
+using GarlaLio.Documents._WPDocSharedFunc;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Documents.Steuer.Steuerberater;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Interface.Patch;
+using GarlaLio.Interface.Reporting;
+
+/// <summary>
+/// Interaction logic for KontrollRisikoPage.xaml
+/// </summary>
+public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+{
+    /// <summary>
+    /// Initializes a new instance of the <see cref="KontrollRisikoPage"/> class.
+    /// </summary>
+    public KontrollRisikoPage()
+    {
+        this.InitializeComponent();
+    }
+
+    public override void InitPage()
+    {
+        var isWpD = true;
+        using (var db = WpSoftDatabase.Create(WpSingleton.Instance.CurrentJahresabschluss!.AppDatabaseId))
+        {
+            var document = db.WpDocuments.FirstOrDefault(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss!.Id &&
+                                                        x.WpDefaultDocumentId == WpDefaultDocumentGuid.RueckstellungenFuerPensionen);
+            if (document != null)
+            {
+                isWpD = document.Value;
+            }
+        }
+
+        this.ProvisionGroup.Visibility = isWpD ? Visibility.Visible : Visibility.Collapsed;
+        this.InitPageFinal();
+    }
+}

@@ -1,0 +1,36 @@
+using Holders;
+using List;
+using List.Sortable;
+using System.Printing;
+using System.Windows;
+using System.Windows.Controls;
+using GarlaLio.MVVM.Filter.SmartFilters;
+using GarlaLio.MVVM.MessageBox;
+using GarlaLio.MVVM.View;
+using GarlaLio.Notizen;
+using GarlaLio.PrintAction;
+
+namespace GarlaLio.Documents.Reports.AuflistungNotizen
+{
+    public partial class AuflistungNotizen : WpBasicPageWrapper
+    {
+        /// <summary>
+        /// One view model per page instance.
+        /// </summary>
+        private readonly DocumentNoteViewModel _viewModel = new DocumentNoteViewModel();
+
+        public AuflistungNotizen()
+        {
+            InitializeComponent();
+        }
+
+        public override void InitPage()
+        {
+            InitializeComponents();
+            // Documents are loaded before the view model is attached, so the page binds to a view
+            // model that already holds its data.
+            _viewModel.LoadDocuments();
+            AttachViewModelToView(_viewModel);
+        }
+    }
+}

@@ -1,0 +1,309 @@
+using Holders;
+using LinqToDB;
+using LinqToDB.Data;
+using MinoTia;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data;
+using System.Diagnostics;
+using System.Linq;
+using System.Printing;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media.Effects;
+using Syncfusion.DocIO;
+using Syncfusion.DocIO.DLS;
+using GarlaLio.Controls;
+using GarlaLio.Controls.Helpers;
+using GarlaLio.Converters;
+using WpSoft.Database;
+using GarlaLio.DataTransfer;
+using GarlaLio.Documents.Reports.Common;
+using GarlaLio.Documents.Reports.Common_Templates;
+using GarlaLio.Interface;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Interface.Interfaces;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+using WpSoft.WordDocument.Helpers;
+using GarlaLio.Interface.Extensions;
+
+namespace GarlaLio.Documents.Reports.Auftragsdatei
+{
+    /// <summary>
+    /// Interaktionslogik für AuftragsdateiPage.xaml
+    /// </summary>
+    public partial class AuftragsdateiPage : WpBasicPage
+    {
+        #region Feldvariablen
+        private readonly ObservableCollection<MandantSummaryViewModel> _auftraege = new ObservableCollection<MandantSummaryViewModel>();
+        protected static readonly log4net.ILog logger = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        #endregion
+
+        #region Eigenschaften
+        private ObservableCollection<MandantSummaryViewModel> Auftraege
+        {
+            get { return this._auftraege; }
+        }
+        #endregion
+
+        #region Konstruktoren
+        public AuftragsdateiPage()
+        {
+            WpBasicDocument.AddDefaultBindings(this, false);
+            InitializeComponent();
+            WpBasicDocument.GetPageSettings(this).PageOrientation = PageOrientation.Portrait;
+        }
+        #endregion
+        #region Interne Methoden
+        /// <summary>
+        /// Attached to both group box templates. It swallows the mouse press so the generated area
+        /// cannot be edited, and it explains that the content comes from the orders.
+        /// </summary>
+        private void Border_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+            SynMessageBox.Show("Dieser Bereich wird automatisch aus den Aufträgen erstellt.", "Auftragsdatei", UIHelper.GetActiveWindow(), SynMessageBoxIcons.Information);
+        }
+        #endregion
+        #region Überschriebene Methoden der Basisklasse
+        public override bool CanPageBeOpened()
+        {
+            return true;
+        }
+
+        public override void LoadPage()
+        {
+            this.ReloadDataFromDocument();
+            WpXmlHelpers.CopyXmlDataToWpDocumentProperties(this);
+        }
+
+        public override void InitPage()
+        {
+            WpSoftDb db = ProgrammConfiguration.GetProgrammConfiguration().DataProgrammDatenbankZugriff;
+            this.HeaderTextBlock.Text = string.Format("Auftragsdatei {0}", db.DatenbankKennung);
+
+            // The page's XML data is built from the document properties here. LoadPage copies it
+            // back the other way.
+            WpXmlHelpers.CreateXmlDataFromWpDocumentProperties(this);
+        }
+        #endregion
+        #region UI-Handling Methoden
+        private SynGroupBox Create_Auftrag_GroupBox(MandantSummaryViewModel auftrag)
+        {
+            SynGroupBox result = null;
+            if (auftrag != null)
+            {
+                result = UIHelper.CreateGroupBox(this, "AuftragGroupBoxTemplate");
+                UIHelper.SetChildValue(result, "Gesellschaft", auftrag.Gesellschaft);
+                UIHelper.SetChildValue(result, "ZusammengesetzterName", auftrag.ZusammengesetzterName);
+                UIHelper.SetChildValue(result, "WPJahr", auftrag.WPJahr);
+                UIHelper.SetChildValue(result, "TeamLeiter", auftrag.TeamLeiter);
+                UIHelper.SetChildValue(result, "Stichtag", this.GetFormatedValue(auftrag.Stichtag));
+                UIHelper.SetChildValue(result, "Auftragsnummer", auftrag.Auftragsnummer);
+                UIHelper.SetChildValue(result, "StatusType", auftrag.StatusType);
+                UIHelper.SetChildValue(result, "AuftragsType", auftrag.AuftragsType);
+                UIHelper.SetChildValue(result, "Honorar", this.GetFormatedValue(auftrag.Honorar));
+                UIHelper.SetChildValue(result, "Stunden", auftrag.Stunden);
+                UIHelper.SetChildValue(result, "Fortschritt", auftrag.Fortschritt);
+                System.Collections.Generic.IEnumerable<SynRadioCheckBox> radioChecks = UIHelper.FindLogicalChildren<SynRadioCheckBox>(result);
+                SynRadioCheckBox radioCheck = radioChecks.FirstOrDefault(y => y.Name == "AuftragsType");
+                if (radioCheck != null)
+                {
+                    // The mode-change value travels in the radio box Tag as a string.
+                    radioCheck.Tag = auftrag.AktivModusChange.ToString();
+                }
+            }
+            return result;
+        }
+
+        private SynGroupBox Create_Summe_GroupBox(decimal honorar, double stunden)
+        {
+            SynGroupBox result = null;
+            result = UIHelper.CreateGroupBox(this, "SummeGroupBoxTemplate");
+            UIHelper.SetChildValue(result, "Honorar", this.GetFormatedValue(honorar));
+            UIHelper.SetChildValue(result, "Stunden", stunden);
+            return result;
+        }
+        #endregion
+        #region Sonstige Methoden
+        /// <summary>
+        /// Empty values print as "-" instead of a blank. Dates are always formatted as dd.MM.yyyy,
+        /// whatever the culture.
+        /// </summary>
+        protected string GetFormatedValue(DateTime? _value)
+        {
+            string result = string.Empty;
+            if (_value.HasValue)
+            {
+                result = _value.Value.ToString("dd.MM.yyyy");
+            }
+            else
+            {
+                result = "-";
+            }
+            return result;
+        }
+
+        protected string GetFormatedValue(decimal? _value)
+        {
+            string result = string.Empty;
+            if (_value.HasValue)
+            {
+                // N2 uses the current culture: for example, 1234.5 prints as "1.234,50" under
+                // German settings.
+                result = string.Format("{0:N2}", _value);
+            }
+            else
+            {
+                result = "-";
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// For a group client, this is true only for the year "Bestätigungsvermerke" and only when
+        /// its basic-settings document is flagged as coming from a confirmation. If no such
+        /// document exists, the result is false. For a single client, the years "Aufträge" and
+        /// "Mehr Jahre" count as true. The comparison ignores case.
+        /// </summary>
+        private static bool Is_Jahresabschluss_From_Bestaetigung(WpSoftDatabase localWpSoft, Jahresabschluss intern_Jahresabschluss)
+        {
+            if (intern_Jahresabschluss.Mandant.IsKonzern)
+            {
+                if (string.Compare(intern_Jahresabschluss.WPJahr, "Bestätigungsvermerke", StringComparison.InvariantCultureIgnoreCase) == 0)
+                {
+                    IQueryable<WpDocument> qDocument = localWpSoft.WpDocuments;
+                    WpDocument wpDocument = qDocument.FirstOrDefault(y => y.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.GrundlegendeFestlegungen && y.JahresabschlussId == intern_Jahresabschluss.Id);
+                    return wpDocument?.IsFromBestätigung == true;
+                }
+            }
+            if (!intern_Jahresabschluss.Mandant.IsKonzern)
+            {
+                if (string.Compare(intern_Jahresabschluss.WPJahr, "Aufträge", StringComparison.InvariantCultureIgnoreCase) == 0)
+                {
+                    return true;
+                }
+                return string.Compare(intern_Jahresabschluss.WPJahr, "Mehr Jahre", StringComparison.InvariantCultureIgnoreCase) == 0;
+            }
+            return false;
+        }
+        #endregion
+        /// <summary>
+        /// Before printing, sets each block's Tag to AuftragsBlockShow or AuftragsBlockHide from
+        /// the active mode numbers. Border tags are cast to PrintType unguarded, so every Border
+        /// found here must carry a PrintType tag or the cast throws.
+        /// </summary>
+        public override void PrePrint()
+        {
+            // Layout is refreshed first so that ActualHeight, read further down, reflects the
+            // current content.
+            this.UpdateLayout();
+            List<int> aktiveModi = ModusDateiRegionHelper.GetAktiveModiRegionen();
+            List<Border> oauftrageRoot = UIHelper.FindLogicalChildren<Border>(this.PrintArea).ToList();
+            // Each order root gets an odd mode number starting at 3 (3, 5, 7, ...). A root with
+            // any checked radio box adds its number to the active modes, so the blocks with that
+            // number are printed.
+            int routCounter = 3;
+            foreach (Border auftragRoot in oauftrageRoot)
+            {
+                if (auftragRoot != null && (PrintType)auftragRoot.Tag == PrintType.AuftragsRoot)
+                {
+                    if (UIHelper.FindLogicalChildren<SynRadioCheckBox>(auftragRoot).Any(y => y.IsChecked == true))
+                    { 
+                        aktiveModi.Add(routCounter);
+                    }
+                    routCounter += 2;
+                }
+            }
+            int rCounter = routCounter;
+            var AuftragsBorders = UIHelper.FindLogicalChildren<SynGroupBox>(this.OrderGroupsPanel).ToList();
+            // Throws when OrderGroupsPanel has no SynGroupBox. The Border count of the first group
+            // is used only for the consistency check below.
+            int countAll = UIHelper.FindLogicalChildren<Border>(AuftragsBorders[0]).Count();
+            AuftragsBorders.AddRange(UIHelper.FindLogicalChildren<SynGroupBox>(this.SecondaryGroupsPanel));
+            foreach (SynGroupBox auftragGb in AuftragsBorders)
+            {
+                var border = UIHelper.FindLogicalChildren<Border>(auftragGb);
+
+                // Block numbering restarts at 4 for every group and steps by 2 (4, 6, 8, ...). So
+                // the n-th show/hide block of every group is matched against the same mode number.
+                rCounter = 4;
+
+                foreach (Border b in border)
+                {
+                    if (b != null)
+                    {
+                        PrintType printType = (PrintType)b.Tag;
+                        if (printType == PrintType.AuftragsBlockShow || printType == PrintType.AuftragsBlockHide)
+                        {
+                            // Only blocks whose state disagrees with the active modes are flipped.
+                            // Blocks that already match keep their tag.
+                            if (printType == PrintType.AuftragsBlockHide && aktiveModi.Any(y => y == rCounter))
+                            {
+                                b.Tag = PrintType.AuftragsBlockShow;
+                            }
+                            else if (printType == PrintType.AuftragsBlockShow && !aktiveModi.Any(y => y == rCounter))
+                            {
+                                b.Tag = PrintType.AuftragsBlockHide;
+                            }
+
+                            // The counter advances only for show/hide blocks, so other border
+                            // types do not shift the numbering.
+                            rCounter = rCounter + 2;
+                        }
+                    }
+                }
+
+                int countAusgaben = rCounter;
+                // A mismatch is only logged at debug level and does not stop printing. With two
+                // roots, routCounter ends at 7, while a group with two blocks ends at 8.
+                if (countAusgaben != countAll || countAusgaben != routCounter)
+                {
+                    logger.Debug(string.Format(@"Count({0:N0}) != count_Ausgaben({1:N0}) || count_Ausgaben({1:N0}) != routCounter({2:N0})", countAll, countAusgaben, routCounter));
+                }
+            }
+
+            // The last group is fitted to its header height. The sum of the AuftragsBlock max
+            // heights is compared with the header's ActualHeight minus one unit per active mode.
+            SynGroupBox qLast_Auftrag = AuftragsBorders.LastOrDefault();
+            if (qLast_Auftrag != null)
+            {
+                System.Collections.Generic.IEnumerable<Grid> anyGrig_Header = UIHelper.FindLogicalChildren<Grid>(qLast_Auftrag);
+                Grid auftragsHeader = anyGrig_Header.FirstOrDefault();
+                if (auftragsHeader != null)
+                {
+                    System.Collections.Generic.IEnumerable<Border> qBorder = UIHelper.FindLogicalChildren<Border>(qLast_Auftrag).Where(y => (PrintType)y.Tag == PrintType.AuftragsBlock);
+                    int daAnzahl = 0;
+                    foreach (Border border in qBorder)
+                    {
+                        daAnzahl = daAnzahl + border.GetRequestedMaxHeight();
+                    }
+
+                    Border borderLast = UIHelper.FindLogicalChildren<Border>(qLast_Auftrag).FirstOrDefault();
+                    if (daAnzahl != Convert.ToInt32(auftragsHeader.ActualHeight) - aktiveModi.Count)
+                    {
+                        // Only the first Border of the last group is capped. Its cap is the header
+                        // height minus the other blocks' count and the active-mode count. For
+                        // example, header 120, three blocks and two modes give 120 - (2 + 2) =
+                        // 116.
+                        borderLast.MaxHeight = Convert.ToInt32(auftragsHeader.ActualHeight) - (qBorder.Count() - 1 + aktiveModi.Count);
+                    }
+                }
+            }
+        }
+        public override void SavePage()
+        {
+            AuftragsdateiPage page = this;
+            // The dirty flag is cleared only when the copy reports success, so a failed save is
+            // retried later.
+            if (WpXmlHelpers.CopyDocumentPropertiesToXmlData(page))
+            {
+                page.isPageDirty = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using WpSoft.Document.Internal;
+
+namespace GarlaLio.Documents.RohHilfsBetriebsstoffe
+{
+    /// <summary>
+    /// Interaktionslogik für KontrollRisikoPage.xaml
+    /// </summary>
+    public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+    {
+        public KontrollRisikoPage()
+        {
+            //alle wp_wpc_data felder sind automatisch verbunden
+            InitializeComponent();
+
+            //fills Inline xaml _5 name Controls;
+            this.ParseXml();
+
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using LightSpeedModel;
+using GarlaLio.Utilities;
+
+namespace GarlaLio.Documents
+{
+    /// <summary>
+    /// Enumeration für die Seitenausrichtung
+    /// </summary>
+    public enum Seitenausrichtung {saHochformat, saQuerformat, saStandard};
+}

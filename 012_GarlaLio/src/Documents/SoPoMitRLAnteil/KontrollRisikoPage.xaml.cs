@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace GarlaLio.Documents.SoPoMitRLAnteil
+{
+    public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+    {
+        public KontrollRisikoPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

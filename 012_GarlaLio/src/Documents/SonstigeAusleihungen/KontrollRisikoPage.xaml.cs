@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+using WpSoft.Infrastructure;
+
+namespace GarlaLio.Documents.SonstigeAusleihungen
+{
+    /// <summary>
+    /// Interaktionslogik für KontrollRisikoPage.xaml
+    /// </summary>
+    public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+    {
+        public KontrollRisikoPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace GarlaLio.Documents.SonstigeBetrieblAufwendungen
+{
+    public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage
+    {
+        #region init 
+
+        /// <summary>
+        /// Creates a new <see cref="EinzelfallPruefungPage"/>
+        /// </summary>
+        public EinzelfallPruefungPage()
+        {
+            InitializeComponent();
+            // Must follow InitializeComponent, which creates the elements this state applies to.
+            SetHasPreviousData(this, HasPreviousData);
+        }
+        #endregion
+    }
+}

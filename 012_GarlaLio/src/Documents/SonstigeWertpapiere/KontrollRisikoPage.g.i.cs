@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+namespace GarlaLio.Documents.SonstigeWertpapiere {
+    
+    
+    /// <summary>
+    /// KontrollRisikoPage
+    /// </summary>
+    public partial class KontrollRisikoPage : GarlaLio.Documents.SonstigeWertpapiere.KontrollRisikoBasicPage {
+        
+        public KontrollRisikoPage() {
+            InitializeComponent();
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,10 @@
+namespace GarlaLio.Documents.SteuerRST
+{
+	public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage
+	{
+		public EinzelfallPruefungPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,377 @@
+using GongSolutions.Wpf.DragDrop;
+using LinqToDB;
+using Microsoft.Practices.ServiceLocation;
+using Microsoft.Practices.Unity;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GarlaLio.Documents.Umbuchungsliste.ViewModel;
+using GarlaLio.MVVM;
+using GarlaLio.MVVM.Factories;
+using GarlaLio.MVVM.Helpers;
+using GarlaLio.MVVM.Helpers.View;
+using GarlaLio.MVVM.View;
+using GarlaLio.MVVM.ViewModel.Interface;
+using GarlaLio.Models;
+using GarlaLio.Models.Commands.Struktur;
+using GarlaLio.Models.Entities;
+using WpSoftBase;
+using MinoTia;
+using log4net;
+using System.Reflection;
+
+namespace GarlaLio.Documents.Umbuchungsliste.View
+{
+    public partial class NichtNachvollzogeneBuchungenPage : WpBasicPageWrapper
+    {
+        private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        public NichtNachvollzogeneBuchungenPage()
+        {
+            InitializeComponent();
+            this.DoInitializeHotkeyCatcherPage(PageOrientation.Landscape);
+        }
+
+        private UmbuchungslisteViewModel m_viewModel;
+        private List<Account> m_accounts;
+
+        protected override bool HasAttachmentBox => true;
+        protected override string AttachmentWindowPageDescriptionText => "Wozu sind folgende Dokumente?";
+        protected override string AttachmentWindowQuestionDescriptionText => "Wozu ist folgendes Dokument?";
+        private WpDocumentRepositoryBase _documentRepository = new WpDocumentRepositoryBase();
+
+        //Gibt zurück, ob die Page als veraendert gilt
+        public override bool IsPageDirty { get => _isDirtyFlag ? true : base.IsPageDirty; set => _isDirtyFlag = value; } private bool _isDirtyFlag = false;
+
+        //überprüft verschiedene Bedingungen vor dem Öffnen der Seite
+        public override bool CanPageBeOpened()
+        {
+            bool ret = false;
+
+            var db = LocalDBRepository.Instance.GetLocalDBSettings();
+            try
+            {
+                ret = db.AccountToWpDocumentAssignments.Any(x => x.WpDocument.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
+            }
+            finally
+            {
+                if(db != null)
+                    db.Dispose();
+            }
+            if(ret == false)
+            {
+                var erg = SynMessageBox.Show("Die Page wird noch nicht geöffnet, weil keine Daten für nachzuvollziehende Buchungen gefunden wurden.\r" +
+                "Vermutlich existieren die Daten an anderer Stelle.\r Prüfen Sie bitte die Überleitung.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                return false;
+            }
+
+            return base.CanPageBeOpened();
+        }
+
+        //handling für Include / Exclude aller Dokumente in der Liste
+        private void Item_IncludeChanged(object sender, string propertyName)
+        {
+            var recursiveTest = sender as ICanBeFinished<GarlaLio.Documents.Umbuchungsliste.ViewModel.MyAccount>;
+            bool include = recursiveTest?.CanBeFinished ?? false; ;
+
+            this.RaiseActivatedTab();
+
+            var vm = DataContext as UmbuchungslisteViewModel;
+            if (vm == null)
+                return;
+
+            vm.IncludeOrExcludeAll(propertyName, include);
+        }
+
+        private void GetSourceItem_IncludeChanged(object sender, List<string> propertyNames, string propertyName)
+        {
+            var root = LogicalPageChildren.GetLogicalParentVM(this) ?? this;
+            var abi = root.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
+
+            if (abi == null)
+                return;
+
+            attachmentActionManager.Add(root, abi, propertyNames, propertyName);
+        }
+
+        protected override void CheckForRemovedAttachment(Guid attachment, string contextId)
+        {
+            if(contextId == null)
+                return;
+
+            var vm = DataContext as UmbuchungslisteViewModel;
+            if (vm == null)
+                return;
+
+            var item = vm.Accounts.FirstOrDefault(x => string.Equals(contextId, x.CurrentRecordItem.Id.ToString(), StringComparison.OrdinalIgnoreCase));
+            if (item == null)
+                return;
+
+            item.AttachmentChanged(this.attachmentActionManager.CheckForRemovedAttachment(this, contextId, attachment));
+        }
+
+        public override bool CheckCanBeFinished()
+        {
+            bool ret = base.CheckCanBeFinished();
+
+            if (ret)
+            {
+                foreach (var rec in this.m_viewModel.Accounts)
+                {
+                    if(rec.IsIncluded == false || rec.CanBeDeleted == false) return false;
+                }
+            }
+
+            return ret;
+        }
+
+        //Bindet den aktuellen CanBeFinished Status an die Dokumentsignatur
+        public void OnCanBeFinishedChanged()
+        {
+            bool test = CanBeFinished;
+            if (this.documentSignature.IsFinished != test)
+                this.documentSignature.IsFinished = test;
+        }
+
+        private bool CheckConsolidationData(bool evenIfViewModelNotDirty)
+        {
+            Dictionary<AccountingRecordItemViewModel, FinishedStatus> list = new();
+            foreach (var rec in m_viewModel.Accounts)
+            {
+                FinishedStatus fs = rec.GetFinishedStatus();
+                if (fs != FinishedStatus.None)
+                    list.Add(rec, fs);
+            }
+
+
+            if (list.Any() && evenIfViewModelNotDirty)
+            {
+                String s = string.Join("\n", list.Select(x => "Zeile " + x.Key.RowNumber.ToString()).ToArray());
+                var ret = list.First().Value;
+                switch (ret)
+                {
+                    case FinishedStatus.FinishedMoreAccounts:
+                        SynMessageBox.Show("Folgende Zielkonten wurden noch nicht überwiesen:" + s + "\r" +
+                                    "Wählen Sie bitte für diese Buchungen das gleiche Passivkonto für die Gegenbuchung aus.\r" +
+                                    "Die Daten konnten somit nicht gespeichert werden.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                        break;
+                    case FinishedStatus.FinishedNoAccount:
+                        SynMessageBox.Show("Beim Speichern ist ein Fehler aufgetreten.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                        break;
+                    case FinishedStatus.FinishedSingleAccount:
+                        SynMessageBox.Show("Folgende Zielkonten wurden noch nicht überwiesen:" + s + "\r" +
+                                    "Die übrigen Buchungen wurden erfolgreich gespeichert.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                        break;
+                    default:
+                        SynMessageBox.Show("Es liegt kein gültiger Status vor.\nBitte wenden Sie sich an den Support.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                        break;
+                }                
+            }
+
+            return list.Count == 0;
+        }
+
+        public override bool CanSaveOnClose()
+        {
+            bool ret = true;
+
+            if (IsPageDirty)
+            {
+                ret = CheckConsolidationData(true);
+            }
+
+            return ret;
+        }
+
+        public override void SavePage()
+        {
+            try
+            {
+                List<int> list = new();
+                FinishOutcome state = FinishOutcome.Unchanged;
+
+                m_viewModel.BusyVisibility(true);
+
+                foreach (var rec in m_viewModel.Accounts)
+                {
+                    rec.Save(true);
+                }
+
+                List<WpDocument> docsToDelete = new();
+
+                var db = LocalDBRepository.Instance.GetLocalDBSettings();
+                
+                try
+                {
+                    var position = 1;
+
+                    foreach (var vm in m_viewModel.Accounts)
+                    {
+                        int row = m_viewModel.Accounts.IndexOf(vm) + 1;
+                        AccountingRecord rec = vm.CurrentRecordItem;
+                        List<AccountingRecordTarget> accounts = vm.Accounts.Where(x => x.TargetAccount != null).Select(x => x.RecordTarget).ToList();
+
+                        double debitAmount = !rec.IsDebit ? rec.GrossAmount : 0.0;
+                        double creditAmount = rec.IsDebit ? rec.GrossAmount : 0.0;
+                        accounts.ForEach(x =>
+                        {
+                            if (x.IsDebit)
+                                debitAmount += x.GrossAmount;
+                            else
+                                creditAmount += x.GrossAmount;
+                        });
+
+                        bool isNew = rec.State == EntityState.New;
+
+                        if (vm.Accounts.Count != accounts.Count || rec.SourceAccountId == Guid.Empty || accounts.Any() == false)
+                        {
+                            state = FinishOutcome.Incomplete;
+                            list.Add(row);
+                        }
+                        else if (string.IsNullOrEmpty(rec.BookingText))
+                        {
+                            state = FinishOutcome.Pending;
+                        }
+                        else if (Math.Abs(Math.Round(debitAmount - creditAmount, 2, MidpointRounding.AwayFromZero)) >= 0.01)
+                        {
+                            state = FinishOutcome.Incomplete;
+                            list.Add(row);
+                        }
+                        else
+                        {
+                            db.Save(rec);
+                            accounts.ForEach(x =>
+                            {
+                                x.AccountingRecordId = rec.Id;
+                                db.Save(x);
+                            });
+                            rec.Position = position++;
+
+                            foreach (var removed in vm.RemovedTargets)
+                                db.Delete(removed);
+                            vm.RemovedTargets.Clear();
+                        }
+
+                        if (vm.IsMarkedForDelete && vm.CanBeDeleted)
+                        {
+                            if (rec.SourceAccountId != Guid.Empty)
+                            {
+                                docsToDelete.AddRange(db.AccountToWpDocumentAssignments
+                                    .LoadWith(x => x.WpDocument)
+                                    .Where(x => x.AccountId == rec.SourceAccountId)
+                                    .Select(x => x.WpDocument));
+                            }
+
+                            accounts.ForEach(target => docsToDelete.AddRange(db.AccountToWpDocumentAssignments
+                                .LoadWith(x => x.WpDocument)
+                                .Where(x => x.AccountId == target.TargetAccountId)
+                                .Select(x => x.WpDocument)));
+                        }
+
+                        if (ApplicationGlobalsBase.IsAttachmentSyncEnabled && state == FinishOutcome.Unchanged && isNew)
+                            vm.IsSaved = true;
+                    }
+
+                    foreach (var deleted in m_viewModel.DeletedRecords)
+                    {
+                        if (ApplicationGlobalsBase.IsAttachmentSyncEnabled)
+                        {
+                            foreach (var attachment in this.PageAttachments.AttachmentList)
+                            {
+                                if (string.Equals(deleted.Id.ToString(), attachment.Context, StringComparison.OrdinalIgnoreCase))
+                                {
+                                    db.Save(attachment);
+                                    attachment.Context = string.Empty;
+                                }
+                            }
+                        }
+
+                        deleted.AccountingRecordTargets?.ToList().ForEach(x => db.Delete(x));
+                        db.Delete(deleted);
+                    }
+
+                    _documentRepository.Delete(db, docsToDelete);
+
+                    AttachmentFactory.DeleteMarkedForDeleteAttachments(db);
+
+                    m_viewModel.DeletedRecords.Clear();
+                }
+                finally
+                {
+                    if(db != null)
+                        db.Dispose();
+                }
+
+                if (ApplicationGlobalsBase.IsAttachmentSyncEnabled)
+                {
+                    Task task = attachmentUpdatingService.UpdateAttachments(this);
+                }
+
+                m_viewModel.IsDirty = state == FinishOutcome.Incomplete;
+
+                string _s = string.Join("\n", list.Select(x => "Zeile " + x.ToString()).ToArray());
+                switch (state)
+                {
+                    case FinishOutcome.Incomplete:
+                        SynMessageBox.Show("Folgende Zielkonten wurden noch nicht überwiesen:" + _s + "\r" +
+                                $"Wählen Sie bitte für diese Buchungen das gleiche Passivkonto für die Gegenbuchung aus.\r" +
+                                $"Die Daten konnten somit nicht gespeichert werden.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                        break;
+                    case FinishOutcome.Pending:
+                        SynMessageBox.Show("Beim Speichern ist ein Fehler aufgetreten.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                        break;
+                    case FinishOutcome.Completed:
+                        SynMessageBox.Show("Folgende Zielkonten wurden noch nicht überwiesen:" + _s + "\r" +
+                                "Die übrigen Buchungen wurden erfolgreich gespeichert.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                        break;
+                    case FinishOutcome.Unchanged:
+                        break;
+                    default:
+                        SynMessageBox.Show("Es liegt kein gültiger Status vor.\nBitte wenden Sie sich an den Support.", "Umbuchung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Hand);
+                        break;
+                }
+
+                this.OnRequestClose("Umbuchung");
+            }
+            finally
+            {
+                m_viewModel.BusyVisibility(false);
+            }            
+        }
+
+        private enum FinishOutcome
+        {
+            Unchanged = 0,
+            Completed = 1,
+            Pending = 2,
+            Incomplete = 3
+        }
+
+        public override void ClosePage()
+        {
+            WpSingleton.Instance.SyncAccountAllocations();
+            LogicalPageChildren.RemovePage(this);
+        }
+
+
+        private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            e.Handled = true;
+
+            if (e.Delta > 0)
+            {
+                pageScrollViewer.LineLeft();
+            }
+            else
+            {
+                pageScrollViewer.LineRight();
+            }
+        }
+
+
+        void Page_IsFinishedChanged(object sender, EventArgs e) => this.OnIsFinishedChanged();
+    }
+}

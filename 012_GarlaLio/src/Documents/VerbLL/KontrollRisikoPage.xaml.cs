@@ -1,0 +1,17 @@
+using System.Windows.Markup;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Documents.Properties;
+
+namespace GarlaLio.Documents.VerbLL
+{
+    /// <summary>
+    ///     Interaktionslogik für KontrollRisikoPage.xaml
+    /// </summary>
+    public partial class KontrollRisikoPage : KontrollRisikoBasicPage, IComponentConnector
+    {
+        public KontrollRisikoPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+
+
+namespace GarlaLio.Documents.Wechselverb
+{
+  /// <summary>
+  /// Interaction logic for KontrollRisikoPage.xaml
+  /// </summary>
+  public partial class KontrollRisikoPage : KontrollRisikoBasicPage
+  {
+    public KontrollRisikoPage()
+    {
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,292 @@
+using System;
+using System.Collections.Specialized;
+using System.Data.Entity;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Controls;
+using GarlaLio.DataAccess.DataModels.Utils;
+using MinoTia;
+using GalaSoft.MvvmLight.Messaging;
+using GarlaLio.Models.Entities;
+using GarlaLio.Models;
+using System.ComponentModel;
+using GarlaLio.Collections;
+using GarlaLio.Messaging;
+using System.Windows;
+using GarlaLio.Helpers.Query;
+using log4net;
+using GarlaLio.Helpers;
+using LinqToDB;
+
+namespace GarlaLio.Documents
+{
+	public partial class WpBasicPage : Page, IDisposable, INotifyPropertyChanged, IHasEventAggregator
+	{
+		public BeforeClosingAnswer  BeforeClosing
+		{
+			get
+			{
+				return beforeClosingAnswer;
+			}
+			set
+			{
+				beforeClosingAnswer = value;
+			}
+		}
+
+
+		public bool         IsPageClosing
+		{
+			get
+			{
+				return isClosingConfirmed;
+			}
+			set
+			{
+				isClosingConfirmed   = value;
+			}
+		}
+
+
+		public virtual bool IsPageFinished
+		{
+			get
+			{
+				WpFormalfeld formalfeld = null;
+				// The connection is disposed in finally so each property read opens and releases
+				// its own database access.
+				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+
+				try
+				{
+					WpDocument document  = WpDocument.GetBy(collection: WpDocuments.GetBy(context: ContextId), id: ContextId);
+					formalfeld           = dataBase.WpFormalfeld.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
+				}
+				finally
+				{
+					dataBase?.Dispose();
+				}
+
+				// A page without a Formalfeld row counts as finished, so pages that never stored
+				// form data do not block completion.
+				return (formalfeld == null || formalfeld.IsPageFinished == true) ? true : false;
+			}
+		}
+
+		public virtual bool IsPageApproved
+		{
+			get
+			{
+				WpFormalfeld formalfeld = null;
+				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+
+				try
+				{
+					WpDocument document  = WpDocument.GetBy(collection: WpDocuments.GetBy(context: ContextId), id: ContextId);
+					formalfeld           = dataBase.WpFormalfeld.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
+				}
+				finally
+				{
+					dataBase?.Dispose();
+				}
+
+				// Unlike IsPageFinished, a missing Formalfeld row counts as not approved.
+				return (formalfeld == null || formalfeld.IsPageApproved == false) ? false : true;
+			}
+		}
+
+
+		public bool                IsPageRedundant
+		{
+			get
+			{
+				bool isRedundant = false;
+
+				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+
+				try
+				{
+					WpDocument document  = WpDocument.GetBy(WpDocuments.GetBy(ContextId), Id);
+
+					WpFormalfeld wpFormalfeld = WpFormalfeldQuery.GetWpFormalfeldBy(document: document, context: ContextId);
+					if (wpFormalfeld != null)
+					{
+						isRedundant = wpFormalfeld.IsPageRedundant;
+					}
+				}
+				finally
+				{
+					dataBase?.Dispose();
+				}
+
+				// False when no Formalfeld row exists for this document and context.
+				return isRedundant;
+			}
+			set
+			{
+				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+
+				try
+				{
+					WpDocument document  = WpDocument.GetBy(WpDocuments.GetBy(ContextId), Id);
+
+					WpFormalfeld wpFormalfeld = WpFormalfeldQuery.GetWpFormalfeldBy(document: document, context: ContextId);
+					if (wpFormalfeld != null)
+					{
+						// Writes only when the flag actually changes, so reading and setting the
+						// same value causes no database save.
+						if (wpFormalfeld.IsPageRedundant != value)
+						{
+							wpFormalfeld.IsPageRedundant = value;
+
+							dataBase.Save(wpFormalfeld);
+						}
+					}
+				}
+				finally
+				{
+					dataBase?.Dispose();
+				}
+			}
+		}
+
+
+		public virtual bool        IsPageDirty
+		{
+			set
+			{
+				// Turning dirty saves the form data immediately through the context's document
+				// manager; with no manager for the context nothing is saved.
+				if (value == true)
+				{
+					isPageDirty = true;
+
+					DocumentDataManager docManager = DocumentDataManager.GetBy(context: ContextId);
+					if (docManager != null)
+					{
+						bool result = docManager.SaveDocumentFormData(dataPage: this);
+					}
+				}
+				else
+				{
+					// Turning clean resets every sub-page radio in the group to the indeterminate
+					// state (null) rather than unchecked.
+					UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
+						              .Where(rb => rb.GroupName == "RadioCheckBoxUnterseite").ToList()
+									  .ForEach(rb => { rb.IsChecked = null; });
+
+					isPageDirty = false;
+				}
+			}
+		}
+
+
+		public bool HasMainPageNote // Stammdatenseite, nur zu Informationszwecken und Verfügbarkeit von Befehlen in der Notes-Ribbon
+		{
+			get
+			{
+				bool hasNote = false;
+
+				QueryBuilder builder = QueryBuilder.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+
+				try
+				{
+					WpBasicPage page = this;
+
+					// Sub-pages report notes of their group page, so all pages of one group give
+					// the same answer.
+					if (page.ParentGroupPage != null)               // Die Bediengungen gelten für die Erfassungseiten, Vergleichsdaten und Musterdaten
+					{
+						page = page.ParentGroupPage;
+					}
+
+					// Without a document for the context no note lookup runs and the result stays
+					// false.
+					if (WpDocumentQuery.GetBy(context: page.ContextId) != null)
+					{
+						hasNote = builder.Exists<GarlaLioBildNote>(where: (uh => uh.WpBildId == WpDocumentQuery.GetBy(context: page.ContextId).Id));
+					}
+				}
+				finally
+				{
+					builder?.Dispose();
+				}
+
+				return hasNote;
+			}
+		}
+
+		public bool HasNote
+		{
+			get
+			{
+				bool hasNote = false;
+
+				QueryBuilder builder = QueryBuilder.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+
+				try
+				{
+					// Matches notes of this document whose Id equals this page's Id.
+					hasNote
+						= builder.Exists<GarlaLioBildNote>(where: (uh => uh.WpBildId == WpDocumentQuery.GetBy(context: this.ContextId).Id && uh.Id == this.Id), exists: this);
+				}
+				finally
+				{
+					builder?.Dispose();
+				}
+
+				return hasNote;
+			}
+		}
+
+
+		public virtual bool        IsMainPageFinished                       // Die Sektionsseiten sind nicht im Zugriff, mit "Geprüft" wird nur Stammdaten freigegeben.
+		{
+			get
+			{
+				WpBasicPage page = this;
+
+				// Finished state is always evaluated on the group page, whichever of its sub-pages
+				// asks.
+				if ((page.ParentGroupPage) != null)
+				{
+					page = page.ParentGroupPage;
+				}
+
+				bool isPageFinished = false;
+				// Redundant sub-pages are skipped; the loop stops at the first non-redundant
+				// unfinished one, so with no non-redundant sub-pages the result starts false.
+				foreach (WpBasicPage pTemp in page.SubPages)
+				{
+					if (pTemp.IsPageRedundant == false)
+					{
+						isPageFinished = pTemp.IsPageFinished;
+						if (isPageFinished == false)
+							break;
+					}
+				}
+
+				// The page's own finished flag overrides the sub-page result only when true; a
+				// false here leaves the sub-page outcome standing.
+				if (page.IsPageRedundant == false)
+				{
+					if (page.IsPageFinished == true)
+					{
+						isPageFinished = true;
+					}
+				}
+
+				return isPageFinished;
+			}
+		}
+
+
+		/// <summary>
+		/// Any change to the page collection reruns the page configuration.
+		/// </summary>
+		private void pages_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			OnConfiguredAllPages();
+		}
+	}
+}

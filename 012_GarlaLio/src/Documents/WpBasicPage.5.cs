@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using MinoTia;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Extensions;
+using GarlaLio.Models;
+using GarlaLio.Models.ContextIds;
+using GarlaLio.Models.Entities;
+using GarlaLio.Services.Attachments.Actions;
+using GarlaLio.Services.Attachments.Opening;
+using GarlaLio.Windows;
+using GarlaLio.Windows.TagWindow;
+
+namespace GarlaLio.Documents
+{
+    public partial class WpBasicPage : Page, INotifyPropertyChanged, IDisposable, IHasEventAggregator
+    {
+        private void SubscribeToDocumentSignature()
+        {
+            Logger.Info("TOP");
+            WpDocumentSignature wpDocumentSignature = this.FindLogicalChildren<WpDocumentSignature>().FirstOrDefault();
+
+            if (wpDocumentSignature != null)
+            {
+                // The entity is taken from the persistence manager only when the document is
+                // already loaded; otherwise the signature control receives null.
+                if (DocumentEntity == null && IsDocumentLoaded)
+                {
+                    DocumentEntity = PersistenceManager.Entity;
+                }
+
+                if (DocumentEntity != null)
+                {
+                    this.DocumentEntity.EntityStateChanged += WpBasicPage_EntityStateChanged;
+                }
+
+                wpDocumentSignature.DocumentEntity = this.DocumentEntity;
+                wpDocumentSignature.PropertyChanged += wpDocumentSignature_PropertyChanged;
+
+            }
+            Logger.Info("END");
+        }
+
+        private void wpDocumentSignature_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            // Only CanReject affects the page state, so other property changes are ignored.
+            if (e.PropertyName == "CanReject")
+            {
+                RaisePageStateChanged();
+            }
+        }
+
+        protected void BindAttachmentBox()
+        {
+            Logger.Info("TOP");
+
+            SynAttachmentBox attachmentBox = this.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
+
+            if (attachmentBox != null)
+            {
+                if (IsInReadOnlyMode)
+                {
+                    // In read-only mode the box is left with its existing visibility instead of
+                    // being shown.
+                    SetAttachmentBoxAttachmentsReadOnly(attachmentBox, null, false);
+                }
+                else
+                {
+                    attachmentBox.Visibility = Visibility.Visible;
+                }
+
+                attachmentBox.OpenTagWindowClicked += AttachmentBox_OpenTagWindowClicked;
+                attachmentBox.OpenAttachmentWindowClicked += AttachmentBox_OpenAttachmentWindowClicked;
+                attachmentBox.OpenAttachmentReportClicked += AttachmentBox_OpenAttachmentReportClicked;
+            }
+
+            Logger.Info("END");
+        }
+
+        private void AttachmentBox_OpenAttachmentReportClicked(object sender, EventArgs e)
+        {
+            IDocumentOpeningService attachmentOpeningService = App.Container.GetInstance<IDocumentOpeningService>();
+            attachmentOpeningService.OpenReport(typeof(AuflistungDerDateianhangsDokumente).Name);
+        }
+
+        private void AttachmentBox_OpenTagWindowClicked(object sender, AttachmentActionEventArgs e)
+        {
+            if (e != null)
+            {
+                if (e.Attachments != null)
+                {
+                    // Only the first selected attachment is tagged; an empty list would throw
+                    // here.
+                    Attachment attachment = e.Attachments[0] as Attachment;
+                    TagWindow tagWindow = new TagWindow(attachment);
+                    bool? isTagOpened = tagWindow.ShowDialog();
+                }
+            }
+        }
+
+        private void AttachmentBox_OpenAttachmentWindowClicked(object sender, EventArgs e)
+        {
+            AttachmentWindow attachmentWindow = new AttachmentWindow();
+            var attachmentBox = attachmentWindow.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
+
+            if (attachmentBox == null)
+            {
+                return;
+            }
+
+            SetAttachmentBoxAttachmentsReadOnly(attachmentBox, null, true);
+            attachmentBox.ShowAddAttachmentButton(false);
+
+            if (Current.IsInReadOnlyModeFromCreatedBy)
+            {
+                attachmentBox.EnableDragAndDrop(this.PreparedBy);
+            }
+
+            // The dialog is modal, so the handlers below are attached only after it closes; drops,
+            // moves and removals made while it is open do not reach them.
+            bool? result = attachmentWindow.ShowDialog();
+            attachmentBox.AttachmentListBox.SelectedItem = null;
+
+            attachmentBox.AttachmentActionChanged += AttachmentBox_AttachmentActionChanged;
+            attachmentBox.FilesDropped += AddDroppedFiles;
+            attachmentBox.AttachmentMoved += MoveAttachment;
+            attachmentBox.AttachmentsRemoved += RemoveAttachments;
+        }
+
+        private void MoveAttachment(SynAttachmentBox attachmentBox, int oldIndex, int newIndex)
+        {
+            // Indexes come from the list box, which may show a different order than
+            // Document.Attachments, so both items are looked up again in the document's own
+            // collection before moving.
+            Attachment movedAttachment = attachmentBox.AttachmentListBox.Items[oldIndex] as Attachment;
+            Attachment targetAttachment = attachmentBox.AttachmentListBox.Items[newIndex] as Attachment;
+            int oldPosition = Document.Attachments.IndexOf(movedAttachment);
+            int newPosition = Document.Attachments.IndexOf(targetAttachment);
+            Document.Attachments.Move(oldPosition, newPosition);
+
+            using (WpSoftDatabase context = new WpSoftDatabase(WpSoftDbProvider.Current.Connection.ConnectionString))
+            {
+                // Every attachment is renumbered from zero after a move, so the saved order
+                // matches the collection without gaps; moving the third of three items to the
+                // front gives 0, 1, 2 in the new order.
+                int sortIndex = 0;
+                foreach (Attachment attachment in Document.Attachments)
+                {
+                    attachment.SortIndex = sortIndex;
+                    // Each attachment is attached to a fresh context, so only changes made after
+                    // this call, such as the sort index set above, would be saved by SaveChanges.
+                    context.Attach(attachment);
+                    sortIndex += 1;
+                }
+
+                context.SaveChanges();
+            }
+        }
+
+        private void AddDroppedFiles(SynAttachmentBox attachmentBox, List<string> filesList)
+        {
+            // Dropped files belong to the outermost page when this page is nested inside another,
+            // and fall back to this page otherwise.
+            WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+
+            attachmentActionManager.HandleAttachmentActionAdded(page, attachmentBox, filesList, string.Empty);
+        }
+
+        private void RemoveAttachments(SynAttachmentBox attachmentBox, IList<ISynAttachment> removedAttachments)
+        {
+            foreach (ISynAttachment removedAttachment in removedAttachments)
+            {
+                Attachment attachment = removedAttachment as Attachment;
+                // The removal call runs even when the item is not an Attachment, and receives null
+                // in that case; the follow-up check only runs for real attachments.
+                attachmentActionManager.RemoveAttachment(this, attachment);
+
+                if (attachment != null)
+                {
+                    CheckForRemovedAttachment(attachment.Id, attachment.IdContext);
+                }
+            }
+        }
+
+        protected virtual void AttachmentBox_AttachmentActionChanged(object sender, AttachmentActionEventArgs e)
+        {
+            WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+
+            // The returned task is not awaited, so this handler returns before the action has
+            // finished and its exceptions are not observed here.
+            Task task = attachmentActionManager.AttachmentActionChanged(page, e);
+        }
+
+        protected virtual void CheckForRemovedAttachment(Guid attachmentId, string contextId)
+        {
+        }
+
+        protected void SynRichtextBox_FilesDropped(object sender, List<string> filesList)
+        {
+            SynRichTextBox synRichTextBox = sender as SynRichTextBox;
+            // Rich-text boxes without a persistence id cannot be tied to an attachment context, so
+            // drops onto them are ignored.
+            string contextId2 = (string)synRichTextBox?.GetValue(DocumentPersistenceManager.PersistenceIdProperty);
+
+            if (contextId2 == null)
+            {
+                return;
+            }
+            // The attachment is tagged with a context built from the document definition and the
+            // box's persistence id, which lets the box later find its own attachments.
+            contextId2 = ContextIdHelper.BuildContextId2(DocumentDefinition.ContextId, "AttachmentReloadUsed", contextId2);
+
+            WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+            SynAttachmentBox synAttachmentBox = page.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
+
+            if (synAttachmentBox == null)
+            {
+                return;
+            }
+            attachmentActionManager.HandleAttachmentActionAdded(page,
+            synAttachmentBox, filesList, contextId2);
+
+            // Once files are attached to the field, its text is locked.
+            synRichTextBox.SetReadOnlyMode(true);
+        }
+
+        protected bool AreThereAttachmentsForContextId2(string contextId2)
+        {
+            // Guid.Empty means no attachment is excluded from the check.
+            return AreThereAttachmentsForContextId2(contextId2, Guid.Empty);
+        }
+
+        protected bool AreThereAttachmentsForContextId2(string contextId2, Guid except)
+        {
+            using (WpSoftDatabase context = new WpSoftDatabase(WpSoftDbProvider.Current.Connection.ConnectionString))
+            {
+                WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+
+                // The page document is attached so its Attachments collection can be read inside
+                // this context.
+                context.Attach(page.Document);
+                List<Attachment> attachments = ((IEnumerable<Attachment>)page.Document.Attachments)
+                    .Where(attachment => attachment.IdContext2 == contextId2)
+                    .ToList();
+
+                if (attachments.Count == 0)
+                {
+                    return false;
+                }
+
+                if (Guid.Empty.Equals(except))
+                {
+                    return true;
+                }
+
+                // True only if some matching attachment has a source other than the excluded one;
+                // when all matches share that source, the field counts as having none.
+                return attachments.Any(attachment => attachment.SourceGuid != except);
+            }
+        }
+
+        private void SynRichtextBox_OpenAttachmentWindowClicked(object sender, EventArgs e)
+        {
+            SynRichTextBox synRichTextBox = sender as SynRichTextBox;
+
+            if (synRichTextBox == null)
+            {
+                return;
+            }
+            string contextId2 = ContextIdHelper.BuildContextId2(DocumentDefinition.ContextId, "AttachmentReloadUsed",
+                (string)synRichTextBox.GetValue(DocumentPersistenceManager.PersistenceIdProperty));
+
+            // The field stays read-only while at least one attachment still refers to its context,
+            // and becomes editable again once none is left.
+            bool shouldBeReadOnly = AreThereAttachmentsForContextId2(contextId2);
+            synRichTextBox.SetReadOnlyMode(shouldBeReadOnly);
+        }
+    }
+}

@@ -1,0 +1,293 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Printing;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Threading;
+using System.Xml.Serialization;
+using Microsoft.SqlServer.Management.Common;
+using MinoTia;
+using GarlaLio.DataAccess.DAO;
+using GarlaLio.DataAccess.DataModels.Enums;
+using GarlaLio.DataAccess.DataModels.Utils;
+using WpSoft.Dialogs.DBSettings;
+using GarlaLio.Interface;
+using GarlaLio.Konzern.Helpers;
+using GarlaLio.Konzern.Models;
+using GarlaLio.Models;
+using GarlaLio.Models.Enums;
+using GarlaLio.Models.Models;
+using WpSoft.Setting;
+using GarlaLio.Windows;
+using GarlaLio.Windows.ChangesWindow;
+using WpSoft.WpSoftUserContext;
+using WpUserController;
+using Attachment = GarlaLio.Models.Entities.Attachment;
+using EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState;
+using Image = System.Windows.Controls.Image;
+
+#endregion
+
+namespace GarlaLio.Documents
+{
+    public partial class WpBasicPage : Page, IDisposable, INotifyPropertyChanged, IHasEventAggregator
+    {
+        #region FUNCTIONS
+        protected bool OpenAttachmentWindow(string contextId)
+        {
+            var attachWindow = new AttachmentWindow();
+            
+            // Falls back to this page when it is not nested inside another WpBasicPage.
+            var win = WindowHelpers.FindParent<WpBasicPage>(this) ?? this;
+            
+            var targetBox = UIHelper.FindLogicalChildren<SynAttachmentBox>(attachWindow).FirstOrDefault();
+            var sourceBox = UIHelper.FindLogicalChildren<SynAttachmentBox>(win).FirstOrDefault();
+
+            // Without an attachment box in the new window nothing is changed and the method
+            // reports false.
+            if (targetBox == null) return false;
+
+            targetBox.EventAggregator = EventAggregator;
+
+            ConfigureAttachmentBoxPersistence(targetBox, win, MakePersistenceKey(contextId));
+
+            // Hide the remove button for this specific attachment box
+            targetBox.ShowRemoveButton = false;
+
+            targetBox.AttachmentContextId = contextId;
+
+            // Freeze changes across pages
+            var frozenAttachments = new Dictionary<Guid, bool>();
+            // Each attachment's current visibility is recorded before it is changed, so it can be
+            // put back once the dialog closes. An AttachmentId appearing twice in the list would
+            // make Add throw.
+            foreach (var item in targetBox.AttachmentList.Items)
+            {
+                var q = item as Attachment;
+                if (q != null)
+                {
+                    frozenAttachments.Add(q.AttachmentId, q.IsVisible);
+                    // Only attachments whose AssociatedEntityId equals contextId stay visible
+                    // while the dialog is open; all others are hidden.
+                    q.IsVisible = contextId == q.AssociatedEntityId;
+                }
+            }
+
+            // ShowDialog blocks until the window closes, so everything below runs after the user
+            // has finished with the attachments.
+            attachWindow.ShowDialog();
+            targetBox.AttachmentList.SelectedItem = null;
+
+            // Attach or replace handlers (use unambiguous names)
+            targetBox.AttachmentActionChanged -= AttachmentBox_AttachmentActionChanged;
+            targetBox.RequestPageReAttach = AddDroppedFiles;
+            targetBox.AttachmentSelectionChanged = RemoveAttachments;
+
+            int countContextAttachments = 0;
+            // Fix attachments after changes
+            foreach (var item in sourceBox.AttachmentList.Items)
+            {
+                var q = item as Attachment;
+                if (contextId == q?.AssociatedEntityId)
+                {
+                    countContextAttachments++;
+                }
+
+                if (q != null)
+                {
+                    if (frozenAttachments.ContainsKey(q.AttachmentId))
+                    {
+                        q.IsVisible = frozenAttachments[q.AttachmentId];
+                    }
+                }
+            }
+
+            // Returns true only if the source box holds at least one attachment for this context
+            // after the dialog has closed.
+            return countContextAttachments > 0;
+        }
+
+        private void WpBasicPage_EntityStateChanged(object sender, EntityStateChangedEventArgs entityStateChangedEventArgs)
+        {
+            // Any state other than UNAVAILABLE marks the page as dirty.
+            if (entityStateChangedEventArgs.State != EntityState.UNAVAILABLE) isPageDirty = true;
+        }
+
+        public virtual void SaveAll()
+        {
+            // When child pages exist, only the children are saved; this page's own SavePage is not
+            // called on that path.
+            if (Pages.Any())
+            {
+                foreach (var page in Pages)
+                {
+                    page.SavePage();
+                 }
+            }
+            else SavePage();
+
+        }
+
+        public virtual bool CanSaveOnClose()
+        {
+            return true;
+        }
+
+        public virtual void SavePage()
+        {
+            // Save page specified changes
+            var isPageDirty = PageChanges.IsDirty();
+
+            if (isPageDirty)
+            {
+                Action savingAction = StartAsyncInitialisation;
+
+                // Invoke runs synchronously on the UI thread, so SavePage returns only after
+                // StartAsyncInitialisation has been called.
+                Dispatcher.Invoke(DispatcherPriority.Normal, savingAction);
+            }
+        }
+
+        #endregion
+
+        #region FEATURES
+
+        #region HELPER FUNCTIONS
+
+        private void ApplySubsidiaryFilters()
+        {
+            var subsidiariesComponents = UIHelper.FindLogicalChildren<SubsidiarySelector>(this);
+            foreach (var subsidiarySelector in subsidiariesComponents)
+            {
+                if (subsidiarySelector != null)
+                {
+                    // The selector's Tag is the persistence key; a selector without a string Tag
+                    // is skipped later by the blank-key check.
+                    var tagString = subsidiarySelector.Tag as string;
+                    var ucac = subsidiarySelector.DataContext as ComponentAuditorSelectorViewModel;
+                    if (ucac != null)
+                    {
+                        // An empty selection is still serialized as an empty list and replaces any
+                        // earlier stored value.
+                        var choosenSubs = ucac.Subsidiaries.Where(x => x.Selected);
+                        SubsidiariesToHiddenUiElement(choosenSubs, tagString);
+                    }
+                    else
+                    {
+                        var ucssvm = subsidiarySelector.DataContext as SimpleSelectorViewModel;
+                        if (ucssvm != null)
+                        {
+                            var choosenSubs = ucssvm.Subsidiaries.Where(x => x.Selected);
+                            SubsidiariesToHiddenUiElement(choosenSubs, tagString);
+                        }
+                    }
+                }
+            }
+        }
+        protected void SubsidiariesToHiddenUiElement(IEnumerable<Subsidiary> subsidiaries, string persistenceId, bool saveImmediately = false)
+        {
+            // Check if the custom key is empty or null
+            if (string.IsNullOrWhiteSpace(persistenceId)) return;
+            // Find the hidden input element
+            bool changes = false;
+            // Values are stored only into an existing tracked field whose PropertyName matches the
+            // key; if no such field exists, nothing is saved.
+            var hiddenElement = PageChanges.fields.documentValues.FirstOrDefault(x => x.PropertyName == persistenceId);
+            if (hiddenElement != null)
+            {
+                
+                {
+                    // Serialize the list of Subsidiary objects into a byte array
+                    using var memoryStream = new MemoryStream();
+                    try
+                    {
+                        // The serializer is built for the list type, so the stored bytes hold a
+                        // serialized List of Subsidiary.
+                        var serializer = new XmlSerializer(subsidiaries.ToList().GetType());
+                        serializer.Serialize(memoryStream, subsidiaries.ToList());
+                        var byteArray = memoryStream.ToArray();
+
+                        // If the hidden element exists, update its value
+                        if (hiddenElement.Value == null || hiddenElement is { Value: not null } && !hiddenElement.Value.SequenceEqual(byteArray))
+                        {
+                            changes = true;
+                            hiddenElement.Value = byteArray;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        // A serialization failure leaves the stored value untouched, and because
+                        // changes stays false nothing is written to the database.
+                        Logger.Error(ex);
+                    }
+                }
+
+                // An immediate database save happens only when the caller asks for it and the
+                // value actually changed.
+                if (saveImmediately && changes)
+                {
+                    using var db = new WpSoftDatabase(ApplicationHelper.GetCurrentProfile().Database.ConnectionString);
+                    db.Save(hiddenElement);
+                }
+            }
+        }
+
+
+        public event RoutedEventHandler PageSaveQuiet
+        {
+            add { AddHandler(PageSaveQuietEvent, value); }
+            remove { RemoveHandler(PageSaveQuietEvent, value); }
+        }
+
+        public void RaisePageSaveQuietEvent()
+        {
+            var newEventArgs = new RoutedEventArgs(WpBasicPage.PageSaveQuietEvent);
+            RaiseEvent(newEventArgs);
+        }
+        
+        public virtual void InitPage()
+        {
+            Logger.Debug($"Init Page {this}");
+            Logger.Debug("Page PrepareSearch");
+            UIHelper.FindLogicalChildren<TabItem>(this).Where(x => x.Content is UcMultiSearch).ToList().ForEach(x => (x.Content as UcMultiSearch)?.PrepareSearch());
+            Logger.Debug("Page GetFieldsChanges");
+            SubscribeToDocumentSignature();
+            GetFieldsChanges();
+            // Input handlers are wired only when the profile Key reads as true; a null Key or one
+            // that is not true hides the used-hours input instead.
+            if (ApplicationHelper.GetCurrentProfile().Key != null && (ApplicationHelper.GetCurrentProfile().Key.AsBool() ?? false))
+            {
+                WireInputHandlers();
+            }
+            else
+            {
+                var usedHoursInput = WindowHelpers.FindParent<GarlaLio.Documents.Helpers.UsedHoursInput>(this);
+                if (usedHoursInput != null)
+                    usedHoursInput.Visibility = Visibility.Hidden;
+            }
+            UIHelper.FindLogicalChildren<SynGroupBox>(this).ToList().ForEach(x => x.Expand());
+            InitPageFields();
+            SyncSignatureHours();
+
+            // Each rich-text box is subscribed separately so that its edits are tracked as page
+            // changes.
+            UIHelper.FindLogicalChildren<SynRichTextBox>(this).ToList().ForEach(SubscribeRichTextBoxChanges);
+            InitValInputs();
+            InitIntInputs();
+            Logger.Debug($"Init Page END {this}");
+        }
+        #endregion
+        #endregion
+
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using LightSpeedModel;
+using System.Windows.Controls;
+
+namespace GarlaLio
+{
+    #region Delegate Definitions
+
+    /// <summary>
+    /// Parameterless delegate for operations started asynchronously.
+    /// </summary>
+    delegate void AsyncOperation();
+    #endregion
+
+}

@@ -1,0 +1,13 @@
+#region
+
+using Microsoft.Practices.Prism.Events;
+using GarlaLio.Models.Entities;
+
+#endregion
+
+namespace GarlaLio.Events.Attachments {
+    /// <summary>
+    /// Prism event whose payload is the Attachment that was removed.
+    /// </summary>
+    public class AttachmentRemovedEvent : CompositePresentationEvent<Attachment> { }
+}

@@ -1,0 +1,54 @@
+using System;
+using WpSoft.Query;
+
+namespace GarlaLio.Helpers.Query
+{
+    /// <summary>
+    /// Represents sql value/field/reference
+    /// </summary>
+    public class DbValue : IValue
+    {
+        private readonly string ColumnName;
+        private readonly Func<dynamic, dynamic> Convertor;
+
+        public DbValue(string columnName):this(columnName, null) {}
+
+        public DbValue(string columnName, Func<dynamic, dynamic> convertor)
+        {
+            ColumnName = columnName; Convertor = convertor;
+        }
+
+        public  dynamic Convert(dynamic selectedValue)
+        {
+            if (Convertor!=null)  { return Convertor(selectedValue); }
+            return selectedValue;
+        }
+
+        public override string ToString()
+        {
+            return ColumnName;
+        }
+
+        /// <summary>
+        /// A name counts as a column only when it contains "[", so unbracketed names are written
+        /// bare.
+        /// </summary>
+        public bool IsColumn { get { return ColumnName.Contains("["); } }
+
+        public dynamic CalculateFunctionValue()
+        {
+            // Matching ignores case; any other name throws.
+            if (string.Compare(ColumnName, "FUNCTION", true) == 0)
+            {
+                return default;
+            }
+            throw new InvalidOperationException("Can not evaluate "+ ColumnName+ " as a function.");
+        }
+
+        public string ToSql(string table)
+        {
+            // Prefixing needs a non-empty table: "Orders" with "[Id]" gives "Orders.[Id]".
+            return IsColumn && !string.IsNullOrEmpty(table) ? table + "." + ColumnName : ColumnName;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using GarlaLio.DataTransfer;
+
+namespace Holders
+{
+    internal sealed class DataTransferTargetList
+    {
+        /// <summary>
+        /// Null until assigned; every caller shares this one static list.
+        /// </summary>
+        internal static List<DataTransferTarget> Targets;
+    }
+}

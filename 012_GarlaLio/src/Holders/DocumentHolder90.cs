@@ -1,0 +1,10 @@
+using GarlaLio.Models.Entities;
+
+namespace Holders {
+    /// <summary>
+    /// Null means no document is currently set; readers should check before use.
+    /// </summary>
+    internal sealed class DocumentHolder90 {
+        internal static WpDocument CurrentDocument;
+    }
+}

@@ -1,0 +1,258 @@
+using Microsoft.Practices.Prism.Events;
+using MinoTia;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using GarlaLio.Models.Entities;
+using GarlaLio.Windows;
+
+namespace Holders
+{
+    internal partial class DocumentNoteViewModel : AttachmentsViewModel
+    {
+        private ICommand openNoteCommand;
+        /// <summary>
+        /// Static, so it is shared by every instance of this view model; it holds the one editor
+        /// window that is open, which a new open closes and replaces.
+        /// </summary>
+        private static EditNoteWindow currentNoteWindow;
+
+        public DocumentNoteViewModel()
+        {
+            RegisterPrintHandler();
+        }
+
+        public ICommand OpenNoteCommand
+        {
+            get { return openNoteCommand; }
+            private set { openNoteCommand = value; }
+        }
+
+
+        protected override void RegisterPrintHandler()
+        {
+            base.RegisterPrintHandler();
+
+            // Sets up the open-note command as part of print-handler registration, after the base
+            // registration has run.
+            StaticHolder1210.SetOpenNoteCommand(this, InstanceHolder0494.CreateCommand(new Action<NoteViewModel>(OpenNote)));
+            var aggregator = eventAggregator;
+
+            // The note-changed subscription is made only when an event aggregator is present;
+            // without one the list is not reloaded on note changes.
+            if (aggregator != null)
+            {
+                SubscriptionToken token = SingletonHolder89.Subscribe(aggregator.GetEvent<NoteChangedEvent>(), new Action<NoteChangedEvent>(OnNoteChanged));
+            }
+        }
+
+
+        /// <summary>
+        /// Any note change reloads the whole document list instead of patching the tree.
+        /// </summary>
+        private void OnNoteChanged(NoteChangedEvent noteChangedEvent)
+        {
+            LoadDocuments();
+        }
+
+
+        private void OpenNote(NoteViewModel noteViewModel)
+        {
+            ShowNoteWindow(noteViewModel);
+        }
+
+
+        private void ShowNoteWindow(NoteViewModel noteViewModel)
+        {
+            System.Windows.Size size = default(System.Windows.Size);
+            SharedHolder1012.Initialize(ref size, EmbeddedData.ToDoubleValue(72088), EmbeddedData.ToDoubleValue(72096));
+            System.Windows.Point location = default(System.Windows.Point);
+            StaticHolder1269.Initialize(ref location, EmbeddedData.ToDoubleValue(72104), EmbeddedData.ToDoubleValue(72112));
+
+            // Before the old editor is closed, its width, height, left and top are copied so the
+            // new editor opens where the user last left it.
+            if (currentNoteWindow != null)
+            {
+                WidthAssigner.SetWidth(ref size, StaticHolder84.GetWidth(currentNoteWindow));
+                InstanceHolder924.SetHeight(ref size, InstanceHolder03512.GetHeight(currentNoteWindow));
+                InstanceHolder08212.SetX(ref location, Holder1164.GetLeft(currentNoteWindow));
+                InstanceHolder003.SetY(ref location, Holder40.GetTop(currentNoteWindow));
+                StaticHolder0726.Close(currentNoteWindow);
+            }
+
+            EditNoteWindow editNoteWindow = Holder112.Create();
+
+            PairHolder029.SetVisibility(editNoteWindow, (Visibility)EmbeddedData.GetInt(72120));
+            InstanceHolder10418.SetOwner(editNoteWindow, StaticHolder1037.GetMainWindow(StateHolder39.GetCurrent()));
+            StaticHolder0906.Assign(editNoteWindow, StaticHolder0497.Resolve(noteViewModel.Note));
+            Holder1402.SetEventAggregator(editNoteWindow, eventAggregator);
+
+            // The new window is stored before it is sized, so a later open reads its current
+            // geometry even if the size below was not applied.
+            currentNoteWindow = editNoteWindow;
+
+            // Size and position are applied only when both parts pass their thresholds; otherwise
+            // the window keeps its own defaults rather than taking a half-set size or location.
+            if (StaticHolder0613.GetWidth(ref size) > EmbeddedData.ToDoubleValue(72124))
+            {
+                if (EventHub.GetHeight(ref size) > EmbeddedData.ToDoubleValue(72132))
+                {
+                    InstanceHolder09210.SetWidth(currentNoteWindow, StaticHolder0613.GetWidth(ref size));
+                    TitleBinder.SetHeight(currentNoteWindow, EventHub.GetHeight(ref size));
+                }
+            }
+
+            if (GroupRegistry.GetX(ref location) > EmbeddedData.ToDoubleValue(72140))
+            {
+                if (InstanceHolder1227.GetY(ref location) > EmbeddedData.ToDoubleValue(72148))
+                {
+                    SelfHolder0042.SetLeft(currentNoteWindow, GroupRegistry.GetX(ref location));
+                    StaticHolder0846.SetTop(currentNoteWindow, InstanceHolder1227.GetY(ref location));
+                }
+            }
+        }
+
+
+
+        private void FillDocumentCollection(ObservableCollection<object> collection, List<WpDocument> rootDocuments, List<WpDocument> documents, List<Note> notes, bool includeRoot)
+        {
+            foreach (var childDoc in rootDocuments)
+            {
+                // A fresh list for each root, so a root whose subtree has no notes adds nothing to
+                // the collection.
+                var childList = ObjectListFactory.Create();
+                var found = AddDocumentNotes(childDoc, childList, documents, notes);
+
+                if (found)
+                {
+                    // includeRoot decides whether each top-level document gets its own leaf
+                    // heading; its notes and sub-nodes are added in either case.
+                    if (includeRoot)
+                    {
+                        var leaf = new LeafNodeViewModel();
+                        TopicCatalog.SetDocument(leaf, childDoc);
+                        SharedHolder1193.SetCaption(leaf, InstanceHolder1318.GetCaption(childDoc));
+                        BadgeMapper.Add(collection, leaf);
+                    }
+
+                    foreach (var o in childList)
+                    {
+                        BadgeMapper.Add(collection, o);
+                    }
+                }
+            }
+
+            // When no document anywhere carries a note, the list is not left empty; a single node
+            // for the current document with a fixed caption is added, followed by a shared payload
+            // item.
+            if (SingletonHolder0186.Count(collection) == 0)
+            {
+                var emptyNode = new DocumentNodeViewModel();
+                TopicCatalog.SetDocument(emptyNode, DocumentHolder90.CurrentDocument);
+                SharedHolder1193.SetCaption(emptyNode, StringPool.GetString2(317726));
+                BadgeMapper.Add(collection, emptyNode);
+                BadgeMapper.Add(collection, SharedHolder0422.Payload);
+            }
+        }
+
+        private bool AddDocumentNotes(WpDocument document, List<object> items, List<WpDocument> documents, List<Note> notes)
+        {
+            bool found = EmbeddedData.GetInt(72384) != 0;
+
+            if (InstanceHolder0873.IsAccessible(document, SharedHolder0322.Entity))
+            {
+                if (items != null)
+                {
+                    // Direct children of this document: entries whose parent guid has a value
+                    // equal to this document's guid, ordered by position so the tree follows
+                    // document order.
+                    var childDocuments = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Where(documents, doc =>
+                    {
+                        Guid? parentGuid = DocumentGuidReader.GetParentGuid(doc);
+                        Guid documentGuid = SingletonHolder0242.GetRequiredGuid(document);
+                        // A document with no parent guid returns the fixed flag instead of being
+                        // compared, so root documents are never taken as children here.
+                        if (!InstanceHolder12614.HasNoValue(ref parentGuid))
+                        {
+                            return EmbeddedData.GetInt(126712) != 0;
+                        }
+                        return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref parentGuid), documentGuid);
+                    }), doc =>
+                    {
+                        return FilterHolder.GetPosition(doc);
+                    }));
+
+                    // Notes belonging to this document, matched by the guid of the document each
+                    // note resolves to.
+                    var documentNotes = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(notes, note =>
+                    {
+                        return InstanceHolder0885.AreEqual(SharedHolder030.GetGuid(StaticHolder0497.Resolve(note)), SingletonHolder0242.GetRequiredGuid(document));
+                    }));
+
+                    // With neither children nor notes there is nothing to show below this
+                    // document, so found is set from a fixed value.
+                    if (System.Linq.Enumerable.Any(childDocuments) || System.Linq.Enumerable.Any(documentNotes))
+                    {
+                        foreach (var note in documentNotes)
+                        {
+                            if (!found)
+                            {
+                                found = EmbeddedData.GetInt(72388) != 0;
+                            }
+
+                            InstanceHolder1057.Add(items, CreateNoteViewModel(note));
+                        }
+
+                        foreach (var item in childDocuments)
+                        {
+                            var pos = InstanceHolder11118.Count(items);
+                            // Recursion walks the whole parent/child chain below this document, so
+                            // each document is visited once per parent that lists it.
+                            bool childrenHaveNotes = AddDocumentNotes(item, items, documents, notes);
+
+                            // A child document gets a node only when it or something below it has
+                            // notes, so branches with no notes stay out of the tree.
+                            if (childrenHaveNotes)
+                            {
+                                found = childrenHaveNotes;
+                                // Marks whether the child has sub-documents of its own, whether or
+                                // not those carry notes.
+                                var hasElements = System.Linq.Enumerable.Any(documents, doc =>
+                                {
+                                    Guid? parentGuid = DocumentGuidReader.GetParentGuid(doc);
+                                    Guid itemGuid = SingletonHolder0242.GetRequiredGuid(item);
+                                    if (!InstanceHolder12614.HasNoValue(ref parentGuid))
+                                    {
+                                        return EmbeddedData.GetInt(126716) != 0;
+                                    }
+                                    return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref parentGuid), itemGuid);
+                                });
+
+                                var node = new DocumentNodeViewModel();
+                                TopicCatalog.SetDocument(node, item);
+                                SharedHolder1193.SetCaption(node, InstanceHolder1318.GetCaption(item));
+                                ComponentHolder11.SetHasChildren(node, hasElements);
+                                StaticHolder0585.Insert(items, pos, node);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        found = EmbeddedData.GetInt(72392) != 0;
+                    }
+                }
+            }
+
+            return found;
+        }
+
+        private NoteViewModel CreateNoteViewModel(Note note)
+        {
+            var avm = new NoteViewModel(note);
+            return avm;
+        }
+    }
+}

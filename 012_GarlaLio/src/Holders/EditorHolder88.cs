@@ -1,0 +1,10 @@
+using System.Windows.Controls;
+
+namespace Holders {
+    /// <summary>
+    /// Holds one editor control; WPF controls should only be touched on their UI thread.
+    /// </summary>
+    internal sealed class EditorHolder88 {
+        internal static RichTextBox EditorBox;
+    }
+}

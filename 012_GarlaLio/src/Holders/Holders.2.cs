@@ -1,0 +1,30 @@
+namespace Holders
+{
+    internal sealed class AccountListHolder004
+    {
+        /// <summary>
+        /// Static field shared by every caller; it stays null until some code assigns it, so
+        /// readers must check for null before use.
+        /// </summary>
+        internal static System.Collections.Generic.List<GarlaLio.Models.Entities.Account> Accounts;
+    }
+    internal sealed class GridHolder027
+    {
+        /// <summary>
+        /// Holds a WPF control, so touch it only from the UI thread that created it.
+        /// </summary>
+        internal static System.Windows.Controls.DataGrid Grid;
+    }
+    internal sealed class CharacterFormatHolder033
+    {
+        internal static Syncfusion.DocIO.DLS.WCharacterFormat CharacterFormat;
+    }
+    internal sealed class XmlSchemaHolder062
+    {
+        internal static System.Xml.Schema.XmlSchema Schema;
+    }
+    internal sealed class ExcelCellHolder104
+    {
+        internal static GarlaLio.Models.Entities.WpExcelCell ExcelCell;
+    }
+}

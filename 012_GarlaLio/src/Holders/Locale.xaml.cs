@@ -1,0 +1,23 @@
+using System;
+using System.Windows;
+
+namespace Holders
+{
+    internal partial class MainWindow : Window
+    {
+        /// <summary>
+        /// Runs once per instance; the flag blocks a second layout load.
+        /// </summary>
+        public void InitializeComponent()
+        {
+            if (isInitialized)
+            {
+                return;
+            }
+            isInitialized = true;
+            var resourceLocator = new System.Uri(StringPool.GetString2(41865), System.UriKind.Relative);
+            StaticHolder1403.Load(this, resourceLocator);
+        }
+    }
+
+}

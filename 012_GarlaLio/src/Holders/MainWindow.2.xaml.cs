@@ -1,0 +1,281 @@
+using AvalonDock;
+using LinqToDB;
+using MinoTia;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GarlaLio;
+using WpSoft.Dialogs;
+using GarlaLio.Documents;
+using WpSoft.Keyboard;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+using WpSoft.Utils;
+using GarlaLio.Windows;
+
+namespace Holders
+{
+	/// <summary>
+	/// Interaction logic for MainWindow.xaml
+	/// </summary>
+
+	partial class MainWindow
+	{
+		private void SaveAllPages(bool reloadWpBasicPage)
+		{
+			try
+			{
+				KeyboardHooks.StopLoggingKeyEvents();
+
+				bool releaseLocks = true;
+
+				List<WpBasicPage> locked = GetOpenPages();
+
+				if (!WpSingleton.Instance.IsClosing)
+				{
+					if (locked.Any(x => x.IsDirty()))
+					{
+						SynMessageBoxResult unlock = SynMessageBoxResult.NoAnswer;
+
+						if (!reloadWpBasicPage)
+						{
+							// Key interception is resumed while the prompt is shown so the dialog
+							// can receive keyboard input, then paused again for the rest of the
+							// save.
+							KeyboardHooks.ResumeIntercepting();
+
+							List<WpBasicPage> dirtyPages = locked.Where(x => x.IsDirty()).ToList();
+							unlock = PromptUnsavedMessageBox.Show(dirtyPages);
+
+							KeyboardHooks.StopLoggingKeyEvents();
+						}
+
+						// A reload closes every page without asking; otherwise pages close only
+						// when the user answers Yes, and any other answer keeps the pages open and
+						// their locks held.
+						if (reloadWpBasicPage || unlock == SynMessageBoxResult.Yes)
+							CloseAllPages();
+						else
+							releaseLocks = false;
+					}
+				}
+
+				// This block also runs when no page is dirty or the application is already
+				// closing, because then there is nothing to confirm.
+				if (releaseLocks)
+				{
+					foreach (WpBasicPage page in locked)
+					{
+						page.ReleaseLocks();
+						if (page.WpDocument != null)
+							LockManager.Unlock(page.WpDocument.Id);
+					}
+
+					documentPane.Items.Clear();
+					WpSingleton.Instance.JahresabschlussMandant = null;
+					WpSingleton.Instance.JahresabschlussInformation = null;
+					WpSingleton.Instance.RefreshAccountingState();
+					WpSingleton.Instance.ResetNullableFlags();
+					InitializeWindow();
+				}
+
+				RunScheduledCleanup();
+			}
+			finally
+			{
+				// Key interception always resumes here, even if a prompt, save or unlock throws.
+				KeyboardHooks.ResumeIntercepting();
+			}
+		}
+
+		private bool ConfirmPassword()
+		{
+			PasswordWindow dlg = new PasswordWindow();
+			bool? dlgResult = dlg.ShowDialog();
+			return dlg.Cancelled;
+		}
+
+		private void LoadDocument(Guid guid)
+		{
+			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.Config.ConnectionString))
+			{
+				// At most one document matches: the default document with this id in the current
+				// annual statement. If there is none, null is passed on.
+				WpDocument wpDocument = db.WpDocuments
+					.LoadWith(x => x.WpDefaultDocument)
+					.FirstOrDefault(x => guid == x.WpDefaultDocumentId && WpSingleton.Instance.CurrentJahresabschluss.Id == x.JahresabschlussId);
+				LoadDocument(wpDocument);
+			}
+		}
+		private void PagePageSaved(object sender, RoutedEventArgs e)
+		{
+			InitializeWindow();
+		}
+		private void DockManagerDocumentClosing(object sender, CancelEventArgs e)
+		{
+			WpBasicPage currentOpenedPage = null;
+
+			try
+			{
+				KeyboardHooks.StopLoggingKeyEvents();
+				RunScheduledCleanup();
+
+				if (sender is DocumentContent document)
+				{
+					currentOpenedPage = document.Content as WpBasicPage;
+
+					if (currentOpenedPage != null)
+					{
+						currentOpenedPage.IsClosing = true;
+						currentOpenedPage.CommitEdits();
+
+						if (currentOpenedPage.State == WpBasicPage.BeforeClosingAnswer.Closed)
+						{
+							e.Cancel = false;
+						}
+						else
+						{
+							e.Cancel = false;
+
+							if (currentOpenedPage.PromptSave)
+							{
+								if (currentOpenedPage.IsDirty())
+								{
+									SynMessageBoxResult result = SynMessageBoxResult.Yes;
+
+									// With no earlier answer recorded, the user is asked now.
+									// Otherwise the stored answer is mapped to the equivalent
+									// message box result so the same switch handles both paths.
+									if (currentOpenedPage.State == WpBasicPage.BeforeClosingAnswer.None)
+									{
+										result = currentOpenedPage.PromptSaveMessageBox();
+									}
+									else
+									{
+										switch (currentOpenedPage.State)
+										{
+											case WpBasicPage.BeforeClosingAnswer.Cancel:
+												result = SynMessageBoxResult.Cancel;
+												break;
+											case WpBasicPage.BeforeClosingAnswer.Save:
+												result = SynMessageBoxResult.Yes;
+												break;
+											case WpBasicPage.BeforeClosingAnswer.Discard:
+												result = SynMessageBoxResult.No;
+												break;
+										}
+									}
+
+									switch (result)
+									{
+										case SynMessageBoxResult.Cancel:
+											e.Cancel = true;
+											return;
+										case SynMessageBoxResult.Yes:
+											// If the save fails, the close is cancelled so unsaved
+											// changes stay open and locked.
+											if (currentOpenedPage.Save())
+											{
+												currentOpenedPage.AcceptChanges();
+												e.Cancel = false;
+											}
+											else
+											{
+												e.Cancel = true;
+											}
+											break;
+										case SynMessageBoxResult.No:
+											e.Cancel = false;
+											break;
+										// Any other result, including a state with no mapping,
+										// cancels the close.
+										default:
+											e.Cancel = true;
+											break;
+									}
+								}
+							}
+						}
+					}
+
+					if (currentOpenedPage != null)
+					{
+						// The page is marked Closed even when the close is cancelled, so the next
+						// closing attempt is not cancelled again.
+						currentOpenedPage.State = WpBasicPage.BeforeClosingAnswer.Closed;
+
+						if (!e.Cancel)
+						{
+							// Detach this handler before calling Close so that closing the
+							// document here does not raise this handler again for the same page.
+							document.Closing -= DockManagerDocumentClosing;
+							document.Close();
+
+							documentPane.Items.Remove(document);
+							document.Content = null;
+
+							Frame frame = document.Tag as Frame;
+							document.DataContext = null;
+
+							if (frame != null)
+							{
+								frame.DataContext = null;
+								frame = null;
+							}
+
+							// Locks are released only after the document has left the pane, so the
+							// page is never shown while unlocked.
+							currentOpenedPage.ReleaseLocks();
+							currentOpenedPage.PagePageSaved -= PagePageSaved;
+
+							LockManager.Unlock(currentOpenedPage.WpDocument.Id);
+							currentOpenedPage.UnRegisterAutoUnlockable();
+
+							RunScheduledCleanup();
+							InitializeWindow();
+						}
+					}
+				}
+			}
+			finally
+			{
+				// IsClosing is reset even after an early return or an exception, so the page is
+				// not left marked as closing when it stays open.
+				if (currentOpenedPage != null)
+				{
+					currentOpenedPage.IsClosing = false;
+				}
+
+				KeyboardHooks.ResumeIntercepting();
+			}
+		}
+
+		/// <summary>
+		/// CloseWpDocumentExecuted
+		/// </summary>
+		public void CloseWpDocumentExecuted(object sender, ExecutedRoutedEventArgs e)
+		{
+			try
+			{
+				KeyboardHooks.StopLoggingKeyEvents();
+				DocumentContent document = (DocumentContent)documentPane.Manager.ActiveDocument;
+
+				if (document != null)
+				{
+					document.Close();
+					// Called directly so that the window state is refreshed after the active
+					// document closes.
+					DockManager_ActiveDocumentChanged(null, EventArgs.Empty);
+				}
+			}
+			finally
+			{
+				KeyboardHooks.ResumeIntercepting();
+			}
+		}
+	}
+}

@@ -1,0 +1,416 @@
+using System.Windows.Controls;
+using System.Linq;
+using System.Windows.Interop;
+using System.Xml.Schema;
+using System.ComponentModel;
+
+namespace Holders
+{
+    internal partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector   
+    {
+        /// <summary>
+        /// Writes the file of the template that is passed in into the data folder
+        /// </summary>
+        /// <param name="templateData"></param>
+        private void CopyTemplate(GarlaLio.Models.Entities.TemplateData templateData)
+        {
+            // Templates that fail the entity check are skipped without writing anything.
+            if (InstanceHolder0873.Invoke(templateData, SharedHolder0322.Entity))
+            {
+                var folderPath = PathCombiner.Invoke(dataFolder, StaticHolder0795.Get(templateData));
+                var filePath = PathCombiner.Invoke(folderPath, SingletonHolder0664.Get(templateData));
+
+                // The subfolder is only created when the template names one; otherwise the file
+                // goes straight into the data folder.
+                if (!EmptyStringCheck.Invoke(folderPath))
+                {
+                    var directory = ListHolder.Invoke(folderPath);
+                }
+
+                // Writes the template's stored content to the combined path.
+                ImageLoader.Invoke(filePath, Holder25.Get(templateData));
+            }
+        }
+
+        /// <summary>
+        /// Proc that is run on another thread.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void RunUpdateDoWork(System.Object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            // Default for whether templates are copied; a recent database update can override it
+            // below.
+            System.Boolean copyTemplates = EmbeddedData.ReadInt32(10532) != 0;
+            // Last write time of the data folder, compared against the stored update date to
+            // decide whether the local copies are stale.
+            var lastWriteTime = Singleton100.Invoke(dataFolder);
+            var database = InstanceHolder09212.Database;
+            System.Boolean isConnected;
+
+            // Picks which stored connection settings to use from the current context; the
+            // connection is tested before any query, so an unreachable database only logs and
+            // skips the template copy without throwing here.
+            if (StaticHolder0182.Get(ServiceHolder094.Get(Holder0103.GetCurrentContext())) == EmbeddedData.ReadInt32(10536))
+            {
+                database = ComponentHolder48.Invoke(StaticHolder86.Get(HolderPair58.Get(Holder0103.GetCurrentContext())));
+                isConnected = GarlaLio.WpSingleton.TestConnection(HolderPair58.Get(Holder0103.GetCurrentContext()));
+            }
+            else
+            {
+                database = ComponentHolder48.Invoke(StaticHolder86.Get(SingletonHolder0692.Get(Holder0103.GetCurrentContext())));
+                isConnected = GarlaLio.WpSingleton.TestConnection(SingletonHolder0692.Get(Holder0103.GetCurrentContext()));
+            }
+
+            if (isConnected)
+            {
+                // The using block disposes the connection chosen above; when the test fails it is
+                // left undisposed, since only the connected branch enters this block.
+                using (var db = database)
+                {
+                    var templateConfig = InstanceHolder04411.Get(db).FirstOrDefault();
+
+                    if (InstanceHolder0873.Invoke(templateConfig, SharedHolder0322.Entity))
+                    {
+                        var lastUpdate = StaticHolder81.Get(templateConfig);
+                        // The update date is only compared when it has a value; otherwise the
+                        // default decision from above stands.
+                        if (InstanceHolder1436.Invoke(ref lastUpdate))
+                        {
+                            lastUpdate = StaticHolder81.Get(templateConfig);
+                            var updateDate = InstanceHolder13512.Invoke(ref lastUpdate);
+
+                            // Copies are refreshed only when the stored update is newer than the
+                            // folder by more than the configured threshold.
+                            if (SheetWriter.Invoke(ref updateDate, lastWriteTime) > EmbeddedData.ReadInt32(10540))
+                            {
+                                copyTemplates = EmbeddedData.ReadInt32(10544) != 0;
+                            }
+                        }
+
+                        if (copyTemplates)
+                        {
+                            // The data folder is prepared before any template is written into it.
+                            OpenDocumentFile(dataFolder);
+                            // Materialized with ToList so the query finishes before files are
+                            // written, instead of streaming results while disk work runs.
+                            var templates = FilterFactory.Get(db).ToList();
+                            foreach (var templateData in templates)
+                            {
+                                CopyTemplate(templateData);
+                            }
+                        }
+                    }
+                }
+            }
+            else
+            {
+                Holder0294.Get(Logger, StringPool.ReadPackedString(30914));
+            }
+
+            // The update check runs even when the database was unreachable, so a connection
+            // failure never blocks update notices.
+            var checker = new UpdateChecker();
+            NasturtiumMarker.Get(checker, InstanceHolder1045.Invoke(this));
+            var updateChecker = checker;
+            // When the update document cannot be fetched, both result fields keep their previous
+            // values.
+            if (!updateChecker.FetchDocument(Logger))
+            {
+                return;
+            }
+
+            // These fields are set on the worker thread and read in the completed handler, which
+            // runs after DoWork returns.
+            isInitialized2 = updateChecker.HasNewerVersion(Logger);
+            updateError = updateChecker.ReadUpdateInfo(Logger);
+        }
+
+        /// <summary>
+        /// Launches after the background procedure is complete on another thread.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void RunUpdateRunWorkerCompleted(System.Object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            // Rebuilt after the background work because templates may have been copied into the
+            // data folder.
+            InitializeDocumentsMenu();
+
+            if (isInitialized2)
+            {
+                InstanceHolder0927.Invoke(this, StringPool.ReadPackedString(30983), StringPool.ReadPackedString(31345), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10548));
+            }
+
+            if (updateError != null)
+            {
+                var owner = this;
+                // The message is assembled from alternating fixed texts and values of the update
+                // error, then joined into one string.
+                var messageParts = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(10552));
+                messageParts[EmbeddedData.ReadInt32(10556)] = StringPool.ReadPackedString(31416);
+                messageParts[EmbeddedData.ReadInt32(10560)] = AuditHeaderText.Get(updateError);
+                messageParts[EmbeddedData.ReadInt32(10564)] = StringPool.ReadPackedString(31537);
+                messageParts[EmbeddedData.ReadInt32(10568)] = SingletonHolder74.Get(updateError);
+                messageParts[EmbeddedData.ReadInt32(10572)] = StringPool.ReadPackedString(31590);
+                messageParts[EmbeddedData.ReadInt32(10576)] = updateError.AuditDate;
+                messageParts[EmbeddedData.ReadInt32(10580)] = StringPool.ReadPackedString(31631);
+                var messageResult = InstanceHolder0927.Invoke(owner, Painter.Invoke(messageParts), StringPool.ReadPackedString(31839), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10584));
+
+                // The error is reset after it is shown so it is reported only once.
+                updateError = StateHolder137.Source;
+            }
+        }
+
+        /// <summary>
+        /// Copies the templates of the database into the data folder.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void SynchronizeMenuItemClick(System.Object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (MenuItemConverter.TryAsMenuItem(sender) == null)
+            {
+                return;
+            }
+
+            var chooseDbDialog = FilterCache.Invoke();
+            System.Nullable<System.Boolean> dialogResult = null;
+            // The dialog result starts with a default so the copy can proceed when the database
+            // choice dialog is not needed.
+            NullableInitializer.Invoke(ref dialogResult, EmbeddedData.ReadInt32(10588) != 0);
+
+            if (chooseDbDialog.IsNeeded)
+            {
+                chooseDbDialog.ShowDialog();
+                dialogResult = DialogResultReader2.Get(chooseDbDialog);
+            }
+            
+            // Continues only when the dialog result has a value and that value is true; a
+            // cancelled dialog stops here.
+            if ( Slot1252.Invoke(ref dialogResult) && HistoryStack.Invoke(ref dialogResult) )
+            {
+                var database = InstanceHolder09212.Database;
+                if (StaticHolder0182.Get(ServiceHolder094.Get(Holder0103.GetCurrentContext())) == EmbeddedData.ReadInt32(10592))
+                {
+                    database = ComponentHolder48.Invoke(StaticHolder86.Get(HolderPair58.Get(Holder0103.GetCurrentContext())));
+                }
+                else
+                {
+                    database = ComponentHolder48.Invoke(StaticHolder86.Get(SingletonHolder0692.Get(Holder0103.GetCurrentContext())));
+                }
+
+                using (var db = database)
+                {
+                    var templates = FilterFactory.Get(db).ToList();
+                    // An empty template list shows a notice and leaves the data folder untouched.
+                    if (templates.Count() == 0)
+                    {
+                        var emptyResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(31914), StringPool.ReadPackedString(32176), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10596));
+                        return;
+                    }
+
+                    OpenDocumentFile(dataFolder);
+                    foreach (var templateData in templates)
+                    {
+                        CopyTemplate(templateData);
+                    }
+
+                    // The documents menu is rebuilt so newly copied templates appear without a
+                    // restart.
+                    InitializeDocumentsMenu();
+
+                    var doneResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(32225), StringPool.ReadPackedString(32176), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10600));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Checks the last day that the internal log was deleted and deletes it after the configured interval.
+        /// </summary>
+        private static void RunScheduledCleanup()
+        {
+            // Cleanup runs only once the configured interval has passed since the last recorded
+            // run.
+            var now = SecondaryShell.Invoke();
+
+            if (ChunkSplitter.Invoke(StaticHolder1287.Invoke(ref now, EmbeddedData.ReadDouble(10604)), SharedHolder0774.Get(Holder0103.GetCurrentContext())))
+            {
+                // The new run time is recorded before the cleanup so a failure during cleanup does
+                // not make it repeat on every call.
+                PrintSpooler.Get(Holder0103.GetCurrentContext(), SecondaryShell.Invoke());
+
+                InstanceHolder1058.Invoke();
+                InstanceHolder0909.Invoke();
+                InstanceHolder1058.Invoke();
+            }
+        }
+
+        /// <summary>
+        /// The context menu for the position list
+        /// </summary>
+        private System.Windows.Controls.ContextMenu PositionContextMenu
+        {
+            get
+            {
+                // The context menu is looked up once from the window resources and cached for
+                // later calls.
+                if (contextMenu == null)
+                {
+                    contextMenu = ContextMenuTryCastHelper.TryCast(InstanceHolder94.Invoke(this, StringPool.ReadPackedString(32334)));
+                }
+
+                return contextMenu;
+            }
+        }
+
+        /// <summary>
+        /// Runs the command to delete a WpDocument entry.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void DeleteWpDocument_Click(System.Object sender, System.Windows.RoutedEventArgs e)
+        {
+            var menuItem = MenuItemConverter.TryAsMenuItem(sender);
+
+            if (menuItem != null)
+            {
+                // Only menu items whose data context holds a document trigger a delete; anything
+                // else is ignored.
+                if (Singleton74.Get(menuItem) != null)
+                {
+                    var document = WpDocumentCast.AsWpDocument(Singleton74.Get(menuItem));
+                    if (document != null)
+                    {
+                        using (var database = ComponentHolder48.Invoke(StaticHolder86.Get(SingletonHolder0692.Get(Holder0103.GetCurrentContext()))))
+                        {
+                            InstanceHolder09.Get(database, document, EmbeddedData.ReadInt32(10672) != 0, StringHolder82.Label);
+
+                            // Menus are rebuilt so the deleted document no longer appears.
+                            RebuildMenus();
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// When the active page of the main window changes, disables or enables the sort order menu item
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ActivePageSelectionChanged(System.Object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            if (InstanceHolder03910.Get(e) != null)
+            {
+                if (SingletonHolder1085.Get(e) != null)
+                {
+                    // Reacts only when both the added and the removed items are of the expected
+                    // kinds; every other selection change is ignored.
+                    if (InstanceHolder402.Get(InstanceHolder03910.Get(e)) == EmbeddedData.ReadInt32(10676) )
+                    {
+                        if (InstanceHolder402.Get(SingletonHolder1085.Get(e)) == EmbeddedData.ReadInt32(10680))
+                        {
+                            var documentContent = DocumentContentTryCastHelper.TryCast(SelfHolder1112.Get(InstanceHolder03910.Get(e), EmbeddedData.ReadInt32(10684)));
+                            if (documentContent != null)
+                            {
+                                var page = WpBasicPageTryCasts.TryCastToWpBasicPage(Singleton74.Get(documentContent));
+                                if (page != null)
+                                {
+                                    var pageContent = CoreRing.Get(page);
+                                    if (pageContent != null)
+                                    {
+                                        // A page with its own content updates the menu itself and
+                                        // the main menu is left as is.
+                                        InstanceHolder99.Get(pageContent);
+                                        return;
+                                    }
+
+                                    // Reached only when the page has no content, so the main menu
+                                    // falls back to its default state.
+                                    MenuUpdater.Invoke(MainMenu);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Opens the WP Document that belongs to the clicked menu item.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OpenWpDocumentClick(System.Object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (StateHolder04.Get(Logger))
+            {
+                KeyMapper.Get(Logger, StringPool.ReadPackedString(32426));
+            }
+
+            // Any failure while opening is logged and handled here so a click never brings down
+            // the window.
+            try
+            {
+                IndigoMarker.Invoke();
+
+                if (MenuItemConverter.TryAsMenuItem(sender) != null)
+                {
+                    var menuItem = MenuItemCast.CastToMenuItem(sender);
+
+                    if (Singleton74.Get(menuItem) != null)
+                    {
+                        if (WpDocumentCast.AsWpDocument(Singleton74.Get(menuItem)) != null)
+                        {
+                            var document = WpDocumentCastHelper.CastToWpDocument(Singleton74.Get(menuItem));
+
+                            // The document is loaded first, then the active page is checked to see
+                            // whether it shows this same document.
+                            LoadDocument(document);
+                            var page = InstanceHolder0286.Invoke(this);
+                            
+                            if (page != null)
+                            {
+                                if (InstanceHolder0873.Invoke(SingletonHolder57.Get(page), SharedHolder0322.Entity))
+                                {
+                                    if (InstanceHolder0873.Invoke(document, SharedHolder0322.Entity))
+                                    {
+                                        // Page and document are matched by their required GUIDs;
+                                        // the menu item's value is applied only when both are the
+                                        // same record.
+                                        if (InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(SingletonHolder57.Get(page)), SingletonHolder0242.GetRequiredGuid(document)))
+                                        {
+                                            TaxRuleSet.Get(page, StaticHolder1193.Invoke(menuItem));
+
+                                            InstanceHolder99.Get(CoreRing.Get(page));
+                                        }
+                                    }
+                                }
+                            }
+
+                            // Opening a document is also the point where the scheduled cleanup
+                            // gets its chance to run.
+                            RunScheduledCleanup();
+                        }
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                if (InstanceHolder03811.Get(Logger))
+                {
+                    Holder0294.Get(Logger, ex);
+                }
+
+                InstanceHolder0956.Invoke();
+            }
+
+            // The closing log entry is written whether the open succeeded or failed.
+            if (StateHolder04.Get(Logger))
+            {
+                KeyMapper.Get(Logger, StringPool.ReadPackedString(32483));
+            }
+        }
+    }
+}

@@ -1,0 +1,314 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Threading;
+using MinoTia;
+using GarlaLio.DataTransfer;
+using WpSoft.Enums;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+using GarlaLio.Windows;
+using GarlaLio.Windows.DeleteMandantJap.View;
+using GarlaLio.Windows.FreezingWindow;
+using GarlaLio.WpSettings;
+
+namespace Holders
+{
+
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+    
+    internal partial class MainWindow : Window
+    {
+        /// <summary>
+        /// Deletes a client. If the user declines a pending client switch, nothing happens.
+        /// Otherwise a setting decides whether confirmation comes from a freezing dialog or from a
+        /// password prompt.
+        /// </summary>
+        private void RemoveMandantExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            // A true result from ConfirmMandantSwitch means stop here; the same guard opens every
+            // other command in this window.
+            if (ConfirmMandantSwitch())
+                return;
+
+            bool result;
+
+            var settings = WpSettingsManager.Instance;
+
+            // When the setting is false, the user confirms through a modal freezing window for the
+            // selected annual statement. When it is true, a password is asked for instead.
+            if (!Convert.ToBoolean(settings.GetSetting(StringPool.ReadPackedString(35343), null).Value))
+            {
+                var window = new FreezingWindow((WindowMode)EmbeddedData.ReadInt32(11052));
+                var freezedVm = new FreezingWindowViewModel(window, Holder0103.GetCurrentContext().SelectedJahresabschluss, StringPool.ReadPackedString(35343), StringPool.ReadPackedString(35388));
+                window.DataContext = freezedVm; 
+                bool? dialogResult = window.ShowDialog();
+                // ShowDialog returns a nullable bool, so a dialog closed without a result counts
+                // as a refusal.
+                result = dialogResult == true;
+            }
+            else
+            {
+                result = ConfirmPassword();
+            }
+
+            if (result)
+            {
+                var window = new DeleteMandantWindow();
+                window.ShowDialog();
+                // Menus and recent templates are rebuilt after the delete dialog closes, whatever
+                // the user did in it. The deleted client may have been listed there.
+                this.TellUserAboutCancellation();
+                this.InitializeMenus();
+                this.LoadLastOpenedTemplates();
+            }
+        }
+
+        private void CreateMandant_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = App.IsEditingAllowed;
+        }
+
+        private void CreateJahresabschluss_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = App.IsEditingAllowed;
+        }
+
+        private void RemoveMandant_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            // The command is enabled only when the client-selection state matches the stored flag.
+            e.CanExecute = Holder0103.GetCurrentContext().IsMandantSelected == (EmbeddedData.ReadInt32(11060) != 0);
+        }
+
+        private void UpdateTitle()
+        {
+            string title = StringPool.ReadPackedString(35419);
+            var context = Holder0103.GetCurrentContext();
+            // In EBP mode the base title is replaced, not extended. The client name and closing
+            // date are then appended to whichever base applies.
+            if (context.IsEbpMode)
+            {
+                title = StringPool.ReadPackedString(35494);
+            }
+            if (context.SelectedMandant != null)
+            {
+                title = string.Concat(title, StringPool.ReadPackedString(35571), context.SelectedMandant.Name);
+            }
+            if (context.SelectedJahresabschluss != null)
+            {
+                DateTime? stichtag = context.SelectedJahresabschluss.Stichtag;
+                // The closing date is shown only when the statement has one; a statement without a
+                // date leaves the title at the client part.
+                if (stichtag.HasValue)
+                {
+                    DateTime date = stichtag.Value;
+                    title = string.Concat(title, StringPool.ReadPackedString(35578), date.ToString(StringPool.ReadPackedString(30243)), StringPool.ReadPackedString(5014));
+                }
+            }
+            this.Title = title;
+        }
+
+        private void CheckoutClick(object sender, RoutedEventArgs e)
+        {
+            ShowCheckoutCheckin(EmbeddedData.ReadInt32(11064) != 0, EmbeddedData.ReadInt32(11068) != 0);
+        }
+
+        private void CheckinClick(object sender, RoutedEventArgs e)
+        {
+            ShowCheckoutCheckin(EmbeddedData.ReadInt32(11072) != 0, EmbeddedData.ReadInt32(11076) != 0);
+        }
+
+        private void TemplateCheckoutClick(object sender, RoutedEventArgs e)
+        {
+            ShowCheckoutCheckin(EmbeddedData.ReadInt32(11080) != 0, EmbeddedData.ReadInt32(11084) != 0);
+        }
+
+        /// <summary>
+        /// A new handler is built for each event so every queued update keeps its own arguments.
+        /// BeginInvoke hands the update to the window's dispatcher without blocking the thread that
+        /// raised the event.
+        /// </summary>
+        private void DtmTransferStatusChanged(object sender, TransferStatusEventArgs e)
+        {
+            var handler = new TransferProgressHandler();
+            handler.Owner = this;
+            handler.TransferArgs = e;
+            this.Dispatcher.BeginInvoke((DispatcherPriority)EmbeddedData.ReadInt32(11088), new Action(handler.UpdateProgress));
+        }
+
+        /// <summary>
+        /// Two connection types are checked in turn. The first one that is missing shows its own
+        /// message and stops the transfer.
+        /// </summary>
+        private bool CheckConnection()
+        {
+            var context = Holder0103.GetCurrentContext();
+            if (!context.IsConnected((ConnectionType)EmbeddedData.ReadInt32(11092)))
+            {
+                SynMessageBox.Show(StringPool.ReadPackedString(35583), StringPool.ReadPackedString(35731), Application.Current.MainWindow, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11096));
+                return false;
+            }
+            if (!context.IsConnected((ConnectionType)EmbeddedData.ReadInt32(11104)))
+            {
+                SynMessageBox.Show(StringPool.ReadPackedString(35788), StringPool.ReadPackedString(35731), Application.Current.MainWindow, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11108));
+                return false;
+            }
+            return true;
+        }
+
+        private bool CheckFileMatch()
+        {
+            var context = Holder0103.GetCurrentContext();
+            MatchResult match = FileMatcher.Match(context.LocalFilePath, context.ServerFilePath);
+            if (match == (MatchResult)EmbeddedData.ReadInt32(11120))
+            {
+                SynMessageBox.Show(StringPool.ReadPackedString(35936), StringPool.ReadPackedString(36558), Application.Current.MainWindow, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11124));
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The guards run in order: pending client switch, connections, then the local and server
+        /// file match. Any failure returns before a dialog opens.
+        /// </summary>
+        private void ShowCheckoutCheckin(bool isCheckout, bool isTemplate = false)
+        {
+            var context = new CheckoutCheckinContext();
+            context.Owner = this;
+            context.UseExistingTransfer = isCheckout;
+            context.SkipValidation = isTemplate;
+
+            if (this.ConfirmMandantSwitch())
+                return;
+
+            if (!this.CheckConnection())
+                return;
+
+            if (!this.CheckFileMatch())
+                return;
+
+            // The progress window is created before the selection dialog. It is only shown when
+            // the user confirms that dialog.
+            this.progressInfoWindow = new ProgressInfoWindow();
+            var window = new CheckoutCheckinWindow(isCheckout, isTemplate);
+            var result = window.ShowDialog();
+            if (result == true)
+            {
+                var workContext = new TransferWorkContext();
+                workContext.Context = context;
+                workContext.AnnualStatement = window.SelectedJahresabschluss;
+                workContext.Transfer = new DtmTransfer();
+                var worker = new BackgroundWorker();
+                workContext.ConnectionName = window.ConnectionName;
+                worker.DoWork += workContext.RunTransfer;
+                worker.RunWorkerCompleted += workContext.Context.HandleWorkCompleted;
+                // The worker is started before the modal progress window opens, because ShowDialog
+                // blocks this method until the window closes. The completion handler on the
+                // context is hooked up before the start so it cannot miss the end of the work.
+                worker.RunWorkerAsync();
+                progressInfoWindow.SetProgressRange(EmbeddedData.ReadDouble(11136), EmbeddedData.ReadDouble(11144));
+                progressInfoWindow.SetBusyIndicatorButtonsVisibility(EmbeddedData.ReadInt32(11152) != 0);
+
+                progressInfoWindow.ShowDialog();
+            }
+
+            // Menus are refreshed for every check-in, even when the dialog was cancelled. A
+            // checkout leaves them unchanged.
+            if (!isCheckout)
+            {
+                this.InitializeMenus();
+            }
+        }
+
+        private void CreateJahresabschlussExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            if (this.ConfirmMandantSwitch())
+                return;
+
+            var window = new CreateJahresabschlussWindow();
+            var result = window.ShowDialog();
+            if (result == true)
+            {
+                var context = Holder0103.GetCurrentContext();
+                // The selection is stored in the shared context before menus, the statement view
+                // and the window are initialised, because those steps read the context.
+                context.SelectedJahresabschluss = window.Jahresabschluss;
+                context.SelectedMandant = window.Mandant;
+                this.SaveLastOpened(window.Jahresabschluss);
+                this.InitializeMenus();
+                this.OpenJahresabschluss(context.SelectedJahresabschluss);
+                this.InitializeWindow();
+            }
+        }
+
+        private void OpenJahresabschlussExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            // A missing parameter returns before any switch prompt is shown. A parameter that is
+            // neither a statement nor a Guid is ignored only after the prompt.
+            if (e.Parameter == null)
+                return;
+
+            if (this.ConfirmMandantSwitch())
+                return;
+
+            var jahresabschluss = e.Parameter as Jahresabschluss;
+            if (jahresabschluss != null)
+            {
+                this.OpenJahresabschluss(jahresabschluss);
+                return;
+            }
+
+            if (e.Parameter is Guid)
+            {
+                this.OpenJahresabschluss((Guid)e.Parameter);
+            }
+        }
+
+        private void OpenJahresabschluss(Guid jahresabschlussId)
+        {
+            WpSoftDatabase db = new WpSoftDatabase(Holder0103.GetCurrentContext().CurrentDatabase.ConnectionString);
+            try
+            {
+                // FirstOrDefault yields null for an unknown id. That null is passed on unchanged.
+                var jahresabschlussFromProd = db.Jahresabschluss
+                    .FirstOrDefault(x => x.Id == jahresabschlussId);
+                OpenJahresabschluss(jahresabschlussFromProd);
+            }
+            finally
+            {
+                // The database is disposed even if opening the statement throws.
+                db?.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The value is read again on every access.
+        /// </summary>
+        private static double Tolerance => EmbeddedData.ReadDouble(11308);
+
+        private void RemoveJahresabschlussExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            if (this.ConfirmMandantSwitch())
+                return;
+
+            if (this.ConfirmPassword())
+            {
+                var window = new DeleteJapWindow();
+                window.ShowDialog();
+                this.TellUserAboutCancellation();
+                this.InitializeMenus();
+                this.LoadLastOpenedTemplates();
+            }
+        }
+
+        private void RemoveJahresabschluss_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = Holder0103.GetCurrentContext().IsMandantSelected == (EmbeddedData.ReadInt32(11316) != 0);
+        }
+    }
+}

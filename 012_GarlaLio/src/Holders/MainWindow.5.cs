@@ -1,0 +1,356 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using AvalonDock;
+using log4net;
+using System.IO;
+using System.Net.Mail;
+using System.Windows.Documents;
+using Microsoft.Win32;
+using MinoTia;
+using System.Windows.Interop;
+using GarlaLio.Commands;
+
+namespace Holders
+{
+	internal partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
+	{
+		
+		
+		private void OpenExternalDocumentMenuItem_Click(object sender, RoutedEventArgs e)
+		{
+			// Only a menu item whose value resolves to a FileInfo opens anything. Any other sender
+			// is ignored without a message.
+			if ((MenuItemConverter.TryAsMenuItem(sender) != null))
+			{
+				MenuItem senderMenuItem = MenuItemConverter.TryAsMenuItem(sender);
+				if ((Singleton74.Invoke(senderMenuItem) != null))
+				{
+					if ((FileInfoAsCast.AsFileInfo(Singleton74.Invoke(senderMenuItem)) != null))
+					{
+						FileInfo pdfFileInfo = FileInfoAsCast.AsFileInfo(Singleton74.Invoke(senderMenuItem));
+						try
+						{
+							// A failure to open the file is logged and shown to the user but never
+							// rethrown, so this click handler does not throw.
+							StaticHolder0635.Call(StaticHolder0082.Invoke(pdfFileInfo));
+						}
+						catch (System.Exception ex)
+						{
+							if (InstanceHolder03811.Invoke(Logger))
+							{
+								Holder0294.Invoke(Logger, ex);
+							}
+							InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11320));
+						}
+					}
+				}
+			}
+		}
+		
+		private void CheckForUpdateClick(object sender, RoutedEventArgs e)
+		{
+			InstanceHolder1345.Call(XylemMarker.Call(), InstanceHolder1045.Call(this));
+		}
+		
+		private void EinstellungenMenuItem_Click(object sender, RoutedEventArgs e)
+		{
+			// When this check holds, the user only gets a message and no settings window is
+			// created. The message box result is not used.
+			if (SingletonHolder079.Invoke(Holder0103.GetCurrentContext()))
+			{
+				MinoTia.SynMessageBoxResult _tmpUserAction = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11324));
+				return;
+			}
+			// The view is created first because the view model is built from it, and both are
+			// paired before the dialog is shown.
+			GarlaLio.Windows.SettingsWindow.SettingsWindow _tmpView = DefaultHolder90.Call();
+			GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel _tmpViewModel = MockResponder.Call(_tmpView);
+			SingletonHolder0923.Invoke(_tmpView, _tmpViewModel);
+			DialogResultReader2.Invoke(_tmpView);
+		}
+		
+		public DelegateCommand<PageRequest> PrintEmptyPageCommand
+		{
+			get
+			{
+				if ((this._printEmptyPageCommand == null))
+				{
+					// The action delegate is kept in a static DelegateCache field and shared by
+					// every window. The command itself is built lazily, once per window. This
+					// command is bound to SaveRequestedPage.
+					this._printEmptyPageCommand = InstanceHolder06410.Call(DelegateCache.SavePageAction ?? (DelegateCache.SavePageAction = new System.Action<PageRequest>(DelegateCache.Instance.SaveRequestedPage)));
+				}
+				return this._printEmptyPageCommand;
+			}
+		}
+		
+		public DelegateCommand<PageRequest> PrintPdfPageCommand
+		{
+			get
+			{
+				if ((this._printPdfPageCommand == null))
+				{
+					// Bound to PrintOrSavePage through the same shared delegate cache.
+					this._printPdfPageCommand = InstanceHolder06410.Call(DelegateCache.PrintPageAction ?? (DelegateCache.PrintPageAction = new System.Action<PageRequest>(DelegateCache.Instance.PrintOrSavePage)));
+				}
+				return this._printPdfPageCommand;
+			}
+		}
+		
+		public DelegateCommand<PageRequest> PrintAllPagesCommand
+		{
+			get
+			{
+				if ((this._printAllPagesCommand == null))
+				{
+					// Bound to PrintPage, cached under ClosePageAction.
+					this._printAllPagesCommand = InstanceHolder06410.Call(DelegateCache.ClosePageAction ?? (DelegateCache.ClosePageAction = new System.Action<PageRequest>(DelegateCache.Instance.PrintPage)));
+				}
+				return this._printAllPagesCommand;
+			}
+		}
+		
+		/// <summary>
+		/// Gets the basic page of the active document and adds menu entries for it to the menu item.
+		/// </summary>
+		/// <param name="miMenuItem">The MenuItem to which the entries are added.</param>
+		/// <param name="addPagesToMenuItemAction">Creates the menu entry for a tab of the page.</param>
+		/// <param name="addSinglePageMenuAction">Creates the single menu entry otherwise.</param>
+		/// <returns>The basic page of the active document.</returns>
+		private GarlaLio.Documents.WpBasicPage ResolveDocumentPage( MenuItem miMenuItem, Func<TabItem, GarlaLio.Documents.WpBasicPage, MenuItem> addPagesToMenuItemAction, Func<GarlaLio.Documents.WpBasicPage, MenuItem> addSinglePageMenuAction )
+		{
+			// Starts from BasicPageHolder.BasicPage, which is returned unchanged when miMenuItem
+			// is null or no DocumentContent is active. If there is active content that is not a
+			// WpBasicPage, null is returned instead.
+			GarlaLio.Documents.WpBasicPage _tmpWpDocument = BasicPageHolder.BasicPage;
+			if ((miMenuItem != null))
+			{
+				AvalonDock.DocumentContent _tmpDocContent = DocumentContentTryCastHelper.TryCast(GlobalShell.Invoke(Holder065.Invoke(documentPane)));
+				if ((_tmpDocContent != null))
+				{
+					_tmpWpDocument = WpBasicPageTryCasts.TryCastToWpBasicPage(Singleton74.Invoke(_tmpDocContent));
+					if ((_tmpWpDocument != null))
+					{
+						// The existing entries are cleared before new ones are added, so reopening
+						// the menu does not duplicate them.
+						ComponentHolder24.Invoke(InstanceHolder020.Invoke(miMenuItem));
+						if (InstanceHolder147.Invoke(_tmpWpDocument))
+						{
+							System.Collections.Generic.IEnumerable<System.Windows.Controls.TabItem> _tmpViewCollection = Enumerable.OfType<TabItem>(InstanceHolder020.Invoke(InstanceHolder262.Invoke(_tmpWpDocument)));
+							System.Collections.Generic.IEnumerator<System.Windows.Controls.TabItem> e1 = DiscountRules.Invoke(_tmpViewCollection);
+							try
+							{
+								while (InstanceHolder1196.Invoke(e1))
+								{
+									System.Windows.Controls.TabItem item = StaticHolder0695.Invoke(e1);
+									MenuItem _tmpDocumentViewMenuItem = InstanceHolder0338.Invoke(addPagesToMenuItemAction, item, _tmpWpDocument);
+									// A callback may return null to skip a tab. Only non-null
+									// entries are added.
+									if ((_tmpDocumentViewMenuItem != null))
+									{
+										InstanceHolder983.Invoke(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
+									}
+								}
+							}
+							finally
+							{
+								// The enumerator is disposed even when a callback throws partway
+								// through the tabs.
+								if ((e1 != null))
+								{
+									InstanceHolder10410.Invoke(e1);
+								}
+							}
+						}
+						else
+						{
+							// A page without tabs gets at most one entry, from the single-page
+							// callback.
+							MenuItem _tmpDocumentViewMenuItem = StateHolder61.Invoke(addSinglePageMenuAction, _tmpWpDocument);
+							if ((_tmpDocumentViewMenuItem != null))
+							{
+								int item = InstanceHolder983.Invoke(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
+							}
+						}
+					}
+				}
+			}
+			return _tmpWpDocument;
+		}
+		
+		private void FastPrint_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
+		{
+			if (SingletonHolder372.Call(StaticHolder0657.Call(ref e), EmbeddedData.ReadInt32(11356) != 0))
+			{
+				SingletonHolder1108.Call(this, sender, RoutedEventArgsHolder.RoutedEvent);
+			}
+		}
+		
+		public void PrintReport(string reportName)
+		{
+			GarlaLio.Reports.IReport _tmpReport = SingletonHolder1056.Call(reportName);
+			// For an unknown report name nothing happens and no file is written.
+			if ((_tmpReport != null))
+			{
+				// The output path is a special folder plus a fixed subfolder, and the file name is
+				// built from the report.
+				string _tmpPath = PathCombiner.Call(DefaultRing.Call((System.Environment.SpecialFolder)EmbeddedData.ReadInt32(11360)), StringPool.ReadPackedString(24198));
+				string _tmpFilename = PathCombiner.Call(_tmpPath, InstanceHolder11615.Call(StringPool.ReadPackedString(39250), InstanceHolder076.Invoke(_tmpReport)));
+				if (InstanceHolder12611.Call(_tmpFilename))
+				{
+					SingletonSlot48.Call(_tmpFilename);
+				}
+				try
+				{
+					// The file is opened only after the export returns without throwing.
+					StaticHolder0085.Invoke(_tmpReport, _tmpFilename, null, EmbeddedData.ReadInt32(11364) != 0);
+					StaticHolder0635.Call(_tmpFilename);
+				}
+				catch (IOException ex1)
+				{
+					if (InstanceHolder1122.Invoke(Logger))
+					{
+						InstanceHolder0737.Invoke(Logger, ex1);
+					}
+				}
+			}
+		}
+		
+		private void AddDocumentMenuItems(MenuItem parentMenuItem)
+		{
+			System.Collections.IEnumerator e2 = InstanceHolder752.Invoke(InstanceHolder020.Invoke(parentMenuItem));
+			try
+			{
+				while (InstanceHolder1196.Invoke(e2))
+				{
+					object item = Holder0884.Invoke(e2);
+					MenuItem subItem = MenuItemConverter.TryAsMenuItem(item);
+					if ((subItem != null))
+					{
+						// Submenus with more children than the threshold are processed recursively
+						// first, so nested menu trees are handled depth-first.
+						if ((InstanceHolder1220.Invoke(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11368)))
+						{
+							AddDocumentMenuItems(subItem);
+						}
+						SingletonHolder562.Call(subItem);
+						SharedHolder1082.Invoke(subItem, OpenWpDocumentClick);
+						PrintSettings.Invoke(subItem, BrushHolder.Fill);
+						SharedHolder0034.Invoke(subItem, CommandHub.SaveCommand);
+						InstanceHolder0410.Invoke(subItem, SharedHolder0422.Payload);
+						InstanceHolder0637.Invoke(subItem, SharedHolder0422.Payload);
+						InstanceHolder053.Invoke(StaticHolder1219.Invoke(subItem));
+						subItem = IndentGuide.ContextMenuItem;
+					}
+				}
+			}
+			finally
+			{
+				System.IDisposable e1 = DisposableAsCast.AsDisposable(e2);
+				if ((e1 != null))
+				{
+					InstanceHolder10410.Invoke(e1);
+				}
+			}
+			ComponentHolder24.Invoke(InstanceHolder020.Invoke(parentMenuItem));
+		}
+		
+		private void InitializeDocumentsMenu()
+		{
+			// Existing document entries are processed before the synchronize item and separator
+			// are appended after them.
+			AddDocumentMenuItems(insertMenuItem);
+			InstanceHolder575.Invoke(insertMenuItem, StaticHolder0252.Call());
+			//
+			// Hier wird der SynchronizeMenuItem hinzugefügt.
+			// 
+			System.Windows.Controls.MenuItem _tmpSynchronizeMenuItem = StateHolder79.Call();
+			InstanceHolder575.Invoke(_tmpSynchronizeMenuItem, StringPool.ReadPackedString(39261));
+			StateHolder95.Invoke(_tmpSynchronizeMenuItem, SynchronizeMenuItemClick);
+			int _tempAddIndex = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSynchronizeMenuItem);
+			System.Windows.Controls.Separator _tmpSeparator = InstanceHolder0817.Call();
+			int _tempAddIndex2 = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSeparator);
+			// Template folder items are added only when this check on dataFolder passes.
+			if (EmptyStringCheck.Call(this.dataFolder))
+			{
+				AddTemplateFolderItems(insertMenuItem, this.dataFolder);
+			}
+		}
+		
+		public void RebuildMenus()
+		{
+			// The report and template menus are rebuilt only when this check holds. The main menu
+			// pass below always runs.
+			if (InstanceHolder0873.Call(InstanceHolder893.Invoke(Holder0103.GetCurrentContext()), SharedHolder0322.Entity))
+			{
+				MenuItem _tmpSermonsMenuItem = Enumerable.FirstOrDefault(Enumerable.OfType<MenuItem>(InstanceHolder020.Invoke(aboutMenuItem)), DelegateCache.MenuItemEnabledFilter ?? (DelegateCache.MenuItemEnabledFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemEnabled)));
+				if ((_tmpSermonsMenuItem != null))
+				{
+					System.Collections.Generic.List<MenuItem> _tmpReportsMenutItem = Enumerable.ToList(Enumerable.Where(Enumerable.OfType<MenuItem>(InstanceHolder020.Invoke(_tmpSermonsMenuItem)), DelegateCache.MenuItemVisibleFilter ?? (DelegateCache.MenuItemVisibleFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemVisible))));
+					System.Collections.Generic.List<System.Windows.Controls.MenuItem>.Enumerator e4 = Holder106.Invoke(_tmpReportsMenutItem);
+					try
+					{
+						while (StateHolder93.Call(ref e4))
+						{
+							MenuItem item = InstanceHolder524.Call(ref e4);
+							// Every visible entry gets the same visibility, which is read from the
+							// current context on each pass.
+							PairHolder029.SetVisibility(item, CartSession.Call(SingletonHolder493.Invoke(Holder0103.GetCurrentContext())));
+						}
+					}
+					finally
+					{
+						e4.Dispose();
+					}
+				}
+				string _tmpPath = SharedHolder0012.Call(Singleton38.Invoke(InstanceHolder02012.Call()));
+				// The menu is cleared before the template items are added, so repeated rebuilds do
+				// not duplicate entries.
+				ComponentHolder24.Invoke(InstanceHolder020.Invoke(aboutMenuItem));
+				AddTemplateFolderItems(aboutMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39292)));
+				if (InstanceHolder694.Call())
+				{
+					ComponentHolder24.Invoke(InstanceHolder020.Invoke(fastPrintMenuItem));
+					AddTemplateFolderItems(fastPrintMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39341)));
+				}
+			}
+			System.Collections.IEnumerator e3 = InstanceHolder752.Invoke(InstanceHolder020.Invoke(MainMenu));
+			try
+			{
+				while (InstanceHolder1196.Invoke(e3))
+				{
+					object item = Holder0884.Invoke(e3);
+					// This is a hard cast, so every direct child of MainMenu must be a MenuItem or
+					// the rebuild throws.
+					MenuItem subItem = MenuItemCast.CastToMenuItem(item);
+					if ((InstanceHolder1220.Invoke(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11372)))
+					{
+						AddDocumentMenuItems(subItem);
+					}
+					SingletonHolder562.Call(subItem);
+					InstanceHolder0637.Invoke(subItem, SharedHolder0422.Payload);
+					SharedHolder1082.Invoke(subItem, OpenWpDocumentClick);
+					PrintSettings.Invoke(subItem, BrushHolder.Fill);
+					SharedHolder0034.Invoke(subItem, CommandHub.SaveCommand);
+					InstanceHolder0410.Invoke(subItem, SharedHolder0422.Payload);
+					InstanceHolder053.Invoke(StaticHolder1219.Invoke(subItem));
+					subItem = IndentGuide.ContextMenuItem;
+				}
+			}
+			finally
+			{
+				System.IDisposable e2 = DisposableAsCast.AsDisposable(e3);
+				if ((e2 != null))
+				{
+					InstanceHolder10410.Invoke(e2);
+				}
+			}
+			ComponentHolder24.Invoke(InstanceHolder020.Invoke(MainMenu));
+			// The additional menus and the cleanup run only after the main menu has been rebuilt.
+			RefreshAdditionalMenus();
+			RunScheduledCleanup();
+		}
+	}
+}

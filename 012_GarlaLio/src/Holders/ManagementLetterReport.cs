@@ -1,0 +1,326 @@
+using GarlaLio;
+using System;
+using GarlaLio.Reports.WordReports;
+using System.Collections.Generic;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Linq;
+using GarlaLio.Models.Entities;
+using GarlaLio.Reports;
+
+
+namespace Holders {
+    /// <summary>
+    /// Word report for the management letter: each documented item is sorted into major findings,
+    /// minor findings or objections, then those sections are appended to the main document under
+    /// their own headings.
+    /// </summary>
+    internal class ManagementLetterReport : GarlaLio.Reports.WordReports.ManagementLetter {
+        
+        private const string MajorFindingsTitle = "Wesentliche Feststellungen";
+        
+        private const string MinorFindingsTitle = "Unwesentliche Feststellungen";
+        
+        private const string ObjectionsTitle = "Beanstandungen";
+        
+        private const string ConsequencesTitle = "Konsequenzen";
+        
+        private const string NoFindingsText = @"Es sind keine Feststellungen oder Beanstandungen vorhanden.";
+        
+        /// <summary>
+        /// The main body. Items whose kind matches none of the three section checks go straight in
+        /// here.
+        /// </summary>
+        private System.Windows.Documents.FlowDocument document;
+        
+        /// <summary>
+        /// Section buffers stay null until the first item of their kind arrives. GenerateReport
+        /// tests these fields, not the properties, so an empty section gets no heading.
+        /// </summary>
+        private System.Windows.Documents.FlowDocument majorFindingsDocument;
+        
+        private System.Windows.Documents.FlowDocument minorFindingsDocument;
+        
+        private System.Windows.Documents.FlowDocument objectionsDocument;
+        
+        /// <summary>
+        /// Unlike the public constructor, this one wires no callbacks and no progress window.
+        /// Derived types that use it must set HeaderCallback and TextCallback themselves.
+        /// </summary>
+        protected ManagementLetterReport(string templateName) : 
+                base(templateName) {
+        }
+        
+        public ManagementLetterReport() : 
+                base() {
+            // The progress window is created only if none exists yet, so an existing instance is
+            // kept.
+            if ((progressInfoWindow == null)) {
+                progressInfoWindow = new GarlaLio.Windows.ProgressInfoWindow();
+            }
+            // Headers are ignored. Only the text callback collects content.
+            this.HeaderCallback = new GarlaLio.Reports.WordReports.AddDocHeader(this.OnAddHeader);
+            this.TextCallback = new GarlaLio.Reports.WordReports.AddDocText(this.OnAddText);
+        }
+        
+        /// <summary>
+        /// Built on first access. Reading this property always yields a document, even when nothing
+        /// was added.
+        /// </summary>
+        public System.Windows.Documents.FlowDocument Document {
+            get {
+                if ((this.document == null)) {
+                    this.document = InstanceHolder0634.Call();
+                }
+                return this.document;
+            }
+        }
+        
+        /// <summary>
+        /// Reading this property creates the buffer. Only OnAddText should read it, or
+        /// GenerateReport would add an empty section with a heading.
+        /// </summary>
+        private System.Windows.Documents.FlowDocument MajorFindingsDocument {
+            get {
+                if ((this.majorFindingsDocument == null)) {
+                    this.majorFindingsDocument = InstanceHolder0634.Call();
+                }
+                return this.majorFindingsDocument;
+            }
+        }
+        
+        private System.Windows.Documents.FlowDocument MinorFindingsDocument {
+            get {
+                if ((this.minorFindingsDocument == null)) {
+                    this.minorFindingsDocument = InstanceHolder0634.Call();
+                }
+                return this.minorFindingsDocument;
+            }
+        }
+        
+        private System.Windows.Documents.FlowDocument ObjectionsDocument {
+            get {
+                if ((this.objectionsDocument == null)) {
+                    this.objectionsDocument = InstanceHolder0634.Call();
+                }
+                return this.objectionsDocument;
+            }
+        }
+        
+        /// <summary>
+        /// DocumentContent runs the callbacks, which fill the section buffers. The sections are
+        /// then appended in a fixed order: major, minor, objections.
+        /// </summary>
+        public override bool GenerateReport() {
+            GarlaLio.Reports.WordReports.DocumentContent docContent = InternalHolder111.Call(this.HeaderCallback, this.TextCallback, ((GarlaLio.Reports.WordReports.DocumentContentOptions)(EmbeddedData.ReadInt32(63164))), docContent_DocumentContentChanged);
+            // When the main body already holds content before the sections are added, a title run
+            // is inserted ahead of its first block.
+            if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63168))) {
+                System.Windows.Documents.Run titleRun = Holder44.Call();
+                InstanceHolder107.Invoke(titleRun, StringPool.ReadPackedString(278511));
+                InstanceHolder074.Invoke(titleRun, StaticHolder0614.Call());
+                InstanceHolder02011.Invoke(StaticHolder0087.Invoke(this.Document), StaticHolder0496.Invoke(StaticHolder0087.Invoke(this.Document)), SharedHolder0372.Call(titleRun));
+            }
+            // Tests the field, not the property, so the section is skipped when no major item was
+            // collected.
+            if ((this.majorFindingsDocument != null)) {
+                System.Windows.Documents.Run majorTitleRun = Holder44.Call();
+                InstanceHolder107.Invoke(majorTitleRun, StringPool.ReadPackedString(278564));
+                InstanceHolder074.Invoke(majorTitleRun, StaticHolder0614.Call());
+                System.Windows.Documents.Run heading = majorTitleRun;
+                // The extra block goes in only when the body already holds content, so the first
+                // heading is not preceded by it.
+                if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63172))) {
+                    InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), InstanceHolder1037.Call());
+                }
+                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(heading));
+                // The blocks are snapshotted into a list because a WPF block can belong to only
+                // one document. Moving them changes the source collection, which must not be
+                // enumerated at the same time.
+                System.Collections.Generic.List<System.Windows.Documents.Block> majorBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(this.MajorFindingsDocument));
+                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), majorBlocks);
+            }
+            if ((this.minorFindingsDocument != null)) {
+                System.Windows.Documents.Run minorTitleRun = Holder44.Call();
+                InstanceHolder107.Invoke(minorTitleRun, StringPool.ReadPackedString(278621));
+                InstanceHolder074.Invoke(minorTitleRun, StaticHolder0614.Call());
+                System.Windows.Documents.Run heading = minorTitleRun;
+                if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63176))) {
+                    InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), InstanceHolder1037.Call());
+                }
+                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(heading));
+                System.Collections.Generic.List<System.Windows.Documents.Block> minorBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(this.MinorFindingsDocument));
+                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), minorBlocks);
+            }
+            if ((this.objectionsDocument != null)) {
+                System.Windows.Documents.Run objectionsTitleRun = Holder44.Call();
+                InstanceHolder107.Invoke(objectionsTitleRun, StringPool.ReadPackedString(278650));
+                InstanceHolder074.Invoke(objectionsTitleRun, StaticHolder0614.Call());
+                System.Windows.Documents.Run heading = objectionsTitleRun;
+                if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63180))) {
+                    InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), InstanceHolder1037.Call());
+                }
+                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(heading));
+                System.Collections.Generic.List<System.Windows.Documents.Block> objectionBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(this.ObjectionsDocument));
+                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), objectionBlocks);
+            }
+            // Runs after all sections are appended. If the body is still empty, nothing was sorted
+            // in, and the no-findings note is the only content.
+            if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) == 0)) {
+                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(StaticHolder0503.Call(StringPool.ReadPackedString(278675))));
+            }
+            return EmbeddedData.ReadInt32(63184) != 0;
+        }
+        
+        private void OnAddHeader(
+                    string key, 
+                    GarlaLio.Reports.WordReports.DicObj entry) {
+        }
+        
+        /// <summary>
+        /// Called once per documented item. An item may be skipped because it fails the first
+        /// check, has kind None, or yields no content.
+        /// </summary>
+        private void OnAddText(
+                    string key, 
+                    GarlaLio.Reports.WordReports.DicObj entry) {
+            if (!InstanceHolder0715.Invoke(entry)) {
+                return;
+            }
+            ManagementLetterReport.FindingKind kind = this.DetermineStatus(DefaultAnchor.Invoke(entry));
+            if ((kind == ManagementLetterReport.FindingKind.None)) {
+                return;
+            }
+            // Null content means there is nothing to show for this item, so it is dropped rather
+            // than given an empty heading.
+            System.Windows.Documents.FlowDocument content = StaticHolder1067.Call(this, DefaultAnchor.Invoke(entry));
+            if ((content == null)) {
+                return;
+            }
+            System.Collections.Generic.List<System.Windows.Documents.Block> blocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(content));
+            // The format is applied before the blocks move, so they carry it into whichever
+            // document receives them.
+            StaticHolder1196.Invoke(blocks, new System.Action<System.Windows.Documents.Block>(ManagementLetterReport.ApplyBlockFormat));
+            System.Windows.Documents.Run titleRun = StaticHolder0503.Call(InstanceHolder1318.Invoke(DefaultAnchor.Invoke(entry)));
+            // Kinds are compared as integers against stored values. Renumbering FindingKind
+            // changes which section an item lands in.
+            if ((((int)kind) == EmbeddedData.ReadInt32(63188))) {
+                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.MajorFindingsDocument), SharedHolder0372.Call(titleRun));
+                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.MajorFindingsDocument), blocks);
+                return;
+            }
+            if ((((int)kind) == EmbeddedData.ReadInt32(63192))) {
+                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.MinorFindingsDocument), SharedHolder0372.Call(titleRun));
+                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.MinorFindingsDocument), blocks);
+                return;
+            }
+            if ((((int)kind) == EmbeddedData.ReadInt32(63196))) {
+                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.ObjectionsDocument), SharedHolder0372.Call(titleRun));
+                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.ObjectionsDocument), blocks);
+                return;
+            }
+            // Any kind not matched above, including kinds added to the enum later, lands in the
+            // main body under its own title.
+            InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(titleRun));
+            SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), blocks);
+        }
+        
+        /// <summary>
+        /// The order of checks sets precedence: a document matching several predicates gets the
+        /// first kind that applies. A wrong entity type or a null value list falls through to the
+        /// default result.
+        /// </summary>
+        protected ManagementLetterReport.FindingKind DetermineStatus(GarlaLio.Models.Entities.WpDocument document) {
+            if (InstanceHolder0873.Call(document, SharedHolder0322.Entity)) {
+                if ((Slot091.Invoke(document) != null)) {
+                    // Major is considered only when this check passes. Otherwise a document with
+                    // major values can still end up minor or objection.
+                    if (StaticHolder0714.Call(this, document)) {
+                        if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsMajorValue))) {
+                            return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63200)));
+                        }
+                    }
+                    if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsMinorValue))) {
+                        return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63204)));
+                    }
+                    if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsObjectionValue))) {
+                        return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63208)));
+                    }
+                    // Consequence is checked last and only under this extra condition, so it never
+                    // wins over the other kinds.
+                    if (InstanceHolder21.Call(this, document)) {
+                        if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsConsequenceValue))) {
+                            return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63212)));
+                        }
+                    }
+                }
+            }
+            return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63216)));
+        }
+        
+        private static void ApplyBlockFormat(System.Windows.Documents.Block block) {
+            BlockFormatHolder.Invoke(block, SingletonSlot108.Call());
+        }
+        
+        /// <summary>
+        /// True only when the first name test matches and at least one of the three second-field
+        /// tests also matches. A mismatch on the name returns the stored default.
+        /// </summary>
+        private static bool IsMajorValue(GarlaLio.Models.Entities.WpDocumentValue value) {
+            if (InstanceHolder072.Call(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125888))))) {
+                if (!InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543390), ((System.StringComparison)(EmbeddedData.ReadInt32(125892))))) {
+                    if (!InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543445), ((System.StringComparison)(EmbeddedData.ReadInt32(125896))))) {
+                        return InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543502), ((System.StringComparison)(EmbeddedData.ReadInt32(125900))));
+                    }
+                }
+                return EmbeddedData.ReadInt32(125904) != 0;
+            }
+            return EmbeddedData.ReadInt32(125908) != 0;
+        }
+        
+        /// <summary>
+        /// Two alternative names qualify. The first match short-circuits to the stored result.
+        /// </summary>
+        private static bool IsMinorValue(GarlaLio.Models.Entities.WpDocumentValue value) {
+            if (!InstanceHolder072.Call(StringPool.ReadPackedString(91435), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125912))))) {
+                return InstanceHolder072.Call(StringPool.ReadPackedString(227096), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125916))));
+            }
+            return EmbeddedData.ReadInt32(125920) != 0;
+        }
+        
+        private static bool IsObjectionValue(GarlaLio.Models.Entities.WpDocumentValue value) {
+            if (!InstanceHolder072.Call(StringPool.ReadPackedString(91664), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125924))))) {
+                return InstanceHolder072.Call(StringPool.ReadPackedString(227196), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125928))));
+            }
+            return EmbeddedData.ReadInt32(125932) != 0;
+        }
+        
+        /// <summary>
+        /// Both the second field and the name must match. The name it tests is the same one
+        /// IsMajorValue tests, so the second field alone separates the two.
+        /// </summary>
+        private static bool IsConsequenceValue(GarlaLio.Models.Entities.WpDocumentValue value) {
+            if (InstanceHolder072.Call(StringPool.ReadPackedString(244351), InstanceHolder0849.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125936))))) {
+                return InstanceHolder072.Call(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125940))));
+            }
+            return EmbeddedData.ReadInt32(125944) != 0;
+        }
+
+        /// <summary>
+        /// The numbers matter: GenerateReport, OnAddText and DetermineStatus compare and cast these
+        /// as integers against stored values.
+        /// </summary>
+        public enum FindingKind {
+            
+            None = 0,
+            
+            Major = 1,
+            
+            Minor = 2,
+            
+            Objection = 3,
+            
+            Consequence = 4,
+        }
+    }
+}

@@ -1,0 +1,190 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace Holders
+{
+    internal class PageCache2
+    {
+        private static readonly log4net.ILog logger;
+        private static readonly string[] SkippedTables;
+        public Dictionary<Guid, Guid> IdMap;
+        public BackupDataAccess loader;
+        public List<PageCache2> Children;
+        public string TableName;
+        public string Filter2;
+        private string CommandText;
+        private string Checksum;
+        public Dictionary<string, PageCache2> Pages2;
+        static PageCache2()
+        {
+            PageCache2.logger = ColorPalette2.Invoke(InstanceHolder0620.Call(Slot114.Invoke()));
+            string[] tables = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(87084));
+            tables[EmbeddedData.ReadInt32(87088)] = StringPool.ReadPackedString(135532);
+            tables[EmbeddedData.ReadInt32(87092)] = StringPool.ReadPackedString(130416);
+            tables[EmbeddedData.ReadInt32(87096)] = StringPool.ReadPackedString(419231);
+            tables[EmbeddedData.ReadInt32(87100)] = StringPool.ReadPackedString(384557);
+            PageCache2.SkippedTables = tables;
+        }
+
+        /// <summary>
+        /// IdMap must be set before remapping; a missing map throws instead of skipping the row.
+        /// </summary>
+        private void MapRowId(DataRow RowIndex)
+        {
+            if (this.IdMap == null)
+            {
+                throw InstanceHolder08812.Invoke(StringPool.ReadPackedString(418884));
+            }
+            // For this one table the row keeps an id from another mapping instead of getting a new
+            // one. If the id is not in IdMap, the row is left unchanged.
+            if (SingletonHolder0432.AreStringsEqual(this.TableName, StringPool.ReadPackedString(78387)))
+            {
+                this.RemapExistingId(RowIndex);
+                return;
+            }
+            this.AssignNewId(RowIndex);
+        }
+
+        private void RemapExistingId(DataRow RowIndex)
+        {
+            Guid oldId = (Guid)Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87048)];
+            if (StreamPool.Call(this.IdMap, oldId))
+            {
+                Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87052)] = InstanceHolder0176.Call(this.IdMap, oldId);
+            }
+        }
+
+        private void AssignNewId(DataRow RowIndex)
+        {
+            Guid newId = InstanceHolder013.Invoke();
+            Guid oldId = (Guid)Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87056)];
+            // A row id that is already in IdMap is rejected, so the same record cannot be given
+            // two new identifiers within one shared map.
+            if (StreamPool.Call(this.IdMap, oldId))
+            {
+                throw InstanceHolder11918.Invoke(StringPool.ReadPackedString(418947));
+            }
+            SharedHolder109.Call(this.IdMap, oldId, newId);
+            Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87060)] = newId;
+        }
+
+        private void RemapReferences(DataRow RowIndex)
+        {
+            if (this.IdMap != null)
+            {
+                int column = EmbeddedData.ReadInt32(87064);
+                // Every column whose type matches the given type is checked. Only values that are
+                // present and found in IdMap are replaced. Ids that are not mapped are kept, so
+                // references to records outside this restore stay as they are.
+                while (column < Counts.Call(ServiceHolder080.Call(ImportQueue2.Call(RowIndex))))
+                {
+                    if (InstanceHolder07810.Invoke(ProtectedHolder53.Call(InstanceHolder13812.Call(ServiceHolder080.Call(ImportQueue2.Call(RowIndex)), column)), ContentTypeHost.Create(GuidHandle.GetGuidHandle())))
+                    {
+                        if (Fetches.Get(RowValues.Call(RowIndex, column)) != null && StreamPool.Call(this.IdMap, (Guid)RowValues.Call(RowIndex, column)))
+                        {
+                            Guid newId = InstanceHolder0176.Call(this.IdMap, (Guid)RowValues.Call(RowIndex, column));
+                            Holder040.Call(RowIndex, column, newId);
+                        }
+                    }
+                    column += EmbeddedData.ReadInt32(87068);
+                }
+                return;
+            }
+            throw InstanceHolder08812.Invoke(StringPool.ReadPackedString(418884));
+        }
+
+        public DataTable LoadData(GarlaLio.DataBackup.DatabaseType databaseType, bool remapIds)
+        {
+            // A null or empty Pages2 adds no key constraint; only a non-empty one contributes a
+            // clause to the filter.
+            bool hasPages = (byte)((this.Pages2 == null) ? EmbeddedData.ReadInt32(87076) : ((SingletonHolder22.Call(this.Pages2) > EmbeddedData.ReadInt32(87072)) ? 1 : 0)) != 0;
+            string filter = "";
+            if (hasPages)
+            {
+                string separator = StringPool.ReadPackedString(208715);
+                var pages = this.Pages2;
+                Func<KeyValuePair<string, PageCache2>, string> selector;
+                if ((selector = PageCache2.KeySelectors.FilterSelector) == null)
+                {
+                    selector = (PageCache2.KeySelectors.FilterSelector = new Func<KeyValuePair<string, PageCache2>, string>(PageCache2.KeySelectors.Instance.SelectFilter));
+                }
+                string joined = SharedVessel.Invoke(separator, pages.Select(selector).ToArray());
+                filter = InstanceHolder11615.Invoke(StringPool.ReadPackedString(80629), joined);
+            }
+            // Filter2 is added after the page clauses. If there are no page clauses it becomes the
+            // whole filter with the same prefix; otherwise it is joined onto them with the same
+            // separator.
+            if (!InstanceHolder1267.Invoke(this.Filter2))
+            {
+                if (InstanceHolder1267.Invoke(filter))
+                {
+                    filter = InstanceHolder11615.Invoke(StringPool.ReadPackedString(80629), this.Filter2);
+                }
+                else
+                {
+                    filter = InstanceHolder0797.Invoke(filter, StringPool.ReadPackedString(208715), this.Filter2);
+                }
+            }
+            this.CommandText = StaticHolder1058.Invoke(StringPool.ReadPackedString(419062), this.TableName, filter);
+            if (Singleton64.Call(PageCache2.logger))
+            {
+                TokenMapper.Call(PageCache2.logger, SingletonHolder1295.Invoke(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419136), this.CommandText));
+            }
+            DataTable table = this.loader.LoadTable(this.CommandText, this.TableName, databaseType);
+            // Checksum is computed after the load and depends on the table name and the filter
+            // used. Related tables read it through SelectFilter, so this table must be loaded
+            // before any table that lists it in Pages2.
+            this.Checksum = InternalHolder140.Invoke(StringPool.ReadPackedString(419153), InstanceHolder0208.Call(InstanceHolder13812.Call(ServiceHolder080.Call(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
+            if (Singleton64.Call(PageCache2.logger))
+            {
+                TokenMapper.Call(PageCache2.logger, SingletonHolder1295.Invoke(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419208), this.CommandText));
+            }
+            // Ids are remapped only when the caller asks and the table is not in SkippedTables;
+            // rows of skipped tables are returned exactly as loaded.
+            if (remapIds && !PageCache2.SkippedTables.Contains(this.TableName))
+            {
+                IEnumerable<DataRow> rows = ((IEnumerable)Holder0084.Call(table)).Cast<DataRow>();
+                // Every row gets its new identifier before any reference is rewritten, so a row
+                // can point to a record that comes later in the table. Merging the two loops would
+                // leave such forward references unmapped.
+                foreach (DataRow row in rows)
+                {
+                    this.MapRowId(row);
+                }
+                foreach (DataRow row in rows)
+                {
+                    this.RemapReferences(row);
+                }
+            }
+            return table;
+        }
+
+        [Serializable]
+        internal sealed class KeySelectors
+        {
+            public static readonly PageCache2.KeySelectors Instance =
+                Slot011.Invoke();
+            public static Func<KeyValuePair<string, PageCache2>, string>
+                FilterSelector;
+
+            /// <summary>
+            /// Builds one filter clause for a related table from its key and that table's Checksum.
+            /// That table must already have run LoadData, or Checksum is still null.
+            /// </summary>
+            internal string SelectFilter(
+                KeyValuePair<string, PageCache2> page)
+            {
+                return
+                    StaticHolder1058.Invoke(
+                        StringPool.ReadPackedString(544563),
+                        InstanceHolder914.Invoke(
+                            ref page),
+                        SharedHolder127.Invoke(
+                            ref page).Checksum);
+            }
+        }
+    }
+}

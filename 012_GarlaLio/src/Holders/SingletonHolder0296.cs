@@ -1,0 +1,11 @@
+using System.Windows.Media;
+
+namespace Holders {
+    internal sealed class SingletonHolder0296 {
+        /// <summary>
+        /// Plain static field with no initializer, so it stays null until assigned; readers must
+        /// check.
+        /// </summary>
+        internal static ImageSource Icon;
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows.Controls;
+
+namespace Holders {
+    /// <summary>
+    /// Only one tab is held; assigning another replaces the previous reference.
+    /// </summary>
+    internal sealed class TabHolder144 {
+        internal static TabItem ActiveTab;
+    }
+}

@@ -1,0 +1,37 @@
+namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
+{
+    using System.Windows;
+
+    public partial class KoApGepruefteTeilbereicheMainPage : ContextMainBasicPage
+    {
+        private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        public KoApGepruefteTeilbereicheMainPage() : base()
+        {
+            if (logger.IsInfoEnabled) { logger.Info(Properties.Resources.AIGE23_0110_E); }
+
+            this.Orientation = GarlaLio.Documents.PageOrientation.Landscape;
+
+            this.InitializeComponent();
+            this.populateContextAssignments();
+            this.showErgbFooter(this.hasUnsavedData());
+            this.displayContextSelector(SectionTabs);
+            this.initDocumentControlsVisibility(this.isDataEntryMode());
+
+            if (logger.IsInfoEnabled) { logger.Info(Properties.Resources.AIGE23_0111_X); }
+        }
+
+        public override void InitPage()
+        {
+            if (logger.IsInfoEnabled) { logger.Info(Properties.Resources.AIGE23_0086_E); }
+
+            base.InitPage();
+
+            this.captureTabItemSelectionStatus(RelevanceTab, (RoutedEventHandler)OnRelevanzResultChanged);
+            this.activateTabItem(RelevanceTab, this.hasPruefungTeilbereiche());
+            this.captureTabItemSelectionStatus(ReviewTab, (RoutedEventHandler)OnRelevanzResultChanged);
+
+            if (logger.IsInfoEnabled) { logger.Info(Properties.Resources.AIGE23_0090_X); }
+        }
+    }
+}

@@ -1,0 +1,555 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using log4net;
+using MinoTia;
+using GarlaLio.Commons;
+using GarlaLio.Commons.Helpers;
+using GarlaLio.Documents;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Konzern.Helpers;
+using GarlaLio.Konzern.Models;
+using GarlaLio.Models.Entities;
+using GarlaLio.WpSettings;
+
+namespace GarlaLio.Konzern.Documents
+{
+    public partial class KonzernBasicPage : WpBasicPage
+    {
+        #region Fields
+
+        private const string NoSelection = "noch kein Konzernunternehmen ausgewählt wurde";
+
+        protected readonly List<Subsidiary> _allSubsidiaries = new List<Subsidiary>();
+        private readonly Dictionary<string, List<WpDocument>> _consolidationImpacts = new Dictionary<string, List<WpDocument>>();
+        private static readonly ILog Logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        private SynRichTextBox _finalResultTextBox;
+        private WpSettingsManager _settingsManager;
+
+        #endregion
+
+        protected virtual bool ShowConsolidationImpacts => true;
+        protected virtual string RelevantConsolidationStep => null;
+
+        #region Properties
+
+        public SynRichTextBox FinalResultBox
+        {
+            get
+            {
+                // The result is cached only when a box is found. If the search returns null, it is
+                // repeated on every access.
+                return _finalResultTextBox ?? (_finalResultTextBox =
+                           UIHelper.FindLogicalChildren<SynRichTextBox>(this).FirstOrDefault(c => c.PersistenceId == ""));
+            }
+        }
+
+        private WpSettingsManager SettingsManager
+        {
+            get { return _settingsManager ?? (_settingsManager = WpSettingsManager.GetInstance()); }
+        }
+
+        /// <summary>
+        /// Uses the page setting while the document is new, and the stored document flag after
+        /// that.
+        /// </summary>
+        public bool HasKonzernGemeinschaftunternehmen
+        {
+            get
+            {
+                if (Document.IsNew)
+                {
+                    return JointVenturesIsNew;
+                }
+                return Document.HasKonzernGemeinschaftunternehmen;
+            }
+        }
+
+        /// <summary>
+        /// Returns false when the setting is missing or its SetBy value is not a valid boolean.
+        /// </summary>
+        private bool JointVenturesIsNew
+        {
+            get
+            {
+                var setting = this.GetPageInstanceSetting(WpPersistenceId.JointVenturesIsNew);
+
+                if (setting != WpSetting.NullObject)
+                {
+                    var s = setting.SetBy;
+
+                    if (bool.TryParse(s, out var result))
+                    {
+                        return result;
+                    }
+                }
+
+                return false;
+            }
+        }
+
+        public bool HasAssoziiertesUnternehmen
+        {
+            get
+            {
+                if (Document.IsNew)
+                {
+                    return AssociationsIsNew;
+                }
+                return Document.HasAssoziiertesUnternehmen;
+            }
+        }
+
+        /// <summary>
+        /// Returns false when the setting is missing or its SetBy value is not a valid boolean.
+        /// </summary>
+        private bool AssociationsIsNew
+        {
+            get
+            {
+                var setting = this.GetPageInstanceSetting(WpPersistenceId.AssociationsIsNew);
+
+                if (setting != WpSetting.NullObject)
+                {
+                    var s = setting.SetBy;
+
+                    if (bool.TryParse(s, out var result))
+                    {
+                        return result;
+                    }
+                }
+
+                return false;
+            }
+        }
+        #endregion Properties
+
+        protected virtual void UpdateVisibility()
+        {
+
+        }
+
+        protected void Cb_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            if (sender is SynRadioCheckBox cb)
+            {
+                // Only checking the "yes" box refreshes a selector. The simple selector takes
+                // priority, and the component auditor selector is used only when no simple
+                // selector exists.
+                if (cb.PersistenceId == WpPersistenceId.YesSelected)
+                {
+                    if (cb.IsChecked.GetValueOrDefault())
+                    {
+
+                        var simpleSelector = UIHelper.FindLogicalChildren<SimpleSelector>(this).FirstOrDefault();
+
+                        if (simpleSelector != null)
+                        {
+                            var simpleSelectorViewModel = simpleSelector.DataContext as SimpleSelectorViewModel;
+
+                            if (simpleSelectorViewModel != null)
+                            {
+                                simpleSelectorViewModel.UpdateContent();
+                            }
+                        }
+
+                        else
+                        {
+                            var selector = UIHelper.FindLogicalChildren<ComponentAuditorSelector>(this).FirstOrDefault();
+
+                            if (selector != null)
+                            {
+                                var viewModel = selector.DataContext as ComponentAuditorSelectorViewModel;
+                                viewModel?.UpdateContent();
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The result is built in a fixed order: the new-group identifier entry if one exists, then
+        /// subsidiaries, then joint ventures, then associates. Each cached block is sorted by its
+        /// single group id.
+        /// </summary>
+        public static List<Subsidiary> GetSubsidiariesList()
+        {
+            var items = new List<Subsidiary>();
+
+            // The new-group entry is added only when its persistence id is non-empty.
+            if (!string.IsNullOrEmpty(KonzernPersistenceIdsHelper.GetKonzernPersistenceId(WpPersistenceId.NeuerKonzernIdentBetrag)))
+            {
+                items.Add(new Subsidiary
+                {
+                    IdString = KonzernPersistenceIdsHelper.GetKonzernPersistenceId(WpPersistenceId.NeuerKonzernIdentBetrag),
+                    Category = Category.NeuerKonzernIdent
+                });
+            }
+
+            items.AddRange(SettingsCache.GetEntriesFromCache(
+                PersistenceIdHelper.GetPersistenceId(WpPersistenceId.Subsidiaries, Enums.EmEnum_Anwendung.WpWePrueferMaus, WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht))
+                .OrderBy(t => t.IdString.ToSingleKonzernId(t.Category)));
+
+            items.AddRange(SettingsCache.GetEntriesFromCache(
+                    PersistenceIdHelper.GetPersistenceId(WpPersistenceId.JointVentures, Enums.EmEnum_Anwendung.WpWePrueferMaus, WpDefaultDocumentKonzernGuid.Konsolidierungskreis))
+                .OrderBy(t => t.IdString.ToSingleKonzernId(t.Category)));
+
+            items.AddRange(SettingsCache.GetEntriesFromCache(
+                    PersistenceIdHelper.GetPersistenceId(WpPersistenceId.Associations, Enums.EmEnum_Anwendung.WpWePrueferMaus, WpDefaultDocumentKonzernGuid.Konsolidierungskreis))
+                .OrderBy(t => t.IdString.ToSingleKonzernId(t.Category)));
+
+            return items;
+        }
+
+        protected virtual void LoadAllSubsidiaries()
+        {
+            _allSubsidiaries.Clear();
+            _allSubsidiaries.AddRange(GetSubsidiariesList());
+
+            if (_allSubsidiaries != null)
+            {
+                foreach (var wpElement in UIHelper.FindLogicalChildren<SubsidiaryGenerator>(this))
+                {
+                    if (wpElement == null)
+                    {
+                        continue;
+                    }
+
+                    var controlCategory = wpElement.Category;
+
+                    var selectedElement = wpElement.DataContext as SubsidiaryGeneratorViewModel;
+
+                    if (selectedElement == null)
+                    {
+                        continue;
+                    }
+
+                    // The control's category fills in the view model only when the view model has
+                    // none yet, so a category set earlier is kept.
+                    if (controlCategory != Category.Unknown)
+                    {
+                        if (selectedElement.Category == Category.Unknown)
+                        {
+                            selectedElement.Category = controlCategory;
+                        }
+                    }
+
+                    // An entry with category Unknown is given to every generator. Any other entry
+                    // goes only to the generator whose control category matches it.
+                    selectedElement.AllSubsidiaries = _allSubsidiaries.Where(
+                        a => a.Category != Category.Unknown ? a.Category == controlCategory : true).ToList();
+
+                    // The handlers are attached again each time this runs, so repeated loads
+                    // trigger RunUpdateVisibility several times for a single change.
+                    selectedElement.SelectedElements.CollectionChanged += SubsidiaryGenerator_CollectionChanged;
+                    selectedElement.ErrorsChanged += SubsidiaryGeneratorViewModel_ErrorsChanged;
+                }
+
+                foreach (var wpElement in UIHelper.FindLogicalChildren<SubsidiarySelector>(this))
+                {
+                    var selectedElement = wpElement?.DataContext as SubsidiarySelectorViewModel;
+
+                    if (selectedElement != null)
+                    {
+                        // Each selector gets its own copy of the full list, with no filtering by
+                        // category.
+                        selectedElement.AllSubsidiaries = _allSubsidiaries.ToList();
+                    }
+                }
+            }
+        }
+
+        private void LoadConsolidationImpacts()
+        {
+            _consolidationImpacts.Clear();
+
+            var identifier = new List<string>
+            {
+                WpPersistenceId.ConsolidationImpactIII,
+                WpPersistenceId.ConsolidationImpactIV,
+                WpPersistenceId.ConsolidationImpactV,
+                WpPersistenceId.ConsolidationImpactVI
+            };
+
+            // Only ids with a non-empty adjustment list are kept, so the control never receives an
+            // empty entry.
+            foreach (var persistenceId in identifier)
+            {
+                var impact = GetConsolidationAdjustment(persistenceId);
+
+                if (impact != null)
+                {
+                    if (impact.Any())
+                    {
+                        _consolidationImpacts.Add(persistenceId, impact);
+                    }
+                }
+            }
+
+            var consolidationImpact = UIHelper.FindLogicalChildren<ConsolidationImpactsControl>(this).FirstOrDefault();
+
+            if (consolidationImpact != null)
+            {
+                if (consolidationImpact.DataContext != null)
+                {
+                    if (consolidationImpact.DataContext is ConsolidationImpactsControlViewModel)
+                    {
+                        var consolidationImpactsOtherComponents = new Dictionary<string, List<WpDocument>>();
+
+                        if (_consolidationImpacts.Any())
+                        {
+                            foreach (var kvp in _consolidationImpacts)
+                            {
+                                // The control receives its own copies of the lists, so changing
+                                // them does not affect _consolidationImpacts.
+                                consolidationImpactsOtherComponents.Add(kvp.Key, kvp.Value.ToList());
+                            }
+                        }
+
+                        consolidationImpact.ConsolidationImpactsOtherComponents = consolidationImpactsOtherComponents;
+                    }
+                }
+            }
+        }
+
+        protected void SubsidiaryGeneratorViewModel_ErrorsChanged(object sender, System.ComponentModel.DataErrorsChangedEventArgs e)
+        {
+        }
+
+        protected void SubsidiaryGenerator_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            RunUpdateVisibility(sender, e);
+        }
+
+        private void FinalResultBox_KeyUp(object sender, KeyEventArgs e)
+        {
+        }
+
+        public override void LoadPage()
+        {
+            base.LoadPage();
+
+            if (FinalResultBox != null)
+            {
+                FinalResultBox.KeyUp += FinalResultBox_KeyUp;
+            }
+
+            // Visibility is updated before the consolidation impacts are loaded. Derived pages can
+            // turn the loading off through ShowConsolidationImpacts.
+            UpdateVisibility();
+
+            if (ShowConsolidationImpacts)
+            {
+                LoadConsolidationImpacts();
+            }
+        }
+
+        public override void SavePage()
+        {
+            // Runs before base.SavePage so the subsidiary info is written to Document before the
+            // base save.
+            SavePageWithCommentsOnly();
+            base.SavePage();
+
+            UpdateVisibility();
+        }
+
+        private void SavePageWithCommentsOnly()
+        {
+            // Subsidiary info is saved only when the page has a final result box.
+            if (FinalResultBox != null)
+            {
+                var subsidiaryGenerators = UIHelper.FindLogicalChildren<SubsidiaryGenerator>(this);
+
+                if (subsidiaryGenerators != null)
+                {
+                    foreach (var wpElement in subsidiaryGenerators)
+                    {
+                        if (wpElement == null)
+                        {
+                            continue;
+                        }
+
+                        var controlCategory = wpElement.Category;
+                        var selectedElement = wpElement.DataContext as SubsidiaryGeneratorViewModel;
+
+                        if (selectedElement != null)
+                        {
+                            // By default every loaded subsidiary is stored, whatever the generator
+                            // has selected. Only generators marked ForBilanzpruefer narrow the
+                            // list to their selected credit-institution entries.
+                            var selectedSubsidiaries = _allSubsidiaries.ToList();
+
+                            if (wpElement.ForBilanzpruefer)
+                            {
+                                selectedSubsidiaries = selectedElement.SelectedElements.Where(a => a.Category == Category.Kreditinstitut || a.Category == Category.KreditinstitutConz).ToList();
+
+                            }
+
+                        Document.SubsidiariesInfo(this, selectedSubsidiaries, controlCategory,
+                            ShowConsolidationImpacts);
+
+                        }
+                    }
+                }
+            }
+        }
+
+        protected virtual void DisabledSynGroupBoxBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+        {
+
+        }
+
+        protected void DisableSynGroupBox(string persistenceId, string cbName)
+        {
+            var border = UIHelper.FindLogicalChildren<Border>(this).FirstOrDefault(a => persistenceId == a.GetPersistenceId());
+
+            if (border != null)
+            {
+                foreach (var cb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(border))
+                {
+                    // A checkbox whose id starts with the single persistence id is never set to
+                    // checked here, but it is still disabled by the line below. When PersistenceId
+                    // is null the comparison is not false, so the null check also guards the
+                    // Equals call.
+                    if (cb.PersistenceId?.StartsWith(AssociateController.SinglePersistenceId, StringComparison.OrdinalIgnoreCase) == false)
+                    {
+                        //we don-t want to change the Check state of the singlePersistenceId, because if not, when load all saved subsidiaries again the single //subsidiaries would be not loaded since this IsChecked is changed here.
+                        if (cb.PersistenceId.Equals(cbName, StringComparison.Ordinal))
+                        {
+                            cb.IsChecked = true;
+                        }
+                    }
+                    cb.IsEnabled = false;
+                }
+
+                // Walks up the logical tree past non-group elements and dims every enclosing
+                // SynGroupBox, not just the nearest one. The loop stops when it reaches a parent
+                // that is not a FrameworkElement.
+                var parent = border.Parent;
+
+                while (parent != null)
+                {
+                    if (parent is SynGroupBox synGroupBox)
+                    {
+                        synGroupBox.Opacity = 0.5;
+                        parent = synGroupBox.Parent;
+                    }
+                    else
+                    {
+                        parent = (parent as FrameworkElement)?.Parent;
+                    }
+                }
+
+                // Each call attaches another handler. A later EnableSynGroupGox detaches only one,
+                // so calling this twice leaves one handler still attached.
+                border.PreviewMouseDown += DisabledSynGroupBoxBorder_PreviewMouseDown;
+            }
+        }
+
+        /// <summary>
+        /// This does not restore the opacity of the enclosing group boxes and does not undo the
+        /// forced IsChecked.
+        /// </summary>
+        protected void EnableSynGroupGox(string persistenceId)
+        {
+            var border = UIHelper.FindLogicalChildren<Border>(this).FirstOrDefault(a => persistenceId == a.GetPersistenceId());
+
+            if (border != null)
+            {
+                foreach (var cb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(border))
+                {
+                    cb.IsEnabled = true;
+                }
+
+                border.PreviewMouseDown -= DisabledSynGroupBoxBorder_PreviewMouseDown;
+            }
+        }
+
+        public override bool CheckCanBeFinished()
+        {
+            var result = new WpDocumentSignature();
+
+            if (!HasAssoziiertesUnternehmen)
+            {
+                result.Success = WpMessages.Ok;
+            }
+            else
+            {
+                foreach (var wpElement in UIHelper.FindLogicalChildren<SubsidiaryGenerator>(this))
+                {
+                    if (wpElement != null)
+                    {
+                        var controlCategory = wpElement.Category;
+
+                        var selectedElement = wpElement.DataContext as SubsidiaryGeneratorViewModel;
+
+                        if (selectedElement != null)
+                        {
+                            #region Assoziierte Unternehmen
+
+                            if (controlCategory == Category.Assoziiertes_Unternehmen &&
+                                 selectedElement.SelectedElements != null)
+                            {
+                                foreach (var item in selectedElement.SelectedElements)
+                                {
+                                    // Each selected associate overwrites Success with its own
+                                    // text, so only the last item in the collection counts here.
+                                    result.Success = item?.ToString();
+                                }
+                            }
+                            #endregion
+                        }
+                    }
+                }
+
+                // These checks run only when the joint-venture setting for a new page is missing,
+                // unparsable or false.
+                if (!JointVenturesIsNew)
+                {
+                    var checkWesentliche = true;
+
+                    foreach (var selectedElement in UIHelper.FindLogicalChildren<SubsidiarySelector>(this)
+                        .Where(t => t.Category == Category.Wesentliche))
+                    {
+                        if (!(selectedElement.DataContext is SubsidiarySelectorViewModel viewModel))
+                        {
+                            continue;
+                        }
+
+                        if (viewModel.SelectedSubsidiaries == null || !viewModel.SelectedSubsidiaries.Any())
+                        {
+                            checkWesentliche = false;
+                        }
+                    }
+
+                    // This flag stays true when every Wesentliche selector has a selection, or
+                    // when no such selector has a usable view model, and in those cases the
+                    // mandatory-selection message is assigned.
+                    if (checkWesentliche)
+                    {
+                        result.Success = WpMessages.Documents_SubsidiarySelectionMandatory;
+                    }
+
+                    // The first adjustment results control that reports no results replaces any
+                    // earlier message with its own error message.
+                    if (this.FindLogicalChildren<AdjustmentResultsControl>().FirstOrDefault(c => c.HasNoResults) is { } adjustmentResultsControl)
+                    {
+                        result.Success = adjustmentResultsControl.ErrorMessage;
+                    }
+                }
+            }
+
+            // Only the last value written to result.Success counts, so later checks overwrite
+            // earlier ones. The page can be finished only if that last value equals WpMessages.Ok;
+            // when associates exist and nothing assigns it, the result depends on the default of
+            // WpDocumentSignature.Success.
+            return result.Success == WpMessages.Ok;
+        }
+    }
+}

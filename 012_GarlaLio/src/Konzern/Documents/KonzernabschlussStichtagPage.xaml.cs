@@ -1,0 +1,79 @@
+using log4net;
+using Microsoft.Practices.Unity;
+using MinoTia;
+using System.Linq.Expressions;
+using System.Windows;
+using System.Windows.Controls;
+using WpSoft.Dataprovider;
+using GarlaLio.Documents.Samples;
+using GarlaLio.Interface.Code.Documents;
+using GarlaLio.Documents.Helpers;
+using WpSoft.Database;
+
+namespace GarlaLio.Konzern.Documents
+{
+    /// <summary>
+    /// Page for the reporting date of the consolidated financial statements.
+    /// </summary>
+    public partial class KonzernabschlussStichtagPage : KonzernBasicPage
+    {
+        public KonzernabschlussStichtagPage()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// Called if page is initialized for the first time, to connect all toggle buttons with a method to handle user input.
+        /// </summary>
+        public override void InitPage()
+        {
+            //Get all toggle buttons and apply eventhandler for User input.
+            foreach (SynRadioCheckBox cb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
+            {
+                cb.ValueChanged += Cb_ValueChanged;
+            }
+
+            base.InitPage();
+        }
+        /// <summary>
+        /// Updates the visibility of input, based on the last choice by the user.
+        /// </summary>
+        protected override void UpdateVisibility()
+        {
+            OptionsPanel.UpdateUI();
+
+            if (IsSelbststaendig)
+            {
+                ResultGroupBox.Visibility = Visibility.Collapsed;
+                ResultPlaceholder.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                ResultGroupBox.Visibility = Visibility.Visible;
+                ResultPlaceholder.Visibility = Visibility.Collapsed;
+            }
+            
+            SignatureControl.UpdateUI(IsFirma);
+
+            
+        }
+        /// <summary>
+        /// Checks whether the users input is enough to proceed to the next page.
+        /// </summary>
+        /// <returns>True if user can proceed to next page.</returns>
+        public override bool CheckCanBeFinished()
+        {
+            var baseResult = base.CheckCanBeFinished();
+            if (IsSelbststaendig)
+            {
+                if (ExemptionOptionOne.IsChecked == false 
+                    && ExemptionOptionTwo.IsChecked == false)
+                {
+                    SignatureControl.CollapseSignature();
+                }
+            }
+            var result = CheckCanBeFinishedIfVisible(SignatureControl);
+            
+            return result;
+        }
+    }
+}

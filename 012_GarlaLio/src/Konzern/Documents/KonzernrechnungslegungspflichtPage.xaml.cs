@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using LinqToDB;
+using MinoTia;
+using WpSoft.Annahmestelle.Helpers;
+using WpSoft.Annahmestelle.ManualConfirmations;
+using GarlaLio.Konzern.Helpers;
+using GarlaLio.Konzern.Models;
+using GarlaLio.Konzern.Views;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+using WpSoft.Billing.Navigation.CreateBilling;
+using GarlaLio.Interface.UserRecht;
+using GarlaLio.Interface.Constants;
+
+namespace GarlaLio.Konzern.Documents
+{
+	public partial class KonzernrechnungslegungspflichtPage : KonzernBasicPage
+	{
+		/// <summary>
+		/// Holds the comma-joined names of the named subsidiaries as last saved or loaded, not a
+		/// legal form. IsPageDirty compares it with the current list.
+		/// </summary>
+		private string _rechtsform = String.Empty;
+
+		public KonzernrechnungslegungspflichtPage()
+		{
+			InitializeComponent();
+			UIHelper.SetDisabled(Word, false);
+		}
+
+		#region Logging
+
+		private static readonly log4net.ILog Logger = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+		#endregion
+
+		public override bool CanPageBeOpened()
+		{
+			StringBuilder NotAllowed = new StringBuilder();
+
+			if (WpSingleton.Instance.CurrentAkte == null)
+			{
+				NotAllowed.Append(Tools.GetResource("messageAkteNichtGefunden"));
+			}
+
+			if (WpSingleton.Instance.CurrentJahresabschluss == null ||
+			    WpSingleton.Instance.ActiveJahresabschluesseofAkte == null ||
+			    WpSingleton.Instance.ActiveJahresabschluesseofAkte.Count == 0)
+			{
+				NotAllowed.Append(Tools.GetResource("messageJahresabschlussNichtGefunden"));
+			}
+
+			// Both missing-file and missing-year messages may be collected; the trailing resource
+			// text is added once after them.
+			if (NotAllowed.Length > 0)
+			{
+				NotAllowed.Append(Tools.GetResource("ZuVieleKommentare"));
+				SynMessageBoxResult result = SynMessageBox.Show(NotAllowed.ToString(), Tools.GetResource("messageFehler"), MessageBoxButton.OK, SynMessageBoxIcons.Error);
+				return false;
+			}
+
+			return true;
+		}
+
+		public void InitRechtsform()
+		{
+			// The options follow the file's legal form: the first only when the flag is exactly
+			// true, the second for null, false or a missing legal form. Both groups are then
+			// disabled.
+			var rechtsform = WpSingleton.Instance.CurrentAkte?.Rechtsform;
+			if (rechtsform != null && rechtsform.KapitalgesellschaftenGesellschafterFremdgeschaeftsfuehrer == true)
+			{
+				firstOptionCheckBox.IsChecked = true;
+			}
+			else
+			{
+				secondOptionCheckBox.IsChecked = true;
+			}
+
+			UIHelper.SetDisabled(legalFormOptionsGroupBox);
+			thirdOptionCheckBox.IsChecked = true;
+			UIHelper.SetDisabled(secondGroupBox);
+		}
+
+
+
+		public override void InitPage()
+		{
+			this.UiHelper_GenerateSubsidiaryComboBox();
+
+			this.UiHelper_RemoveLastColumnFromWordControlbar();
+
+			// Every option box on the page, including the disabled legal-form ones, gets the same
+			// change handler.
+			foreach (var radioButton in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
+			{
+				radioButton.ValueChanged += Cb_ValueChanged;
+			}
+
+			// Runs after the subsidiary combo box is generated, so the snapshot sees the loaded
+			// names. If no generator is found yet, the snapshot stays empty.
+			SetRechtsform();
+
+			WpDocumentWordViewModel.SetTextControlToWpDocument(this);
+		}
+
+		private void SetRechtsform()
+		{
+			if (this.SubsidiaryGeneratorViewModel != null )
+			{
+				_rechtsform = GetRechtsform();
+			}
+		}
+
+		private string GetRechtsform()
+		{
+			if (this.SubsidiaryGeneratorViewModel != null )
+			{
+				return string.Join(", ",
+				                   this.SubsidiaryGeneratorViewModel.Subsidiaries.Where(ce => !string.IsNullOrEmpty(ce.NameOfSubsidiary))
+				                       .Select(ce => (ce.NameOfSubsidiary)));
+			}
+
+			return string.Empty;
+		}
+
+		public override bool IsPageDirty
+		{
+			get
+			{
+				bool isDirty = base.IsPageDirty;
+				// The snapshot is compared only while the subsidiary option is checked, so edits
+				// to the list under the consolidated option never mark the page dirty on their
+				// own.
+				if (!isDirty && subsidiaryOptionCheckBox.IsChecked &&
+				    !string.Equals(_rechtsform, GetRechtsform(), StringComparison.Ordinal))
+				{
+					isDirty = true;
+				}
+
+				return isDirty;
+			}
+			set => base.IsPageDirty = value;
+		}
+
+		/// <summary>
+		/// A transparent border with ZIndex 1 covers the option boxes, so every click lands here
+		/// and is swallowed. The options stay as InitRechtsform set them, and the user gets a
+		/// notice instead.
+		/// </summary>
+		private void Border_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+		{
+			e.Handled = true;
+			SynMessageBoxResult test = SynMessageBox.Show(Tools.GetResource("messageKeineAenderungHelpdocger"),
+			                                              Tools.GetResource("messageKeineAenderungHelpdocger"),
+			                                              MessageBoxButton.OK, SynMessageBoxIcons.Information);
+		}
+
+		protected override void UpdateVisibility()
+		{
+			if (Tools.GetIsAkteClosed() == false)
+			{
+				// Hidden rather than Collapsed keeps the rows' space, so the layout does not shift
+				// when the options toggle. A closed file always hides both panels.
+				if (consolidatedOptionCheckBox.IsChecked == true ||
+				    (subsidiaryOptionCheckBox.IsChecked == true && this.SubsidiaryGeneratorViewModel != null && this.SubsidiaryGeneratorViewModel.Subsidiaries.Any(ce => !string.IsNullOrEmpty(ce.NameOfSubsidiary))))
+				{
+					subsidiaryGroupBox.Visibility = Visibility.Visible;
+					resultPanel.Visibility = Visibility.Visible;
+				}
+				else
+				{
+					subsidiaryGroupBox.Visibility = Visibility.Hidden;
+					resultPanel.Visibility = Visibility.Hidden;
+				}
+			}
+			else
+			{
+				subsidiaryGroupBox.Visibility = Visibility.Hidden;
+				resultPanel.Visibility = Visibility.Hidden;
+			}
+
+			WpDocumentWordViewModel.Bind(documentSignature, Word);
+		}
+
+		SubsidiaryGeneratorViewModel _subsidiaryGeneratorViewModel = null;
+
+		public SubsidiaryGeneratorViewModel SubsidiaryGeneratorViewModel
+		{
+			get
+			{
+				if (_subsidiaryGeneratorViewModel == null)
+				{
+					// A null result is not cached, so later calls search the logical tree again
+					// until the generator exists.
+					var sub = UIHelper.FindLogicalChildren<SubsidiaryGenerator>(this).FirstOrDefault();
+					if (sub != null)
+					{
+						this._subsidiaryGeneratorViewModel = sub.DataContext as SubsidiaryGeneratorViewModel;
+					}
+				}
+
+				return _subsidiaryGeneratorViewModel;
+			}
+		}
+
+		public override bool CheckCanBeFinished()
+		{
+			base.CheckCanBeFinished();
+
+			// With the subsidiary option, at least one subsidiary with a non-empty name is
+			// required before signing.
+			if (Tools.GetIsAkteClosed() == false && subsidiaryOptionCheckBox.IsChecked &&
+			    this.SubsidiaryGeneratorViewModel != null &&
+			    this.SubsidiaryGeneratorViewModel.Subsidiaries.Count(ce => !string.IsNullOrEmpty(ce.NameOfSubsidiary)) < 1)
+			{
+				documentSignature.SetError(Tools.GetResource("messageKeineTochtergesellschaft"));
+			}
+
+			return CheckCanBeFinished(documentSignature, true);
+		}
+
+		public override void SavePage()
+		{
+			using (WpSoftDatabase db = new WpSoftDatabase(WPAnnuabasis.Tools.GetConnectionString()))
+			{
+				Boolean isLocked = true;
+
+				List<WpDocument> list = null;
+				// With the consolidated option, the year's enabled workflow documents are locked;
+				// otherwise the disabled ones are unlocked. This page and the menu, team, company
+				// and contact documents are never touched.
+				if (consolidatedOptionCheckBox.IsChecked)
+				{
+					ITable<WpDocument> wpDocuments = db.WpDocument;
+					IQueryable<WpDocument> wpDocumentsQuery = wpDocuments.LoadWith(e => e.WpDefaultDocument);
+					list = (from wpDocument in wpDocumentsQuery
+					        where wpDocument.WpDefaultDocument.IsWorkflowItem &&
+					              wpDocument.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
+					              wpDocument.Mapping == MappingDocumentsToSDocuments.WpXml &&
+					              wpDocument.IsEnabled &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.MenuI &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.PruefungsTeam &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.Firma &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.AnsprechPartner &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht
+					        select wpDocument).ToList();
+				}
+				else
+				{
+					ITable<WpDocument> wpDocuments = db.WpDocument;
+					IQueryable<WpDocument> wpDocumentsQuery = wpDocuments.LoadWith(e => e.WpDefaultDocument);
+					list = (from wpDocument in wpDocumentsQuery
+					        where wpDocument.WpDefaultDocument.IsWorkflowItem &&
+					              wpDocument.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
+					              wpDocument.Mapping == MappingDocumentsToSDocuments.WpXml &&
+					              !wpDocument.IsEnabled &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.MenuI &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.PruefungsTeam &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.Firma &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.AnsprechPartner &&
+					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht
+					        select wpDocument).ToList();
+					isLocked = false;
+				}
+
+				// The commit and the reload of the year run only when at least one document
+				// matched; the Word file below is saved either way.
+				if (list?.Count() > 0)
+				{
+					foreach (WpDocument item in list)
+					{
+						item.IsLocked = isLocked;
+						db.Update(item);
+					}
+
+					db.CommitTransaction();
+					WpSingleton.Instance.ReloadActualJahresabschluss();
+				}
+			}
+
+			WpDocumentWordViewModel.SaveWordFile(this);
+
+			// Refreshes the snapshot after saving so the just-saved subsidiary list no longer
+			// counts as a change.
+			SetRechtsform();
+		}
+	}
+}

@@ -1,0 +1,76 @@
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Konzern.Documents.Context;
+using GarlaLio.Models.Entities;
+using GarlaLio.Models.Enums;
+using GarlaLio.Models.DataTransferObjects;
+using MinoTia;
+using System.Reflection;
+using System.Windows.Controls;
+using log4net;
+using WpSoft.Common.Dialoge;
+
+namespace GarlaLio.Konzern.Documents.NahestehendePersonen
+{
+    public partial class PruefungNahestehendePersonenPage : KonzernBasicPage
+    {
+        public PruefungNahestehendePersonenPage()
+        {
+            InitializeComponent();
+
+            ReadOnly = false;
+        }
+
+        private static readonly ILog _logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        public override void InitPage()
+        {
+            base.InitPage();
+
+            // Every radio box re-runs validation when its value changes.
+            foreach (var xC in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
+            {
+                xC.ValueChanged += Cb_ValueChanged;
+            }
+
+            CheckCanBeFinished();
+        }
+
+
+
+        protected override void UpdateVisibility()
+        {
+            // The result section and its confirmation only apply when the document has an
+            // attachment file; otherwise a placeholder takes the same grid row.
+            if (DocProp.HasAttachmentFile)
+            {
+                ResultGroup.Visibility = System.Windows.Visibility.Visible;
+                ResultPlaceholder.Visibility = System.Windows.Visibility.Collapsed;
+            }
+            else
+            {
+                ResultGroup.Visibility = System.Windows.Visibility.Collapsed;
+                ResultPlaceholder.Visibility = System.Windows.Visibility.Visible;
+            }
+
+            SignatureControl.ReadOnly = ReadOnly;
+        }
+
+        public override bool CheckCanBeFinished()
+        {
+            bool Ergebnis = base.CheckCanBeFinished();
+
+            if (DocProp.HasAttachmentFile)
+            {
+                // With an attachment, leaving both confirm boxes unchecked marks the signature
+                // invalid.
+                if(!( ConfirmYesCheckBox.IsChecked || ConfirmNoCheckBox.IsChecked )) {
+                    SignatureControl.SetValidationError(Cyterix.WPFCore.Validation.Result.NotOk());
+                }
+            }
+
+            // Only the signature validation is returned, so the base check result above does not
+            // decide the outcome.
+            return ValidateSignature(SignatureControl, true);
+        }
+    }
+}

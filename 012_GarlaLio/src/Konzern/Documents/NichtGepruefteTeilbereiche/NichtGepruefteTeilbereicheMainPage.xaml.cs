@@ -1,0 +1,86 @@
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using log4net;
+using GarlaLio.Databridge;
+using GarlaLio.Documents;
+using GarlaLio.Konzern.DataModel;
+using GarlaLio.Tools;
+using GarlaLio.Tools.Controls;
+using ListBox = System.Windows.Controls.ListBox;
+using MessageBoxImage = System.Windows.MessageBoxImage;
+using SelectionChangedEventArgs = System.Windows.Controls.SelectionChangedEventArgs;
+using DialogResult = System.Windows.Forms.DialogResult;
+
+namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche {
+	public partial class NichtGepruefteTeilbereicheMainPage {
+
+		#region ---------- Fields ----------
+
+		private static readonly ILog logger = LogManager.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod()?.DeclaringType);
+
+		#endregion
+
+		#region ---------- Constructors ----------
+
+		public NichtGepruefteTeilbereicheMainPage() {
+			if (logger.IsDebugEnabled) logger.Debug("Entering constructor");
+
+			PageOrientation = PageOrientation.Landscape;
+
+			InitializeComponent();
+
+			getSubPages();
+
+			initSubNavigation();
+			initModuleShortcutMenu();
+			initRefresh(SubPagesTabControl);
+			initRefreshAllExtension();
+			initPrintPageInfo(includeHtmlAnlageInBundle: PrintPageLinkToDisplay != GarlaLioPrintPageLinkToDisplay.None);
+
+			initProtocolExtension(hasCloseableEditIcon: true, closeableEditIconDefaultChecked: true);
+
+			initPrintPageLink(PrintPageLinkToDisplay);
+
+			if (logger.IsDebugEnabled) logger.Debug("Leaving constructor");
+		}
+
+		/// <summary>
+		/// Perform actions to initialize the page:
+		/// Get data and display it.
+		/// </summary>
+		public override void InitPage() {
+			if (logger.IsDebugEnabled) logger.Debug("Entering InitPage method");
+
+			base.InitPage();
+
+			// The relevance page is wired to OnRelevanzResultChanged so the main page hears about
+			// its result changes; the audit-step page is given no such handler.
+			initSubPage(RelevanzTabItem, typeof(RelevanzTeilbereichPage), OnRelevanzResultChanged);
+
+			// Selecting the relevance tab before the audit-step page is set up makes it the tab
+			// shown first.
+			RelevanzTabItem.IsSelected = true;
+
+			initSubPage(SecondaryTabItem, typeof(PruefungshandlungenRelevanteTeilbereichePage));
+
+			if (logger.IsDebugEnabled) logger.Debug("Leaving InitPage method");
+		}
+
+		/// <summary>
+		/// SelectionChanged is a routed event, so selection changes inside child controls can
+		/// bubble up to here too; the type check keeps the refresh to the audit-step page only.
+		/// </summary>
+		private void tcSubPagesContainer_SelectionChanged(object sender, SelectionChangedEventArgs e) {
+			// Only the audit-step page is reloaded on a tab switch, so it picks up relevance
+			// changes made on the other tab.
+			var currentPage = GetCurrentPage() as PruefungshandlungenRelevanteTeilbereichePage;
+			if (currentPage != null) {
+				currentPage.RefreshData();
+			}
+		}
+
+		#endregion
+
+	}
+}

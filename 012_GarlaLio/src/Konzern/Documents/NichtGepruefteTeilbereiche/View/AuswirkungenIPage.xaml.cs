@@ -1,0 +1,62 @@
+ using System.Windows.Controls;
+using GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel;
+
+namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
+{
+    public partial class AuswirkungenIPage : BaseAuswirkungenPage
+    {
+
+		#region Fields
+
+        /// <summary>
+        /// Null until LoadPage runs; IsPageDirty and SavePage read it without a check, so both
+        /// require LoadPage to have been called first.
+        /// </summary>
+        private AuswirkungenViewModel<AuswirkungenIItemViewModel> viewModel;
+
+		#endregion
+		#region Constructors
+
+        public AuswirkungenIPage()
+        {
+            InitializeComponent();
+            InitializeComboBox();
+        }
+		
+		#endregion
+        #region Public Properties
+
+        public override bool IsPageDirty
+        {
+            get
+            {
+                return viewModel.IsDirty;
+            }
+        }
+		
+		#endregion
+
+        #region Public Methods
+
+        public override void LoadPage()
+        {
+            ResetPage();
+            // A fresh view model on every load drops any unsaved edits from the previous one;
+            // reset must come first so the trees start empty.
+            viewModel = new AuswirkungenViewModel<AuswirkungenIItemViewModel>(DocumentContext.Settings, DocumentContext, _currentDocuments);
+            viewModel.Initialize();
+            // DataContext is set only after Initialize so bindings see loaded data, not an empty
+            // model.
+            this.DataContext = viewModel;
+        }
+
+        public override void SavePage()
+        {
+            viewModel.SetDocumentDirty();
+            UpdateDocumentPane();
+        }
+        
+        #endregion
+
+	}
+}

@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using GarlaLio.Models.Enums;
+using GarlaLio.Models.Extensions;
+
+namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
+{
+    /// <summary>
+    /// Item for non-audited subareas that holds the group value and whether group-wide controls
+    /// were missing, both read lazily from the parent row's document context.
+    /// </summary>
+    public class AuswirkungenVIItemViewModel : AuswirkungenItemViewModel
+    {
+        public AuswirkungenVIItemViewModel() => PrintableColumns = new Dictionary<string, string> {
+            {$"{nameof(KonzernWertVI)}", $"{nameof(KonzernWertVI)}"},
+            {$"{nameof(FehlendeKonzernweiteKontrollen)}", $"{nameof(FehlendeKonzernweiteKontrollen)}"},
+        };
+
+        private string _KonzernWertVI;
+        public override Dictionary<string, string> PrintableColumns { get; set; }
+        public string KonzernWertVI
+        {
+            get
+            {
+                // The value is fetched only while the cache is null or empty, so an empty stored
+                // value is looked up again on every read.
+                if (_KonzernWertVI.IsNullOrEmpty()) {
+                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( KonzernWertVI ), ( Parent as NGIZeile ).IstGrossConcern );
+                    if(Value.IsValid(WpDocumentValueType.Labels)) {
+                        _KonzernWertVI = Value.AsString;
+                    }
+                }
+                return _KonzernWertVI;
+            }
+            set
+            {
+                if (value != _KonzernWertVI) {
+                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( KonzernWertVI ), ( Parent as NGIZeile ).IstGrossConcern );
+                    // The cache takes the document's string form, and only when the value parses;
+                    // the change notification is raised either way.
+                    if (Value.ValueFromString( value )) {
+                        _KonzernWertVI = Value.AsString;
+                    }
+                    RaisePropertyChanged( () => KonzernWertVI );
+                }
+            }
+        }
+
+        private bool? _FehlendeKonzernweiteKontrollen;
+        public bool FehlendeKonzernweiteKontrollen
+        {
+            get
+            {
+                // A nullable cache tells "not loaded yet" apart from false, so the lookup runs
+                // until a valid stored value has been read once.
+                if (!_FehlendeKonzernweiteKontrollen.HasValue) {
+                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( FehlendeKonzernweiteKontrollen ), ( Parent as NGIZeile ).IstGrossConcern );
+                    if (Value.IsValid(WpDocumentValueType.Labels)) {
+                        if(Value.AsInt.TryToBool(out var Result)) {
+                            _FehlendeKonzernweiteKontrollen = Result;
+                        }
+                    }
+                }
+                // No valid stored value reads as false.
+                return _FehlendeKonzernweiteKontrollen ?? false;
+            }
+            set
+            {
+                if ( value != _FehlendeKonzernweiteKontrollen) {
+                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( FehlendeKonzernweiteKontrollen ), ( Parent as NGIZeile ).IstGrossConcern );
+                    // Unlike the string property, the cache is set even if the document value
+                    // rejects the string.
+                    Value.ValueFromString( value.ToString() );
+                    _FehlendeKonzernweiteKontrollen = value;
+                    RaisePropertyChanged( () => FehlendeKonzernweiteKontrollen );
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,138 @@
+using log4net;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using Holders;
+using MinoTia;
+using GarlaLio.Documents;
+
+namespace GarlaLio.Konzern.Documents
+{
+	/// <summary>
+	/// Interaktionslogik für SegmentberichtErstattungPage.xaml
+	/// </summary>
+	public partial class SegmentberichtErstattungPage : WpBasicPage
+	{
+		#region Variables
+		#endregion Variables
+
+		#region Constructor
+		public SegmentberichtErstattungPage()
+		{
+			InitializeComponent();
+			SetOverlayAndResize(this, Debugger.IsAttached);
+		}
+		#endregion Constructor
+
+		#region Overrides
+
+		public override void InitPage()
+		{
+			this.DisableUpperMenu();
+
+			// Every SynRadioCheckBox found on the page, including both option boxes, triggers a
+			// refresh on change.
+			UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(c =>
+			{
+				c.ValueChanged += CheckBox_ValueChanged;
+			});
+
+			TokenHolder.Activate(this);
+		}
+
+		public override void RefreshResult()
+		{
+			Refresh();
+			this.SetOverlayForComponents();
+		}
+		#endregion Overrides
+
+		#region Methods
+		/// <summary>
+		/// Forces the details box visible and the placeholder hidden; Refresh, which
+		/// CheckBox_ValueChanged calls next, sets both again from IsAutoErgebnisSelected, so this
+		/// state holds only when that flag is true.
+		/// </summary>
+		private void SetDummyVisibility()
+		{
+			ResultPlaceholder.Visibility = Visibility.Collapsed;
+			DetailsGroupBox.Visibility = Visibility.Visible;
+		}
+
+		private void CheckBox_ValueChanged(object sender, RoutedEventArgs e)
+		{
+			SetDummyVisibility();
+			Refresh();
+		}
+
+		private void Refresh()
+		{
+			if (IsAutoErgebnisSelected)
+			{
+				DetailsGroupBox.Visibility = Visibility.Visible;
+				ResultPlaceholder.Visibility = Visibility.Collapsed;
+			}
+			else
+			{
+				DetailsGroupBox.Visibility = Visibility.Collapsed;
+				ResultPlaceholder.Visibility = Visibility.Visible;
+			}
+
+			SignatureControl.SetVisibility(Holder0764.GetPageValue(this));
+		}
+		#endregion Methods
+
+		#region Overrides
+
+		public override bool CheckCanBeFinished()
+		{
+			SignatureControl.ClearException();
+
+			if (!IsAutoErgebnisSelected)
+			{
+				SignatureControl.AppendException(Sentences.Instance.Common.Error.TabNotSelected);
+			}
+
+			// DetailsGroupBox is visible only after Refresh found IsAutoErgebnisSelected true, so
+			// option checks run only for that state; checking both IsChecked values for false
+			// reports the error only when neither option is chosen.
+			if (DetailsGroupBox.Visibility == Visibility.Visible)
+			{
+				if (FirstOptionCheckBox.IsChecked == false)
+				{
+					if (SecondOptionCheckBox.IsChecked == false)
+					{
+						SignatureControl.AppendException(Sentences.Instance.Common.Error.NoRadioButtons);
+					}
+				}
+			}
+
+			if (DetailsGroupBox.Visibility == Visibility.Visible)
+			{
+				if (SecondOptionCheckBox.IsChecked == true)
+				{
+					// The error is appended when the reason box has text while the second option
+					// is checked.
+					if (InstanceHolder13112.HasText(ResultReasonBox))
+					{
+						SignatureControl.AppendException(Sentences.Instance.Common.Error.NoNeglectCorrectionSelected);
+					}
+				}
+			}
+
+			// Messages were cleared at the start, so only problems found in this call reach
+			// MayBeFinished.
+			return MayBeFinished(SignatureControl, IsCompletedCentrally == false);
+		}
+		#endregion Overrides
+
+		#region Events
+		private void ResultReason_KeyUp(object sender, KeyEventArgs e)
+		{
+			Holder0764.GetPageValue(this);
+		}
+		#endregion Events
+	}
+}

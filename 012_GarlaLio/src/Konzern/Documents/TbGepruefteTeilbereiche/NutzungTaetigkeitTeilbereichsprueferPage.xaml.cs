@@ -1,0 +1,249 @@
+namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Input;
+    using System.Windows.Markup;
+    using System.Windows.Media.Animation;
+    using MinoTia;
+    
+    
+    /// <summary>
+    /// NutzungTaetigkeitTeilbereichsprueferPage
+    /// </summary>
+    public partial class NutzungTaetigkeitTeilbereichsprueferPage : GarlaLio.ContextBasicPage
+    {
+        
+        /// <summary>
+        /// Looked up again in SetTitle and UpdateChecks; stays null when the current user has no
+        /// active team entry for this file version, so handlers that read its Name must only be
+        /// attached when it was found.
+        /// </summary>
+        private GarlaLio.Models.Entities.PruefungsTeamMitglied teamMitglied;
+        
+        /// <summary>
+        /// NutzungTaetigkeitTeilbereichsprueferPage Constructor
+        /// </summary>
+        public NutzungTaetigkeitTeilbereichsprueferPage()
+        {
+            this.InitializeComponent();
+            UserControl_LoadedForOnlyAuditorPages(this, true);
+        }
+        
+        public override void SetTitle()
+        {
+            base.SetTitle();
+            
+            // Revisionsmitarbeiter Titel initialisieren
+            var wpContext = WpDBContext.CreateWpSoft();
+            try
+            {
+                teamMitglied = wpContext.PruefungsTeamMitglied
+                                          .FirstOrDefault(p => p.Datei_ID == DocProps.DateiThisVersionId && p.Aktiv && p.Benutzer_ID == WpContext.Current.Benutzer.ID);
+                
+                if (teamMitglied != null)
+                {
+                    if (!String.IsNullOrEmpty(this.nameTextBlock.Text))
+                    {
+                        // The EndsWith check keeps repeated SetTitle calls from appending the name
+                        // a second time.
+                        if (!this.nameTextBlock.Text.EndsWith(teamMitglied.Name))
+                            this.nameTextBlock.Text = String.Concat(this.nameTextBlock.Text, "", teamMitglied.Name);
+                    }
+                }
+            }
+            finally
+            {
+                if (wpContext != null)
+                    wpContext.Dispose();
+            }
+        }
+        
+        public override void InitPage()
+        {
+            base.InitPage();
+            
+            // Every radio check box on the page, including the preset ones, triggers a visibility
+            // refresh when its value changes.
+            UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(checkBox => checkBox.ValueChanged += new RoutedPropertyChangedEventHandler<bool>(Dependencies_ValueChanged));
+    
+            // UpdateChecks sets IsChecked on preset boxes, which already fires
+            // Dependencies_ValueChanged; the explicit UpdateDependencies afterwards still covers
+            // the case where nothing was preset.
+            UpdateChecks();
+    
+            // Visibility
+            UpdateDependencies();
+        }
+        
+        private void updateCheckAnswer(TextBlock tb)
+        {
+            // Guarded by Contains so a heading that already holds the name is left unchanged on
+            // repeated calls.
+            if (!tb.Text.Contains(teamMitglied.Name))
+                tb.Text = tb.Text.Replace("", String.Concat("", teamMitglied.Name, ""));
+        }
+        
+        // Wird beim init aufgerufen, damit sichtbar wird, was schon angekreuzt wurde
+        public void UpdateChecks()
+        {
+            // Revisionsmitarbeiter updated
+            var wpContext = WpDBContext.CreateWpSoft();
+            try
+            {
+                teamMitglied = wpContext.PruefungsTeamMitglied
+                                          .FirstOrDefault(p => p.Datei_ID == DocProps.DateiThisVersionId && p.Aktiv && p.Benutzer_ID == WpContext.Current.Benutzer.ID);
+            }
+            finally
+            {
+                if (wpContext != null)
+                    wpContext.Dispose();
+            }
+    
+            if (teamMitglied != null)
+            {
+                updateCheckAnswer(this.sectionTitleTextBlock1);
+                updateCheckAnswer(this.sectionTitleTextBlock2);
+                updateCheckAnswer(this.sectionTitleTextBlock3);
+            }
+    
+            var eigenschaften = ParentDocument.Pages.OfType<EigenschaftenTeilbereichsprueferPage>().FirstOrDefault();
+            if (eigenschaften != null && eigenschaften.HatBesondereBemerkungen == true)
+            {
+                firstNoCheckBox.IsChecked = true;
+                // Presetting "no" from the properties page locks the first question: the border
+                // swallows clicks and shows a warning popup instead of letting the answer change.
+                firstQuestionBorder.PreviewMouseDown += new MouseButtonEventHandler(Border_PreviewMouseDownQuestion1);
+            }
+            else
+            {
+                // Removing a handler that was never added does nothing, so this is harmless when
+                // UpdateChecks runs on a fresh page and clears a lock left from an earlier call.
+                firstQuestionBorder.PreviewMouseDown -= new MouseButtonEventHandler(Border_PreviewMouseDownQuestion1);
+            }
+    
+            UIHelper.SetElementVisible(this.firstQuestionGroupBox);
+    
+            var anleitung = ParentDocument.Pages.OfType<AnleitungTeilbereichsprueferPage>().FirstOrDefault();
+            if (anleitung != null && anleitung.Zugriff.HasValue)
+            {
+                if (anleitung.Zugriff == true)
+                    secondYesCheckBox.IsChecked = true;
+                else
+                    secondNoCheckBox.IsChecked = true;
+                
+                // Any recorded access answer on the instructions page, true or false, locks the
+                // second question; only a null Zugriff leaves it editable.
+                secondQuestionBorder.PreviewMouseDown += new MouseButtonEventHandler(Border_PreviewMouseDownQuestion2);
+            }
+            else
+            {
+                secondQuestionBorder.PreviewMouseDown -= new MouseButtonEventHandler(Border_PreviewMouseDownQuestion2);
+            }
+    
+            UIHelper.SetElementVisible(this.secondQuestionGroupBox);
+        }
+        
+        public override void SavePage()
+        {
+            base.SavePage();
+            
+            GarlaLio.WpSettings.WpSettingsManager wpSettings = new GarlaLio.WpSettings.WpSettingsManager();
+            
+            // bereich bemerkungen
+            if (Answer21CheckBox.IsChecked || Answer22CheckBox.IsChecked)
+            {
+                // Answer21 means remarks exist; Answer22 is the other choice and stores false.
+                bool hatBemerkungen = Answer21CheckBox.IsChecked;
+                Dictionary<string, bool> dict = wpSettings.GetSetting("", GarlaLio.WpSettings.WpSettingsLevel.AnnualReport).GetValue<Dictionary<string, bool>>();
+                var pageId = DocProps.DateiThisVersionId;
+                // The flag is keyed by the file version id; without an id nothing is added, but
+                // the dictionary is still written back.
+                if (!String.IsNullOrEmpty(pageId))
+                    dict[pageId] = hatBemerkungen;
+    
+                var json = JsonHelper.Serialize(dict);
+                if (!String.IsNullOrEmpty(json))
+                    wpSettings.GetSetting("", GarlaLio.WpSettings.WpSettingsLevel.AnnualReport).Value = json;
+            }
+    
+            // Json Speichern
+            wpSettings.SaveSettings();
+        }
+        
+        private void Dependencies_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            UpdateDependencies();
+        }
+        
+        private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
+        {
+            CheckCanBeFinished();
+        }
+    
+        // Visibility
+        public void UpdateDependencies()
+        {
+            UIHelper.UpdateDependencies(dependenciesPanel);
+        
+            // Only an assigned function user sees the detail group; everyone else sees the
+            // placeholder result instead.
+            if (AssignedFunctionUser)
+            {
+                dependencyResult.Visibility = Visibility.Hidden;
+                dependencyDetailsGroupBox.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                dependencyResult.Visibility = Visibility.Visible;
+                dependencyDetailsGroupBox.Visibility = Visibility.Hidden;
+            }
+    
+            // Runs after the visibility changes above, because CheckCanBeFinished reads the
+            // Visibility of the detail group and text panels.
+            signature.UpdateVisibility(CheckCanBeFinished());
+        }
+    
+        public override bool CheckCanBeFinished()
+        {
+            // Clears the previous error first so at most one message from the chain below is
+            // shown.
+            signature.ResetError();
+    
+            if (!AssignedFunctionUser)
+                signature.ErrorText = RevisionsDataStrings.SetYellow;
+    
+            else if (WpContext.Current.ReglementsAvailable && dependencyDetailsGroupBox.Visibility == Visibility.Visible
+                     && !exemptionCheckBox.IsChecked && !exemptionOtherCheckBox.IsChecked)
+                signature.ErrorText = "";
+    
+            else if ((statementStackPanel.Visibility == Visibility.Visible && statementTextBox.IsEmpty)
+                     || (resultStackPanel.Visibility == Visibility.Visible && resultTextBox.IsEmpty))
+                signature.ErrorText = "";
+    
+            return CheckCanBeFinishedResult(signature, true);
+        }
+        
+        private void Border_PreviewMouseDownQuestion1(object sender, MouseButtonEventArgs e)
+        {
+            // Marking the event handled stops the click from reaching the check boxes, which keeps
+            // the preset answer.
+            e.Handled = true;
+            UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.Name, ""),
+                                        "", UIHelper.GetCurrentLoggedInUserFirmaNameLipa(),
+                                        SynMessageBoxIcons.Warning);
+        }
+        
+        private void Border_PreviewMouseDownQuestion2(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = true;
+            SynMessageBoxResult result = UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.Name, ""),
+                                                                      "", UIHelper.GetCurrentLoggedInUserFirmaNameLipa(),
+                                                                      SynMessageBoxIcons.Warning);
+        }
+    }
+}

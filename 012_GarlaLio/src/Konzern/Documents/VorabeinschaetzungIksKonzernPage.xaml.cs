@@ -1,0 +1,162 @@
+using MinoTia;
+using GarlaLio.Models.Entities;
+using GarlaLio.Models;
+using GarlaLio.Helpers.Extensions;
+using GarlaLio.WpSettings;
+using GarlaLio.DataAccess;
+using GarlaLio.Interface.Constants;
+using log4net;
+using System;
+using System.Printing;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GarlaLio.Controls;
+using GarlaLio.Documents;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using WpSoft.Ergebnisse;
+using GarlaLio.Helpers;
+using WpSoft.Koda;
+using GarlaLio.Models.ViewModels.Koda;
+
+namespace GarlaLio.Konzern.Documents
+{
+    /// <summary>
+    /// Interaction logic for VorabeinschaetzungIksKonzernPage.xaml
+    /// </summary>
+    public partial class VorabeinschaetzungIksKonzernPage : KonzernBasicPage
+    {
+        public VorabeinschaetzungIksKonzernPage()
+        {
+            this.InitializeComponent();
+            this.EnableSignature(true);
+        }
+
+        public override void InitPage()
+        {
+            this.InitializeComponent();
+
+            foreach (SynRadioCheckBox cb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
+            {
+                cb.ValueChanged += Cb_ValueChanged;
+            }
+
+            this.UpdateVisibility();
+        }
+
+        #region Visibility
+
+        protected override void UpdateVisibility()
+        {
+            // ResultGroupBox and ResultPanel share one grid row, so exactly one is visible at a
+            // time.
+            if (IsChecked)
+            {
+                this.ResultGroupBox.Visibility = Visibility.Hidden;
+                this.ResultPanel.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                this.ResultGroupBox.Visibility = Visibility.Visible;
+                this.ResultPanel.Visibility = Visibility.Hidden;
+            }
+
+            // The signature is shown only when IsDirector is true; null counts as false.
+            this.SignatureControl.Signature = (this.IsDirector == true);
+        }
+
+        #endregion
+        #region CheckCanBeFinished
+
+        public override bool CheckCanBeFinished()
+        {
+            bool isValid = base.CheckCanBeFinished();
+            if (IsChecked)
+            {
+                // The Neubewertung signature check runs only for a checked document where neither
+                // result option is selected.
+                if (!this.OptionalNoCheckBox.IsChecked
+                    && !this.OptionalDetailCheckBox.IsChecked)
+                {
+                    this.SignatureControl.SignatureCheck("Neubewertung", true, WpSettingsManager.Self);
+                }
+            }
+            // The result of base.CheckCanBeFinished is discarded; only CheckRequiredFields decides
+            // whether the page can be finished.
+            return this.CheckRequiredFields(SignatureControl, false);
+        }
+
+        #endregion
+
+        #region Save/Sign
+
+        public override void SavePage()
+        {
+            // The directive is written before base.SavePage and before the model save, so both run
+            // after the resource and setting are stored.
+            SaveConsolidationDirective();
+
+            base.SavePage();
+            WpModel.Get(WpWorker.Current).Save();
+        }
+
+        private void SaveConsolidationDirective()
+        {
+            using (WpSoftDatabase trans = new WpSoftDatabase(WpWorker.Current.Database.ConnectionString))
+            {
+                // The completed flag is the inverse of WorkflowNoCheckBox, so checking "no"
+                // records the group directive as not completed.
+                trans.CreateOrUpdateCompletedResource(WpDefaultDocumentKonzernGuid.Konzernrichtlinie, !this.WorkflowNoCheckBox.IsChecked);
+                trans.Complete();
+            }
+
+            WpSettingsManager wpSettings = WpSettingsManager.Self;
+            // With WorkflowNoCheckBox checked the setting is bound to the annual report and forced
+            // to "True"; otherwise it is created or updated at Kanzlei scope with no value
+            // assigned here.
+            if (this.WorkflowNoCheckBox.IsChecked)
+            {
+                WpSetting setting = wpSettings.CreateOrUpdate(WpSettingsValue.ReportingKonzernleitung, WpWorker.AnnualReport);
+                setting.Value = true.ToString();
+            }
+            else
+            {
+                wpSettings.CreateOrUpdate(DomainType.Kanzlei, WpSettingsValue.ReportingKonzernleitung, WpWorker.Current.Kanzlei.Guid);
+            }
+
+            // Settings are saved only after the database transaction above has completed, so a
+            // failed Complete leaves the setting unsaved.
+            wpSettings.Save();
+        }
+
+        #endregion
+
+        #region EventHandling
+
+        private void cbArbeitsablaeufeNein_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            if (this.WorkflowNoCheckBox.IsChecked)
+            {
+                this.ReportingNoCheckBox.IsEnabled = false;
+                this.WorkflowDetailsGroupBox.Visibility = Visibility.Hidden;
+            }
+        }
+
+        private void cbReportingKonzernleitungJa_MouseUp(object sender, MouseButtonEventArgs e)
+        {
+            if (this.WorkflowNoCheckBox.IsChecked)
+            {
+                this.ReportingNoCheckBox.IsEnabled = false;
+                this.WorkflowDetailsGroupBox.Visibility = Visibility.Hidden;
+
+                SynMessageBoxResult res = SynMessageBox.Show("Hinweis", "Sie haben sich für eine Gestaltung der Konzernberichterstattung entschieden. Die Erzeugung der Konzernreportingpakete erfordert eine entsprechende Auswahl in KanzleiDokumente beim Mandanten.", MainWindow.Self, SynMessageBoxIcons.Info);
+                // Marking the event handled stops the mouse-up from reaching the checkbox after
+                // the notice is shown.
+                e.Handled = true;
+            }
+        }
+
+        #endregion
+    }
+}

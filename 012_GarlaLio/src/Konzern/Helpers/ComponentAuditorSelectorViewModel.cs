@@ -1,0 +1,87 @@
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using GarlaLio.Models.Entities;
+using GarlaLio.Konzern.Models;
+using GarlaLio.Interface.MyWindNT.ViewModels;
+using WpSoft.Xtra;
+
+namespace GarlaLio.Konzern.Helpers
+{
+    public class ComponentAuditorSelectorViewModel : SimpleSelectorViewModel
+    {
+        private string descriptionBlock;
+        private SelectionMode selMode = SelectionMode.Multiple;
+
+        public ComponentAuditorSelectorViewModel()
+        {
+        }
+        public SelectionMode SelectionMode
+        {
+            get { return selMode; }
+            set
+            {
+                // Setting the same mode again raises no notification and leaves Title untouched.
+                if (value != selMode)
+                {
+                    selMode = value;
+                    // Switching back to Multiple does not restore the multiple-selection title;
+                    // only Single rewrites it.
+                    if (value == SelectionMode.Single)
+                    {
+                        Title = "CA_SgP";
+                    }
+                    NotifyOfPropertyChange("SelectionMode");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Narrative or summary text shown to the user.
+        /// </summary>
+        public string DescriptionBlock
+        {
+            get { return descriptionBlock; }
+            set
+            {
+                if (value != descriptionBlock)
+                {
+                    descriptionBlock = value;
+                    NotifyOfPropertyChange("DescriptionBlock");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Handles the case when an item in Available List gets checked or unchecked
+        /// </summary>
+        private void SubsidiaryAvailableHandler()
+        {
+            SubsidiaryAvailable.Clear();
+            foreach (Subsidiary sub in SubsidiaryAll)
+            {
+                sub.SetCheck(sub.ID.Equals(Helpers.Masterdata.Component_AuditorSelectedID));
+            }
+        }
+
+        /// <summary>
+        /// Handle item when selected in Selected ListBox
+        /// </summary>
+        private void SelectedSubsidiaryHandler(Subsidiary selItem)
+        {
+            // Moves to the matching item in the available list before its check state is mirrored
+            // below.
+            Ui.SlideAnSelectById(SubsidiaryAvailable, selItem.ID);
+
+            Subsidiary dummy = (from item in SubsidiaryAvailable
+                                where item.ID.Equals(selItem.ID)
+                                select item).FirstOrDefault();
+            if (dummy != null)
+            {
+                // Sets the inverse of the selected item's current state; if no available item has
+                // that ID, nothing changes.
+                dummy.SetCheck(!selItem.IsChecked);
+            }
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using GarlaLio.Konzern.Models;
+using GarlaLio.MVVM.ViewModel;
+
+namespace GarlaLio.Konzern.Helpers
+{
+    public partial class SubsidiarySelector : UserControl
+    {
+        protected SimpleSelectorViewModel viewModel3 = new SubsidiarySelectorViewModel();
+
+        public SubsidiarySelector()
+        {
+            InitializeComponent();
+
+            viewModel3.WindowHeader = "Subsidiary Selection";
+
+            viewModel3.SelectionHeader = "Selected Subsidiaries";
+            DataContext = viewModel3;
+        }
+
+        public string Description
+        {
+            set => descriptionBlock.Text = value;
+        }
+
+        public string WindowHeader
+        {
+            set => viewModel3.WindowHeader = value;
+        }
+
+        public string SelectionHeader
+        {
+            set => viewModel3.SelectionHeader = value;
+        }
+
+        public bool HideSelector
+        {
+            set
+            {
+                headerBlock.Visibility = value ? Visibility.Hidden : Visibility.Visible;
+
+                // Only Buttons found in the logical tree are affected. Hidden keeps their space in
+                // the layout, unlike Collapsed.
+                foreach (var item in UIHelper.FindLogicalChildren<Button>(this))
+                {
+                    item.Visibility = value ? Visibility.Hidden : Visibility.Visible;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Call this before the selector is shown so the checked state matches the current
+        /// selection.
+        /// </summary>
+        public void UpdateSelectedValuesOnOpen() => this.viewModel3.RefreshCheckableEntities();
+
+        private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            // The wheel is handed to the enclosing ScrollViewer and turned into horizontal steps:
+            // upward scrolls right, downward scrolls left.
+            var scv = UIHelper.TryFindLogicalParent<ScrollViewer>(this);
+
+            // Without such a parent the event is left unhandled, so the ListView scrolls itself.
+            if (scv is null)
+            {
+                return;
+            }
+
+            e.Handled = true;
+
+            if (e.Delta > 0)
+            {
+                scv.LineRight();
+            }
+            else
+            {
+                scv.LineLeft();
+            }
+        }
+
+        /// <summary>
+        /// Checks for null so callers can ask before the selection exists; CountSelected and
+        /// GetSelection do no such check.
+        /// </summary>
+        public bool HasSelection
+            => !(this.viewModel3 is null) && !(this.viewModel3.SelectedSubsidiaries is null) && this.viewModel3.SelectedSubsidiaries.Count > 0;
+
+        public int CountSelected => this.viewModel3.SelectedSubsidiaries.Count;
+
+        public ObservableCollection<Subsidiary> GetSelection => this.viewModel3.SelectedSubsidiaries;
+    }
+}

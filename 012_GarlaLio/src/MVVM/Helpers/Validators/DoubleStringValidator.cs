@@ -1,0 +1,31 @@
+using System.Windows.Controls;
+
+namespace GarlaLio.MVVM.Helpers.Validators
+{
+    /// <summary>
+    /// Reports a missing number using ErrorMessage as its text.
+    /// </summary>
+    public class DoubleStringValidator : ValidationRule
+    {
+        public DoubleStringValidator()
+        {
+            ErrorMessage = "Bitte eine Nummer angeben";
+        }
+
+        /// <summary>
+        /// Starts with the constructor's default and can be replaced from markup.
+        /// </summary>
+        private string message;
+        public string ErrorMessage
+        {
+            get
+            {
+                return message;
+            }
+            set
+            {
+                message = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using GarlaLio.Commands;
+using GarlaLio.Converters;
+using WpSoft.Exceptions;
+using GarlaLio.Models.Entities;
+using GarlaLio.Reports;
+
+namespace GarlaLio.MVVM.ViewModel
+{
+	/// <summary>
+	/// Base for a single tab in a WpTabbedViewModel.
+	/// </summary>
+	public abstract class WpTabViewModel : WpViewModel
+	{
+		/// <summary>
+		/// Abstract so each tab decides its own enabled state.
+		/// </summary>
+		public abstract bool IsEnabled { get; }
+
+		/// <summary>
+		/// Export and print options are created once per tab and live as long as it.
+		/// </summary>
+		private readonly SynXMLDocumentParams _exportOptions = new SynXMLDocumentParams();
+		public SynXMLDocumentParams ExportOptions { get { return _exportOptions; } }
+
+		private readonly WpPrintOptions _printOptions = new WpPrintOptions();
+		public WpPrintOptions PrintOptions { get { return _printOptions; } }
+
+		public WpTabViewModel(WpDocument document, WpFormalfeld formalfeld) : base(document, formalfeld)
+		{ }
+	}
+}

@@ -1,0 +1,313 @@
+namespace GarlaLio.Models.Entities
+{
+    using MinoTia;
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using GarlaLio.DataAccess.DataModels.Utils;
+    using GarlaLio.Models.Calculators;
+
+    public partial class WpDocument : Entity, IWpTreeItem
+    {
+        /// <summary>
+        /// Order matters: Anlagevermoegen documents with AnsatzId 8 to 10 are never job relevant,
+        /// even when a value is passed in. Next, AnsatzId 37 without an enabled ticket item, or a
+        /// dispensed account item, is always relevant. Only then is the passed value used, and null
+        /// falls back to false.
+        /// </summary>
+        public bool GetJobRelevantDefault(bool? _jobRelevant = null)
+        {
+            var locReturn = false;
+            if (this.Anlagevermoegen)
+            {
+                if (this.AnsatzId >= 8 && this.AnsatzId <= 10)
+                {
+                    locReturn = false;
+                    return locReturn;
+                }
+            }
+
+            if (this.AnsatzId == 37)
+            {
+                // zinsen aufwand
+                if (!Ticket.IsTicketItemEnabled(this))
+                {
+                    locReturn = true;
+                    return locReturn;
+                }
+            }
+
+            var locAnsatz = this.GetAnsatzId();
+            if (locAnsatz != null)
+            {
+                locAnsatz = this.GetAnsatzId();
+                if (Constants.DispensedAccountItems.Contains(locAnsatz.Value))
+                {
+                    locReturn = true;
+                    return locReturn;
+                }
+            }
+
+            if (_jobRelevant != null)
+            {
+                locReturn = _jobRelevant.Value;
+            }
+
+            return locReturn;
+        }
+
+        public string UserdefinedNameOrDefault
+        {
+            get
+            {
+                if (!UserdefinedName.Equals(String.Empty))
+                {
+                    return this.WpDefaultDocument.OverInterpretedReason;
+                }
+                else
+                {
+                    return UserdefinedName;
+                }
+            }
+        }
+        
+        /// <summary>
+        /// The user's own name wins. A null, empty or whitespace name is replaced by the
+        /// OverInterpretedReason of the first default document with the same WpDocumentId, if one
+        /// exists. Otherwise the blank name is returned as it is.
+        /// </summary>
+        public string GetUserdefinedNameOrDefault(IEnumerable<WpDefaultDocument> defaultDocumentList)
+        {
+            var returnString = this.UserdefinedName;
+
+            if (String.IsNullOrWhiteSpace(returnString))
+            {
+                if (defaultDocumentList != null)
+                {
+                    var lastRename = defaultDocumentList.FirstOrDefault(dd => dd.WpDocumentId == this.WpDocumentId);
+
+                    if (lastRename != null)
+                    {
+                        returnString = lastRename.OverInterpretedReason;
+                    }
+                }
+            }
+            return returnString;
+        }
+
+        /// <summary>
+        /// A null default document falls back to GetDefaultName. Any exception from it is
+        /// swallowed, so the result is then null.
+        /// </summary>
+        public string GetUserdefinedNameOrDefault(WpDefaultDocument defaultDocument)
+        {
+            List<WpDefaultDocument> defaultDocumentList = null;
+            string returnString = null;
+
+            if (defaultDocument != null)
+            {
+                var locList = new List<WpDefaultDocument>();
+                locList.Add(defaultDocument);
+                defaultDocumentList = locList;
+                returnString = this.GetUserdefinedNameOrDefault(defaultDocumentList);
+            }
+            else
+            {
+                try
+                {
+                    returnString = this.GetDefaultName();
+                }
+                catch (Exception)
+                {
+
+                }
+            }
+
+            return returnString;
+        }
+
+        /// <summary>
+        /// Uses the legal-form-corrected default name only when there is no user-defined name and
+        /// that default is non-blank. In every other case, including a missing Ansatz id, this
+        /// falls back to GetDefaultName.
+        /// </summary>
+        public string LegalFormSpecificNameOrDefault
+        {
+            get
+            {
+                var returnString = null as string;
+                var docDefaultLegalForm = null as string;
+                var locAnsatzId = this.GetAnsatzId();
+                if (locAnsatzId != null)
+                {
+                    locAnsatzId = this.GetAnsatzId();
+                    docDefaultLegalForm = locAnsatzId.Value.GetLegalFormCorrectedDefaultName(this.Jahresabschluss.GetLegalForm().ToString(), this.Jahresabschluss.Rechtsform);
+
+                }
+                if (String.IsNullOrWhiteSpace(this.UserdefinedName))
+                {
+                    if (!String.IsNullOrWhiteSpace(docDefaultLegalForm))
+                    {
+                        returnString = docDefaultLegalForm;
+                        return returnString;
+                    }
+                }
+                returnString = this.GetDefaultName();
+
+                return returnString;
+
+
+            }
+        }
+
+        public Models.Entities.Jahresabschluss Jahresabschluss
+        {
+            get
+            {
+                // Loaded once on first access, and the database context is disposed right after. A
+                // later access reuses the cached object even if the stored statement has changed.
+                // Setting the property replaces the cache, and setting it to null makes the next
+                // read load it again.
+                if (cachedJahresabschluss == null)
+                {
+                    // signlaisiert, dass das Jahrsabschluss Objekt geladen werden soll   
+
+                    var locDb = this.GetWpSoftDB();
+                    {
+                        try
+                        {
+                            cachedJahresabschluss = locDb.Jahresabschluesse.Load(this.JahresabschlussId);
+                        }
+                        finally
+                        {
+                            if (locDb != null)
+                            {
+                                locDb.Dispose();
+                            }
+                        }
+                    }
+                }
+                return cachedJahresabschluss;
+            }
+            set
+            {
+                cachedJahresabschluss = value;
+            }
+        }
+
+        public List<WpDocument> GetAllChildDocuments(WpSoftDatabase db)
+        {
+            return this.CollectChildDocuments(db, this);
+
+        }
+
+        /// <summary>
+        /// Recursive depth-first walk: each child's own descendants are added before the direct
+        /// children, so the deepest documents come first and the starting document itself is never
+        /// included. One query runs per visited document, and a leaf yields an empty list.
+        /// </summary>
+        private List<WpDocument> CollectChildDocuments(WpSoftDatabase db, WpDocument wpDocument)
+        {
+            var returnList = new List<WpDocument>();
+            var allChilds = db.WpDocuments.Where(wpd => wpd.ParentWpDocumentId == wpDocument.Id).ToList();
+            foreach (var item in allChilds)
+            {
+                returnList.AddRange(this.CollectChildDocuments(db, item));
+            }
+            returnList.AddRange(allChilds);
+            return returnList;
+        }
+        
+        /// <summary>
+        /// Null unless the absolute numbering text is non-blank and the position window position is
+        /// visible.
+        /// </summary>
+        public string PositionNumbering
+        {
+            get
+            {
+                var returnString = null as string;
+                if (!String.IsNullOrWhiteSpace(this.AbsoluteNumberingText))
+                {
+                    if (this.IsPositionWindowPositionVisible)
+                    {
+                        returnString = this.AbsoluteNumberingText;
+                        if (!String.IsNullOrWhiteSpace(returnString))
+                        {
+                            // Cuts the text one character before the first ')' and trims what is
+                            // left. For example, "1a) Text" has ')' at index 2, so Remove(1) gives
+                            // "1". A ')' at index 0 or 1 leaves the text unchanged.
+                            var pos = returnString.IndexOf(')');
+                            if (pos > 1)
+                            {
+                                returnString = returnString.Remove(pos - 1).Trim();
+                            }
+                        }
+                    }
+                }
+                return returnString;
+            }
+        }
+
+        public bool HasFixedSum
+        {
+            get
+            {
+                var locSum = this.FixedSum;
+                // True for any stored fixed sum, including zero.
+                var locReturn = locSum.HasValue;
+                return locReturn;
+            }
+        }
+
+        /// <summary>
+        /// Opens its own database context for each read and disposes it even if the sum calculation
+        /// throws.
+        /// </summary>
+        public double? DocumentSum
+        {
+            get
+            {
+                var db = this.GetWpSoftDB();
+                try
+                {
+                    return _getDocumentSum(this, true, db);
+                }
+                finally
+                {
+                    if (db != null)
+                    {
+                        db.Dispose();
+                    }
+                }
+            }
+        }
+
+        public double? DocumentSumWithoutAccountingRecords
+        {
+            get
+            {
+                var db = this.GetWpSoftDB();
+                try
+                {
+                    return _getDocumentSum(this, true, db);
+                }
+                finally
+                {
+                    if (db != null)
+                    {
+                        db.Dispose();
+                    }
+                }
+            }
+        }
+
+        public string UniqueKey
+        {
+            set
+            {
+                this.uniqueKey = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Data.SqlClient;
+using MinoTia;
+using WpSoft.Analyses;
+using System.Linq;
+using GarlaLio.DataAccess.DataModels.Utils;
+using LinqToDB.Data;
+using LinqToDB.Mapping;
+using GarlaLio.Models.Constants;
+
+namespace GarlaLio.Models.Entities
+{
+	public partial class WpDocument : GarlaLio.DataAccess.DataModels.Utils.Entity , IWpTreeItem
+	{
+        #region Value Structure
+
+        /// <summary>
+        /// Resolves the document linked to this one through a shared change-history ContextId; null
+        /// when there is no context document, no change-history entry or no partner entry.
+        /// </summary>
+        public WpDocument CorrespondingChangeDocument
+        {
+            get
+            {
+                WpDocument corrDocument = null;
+
+                if (this.GetContextWpDocument() != null)
+                {
+                    using (WpSoftDatabase context = (WpSoftDatabase)GarlaLio.DataAccess.WpSoftDBManager.GetInstance().GetContext(GetContextWpDocument()))
+                    {
+                        // Only change-history values with a non-empty ContextId qualify, since an
+                        // empty id cannot link two documents.
+                        WpDocumentValue containingDocumentValue = context.WpDocumentValues.FirstOrDefault(v => v.WpDocumentId == this.Id && v.PersistenceId == WpSoftConstants.PERSISTENCE_ID_CHANGEHISTORY && !String.IsNullOrEmpty(v.ContextId));
+
+                        if (containingDocumentValue != null)
+                        {
+                            // Excluding this document's own id makes the match land on the other
+                            // document sharing the ContextId; with several candidates,
+                            // FirstOrDefault picks one arbitrarily.
+                            WpDocumentValue pointingDocumentValue = context.WpDocumentValues.FirstOrDefault(v => v.ContextId == containingDocumentValue.ContextId && v.WpDocumentId != this.Id);
+
+                            if (pointingDocumentValue != null)
+                            {
+                                corrDocument = context.WpDocuments.FirstOrDefault(d => d.Id == pointingDocumentValue.WpDocumentId);
+                            }
+                        }
+
+                    }
+                }
+
+                return corrDocument;
+            }
+        }
+
+        private CalculatedValue FindCalculatedValue(int year)
+        {
+            CalculatedValue calculatedValue = null;
+
+            // Each call opens and disposes its own context, so the returned entity is detached
+            // from it.
+            using (WpSoftDatabase context = (WpSoftDatabase)GarlaLio.DataAccess.WpSoftDBManager.GetInstance().GetContext(GetContextWpDocument()))
+            {
+                // The year argument is compared against ValueType, not a date field.
+                calculatedValue = context.CalculatedValues.FirstOrDefault(v => v.JahresabschlussId.Equals(this.JahresabschlussId) && v.ValueType.Equals(year));
+            }
+
+            return calculatedValue;
+        }
+
+        #endregion
+        #region DocumentAssignment
+
+        public bool HasAssignments
+        {
+            get
+            {
+
+                // The hierarchy is queried once per instance; later changes to assignments are not
+                // seen.
+                if (!assignmentsCache.HasValue)
+                {
+                    assignmentsCache = HasAssignmentInHierarchy();
+
+                }
+                return assignmentsCache.Value;
+            }
+        }
+        #endregion
+    }
+}

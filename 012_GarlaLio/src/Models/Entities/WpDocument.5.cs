@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GarlaLio.Interface;
+
+namespace GarlaLio.Models.Entities
+{
+    public partial class WpDocument : DataAccess.DataModels.Utils.Entity, IWpTreeItem
+    {
+        /// <summary>
+        /// Returns nothing when this item is subscribed capital or the annual result; otherwise the
+        /// item's own accounts come first, then those of qualifying sub-items.
+        /// </summary>
+        public List<Account> GetAccounts(bool isFlat)
+        {
+            List<Account> amounts = new List<Account>();
+
+            if (!IsGezeichnetesKapital)
+                if (!IsJahresergebnis)
+                {
+                    var db = new WpSoftDatabase(SqlScriptUtil.GetConnection(SettingsManager.Instance.LastConnection));
+                    try
+                    {
+                        // The item's directly assigned accounts are added first, ordered by
+                        // Position, so sub-item accounts always follow them.
+                        amounts.AddRange(db.AccountToWpDocumentAssignments
+                            .Where((accountToWpDocumentAssignment) => 
+                                accountToWpDocumentAssignment
+                                    .WpDocumentId == Id)
+                                    .OrderBy((accountToWpDocumentAssignment) => accountToWpDocumentAssignment.Position )
+                                    .Select((accountToWpDocumentAssignment) => accountToWpDocumentAssignment.Account));
+
+                        // This item's own Id is listed first so that its direct sub-items are
+                        // checked before those of any added children.
+                        List<Guid> documentIds = new List<Guid>();
+                        documentIds.Add(Id);                       
+
+                        if (isFlat)
+                        {
+                            // && binds tighter than ||: this holds when there is no default GUID,
+                            // for subscribed capital under KGaA or AG, or for revenue reserves
+                            // under GmbH, AG or UG. A legal-form flag without a value counts as
+                            // false.
+                            if (DefaultDocumentGuid.IsNullOrEmpty()
+                                || Constants.WpDefaultDocumentGuid.GezeichnetesKapitalKapitalanteile.Equals(DefaultDocumentGuid)
+                                && (SettingsManager.Instance.GetCompanyInfo().IsKGaA.HasValue && SettingsManager.Instance.GetCompanyInfo().IsKGaA.Value
+                                    || SettingsManager.Instance.GetCompanyInfo().IsAG.HasValue && SettingsManager.Instance.GetCompanyInfo().IsAG.Value)
+                                || Constants.WpDefaultDocumentGuid.Gewinnruecklage.Equals(DefaultDocumentGuid)
+                                && (SettingsManager.Instance.GetCompanyInfo().IsGmbH.HasValue && SettingsManager.Instance.GetCompanyInfo().IsGmbH.Value
+                                    || SettingsManager.Instance.GetCompanyInfo().IsAG.HasValue && SettingsManager.Instance.GetCompanyInfo().IsAG.Value
+                                    || SettingsManager.Instance.GetCompanyInfo().IsUG.HasValue && SettingsManager.Instance.GetCompanyInfo().IsUG.Value))
+                            {
+                                // Only visible, non-change children are added, so that their own
+                                // sub-items are scanned in the loop below.
+                                documentIds.AddRange(db.WpDocuments
+                                .Where((wpDocument) => wpDocument.ParentWpDocumentId == Id && !wpDocument.HideAccounts && !wpDocument.IsChangeDocument)
+                                                        .OrderBy((wpDocument) => wpDocument.Position)
+                                                        .Select((wpDocument) => wpDocument.Id));
+                            }
+                        }
+
+                        foreach (var documentId in documentIds)
+                        {
+                            // Hidden or change sub-items always qualify; in the flat view,
+                            // sub-items with the same Mapping as this item also qualify.
+                            var wpDocument = db.WpDocuments
+                                             .Where((x) => x.ParentWpDocumentId == documentId && (x.HideAccounts || x.IsChangeDocument || isFlat && x.Mapping == Mapping))
+                                             .OrderBy((x) => x.Position)
+                                             .ToList();
+
+                            foreach (var w in wpDocument)
+                            {
+                                var balance = w.Balance;
+
+                                // In the normal view, unless ShowAllAccounts is set, a sub-item
+                                // counts only if it is balance-dependent and its sign fits its
+                                // side. Asset side needs a balance above 0, the other side below
+                                // 0, so a zero balance never qualifies.
+                                if (!isFlat && !w.ShowAllAccounts)
+                                {
+                                    if (!w.IsBalanceDependent)
+                                        continue;
+
+                                    if (!(w.IsAssetSide && balance > 0 || !w.IsAssetSide && balance < 0))
+                                        continue;
+                                }
+
+                                amounts.AddRange(db.AccountToWpDocumentAssignments
+                                .Where((accountToWpDocumentAssignment) => 
+                                    accountToWpDocumentAssignment.WpDocumentId == w.Id)
+                                        .OrderBy((accountToWpDocumentAssignment) => accountToWpDocumentAssignment.Position)
+                                        .Select((accountToWpDocumentAssignment) => accountToWpDocumentAssignment.Account));
+
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        // Runs even when a query throws, so the connection is always released.
+                        if (db != null)
+                        {
+                            (db as IDisposable).Dispose();
+                        }
+                    }
+                }
+
+            amounts.ForEach(a => a.WpDocuments = GetWpDocuments(false));
+            amounts.ForEach(a => Mapping = null);
+
+
+            return amounts;
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using LinqToDB;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GarlaLio.DataAccess.DataModels.Utils;
+
+namespace GarlaLio.Models.Entities;
+
+public partial class WpDocument : Entity, IWpTreeItem
+{
+    /// <summary>
+    /// Loaded from the database on the first read and cached until reassigned; setting null makes
+    /// the next read reload. Items added to the list are not written to the database here.
+    /// </summary>
+    public List<WpDocumentValue> WpDocumentValues
+    {
+        get
+        {
+            if (documentValuesCache == null)
+            {
+                using var db = new WpSoftDatabase(Db);
+                documentValuesCache = db.WpDocumentValues
+                    .Where(item => item.WpDocumentId == Id)
+                    .ToList();
+            }
+            return documentValuesCache;
+        }
+        set => documentValuesCache = value;
+    }
+
+
+    /// <summary>
+    /// Returns the value whose PersistenceId matches, or null when none exists and create is false.
+    /// With create true, a new value is added to the cached list only. WpDocumentId and
+    /// PersistenceId are set on any found or created value.
+    /// </summary>
+    public static WpDocumentValue? GetWpDocumentValue(WpDocument wpDocument, string persistenceId, bool create)
+    {
+        var value = wpDocument.WpDocumentValues.FirstOrDefault(c => c.PersistenceId == persistenceId);
+        if (value == null && create)
+        {
+            value = new();
+            wpDocument.WpDocumentValues.Add(value);
+        }
+        if (value != null)
+        {
+            value.WpDocumentId = wpDocument.Id;
+            value.PersistenceId = persistenceId;
+        }
+        return value;
+    }
+
+
+    /// <summary>
+    /// Child documents are loaded once with their WpDefaultDocument included, then cached until
+    /// reassigned.
+    /// </summary>
+    public List<WpDocument> WpDocuments
+    {
+        get
+        {
+            if (childDocuments == null)
+            {
+                using var db = new WpSoftDatabase(Db);
+                childDocuments = db.WpDocuments
+                    .LoadWith(item => item.WpDefaultDocument)
+                    .Where(item => item.ParentWpDocumentId == Id)
+                    .ToList();
+            }
+            return childDocuments;
+        }
+        set => childDocuments = value;
+    }
+
+    private bool MatchesDefaultDocument(WpDefaultDocument wpDefaultDocument)
+    {
+        var referencedPartner = wpDefaultDocument.Id;
+        var documentsPartner = BearbeitungsPartnerId;
+        // A document without BearbeitungsPartnerId never matches.
+        if (documentsPartner == null) return false;
+        return referencedPartner.Equals(documentsPartner.Value);
+    }
+    private bool HasFormalfeld(WpFormalfeld wpFormalfeld)
+    {
+        return wpFormalfeld.MandantId.Equals(Id);
+    }
+    private bool MatchesFormalfeld(WpFormalfeld wpFormalfeld)
+    {
+        return wpFormalfeld.MandantId.Equals(Id);
+    }
+}

@@ -1,0 +1,18 @@
+using GarlaLio.Interface.Constants;
+using GarlaLio.Models.MigrationManagement;
+
+namespace GarlaLio.Models.Migrations
+{
+    [Migration(20210225164900)]
+    public class AddKonzernrichtliniePage : Migration
+    {
+        public override void Migrate(WpSoftDB db)
+        {
+            var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Konzernrichtlinie,
+                "WpKonzernRl", "WpKonzernRl", "WpKonzernRl", string.Empty, 0, null, Interface.Enumeration.DbType.admin.ToString(),
+                false, false, false, WpDefaultDocumentGuid.MenuIII, false, string.Empty, false));
+
+            var result = db.DeleteEntityByDocumentTypeId(WpDefaultDocumentKonzernGuid.Konzernrichtlinie.ToString());
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using GarlaLio.Interface;
+using GarlaLio.Interface.DatabaseCreationObject;
+using GarlaLio.Models.MigrationManagement;
+
+namespace GarlaLio.Models.Migrations
+{
+    [Migration(20260418152400)]
+	public class UpdateKonzernFolders2 : Migration
+    {
+        public UpdateKonzernFolders2() { }
+
+        public override void Migrate(WpSoftDatabase db)
+        {
+			// Links the internal-audit folder directly under the group root, locked against
+			// editing.
+			db.ExecuteProcedure("up_createDefaultFolder", new
+			{
+				p_parentDefaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.KonzernRoot,
+				p_defaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.NutzungTaetigkeitInterneRevision,
+				p_makeEditable = 0
+			});
+
+			// The same folder GUID is linked a second time under the client-communication quick
+			// link, so it appears in both places.
+			db.ExecuteProcedure("up_createDefaultFolder", new
+			{
+				p_parentDefaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Quicklinks.KommunikationMandant,
+				p_defaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.NutzungTaetigkeitInterneRevision,
+				p_makeEditable = 0
+			});
+		}
+    }
+}

@@ -1,0 +1,23 @@
+using GarlaLio.Interface;
+using GarlaLio.Interface.DatabaseCreationObject;
+using GarlaLio.Models.MigrationManagement;
+
+namespace GarlaLio.Models.Migrations
+{
+    [Migration(20260506111600)]
+    public class UpdateKonzernFolders5 : Migration
+    {
+        public UpdateKonzernFolders5() { }
+
+        public override void Migrate(WpSoftDatabase db)
+        {
+            // Passes the closing-memo GUID as both the parent and the folder, with no order, title
+            // or editability given, so those come from the procedure's defaults.
+            db.ExecuteProcedure("up_createDefaultFolder", new
+            {
+                p_parentDefaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.AbschlussMemo,
+                p_defaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.AbschlussMemo
+            });
+        }
+    }
+}

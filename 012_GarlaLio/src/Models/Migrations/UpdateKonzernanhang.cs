@@ -1,0 +1,17 @@
+using GarlaLio.Interface;
+using GarlaLio.Models.Entities;
+using GarlaLio.Models.MigrationManagement;
+namespace GarlaLio.Models.Migrations
+{
+    [Migration(20210811141400)]
+    public class UpdateKonzernanhang : Migration
+    {
+        public override void Migrate(WpSoftDB db)
+        {
+                // Makes KonzernAnhang depend on TeilnahmeKonzernabschlusspruefung; running this a
+                // second time inserts the same pair again.
+                db.Execute($"INSERT INTO WpDefaultDocumentDependency(ParentWpDefaultDocumentId,DependingWpDefaultDocumentId) VALUES ('{Constants.WpDefaultDocumentKonzernGuid.TeilnahmeKonzernabschlusspruefung}', '{Constants.WpDefaultDocumentKonzernGuid.KonzernAnhang}')");
+
+        }
+    }
+}

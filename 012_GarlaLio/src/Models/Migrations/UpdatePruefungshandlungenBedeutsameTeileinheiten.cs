@@ -1,0 +1,27 @@
+using WpSoft.Badge;
+using GarlaLio.Helpers;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Models.MigrationManagement;
+using GarlaLio.Models.WpDocumentsDiagramHelper;
+using GarlaLio.Models.WpDocumentsManagementHelper.Konzern;
+using WpSoft.Printer;
+using System.Linq;
+using Table = GarlaLio.Helpers.Table;
+
+namespace GarlaLio.Models.Migrations
+{
+    /// <summary>
+    /// This migration reads the id of the page for audit procedures on significant components.
+    /// </summary>
+    [Migration(20210621150500)]
+    public class UpdatePruefungshandlungenBedeutsameTeileinheiten : Migration
+    {
+        public UpdatePruefungshandlungenBedeutsameTeileinheiten() { }
+
+        public override void Migrate(Models.WpSoftDB db)
+        {
+            // The query compares WpDefaultDocumentId with a guid string.
+            int PruefungshandlungenBedeutsameTeileinheiten = ToolsWpDocumentsSql.GetWpDocumentId(db, $@"select top 1 WpDocumentId from WpDocument where WpDefaultDocumentId = '{WpDefaultDocumentKonzernGuid.PruefungshandlungenBedeutsameTeileinheiten}'");
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using WpSoft.Badge;
+using GarlaLio.Helpers;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Models.MigrationManagement;
+using GarlaLio.Models.WpDocumentsDiagramHelper;
+using GarlaLio.Models.WpDocumentsManagementHelper.Konzern;
+using WpSoft.Printer;
+using System.Linq;
+using Table = GarlaLio.Helpers.Table;
+
+namespace GarlaLio.Models.Migrations
+{
+    /// <summary>
+    /// This migration reads the id of the page for audit procedures on non-significant components.
+    /// </summary>
+    [Migration(20210617104000)]
+    public class UpdatePruefungshandlungenNichtBedeutsameTeileinheiten : Migration
+    {
+        public UpdatePruefungshandlungenNichtBedeutsameTeileinheiten() { }
+
+        public override void Migrate(Models.WpSoftDB db)
+        {
+            // The query compares WpDefaultDocumentId with a guid string.
+            int PruefungshandlungenNichtBedeutsameTeileinheiten = ToolsWpDocumentsSql.GetWpDocumentId(db, $@"select top 1 WpDocumentId from WpDocument where WpDefaultDocumentId = '{WpDefaultDocumentKonzernGuid.PruefungshandlungenNichtBedeutsameTeileinheiten}'");
+        }
+    }
+}

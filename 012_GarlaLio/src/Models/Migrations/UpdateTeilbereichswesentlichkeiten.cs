@@ -1,0 +1,26 @@
+using GarlaLio.Helpers;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Models.Managers.WpDocuments;
+using GarlaLio.Models.MigrationManagement;
+using GarlaLio.Models.WpDocumentsDiagramHelper;
+using GarlaLio.Models.WpDocumentsManagementHelper.Konzern;
+using GarlaLio.Models.WpDocumentsManagementHelper.Konzern.StatementGenerator;
+using System.Linq;
+
+namespace GarlaLio.Models.Migrations
+{
+    /// <summary>
+    /// This migration reads the id of the page for component materiality.
+    /// </summary>
+    [Migration(20210621130100)]
+    public class UpdateTeilbereichswesentlichkeiten : Migration
+    {
+        public UpdateTeilbereichswesentlichkeiten() { }
+
+        public override void Migrate(Models.WpSoftDB db)
+        {
+            // The query compares WpDefaultDocumentId with a guid string.
+            int TeilbereichsWesentlichkeitenPage = ToolsWpDocumentsSql.GetWpDocumentId(db, $@"select top 1 WpDocumentId from WpDocument where WpDefaultDocumentId = '{WpDefaultDocumentKonzernGuid.TeilbereichsWesentlichkeiten}'");
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Wordprocessing;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Controls;
+using Holders;
+using GarlaLio.Converters;
+using GarlaLio.Documents;
+using GarlaLio.Extensions.Open_XML_SDK.Apps;
+using GarlaLio.Extensions.Open_XML_SDK.Helpers;
+
+namespace GarlaLio.Reports.WordReports
+{
+	public partial class WordExport : BaseExport
+	{
+		/// <summary>
+		/// Writes one WPF TextBlock as a Word paragraph, using exportFolder as the previous heading
+		/// text so a heading can be joined to the one before it.
+		/// </summary>
+		private void WriteTextBlock(TextBlock tb, PrintType print_type, int PageNumber)
+		{
+			List<OpenXmlElement> list = ConvertTextBlock(tb);
+			// A null or too short conversion result writes nothing and leaves exportFolder
+			// unchanged.
+			if (list != null && SharedHolder0054.Count2(list) > EmbeddedData.ReadInt32(21476))
+			{
+				bool flag = (byte)EmbeddedData.ReadInt32(21480) != 0;
+				Paragraph paragraph = Holder0652.CreateParagraph();
+				OpenXmlElement openXmlElement = InstanceHolder0818.GetElementAt(list, EmbeddedData.ReadInt32(21484));
+				bool only_making_text_bold = EmbeddedData.ReadInt32(21488) != 0;
+				bool only_making_text_bold2 = EmbeddedData.ReadInt32(21492) != 0;
+				// Heading handling applies only when the chosen run holds the expected number of
+				// Text elements; otherwise the run is written with the default flags.
+				if (openXmlElement.Elements<Text>().Count() == EmbeddedData.ReadInt32(21496))
+				{
+					Text text = ServiceHolder136.GetTexts(openXmlElement).First();
+					string text2 = ComponentHolder104.GetText(text);
+					if (!InstanceHolder1267.IsNullOrEmpty(text2))
+					{
+						if ((int)print_type == EmbeddedData.ReadInt32(21500))
+						{
+							// On a table of contents page the cover-page section properties are
+							// added before the first heading, using the cover-page margins rather
+							// than the body margins.
+							if (InhaltsverzeichnisPageAs.TryAsInhaltsverzeichnisPage(this.basicPage) != null)
+							{
+								Holder1132.AddSectionProperties(this.wordApp, this.appConfig.Word.CoverPageMarginTop, this.appConfig.Word.CoverPageMarginRight, this.appConfig.Word.CoverPageMarginBottom, this.appConfig.Word.CoverPageMarginLeft, this.appConfig.Word.PageSizeWidth, this.appConfig.Word.PageSizeHeight, this.appConfig.Word.PageMarginHeader, this.appConfig.Word.PageMarginFooter, EmbeddedData.ReadInt32(21504));
+								SdtBlock item = InstanceHolder37.GetContentControl(this.wordApp, this.coverPageTag);
+							}
+							else if (AbkuerzungsVerzeichnisPageAsCast.AsAbkuerzungsVerzeichnisPage(this.basicPage) != null || AnlagenverzeichnisPageAsCast.AsAnlagenverzeichnisPage(this.basicPage) != null || PruefungsauftragPageCast.AsPruefungsauftragPage(this.basicPage) != null || WiedergabeBestaetigungsvermerkPageCast.TryCast(this.basicPage) != null || this.appConfig.Word.PageBreakOnMainHeading)
+							{
+								// isDraft is set once the first page break is added, so later
+								// headings on these pages do not add another break.
+								if (!isDraft)
+								{
+									isDraft = EmbeddedData.ReadInt32(21508) != 0;
+									Break item2 = SingletonHolder1423.AddPageBreak(this.wordApp);
+									// Only these three page types get their own section after the
+									// break; the other pages and the PageBreakOnMainHeading
+									// setting get a break alone.
+									if (AbkuerzungsVerzeichnisPageAsCast.AsAbkuerzungsVerzeichnisPage(this.basicPage) != null || AnlagenverzeichnisPageAsCast.AsAnlagenverzeichnisPage(this.basicPage) != null || PruefungsauftragPageCast.AsPruefungsauftragPage(this.basicPage) != null)
+									{
+										WriteSection(this.appConfig, EmbeddedData.ReadInt32(21512) != 0, EmbeddedData.ReadInt32(21516));
+									}
+								}
+							}
+						}
+						// These two results are computed before exportFolder is overwritten, so
+						// the first one tests the previous heading, not the current text.
+						only_making_text_bold2 = MatchesHeadingPattern(this.exportFolder, EmbeddedData.ReadInt32(21520) != 0);
+						only_making_text_bold = MatchesHeadingPattern(text2, EmbeddedData.ReadInt32(21524) != 0);
+						if (InhaltsverzeichnisPageAs.TryAsInhaltsverzeichnisPage(this.basicPage) != null)
+						{
+							flag = (((byte)EmbeddedData.ReadInt32(21528) != 0) ? true : false);
+						}
+						else if (PruefungsauftragPageCast.AsPruefungsauftragPage(this.basicPage) != null)
+						{
+							if (MatchesHeadingPattern(this.exportFolder, EmbeddedData.ReadInt32(21532) != 0))
+							{
+								flag = (((byte)EmbeddedData.ReadInt32(21536) != 0) ? true : false);
+								// The current run is appended to the last paragraph already in the
+								// body, so flag stops it from being appended a second time.
+								paragraph = Holder22.GetLastParagraph(this.wordApp);
+							}
+						}
+						else if (AnlagenverzeichnisPageAsCast.AsAnlagenverzeichnisPage(this.basicPage) != null && MatchesHeadingPattern(this.exportFolder, EmbeddedData.ReadInt32(21540) != 0))
+						{
+							flag = (((byte)EmbeddedData.ReadInt32(21544) != 0) ? true : false);
+							paragraph = Holder22.GetLastParagraph(this.wordApp);
+							Paragraph paragraph2 = paragraph;
+							OpenXmlElement[] obj = OpenXmlElementArrayHelper.CreateArray(EmbeddedData.ReadInt32(21548));
+							// A separator element is added to the previous paragraph before the
+							// run is joined to it.
+							obj[EmbeddedData.ReadInt32(21552)] = InstanceHolder0996.CreateElement(StringPool.ReadPackedString(95502));
+							StaticHolder0793.Append(paragraph2, obj);
+						}
+						// Remembers this text so the next heading can be compared with it.
+						this.exportFolder = text2;
+					}
+				}
+				// This append happens even when flag is false; the run then goes into the existing
+				// last paragraph.
+				OpenXmlElement child = paragraph.AppendChild(openXmlElement);
+				ApplyParagraphFormatting(print_type, ref paragraph, only_making_text_bold, only_making_text_bold2);
+				if (flag)
+				{
+					SharedHolder0593.GetBody(this.wordApp).AppendChild(paragraph);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Tests the text against four heading patterns in order and returns at the first match;
+		/// null or empty text skips all of them.
+		/// </summary>
+		private bool MatchesHeadingPattern(string text, bool only_making_text_bold = false)
+		{
+			if (!InstanceHolder1267.IsNullOrEmpty(text))
+			{
+				string pattern = StringPool.ReadPackedString(95509);
+				string pattern2 = StringPool.ReadPackedString(95530);
+				string pattern3 = StringPool.ReadPackedString(95553);
+				string pattern4 = StringPool.ReadPackedString(95594);
+				if (only_making_text_bold)
+				{
+					// In the trimmed mode each pattern loses characters at its ends, which changes
+					// what counts as a match.
+					pattern = InstanceHolder11610.Substring(pattern, EmbeddedData.ReadInt32(21556), PairHolder102.Length(pattern) - EmbeddedData.ReadInt32(21560));
+					pattern2 = InstanceHolder11610.Substring(pattern2, EmbeddedData.ReadInt32(21564), PairHolder102.Length(pattern2) - EmbeddedData.ReadInt32(21568));
+					pattern3 = InstanceHolder11610.Substring(pattern3, EmbeddedData.ReadInt32(21572), PairHolder102.Length(pattern3) - EmbeddedData.ReadInt32(21576));
+					pattern4 = InstanceHolder11610.Substring(pattern4, EmbeddedData.ReadInt32(21580), PairHolder102.Length(pattern4) - EmbeddedData.ReadInt32(21584));
+				}
+				Regex regex = new Regex(pattern, (RegexOptions)EmbeddedData.ReadInt32(21588));
+				if (regex.Match(text).Success)
+				{
+					return EmbeddedData.ReadInt32(21592) != 0;
+				}
+				regex = new Regex(pattern2, (RegexOptions)EmbeddedData.ReadInt32(21596));
+				if (regex.Match(text).Success)
+				{
+					return EmbeddedData.ReadInt32(21600) != 0;
+				}
+				regex = new Regex(pattern3, (RegexOptions)EmbeddedData.ReadInt32(21604));
+				if (regex.Match(text).Success)
+				{
+					return EmbeddedData.ReadInt32(21608) != 0;
+				}
+				regex = new Regex(pattern4, (RegexOptions)EmbeddedData.ReadInt32(21612));
+				if (regex.Match(text).Success)
+				{
+					return EmbeddedData.ReadInt32(21616) != 0;
+				}
+			}
+			return EmbeddedData.ReadInt32(21620) != 0;
+		}
+	}
+}

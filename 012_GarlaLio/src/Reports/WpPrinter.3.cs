@@ -1,0 +1,192 @@
+using EO.Pdf;
+using MinoTia;
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using System.Windows.Input;
+using GarlaLio.Documents;
+using GarlaLio.Helpers;
+using GarlaLio.Models.Entities;
+using static System.FormattableString;
+using Attachment = GarlaLio.Models.Entities.Attachment;
+
+namespace GarlaLio.Reports
+{
+    public partial class WpPrinter
+    {
+        /// <summary>
+        /// Returns true whether or not the script succeeds, even if waiting on it fails. If the
+        /// print target is neither Pdf nor Rtf, no script is called and cmd receives only the
+        /// quoted paths.
+        /// </summary>
+        public bool PrintPdfFile(string pdf)
+        {
+            var psi = new ProcessStartInfo
+            {
+                CreateNoWindow = true,
+                FileName = "cmd.exe",
+                WorkingDirectory = AssemblyDirectory,
+                Arguments = string.Empty
+            };
+            if (ApplicationSettings.SelectedPrinter == PrintTarget.Pdf)
+            {
+                // The leading empty pair of quotes opens an outer quote that the closing `\"\"`
+                // after the PDF path ends, so cmd /C keeps the inner quotes around the script and
+                // its arguments.
+                psi.Arguments = psi.Arguments + "/C call \"\"Printers\\PDF\\wpsoftpdfprint.vbs\"";
+            }
+            else if (ApplicationSettings.SelectedPrinter == PrintTarget.Rtf)
+            {
+                psi.Arguments = psi.Arguments + "/C call \"\"Printers\\Rtf\\wpsoftrtfprint.vbs\"";
+            }
+            // Quotes are stripped from the paths so they cannot end the quoted arguments early; a
+            // null pdf yields an empty quoted argument.
+            var safePdf = pdf?.Replace("\"", string.Empty);
+            if (OutputLogFile != null)
+            {
+                var safeLogFile = OutputLogFile.Replace("\"", string.Empty);
+                psi.Arguments =
+                    Invariant($"{psi.Arguments} -f \"{safeLogFile}\" \"{safePdf}\"\"");
+            }
+            else
+            {
+                psi.Arguments = Invariant($"{psi.Arguments} \"{safePdf}\"\"");
+            }
+            var p = new Process { StartInfo = psi };
+            p.Start();
+            // Waits one second after starting before blocking on exit.
+            Thread.Sleep(1000);
+
+            try
+            {
+                p.WaitForExit();
+            }
+            catch (SystemException ex)
+            {
+                // A failure while waiting is only logged; the method still reports success.
+                Log.Error("*-=7C5AF4BAF915=-*", ex);
+            }
+
+            return true;
+        }
+
+        private void PrintDocumentPages(WpDocument doc, PrintDelegate printDelegate)
+        {
+            if (null == doc)
+            {
+                return;
+            }
+            try
+            {
+                var page = DoLoad(doc, doc.FileNameWithPath, true, null);
+                if (page != null)
+                {
+                    page.ReloadDesignData();
+                    if (page.HasBindingFields)
+                    {
+                        // Pages with binding fields are not printed here; only their render object
+                        // is set to this printer.
+                        page.RenderObject = this;
+                    }
+                    else
+                    {
+                        PrintPageWithProgress(page, printDelegate, false, null);
+                    }
+                    OpenPageHelper.Close(page);
+                }
+                // The cursor and progress window are reset only on success; on an exception the
+                // user is notified instead.
+                Mouse.OverrideCursor = null;
+                ShowProgressHelper.Close();
+            }
+            catch (Exception exx)
+            {
+                if (Log.IsErrorEnabled)
+                {
+                    Log.Error(exx);
+                }
+                WpReflection.NotifyUser(Invariant($"*-=6C5B2F762363=-*{doc.Name}*-=E335F4F4FFFF=-*{exx.Message}"));
+            }
+        }
+
+        /// <summary>
+        /// With a caller-supplied spinner, that spinner is advanced but left open for the caller to
+        /// close.
+        /// </summary>
+        private void PrintPageWithProgress(WpBasicPage bpage, PrintDelegate printDelegate, bool showProgress, ShowProgressHelper spinner = null)
+        {
+            if (bpage.HasSubPages)
+            {
+                if (bpage.Pages != null)
+                    if (bpage.Pages.Count > 0)
+                    {
+                        ShowProgressHelper spwin = null;
+                        // A progress window is used only for more than one sub-page.
+                        if (bpage.Pages.Count > 1)
+                        {
+                            spwin = spinner ?? ShowProgressHelper.Show();
+                            ShowProgressHelper.SetMax(spwin, bpage.Pages.Count);
+                            ShowProgressHelper.Show(spwin);
+                            ShowProgressHelper.SetLabel(spwin, "*-=1CF7CE2E58AC=-*");
+                        }
+
+                        if (bpage is AuftragsplanungPage)
+                        {
+                            // For AuftragsplanungPage only Remote sub-pages are kept; the list is
+                            // rebuilt in place so later code sees the filtered set.
+                            var remotedpages = bpage.Pages.Where(p => p.PageType == WpBasicPageType.Remote).ToList();
+                            bpage.Pages.Clear();
+                            remotedpages.ForEach(i => bpage.Pages.Add(i));
+                        }
+
+                        // Pages print in PrintingMode order; empty pages are skipped but still
+                        // advance the progress.
+                        foreach (var basicPage in bpage.Pages.OrderBy(pm => pm.PrintingMode))
+                        {
+                            if (!basicPage.Empty)
+                            {
+                                if (!showProgress || basicPage.ShowProgress)
+                                    Print(basicPage, printDelegate);
+                            }
+
+                            if (spwin != null) ShowProgressHelper.Next(spwin);
+                        }
+
+                        if (spinner == null && spwin != null)
+                        {
+                            ShowProgressHelper.Close(spwin);
+                            return;
+                        }
+                    }
+            }
+            else
+            {
+                Print(bpage, printDelegate);
+            }
+        }
+
+        /// <summary>
+        /// Returns null when nothing is exported or the PDF cannot be opened; the load error is
+        /// logged.
+        /// </summary>
+        private EO.Pdf.PdfDocument LoadAttachmentPdf(Attachment att, int page)
+        {
+            EO.Pdf.PdfDocument pdf = null;
+            var pdfFile = ExportAttachment(att, page);
+            if (!string.IsNullOrEmpty(pdfFile))
+            {
+                try
+                {
+                    pdf = new EO.Pdf.PdfDocument(pdfFile);
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(ex);
+                }
+            }
+
+            return pdf;
+        }
+    }
+}

@@ -1,0 +1,76 @@
+using EO.Pdf;
+using System;
+using System.IO;
+using System.Linq;
+using System.Printing;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using GarlaLio.Check;
+using GarlaLio.Documents;
+using GarlaLio.Files;
+using GarlaLio.Messages;
+using GarlaLio.Models.Entities;
+using GarlaLio.MVVM.ViewModel;
+using GarlaLio.Programs.Wp.Mail;
+using GarlaLio.Repositories;
+using GarlaLio.Settings;
+using GarlaLio.Technical.Extension;
+using GarlaLio.Technical.ReflectionEngineering;
+using GarlaLio.UserControls;
+
+namespace GarlaLio.Reports
+{
+    public partial class WpPrinter
+    {
+        private static string BuildOutputPath()
+        {
+            var fileName = "Print.pdf";
+            // The PDF goes into the FolderSettings.WpManager subfolder of the user's Documents
+            // folder.
+            var folderName = Path.Combine(Environment.GetFolderPath(global::System.Environment.SpecialFolder.MyDocuments), FolderSettings.WpManager);
+            var result = Path.Combine(folderName, fileName);
+            return result;
+        }
+
+        public static void ShowPrintDemoWarning()
+        {
+            UIHelper.ShowMessage(WpMessageSettings.DemoPrintWarning, MessageBoxSettings.DocumentManager, MessageBoxButton.OK, MinoTia.SynMessageBoxIcons.Warning);
+        }
+
+        #region Fix RichTextBox
+
+        /// <summary>
+        /// This function will raise the Loaded event for all SynRichTextBoxes contained within doc
+        /// </summary>
+        /// <param name="doc"></param>
+        private static void PreparePage(WpBasicPage doc)
+        {
+            if (!doc.IsLoaded)
+            {
+                if (doc.IsVisible)
+                {
+                    // Loaded is raised by hand only for a page that is visible but not yet loaded.
+                    // A page that is not visible gets no event here.
+                    doc.RaiseEvent(new RoutedEventArgs(FrameworkElement.LoadedEvent));
+                }
+            }
+
+            // Logical children are collected, not visual ones, so rich-text boxes that have no
+            // visual tree yet are still reached. The list is copied before any Loaded event is
+            // raised.
+            var result = UIHelper.FindLogicalChildren<MinoTia.SynRichTextBox>(doc).ToList();
+            result.ForEach(s =>
+                {
+                    if (!s.IsLoaded)
+                    {
+                        s.RaiseEvent(new RoutedEventArgs(FrameworkElement.LoadedEvent));
+                    }
+                }
+                );
+            // Layout is forced after the Loaded handlers run, so the content they change is
+            // measured before rendering.
+            doc.UpdateLayout();
+        }
+        #endregion Fix RichTextBox
+    }
+}

@@ -1,0 +1,31 @@
+using log4net;
+using GarlaLio.Documents;
+using GarlaLio.Models.Entities;
+namespace GarlaLio.Services.Attachments.Opening
+{
+    /// <summary>
+    /// Forwards every request to the single shared DocumentOpeningManager instance.
+    /// </summary>
+    public class DocumentOpeningService : IDocumentOpeningService
+    {
+        private static readonly ILog _logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        /// <summary>
+        /// Passes only the document to the manager.
+        /// </summary>
+        public void OpenDocument(WpDocument wpDocument, WpBasicPage page = null)
+        {
+            DocumentOpeningManager.GetInstance().OpenDocument(wpDocument);
+        }
+
+        public void OpenDocument(string fullClassName)
+        {
+            DocumentOpeningManager.GetInstance().OpenDocument(fullClassName);
+        }
+
+        public void OpenDocument(WpDocument wpDocument)
+        {
+            DocumentOpeningManager.GetInstance().OpenDocument(wpDocument);
+        }
+    }
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using log4net;
+using MinoTia;
+using GarlaLio.Helpers;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+
+namespace GarlaLio.Services.Mandants.Deleting;
+
+public partial class MandantDeletionService : IMandantDeletionService
+{
+    private readonly ILog _logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+    private readonly string[] _tableNames;
+
+    public MandantDeletionService()
+    {
+        _tableNames = new[] { "MandantenBankingDaten", "Jahresabschluesse" };
+    }
+
+    public int StepsToDeleteCount => _tableNames.Length;
+
+    public bool DeleteMandant(Mandant mandant, bool askForConfirmationAndShowErrors)
+    {
+        var success = true;
+
+        var helper = new ShowProgressHelper();
+        var lockedJahresabschluesse = new List<Jahresabschluss>();
+
+        var db = new WpSoftDatabase(DataReference.WpSoftConnectionSqlServer);
+        try
+        {
+            LockHelper.LockMandant(db, mandant);
+
+            // Ordered by year so a closing whose HighJahresabschlussId points to an already listed
+            // closing is placed in front of it. Example: 2021 refers to 2020, so the list becomes
+            // [2021, 2020] and the dependent closing is deleted first.
+            var jahresabschluesse = mandant.Jahresabschluesse.OrderBy(x => x.Jahr);
+
+            foreach (var jahresabschluss in jahresabschluesse)
+            {
+                // -1 means there is no listed referenced closing, so it is appended.
+                var oldJahresabschluss = jahresabschluss.HighJahresabschlussId is null
+                    ? -1
+                    : lockedJahresabschluesse.FindIndex(x => x.JahresabschlussId == jahresabschluss.HighJahresabschlussId);
+
+                if (oldJahresabschluss >= 0)
+                {
+                    lockedJahresabschluesse.Insert(oldJahresabschluss, jahresabschluss);
+                }
+                else
+                {
+                    lockedJahresabschluesse.Add(jahresabschluss);
+                }
+            }
+
+            // One tick per client table plus the helper's steps per closing, e.g. 2 + 3 closings ×
+            // its count.
+            helper.ResetProgress(this.StepsToDeleteCount + (lockedJahresabschluesse.Count * TableDeletionHelper.StepsToDeleteCount));
+            // The two increments match the locking and the delete of the client record.
+            helper.Increment();
+            helper.Increment($"{mandant.MandantenName} wurde gesperrt");
+
+            // Runs before the confirmation below, outside the later transaction, so declining the
+            // prompt does not undo it.
+            db.Delete(mandant);
+        }
+        finally
+        {
+            db?.Dispose();
+        }
+
+        if (this.AskBeforeDeletingIfConversionNeeded(lockedJahresabschluesse, askForConfirmationAndShowErrors))
+        {
+            var connection = new SqlConnection(DataReference.WpSoftConnectionSqlServer);
+            try
+            {
+                connection.Open();
+                var sqlTransaction = connection.BeginTransaction();
+
+                try
+                {
+                    foreach (var jahresabschluss in lockedJahresabschluesse)
+                    {
+                        var deletionSuccessful = TableDeletionHelper.DeleteJahresabschlussWithGegenkontoJournal(
+                            sqlTransaction,
+                            jahresabschluss,
+                            false,
+                            false,
+                            helper);
+
+                        // Keeps the first failure; later successes cannot reset it, but the
+                        // remaining closings are still processed.
+                        if (success)
+                        {
+                            success = deletionSuccessful;
+                        }
+                    }
+
+                    // On failure no commit happens, so disposing the transaction rolls back the
+                    // closing deletions too.
+                    if (success)
+                    {
+                        foreach (var table in this._tableNames)
+                        {
+                            this.DeleteMandantenDaten(
+                                sqlTransaction,
+                                table,
+                                mandant.MandantId);
+
+                            helper.Increment();
+                        }
+
+                        sqlTransaction.Commit();
+
+                        helper.Increment(
+                            FileParser.ParseToGerman(52759));
+                    }
+                }
+                finally
+                {
+                    sqlTransaction?.Dispose();
+                }
+            }
+            catch (Exception ex)
+            {
+                // Any exception, including from opening the connection, ends as a logged false
+                // result.
+                _logger.Error(ex);
+                success = false;
+            }
+            finally
+            {
+                connection?.Dispose();
+            }
+        }
+
+        helper.Close();
+
+        return success;
+    }
+    
+    /// <summary>
+    /// Returns false when closings still contain LetztePosten or Buchungen, showing only an OK
+    /// notice. Without askForConfirmation these checks are skipped and deletion always proceeds.
+    /// </summary>
+    private bool AskBeforeDeletingIfConversionNeeded(
+        List<Jahresabschluss> jahresabschluesse,
+        bool askForConfirmation)
+    {
+        if (askForConfirmation &&
+            jahresabschluesse.Any(j => j.LetztePosten.Any()))
+        {
+            SynMessageBox.Show(
+                FileParser.ParseToGerman(52735),
+                FileParser.ParseToGerman(48559),
+                SynMessageBoxButtons.OK,
+                SynMessageBoxIcons.Question);
+            
+            return false;
+        }
+
+        if (askForConfirmation &&
+            jahresabschluesse.Any(j => j.Buchungen.Any()))
+        {
+            SynMessageBox.Show(
+                FileParser.ParseToGerman(52738),
+                FileParser.ParseToGerman(48559),
+                SynMessageBoxButtons.OK,
+                SynMessageBoxIcons.Question);
+            
+            return false;
+        }
+
+        if (askForConfirmation)
+        {
+            var result = SynMessageBox.Show(
+                FileParser.ParseToGerman(71542),
+                FileParser.ParseToGerman(48559),
+                SynMessageBoxButtons.YesNo,
+                SynMessageBoxIcons.Question);
+
+            return result == SynMessageBoxResult.Yes;
+        }
+
+        return true;
+    }
+}

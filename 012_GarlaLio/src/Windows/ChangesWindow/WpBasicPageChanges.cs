@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Threading;
+using GarlaLio.Documents;
+using WpSoft.Properties;
+
+namespace GarlaLio.Windows.ChangesWindow
+{
+    public class WpBasicPageChanges
+    {
+        public ChangesCommentViewModel ChangesViewModel { get; private set; }
+        private static readonly log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        public WpBasicPageChanges()
+        {
+        }
+
+        /// <summary>
+        /// Dictionary of DataContext and List of ChangesViewModels   (log of changes)
+        /// </summary>
+        private static Dictionary<ChangesCommentViewModel, List<ChangesCommentViewModel>>
+            changeLog = new Dictionary<ChangesCommentViewModel, List<ChangesCommentViewModel>>();
+
+        /// <summary>
+        /// Check if tracking changes
+        /// </summary>
+        /// <param name="page"></param>
+        public bool IsChangeTrackingActive(WpBasicPage page)
+        {
+            // Every condition must hold; a null page gives false before any other check runs.
+            return page!=null && UserSettings.Default.TrackChanges && 
+                    WizardWindow.IsWizardPageRegularPage(page) &&
+                   !WizardWindow.IsWizardPageEmptyMissing(page) &&
+                   !WizardWindow.IsOpeningCategory(page) 
+                   && WizardWindow.IsWizardPage(page)                                        // main wizard pages :Tab1, Tab2 ...
+                   && (WizardWindow.gWizardCategory.WpBasicPage==null 
+                        || !WizardWindow.gWizardCategory.WpBasicPage.Pages.Contains(page))  // if not in opening category dialog
+                   && !OptionsWindow.mOptionsPageOpen 
+                   && !WizardWindow.gWizardCategory.IsWizardClosing();                      // wizard is not closing after click on close button
+        }
+
+        /// <summary>
+        /// Init ChangesCommentWindow for the page
+        /// </summary>
+        /// <param name="page"></param>
+        public void Init(WpBasicPage page)
+        {
+            try
+            {
+                // When tracking is inactive, ChangesViewModel keeps its earlier value, which may
+                // be null.
+                if (IsChangeTrackingActive(page))
+                { 
+                    // set DataContext for WPF Window with ChangesCommentViewModel
+                    ChangesViewModel = new ChangesCommentViewModel(page);       
+                }
+            }
+            catch (Exception e)
+            {
+                log.Warn(e);
+            }
+        }
+
+        /// <summary>
+        /// Save changes via a comment window if tracking changes active. 
+        /// </summary>
+        public bool SaveChanges()
+        {
+            // Defaults to accepted, so the save goes on when tracking is off, nothing changed, or
+            // the dialog throws.
+            bool isAcepted = true;
+            try
+            {
+                if (ChangesViewModel != null && ChangesViewModel.WpBasicPage != null)
+                {
+                    if (WizardWindow.IsWizardPageRegularPage(ChangesViewModel.WpBasicPage)
+                        && BasicViewModel.AreChanges(ChangesViewModel.WpBasicPage))
+                    {
+                        // The override cursor is saved and restored in the finally block so the
+                        // dialog shows an arrow even while a wait cursor is active.
+                        Cursor cur = Mouse.OverrideCursor;
+                        Mouse.SetCursor(Cursors.Arrow);
+                        try
+                        {
+                            ChangesCommentWindow comment =
+                                new ChangesCommentWindow(ChangesViewModel);
+                            ChangesViewModel.CommentWindow = comment;
+                            comment.ShowDialog();
+                            isAcepted = ChangesViewModel.ChangesAccepted;
+                        }
+                        finally
+                        {
+                            Mouse.SetCursor(cur);
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                log.Warn(e);
+            }
+            return isAcepted;
+        }
+
+        //Load other pages in a thread, after some milliseconds delay. 
+        //for eqample we want first to load page 1, for the user to see the content as fast as possible.
+        public void InitSubpagesThreaded(WpBasicPage mainPage, int pages, int maxMilisecTimeOut)
+        {
+            if (IsChangeTrackingActive(mainPage))
+            {
+                // This is a deadline, not a start time; after it passes, tracking covers only the
+                // subpages created by then.
+                DateTime startTime = DateTime.Now.AddMilliseconds(maxMilisecTimeOut);
+                var action = new Action(() =>
+                    {
+                        // Waits until the expected number of subpages exist or the deadline
+                        // passes, pumping the dispatcher so the pages can still be created
+                        // meanwhile.
+                        while (DateTime.Now.CompareTo(startTime) < 0 && mainPage.Pages.Count < pages)
+                        {
+                            DispatcherHelper.DoEvents(100);
+                        }
+                        // Starts at 1 because the first subpage is the one already shown and
+                        // initialised.
+                        for (int i = 1; i < mainPage.Pages.Count; i++)
+                        {
+                            WpBasicPage page = mainPage.Pages[i];
+                            if (!WizardWindow.IsPageForChanges(page))
+                            {
+                                // Raising Loaded by hand makes a page that has not been loaded yet
+                                // build its content, so changes on it can be tracked.
+                                page.RaiseEvent(new RoutedEventArgs(FrameworkElement.LoadedEvent));
+                            }
+                            page.PageChanges.Init(page);
+                        }
+                    });
+                // The new thread only queues the work at Background priority, so it runs on the UI
+                // thread after the first page has rendered.
+                ThreadStart starter = () => { mainPage.Dispatcher.Invoke(DispatcherPriority.Background, action); };
+                new Thread(starter).Start();
+            }
+        }
+    }
+}

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Holders;
+using GarlaLio.Business.Jahresabschluss;
+using GarlaLio.Services;
+using GarlaLio.Models.Entities;
+using GarlaLio.DataAccess.LinqToDb;
+using GarlaLio.DataTransfer;
+using GarlaLio.DataTransfer.DbTransferData;
+using GarlaLio.DataTransfer.Structures;
+using GarlaLio.Interface.Constants;
+using GarlaLio.Interface.DataTransfer;
+using GarlaLio.Interface.DataTransfer.DbTransferData;
+using GarlaLio.Interface.Models.Staging;
+
+namespace GarlaLio.Windows
+{
+  /// <summary>
+  /// Interaction logic for DatentransferWindow.xaml
+  /// </summary>
+  public partial class DatentransferWindow : Window
+  {
+    #region events
+    #endregion
+
+    #region events handler
+    #endregion
+
+    #region methods
+    #endregion
+
+    #region nested types
+
+    private sealed partial class DocumentFilterClosure
+    {
+      /// <summary>
+      /// The item's GUID comes from its document when one is present and from its legacy info
+      /// otherwise. A document without a GUID gets a fixed result instead of a comparison.
+      /// </summary>
+      internal bool MatchesDocument(WpDocument document)
+      {
+        Guid? documentGuid = DocumentGuidReader.ReadGuid(document);
+        Guid itemGuid;
+        if (!Item.IsDocumentMissing)
+        {
+          itemGuid = SingletonHolder0242.GetRequiredGuid(Item.Document);
+          if (!InstanceHolder12614.HasNoValue(ref documentGuid))
+            return EmbeddedData.ReadInt32(121312) != 0;
+        }
+        else
+        {
+          itemGuid = SingletonSlot24.GetGuid(Item.LegacyInfo);
+          if (!InstanceHolder12614.HasNoValue(ref documentGuid))
+            return EmbeddedData.ReadInt32(121316) != 0;
+        }
+        return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref documentGuid), itemGuid);
+      }
+
+      /// <summary>
+      /// A checkbox whose data context is not a DocumentItem, or whose item has no document, gets a
+      /// fixed result. Only the checked item's document GUID is compared against this closure's
+      /// item.
+      /// </summary>
+      internal bool MatchesCheckedItem(CheckBox checkBox)
+      {
+        DocumentItem checkedItem = Singleton74.GetContext(checkBox) as DocumentItem;
+        if (checkedItem != null && InstanceHolder0873.NotEquals(checkedItem.Document, SharedHolder0322.Entity))
+        {
+          Guid? documentGuid = DocumentGuidReader.ReadGuid(checkedItem.Document);
+          Guid itemGuid = SingletonHolder0242.GetRequiredGuid(Item.Document);
+          if (!InstanceHolder12614.HasNoValue(ref documentGuid))
+            return EmbeddedData.ReadInt32(121320) != 0;
+          return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref documentGuid), itemGuid);
+        }
+        return EmbeddedData.ReadInt32(121324) != 0;
+      }
+    }
+
+    private sealed class ClientClosure
+    {
+      public Mandant Client;
+    }
+
+    /// <summary>
+    /// Holds the state shared by the worker's DoWork and RunWorkerCompleted handlers for one start
+    /// click.
+    /// </summary>
+    private sealed class StartClickState
+    {
+      public DatentransferWindow Owner;
+      public List<WpDocument> SelectedDocuments;
+      public DbTransferInfo.TransferMode Mode;
+      public List<WpDocument> PendingDocuments;
+      public bool Succeeded;
+      public List<LegacyDocumentInfo> LegacyDocuments;
+      public string ResultMessage;
+
+      /// <summary>
+      /// Runs as a BackgroundWorker DoWork handler. It writes its outcome to Succeeded for
+      /// OnTransferCompleted to read.
+      /// </summary>
+      internal void DoTransferWork(object sender, DoWorkEventArgs e)
+      {
+        string title = StringPool.ReadPackedString(58539);
+        if (InstanceHolder04311.GetFlag(Owner))
+        {
+          title = (int)Owner.transferSource == EmbeddedData.ReadInt32(121336)
+            ? StringPool.ReadPackedString(535633)
+            : StringPool.ReadPackedString(58623);
+        }
+        title = InstanceHolder11615.Concat(title, StringPool.ReadPackedString(535674));
+        InstanceHolder0499.SetText(Owner.progressWindow, title);
+        StaticHolder0027.SetText(Owner.progressWindow, StringPool.ReadPackedString(12683));
+
+        // Explicit targets are built only when the owner flag is set, preSelectAll is off and a
+        // selection exists. A source other than the two checked below leaves the target list
+        // empty.
+        if (InstanceHolder04311.GetFlag(Owner) && !Owner.preSelectAll && SelectedDocuments != null)
+        {
+          List<DataTransferTarget> targets = InstanceHolder162.Create();
+          if (Owner.transferSource == (TransferSource)EmbeddedData.ReadInt32(121340))
+          {
+            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(238734), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(238822)));
+            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(238835), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(535709)));
+          }
+          else if (Owner.transferSource == (TransferSource)EmbeddedData.ReadInt32(121344))
+          {
+            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(260611), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(238822)));
+            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(298234), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(536129)));
+          }
+          Owner.TransferDocuments(targets, SelectedDocuments, null, Owner.sourceDocuments.Documents, Mode);
+        }
+
+        // Only the first pending document of each category is looked at. The second-category one
+        // is dropped from the pending list when a first- or third-category document is also
+        // pending, so that it is not transferred alongside them.
+        WpDocument firstCategoryDocument = PendingDocuments.FirstOrDefault(DelegateCache.Instance.HasDocumentCategoryOne);
+        WpDocument secondCategoryDocument = PendingDocuments.FirstOrDefault(DelegateCache.Instance.HasDocumentCategoryTwo);
+        WpDocument thirdCategoryDocument = PendingDocuments.FirstOrDefault(DelegateCache.Instance.HasDocumentCategoryThree);
+        if (InstanceHolder0873.NotEquals(secondCategoryDocument, SharedHolder0322.Entity)
+            && (InstanceHolder0873.NotEquals(firstCategoryDocument, SharedHolder0322.Entity)
+                || InstanceHolder0873.NotEquals(thirdCategoryDocument, SharedHolder0322.Entity)))
+        {
+          StaticHolder94.Remove(PendingDocuments, secondCategoryDocument);
+        }
+
+        List<WpDocument> existingDocuments = Owner.sourceDocuments.Documents;
+        if (Owner.DocumentsTree.Documents != null)
+          DocumentListMerger.AddRange(existingDocuments, Owner.DocumentsTree.Documents);
+
+        // This overwrites Succeeded, so the outcome of the earlier transfer of explicitly selected
+        // documents is not kept in it.
+        Succeeded = Owner.TransferDocuments(null, PendingDocuments, LegacyDocuments, existingDocuments, Mode);
+
+        if (IconSet2.GetFlag(Owner))
+        {
+          DataTransferManager manager = InstanceHolder06714.Create();
+          SingletonHolder0225.Subscribe(manager, new EventHandler<TransferStatusEventArgs>(Owner.dtm_TransferStatusChanged));
+          DbTransferInfo info = InstanceHolder0742.Create(Slot037.Get(Owner.database), Owner.CurrentAnnualStatement, Owner.legacyDocuments, null, null, null, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
+          InstanceHolder1206.Run(manager, info);
+          // The Succeeded flag may be reset here depending only on whether documents are still
+          // pending. This happens after the database transfer has already run.
+          if ((PendingDocuments.Any() ? 1 : 0) == EmbeddedData.ReadInt32(121348) && Succeeded)
+            Succeeded = EmbeddedData.ReadInt32(121352) != 0;
+        }
+
+        if (InstanceHolder1293.GetFlag(Owner))
+        {
+          // A new annual statement keyed by the preset GUID serves as both the current and
+          // previous statement for this run.
+          GarlaLio.Models.Entities.Jahresabschluss annualStatement = Slot079.Create();
+          StaticHolder0187.SetGuid(annualStatement, WpPresetGuid.Jahresabschluss);
+          DataTransferManager manager = InstanceHolder06714.Create();
+          SingletonHolder0225.Subscribe(manager, new EventHandler<TransferStatusEventArgs>(Owner.dtm_TransferStatusChanged));
+          DbTransferInfo info = InstanceHolder0742.Create(Slot037.Get(Owner.database), annualStatement, Owner.legacyDocuments, null, annualStatement, null, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
+          InstanceHolder833.Run(manager, info);
+          if ((PendingDocuments.Any() ? 1 : 0) == EmbeddedData.ReadInt32(121356) && Succeeded)
+            Succeeded = EmbeddedData.ReadInt32(121360) != 0;
+        }
+      }
+
+      internal void OnTransferCompleted(object sender, RunWorkerCompletedEventArgs e)
+      {
+        if (Owner.SkipExisting)
+        {
+          DataTransferManager manager = InstanceHolder0102.Create(InstanceHolder0213.Get(Owner));
+          DbTransferInfo info = InstanceHolder0742.Create(Slot037.Get(Owner.database), Owner.CurrentAnnualStatement, Owner.legacyDocuments, null, Owner.PreviousAnnualStatement, Owner.DocumentsTree.Documents, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
+          SingletonHolder1385.Run(manager, info);
+          TransferFinalizer.Run(manager, info);
+        }
+
+        // PendingDocuments is only replaced when it was set, so a null list stays null.
+        if (PendingDocuments != null)
+          PendingDocuments = SharedHolder0953.Documents;
+
+        InstanceHolder1058.Invoke();
+        InstanceHolder0909.Invoke();
+
+        // ResultMessage is only assigned on success. On failure it keeps whatever was set before
+        // this handler, which may be null.
+        if (Succeeded)
+        {
+          ResultMessage = InstanceHolder04311.GetFlag(Owner)
+            ? StringPool.ReadPackedString(536525)
+            : StringPool.ReadPackedString(536608);
+        }
+
+        StaticHolder0027.SetText(Owner.progressWindow, StringPool.ReadPackedString(12683));
+        InstanceHolder0499.SetText(Owner.progressWindow, ResultMessage);
+        SingletonHolder0162.SetFlag(Owner.progressWindow, EmbeddedData.ReadInt32(121364) != 0);
+
+        // The document list is reloaded only when the owner flag is unset.
+        if (!InstanceHolder04311.GetFlag(Owner))
+          Owner.LoadDocuments(EmbeddedData.ReadInt32(121368) != 0, CallbackHolder.Callback);
+
+        // These steps run only after a failed transfer. The last three act on the progress window.
+        if (!Succeeded)
+        {
+          SingletonHolder26.Invoke(Owner.PreviousAnnualStatement);
+          InstanceHolder0307.Invoke();
+          DepartmentTable.Invoke(EmbeddedData.ReadInt32(121372));
+          SingletonHolder1117.Apply(Owner.progressWindow);
+          SharedHolder134.Apply(Owner.progressWindow);
+          SharedHolder1002.Apply(Owner.progressWindow);
+        }
+
+        if (InstanceHolder04311.GetFlag(Owner) && !Succeeded)
+          StaticHolder0726.Invoke(Owner);
+      }
+    }
+
+    /// <summary>
+    /// Captures one legacy document so that list items can be matched against it by GUID.
+    /// </summary>
+    private sealed class LegacyDocumentEntry
+    {
+      public LegacyDocumentInfo LegacyDocument;
+
+      /// <summary>
+      /// The legacy-info GUID is tried first and a match returns at once. After that the item's
+      /// document GUID is compared with the same legacy GUID.
+      /// </summary>
+      internal bool MatchesLegacyDocument(DocumentItem item)
+      {
+        if (item.LegacyInfo != null
+            && InstanceHolder0885.AreEqual(InstanceHolder0228.GetGuid(item.LegacyInfo), InstanceHolder0228.GetGuid(LegacyDocument)))
+        {
+          return EmbeddedData.ReadInt32(121380) != 0;
+        }
+        if (InstanceHolder0873.NotEquals(item.Document, SharedHolder0322.Entity))
+          return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(item.Document), InstanceHolder0228.GetGuid(LegacyDocument));
+        return EmbeddedData.ReadInt32(121376) != 0;
+      }
+    }
+
+    private sealed partial class StatusEventClosure
+    {
+      public TransferStatusEventArgs StatusArgs;
+      public DatentransferWindow Owner;
+    }
+
+    #endregion
+  }
+}

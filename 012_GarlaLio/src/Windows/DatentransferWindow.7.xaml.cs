@@ -1,0 +1,295 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using GarlaLio.Models.Entities;
+using GarlaLio.DataAccess;
+using GarlaLio.DataTransfer;
+using GarlaLio.Interface.ReferenceImplementations;
+using WpSoft.Dialogs;
+using Windows.Dialogs;
+using MinoTia;
+using GarlaLio.DataTransfer.Structures;
+using Microsoft.Practices.ServiceLocation;
+
+namespace GarlaLio.Windows
+{
+    /// <summary>
+    /// Interaction logic for DatentransferWindow.xaml
+    /// </summary>
+    public partial class DatentransferWindow : Window
+    {
+
+        /// <summary>
+        /// Runs the whole transfer from one click: optional backup prompt, optional creation of the
+        /// next year's statement, session transfers, then the background document transfer with a
+        /// modal progress window.
+        /// </summary>
+        private void Start_Click(object sender, RoutedEventArgs e)
+        {
+            var state = new StartClickState();
+            state.Owner = this;
+            state.Mode = DbTransferInfo.TransferMode.Full2EO;
+            // Skipping existing documents turns the full transfer into a partial one.
+            if (SkipExisting) state.Mode = DbTransferInfo.TransferMode.Partial2EO;
+            SynMessageBoxResult answer;
+
+            if (CheckDebugMode())
+            {
+                bool mandantenFehlen = false;
+                StringBuilder mandanten = new StringBuilder("Mit der aktuellen Version des Deutschen Steuerberaterprogramms ist keine Verbindung zur jeweiligen Mandanten-Datenbank möglich, daher werden die folgenden Mandanten nicht in der DST-DE-Datenbank angelegt!");
+                var jahresabschlüsse = Jahresabschlußservice.GetAllDSTJahresabschlüsse();
+                // Statements without a JahresAbschlussId are skipped; only those with a non-empty
+                // name in DocumentNames are listed as missing.
+                foreach (DocumentSession jahresabschluss in jahresabschlüsse)
+                {
+                    var jahresabschlußId = jahresabschluss.JahresAbschlussId;
+                    if (jahresabschlußId == null) continue;
+                    string mandantenName;
+                    DocumentNames.TryGetValue(jahresabschlußId, out mandantenName);
+
+                    if (!string.IsNullOrEmpty(mandantenName))
+                    {
+                        mandantenFehlen = true;
+                        mandanten.Append("-").Append(mandantenName).Append("\r\n");
+                    }
+                }
+                if (mandantenFehlen)
+                {
+                    var s = MessageDialog.Show(mandanten.ToString(),"Fehlende Mandanten",MessageDialogButton.OK,SynMessageBoxIcons.EmbeddedImage);
+                    // The dialog only offers OK, so this return is reached only if the dialog
+                    // reports Cancel some other way, such as being closed.
+                    if (s == SynMessageBoxResult.Cancel)
+                    {
+                        return;
+                    }
+                }
+            }
+            if (CheckDebugMode())
+            {
+                if (transferSource == TransferTargets.Documents)
+                {
+                    DataTransferTarget adb;
+                    // Picks the first allowed backup target; the prompt text differs depending on
+                    // whether one exists.
+                    adb = defaultTargets.FirstOrDefault(DelegateCache.Instance.IsTransferTargetAllowed);
+                    if (adb != null)
+                    {
+                        answer = MessageDialog.Show("Soll eine Sicherung der EO Datenbank angelegt werden?",
+                            "Sicherung der EO Datenbank starten", MessageDialogButton.YesNo, SynMessageBoxIcons.Question);
+                    }
+                    else
+                    {
+                        answer = MessageDialog.Show(
+                            "Es wurde kein Sicherungsziel für die Sicherung der EO Datenbank gefunden! Soll das Sicherungsziel erzeugt werden?",
+                            "Sicherung der EO Datenbank starten", MessageDialogButton.YesNo, SynMessageBoxIcons.Stop);
+                    }
+                }
+                else
+                {
+                    answer = MessageDialog.Show(
+                    "Es wurde kein Sicherungsziel für die Datensicherung der EO Datenbank in den Sicherungszielen gefunden. Soll das Ziel der Sicherung manuell ausgewählt werden?",
+                    "Sicherung der EO Datenbank", MessageDialogButton.YesNo, SynMessageBoxIcons.Stop);
+                }
+            }
+            else
+            {
+                answer = MessageDialog.Show(
+                    "Soll eine Sicherung der EO Datenbank angelegt werden, bevor Belege hinzugefügt werden?",
+                    "Sicherung der EO Datenbank starten", MessageDialogButton.YesNo, SynMessageBoxIcons.Question);
+            }
+
+            LastCopyAnswer = answer;
+            // Answering No cancels the whole transfer, not just the backup. For Dokumentenmappe
+            // and LVA sources, checked nullable check boxes are reset first.
+            if (answer == SynMessageBoxResult.No)
+            {
+                if (transferSource == TransferTargets.Dokumentenmappe || transferSource == TransferTargets.LVA)
+                {
+                    var cboxDoRFormular = UIHelper.FindLogicalChildren<CheckBox>(this)
+                        .Where(DelegateCache.Instance.IsCheckBoxNullableTrue).ToList();
+                    cboxDoRFormular.ForEach(DelegateCache.Instance.SetCheckBoxNullable);
+                }
+
+                return;
+
+            }
+            var counter = 0;
+            List<DocumentItem> localSelectedDateien = null;
+            state.SelectedDocuments = null;
+            if (CheckDebugMode() && !preSelectAll)
+            {
+                localSelectedDateien = GetSelections(true);
+                state.SelectedDocuments = GetSelectedDocuments(localSelectedDateien);
+                counter += state.SelectedDocuments.Count;
+            }
+
+            // For a new year a statement is created only when none exists yet; it takes its
+            // Stichtag, Kontenrahmen and Rechtsform from the selected statement. Stichtag.Value
+            // throws if the selected statement has no Stichtag.
+            if (TransferToNewYear)
+            {
+                var jahresabschluss = Jahresabschluss;
+                if (jahresabschluss == null)
+                {
+                    // Without a selected Mandant the statement is created from the name typed in
+                    // the text box.
+                    if (SelectedMandant == null)
+                    {
+                        string mandantName = completeTransferTextBox.Text;
+                        DateTime? stichtag = SelectedJahresabschluss.Stichtag;
+                        jahresabschluss = Jahresabschlußservice.Create(mandantName, stichtag.Value, true, false);
+                    }
+                    else
+                    {
+                        Mandant selectedMandant = SelectedMandant;
+                        DateTime? stichtag = SelectedJahresabschluss.Stichtag;
+                        jahresabschluss = Jahresabschlußservice.Create(selectedMandant, stichtag.Value, true, false);
+                    }
+                    jahresabschluss.Kontenrahmen = SelectedJahresabschluss.Kontenrahmen;
+                    jahresabschluss.Rechtsform = SelectedJahresabschluss.Rechtsform;
+                }
+                if (jahresabschluss == null)
+                {
+                    return;
+                }
+                // From here the created or existing statement counts as previous and the selected
+                // one as current; documents are reloaded to match.
+                PreviousAnnualStatement = jahresabschluss;
+                CurrentAnnualStatement = SelectedJahresabschluss;
+                LoadDocuments(false, null);
+            }
+
+            // Session transfers run when existing documents are skipped or a debugger is attached;
+            // otherwise only the background transfer below runs.
+            if (SkipExisting || App.CheckDebuggerPresent())
+            {
+                if (TransferToNewYear)
+                {
+                    DataTransferManager manager = new DataTransferManager(TransferToNewYear);
+                    Guid? sessionId = CurrentAnnualStatement.DocumentSessionId;
+                    if (sessionId.HasValue)
+                    {
+                        var mandant = mandantComboBox.SelectedItem as Mandant;
+                        if (mandant != null)
+                        {
+                            DateTime? stichtag = null;
+                            // The previous-year statement is looked up on the mandant chosen in
+                            // the combo box. If none matches, only the current-year transfer below
+                            // runs.
+                            var vorjahr = mandant.Jahresabschluesse.FirstOrDefault(state.IsPreviousYearStatement);
+                            if (vorjahr != null)
+                            {
+                                stichtag = vorjahr.Stichtag;
+                                // A fresh statement is created and saved before the transfer so
+                                // the transferred session has a persisted target. The returned
+                                // session id is stored on PreviousAnnualStatement, which is saved
+                                // again.
+                                var neuerJahresabschluss = Jahresabschlußservice.Create(PreviousAnnualStatement.Mandant, stichtag.Value, true, false);
+                                Jahresabschlußservice.Save(neuerJahresabschluss, neuerJahresabschluss.JahresabschlussId);
+                                Guid vorjahrSessionId = manager.DataTransferSingle(
+                                    new DbTransferInfo(database.Filename, vorjahr, null, null, neuerJahresabschluss, null,
+                                        state.Mode, FirstTabSelectAll, IncludeAttachments),
+                                    false);
+                                PreviousAnnualStatement.VorjahresDocumentSessionId = vorjahrSessionId;
+                                Jahresabschlußservice.Save(PreviousAnnualStatement, PreviousAnnualStatement.JahresabschlussId);
+                            }
+                        }
+                        manager.DataTransferSingle(
+                            new DbTransferInfo(database.Filename, CurrentAnnualStatement, legacyDocuments, null,
+                                PreviousAnnualStatement, DocumentsTree.Documents, state.Mode, FirstTabSelectAll, IncludeAttachments),
+                            false);
+                    }
+                }
+                else
+                {
+                    // Transfers only when the current statement already has a document session.
+                    // With a debugger attached, an existing session on the previous statement
+                    // cancels the transfer.
+                    Guid? sessionId = CurrentAnnualStatement.DocumentSessionId;
+                    bool doTransfer = sessionId.HasValue;
+                    if (App.CheckDebuggerPresent())
+                    {
+                        sessionId = PreviousAnnualStatement.DocumentSessionId;
+                        if (sessionId.HasValue)
+                        {
+                            doTransfer = false;
+                        }
+                    }
+                    if (doTransfer)
+                    {
+                        DataTransferManager manager = new DataTransferManager(TransferToNewYear);
+                        Guid session = manager.DataTransferSingle(
+                            new DbTransferInfo(database.Filename, CurrentAnnualStatement, legacyDocuments, null,
+                                PreviousAnnualStatement, DocumentsTree.Documents, state.Mode, FirstTabSelectAll, IncludeAttachments),
+                            App.CheckDebuggerPresent());
+                        // Links the returned session to the previous statement by its id, so later
+                        // runs find an existing session.
+                        manager.LinkDocumentSession(PreviousAnnualStatement.JahresabschlussId, session);
+                    }
+                }
+            }
+
+            var localSelectedEODateien = GetInitialSelections();
+            // Adds only supported legacy documents that match no existing selection, so a document
+            // already selected is not queued twice.
+            if (SkipExisting)
+            {
+                var legacyFiles = legacyDocuments.Where(DelegateCache.Instance.IsLegacyDocumentSupported).ToList();
+                foreach (var legacyDocument in legacyFiles)
+                {
+                    var entry = new LegacyDocumentEntry();
+                    entry.LegacyDocument = legacyDocument;
+                    if (!localSelectedEODateien.Any(entry.MatchesLegacyDocument))
+                    {
+                        var item = new DocumentItem();
+                        item.LegacyInfo = entry.LegacyDocument;
+                        localSelectedEODateien.Add(item);
+                    }
+                }
+            }
+
+            state.PendingDocuments = GetSelectedDocuments(localSelectedEODateien);
+            state.LegacyDocuments = ToLegacyDocumentInfos(localSelectedEODateien);
+            counter += state.LegacyDocuments.Count;
+            // Pending documents are registered before the worker starts so the registry holds them
+            // while the transfer runs.
+            ServiceLocator.Current.GetInstance<IDocumentRegistry>().RegisterDocuments(state.PendingDocuments);
+
+            state.ResultMessage = "";
+            if (CheckDebugMode())
+            {
+                if (transferSource == TransferTargets.Documents)
+                {
+                    state.ResultMessage = "";
+                }
+                else
+                {
+                    state.ResultMessage = "";
+                }
+            }
+            state.ResultMessage = state.ResultMessage + "";
+            state.Succeeded = false;
+
+            // The worker is started before ShowDialog so the modal progress window blocks this
+            // handler while DoTransferWork runs on a pool thread. Both completion handlers run on
+            // the UI thread in subscription order, state's handler first.
+            var worker = new BackgroundWorker();
+            worker.DoWork += state.DoTransferWork;
+            worker.RunWorkerCompleted += state.OnTransferCompleted;
+            worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
+            worker.RunWorkerAsync();
+
+            // The range is the sum of selected documents plus legacy entries; with zero of both
+            // the range is 0..0.
+            progressWindow.SetRange(0, counter);
+            progressWindow.IsIndeterminate = false;
+            progressWindow.ShowDialog();
+
+        }
+
+    }
+}

@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Holders;
+using GarlaLio;
+using GarlaLio.DataTransfer;
+using GarlaLio.DataTransfer.Structures;
+using GarlaLio.MVVM;
+using GarlaLio.Models.Entities;
+namespace GarlaLio.Windows
+{
+    public partial class DatentransferWindow : System.Windows.Window
+    {
+        private sealed partial class StatusEventClosure
+        {
+            internal void OnTransferStatus()
+            {
+                // Messages of the first status kind replace the progress window's current text;
+                // all other kinds are appended, and only the error kind is marked as an error.
+                if ((int)StaticHolder082.GetStatusKind(StatusArgs) == EmbeddedData.GetInt(121384))
+                {
+                    SelfHolder0782.SetMessage(Owner.progressWindow, InstanceHolder0837.GetMessage(StatusArgs));
+                    return;
+                }
+                bool isError = (int)StaticHolder082.GetStatusKind(StatusArgs) == EmbeddedData.GetInt(121388);
+                SingletonHolder293.AddMessage(Owner.progressWindow, InstanceHolder0837.GetMessage(StatusArgs), isError);
+            }
+        }
+
+        private sealed class FirstDocumentCheckFilter
+        {
+            public Guid documentId;
+
+            internal bool IsDocumentChecked(CheckBox checkBox)
+            {
+                // Disabled check boxes and those bound to something other than a document item
+                // fall back to the fixed result below.
+                if (Holder0963.IsEnabled(checkBox))
+                {
+                    DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
+                    if (item != null)
+                    {
+                        return item.MatchesId(documentId);
+                    }
+                }
+                return EmbeddedData.GetInt(121392) != 0;
+            }
+        }
+
+        private sealed class IdFilter
+        {
+            public Guid targetDocumentId;
+
+            internal bool IsTargetDocumentChecked(CheckBox checkBox)
+            {
+                if (Holder0963.IsEnabled(checkBox))
+                {
+                    DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
+                    if (item != null)
+                    {
+                        return item.MatchesId(targetDocumentId);
+                    }
+                }
+                return EmbeddedData.GetInt(121396) != 0;
+            }
+        }
+
+        private sealed class CheckedFilter
+        {
+            public bool? checkedState;
+
+            internal bool MatchesCheckedState(CheckBox checkBox)
+            {
+                if (Slot1252.HasValue(ref checkedState))
+                {
+                    bool? isChecked = SingletonHolder0116.GetIsChecked(checkBox);
+                    bool expected = HistoryStack.GetValueOrDefault(ref checkedState);
+                    // A check box whose state differs from the required one is rejected before its
+                    // item is looked at; an indeterminate box never matches a required state.
+                    if (!(Holder0673.GetValueOrDefault(ref isChecked) == expected & Slot1252.HasValue(ref isChecked)))
+                    {
+                        return EmbeddedData.GetInt(121400) != 0;
+                    }
+                }
+                DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
+                if (item != null)
+                {
+                    return item.IsFlagged;
+                }
+                return EmbeddedData.GetInt(121400) != 0;
+            }
+        }
+
+        private sealed class DocumentMatch
+        {
+            public DocumentItem owner;
+
+            internal bool MatchesDocument(LegacyDocumentInfo info)
+            {
+                // Only targets of the matching entity kind are compared by id; any other target
+                // gives the fixed result.
+                if (InstanceHolder0873.Matches(InstanceHolder01311.GetTarget(info), SharedHolder0322.Entity))
+                {
+                    return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(InstanceHolder01311.GetTarget(info)), SingletonHolder0242.GetRequiredGuid(owner.Document));
+                }
+                return EmbeddedData.GetInt(121404) != 0;
+            }
+        }
+
+        private sealed class AnnualStatementFilter
+        {
+            public IEnumerable<Guid> documentIds;
+            public Func<Jahresabschluss, bool> statementPredicate;
+
+            internal bool HasAnnualStatement(Mandant client)
+            {
+                List<Jahresabschluss> statements = StaticHolder0324.GetAnnualStatements(client);
+                // The predicate is created on first use and cached, so later calls reuse the same
+                // delegate.
+                if (statementPredicate == null)
+                {
+                    statementPredicate = ContainsDocumentId;
+                }
+                return statements.Any(statementPredicate);
+            }
+
+            internal bool ContainsDocumentId(Jahresabschluss statement)
+            {
+                return documentIds.Contains(SingletonHolder0242.GetRequiredGuid(statement));
+            }
+        }
+
+        private sealed class DocumentIdFilter
+        {
+            public Guid documentId;
+
+            internal bool MatchesDocumentId(WpDocument document)
+            {
+                return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(document), documentId);
+            }
+        }
+
+        private sealed class DocumentFilter
+        {
+            public WpDocument document;
+
+            internal bool IsSameDocument(WpDocument other)
+            {
+                Guid otherId = SingletonHolder0242.GetRequiredGuid(other);
+                Guid? sourceId = DocumentGuidReader.GetSourceDocumentId(document);
+                // Documents without a source document id give the fixed result; otherwise the
+                // other document must carry exactly that source id.
+                if (!InstanceHolder12614.HasNoValue(ref sourceId))
+                {
+                    return EmbeddedData.GetInt(121408) != 0;
+                }
+                return InstanceHolder0885.AreEqual(otherId, SingletonSlot121.GetValue(ref sourceId));
+            }
+        }
+
+        private sealed class InitializeWorker
+        {
+            public List<string> names;
+            public DatentransferWindow window;
+
+            internal void OnDoWork(object sender, DoWorkEventArgs e)
+            {
+                // Runs on the background worker thread; only the list of names is fetched here,
+                // and the controls are updated later in the completion handler.
+                names = WpSingleton.GetDatabaseNames();
+            }
+
+            internal void OnWorkCompleted(object sender, RunWorkerCompletedEventArgs e)
+            {
+                // When the worker produced no names, the combo box keeps its previous items and
+                // selection.
+                if (names != null)
+                {
+                    List<WpSoftDb> databases = Holder0683.CreateDatabaseList();
+                    int currentIndex = EmbeddedData.GetInt(121412);
+                    int selectedIndex;
+                    for (int i = EmbeddedData.GetInt(121416); i < InstanceHolder0563.GetCount(names); i += EmbeddedData.GetInt(121424))
+                    {
+                        string name = SingletonSlot135.GetItem(names, i);
+                        WpSoftDbType dbType = InternalHolder80.ParseDbType(name);
+                        try
+                        {
+                            if (StaticHolder352.IsAllowedOn(dbType, Holder0103.GetCurrentContext().ServerDbType))
+                            {
+                                // A database is listed only when it is allowed on the current
+                                // server type and either the context is restricted and the type
+                                // equals one fixed type, or the context has full access.
+                                if (SingletonHolder493.IsRestricted(Holder0103.GetCurrentContext()) && StaticHolder0852.AreEqual(dbType, (WpSoftDbType)EmbeddedData.GetInt(121420)) || SelfHolder007.HasFullAccess(Holder0103.GetCurrentContext()))
+                                {
+                                    StaticHolder0543.Add(databases, StaticHolder872.CreateDatabase(dbType));
+                                    if (dbType.Equals(Holder0103.GetCurrentContext().ClientDbType))
+                                    {
+                                        // The remembered index is the position in the name list,
+                                        // not in the filtered database list, so entries skipped
+                                        // before it shift the two apart.
+                                        currentIndex = i;
+                                    }
+                                }
+                            }
+                        }
+                        catch (ArgumentException ex)
+                        {
+                            if (InstanceHolder1122.IsErrorEnabled(Logger))
+                            {
+                                InstanceHolder0737.Error(Logger, ex);
+                            }
+                        }
+                    }
+                    // The extra database is appended only when the option is not set and every
+                    // listed entry passes the type check, including when the list is empty.
+                    if (!InstanceHolder1267.IsSet(InstanceHolder0759.GetOption(XylemMarker.GetInstance())))
+                    {
+                        if (databases.All(DelegateCache.Instance.IsDatabaseType))
+                        {
+                            StaticHolder0543.Add(databases, StaticHolder872.CreateDatabase((WpSoftDbType)EmbeddedData.GetInt(121428)));
+                        }
+                    }
+                    SingletonHolder0923.SetItemsSource(window.sourceComboBox, databases);
+                    // By default the last entry in the list is selected; for example, five
+                    // databases give a selected index of four when the subtracted value is one.
+                    selectedIndex = Slot083.GetCount(databases) - EmbeddedData.GetInt(121432);
+                    // With SkipExisting set, the current client's database wins over the default,
+                    // but only when it was found while building the list.
+                    if (window.SkipExisting && currentIndex >= EmbeddedData.GetInt(121436))
+                    {
+                        selectedIndex = currentIndex;
+                    }
+                    // An empty database list gives a negative index, and then no selection is made
+                    // and the earlier selection is not restored.
+                    if (selectedIndex >= EmbeddedData.GetInt(121440))
+                    {
+                        IndexHolder.SetSelectedIndex(window.sourceComboBox, selectedIndex);
+                        window.RestoreSelection();
+                    }
+                }
+            }
+        }
+
+        private sealed class CheckBoxSyncClosure
+        {
+            public CheckBox checkBox;
+
+            internal void SetCheckedState(CheckBox target)
+            {
+                StaticHolder1383.SetIsChecked(target, SingletonHolder0116.GetIsChecked(checkBox));
+            }
+
+            internal void SetUncheckedState(CheckBox target)
+            {
+                StaticHolder1383.SetIsChecked(target, SingletonHolder0116.GetIsChecked(checkBox));
+            }
+        }
+
+        private sealed class DocumentCollector
+        {
+            public List<WpDocument> collectedDocuments;
+
+            internal void CollectDocument(LegacyDocumentInfo info)
+            {
+                SelfHolder139.CollectInto(info, collectedDocuments);
+            }
+        }
+
+        private sealed partial class ImportWorker
+        {
+            public DatentransferWindow Owner;
+            public WpDocumentsTree DocumentsTree;
+            public Func<WpDocument, bool> documentFilter;
+            public bool IsInitialLoad;
+            public List<WpDocument> Documents;
+            public StackPanel ContentPanel;
+            public StackPanel ButtonPanel;
+            public Action OnCompleted;
+        }
+    }
+}

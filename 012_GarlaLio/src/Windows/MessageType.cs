@@ -1,0 +1,13 @@
+namespace GarlaLio.Windows
+{
+    public enum MessageType
+    {
+        /// <summary>
+        /// Undefined is first and so is the default value.
+        /// </summary>
+        Undefined,
+        Normal,
+        Bold,
+        Error
+    }
+}

@@ -1,0 +1,126 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using MinoTia;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+
+namespace GarlaLio.Windows {
+  /// <summary>
+  /// Interaction logic for OpenMandantWindow.xaml
+  /// </summary>
+  public partial class OpenMandantWindow : Window {
+    /// <summary>
+    /// Holds the pair confirmed by Ok_Click; it stays null unless both a client and a statement
+    /// were chosen.
+    /// </summary>
+    private Mandant _mandant;
+    private Jahresabschluss _jahresabschluss;
+    private readonly OpenMandantMode _openMode;
+
+    public OpenMandantWindow() {
+      InitializeComponent();
+      initialize();
+    }
+
+    public OpenMandantWindow(OpenMandantMode openMode) {
+      InitializeComponent();
+      _openMode = openMode;
+      initialize();
+    }
+
+    public enum OpenMandantMode {
+      Regular,
+      Template,
+      Buchungsdaten,
+      Previous
+    }
+
+    public Mandant SelectedMandant {
+      get => _mandant;
+      set => _mandant = value;
+    }
+
+    public Jahresabschluss SelectedJahresabschluss {
+      get => _jahresabschluss;
+      set => _jahresabschluss = value;
+    }
+
+    /// <summary>
+    /// Runs from both constructors, so a parameterless window behaves as Regular mode, the enum's
+    /// default.
+    /// </summary>
+    private void initialize() {
+      setWindowTitleAccordingToMode();
+      SelectedMandant = null;
+      SelectedJahresabschluss = null;
+      // Subscribed before the list is filled so a selection raised during initialization already
+      // loads the statements.
+      mandantSelector.MandantSelected += (_, args) => selectMandant(args.Value);
+      // The context is disposed when this method returns, so every mode's client list must be
+      // usable without an open connection afterwards.
+      using (var dbContext = new WpSoftDatabase(WorkingContext.Instance().ConnectionString)) {
+        IEnumerable<Mandant> allMandants;
+        if (OpenMandantMode.Template == _openMode) {
+          allMandants = dbContext.Mandant;
+        } else if (OpenMandantMode.Previous == _openMode) {
+          // Copied into a new list so the selector does not hold the shared PreviousMandants
+          // collection.
+          var previousMandants = new List<Mandant>();
+          previousMandants.AddRange(WorkingContext.Instance().PreviousMandants);
+          allMandants = previousMandants;
+        } else {
+          allMandants = dbContext.ActiveMandanten();
+        }
+        mandantSelector.InitializeWithMandants(allMandants);
+        // In Buchungsdaten mode the client combo box is hidden, while the list still comes from
+        // the active clients.
+        if (OpenMandantMode.Buchungsdaten == _openMode) 
+          mandantSelector.MandantComboBox.Visibility = Visibility.Collapsed;
+      }
+    }
+
+    private void selectMandant(Mandant mandant) {
+      var possibleJaps = mandant.Jahresabschluss;
+      // Template mode offers only invisible statements, Previous mode only those whose
+      // balance-sheet date the current user may access, and all other modes only visible ones.
+      if (OpenMandantMode.Template == _openMode) possibleJaps = possibleJaps.Where(Jahresabschluss.IsJapInvisible);
+      else if (OpenMandantMode.Previous == _openMode) possibleJaps = possibleJaps.Where(jap => jap.Bilanzstichtag != null && WorkingContext.Instance().User!.BilanzstichtagIncluded(jap.Bilanzstichtag.Value));
+      else possibleJaps = possibleJaps.Where(Jahresabschluss.IsJapVisible);
+      // Newest period end first.
+      mandantSelector.InitializeWithJahresabschlussForMandant(possibleJaps
+                                                                  .OrderByDescending(jap => jap.Bilanzstich_Ende)
+                                                                  .ToList());
+    }
+
+    private void setWindowTitleAccordingToMode() {
+      var title = "WpSoft - " + StringLocalizer.Instance["OpenMandant.Title"];
+      if (OpenMandantMode.Template == _openMode) title = "WpSoft - " + StringLocalizer.Instance["OpenMandant.BoxHeaderText_Template"];
+      else if (OpenMandantMode.Buchungsdaten == _openMode) title = "WpSoft - " + StringLocalizer.Instance["OpenMandant.BoxHeaderText_Buchungsdaten"];
+      else if (OpenMandantMode.Previous == _openMode) title = "WpSoft - " + StringLocalizer.Instance["OpenMandant.BoxHeaderText_Previous"];
+      WindowHelper.SetTitle(this, title);
+    }
+
+    private void Ok_Click(object sender, RoutedEventArgs e) {
+      var mandant = mandantSelector.SelectedMandant;
+      var jahresabschluss = mandantSelector.SelectedJahresabschluss;
+
+      // Both checks return early and keep the dialog open, so DialogResult is only set to true
+      // with a client and a statement.
+      if (WorkingContext.ValueIsEmpty(mandant)) {
+        SynMessageBox.Show(StringLocalizer.Instance["FormFields.Mandant.NotSelectedWarning.Text"], StringLocalizer.Instance["FormFields.Mandant.Label"], MessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+        return;
+      }
+
+      if (WorkingContext.ValueIsEmpty(jahresabschluss)) {
+        SynMessageBox.Show(StringLocalizer.Instance["FormFields.Jahresabschluss.NotSelectedWarning.Text"], StringLocalizer.Instance["FormFields.Mandant.Label"], MessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+        return;
+      }
+
+      _mandant = mandant;
+      _jahresabschluss = jahresabschluss;
+      DialogResult = true;
+      Close();
+    }
+  }
+}

@@ -1,0 +1,10 @@
+namespace Mindscape.LightSpeed.Migrations
+{
+    /// <summary>
+    /// Receives SQL text for logging.
+    /// </summary>
+    public interface IMigrationLogger
+    {
+        void LogSql(string sql);
+    }
+}

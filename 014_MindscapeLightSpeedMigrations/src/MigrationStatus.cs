@@ -1,0 +1,11 @@
+namespace Mindscape.LightSpeed.Migrations
+{
+    public enum MigrationStatus
+    {
+        Up,
+        IrreversibleUp,
+        ReachableDown,
+        IrreversibleDown,
+        UnreachableDown
+    }
+}

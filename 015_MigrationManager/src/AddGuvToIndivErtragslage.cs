@@ -1,0 +1,48 @@
+using Mindscape.LightSpeed.Migrations;
+using GarlaLio.Interface.Constants;
+
+namespace MigrationManager
+{
+    [Migration("20190909154800")]
+    public class AddGuvToIndivErtragslage : Migration
+    {
+        public AddGuvToIndivErtragslage()
+            : base()
+        {
+        }
+
+        public override void Up()
+        {
+            // The GuV default is inserted under AccountImportingErtragslage at position 1.
+            ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentGuid.AccountImportingErtragslageGuV, "Gewinn- und Verlustrechnung", 
+                Texts.GewinnUndVerlustrechnung, Texts.GewinnUndVerlustrechnung, "", 1, "",
+                "", false, false, false, WpDefaultDocumentGuid.AccountImportingErtragslage, false, "",false,0));
+
+
+            System.Guid wpDefaultDocumentId = WpDefaultDocumentGuid.AccountImportingErtragslageGuV;
+            ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(wpDefaultDocumentId.ToString()));
+
+            // NichtZugewiesen is re-parented under GuV and moved down by one position.
+            var sqlCommand = string.Format(@"update WpDefaultDocument set ParentDefaultDocumentId = '{1}' where PersistenceId = '{0}' ", WpDefaultDocumentGuid.AccountImportingErtragslageNichtZugewiesen, WpDefaultDocumentGuid.AccountImportingErtragslageGuV);
+            ExecuteNativeCommand(sqlCommand);
+
+            sqlCommand = string.Format(@"update WpDefaultDocument set Position = Position + 1 where PersistenceId = '{0}'", WpDefaultDocumentGuid.AccountImportingErtragslageNichtZugewiesen);
+            ExecuteNativeCommand(sqlCommand);
+
+            // Copies ParentDocumentPersistenceId and Position from the joined parent row onto each
+            // Ertragslage document whose parent is the new GuV document. The result is that the
+            // Ertragslage document takes the GuV document's former place.
+            sqlCommand = UpdateQueryBuilder.Create("WpDocument", new Parameter[] { new Parameter("ParentDocumentPersistenceId", $"sourceValue.ParentDocumentPersistenceId"),
+            new Parameter("Position", $"sourceValue.Position")})
+                .Table("WpDocument", "source")
+                .JoinTable("WpDocument", "sourceValue", "source.ParentDocumentPersistenceId=sourceValue.PersistenceId")
+                .Where($"source.DefaultDocumentPersistenceId='{WpDefaultDocumentGuid.AccountImportingErtragslage}' and sourceValue.DefaultDocumentPersistenceId='{WpDefaultDocumentGuid.AccountImportingErtragslageGuV}'")
+                .Build();
+            ExecuteNativeCommand(sqlCommand);
+        }
+
+        public override void Down()
+        {
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using Mindscape.LightSpeed.Migrations;
+using System.ComponentModel;
+
+namespace MigrationManager
+{
+    [Migration("20091130131120")] // Year, Month, Day, Hour, Min, Sec
+    [Description("nur für tests")]
+    public class CreateTestTabelle: Migration
+    {
+        /// <summary>
+        /// Writes start and end markers to the console around creating the table.
+        /// </summary>
+        public override void Up()
+        {
+            Console.WriteLine("Starting UP of Migration 20091130131120");
+            AddTable("TestTabelles",
+                    null,
+                    new Field("Id", ModelDataType.Guid),
+                    new Field("Name", ModelDataType.String));
+            Console.WriteLine("Ending UP of Migration 20091130131120");
+        }
+
+        public override void Down()
+        {
+            DropTable("TestTabelles");
+        }
+    }
+}

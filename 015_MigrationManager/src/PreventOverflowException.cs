@@ -1,0 +1,23 @@
+using Mindscape.LightSpeed.Migrations;
+
+namespace MigrationManager
+{
+    [Migration("20190927164100")]
+    public class PreventOverflowException : Migration
+    {
+        public PreventOverflowException() : base()
+        {
+        }
+
+        public override void Up()
+        {
+            // Matches only rows whose value is already '0', so running it changes no values.
+            ExecuteNativeCommand(@"UPDATE wpsettings SET wpsettings.wpsettingsvalue = '0' WHERE wpsettings.SettingsName = 'MaxAllowedFileSize'
+AND wpsettings.WpSettingsValue = '0';");
+        }
+
+        public override void Down()
+        {
+        }
+    }
+}
