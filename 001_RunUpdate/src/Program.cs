@@ -17,7 +17,7 @@ namespace RunUpdate
         public static string[] fileFormats = { "*.zip", "*.tar", "*.gzip", "*.bzip2" };
 
         public static String logPath = Directory.GetCurrentDirectory() + "\\" +
-            String.Format("{0:yyyy/MM/dd}", DateTime.Now) + "-Update.log";
+            String.Format("{0:yyyy.MM.dd}", DateTime.Now) + "-Update.log";
         public static String tempDir = Path.GetTempPath() + "GarlaLio\\Update\\";
         public static String targetPath = Directory.GetCurrentDirectory() + "\\";
         static void Main(string[] args)
@@ -31,10 +31,10 @@ namespace RunUpdate
                 log.Add("Warten auf das Schliessen des Programms GarlaLio. (alte Version)");
                 Console.WriteLine("Warten auf das Schliessen des Programms GarlaLio. (alte Version)");
 
-                int stopTimeMinute = DateTime.Now.Minute;
+                DateTime stopTime = DateTime.Now.AddMinutes(5);
                 while (System.Diagnostics.Process.GetProcessesByName("GarlaLio").Length != 0)
                 {
-                    if (DateTime.Now.Minute >= stopTimeMinute + 5)
+                    if (DateTime.Now >= stopTime)
                         throw new Exception("Update wird Abgebrochen da GarlaLio nach 5 Minuten noch nicht geschlossen wurde.");
                 }
 
@@ -100,7 +100,8 @@ namespace RunUpdate
 
                         filePath = GetNewestFile(filePaths);
 
-                        UpdateFile(filePath);
+                        if (filePath != string.Empty)
+                            UpdateFile(filePath);
 
                         DeleteUpdateDirectory(tempDir);
 

@@ -8,6 +8,10 @@ namespace GarlaLio.DataAccess.DataModels.Utils
         Default = 0,
         New = 1,
         Modified = 2,
-        Deleted = 3
+        Deleted = 3,
+        Detached = 4,
+        Added = New,
+        Unchanged = Default,
+        Removed = Deleted
     }
 }
