@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Cyterix.Wpf.Controls.Lists;
 using Cyterix.Wpf.Mvvm.Commands;
-using Cyterix.Wpf.Mvvm.Extensions;
+using MoreLinq;
 
 namespace Cyterix.Wpf.Controls.Editors
 {

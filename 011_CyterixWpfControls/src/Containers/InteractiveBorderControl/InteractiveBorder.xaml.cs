@@ -9,8 +9,16 @@ namespace Cyterix.Wpf.Controls.Containers.InteractiveBorderControl
     /// supply a part named "CONTAINER" and one named "CANVAS"; without the container no layout or
     /// snapping happens.
     /// </summary>
-    public class InteractiveBorder : ContentControl
+    public partial class InteractiveBorder : ContentControl
     {
+        /// <summary>
+        /// InteractiveBorder.xaml supplies the template with the "CANVAS" and "CONTAINER" parts.
+        /// </summary>
+        public InteractiveBorder()
+        {
+            InitializeComponent();
+        }
+
         #region Dependency Properties
 
         /// <summary>

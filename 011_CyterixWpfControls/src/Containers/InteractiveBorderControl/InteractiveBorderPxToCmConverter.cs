@@ -35,7 +35,7 @@ namespace Cyterix.Wpf.Controls.Containers.InteractiveBorderControl
             // isn't a number gives 0.
             if (!double.TryParse(value as string , out v))
             {
-                return 0;
+                return 0.0;
             }
             // Centimetres are multiplied by 10 to get millimetres before conversion. Example: 1 cm
             // gives about 37.8 px.

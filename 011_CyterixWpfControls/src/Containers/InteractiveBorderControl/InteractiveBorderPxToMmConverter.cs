@@ -34,7 +34,7 @@ namespace Cyterix.Wpf.Controls.Containers.InteractiveBorderControl
             // isn't a number gives 0.
             if (!double.TryParse(value as string , out v))
             {
-                return 0;
+                return 0.0;
             }
             return Unit.ConvertToPixels(v);
         }

@@ -13,8 +13,16 @@ namespace Cyterix.Wpf.Controls.Containers.InteractiveBorderControl
     /// Frame that can be moved and resized inside an InteractiveBorder's canvas, snapping to
     /// SnapDistance. After every change it has Parent rewrite the margins, so Parent must be set.
     /// </summary>
-    public class InteractiveContainer : ContentControl
+    public partial class InteractiveContainer : ContentControl
     {
+        /// <summary>
+        /// InteractiveContainer.xaml supplies the template with the resize handles and the move tag.
+        /// </summary>
+        public InteractiveContainer()
+        {
+            InitializeComponent();
+        }
+
         public static readonly DependencyProperty ParentProperty = DependencyProperty.Register("Parent",
                                                                                                typeof(InteractiveBorder),
                                                                                                typeof(InteractiveContainer));

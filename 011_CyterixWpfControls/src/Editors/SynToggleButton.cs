@@ -1,0 +1,11 @@
+using System.Windows.Controls.Primitives;
+
+namespace Cyterix.Wpf.Controls.Editors
+{
+    /// <summary>
+    /// Subclass with no members of its own, so a style can target this type.
+    /// </summary>
+    public class SynToggleButton : ToggleButton
+    {
+    }
+}
