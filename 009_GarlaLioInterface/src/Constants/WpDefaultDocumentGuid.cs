@@ -24,6 +24,7 @@ namespace GarlaLio.Interface.Constants
             new Guid("5A93CBFF-3149-4E81-AF4D-9BB65BE5EBA2");
         public static readonly Guid AndereAnlagenUndAusstattung = new Guid("93EEE7DA-1D84-4A1E-8707-D1C26B1D2A33");
         public static readonly Guid AndereGewinnRuecklagen = new Guid("A21189F5-2BA3-4A1B-82FE-4C96812D77B8");
+        public static readonly Guid AnderesImmaterielleVermoegen = new Guid("c381f795-fe10-4e9e-ba62-db10ad5c3344");
         public static readonly Guid AnlageVermoegen = new Guid("6A18385F-7ED3-4518-A9D5-1CE268ECEBB1");
         public static readonly Guid Anleihen = new Guid("43C94892-C295-497A-A08B-F09E9A34FFD1");
         public static readonly Guid AnleitungPruefungsteam = new Guid("8ceea746-d43f-49af-9bb9-44ef6af585fb");
@@ -42,6 +43,7 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid AusleihungenAnGesellschafter = new Guid("EFE6513C-20E6-419C-BC71-69DB84B13988");
         public static readonly Guid AusleihungenAnVerbundeneUnternehmen = new Guid("C0BAF010-314D-4137-B2AF-E86803C30E1A");
         public static readonly Guid AusleihungenBeteiligungsunternehmen = new Guid("8E5C7D16-929F-444D-B2BA-88C6314E8E4C");
+        public static readonly Guid AusleihungenMitBeteiligungsverhaeltnis = new Guid("c1bc3e9a-3842-4ea2-96a8-35a1e4d34717");
         public static readonly Guid AusserordentlicherAufwand = new Guid("0A9CC1E0-8016-4ABC-89BF-A8A839A3F3A9");
         public static readonly Guid AusserordentlicherErtrag = new Guid("0BC827B0-9D0C-4B33-86A9-7E3ED19B254B");
         public static readonly Guid AusserordentlichesErgebnis = new Guid("A4A77801-436B-4F0B-842D-A5631C8F2B10");
@@ -93,6 +95,7 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid ForderungenGegenGesellschafter = new Guid("856ADC2B-B208-4F29-82CF-1297C99B6E59");
         public static readonly Guid ForderungenGegenVerbundeneUnternehmen =
             new Guid("7C8D7F0E-9389-40DD-B80E-FE75EF0E6E6E");
+        public static readonly Guid ForderungenMitBeteiligungsverhaeltnis = new Guid("222b240d-c6b3-4dfa-8d26-7f0a38e21d46");
         public static readonly Guid ForderungenLieferungenLeistungen = new Guid("C3F62B5A-7A51-4C98-B497-110830B03CFB");
         public static readonly Guid GeleisteteAnzahlungen = new Guid("A34AEA22-05E7-46B0-AF72-9091808DA85A");
         public static readonly Guid GeleisteteAnzahlungenVorraete = new Guid("8C48A415-F3DA-472D-AA54-87B637303CDF");
@@ -104,13 +107,16 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid Gewinnruecklage = new Guid("94fe3c0e-55aa-4b99-b637-30d3a28107d7");
         public static readonly Guid GewinnVerlustvortrag = new Guid("C1BE7C99-5A3B-4EEB-8E36-5C3ED0151977");
         public static readonly Guid GewinnVerlustvortragAusVorjahr = new Guid("FD5CEB0D-17AE-4FB2-8EE4-91E0E990ABED");
+        public static readonly Guid GezeichnetesKapitalGrundkapital = new Guid("13fc419d-7e23-480f-ba7b-273ad0f7652f");
         public static readonly Guid GezeichnetesKapitalKapitalanteile = new Guid("7f8ba486-9523-43dc-be9d-d77800ab7838");
+        public static readonly Guid GezeichnetesKapitalKommandit = new Guid("42ea0621-cdb9-45da-9dfb-3a7c32f946a8");
         public static readonly Guid GoingConcern = new Guid("7EE05DCC-B4C2-4F63-BC6A-A78801570A6F");
         public static readonly Guid Groessenklassen = new Guid("115250b0-0961-4abc-8a8a-5c751eb1d6f3");
         public static readonly Guid GrundlegendeFestlegungen = new Guid("9e252691-d2b9-427b-a1bc-b8289978a467");
         public static readonly Guid GrundsaetzeOrdnungsmaessigerAbschlusspruefung =
             new Guid("3ef73b63-2043-49cd-b869-f06ebac37f30");
         public static readonly Guid Grundstuecke = new Guid("2100EC73-6DE9-4AC9-A094-394226996B30");
+        public static readonly Guid GrundstueckeAusgenommenUnbebauteGrundstuecke = new Guid("be652238-a234-4cd9-968e-04e526a7532e");
         public static readonly Guid GutschriftRuecklagenkonten = new Guid("c9916d9c-923d-4d85-bd55-5b1b0a2c1a5f");
         public static readonly Guid GutschriftKapitalkonten = new Guid("85f235fd-5e1a-4ed7-8655-a1d00de1345c");
         public static readonly Guid GutschriftVerbindlichkeitenkonten = new Guid("1216746b-1c86-46df-9be9-dd35ed2e1998");
@@ -164,6 +170,7 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid KapitalanteileKomplementaer14 = new Guid("A3732FA4-1291-493B-857A-7F55255794C7");
         public static readonly Guid KapitalanteileKomplementaer15 = new Guid("C8F71ADF-90B8-43FE-BFFA-CEB35BC4E35B");
         public static readonly Guid Kasse = new Guid("3A13AA46-96F0-4EE6-B253-71A9CC46E267");
+        public static readonly Guid KassenbestandUndGuthabenBeiKreditinstituten = new Guid("9af30978-5e50-4d22-98c8-40b49d4c970d");
         public static readonly Guid KmuKriterien = new Guid("35c8be36-641e-4d6c-b5af-3784d392f4cf");
         public static readonly Guid KommunikationAufsichtsorgan = new Guid("a9f5bcb8-6d61-4979-acc9-9184889d745b");
         public static readonly Guid KontrollRisikoKontrollumfeld = new Guid("b9baf7c0-ddd4-44db-8aec-dfb882f4b76e");
@@ -252,8 +259,10 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid Unregelmaessigkeiten = new Guid("44d0d9f2-b04b-4b18-b464-4dd8cb37a97d");
         public static readonly Guid UnabhaengigkeitsPruefung = new Guid("2b0c57f0-56db-41bc-9c40-a2ae27e681cc");
         public static readonly Guid Verbindlichkeiten = new Guid("6f195f60-dba8-415c-8e59-024c57ddff95");
+        public static readonly Guid VerbindlichkeitenAusGeleistetenAnzahlungenBesteht = new Guid("615bc076-ac3f-473f-94f5-6ee81d4d7bd0");
         public static readonly Guid VerbindlichkeitenBeteiligungsunternehmen =
             new Guid("16de7098-50ae-46b9-a9c5-9dedcd0eec29");
+        public static readonly Guid VerbindlichkeitenGegenueberKreditinstituten = new Guid("e95797c3-85c8-4730-bd3a-662b1b8269eb");
         public static readonly Guid VerbindlichkeitenGesellschafter = new Guid("70a1a8f9-c133-4664-bb0c-c81dd630cc6b");
         public static readonly Guid VerbindlichkeitenKreditinstitute = new Guid("250c6686-46f0-4c27-91f6-f6b0505788e8");
         public static readonly Guid VerbindlichkeitenLieferungenLeistungen =
@@ -470,6 +479,23 @@ namespace GarlaLio.Interface.Constants
                 // reflection or cast error.
                 throw new ValueUnavailableException($"{name} is not a valid default document name");
             }
+        }
+
+        /// <summary>
+        /// The reverse of GetGuidByName: the name of the first field holding id, the key its
+        /// document title is looked up by. Null when no field holds id.
+        /// </summary>
+        public static string GeneratedDocumentName(Guid id)
+        {
+            foreach (var field in typeof(WpDefaultDocumentGuid).GetFields())
+            {
+                if (field.FieldType == typeof(Guid) && id.Equals(field.GetValue(null)))
+                {
+                    return field.Name;
+                }
+            }
+
+            return null;
         }
 
         /// <summary>
