@@ -1,6 +1,5 @@
 using System;
 
-using Amazon;
 using Amazon.SimpleDB;
 
 namespace Mindscape.LightSpeed.Generator.Extraction

@@ -173,7 +173,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction {
 
         protected override string TranslateDataTypeCore(Field field) {
             switch (field.DataType.DataType) {
-                case StandardModelDataType.Binary:
+                case StandardModelDataType.Blob:
                     return "BLOB";
                 case StandardModelDataType.Boolean:
                     // Booleans are stored as 0 or 1, which matches the numeric default of 0 in
@@ -225,7 +225,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction {
             switch (field.DataType.DataType) {
                 case StandardModelDataType.Guid:
                 case StandardModelDataType.DateTime:
-                case StandardModelDataType.Binary:
+                case StandardModelDataType.Blob:
                     if (!field.AllowNulls) {
                         return "NOT NULL";
                     }

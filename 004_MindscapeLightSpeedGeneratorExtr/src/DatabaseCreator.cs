@@ -22,10 +22,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
       // there throws NotSupportedException.
       switch (providerType)
       {
-        case ProviderType.MySQL: case ProviderType.PostgreSql8:
+        case ProviderType.MySql5: case ProviderType.PostgreSql8:
         case ProviderType.PostgreSql9:
-        case ProviderType.SQLServer2005: case ProviderType.SQLServer2008:
-        case ProviderType.SQLServer2012: case ProviderType.SQLServerCe4:
+        case ProviderType.SqlServer2005: case ProviderType.SqlServer2008:
+        case ProviderType.SqlServer2012: case ProviderType.SqlServerCE4:
           return true;
         default:
           return false;
@@ -51,13 +51,13 @@ namespace Mindscape.LightSpeed.Generator.Extraction
     {
       switch (providerType)
       {
-        case ProviderType.MySQL:
+        case ProviderType.MySql5:
           return new MySql5Creator();
         case ProviderType.PostgreSql8: case ProviderType.PostgreSql9:
           return new PostgreSql8Creator();
-        case ProviderType.SQLServer2005: case ProviderType.SQLServer2008: case ProviderType.SQLServer2012:
+        case ProviderType.SqlServer2005: case ProviderType.SqlServer2008: case ProviderType.SqlServer2012:
           return new SqlServer2005Creator();
-        case ProviderType.SQLServerCe4:
+        case ProviderType.SqlServerCE4:
           // SQL Server CE 4 support is loaded through ExternalProvider rather than constructed
           // directly.
           return ExternalProvider.CreateCreator("SqlServerCe4");

@@ -147,27 +147,27 @@ namespace Mindscape.LightSpeed.Generator.Extraction
           return new PostgreSql8Updater();
         case ProviderType.PostgreSql9:
           return new PostgreSql9Updater();
-        case ProviderType.SQLite3:
+        case ProviderType.Sqlite3:
           return new Sqlite3Updater();
-        case ProviderType.SQLServer2000:
+        case ProviderType.SqlServer2000:
           return new SqlServer2000Updater();
-        case ProviderType.SQLServer2005:
+        case ProviderType.SqlServer2005:
           return new SqlServer2005Updater();
-        case ProviderType.SQLServer2008:
+        case ProviderType.SqlServer2008:
           return new SqlServer2008Updater();
-        case ProviderType.SQLServer2012:
+        case ProviderType.SqlServer2012:
           return new SqlServer2012Updater();
         case ProviderType.Oracle9:
           return new Oracle9Updater();
-        case ProviderType.MySQL:
+        case ProviderType.MySql5:
           return new MySql5Updater();
         case ProviderType.VistaDB4:
           return new VistaDB4Updater();
-        case ProviderType.SQLServerCe35:
+        case ProviderType.SqlServerCE:
           return new SqlServerCe35Updater();
-        case ProviderType.SQLServerCe4:
+        case ProviderType.SqlServerCE4:
           return ExternalProvider.CreateUpdater("SqlServerCe4");
-        case ProviderType.DB2UDBi5:
+        case ProviderType.DB2:
           return new DB2Updater();
         default:
           throw new ArgumentException("Provider does not support database updates");
@@ -184,17 +184,17 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 			{
 				case ProviderType.PostgreSql8:
 				case ProviderType.PostgreSql9:
-				case ProviderType.SQLite3:
-				case ProviderType.SQLServer2000:
-				case ProviderType.SQLServer2005:
-				case ProviderType.SQLServer2008:
-        case ProviderType.SQLServer2012:
+				case ProviderType.Sqlite3:
+				case ProviderType.SqlServer2000:
+				case ProviderType.SqlServer2005:
+				case ProviderType.SqlServer2008:
+        case ProviderType.SqlServer2012:
 				case ProviderType.Oracle9:
-				case ProviderType.MySQL:
+				case ProviderType.MySql5:
         case ProviderType.VistaDB4:
-				case ProviderType.SQLServerCe35:
-				case ProviderType.SQLServerCe4:
-        case ProviderType.DB2UDBi5:
+				case ProviderType.SqlServerCE:
+				case ProviderType.SqlServerCE4:
+        case ProviderType.DB2:
 					return true;
 				default:
 					return false;

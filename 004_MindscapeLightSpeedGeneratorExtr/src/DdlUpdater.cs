@@ -490,7 +490,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction {
             }
             string baseTypeName = TranslateDataTypeCore(field);
 
-            if ((field.FieldOptions & FieldOptions.IsIdentity) == FieldOptions.IsIdentity) {
+            if ((field.FieldOptions & FieldOptions.Identity) == FieldOptions.Identity) {
                 baseTypeName = IdentityTypeName(baseTypeName);
             }
             return baseTypeName;

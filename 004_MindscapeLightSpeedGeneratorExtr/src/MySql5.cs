@@ -497,7 +497,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
                                 argument.Direction = ProcedureArgumentDirection.Out;
                                 break;
                             case "INOUT":
-                                argument.Direction = ProcedureArgumentDirection.InOut;
+                                argument.Direction = ProcedureArgumentDirection.Ref;
                                 break;
                         }
 

@@ -42,6 +42,26 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
 		#endregion
 
+		/// <summary>
+		/// The foreign key check only concerns a column that takes part in a foreign key, which this
+		/// template cannot drop; any other column is dropped whatever the caller asked.
+		/// </summary>
+		public override void DeleteColumn(TableName tableName, string columnName, bool onlyIfForeignKeysCanBeDropped)
+		{
+			base.DeleteColumn(tableName, columnName, onlyIfForeignKeysCanBeDropped && (LogOnly || HasForeignKey(tableName, columnName)));
+		}
+
+		private bool HasForeignKey(TableName tableName, string columnName)
+		{
+			using (var command = new MySqlCommand("SELECT COUNT(*) FROM information_schema.KEY_COLUMN_USAGE WHERE TABLE_SCHEMA = COALESCE(NULLIF(@owner, ''), DATABASE()) AND TABLE_NAME = @table AND COLUMN_NAME = @column AND REFERENCED_TABLE_NAME IS NOT NULL", (MySqlConnection)Connection))
+			{
+				command.Parameters.AddWithValue("@owner", tableName.Owner ?? string.Empty);
+				command.Parameters.AddWithValue("@table", tableName.Name);
+				command.Parameters.AddWithValue("@column", columnName);
+				return Convert.ToInt64(command.ExecuteScalar()) > 0;
+			}
+		}
+
 		protected override string EscapedObjectName(string baseObjectName)
 		{
 			return "`" + baseObjectName + "`";
@@ -96,10 +116,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 		{
 			switch (field.DataType.DataType)
 			{
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					return "BLOB";
 
-				case StandardModelDataType.Bool:
+				case StandardModelDataType.Boolean:
 					return "BIT";
 
 				case StandardModelDataType.Byte:
@@ -184,7 +204,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 			{
 				case StandardModelDataType.Guid:
 				case StandardModelDataType.DateTime:
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					if (!field.AllowNulls)
 						return "NOT NULL";
 					else

@@ -39,7 +39,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
           this.ConnectionStringRawText = this.ConnectionStringRawText.ReplaceIgnoreCase(OdpOSAuthenticationSpoor, OracleClientOSAuthentication);
         }
 
-        var stringBuilder = this.Provider.ParseConnectionString(this.ConnectionStringRawText);
+        var stringBuilder = Provider.ParseConnectionString(this.ConnectionStringRawText);
 
         if (stringBuilder.ContainsKey("Server"))
         {
@@ -61,6 +61,24 @@ namespace Mindscape.LightSpeed.Generator.Extraction
     }
 
     public string Owner { get; set; }
+
+    protected override string DatabaseName
+    {
+      get { return this.DefaultDatabase; }
+    }
+
+    public override bool CanRenameTable
+    {
+      get { return true; }
+    }
+
+    /// <summary>
+    /// False: the Oracle updater has no statement for renaming a column.
+    /// </summary>
+    public override bool CanRenameColumn
+    {
+      get { return false; }
+    }
 
     public override string DefaultDatabase
     {
@@ -510,7 +528,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
                 if (this.NamingStrategy.UseClrNamingConventions)
                 {
-                  arg.Name = this.Provider.GenerateCamelCasedName(arg.Name);
+                  arg.Name = Provider.GenerateCamelCasedName(arg.Name);
                 }
 
                 arg.DataType = this.TranslateDatabaseTypeName(columnInfo);
@@ -524,7 +542,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
                     arg.Direction = ProcedureArgumentDirection.In;
                     break;
                   case "IN OUT":
-                    arg.Direction = ProcedureArgumentDirection.InOut;
+                    arg.Direction = ProcedureArgumentDirection.Ref;
                     break;
                   case "OUT":
                     arg.Direction = ProcedureArgumentDirection.Out;
@@ -575,7 +593,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
             // because the procedure is executed only to discover the shape of its result set.
             // Direction is changed only for Out arguments. In and InOut arguments are left at the
             // parameter default.
-            var parameter = cmd.Parameters.AddWithValue(argument.ParameterName, this.Provider.GetDefaultValue(argument.DataType));
+            var parameter = cmd.Parameters.AddWithValue(argument.ParameterName, Provider.GetDefaultValue(argument.DataType));
 
             if (argument.Direction == ProcedureArgumentDirection.Out)
             {
@@ -609,7 +627,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
               if (this.NamingStrategy.UseClrNamingConventions)
               {
-                procedureModel.Name = this.Provider.GeneratePascalCasedName(procedureModel.Name);
+                procedureModel.Name = Provider.GeneratePascalCasedName(procedureModel.Name);
               }
 
               foreach (var argument in arguments)
@@ -670,7 +688,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
       var entityModelName = procedureName.Name;
       if (this.NamingStrategy.UseClrNamingConventions)
       {
-        entityModelName = this.Provider.GeneratePascalCasedName(entityModelName);
+        entityModelName = Provider.GeneratePascalCasedName(entityModelName);
       }
 
       var entityModel = new EntityModel(entityModelName + "Result");
@@ -683,10 +701,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
         if (this.NamingStrategy.UseClrNamingConventions)
         {
-          fieldName = this.Provider.GeneratePascalCasedName(fieldName);
+          fieldName = Provider.GeneratePascalCasedName(fieldName);
         }
 
-        var fieldType = this.Provider.GetModelDataType(reader.GetFieldType(i));
+        var fieldType = Provider.GetModelDataType(reader.GetFieldType(i));
 
         if ("Id".Equals(fieldName, StringComparison.OrdinalIgnoreCase))
         {

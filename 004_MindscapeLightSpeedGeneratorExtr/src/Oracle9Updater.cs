@@ -34,10 +34,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 		{
 			switch (field.DataType.DataType)
 			{
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					return "BLOB";
 
-				case StandardModelDataType.Bool:
+				case StandardModelDataType.Boolean:
 					// Oracle has no boolean column type, so a bool is stored as a one-digit
 					// number.
 					return "NUMBER(1)";
@@ -90,7 +90,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 			{
 				case StandardModelDataType.Guid:
 				case StandardModelDataType.DateTime:
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					if (!field.AllowNulls)
 						return "NOT NULL";
 					else

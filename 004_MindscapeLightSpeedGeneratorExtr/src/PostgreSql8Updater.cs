@@ -38,14 +38,14 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 		{
 			switch (field.DataType.DataType)
 			{
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					return "BYTEA";
 
-				case StandardModelDataType.Bool:
+				case StandardModelDataType.Boolean:
 					return "BOOL";
 
 				case StandardModelDataType.Byte:
-					return "TINYINT";
+					return "SMALLINT";
 
 				case StandardModelDataType.DateTime:
 					return "TIMESTAMP";
@@ -95,7 +95,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 			{
 				case StandardModelDataType.Guid:
 				case StandardModelDataType.DateTime:
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					if (!field.AllowNulls)
 						return "NOT NULL";
 					else
@@ -109,7 +109,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
 				// A NOT NULL bool needs FALSE as its default, since PostgreSQL will not accept 0
 				// for a BOOL column.
-				case StandardModelDataType.Bool:
+				case StandardModelDataType.Boolean:
 					if (!field.AllowNulls)
 						return "NOT NULL DEFAULT FALSE";
 					else

@@ -350,7 +350,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
             if (columnInfo.IsDbGenerated)
             {
-                field.FieldOptions |= FieldOptions.ReadOnly;
+                field.FieldOptions |= FieldOptions.ImportAsLoadOnly;
             }
 
             return field;

@@ -276,13 +276,13 @@ namespace Mindscape.LightSpeed.Generator.Extraction
                 default:
                     return ParameterDirection.Input;
 
-                case ProcedureArgumentDirection.Input:
+                case ProcedureArgumentDirection.In:
                     return ParameterDirection.Input;
 
-                case ProcedureArgumentDirection.Output:
+                case ProcedureArgumentDirection.Out:
                     return ParameterDirection.Output;
 
-                case ProcedureArgumentDirection.InputOutput:
+                case ProcedureArgumentDirection.Ref:
                     return ParameterDirection.InputOutput;
             }
         }
@@ -324,9 +324,6 @@ namespace Mindscape.LightSpeed.Generator.Extraction
                     return new DateTime(2000, 1, 1);
 
                 case StandardModelDataType.Blob:
-                case StandardModelDataType.Clob:
-                case StandardModelDataType.Xml:
-                case StandardModelDataType.Binary:
                     // Large and binary types have no default value and return null.
                     return null;
 

@@ -86,10 +86,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
       // the default branch and throw.
       switch (field.DataType.DataType)
       {
-        case StandardModelDataType.Binary:
+        case StandardModelDataType.Blob:
           return "IMAGE";
 
-        case StandardModelDataType.Bool:
+        case StandardModelDataType.Boolean:
           return "BIT";
 
         case StandardModelDataType.Byte:
@@ -156,7 +156,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
       {
         case StandardModelDataType.Guid:
         case StandardModelDataType.DateTime:
-        case StandardModelDataType.Binary:
+        case StandardModelDataType.Blob:
           if (!field.AllowNulls)
             return "NOT NULL";
           else

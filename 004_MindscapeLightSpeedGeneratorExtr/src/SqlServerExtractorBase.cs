@@ -492,7 +492,7 @@ WHERE sys.all_objects.type_desc = 'USER_TABLE'";
                                 argument.Direction = ProcedureArgumentDirection.In;
                                 break;
                             case "INOUT":
-                                argument.Direction = ProcedureArgumentDirection.InOut;
+                                argument.Direction = ProcedureArgumentDirection.Ref;
                                 break;
                         }
 

@@ -66,10 +66,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
       switch (field.DataType.DataType)
       {
-        case StandardModelDataType.Binary:
+        case StandardModelDataType.Blob:
           return StringUtils.FormatInvariant("VARBINARY({0})", GetColumnSizeString(field));
 
-        case StandardModelDataType.Bool:
+        case StandardModelDataType.Boolean:
           return "BIT";
 
         case StandardModelDataType.Byte:
@@ -152,7 +152,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
       {
         case StandardModelDataType.Guid:
         case StandardModelDataType.DateTime:
-        case StandardModelDataType.Binary:
+        case StandardModelDataType.Blob:
           if (!field.AllowNulls)
             return "NOT NULL";
           else

@@ -51,10 +51,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 		{
 			switch (field.DataType.DataType)
 			{
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					return "BLOB";
 
-				case StandardModelDataType.Bool:
+				case StandardModelDataType.Boolean:
 					return "BIT";
 
 				case StandardModelDataType.Byte:
@@ -110,7 +110,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 			{
 				// When adding a NOT NULL column to an existing table, SQLite needs a default, so a
 				// fixed placeholder is supplied only when forAlter is true.
-				case StandardModelDataType.Binary:
+				case StandardModelDataType.Blob:
 					if (!field.AllowNulls)
 						return "NOT NULL" + (forAlter ? " DEFAULT ''" : "");
 					else

@@ -118,7 +118,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
               case 0: argument.Direction = ProcedureArgumentDirection.In; break;
               // VistaDB doesn't use OUT parameters, and we don't know how to discover which were
               // updated, so just make all non-input parameters input/output.
-              case 1: argument.Direction = ProcedureArgumentDirection.InOut; break;
+              case 1: argument.Direction = ProcedureArgumentDirection.Ref; break;
             }
             arguments.Add(argument);
           }

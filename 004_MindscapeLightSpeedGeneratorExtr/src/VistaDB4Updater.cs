@@ -2,7 +2,6 @@ using System.Data;
 using VistaDB.Provider;
 using Mindscape.LightSpeed.Generator.Model;
 using System.Data.Common;
-using VistaDB.DDA;
 using System.Globalization;
 
 namespace Mindscape.LightSpeed.Generator.Extraction
