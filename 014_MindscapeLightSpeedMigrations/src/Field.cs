@@ -107,7 +107,7 @@ namespace Mindscape.LightSpeed.Migrations
                 f = f.WithSize(this.Size.Value);
             }
 			f = f.WithUnique(this.Unique);
-			f.FieldOptions = this.FieldOptions;
+			f.FieldOptions = (Generator.Model.FieldOptions)this.FieldOptions;
 			return f;
 		}
 	}

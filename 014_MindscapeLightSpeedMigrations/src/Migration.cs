@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Mindscape.LightSpeed.Generator.Extraction;
 using Mindscape.LightSpeed.Generator.Model;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations.Properties;
 
 namespace Mindscape.LightSpeed.Migrations
@@ -101,7 +100,7 @@ namespace Mindscape.LightSpeed.Migrations
     {
       // Read through the live provider, so it reflects the provider passed to Initialize, not one
       // fixed at construction.
-      get { return this.Provider.DataProvider.ProviderType; }
+      get { return ProviderTypeExtensions.FromDb(this.Provider.DataProvider.ProviderType); }
     }
 
     /// <summary>
@@ -139,8 +138,8 @@ namespace Mindscape.LightSpeed.Migrations
       // string.Empty for "no owner"; both forms reach the updater unchanged.
       TableName tableName = new TableName(name, owner);
 
-      List<ForeignKeyField> references = new List<ForeignKeyField>();
-      List<Field> normalFields = new List<Field>();
+      List<Generator.Extraction.ForeignKeyField> references = new List<Generator.Extraction.ForeignKeyField>();
+      List<Generator.Model.Field> normalFields = new List<Generator.Model.Field>();
 
       // Splits the fields by runtime type: ForeignKeyField instances go to the reference list,
       // everything else becomes a plain column, and the order within each list is kept.
@@ -218,12 +217,12 @@ namespace Mindscape.LightSpeed.Migrations
       {
         // A key table is a single "NextId" column of the given type, not nullable, with no other
         // fields and no references.
-        Field defaultIdentity = new Field("NextId", type.ToDb(), false);
-        this.Provider.Updater.AddTable(tableName, defaultIdentity, new Field[0], new ForeignKeyField[0]);
+        Generator.Model.Field defaultIdentity = new Generator.Model.Field("NextId", type.ToDb(), false);
+        this.Provider.Updater.AddTable(tableName, defaultIdentity, new Generator.Model.Field[0], new Generator.Extraction.ForeignKeyField[0]);
       }
       catch (Exception ex)
       {
-        throw new MigrationException(StringUtils.FormatInvariant(Resources.CannotDropMissingTable, ex), ex);
+        throw new MigrationException(StringUtils.FormatInvariant(Resources.CannotCreateKeyTable, ex), ex);
       }
     }
 
@@ -245,8 +244,8 @@ namespace Mindscape.LightSpeed.Migrations
 
       TableName tableName = new TableName(name, owner);
 
-      Field defaultIdentity = new Field("NextId", type.ToDb(), false);
-      this.Provider.Updater.AddTable(tableName, defaultIdentity, new Field[0], new ForeignKeyField[0]);
+      Generator.Model.Field defaultIdentity = new Generator.Model.Field("NextId", type.ToDb(), false);
+      this.Provider.Updater.AddTable(tableName, defaultIdentity, new Generator.Model.Field[0], new Generator.Extraction.ForeignKeyField[0]);
 
       string sysName = name;
 
@@ -328,7 +327,7 @@ namespace Mindscape.LightSpeed.Migrations
     protected virtual void AddColumn(string tableName, string owner, string columnName, ModelDataType type, bool nullable)
     {
       TableName name = new TableName(tableName, owner);
-      Field newField = new Field(columnName, type.ToDb(), nullable);
+      Generator.Model.Field newField = new Generator.Model.Field(columnName, type.ToDb(), nullable);
 
       this.Provider.Updater.AddColumn(name, newField);
     }
@@ -360,7 +359,7 @@ namespace Mindscape.LightSpeed.Migrations
     protected virtual void AddColumn(string tableName, string owner, string columnName, ModelDataType type, bool nullable, int? size, bool unique)
     {
       TableName name = new TableName(tableName, owner);
-      Field newField = new Field(columnName, type.ToDb(), nullable);
+      Generator.Model.Field newField = new Generator.Model.Field(columnName, type.ToDb(), nullable);
 
       // Size is applied only when given; a null size leaves the field with no explicit size.
       if (size != null)
@@ -383,7 +382,7 @@ namespace Mindscape.LightSpeed.Migrations
       }
 
       TableName name = new TableName(tableName, owner);
-      Field newField = new Field(columnName, ModelDataType.Object, nullable) { DbDataTypeNameOverride = type };
+      Generator.Model.Field newField = new Generator.Model.Field(columnName, ModelDataType.Object.ToDb(), nullable) { DbDataTypeNameOverride = type };
       this.Provider.Updater.AddColumn(name, newField);
     }
 
@@ -461,7 +460,7 @@ namespace Mindscape.LightSpeed.Migrations
     protected virtual void ChangeColumn(string tableName, string owner, string columnName, ModelDataType type, bool nullable)
     {
       TableName name = new TableName(tableName, owner);
-      Field field = new Field(columnName, type.ToDb(), nullable);
+      Generator.Model.Field field = new Generator.Model.Field(columnName, type.ToDb(), nullable);
 
       this.Provider.Updater.AlterColumn(name, field);
     }
@@ -479,7 +478,7 @@ namespace Mindscape.LightSpeed.Migrations
       TableName name = new TableName(tableName, owner);
       // Same placeholder type and override as the string-typed AddColumn; the override text
       // decides the column type.
-      Field field = new Field(columnName, ModelDataType.Object, nullable) { DbDataTypeNameOverride = type };
+      Generator.Model.Field field = new Generator.Model.Field(columnName, ModelDataType.Object.ToDb(), nullable) { DbDataTypeNameOverride = type };
 
       this.Provider.Updater.AlterColumn(name, field);
     }
@@ -496,7 +495,7 @@ namespace Mindscape.LightSpeed.Migrations
     protected virtual void ChangeColumn(string tableName, string owner, string columnName, ModelDataType type, bool nullable, int size)
     {
       TableName name = new TableName(tableName, owner);
-      Field field = new Field(columnName, type.ToDb(), nullable).WithSize(size);
+      Generator.Model.Field field = new Generator.Model.Field(columnName, type.ToDb(), nullable).WithSize(size);
 
       this.Provider.Updater.AlterColumn(name, field);
     }
@@ -521,7 +520,7 @@ namespace Mindscape.LightSpeed.Migrations
       }
 
       TableName name = new TableName(tableName, owner);
-      Field field = new Field(columnName, type.ToDb(), nullable).WithUnique(unique);
+      Generator.Model.Field field = new Generator.Model.Field(columnName, type.ToDb(), nullable).WithUnique(unique);
 
       if (size != null)
       {
@@ -601,7 +600,7 @@ namespace Mindscape.LightSpeed.Migrations
     /// <param name="toColumnName">To name of the column.</param>
     protected virtual void AddForeignKeyColumn(string fromTableName, string fromOwner, string name, ModelDataType keyType, bool nullable, string toTableName, string toOwner, string toColumnName)
     {
-      ForeignKeyField newField = new ForeignKeyField(name, keyType.ToDb(), nullable, new TableName(toTableName, toOwner), toColumnName);
+      Generator.Extraction.ForeignKeyField newField = new Generator.Extraction.ForeignKeyField(name, keyType.ToDb(), nullable, new TableName(toTableName, toOwner), toColumnName);
       TableName name2 = new TableName(fromTableName, fromOwner);
 
       this.Provider.Updater.AddReferenceColumn(name2, newField);
@@ -609,7 +608,7 @@ namespace Mindscape.LightSpeed.Migrations
 
     protected virtual void AddForeignKeyColumn(string fromTableName, string fromOwner, string name, ModelDataType keyType, bool nullable, string toTableName, string toOwner, string toColumnName, int size)
     {
-      ForeignKeyField newField = new ForeignKeyField(name, keyType.ToDb(), nullable, new TableName(toTableName, toOwner), toColumnName).WithSize(size);
+      Generator.Extraction.ForeignKeyField newField = new Generator.Extraction.ForeignKeyField(name, keyType.ToDb(), nullable, new TableName(toTableName, toOwner), toColumnName).WithSize(size);
       TableName name2 = new TableName(fromTableName, fromOwner);
 
       this.Provider.Updater.AddReferenceColumn(name2, newField);

@@ -1,7 +1,6 @@
 using System;
 using Mindscape.LightSpeed.Generator.Extraction;
 using Mindscape.LightSpeed.Generator.Model;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations.Properties;
 
 namespace Mindscape.LightSpeed.Migrations
@@ -30,7 +29,7 @@ namespace Mindscape.LightSpeed.Migrations
       }
       else
       {
-        throw new MigrationException(Resources.NoDatabaseUpdaterForProvider);
+        throw new MigrationException(StringUtils.FormatInvariant(Resources.NoDatabaseUpdaterForProvider, provider));
       }
 
       this.DataProvider = Provider.CreateProvider(provider.ToDb());

@@ -1,5 +1,4 @@
 using Mindscape.LightSpeed.Generator.Extraction;
-using Mindscape.LightSpeed.Logging;
 
 namespace Mindscape.LightSpeed.Migrations
 {

@@ -40,9 +40,10 @@ namespace Mindscape.LightSpeed.Migrations
 		}
 
         /// <summary>
-        /// Gets or sets the command timeout to use when performing migrations.
+        /// Gets or sets the command timeout to use when performing migrations; defaults to the
+        /// updater's 30 seconds.
         /// </summary>
-	    public int Timeout { get; set; }
+	    public int Timeout { get; set; } = 30;
 
 		#region Public methods
 		/// <summary>

@@ -32,7 +32,7 @@ namespace Mindscape.LightSpeed.Migrations
         }
 
         /// <summary>
-        /// ValidationFailed creates the table and seeds DefaultStart. CannotFindVersion only seeds
+        /// NoTable creates the table and seeds DefaultStart. NoValue only seeds
         /// DefaultStart. A read with no error, or any other error, changes nothing.
         /// </summary>
         public void InitialiseVersionTable()
@@ -45,7 +45,7 @@ namespace Mindscape.LightSpeed.Migrations
                 version = updater.VersionNumber(Constants.DefaultVersionTable);
             }
 
-            if (version.HasError && version.Error == db::VersionError.ValidationFailed)
+            if (version.HasError && version.Error == db::VersionError.NoTable)
             {
                 using (DatabaseUpdater updater = DatabaseUpdater.CreateUpdater(_providerType.ToDb(), _connectionString, _logOnly, _logger))
                 {
@@ -58,7 +58,7 @@ namespace Mindscape.LightSpeed.Migrations
                     updater.Commit();
                 }
             }
-            else if (version.HasError && version.Error == db::VersionError.CannotFindVersion)
+            else if (version.HasError && version.Error == db::VersionError.NoValue)
             {
                 using (DatabaseUpdater updater = DatabaseUpdater.CreateUpdater(_providerType.ToDb(), _connectionString, _logOnly, _logger))
                 {
