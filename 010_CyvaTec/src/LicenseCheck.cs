@@ -5,6 +5,8 @@ using System.Linq;
 using System.Runtime.InteropServices;
 
 using CyvaTec.InteropDLL;
+using MiteRio.License.Constant;
+using ProxyType = MiteRio.License.ZalveTo.ProxyType;
 
 namespace CyvaTec
 {
@@ -99,9 +101,16 @@ namespace CyvaTec
         finally
         {
           // Both native buffers are released whether the call succeeded or threw. A handle that
-          // was never created is still IntPtr.Zero here.
-          Marshalling.InputParams_Dispose(ref inputData);
-          Marshalling.LicenseData_Dispose(ref licensedata);
+          // was never created is still IntPtr.Zero here. A failing release is collected too.
+          try
+          {
+            Marshalling.InputParams_Dispose(ref inputData);
+            Marshalling.LicenseData_Dispose(ref licensedata);
+          }
+          catch (Exception e)
+          {
+            exceptions.Add(e);
+          }
         }
       }
     }

@@ -6,7 +6,8 @@ using System.Windows;
 using CyvaTec.ClientSettings;
 using CyvaTec.Entities;
 using CyvaTec.InteropDLL;
-using CyvaTec.WebServices;
+using MiteRio.License.Constant;
+using MiteRio.License.WebServiceStubs;
 
 namespace CyvaTec
 {
@@ -142,6 +143,9 @@ namespace CyvaTec
             foreach (var module in GetModuleInfosList())
             {
                 var id = module.Key.Substring("_module".Length);
+                // The value is two flag characters followed by the name; a shorter one holds no module.
+                if (module.Value == null || module.Value.Length < 2)
+                    continue;
 
                 bool isBetaModule = module.Value[0] == 'T';
                 bool isEvaluationModule = module.Value[1] == 'T';

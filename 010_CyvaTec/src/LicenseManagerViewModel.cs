@@ -6,13 +6,14 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows;
-using CyvaTec.Annotations;
+using JetBrains.Annotations;
 using CyvaTec.ClientSettings;
 using CyvaTec.Commands;
 using CyvaTec.Entities;
 using CyvaTec.InteropDLL;
 using CyvaTec.Properties;
 using CyvaTec.ViewModel;
+using MiteRio.License.Constant;
 
 namespace CyvaTec
 {

@@ -1,9 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using CyvaTec.Annotations;
+using JetBrains.Annotations;
 using CyvaTec.Commands;
 using CyvaTec.Properties;
+using MiteRio.License.Constant;
+using ProxyType = MiteRio.License.ZalveTo.ProxyType;
 
 namespace CyvaTec
 {
@@ -122,7 +124,7 @@ namespace CyvaTec
 				if (IsSavedSuccessfully(status))
 					MessageBox.Show(Resources.ProxyViewModel_SaveProxy_The_proxy_settings_have_been_saved_, Resources.ProxyViewModel_SaveProxy_Save_successful, MessageBoxButton.OK, MessageBoxImage.Information);
 				else
-					MessageBox.Show(Resources.ProxyViewModel_SaveProxy_The_proxy_settings_could_not_be_reset_, Resources.ProxyViewModel_SaveProxy_Reset_failed, MessageBoxButton.OK, MessageBoxImage.Error);
+					MessageBox.Show(Resources.ProxyViewModel_SaveProxy_The_proxy_settings_could_not_be_saved_, Resources.ProxyViewModel_SaveProxy_Cannot_save, MessageBoxButton.OK, MessageBoxImage.Error);
 			}
 			else
 				MessageBox.Show(Resources.ProxyViewModel_SaveProxy_The_host_and_port_fields_must_have_valid_values_, Resources.ProxyViewModel_SaveProxy_Cannot_save, MessageBoxButton.OK, MessageBoxImage.Error);

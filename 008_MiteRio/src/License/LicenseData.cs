@@ -1,6 +1,7 @@
 using MiteRio.Helper;
 using MiteRio.License.Constant;
 using MiteRio.License.Data;
+using MiteRio.LicenseCmd;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -44,7 +44,12 @@ namespace MiteRio.License {
             /// <summary>
             /// set a manual proxy
             /// </summary>
-            ProxyType_UseParametersAndSave = 8
+            ProxyType_UseParametersAndSave = 8,
+            /// <summary>
+            /// Detect the proxy of the underlying operating system now; never sent on, the
+            /// detected values are used instead
+            /// </summary>
+            PT_Detect = -1
         }
 
 

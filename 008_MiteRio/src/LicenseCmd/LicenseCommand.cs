@@ -163,7 +163,7 @@ namespace MiteRio.LicenseCmd
                 }
 
                 /*** - write current License - ***/
-                _currentLicense.Write(LicenseSource.File, _settings);
+                _currentLicense?.Write(LicenseSource.File, _settings);
                 return status;
             }
         }
@@ -175,7 +175,7 @@ namespace MiteRio.LicenseCmd
             LicenseStatus status = LicenseStatus.LicenseStatus_ErrorConnection;
             try
             {
-                var request = new WebServiceStubs.executeRequest();
+                var request = new License.WebServiceStubs.executeRequest();
                 request.licenseVersion = AssemblyHelper.AssemblyVersion();
                 request.projectKey = _settings.ProjectKey;
                 request.serialKey = _settings.SerialKey;
@@ -183,7 +183,7 @@ namespace MiteRio.LicenseCmd
                 request.b64LiceseData = "CpwDChhHOTgzWC1WSEtNNi02OFFZNy1WV0hXR1ISxAEKDgoGYWN0aXZlEgR0cnVlCg0KBGRlbW8SBWZhbHNlCg8KCWdyYWNlRGF5cxICMTIKEQoHcHJvamVjdBIGV3BTb2Z0ChUKDXByb2plY3RBY3RpdmUSBHRydWUKFQoMc3RvcENoZWNraW5nEgVmYWxzZQoYCgp1ZF9jb21wYW55Egpjb21wYW55IEFHChoKCHVkX2VtYWlsEg50ZXN0QGVtYWlsLmNvbQobCgt1ZF91c2VyTmFtZRIMVGVzdFVzZXJOYW1lIAAogNPzv8knMK+xq5jEJzivwabszSdCYQoUODA2djg5MnFhOXMzcWtmMGw0dmgSAWsaFHBldWZwNTN3c29nYWZ3Z2oxOGtjIhR4aG4xajBuYnRzb2kzYndmZTRhMSoUaWprdGl2bDNtMnE2cjEwamhobnYyADoAQgBKOEM6XFVzZXJzXGFsZ2hlXEFwcERhdGFcUm9hbWluZ1xMaWNQcm90ZWN0b3Jcd3Atc29mdDcubGljUgMwMDBYHhIAGJcEIAAojfvixsQnMkxodHRwOi8vbGljZW5zZW1hbmFnZXIuc3lubm90ZWNoLmRlL0V4ZWN1dGVMaWNlbnNlQWN0aW9uL0V4ZWN1dGVMaWNlbnNlQWN0aW9u";
 
                 request.keyValuePairs = NameValueHelper.Dictionary2NameValuePair(_currentLicense.ToDictionary());
-                WebServiceStubs.nameValuePair[] responseResult = null;
+                License.WebServiceStubs.nameValuePair[] responseResult = null;
 
                 status = (LicenseStatus)LicenseHelper.ApiFactory(_cmd, request, _settings).Execute(out responseResult);
                 response = NameValueHelper.NameValuePair2Dictionary(responseResult);

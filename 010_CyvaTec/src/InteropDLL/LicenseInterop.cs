@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Reflection;
 using System.Xml.Serialization;
 using System.IO;
+using MiteRio.License.Constant;
 
 namespace CyvaTec.InteropDLL
 {

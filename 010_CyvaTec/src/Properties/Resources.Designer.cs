@@ -398,6 +398,11 @@ namespace CyvaTec.Properties
             get { return ResourceManager.GetString("ProxyViewModel_SaveProxy_The_proxy_settings_could_not_be_reset_", resourceCulture); }
         }
 
+        public static string ProxyViewModel_SaveProxy_The_proxy_settings_could_not_be_saved_
+        {
+            get { return ResourceManager.GetString("ProxyViewModel_SaveProxy_The_proxy_settings_could_not_be_saved_", resourceCulture); }
+        }
+
         public static string ProxyViewModel_SaveProxy_The_proxy_settings_have_been_saved_
         {
             get { return ResourceManager.GetString("ProxyViewModel_SaveProxy_The_proxy_settings_have_been_saved_", resourceCulture); }

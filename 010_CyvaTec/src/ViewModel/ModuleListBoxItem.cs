@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using CyvaTec.Annotations;
+using JetBrains.Annotations;
 using CyvaTec.Properties;
 
 namespace CyvaTec.ViewModel

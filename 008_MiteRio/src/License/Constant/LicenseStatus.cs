@@ -7,6 +7,12 @@ namespace MiteRio.License.Constant
     {
         LicenseStatus_NotChecked = 0,
 
+        /// <summary>
+        /// Not checked yet: the default a status holds before the first check (the same value as
+        /// LicenseStatus_NotChecked).
+        /// </summary>
+        Pending = LicenseStatus_NotChecked,
+
         LicenseStatus_Ok = 1,
 
         LicenseStatus_Expired = 2,

@@ -75,19 +75,19 @@ namespace MiteRio.License.Data
 
         void SetOSVersion()
         {
-            _parent.SetInfo(LicenseKeyword.key_osversion, MiteRio.Software.OperatingSystem.OSVersion());
+            _parent.SetInfo(LicenseKeyword.key_osversion, global::MiteRio.Software.OperatingSystem.OSVersion());
         }
         void SetOSArchitecture()
         {
-            _parent.SetInfo(LicenseKeyword.key_osarchitecure, MiteRio.Software.OperatingSystem.OSArchitecture());
+            _parent.SetInfo(LicenseKeyword.key_osarchitecure, global::MiteRio.Software.OperatingSystem.OSArchitecture());
         }
         void SetOSUsername()
         {
-            _parent.SetInfo(LicenseKeyword.key_osusername, MiteRio.Software.OperatingSystem.OSUsername());
+            _parent.SetInfo(LicenseKeyword.key_osusername, global::MiteRio.Software.OperatingSystem.OSUsername());
         }
         void SetOSDomaiNameService()
         {
-            _parent.SetInfo(LicenseKeyword.key_osmachinename, MiteRio.Software.OperatingSystem.OSDomainNameService());
+            _parent.SetInfo(LicenseKeyword.key_osmachinename, global::MiteRio.Software.OperatingSystem.OSDomainNameService());
         }
     }
 }

@@ -120,10 +120,10 @@ namespace MiteRio.License.Source
             using (var textReader = new StreamReader(_setting.LicensePath, Encoding.UTF8))
             {
                 var jsonString = textReader.ReadToEnd();
-                jsonString = PseudoCrypt.Decrypt(jsonString);
 
                 try
                 {
+                    jsonString = PseudoCrypt.Decrypt(jsonString);
                     return new LicenseData(jsonString);
                 }
                 catch (Exception)

@@ -6,7 +6,7 @@ namespace MiteRio.License.WebServiceStubs {
     using System.Threading.Tasks;
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
-    public class GetActivationStatesClient : System.ServiceModel.ClientBase<MiteRio.License.WebServiceStubs.GetActivationStates>, MiteRio.License.WebServiceStubs.GetActivationStates {
+    public class GetActivationStatesClient : System.ServiceModel.ClientBase<global::MiteRio.License.WebServiceStubs.GetActivationStates>, global::MiteRio.License.WebServiceStubs.GetActivationStates {
         public GetActivationStatesClient() {
         }
 
@@ -23,26 +23,26 @@ namespace MiteRio.License.WebServiceStubs {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        MiteRio.License.WebServiceStubs.getActivationStatesResponse MiteRio.License.WebServiceStubs.GetActivationStates.getActivationStates(MiteRio.License.WebServiceStubs.getActivationStatesRequest request) {
+        global::MiteRio.License.WebServiceStubs.getActivationStatesResponse global::MiteRio.License.WebServiceStubs.GetActivationStates.getActivationStates(global::MiteRio.License.WebServiceStubs.getActivationStatesRequest request) {
             return base.Channel.getActivationStates(request);
         }
         
-        public MiteRio.License.WebServiceStubs.executeResponse getActivationStates(MiteRio.License.WebServiceStubs.executeRequest parameter) {
-            MiteRio.License.WebServiceStubs.getActivationStatesRequest inValue = new MiteRio.License.WebServiceStubs.getActivationStatesRequest();
+        public global::MiteRio.License.WebServiceStubs.executeResponse getActivationStates(global::MiteRio.License.WebServiceStubs.executeRequest parameter) {
+            global::MiteRio.License.WebServiceStubs.getActivationStatesRequest inValue = new global::MiteRio.License.WebServiceStubs.getActivationStatesRequest();
             inValue.parameter = parameter;
-            MiteRio.License.WebServiceStubs.getActivationStatesResponse retVal = ((MiteRio.License.WebServiceStubs.GetActivationStates)(this)).getActivationStates(inValue);
+            global::MiteRio.License.WebServiceStubs.getActivationStatesResponse retVal = ((global::MiteRio.License.WebServiceStubs.GetActivationStates)(this)).getActivationStates(inValue);
             return retVal.@return;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<MiteRio.License.WebServiceStubs.getActivationStatesResponse> MiteRio.License.WebServiceStubs.GetActivationStates.getActivationStatesAsync(MiteRio.License.WebServiceStubs.getActivationStatesRequest request) {
+        System.Threading.Tasks.Task<global::MiteRio.License.WebServiceStubs.getActivationStatesResponse> global::MiteRio.License.WebServiceStubs.GetActivationStates.getActivationStatesAsync(global::MiteRio.License.WebServiceStubs.getActivationStatesRequest request) {
             return base.Channel.getActivationStatesAsync(request);
         }
         
-        public System.Threading.Tasks.Task<MiteRio.License.WebServiceStubs.getActivationStatesResponse> getActivationStatesAsync(MiteRio.License.WebServiceStubs.executeRequest parameter) {
-            MiteRio.License.WebServiceStubs.getActivationStatesRequest inValue = new MiteRio.License.WebServiceStubs.getActivationStatesRequest();
+        public System.Threading.Tasks.Task<global::MiteRio.License.WebServiceStubs.getActivationStatesResponse> getActivationStatesAsync(global::MiteRio.License.WebServiceStubs.executeRequest parameter) {
+            global::MiteRio.License.WebServiceStubs.getActivationStatesRequest inValue = new global::MiteRio.License.WebServiceStubs.getActivationStatesRequest();
             inValue.parameter = parameter;
-            return ((MiteRio.License.WebServiceStubs.GetActivationStates)(this)).getActivationStatesAsync(inValue);
+            return ((global::MiteRio.License.WebServiceStubs.GetActivationStates)(this)).getActivationStatesAsync(inValue);
         }
     }
 }

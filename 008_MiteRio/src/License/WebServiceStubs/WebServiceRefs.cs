@@ -39,6 +39,10 @@ namespace MiteRio.License.WebServiceStubs {
         }
     }
 
+    // Repeat of the ExecuteLicenseAction contract in Reference.cs, which is the one built (full
+    // action URIs, XmlSerializerFormat like its sister contracts); this variant's fault type
+    // executeLicenseException exists nowhere.
+#if EXECUTE_LICENSE_ACTION_FAULT_VARIANT
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(Namespace = "http://webservice.licenseserver.cyterix.de/", ConfigurationName = "ExecuteLicenseAction")]
     public interface ExecuteLicenseAction {
@@ -53,6 +57,7 @@ namespace MiteRio.License.WebServiceStubs {
             "tion", Name = "executeLicenseException")]
         System.Threading.Tasks.Task<executeLicenseActionResponse> executeLicenseActionAsync(executeLicenseActionRequest request);
     }
+#endif
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
@@ -78,24 +83,24 @@ namespace MiteRio.License.WebServiceStubs {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        MiteRio.License.WebServiceStubs.executeLicenseActionResponse MiteRio.License.WebServiceStubs.ExecuteLicenseAction.executeLicenseAction(MiteRio.License.WebServiceStubs.executeLicenseActionRequest request) {
+        global::MiteRio.License.WebServiceStubs.executeLicenseActionResponse global::MiteRio.License.WebServiceStubs.ExecuteLicenseAction.executeLicenseAction(global::MiteRio.License.WebServiceStubs.executeLicenseActionRequest request) {
             return base.Channel.executeLicenseAction(request);
         }
         
         public executeResponse executeLicenseAction(executeRequest parameter) {
-            MiteRio.License.WebServiceStubs.executeLicenseActionRequest inValue = new MiteRio.License.WebServiceStubs.executeLicenseActionRequest();
+            global::MiteRio.License.WebServiceStubs.executeLicenseActionRequest inValue = new global::MiteRio.License.WebServiceStubs.executeLicenseActionRequest();
             inValue.parameter = parameter;
             executeLicenseActionResponse retVal = ((ExecuteLicenseAction)(this)).executeLicenseAction(inValue);
             return retVal.@return;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.Threading.Tasks.Task<MiteRio.License.WebServiceStubs.executeLicenseActionResponse> MiteRio.License.WebServiceStubs.ExecuteLicenseAction.executeLicenseActionAsync(MiteRio.License.WebServiceStubs.executeLicenseActionRequest request) {
+        System.Threading.Tasks.Task<global::MiteRio.License.WebServiceStubs.executeLicenseActionResponse> global::MiteRio.License.WebServiceStubs.ExecuteLicenseAction.executeLicenseActionAsync(global::MiteRio.License.WebServiceStubs.executeLicenseActionRequest request) {
             return base.Channel.executeLicenseActionAsync(request);
         }
         
-        public System.Threading.Tasks.Task<MiteRio.License.WebServiceStubs.executeLicenseActionResponse> executeLicenseActionAsync(executeRequest parameter) {
-            MiteRio.License.WebServiceStubs.executeLicenseActionRequest inValue = new MiteRio.License.WebServiceStubs.executeLicenseActionRequest();
+        public System.Threading.Tasks.Task<global::MiteRio.License.WebServiceStubs.executeLicenseActionResponse> executeLicenseActionAsync(executeRequest parameter) {
+            global::MiteRio.License.WebServiceStubs.executeLicenseActionRequest inValue = new global::MiteRio.License.WebServiceStubs.executeLicenseActionRequest();
             inValue.parameter = parameter;
             return ((ExecuteLicenseAction)(this)).executeLicenseActionAsync(inValue);
         }
