@@ -201,7 +201,7 @@ namespace PrisaBex
 						settings["UpdateRequired"] = true;
 						settings.Save();
 					}
-					Process.Start(Path.GetTempPath() + "\\WpSoft\\Update\\" + Path.GetFileName(DownloadUrl));
+					Process.Start(Path.GetTempPath() + "\\GarlaLio\\Update\\" + Path.GetFileName(DownloadUrl));
 				}
 				else
 				{
@@ -259,7 +259,7 @@ namespace PrisaBex
 				UpdateButton.Content = "Offizielle Version laden";
 			}
 
-			UpdateQuestion.Text = string.Format(question, ProductName);
+			UpdateQuestion.Text = string.Format(question, LatestVersion);
 			if (DownloadUrl != null)
 				UpdateButton.ToolTip = string.Format("Download der neuen Version auf {0}", DownloadUrl);
 
@@ -423,13 +423,13 @@ namespace PrisaBex
 		{
 			try
 			{
-				filePathToWriteFileTo = Path.GetTempPath() + "WpSoft\\Update\\";
+				filePathToWriteFileTo = Path.GetTempPath() + "GarlaLio\\Update\\";
 				if (!Directory.Exists(filePathToWriteFileTo))
 				{
 					Directory.CreateDirectory(filePathToWriteFileTo);
 				}
 
-				using (WebClient)
+				// The client stays open: the download runs on after this method returns.
 				{
 					WebClient.DownloadProgressChanged += WebClient_ProgressChanged;
 					filePathToWriteFileTo += Path.GetFileName(downloadUrl);

@@ -102,7 +102,7 @@ namespace PrisaBex
 
 		private void UpdateRunUpdate()
 		{
-			var tempFolder = Path.GetTempPath() + "WpSoft\\Update\\";
+			var tempFolder = Path.GetTempPath() + "GarlaLio\\Update\\";
 			while (Process.GetProcessesByName("RunUpdate").Length != 0)
 			{
 			}

@@ -46,6 +46,18 @@ namespace MinoTia
 		/// <summary>
 		/// The attachment has been printed.
 		/// </summary>
-		Print
+		Print,
+
+		AttachmentNameChanged,
+
+		DoubleClicked,
+
+		SaveAttachmentAsRequested,
+
+		PrintAttachmentRequested,
+
+		SelectionChanged,
+
+		DataLoaded
 	}
 }

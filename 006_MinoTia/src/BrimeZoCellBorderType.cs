@@ -52,6 +52,50 @@ namespace MinoTia
 		/// <summary>
 		/// Displays left, right, top, and bottom borders.
 		/// </summary>
-		LeftRightTopBottom = 0x55	// Left + Right + Top + Bottom
+		LeftRightTopBottom = 0x55,	// Left + Right + Top + Bottom
+
+		/// <summary>
+		/// Marks a line as dashed; a cell border is drawn as a plain line.
+		/// </summary>
+		Dashed = 0x100,
+
+		/// <summary>Same as NoBorder: the plain cell.</summary>
+		Regular = NoBorder,
+
+		/// <summary>Same as NoBorder.</summary>
+		None = NoBorder,
+
+		/// <summary>Same as LeftRightTopBottom.</summary>
+		All = LeftRightTopBottom,
+
+		/// <summary>Left edge of a table.</summary>
+		HasLeftEdge = Left,
+
+		/// <summary>Right edge of a table.</summary>
+		HasRightEdge = Right,
+
+		/// <summary>Top edge of a table.</summary>
+		HasTopEdge = Top,
+
+		/// <summary>Same as BottomDouble.</summary>
+		BottomBold = BottomDouble,
+
+		/// <summary>Right and bottom borders.</summary>
+		RightBottom = 0x5,		// Right + Bottom
+
+		/// <summary>Same as Top.</summary>
+		Above = Top,
+
+		/// <summary>A dashed line above.</summary>
+		AboveDashed = 0x110,	// Top + Dashed
+
+		/// <summary>Top border of a label cell.</summary>
+		LabelTop = Top,
+
+		/// <summary>Right border of a label cell.</summary>
+		LabelRight = Right,
+
+		/// <summary>Bottom border of a label cell.</summary>
+		LabelBottom = Bottom
 	}
 }

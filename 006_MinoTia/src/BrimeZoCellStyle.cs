@@ -29,6 +29,16 @@ namespace MinoTia {
         }
 
         /// <summary>
+        /// The form BrimeZoCellStyles calls: a read-only flag (the inverse of isEditable) and
+        /// single spans; value and cellType are not kept.
+        /// </summary>
+        public BrimeZoCellStyle(BrimeZoCellBorderType borderType, TextAlignment textAlignment, TextWrapping textWrap, FontWeight fontWeight,
+            FontStyle fontStyle, bool isReadOnly, object value, object cellType, Thickness ? margin, Brush background,
+            Visibility visibility = Visibility.Visible)
+            : this(borderType, textAlignment, textWrap, fontWeight, fontStyle, !isReadOnly, 1, 1, margin, background, visibility) {
+        }
+
+        /// <summary>
         /// Copies every property, so any new property must be added here too, or the copies made by
         /// the narrower constructors will silently keep its default. Background is a reference, so
         /// the copy and the source share the same Brush object.
@@ -51,8 +61,8 @@ namespace MinoTia {
         /// Runs the full copy first, then overwrites only the border; the order matters, since the
         /// copy would otherwise replace the new value.
         /// </summary>
-        public BrimeZoCellStyle(BrimeZoCellStyle other, BrimeZoCellBorderType newBorder) : this(other) {
-            this.Border = newBorder;
+        public BrimeZoCellStyle(BrimeZoCellStyle other, BrimeZoCellBorderType borderType) : this(other) {
+            this.Border = borderType;
         }
 
         public BrimeZoCellStyle(BrimeZoCellStyle other, FontWeight newFontWeight) : this(other) {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
-using Microsoft.Practices.Prism.ViewModel;
 
 
 namespace MinoTia
@@ -14,7 +13,7 @@ namespace MinoTia
     /// each style is one shared object that all cells using it point at; if BrimeZoCellStyle has
     /// settable members, changing one affects every cell using that field.
     /// </summary>
-    public class BrimeZoCellStyles
+    public partial class BrimeZoCellStyles
     {
         #region Access routines and variables
 

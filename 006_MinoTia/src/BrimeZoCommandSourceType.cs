@@ -18,6 +18,20 @@ namespace MinoTia
 		/// <summary>
 		/// The event was raised programmatically.
 		/// </summary>
-		Programmatic
+		Programmatic,
+
+		/// <summary>
+		/// The source of the event was a column header.
+		/// </summary>
+		ColumnHeaderCommand,
+
+		/// <summary>Same as CommandColumn.</summary>
+		CellColumnCommand = CommandColumn,
+
+		/// <summary>Same as ColumnHeaderCommand.</summary>
+		ColumnHeader = ColumnHeaderCommand,
+
+		/// <summary>Same as ColumnHeaderCommand.</summary>
+		Header = ColumnHeaderCommand
 	}
 }

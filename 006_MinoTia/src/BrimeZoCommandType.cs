@@ -62,6 +62,70 @@ namespace MinoTia
 		/// <summary>
 		/// Inserts a non-breaking space into the currently-selected cell's value.
 		/// </summary>
-		AddNonBreakingSpace = 0x200
+		AddNonBreakingSpace = 0x200,
+
+		/// <summary>
+		/// Flips the confirmation flag for every grid beside this one.
+		/// </summary>
+		SameParent = 0x400,
+
+		/// <summary>
+		/// Inserts a row.
+		/// </summary>
+		Insert = 0x800,
+
+		/// <summary>
+		/// Recomputes the grid from its view model.
+		/// </summary>
+		Refresh = 0x1000,
+
+		/// <summary>Expands a row's sub rows.</summary>
+		Expand = 0x2000,
+
+		/// <summary>Collapses a row's sub rows.</summary>
+		Collapse = 0x4000,
+
+		/// <summary>Inserts a column.</summary>
+		InsertColumn = 0x8000,
+
+		/// <summary>Shows the row in the control.</summary>
+		ShowInControl = 0x10000,
+
+		/// <summary>Prints the row (Excel export).</summary>
+		PrintC = 0x20000,
+
+		/// <summary>Prints the row (document).</summary>
+		PrintD = 0x40000,
+
+		/// <summary>Same as Add.</summary>
+		AddRow = Add,
+
+		/// <summary>Same as Delete.</summary>
+		RemoveRow = Delete,
+
+		/// <summary>Same as Undo.</summary>
+		UndoRemoveRow = Undo,
+
+		/// <summary>Same as AddColumn.</summary>
+		ColumnAdd = AddColumn,
+
+		/// <summary>Same as DeleteColumn.</summary>
+		RemoveColumn = DeleteColumn,
+
+		/// <summary>Same as DeleteColumn.</summary>
+		ColumnDelete = DeleteColumn,
+
+		/// <summary>Same as ConfirmAllValues.</summary>
+		Table = ConfirmAllValues,
+
+		/// <summary>
+		/// The header buttons for adding and deleting.
+		/// </summary>
+		EditColumns = Add | Delete,
+
+		/// <summary>
+		/// The commands that need no row: undo, undo all, the confirmation settings and refresh.
+		/// </summary>
+		ColumnCommand = Undo | UndoAll | ConfirmAllValues | SameParent | Refresh
 	}
 }

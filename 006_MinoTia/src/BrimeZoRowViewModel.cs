@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using CastHelpers;
 
 namespace MinoTia
@@ -77,6 +78,69 @@ namespace MinoTia
         public virtual BrimeZoCommandType GetCommand(BrimeZoCommandSourceType source)
         {
             return (BrimeZoCommandType)BinaryBlobReader.ReadInt32(1968);
+        }
+
+        /// <summary>
+        /// Gives the cell the look of its cell style: borders and background on the cell, text
+        /// layout on the shown or editing element. A cell without a style keeps the grid's look.
+        /// </summary>
+        public virtual void UpdateBeforeRendering(ref FrameworkElement target, DataGridCell containerCell, BrimeZoGrid sender, BrimeZoGridColumn column, bool isEditMode)
+        {
+            BrimeZoCellStyle style = this.GetCellStyle(column);
+            if (style == null)
+                return;
+
+            if (containerCell != null)
+            {
+                containerCell.BorderBrush = Brushes.Black;
+                containerCell.BorderThickness = GetBorderThickness(style.Border);
+                containerCell.Visibility = style.Visibility;
+                if (style.Background != null)
+                    containerCell.Background = style.Background;
+            }
+
+            TextBlock textBlock = target as TextBlock;
+            if (textBlock != null)
+            {
+                textBlock.TextAlignment = style.TextAlignment;
+                textBlock.TextWrapping = style.TextWrapping;
+                textBlock.FontWeight = style.FontWeight;
+                textBlock.FontStyle = style.FontStyle;
+                if (style.Padding.HasValue)
+                    textBlock.Margin = style.Padding.Value;
+            }
+
+            TextBox textBox = target as TextBox;
+            if (textBox != null)
+            {
+                textBox.TextAlignment = style.TextAlignment;
+                textBox.TextWrapping = style.TextWrapping;
+                textBox.FontWeight = style.FontWeight;
+                textBox.FontStyle = style.FontStyle;
+                textBox.IsReadOnly = !style.IsEditable;
+                if (style.Padding.HasValue)
+                    textBox.Margin = style.Padding.Value;
+            }
+        }
+
+        /// <summary>
+        /// One unit per edge flag; the second bit of an edge (as in BottomDouble) doubles it.
+        /// </summary>
+        internal static Thickness GetBorderThickness(BrimeZoCellBorderType border)
+        {
+            return new Thickness(
+                EdgeWidth(border, BrimeZoCellBorderType.Left),
+                EdgeWidth(border, BrimeZoCellBorderType.Top),
+                EdgeWidth(border, BrimeZoCellBorderType.Right),
+                EdgeWidth(border, BrimeZoCellBorderType.Bottom));
+        }
+
+        private static double EdgeWidth(BrimeZoCellBorderType border, BrimeZoCellBorderType edge)
+        {
+            int edgeBit = (int)edge;
+            if (((int)border & edgeBit) == 0)
+                return 0;
+            return ((int)border & (edgeBit << 1)) != 0 ? 2 : 1;
         }
 
         /// <summary>

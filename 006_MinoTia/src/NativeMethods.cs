@@ -7,7 +7,7 @@ namespace MinoTia
 	/// <summary>
 	/// Contains declarations for interoping with native Win32 DLLs.
 	/// </summary>
-	public static class NativeMethods
+	public static partial class NativeMethods
 	{
 		/// <summary>Retrieves extended window styles (like the icon in the window's title bar).</summary>
 		/// <param name="hwnd">Handle to the window.</param>

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 
 namespace MinoTia
 {
-    public class SynGroupBox : UserControl
+    public partial class SynGroupBox : UserControl
     {
         public static readonly DependencyProperty HasValueProperty = DependencyProperty.Register("HasValue",
             typeof(bool), typeof(SynGroupBox), new PropertyMetadata(false, HasValueChanged));

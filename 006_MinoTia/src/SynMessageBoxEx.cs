@@ -108,11 +108,9 @@ namespace MinoTia
                     if (stackPanel == null) //shouldn't happen, but safety first
                         return;
 
-                    // The intro is taken to be the second-to-last child of the panel, so this
-                    // assumes the panel already holds at least two children. With fewer, the
-                    // indexer throws. If that child is not a TextBlock, the intro is left as it
-                    // is.
-                    var textBlockIntro = stackPanel.Children[stackPanel.Children.Count - 2] as TextBlock;
+                    // The intro is the last child of the panel, the message text. If that child
+                    // is not a TextBlock, the intro is left as it is.
+                    var textBlockIntro = stackPanel.Children[stackPanel.Children.Count - 1] as TextBlock;
                     if (textBlockIntro != null)
                     {
                         textBlockIntro.Margin = new Thickness(4, 2, 4, 2);

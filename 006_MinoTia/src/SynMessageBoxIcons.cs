@@ -39,6 +39,33 @@ namespace MinoTia
 		Warning,
 
 		/// <summary>Indicates a Windows logo icon is shown.</summary>
-		WinLogo
+		WinLogo,
+
+		/// <summary>Indicates a strong warning on a question is shown.</summary>
+		QuestionStrongWarning,
+
+		/// <summary>Indicates a question with three answers is shown.</summary>
+		ThreeStates,
+
+		/// <summary>Indicates an image embedded by the caller is shown.</summary>
+		EmbeddedImage,
+
+		/// <summary>Same as NoIcon.</summary>
+		None = NoIcon,
+
+		/// <summary>Same as Information.</summary>
+		Info = Information,
+
+		/// <summary>Same as Information.</summary>
+		Infos = Information,
+
+		/// <summary>Same as Information.</summary>
+		OK = Information,
+
+		/// <summary>Same as Warning.</summary>
+		Vorsicht = Warning,
+
+		/// <summary>Same as Error.</summary>
+		DevelopmentErrorMessage = Error
 	}
 }

@@ -15,6 +15,42 @@ namespace MinoTia
 		Yes,
 
 		/// <summary>No button was pressed.</summary>
-		No
+		No,
+
+		/// <summary>No result (a button that closes nothing).</summary>
+		None,
+
+		/// <summary>Abort button was pressed.</summary>
+		Abort,
+
+		/// <summary>The window was closed.</summary>
+		Close,
+
+		/// <summary>The third of three answers was chosen.</summary>
+		Three,
+
+		/// <summary>No answer is known yet.</summary>
+		Unknown,
+
+		/// <summary>Same as OK.</summary>
+		Ok = OK,
+
+		/// <summary>Same as Yes.</summary>
+		YES = Yes,
+
+		/// <summary>Same as Yes.</summary>
+		Ja = Yes,
+
+		/// <summary>Same as Yes.</summary>
+		YesChoosen = Yes,
+
+		/// <summary>Same as No.</summary>
+		NO = No,
+
+		/// <summary>Same as Close.</summary>
+		Closed = Close,
+
+		/// <summary>Same as Unknown.</summary>
+		NoAnswer = Unknown
 	}
 }

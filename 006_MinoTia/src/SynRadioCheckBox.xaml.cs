@@ -311,6 +311,7 @@ namespace MinoTia
             {
                 changedRadioCheckBox.Checked.Visibility = Visibility.Hidden;
             }
+            changedRadioCheckBox.RaiseEvent(new RoutedEventArgs(IsCheckedChangedEvent));
         }
 
 

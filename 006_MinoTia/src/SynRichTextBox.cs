@@ -18,7 +18,7 @@ using RichTextBox = System.Windows.Controls.RichTextBox;
 
 namespace MinoTia
 {
-    public class SynRichTextBox : RichTextBox, IDisposable, INotifyPropertyChanged, IConfirmable
+    public partial class SynRichTextBox : RichTextBox, IDisposable, INotifyPropertyChanged, IConfirmable
     {
         private const string CaptionSuffix = "_Caption";
         public readonly SynRichTextBoxShared SharedData;

@@ -11,7 +11,7 @@ using MinoTia.Internal;
 
 namespace MinoTia
 {
-    public class SynRichTextBoxResetable : SynRichTextBox
+    public partial class SynRichTextBoxResetable : SynRichTextBox
     {
         internal readonly RichTextBoxExtVariables Ext;
         private static string _textSelection;

@@ -3,9 +3,7 @@ namespace MinoTia
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Microsoft.Practices.Prism.Logging;
     using System.Windows;
-    using Com.Cyterix.Shared;
     using System.Windows.Controls;
     using System.Windows.Markup;
     using System.Windows.Interactivity;

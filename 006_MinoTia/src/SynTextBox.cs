@@ -7,8 +7,6 @@ namespace MinoTia
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using System.Windows.Markup;
-    using Microsoft.Practices.Prism.Logging;
-    using Com.Cyterix.Shared;
     using System.Windows.Documents;
 
     /// <summary>
@@ -23,11 +21,11 @@ namespace MinoTia
 
         #region DependencyPropertys
         /// <summary>
-        /// Registered under the name EnableFileDropTextBox, which must match the CLR wrapper below
+        /// Registered under the name AllowFileDropTextBox, which must match the CLR wrapper below
         /// for XAML bindings to reach it.
         /// </summary>
         public static readonly DependencyProperty AllowFileDropTextBoxProperty = 
-            DependencyProperty.Register("EnableFileDropTextBox",typeof(bool), typeof(SynTextBox), new FrameworkPropertyMetadata(true, new PropertyChangedCallback(AllowFileDropTextBoxPropertyChanged)));
+            DependencyProperty.Register("AllowFileDropTextBox",typeof(bool), typeof(SynTextBox), new FrameworkPropertyMetadata(true, new PropertyChangedCallback(AllowFileDropTextBoxPropertyChanged)));
         #endregion DependencyPropertys
         public SynTextBox()
         {
@@ -79,7 +77,7 @@ namespace MinoTia
         }
 
         #region DependencyPropertys
-        public bool EnableFileDropTextBox
+        public bool AllowFileDropTextBox
         {
             get { return (bool)GetValue(AllowFileDropTextBoxProperty); }
             set { SetValue(AllowFileDropTextBoxProperty, value); }

@@ -164,7 +164,7 @@ namespace MinoTia.Algorithm
         
         public IEnumerable<T> FindAllTreeItems<T>() where T : ITreeItem
         {
-            return FindAllTreeItems<T>(TreeTraversal.BFS);
+            return FindAllTreeItems<T>(TreeTraversal.BreadthFirst);
         }
 
         public IEnumerable<T> FindAllTreeItems<T>(TreeTraversal strategy) where T : ITreeItem
@@ -173,13 +173,13 @@ namespace MinoTia.Algorithm
             {
                 switch(strategy)
                 {
-                    case TreeTraversal.DFS:
+                    case TreeTraversal.DepthFirst:
                         foreach (var foundItem in FindAllTreeItemsDFS<T>(rootItem))
                         {
                             yield return foundItem;
                         }
                         break;
-                    case TreeTraversal.BFS:
+                    case TreeTraversal.BreadthFirst:
                     default:
                         foreach (var foundItem in FindAllTreeItemsBFS<T>(rootItem))
                         {
@@ -193,7 +193,7 @@ namespace MinoTia.Algorithm
         public IEnumerable<T> FindSelectedTreeItems<T>() where T : ITreeItem
         {
             // Depth-first order, so selected children come before their selected ancestors.
-            return FindAllTreeItems<T>(TreeTraversal.DFS)
+            return FindAllTreeItems<T>(TreeTraversal.DepthFirst)
                             .Where((ti) => ti.IsSelected);
         }
 

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using MinoTia.Classes;
 
 namespace MinoTia.BrimeZoGridInternal
 {

@@ -11,7 +11,6 @@ using System.Windows.Media;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.ComponentModel;
-using Microsoft.Practices.Prism.ViewModel;
 using MinoTia.Internal;
 
 namespace MinoTia.Internal

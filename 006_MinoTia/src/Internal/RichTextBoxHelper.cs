@@ -6,7 +6,7 @@ using System.Windows.Documents;
 
 namespace MinoTia.Internal
 {
-    internal class RichTextBoxHelper
+    internal partial class RichTextBoxHelper
     {
         public static T FindInlineBefore<T>(RichTextBox rtb, TextSelection selection) where T : Inline
         {

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
-using MinoTia.Classes;
 
 namespace MinoTia.Internal
 {

@@ -7,7 +7,7 @@ namespace MinoTia.Moveable
     /// Wraps placeholder of added controls.
     /// Wraps all controls that are added inside Moveable Window.
     /// </summary>
-    public class MoveableRegion : StackPanel
+    public partial class MoveableRegion : StackPanel
     {
         /// <summary>
         /// Holding region name for the specific region.

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using MinoTia.Common;
 
 namespace MinoTia.Moveable
 {
