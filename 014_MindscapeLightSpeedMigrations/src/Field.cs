@@ -18,6 +18,14 @@ namespace Mindscape.LightSpeed.Migrations
         }
 
         /// <summary>
+        /// The short form makes a nullable column, as the short AddColumn does.
+        /// </summary>
+        public Field(string name, ModelDataType dataType)
+            : this(name, dataType, true)
+        {
+        }
+
+        /// <summary>
         /// The type name is parsed into a ModelDataType and also kept verbatim as
         /// DbDataTypeNameOverride.
         /// </summary>

@@ -17,6 +17,14 @@ namespace Mindscape.LightSpeed.Migrations
 			_targetColumn = targetColumn;
 		}
 
+		/// <summary>
+		/// The short form makes a nullable column referencing the Id column of the unqualified table.
+		/// </summary>
+		public ForeignKeyField(string name, ModelDataType dataType, string targetTableName) :
+            this(name, dataType, true, targetTableName, null, "Id")
+		{
+		}
+
 		internal Generator.Extraction.TableName TargetTable
 		{
 			get {return _targetTable;}

@@ -317,6 +317,14 @@ namespace Mindscape.LightSpeed.Migrations
     }
 
     /// <summary>
+    /// Adds a nullable column, as the short form without owner does.
+    /// </summary>
+    protected void AddColumn(string tableName, string owner, string columnName, ModelDataType type)
+    {
+      this.AddColumn(tableName, owner, columnName, type, true);
+    }
+
+    /// <summary>
     /// Adds the column.
     /// </summary>
     /// <param name="tableName">Name of the table.</param>
@@ -554,6 +562,14 @@ namespace Mindscape.LightSpeed.Migrations
     protected void DropColumn(string tableName, string columnName, bool onlyIfCanRemoveForeignKeys)
     {
       this.DropColumn(tableName, string.Empty, columnName, onlyIfCanRemoveForeignKeys);
+    }
+
+    /// <summary>
+    /// Drops the column; like the other short forms it passes true.
+    /// </summary>
+    protected void DropColumn(string tableName, string owner, string columnName)
+    {
+      this.DropColumn(tableName, owner, columnName, true);
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace MigrationManager
         {
             // ID is a non-nullable Guid; Name allows 512 characters, NameFile 255, and Data holds
             // the file as a blob.
-            this.AddTable("RessourceItem", null, new Field("ID", ModelDataType.Guid, false), new Field("Name", ModelDataType.String,false).WithSize(512), new Field("Data", ModelDataType.Blob, false), new Field("NameFile", ModelDataType.String,false).WithSize(255));
+            this.AddTable("RessourceItem", (string)null, new Field("ID", ModelDataType.Guid, false), new Field("Name", ModelDataType.String,false).WithSize(512), new Field("Data", ModelDataType.Blob, false), new Field("NameFile", ModelDataType.String,false).WithSize(255));
         }
 
         /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Linq;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations;
 using System.ComponentModel;
 

@@ -1,6 +1,5 @@
 using System;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Helpers;
 
 namespace MigrationManager
 {

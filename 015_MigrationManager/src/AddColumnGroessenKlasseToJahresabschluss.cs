@@ -4,9 +4,6 @@ using System.ComponentModel;
 
 namespace MigrationManager
 {
-    /// <summary>
-    /// Shares its migration number with CreateTestTabelle.
-    /// </summary>
     [Migration("20091130131120")] // Year, Month, Day, Hour, Min, Sec
     [Description("AddColumnGroessenKlasseToJahresabschluss")]
     public class AddColumnGroessenKlasseToJahresabschluss: Migration

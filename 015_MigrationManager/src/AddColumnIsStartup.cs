@@ -1,5 +1,4 @@
 using System;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations;
 using System.ComponentModel;
 

@@ -4,7 +4,6 @@ namespace MigrationManager
   using System.ComponentModel;
   using Mindscape.LightSpeed.Migrations;
   using GarlaLio.Interface.Constants;
-  using GarlaLio.Interface.Helpers;
 
   [Migration("20121018095100")]
   [Description("Add Root Positions Davon Vermerke")]

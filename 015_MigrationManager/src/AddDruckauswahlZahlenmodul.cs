@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Linq;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations;
 
 namespace MigrationManager

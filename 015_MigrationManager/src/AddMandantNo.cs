@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations;
 
 namespace MigrationManager

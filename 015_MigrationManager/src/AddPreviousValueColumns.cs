@@ -10,7 +10,7 @@ namespace MigrationManager
     {
         public override void Up()
         {
-            AddTable("CalculatedValues", null,
+            AddTable("CalculatedValues", (string)null,
                      new Field("Id", ModelDataType.Guid, false),
                      new Field("Key", ModelDataType.Int32, false),
                      new Field("Value", ModelDataType.Double, false),

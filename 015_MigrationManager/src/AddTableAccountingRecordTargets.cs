@@ -12,7 +12,7 @@ namespace MigrationManager
         {
             // One accounting record can book onto several target accounts, each with its own
             // position and value.
-            AddTable("AccountingRecordTargets", null,
+            AddTable("AccountingRecordTargets", (string)null,
                      new Field("Id", ModelDataType.Guid, false),
                      new Field("Position", ModelDataType.Int32, false),
                      new Field("BookingValue", ModelDataType.Double, false),

@@ -11,7 +11,7 @@ namespace MigrationManager
         {
             // Each row holds one saved state of a working paper together with who saved it and
             // when.
-            this.AddTable("DocumentVersions", null,
+            this.AddTable("DocumentVersions", (string)null,
                 new Field("Id", ModelDataType.Guid, false),
                 new Field("UserName", ModelDataType.String, false).WithSize(250),                
                 new Field("WpDocumentId", ModelDataType.Guid, false),

@@ -15,7 +15,7 @@ namespace MigrationManager
         {
             // Creates the table with OriginalId as the declared key column; the primary key is
             // then rebuilt by native SQL below.
-            AddTable(Resources.MsTable, null,
+            AddTable(Resources.MsTable, (string)null,
             new Field("OriginalId", ModelDataType.Guid, false),
             new[]
             {

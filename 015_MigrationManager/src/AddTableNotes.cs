@@ -16,7 +16,7 @@ namespace MigrationManager
         /// </summary>
         public override void Up()
         {
-            AddTable("Note", null, new Field("NoteId", ModelDataType.Guid, true),
+            AddTable("Note", (string)null, new Field("NoteId", ModelDataType.Guid, true),
                                 new Field("Content", ModelDataType.Blob, false),
                                 new Field("Done", ModelDataType.Boolean, false),
                                 new Field("Title", ModelDataType.String, false).WithSize(254),

@@ -12,7 +12,7 @@ namespace MigrationManager
         {
             // grid
 
-            this.AddTable("WpExcelGrids", null,
+            this.AddTable("WpExcelGrids", (string)null,
                new Field("Id", ModelDataType.Guid, false),
                new Field("PersistenceId", ModelDataType.String, false).WithSize(250),
                new ForeignKeyField("WpDocumentId", ModelDataType.Guid, false, "WpDocuments", null, "Id")
@@ -28,7 +28,7 @@ namespace MigrationManager
 
             // cell
 
-            this.AddTable("WpExcelCells", null,
+            this.AddTable("WpExcelCells", (string)null,
                new Field("Id", ModelDataType.Guid, false),
                new Field("Row", ModelDataType.Int32, false),
                new Field("Column", ModelDataType.Int32, false),

@@ -11,7 +11,7 @@ namespace MigrationManager
         public override void Up()
         {
             // Id, Name, DomainType and the timestamps are required; DomainId stays nullable.
-            AddTable("WpSettings", null,
+            AddTable("WpSettings", (string)null,
                      new Field("Id", ModelDataType.Guid, false),
                      new Field("Name", ModelDataType.String, false).WithSize(100),
                      new Field("Type", ModelDataType.String).WithSize(100),

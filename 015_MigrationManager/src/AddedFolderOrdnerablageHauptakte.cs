@@ -2,8 +2,6 @@ using System;
 
 
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Linq;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations;
 
 namespace MigrationManager

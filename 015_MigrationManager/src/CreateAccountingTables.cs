@@ -15,7 +15,7 @@ namespace MigrationManager
         public override void Up()
         {
             // Every accounting row must name the user through the foreign key to tblUsers.
-            this.AddTable("tblAccountings", null, new Field("ID", ModelDataType.Guid, false),
+            this.AddTable("tblAccountings", (string)null, new Field("ID", ModelDataType.Guid, false),
                 new Field("StrTitle", ModelDataType.String, false).WithSize(255),
                 new Field("IntNumber", ModelDataType.Int32, false),
                 new Field("DblDisbursementRate", ModelDataType.Double, false),
@@ -31,7 +31,7 @@ namespace MigrationManager
 
             // A department salary row belongs to one accounting and to one category in the parent
             // folders table.
-            this.AddTable("tblDepartmentSalaries", null, new Field("ID", ModelDataType.Guid, false),
+            this.AddTable("tblDepartmentSalaries", (string)null, new Field("ID", ModelDataType.Guid, false),
                 new Field("IntDepartmentNo", ModelDataType.Int32, false),
                 new ForeignKeyField("_acctng_md_LgAccounting", ModelDataType.Guid, false, "tblAccountings", null, "ID"),
                 new ForeignKeyField("_hr_md_LgCategory", ModelDataType.Guid, false, WellKnownTableNames.ParentFolders, null, "ID"));
@@ -40,7 +40,7 @@ namespace MigrationManager
             this.ExecuteNativeCommand(MsSqlHelpers.GetSQLCreatePrimaryKey("tblDepartmentSalaries", "ID", false, false));
 
             // Both of the last two foreign keys point at the ID of tblAccountings.
-            this.AddTable("tblSalaries", null, new Field("ID", ModelDataType.Guid, false),
+            this.AddTable("tblSalaries", (string)null, new Field("ID", ModelDataType.Guid, false),
                 new Field("StrFirstname", ModelDataType.String, false).WithSize(255),
                 new Field("DblSalary", ModelDataType.Double, false),
                 new Field("BooFreelancer", ModelDataType.Boolean, false),

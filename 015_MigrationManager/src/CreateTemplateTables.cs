@@ -15,13 +15,13 @@ namespace MigrationManager
         {
             // All fields are not null, so every insert must supply a number, creation time,
             // version and file name of up to 255 characters.
-            this.AddTable("tblTEId", null, new Field("ID", ModelDataType.Guid, false),
+            this.AddTable("tblTEId", (string)null, new Field("ID", ModelDataType.Guid, false),
                 new Field("IntNumber", ModelDataType.Int64, false),
                 new Field("DteCreated", ModelDataType.DateTime, false),
                 new Field("IntVersion", ModelDataType.Int32, false),
                new Field("StrFilename", ModelDataType.String, false).WithSize(255));
 
-            this.AddTable("tblTITemplates", null, new Field("ID", ModelDataType.Guid, false),
+            this.AddTable("tblTITemplates", (string)null, new Field("ID", ModelDataType.Guid, false),
                 new Field("StrTitle", ModelDataType.String, false).WithSize(255),
                 new Field("StrDescription", ModelDataType.String, false).WithSize(4000),
                 new Field("BlbTemplate", ModelDataType.Blob, false),

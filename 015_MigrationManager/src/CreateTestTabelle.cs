@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace MigrationManager
 {
-    [Migration("20091130131120")] // Year, Month, Day, Hour, Min, Sec
+    [Migration("20091130131119")] // Year, Month, Day, Hour, Min, Sec
     [Description("nur für tests")]
     public class CreateTestTabelle: Migration
     {
@@ -13,12 +13,12 @@ namespace MigrationManager
         /// </summary>
         public override void Up()
         {
-            Console.WriteLine("Starting UP of Migration 20091130131120");
+            Console.WriteLine("Starting UP of Migration 20091130131119");
             AddTable("TestTabelles",
-                    null,
+                    (string)null,
                     new Field("Id", ModelDataType.Guid),
                     new Field("Name", ModelDataType.String));
-            Console.WriteLine("Ending UP of Migration 20091130131120");
+            Console.WriteLine("Ending UP of Migration 20091130131119");
         }
 
         public override void Down()

@@ -40,8 +40,9 @@ namespace MigrationManager
 
         /// <summary>
         /// Turns a CLR value into a SQL literal for String.Format. Null becomes the bare word NULL.
-        /// Guid, string and double are wrapped in single quotes, and only strings are escaped.
-        /// Bool, decimal, int and float are written unquoted through Convert.ToString. Any other
+        /// Guid, string, bool and double are wrapped in single quotes ('True'/'False' for bool, as the
+        /// other helpers write it), and only strings are escaped. Decimal, int and float are written
+        /// unquoted through Convert.ToString. Any other
         /// type throws, so a new parameter type must be added here first.
         /// </summary>
         private static string GetParameterValue(object param)
@@ -51,11 +52,11 @@ namespace MigrationManager
             {
                 // A nullable argument arrives here boxed as its underlying value, or as null. This
                 // means bool? and Guid? take the same branches as bool and Guid.
-                if (param is Guid || param is string || param is double)
+                if (param is Guid || param is string || param is bool || param is double)
                 {
                     retVal = String.Format("'{0}'", param is string ? EscapeSql((string)param) : param);
                 }
-                else if (param is bool || param is decimal || param is int || param is float)
+                else if (param is decimal || param is int || param is float)
                 {
                     retVal = Convert.ToString(param);
                 }
@@ -235,7 +236,7 @@ namespace MigrationManager
             return sql;
         }
 
-        public static string GetSQLInsertDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned, bool HasChangeableName, bool IsJobOptional, Guid? ParentDefaultDocumentId, bool IsWorkflowItem, String PreHeader, Boolean NeedsPermission)
+        public static string GetSQLInsertDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned = false, bool HasChangeableName = false, bool IsJobOptional = false, Guid? ParentDefaultDocumentId = null, bool IsWorkflowItem = false, String PreHeader = "", Boolean NeedsPermission = false)
         {
             // Mapping 0 is below the threshold, so WpDefaultMapping is left out of the insert.
             return GetSQLInsertDefaultDocument(Id, Name, ShortName, Hint, FolderName, Position, ClassNameSpace, ClassName, CanJobBePlanned, HasChangeableName, IsJobOptional, ParentDefaultDocumentId, IsWorkflowItem, PreHeader, NeedsPermission, 0);
@@ -246,7 +247,7 @@ namespace MigrationManager
             return GetSQLInsertDefaultDocument(Id, Name, ShortName, Hint, FolderName, Position, ClassNameSpace, ClassName, CanJobBePlanned, HasChangeableName, IsJobOptional, ParentDefaultDocumentId, IsWorkflowItem, PreHeader, NeedsPermission, Mapping, default(bool?), default(bool?), default(bool?));
         }
 
-        public static string GetSQLInsertDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned, bool HasChangeableName, bool IsJobOptional, Guid? ParentDefaultDocumentId, bool IsWorkflowItem, String PreHeader, Boolean NeedsPermission, int Mapping, bool? isAccountingRelevant, bool? isSumGuv, bool? isSumElage)
+        public static string GetSQLInsertDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned, bool HasChangeableName, bool IsJobOptional, Guid? ParentDefaultDocumentId, bool IsWorkflowItem, String PreHeader, Boolean NeedsPermission, int Mapping, bool? isAccountingRelevant, bool? isSumGuv = null, bool? isSumElage = null)
         {
             String sql = "INSERT INTO WpDefaultDocument (WpDefaultDocumentId, WpDefaultDocumentName, WpDefaultDocumentShortName, WpDefaultDocumentHint,"
                 + "WpDefaultDocumentFolderName, WpDefaultDocumentPosition, WpDefaultClassNameSpace, WpDefaultClassName, CanJobBePlanned,"
@@ -453,7 +454,7 @@ namespace MigrationManager
             return sql;
         }
 
-        public static string GetSQLInsertDefaultFolder(Guid Id, String FolderName, int? Position, String FolderNumbering, bool BelongsToDauerakte, bool BelongsToHauptakte, bool BelongsToArbeitspapiere, bool HasChangeableFolderName, Guid? ParentDefaultFolderId, Guid? WpDefaultDocumentId, String Comment)
+        public static string GetSQLInsertDefaultFolder(Guid Id, String FolderName, int? Position, String FolderNumbering, bool BelongsToDauerakte, bool BelongsToHauptakte, bool BelongsToArbeitspapiere, bool HasChangeableFolderName, Guid? ParentDefaultFolderId, Guid? WpDefaultDocumentId = null, String Comment = "")
         {
             String sql = "INSERT INTO WPDefaultFolder (WPDefaultFolderId, FolderName, Position, FolderNumbering, BelongsToDauerakte, BelongsToHauptakte, BelongsToArbeitspapiere, HasChangeableFolderName, ParentDefaultFolderId, WpDefaultDocumentId, Comment"
                 + ") VALUES (";
@@ -518,7 +519,7 @@ namespace MigrationManager
         /// stored value, and null strings are written as quoted text, not NULL. Documents made from
         /// the template are not touched.
         /// </summary>
-        public static String GetSQLUpdateDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned, bool HasChangeableName, bool IsJobOptional, Guid? ParentDefaultDocumentId, bool IsWorkflowItem, String PreHeader, Boolean NeedsPermission)
+        public static String GetSQLUpdateDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned, bool HasChangeableName, bool IsJobOptional, Guid? ParentDefaultDocumentId, bool IsWorkflowItem, String PreHeader, Boolean NeedsPermission = false)
         {
             String sql = "UPDATE WpDefaultDocument SET ";
             sql += "WpDefaultDocumentName =" + "'" + EscapeSql(Name) + "'" + ", ";
@@ -672,6 +673,54 @@ namespace MigrationManager
             return
                 "UPDATE Document SET IsAccountingRelevant = '" + newValue + "' WHERE WPDefaultDocumentId = '" + id + "';" +
                 "UPDATE WPDefaultDocument SET IsAccountingRelevant = '" + newValue + @"' WHERE WPDefaultDocumentId = '" + id + @"';";
+        }
+
+        /// <summary>
+        /// The preset rows that AddPresets seeds: each value goes into the column of the name the
+        /// migration gives it, in the order it passes them.
+        /// </summary>
+        public static string GetSqlInsertMandant(Guid mandantId, decimal? manuelleUmrechungsparitaet, string name, string firmenId, string slogan, bool? isConsolidatedPerDefault, bool? isSuccessorPerDefault, bool? isAbroadPerDefault, Guid? reportMandantHolderPositionId, bool? hasGoingConcernHintPerDefault, string mandantFormArt, bool? isAgbAktiv, Guid? guid)
+        {
+            return GetSqlInsert("Mandant", new[] { "MandantId", "ManuelleUmrechungsparitaet", "Name", "FirmenId", "Slogan", "IsConsolidatedPerDefault", "IsSuccessorPerDefault", "IsAbroadPerDefault", "ReportMandantHolderPositionId", "HasGoingConcernHintPerDefault", "MandantFormArt", "IsAgbAktiv", "Guid" },
+                mandantId, manuelleUmrechungsparitaet, name, firmenId, slogan, isConsolidatedPerDefault, isSuccessorPerDefault, isAbroadPerDefault, reportMandantHolderPositionId, hasGoingConcernHintPerDefault, mandantFormArt, isAgbAktiv, guid);
+        }
+
+        public static string GetSqlInsertJahresabschluss(Guid jahresabschlussId, DateTime? auditDate, Guid mandantId, float? globalPlanningImportanceThreshold, string globalPlanningImportanceThresholdCurrency, float? globalGoBImportanceThreshold, string globalGoBImportanceThresholdCurrency, bool isValuesFilled, DateTime? dateOfReport, string companyName, string defaultXbrlReportingElementIdList, bool isConsolidated, bool isSuccessor, bool isAbroad, string defaultErlaeuterungsBerichtFilterOptionsXml, bool hasGoingConcernHint, DateTime lastAccessDate, DateTime legalPeriodFrom, bool isIndividualParserLookupChosen, DateTime calculationForecastPeriodFrom, DateTime? calculationForecastPeriodTo, string remainingRuntimeFilePath, bool isRemainingRuntimeCalculationActiv, DateTime riskValue, int? entryValuesChosenType, string explicitParserLookupFilePath, bool isExplicitParserLookupChosen)
+        {
+            return GetSqlInsert("Jahresabschluss", new[] { "JahresabschlussId", "AuditDate", "MandantId", "GlobalPlanningImportanceThreshold", "GlobalPlanningImportanceThresholdCurrency", "GlobalGoBImportanceThreshold", "GlobalGoBImportanceThresholdCurrency", "IsValuesFilled", "DateOfReport", "CompanyName", "DefaultXbrlReportingElementIdList", "IsConsolidated", "IsSuccessor", "IsAbroad", "DefaultErlaeuterungsBerichtFilterOptionsXml", "HasGoingConcernHint", "LastAccessDate", "LegalPeriodFrom", "IsIndividualParserLookupChosen", "CalculationForecastPeriodFrom", "CalculationForecastPeriodTo", "RemainingRuntimeFilePath", "IsRemainingRuntimeCalculationActiv", "RiskValue", "EntryValuesChosenType", "ExplicitParserLookupFilePath", "IsExplicitParserLookupChosen" },
+                jahresabschlussId, auditDate, mandantId, globalPlanningImportanceThreshold, globalPlanningImportanceThresholdCurrency, globalGoBImportanceThreshold, globalGoBImportanceThresholdCurrency, isValuesFilled, dateOfReport, companyName, defaultXbrlReportingElementIdList, isConsolidated, isSuccessor, isAbroad, defaultErlaeuterungsBerichtFilterOptionsXml, hasGoingConcernHint, lastAccessDate, legalPeriodFrom, isIndividualParserLookupChosen, calculationForecastPeriodFrom, calculationForecastPeriodTo, remainingRuntimeFilePath, isRemainingRuntimeCalculationActiv, riskValue, entryValuesChosenType, explicitParserLookupFilePath, isExplicitParserLookupChosen);
+        }
+
+        public static string GetSqlInsertDocument(Guid documentId, string brieftextPruefungsurteil, string brieftextPruefungsbericht, string brieftextPruefungsauftrag, bool isMautErfuellt, bool isKoerschRegulated, bool isKoerschRegulatedInterface, bool isUserDefined, Guid jahresabschlussId, Guid? menuId, Guid? pruefungsschwerpunkt, float? maxImportance, string palButtonText, Guid? usedMenuId, int? menuOrderNumber, Guid? pruefungsbereich, int? lastModificationType, bool isLocked, bool isShutDown, bool isAnlagenverzeichnisRelevant, int menuWeight, string filterRegularExpressions, string filterVariables, bool usedTemplateId, int? option, bool isBlockDocument, bool isSumDocument)
+        {
+            return GetSqlInsert("Document", new[] { "DocumentId", "BrieftextPruefungsurteil", "BrieftextPruefungsbericht", "BrieftextPruefungsauftrag", "IsMautErfuellt", "IsKoerschRegulated", "IsKoerschRegulatedInterface", "IsUserDefined", "JahresabschlussId", "MenuId", "Pruefungsschwerpunkt", "MaxImportance", "PalButtonText", "UsedMenuId", "MenuOrderNumber", "Pruefungsbereich", "LastModificationType", "IsLocked", "IsShutDown", "IsAnlagenverzeichnisRelevant", "MenuWeight", "FilterRegularExpressions", "FilterVariables", "UsedTemplateId", "Option", "IsBlockDocument", "IsSumDocument" },
+                documentId, brieftextPruefungsurteil, brieftextPruefungsbericht, brieftextPruefungsauftrag, isMautErfuellt, isKoerschRegulated, isKoerschRegulatedInterface, isUserDefined, jahresabschlussId, menuId, pruefungsschwerpunkt, maxImportance, palButtonText, usedMenuId, menuOrderNumber, pruefungsbereich, lastModificationType, isLocked, isShutDown, isAnlagenverzeichnisRelevant, menuWeight, filterRegularExpressions, filterVariables, usedTemplateId, option, isBlockDocument, isSumDocument);
+        }
+
+        /// <summary>
+        /// The menu order number of the first user-defined report after report 10: reports 3 to 10
+        /// run from 7891 in steps of 4, so the next free number is 7923.
+        /// </summary>
+        public static int GetMappingNumbering()
+        {
+            return 7923;
+        }
+
+        /// <summary>
+        /// The step between the menu order numbers of consecutive user-defined reports.
+        /// </summary>
+        public static int GetMappingNumberingGap()
+        {
+            return 4;
+        }
+
+        /// <summary>
+        /// One INSERT of the given values into the named columns; the values are written as
+        /// GetParameterValue writes them.
+        /// </summary>
+        private static string GetSqlInsert(string table, string[] columns, params object[] values)
+        {
+            return "INSERT INTO [" + table + "]([" + String.Join("],[", columns) + "]) VALUES (" + String.Join(", ", Array.ConvertAll(values, GetParameterValue)) + ")";
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ namespace MigrationManager
 {
   using System.ComponentModel;
   using Mindscape.LightSpeed.Migrations;
-  using GarlaLio.Interface.Helpers;
   using GarlaLio.Interface.Constants;
 
   /// <summary>

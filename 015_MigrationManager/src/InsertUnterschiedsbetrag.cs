@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Query;
 using Mindscape.LightSpeed.Migrations;
 
 namespace MigrationManager

@@ -4,7 +4,6 @@ namespace MigrationManager
     using System.ComponentModel;
     using System.Data.SqlClient;
     using Mindscape.LightSpeed.Migrations;
-    using GarlaLio.Documents;
 
 
 
@@ -34,7 +33,7 @@ namespace MigrationManager
         public override void Up()
         {
             // UserIdentity is capped at 250 characters, and every row must carry an access time.
-            AddTable("OpenDocuments", null, new Field("Id", ModelDataType.Guid, false),
+            AddTable("OpenDocuments", (string)null, new Field("Id", ModelDataType.Guid, false),
                 new Field("UserIdentity", ModelDataType.String,false).WithSize(250),
                 new Field("LastAccess", ModelDataType.DateTime, false));
         }
@@ -154,7 +153,7 @@ namespace MigrationManager
         /// </summary>
         public override void Up()
         {
-            AddTable("DocumentSessions", null, new Field("Id", ModelDataType.Guid, false),
+            AddTable("DocumentSessions", (string)null, new Field("Id", ModelDataType.Guid, false),
                 new Field("UserIdentity", ModelDataType.String, false).WithSize(250),
                 new Field("LastAccess", ModelDataType.DateTime, false),
                 new Field("WpDocumentId", ModelDataType.Guid, true),
@@ -165,7 +164,7 @@ namespace MigrationManager
 
         public override void Down()
         {
-            AddTable("OpenDocuments", null, new Field("Id", ModelDataType.Guid, false),
+            AddTable("OpenDocuments", (string)null, new Field("Id", ModelDataType.Guid, false),
                 new Field("UserIdentity", ModelDataType.String, false).WithSize(250),
                 new Field("LastAccess", ModelDataType.DateTime, false),
                 new Field("WpDocumentId", ModelDataType.Guid, true));

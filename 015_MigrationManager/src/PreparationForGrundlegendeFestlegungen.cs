@@ -10,7 +10,7 @@ namespace MigrationManager
         public override void Up()
         {
             // The folder and page GUID lists are stored as strings capped at 4000 characters each.
-            this.AddTable("tblCopySettings", null, new Field("ID", ModelDataType.Guid, false),
+            this.AddTable("tblCopySettings", (string)null, new Field("ID", ModelDataType.Guid, false),
                  new Field("StrDefaultFolderGuids", ModelDataType.String, false).WithSize(4000),
                  new Field("StrPageGuids", ModelDataType.String, false).WithSize(4000),
                  new Field("DteCreated", ModelDataType.DateTime, false));

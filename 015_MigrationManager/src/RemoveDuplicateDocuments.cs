@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.Linq;
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Linq;
-using Mindscape.LightSpeed.Logging;
 using Mindscape.LightSpeed.Migrations;
 
 using GarlaLio.Interface.Constants;

@@ -57,14 +57,13 @@ namespace MigrationManager
         }
 
         /// <summary>
-        /// Builds the SQL by string concatenation, so the id must hold no quote. The trailing GO is
-        /// a batch separator, left to ExecuteNativeCommand to handle.
+        /// Builds the SQL by string concatenation, so the id must hold no quote. The statement is
+        /// sent as one batch, so it carries no GO separator.
         /// </summary>
         private void DeleteDocumentValues(string persistenceId, string contextId)
         {
             string sql = @"DELETE FROM [WpDocumentValue]
-WHERE OwningDocumentPersistenceId = " + "'" + persistenceId + "'" + " AND WpDocumentValueContextId = " + "'" + contextId + "'" + @"
-GO";
+WHERE OwningDocumentPersistenceId = " + "'" + persistenceId + "'" + " AND WpDocumentValueContextId = " + "'" + contextId + "'";
             ExecuteNativeCommand(sql);
         }
 
@@ -74,8 +73,7 @@ GO";
         private void DeleteMoveableItemInfo(string itemId, string contextId)
         {
             string sql = @"DELETE FROM [MoveableItemInfo]
-WHERE ReferenceGuid = " + "'" + itemId + "'" + " AND WpDocumentValueContextId = " + "'" + contextId + "'" + @"
-GO";
+WHERE ReferenceGuid = " + "'" + itemId + "'" + " AND WpDocumentValueContextId = " + "'" + contextId + "'";
             ExecuteNativeCommand(sql);
         }
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using GarlaLio.Interface;
 
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Query;
 using Mindscape.LightSpeed.Migrations;
 
 namespace MigrationManager

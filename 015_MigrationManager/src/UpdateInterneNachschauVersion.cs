@@ -2,7 +2,6 @@ namespace MigrationManager
 {
   using Mindscape.LightSpeed.Migrations;
   using GarlaLio.Interface.Constants;
-  using GarlaLio.Interface.Helpers;
 
   [Migration("20121025144700")]
   public class UpdateInterneNachschauVersion : Migration

@@ -3,7 +3,6 @@ namespace MigrationManager
   using System.ComponentModel;
   using Mindscape.LightSpeed.Migrations;
   using GarlaLio.Interface.Constants;
-  using GarlaLio.Interface.Helpers;
 
   [Migration("20120206085522")]
   [Description("UpdateParentWpDocumentIdAndFolderNameFromWpDocument")]

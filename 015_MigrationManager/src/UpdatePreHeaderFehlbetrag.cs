@@ -1,7 +1,6 @@
 using System.ComponentModel;
 
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Query;
 using Mindscape.LightSpeed.Migrations;
 
 namespace MigrationManager

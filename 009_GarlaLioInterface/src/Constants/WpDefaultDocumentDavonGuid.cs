@@ -138,6 +138,8 @@ namespace GarlaLio.Interface.Constants
             public static readonly Guid ForderungenGegenVerbundeneUnternehmen = new Guid("CFD37191-F01E-4B1C-9B9C-D95844B7F9A5");
             public static readonly Guid ForderungenLieferungenLeistungen = new Guid("DAF15FF0-A3B5-49B5-BD56-56B55C48957E");
             public static readonly Guid Personalaufwand = new Guid("027AE52C-5BC1-4B1E-8BB9-630D1221FE3C");
+            public static readonly Guid ResultSonstigeSteuer = new Guid("2451538a-5cd4-4ea0-ac37-91838e37fd1c");
+            public static readonly Guid ResultSteuer = new Guid("780495ff-e1b4-4331-ab97-8585475664f8");
             public static readonly Guid Sonderposten = new Guid("990277AF-1FAF-4B0A-A291-75E48B1BE1A1");
             public static readonly Guid SonstigeZinsen = new Guid("B8C2BC35-9510-46BC-B2B4-519C9A91E3B8");
             public static readonly Guid SonstigeVerbindlichkeiten = new Guid("990277AF-1FAF-4B0A-A291-75E48B1BE1A1");

@@ -23,9 +23,11 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid AndereAktivierteEigenleistungen =
             new Guid("5A93CBFF-3149-4E81-AF4D-9BB65BE5EBA2");
         public static readonly Guid AndereAnlagenUndAusstattung = new Guid("93EEE7DA-1D84-4A1E-8707-D1C26B1D2A33");
+        public static readonly Guid AndereAufwendungen = new Guid("f064a502-9e5b-432a-a9be-aa9c0c78f65a");
         public static readonly Guid AndereGewinnRuecklagen = new Guid("A21189F5-2BA3-4A1B-82FE-4C96812D77B8");
         public static readonly Guid AnderesImmaterielleVermoegen = new Guid("c381f795-fe10-4e9e-ba62-db10ad5c3344");
         public static readonly Guid AnlageVermoegen = new Guid("6A18385F-7ED3-4518-A9D5-1CE268ECEBB1");
+        public static readonly Guid AnlagevermoegenImmateriell = new Guid("55101349-c5db-4c2c-9338-7a58732d4675");
         public static readonly Guid Anleihen = new Guid("43C94892-C295-497A-A08B-F09E9A34FFD1");
         public static readonly Guid AnleitungPruefungsteam = new Guid("8ceea746-d43f-49af-9bb9-44ef6af585fb");
         public static readonly Guid AnsprechPartner = new Guid("5b0979d3-43d7-4d8e-b813-bb8a2a5f068e");
@@ -63,8 +65,30 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid BeteiligungsErtrag = new Guid("2A79EE05-CE18-4234-84F6-E0EDBF3A0284");
         public static readonly Guid Berichtskritik = new Guid("7e769cf2-6051-403f-8930-74f88b39d8fa");
         public static readonly Guid BeziehungenNahestendePersonen = new Guid("3E85BA63-4C30-4F11-8056-259DF7F0EE9A");
+        public static readonly Guid Bilanz = new Guid("8e7309c1-ed83-483c-ac09-93f670eadc2e");
         public static readonly Guid BilanzgewinnVerlustGuV = new Guid("C0550413-B7BC-4568-97EE-0BF5CB5CD4C0");
         public static readonly Guid BilanzgewinnVerlustPassiv = new Guid("E21D0D86-A0D7-459D-BE4B-E27DD08971F8");
+        public static readonly Guid Bilanzsumme = new Guid("20567373-38d8-48e6-8f37-10f7bb83d0ca");
+        public static readonly Guid DavonVermerke = new Guid("0f045737-3820-42e6-bb11-c5c98caf8a4d");
+        public static readonly Guid DavonVermerkeAnleihen = new Guid("648b03f2-d3e3-4a99-8cc7-6b0dcfe1b1fa");
+        public static readonly Guid DavonVermerkeAusserordentlicherAufwand = new Guid("9580684d-219b-4b68-964b-624db4696437");
+        public static readonly Guid DavonVermerkeAusserordentlicherErtrag = new Guid("6bc24dfc-1498-4fcb-b457-439b889815ab");
+        public static readonly Guid DavonVermerkeBeteiligungen = new Guid("94eeb309-0503-46d9-acb8-1779169707b7");
+        public static readonly Guid DavonVermerkeBetrieblicheAufwendungen = new Guid("ae5ef119-d0c2-444b-879b-b434a25be8da");
+        public static readonly Guid DavonVermerkeBetrieblicheErtraege = new Guid("b867530f-7bf6-4b81-884e-0d2796158e94");
+        public static readonly Guid DavonVermerkeBetrieblicheErtraegeWaehrungsumrechnung = new Guid("ac0eb7d2-df29-407e-aee0-e51779557817");
+        public static readonly Guid DavonVermerkeBilanzgewinn = new Guid("e74a0c80-08d8-4d62-bee7-5649abd2ad12");
+        public static readonly Guid DavonVermerkeEigenkapital = new Guid("5985cd0b-1595-4ea2-92a2-f7dac2d9437b");
+        public static readonly Guid DavonVermerkeEigenleistungen = new Guid("af07b98f-30db-4084-8deb-a689f949467c");
+        public static readonly Guid DavonVermerkeGuV = new Guid("0f429868-651b-4cb1-a2a4-b08750869517");
+        public static readonly Guid DavonVermerkePersonalaufwand = new Guid("1efa3b1d-8669-491c-bbfa-d6b6132b3f9b");
+        public static readonly Guid DavonVermerkeSonstigeVerbindlichkeiten = new Guid("6e1432d3-c81c-4485-9364-f34f5d44de28");
+        public static readonly Guid DavonVermerkeSonstigeZinsen = new Guid("35862e29-5789-406c-8cf1-46470596fe38");
+        public static readonly Guid DavonVermerkeSozialeAbgaben = new Guid("ee8b45ba-92fd-4b2d-8916-b51be58233c7");
+        public static readonly Guid DavonVermerkeSteuern = new Guid("20e210ec-4e76-4ab0-a75a-f9600e440d6f");
+        public static readonly Guid DavonVermerkeVerbindlichkeiten = new Guid("9e5e71e7-dad1-4c74-8aa7-43c0a7737a1d");
+        public static readonly Guid DavonVermerkeWertpapiere = new Guid("4fd2dded-2755-4bd8-8f45-b02a375976c2");
+        public static readonly Guid DavonVermerkeZinsen = new Guid("fe4adb36-cd5b-4c02-9efd-eec352aae18a");
         public static readonly Guid DurchsichtArbeitspapiere = new Guid("960cd02c-6e93-46bb-9655-9af051dfa23a");
         public static readonly Guid Druckauswahl = new Guid("6F0083D6-2439-4755-9AA4-7CBF905B1E98");
         public static readonly Guid Eigenkapital = new Guid("9F023300-17C8-4C32-9D52-2D6A9ED596D1");
@@ -88,8 +112,11 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid ErstellungPruefungsbericht = new Guid("72f29737-ab94-46a0-a5e9-9b9696254310");
         public static readonly Guid ErtragsSteuer = new Guid("3DE80C9D-7D88-4088-8DD2-D106E7041174");
         public static readonly Guid FertigeErzeugnisseWaren = new Guid("e0931332-8ec6-41ac-a6aa-0feccac23a2e");
+        public static readonly Guid FinalePruefungabschluss = new Guid("38b6acb7-e8c6-4057-abf3-ea679bba3a56");
         public static readonly Guid Finanzanlagen = new Guid("208A3DF0-D282-433F-8975-EDE1BE31AD5A");
+        public static readonly Guid Finanzergebnis = new Guid("b66d8493-913a-48cc-bc7b-ac5721f865ff");
         public static readonly Guid Firma = new Guid("ef66a509-ff4d-4a98-af86-6cf8fa1e02f9");
+        public static readonly Guid Forderungen = new Guid("485333db-c7c4-47f8-8af5-aa4e8f6be4d8");
         public static readonly Guid ForderungenSonstigeVgg = new Guid("65F188D3-0A5E-427A-BEB1-D8C383543F12");
         public static readonly Guid ForderungenBeteiligungsunternehmen = new Guid("956C93AF-0B92-42AD-BF3C-ABB93E3C541B");
         public static readonly Guid ForderungenGegenGesellschafter = new Guid("856ADC2B-B208-4F29-82CF-1297C99B6E59");
@@ -135,6 +162,7 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid InterneNachschau = new Guid("553fa600-c86d-4f74-873e-5d80d4d1edee");
         public static readonly Guid Inventurbeobachtung = new Guid("E264A48E-9B06-4CBA-A8D2-B86D937AF246");
         public static readonly Guid JahresueberschussFehlbetragGuV = new Guid("b1977d18-10bd-4ec6-938b-b38e75ee2e44");
+        public static readonly Guid JahresueberschussFehlbetragGuV1 = new Guid("1f9a8105-d7e7-4ec3-ac5f-69efee61fa9e");
         public static readonly Guid JahresueberschussFehlbetragPassiv = new Guid("22f72cff-77cb-49b1-b073-8eecd43cb599");
         public static readonly Guid Kapitalruecklage = new Guid("a7892f5a-f092-42c9-add6-6755f8383134");
         public static readonly Guid KapitalanteileKommanditisten = new Guid("9C43DCE1-2CCD-4CCE-B7E1-EBAB598D68ED");
@@ -191,6 +219,7 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid MenuVI = new Guid("FF86AD85-6E15-4986-B1D8-73F610580999");
         public static readonly Guid MenuVII = new Guid("061DB9DC-DD70-4238-9BF3-1D53153E8DC7");
         public static readonly Guid MitunterzeichnerPruefungsbericht = new Guid("663e02e3-283e-46ae-831f-73c6acc022ce");
+        public static readonly Guid Musterbericht = new Guid("d584062c-6a72-47e6-8bf2-4f2b21826a52");
         public static readonly Guid NegativesKapitalPhg = new Guid("9f32f69e-dd76-4e6d-902b-2f578f86658d");
         public static readonly Guid NegativesKapitalKommanditisten = new Guid("5bc43aa0-fed0-44ee-be18-2ba0f908195a");
         public static readonly Guid NennbetraegeEigenerAnteile = new Guid("9ac3fa37-9a42-4301-8954-c0e503141e66");
@@ -202,6 +231,7 @@ namespace GarlaLio.Interface.Constants
             new Guid("7ed28781-c01d-40e7-baf3-3ae1a022e02e");
         public static readonly Guid NichtGedeckterVerlustanteilKomplementaerAktiv =
             new Guid("0bd4f294-edf4-4d6b-8eae-d9d8786c321c");
+        public static readonly Guid NichtVerbrauchteMittel = new Guid("2d35c5fb-4559-432e-b6a5-761e5ccea259");
         /// <summary>
         /// The same value as AccountImportingNotAssigned below, written in upper case. Guid parsing
         /// ignores case, so the two fields compare equal.
@@ -215,9 +245,11 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid OrdnerInhalte = new Guid("9b192bd2-a9d3-4e88-8e0f-35a8e21b4ddf");
         public static readonly Guid PassiveLatenteSteuern = new Guid("C0CB2CFD-CB6F-44EF-A108-439B1C95ED89");
         public static readonly Guid PersonalAufwand = new Guid("9B4A293A-215D-428C-B909-3C283FB1F503");
+        public static readonly Guid PersonalaufwendungenAllgemein = new Guid("3cbbb34a-9d77-42f3-9397-2fb5a76616f7");
         public static readonly Guid PruefungAnhang = new Guid("5f6bd9f5-dd7a-4fb4-abf0-90cf8feda415");
         public static readonly Guid PruefungLagebericht = new Guid("33d21456-c127-492f-8abd-70e1bb008c8c");
         public static readonly Guid PruefungsTeam = new Guid("15a9e693-ab33-4e87-8583-e957f968a10c");
+        public static readonly Guid RechnungsabgrenzungsPosten = new Guid("f41b9cf1-9559-4919-b67f-625674a06b3c");
         public static readonly Guid RechnungsAbgrenzungsPostenAktiv =
             new Guid("B6B95814-E42F-4DA0-81AF-07793387B62E");
         /// <summary>
@@ -234,13 +266,17 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid RuecklageFuerAnteileAnUnternehmen =
             new Guid("BF1C4068-9657-40DB-9A8E-A235E6C9CB9B");
         public static readonly Guid Ruecklagen = new Guid("6AC5D9FC-EB23-48F7-A58F-29CEF288DBCA");
+        public static readonly Guid Ruecklagenr6Kstg = new Guid("6e985474-144e-4479-86fc-bd246bf6e58e");
         public static readonly Guid Rueckstellungen = new Guid("127C3FC7-6F31-45B2-B59C-72AA2C0816D2");
         public static readonly Guid RueckstellungenFuerPensionen = new Guid("B6CC3FBE-4988-4DBB-9027-3FDB701A9DB6");
         public static readonly Guid Sachanlagen = new Guid("6A72746C-89E2-4CD6-8E59-9334C18C1680");
+        public static readonly Guid SachaufwendungenAllgemein = new Guid("a26484be-4aa3-405d-85ea-f36614e7da90");
         public static readonly Guid SatzungsmaessigeRuecklagen = new Guid("5b72cd86-f93e-451b-9102-949a815987e0");
         public static readonly Guid Sollvorgaben = new Guid("b9efa0d3-6829-4c47-80dd-9fdfa9d75401");
+        public static readonly Guid Sonderposten = new Guid("a5af639b-bcf4-481e-a59a-ab6dd2243c95");
         public static readonly Guid SonderpostenBilanz = new Guid("8D4EA831-9C63-4194-9BA8-47BCD48836DD");
         public static readonly Guid SonderpostenRuecklageanteil = new Guid("BAC9AD81-9D5A-4941-BEC5-13D6CFA2F959");
+        public static readonly Guid SonstigeBetrieblicheErtraege = new Guid("220b5ef3-bb4b-4650-9c3e-92b9de0a1f45");
         public static readonly Guid SonstigeErtraege = new Guid("DB00F10F-9C79-449E-A8C1-60AF3D406C41");
         public static readonly Guid SonstigerAufwand = new Guid("1C41F2D4-E491-4F80-9B31-F1C538AA9EE9");
         public static readonly Guid SonstigerAusleihungen = new Guid("D4B88E5E-291D-45DE-BCC2-8CAECFDCDD61");
@@ -252,9 +288,11 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid SonstigeWertpapiere = new Guid("0C07C585-8511-4C10-B00E-FE34005989B3");
         public static readonly Guid SozialeAbgaben = new Guid("66713DEC-373B-41CE-9564-ACFC70FAC894");
         public static readonly Guid StandDerArbeiten = new Guid("9a20464b-e548-4ba4-93e2-d76f73f7e8db");
+        public static readonly Guid Steuern = new Guid("0e90810f-c863-4940-882d-c4c59884b137");
         public static readonly Guid Steuerrueckstellungen = new Guid("B61B84BC-28E4-45CC-9E6A-B0B242E92E63");
         public static readonly Guid TechnischeAnlagen = new Guid("717027AD-DC7E-424F-92D7-BA8A2B07D79E");
         public static readonly Guid TeilnahmeAufsichtsratssitzung = new Guid("6af214e0-0cd8-4b49-961d-d69be86a9458");
+        public static readonly Guid Umlaufvermoegen = new Guid("ec713f11-067c-4172-a0b5-9ef62ce9bd9b");
         public static readonly Guid Umsatzerloese = new Guid("66A892CE-3A49-4F38-80B2-6408C338774C");
         public static readonly Guid Unregelmaessigkeiten = new Guid("44d0d9f2-b04b-4b18-b464-4dd8cb37a97d");
         public static readonly Guid UnabhaengigkeitsPruefung = new Guid("2b0c57f0-56db-41bc-9c40-a2ae27e681cc");
@@ -278,6 +316,8 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid WertpapierErtrag = new Guid("ECB1ECE2-E3EB-4763-9FEF-910E86A8E16B");
         public static readonly Guid Wertpapiere = new Guid("F99CD049-073C-4F6D-A6F6-EA0023DE46BC");
         public static readonly Guid Wesentlichkeit = new Guid("53FBC9AD-8709-4610-9192-17D484DD2791");
+        public static readonly string ZahlenmodulUserDefinedReport1Text = "7688c97a-5ae9-46f9-a7ca-aa7232e3163d";
+        public static readonly string ZahlenmodulUserDefinedReport2Text = "43f5d710-c5ba-4b4e-b304-f290dd8c56a0";
         public static readonly Guid ZinsAufwand = new Guid("BA325DE5-B0F9-426F-8EB9-0A41827E3B53");
 
 

@@ -20,6 +20,8 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid AusserordentlicherAufwand = new Guid(EmbeddedStringTable.ReadString(34021));
         public static readonly Guid AusserordentlicherErtrag = new Guid(EmbeddedStringTable.ReadString(34094));
         public static readonly Guid BasisDaten = new Guid(EmbeddedStringTable.ReadString(34167));
+        public static readonly Guid BezugInReNewDesk = new Guid("06bdf5fb-4f49-4343-ad5f-0aa3a212c1e7");
+        public static readonly Guid CheckFormulare = new Guid("d0b4ccb3-9b90-48a6-82cb-f4e203bb978b");
         /// <summary>
         /// This is a separate field and is not part of the EmptyDefaultFolders list below. Code
         /// checking the list alone will not match it.
@@ -38,10 +40,13 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid KmuKriterien = new Guid(EmbeddedStringTable.ReadString(35043));
         public static readonly Guid KommunikationAufsichtsorgan = new Guid(EmbeddedStringTable.ReadString(35116));
         public static readonly Guid Lagebericht = new Guid(EmbeddedStringTable.ReadString(35189));
+        public static readonly Guid Mitunterzeichner = new Guid("c1dba9c3-48c5-4a21-ba91-fba8d3ac3df9");
+        public static readonly string NebenkostenInIntelliDok = "02546e72-9225-4d30-8997-01b591ba60c2";
         public static readonly Guid NutzungTaetigkeitDienstleister = new Guid(EmbeddedStringTable.ReadString(35262));
         public static readonly Guid NutzungTaetigkeitSvAbschlusspruefer = new Guid(EmbeddedStringTable.ReadString(35335));
         public static readonly Guid NutzungTaetigkeitSvManagement = new Guid(EmbeddedStringTable.ReadString(35408));
         public static readonly Guid NutzungTaetigkeitInterneRevision = new Guid(EmbeddedStringTable.ReadString(35481));
+        public static readonly Guid Prüfungsbericht = new Guid("a4026f69-1330-4166-a929-c7cd56d46246");
         public static readonly Guid SonderpostenBilanz = new Guid(EmbeddedStringTable.ReadString(35554));
         public static readonly Guid SonderpostenRuecklageanteil = new Guid(EmbeddedStringTable.ReadString(35627));
         public static readonly Guid SonstigeZinsen = new Guid(EmbeddedStringTable.ReadString(35700));
@@ -55,6 +60,8 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid WertpapierAbschreibungen = new Guid(EmbeddedStringTable.ReadString(35992));
         public static readonly Guid WertpapierErtraege = new Guid(EmbeddedStringTable.ReadString(36065));
         public static readonly Guid Zahlenmodul = new Guid(EmbeddedStringTable.ReadString(36138));
+        public static readonly Guid ZahlenmodulAllgemeineAuftragsbedingungen = new Guid("ca75ef7a-81ab-4c70-8c7e-e628dcdc2c23");
+        public static readonly Guid ZahlenmodulGesellschaftsrechtlicheVerhaeltnisse = new Guid("bc184402-52ce-4ecc-aea0-0d0af12d02f7");
         /// <summary>
         /// This is a mutable public list, so callers can add or remove entries at runtime for the
         /// whole process. Its offsets continue the same 73-byte stride from 36138.

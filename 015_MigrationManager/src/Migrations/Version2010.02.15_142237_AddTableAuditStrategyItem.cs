@@ -12,7 +12,7 @@ namespace MigrationManager.Migrations
         {
             // Each question is a Ja/Nein pair of booleans; the two ZusatzHinweise fields are
             // nullable blobs.
-            AddTable("AuditStrategyItems", null, new Field("Id", ModelDataType.Guid),
+            AddTable("AuditStrategyItems", (string)null, new Field("Id", ModelDataType.Guid),
                         new Field("IsWesentlichJa", ModelDataType.Boolean),
                         new Field("IsWesentlichNein", ModelDataType.Boolean),
                         new Field("IsSonstigeRisikenJa", ModelDataType.Boolean),

@@ -12,7 +12,7 @@ namespace MigrationManager.Migrations
         public override void Up()
         {
             // FileTimeStamp is the only nullable field; TempFilename allows 1024 characters.
-            AddTable("JapAttachments", null, new Field("Id", ModelDataType.Guid),
+            AddTable("JapAttachments", (string)null, new Field("Id", ModelDataType.Guid),
                         new Field("FileName", ModelDataType.String).WithSize(250),
                         new Field("FileContent", ModelDataType.Blob),
                         new Field("IsOpened", ModelDataType.Boolean),

@@ -11,7 +11,7 @@ namespace MigrationManager.Migrations
         public override void Up()
         {
             // DatabaseId is stored beside the row's own Id.
-            AddTable("DbInfos", null, new Field("Id", ModelDataType.Guid),
+            AddTable("DbInfos", (string)null, new Field("Id", ModelDataType.Guid),
                         new Field("DatabaseId", ModelDataType.Guid));
         }
 

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using Mindscape.LightSpeed.Migrations;
+using Mindscape.LightSpeed.Migrations.LSMigrate;
+using Npgsql;
+using Xunit;
+
+namespace MigrationManager.Tests
+{
+    public class MigrationManagerTests
+    {
+        // The LSMigrate tests' database (.ci/run sets LSM_PG); these tables live in a schema of their own.
+        static readonly string PostgreSql = (Environment.GetEnvironmentVariable("LSM_PG")
+            ?? "Server=127.0.0.1;Port=5432;Database=lsmtest;User Id=lsmtest;Password=lsmtest") + ";Search Path=migrationmanager";
+
+        static readonly string Dll = typeof(DefaultConfigHelpers).Assembly.Location;
+
+        [Fact]
+        public void LoaderYieldsEveryMigrationOnceInVersionOrder()
+        {
+            var migrations = new AssemblyMigrationLoader(Dll).GetMigrations().OrderBy(m => m.Version).ToList();
+            int declared = typeof(DefaultConfigHelpers).Assembly.GetExportedTypes().Count(t => t.IsDefined(typeof(MigrationAttribute), false));
+
+            Assert.Equal(declared, migrations.Count);
+            Assert.Equal(migrations.Count, migrations.Select(m => m.Version).Distinct().Count());
+            Assert.Equal("20091130131119", migrations.First().Version.ToString());
+            Assert.Equal("20200415184100", migrations.Last().Version.ToString());
+        }
+
+        // Two DSL-only pairs: the short AddColumn/DropColumn forms, and steps whose table and column names come from the resources.
+        [Theory]
+        [InlineData("CREATE TABLE WpDocumentValues (Id uuid); CREATE TABLE Jahresabschluss (JahresabschlussId uuid);",
+            "20100103145519", "20100103145520", "20100103150417",
+            "dbversion.version:bigint,jahresabschluss.isdeleted:boolean,jahresabschluss.jahresabschlussid:uuid,wpdocumentvalues.id:uuid,wpdocumentvalues.needsconfirmation:boolean")]
+        [InlineData("CREATE TABLE AccountingRecords (Id uuid, Description varchar(100) NOT NULL); CREATE TABLE WpDefaultDocuments (Id uuid);",
+            "20150320105428", "20150320105429", "20150320123827",
+            "accountingrecords.description:character varying(500),accountingrecords.id:uuid,dbversion.version:bigint,wpdefaultdocuments.id:uuid,wpdefaultdocuments.ismitunterzeichner:boolean")]
+        public void LSMigrateAppliesDslMigrationsOnPostgreSql(string baseTables, string before, string first, string last, string columns)
+        {
+            // The base tables the migrations touch, and the version just before the first of them.
+            Execute("DROP SCHEMA IF EXISTS migrationmanager CASCADE; CREATE SCHEMA migrationmanager; " + baseTables +
+                    "CREATE TABLE DBVersion (version bigint NOT NULL); INSERT INTO DBVersion VALUES (" + before + ");");
+
+            var output = new StringWriter();
+            TextWriter original = Console.Out;
+            Console.SetOut(output);
+            int code;
+            try
+            {
+                code = (int)typeof(Program).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "/p:PostgreSql8", "/c:" + PostgreSql, "/s:" + Dll, "/v:" + last } });
+            }
+            finally
+            {
+                Console.SetOut(original);
+            }
+
+            Assert.Equal(0, code);
+            Assert.Contains(first + " Up" + Environment.NewLine + last + " Up", output.ToString());
+            Assert.Equal(last, Execute("SELECT version FROM DBVersion"));
+            Assert.Equal(columns, Execute("SELECT string_agg(table_name || '.' || column_name || ':' || data_type || coalesce('(' || character_maximum_length || ')', ''), ',' ORDER BY table_name, column_name) " +
+                                          "FROM information_schema.columns WHERE table_schema = 'migrationmanager'"));
+        }
+
+        static string Execute(string sql)
+        {
+            using (var connection = new NpgsqlConnection(PostgreSql))
+            {
+                connection.Open();
+                using (var command = new NpgsqlCommand(sql, connection))
+                {
+                    return Convert.ToString(command.ExecuteScalar());
+                }
+            }
+        }
+    }
+}
