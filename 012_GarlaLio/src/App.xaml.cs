@@ -9,7 +9,6 @@ using System.Globalization;
 using log4net;
 using MinoTia;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.DataAccess;
 using static System.Windows.Application;
 using static GarlaLio.Interface.Statics.AccessFunctions.Access;
 using static GarlaLio.Interface.Constants.Settings.Connection;

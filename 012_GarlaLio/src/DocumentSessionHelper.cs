@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.DataAccess.Repositories;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Xml;
 
 namespace GarlaLio
 {

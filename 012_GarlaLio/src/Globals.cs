@@ -3,8 +3,6 @@ using Mindscape.LightSpeed;
 using System;
 using GarlaLio.Models;
 using System.Data.SqlServerCe;
-using WpSoft.Data;
-using WpSoft.Repository;
 
 namespace GarlaLio
 {

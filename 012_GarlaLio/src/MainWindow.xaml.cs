@@ -21,14 +21,13 @@ namespace GarlaLio
     using log4net;
 
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Microsoft.SqlServer.Management.Common;
     using Microsoft.SqlServer.Management.Smo;
 
     using Cyterix.Wpf.Controls;
 
     using MinoTia;
-    using MinoTia.ExtensionClasses;
 
     using Wp.Soft.Modules.HauptteilModul.ViewModels;
     using Wp.Soft.Modules.StartPageModul.ViewModels;
@@ -39,33 +38,15 @@ namespace GarlaLio
     using GarlaLio.DataAccess.DataModels.Utils;
     using GarlaLio.DataBackup.Services;
     using GarlaLio.Documents;
-    using WpSoft.Exceptions;
-    using WpSoft.FormulaFields;
     using GarlaLio.Helpers;
-    using GarlaLio.Helpers.AccountingData;
-    using GarlaLio.Helpers.CommandLine;
     using GarlaLio.Helpers.Events;
-    using GarlaLio.Helpers.Jahresabschluss;
-    using GarlaLio.Helpers.MenuHelpers;
     using GarlaLio.Helpers.Readonly;
-    using GarlaLio.Helpers.TerminalPrg;
     using GarlaLio.Helpers.UpdateCheck;
-    using GarlaLio.Helpers.XmlControl;
-    using GarlaLio.Helpers.XmlControl.Exporter;
-    using GarlaLio.Helpers.XmlControl.Importer;
-    using WpSoft.Migrations;
     using GarlaLio.Models;
     using GarlaLio.Models.Entities;
-    using WpSoft.Modules.MustervorlagenModul.ViewModels;
-    using WpSoft.modules.ZahlenmodulModul.Models.Abschluss;
-    using WpSoft.modules.ZahlenmodulModul.Services.Bilanzen;
-    using WpSoft.modules.ZahlenmodulModul.ViewModels.Abschluss;
-    using WpSoft.Properties;
-    using WpSoft.Resources;
     using GarlaLio.Services;
     using GarlaLio.Windows;
     using GarlaLio.Windows.FreezingWindow;
-    using WpSoft.ViewModels;
 
     using Clipboard = System.Windows.Clipboard;
     using Parameter = GarlaLio.Models.Entities.Parameter;
@@ -76,23 +57,17 @@ namespace GarlaLio
     using Path = System.IO.Path;
     using System.Runtime;
     using System.Reflection;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using System.Windows.Controls.Primitives;
     using GarlaLio.WpSettings;
     using DocumentFormat.OpenXml.Wordprocessing;
 
-    using MinoTia.AutoUpdaterUI.Views;
     using Microsoft.Practices.Prism.Regions;
-    using MinoTia.AutoUpdater.View_Models;
-    using MinoTia.ExtensionClasses.UiTools;
     using Syncfusion.DocIO.DLS;
 
-    using WpSoft.modules.ZahlenmodulModul.ViewModels;
-    using MinoTia.UiTools;
     using SynLicense;
     using System.Security.Policy;
     using System.Windows.Threading;
-    using GarlaLio.Windows.ProductivitySupportWindows;
 
     /// <summary>
     /// Interaction logic for MainWindow.xaml

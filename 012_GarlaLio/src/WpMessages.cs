@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using MinoTia;
 using GarlaLio.Documents;
-using GarlaLio.Documents.ViewModels;
 
 namespace GarlaLio
 {

@@ -14,15 +14,15 @@ using System.Windows;
 using System.Windows.Threading;
 using log4net;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
+using Unity.ServiceLocation;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using MinoTia;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using WpSoft.Properties;
-using WpSoft.Utils.CommonDialogs;
 using GarlaLio.WpSettings;
 
 namespace GarlaLio
@@ -97,7 +97,7 @@ namespace GarlaLio
         {
             Container.RegisterInstance<IEventAggregator>(new EventAggregator());
 
-            Microsoft.Practices.ServiceLocation.IServiceLocator serviceLocator = new UnityServiceLocator(Container);
+            CommonServiceLocator.IServiceLocator serviceLocator = new UnityServiceLocator(Container);
             ServiceLocator.SetLocatorProvider(() => serviceLocator);
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WpSoft.BLL;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Converters {

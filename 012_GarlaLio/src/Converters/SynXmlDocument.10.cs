@@ -17,21 +17,9 @@ namespace GarlaLio.Converters
 	using System.Windows.Threading;
 	using System.Xml;
 
-	using WpSoft.Common;
-	using WpSoft.Common.SQLConnect;
-	using WpSoft.Common.Utils;
 	using GarlaLio.DataAccess;
-	using GarlaLio.DataAccess.DataHelpers;
-	using GarlaLio.DataAccess.DataTypes;
-	using GarlaLio.DataAccess.XMLHelpers;
 	using GarlaLio.Models;
-	using GarlaLio.Models.DataHelpers;
-	using GarlaLio.Models.DataHelpers.PruefungTeamHelpers;
-	using GarlaLio.Models.DataHelpers.Verguetungshelpers;
 	using GarlaLio.Models.Entities;
-	using GarlaLio.Models.Handlers;
-	using GarlaLio.Models.Parameters;
-	using GarlaLio.Models.XMLHelpers;
 	using GarlaLio.Reports;
 
 	using ObjectType = DataAccess.DataTypes.ObjectType;

@@ -8,11 +8,9 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using System.Xml.Xsl;
 using MinoTia;
-using WpSoft.Common;
 using System.Xml;
 using System.IO;
 using GarlaLio.Reports;
-using WpSoft.Xml;
 
 namespace GarlaLio.Converters
 {

@@ -5,11 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Xml;
 using GarlaLio.Controls;
-using WpSoft.Csla;
-using WpSoft.Csla.Calculation;
-using WpSoft.Csla.Data;
-using WpSoft.Csla.Transactions;
-using WpSoft.Csla.Validation;
 using GarlaLio.DataAccess;
 using GarlaLio.Reports;
 

@@ -1,5 +1,4 @@
 using MinoTia;
-using MinoTia.Controls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Xml;
 using GarlaLio.Accounting.Reports.Excel.ViewModels;
-using GarlaLio.Interface.Interfaces;
 using GarlaLio.Reports;
 
 namespace GarlaLio.Converters

@@ -8,7 +8,6 @@ using GarlaLio.Documents;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
-using WpSoft.Utils;
 
 namespace GarlaLio.Converters
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using GarlaLio.MVVM.Common.Utility;
 
 namespace GarlaLio.Converters
 {

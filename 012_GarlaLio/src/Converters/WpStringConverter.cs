@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using log4net;
-using WpSoft.Useful;
 
 namespace GarlaLio.Converters {
     /// <summary>

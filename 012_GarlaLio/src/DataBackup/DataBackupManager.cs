@@ -1,7 +1,6 @@
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using Mindscape.LightSpeed.Linq;
-using Cyterix.Licensing;
 using GarlaLio.Helpers.Logging;
 using GarlaLio.Models;
 using GarlaLio.Windows;
@@ -15,8 +14,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using GarlaLio.Models.HR;
-using WpSoft.ViewModel;
 using log4net;
 
 
@@ -372,7 +369,7 @@ namespace GarlaLio.DataBackup
         {
             Server server = new Server(
                 new ServerConnection(
-                    new SqlConnection(ConString)));
+                    new Microsoft.Data.SqlClient.SqlConnection(ConString)));
 
             // The database is picked by name from the license, not from the connection string.
             Microsoft.SqlServer.Management.Smo.Database database = server.Databases[LicenseTerminal.DatabaseName];

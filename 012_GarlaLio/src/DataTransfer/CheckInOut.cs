@@ -4,11 +4,8 @@ using System.Linq;
 using System.Reflection;
 using LinqToDB;
 using log4net;
-using GarlaLio.DataAccess.DataModels.InterfaceUtils;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.DataProvider;
 using GarlaLio.Models;
-using GarlaLio.Models.DataTransfer;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.DataTransfer

@@ -1,5 +1,4 @@
 using System;
-using GarlaLio.Models.DataTransfer;
 
 namespace GarlaLio.DataTransfer
 {

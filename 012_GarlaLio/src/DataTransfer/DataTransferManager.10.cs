@@ -1,12 +1,10 @@
 using System;
 using System.Linq;
 using log4net;
-using WpSoft.Common;
 using GarlaLio.DataAccess;
 using GarlaLio.Helpers.Query;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Datastructures;
 
 namespace GarlaLio.DataTransfer
 {

@@ -4,10 +4,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using WpSoft.Database;
 using GarlaLio.Helpers;
 using GarlaLio.Helpers.Query;
-using GarlaLio.DataAccess.Entity;
 namespace GarlaLio.DataTransfer
 {
 	public partial class DataTransferManager : DataTransferBase

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using Holders;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.DataAccessImpl;
 using GarlaLio.DataTransfer.Structures;
 using GarlaLio.Interface;
 using GarlaLio.Models.Entities;

@@ -1,10 +1,8 @@
-using Cyterix.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using GarlaLio.DataTransfer.Structures;
 using GarlaLio.Helpers.Query;
-using GarlaLio.Helpers.Strings;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;

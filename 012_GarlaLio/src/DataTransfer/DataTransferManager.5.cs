@@ -6,28 +6,11 @@ using System.Data.SqlClient;
 using System.IO.Compression;
 using System.Linq;
 using System.Windows;
-using GarlaLio.Caching;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.Cache;
-using GarlaLio.DataAccess.EFDataContext;
-using GarlaLio.Exceptions;
 using GarlaLio.Extensions;
 using GarlaLio.Helpers;
-using GarlaLio.Helpers.Appenders;
-using GarlaLio.Helpers.BackupManager;
-using GarlaLio.Helpers.Cache;
-using GarlaLio.Helpers.ErrorsInfo;
-using GarlaLio.Helpers.FileClasses;
-using GarlaLio.Helpers.Jobs;
-using GarlaLio.Helpers.ProgressBars;
 using GarlaLio.Helpers.Query;
-using GarlaLio.Helpers.Validation;
-using GarlaLio.Helpers.Validation.General;
-using GarlaLio.Helpers.Validation.Query;
-using GarlaLio.Helpers.Validation.Strings;
 using GarlaLio.Models;
-using GarlaLio.Models.DbTransferModels;
-using GarlaLio.Views;
 
 namespace GarlaLio.DataTransfer
 {

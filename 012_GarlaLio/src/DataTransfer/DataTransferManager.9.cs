@@ -6,11 +6,8 @@ using System.Windows.Controls;
 using System.Xml.Serialization;
 using GarlaLio.DataAccess;
 using GarlaLio.Helpers.Query;
-using GarlaLio.Helpers.Query.Linq;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Wizards;
-using GarlaLio.Interface.DocumentMasterData;
 using System.Windows.Documents;
 
 namespace GarlaLio.DataTransfer

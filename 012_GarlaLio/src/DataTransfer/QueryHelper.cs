@@ -7,7 +7,6 @@ using Microsoft.SqlServer.Management.Smo;
 using GarlaLio.Extensions;
 using GarlaLio.Helpers.Query;
 using GarlaLio.Models.Entities;
-using GarlaLio.Services.DataBases;
 
 namespace GarlaLio.DataTransfer
 {

@@ -10,7 +10,6 @@ using GarlaLio.Services;
 using Mindscape.LightSpeed;
 using Mindscape.LightSpeed.Linq;
 using Mindscape.LightSpeed.Testing;
-using Cyterix.Core.Wpf;
 
 #endregion
 

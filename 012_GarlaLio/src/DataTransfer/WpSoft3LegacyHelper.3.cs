@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using WpSoft.Data;
 using GarlaLio.Models;
-using Cyterix.DatabaseAbstractions;
-using Cyterix.MsSqlServer;
 
 namespace GarlaLio.DataTransfer
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using log4net;
 using Microsoft.Win32;
-using Cyterix.DatabaseAbstractions;
 
 namespace GarlaLio.DataTransfer
 {

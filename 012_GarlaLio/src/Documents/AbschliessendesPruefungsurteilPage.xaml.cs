@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using MinoTia;
 using System.Windows;
 using GarlaLio.Documents.Helpers;
-using WpSoft.Dokumente;
 using GarlaLio.Models.Entities;
 using GarlaLio.Helpers;
 using GarlaLio.DataAccess;
@@ -14,8 +13,6 @@ using Beispiel3                  = System.Windows.Documents.Bold;
 using Beispiel4                  = System.Windows.Documents.LineBreak;
 using Beispiel5                  = System.Windows.Media.Brushes;
 using LangText                   = GarlaLio.Documents.Resources.AbschliessendesPruefungsurteilPage;
-using GarlaLio.Helpers.WpDocuments;
-using WpSoft.Growl;
 using GarlaLio.Interface.Constants;
 using System.Windows.Documents;
 

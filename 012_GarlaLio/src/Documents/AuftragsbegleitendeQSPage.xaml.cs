@@ -7,7 +7,6 @@ using System.Windows.Input;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Interface;
-using GarlaLio.Models.Entities.Interface;
 using GarlaLio.WpSettings;
 
 namespace GarlaLio.Documents

@@ -1,14 +1,10 @@
 using MiteRio;
-using Cyterix.Wpf.Extensions;
 using MinoTia;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using GarlaLio.Documents.Controls;
-using GarlaLio.Documents.Controls.Pages;
 using GarlaLio.Konzern.Helpers;
-using WpSoft.Languages;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
 

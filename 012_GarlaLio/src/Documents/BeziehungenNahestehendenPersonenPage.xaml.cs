@@ -9,18 +9,12 @@ using System.Text;
 using System.Windows;
 using System.Windows.Documents;
 using MinoTia;
-using WpSoft.Classes;
-using WpSoft.Controller.Wrappers;
-using GarlaLio.DataAccess.Helpers;
 using GarlaLio.DataTransfer;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Models;
 using GarlaLio.Konzern.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
-using GarlaLio.WpSettings.Enums;
-using GarlaLio.WpSettings.Settings.HelperClasses;
 using GarlaLio.Windows;
 
 namespace GarlaLio.Documents

@@ -6,7 +6,6 @@ using Holders;
 using Microsoft.Practices.ObjectBuilder2;
 using MinoTia;
 using GarlaLio.MVVM.Helpers.ViewModel;
-using WpSoft.Tools.MasterData;
 
 namespace GarlaLio.Documents
 {

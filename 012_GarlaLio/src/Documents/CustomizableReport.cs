@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using LinqToDB;
 using GarlaLio.Accounting.Reports.Excel.Jahresabschluss;
-using GarlaLio.DataAccess.LINQToDBCustomizations;
-using GarlaLio.DataAccess.Repositories;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using Attachment = GarlaLio.Models.Entities.Attachment;

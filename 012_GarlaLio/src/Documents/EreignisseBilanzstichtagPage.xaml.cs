@@ -8,9 +8,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using GarlaLio.Documents._Base;
-using GarlaLio.Documents.Helpers.AssertionStatementTool.Interfaces;
-using GarlaLio.Documents.Views.Tools;
 using WPSoft_11;
 #endregion
 

@@ -1,5 +1,5 @@
 using log4net;
-using Microsoft.Practices.Unity;
+using Unity;
 using MinoTia;
 using System;
 using System.Collections.Generic;
@@ -9,10 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using GarlaLio.Controls;
-using WpSoft.Database;
-using WpSoft.Migrations;
 using GarlaLio.Models;
-using GarlaLio.Models.DataAccess;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
 

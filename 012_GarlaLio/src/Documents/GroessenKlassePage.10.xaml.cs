@@ -6,9 +6,6 @@ using System.Data.SqlServerCe;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using GarlaLio.Documents.Report;
-using WpSoft.Properties;
-using WpSoft.Repository;
 
 namespace GarlaLio.Documents
 {

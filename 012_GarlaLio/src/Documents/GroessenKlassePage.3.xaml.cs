@@ -1,5 +1,4 @@
 using System;
-using MinoTia.Commands;
 using Holders;
 
 namespace GarlaLio.Documents

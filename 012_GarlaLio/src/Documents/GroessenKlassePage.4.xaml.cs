@@ -5,16 +5,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using WpSqlDataBase;
-using WpSoft.Common;
 using System.Windows.Controls.DataVisualization.Charting;
 using GarlaLio;
 using GarlaLio.Models;
 using LinqToDB;
-using WpSoft.ViewModels;
-using GarlaLio.Documents.LinqToDB;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Extensions;
-using WpSoft.Builders.Reports;
 using GarlaLio.Models.Entities;
 using GarlaLio.Interface;
 

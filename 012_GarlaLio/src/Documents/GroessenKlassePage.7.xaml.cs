@@ -4,13 +4,10 @@ using System.Windows;
 using System.Windows.Media.Effects;
 using MinoTia;
 using GarlaLio.DataAccess;
-using MinoTia.Passworte;
 using System.Data;
 using System.Data.Common;
 using GarlaLio.Interface;
 using System.Data.SqlTypes;
-using WpSoft.Wartung;
-using WpSoft.Auftraege;
 using System.Windows.Controls;
 using System.Windows.Input;
 

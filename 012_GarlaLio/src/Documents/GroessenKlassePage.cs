@@ -7,9 +7,6 @@ using DomainBaseWpf;
 using Holders;
 using MinoTia;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Enums;
-using WpSoft.UserControls;
-using WpSoft.Report_Elements;
 
 namespace GarlaLio.Documents
 {

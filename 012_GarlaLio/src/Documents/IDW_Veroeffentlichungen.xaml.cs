@@ -7,8 +7,6 @@ using System.Windows.Input;
 using MinoTia;
 using GarlaLio.DataAccess;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Enums;
-using GarlaLio.Infrastructure;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 

@@ -4,10 +4,8 @@ using Microsoft.Practices.ObjectBuilder2;
 using MinoTia;
 using System.Windows;
 using System.Windows.Controls;
-using MinoTia.Wpf;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Models.Entities;
-using GarlaLio.ViewModels;
 
 namespace GarlaLio.Documents
 {

@@ -6,11 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using WpSoft.ClientApp.Base;
 using GarlaLio.Models.Entities;
-using WpSoft.Objects.Models;
-using WpSoft.Objects.Services;
-using WpSoft.Objects.Services.Config;
 
 namespace GarlaLio.Documents
 {

@@ -8,7 +8,6 @@ using MinoTia;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.Freifragen;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Helpers.WpRisk;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Documents

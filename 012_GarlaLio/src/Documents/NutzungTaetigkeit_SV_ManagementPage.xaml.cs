@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.PageHelperMethods;
-using GarlaLio.DataAccess.Helpers;
 
 namespace GarlaLio.Documents
 {

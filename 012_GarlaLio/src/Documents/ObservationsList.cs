@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Documents;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Enumerations;
 using GarlaLio.Windows;
 
 namespace GarlaLio.Documents

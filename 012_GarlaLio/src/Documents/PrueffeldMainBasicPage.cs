@@ -13,7 +13,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Extended;
 
 
 namespace GarlaLio.Documents

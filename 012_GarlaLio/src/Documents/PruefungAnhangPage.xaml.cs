@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Interface.ViewModelHelper;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Interface;
 using GarlaLio.Models;
 using LinqToDB;
 using System.Windows;
-using MinoTia.WpDocument;
 using GarlaLio.Models.Entities;
 using System.Windows.Controls;
 using MinoTia;

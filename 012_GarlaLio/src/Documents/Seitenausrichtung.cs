@@ -1,5 +1,4 @@
 using LightSpeedModel;
-using GarlaLio.Utilities;
 
 namespace GarlaLio.Documents
 {

@@ -4,13 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MinoTia;
-using WpSoft.Elements.PKV;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Repositorys;
-using GarlaLio.Models.Services.Benutzer;
-using GarlaLio.Models.Services.Clients;
-using GarlaLio.Models.Services.Report;
 
 namespace GarlaLio.Documents
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using EntityModel = GarlaLio.Models.Entities;
 using System.Linq;
 using System.Windows.Input;
-using GarlaLio.Documents.DataModels;
 using GarlaLio.Extensions;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Interface.Constants;

@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Holders;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using MinoTia;
 using GarlaLio.Accounting.Reports.Musterbericht;
 using GarlaLio.Models.Entities;

@@ -5,20 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
-using MinoTia.Primitives.Extensions;
-using MinoTia.Wpf;
-using MinoTia.Wpf.Extensions;
-using MinoTia.Wpf.Primitives;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.ADO;
-using GarlaLio.DataAccess.BusinessLayer;
-using GarlaLio.DataAccess.CommandsAndValues;
-using GarlaLio.DataAccess.DataTables;
-using GarlaLio.DataAccess.Distribution;
-using GarlaLio.DataAccess.Enums;
-using GarlaLio.DataAccess.Interface.Delegates;
-using WpSoft.Controls_;
-using GarlaLio.DataAccess.Interface;
 using SoftMessageBox = MinoTia.Wpf.SoftMessageBox;
 
 namespace GarlaLio.Documents

@@ -10,8 +10,6 @@ using GalaSoft.MvvmLight.Messaging;
 using GarlaLio.Models.Entities;
 using GarlaLio.Models;
 using System.ComponentModel;
-using GarlaLio.Collections;
-using GarlaLio.Messaging;
 using System.Windows;
 using GarlaLio.Helpers.Query;
 using log4net;

@@ -12,7 +12,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Events.Attachments;
-using GarlaLio.Extensions.Documents;
 using GarlaLio.Helpers.Query;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;

@@ -9,7 +9,6 @@ using MinoTia;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Extensions;
 using GarlaLio.Models;
-using GarlaLio.Models.ContextIds;
 using GarlaLio.Models.Entities;
 using GarlaLio.Services.Attachments.Actions;
 using GarlaLio.Services.Attachments.Opening;

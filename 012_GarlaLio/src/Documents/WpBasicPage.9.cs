@@ -22,18 +22,10 @@ using GarlaLio.Events.Attachments;
 using GarlaLio.Models;
 using GarlaLio.Models.Attachments;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Print;
 using GarlaLio.Reports;
-using WpSoft.ViewModels;
-using WpSoft.ViewModels.Documents;
-using WpSoft.ViewModels.Entities;
-using GarlaLio.Models.Settings;
-using WpSoft.Resources.Controls;
 
-using Cyterix.Wpf.Mvvm;
 
 using GarlaLio.Converters;
-using GarlaLio.Services.Navigation;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 
 

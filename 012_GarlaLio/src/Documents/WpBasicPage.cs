@@ -18,43 +18,24 @@ namespace GarlaLio.Documents
 	using System.Xml.Linq;
 	using log4net;
 	using Microsoft.Practices.Prism.Events;
-	using Microsoft.Practices.ServiceLocation;
-	using Microsoft.Practices.Unity;
+	using CommonServiceLocator;
+	using Unity;
 	using MinoTia;
 	using GarlaLio.Converters;
 	using GarlaLio.Documents.Helpers;
-	using GarlaLio.Documents.Helpers.ICDCodes;
-	using GarlaLio.Documents.Helpers.Progress;
 	using GarlaLio.Documents.Helpers.WpDocumentSignature;
-	using GarlaLio.Documents.Tabs.Betrieblich.TabBWirkungspotential.Controls;
 	using GarlaLio.Helpers;
-	using GarlaLio.Helpers.FileData;
 	using GarlaLio.Helpers.Menus;
-	using GarlaLio.Helpers.Menus.ContextMenus;
 	using GarlaLio.Models.Entities;
-	using GarlaLio.Models.Entities.WpEvents;
-	using GarlaLio.Models.Entities.WPFolder;
-	using GarlaLio.Models.Services.DataAccessServices;
-	using GarlaLio.Presentation.Codes;
-	using GarlaLio.Presentation.Contexts;
 	using GarlaLio.Presentation.Converters;
-	using GarlaLio.Presentation.Extensions.Data;
-	using GarlaLio.Presentation.ViewModels;
 	using WpSoft.Properties;
 	using GarlaLio.Reports;
-	using WpSoft.Resources;
 	using GarlaLio.Services.Attachments;
 	using GarlaLio.Services.Attachments.Actions;
-	using GarlaLio.Services.Attachments.Collecting.InputValidation;
-	using GarlaLio.Services.Attachments.Measuring;
 	using GarlaLio.Services.Attachments.Printing;
-	using GarlaLio.Services.Attachments.Saving.Containers;
 	using GarlaLio.Services.Attachments.Updating;
-	using GarlaLio.Services.IcdCodes;
 	using GarlaLio.Windows;
 	using GarlaLio.Windows.ChangesWindow;
-	using GarlaLio.Windows.DialogWindows;
-	using GarlaLio.Windows.ICDCodes;
 
 	public partial class WpBasicPage : Page, IDisposable, INotifyPropertyChanged, IHasEventAggregator
 	{

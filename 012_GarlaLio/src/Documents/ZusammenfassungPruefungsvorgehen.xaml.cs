@@ -15,7 +15,6 @@ using GarlaLio.Extensions;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM;
-using WpSoft.Utility;
 using GarlaLio.Windows;
 
 namespace GarlaLio.Documents

@@ -5,11 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Main.DevHelpers;
 using MinoTia;
-using GarlaLio.Main.ImageStore;
-using GarlaLio.Main.MitarbeiterHelpers;
-using GarlaLio.Main.XmlSupport;
 
 namespace GarlaLio.Documents
 {

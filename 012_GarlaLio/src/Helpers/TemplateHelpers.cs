@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
-using MinoTia.SynReflectionHelper;
 
 namespace GarlaLio.Helpers
 {

@@ -5,8 +5,6 @@ using System.Text.RegularExpressions;
 using GarlaLio.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Printing;
-using GarlaLio.Services.PrintingTags;
 using GarlaLio.WpSettings;
 
 

@@ -4,7 +4,6 @@ using System.Linq;
 using MinoTia;
 using GarlaLio.Accounting.Reports.Excel.Helpers;
 using GarlaLio.Accounting.Reports.Excel.ViewModels;
-using GarlaLio.Models.Config;
 using GarlaLio.Models.Entities;
 
 namespace Holders

@@ -13,11 +13,9 @@ using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.MVVM.Command;
 using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Reports;
 using GarlaLio.Services.Attachments.Printing;
-using WpSoft.Utils;
 
 namespace Holders
 {

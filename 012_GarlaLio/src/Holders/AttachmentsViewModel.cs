@@ -19,14 +19,9 @@ using GarlaLio.Services.Attachments.Opening;
 using GarlaLio.Models.Entities;
 using GarlaLio.Events;
 using GarlaLio.Events.Attachments;
-using WpSoft.Modules;
-using WpSoft.Shared.Resources;
-using GarlaLio.DataAccess.Repositories.Archives;
-using GarlaLio.Services.Archives.Deleting;
-using GarlaLio.Events.Securities;
 
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using GalaSoft.MvvmLight.Command;
 

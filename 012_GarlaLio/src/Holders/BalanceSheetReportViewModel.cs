@@ -15,7 +15,6 @@ using GarlaLio.Interface;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports.ReportViewModels;
-using WpSoft.Shared.Extensions;
 using WPSoftShared.Extensions;
 
 namespace Holders

@@ -1,7 +1,5 @@
-using WpSoft.Data;
 using GarlaLio.DataAccess;
 using GarlaLio.Reports.ExcelReports;
-using WpSoft.ViewModel.SupportingValues;
 
 namespace Holders
 {

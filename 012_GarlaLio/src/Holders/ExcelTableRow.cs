@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GarlaLio.Accounting.Reports.Excel.ExcelRows;
 using GarlaLio.Accounting.Reports.Excel.Helpers;
 using GarlaLio.Accounting.Reports.Excel.ViewModels;
 using GarlaLio.Models.Entities;

@@ -13,12 +13,10 @@ using MinoTia;
 
 using GarlaLio;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.Models;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports.WordReports;
-using WpSoft.ViewModels;
 using GarlaLio.Windows;
 
 namespace Holders

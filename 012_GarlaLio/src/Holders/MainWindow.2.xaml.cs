@@ -9,12 +9,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio;
-using WpSoft.Dialogs;
 using GarlaLio.Documents;
-using WpSoft.Keyboard;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Utils;
 using GarlaLio.Windows;
 
 namespace Holders

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using MinoTia;
 using GarlaLio.DataTransfer;
-using WpSoft.Enums;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Windows;

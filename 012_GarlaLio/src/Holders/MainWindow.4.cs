@@ -19,17 +19,11 @@ using System.Runtime;
 
 using AvalonDock;
 using GarlaLio;
-using GarlaLio.Validation;
 using MinoTia;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
 using GarlaLio.DataAccess;
-using GarlaLio.Models.Settings;
-using GarlaLio.Models.Enums;
-using GarlaLio.Models.Msg;
-using MinoTia.Printing;
 using GarlaLio.WpSettings;
-using GarlaLio.Models.Documents;
 using GarlaLio.Windows;
 using GarlaLio.Windows.FreezingWindow;
 

@@ -13,8 +13,6 @@ using MinoTia;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports.WordReports;
-using WpSoft.Utils;
-using WpSoft.Utils.DataDocumentExport;
 
 using SynCommander.SynCommander.SynComClass;
 

@@ -9,19 +9,13 @@ namespace Holders
     using Microsoft.Win32;
     using Cyterix.Wpf.Controls;
     using MinoTia;
-    using WpSoft.Assistant;
-    using WpSoft.Assistant.UserControls;
     using GarlaLio.Controls;
     using GarlaLio.DataAccess;
     using GarlaLio.DataTransfer;
     using GarlaLio.Documents;
-    using WpSoft.Helper;
     using GarlaLio.Models;
     using GarlaLio.Models.Entities;
     using GarlaLio.Reports;
-    using WpSoft.Settings;
-    using WpSoft.Settings.UserControls;
-    using WpSoft.UserControls.Forms;
     using GarlaLio.Windows;
     
     

@@ -9,7 +9,6 @@ using MinoTia;
 using GarlaLio.Constants;
 using GarlaLio.Models.Entities;
 using Microsoft.Win32;
-using WpSoft.Tools;
 
 namespace Holders
 {

@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
 using MinoTia;
-using GarlaLio.Helpers.Attachments;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Windows;

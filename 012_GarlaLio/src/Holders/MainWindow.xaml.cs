@@ -3,7 +3,6 @@ using System.Media;
 using System.Windows;
 using System.Windows.Input;
 using MinoTia;
-using WpSoft.CommonData;
 using GarlaLio.DataAccess;
 using GarlaLio.DataBackup.Services;
 using GarlaLio.Documents;

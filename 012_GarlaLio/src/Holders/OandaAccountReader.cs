@@ -4,9 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using GarlaLio.Accounting.Readers;
-using GarlaLio.Accounting.source;
 using GarlaLio.Models.Entities;
-using GarlaLio.Utilities;
 
 namespace Holders
 {

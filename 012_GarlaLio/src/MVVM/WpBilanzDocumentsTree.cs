@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.MVVM.Utils.Extensions;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 

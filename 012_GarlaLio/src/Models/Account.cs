@@ -9,8 +9,6 @@ using Mindscape.LightSpeed;
 using Mindscape.LightSpeed.Querying;
 using Mindscape.LightSpeed.Validation;
 using GarlaLio.MVVM;
-using WpSoft.PopUp;
-using WpSoft.Utilities;
 
 #pragma warning disable 1591
 namespace GarlaLio.Models

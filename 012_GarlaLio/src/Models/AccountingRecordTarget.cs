@@ -9,7 +9,6 @@ using Mindscape.LightSpeed.Querying;
 using Mindscape.LightSpeed.Validation;
 using System.Linq.Expressions;
 using GarlaLio.MVVM;
-using WpSoft.Utilities;
 #pragma warning disable 1591
 namespace GarlaLio.Models
 {

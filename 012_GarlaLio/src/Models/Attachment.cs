@@ -6,14 +6,13 @@ using Char = System.Char;
 using Object = System.Object;
 using Guid = System.Guid;
 using Mindscape.LightSpeed;
-using WpSoft.ViewModels;
 using MinoTia;
 using System.Windows;
 using GarlaLio.Commands;
 using GarlaLio.Helpers.Progress;
 using GarlaLio.Interface;
 using GarlaLio.Models.Attachments;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Windows.Input;
 
 namespace GarlaLio.Models {

@@ -2,10 +2,6 @@ using Mindscape.LightSpeed;
 using System;
 using System.Reflection.Emit;
 using System.Transactions;
-using GarlaLio.Helpers.EnumHelpers;
-using WpSoft.Mappings;
-using GarlaLio.MVVM.Report;
-using WpSoft.UserControls.Mapping;
 
 namespace GarlaLio.Models
 {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Mindscape.LightSpeed;
-using WpSoft.Data;
 
 namespace GarlaLio.Models
 {

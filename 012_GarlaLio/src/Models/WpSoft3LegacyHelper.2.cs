@@ -3,19 +3,10 @@ using System.Collections.Generic;
 using System.Timers;
 using System.Windows;
 using log4net;
-using WpSoft.Archive;
-using WpSoft.CaseView;
 using GarlaLio.Models;
 using GarlaLio.Extensions;
-using WpSoft.UtilArchiveComponents;
-using WpSoft.Workspace;
 using System.Reflection;
-using WpSoft.Filters;
-using WpSoft.ListWindows;
-using GarlaLio.Documents.Control;
-using WpSoft.CaseView.Filter;
 using System.Data.SqlClient;
-using WpSoft.LegacyData;
 
 namespace GarlaLio.Models
 {

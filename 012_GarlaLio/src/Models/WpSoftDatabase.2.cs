@@ -57,7 +57,7 @@ namespace GarlaLio.Models
 
         public int Execute(string sql)
         {
-            return DataConnectionExtensions.Execute(this, sql);
+            return DataContextExtensions.Execute(this, sql);
         }
 
         public List<WpFormalfeld> GetFormalfelderOfWpDocument(WpDocument wpDocument)

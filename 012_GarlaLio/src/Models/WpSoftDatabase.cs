@@ -6,6 +6,7 @@ using LinqToDB;
 using LinqToDB.Data;
 using LinqToDB.DataProvider.SqlServer;
 using LinqToDB.SqlQuery;
+using LinqToDB.Internal.SqlQuery;
 using Microsoft.Practices.ObjectBuilder2;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models.Entities;
@@ -37,12 +38,8 @@ namespace GarlaLio.Models
             // concurrent first calls may each build one; the last assignment wins.
             if (_dataProvider == null)
             {
-                // This is a global linq2db setting that affects every connection in the process,
-                // not just this one.
-                LinqToDB.Common.Configuration.AvoidSpecificDataProviderAPI = true;
-
                 var version = SqlServerVersion.v2012;
-                _dataProvider = new SqlServerDataProvider("", version);
+                _dataProvider = SqlServerTools.GetDataProvider(version, SqlServerProvider.SystemDataSqlClient);
             }
 
             return _dataProvider;
@@ -234,7 +231,7 @@ namespace GarlaLio.Models
         /// reusing a cached query, so each run is built anew with parameters turned into inline
         /// values.
         /// </summary>
-        protected override SqlStatement ProcessQuery(SqlStatement statement)
+        protected override SqlStatement ProcessQuery(SqlStatement statement, EvaluationContext context)
         {
             var cleaner = new QueryParameterCleaner();
             cleaner.statement = statement;
@@ -244,11 +241,11 @@ namespace GarlaLio.Models
                 if (cleaner.statement.QueryType == QueryType.Insert || cleaner.statement.QueryType == QueryType.InsertOrUpdate)
                 {
                     cleaner.statement.IsParameterDependent = true;
-                    new QueryVisitor().Visit(cleaner.statement, cleaner.ClearParameters);
+                    cleaner.statement.VisitAll(cleaner.ClearParameters);
                 }
             }
 
-            return base.ProcessQuery(cleaner.statement);
+            return base.ProcessQuery(cleaner.statement, context);
         }
         #endregion ProcessQuery
 

@@ -15,9 +15,6 @@ using GarlaLio.Converters;
 using GarlaLio.DataAccess;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
-using WpSoft.Settings;
-using WpSoft.Sql;
-using WpSoft.Utility;
 using GarlaLio.Windows;
 
 namespace GarlaLio.Reports

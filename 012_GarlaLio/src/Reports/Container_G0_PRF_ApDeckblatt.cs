@@ -7,7 +7,6 @@ using GarlaLio.Models;
 using System.Windows.Controls;
 using System.Windows;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Dialogs;
 using GarlaLio.Documents;
 using GarlaLio.Converters;
 

@@ -9,7 +9,6 @@ using System.Data;
 using System.Windows.Controls.Primitives;
 using GarlaLio;
 using GarlaLio.Converters;
-using WpSoft.Wrapper;
 using MinoTia;
 
 namespace GarlaLio.Reports

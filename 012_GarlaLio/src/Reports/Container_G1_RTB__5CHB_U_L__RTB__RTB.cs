@@ -5,7 +5,6 @@ namespace GarlaLio.Reports
     using System.Windows;
     using System.Windows.Controls;
     using MinoTia;
-    using GarlaLio.Annotations;
     using GarlaLio.Converters;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
-using WpSoft.Common;
 using GarlaLio.Documents;
 using GarlaLio.Models;
 

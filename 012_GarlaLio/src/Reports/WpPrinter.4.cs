@@ -14,9 +14,7 @@ using log4net;
 using d = GarlaLio.Documents;
 using r = GarlaLio.Reports;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.ViewModels;
 using GarlaLio.Services.Attachments.Data;
-using GarlaLio.UI.Utilities;
 
 namespace GarlaLio.Reports
 {

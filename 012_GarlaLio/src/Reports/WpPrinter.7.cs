@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Security.AccessControl;
-using GarlaLio.DataAccess.WebObjects.Print;
 
 namespace GarlaLio.Reports
 {

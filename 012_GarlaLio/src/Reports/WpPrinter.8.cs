@@ -16,7 +16,6 @@ using LinqToDB.Data;
 using GarlaLio.Helpers;
 using GarlaLio.Models.Entities;
 using GarlaLio.Models;
-using GarlaLio.Utilities;
 using Point = System.Drawing.Point;
 
 namespace GarlaLio.Reports {

@@ -5,18 +5,9 @@ using System.Linq;
 using System.Printing;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using GarlaLio.Check;
 using GarlaLio.Documents;
-using GarlaLio.Files;
-using GarlaLio.Messages;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.Programs.Wp.Mail;
-using GarlaLio.Repositories;
-using GarlaLio.Settings;
-using GarlaLio.Technical.Extension;
-using GarlaLio.Technical.ReflectionEngineering;
-using GarlaLio.UserControls;
 
 namespace GarlaLio.Reports
 {

@@ -10,14 +10,8 @@ using GarlaLio.Converters;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
 using GarlaLio.Helpers.Reflection;
-using GarlaLio.Helpers.Report;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.SqEditorDataPattern;
-using WpSoft.ViewModels.Service.RessourceView;
-using WpSoft.ViewModels.Service.ReportViewDefinition;
-using WpSoft.ViewModels.Statistic.Charts;
-using WpSoft.ViewModels.Windows;
 
 namespace GarlaLio.Reports;
 public partial class WpPrinter

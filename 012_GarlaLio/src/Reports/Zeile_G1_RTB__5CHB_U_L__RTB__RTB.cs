@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
-using MinoTia.Data;
-using MinoTia.Diagnosis;
 using System.Data.Linq;
 using Mindscape.LightSpeed.Querying;
 

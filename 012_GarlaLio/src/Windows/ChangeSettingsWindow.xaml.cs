@@ -12,7 +12,6 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Enums;
 using GarlaLio.Properties;
 
 namespace GarlaLio.Windows

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
 
-using WpSoft.Enums;
 using GarlaLio.Models.Entities;
 using GarlaLio.Models;
 

@@ -4,17 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using WpSoft.CustomControls;
-using WpSoft.Database.DataAccess;
 using GarlaLio.Models.Entities;
-using WpSoft.Resources._Language;
-using WpSoft.UiServices.Converter;
-using WpSoft.UiServices.Helper;
 using MinoTia;
-using GarlaLio.Models.Views;
-using GarlaLio.Models.ViewModel;
-using WpSoft.UiServices.ViewModel.Settings;
-using GarlaLio.Models.Services;
 
 #endregion // Using Directives
 

@@ -5,17 +5,11 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Holders;
-using GarlaLio.Business.Jahresabschluss;
 using GarlaLio.Services;
 using GarlaLio.Models.Entities;
-using GarlaLio.DataAccess.LinqToDb;
 using GarlaLio.DataTransfer;
-using GarlaLio.DataTransfer.DbTransferData;
 using GarlaLio.DataTransfer.Structures;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.DataTransfer;
-using GarlaLio.Interface.DataTransfer.DbTransferData;
-using GarlaLio.Interface.Models.Staging;
 
 namespace GarlaLio.Windows
 {

@@ -11,12 +11,10 @@ namespace GarlaLio.Windows
 
     using log4net;
 
-    using GarlaLio.DataAccess.Entities.Extensions;
     using GarlaLio.DataTransfer.Structures;
     using GarlaLio.Interface.Constants;
     using GarlaLio.Models;
     using GarlaLio.Models.Entities;
-    using WpSoft.Utils.Helpers;
 
     /// <summary>
     /// Interaction logic for DatentransferWindow.xaml

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Utilities;
 
 namespace GarlaLio.Windows
 {

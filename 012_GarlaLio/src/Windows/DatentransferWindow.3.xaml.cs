@@ -11,7 +11,6 @@ using log4net;
 using GarlaLio.DataTransfer;
 using LinqToDB;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Poco.Read;
 
 namespace GarlaLio.Windows
 {

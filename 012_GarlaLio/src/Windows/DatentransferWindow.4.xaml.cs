@@ -1,6 +1,5 @@
 using LinqToDB;
 using MinoTia;
-using MinoTia.Extensions;
 using System;
 using System.ComponentModel;
 using System.Linq;
@@ -13,11 +12,7 @@ using GarlaLio.DataTransfer;
 using GarlaLio.DataTransfer.Structures;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Extensions;
 using GarlaLio.MVVM;
-using WpSoft.Utilities;
-using WpSoft.Utilities.Config;
-using WpSoft.Utilities.Extensions;
 
 namespace GarlaLio.Windows
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 
 using log4net;
-using Cyterix.Wpf.Mvvm;
 
 using MinoTia;
 

@@ -7,8 +7,6 @@ using GarlaLio.DataTransfer;
 using GarlaLio.Helpers.Query;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.WpSoftException;
-using WpSoft.WpSoftMessages;
 
 namespace GarlaLio.Windows
 {

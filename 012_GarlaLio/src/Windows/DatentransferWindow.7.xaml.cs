@@ -8,12 +8,10 @@ using System.Windows.Controls;
 using GarlaLio.Models.Entities;
 using GarlaLio.DataAccess;
 using GarlaLio.DataTransfer;
-using GarlaLio.Interface.ReferenceImplementations;
-using WpSoft.Dialogs;
 using Windows.Dialogs;
 using MinoTia;
 using GarlaLio.DataTransfer.Structures;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace GarlaLio.Windows
 {

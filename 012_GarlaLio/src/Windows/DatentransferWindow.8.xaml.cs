@@ -9,11 +9,9 @@ using Newtonsoft.Json;
 using MinoTia;
 using GarlaLio.DataTransfer;
 using GarlaLio.DataTransfer.Structures;
-using WpSoft.FirebirdDb;
 using GarlaLio.Helpers;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Resources.Statics;
 
 namespace GarlaLio.Windows
 {

@@ -3,14 +3,11 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using GarlaLio.Utilities;
-using GarlaLio.Printing;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
 using Telerik.ReportViewer.WinForms;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using GarlaLio.DMS;
 
 namespace GarlaLio.Windows
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using LinqToDB;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using MinoTia;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Documents;

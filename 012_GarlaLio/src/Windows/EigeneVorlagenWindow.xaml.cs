@@ -7,8 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Properties;
-using WpSoft.ViewModels;
 using MinoTia;
 using log4net;
 using log4net.Core;

@@ -7,12 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using log4net;
 using MiteRio;
-using MinoTia.Modals;
-using GarlaLio.DataAccess.Database;
-using GarlaLio.Documents.Search;
-using WpSoft.Framework;
-using WpSoft.Messaging;
-using GarlaLio.Windows.Search_Results;
 
 namespace GarlaLio.Windows;
 

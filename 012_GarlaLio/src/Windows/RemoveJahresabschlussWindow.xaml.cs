@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using GarlaLio.Models;
 using StringResources = GarlaLio.Interface.Resources.StringResources;
 using MinoTia;
-using GarlaLio.Windows.Administration;
-using GarlaLio.Windows.Jahresabschluss;
 
 namespace GarlaLio.Windows
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.DataAccess.Basic;
 using MinoTia;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Holders;
 using GarlaLio.Models.Entities;
-using WpSoft.Utils;
 
 namespace GarlaLio.WpSettings
 {

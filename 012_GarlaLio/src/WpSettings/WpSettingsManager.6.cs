@@ -7,16 +7,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using GarlaLio.APP.ViewModels;
-using GarlaLio.APP.Views;
-using GarlaLio.BusinessManager;
-using GarlaLio.Enum;
-using GarlaLio.Helper;
 using GarlaLio.Interface;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.SettingModels;
-using GarlaLio.Models.Tables;
-using GarlaLio.Service;
 
 namespace GarlaLio.WpSettings
 {

@@ -8,7 +8,6 @@ using LinqToDB.Mapping;
 using GarlaLio.FrameworkExtensions;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Interfaces;
 
 namespace GarlaLio.WpSettings;
 

@@ -13,17 +13,12 @@ using Microsoft.Win32;
 using MinoTia;
 using Syncfusion.DocIO;
 using Syncfusion.DocIO.DLS;
-using WpSoft.Data;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
-using GarlaLio.Helpers.Attachments;
-using GarlaLio.Helpers.Templating;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Presenter;
 using GarlaLio.Reports;
-using WpSoft.Resources;
 using GarlaLio.WpSettings;
 
 namespace GarlaLio.Accounting.Documents

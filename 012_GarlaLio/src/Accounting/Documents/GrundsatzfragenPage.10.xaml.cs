@@ -7,16 +7,12 @@ using System.Windows.Input;
 using System.Windows.Media;
 using MinoTia;
 using GarlaLio.Accounting.Helpers;
-using GarlaLio.Business.Accounting.Enums;
 using GarlaLio.Documents;
-using GarlaLio.Documents.Enums;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
-using GarlaLio.ApplicationController;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Models.Helpers;
 
 namespace GarlaLio.Accounting.Documents
 {

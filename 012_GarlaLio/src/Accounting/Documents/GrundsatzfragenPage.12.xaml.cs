@@ -9,11 +9,9 @@ using MinoTia;
 
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Interface;
 using GarlaLio.Extensions;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.ViewModels;
 
 namespace GarlaLio.Accounting.Documents
 {

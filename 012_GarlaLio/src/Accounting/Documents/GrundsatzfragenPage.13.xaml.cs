@@ -4,20 +4,11 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Markup;
 using MinoTia;
-using GarlaLio.Conversion.Helpers;
 using GarlaLio.Documents;
-using GarlaLio.Documents.Abstract;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Helpers;
-using GarlaLio.Models.Consts.WpSettings;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Shared;
-using GarlaLio.Shared;
-using GarlaLio.Shared.Attributes;
-using GarlaLio.Shared.Helpers;
-using GarlaLio.Shared.Helpers.WpEditDate;
 using GarlaLio.WpSettings;
-using GarlaLio.WpUc;
 using Button = System.Windows.Controls.Button;
 
 #nullable enable

@@ -9,7 +9,6 @@ using System.Windows.Media;
 
 using Holders;
 
-using WpSoft.Common;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Models.Entities;

@@ -8,15 +8,8 @@ using MinoTia;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Data;
-using GarlaLio.Interface.Interfaces;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Services;
-using WpSoft.ViewModels;
-using WpSoft.ViewModels.Commands;
-using WpSoft.ViewModels.Commands.CodingCommands;
-using WpSoft.ViewModels.Commands.SpecialCommands;
 
 namespace GarlaLio.Accounting.Documents
 {

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using WpSoft.Database;
 using GarlaLio.Documents;
-using WpSoft.UI.Validation;
 using ShareHolder = GarlaLio.Models.Entities.ShareHolder;
 
 namespace GarlaLio.Accounting.Documents

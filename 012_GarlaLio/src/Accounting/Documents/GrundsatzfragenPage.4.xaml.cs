@@ -5,23 +5,15 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using LinqToDB;
-using Cyterix.Wpf.Controls.Messaging;
 using MinoTia;
-using GarlaLio.Accounting.Common;
-using GarlaLio.Accounting.WpSettings;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
-using GarlaLio.Helpers.Base;
-using GarlaLio.Helpers.Information;
-using GarlaLio.Helpers.SonstigesKz1065Eintraege;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Services;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
-using Microsoft.Practices.Unity;
-using WpSoft.Common;
+using Unity;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Accounting.Documents

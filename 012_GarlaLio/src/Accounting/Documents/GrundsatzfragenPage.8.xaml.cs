@@ -2,15 +2,10 @@ using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Commands;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.Models;
-using GarlaLio.DataAccess.Models.Annotations;
 using GarlaLio.Documents;
 using GarlaLio.Events;
-using WpSoft.Help;
 using GarlaLio.Interface;
-using GarlaLio.Interface.Print;
 using GarlaLio.Documents.Helpers;
-using WpSoft.Datalists;
 using GarlaLio.Reports;
 
 namespace GarlaLio.Accounting.Documents

@@ -5,15 +5,11 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
-using GarlaLio.Accounting.ViewModel;
 using GarlaLio.Documents;
-using GarlaLio.Interface.Core;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
-using GarlaLio.Enums;
 using GarlaLio.Services;
-using GarlaLio.ViewModel;
 
 namespace GarlaLio.Accounting.Documents {
     public partial class GrundsatzfragenPage : FirmaBasicPage {

@@ -6,8 +6,6 @@ using System.Data.Entity;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using WpSoft.Contacts;
-using GarlaLio.DataAccess.DataModels.Enums;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Models;

@@ -6,23 +6,14 @@ using System.Printing;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Accounting.Entities;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.Helpers;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Helpers;
-using GarlaLio.Interface.ServiceLocation;
-using GarlaLio.Messaging;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.Enums;
-using GarlaLio.Models.ObservableObjects;
-using GarlaLio.Models.Sql;
-using GarlaLio.Documents.WpDocument;
 using Microsoft.Office.Interop.Outlook;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using SWF = System.Windows.Forms;
-using  GarlaLio.Helpers.DataRows;
 
 namespace GarlaLio.Accounting.Documents
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.SourceHelper;
 
 namespace GarlaLio.Accounting.Readers
 {

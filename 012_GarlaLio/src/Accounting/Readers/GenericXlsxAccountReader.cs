@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.SourceHelper;
 
 namespace GarlaLio.Accounting.Readers
 {

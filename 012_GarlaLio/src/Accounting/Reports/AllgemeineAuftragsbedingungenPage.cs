@@ -3,7 +3,6 @@ using System.Linq;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
 using MinoTia;
-using Cyterix.Core.Config;
 
 namespace GarlaLio.Accounting.Reports
 {

@@ -7,10 +7,8 @@ using Microsoft.Practices.ObjectBuilder2;
 using MinoTia;
 using GarlaLio.DataAccess.DataModels;
 using GarlaLio.Documents;
-using WpSoft.Extender;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
-using WpSoft.Oidem;
 
 namespace GarlaLio.Accounting.Reports
 {

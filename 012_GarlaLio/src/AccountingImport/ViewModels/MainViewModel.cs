@@ -11,8 +11,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using log4net;
 using MinoTia;
-using MinoTia.Mindscape.LightSpeed;
-using MinoTia.WPF;
 using GarlaLio.AccountingImport.Readers;
 using GarlaLio.AccountingImport.Services;
 using GarlaLio.AccountingImport.View;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using Holders;
 using GarlaLio.DataAccess;
-using GarlaLio.Interfaces.DataBackup;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.DataBackup.Services

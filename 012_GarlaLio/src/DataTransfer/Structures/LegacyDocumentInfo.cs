@@ -5,7 +5,6 @@ using System.Linq;
 using Wp.Model.Data;
 using Wp.Model.Entities;
 using GarlaLio.Extensions;
-using GarlaLio.Interfaces;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.DataTransfer.Structures

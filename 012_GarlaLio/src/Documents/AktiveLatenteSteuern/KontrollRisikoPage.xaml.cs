@@ -3,18 +3,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
-using GarlaLio.Clients.AppListViewModels.AS;
-using GarlaLio.DbModel.Models;
-using GarlaLio.Documents.AktiveLatenteSteuern.ViewModels;
-using GarlaLio.Documents.AktiveLatenteSteuern.Views;
-using GarlaLio.Documents.Controller;
-using GarlaLio.Documents.Controller.PrueffeldPageController;
-using GarlaLio.Documents.Helpers.WpDocumentVarioView;
 using GarlaLio.Models.Entities;
-using GarlaLio.Library.Interfaces.ViewInterfaces;
 using GarlaLio.MVVM.View;
-using GarlaLio.Core.Domain;
-using GarlaLio.Associates.Wrapper.WpGui.Controls.WpPlSvControl;
 
 #endregion
 

@@ -4,21 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GongSolutions.Wpf.DragDrop;
 using MinoTia;
-using GarlaLio.Associates.EditSym;
-using GarlaLio.Associates.PlSvWizardPage;
-using GarlaLio.Associates.Services;
-using GarlaLio.Associates.Tools;
-using GarlaLio.Clients.AppListViewModels.AS;
-using GarlaLio.Core;
-using GarlaLio.Core.Domain;
-using GarlaLio.Core.Domain.PlSv;
-using GarlaLio.Core.Enum;
-using GarlaLio.DbModel.Models;
-using GarlaLio.Documents.AktiveLatenteSteuern.ViewModels;
-using GarlaLio.Documents.AktiveLatenteSteuern.Views;
-using GarlaLio.Documents.Controller;
-using GarlaLio.Documents.Controller.PrueffeldPageController;
-using GarlaLio.Library.Interfaces.ViewInterfaces;
 using GarlaLio.MVVM.View;
 
 #endregion

@@ -1,6 +1,4 @@
 using System.Windows;
-using WpSoft.Office.Dokument;
-using WpSoft.Office.Word;
 
 namespace GarlaLio.Documents.AktiveRAP
 {

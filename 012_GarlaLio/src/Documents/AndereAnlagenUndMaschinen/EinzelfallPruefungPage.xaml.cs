@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using WpSoft.Business.Documents.AndereAnlagenUndMaschinen;
-using WpSoft.Business.IO.AndereAnlagenUndMaschinen;
-using WpSoft.Business.Testate;
 using GarlaLio.Documents.Helpers;
-using WpSoft.ViewModel.Testate;
 
 namespace GarlaLio.Documents.AndereAnlagenUndMaschinen
 {

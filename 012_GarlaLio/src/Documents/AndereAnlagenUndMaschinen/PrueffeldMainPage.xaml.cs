@@ -1,7 +1,5 @@
 using System.Windows;
-using WpSoft.Database;
 using GarlaLio.Documents.Helpers;
-using WpSoft.Office.Dokument;
 
 namespace GarlaLio.Documents.AndereAnlagenUndMaschinen
 {

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using MinoTia.Controls;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using System.Windows.Markup;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using MinoTia;
 using GarlaLio.Services;
-using GarlaLio.Documents.DataCarrier;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Documents.AnteileAnVerbUF

@@ -4,7 +4,6 @@ using System.Diagnostics.Contracts;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.Crm;
 using GarlaLio.Interface;
 
 namespace GarlaLio.Documents.AnteileAnVerbUF

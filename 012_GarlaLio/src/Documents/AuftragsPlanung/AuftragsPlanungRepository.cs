@@ -1,6 +1,5 @@
 using LinqToDB;
 using Newtonsoft.Json;
-using MinoTia.MVVM;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Documents.AuftragsPlanung.ViewModel;
 using GarlaLio.Helpers;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Helpers;
-using GarlaLio.Helpers.XmlSerializer;
 
 namespace GarlaLio.Documents.AusleihungenAnGesellschafter
 {

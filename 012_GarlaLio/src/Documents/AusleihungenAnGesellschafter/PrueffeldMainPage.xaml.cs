@@ -1,6 +1,5 @@
 using System.Windows;
 using MinoTia;
-using MinoTia.Controls;
 using System.Windows.Controls;
 
 

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Markup;
-using GarlaLio.Documents.AusleihungenAnVerbUnternehmen.Enums;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Helpers.BasisRisiko;
-using GarlaLio.Documents.Helpers.InherentesRisiko;
 
 namespace GarlaLio.Documents.AusleihungenAnVerbUnternehmen;
 

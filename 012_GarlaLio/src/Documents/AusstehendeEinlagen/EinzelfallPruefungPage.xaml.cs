@@ -2,9 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using log4net;
 using MinoTia;
-using GarlaLio.Documents.Base;
 using GarlaLio.Documents.Helpers;
-using WpSoft.Functions;
 
 namespace GarlaLio.Documents.AusstehendeEinlagen
 {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.SimpleDocuments;
 using WpSoft.Properties;
 
 namespace GarlaLio.Documents.Berichtskritik

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MinoTia;
-using GarlaLio.Documents.Base;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Documents.Berichtskritik

@@ -6,17 +6,7 @@ using Microsoft.Win32;
 using WP.WPOffice.Word;
 using WP.WPOffice.Excel;
 using DocumentFormat.OpenXml.Wordprocessing;
-using WpSoft.Office.WP.WPOffice.Word;
-using WpSoft.Word;
-using WpSoft.Routines;
 using log4net;
-using WpSoft.ViewModels.Einstellungen;
-using WpSoft.ViewModels.DoworkPageViewModel;
-using WpSoft.Business;
-using WpSoft.Database;
-using WpSoft.ViewModels.GlobalEvents;
-using WpSoft.Net.Mail;
-using WpSoft.Office;
 using System.Windows.Controls;
 using MinoTia;
 #pragma warning disable SA1118, 1625

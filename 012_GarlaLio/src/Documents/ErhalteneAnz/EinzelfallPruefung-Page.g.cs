@@ -15,17 +15,8 @@ namespace GarlaLio.Documents.ErhalteneAnz {
     using System.Windows.Media.TextFormatting;
     using System.Windows.Shell;
     using MinoTia;
-    using GarlaLio.Documents.DataPickerTools;
     using GarlaLio.Documents.Helpers;
     using GarlaLio.Documents.Helpers.WpDocumentSignature;
-    using WpSoft.ErhalteneAnz;
-    using WpSoft.ErhalteneAnz.Entity;
-    using WpSoft.ErhalteneAnz.EntityInterfaces;
-    using WpSoft.ErhalteneAnz.Pages;
-    using WpSoft.ErhalteneAnz.Tables;
-    using WpSoft.ErhalteneAnz.Tables.BasicTypes;
-    using WpSoft.ErhalteneAnz.Tables.Traffic;
-    using WpSoft.ErhalteneAnz.Tables.WorkSafety;
     
     
     /// <summary>

@@ -19,25 +19,6 @@ namespace GarlaLio.Documents.FertigeErzeugnisse {
     using GarlaLio.Documents.FertigeErzeugnisse;
     using GarlaLio.Documents.Helpers;
     using GarlaLio.Documents.Helpers.WpDocumentSignature;
-    using WpSoft.FertigeErzeugnisse;
-    using WpSoft.FertigeErzeugnisse.Analyseprozess;
-    using WpSoft.FertigeErzeugnisse.Analyseprozess.ProductionStages;
-    using WpSoft.FertigeErzeugnisse.Documents;
-    using WpSoft.FertigeErzeugnisse.Documents.BaseTypes;
-    using WpSoft.FertigeErzeugnisse.Documents.Messung;
-    using WpSoft.FertigeErzeugnisse.Models.Analyse;
-    using WpSoft.FertigeErzeugnisse.Models.Analyse.QsDokumente;
-    using WpSoft.FertigeErzeugnisse.Models.Annex;
-    using WpSoft.FertigeErzeugnisse.Models.Kennzahlen;
-    using WpSoft.FertigeErzeugnisse.Models.Messung;
-    using WpSoft.FertigeErzeugnisse.Models.Product;
-    using WpSoft.FertigeErzeugnisse.Models.Risiko;
-    using WpSoft.FertigeErzeugnisse.Models.Risiko.Berechnung;
-    using WpSoft.FertigeErzeugnisse.Models.Risiko.Kontrollieren;
-    using WpSoft.FertigeErzeugnisse.Models.Risiko.Suppliers;
-    using WpSoft.FertigeErzeugnisse.Models.Risiko.Verpacker;
-    using WpSoft.FertigeErzeugnisse.Models.Risiko.Verpackung;
-    using WpSoft.FertigeErzeugnisse.Models.Stoffe;
     
     
     /// <summary>

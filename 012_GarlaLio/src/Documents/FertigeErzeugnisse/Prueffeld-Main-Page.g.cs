@@ -19,10 +19,6 @@ namespace GarlaLio.Documents.FertigeErzeugnisse {
     using GarlaLio.Documents.FertigeErzeugnisse;
     using GarlaLio.Documents.Helpers;
     using GarlaLio.Documents.Helpers.WpDocumentSignature;
-    using GarlaLio.Documents.WpMaterialWarenPage;
-    using WpSoft.FertigeErzeugnisse;
-    using WpSoft.FertigeErzeugnisse.Documents;
-    using WpSoft.FertigeErzeugnisse.Documents.Messung;
     
     
     /// <summary>

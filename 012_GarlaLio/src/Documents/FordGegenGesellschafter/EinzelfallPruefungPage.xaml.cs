@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using WpSoft.Builds;
 using GarlaLio.DataAccess;
-using GarlaLio.Documents.FordGegenGesellschafter.EinzelfallPruefung;
 
 namespace GarlaLio.Documents.FordGegenGesellschafter
 {

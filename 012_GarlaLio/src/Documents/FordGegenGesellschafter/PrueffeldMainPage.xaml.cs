@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Pages.Helpers;
 
 namespace GarlaLio.Documents.FordGegenGesellschafter
 {

@@ -1,9 +1,6 @@
 using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Database;
-using GarlaLio.Documents.Common;
-using GarlaLio.Auftraege;
 using SmoGeleisteteAnzahlungenB = GarlaLio.Documents.GeleisteteAnzahlungenB.GeleisteteAnzahlungenB;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using GarlaLio.DataAccess.Dto;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 

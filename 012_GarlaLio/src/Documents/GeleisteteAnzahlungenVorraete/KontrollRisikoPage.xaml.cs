@@ -1,4 +1,3 @@
-using GarlaLio.Documents.Helpers.KontrollRisiko;
 
 namespace GarlaLio.Documents.GeleisteteAnzahlungenVorraete
 {

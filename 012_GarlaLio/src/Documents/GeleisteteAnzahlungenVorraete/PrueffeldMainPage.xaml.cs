@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.DataAccess.Dto;
-using GarlaLio.DataAccess.Models;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Helpers;
 

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Models;
-using GarlaLio.Models.Extensions;
 
 namespace GarlaLio.Documents.GesamtU
 {

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Documents.DocKeys.Helpers;
-using GarlaLio.Documents.Gs_Klein;
 using MinoTia;
 using GarlaLio.Documents.Helpers;
 using System.Windows.Documents.DocumentStructures;

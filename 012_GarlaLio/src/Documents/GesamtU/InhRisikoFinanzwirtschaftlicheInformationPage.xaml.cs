@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows;
 using MinoTia;
 using System.Windows.Controls;
-using GarlaLio.Documents.Helpers.WpDocument;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 
 namespace GarlaLio.Documents.GesamtU

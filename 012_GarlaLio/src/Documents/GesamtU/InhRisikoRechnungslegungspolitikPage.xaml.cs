@@ -3,15 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Hilfsdokumente;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Konzern.Helpers;
 using GarlaLio.Services;
-using GarlaLio.Services.Database;
-using GarlaLio.Services.Settings;
-using GarlaLio.Translations.Documents.GesamtU.InhRisikoRechnungslegungspolitik;
-using GarlaLio.Translations.Documents.WpPruefung;
 
 namespace GarlaLio.Documents.GesamtU
 {

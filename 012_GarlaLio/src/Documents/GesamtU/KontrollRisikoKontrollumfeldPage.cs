@@ -4,10 +4,7 @@ using System.Windows;
 using MinoTia;
 using GarlaLio.Converters;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Services;
-using GarlaLio.Documents.Dokumente.KeyAccess;
 using GarlaLio.Interface.Constants;
-using GarlaLio.DataAccess.Models.ApplicationModels;
 
 namespace GarlaLio.Documents.GesamtU
 {

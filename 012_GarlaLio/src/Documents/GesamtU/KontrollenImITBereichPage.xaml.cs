@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Converters;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Constants.WpConstants;
-using GarlaLio.Interface.Enums;
 using GarlaLio.WpSettings;
 
 namespace GarlaLio.Documents.GesamtU {

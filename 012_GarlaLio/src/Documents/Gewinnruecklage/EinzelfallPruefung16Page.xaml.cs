@@ -1,12 +1,7 @@
 using MinoTia;
 using GarlaLio.DataAccess;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.ViewModel;
-using GarlaLio.Documents.WebsiteModels;
 using GarlaLio.Helpers;
-using WpSoft.Interfaces;
-using WpSoft.Model;
-using WpSoft.Views.Clients;
 using System.Windows;
 using System.Windows.Controls;
 

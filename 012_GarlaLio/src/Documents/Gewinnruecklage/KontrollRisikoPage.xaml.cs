@@ -1,13 +1,9 @@
 using MinoTia;
 using GarlaLio.DataAccess;
-using GarlaLio.Documents.ViewModel;
-using WpSoft.Interfaces;
-using WpSoft.Model;
 using DocumentFormat.OpenXml.Presentation;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Helpers;
-using WpSoft.Model.GewinnRuecklage;
 
 namespace GarlaLio.Documents.Gewinnruecklage
 {

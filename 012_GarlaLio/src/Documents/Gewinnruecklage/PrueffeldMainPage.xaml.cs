@@ -1,13 +1,7 @@
 using MinoTia;
-using GarlaLio.Documents.ViewModel;
-using GarlaLio.Helpers.GewinnRuecklage;
-using WpSoft.Interfaces;
-using WpSoft.View;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.DataAccess;
-using WpSoft.Model;
-using WpSoft.Exceptions;
 
 namespace GarlaLio.Documents.Gewinnruecklage
 {

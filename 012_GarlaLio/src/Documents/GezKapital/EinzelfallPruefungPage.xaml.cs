@@ -6,7 +6,6 @@ using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Utils;
 
 namespace GarlaLio.Documents.GezKapital
 {

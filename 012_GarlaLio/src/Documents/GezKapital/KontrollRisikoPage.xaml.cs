@@ -5,7 +5,6 @@ using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Utils;
 using System;
 
 namespace GarlaLio.Documents.GezKapital

@@ -1,14 +1,8 @@
 using DocumentFormat.OpenXml.Wordprocessing;
 using MinoTia;
 using GarlaLio.DataAccess;
-using GarlaLio.Documents.Model;
-using GarlaLio.Documents.ViewModel;
-using GarlaLio.Helpers.GewinnRuecklage;
-using WpSoft.Interfaces;
-using WpSoft.View;
 using System.Windows;
 using System.Windows.Controls;
-using WpSoft.Model;
 
 namespace GarlaLio.Documents.GezKapital
 {

@@ -5,7 +5,6 @@ using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using System.Linq;
 using MinoTia;
-using GarlaLio.Documents.Interfaces;
 using GarlaLio.Documents.GoingConcern;
 
 namespace GarlaLio.Documents.GoingConcern

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.GesamtU;
 using GarlaLio.Documents.Helpers.Freifragen;
-using GarlaLio.Documents.Helpers.WpPageSetupData;
 using GarlaLio.Interface;
 
 

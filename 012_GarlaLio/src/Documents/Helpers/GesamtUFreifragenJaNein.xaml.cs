@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using System.Windows;
-using Cyterix.Wpf.Extensions;
 using System;
 using GarlaLio.Documents.GesamtU;
 using GarlaLio.Documents.Helpers.Freifragen;

@@ -5,7 +5,7 @@ namespace GarlaLio.Documents.Helpers
 	/// <summary>
 	/// Interaction logic for PrueffeldUserdefinedKontrollRisikoAusweisFreifelder.xaml 
 	/// </summary>
-	[ImplementPropertyChanged]
+	[AddINotifyPropertyChangedInterface]
 	public partial class PrueffeldUserdefinedKontrollRisikoAusweisFreifelder : PrueffeldKontrollrisikoFreifelderBasic
 	{
 		/// <summary>

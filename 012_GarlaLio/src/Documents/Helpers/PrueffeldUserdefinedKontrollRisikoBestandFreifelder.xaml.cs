@@ -5,7 +5,7 @@ namespace GarlaLio.Documents.Helpers
 	/// <summary>
 	/// Interaction logic for PrueffeldUserdefinedKontrollRisikoBestandFreifelder.xaml 
 	/// </summary>
-	[ImplementPropertyChanged]
+	[AddINotifyPropertyChangedInterface]
 	public partial class PrueffeldUserdefinedKontrollRisikoBestandFreifelder : PrueffeldKontrollrisikoFreifelderBasic
 	{
 		/// <summary>

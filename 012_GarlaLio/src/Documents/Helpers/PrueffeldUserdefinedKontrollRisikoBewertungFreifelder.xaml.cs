@@ -5,7 +5,7 @@ namespace GarlaLio.Documents.Helpers
 	/// <summary>
 	/// Interaction logic for PrueffeldUserdefinedKontrollRisikoBewertungFreifelder.xaml 
 	/// </summary>
-	[ImplementPropertyChanged]
+	[AddINotifyPropertyChangedInterface]
 	public partial class PrueffeldUserdefinedKontrollRisikoBewertungFreifelder : PrueffeldKontrollrisikoFreifelderBasic
 	{
 		/// <summary>

@@ -5,7 +5,7 @@ namespace GarlaLio.Documents.Helpers
 	/// <summary>
 	/// Interaction logic for PrueffeldUserdefinedKontrollRisikoVollstaendigkeitFreifelder.xaml 
 	/// </summary>
-	[ImplementPropertyChanged]
+	[AddINotifyPropertyChangedInterface]
 	public partial class PrueffeldUserdefinedKontrollRisikoVollstaendigkeitFreifelder : PrueffeldKontrollrisikoFreifelderBasic
 	{
 		/// <summary>

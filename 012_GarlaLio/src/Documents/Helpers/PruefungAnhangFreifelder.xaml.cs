@@ -6,7 +6,7 @@ namespace GarlaLio.Documents.Helpers
 	/// <summary>
 	/// Interaction logic for PruefungAnhangFreifelder.xaml 
 	/// </summary>
-	[ImplementPropertyChanged]
+	[AddINotifyPropertyChangedInterface]
 	public partial class PruefungAnhangFreifelder : FreifelderBasic
 	{
 		public PruefungAnhangFreifelder()

@@ -6,7 +6,7 @@ namespace GarlaLio.Documents.Helpers
 	/// <summary>
 	/// Interaction logic for PruefungLageberichtFreifelder.xaml 
 	/// </summary>
-	[ImplementPropertyChanged]
+	[AddINotifyPropertyChangedInterface]
 	public partial class PruefungLageberichtFreifelder : FreifelderBasic
 	{
 		public PruefungLageberichtFreifelder()

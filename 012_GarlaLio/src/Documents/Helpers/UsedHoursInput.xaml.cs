@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using MinoTia;
-using GarlaLio.Applicant.Language;
 
 namespace GarlaLio.Documents.Helpers {
     /// <summary>

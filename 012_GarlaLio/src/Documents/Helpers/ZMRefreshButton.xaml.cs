@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.Enums;
-using WpSoft.Utilities.Entities;
 
 namespace GarlaLio.Documents.Helpers;
 

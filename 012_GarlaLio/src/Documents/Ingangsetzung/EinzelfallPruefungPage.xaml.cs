@@ -1,8 +1,6 @@
 using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Models.Entities.Enum;
-using GarlaLio.Documents.ViewModel;
 
 namespace GarlaLio.Documents.Ingangsetzung
 {

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.Freifragen;
-using GarlaLio.Documents.Helpers.WpPageSetupData;
 
 
 

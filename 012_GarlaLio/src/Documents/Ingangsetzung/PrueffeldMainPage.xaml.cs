@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Helpers.WpPageSetupData;
 
 
 

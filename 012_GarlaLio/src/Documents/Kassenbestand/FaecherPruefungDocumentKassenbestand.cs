@@ -1,7 +1,5 @@
 using System.Windows;
-using GarlaLio.Data;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Dokument.Helpers;
 
 namespace GarlaLio.Documents.Kassenbestand
 {

@@ -1,8 +1,5 @@
 using System.Windows;
-using GarlaLio.Controls.Base;
-using GarlaLio.Data;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Dokument.Helpers;
 
 namespace GarlaLio.Documents.Konzessionen
 {

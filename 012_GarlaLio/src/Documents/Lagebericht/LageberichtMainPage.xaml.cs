@@ -6,7 +6,6 @@ using System;
 using System.Threading;
 using DocumentFormat.OpenXml.Packaging;
 using MinoTia;
-using MinoTia.Application.Wp;
 using GarlaLio;
 using GarlaLio.Windows;
 

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using MinoTia;
-using GarlaLio.Documents.Musterbericht.UsedForms;
 
 namespace GarlaLio.Documents.Musterbericht
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Converters;
-using GarlaLio.Documents.Musterbericht.MainMenu_Tabs;
 
 namespace GarlaLio.Documents.Musterbericht
 {

@@ -1,6 +1,5 @@
 using GarlaLio.Documents.Ordnerinhalte;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Enums;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM;
 using System.Collections.Generic;

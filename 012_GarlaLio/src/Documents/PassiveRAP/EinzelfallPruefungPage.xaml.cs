@@ -1,11 +1,4 @@
-using WpSoft.AssesmentForJahresabschluss;
-using WpSoft.Designer;
-using GarlaLio.Documents.Controls;
-using GarlaLio.Documents.Risikokatalog;
-using WpSoft.DocumentsSelection;
 using GarlaLio.Interface;
-using WpSoft.Modules;
-using WpSoft.NextGen;
 
 namespace GarlaLio.Documents.PassiveRAP
 {

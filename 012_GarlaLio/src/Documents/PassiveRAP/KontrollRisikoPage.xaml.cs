@@ -1,13 +1,5 @@
-using WpSoft.AssesmentForJahresabschluss;
-using WpSoft.Designer;
-using GarlaLio.Documents.Controls;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Risikokatalog;
-using WpSoft.DocumentsSelection;
 using GarlaLio.Interface;
-using WpSoft.Modules;
-using WpSoft.Modules.Database;
-using WpSoft.NextGen;
 
 namespace GarlaLio.Documents.PassiveRAP
 {

@@ -1,19 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using WpSoft.AssesmentForJahresabschluss;
-using WpSoft.Designer;
-using GarlaLio.Documents.Controls;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Risikokatalog;
-using GarlaLio.Documents.User;
-using WpSoft.DocumentsSelection;
-using WpSoft.DocumentsSelection.DataModel;
 using GarlaLio.Interface;
-using WpSoft.LinkedAktenAccess;
-using WpSoft.Modules.Database;
-using WpSoft.Modules.Database.DataModel;
-using WpSoft.NextGen;
 
 namespace GarlaLio.Documents.PensionRST
 {

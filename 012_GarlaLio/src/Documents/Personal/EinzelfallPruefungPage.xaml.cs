@@ -8,12 +8,7 @@ using LinqToDB;
 using Models;
 using Models.Entities;
 using GarlaLio;
-using GarlaLio.DataAccess.Extensions;
-using GarlaLio.Documents._WPDocSharedFunc;
-using GarlaLio.Documents.Steuer.Steuerberater;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Patch;
-using GarlaLio.Interface.Reporting;
 
 /// <summary>
 /// Interaction logic for EinzelfallPruefungPage.xaml

@@ -5,20 +5,14 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using LinqToDB;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Models;
 using Models.Entities;
 using GarlaLio;
 using GarlaLio.DataAccess.DataModels;
-using GarlaLio.DataAccess.Extensions;
-using GarlaLio.DataAccess.Utils;
-using GarlaLio.Documents._WPDocSharedFunc;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Steuer.Steuerberater;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Patch;
-using GarlaLio.Interface.Reporting;
 
 /// <summary>
 /// Interaction logic for KontrollRisikoPage.xaml

@@ -1,12 +1,5 @@
 using System.Windows;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Helpers.Berechnung;
-using GarlaLio.Documents.Helpers.InhaerentesRisiko;
-using GarlaLio.Documents.Helpers.Skepsis;
-using GarlaLio.Documents.Helpers.Vorabeinschaetzung;
-using GarlaLio.Documents.Helpers.Zeitaufwand;
-using GarlaLio.Documents.Personal.Cleanroom;
-using GarlaLio.Documents.Personal.Unternehmen;
 
 namespace GarlaLio.Documents.Personal
 {

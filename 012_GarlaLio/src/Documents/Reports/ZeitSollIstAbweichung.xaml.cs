@@ -14,23 +14,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using GarlaLio.Models.BL;
 using GarlaLio.Models.Entities;
-using WpSoft.UserControls;
 using GarlaLio.DataAccess;
 using System.Windows.Media.Animation;
 using GalaSoft.MvvmLight.Messaging;
-using GarlaLio.Models.Query;
-using WpSoft.Resources;
 using SynApp.UserControls.Ini;
 using SynApp.UserControls.Ini.Value;
-using WpSoft.Helper;
-using WpSoft.Views.Main.Settings.Documents;
 using GarlaLio.Documents.Reports.Positionssuche;
-using GarlaLio.Models.Query.Entities;
 using DocumentFormat.OpenXml.Wordprocessing;
 using GongSolutions.Wpf.DragDrop.Utilities;
-using GarlaLio.Documents.Reports.Abweichungsanalyse;
 
 namespace GarlaLio.Documents.Reports
 {

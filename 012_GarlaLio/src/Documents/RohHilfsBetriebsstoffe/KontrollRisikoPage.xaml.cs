@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using WpSoft.Document.Internal;
 
 namespace GarlaLio.Documents.RohHilfsBetriebsstoffe
 {

@@ -1,11 +1,5 @@
 using System.Windows;
 using log4net;
-using GarlaLio.Documents.Common.WpChecklistPageHeader;
-using GarlaLio.Documents.Output;
-using GarlaLio.Documents.Output.Helpers;
-using GarlaLio.Documents.Output.PdfClickmap;
-using GarlaLio.Documents.Output.WordOutput;
-using GarlaLio.Documents.ViewModels;
 
 namespace GarlaLio.Documents.Ruecklagen
 {

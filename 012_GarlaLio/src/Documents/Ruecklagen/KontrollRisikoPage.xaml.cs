@@ -1,7 +1,6 @@
 using System.Windows;
 using Syncfusion.DocIO;
 using Syncfusion.DocIO.DLS;
-using WpSoft.Administration.Helpers;
 
 namespace GarlaLio.Documents.Ruecklagen
 {

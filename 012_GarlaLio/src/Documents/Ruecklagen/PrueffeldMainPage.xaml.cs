@@ -3,7 +3,6 @@ using DocumentFormat.OpenXml.Math;
 using Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Controls;
-using WpSoft.Document.Internal;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Documents.Ruecklagen

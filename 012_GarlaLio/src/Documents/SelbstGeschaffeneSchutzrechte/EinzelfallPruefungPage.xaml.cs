@@ -1,5 +1,3 @@
-using GarlaLio.Documents.SelbstGeschaffeneSchutzrechte.HauptteilEp;
-using GarlaLio.Documents.SelbstGeschaffeneSchutzrechte.KalkulierbaresRisikoEp;
 
 namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
 {

@@ -1,4 +1,3 @@
-using GarlaLio.Documents.SelbstGeschaffeneSchutzrechte.KontrollRisiko;
 
 namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
 {

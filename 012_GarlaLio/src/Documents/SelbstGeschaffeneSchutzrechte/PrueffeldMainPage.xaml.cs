@@ -1,16 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Dialogs;
-using GarlaLio.Documents.Common.WpCheckbox;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Output;
-using GarlaLio.Documents.Output.PdfClickmap;
-using GarlaLio.Documents.Output.PdfClickmap.ClickmarkData;
-using GarlaLio.Documents.Output.WordOutput;
-using GarlaLio.Documents.ViewModels;
 using log4net;
-using GarlaLio.Documents.Output.Helpers;
-using GarlaLio.Documents.Output.Structures;
 
 namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
 {

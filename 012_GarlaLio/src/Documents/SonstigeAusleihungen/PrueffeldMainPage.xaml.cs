@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Documents.SonstigeAusleihungen.Prueffelder;
 
 namespace GarlaLio.Documents.SonstigeAusleihungen
 {

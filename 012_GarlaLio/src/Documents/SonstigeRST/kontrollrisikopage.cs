@@ -1,4 +1,3 @@
-using Cyterix.Wpf.Mvvm;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.Helpers;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Documents.Pruefungen;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Documents.TechnischeAnlagenUndMaschinen

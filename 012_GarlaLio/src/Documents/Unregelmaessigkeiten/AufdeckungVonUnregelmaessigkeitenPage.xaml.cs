@@ -14,7 +14,6 @@ using GarlaLio.Helpers;
 using GarlaLio.DataTransfer;
 using GarlaLio.Konzern.Documents;
 using GarlaLio.Models.Entities;
-using WpSoft.ModelsExtensions;
 using GarlaLio.Windows;
 
 namespace GarlaLio.Documents.Unregelmaessigkeiten

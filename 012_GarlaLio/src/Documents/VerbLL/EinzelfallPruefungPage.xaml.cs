@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Markup;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Properties;
 
 namespace GarlaLio.Documents.VerbLL
 {

@@ -1,6 +1,5 @@
 using System.Windows.Markup;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Properties;
 
 namespace GarlaLio.Documents.VerbLL
 {

@@ -5,14 +5,9 @@ namespace GarlaLio.Documents.VerbindlichkeitenBetU
     /// </summary>
     #region
     using Microsoft.Practices.Prism.Commands;
-    using Microsoft.Practices.Unity;
-    using Cyterix.Wpf.Mvvm;
+    using Unity;
     using System.Windows;
     using System.Windows.Controls;
-    using GarlaLio.DataAccess.Model;
-    using GarlaLio.DataAccess.Security;
-    using GarlaLio.DataAccess.Sql;
-    using GarlaLio.Documents.Services;
     using GarlaLio.Interface;
     #endregion
     public partial class PrueffeldMainPage : PrueffeldMainBasicPage

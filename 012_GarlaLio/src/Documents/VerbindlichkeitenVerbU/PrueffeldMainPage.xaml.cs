@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.Helpers;
 using MinoTia;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace GarlaLio.Documents.VerbindlichkeitenVerbU
 {

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using GarlaLio.DataAccess.Helpers;
 using garlalio;
 
 namespace GarlaLio.Documents.Wechselverb

@@ -6,7 +6,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using WpSoft.Common.Resources;
 
 namespace GarlaLio.Helpers.IO {
     /// <summary>

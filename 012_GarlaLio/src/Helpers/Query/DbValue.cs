@@ -1,5 +1,4 @@
 using System;
-using WpSoft.Query;
 
 namespace GarlaLio.Helpers.Query
 {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Commands;
 using GarlaLio.Documents;
-using GarlaLio.Helpers.Data;
 
 namespace GarlaLio.Helpers.Readonly
 {

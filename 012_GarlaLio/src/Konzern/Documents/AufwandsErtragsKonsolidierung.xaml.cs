@@ -4,7 +4,6 @@ using GarlaLio.Documents;
 using MinoTia;
 using System.Collections.Generic;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.IncomeAndExpenseOfConsolidatedCompanies;
 
 namespace GarlaLio.Konzern.Documents
 {

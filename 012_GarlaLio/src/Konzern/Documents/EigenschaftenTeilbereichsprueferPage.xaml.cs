@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism;
-using WpSoft.Annotations;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Konzern.Helpers;

@@ -2,12 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.Documents.Helpers;
-using WpSoft.SpecificProjectData;
-using GarlaLio.Interface.Helpers.Interfaces;
 using MinoTia;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Base;
-using WpSoft.ListItems;
 using Newtonsoft.Json.Linq;
 
 namespace GarlaLio.Konzern.Documents {

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Controls;
-using GarlaLio.Documents.Entities;
 using GarlaLio.Models.Entities;
 
 

@@ -1,11 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Documents.Classes;
-using GarlaLio.Documents.Classes.DocumentObjectBases;
-using GarlaLio.Documents.Documents;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.SqlServer.DataLayer;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -72,7 +68,7 @@ namespace GarlaLio.Konzern.Documents
                 // When the follow-up section is shown, leaving both of its answers unchecked
                 // records an error on the signature.
                 if (!this.radioCheckBoxFifth.IsChecked && !this.radioCheckBoxSixth.IsChecked)
-                    this.documentSignature.SetError(Resources.IsNoTeilbereich);
+                    this.documentSignature.SetError(Properties.Resources.IsNoTeilbereich);
             }
 
             // The result is taken from the signature, which carries any error set above.

@@ -1,17 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using GarlaLio.Documents.Pages;
-using WpSoft.Localization;
-using WpSoft.Main;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
 using MinoTia;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Models.Enums;
-using WpSoft.Win;
 
 namespace GarlaLio.Konzern.Documents
 {

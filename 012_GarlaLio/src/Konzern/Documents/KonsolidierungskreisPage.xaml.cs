@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Documents.Interfaces;
 using GarlaLio.Konzern.Helpers;
 using GarlaLio.Konzern.Models;
 using GarlaLio.Models;

@@ -1,14 +1,11 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using MinoTia;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Documents.Konzern.KontrollenImKonsolidierungsprozess;
-using GarlaLio.Documents.Konzern.KontrollenImKonsolidierungsprozess.ViewModels;
 using GarlaLio.Documents.GesamtU;
-using WpSoft.DataAccessObjects.Pocos;
 using GarlaLio.Interface;
 
 namespace GarlaLio.Konzern.Documents

@@ -3,9 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using log4net;
-using GarlaLio.Accounting.Model;
 using GarlaLio.Documents;
-using GarlaLio.Konzern.Views.Abstract;
 using MinoTia;
 
 namespace GarlaLio.Konzern.Documents

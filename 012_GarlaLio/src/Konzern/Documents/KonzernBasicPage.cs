@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using log4net;
 using MinoTia;
-using GarlaLio.Commons;
-using GarlaLio.Commons.Helpers;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Interface.Constants;

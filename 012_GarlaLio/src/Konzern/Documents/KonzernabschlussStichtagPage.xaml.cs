@@ -1,14 +1,10 @@
 using log4net;
-using Microsoft.Practices.Unity;
+using Unity;
 using MinoTia;
 using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
-using WpSoft.Dataprovider;
-using GarlaLio.Documents.Samples;
-using GarlaLio.Interface.Code.Documents;
 using GarlaLio.Documents.Helpers;
-using WpSoft.Database;
 
 namespace GarlaLio.Konzern.Documents
 {

@@ -9,15 +9,10 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using LinqToDB;
 using MinoTia;
-using WpSoft.Annahmestelle.Helpers;
-using WpSoft.Annahmestelle.ManualConfirmations;
 using GarlaLio.Konzern.Helpers;
 using GarlaLio.Konzern.Models;
-using GarlaLio.Konzern.Views;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Billing.Navigation.CreateBilling;
-using GarlaLio.Interface.UserRecht;
 using GarlaLio.Interface.Constants;
 
 namespace GarlaLio.Konzern.Documents

@@ -1,22 +1,13 @@
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Helpers.Interfaces;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Documents.Dialogs;
-using GarlaLio.Documents.Templates;
-using GarlaLio.Documents.Templates.Berufsgenossenschaft;
-using GarlaLio.Documents.Pages;
 using System.Data.SqlServerCe;
 using System.Windows.Threading;
 using Microsoft.Win32;
-using GarlaLio.Documents.Helpers.GuVCard;
 using System.Windows.Controls.Primitives;
-using GarlaLio.Documents.Helpers.Common;
 using UserControl = System.Windows.Controls.UserControl;
-using WpSoft.Worker.Helpers.Contact;
 using DataFormats = System.Windows.DataFormats;
 using DataObject = System.Windows.DataObject;
-using WpSoft.Ausbildung.Helpers.Dialogs;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using MinoTia;
 

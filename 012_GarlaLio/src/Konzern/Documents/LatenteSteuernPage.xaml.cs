@@ -1,5 +1,4 @@
 using MinoTia;
-using MinoTia.Extensions;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;

@@ -8,21 +8,10 @@ namespace GarlaLio.Konzern.Documents
     using LinqToDB;
     using log4net;
     using MinoTia;
-    using GarlaLio.Constants.InfoTrees;
     using GarlaLio.Documents;
     using GarlaLio.Helpers;
-    using GarlaLio.Helpers.KonzernRevLib.SubsidaryGroups;
-    using GarlaLio.Helpers.KonzernSupplements;
-    using GarlaLio.Helpers.UI;
-    using GarlaLio.Helpers.UIErrors;
     using GarlaLio.Interface.Constants;
-    using GarlaLio.Interface.Constants.WpDefaultDocuments;
-    using GarlaLio.Interface.Contracts;
-    using GarlaLio.Interface.DataTransferObjects;
     using GarlaLio.Konzern.Models;
-    using GarlaLio.Konzern.Models.SubsidiaryGroups;
-    using WpSoft.Legacy.DataModels.Constants.Values.FolderTypes;
-    using WpSoft.Methods.BuchungshinweisGenerator;
     using GarlaLio.Models;
     using GarlaLio.Models.Entities;
 

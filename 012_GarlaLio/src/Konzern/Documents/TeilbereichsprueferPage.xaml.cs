@@ -6,15 +6,12 @@ using System.Windows;
 using System.Windows.Controls;
 using log4net;
 using MinoTia;
-using GarlaLio.Documents.DataModels;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Konzern.Documents.Helpers;
 using GarlaLio.Konzern.Helpers;
 using GarlaLio.Konzern.Models;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Konzern.Documents.Questions;
 using GarlaLio.Models;
 
 namespace GarlaLio.Konzern.Documents

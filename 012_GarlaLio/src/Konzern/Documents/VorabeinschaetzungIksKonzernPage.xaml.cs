@@ -1,7 +1,6 @@
 using MinoTia;
 using GarlaLio.Models.Entities;
 using GarlaLio.Models;
-using GarlaLio.Helpers.Extensions;
 using GarlaLio.WpSettings;
 using GarlaLio.DataAccess;
 using GarlaLio.Interface.Constants;
@@ -15,10 +14,7 @@ using GarlaLio.Controls;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using WpSoft.Ergebnisse;
 using GarlaLio.Helpers;
-using WpSoft.Koda;
-using GarlaLio.Models.ViewModels.Koda;
 
 namespace GarlaLio.Konzern.Documents
 {

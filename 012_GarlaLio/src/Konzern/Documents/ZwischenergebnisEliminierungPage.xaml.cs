@@ -1,7 +1,6 @@
 using MinoTia;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.DataAccess.Native;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Konzern.Documents

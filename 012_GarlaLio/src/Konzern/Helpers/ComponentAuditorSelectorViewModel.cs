@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models.Entities;
 using GarlaLio.Konzern.Models;
-using GarlaLio.Interface.MyWindNT.ViewModels;
-using WpSoft.Xtra;
 
 namespace GarlaLio.Konzern.Helpers
 {

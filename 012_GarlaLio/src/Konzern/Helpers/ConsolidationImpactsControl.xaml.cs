@@ -3,9 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.Konzern.Models;
-using GarlaLio.Konzern.ViewModels;
 using GarlaLio.Models.Entities;
-using WpSoft.Xtra.Converters;
 
 namespace GarlaLio.Konzern.Helpers
 {

@@ -16,14 +16,7 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
 using System.Windows.Input;
-using GarlaLio.Konzern.Entities;
-using WpSoft.Icons.ViewModel;
 using GalaSoft.MvvmLight.Command;
-using GarlaLio.Models.Entities.DbQueries;
-using GarlaLio.Interface.BC;
-using GarlaLio.Konzern.Converters;
-using GarlaLio.Konzern.Controls;
-using GarlaLio.Konzern.Entities.Email;
 
 namespace GarlaLio.Konzern.Helpers
 {

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.MVVM.MENU;
 using GarlaLio.Konzern.Models;
 
 namespace GarlaLio.Konzern.Helpers

@@ -5,7 +5,6 @@ using GarlaLio.Konzern.Models;
 using GarlaLio.Konzern.Windows;
 using GarlaLio.Models.Entities;
 using MinoTia;
-using WpSoft.Tools.Helpers;
 
 namespace GarlaLio.Konzern.Helpers
 {

@@ -1,4 +1,3 @@
-using GarlaLio.Konzern.Resources;
 
 namespace GarlaLio.Konzern.Models
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Versioning;
 using System.Xml.Serialization;
-using GarlaLio.Konzern.DataModels.Context;
 using GarlaLio.DataAccess.DataModels.Utils;
 
 namespace GarlaLio.Konzern.Models

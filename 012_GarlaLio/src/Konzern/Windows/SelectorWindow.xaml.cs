@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using MinoTia;
-using GarlaLio.Konzern.Resources;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
 

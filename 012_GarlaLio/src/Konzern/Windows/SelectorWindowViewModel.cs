@@ -3,9 +3,7 @@ using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
-using GarlaLio.Konzern.Resources;
 using GarlaLio.Models.Entities;
-using GarlaLio.MVVM.Command;
 using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Konzern.Windows

@@ -8,11 +8,7 @@ using MinoTia;
 using MinoTia.Algorithm;
 using GarlaLio.Interface;
 using GarlaLio.Models;
-using GarlaLio.Models.Calculations;
-using GarlaLio.Models.Dialogs;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Repositories;
-using GarlaLio.MVVM.Dialogs;
 using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.MVVM.Trees

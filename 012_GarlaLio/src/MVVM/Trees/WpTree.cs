@@ -6,7 +6,6 @@ using MinoTia;
 using MinoTia.Algorithm;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
-using GarlaLio.MVVM.ViewModels;
 
 namespace GarlaLio.MVVM.Trees
 {

@@ -13,7 +13,6 @@ using GarlaLio.Controls;
 using GarlaLio.Interface.Constants;
 using GarlaLio.MVVM.View;
 using GarlaLio.Models.Entities;
-using GarlaLio.Repositories.Trees;
 
 namespace GarlaLio.MVVM.Trees
 {

@@ -1,5 +1,4 @@
 using log4net;
-using MinoTia.LogManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,11 +8,9 @@ using System.Printing;
 using Syncfusion.DocIO.DLS;
 using Syncfusion.DocIO;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.MVVM.Model;
 using GarlaLio.Reports;
 using GarlaLio.Commands;
 using GarlaLio.Documents;
-using Cyterix.Wpf.Mvvm.Services;
 
 using GarlaLio;
 

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Linq.Expressions;
 using System.Reflection;
 using System.Windows.Threading;
-using WpSoft.AppData;
 
 #endregion
 

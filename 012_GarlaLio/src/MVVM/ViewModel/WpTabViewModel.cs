@@ -1,6 +1,5 @@
 using GarlaLio.Commands;
 using GarlaLio.Converters;
-using WpSoft.Exceptions;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
 

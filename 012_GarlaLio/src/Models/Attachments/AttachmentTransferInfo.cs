@@ -1,6 +1,5 @@
 using System;
 using GarlaLio.DataTransfer;
-using GarlaLio.Models.Attachments.AttachmentSets;
 
 namespace GarlaLio.Models.Attachments
 {

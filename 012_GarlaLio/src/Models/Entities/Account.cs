@@ -6,7 +6,6 @@ using LinqToDB.Mapping;
 using LinqToDB;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Interface;
-using WpSoft.DatabaseAccess;
 
 namespace GarlaLio.Models.Entities
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.Generic;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.Models.Utils;
 using LinqToDB;
 
 using LinqToDB.Data;

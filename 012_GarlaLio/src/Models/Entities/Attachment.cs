@@ -12,9 +12,6 @@ using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Helpers;
 using GarlaLio.Helpers.Progress;
 using WpSoft.Properties;
-using WpSoft.ViewModels.Progress;
-using GarlaLio.DataAccess.Extensions;
-using GarlaLio.Models.Services;
 
 namespace GarlaLio.Models.Entities
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using GarlaLio.DataAccess.DataModels.Utils;
-using WpSoft.Infrastructure.Extensions;
 using System.IO;
 using LinqToDB.Mapping;
 

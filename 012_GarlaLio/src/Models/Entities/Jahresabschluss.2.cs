@@ -2,8 +2,6 @@ using System;
 using GalaSoft.MvvmLight;
 using LinqToDB;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.Resources.Text;
-using GarlaLio.Utils;
 using System.Linq;
 
 namespace GarlaLio.Models.Entities

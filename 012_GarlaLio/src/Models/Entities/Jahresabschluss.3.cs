@@ -3,7 +3,6 @@ using LinqToDB.Mapping;
 using System;
 using System.Linq;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.Models.Extensions;
 
 namespace GarlaLio.Models.Entities
 {

@@ -3,12 +3,8 @@ using System.Linq;
 using LinqToDB;
 using LinqToDB.Mapping;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.Models.Extensions;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Models.Dtos;
-using GarlaLio.Models.BusinessLogic;
-using WpSoft.Utils;
 
 namespace GarlaLio.Models.Entities
 {

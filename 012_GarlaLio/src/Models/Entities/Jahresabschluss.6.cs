@@ -5,15 +5,6 @@ using LinqToDB;
 using LinqToDB.Mapping;
 using Microsoft.SqlServer.Management.Smo;
 using GarlaLio.DataAccess.DataModels.Utils;
-using WpSoft.FileSystem;
-using WpSoft.ViewModel.Product;
-using WpSoft.ViewModel.Product.WorkPapers;
-using WpSoft.ViewModel.Product.WorkPapers.Utils.Daten.WpDocuments;
-using WpSoft.ViewModel.Product.WorkPapers.Utils.EditControls;
-using WpSoft.ViewModel.Product.WorkPapers.Utils.InputHelper;
-using WpSoft.ViewModel.Utils;
-using WpSoft.ViewModel.Utils.Dialogfenster.Ausdrucken;
-using WpSoft.ViewModel.Utils.Piclipboard;
 
 namespace GarlaLio.Models.Entities
 {

@@ -1,7 +1,6 @@
 using Ch.Elvinix.Jaldelix.WPMan.DataAccess.DataModels.Helpers;
 using LinqToDB;
 using LinqToDB.Expressions;
-using LinqToDB.LinqService;
 using LinqToDB.Mapping;
 using LinqToDB.Tools;
 using System;

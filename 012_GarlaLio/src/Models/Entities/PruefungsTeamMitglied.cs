@@ -1,7 +1,6 @@
 using System;
 using LinqToDB.Mapping;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.Models.Extensions.EntityExtensions;
 
 namespace GarlaLio.Models.Entities
 {

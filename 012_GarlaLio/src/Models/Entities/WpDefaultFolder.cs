@@ -2,10 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using LinqToDB.Mapping;
 using GarlaLio.DataAccess.DataModels.Utils;
-using WpSoft.Globals.EnumTypes;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using WpSoft.Globals.Extensions;
 using StringExtensions = WpSoft.Globals.Extensions.StringExtensions;
 
 namespace GarlaLio.Models.Entities

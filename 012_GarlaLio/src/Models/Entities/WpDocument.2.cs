@@ -5,7 +5,6 @@ namespace GarlaLio.Models.Entities
     using System.Collections.Generic;
     using System.Linq;
     using GarlaLio.DataAccess.DataModels.Utils;
-    using GarlaLio.Models.Calculators;
 
     public partial class WpDocument : Entity, IWpTreeItem
     {

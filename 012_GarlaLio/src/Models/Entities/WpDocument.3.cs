@@ -1,12 +1,10 @@
 using System;
 using System.Data.SqlClient;
 using MinoTia;
-using WpSoft.Analyses;
 using System.Linq;
 using GarlaLio.DataAccess.DataModels.Utils;
 using LinqToDB.Data;
 using LinqToDB.Mapping;
-using GarlaLio.Models.Constants;
 
 namespace GarlaLio.Models.Entities
 {

@@ -9,7 +9,6 @@ namespace GarlaLio.Models.Entities
     using WpDataAccess.DataModels.Queries;
     using DataAccess.DataModels.Annotations;
     using DataAccess.DataModels.Utils;
-    using WpSoft.Interfaces.Enums;
 
     using LinqToDB;
     using LinqToDB.Data;

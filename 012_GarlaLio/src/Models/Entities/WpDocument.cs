@@ -4,9 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Reflection;
-using GarlaLio.DataAccess.DataModels.Support.Extensions;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.Models.Enums;
 
 namespace GarlaLio.Models.Entities;
 

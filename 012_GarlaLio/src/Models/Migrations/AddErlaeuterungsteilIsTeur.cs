@@ -1,6 +1,5 @@
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.MigrationManagement;
-using WpSoft.Utilities;
 
 namespace GarlaLio.Models.Migrations
 {

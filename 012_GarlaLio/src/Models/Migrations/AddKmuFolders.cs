@@ -1,7 +1,6 @@
 using System;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.MigrationManagement;
-using WpSoft.Utilities;
 
 namespace GarlaLio.Models.Migrations
 {

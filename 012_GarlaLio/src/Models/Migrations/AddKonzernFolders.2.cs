@@ -1,5 +1,4 @@
 using GarlaLio.Models.MigrationManagement;
-using GarlaLio.Interface.Enums;
 using GarlaLio.Models.Entities;
 using LinqToDB;
 using GarlaLio.Interface.Constants;

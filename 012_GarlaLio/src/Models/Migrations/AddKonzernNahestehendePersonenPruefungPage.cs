@@ -1,11 +1,6 @@
-using WpSoft.Badge;
 using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Models.Managers.WpDocuments;
 using GarlaLio.Models.MigrationManagement;
-using GarlaLio.Models.WpDocumentsDiagramHelper;
-using GarlaLio.Models.WpDocumentsManagementHelper.Konzern;
-using WpSoft.Printer;
 using System.Linq;
 using Table = GarlaLio.Helpers.Table;
 

@@ -1,7 +1,5 @@
-using WpSoft.Badge;
 using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Models.Helpers;
 using GarlaLio.Models.MigrationManagement;
 using System;
 using Table = GarlaLio.Helpers.Table;

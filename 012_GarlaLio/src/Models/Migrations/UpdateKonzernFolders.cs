@@ -1,6 +1,5 @@
 using System;
 using GarlaLio.Interface;
-using GarlaLio.Interface.DatabaseCreationObject;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations

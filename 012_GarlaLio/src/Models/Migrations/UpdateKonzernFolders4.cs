@@ -1,5 +1,4 @@
 using GarlaLio.Interface;
-using GarlaLio.Interface.DatabaseCreationObject;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations

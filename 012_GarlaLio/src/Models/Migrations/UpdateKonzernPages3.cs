@@ -4,7 +4,6 @@ namespace GarlaLio.Models.Migrations
     using GarlaLio.Interface.Constants;
     using log4net;
     using GarlaLio.Models.MigrationManagement;
-    using GarlaLio.Utils;
     using LinqToDB;
     using LinqToDB.Data;
     using Holders;

@@ -1,10 +1,6 @@
 using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Models.Managers.WpDocuments;
 using GarlaLio.Models.MigrationManagement;
-using GarlaLio.Models.WpDocumentsDiagramHelper;
-using GarlaLio.Models.WpDocumentsManagementHelper.Konzern;
-using GarlaLio.Models.WpDocumentsManagementHelper.Konzern.StatementGenerator;
 using System.Linq;
 
 namespace GarlaLio.Models.Migrations

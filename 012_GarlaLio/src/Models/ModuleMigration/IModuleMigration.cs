@@ -1,4 +1,3 @@
-using WpSoft.Migration;
 
 namespace GarlaLio.Models.ModuleMigration
 {

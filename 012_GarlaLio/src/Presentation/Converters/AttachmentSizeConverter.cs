@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Data;
 using GarlaLio.Models.Entities;
-using GarlaLio.Utilities;
 
 namespace GarlaLio.Presentation.Converters
 {

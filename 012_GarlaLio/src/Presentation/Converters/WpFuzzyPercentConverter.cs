@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
-using GarlaLio.Resources.Localization;
 
 namespace GarlaLio.Presentation.Converters
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Data;
-using GarlaLio.Resources.Localization;
 
 namespace GarlaLio.Presentation.Converters
 {

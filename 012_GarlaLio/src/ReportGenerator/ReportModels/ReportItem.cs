@@ -1,5 +1,4 @@
 using System;
-using GarlaLio.Business.Bilanzen;
 using GarlaLio.Models.Entities;
 
 namespace ReportGenerator.ReportModels

@@ -9,7 +9,6 @@ using ReportGenerator.ReportModels;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Reports.ReportViewModels;
-using GarlaLio.Interface.Extensions;
 using MinoTia;
 
 namespace ReportGenerator.ReportViewModels

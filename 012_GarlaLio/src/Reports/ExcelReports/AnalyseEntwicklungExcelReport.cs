@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GarlaLio.Common;
-using GarlaLio.Models.ViewModels;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using GarlaLio;
 using GarlaLio.Models.Entities;
-using GarlaLio.appSettings;
-using GarlaLio.DataAccess.Services.Statistik;
-using GarlaLio.DataAccess.Services.Module;
 using ReportGenerator.ReportModels;
 
 namespace GarlaLio.Reports.ExcelReports

@@ -5,9 +5,6 @@ using Holders;
 using ReportGenerator.ReportModels;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using MinoTia.Extensions;
-using WpSoft.Common.BusinessLogic;
-using WpSoft.StringResources.Interface;
 
 namespace GarlaLio.Reports.ExcelReports
 {

@@ -2,6 +2,7 @@ using OfficeOpenXml.Style;
 using ReportGenerator.ReportModels;
 using System;
 using System.Linq;
+using GarlaLio.Properties;
 
 namespace GarlaLio.Reports.ExcelReports
 {

@@ -9,7 +9,6 @@ namespace GarlaLio.Reports.ExcelReports
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using WpSoft.Helper;
     using GarlaLio.Reports;
 
     public class ErtragslageExcelReport : ExcelReportBase

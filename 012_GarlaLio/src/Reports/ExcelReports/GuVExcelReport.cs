@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using OfficeOpenXml;
-using WpSoft.Localization;
 using ReportGenerator.ReportModels;
 using System.Diagnostics.CodeAnalysis;
 using OfficeOpenXml.Style;

@@ -1,4 +1,3 @@
-using WpSoft.ReportGenerator.ReportModels;
 
 namespace GarlaLio.Reports.ExcelReports
 {

@@ -1,7 +1,6 @@
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using ReportGenerator.ReportModels;
-using GarlaLio.Classes;
 using System;
 using System.Linq;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using ReportGenerator.ReportModels;
-using GarlaLio.Presentation.Controllers;
 
 namespace GarlaLio.Reports.ExcelReports
 {

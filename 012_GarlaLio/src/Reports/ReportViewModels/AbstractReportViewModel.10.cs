@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GarlaLio.Reports.ReportGenerator.ReportModels;
 using GarlaLio.Models.Entities;
-using GarlaLio.Reports.ReportGenerator;
 
 namespace GarlaLio.Reports.ReportViewModels
 {

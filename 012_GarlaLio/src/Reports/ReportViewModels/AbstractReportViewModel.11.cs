@@ -4,7 +4,6 @@ using System.Linq;
 using log4net;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.Partial;
 using ReportGenerator;
 using ReportGenerator.ReportModels;
 

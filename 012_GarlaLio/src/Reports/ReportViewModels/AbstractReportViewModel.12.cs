@@ -4,7 +4,6 @@ namespace GarlaLio.Reports.ReportViewModels
 
     using System;
     using System.Linq;
-    using Cyterix.Wpf.Mvvm;
 
     using Holders;
     using Models.ViewModels;

@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using ReportGenerator.ReportModels;
 using MinoTia.Algorithm;
-using GarlaLio.Models.UiModels;
-using GarlaLio.Models.BusinessModels;
-using WpSoft.ReportClasses;
-using GarlaLio.Interface.Contracts;
 using GarlaLio.Helpers;
 using WpResources.WpSoft.Labels;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Extensions;
 
 namespace GarlaLio.Reports.ReportViewModels
 {

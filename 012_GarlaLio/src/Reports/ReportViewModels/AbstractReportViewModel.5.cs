@@ -9,17 +9,13 @@ using System.Windows.Threading;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml.Packaging;
 using GalaSoft.MvvmLight;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
 using DocumentFormat.OpenXml;
 using ReportGenerator.ReportModels;
-using Cyterix.Wpf.Mvvm;
-using GarlaLio.DataAccess.DataModels.Properties;
 using GarlaLio.DataAccess.DataModels.Utils;
-using GarlaLio.Interface.Services;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Utilities;
 using V = DocumentFormat.OpenXml.Vml;
 
 namespace GarlaLio.Reports.ReportViewModels

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ReportGenerator.ReportModels;
 using GarlaLio.DataAccess;
-using GarlaLio.Entities;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Reports.ReportViewModels

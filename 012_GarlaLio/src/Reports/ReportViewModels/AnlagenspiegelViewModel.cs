@@ -6,9 +6,7 @@ using GarlaLio.Commands;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
-using GarlaLio.Helpers.Printer;
 using GarlaLio.Interface;
-using GarlaLio.Lookups;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 

@@ -9,8 +9,6 @@ using GarlaLio.DataAccess;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Methods;
-using GarlaLio.Reports.ReportViews;
 
 namespace GarlaLio.Reports.ReportViewModels
 {

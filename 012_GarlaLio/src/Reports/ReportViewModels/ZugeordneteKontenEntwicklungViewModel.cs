@@ -2,7 +2,6 @@ using System.Linq;
 using LinqToDB;
 using ReportGenerator.ReportModels;
 using GarlaLio.Accounting.Reports.ZugeordneteKonten;
-using WpSoft.Const.IDs;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;

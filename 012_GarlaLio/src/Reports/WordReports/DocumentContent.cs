@@ -5,10 +5,8 @@ using System.Collections.Generic;
 
 using GarlaLio.MVVM;
 using GarlaLio.Models;
-using GarlaLio.MVVM.ViewModels.DocTemplates;
 using GarlaLio.Models.Entities;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Interfaces;
 
 namespace GarlaLio.Reports.WordReports
 {

@@ -6,17 +6,11 @@ using System.Reflection;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.Entities;
-using GarlaLio.Models.ToolModels;
-using WpSoft.ViewModels.Documents.SpecialControllers;
-using WpSoft.WpTools;
-using WpSoft.WpTools.ToolsExtensions;
 using wpt = WpSoft.WpTools.ToolsExtensions;
 using MinoTia;
 using System.Windows;
 using GarlaLio.Extensions.Open_XML_SDK;
 using GarlaLio.Extensions.Open_XML_SDK.Helpers;
-using GarlaLio.Extensions.Open_XML_SDK.Shapes;
 using DocumentFormat.OpenXml.Wordprocessing;
 using Holders;
 

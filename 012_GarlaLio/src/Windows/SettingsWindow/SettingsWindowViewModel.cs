@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using MinoTia;
 using GarlaLio.Commands;
-using GarlaLio.Commands.DataAccess;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Models.ModuleMigration;

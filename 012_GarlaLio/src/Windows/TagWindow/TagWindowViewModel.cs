@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using LinqToDB;
 using GarlaLio.Commands;
-using GarlaLio.DataAccess.DataModels.Core;
 using GarlaLio.Models.Entities;
 using GarlaLio.Konzern.Windows;
 

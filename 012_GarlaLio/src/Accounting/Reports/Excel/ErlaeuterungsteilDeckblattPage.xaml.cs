@@ -8,7 +8,6 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 using GarlaLio.Documents;
 using GarlaLio.WpSettings;
-using GarlaLio.WpSettings.Accounting.Excel;
 
 namespace GarlaLio.Accounting.Reports.Excel
 {

@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight.Command;
 using log4net;
-using GarlaLio.Accounting.BusinessLogic;
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {
     public partial class AbkuerzungsVerzeichnisPage : MusterberichtSubBasicPage

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Helpers.Attachments;
 using GarlaLio.Models.Entities;
 using WpSoft.Properties;
 

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using MinoTia;
 using MinoTia.Moveable;
 using GarlaLio.Converters;
-using WpSoft.Resources;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {

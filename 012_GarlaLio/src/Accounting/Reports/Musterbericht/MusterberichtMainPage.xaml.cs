@@ -21,7 +21,6 @@ using GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage;
 using GarlaLio.Controls;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
-using GarlaLio.Logging;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
@@ -51,10 +50,10 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private bool _menuTabItemsItemsGenerated;
 
         public static readonly string[] PruefungsBerichtAttachments = new[]
-        { Resources.PruefungsbericheVorschau,
-        Resources.PruefungsberichteDruckvorlage,
-        Resources.Pruefungsbericht2HGBAnsichtsFassung,
-        Resources.Pruefungsbericht3HGBAnsichtsFassung };
+        { Properties.Resources.PruefungsbericheVorschau,
+        Properties.Resources.PruefungsberichteDruckvorlage,
+        Properties.Resources.Pruefungsbericht2HGBAnsichtsFassung,
+        Properties.Resources.Pruefungsbericht3HGBAnsichtsFassung };
 
         private ElementOffsetAdorner _dragAdorner;
         private Point _startPoint;
@@ -172,7 +171,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                         progressWindow.Minimum = 0;
                         progressWindow.Maximum = 100;
                         _progressWindow = progressWindow;
-                        _progressWindow.SetCurrentPositionAndLog(Resources.ModuleConst);
+                        _progressWindow.SetCurrentPositionAndLog(Properties.Resources.ModuleConst);
                         _progressWindow.Show();
                     }),
                     DispatcherPriority.Render);
@@ -218,7 +217,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
         private void SetContentForTabView(TabItem tabItem, Type pageType, RoutedEventHandler onPageResultChangedAction, string additionalInfo = null)
         {
-            Logger.Info(Log.CreateDebugMessage(Resources.StartingToInitializeModule, tabItem.Name));
+            Logger.Info(Log.CreateDebugMessage(Properties.Resources.StartingToInitializeModule, tabItem.Name));
 
             WpBasicPage subPage = WpBasicPage.CreateSubPage(Document, Savefile, additionalInfo, pageType, Owner, this, IsReadOnly);
             CreateContentForTabView(tabItem, subPage);
@@ -238,7 +237,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             this.DelayedNotifyPropertyChanged(() => IsMainPageApproved);
             tabItem.IsEnabled = true;
             tabItem.UpdateLayout();
-            Logger.Info(Log.CreateDebugMessage(Resources.ModuleDeckblattWasInitialized, tabItem.Name));
+            Logger.Info(Log.CreateDebugMessage(Properties.Resources.ModuleDeckblattWasInitialized, tabItem.Name));
         }
 
         private bool MenuTabItemsItemsGenerated
@@ -599,7 +598,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             progressHelper.Show();
             progressHelper.Title = GetType().Name;
 
-            string retVal = WpPrintHelper.GetTempPdfFileName(Resources.Vorschau, pageOrientation);
+            string retVal = WpPrintHelper.GetTempPdfFileName(Properties.Resources.Vorschau, pageOrientation);
             List<PdfDocument> usedDocumentsAndImages = null;
             List<WpPdfElementInfo> tablesOrImagesAsPdf = null;
 

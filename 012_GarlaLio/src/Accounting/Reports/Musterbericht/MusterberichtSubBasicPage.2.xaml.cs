@@ -11,8 +11,6 @@ using GarlaLio.Accounting.Reports.Excel;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
 using GarlaLio.Reports.ReportViewModels;
-using GarlaLio.Styles.Validation;
-using GarlaLio.Styles.Validation.Validatables;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {

@@ -7,25 +7,11 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using MinoTia.Moveable;
-using GarlaLio.Accounting.Bookings.Views;
-using GarlaLio.Accounting.DataContext;
-using GarlaLio.Accounting.Reports.Musterbericht.Resources;
-using GarlaLio.Accounting.Services;
-using WpSoft.Account.Helpers;
-using GarlaLio.Accounting.Helper;
 using F = MinoTia.Moveable.MoveableRegion;
-using GarlaLio.Accounting.Classes;
-using GarlaLio.Accounting.Activities.ViewModels;
-using WpSoft.BusinessLogic;
-using GarlaLio.Accounting.BusinessLogic;
-using GarlaLio.DataAccess.Contracts;
-using GarlaLio.Accounting.Resources;
 using GarlaLio.Documents;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using GarlaLio.Accounting.Reports.Musterbericht.FrageText;
 using MinoTia;
 using GarlaLio.Documents.Helpers.Freifragen;
-using GarlaLio.Accounting.DataModels;
 using GarlaLio.Documents.Helpers;
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {

@@ -17,9 +17,6 @@ using System.Windows.Markup;
 using System.Windows.Media.TextFormatting;
 using Holders;
 using GarlaLio.Documents;
-using GarlaLio.Interface.InterfacingBase.InterfaceBase;
-using WpSoft.ViewModel.ViewModels;
-using GarlaLio.Interface.General;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using MinoTia;
-using MinoTia.ExtendedControls;
 using MinoTia.Moveable;
 using GarlaLio.Accounting.Reports.Musterbericht;
 using GarlaLio.Converters;

@@ -8,7 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Markup;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using MinoTia;
@@ -19,8 +19,6 @@ using GarlaLio.Documents;
 using GarlaLio.Events;
 using GarlaLio.Interface;
 using GarlaLio.Models.Entities;
-using WpSoft.PageTemplates.Basics;
-using WpSoft.ViewModels;
 using Mix = MinoTia.MixHelper;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht

@@ -4,18 +4,10 @@ using System.Linq;
 using System.Xml;
 using MinoTia;
 using MinoTia.Moveable;
-using Cyterix.Wpf.Extensions;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.Accounting.Models.Accountings;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers.Freifragen;
-using WpSoft.DocumentsRoot.Models.Documents.Fragen;
-using GarlaLio.Accounting.Reports.DataAccess;
-using WpSoft.Shared;
-using WpSoft.Shared.Helpers;
-using WpSoft.Shared.Helpers.Persistent;
-using WpSoft.Shared.WpUser;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {

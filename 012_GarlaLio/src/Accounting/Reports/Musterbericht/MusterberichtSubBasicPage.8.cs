@@ -3,7 +3,6 @@ using GarlaLio.Documents;
 using MinoTia;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using GarlaLio.Accounting.WpSoft;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {

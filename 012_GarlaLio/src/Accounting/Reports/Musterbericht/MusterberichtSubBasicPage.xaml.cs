@@ -7,7 +7,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     using System.Text.RegularExpressions;
     using System.Windows.Controls;
     using log4net;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using MinoTia;
     using MinoTia.Moveable;
     using GarlaLio.Accounting.Reports.Excel;

@@ -10,24 +10,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Enums;
-using GarlaLio.Models.MVVM;
-using GarlaLio.Models.MVVM.Documents;
 using GarlaLio.Reports;
-using GarlaLio.Reports.DUELs;
-using GarlaLio.Reports.Steuerbericht;
-using WpSoft.Viewer.Steuerberichte;
 using Color = System.Drawing.Color;
 using MessageBox = MinoTia.SynMessageBox;
 using Visibility = System.Windows.Visibility;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
-using WpSoft.DeveloperAssistant;
-using MinoTia.Converters;
-using WpSoft.Viewer.Musterbericht;
-using GarlaLio.Interface.ContentLoader;
-using GarlaLio.Controls.Reports.Musterbericht;
-using WpSoft.Printing.Musterbericht;
 
 
 namespace GarlaLio.Accounting.Reports.Musterbericht

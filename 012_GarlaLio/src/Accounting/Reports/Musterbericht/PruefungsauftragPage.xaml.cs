@@ -1,4 +1,3 @@
-using Cyterix.Entities;
 using MinoTia;
 using MinoTia.Moveable;
 using System;
@@ -6,11 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Markup;
-using WpSoft.Communication;
-using WpSoft.Database.Repositories.BasicRepositories;
-using GarlaLio.Helpers.Extensions;
-using WpSoft.Licences;
-using WpSoft.Licences.Helpers;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht

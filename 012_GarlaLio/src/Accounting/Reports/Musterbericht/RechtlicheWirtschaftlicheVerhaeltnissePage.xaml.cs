@@ -4,10 +4,7 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using GarlaLio.WpSettings;
 using MinoTia;
-using GarlaLio.Main;
-using GarlaLio.Main.Views;
 using GarlaLio.Converters;
-using GarlaLio.Helpers.Attachments;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {

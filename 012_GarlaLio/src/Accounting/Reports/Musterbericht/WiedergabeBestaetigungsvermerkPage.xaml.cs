@@ -13,7 +13,6 @@ using GalaSoft.MvvmLight.Command;
 
 using GarlaLio.Constants;
 using GarlaLio.Converters;
-using GarlaLio.DataAccess.DataModels.Extensions;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports.ReportViewModels;

@@ -1,14 +1,8 @@
 using System.Diagnostics;
-using GarlaLio.Properties;
 using log4net;
 using System.Windows.Controls;
 using GarlaLio.DataAccess;
-using GarlaLio.Communication;
-using GarlaLio.Dot.Net;
-using GarlaLio.Expert.File;
-using GarlaLio.Expert.Report;
 using GarlaLio.Helpers;
-using GarlaLio.Utilities.Common;
 
 namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
 {

@@ -1,6 +1,4 @@
-using GarlaLio.Expert.File;
 using GarlaLio.Helpers;
-using GarlaLio.Utilities.Common;
 
 namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Utils;
 
 namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
 {

@@ -2,11 +2,6 @@ using ePortfolioModel.Document;
 using ePortfolioModel.ReportDefinitions;
 using ePortfolioModel.ReportDefinitions.Protokoll;
 using log4net;
-using CyterixUtils;
-using CyterixUtils.Documents;
-using CyterixUtils.Documents.Pdf;
-using CyterixUtils.Reflection;
-using CyterixUtils.Reporting;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -14,15 +9,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Reports;
-using GarlaLio.Reports.Contracts;
-using GarlaLio.SubReports;
-using Cyterix.FileSystem;
 using GarlaLio.Documents;
-using GarlaLio.Documents.File;
-using GarlaLio.Documents.File.Pdf;
-using GarlaLio.Documents.File.Word;
-using GarlaLio.Documents.File.Html;
-using GarlaLio.Utils;
 
 namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
 {

@@ -1,9 +1,5 @@
 using Holders;
-using GarlaLio.Core.Domain;
-using GarlaLio.Core.Entities;
-using GarlaLio.Core.Enum;
 using GarlaLio.Documents;
-using GarlaLio.Documents.Controller;
 using GarlaLio.MVVM.View;
 
 namespace GarlaLio.Dms.Reports.DruckauswahlDms

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using LinqToDB;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using GarlaLio.Commands;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Documents.Reports.AuflistungDerDateianhangsDokumente;

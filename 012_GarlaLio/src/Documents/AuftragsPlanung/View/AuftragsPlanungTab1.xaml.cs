@@ -8,7 +8,6 @@ using System.Windows.Input;
 using GarlaLio.Documents.AuftragsPlanung.ViewModel;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.MVVM.View;
-using GarlaLio.DataAccess.Model;
 using GarlaLio.MVVM.ViewModel;
 
 

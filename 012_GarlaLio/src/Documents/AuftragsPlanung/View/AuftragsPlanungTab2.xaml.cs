@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using GarlaLio.Documents.AuftragsPlanung.ViewModel;
 using GarlaLio.MVVM.View;
-using GarlaLio.DataAccess.Model;
 
 
 namespace GarlaLio.Documents.AuftragsPlanung.View

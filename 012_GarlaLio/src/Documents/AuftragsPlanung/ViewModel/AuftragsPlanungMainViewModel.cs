@@ -1,12 +1,6 @@
 using System.Windows.Input;
 using Microsoft.Win32;
 using Syncfusion.DocIO.DLS;
-using GarlaLio.Archiv.V2.ViewModel;
-using GarlaLio.MVVM.API;
-using GarlaLio.MVVM.Command;
-using GarlaLio.MVVM.Config;
-using GarlaLio.MVVM.DataModel;
-using GarlaLio.MVVM.Export;
 using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Data;
-using MinoTia.LogHelper;
-using GarlaLio.Documents.AuftragsPlanung.Model.VO;
 using GarlaLio.Documents.AuftragsPlanung.View;
 using GarlaLio.Models;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
-using WpSoft.Prism.StatefulServices;
 
 namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 {

@@ -1,21 +1,10 @@
 using MinoTia;
 using MinoTia.Algorithm;
 using GarlaLio.Commands;
-using GarlaLio.DataAccess.UnitOfWork.AccountingDocuments;
-using WpSoft.Enums;
-using WpSoft.EventAggregateCommands.Documents;
-using WpSoft.EventAggregateCommands.Managers;
 using GarlaLio.Extensions;
-using GarlaLio.Extensions.Converts;
-using GarlaLio.Extensions.DataStructures;
-using GarlaLio.Extensions.Extensibility;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.Extensions;
-using GarlaLio.MVVM.Collections;
 using GarlaLio.MVVM.Trees;
-using GarlaLio.MVVM.Trees.Extensions;
-using WpSoft.Settings;
 
 using System;
 using System.Collections.Generic;

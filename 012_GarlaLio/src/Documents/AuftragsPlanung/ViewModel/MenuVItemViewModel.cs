@@ -1,8 +1,3 @@
-using WpSoft.Audit.Ui;
-using GarlaLio.Documents.AuftragsPlanung.Model;
-using WpSoft.ExtensionsAndHelpers;
-using WpSoft.ExtensionsAndHelpers.String;
-using WpSoft.Interaction;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.Models.Entities;
 using System;

@@ -7,7 +7,6 @@ using System.Windows.Input;
 
 using MinoTia;
 
-using GarlaLio.Modules.Assistant.AssistantEditor;
 
 namespace GarlaLio.Documents.Helpers.Freifragen
 {

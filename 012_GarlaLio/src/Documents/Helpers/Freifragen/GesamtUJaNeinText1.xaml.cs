@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
-using Cyterix.Wpf.Mvvm;
 
 namespace GarlaLio.Documents.Helpers.Freifragen
 {

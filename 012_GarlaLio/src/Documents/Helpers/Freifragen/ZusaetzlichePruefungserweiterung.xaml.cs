@@ -3,15 +3,6 @@ using System.Data.Entity;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.DataAccess;
-using GarlaLio.DataAccess.Classes;
-using GarlaLio.DataAccess.Models;
-using GarlaLio.Dialoge.Adressauswahl;
-using GarlaLio.Documents.DataClasses;
-using GarlaLio.Documents.DocumentCreators;
-using GarlaLio.Documents.ListClasses;
-using GarlaLio.Documents.Models;
-using GarlaLio.Documents.Words;
-using GarlaLio.FahrlehrermanagementBilling;
 using GarlaLio.Helpers;
 
 

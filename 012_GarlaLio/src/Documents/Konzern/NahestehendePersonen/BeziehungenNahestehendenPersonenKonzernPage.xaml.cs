@@ -12,7 +12,6 @@ using System.Windows.Documents;
 using MinoTia;
 using GarlaLio.DataTransfer;
 using GarlaLio.Documents.Helpers;
-using WpSoft.DocumentVariables;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Windows;

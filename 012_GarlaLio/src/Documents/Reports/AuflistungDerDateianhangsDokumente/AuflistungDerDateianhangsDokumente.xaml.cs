@@ -1,6 +1,4 @@
 using GarlaLio.MVVM.View;
-using GarlaLio.Resources.Localisation;
-using GarlaLio.System.CloudBusiness;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models.Entities;

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using GarlaLio.Commands;
 using GarlaLio.Dms.Reports.DruckauswahlDms;
 using GarlaLio.Events.Attachments;

@@ -4,11 +4,7 @@ using List.Sortable;
 using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
-using GarlaLio.MVVM.Filter.SmartFilters;
-using GarlaLio.MVVM.MessageBox;
 using GarlaLio.MVVM.View;
-using GarlaLio.Notizen;
-using GarlaLio.PrintAction;
 
 namespace GarlaLio.Documents.Reports.AuflistungNotizen
 {

@@ -18,8 +18,6 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.View;
 using GarlaLio.MVVM.ViewModel;
-using WpSoft.Utils;
-using WpSoft.Utils.Logging;
 
 
 namespace GarlaLio.Documents.Reports.AuflistungSchlagworte

@@ -17,19 +17,12 @@ using System.Windows.Media.Effects;
 using Syncfusion.DocIO;
 using Syncfusion.DocIO.DLS;
 using GarlaLio.Controls;
-using GarlaLio.Controls.Helpers;
 using GarlaLio.Converters;
-using WpSoft.Database;
 using GarlaLio.DataTransfer;
-using GarlaLio.Documents.Reports.Common;
-using GarlaLio.Documents.Reports.Common_Templates;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Interfaces;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.WordDocument.Helpers;
-using GarlaLio.Interface.Extensions;
 
 namespace GarlaLio.Documents.Reports.Auftragsdatei
 {

@@ -4,18 +4,14 @@ using System.Windows.Threading;
 using log4net;
 using System;
 using System.Xml.Serialization;
-using WpSoft.Views;
 using MinoTia;
 using SynApp.UserControls.Ini;
 using System.Windows.Controls;
 using SynApp.UserControls.Ini.Value;
 using GarlaLio.MVVM.View;
-using GarlaLio.Models.BL;
 using GarlaLio.DataAccess;
-using WpSoft.Helper;
 using GarlaLio.Interface;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Query;
 using GalaSoft.MvvmLight.Messaging;
 using Holders;
 

@@ -7,14 +7,10 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Data;
 using GarlaLio.Models.Entities;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows.Controls;
-using GarlaLio.Common.Events.AccountingRecordPayment;
-using GarlaLio.Common.Events.AccountingRecord;
-using GarlaLio.Documents.Umbuchungsliste.Events;
-using GarlaLio.Documents.Umbuchungsliste.InformationData;
 using MinoTia;
 using System.Windows.Controls.Primitives;
 

@@ -7,10 +7,8 @@ using System.Windows;
 using System.Windows.Input;
 using GarlaLio.Commands;
 using GarlaLio.Interface;
-using GarlaLio.ManageData.ViewModel.Varios;
 using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Varios;
 
 namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 {

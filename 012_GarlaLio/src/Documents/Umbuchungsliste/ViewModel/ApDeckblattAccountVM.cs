@@ -1,7 +1,4 @@
-using GarlaLio.Documents.Detailauswertung.ViewModel;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Waehrungsfactory;
-using GarlaLio.MVVM.Command;
 using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Documents.Umbuchungsliste.ViewModel

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Waehrungsfactory;
 
 namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 {

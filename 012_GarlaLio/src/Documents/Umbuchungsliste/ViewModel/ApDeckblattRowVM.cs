@@ -1,5 +1,4 @@
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Waehrungsfactory;
 using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Documents.Umbuchungsliste.ViewModel

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using GarlaLio.Documents.Detailauswertung.ViewModel;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Waehrungsfactory;
 
 namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using MinoTia;
 using GarlaLio.Commands;
 using GarlaLio.Interface;
-using GarlaLio.Interface.Interfaces;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
 

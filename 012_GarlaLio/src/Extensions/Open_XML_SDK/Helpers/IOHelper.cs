@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using GarlaLio.Extensions.Open_XML_SDK.Exceptions;
 
 namespace GarlaLio.Extensions.Open_XML_SDK.Helpers
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using MinoTia;
-using GarlaLio.Documents.KoApGepruefteTeilbereiche;
 using GarlaLio.Helpers;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;

@@ -1,13 +1,9 @@
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Konzern.Documents.Context;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Enums;
-using GarlaLio.Models.DataTransferObjects;
 using MinoTia;
 using System.Reflection;
 using System.Windows.Controls;
 using log4net;
-using WpSoft.Common.Dialoge;
 
 namespace GarlaLio.Konzern.Documents.NahestehendePersonen
 {

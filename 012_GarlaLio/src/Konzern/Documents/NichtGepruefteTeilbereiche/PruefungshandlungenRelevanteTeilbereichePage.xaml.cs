@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Input;
 using MinoTia;
 using GarlaLio.Documents.Helpers;
-using GarlaLio.Documents.Helpers.Relevanzfeststellung;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 

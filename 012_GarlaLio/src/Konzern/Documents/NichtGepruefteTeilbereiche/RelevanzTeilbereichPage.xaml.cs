@@ -1,6 +1,6 @@
 using log4net;
 using LinqToDB;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Prism.Events;
 using Newtonsoft.Json;
 using MinoTia;
@@ -14,24 +14,14 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using GarlaLio.Documents.Exceptions;
 using GarlaLio.Events;
-using GarlaLio.Events.EventObj;
-using GarlaLio.Documents.Extensions;
-using WpSoft.Controller;
 using GarlaLio.Documents.Helpers;
-using WpSoft.DragDrop;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Services;
-using GarlaLio.Services.Attachments.Deletion;
 using GarlaLio.Services.Attachments.Opening;
-using GarlaLio.Services.ContextMenu;
-using GarlaLio.Services.StatusBar;
-using GarlaLio.Services.Wizard;
-using GarlaLio.Services.Wizard.Model;
 
 namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Cyterix.Wpf.Mvvm;
 using MinoTia;
 using GarlaLio;
 using GarlaLio.Documents.Helpers;

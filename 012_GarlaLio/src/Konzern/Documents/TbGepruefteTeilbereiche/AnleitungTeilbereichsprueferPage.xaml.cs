@@ -7,9 +7,6 @@ using MinoTia;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Models.Enums;
-using GarlaLio.Models.Extensions;
-using GarlaLio.Models.Core;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche

@@ -9,10 +9,7 @@ using MinoTia;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
-using GarlaLio.Models.Constants;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Enums;
-using GarlaLio.Models.Repositories;
 
 namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 {

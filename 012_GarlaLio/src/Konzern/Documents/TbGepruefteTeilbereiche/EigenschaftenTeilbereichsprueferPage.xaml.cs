@@ -5,7 +5,6 @@ using System.Windows.Input;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Models;
-using GarlaLio.Models.Documents;
 using GarlaLio.Models.Entities;
 
 #nullable enable

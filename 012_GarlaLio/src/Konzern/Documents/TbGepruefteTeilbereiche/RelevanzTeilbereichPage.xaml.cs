@@ -3,9 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.Documents.Helpers;
 using MinoTia;
-using GarlaLio.Konzern.DataAccess;
-using WpSoft.Interfacing.DataAccess;
 using System.Linq;
+using GarlaLio.Properties;
 
 namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 {

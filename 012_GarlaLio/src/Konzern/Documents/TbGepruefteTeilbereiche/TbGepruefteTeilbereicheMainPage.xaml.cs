@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Controls;
 using GarlaLio.Documents;
-using WpSoft.Json.Persistence;
 
 namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 {

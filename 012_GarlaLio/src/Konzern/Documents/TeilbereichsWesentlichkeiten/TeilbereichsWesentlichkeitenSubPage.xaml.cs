@@ -10,7 +10,6 @@ using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Helpers;
 using GarlaLio.Models.Entities;
-using WpSoft.UserControls;
 
 namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 {

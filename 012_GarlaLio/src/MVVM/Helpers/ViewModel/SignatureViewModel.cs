@@ -1,6 +1,5 @@
 using DocumentFormat.OpenXml.Office2010.Excel;
 using System;
-using GarlaLio.Models.DataAccess;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
 

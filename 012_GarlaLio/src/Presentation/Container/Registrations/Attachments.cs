@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using GarlaLio.Extensions;
 using GarlaLio.Services.Attachments.Data;
 using GarlaLio.Services.Attachments.Creating;

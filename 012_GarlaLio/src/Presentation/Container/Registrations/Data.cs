@@ -1,5 +1,4 @@
-using Microsoft.Practices.Unity;
-using GarlaLio.DataAccess.Access.Db;
+using Unity;
 using GarlaLio.Extensions;
 
 namespace GarlaLio.Presentation.Container.Registrations

@@ -1,12 +1,7 @@
-using Microsoft.Practices.Unity;
-using GarlaLio.DataAccess.Access.Db;
+using Unity;
 using GarlaLio.Extensions;
-using GarlaLio.Presentation.OutlookIntegration;
-using GarlaLio.Presentation.OutlookIntegration.Abstractivity;
-using GarlaLio.Presentation.Pages.Template.Tabs;
 using GarlaLio.Services.Attachments.Data;
 using GarlaLio.Services.Attachments.Opening;
-using GarlaLio.Services.Pages;
 
 namespace GarlaLio.Presentation.Container.Registrations
 {

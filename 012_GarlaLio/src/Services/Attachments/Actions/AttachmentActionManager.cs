@@ -15,7 +15,6 @@ using GarlaLio.Services.Attachments.Printing;
 using GarlaLio.Services.Attachments.Removing;
 using GarlaLio.Services.Attachments.Renaming;
 using GarlaLio.Services.Attachments.Saving;
-using GarlaLio.Services.Documents.Opening;
 
 namespace GarlaLio.Services.Attachments.Actions;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
-using WpSoft.Resources.Strings;
 using GarlaLio.Services.Attachments.Data;
 using GarlaLio.Services.Attachments.Paths;
 using MinoTia;

@@ -7,9 +7,7 @@ using System.Reflection;
 using GarlaLio.DataAccess.DataModels.Attachments;
 using GarlaLio.DataTransfer;
 using GarlaLio.Helpers.Query;
-using WpSoft.Localization;
 using GarlaLio.Models.Entities;
-using GarlaLio.Interface.Services;
 using log4net;
 using ColumnValues = GarlaLio.Helpers.Query.ColumnValues;
 

@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight;
 using System;
 using System.Linq;
-using WpSoft.ViewModel.DataMaintenance;
 
 namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
 {

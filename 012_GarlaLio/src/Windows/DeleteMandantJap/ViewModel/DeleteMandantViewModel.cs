@@ -1,9 +1,6 @@
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Commands;
 using MinoTia;
-using MinoTia.ApplicationCore;
-using MinoTia.Controls.BusyDecorator;
-using MinoTia.Wpf.MVVM.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,36 +1,16 @@
 #region
 
-using GarlaLio.Accounting.Documents.Buchen.Model.Containers;
-using GarlaLio.Accounting.Documents.Buchen.Model.FromDatabase;
-using GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Helper;
 using GarlaLio.Accounting.Helpers.Behaviors;
-using GarlaLio.Accounting.Helpers.ViewModel;
-using GarlaLio.Accounting.IContracts;
-using GarlaLio.Accounting.IInput;
-using GarlaLio.Accounting.Print;
-using WpSoft.Code_Behind_Helper.Trees.Extensions;
-using WpSoft.CommandManager;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Extensions;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using WpSoft.Message_Boxes.Messages;
-using WpSoft.Message_Boxes.WaitWindow.Messages;
-using WpSoft.Messenger;
-using GarlaLio.MVVM.DragDrop;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.MVVM.ViewModel.Commands;
-using WpSoft.Properties;
 using GalaSoft.MvvmLight.Command;
 using GongSolutions.Wpf.DragDrop.Utilities;
 using LinqToDB;
 using LinqToDB.Common;
-using Cyterix.DatabaseAbstractions;
-using MinoTia.FastControls;
-using MinoTia.FastControls.SpellCheck;
-using MinoTia.Wpf.Extensions;
-using MinoTia.Wpf.FastControls;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,7 +18,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Brushes = System.Windows.Media.Brushes;
 using GarlaLio.Models.Entities;
-using WpSoft.PropertyTools;
 #endregion
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel

@@ -8,7 +8,6 @@ using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
-using WpSoft.Structures.Enums;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

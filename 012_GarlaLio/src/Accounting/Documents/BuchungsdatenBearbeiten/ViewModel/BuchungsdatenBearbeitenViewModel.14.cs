@@ -7,33 +7,12 @@ using log4net;
 using Microsoft.Win32;
 using ReportGenerator.ReportModels;
 using MinoTia.Algorithm;
-using MinoTia.Extensions;
 using GarlaLio.Accounting.Helpers.Behaviors;
-using GarlaLio.Accounting.Interface.Constants;
-using GarlaLio.Accounting.Interface.NotifyMessageTemplates;
-using GarlaLio.Accounting.Reports.FormReports;
-using GarlaLio.DataAccess.Entities;
-using WpSoft.FormReport.Models.Entities;
-using GarlaLio.Helpers.Wpf;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.Extensions;
-using GarlaLio.Interface.Report;
-using GarlaLio.Models.Country.Constants;
-using GarlaLio.Models.Data;
-using GarlaLio.Models.Dictionarys;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Sterilog;
-using GarlaLio.Models.Tools.Constants;
-using GarlaLio.Models.Tools.Entities;
-using GarlaLio.Models.Tools.Exceptions.AppDbContext;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
-using WpSoft.Report;
-using WpSoft.Report.Constants;
-using WpSoft.Report.Data;
-using WpSoft.Report.Sql;
-using WpSoft.Report.Sql.Service;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

@@ -1,22 +1,16 @@
 using GalaSoft.MvvmLight.Command;
 using System;
 using System.Windows;
-using GarlaLio.Models.Interface.Documents;
 using MinoTia;
 using MinoTia.Algorithm;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Entities.Extended;
-using GarlaLio.Accounting.Cloning;
 using GarlaLio.Helpers;
 using System.Collections.Generic;
 using System.Linq;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.View;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.Models.Entities.Constants;
 using GarlaLio.Interface.Constants;
-using GarlaLio.MVVM.Trees.Extensions;
-using GarlaLio.Accounting.Documents.DocumentExport;
 using GarlaLio.Accounting.Helpers.Behaviors;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel

@@ -3,24 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Win32;
-using GarlaLio.Accounting.Dialogs.DateiAuswaehlenDialog;
-using GarlaLio.Accounting.Documents.BarkassenbuchEingabe.ViewModel;
 using GarlaLio.Accounting.Helpers;
 using GarlaLio.Accounting.Helpers.Behaviors;
-using GarlaLio.Accounting.Parameters;
 using GarlaLio.Models.Entities;
-using GarlaLio.MVVM.Services;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
 using log4net;
 using GarlaLio.Interface;
-using GarlaLio.Models.Enums;
 using System.IO;
 using System.Diagnostics;
-using GarlaLio.Models.Enums.Localization;
-using GarlaLio.Models.Localization;
 using GarlaLio.Windows;
-using GarlaLio.Windows.Nachricht;
 
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel

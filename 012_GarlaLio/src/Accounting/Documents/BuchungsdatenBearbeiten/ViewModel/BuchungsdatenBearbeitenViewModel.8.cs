@@ -5,19 +5,12 @@ using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using LinqToDB;
 using GarlaLio.Accounting.Helpers.Behaviors;
-using GarlaLio.Accounting.ViewModel;
-using GarlaLio.Accounting.ViewModel.Documents;
-using GarlaLio.DataAccess.Enums;
 using GarlaLio.Helpers;
-using GarlaLio.MVVM.Messaging;
-using GarlaLio.MVVM.Messaging.MessageTokens.Trees;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.Windows.OpenMandantWindow;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using MinoTia;
-using GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Models;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Linq;
 using MinoTia;
 using GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel;
-using WpSoft.Common.Scripting;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 {

@@ -4,14 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel;
-using WpSoft.Database.Access.Dapper.Document;
-using WpSoft.Database.Access.Dapper.Settings;
-using WpSoft.Database.DataSets;
-using WpSoft.DataSources;
 using GarlaLio.Interface;
-using WpSoft.Language;
-using WpSoft.Large_Text_Fields.LargeTextControl;
-using WpSoft.Little_Helpers.BindableBase;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
 

@@ -1,5 +1,4 @@
 using System;
-using GarlaLio.Accounting.Reports.Excel.Constants;
 
 namespace GarlaLio.Accounting.Reports.Excel.Helpers
 {

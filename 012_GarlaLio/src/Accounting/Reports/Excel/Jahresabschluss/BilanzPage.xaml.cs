@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using GarlaLio.Accounting.ViewModels.Models;
-using GarlaLio.DataAccess.Reports;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Reports.ReportViewModels;

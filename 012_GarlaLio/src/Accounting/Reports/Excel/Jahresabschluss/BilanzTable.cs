@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using GarlaLio.Accounting.Reports.Excel.Enumerations;
 using GarlaLio.Accounting.Reports.Excel.ViewModels;
 
 namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss

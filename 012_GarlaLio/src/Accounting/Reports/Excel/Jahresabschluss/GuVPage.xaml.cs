@@ -1,7 +1,4 @@
 using System.Windows.Controls;
-using GarlaLio.Accounting.Reports.Excel.ExcelTables;
-using GarlaLio.Accounting.Reports.Excel.WpDocumentsExts;
-using GarlaLio.Accounting.Reports.Helpers;
 using GarlaLio.Documents;
 
 namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss

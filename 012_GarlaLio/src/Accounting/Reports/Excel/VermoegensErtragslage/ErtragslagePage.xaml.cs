@@ -6,14 +6,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Accounting.Reports.Excel.Jahresabschluss;
-using GarlaLio.Accounting.Reports.Excel.MandantenEinzelabschluss.Excel;
-using GarlaLio.Accounting.Reports.Excel.ViewModels.CrossPageEventArgs;
 using GarlaLio.Accounting.Reports.Excel.ViewModels.Events;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Reports.Extensions;
 using GarlaLio.Reports.ReportViewModels;
-using WpSoft.Util.Helpers;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 {

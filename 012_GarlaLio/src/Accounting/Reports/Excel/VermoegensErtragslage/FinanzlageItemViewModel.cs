@@ -7,7 +7,6 @@ using GarlaLio.Interface.Printing;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.Repositories.Entities;
 using IReportItem = GarlaLio.Models.Entities.IReportItem;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage

@@ -13,9 +13,7 @@ using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Documents;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoft.Settings;
 using GarlaLio.Converters;
-using WpSoft.Settings.CurrentUser;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 {

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Holders;
-using GarlaLio.Accounting.Business;
 using GarlaLio.MVVM.ViewModel;
 using WpDefaultDocumentGuid = GarlaLio.Interface.Constants.WpDefaultDocumentGuid;
 using WpResource = GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage.Resources.Resource;

@@ -1,28 +1,14 @@
 using System.Globalization;
 using System.Linq;
-using GarlaLio.Accounting.Aggregates;
-using GarlaLio.Accounting.Events;
-using GarlaLio.Accounting.Search;
-using WpSoft.Common.Aggregates;
-using WpSoft.Enums;
-using WpSoft.Exceptions;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.MVVM.DataContextItem;
-using WpSoft.Attributes;
-using WpSoft.Assistant;
 using GarlaLio.Models.Entities;
-using WpSoft.Core;
 using GarlaLio.Models;
 using GarlaLio.Reports;
 using GarlaLio.Helpers;
-using GarlaLio.Accounting.Models;
-using GarlaLio.Accounting.Factories;
 using System.Windows;
 using GarlaLio.Interface;
 using GongSolutions.Wpf.DragDrop;
-using WpSoft.WpDocuments.Helpers;
 using log4net;
-using WpSoft.WpDocuments.Reports;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 {

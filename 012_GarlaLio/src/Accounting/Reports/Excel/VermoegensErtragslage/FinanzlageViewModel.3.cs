@@ -5,6 +5,7 @@ using System.Globalization;
 using GarlaLio.Models.Entities;
 using System.Linq;
 using System.Windows;
+using GarlaLio.Properties;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Holders;
-using GarlaLio.Accounting.Print.Develop;
-using GarlaLio.Generators.Saldo;
 using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage

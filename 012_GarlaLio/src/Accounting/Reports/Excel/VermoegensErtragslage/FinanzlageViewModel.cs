@@ -6,10 +6,10 @@ using System.Windows.Input;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
-using GarlaLio.Mvvm.Command;
 using GarlaLio.Interface.Constants;
 using LinqToDB;
 using MinoTia;
+using GarlaLio.Properties;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage {
   public partial class FinanzlageViewModel : ViewModelBase {

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using GarlaLio.Accounting.Reports.Excel.Jahresabschluss;
 using GarlaLio.Reports.ReportViewModels;
-using WpSoft.Util;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Documents;
 using System.Collections.Generic;

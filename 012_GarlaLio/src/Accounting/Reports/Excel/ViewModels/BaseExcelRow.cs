@@ -1,6 +1,5 @@
 using System;
 using MinoTia;
-using GarlaLio.Accounting.Reports.Excel.Controls;
 using System.Windows;
 
 namespace GarlaLio.Accounting.Reports.Excel.ViewModels

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using MinoTia;
-using GarlaLio.Accounting.Reports.Excel.Models;
 
 namespace GarlaLio.Accounting.Reports.Excel.ViewModels
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using MinoTia;
-using WpSoft.Utils;
-using GarlaLio.DataAccess.BusinessObjects;
 
 namespace GarlaLio.Accounting.Reports.Excel.ViewModels
 {

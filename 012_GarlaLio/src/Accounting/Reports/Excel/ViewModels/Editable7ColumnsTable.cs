@@ -1,7 +1,5 @@
 using System;
-using GarlaLio.Business;
 using GarlaLio.MVVM;
-using GarlaLio.MVVM.AccountingFunctions;
 using MinoTia;
 
 namespace GarlaLio.Accounting.Reports.Excel.ViewModels

@@ -1,10 +1,5 @@
-using GarlaLio.Reports.Report;
-using WpSoft.Editors.DataAccess.Model;
 using GarlaLio;
 using GarlaLio.DataAccess;
-using WpSoft.Query;
-using WpSoft.Report;
-using GarlaLio.Reports.SaveService;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
 {

@@ -1,12 +1,5 @@
-using GarlaLio.Reports.Report;
-using WpSoft.Editors.DataAccess.Model;
 using GarlaLio;
 using GarlaLio.DataAccess;
-using WpSoft.Query;
-using WpSoft.Report;
-using GarlaLio.Reports.SaveService;
-using GarlaLio.Reports.Report.Elements;
-using WpSoft.Utilities.Report;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
 {

@@ -5,19 +5,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using lib.WpSoft.Accounting;
 using log4net;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 using MinoTia.Moveable;
-using GarlaLio.Accounting.Reports.Musterbericht.Resources;
-using WpSoft.Business.Repositories.Classes;
 using GarlaLio.DataAccess;
 using GarlaLio.Documents.Helpers.Freifragen;
-using GarlaLio.Interface.Helpers;
-using GarlaLio.Interface.Interfaces;
-using GarlaLio.Interface.Musterbericht.AllgemeineFragen;
-using GarlaLio.Interface.Services;
-using WpSoft.Language;
-using WpSoft.Language.Repositories.Interfaces;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
 {

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using GongSolutions.Wpf.DragDrop;
 using log4net;
 using GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel;
-using GarlaLio.Konzern.commonGui;
-using GarlaLio.Konzern.Main;
 
 namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
 {

@@ -3,8 +3,6 @@ using log4net;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel;
-using GarlaLio.Konzern.commonGui;
-using GarlaLio.Konzern.Main;
 
 namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using GalaSoft.MvvmLight;
 using Cyterix.Wpf.Controls;
 using GarlaLio.Models.Entities;
-using GarlaLio.Tools;
 
 namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 {

@@ -2,30 +2,10 @@
 
 using System.Collections.Generic;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.Unity;
+using Unity;
 using Cyterix.Wpf.Controls;
-using Cyterix.Wpf.Controls.Arguments;
-using Cyterix.Wpf.Controls.Behavior;
-using GarlaLio.Application.ViewModel;
-using GarlaLio.Globals;
 using GarlaLio.Helpers;
-using GarlaLio.Konzern.DataAccess;
-using GarlaLio.Konzern.Documents.Tools.ViewModel;
-using GarlaLio.Modules;
-using GarlaLio.Modules.Abstractions;
-using GarlaLio.Modules.Ado;
-using GarlaLio.Modules.Ado.Command;
-using GarlaLio.Modules.ApplicationEvent;
-using GarlaLio.Modules.Controls;
-using GarlaLio.Modules.DataAccess;
-using GarlaLio.Modules.DataAccess.Enums;
-using GarlaLio.Models.Db.DataAccess;
-using GarlaLio.Models.Db.Extensions;
 using GarlaLio.Models.Entities;
-using GarlaLio.Modules.Ado.MsSql;
-using GarlaLio.Modules.Enums;
-using GarlaLio.Modules.Settings;
-using GarlaLio.View;
 
 #endregion
 

@@ -4,14 +4,11 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Linq.Expressions;
-using GarlaLio.DataAccess.Helper;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using GarlaLio.Interface.UI;
 using GarlaLio.Konzern;
 using GarlaLio.Konzern.Documents;
 using GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche;
-using GarlaLio.Konzern.Helper;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
 

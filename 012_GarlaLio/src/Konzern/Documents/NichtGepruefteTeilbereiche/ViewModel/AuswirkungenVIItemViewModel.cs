@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using GarlaLio.Models.Enums;
-using GarlaLio.Models.Extensions;
 
 namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 {

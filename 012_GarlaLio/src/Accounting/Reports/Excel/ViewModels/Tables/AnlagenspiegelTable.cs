@@ -6,7 +6,6 @@ using GarlaLio.Accounting.Reports.Excel.Anlagenspiegel;
 using GarlaLio.Accounting.Reports.Excel.Helpers;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Resources;
 
 namespace GarlaLio.Accounting.Reports.Excel.ViewModels.Tables
 {

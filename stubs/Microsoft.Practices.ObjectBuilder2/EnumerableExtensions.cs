@@ -1,0 +1,17 @@
+// Stands in for Unity 2's Microsoft.Practices.ObjectBuilder2.EnumerableExtensions (gone from Unity 5): ForEach over any sequence.
+using System;
+using System.Collections.Generic;
+
+namespace Microsoft.Practices.ObjectBuilder2
+{
+    public static class EnumerableExtensions
+    {
+        public static void ForEach<TItem>(this IEnumerable<TItem> sequence, Action<TItem> action)
+        {
+            foreach (var item in sequence)
+            {
+                action(item);
+            }
+        }
+    }
+}
