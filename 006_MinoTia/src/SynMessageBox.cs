@@ -83,6 +83,22 @@ namespace MinoTia
 			return SynMessageBox.Show(null, text, title, buttons, icon, null);
 		}
 
+		/// <summary>
+		/// The WPF button sets shown as the matching SynMessageBox buttons.
+		/// </summary>
+		public static SynMessageBoxResult Show(string text, string title, MessageBoxButton buttons, SynMessageBoxIcons icon)
+		{
+			IEnumerable<SynMessageBoxButton> synButtons;
+			switch (buttons)
+			{
+				case MessageBoxButton.OKCancel: synButtons = SynMessageBoxButtons.OKCancel; break;
+				case MessageBoxButton.YesNo: synButtons = SynMessageBoxButtons.YesNo; break;
+				case MessageBoxButton.YesNoCancel: synButtons = SynMessageBoxButtons.YesNoCancel; break;
+				default: synButtons = SynMessageBoxButtons.OK; break;
+			}
+			return SynMessageBox.Show(null, text, title, synButtons, icon, null);
+		}
+
 		public static SynMessageBoxResult Show(string text, string title, IEnumerable<SynMessageBoxButton> buttons, SynMessageBoxIcons icon, SynMessageBoxResult defaultResult)
 		{
 			return SynMessageBox.Show(null, text, title, buttons, icon, defaultResult);

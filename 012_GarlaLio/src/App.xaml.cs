@@ -10,9 +10,10 @@ using log4net;
 using MinoTia;
 using GarlaLio.Interface.Constants;
 using static System.Windows.Application;
-using static GarlaLio.Interface.Statics.AccessFunctions.Access;
 using static GarlaLio.Interface.Constants.Settings.Connection;
 using static System.Windows.MessageBox;
+using CommonServiceLocator;
+using GarlaLio.Presentation.Container.Registrations;
 
 namespace GarlaLio
 {
@@ -34,9 +35,39 @@ namespace GarlaLio
             // created.
             HandleConnection();
 
+            // The services that ServiceLocator hands out (backup, attachments, client deletion).
+            WpSingleton.Container.RegisterAttachmentsServices().RegisterDataServices().RegisterMandantsServices().RegisterPresentationServices();
+
             this.Startup += App_Startup;
             DispatcherUnhandledException += App_DispatcherUnhandledException;
         }
+
+        /// <summary>
+        /// The services registered at start; available once WpSingleton.Instance has set the locator.
+        /// </summary>
+        public static IServiceLocator Container => ServiceLocator.Current;
+
+        /// <summary>
+        /// The program's state: connection, open client and year-end.
+        /// </summary>
+        internal static WpSingleton CurrentContext => WpSingleton.Instance;
+
+        public static new Window MainWindow => Current.MainWindow;
+
+        public static WpConfig WpConfig => GarlaLio.WpConfig.Instance;
+
+        public static bool IsDemoVersion => WpSingleton.IsDemoLicense;
+
+        /// <summary>
+        /// Client and year-end may be created only with a valid licence.
+        /// </summary>
+        public static bool IsEditingAllowed => WpSingleton.IsLicenseOk;
+
+        /// <summary>
+        /// The German text under a German user interface, else the English one.
+        /// </summary>
+        public static string GetTranslation(string german, string english) =>
+            CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "de" ? german : english;
 
         private void App_DispatcherUnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
@@ -58,8 +89,8 @@ namespace GarlaLio
         {
             try
             {
-                CultureInfo.CurrentCulture = new CultureInfo(GarlaLio.Interface.Constants.General.DeCultureInfo);
-                CultureInfo.CurrentUICulture = new CultureInfo(GarlaLio.Interface.Constants.General.DeCultureInfo);
+                CultureInfo.CurrentCulture = new CultureInfo(GarlaLio.Interface.Constants.General.DeCultureInfo.Name);
+                CultureInfo.CurrentUICulture = new CultureInfo(GarlaLio.Interface.Constants.General.DeCultureInfo.Name);
                 // OverrideMetadata may be called only once per type, so a second call throws; the
                 // catch logs it instead of stopping start-up.
                 FrameworkElement.LanguageProperty.OverrideMetadata(

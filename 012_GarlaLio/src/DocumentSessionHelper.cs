@@ -20,7 +20,7 @@ namespace GarlaLio
         {
             try
             {
-                using (var dbx = new GarlaLioDatabase(GarlaLioDatabase.DbConnectString))
+                using (var dbx = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
                 {
                     var processes = Process.GetProcesses().Where(p => p.ProcessName.Equals("GarlaLio")).ToList();
 
@@ -50,7 +50,7 @@ namespace GarlaLio
         {
             try
             {
-                using (var db = new GarlaLioDatabase(GarlaLioDatabase.DbConnectString))
+                using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
                 {
                     db.DocumentSessions.Where(s => s.UserIdentity == UIHelper.UserIdentity() &&
                                                    s.WpDocumentId == documentId &&
@@ -68,7 +68,7 @@ namespace GarlaLio
         {
             try
             {
-                using (var db = new GarlaLioDatabase(GarlaLioDatabase.DbConnectString))
+                using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
                 {
                     db.DocumentSessions.Where(s => s.UserIdentity == UIHelper.UserIdentity() &&                                                   
                                                    s.ProcessId == UIHelper.CurrentProcessId()).Delete();
@@ -83,7 +83,7 @@ namespace GarlaLio
 
         public static List<DocumentSession> GetAllOpenDocumentSessions(string userIdentity)
         {
-            using (var db = new GarlaLioDatabase(GarlaLioDatabase.DbConnectString))
+            using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
             {
                 return db.DocumentSessions.Where(s => s.UserIdentity == userIdentity).ToList();
             }
@@ -94,7 +94,7 @@ namespace GarlaLio
         /// </summary>
         public static bool IsDocumentSessionOpened(WpDocument document)
         {
-            using (var db = new GarlaLioDatabase(GarlaLioDatabase.DbConnectString))
+            using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
             {
                 var dSession = db.DocumentSessions.FirstOrDefault(s => s.WpDocumentId == document.Id);
 
@@ -106,7 +106,7 @@ namespace GarlaLio
         {
             try
             {
-                using (var dbx = new GarlaLioDatabase(GarlaLioDatabase.DbConnectString))
+                using (var dbx = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
                 {
                     var session = new DocumentSession();
                     session.UserIdentity = UIHelper.UserIdentity();

@@ -10,5 +10,5 @@ namespace GarlaLio
     /// <summary>
     /// Values are fixed explicitly, so they stay stable if stored or compared as numbers.
     /// </summary>
-    public enum WpSoftDbType { Undefined = 0, WpSoft3 = 1, WpSoft4 = 2, WpSoft5 = 3, WpSoft6 = 4, WpSoft7 = 5, WpSoft4Additional = 6 }
+    public enum WpSoftDbType { Undefined = 0, WpSoft3 = 1, WpSoft4 = 2, WpSoft5 = 3, WpSoft6 = 4, WpSoft7 = 5, WpSoft4Additional = 6, WithoutJournalEntries = 7 }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using LinqToDB;
+using log4net;
 using MinoTia;
 using GarlaLio.DataAccess.DataModels;
 using GarlaLio.Models;
@@ -17,10 +18,12 @@ namespace GarlaLio
         public enum JapAttachmentType
         {
             undefined,
-            managementletter,
-            hinweisefolgepruefung,
+            ManagementLetter,
+            NotesTheFollowingInspections,
             MusterBericht
         }
+
+        private static readonly ILog Logger = LogManager.GetLogger(typeof(JapAttachmentManager));
 
         private readonly Jahresabschluss _currentJAP;
 
@@ -28,6 +31,15 @@ namespace GarlaLio
         {
             _currentJAP = currentJAP;
         }
+
+        public JapAttachmentManager(Guid jahresabschlussId) : this(new Jahresabschluss { Id = jahresabschlussId })
+        {
+        }
+
+        /// <summary>
+        /// The audit's local folder, ending with a separator so a file name can be appended.
+        /// </summary>
+        public string AttachmentFolder => GetTempDir() + Path.DirectorySeparatorChar;
 
         public Jahresabschluss CurrentJAP
         {
@@ -41,7 +53,7 @@ namespace GarlaLio
         /// The enum member name is stored as the Context string, so renaming a member stops
         /// existing rows of that type from being found.
         /// </summary>
-        public bool SaveFileToDb(string filename, JapAttachmentType japAttachmentType)
+        public bool SaveAttachment(string filename, JapAttachmentType japAttachmentType)
         {
             var type = japAttachmentType.ToString();
             return SaveFileToDb(filename, type);
@@ -51,11 +63,11 @@ namespace GarlaLio
         {
             try
             { 
-                using (WpSoftDatabase db = new WpSoftDatabase(VAVMContext.SqlDbSettings))
+                using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
                     // The audit id and context select one row, so saving again for the same type
                     // updates that row instead of adding another.
-                    var japAttachment = db.JapAttachment.FirstOrDefault(x =>
+                    var japAttachment = db.JapAttachments.FirstOrDefault(x =>
                         x.JahresabschlussId == CurrentJAP.Id &&
                         x.Context == type);
 
@@ -67,12 +79,12 @@ namespace GarlaLio
                     }
                     else
                     {
-                        japAttachment.AttachmentName = filename;
+                        japAttachment.UpdateFileContent(filename);
                     }
 
-                    // LastChange comes from the local file's write time, so it matches the file on
+                    // FileTimeStamp comes from the local file's write time, so it matches the file on
                     // disk.
-                    japAttachment.LastChange = File.GetLastWriteTime(filename);
+                    japAttachment.FileTimeStamp = File.GetLastWriteTime(filename);
                     db.Save(japAttachment);
                 }
             }
@@ -91,29 +103,27 @@ namespace GarlaLio
         /// <summary>
         /// the method loads the japAttachment from the database and saves the file to the local pc
         /// </summary>
-        public JapAttachment LoadFileFromDb(JapAttachmentType japAttachmentType)
+        public JapAttachment GetAttachmentByType(JapAttachmentType japAttachmentType)
         {
-            using (WpSoftDatabase db = new WpSoftDatabase(VAVMContext.SqlDbSettings))
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                db.INLOCKTABLE<JapAttachment>(JapAttachment._tablename);
-
-                var japAttachment = db.JapAttachment.FirstOrDefault(x =>
+                var japAttachment = db.JapAttachments.FirstOrDefault(x =>
                     x.JahresabschlussId == CurrentJAP.Id &&
                     x.Context == japAttachmentType.ToString()
                     );
 
                 if (japAttachment != null)
                 {
-                    string filename = Path.Combine(GetTempDir(), japAttachment.AttachmentName);
+                    string filename = Path.Combine(GetTempDir(), japAttachment.FileName);
 
                     var processes = System.Diagnostics.Process.GetProcessesByName("winword");
                     if (processes.Any())
                     {
-                        if (!PrintingUtils.IsFileOpen(japAttachment.AttachmentName))
+                        if (!IsFileOpen(filename))
                         {
-                            SynMessageBox.ShowCustomYesNoMessageBox(
-                                $"Datei '{japAttachment.AttachmentName}' öffnen?",
-                                "Datei öffnen", SynMessageBoxIcons.Question);
+                            SynMessageBox.Show(
+                                $"Datei '{japAttachment.FileName}' öffnen?",
+                                "Datei öffnen", SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Question);
                         }
                     }
 
@@ -123,11 +133,10 @@ namespace GarlaLio
                     {
                         File.Delete(filename);
                     }
-                    File.WriteAllBytes(filename, japAttachment.Document);
-                    // From here on AttachmentName holds the full local path of the written copy,
-                    // not the stored name.
-                    japAttachment.AttachmentName = filename;
-                    japAttachment.LastChange = File.GetLastWriteTime(japAttachment.AttachmentName);
+                    File.WriteAllBytes(filename, japAttachment.FileContent);
+                    // TempFilename holds the full local path of the written copy.
+                    japAttachment.TempFilename = filename;
+                    japAttachment.FileTimeStamp = File.GetLastWriteTime(japAttachment.TempFilename);
                     return japAttachment;
                 }
             }
@@ -148,16 +157,32 @@ namespace GarlaLio
             }
             catch (Exception e)
             {
-                Log.WriteLogEntry(LogLevel.ERROR, "Fehler beim löschen der Attachment Datei: " + e);
+                Logger.Error("Fehler beim löschen der Attachment Datei: " + e);
             }
 
+        }
+
+        /// <summary>
+        /// A file another program holds open cannot be opened for writing.
+        /// </summary>
+        private static bool IsFileOpen(string filePath)
+        {
+            try
+            {
+                File.OpenWrite(filePath).Close();
+                return false;
+            }
+            catch (IOException)
+            {
+                return true;
+            }
         }
 
         public string GetTempDir()
         {
             // Each audit gets its own folder under the install directory, named by its id, so
             // files of different audits do not collide.
-            string directory = Path.Combine(Global.VavmInstallDir.FullName, CurrentJAP.Id.ToString());
+            string directory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CurrentJAP.Id.ToString());
             if (!Directory.Exists(directory))
                 Directory.CreateDirectory(directory);
 

@@ -8,7 +8,6 @@ using MinoTia;
 using CyvaTec;
 using MiteRio.License;
 using MiteRio.License.Data;
-using MiteRio.License.Entity;
 using WpSoft.Properties;
 using MiteRio.License.Constant;
 using GarlaLio.Windows;
@@ -195,24 +194,24 @@ namespace GarlaLio
 
             // Either of the two names switches the DATEV module on. Entries with an empty or null
             // name are skipped.
-            var aiDatev = aitems.FirstOrDefault(ai => !string.IsNullOrEmpty(ai.Name) && (ai.Name.Equals("DATEV", StringComparison.CurrentCultureIgnoreCase) || ai.Name.Equals("Zahlenmodul", StringComparison.CurrentCultureIgnoreCase)));
+            var aiDatev = aitems.FirstOrDefault(ai => !string.IsNullOrEmpty(ai.Module) && (ai.Module.Equals("DATEV", StringComparison.CurrentCultureIgnoreCase) || ai.Module.Equals("Zahlenmodul", StringComparison.CurrentCultureIgnoreCase)));
             WpSingleton.IsDatevModuleActive = aiDatev != null;
 
             // The literal is the receiver of Equals, so an item with a null Name is simply not
             // matched.
-            var aiDmsBase = aitems.FirstOrDefault(ai => "DMS (Grundmodul)".Equals(ai.Name, StringComparison.CurrentCultureIgnoreCase));
+            var aiDmsBase = aitems.FirstOrDefault(ai => "DMS (Grundmodul)".Equals(ai.Module, StringComparison.CurrentCultureIgnoreCase));
             WpSingleton.IsDmsBaseModuleActive = aiDmsBase != null;
 
-            var aiDmsKonzern = aitems.FirstOrDefault(ai => "DMS (Konzernmodul)".Equals(ai.Name, StringComparison.CurrentCultureIgnoreCase));
+            var aiDmsKonzern = aitems.FirstOrDefault(ai => "DMS (Konzernmodul)".Equals(ai.Module, StringComparison.CurrentCultureIgnoreCase));
             WpSingleton.IsDmsKonzernModuleActive = aiDmsKonzern != null;
 
-            var aiMusterbericht = aitems.FirstOrDefault(ai => "Musterbericht".Equals(ai.Name, StringComparison.CurrentCultureIgnoreCase));
+            var aiMusterbericht = aitems.FirstOrDefault(ai => "Musterbericht".Equals(ai.Module, StringComparison.CurrentCultureIgnoreCase));
             WpSingleton.IsMusterberichtModuleActive = aiMusterbericht != null;
 
-            var siAttachment = aitems.FirstOrDefault(ai => "Dateianhänge".Equals(ai.Name, StringComparison.CurrentCultureIgnoreCase));
+            var siAttachment = aitems.FirstOrDefault(ai => "Dateianhänge".Equals(ai.Module, StringComparison.CurrentCultureIgnoreCase));
             WpSingleton.IsAttachmentModuleActive = siAttachment != null;
 
-            var siKonzern = aitems.FirstOrDefault(ai => "Konzernabschluss".Equals(ai.Name, StringComparison.CurrentCultureIgnoreCase));
+            var siKonzern = aitems.FirstOrDefault(ai => "Konzernabschluss".Equals(ai.Module, StringComparison.CurrentCultureIgnoreCase));
             WpSingleton.IsKonzernModuleActive = siKonzern != null;
         }
 
@@ -302,7 +301,7 @@ namespace GarlaLio
                     mainWindow.RefreshStatusBarDataContext();
 
                     // Falls die Aktualisierungslizenz gültig ist...
-                    if (LicenseCheck.GetLastStatus() == LicenseStatus.Success)
+                    if (LicenseCheck.GetLastStatus() == LicenseStatus.LicenseStatus_Ok)
                     {
                         SynMessageBox.Show(mainWindow, "Die Lizenz wurde erfolgreich aktualisiert", "Lizenzprüfung", SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
                     }

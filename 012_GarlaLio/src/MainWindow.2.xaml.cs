@@ -250,7 +250,7 @@ namespace GarlaLio
             {
                 UIHelper.StartWait();
 
-                using (var dbWpSoft = new WpSoftDB(WpSingleton.Instance.DbContext.ConnectionString))
+                using (var dbWpSoft = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
 
                     // Looks up the main-part document of the current annual statement. It throws
@@ -542,7 +542,7 @@ namespace GarlaLio
         {
             // The page is opened first so that the lookup below can find its document tab and hand
             // over the input parameter.
-            OpenWpPage("WpSoft.Documents.Reports.Positionssuche.Positionssuche");
+            OpenPage("GarlaLio.Documents.Reports.Positionssuche.Positionssuche");
 
             // Finds the context menu that holds the clicked item; its placement target is the menu
             // item whose tag carries the document to search for.

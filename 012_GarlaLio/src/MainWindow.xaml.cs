@@ -195,7 +195,7 @@ namespace GarlaLio
 #pragma warning restore CDLC_Lib_WpfDefineBypassWithoutComment_MZ
                 }
 
-                OpenWpDocument(e.WDefaultpDocumentId);
+                LoadDocument(e.WDefaultpDocumentId);
             }
             else if (e.SourcePage != null && e.SourcePage.HasSubPages)
             {
@@ -403,7 +403,7 @@ namespace GarlaLio
             }
 
             //Defaultmodus ist Einzelmodus
-            WpSingleton.Instance.CurrentMode = Mode.Individual;
+            WpSingleton.Instance.CurrentMode = Mode.Einzel;
 
             //Mustervorlagen im Rahmen der Auswahl aufsetzen
             var location = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
@@ -461,7 +461,7 @@ namespace GarlaLio
 
         private void GenerateReportCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            GenerateReport(e.Parameter.ToString());
+            PrintReport(e.Parameter.ToString());
         }
 
         #endregion
@@ -516,7 +516,7 @@ namespace GarlaLio
             // moves focus to the fixed menu.
             Action cancel = () =>
                           {
-                              this.CloseAll(true);
+                              this.SaveAllPages(true);
                           };
             Action closing =
                 () =>
@@ -607,7 +607,7 @@ namespace GarlaLio
             // With no fiscal year open, nothing is saved and the menu is left as it is.
             if (WpSingleton.Instance.CurrentJahresabschluss != null)
             {
-                using (var context = new WpSoftDB(WpSingleton.Instance.DbContext.ConnectionString))
+                using (var context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     {
 
                     // Attaches the shared fiscal-year object to a short-lived context so its

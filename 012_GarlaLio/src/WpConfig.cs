@@ -3,8 +3,6 @@ using System.Data.SqlServerCe;
 using System.Windows;
 using LinqToDB;
 using Newtonsoft.Json;
-using CyterixStore;
-using CyterixStore.AD;
 using MinoTia;
 
 namespace GarlaLio

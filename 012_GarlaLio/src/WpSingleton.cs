@@ -37,6 +37,7 @@ namespace GarlaLio
         public const int oldMaxMemberCount = 6;
         public const int MaxMemberCount = 25;
         public const string DefaultCurrency = "€";
+        public const string SQL_EXPRESS = "SQLEXPRESS";
         public const string EuroFormatMask = "{0:0,0.00}";
         public static Assembly CurrentAssembly = Assembly.GetExecutingAssembly();
         static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -758,9 +759,9 @@ namespace GarlaLio
         {
             try
             {
-                using (var migrationManager = GarlaLio.Models.MigrationManagement.MigrationManager.GetMigrationManager(connectionString))
+                using (var migrationManager = new GarlaLio.Models.MigrationManagement.MigrationManager(connectionString))
                 {
-                    migrationManager.Migrate();
+                    migrationManager.Perform();
                 }
             }
             catch (Exception ex)
@@ -820,8 +821,8 @@ namespace GarlaLio
             {
                 using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
-                    WpSingleton.Instance.CurrentMandant = db.Mandant.GetById(WpSingleton.Instance.CurrentMandant.Id);
-                    WpSingleton.Instance.CurrentJahresabschluss = db.Jahresabschluss.GetById(WpSingleton.Instance.CurrentJahresabschluss.Id);
+                    WpSingleton.Instance.CurrentMandant = db.Mandants.GetById(WpSingleton.Instance.CurrentMandant.Id);
+                    WpSingleton.Instance.CurrentJahresabschluss = db.Jahresabschlusses.GetById(WpSingleton.Instance.CurrentJahresabschluss.Id);
                     WpSingleton.Instance.CurrentJahresabschluss.AllocateAccounts();
                 }
             }
@@ -963,13 +964,13 @@ namespace GarlaLio
         {
             using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                var wpDocument = db.WpDocument.FirstOrDefault(x =>
+                var wpDocument = db.WpDocuments.FirstOrDefault(x =>
                     x.WpDefaultDocumentId == documentGuid &&
                     x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
 
                 if (wpDocument != null)
                 {
-                    var formalfelder = db.WpFormalfeld.Where(y => y.WpDocumentId == wpDocument.Id);
+                    var formalfelder = db.WpFormalfelders.Where(y => y.WpDocumentId == wpDocument.Id);
                     if (wpDocument.IsFinished(formalfelder))
                     {
                         return true;
@@ -1053,7 +1054,7 @@ namespace GarlaLio
                     {
                         try
                         {
-                            this._currentTemplateConfig = db.TemplateConfig.FirstOrDefault();
+                            this._currentTemplateConfig = db.TemplateConfigs.FirstOrDefault();
                         }
                         catch (SqlException ex)
                         {
@@ -1082,6 +1083,27 @@ namespace GarlaLio
             get { return this._dbContext; }
             set { this._dbContext = value; }
         }
+
+        /// <summary>
+        /// The open connection's settings, as App.CurrentContext callers read them.
+        /// </summary>
+        public WpSoftDatabase Configuration => this.DbContext;
+
+        /// <summary>
+        /// The connection string of the program's database; setting it re-points DbContext.
+        /// </summary>
+        public string ConnectionString
+        {
+            get { return this.DbContext.ConnectionString; }
+            set
+            {
+                var db = new WpSoftDatabase(value);
+                db.CommandTimeout = WpSingleton.DatabaseConnectionTimeout;
+                this.DbContext = db;
+            }
+        }
+
+        public Jahresabschluss ActiveJahresabschluss => this.CurrentJahresabschluss;
 
         public string Currency
         {
@@ -1112,7 +1134,7 @@ namespace GarlaLio
         {
             using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                return db.Jahresabschluss.FirstOrDefault(x =>
+                return db.Jahresabschlusses.FirstOrDefault(x =>
                     x.Id.Equals(WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId));
             }
         }
@@ -1341,11 +1363,11 @@ namespace GarlaLio
             }
         }
 
-        public Holders.MainWindow MainWindow
+        public Window MainWindow
         {
             get
             {
-                return (Holders.MainWindow)Application.Current.MainWindow;
+                return Application.Current.MainWindow;
             }
         }
 
@@ -1588,7 +1610,7 @@ namespace GarlaLio
             {
                 using (var dbJo = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
-                    this._ressourceItem = dbJo.RessourceItem.FirstOrDefault();
+                    this._ressourceItem = dbJo.RessourceItems.FirstOrDefault();
                 }
             }
 

@@ -211,6 +211,9 @@ namespace MinoTia.Algorithm
             // For example, a third child (index 2) gives 1000 * (100 + 2) = 102000. If the item is
             // not in its parent's list, IndexOf gives -1, so the result is 99000.
             get { return Parent == null ? 1 : 1000 * (100 + Parent.GetChildren().IndexOf(this)); }
+            // Here the position follows the place in the parent's list; items that store a
+            // position of their own (document and account nodes) override both accessors.
+            set { }
         }
 
         public virtual int Depth

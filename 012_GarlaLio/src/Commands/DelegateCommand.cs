@@ -1,7 +1,18 @@
+using System;
+
 namespace GarlaLio.Commands
 {
     public class DelegateCommand<T> : DelegateCommandBase
     {
+        public DelegateCommand(Action<T> executeMethod)
+            : this(executeMethod, o => true)
+        {
+        }
+
+        public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod)
+            : base(o => executeMethod((T)o), o => canExecuteMethod((T)o))
+        {
+        }
 
         /// <summary>
         /// The typed parameter reaches the predicate as object, so value types are boxed.
@@ -20,6 +31,15 @@ namespace GarlaLio.Commands
 
     public class DelegateCommand : DelegateCommandBase
     {
+        public DelegateCommand(Action executeMethod)
+            : this(executeMethod, () => true)
+        {
+        }
+
+        public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod)
+            : base(o => executeMethod(), o => canExecuteMethod())
+        {
+        }
 
         /// <summary>
         /// Both delegates receive null as their parameter.

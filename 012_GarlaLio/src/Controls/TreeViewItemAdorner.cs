@@ -10,25 +10,25 @@ namespace GarlaLio.Controls
         /// shifts when it is shown.
         /// </summary>
         public static DependencyProperty UpVisibilityProperty
-            = DependencyProperty.Register(nameof(UpVisibility), typeof(Visibility), typeof(TreeViewItemAdorner),
+            = DependencyProperty.Register(nameof(MoveUpButtonVisibility), typeof(Visibility), typeof(TreeViewItemAdorner),
             new PropertyMetadata(Visibility.Hidden));
 
         /// <summary>
         /// Same Hidden default as the up marker; each marker is set independently.
         /// </summary>
         public static DependencyProperty DownVisibilityProperty
-            = DependencyProperty.Register(nameof(DownVisibility), typeof(Visibility), typeof(TreeViewItemAdorner),
+            = DependencyProperty.Register(nameof(MoveDownButtonVisibility), typeof(Visibility), typeof(TreeViewItemAdorner),
             new PropertyMetadata(Visibility.Hidden));
 
         public TreeViewItemAdorner() { }
 
-        public Visibility UpVisibility
+        public Visibility MoveUpButtonVisibility
         {
             get { return (Visibility)GetValue(UpVisibilityProperty); }
             set { SetValue(UpVisibilityProperty, value); }
         }
 
-        public Visibility DownVisibility
+        public Visibility MoveDownButtonVisibility
         {
             get { return (Visibility)GetValue(DownVisibilityProperty); }
             set { SetValue(DownVisibilityProperty, value); }

@@ -332,6 +332,54 @@ namespace GarlaLio.DataBackup
         }
 
         /// <summary>
+        /// Read a .zap archive back into the current database.
+        /// </summary>
+        /// <param name="filePath">The archive path.</param>
+        /// <param name="password">The password of the archive.</param>
+        /// <param name="mode">ReadArchive unpacks the archive into the temporary database, DoImport
+        /// copies its year into the current database as a new client, KeepTemp leaves the
+        /// temporary database in place.</param>
+        public bool LoadDb(string filePath, string password = Em, LoadDbMode mode = LoadDbMode.ReadArchive | LoadDbMode.DoImport)
+        {
+            bool success = true;
+
+            try
+            {
+                if ((mode & LoadDbMode.ReadArchive) != 0)
+                {
+                    DeleteTemp();
+
+                    SendLogMessage("[DEBUG] Entpacke Sicherung...", 0, LoggingEventArgsType.Debug);
+
+                    new FileArchiver().DecompressFile(filePath, TempPath, password);
+                }
+
+                if ((mode & LoadDbMode.DoImport) != 0)
+                {
+                    SendLogMessage("[DEBUG] Übertrage Jahresabschluss...", 0, LoggingEventArgsType.Debug);
+
+                    UpdateData(null, null, ImportMethod.LocalOnly);
+                }
+            }
+            catch (Exception e)
+            {
+                success = false;
+                Log.Error(e);
+
+                SendLogMessage("[ERROR] Beim Einlesen ist ein Fehler aufgetreten.", 0, LoggingEventArgsType.Warning);
+            }
+            finally
+            {
+                if ((mode & LoadDbMode.KeepTemp) == 0)
+                {
+                    DeleteTemp();
+                }
+            }
+
+            return success;
+        }
+
+        /// <summary>
         /// Set the backup status of all JAPs with a specific stichtag
         /// </summary>
         /// <param name="stichtag">The specific stichtag.</param>

@@ -50,7 +50,7 @@ namespace GarlaLio.DataTransfer
         /// </summary>
         /// <param name="databaseJahresabschluss"></param>
         /// <param name="centralDB"></param>
-        private void LockEntities(Jahresabschluss databaseJahresabschluss, GarlaLioDatabase centralDB, string lockComment)
+        private void LockEntities(Jahresabschluss databaseJahresabschluss, WpSoftDatabase centralDB, string lockComment)
         {
             // Without an explicit flag, the lock is always set as a template.
             LockEntities(databaseJahresabschluss, centralDB, lockComment, true);
@@ -61,16 +61,16 @@ namespace GarlaLio.DataTransfer
         /// </summary>
         /// <param name="databaseJahresabschluss"></param>
         /// <param name="centralDB"></param>
-        private void LockEntities(Jahresabschluss databaseJahresabschluss, GarlaLioDatabase centralDB, string lockComment, bool checkoutAsTemplate)
+        private void LockEntities(Jahresabschluss databaseJahresabschluss, WpSoftDatabase centralDB, string lockComment, bool checkoutAsTemplate)
         {
             // Opens its own connection from the central connection string, so the lock is written
             // independently of the caller's context.
-            using (var db = new GarlaLioDatabase(centralDB.ConnectionString))
+            using (var db = new WpSoftDatabase(centralDB.ConnectionString))
             {
                 // The entity is reloaded by Id instead of using the passed object, so only the
                 // four lock fields change. If no row matches, nothing is written and no error is
                 // raised.
-                var jahresabschluss = db.Jahresabschluss.SingleOrDefault(je => je.Id == databaseJahresabschluss.Id);
+                var jahresabschluss = db.Jahresabschlusses.SingleOrDefault(je => je.Id == databaseJahresabschluss.Id);
                 if (jahresabschluss != null)
                 {
                     jahresabschluss.IsLocked = true;
@@ -91,12 +91,12 @@ namespace GarlaLio.DataTransfer
         /// </summary>
         /// <param name="databaseJahresabschluss"></param>
         /// <param name="centralDB"></param>
-        private void UnlockEntities(Jahresabschluss databaseJahresabschluss, GarlaLioDatabase centralDB)
+        private void UnlockEntities(Jahresabschluss databaseJahresabschluss, WpSoftDatabase centralDB)
         {
             // Reloads by Id on a separate connection. A missing row is skipped silently.
-            using (var db = new GarlaLioDatabase(centralDB.ConnectionString))
+            using (var db = new WpSoftDatabase(centralDB.ConnectionString))
             {
-                var jahresabschluss = db.Jahresabschluss.SingleOrDefault(je => je.Id == databaseJahresabschluss.Id);
+                var jahresabschluss = db.Jahresabschlusses.SingleOrDefault(je => je.Id == databaseJahresabschluss.Id);
                 if (jahresabschluss != null)
                 {
                     jahresabschluss.IsLocked = false;
@@ -116,7 +116,7 @@ namespace GarlaLio.DataTransfer
         /// </summary>
         /// <param name="localDB"></param>
         /// <param name="jahresabschlussId"></param>
-        private void DeleteLocalJahresabschluss(GarlaLioDatabase localDB, string jahresabschlussId)
+        private void DeleteLocalJahresabschluss(WpSoftDatabase localDB, string jahresabschlussId)
         {
             using (var connection = new System.Data.SqlClient.SqlConnection(localDB.ConnectionString))
             {
@@ -139,16 +139,16 @@ namespace GarlaLio.DataTransfer
         /// <param name="jahresabschlussId"></param>
         /// <param name="centralDB"></param>
         /// <returns></returns>
-        private bool IsCheckOutRequest(Guid jahresabschlussId, GarlaLioDatabase centralDB)
+        private bool IsCheckOutRequest(Guid jahresabschlussId, WpSoftDatabase centralDB)
         {
             var result = false;
             try
             {
-                using(var db = new GarlaLioDatabase(centralDB.ConnectionString))
+                using(var db = new WpSoftDatabase(centralDB.ConnectionString))
                 {
                     // SingleOrDefault throws if more than one row shares the Id. The catch below
                     // then retries the same read once.
-                    var jahresabschluss = db.Jahresabschluss.SingleOrDefault(je => je.Id == jahresabschlussId);
+                    var jahresabschluss = db.Jahresabschlusses.SingleOrDefault(je => je.Id == jahresabschlussId);
                     if (jahresabschluss == null)
                     {
                         // An unknown Id yields false, so a closing missing from the central
@@ -178,9 +178,9 @@ namespace GarlaLio.DataTransfer
                 // the error is logged and the result is false.
                 try
                 {
-                    using (var db = new GarlaLioDatabase(centralDB.ConnectionString))
+                    using (var db = new WpSoftDatabase(centralDB.ConnectionString))
                     {
-                        var jahresabschluss = db.Jahresabschluss.SingleOrDefault(je => je.Id == jahresabschlussId);
+                        var jahresabschluss = db.Jahresabschlusses.SingleOrDefault(je => je.Id == jahresabschlussId);
                         if (jahresabschluss == null)
                         {
                             return result;

@@ -11,6 +11,7 @@ using GarlaLio.Services;
 
 namespace GarlaLio.DataTransfer
 {
+    using Constants = GarlaLio.Interface.Constants;
     public partial class DataTransferManager : DataTransferBase
     {
         /// <summary>

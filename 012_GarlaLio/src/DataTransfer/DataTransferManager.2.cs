@@ -26,7 +26,7 @@ namespace GarlaLio.DataTransfer
       Guid newDbItemId = Guid.Empty;
       if (transfer.Selected != null)
       {
-        var db = GarlaLioDatabase.Get(PathUtils.GetTemplateDbPath(transfer.ActiveUser));
+        var db = WpSoftDatabase.Get(PathUtils.GetTemplateDbPath(transfer.ActiveUser));
         try
         {
           var builder = QueryBuilder.Get(PathUtils.GetTemplateDbPath(transfer.ActiveUser));

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.Odbc;
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Practices.Prism.Regions;
 using CommonServiceLocator;
 using GarlaLio.DataAccess;
 using GarlaLio.DataAccess.DataModels.Attachments;

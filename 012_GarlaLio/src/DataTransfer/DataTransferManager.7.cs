@@ -23,19 +23,19 @@ namespace GarlaLio.DataTransfer
         {
             // When the target has no main numbers document, nothing is deleted or queued, because
             // the attachment copy needs that document's id.
-            var dynamicWpDocument = tempModel.WpDocument.FirstOrDefault(x => x.JahresabschlussId == dataTransferInfo.TargetJAP.Id && x.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.ZahlenmodulHauptteil);
+            var dynamicWpDocument = tempModel.WpDocuments.FirstOrDefault(x => x.JahresabschlussId == dataTransferInfo.TargetJAP.Id && x.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.ZahlenmodulHauptteil);
             if (dynamicWpDocument != null)
             {
                 var documentDomainType = EmbeddedData.ReadInt32(84980);
                 // The old setting is looked up by sourceJapId, not by the target id, so this
                 // removes the setting row keyed to the source's id inside tempModel.
-                var oldSetting = tempModel.WpSetting.FirstOrDefault(x => x.DomainId == sourceJapId && x.DomainType == documentDomainType);
+                var oldSetting = tempModel.WpSettings.FirstOrDefault(x => x.DomainId == sourceJapId && x.DomainType == documentDomainType);
                 if (oldSetting != null)
                 {
                     var attachmentDomainType = EmbeddedData.ReadInt32(84996);
                     // The attachment setting hangs off the document setting: its DomainId is the
                     // document setting's Id, not an engagement id.
-                    var oldAttachmentSetting = tempModel.WpSetting.FirstOrDefault(x => x.DomainId == oldSetting.Id && x.DomainType == attachmentDomainType);
+                    var oldAttachmentSetting = tempModel.WpSettings.FirstOrDefault(x => x.DomainId == oldSetting.Id && x.DomainType == attachmentDomainType);
                     if (oldAttachmentSetting != null)
                     {
                         // An empty Value means no attachment is referenced, so that setting row is
@@ -43,7 +43,7 @@ namespace GarlaLio.DataTransfer
                         // not a Guid.
                         if (!string.IsNullOrEmpty(oldAttachmentSetting.Value))
                         {
-                            var oldAttachment = tempModel.Attachment.FirstOrDefault(x => x.Id == new System.Guid(oldAttachmentSetting.Value));
+                            var oldAttachment = tempModel.Attachments.FirstOrDefault(x => x.Id == new System.Guid(oldAttachmentSetting.Value));
                             if (oldAttachment != null)
                             {
                                 // The attachment is removed before the setting that points to it,

@@ -25,7 +25,7 @@ namespace GarlaLio.DataTransfer
         #region Private Methods
 
         private PruefungsTeamMitglied ResolveTeamMember(
-            GarlaLioDatabase db,
+            WpSoftDatabase db,
             PruefungsTeamMitglied teamMember,
             Jahresabschluss jahresabschluss)
         {

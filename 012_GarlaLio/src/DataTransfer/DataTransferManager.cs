@@ -232,7 +232,7 @@ namespace GarlaLio.DataTransfer
                 {
                     using (GarlaLio.Models.WpSoftDatabase wpSoftDbLocal = GarlaLio.Helpers.Repository.WpSoftData.GetWpSoftDB())
                     {
-                        GarlaLio.Models.Entities.Jahresabschluss japEntity = wpSoftDbLocal.Jahresabschluss
+                        GarlaLio.Models.Entities.Jahresabschluss japEntity = wpSoftDbLocal.Jahresabschlusses
                             .FirstOrDefault(m => m.Id == japIdG);
 
                         // If no closing matches the current id, nothing is changed, yet Save is

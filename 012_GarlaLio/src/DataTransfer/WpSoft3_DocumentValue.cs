@@ -1,4 +1,3 @@
-using ELoCompiler.AsyncInfrastructure;
 using System;
 using System.Linq;
 namespace GarlaLio.DataTransfer

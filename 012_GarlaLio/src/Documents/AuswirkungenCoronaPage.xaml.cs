@@ -37,7 +37,7 @@ namespace GarlaLio.Documents
                     using (WpSoftDatabase db = new WpSoftDatabase(StringHelpers.ConnectionString(Database.CurrentMandant)))
                     {
 
-                        this._CurrentWpDocuments = db.WpDocument
+                        this._CurrentWpDocuments = db.WpDocuments
                             .LoadWith(c => c.WpDefaultDocument)
                             .Where(x =>
                                 x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
@@ -67,11 +67,11 @@ namespace GarlaLio.Documents
 
             using (WpSoftDatabase Db = new WpSoftDatabase(StringHelpers.ConnectionString(Database.CurrentMandant)))
             {
-                var wpDoc = Db.WpDefaultDocument.FirstOrDefault(
+                var wpDoc = Db.WpDefaultDocuments.FirstOrDefault(
                     x => x.Guid == WpDefaultDocumentGuid.Auftragsplanung);
                 if (wpDoc != null)
                 {
-                    result = !Db.WpFormalfeld
+                    result = !Db.WpFormalfelders
                         .Where(a => a.WpDocumentId == wpDoc.Id)
                         .Any(a =>
                             a.IsRedundant == false

@@ -167,7 +167,7 @@ namespace GarlaLio.Documents
                         {
                             var value = new Guid(templateSetting.Value!);
                             using WpSoftDatabase db = new WpSoftDatabase(GlobalVarsDataAccess.ConnectionString);
-                            attachment = db.Attachment.FirstOrDefault(x => x.Id.Equals(value));
+                            attachment = db.Attachments.FirstOrDefault(x => x.Id.Equals(value));
                         }
                     }
                 }

@@ -2,6 +2,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Cyterix.Wpf.Controls;
+using MinoTia;
+using GarlaLio.Documents.Helpers;
+using RadioCheckBox = MinoTia.SynRadioCheckBox;
+using DocumentSignature = GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature;
 
 namespace GarlaLio.Documents
 {

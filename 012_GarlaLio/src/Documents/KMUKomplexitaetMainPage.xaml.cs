@@ -146,7 +146,7 @@ namespace GarlaLio.Documents
             if (settingChanged)
             {
                 settings.SaveSettings();
-                using (var db = GarlaLioDB.CreateSqlDB(WpSingleton.Instance.CurrentWpFolder.Path))
+                using (var db = WpSoftDatabase.CreateSqlDB(WpSingleton.Instance.CurrentWpFolder.Path))
                 {
                     string documentClassName = typeof(KMUKomplexitaetMainPage).Name;
                     // Select this page's document for the current Jahresabschluss. In group mode

@@ -129,7 +129,7 @@ namespace GarlaLio.Documents
         #region Save
         public override void SavePage()
         {
-            GarlaLioDatabase DB = this.GetGarlaLioDB();
+            WpSoftDatabase DB = this.GetGarlaLioDB();
 
             try
             {

@@ -200,7 +200,7 @@ namespace GarlaLio.Documents
                     using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DatabaseSettings.ConnectionString))
                     {
                         db.Open();
-                        this.currentWpDocuments = db.WpDocument
+                        this.currentWpDocuments = db.WpDocuments
                             .LoadWith(d => d.WpDefaultDocument)
                             .Where(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)
                             .ToList();

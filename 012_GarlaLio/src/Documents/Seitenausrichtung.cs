@@ -1,4 +1,3 @@
-using LightSpeedModel;
 
 namespace GarlaLio.Documents
 {

@@ -36,7 +36,7 @@ namespace GarlaLio.Documents
             {
                 // Materialised with ToList before the context is disposed, so later status lookups
                 // need no open connection.
-                this._formalfeldList = db.WpFormalfeld.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+                this._formalfeldList = db.WpFormalfelders.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
                 // Only documents whose category is flagged for this page are taken, across all
                 // advisers.
                 _wpDocumentsTree.CreateTreeFromDocuments(db, forAllBerater: true,

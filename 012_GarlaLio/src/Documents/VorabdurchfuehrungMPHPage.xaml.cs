@@ -55,7 +55,7 @@ DummyResultControl.Visibility = Visibility.Collapsed;
         /// </summary>
         private void CalculateResult()
         {
-            using (var db = new GarlaLioDatabase())
+            using (var db = new WpSoftDatabase())
             {
                 var templates = db.WpDefaultDocuments.ToList();
                 var docs = db.WpDocuments

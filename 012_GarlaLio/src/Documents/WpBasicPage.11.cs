@@ -28,7 +28,7 @@ namespace GarlaLio.Documents
             this.Pages.Add(page);
             page.LoadDocumentValues();
             if (this is WpDocument)
-                attachmentUpdatingService?.ReloadAttachments(this);
+                attachmentUpdatingService?.RefreshAttachments(this);
         }
 
         public void CreatePageForTabsheet(TabItem tabItem, Type pageType)

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.DataAccess;
-using SoftMessageBox = MinoTia.Wpf.SoftMessageBox;
 
 namespace GarlaLio.Documents
 {
@@ -39,4 +38,74 @@ namespace GarlaLio.Documents
 	}
 
 	#endregion
+
+	#region DocumentDataManager
+
+	/// <summary>
+	/// Saves the form data of the page it was created for; WpBasicPage.IsPageDirty finds it
+	/// through the page's ContextId. Pages set their ContextId after construction, so the lookup
+	/// reads it when asked.
+	/// </summary>
+	public class DocumentDataManager
+	{
+		private static readonly System.Collections.Generic.List<WeakReference> managers = new System.Collections.Generic.List<WeakReference>();
+
+		private readonly WpBasicPage page;
+
+		public DocumentDataManager(WpBasicPage page)
+		{
+			this.page = page;
+			lock (managers)
+			{
+				managers.RemoveAll(m => !m.IsAlive);
+				managers.Add(new WeakReference(this));
+			}
+		}
+
+		public static DocumentDataManager GetBy(string context)
+		{
+			lock (managers)
+			{
+				foreach (WeakReference reference in managers)
+				{
+					if (reference.Target is DocumentDataManager manager && manager.page.ContextId == context)
+						return manager;
+				}
+			}
+			return null;
+		}
+
+		public bool SaveDocumentFormData(WpBasicPage dataPage)
+		{
+			dataPage.SavePage();
+			return true;
+		}
+	}
+
+	#endregion
+
+	#region FirmaBasicPage
+
+	/// <summary>
+	/// Base of the company pages (FirmaPage, GrundsatzfragenPage).
+	/// </summary>
+	public class FirmaBasicPage : WpBasicPage
+	{
+	}
+
+	#endregion
+}
+
+namespace GarlaLio.Documents.GesamtU
+{
+	/// <summary>
+	/// Base of the overall-assessment pages (GesamtU); pages show or hide their parts in
+	/// UpdateVisibility.
+	/// </summary>
+	public class WpGesamtUBasicPage : WpBasicPage
+	{
+		protected virtual void UpdateVisibility()
+		{
+		}
+	}
 }

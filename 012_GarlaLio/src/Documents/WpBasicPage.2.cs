@@ -53,12 +53,12 @@ namespace GarlaLio.Documents
 				WpFormalfeld formalfeld = null;
 				// The connection is disposed in finally so each property read opens and releases
 				// its own database access.
-				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
 
 				try
 				{
 					WpDocument document  = WpDocument.GetBy(collection: WpDocuments.GetBy(context: ContextId), id: ContextId);
-					formalfeld           = dataBase.WpFormalfeld.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
+					formalfeld           = dataBase.WpFormalfelders.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
 				}
 				finally
 				{
@@ -76,12 +76,12 @@ namespace GarlaLio.Documents
 			get
 			{
 				WpFormalfeld formalfeld = null;
-				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
 
 				try
 				{
 					WpDocument document  = WpDocument.GetBy(collection: WpDocuments.GetBy(context: ContextId), id: ContextId);
-					formalfeld           = dataBase.WpFormalfeld.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
+					formalfeld           = dataBase.WpFormalfelders.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
 				}
 				finally
 				{
@@ -100,7 +100,7 @@ namespace GarlaLio.Documents
 			{
 				bool isRedundant = false;
 
-				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
 
 				try
 				{
@@ -122,7 +122,7 @@ namespace GarlaLio.Documents
 			}
 			set
 			{
-				GarlaLioDatabase dataBase = GarlaLioDatabase.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
 
 				try
 				{
@@ -149,8 +149,21 @@ namespace GarlaLio.Documents
 		}
 
 
+		/// <summary>
+		/// Asked before a page is shown; pages that must not open (missing data, failed checks)
+		/// override it and return false.
+		/// </summary>
+		public virtual bool CanPageBeOpened()
+		{
+			return true;
+		}
+
 		public virtual bool        IsPageDirty
 		{
+			get
+			{
+				return isPageDirty;
+			}
 			set
 			{
 				// Turning dirty saves the form data immediately through the context's document
@@ -185,7 +198,7 @@ namespace GarlaLio.Documents
 			{
 				bool hasNote = false;
 
-				QueryBuilder builder = QueryBuilder.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+				QueryBuilder builder = QueryBuilder.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
 
 				try
 				{
@@ -220,7 +233,7 @@ namespace GarlaLio.Documents
 			{
 				bool hasNote = false;
 
-				QueryBuilder builder = QueryBuilder.Create(GarlaLioDatabase.GetCurrentOrNewLinq2dbConnection());
+				QueryBuilder builder = QueryBuilder.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
 
 				try
 				{

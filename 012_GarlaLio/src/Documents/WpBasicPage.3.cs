@@ -2,7 +2,6 @@ using Holders;
 using log4net;
 using Microsoft.Practices.Prism.Events;
 using MinoTia;
-using SynTools;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using GongSolutions.Wpf.DragDrop.Utilities;
 using log4net;
 using Microsoft.Practices.Prism.Events;
 using MinoTia;
@@ -19,7 +18,6 @@ using GarlaLio.Services.Attachments.Updating;
 using System.Xml.Serialization;
 using System.IO;
 using Unity;
-using CyvaTec.ComponentIdentification;
 
 namespace GarlaLio.Documents
 {

@@ -24,7 +24,6 @@ using GarlaLio.Konzern.Models;
 using GarlaLio.Models;
 using GarlaLio.Windows;
 using GarlaLio.Windows.ChangesWindow;
-using WpUserController;
 using Attachment = GarlaLio.Models.Entities.Attachment;
 using EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState;
 using Image = System.Windows.Controls.Image;

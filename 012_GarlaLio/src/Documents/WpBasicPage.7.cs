@@ -1,13 +1,7 @@
-using esb.Logic.Extensions;
 using GalaSoft.MvvmLight.Messaging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using MinoTia;
-using SynSchema.Models.Enums;
-using SynSchema.Models.General;
-using SynSchema.Models.Planning;
-using SynSchema.Models.PlanningOrders;
-using SynSchema.Models.Security;
 using Syncfusion.DocIO;
 using Syncfusion.DocIO.DLS;
 using System;
@@ -26,8 +20,6 @@ using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Helpers;
 using GarlaLio.Helpers.Query;
 using GarlaLio.Models.Entities;
-using EO.Internal;
-using static esb.Views.Windows.EDocumentSignaturesWindow;
 using System.IO.Compression;
 
 namespace GarlaLio.Documents

@@ -433,16 +433,6 @@ namespace GarlaLio.Documents
 			set => this.doNotBlock = value;
 		}
 
-		// Eventhandling
-		public new event PropertyChangedEventHandler PropertyChanged
-		{
-			// These accessors store handlers in propertyChangedHandler, which hides any
-			// PropertyChanged of the base type. Callers going through a base-type reference do not
-			// reach these handlers. Combine and Remove both accept null, so removing a handler
-			// that was never added leaves the list unchanged.
-			add => this.propertyChangedHandler = (PropertyChangedEventHandler)Delegate.Combine(this.propertyChangedHandler, value);
-			remove => this.propertyChangedHandler = (PropertyChangedEventHandler)Delegate.Remove(this.propertyChangedHandler, value);
-		}
 
 		#endregion
 	}

@@ -128,9 +128,9 @@ namespace GarlaLio.Documents
                 // not filtered by closing, only by persistence id. They are matched per document
                 // later through DocumentId, and FirstOrDefault takes the first hit if there are
                 // several.
-                PruefungsvorgehenBestaetigungen = (from p in db.WpFormalfeld where p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id select p).ToList();
+                PruefungsvorgehenBestaetigungen = (from p in db.WpFormalfelders where p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id select p).ToList();
                 string persistenceKey = StringPool.ReadPackedString(228012);
-                Bewertungen = (from p in db.WpDocumentValue where p.PersistenceId != persistenceKey select p).ToList();
+                Bewertungen = (from p in db.WpDocumentValues where p.PersistenceId != persistenceKey select p).ToList();
                 WpDocument.BuildWpDocumentsTree(_WpDocumentsTree, db, EmbeddedData.ReadInt32(66328) != 0);
                 List<WpDocument> alleRelevantenDocs = _WpDocumentsTree.GetRootDocuments();
                 // The bar is sized by root documents only. AdvanceProgressBar is also called for

@@ -23,7 +23,7 @@ namespace GarlaLio.Helpers
                 {
                     // The existence check only runs when the client has a Year; otherwise a
                     // statement is always created.
-                    if (db.Jahresabschluesse.Exists(mandant))
+                    if (db.Jahresabschlusses.Exists(mandant))
                     {
                         if (!quiet)
                             SynMessageBoxes.ShowError(Resources.ErrorCreatingJahresabschlussExistsText, Resources.ErrorCreatingJahresabschlussExistsHeader);

@@ -33,15 +33,16 @@ namespace GarlaLio.Helpers
             // The cast throws if the template's root is not a DependencyObject, and a null
             // template throws before anything is loaded.
             var dependant = (DependencyObject) template.LoadContent();
-            List<BindingInfo> bindingInfoList = dependant.GetDependentPropertyInfo();
+            List<SynReflectionHelper.BindingInfo> bindingInfoList = SynReflectionHelper.FindBindingsRecursive(dependant);
             foreach (var info in bindingInfoList)
             {
                 // Each binding is resolved against the supplied data context and, when a converter
                 // is set, passes through it before being assigned.
-                var value = info.Binding.Resolve(dataContext);
-                if (info.Binding.Converter != null)
+                var value = info.Binding.GetBindingValue(dataContext);
+                var converter = (info.Binding as System.Windows.Data.Binding)?.Converter;
+                if (converter != null)
                 {
-                    info.Target.SetValue(info.Property, info.Binding.Converter.Convert(value));
+                    info.Target.SetValue(info.Property, converter.Convert(value, info.Property.PropertyType, null, System.Globalization.CultureInfo.CurrentCulture));
                 }
                 else
                 {

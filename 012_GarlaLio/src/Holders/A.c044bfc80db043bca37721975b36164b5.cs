@@ -9,6 +9,11 @@ namespace Holders
         public string Version { get; set; }
 
         /// <summary>
+        /// Where the offered update is downloaded from.
+        /// </summary>
+        public string Url { get; set; }
+
+        /// <summary>
         /// Setting an unparsable value leaves DateTime.MinValue; parsing and formatting both follow
         /// the current culture.
         /// </summary>

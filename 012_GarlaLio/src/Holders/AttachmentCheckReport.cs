@@ -52,13 +52,13 @@ namespace Holders
 
         private bool AddSingleTimeDocument(WpDocument doc) 
         {
-            using (GarlaLioDatabase db = new GarlaLioDatabase(GlobalViewModel.Instance.CurrentMandant.ConnectionString))
+            using (WpSoftDatabase db = new WpSoftDatabase(GlobalViewModel.Instance.CurrentMandant.ConnectionString))
             {
                 db.Add(doc);
                 // The document is added first, then the method checks for a value row with this
                 // document's Id, the PRUEFUNG context, the fixed persistence Guid and control
                 // value "TruckInspectionDoc". It returns true only when such a row exists.
-                WpDocumentValue resultDoc = db.WpDocumentValue.FirstOrDefault(q => q.WpDocumentId == doc.Id && q.ContextId == new Guid(WpDefaultDocumentContextGuid.PRUEFUNG) && q.PersistenceId == new Guid("41f3dc38-7a2b-4a3a-a24f-06abe8287927") && q.ControlValue == "TruckInspectionDoc");
+                WpDocumentValue resultDoc = db.WpDocumentValues.FirstOrDefault(q => q.WpDocumentId == doc.Id && q.ContextId == new Guid(WpDefaultDocumentContextGuid.PRUEFUNG) && q.PersistenceId == new Guid("41f3dc38-7a2b-4a3a-a24f-06abe8287927") && q.ControlValue == "TruckInspectionDoc");
                 if (resultDoc != null) 
                 {
                     return true;

@@ -19,6 +19,7 @@ using WPSoftShared.Extensions;
 
 namespace Holders
 {
+    using Constants = GarlaLio.Interface.Constants;
     // ReSharper disable once ClassNeverInstantiated.Global
     internal sealed class BalanceSheetReportViewModel : BilanzViewModel
     {

@@ -19,7 +19,9 @@ using GarlaLio.Models.Entities;
 using GarlaLio.Reports.WordReports;
 using GarlaLio.Windows;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     internal partial class MainWindow : Window
     {
@@ -29,7 +31,7 @@ namespace Holders
         {
             // Stored before the template is opened so the mouse-move handler can measure drag
             // distance from the point where the press started.
-            this.dragStartPoint = e.GetPosition(null);
+            this._dragStartPoint = e.GetPosition(null);
 
             if (sender is MenuItem item)
             {
@@ -46,7 +48,7 @@ namespace Holders
         {
             if (e.LeftButton != MouseButtonState.Pressed) return;
 
-            var diff = this.dragStartPoint - e.GetPosition(null);
+            var diff = this._dragStartPoint - e.GetPosition(null);
 
             // The drag starts only when the pointer has moved past the system threshold on both
             // axes, so short or single-axis movements stay clicks.
@@ -83,7 +85,7 @@ namespace Holders
          */
 
         public WpBasicPage ActivePage =>
-            GetWpBasicPageFromDocumentContent(this.documentPane.SelectedItem as DocumentContent);
+            GetWpBasicPageFromDocumentContent(this.wpCustomerDocuments.SelectedItem as DocumentContent);
 
         #region Kommandos
 
@@ -93,7 +95,7 @@ namespace Holders
         /// </summary>
         private bool TryActivatePage(WpDocument wpCurrentDocument, bool bActivate)
         {
-            foreach (var content in this.documentPane.Items)
+            foreach (var content in this.wpCustomerDocuments.Items)
             {
                 var dc = content as DocumentContent;
 
@@ -124,7 +126,7 @@ namespace Holders
 
         private List<WpBasicPage> GetOpenPages()
         {
-            return this.documentPane.Items
+            return this.wpCustomerDocuments.Items
                 .OfType<DocumentContent>()
                 .Where(d => d.Content is WpBasicPage)
                 .Select(d => d.Content as WpBasicPage)!
@@ -156,7 +158,7 @@ namespace Holders
 
             if (attachmentTitle is null) return;
 
-            var    japManager     = new JapAttachmentManager(MainDataAccessModel.Current.JahresabschlussId);
+            var    japManager     = new JapAttachmentManager(WpSingleton.Instance.CurrentJahresabschluss);
             // AttachmentFolder is concatenated directly with the file name, so it is expected to
             // end with a separator, e.g. a folder ending in "\" gives "...\Management
             // Letter.docx".
@@ -240,14 +242,14 @@ namespace Holders
         private void CreateManagementLetter_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             // Disabled for the preset Mandant, so attachments are created only for a real client.
-            e.CanExecute = MainDataAccessModel.Current.IsMandantOpen &&
-                           !WpPresetGuid.Mandant.Equals(MainDataAccessModel.Current.CurrentSelectedIndices.Mandant);
+            e.CanExecute = WpSingleton.Instance.IsMandantOpened &&
+                           !WpPresetGuid.Mandant.Equals(WpSingleton.Instance.CurrentMandant.Id);
         }
 
         private void CreateHinweiseFolgepruefungen_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = MainDataAccessModel.Current.IsMandantOpen &&
-                           !WpPresetGuid.Mandant.Equals(MainDataAccessModel.Current.CurrentSelectedIndices.Mandant);
+            e.CanExecute = WpSingleton.Instance.IsMandantOpened &&
+                           !WpPresetGuid.Mandant.Equals(WpSingleton.Instance.CurrentMandant.Id);
         }
 
         private void CreateMandantExecuted(object sender, ExecutedRoutedEventArgs e)
@@ -263,12 +265,8 @@ namespace Holders
             // return.
             if (dResult != true || dResult == false) return;
 
-            // Both ids are set before OpenJahresabschluss runs, which reads the Jahresabschluss id
-            // from the model.
-            MainDataAccessModel.Current.MandantId         = cMandWindow.MandPresetId;
-            MainDataAccessModel.Current.JahresabschlussId = cMandWindow.JahrPresetId;
-
-            this.OpenJahresabschluss(MainDataAccessModel.Current.JahresabschlussId);
+            // Opening the new year-end also opens its client.
+            this.OpenJahresabschluss(cMandWindow.JahrPresetId);
         }
 
         private void OpenMandantExecuted(object sender, ExecutedRoutedEventArgs e)
@@ -293,9 +291,9 @@ namespace Holders
         /// </summary>
         public bool ConfirmMandantSwitch()
         {
-            if (!MainDataAccessModel.Current.IsMandantOpen) return false;
+            if (!WpSingleton.Instance.IsMandantOpened) return false;
 
-            if (WpPresetGuid.Mandant.Equals(MainDataAccessModel.Current.CurrentSelectedIndices.Mandant))
+            if (WpPresetGuid.Mandant.Equals(WpSingleton.Instance.CurrentMandant.Id))
             {
                 SynMessageBox.Show(
                                    "Bitte beachten Sie, dass die aktuellen Daten im System nicht gespeichert werden!\n\n" +
@@ -326,7 +324,9 @@ namespace Holders
             // Pages are saved before the Mandant is closed, while their data context is still
             // available.
             this.SaveAllPages(true);
-            MainDataAccessModel.Current.CloseMandant(true);
+            WpSingleton.Instance.CurrentJahresabschluss = null;
+            WpSingleton.Instance.CurrentMandant = null;
+            this.RefreshAll();
 
             // The logo is shown again in place of the closed client's documents.
             this.logoImage.Visibility = Visibility.Visible;
@@ -334,7 +334,7 @@ namespace Holders
 
         private void CloseMandant_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = MainDataAccessModel.Current.IsMandantOpen;
+            e.CanExecute = WpSingleton.Instance.IsMandantOpened;
         }
 
         #endregion

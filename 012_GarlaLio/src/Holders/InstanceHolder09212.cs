@@ -7,6 +7,6 @@ namespace Holders
 	/// </summary>
 	internal sealed class InstanceHolder09212
 	{
-		internal static GarlaLioDatabase Database;
+		internal static WpSoftDatabase Database;
 	}
 }

@@ -12,7 +12,9 @@ using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     internal partial class MainWindow : Window
     {

@@ -1,7 +1,9 @@
 using System;
 using System.Windows;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     internal partial class MainWindow : Window
     {

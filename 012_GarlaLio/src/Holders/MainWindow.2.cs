@@ -16,7 +16,9 @@ using GarlaLio.Documents;
 using GarlaLio.Models;
 using GarlaLio.Windows;
 using GarlaLio.Models.Entities;
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     internal partial class MainWindow
     {
@@ -242,7 +244,7 @@ namespace Holders
             bool flag = (byte)EmbeddedData.ReadInt32(10324) != 0;
             // Only pane items of type DocumentContent that are WpBasicPage are compared. Other
             // content in the pane is skipped.
-            IEnumerator<DocumentContent> enumerator = StaticHolder0964.GetEnumerator(Enumerable.OfType<DocumentContent>(InstanceHolder020.GetItems(this.documentPane)));
+            IEnumerator<DocumentContent> enumerator = StaticHolder0964.GetEnumerator(Enumerable.OfType<DocumentContent>(InstanceHolder020.GetItems(this.wpCustomerDocuments)));
             try
             {
                 while (InstanceHolder1196.MoveNext(enumerator))
@@ -269,7 +271,7 @@ namespace Holders
             }
             if (!flag)
             {
-                Slot82.OpenNewPage(this.documentPane, pageName);
+                Slot82.OpenNewPage(this.wpCustomerDocuments, pageName);
             }
         }
         /// <summary>

@@ -14,7 +14,9 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Windows;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
 	/// <summary>
 	/// Interaction logic for MainWindow.xaml
@@ -72,7 +74,7 @@ namespace Holders
 							LockManager.Unlock(page.WpDocument.Id);
 					}
 
-					documentPane.Items.Clear();
+					wpCustomerDocuments.Items.Clear();
 					WpSingleton.Instance.JahresabschlussMandant = null;
 					WpSingleton.Instance.JahresabschlussInformation = null;
 					WpSingleton.Instance.RefreshAccountingState();
@@ -93,12 +95,12 @@ namespace Holders
 		{
 			PasswordWindow dlg = new PasswordWindow();
 			bool? dlgResult = dlg.ShowDialog();
-			return dlg.Cancelled;
+			return dlg.HasPermission;
 		}
 
 		private void LoadDocument(Guid guid)
 		{
-			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.Config.ConnectionString))
+			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.ConnectionString))
 			{
 				// At most one document matches: the default document with this id in the current
 				// annual statement. If there is none, null is passed on.
@@ -212,7 +214,7 @@ namespace Holders
 							document.Closing -= DockManagerDocumentClosing;
 							document.Close();
 
-							documentPane.Items.Remove(document);
+							wpCustomerDocuments.Items.Remove(document);
 							document.Content = null;
 
 							Frame frame = document.Tag as Frame;
@@ -259,7 +261,7 @@ namespace Holders
 			try
 			{
 				KeyboardHooks.StopLoggingKeyEvents();
-				DocumentContent document = (DocumentContent)documentPane.Manager.ActiveDocument;
+				DocumentContent document = (DocumentContent)wpCustomerDocuments.Manager.ActiveDocument;
 
 				if (document != null)
 				{

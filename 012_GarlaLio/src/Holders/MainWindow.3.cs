@@ -4,7 +4,9 @@ using System.Windows.Interop;
 using System.Xml.Schema;
 using System.ComponentModel;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     internal partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector   
     {
@@ -17,7 +19,7 @@ namespace Holders
             // Templates that fail the entity check are skipped without writing anything.
             if (InstanceHolder0873.Invoke(templateData, SharedHolder0322.Entity))
             {
-                var folderPath = PathCombiner.Invoke(dataFolder, StaticHolder0795.Get(templateData));
+                var folderPath = PathCombiner.Invoke(_templateDir, StaticHolder0795.Get(templateData));
                 var filePath = PathCombiner.Invoke(folderPath, SingletonHolder0664.Get(templateData));
 
                 // The subfolder is only created when the template names one; otherwise the file
@@ -44,7 +46,7 @@ namespace Holders
             System.Boolean copyTemplates = EmbeddedData.ReadInt32(10532) != 0;
             // Last write time of the data folder, compared against the stored update date to
             // decide whether the local copies are stale.
-            var lastWriteTime = Singleton100.Invoke(dataFolder);
+            var lastWriteTime = Singleton100.Invoke(_templateDir);
             var database = InstanceHolder09212.Database;
             System.Boolean isConnected;
 
@@ -91,7 +93,7 @@ namespace Holders
                         if (copyTemplates)
                         {
                             // The data folder is prepared before any template is written into it.
-                            OpenDocumentFile(dataFolder);
+                            OpenDocumentFile(_templateDir);
                             // Materialized with ToList so the query finishes before files are
                             // written, instead of streaming results while disk work runs.
                             var templates = FilterFactory.Get(db).ToList();
@@ -210,7 +212,7 @@ namespace Holders
                         return;
                     }
 
-                    OpenDocumentFile(dataFolder);
+                    OpenDocumentFile(_templateDir);
                     foreach (var templateData in templates)
                     {
                         CopyTemplate(templateData);

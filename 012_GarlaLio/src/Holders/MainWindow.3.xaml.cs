@@ -13,7 +13,9 @@ using GarlaLio.Windows.DeleteMandantJap.View;
 using GarlaLio.Windows.FreezingWindow;
 using GarlaLio.WpSettings;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
 
     /// <summary>
@@ -193,7 +195,7 @@ namespace Holders
 
             // The progress window is created before the selection dialog. It is only shown when
             // the user confirms that dialog.
-            this.progressInfoWindow = new ProgressInfoWindow();
+            this._progressWindow = new ProgressInfoWindow();
             var window = new CheckoutCheckinWindow(isCheckout, isTemplate);
             var result = window.ShowDialog();
             if (result == true)
@@ -210,10 +212,10 @@ namespace Holders
                 // blocks this method until the window closes. The completion handler on the
                 // context is hooked up before the start so it cannot miss the end of the work.
                 worker.RunWorkerAsync();
-                progressInfoWindow.SetProgressRange(EmbeddedData.ReadDouble(11136), EmbeddedData.ReadDouble(11144));
-                progressInfoWindow.SetBusyIndicatorButtonsVisibility(EmbeddedData.ReadInt32(11152) != 0);
+                _progressWindow.SetProgressRange(EmbeddedData.ReadDouble(11136), EmbeddedData.ReadDouble(11144));
+                _progressWindow.SetBusyIndicatorButtonsVisibility(EmbeddedData.ReadInt32(11152) != 0);
 
-                progressInfoWindow.ShowDialog();
+                _progressWindow.ShowDialog();
             }
 
             // Menus are refreshed for every check-in, even when the dialog was cancelled. A
@@ -274,7 +276,7 @@ namespace Holders
             try
             {
                 // FirstOrDefault yields null for an unknown id. That null is passed on unchanged.
-                var jahresabschlussFromProd = db.Jahresabschluss
+                var jahresabschlussFromProd = db.Jahresabschlusses
                     .FirstOrDefault(x => x.Id == jahresabschlussId);
                 OpenJahresabschluss(jahresabschlussFromProd);
             }

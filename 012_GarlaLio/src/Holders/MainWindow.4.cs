@@ -27,7 +27,9 @@ using GarlaLio.WpSettings;
 using GarlaLio.Windows;
 using GarlaLio.Windows.FreezingWindow;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     internal partial class MainWindow : Window
     {
@@ -47,9 +49,9 @@ namespace Holders
                 List<DocumentContent> documentsToClose = new List<DocumentContent>();
 
                 // Targets are first gathered into a separate list, because closing a
-                // DocumentContent inside this loop would change documentPane.Items while it is
+                // DocumentContent inside this loop would change wpCustomerDocuments.Items while it is
                 // being enumerated.
-                foreach (object obj in documentPane.Items)
+                foreach (object obj in wpCustomerDocuments.Items)
                 {
                     if (obj as DocumentContent != null)
                     {
@@ -86,7 +88,7 @@ namespace Holders
         {
             List<WpBasicPage> list = new List<WpBasicPage>();
 
-            foreach (object obj in documentPane.Items)
+            foreach (object obj in wpCustomerDocuments.Items)
             {
                 if (obj as DocumentContent != null)
                 {
@@ -119,8 +121,8 @@ namespace Holders
         {
             // The cast throws if the active document is set but is not a DocumentContent. A null
             // active document casts to null, so with notCurrent every document stays in the list.
-            DocumentContent currentDocument = (DocumentContent)documentPane.Manager.ActiveDocument;
-            List<DocumentContent> documents = documentPane.Manager.Documents.ToList();
+            DocumentContent currentDocument = (DocumentContent)wpCustomerDocuments.Manager.ActiveDocument;
+            List<DocumentContent> documents = wpCustomerDocuments.Manager.Documents.ToList();
             if (notCurrent)
             {
                 documents = documents.Where(x => x != currentDocument).ToList();
@@ -187,7 +189,7 @@ namespace Holders
             {
                 Mouse.OverrideCursor = Cursors.Wait;
 
-                WpBasicPage current = CurrentWpDocument;
+                WpBasicPage current = ActivePage;
                 current?.Save();
             }
             finally
@@ -197,7 +199,7 @@ namespace Holders
         }
         private void PrintActiveDocumentClick(object sender, RoutedEventArgs e)
         {
-            WpBasicPage current = CurrentWpDocument;
+            WpBasicPage current = ActivePage;
             current?.Print();
         }
         private void InfoClick(object sender, RoutedEventArgs e)
@@ -215,7 +217,7 @@ namespace Holders
             // on.
             if (ConfirmMandantSwitch()) return;
 
-            WpSettingsManager settingsManager = WpSettingsManager.GetInstance();
+            WpSettingsManager settingsManager = WpSettingsManager.GetWpSettingsManager();
 
             if (!new EmailManagementSettings(settingsManager.GetSetting(GlobalStrings.Setting_EmailProgram,
                 GlobalStrings.Setting_Procedure)).IsManagementManual)
@@ -248,7 +250,7 @@ namespace Holders
         {
             // Disabled controls are removed, so confirmation marks never change on fields the user
             // cannot edit.
-            List<IConfirmable> confirmables = UIHelper.FindLogicalChildren<Control>(CurrentWpDocument).OfType<IConfirmable>().ToList();
+            List<IConfirmable> confirmables = UIHelper.FindLogicalChildren<Control>(ActivePage).OfType<IConfirmable>().ToList();
             confirmables.RemoveAll(x => !((Control)x).IsEnabled);
             return confirmables;
         }
@@ -257,7 +259,7 @@ namespace Holders
         {
             // The exact type check leaves out subclasses of SynRichTextBox that
             // FindLogicalChildren would also return.
-            return UIHelper.FindLogicalChildren<SynRichTextBox>(CurrentWpDocument).Where(x => x.GetType() == typeof(SynRichTextBox)).ToList();
+            return UIHelper.FindLogicalChildren<SynRichTextBox>(ActivePage).Where(x => x.GetType() == typeof(SynRichTextBox)).ToList();
         }
 
         private void ConfirmCurrentClick(object sender, RoutedEventArgs e)
@@ -271,7 +273,7 @@ namespace Holders
                 // Confirmed is converted to an int, so a value of 0 becomes true and any other
                 // value becomes false.
                 confirmable.Confirmed = Convert.ToInt32(confirmable.Confirmed) == 0 ? true : false;
-                CurrentWpDocument.UpdateLayout();
+                ActivePage.UpdateLayout();
             }
         }
 
@@ -282,7 +284,7 @@ namespace Holders
                 // Each field is flipped on its own and not set to one shared value, so fields that
                 // were mixed before stay mixed after.
                 FindConfirmables().ForEach(x => x.Confirmed = Convert.ToInt32(x.Confirmed) == 0);
-                CurrentWpDocument.UpdateLayout();
+                ActivePage.UpdateLayout();
             }
         }
         #endregion toolBarFile

@@ -1,4 +1,6 @@
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     internal partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
@@ -22,7 +24,7 @@ namespace Holders
             /// </summary>
             internal void HandleWorkCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
             {
-                SingletonHolder0162.SetState(Owner.progressInfoWindow, EmbeddedData.GetInt(120332) != 0);
+                SingletonHolder0162.SetState(Owner._progressWindow, EmbeddedData.GetInt(120332) != 0);
             }
         }
 

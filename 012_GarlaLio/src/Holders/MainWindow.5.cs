@@ -12,7 +12,9 @@ using MinoTia;
 using System.Windows.Interop;
 using GarlaLio.Commands;
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
 	internal partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
 	{
@@ -127,7 +129,7 @@ namespace Holders
 			GarlaLio.Documents.WpBasicPage _tmpWpDocument = BasicPageHolder.BasicPage;
 			if ((miMenuItem != null))
 			{
-				AvalonDock.DocumentContent _tmpDocContent = DocumentContentTryCastHelper.TryCast(GlobalShell.Invoke(Holder065.Invoke(documentPane)));
+				AvalonDock.DocumentContent _tmpDocContent = DocumentContentTryCastHelper.TryCast(GlobalShell.Invoke(Holder065.Invoke(wpCustomerDocuments)));
 				if ((_tmpDocContent != null))
 				{
 					_tmpWpDocument = WpBasicPageTryCasts.TryCastToWpBasicPage(Singleton74.Invoke(_tmpDocContent));
@@ -272,10 +274,10 @@ namespace Holders
 			int _tempAddIndex = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSynchronizeMenuItem);
 			System.Windows.Controls.Separator _tmpSeparator = InstanceHolder0817.Call();
 			int _tempAddIndex2 = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSeparator);
-			// Template folder items are added only when this check on dataFolder passes.
-			if (EmptyStringCheck.Call(this.dataFolder))
+			// Template folder items are added only when this check on _templateDir passes.
+			if (EmptyStringCheck.Call(this._templateDir))
 			{
-				AddTemplateFolderItems(insertMenuItem, this.dataFolder);
+				CreateMenuItemsFromFiles(insertMenuItem, this._templateDir);
 			}
 		}
 		
@@ -309,11 +311,11 @@ namespace Holders
 				// The menu is cleared before the template items are added, so repeated rebuilds do
 				// not duplicate entries.
 				ComponentHolder24.Invoke(InstanceHolder020.Invoke(aboutMenuItem));
-				AddTemplateFolderItems(aboutMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39292)));
+				CreateMenuItemsFromFiles(aboutMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39292)));
 				if (InstanceHolder694.Call())
 				{
 					ComponentHolder24.Invoke(InstanceHolder020.Invoke(fastPrintMenuItem));
-					AddTemplateFolderItems(fastPrintMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39341)));
+					CreateMenuItemsFromFiles(fastPrintMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39341)));
 				}
 			}
 			System.Collections.IEnumerator e3 = InstanceHolder752.Invoke(InstanceHolder020.Invoke(MainMenu));

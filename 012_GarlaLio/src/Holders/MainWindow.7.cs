@@ -1,4 +1,6 @@
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
     using System;
     using System.IO;
@@ -461,9 +463,9 @@ namespace Holders
             {
                 // The progress window may be absent when transfer events arrive. In that case the
                 // update is skipped entirely, including the status text set at the end.
-                if (Owner.progressInfoWindow != null)
+                if (Owner._progressWindow != null)
                 {
-                    Holder17.Invoke(Owner.progressInfoWindow);
+                    Holder17.Invoke(Owner._progressWindow);
                     // The value is read again after the check because it was passed by ref, and
                     // the check could have changed the local. Reading it again makes sure the
                     // value converted by DefaultHolder137 comes from TransferArgs.
@@ -472,11 +474,11 @@ namespace Holders
                     // below is set either way.
                     if (SingletonHolder1205.Invoke(ref progress))
                     {
-                        GarlaLio.Windows.ProgressInfoWindow window = Owner.progressInfoWindow;
+                        GarlaLio.Windows.ProgressInfoWindow window = Owner._progressWindow;
                         progress = Falcon.Invoke(TransferArgs);
                         SharedHolder0173.Invoke(window, DefaultHolder137.Invoke(ref progress));
                     }
-                    StaticHolder0027.Invoke(Owner.progressInfoWindow, InstanceHolder0837.Invoke(TransferArgs));
+                    StaticHolder0027.Invoke(Owner._progressWindow, InstanceHolder0837.Invoke(TransferArgs));
                 }
             }
         }

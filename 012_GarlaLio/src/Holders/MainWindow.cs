@@ -13,7 +13,9 @@ using GarlaLio.Windows;
 using GarlaLio.WpSettings;
 
 
-namespace Holders
+using Holders;
+
+namespace GarlaLio
 {
 	internal partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
 	{

@@ -41,7 +41,7 @@ namespace Holders
             {
                 // Clients are sorted by name; all rows are added while the database context is
                 // still open, because person.Jahresabschluss is read inside the using block.
-                var x = from person in dc.Mandant
+                var x = from person in dc.Mandants
                         orderby person.MName
                         select person;
                 foreach (Mandant person in x)

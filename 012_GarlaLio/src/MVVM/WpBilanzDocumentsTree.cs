@@ -237,7 +237,7 @@ namespace GarlaLio.MVVM
         }
         public CalculatedValue differenceActive;
 
-        public void Load(GarlaLioDatabase db, bool withDefaultDocument, bool withAccounts)
+        public void Load(WpSoftDatabase db, bool withDefaultDocument, bool withAccounts)
         {
             var jahresabschluss = WpSingleton.Instance.CurrentJahresabschluss;
 

@@ -1,8 +1,6 @@
 using LinqToDB;
 using LinqToDB.Data;
 using log4net;
-using Cyterix.WPF;
-using Cyterix.WPF.PersistentLayout.Controls;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
@@ -11,10 +9,6 @@ using System.Windows;
 using GarlaLio.DataAccess.DataModels;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.Utils;
-using WpSoft.ViewModels;
-using WpSoft.Views;
-using static Cyterix.WPF.PersistentLayout.Utils.DockingUtilities;
 using WpDocument = GarlaLio.Models.Entities.WpDocument;
 
 #pragma warning disable IDE1006
@@ -26,13 +20,13 @@ namespace GarlaLio.Models
         /// <summary>
         /// Deferred query: it runs against the database only when enumerated. A Mandant qualifies
         /// only if its name is null or empty and at least one non-deleted Jahresabschluss has
-        /// BackupStatus ToBeBackediUp.
+        /// BackupStatus Temp.
         /// </summary>
         public IEnumerable<Mandant> DeleteableMandants()
         {
             return Mandants.Where(m => string.IsNullOrEmpty(m.MandantName) &&
-                                       m.Jahresabschluesse.Any(j => !j.IsDeleted && (TbJaStatusEnum) j.BackupStatus ==
-                                                                    TbJaStatusEnum.ToBeBackediUp));
+                                       m.Jahresabschluesse.Any(j => !j.IsDeleted && (BackupStatus) j.BackupStatus ==
+                                                                    BackupStatus.Temp));
         }
 
         public void DeleteMoveableItemsOfJap(Guid japId)
@@ -64,7 +58,7 @@ namespace GarlaLio.Models
         {
             // Guid.Empty is excluded first, so a document whose Id is Guid.Empty matches no fields
             // and yields an empty list.
-            return WpFormalfelds.Where(f => f.WpDocumentId != Guid.Empty && f.WpDocumentId == wpDocument.Id)
+            return WpFormalfelders.Where(f => f.WpDocumentId != Guid.Empty && f.WpDocumentId == wpDocument.Id)
                 .ToList();
         }
 
@@ -72,7 +66,7 @@ namespace GarlaLio.Models
 
         public IEnumerable<PruefungsTeamMitglied> AllPruefungsTeamMitglieder()
         {
-            return PruefungsTeamMitgliedern;
+            return PruefungsTeamMitglieders;
         }
 
         /// <summary>
@@ -81,12 +75,12 @@ namespace GarlaLio.Models
         /// </summary>
         public IEnumerable<PruefungsTeamMitglied> PruefungsTeamMitglieder()
         {
-            return PruefungsTeamMitgliedern.Where(pruefungsTeamMitglied => pruefungsTeamMitglied.IsDeleted == false);
+            return PruefungsTeamMitglieders.Where(pruefungsTeamMitglied => pruefungsTeamMitglied.IsArchived == false);
         }
 
         public IEnumerable<PruefungsTeamMitglied> ArchivedPruefungsTeamMitglieder()
         {
-            return PruefungsTeamMitgliedern.Where(pruefungsTeamMitglied => pruefungsTeamMitglied.IsDeleted);
+            return PruefungsTeamMitglieders.Where(pruefungsTeamMitglied => pruefungsTeamMitglied.IsArchived);
         }
     }
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using GarlaLio.Models.Entities;
 using System.Windows;
 using GarlaLio.DataAccess;
-using WpSoft.Modules.Utilities;
 using LinqToDB;
 using LinqToDB.Data;
 using GarlaLio.DataAccess.DataModels;

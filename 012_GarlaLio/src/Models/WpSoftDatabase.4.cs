@@ -7,22 +7,16 @@ using LinqToDB.DataProvider.SqlServer;
 using LinqToDB.Mapping;
 using LinqToDB.Tools;
 using MinoTia;
-using WpSoft.Common;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
 using System;
 using System.Data.SqlClient;
 using System.Linq;
 using GarlaLio.DataAccess.DataModels.Utils;
-using WpSoft.Modules.Buchhaltung.Models.Entities;
-using WpSoft.Common.Entities;
 using LinqToDB.Common;
 using LinqToDB.SqlQuery;
 using LinqToDB.Data.RetryPolicy;
-using WpSoft.Modules.SettingsManagement;
 using Newtonsoft.Json;
-using WpSoft.Modules.SettingsManagement.Entities;
-using WpSoft.Entities;
 
 namespace GarlaLio.Models
 {
@@ -49,12 +43,12 @@ namespace GarlaLio.Models
                         .Delete();
                     // Only form fields of the current annual audit and the member's context are
                     // removed, and only those whose stored value equals the member id as a string.
-                    var formalChecks = WpFormalfelder.Where(fc => fc.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && ptm.ContextId == fc.ContextId 
+                    var formalChecks = WpFormalfelders.Where(fc => fc.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && ptm.ContextId == fc.ContextId 
                     && ptm.Id.ToString().Equals((DataConvert.GetSimpleValueFromControlValueByClass(fc.Value, typeof(object)))))
                         .Delete();
                 }
                 // The member row goes last, after the rows that refer to it.
-                PruefungsTeamMitglieder
+                PruefungsTeamMitglieders
                     .Where(ptmInner => ptmInner.Id == ptm.Id && ptm.Id != Guid.Empty)
                     .Delete();
 

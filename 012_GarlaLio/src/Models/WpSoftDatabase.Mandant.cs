@@ -1,7 +1,4 @@
 using LinqToDB;
-using MinoTia.Wpf.Exceptions;
-using MinoTia.Wpf.Extensions;
-using MinoTia.Wpf.Utils;
 using System;
 using System.Data.SqlClient;
 using System.Linq;
@@ -16,14 +13,14 @@ namespace GarlaLio.Models
             // Matches on trimmed name and the same IsKonzern value, so names differing only by
             // surrounding spaces count as duplicates; excluding the record's own Id lets an edited
             // client be checked without matching itself.
-            var result = from m in this.Mandant where m.MandantName.Trim() == mandant.MandantName.Trim() && m.IsKonzern == mandant.IsKonzern
+            var result = from m in this.Mandants where m.MandantName.Trim() == mandant.MandantName.Trim() && m.IsKonzern == mandant.IsKonzern
                         && m.Id != mandant.Id && !m.IsDeleted == true && m.Id != Guid.Empty select m;
             return result.Count() > 0;
         }
 
         public IQueryable<Mandant> AllMandants(bool withJaps = false)
         {
-            var query = this.Mandant;
+            IQueryable<Mandant> query = this.Mandants;
 
             if (withJaps)
             {
@@ -49,7 +46,7 @@ namespace GarlaLio.Models
             {
                 // Unlike AllMandants, this always loads the annual statements and applies no
                 // ordering.
-                var query = this.Mandant.LoadWith(x => x.Jahresabschluesse);
+                var query = this.Mandants.LoadWith(x => x.Jahresabschluesse);
 
                 var result = query.Where(x => !x.IsDeleted == true && // #80649 Gelöschte Daten
                           (x.IsKonzern == WpSingleton.Instance.IsKonzernModusActive 

@@ -32,6 +32,24 @@ namespace GarlaLio.Models
 
         // ##### Constructor #################################################################################################
 
+        /// <summary>
+        /// Opens the SQL Server database the connection string names, through the shared provider.
+        /// The ConnectionString property stays empty, so this instance writes.
+        /// </summary>
+        public WpSoftDatabase(string connectionString)
+            : base(GetDataProvider(), connectionString)
+        {
+        }
+
+        /// <summary>
+        /// Stores the connection string that callers read back through ConnectionString to open their own
+        /// instances; from then on this instance writes nothing (see Insert).
+        /// </summary>
+        public void SetConnectionString(string connectionString)
+        {
+            ConnectionString = connectionString;
+        }
+
         private static LinqToDB.DataProvider.IDataProvider GetDataProvider()
         {
             // The provider is created lazily and shared by all instances. There is no lock, so
@@ -224,6 +242,19 @@ namespace GarlaLio.Models
             }
         }
 
+        /// <summary>
+        /// Holds the statement ProcessQuery rewrites and clears the parameters in it.
+        /// </summary>
+        private class QueryParameterCleaner
+        {
+            public SqlStatement statement;
+
+            public void ClearParameters(IQueryElement element)
+            {
+                ClearQueryParameter(element);
+            }
+        }
+
         #region ProcessQuery
         /// <summary>
         /// Rewrites insert and merge statements before linq2db builds the SQL, but only when
@@ -248,6 +279,54 @@ namespace GarlaLio.Models
             return base.ProcessQuery(cleaner.statement, context);
         }
         #endregion ProcessQuery
+
+        #region Default structure
+
+        /// <summary>
+        /// Adds a folder to the default structure, its values in the order of the WpDefaultFolder
+        /// columns (see DefaultConfigHelpers.GetSQLInsertDefaultFolder).
+        /// </summary>
+        public void AddWpFolder(Guid id, string folderName, int position, string folderNumbering,
+            bool belongsToDauerakte, bool belongsToHauptakte, bool belongsToArbeitspapiere, bool hasChangeableFolderName,
+            Guid parentDefaultFolderId, string comment)
+        {
+            AddWpFolder(id, folderName, position, folderNumbering, belongsToDauerakte, belongsToHauptakte,
+                belongsToArbeitspapiere, hasChangeableFolderName, parentDefaultFolderId, null, comment);
+        }
+
+        /// <summary>
+        /// Adds a default document and the folder entry that shows it inside the given folder.
+        /// </summary>
+        public void AddWpDocumentToFolder(Guid id, string name, int position, string hint,
+            bool belongsToDauerakte, bool belongsToHauptakte, bool belongsToArbeitspapiere, bool hasChangeableFolderName,
+            Guid parentDefaultFolderId, string comment)
+        {
+            Insert(new WpDefaultDocument { Id = id, Name = name, Position = position, Hint = hint });
+            AddWpFolder(Guid.NewGuid(), name, position, string.Empty, belongsToDauerakte, belongsToHauptakte,
+                belongsToArbeitspapiere, hasChangeableFolderName, parentDefaultFolderId, id, comment);
+        }
+
+        private void AddWpFolder(Guid id, string folderName, int position, string folderNumbering,
+            bool belongsToDauerakte, bool belongsToHauptakte, bool belongsToArbeitspapiere, bool hasChangeableFolderName,
+            Guid parentDefaultFolderId, Guid? wpDefaultDocumentId, string comment)
+        {
+            Insert(new WpDefaultFolder
+            {
+                Id = id,
+                FolderName = folderName,
+                Position = position,
+                FolderNumbering = folderNumbering,
+                BelongsToDauerakte = belongsToDauerakte,
+                BelongsToHauptakte = belongsToHauptakte,
+                BelongsToArbeitspapiere = belongsToArbeitspapiere,
+                HasChangeableFolderName = hasChangeableFolderName,
+                ParentDefaultFolderId = parentDefaultFolderId,
+                WpDefaultDocumentId = wpDefaultDocumentId,
+                Comment = comment,
+            });
+        }
+
+        #endregion
 
         #region ProcessSave
         /// <summary>
@@ -351,5 +430,24 @@ namespace GarlaLio.Models
         public ITable<WpFormalfeld> WpFormalfelders => this.GetTable<WpFormalfeld>();
 
         public ITable<WpSetting> WpSettings => this.GetTable<WpSetting>();
+    }
+
+    internal static class ArgumentNullAssert
+    {
+        public static void AssertNotNull(object value, string name)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(name);
+            }
+        }
+    }
+
+    internal static class EntityStateExtensions
+    {
+        public static void SetPropEntityState(this IEntity entity, EntityState state)
+        {
+            entity.EntityState = state;
+        }
     }
 }

@@ -1,4 +1,7 @@
+using GarlaLio.Models.Entities;
 using GarlaLio.Reports.ExcelReports;
+using GarlaLio.Reports.ReportViewModels;
+using ReportGenerator.ReportViewModels;
 
 namespace GarlaLio.Reports
 {
@@ -13,29 +16,34 @@ namespace GarlaLio.Reports
             return CreateReport(reportName, isSilent);
         }
 
+        /// <summary>
+        /// The reports read the year the accounting pages work on through their view model.
+        /// </summary>
+        private static Jahresabschluss Jahresabschluss => WpSingleton.Instance.JahresabschlussForAccounting;
+
         public static IReport CreateReport(string reportName, bool isSilent)
         {
             switch (reportName)
             {
                 case ReportName.Bilanz:
-                    return new BilanzExcelReport(new MappedKontensaldenReportItems(BilanzMapping.GenerateMapping).Items, isSilent, new BilanzParameter());
+                    return new BilanzExcelReport { ReportViewModel = new BilanzViewModel(Jahresabschluss, isSilent) };
 
                 case ReportName.Vermoegenslage:
-                    return new VermoegenslageExcelReport(new MappedKontensaldenReportItems(VermögenslageMapping.GenerateMapping).Items, isSilent, new VermoegenslageParameter());
+                    return new VermoegenslageExcelReport { ReportViewModel = new VermoegenslageViewModel(Jahresabschluss, isSilent) };
 
                 case ReportName.Ertragslage:
-                    return new ErtragslageExcelReport(new MappedKontensaldenReportItems(ErtragslageMapping.GenerateMapping).Items, isSilent, new VermoegenslageParameter());
+                    return new ErtragslageExcelReport { ReportViewModel = new ErtragslageViewModel(Jahresabschluss, isSilent) };
 
                 case ReportName.GuV:
-                    return new GuVExcelReport(new MappedKontensaldenReportItems(GuVMapping.GenerateMapping).Items, isSilent, new BilanzParameter());
+                    return new GuVExcelReport { ReportViewModel = new GuVViewModel(Jahresabschluss, isSilent) };
                 case ReportName.Erlaeuterungsteil:
-                    return new ErlaeuterungsteilExcelReport(new Parameters());
+                    return new ErlaeuterungsteilExcelReport { ReportViewModel = new ErlaeuterungsteilViewModel(Jahresabschluss) };
                 case ReportName.Anlagespiegel:
-                    return new AnlagenspiegelExcelReport(new ErlaeuterungsteilReportItems().Items);
+                    return new AnlageSpiegelExcelReport { ReportViewModel = new AnlagenspiegelViewModel(Jahresabschluss) };
                 case ReportName.ZugeordneteKontenEntwicklung:
-                    return new ZugeordneteKontenEntwicklungExcelReport(new ZugeordneteKontenReportItems().Items);
+                    return new ZugeordneteKontenEntwicklungExcelReport { ReportViewModel = new ZugeordneteKontenEntwicklungViewModel(Jahresabschluss) };
                 case ReportName.AnalyseEntwicklung:
-                    return new AnalyseEntwicklungExcelReport(new AnalyseEntwicklungReportItems().Items);
+                    return new AnalyseEntwicklungExcelReport { ReportViewModel = new AnalyseEntwicklungViewModel(Jahresabschluss) };
             }
             return null;
         }

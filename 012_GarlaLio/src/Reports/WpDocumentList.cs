@@ -31,7 +31,7 @@ namespace GarlaLio.Reports {
             // closing.
             using (var wpSoftDb = new WpSoftDatabase(WpRepositoryFactory.Instance.CurrentJahresabschluss.WpBilanztyp.Country)) {
 
-                var standardformalfelder = wpSoftDb.WpFormalfelder;
+                var standardformalfelder = wpSoftDb.WpFormalfelders;
                 // ToList materializes the fields before the database is disposed at the end of the
                 // using block.
                 _wpFormalfelder = standardformalfelder.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();

@@ -21,8 +21,6 @@ using Point = System.Drawing.Point;
 namespace GarlaLio.Reports {
 	public partial class WpPrinter {
 
-		public PdfDocument PdfDocument { get; }
-
         /// <summary>
         /// Nothing is drawn when pdfPage is null.
         /// </summary>
@@ -138,7 +136,7 @@ namespace GarlaLio.Reports {
 
 			var pages = new List<WpBasicPage>();
 
-			using (var garlalioDB = new GarlaLioDatabase(DataConnection.DefaultSettings.ConnectionStrings.First().ConnectionString)) {
+			using (var garlalioDB = new WpSoftDatabase(DataConnection.DefaultSettings.ConnectionStrings.First().ConnectionString)) {
 
 				progress.UpdateDescription(LanguageHelper.GetEnglishText(185));
 

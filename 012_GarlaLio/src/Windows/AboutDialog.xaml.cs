@@ -6,7 +6,6 @@ using log4net;
 namespace GarlaLio.Windows {
     using System.Reflection;
     using log4net;
-    using WpInstance;
 
     public partial class AboutDialog : Window {
         public AboutDialog() {
@@ -24,9 +23,10 @@ namespace GarlaLio.Windows {
             // Any failure reading version or folder is logged only, so the dialog still opens with
             // the labels left unfilled.
             try {
-                VersionLabel.Content = Reports.WpInfo.WpAssemblyVersion();
+                VersionLabel.Content = WpSingleton.AssemblyVersion;
                 // The build-date label shows the database version.
-                BuildDateLabel.Content    = Reports.WpInfo.WpDatabaseVersion();
+                using (var migrationManager = new Models.MigrationManagement.MigrationManager(WpSingleton.Instance.ConnectionString))
+                    BuildDateLabel.Content    = migrationManager.GetVersion();
                 // Shows the machine-wide common application data folder, not a per-user one.
                 var tempDatabasePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
                 DataFolderLabel.Content   = tempDatabasePath;

@@ -13,6 +13,8 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Properties;
+using ConnectionType = GarlaLio.Enums.ConnectionType;
+using Settings = GarlaLio.Properties.Settings;
 
 namespace GarlaLio.Windows
 {
@@ -92,7 +94,7 @@ namespace GarlaLio.Windows
 				_connectionType = ConnectionType.File;
 			}
 
-			_connectionString = WpSingleton.Instance.Connection.ConnectionString;
+			_connectionString = WpSingleton.Instance.ConnectionString;
 
 			_clientDataFile = Settings.Default.ClientDataFile;
 
@@ -105,7 +107,7 @@ namespace GarlaLio.Windows
 
 		private void RestoreConnectionSetting()
 		{
-			WpSingleton.Instance.Connection.ConnectionString = _connectionString;
+			WpSingleton.Instance.ConnectionString = _connectionString;
 
 			Settings.Default.ConnectionType = _connectionTypeName;
 			Settings.Default.ClientDataFile = _clientDataFile;
@@ -145,7 +147,7 @@ namespace GarlaLio.Windows
 					// DATABASE_NAME and ".mdf", e.g. "C:\App" gives "C:\App\<DATABASE_NAME>.mdf",
 					// and persist it so LoadConnectionSetting below captures it as the saved
 					// value.
-					Settings.Default.ClientDataFile = string.Concat(Environment.CurrentDirectory, @"\", WpSingleton.DATABASE_NAME, ".mdf");
+					Settings.Default.ClientDataFile = string.Concat(Environment.CurrentDirectory, @"\", WpSingleton.DatabaseDefaultName, ".mdf");
 					Settings.Default.Save();
 				}
 
@@ -195,7 +197,7 @@ namespace GarlaLio.Windows
 			Settings.Default.DatabaseName = cbxDatabases.Text;
 			// The live connection string is switched to the selected type before validation, so
 			// TestDefaultDatabaseConnection below tests the new choice, not the old one.
-			WpSingleton.Instance.Connection.ConnectionString = WpSingleton.Instance.BuildConnectionStringFor(_selectedConnectionType);
+			WpSingleton.Instance.ConnectionString = WpSingleton.Instance.BuildConnectionStringFor(_selectedConnectionType);
 		}
 
 		#endregion PrepareOkCancel
@@ -225,7 +227,7 @@ namespace GarlaLio.Windows
 
 					// Only Express instances, or the single name equal to DEFAULT_SERVER_INSTANCE,
 					// are offered. Other instances found on the network are dropped.
-					if (instanceName.Contains(WpSingleton.SQL_EXPRESS) || serverString == WpSingleton.DEFAULT_SERVER_INSTANCE)
+					if (instanceName.Contains(WpSingleton.SQL_EXPRESS) || serverString == WpSingleton.InstanceDefaultName)
 					{
 						int index = servers.Add(serverString);
 					}
@@ -287,8 +289,8 @@ namespace GarlaLio.Windows
 				case ConnectionType.File:
 					// In file mode, a database that is not yet known to the local engine is
 					// attached from the configured file. Failure to attach stops OK here.
-					if (!WpSingleton.DatabaseExists(_clientDatabase, WpSingleton.DATABASE_NAME) &&
-						!WpSingleton.AttachDatabase(_clientDatabase, WpSingleton.DATABASE_NAME, Settings.Default.ClientDataFile))
+					if (!WpSingleton.DatabaseExists(_clientDatabase, WpSingleton.DatabaseDefaultName) &&
+						!WpSingleton.AttachDatabase(_clientDatabase, WpSingleton.DatabaseDefaultName, Settings.Default.ClientDataFile))
 					{
 						SynMessageBox.Show("Nelze otevřit připojení k databázi!", string.Empty, MessageBoxButton.OK,
 							SynMessageBoxIcons.Warning);
@@ -328,7 +330,7 @@ namespace GarlaLio.Windows
 
 			// A failed test leaves the connection string empty rather than pointing at the
 			// rejected database. The dialog stays open.
-			WpSingleton.Instance.Connection.ConnectionString = string.Empty;
+			WpSingleton.Instance.ConnectionString = string.Empty;
 			SynMessageBox.Show("Nelze propojit novou databazi!", "Připojení k databázi", MessageBoxButton.OK,
 				SynMessageBoxIcons.Warning);
 		}
@@ -413,7 +415,7 @@ namespace GarlaLio.Windows
 				{
 					// This is a substring match, so every database whose name contains
 					// DATABASE_NAME is listed, including copies with prefixes or suffixes.
-					if (db.Name.Contains(WpSingleton.DATABASE_NAME))
+					if (db.Name.Contains(WpSingleton.DatabaseDefaultName))
 					{
 						cbxDatabases.Items.Add(db.Name);
 					}
@@ -439,7 +441,7 @@ namespace GarlaLio.Windows
 			_selectedConnectionType = ConnectionType.Server;
 			_serverInstance = cbxServerInstances.Text;
 			_serverInstanceName = _serverInstance;
-			_serverDatabase = WpSingleton.ConnectToServerWithLogin(WpSingleton.SQL_USER, WpSingleton.SQL_PASSWORD, _serverInstanceName);
+			_serverDatabase = WpSingleton.ConnectToServerWithLogin(WpSingleton.DatabaseDefaultUser, WpSingleton.DatabaseDefaultPassword, _serverInstanceName);
 		}
 
 		#endregion rbServer_Checked
@@ -454,7 +456,7 @@ namespace GarlaLio.Windows
 			// tab.
 			_serverInstanceName = _localServerInstanceName;
 
-			_clientDatabase = WpSingleton.ConnectToServerWithLogin(WpSingleton.SQL_USER, WpSingleton.SQL_PASSWORD, _serverInstanceName);
+			_clientDatabase = WpSingleton.ConnectToServerWithLogin(WpSingleton.DatabaseDefaultUser, WpSingleton.DatabaseDefaultPassword, _serverInstanceName);
 		}
 
 		#endregion rbClient_Checked
@@ -566,7 +568,7 @@ namespace GarlaLio.Windows
 				bool? saveFileDialogResult = sfd.ShowDialog();
 				if (saveFileDialogResult == true)
 				{
-					if (TryBackupDatabase(WpSingleton.DATABASE_NAME, sfd.FileName))
+					if (TryBackupDatabase(WpSingleton.DatabaseDefaultName, sfd.FileName))
 					{
 						SynMessageBox.Show(@"Potvrďte zálohování", @"Ok", MessageBoxButton.OK, SynMessageBoxIcons.Question);
 					}
@@ -630,7 +632,7 @@ namespace GarlaLio.Windows
 				source.LogTruncation = BackupTruncateLogType.Truncate;
 				source.PercentComplete += new PercentCompleteEventHandler(ProgressbarPercentCompleteEventHandler);
 				source.Complete += new ServerMessageEventHandler(ProgressbarCompleteEventHandler);
-				_progressInfoWindow.SetRange(0, 100);
+				_progressInfoWindow.Reset(0, 100);
 				_progressInfoWindow.Show();
 				// SqlBackup blocks the UI thread. The progress handlers pump messages with
 				// DoEvents so the progress window can repaint.
@@ -709,7 +711,7 @@ namespace GarlaLio.Windows
 			{
 				if (SynMessageBox.Show(@"Potvrďte načtení databáze. VAROVÁNÍ!!! Dojde k přepsání současné databáze! ", "Ok", MessageBoxButton.YesNo, SynMessageBoxIcons.Question) == SynMessageBoxResult.Yes)
 				{
-					if (TryRestoreDatabase(WpSingleton.DATABASE_NAME, ofd.FileName))
+					if (TryRestoreDatabase(WpSingleton.DatabaseDefaultName, ofd.FileName))
 					{
 						SynMessageBox.Show(@"Databáze byla obnovena z přiložené zálohy.", "Ok", MessageBoxButton.OK, SynMessageBoxIcons.Information);
 						// After a restore the process exits immediately, so no open connection
@@ -751,7 +753,7 @@ namespace GarlaLio.Windows
 					source.ReplaceDatabase = true;
 					source.PercentComplete += new PercentCompleteEventHandler(ProgressbarPercentCompleteEventHandler);
 					source.Complete += new ServerMessageEventHandler(ProgressbarCompleteEventHandler);
-					_progressInfoWindow.SetRange(0, 100);
+					_progressInfoWindow.Reset(0, 100);
 					_progressInfoWindow.Show();
 				};
 
@@ -785,7 +787,7 @@ namespace GarlaLio.Windows
 		{
 			// The window closes only once progress has reached its maximum. The 500 ms pause
 			// leaves the full bar visible.
-			if (_progressInfoWindow.ProgressValue >= _progressInfoWindow.ProgressMaximum)
+			if (_progressInfoWindow.ProgressValue >= _progressInfoWindow.Maximum)
 			{
 				System.Threading.Thread.Sleep(500);
 				_progressInfoWindow.Close();
@@ -806,7 +808,7 @@ namespace GarlaLio.Windows
 		{
 			// After a detach attempt, whatever the outcome, the database list is reloaded from the
 			// server.
-			if (WpSingleton.ReplaceDatabase(_serverDatabase, WpSingleton.DATABASE_NAME))
+			if (WpSingleton.ReplaceDatabase(_serverDatabase, WpSingleton.DatabaseDefaultName))
 			{
 				SynMessageBox.Show("Ok. Databaze je odpojena", string.Empty, MessageBoxButton.OK, SynMessageBoxIcons.Information);
 			}
@@ -827,7 +829,7 @@ namespace GarlaLio.Windows
 				return;
 			}
 
-			if (WpSingleton.DatabaseExists(_clientDatabase, WpSingleton.DATABASE_NAME))
+			if (WpSingleton.DatabaseExists(_clientDatabase, WpSingleton.DatabaseDefaultName))
 			{
 				SynMessageBox.Show("Jiz existuje", string.Empty, MessageBoxButton.OK, SynMessageBoxIcons.Information);
 				return;
@@ -845,7 +847,7 @@ namespace GarlaLio.Windows
 					return;
 				}
 
-				if (WpSingleton.AttachDatabase(_clientDatabase, WpSingleton.DATABASE_NAME, txtClientDataFile.Text))
+				if (WpSingleton.AttachDatabase(_clientDatabase, WpSingleton.DatabaseDefaultName, txtClientDataFile.Text))
 				{
 					SynMessageBox.Show("Ok, databáze je připojena", string.Empty, MessageBoxButton.OK, SynMessageBoxIcons.Information);
 					// The path is saved right after a successful attach, even if the dialog is

@@ -9,7 +9,6 @@ using System.Linq;
 using GarlaLio.Models.Entities;
 using GarlaLio.Models;
 
-using Translations;
 
 namespace GarlaLio.Windows
 {

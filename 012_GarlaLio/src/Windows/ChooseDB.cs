@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 
-using Translations;
 
 namespace GarlaLio.Windows
 {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using GarlaLio.Helpers;
 using GarlaLio.Models.Entities;
 using MinoTia;
 
@@ -106,7 +107,7 @@ namespace GarlaLio.Windows
             _tmMandant.MIF_REFERENZNR_GMSZ = "0";
 
             // The date's Value is safe to read here because the null case returned above.
-            Jahresabschluss jahresabschluss = DataLogic.Instance.CreateMandant(_tmMandant, yearEndDatePicker.SelectedDate.Value, false, false);
+            Jahresabschluss jahresabschluss = MandantFactory.CreateJahresabschluss(_tmMandant, yearEndDatePicker.SelectedDate.Value, false, false);
             // When no Jahresabschluss comes back, both public properties keep their previous
             // values (null for a fresh dialog), yet DialogResult is still true, so callers must
             // check SelectedMandant rather than rely on the dialog result alone.

@@ -12,10 +12,6 @@ namespace GarlaLio.Windows
 {
     public partial class DatentransferWindow : Window
     {
-        private readonly Style ItemStyle;
-        private readonly bool preSelectAll = false;
-
-        private bool SkipExisting = false;
 
         private SynGroupBox BuildDocumentsGroup(MVVM.WpDocumentsTree documentsTree, string statustext
             , string[] issueCheckboxTexts, bool checkedCheckbox)

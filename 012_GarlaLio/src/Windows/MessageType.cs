@@ -6,8 +6,9 @@ namespace GarlaLio.Windows
         /// Undefined is first and so is the default value.
         /// </summary>
         Undefined,
-        Normal,
-        Bold,
-        Error
+        INFO,
+        WARNING,
+        ERROR,
+        BLOD
     }
 }

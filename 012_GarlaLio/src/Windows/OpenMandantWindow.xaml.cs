@@ -33,7 +33,12 @@ namespace GarlaLio.Windows {
       Regular,
       Template,
       Buchungsdaten,
-      Previous
+      Previous,
+      // The modes below list the active clients with their visible statements, as Regular does.
+      FrozenMandant,
+      NoSelection,
+      Mandantenauswahl,
+      SelectJahresabschluss
     }
 
     public Mandant SelectedMandant {
@@ -59,10 +64,10 @@ namespace GarlaLio.Windows {
       mandantSelector.MandantSelected += (_, args) => selectMandant(args.Value);
       // The context is disposed when this method returns, so every mode's client list must be
       // usable without an open connection afterwards.
-      using (var dbContext = new WpSoftDatabase(WorkingContext.Instance().ConnectionString)) {
+      using (var dbContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString())) {
         IEnumerable<Mandant> allMandants;
         if (OpenMandantMode.Template == _openMode) {
-          allMandants = dbContext.Mandant;
+          allMandants = dbContext.Mandants;
         } else if (OpenMandantMode.Previous == _openMode) {
           // Copied into a new list so the selector does not hold the shared PreviousMandants
           // collection.

@@ -28,7 +28,7 @@ namespace GarlaLio.Windows {
         _hasPermission = false;
 
         SynMessageBox.Show($"The password you entered is wrong. Please try again with the password you received from Example Vendor Ltd.",
-                           "Wrong password", MessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+                           "Wrong password", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
       }
 
       // Every path through OK closes the window, so a wrong entry needs the dialog to be opened

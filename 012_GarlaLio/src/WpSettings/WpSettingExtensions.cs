@@ -16,7 +16,7 @@ namespace GarlaLio.WpSettings
         /// </summary>
         public static bool? GetBoolValue(this WpSetting wpSetting)
         {
-            if(bool.TryParse(wpSetting.ParameterValue, out bool val))
+            if(bool.TryParse(wpSetting.Value, out bool val))
             {
                 return val;
             }
@@ -31,32 +31,32 @@ namespace GarlaLio.WpSettings
         {
             if(val.HasValue)
             {
-                wpSetting.ParameterValue = val.Value.ToString();
+                wpSetting.Value = val.Value.ToString();
                 return;
             }
 
-            wpSetting.ParameterValue = "";
+            wpSetting.Value = "";
         }
 
-        public static WpPrintMargin GetPrintMargin(this WpSetting wpSetting) => WpPrintMargin.Create(wpSetting.ParameterValue);
+        public static WpPrintMargin GetPrintMargin(this WpSetting wpSetting) => WpPrintMargin.Parse(wpSetting.Value);
         public static void SetPrintMargin(this WpSetting wpSetting, WpPrintMargin margin)
         {
             // A null margin is stored as an empty string, not as "null" text.
             if(margin == null)
             {
-                wpSetting.ParameterValue = "";
+                wpSetting.Value = "";
                 return;
             }
 
-            wpSetting.ParameterValue = margin.ToString();
+            wpSetting.Value = margin.ToString();
         }
 
 
-        public static WpPrintStyle GetPrintStyle(this WpSetting wpSetting) => WpPrintStyle.Create(wpSetting.ParameterValue);
+        public static WpPrintStyle GetPrintStyle(this WpSetting wpSetting) => WpPrintStyle.Parse(wpSetting.Value);
         public static void SetPrintStyle(this WpSetting wpSetting, WpPrintStyle style)
         {
             // A null style is stored as an empty string, as with margins.
-            wpSetting.ParameterValue = style?.ToString() ?? string.Empty;
+            wpSetting.Value = style?.ToString() ?? string.Empty;
 
         }
 
@@ -65,7 +65,7 @@ namespace GarlaLio.WpSettings
         {
             // DateTime.TryParse uses the current culture, so a value written under another culture
             // may read back as null.
-            if(DateTime.TryParse(wpSetting.ParameterValue, out var val))
+            if(DateTime.TryParse(wpSetting.Value, out var val))
             {
                 return val;
             }
@@ -84,7 +84,7 @@ namespace GarlaLio.WpSettings
             }
 
             // Names match ignoring case; with duplicate names the first in enumeration order wins.
-            return settings.FirstOrDefault(s => string.Equals(name, s.ParameterName, StringComparison.OrdinalIgnoreCase));
+            return settings.FirstOrDefault(s => string.Equals(name, s.Name, StringComparison.OrdinalIgnoreCase));
         }
 
     }

@@ -26,7 +26,7 @@ namespace GarlaLio.WpSettings
     {
       // Without a current engagement there are no documents to match, so the existing settings are
       // left untouched.
-      if (CurrentJAP == null)
+      if (CurrentJahresabschluss == null)
         return;
 
       // Settings with DomainType None are dropped before rebuilding; the other settings stay in
@@ -35,14 +35,14 @@ namespace GarlaLio.WpSettings
 
       using (var DB = new WpSoftDatabase())
       {
-        var AllDefaultDocsForCurrentJap = (from TemplatesDocument in DB.WpDocument
+        var AllDefaultDocsForCurrentJap = (from TemplatesDocument in DB.WpDocuments
           .LoadWith(context => context.WpDefaultDocument)
-                                           where TemplatesDocument.JahresabschlussId == CurrentJAP.Id
+                                           where TemplatesDocument.JahresabschlussId == CurrentJahresabschluss.Id
                                            select TemplatesDocument).ToList();
 
         // Ordered newest first so FirstOrDefault below picks the most recently updated setting for
         // each domain type.
-        var AllSettingsForCurrentJap = (from TemplateSetting in DB.WpSetting
+        var AllSettingsForCurrentJap = (from TemplateSetting in DB.WpSettings
                                         where TemplateSetting.DomainType != DocMergeSettingsKeys.None
                                         orderby TemplateSetting.UpdatedOn descending
                                         select TemplateSetting).ToList();
@@ -153,10 +153,10 @@ namespace GarlaLio.WpSettings
             // Stored margins are treated as centimetres and converted to WPF device-independent
             // units (96 per inch, 2.54 cm per inch), e.g. 2.54 cm becomes 96.
             margin = new WpPrintMargin((float)(margin.Left * 96 / 2.54), (float)(margin.Top * 96 / 2.54), (float)(margin.Right * 96 / 2.54), (float)(margin.Bottom * 96 / 2.54));
-            boundControl.PrintMarginLeft = margin.Left;
-            boundControl.PrintMarginTop = margin.Top;
-            boundControl.PrintMarginRight = margin.Right;
-            boundControl.PrintMarginBottom = margin.Bottom;
+            boundControl.BorderLeft = margin.Left;
+            boundControl.BorderTop = margin.Top;
+            boundControl.BorderRight = margin.Right;
+            boundControl.BorderBottom = margin.Bottom;
           }
         }
 

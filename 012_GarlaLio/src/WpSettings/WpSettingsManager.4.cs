@@ -64,8 +64,8 @@ namespace GarlaLio.WpSettings
                             InteractiveBorder intBorder = borders2.First();
                             // Control margins are divided by 10 before storing, so a left margin
                             // of 25 becomes 2.5. The constructor takes them in the order left,
-                            // top, bottom, right, not clockwise.
-                            WpPrintMargin _value = new WpPrintMargin((float)(intBorder.LeftMargin.Left / 10.0), (float)(intBorder.TopMargin.Top / 10.0), (float)(intBorder.BottomMargin.Bottom / 10.0), (float)(intBorder.RightMargin.Right / 10.0));
+                            // top, right, bottom.
+                            WpPrintMargin _value = new WpPrintMargin((float)(intBorder.BorderLeft / 10.0), (float)(intBorder.BorderTop / 10.0), (float)(intBorder.BorderRight / 10.0), (float)(intBorder.BorderBottom / 10.0));
                             WpSetting WpSetting = GetOrCreateSetting(uid, DomainType.WpPaper);
                             WpSetting.WpPrintMarginValue = _value;
                         }

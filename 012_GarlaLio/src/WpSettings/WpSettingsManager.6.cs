@@ -1,3 +1,4 @@
+using System;
 using log4net;
 using MinoTia;
 using System.Collections.Generic;
@@ -8,12 +9,85 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using GarlaLio.Interface;
+using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.WpSettings
 {
     public partial class WpSettingsManager
     {
+        private static readonly ILog _logger = LogManager.GetLogger(typeof(WpSettingsManager));
+        private static readonly object SyncRoot = new object();
+        private static WpSettingsManager _instance;
+
+        /// <summary>
+        /// All settings read so far: global ones, those of the open year-end and of its documents.
+        /// </summary>
+        private readonly List<WpSetting> settings = new List<WpSetting>();
+        private readonly Dictionary<Guid, WpDocument> documentsById = new Dictionary<Guid, WpDocument>();
+        private readonly Dictionary<Guid, List<WpSetting>> settingsByDocument = new Dictionary<Guid, List<WpSetting>>();
+
+        private WpSettingsManager()
+        {
+        }
+
+        /// <summary>
+        /// The one settings manager of the program, created on first use.
+        /// </summary>
+        public static WpSettingsManager GetWpSettingsManager()
+        {
+            lock (SyncRoot)
+            {
+                if (_instance == null)
+                {
+                    _instance = new WpSettingsManager();
+                }
+                return _instance;
+            }
+        }
+
+        public static WpSettingsManager Instance => GetWpSettingsManager();
+
+        /// <summary>
+        /// The year-end whose settings are loaded (LoadJAPSettings).
+        /// </summary>
+        public Jahresabschluss CurrentJahresabschluss { get; set; }
+
+        /// <summary>
+        /// Raised when settings are added; the event carries the settings held at that moment.
+        /// </summary>
+        public event EventHandler<SettingsChangedEvent> SettingsChanged;
+
+        private void OnSettingsChanged()
+        {
+            SettingsChanged?.Invoke(this, new SettingsChangedEvent(settings.ToList()));
+        }
+
+        /// <summary>
+        /// The global setting of this name; a missing one is created in memory with the default
+        /// value, so the next lookup returns the same instance.
+        /// </summary>
+        public WpSetting GetGlobalSetting(string propertyName, string defaultValue)
+        {
+            var result = settings.FirstOrDefault(wps => wps.DomainType == DomainType.Global && wps.Name == propertyName);
+            if (result == null)
+            {
+                result = new WpSetting { Name = propertyName, DomainType = DomainType.Global, Value = defaultValue };
+                settings.Add(result);
+                OnSettingsChanged();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The loaded setting of this name, whatever it belongs to; else a new global one with the
+        /// default value.
+        /// </summary>
+        public WpSetting GetSetting(string propertyName, string defaultValue)
+        {
+            return settings.FirstOrDefault(wps => wps.Name == propertyName) ?? GetGlobalSetting(propertyName, defaultValue);
+        }
+
         /// <summary>
         /// Returns the first WpSetting whose WpSettingName equals propertyName, or null when none
         /// matches. If several entries share a name, only the earliest one in WpSettings is

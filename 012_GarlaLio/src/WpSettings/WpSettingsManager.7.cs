@@ -1,7 +1,7 @@
 using MinoTia;
 using GarlaLio.Interface;
 using GarlaLio.Models.Entities;
-using static GarlaLio.Interface.Constants;
+using GarlaLio.Interface.Constants;
 
 
 namespace GarlaLio.WpSettings
@@ -10,6 +10,8 @@ namespace GarlaLio.WpSettings
     {
         internal sealed partial class PredicateCache
         {
+            public static readonly PredicateCache Instance = new PredicateCache();
+
             /// <summary>
             /// Tells whether the given option box is the first display option. The answer depends
             /// only on the box's name.

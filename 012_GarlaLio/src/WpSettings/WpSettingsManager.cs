@@ -34,9 +34,9 @@ public partial class WpSettingsManager
     /// <returns></returns>
     public WpSetting GetJapSetting(string propertyName, Jahresabschluss jap = null)
     {
-        // When no statement is passed, the currently loaded one is used. Jap must not be null
+        // When no statement is passed, the currently loaded one is used. CurrentJahresabschluss must not be null
         // here, or jap.ID throws.
-        if (jap == null) jap = Jap;
+        if (jap == null) jap = CurrentJahresabschluss;
 
         var result = settings.FirstOrDefault(wps => wps.DomainType == DomainType.Jahresabschluss &&
                                                     wps.DomainId == jap.ID && wps.Name == propertyName);
@@ -51,7 +51,7 @@ public partial class WpSettingsManager
                 DomainType = DomainType.Jahresabschluss,
                 DomainId = jap.ID
             };
-            result.Jahresabschluss = Jap;
+            result.Jahresabschluss = CurrentJahresabschluss;
             settings.Add(result);
         }
 
@@ -87,7 +87,7 @@ public partial class WpSettingsManager
         WpSetting result = null;
         // Without a loaded annual statement nothing can own the setting, so callers get null
         // instead of a new entry.
-        if (Jap == null) return null;
+        if (CurrentJahresabschluss == null) return null;
 
         if (correspondingDocument == null)
             return null;
@@ -104,7 +104,7 @@ public partial class WpSettingsManager
                 DomainType = DomainType.WpDokument,
                 DomainId = correspondingDocument.ID
             };
-            wpSetting.Jahresabschluss = Jap;
+            wpSetting.Jahresabschluss = CurrentJahresabschluss;
             result = wpSetting;
             settings.Add(result);
 
@@ -189,7 +189,7 @@ public partial class WpSettingsManager
 /// <returns>true, wenn eine Einstellung mit diesem Namen im angegebenen Jahresabschluss gefunden wird</returns>
     public bool ExistsWpDocumentSetting(string propertyName, Jahresabschluss jap = null)
     {
-        if (jap == null) jap = Jap;
+        if (jap == null) jap = CurrentJahresabschluss;
 
         return settings.Any(wps => wps.Name == propertyName);
     }
@@ -202,7 +202,7 @@ public partial class WpSettingsManager
     /// <returns>true, wenn eine Einstellung mit diesem Namen zum angegebenen Jahresabschluss gefunden wird</returns>
     public bool ExistsJapSetting(string propertyName, Jahresabschluss jap = null)
     {
-        if (jap == null) jap = Jap;
+        if (jap == null) jap = CurrentJahresabschluss;
 
         return settings.Any(wps => wps.DomainType == DomainType.Jahresabschluss &&
                                    wps.DomainId == jap.ID && wps.Name == propertyName);
@@ -220,7 +220,7 @@ public partial class WpSettingsManager
     public void RemoveSetting(DomainType domainType, string propertyName, Guid domainId)
     {
         // A separate connection is opened for this call and disposed at the end of the method.
-        using var db = new WpSoftDatabase(Jap.NewContext().ConnectionString);
+        using var db = new WpSoftDatabase(CurrentJahresabschluss.NewContext().ConnectionString);
         // The rows are deleted in the database first. If that throws, the cache below is never
         // touched, and memory still matches the data that was not deleted.
         db.WpSettings
@@ -236,7 +236,7 @@ public partial class WpSettingsManager
 
     public void RemoveGlobalSettings()
     {
-        using var db = new WpSoftDatabase(Jap.NewContext().ConnectionString);
+        using var db = new WpSoftDatabase(CurrentJahresabschluss.NewContext().ConnectionString);
         // This removes every global setting in one statement, with no filter by annual statement.
         db.WpSettings
             .Where(wps => wps.DomainType == DomainType.Global)

@@ -186,7 +186,7 @@ namespace GarlaLio.Accounting.Documents
                     Expression<Func<WpDocument, object>> loadWith = (WpDocument x) => x.WpDefaultDocument;
                     // Ordering by the stored Position keeps the chapters in document order once
                     // they are appended after the cover page.
-                    List<WpDocument> list = (from x in db.WpDocument.LoadWith(loadWith)
+                    List<WpDocument> list = (from x in db.WpDocuments.LoadWith(loadWith)
                                              where x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && (x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAnlagen
                                                          || x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAbkuerzungsverzeichnis
                                                          || x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAktiva

@@ -46,7 +46,7 @@ namespace GarlaLio.Accounting.Documents
                                 bool? result = openMandantWindow.ShowDialog();
                                 if (result.HasValue && result.GetValueOrDefault() && openMandantWindow.SelectedItem != null)
                                 {
-                                    using (GarlaLioDatabase garlaLioDB = new GarlaLioDatabase(delayInit: true))
+                                    using (WpSoftDatabase garlaLioDB = new WpSoftDatabase(delayInit: true))
                                     {
                                         // Attach before assigning so the context tracks the change
                                         // to the existing client and SaveChanges writes it.

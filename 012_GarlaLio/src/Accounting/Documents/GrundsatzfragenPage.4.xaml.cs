@@ -41,7 +41,7 @@ namespace GarlaLio.Accounting.Documents
                 {
                     // Looks up the size-class document of the current annual report; without one,
                     // dokument stays null and opening is refused below.
-                    var wpDocument = _db.WpDocument.FirstOrDefault(document => document.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && document.WpDefaultDocumentId == WpDefaultDocumentGuid.Groessenklassen);
+                    var wpDocument = _db.WpDocuments.FirstOrDefault(document => document.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && document.WpDefaultDocumentId == WpDefaultDocumentGuid.Groessenklassen);
                     WpFormalfeld dokument = null;
 
                     if (wpDocument is not null)

@@ -11,7 +11,7 @@ namespace GarlaLio.Accounting.Documents
 {
     public partial class GrundsatzfragenPage : FirmaBasicPage
     {
-        private void ShowDocumentIdInTextBox(GarlaLioDatabase db, Guid questionId, TextBox tb)
+        private void ShowDocumentIdInTextBox(WpSoftDatabase db, Guid questionId, TextBox tb)
         {
             // Matches the default question only within the current financial statement; if several
             // documents match, FirstOrDefault takes the first the query returns.

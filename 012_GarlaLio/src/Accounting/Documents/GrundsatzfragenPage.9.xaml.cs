@@ -25,7 +25,7 @@ namespace GarlaLio.Accounting.Documents {
                 // A missing current Jahresabschluss gives null here, which counts the same as not
                 // calculated.
                 if (isBalanceSheetCalculated == true) {
-                    using (var context = GarlaLioDatabase.GetGarlaLioDB(BaseViewModel.Instance.Dbms)) {
+                    using (var context = WpSoftDatabase.GetGarlaLioDB(BaseViewModel.Instance.Dbms)) {
                         // Attaching lets the calculated values set further down be saved by the
                         // SaveChanges call at the end.
                         context.Attach(ViewModelContext.Current.CurrentJahresabschluss);

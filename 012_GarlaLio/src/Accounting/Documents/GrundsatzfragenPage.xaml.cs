@@ -61,10 +61,6 @@ namespace GarlaLio.Accounting.Documents
 
         #region constructors
 
-        public GrundsatzfragenPage()
-        {
-            InitializeComponent();
-        }
 
         #endregion
     }

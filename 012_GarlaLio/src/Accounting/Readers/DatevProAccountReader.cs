@@ -109,4 +109,15 @@ namespace GarlaLio.Accounting.Readers
 
         private readonly Encoding defaultencoding = Encoding.Default;
     }
+
+    /// <summary>
+    /// A source of accounts for the import: the file-dialog filter it offers and the accounts it
+    /// reads from the chosen files.
+    /// </summary>
+    internal interface IAccountReader
+    {
+        string FilterDescription { get; }
+        string FilterExtension { get; }
+        List<Account> readAccountData(List<Stream> inputFiles);
+    }
 }

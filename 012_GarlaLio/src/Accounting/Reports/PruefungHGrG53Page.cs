@@ -44,7 +44,7 @@ namespace GarlaLio.Accounting.Reports
             {
                 // Only the first HGrG document of the current annual statement is used; if none
                 // exists the page stays empty.
-                var en = db.WpDocument.LoadWith(w => w.WpDefaultDocument)
+                var en = db.WpDocuments.LoadWith(w => w.WpDefaultDocument)
                     .FirstOrDefault(w =>
                         w.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.HGrG &&
                         w.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
@@ -84,7 +84,7 @@ namespace GarlaLio.Accounting.Reports
 
             using (var db = new WpSoftDatabase(SqLiteDbConnectionHelper.ConnectionString))
             {
-                var en = db.WpDocument
+                var en = db.WpDocuments
                     .FirstOrDefault(w =>
                         w.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.ZahlenmodulPruefungHGrG53 &&
                         w.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);

@@ -61,4 +61,14 @@ namespace GarlaLio.Accounting.Writers
             }
         }
     }
+
+    /// <summary>
+    /// A target for the account export: the header row it writes and the accounts it writes to the
+    /// given files.
+    /// </summary>
+    internal interface IAccountWriter
+    {
+        List<string> Header { get; }
+        void writeAccountData(List<string> outputFiles, List<Account> outputData);
+    }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 using System.Windows;
 
 namespace GarlaLio.AccountingImport.Readers

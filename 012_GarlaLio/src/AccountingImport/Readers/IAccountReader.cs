@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
-using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 
 namespace GarlaLio.AccountingImport.Readers
 {

@@ -1113,7 +1113,7 @@ namespace GarlaLio.AccountingImport.ViewModels
                             // The reader is chosen by full type name. Other IAccountReader types
                             // are enumerated but never read, and Activator needs a parameterless
                             // constructor.
-                            if (t.FullName.Equals("WpSoft.AccountingImport.Readers.DatevProAccountReader"))
+                            if (t.FullName.Equals("GarlaLio.AccountingImport.Readers.DatevProAccountReader"))
                             {
                                 try
                                 {

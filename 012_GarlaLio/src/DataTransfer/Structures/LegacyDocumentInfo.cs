@@ -2,8 +2,6 @@ using log4net;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Wp.Model.Data;
-using Wp.Model.Entities;
 using GarlaLio.Extensions;
 using GarlaLio.Models.Entities;
 

@@ -8,6 +8,7 @@ using GarlaLio.Models;
 
 namespace GarlaLio.Documents.AccountingImport
 {
+  using Constants = GarlaLio.Interface.Constants;
   public partial class ZugeordneteKontenPage : WpBasicPage
   {
     private static readonly log4net.ILog logger = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);

@@ -38,8 +38,8 @@ namespace GarlaLio.Documents.AktiveLatenteSteuern
       TabItemController.InitializeTabItem(this, InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
       TabItemController.InitializeTabItem(this, SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
       TabItemController.InitializeTabItem(this, SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-      TabItemController.InitializeTabItem(this, SubPageTabThree, typeof(FehlerrisikoPage), OnSubPageResultChanged);
-      TabItemController.InitializeTabItem(this, SubPageTabFour, typeof(EinzelfallPage), OnSubPageResultChanged);
+      TabItemController.InitializeTabItem(this, SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+      TabItemController.InitializeTabItem(this, SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
       TabItemController.InitializeTabItem(this, SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
     }
   }

@@ -19,7 +19,7 @@ namespace GarlaLio.Documents.AndereAnlagenUndMaschinen
             SetPageResultChanged(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
             SetPageResultChanged(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
             SetPageResultChanged(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            SetPageResultChanged(FifthTab, typeof(EinzelfallPage), OnSubPageResultChanged);
+            SetPageResultChanged(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
             SetPageResultChanged(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }

@@ -26,7 +26,7 @@ namespace GarlaLio.Documents.AnteileAnVerbUF
             AddResultSubscription(InherentRiskTabItem, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
             AddResultSubscription(SubPageTabItem1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
             AddResultSubscription(SubPageTabItem2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            AddResultSubscription(SubPageTabItem3, typeof(FehlerRisikoPage), OnSubPageResultChanged);
+            AddResultSubscription(SubPageTabItem3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
             AddResultSubscription(SubPageTabItem4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
             AddResultSubscription(SubPageTabItem5, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }

@@ -23,7 +23,7 @@ namespace GarlaLio.Documents.AusleihungenAnBeteiligungsunternehmen
             SetResultSubPageHandler(secondTabItem, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
             SetResultSubPageHandler(thirdTabItem, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
             SetResultSubPageHandler(fourthTabItem, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetResultSubPageHandler(fifthTabItem, typeof(EinzelfallPage), new RoutedEventHandler(OnSubPageResultChanged));
+            SetResultSubPageHandler(fifthTabItem, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
             SetResultSubPageHandler(sixthTabItem, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
     }

@@ -19,7 +19,7 @@ namespace GarlaLio.Documents.AusleihungenAnGesellschafter
             AddEventHandlerForSubPageResult(this, InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
             AddEventHandlerForSubPageResult(this, FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
             AddEventHandlerForSubPageResult(this, SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            AddEventHandlerForSubPageResult(this, ThirdSubPageTab, typeof(FehlerRisikoPage), OnSubPageResultChanged);
+            AddEventHandlerForSubPageResult(this, ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
             AddEventHandlerForSubPageResult(this, FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
             AddEventHandlerForSubPageResult(this, FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }

@@ -34,7 +34,7 @@ namespace GarlaLio.Documents.Beteiligungen
 			this.AddSubPage(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
 			this.AddSubPage(this.SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
 			this.AddSubPage(this.ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.AddSubPage(this.FourthTab, typeof(FehlerRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+			this.AddSubPage(this.FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
 			this.AddSubPage(this.FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
 			this.AddSubPage(this.SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
 		}

@@ -21,7 +21,7 @@ namespace GarlaLio.Documents.FordGegenGesellschafter
             InitTabItem(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
             InitTabItem(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
             InitTabItem(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            InitTabItem(ThirdSubPageTab, typeof(FehlerrisikoPage), OnSubPageResultChanged);
+            InitTabItem(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
             InitTabItem(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
             InitTabItem(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }

@@ -24,7 +24,7 @@ namespace GarlaLio.Documents.GeleisteteAnzahlungenB
             HelpfulRoutines.SetTabHeader(this, InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
             HelpfulRoutines.SetTabHeader(this, SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
             HelpfulRoutines.SetTabHeader(this, SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            HelpfulRoutines.SetTabHeader(this, SubPageTabThree, typeof(FehlerrisikoPage), OnSubPageResultChanged);
+            HelpfulRoutines.SetTabHeader(this, SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
             HelpfulRoutines.SetTabHeader(this, SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
             HelpfulRoutines.SetTabHeader(this, SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }

@@ -25,7 +25,7 @@ namespace GarlaLio.Documents.GeleisteteAnzahlungenVorraete
             AddSubPageEvents(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
             AddSubPageEvents(this.SubPageOneTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
             AddSubPageEvents(this.SubPageTwoTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            AddSubPageEvents(this.SubPageThreeTab, typeof(FehlerrisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            AddSubPageEvents(this.SubPageThreeTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
             AddSubPageEvents(this.SubPageFourTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
             AddSubPageEvents(this.SubPageFiveTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
         }

@@ -127,7 +127,7 @@ namespace GarlaLio.Documents.GesamtU
             string attributText = wpGesamtU_BasicDataService.Le_TherapieplanPruefqualitaet.FehlerrisikoAttribut;
             double? failQuote = wpGesamtU_BasicDataService.Le_TherapieplanPruefqualitaet.Fehlerrisiko;
 
-            GarlaLioDatabase db = wpGesamtU_BasicDataService.Services.den_GarlaLioModelContextProvider.GetModelContext();
+            WpSoftDatabase db = wpGesamtU_BasicDataService.Services.den_GarlaLioModelContextProvider.GetModelContext();
             try
             {
                 SaveKontrollDatum(db, wpGesamtU_BasicDataService.Le_TherapieplanPruefqualitaet);

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using CyterixMVVM;
 using MinoTia;
 
 namespace GarlaLio.Documents.Helpers

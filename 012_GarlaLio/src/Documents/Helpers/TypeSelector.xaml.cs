@@ -18,6 +18,11 @@ namespace GarlaLio.Documents.Helpers
         string _groupName;
         string _readOnlyFile;
 
+        /// <summary>
+        /// Set once the user presses one of the boxes; only then an external PDF file counts.
+        /// </summary>
+        public bool IsExtern { get; set; }
+
         #endregion
 
         public TypeSelector()

@@ -31,7 +31,7 @@ namespace GarlaLio.Documents.Ingangsetzung
             AddPageResult(this, SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
             AddPageResult(this, SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
             AddPageResult(this, SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddPageResult(this, SubPageTab4, typeof(EinzelfallPage), new RoutedEventHandler(OnSubPageResultChanged));
+            AddPageResult(this, SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
             AddPageResult(this, SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
 
         }

@@ -28,7 +28,7 @@ namespace GarlaLio.Documents.Konzessionen
             RegisterRoutedEvent(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
             RegisterRoutedEvent(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
             RegisterRoutedEvent(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            RegisterRoutedEvent(SubPageTabThree, typeof(FehlerRisikoPage), OnSubPageResultChanged);
+            RegisterRoutedEvent(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
             RegisterRoutedEvent(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
             RegisterRoutedEvent(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
 

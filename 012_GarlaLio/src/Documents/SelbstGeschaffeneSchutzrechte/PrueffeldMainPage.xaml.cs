@@ -67,7 +67,7 @@ namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
 
             this.SetCheckListControl(
                 this.SubPageTabThree,
-                typeof(FehlerrisikoPage),
+                typeof(FehlerrisikoRisikoPage),
                 this.OnSubPageResultChanged);
 
             this.SetCheckListControl(

@@ -19,7 +19,7 @@ namespace GarlaLio.Documents.SoPoMitRLAnteil
             SetupTabPage(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
             SetupTabPage(ControlRiskTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
             SetupTabPage(MitigationTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetupTabPage(ResultTab, typeof(FehlerrisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            SetupTabPage(ResultTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
             SetupTabPage(ConclusionTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
             SetupTabPage(SummaryTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }

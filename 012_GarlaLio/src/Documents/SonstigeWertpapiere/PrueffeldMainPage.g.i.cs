@@ -20,7 +20,7 @@ namespace GarlaLio.Documents.SonstigeWertpapiere {
             AddChangeEventHandler(TabItemA, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
             AddChangeEventHandler(TabItemB, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
             AddChangeEventHandler(TabItemC, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddChangeEventHandler(TabItemD, typeof(FehlerRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            AddChangeEventHandler(TabItemD, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
             AddChangeEventHandler(TabItemE, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
             AddChangeEventHandler(TabItemF, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }

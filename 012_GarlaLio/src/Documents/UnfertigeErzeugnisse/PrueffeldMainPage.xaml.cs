@@ -28,7 +28,7 @@ namespace GarlaLio.Documents.UnfertigeErzeugnisse {
             RegisterResultChanged(SubPageTab1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
             RegisterResultChanged(SubPageTab2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
             RegisterResultChanged(SubPageTab3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            RegisterResultChanged(SubPageTab4, typeof(EinzelfallPage), OnSubPageResultChanged);
+            RegisterResultChanged(SubPageTab4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
             RegisterResultChanged(SubPageTab5, typeof(ApDeckblattPage), OnSubPageResultChanged);
 
         }

@@ -26,7 +26,7 @@ namespace GarlaLio.Documents.WertpapiereDesAnlagevermoegens
 
       AddSubPage(SubPageTab2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
 
-      AddSubPage(SubPageTab3, typeof(FehlerrisikoPage), OnSubPageResultChanged);
+      AddSubPage(SubPageTab3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
 
       AddSubPage(SubPageTab4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Helpers.Menus
 {
@@ -121,7 +122,7 @@ namespace GarlaLio.Helpers.Menus
       {
         if (pathContext is WpDocument)
         {
-          return ((WpDocument)dataContext).Guid == ((WpDocument)pathContext).Guid;
+          return ((WpDocument)dataContext).Id == ((WpDocument)pathContext).Id;
         }
       }
       if (dataContext is string)

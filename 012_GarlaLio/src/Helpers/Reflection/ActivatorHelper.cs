@@ -12,6 +12,10 @@ namespace GarlaLio.Helpers.Reflection
             var result = default(object);
             if (string.IsNullOrWhiteSpace(fullClassName) == false)
             {
+                // Stored page names (WpDefaultDocument rows) also read WpSoft.*, the same classes
+                // under GarlaLio.*.
+                if (fullClassName.StartsWith("WpSoft."))
+                    fullClassName = "GarlaLio." + fullClassName.Substring("WpSoft.".Length);
                 // Passing true makes GetType throw when the type cannot be found, so the null
                 // check below does not cover an unknown name; a null or blank name skips this and
                 // yields null.

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Windows;
 using System.Windows.Input;
+using JetBrains.Annotations;
 using Microsoft.Practices.Prism;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Documents.Helpers;

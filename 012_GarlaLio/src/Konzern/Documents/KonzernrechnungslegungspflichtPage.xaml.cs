@@ -225,7 +225,7 @@ namespace GarlaLio.Konzern.Documents
 
 		public override void SavePage()
 		{
-			using (WpSoftDatabase db = new WpSoftDatabase(WPAnnuabasis.Tools.GetConnectionString()))
+			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
 				Boolean isLocked = true;
 
@@ -235,7 +235,7 @@ namespace GarlaLio.Konzern.Documents
 				// and contact documents are never touched.
 				if (consolidatedOptionCheckBox.IsChecked)
 				{
-					ITable<WpDocument> wpDocuments = db.WpDocument;
+					ITable<WpDocument> wpDocuments = db.WpDocuments;
 					IQueryable<WpDocument> wpDocumentsQuery = wpDocuments.LoadWith(e => e.WpDefaultDocument);
 					list = (from wpDocument in wpDocumentsQuery
 					        where wpDocument.WpDefaultDocument.IsWorkflowItem &&
@@ -251,7 +251,7 @@ namespace GarlaLio.Konzern.Documents
 				}
 				else
 				{
-					ITable<WpDocument> wpDocuments = db.WpDocument;
+					ITable<WpDocument> wpDocuments = db.WpDocuments;
 					IQueryable<WpDocument> wpDocumentsQuery = wpDocuments.LoadWith(e => e.WpDefaultDocument);
 					list = (from wpDocument in wpDocumentsQuery
 					        where wpDocument.WpDefaultDocument.IsWorkflowItem &&

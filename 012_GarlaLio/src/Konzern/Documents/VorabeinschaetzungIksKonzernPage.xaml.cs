@@ -99,7 +99,7 @@ namespace GarlaLio.Konzern.Documents
 
         private void SaveConsolidationDirective()
         {
-            using (WpSoftDatabase trans = new WpSoftDatabase(WpWorker.Current.Database.ConnectionString))
+            using (WpSoftDatabase trans = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // The completed flag is the inverse of WorkflowNoCheckBox, so checking "no"
                 // records the group directive as not completed.

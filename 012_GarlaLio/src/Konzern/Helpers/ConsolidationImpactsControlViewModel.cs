@@ -190,7 +190,7 @@ namespace GarlaLio.Konzern.Helpers
         private FlowDocument LoadFlowDocument(WpDocument doc)
         {
             var fd = new FlowDocument();
-            using (var dbContext = new WpSoftDatabase(DataProvider.GetConnectionOptions()))
+            using (var dbContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // Only the document values whose PersistenceId is in RelevantPersistenceIds are
                 // used. That filter runs in memory, after ToList, so every value row of the

@@ -1,5 +1,4 @@
 using Mindscape.LightSpeed;
-using Mindscape.LightSpeed.Identity;
 
 namespace GarlaLio.MVVM.Trees
 {

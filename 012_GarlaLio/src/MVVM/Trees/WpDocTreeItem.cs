@@ -374,6 +374,7 @@ namespace GarlaLio.MVVM.Trees
 
         public string Name
         {
+            get { return _myDocument != null ? _myDocument.Name : null; }
             set
             {                
                 // The name is not written when it equals Title, so a displayed title is never

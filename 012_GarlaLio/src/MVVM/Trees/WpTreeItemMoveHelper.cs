@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
-using GongSolutions.Wpf.DragDrop.Utilities;
 using MinoTia;
 using MinoTia.Algorithm;
 using GarlaLio.Controls;

@@ -10,6 +10,7 @@ using GarlaLio.Models.Entities;
 
 namespace GarlaLio.MVVM.Trees
 {
+    using Constants = GarlaLio.Interface.Constants;
     public partial class WpTreeRepository
     {
         private static readonly ILog log = LogManager.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);

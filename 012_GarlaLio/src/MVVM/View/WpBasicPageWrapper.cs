@@ -205,7 +205,7 @@ namespace GarlaLio.MVVM.View
         if (this.ContentWindow as IPersistentViewModel != null)
         {
           IPersistentViewModel contentWindow = this.ContentWindow as IPersistentViewModel;
-          if (contentWindow.IsModified)
+          if (contentWindow.IsDirty)
             return true;
         }
         return false;

@@ -96,6 +96,14 @@ namespace GarlaLio.MVVM.ViewModel
         }
 
         /// <summary>
+        /// Raises the <see cref="PropertyChanged" /> event for the named property.
+        /// </summary>
+        public void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        /// <summary>
         /// Raises the <see cref="PropertyChanged" /> event.
         /// </summary>
         /// <typeparam name="TValue">The type of the property that changed.</typeparam>

@@ -200,11 +200,11 @@ namespace GarlaLio.Models.Entities
 					tempValue = this.Value;
 					// Records where this account is credited add their value when positive and
 					// subtract it otherwise.
-					var creditAccountingRecordsList = this.AccountingRecords.Where(arec => arec.IsAccountCredited).ToList();
+					var creditAccountingRecordsList = this.AccountingRecords.Where(arec => !arec.IsDebit).ToList();
 					foreach (var creditAccountingRecord in creditAccountingRecordsList)
 					{
-						var value = creditAccountingRecord.Value;
-						if (creditAccountingRecord.IsPositv)
+						var value = creditAccountingRecord.BookingValue;
+						if (creditAccountingRecord.BookingValue >= 0)
 						{
 							tempValue = tempValue != null ? tempValue + value : null;
 						}
@@ -216,11 +216,11 @@ namespace GarlaLio.Models.Entities
 					// Targets where this account is debited work the opposite way: a positive
 					// value subtracts and a negative one adds. Reading AccountingRecordTargets
 					// here may load them from the database.
-					var debitAccountingRecordsList = this.AccountingRecordTargets.Where(arec => arec.IsAccountDebited).ToList();
+					var debitAccountingRecordsList = this.AccountingRecordTargets.Where(arec => arec.IsDebit).ToList();
 					foreach (var debitAccountingRecord in debitAccountingRecordsList)
 					{
-						var value = debitAccountingRecord.Value;
-						if (debitAccountingRecord.IsPositiv)
+						var value = debitAccountingRecord.BookingValue;
+						if (debitAccountingRecord.BookingValue >= 0)
 						{
 							tempValue = tempValue != null ? tempValue - value : null;
 						}
@@ -244,9 +244,8 @@ namespace GarlaLio.Models.Entities
 				// collection replaces the cache.
 				if (_accountingRecordTargets is null)
 				{
-					using var db = this.JahresabschlussId.DatabaseAccess();
+					using var db = new WpSoftDatabase(ConnectionString);
 					_accountingRecordTargets = db
-						.ToDataContext()
 						.GetTable<AccountingRecordTarget>()
 						.LoadWith(record => record.SourceAccountingRecord)
 						.Where(record => record.TargetAccountId == Id)
@@ -264,9 +263,8 @@ namespace GarlaLio.Models.Entities
 				// association.
 				if (_sourceAccountingRecords is null)
 				{
-					using var db = this.JahresabschlussId.DatabaseAccess();
+					using var db = new WpSoftDatabase(ConnectionString);
 					_sourceAccountingRecords = db
-						.ToDataContext()
 						.GetTable<AccountingRecord>()
 						.Where(record => record.SourceAccountId == Id)
 						.ToList().ToObservableCollection<AccountingRecord>(); 

@@ -57,7 +57,7 @@ namespace GarlaLio.Models.Entities
 		/// </summary>
 		public string Name => Account?.Name;
 
-		public double? CurrentYearValue => Account?.CurrentYearValue;
+		public double? CurrentYearValue => Account?.CurrentAccountSum;
 
 		/// <summary>
 		/// Falls back to 0 when Account is not loaded, so number sorting puts such items first.

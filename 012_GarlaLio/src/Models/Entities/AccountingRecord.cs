@@ -28,12 +28,12 @@ namespace GarlaLio.Models.Entities
         /// <summary>
         /// Создание для вставки в б.д.
         /// </summary>
-        public AccountingRecord(bool initId) : base(initId)
+        public AccountingRecord(bool initId) : base()
         {
         }
 
 
-        public AccountingRecord(AccountingRecord oldRecord) :base(oldRecord)
+        public AccountingRecord(AccountingRecord oldRecord) :base()
         {
             // The copy keeps the same Id, so it maps to the same row. The associations
             // SourceAccount and AccountingRecordTargets are not copied.
@@ -137,7 +137,7 @@ namespace GarlaLio.Models.Entities
         {
             // Every read opens and disposes its own database connection, so reading this in a loop
             // or a binding costs one query per access.
-            get => GetPositionEffect(DB.Login.accessConnectionInfo.GetConnectionString());
+            get => GetPositionEffect(ConnectionString);
         }
 
         public double? GetPositionEffect(string connectionString)

@@ -88,14 +88,14 @@ namespace GarlaLio.Models.Entities
 		{
 			double? result = null;
 
-			using (var db = new GarlaLioDatabase(connectionString))
+			using (var db = new WpSoftDatabase(connectionString))
 			{
 				// Only the first assignment whose document mapping is not Handel counts; an
 				// account assigned to several such documents gives the result of whichever row
 				// comes first.
 				var mappingsOfAccount = db.AccountToWpDocumentAssignments
 					.LoadWith(a => a.WpDocument)
-					.FirstOrDefault(a => a.AccountId.Equals(TargetAccountId) && a.WpDocument.Mapping != MappingsEnum.Handel);
+					.FirstOrDefault(a => a.AccountId.Equals(TargetAccountId) && a.WpDocument.Mapping != -1);
 
 				// No such assignment means the target does not affect the position, and null is
 				// returned instead of zero.
@@ -103,9 +103,9 @@ namespace GarlaLio.Models.Entities
 				{
 					result = 0;
 
-					// Account and its Parent are not in the LoadWith above, so this relies on them
-					// being populated when the assignment is loaded.
-					switch (mappingsOfAccount.Account.Parent.Debit)
+					// The side comes from the assigned document, loaded with the assignment above:
+					// an asset-side (BilanzAktiv) document holds debit accounts, any other credit accounts.
+					switch (mappingsOfAccount.WpDocument.Mapping == MappingSchema.BilanzAktiv ? 0 : 1)
 					{
 						case 0: // 0 steht für Soll-/Aktivkonto:
 							result = IsDebit ? BookingValue : -BookingValue;

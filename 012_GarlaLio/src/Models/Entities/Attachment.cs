@@ -46,7 +46,7 @@ namespace GarlaLio.Models.Entities
             _progressVisibility = Visibility.Hidden;
             _attachmentTextGridColumnSpan = DefaultAttachmentTextColumnSpan;
             // An empty property name tells WPF bindings that every property may have changed.
-            this.RaisePropertyChanged(string.Empty);
+            this.OnPropertyChanged(string.Empty);
             // The command is created once here, so the binding to CancelLoadProgressCommand never
             // sees a new instance.
             _cancelLoadProgressCommand = new DelegateCommand(CancelLoadProgress);
@@ -209,7 +209,7 @@ namespace GarlaLio.Models.Entities
                 _isVisible = value;
                 // This raises the event directly instead of using SetProperty, so it fires even
                 // when the value is unchanged.
-                this.RaisePropertyChanged(nameof(IsVisible));
+                this.OnPropertyChanged(nameof(IsVisible));
             }
         }
 
@@ -298,7 +298,7 @@ namespace GarlaLio.Models.Entities
         private void CancelLoadProgress()
         {
             // Does nothing when no load is running.
-            _progressReporter?.Cancel();
+            _progressReporter?.AbortProgress();
         }
 
         public bool IsOpened { get => _isOpened; set => _isOpened = value; }

@@ -19,7 +19,7 @@ namespace GarlaLio.Models.Entities
         {
             // Marks the instance as not yet stored. Loaded versions rely on the base class to
             // clear the flag.
-            _isNew = true;
+            EntityState = EntityState.New;
         }
 
         public class StringKeyVal
@@ -74,7 +74,7 @@ namespace GarlaLio.Models.Entities
             /// Unlike IsSameDocument, this ignores ContextId and compares only folder and title
             /// with the page's data context.
             /// </summary>
-            public bool IsSamePage(GarlaLio.Documents.WpBasicPage page)
+            public bool IsSamePage(dynamic page /*TEMPMODELS*/)
             {
                 if (page != null)
                 {

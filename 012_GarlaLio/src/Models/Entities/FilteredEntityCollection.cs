@@ -15,6 +15,14 @@ namespace GarlaLio.Models.Entities
             _entityCollection = entityCollection;
         }
 
+        public FilteredEntityCollection(IEnumerable<T> items)
+        {
+            foreach (var item in items)
+            {
+                Add(item);
+            }
+        }
+
         /// <summary>
         /// Every insert or remove through this list is mirrored into the entity collection, so the
         /// two keep the same items.

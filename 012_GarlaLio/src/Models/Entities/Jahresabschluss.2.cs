@@ -11,7 +11,7 @@ namespace GarlaLio.Models.Entities
         public bool UpdateCalculatedValue(int _valueType, double? _currentValue, double? _previousValue)
         {
             bool result = true;
-            using (GarlaLioDatabase dc = new GarlaLioDatabase(App.CurrentContext.Configuration.ConnectionString))
+            using (WpSoftDatabase dc = new WpSoftDatabase(App.CurrentContext.Configuration.ConnectionString))
             {
                 // The lookup filters on ValueType only, not on this statement's Id, so it can
                 // return a row that belongs to another statement.
@@ -116,9 +116,9 @@ namespace GarlaLio.Models.Entities
                 // Starts unconfirmed. It only becomes true when the year ends do not line up, so a
                 // missing previous record or a missing date leaves RumpfGjCurrent as it was.
                 isConfirmed = false;
-                using (GarlaLioDatabase db = new GarlaLioDatabase(App.CurrentContext.Configuration.ConnectionString))
+                using (WpSoftDatabase db = new WpSoftDatabase(App.CurrentContext.Configuration.ConnectionString))
                 {
-                    var rx = db.Jahresabschluesse.FirstOrDefault(x => x.Id.Equals(this.PreviousJahresabschlussId));
+                    var rx = db.Jahresabschlusses.FirstOrDefault(x => x.Id.Equals(this.PreviousJahresabschlussId));
                     if (rx != null)
                     {
                         var previousYearEnd = rx.Bilanzstichtag;

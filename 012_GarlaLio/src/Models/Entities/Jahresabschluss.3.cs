@@ -21,7 +21,7 @@ namespace GarlaLio.Models.Entities
             var settingsManager = WpSettings.WpSettingsManager.Instance;
             using (var db = new WpSoftDatabase(DB2.Connection))
             {
-                var previousJa = db.Jahresabschluss
+                var previousJa = db.Jahresabschlusses
                     .FirstOrDefault(x => x.Id == WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId);
 
                 if (previousJa != null)
@@ -37,7 +37,7 @@ namespace GarlaLio.Models.Entities
                     {
                         // The DomainId != Guid.Empty check keeps a null or empty previous id from
                         // matching settings that have no domain.
-                        var setting = db.WpSetting
+                        var setting = db.WpSettings
                             .FirstOrDefault(x => (x.Name == "LetzerStichtagDatum") && (x.DomainId == WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId && x.DomainId != Guid.Empty));
                         if (setting != null)
                         {
@@ -158,7 +158,7 @@ namespace GarlaLio.Models.Entities
                 {
                     using (var db = new WpSoftDatabase(DB2.Connection))
                     {
-                        mandant = db.Mandant.FirstOrDefault(x => x.Id == this.MandantId);
+                        mandant = db.Mandants.FirstOrDefault(x => x.Id == this.MandantId);
                     }
                 }
 

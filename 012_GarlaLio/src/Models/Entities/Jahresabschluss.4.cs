@@ -35,7 +35,7 @@ namespace GarlaLio.Models.Entities
 					using (var db = WpSoftDatabase.Create(this.DataConnection))
 					{
 						pruefungsTeamCache = new ObservableCollection<PruefungsTeamMitglied>(
-							db.PruefungsTeamMitglied.Where(pt => pt.JahresabschlussId == Id));
+							db.PruefungsTeamMitglieders.Where(pt => pt.JahresabschlussId == Id));
 					}
 				}
 				return pruefungsTeamCache;
@@ -90,7 +90,7 @@ namespace GarlaLio.Models.Entities
 					{
 						// Cached only when a match is found; a null result is looked up again on
 						// every read.
-						previousJahresabschluss = db.Jahresabschluss.FirstOrDefault(j => j.Id == PreviousJahresabschlussId);
+						previousJahresabschluss = db.Jahresabschlusses.FirstOrDefault(j => j.Id == PreviousJahresabschlussId);
 					}
 				}
 				return previousJahresabschluss;
@@ -145,7 +145,7 @@ namespace GarlaLio.Models.Entities
 		public static void UpdateDocumentTitle(WpSoftDatabase db, Guid wpDefaultDocumentId, string newTitle)
 		{
 			// Throws if no current Jahresabschluss is set.
-			var doc = db.WpDocument.FirstOrDefault(d => d.WpDefaultDocumentId == wpDefaultDocumentId && d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
+			var doc = db.WpDocuments.FirstOrDefault(d => d.WpDefaultDocumentId == wpDefaultDocumentId && d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
 
 			if (doc == null)
 				return;

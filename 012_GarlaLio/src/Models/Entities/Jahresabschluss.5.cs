@@ -20,7 +20,7 @@ namespace GarlaLio.Models.Entities
             // The incoming id is first mapped to the variant for the current mode, so callers may
             // pass either the standard or the group-audit id of a pair. If the engagement has no
             // copy of that document, nothing is changed or logged.
-            var wpDokument = db.WpDocument.FirstOrDefault(x => x.JahresabschlussId == jahresabschlussId && x.WpDefaultDocumentId == GetKonzernIdOrDefault(guid));
+            var wpDokument = db.WpDocuments.FirstOrDefault(x => x.JahresabschlussId == jahresabschlussId && x.WpDefaultDocumentId == GetKonzernIdOrDefault(guid));
             if (wpDokument is not null)
             {
                 // The document's own flag and its parent folders' flags both take the negated

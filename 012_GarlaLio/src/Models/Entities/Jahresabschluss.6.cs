@@ -17,7 +17,7 @@ namespace GarlaLio.Models.Entities
         public static WpDocument GetKonzernDocumentOrDefault(WpSoftDatabase db, Guid wpDefaultDocumentId)
         {
             var result = default(WpDocument);
-            result = db.Table<WpDocument>().FirstOrDefault(iter =>
+            result = db.GetTable<WpDocument>().FirstOrDefault(iter =>
                 (iter.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)
                 && (iter.WpDefaultDocumentId == wpDefaultDocumentId));
             return result;
@@ -29,7 +29,7 @@ namespace GarlaLio.Models.Entities
         public static WpDefaultDocument GetKonzernDefaultDocumentOrDefault(WpSoftDatabase db, Guid wpDefaultDocumentId)
         {
             var result = default(WpDefaultDocument);
-            result = db.Table<WpDefaultDocument>().FirstOrDefault(iter => (iter.Id == wpDefaultDocumentId));
+            result = db.GetTable<WpDefaultDocument>().FirstOrDefault(iter => (iter.Id == wpDefaultDocumentId));
             return result;
         }
 
@@ -41,12 +41,12 @@ namespace GarlaLio.Models.Entities
                 {
                     // The context is disposed once the list is built, so the default-document
                     // template is loaded eagerly here and not on later access.
-                    using (var db = this.GetNewDb())
+                    using (var db = new WpSoftDatabase(ConnectionString))
                     {
                         // Cached after the first read, so documents added later stay invisible
                         // until the setter replaces or clears the list with null.
                         this.documentCache =
-                            db.Table<WpDocument>()
+                            db.GetTable<WpDocument>()
                                 .LoadWith(iter => iter.WpDefaultDocument)
                                 .Where(iter => iter.JahresabschlussId == this.Id)
                                 .ToList();
@@ -70,9 +70,9 @@ namespace GarlaLio.Models.Entities
             get
             {
                 // A null team counts as having no co-signer, never as an error.
-                if (PruefungsTeam != null)
+                if (PruefungsTeamMitglieder != null)
                 {
-                    return PruefungsTeam.Any(p => p.IsMitunterzeichner);
+                    return PruefungsTeamMitglieder.Any(p => p.IsMitunterzeichner);
                 }
                 else
                 {
@@ -88,7 +88,7 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                var teamMember = PruefungsTeam;
+                var teamMember = PruefungsTeamMitglieder;
                 // With several co-signers only the first in team order is returned.
                 return (teamMember == null) ? null : teamMember.FirstOrDefault(p => p.IsMitunterzeichner);
             }

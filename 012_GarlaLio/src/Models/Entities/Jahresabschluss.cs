@@ -1,4 +1,3 @@
-using Ch.Elvinix.Jaldelix.WPMan.DataAccess.DataModels.Helpers;
 using LinqToDB;
 using LinqToDB.Expressions;
 using LinqToDB.Mapping;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Reflection;
 using GarlaLio.DataAccess.DataModels.Utils;
 using System.Collections.ObjectModel;
-using User = GarlaLio.Models.Enumeration.User;
 
 namespace GarlaLio.Models.Entities
 {
@@ -397,8 +395,8 @@ namespace GarlaLio.Models.Entities
             {
                 // The context is disposed when the getter returns. That is why ToList runs inside
                 // the using block: the query has to be materialized before the connection closes.
-                using (var db = ApplicationBase.BusinessObjectContext)
-                    return new FilteredEntityCollection<PruefungsTeamMitglied>(db.PruefungsTeamMitglied
+                using (var db = new WpSoftDatabase(ConnectionString))
+                    return new FilteredEntityCollection<PruefungsTeamMitglied>(db.PruefungsTeamMitglieders
                                 .Where(x => x.JahresabschlussId == this.Id && x.IsArchived == false)
                                 .Where(x => x.IsAuftragsbegleitenderQS || x.IsMitunterzeichner)
                                 .ToList()
@@ -411,5 +409,50 @@ namespace GarlaLio.Models.Entities
         private Jahresabschluss previousJahresabschluss;
         private List<WpDocument> documentCache;
 
+        // Values the constructor presets; held in memory only.
+        [NotColumn] public string Bearbeiter { get; set; }
+        [NotColumn] public string Freigeber { get; set; }
+        [NotColumn] public string Pruefer { get; set; }
+        [NotColumn] public string Gehilfe { get; set; }
+        [NotColumn] public string SonstigeBesonderheiten { get; set; }
+        [NotColumn] public string VerzichtBuchwertmethode { get; set; }
+        [NotColumn] public bool IsAktiengesellschaft { get; set; }
+        [NotColumn] public bool IsRestetableOffeneRechnungsabgrenzung { get; set; }
+        [NotColumn] public bool IsRestetableOffenerRueckstellungen { get; set; }
+        [NotColumn] public bool NichtIndividuellenBestandteileAberWichtig { get; set; }
+        [NotColumn] public bool ProzentsatzWeitereTaetigkeitIn1Jahr { get; set; }
+
+        private static class Enumeration
+        {
+            public enum AppParam
+            {
+                Wpm_DefaultValueIsAktiengesellschaft,
+                Wpm_DefaultValueIsRestetableOffeneRechnungsabgrenzung,
+                Wpm_DefaultValueIsRestetableOffenerRueckstellungen,
+                Wpm_DefaultValueNichtIndividuellenBestandteileAberWichtig,
+                Wpm_DefaultValueProzentsatzWeitereTaetigkeitIn1Jahr,
+            }
+        }
+
+        /// <summary>
+        /// Application parameters: the appSettings entry of the parameter's name, or the type's default
+        /// when the configuration has none.
+        /// </summary>
+        private static class ApplicationHelper
+        {
+            public static T GetParam<T>(Enumeration.AppParam param)
+            {
+                var text = System.Configuration.ConfigurationManager.AppSettings[param.ToString()];
+                return string.IsNullOrEmpty(text) ? default(T) : (T)Convert.ChangeType(text, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        private static class DefaultParameter
+        {
+            public static T GetDefaultParameter<T>(Enumeration.AppParam param)
+            {
+                return ApplicationHelper.GetParam<T>(param);
+            }
+        }
     }
 }

@@ -126,6 +126,17 @@ namespace GarlaLio.Models.Entities
         public bool IsKonzern { get; set; }
 
         /// <summary>
+        /// The Mandant table has no deletion flag, so no client counts as deleted; queries may use it.
+        /// </summary>
+        [ExpressionMethod(nameof(IsDeletedExpression))]
+        public bool IsDeleted => false;
+
+        private static System.Linq.Expressions.Expression<Func<Mandant, bool>> IsDeletedExpression()
+        {
+            return m => false;
+        }
+
+        /// <summary>
         /// Has no mapping attribute and no column of its own.
         /// </summary>
         public Guid OriginalMandantId { get; set; }

@@ -100,4 +100,16 @@ public class ShareHolder : INotifyPropertyChanged
     }
 
     #endregion
+
+    /// <summary> Texte der Gesellschafterzeilen. </summary>
+    private static class Translations
+    {
+        internal static string LiableCapital => "Haftkapital";
+
+        internal static string EquityCapital => "Eigenkapital";
+
+        internal static string Add => "hinzufügen";
+
+        internal static string Delete => "löschen";
+    }
 }

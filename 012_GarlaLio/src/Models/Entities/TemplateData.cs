@@ -19,6 +19,20 @@ namespace GarlaLio.Models.Entities
 
         private readonly string _sourceDirectory;
 
+        /// <summary>
+        /// Form of SetProperty that names the property by an expression.
+        /// </summary>
+        private bool SetProperty<T>(ref T field, T value, System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            return SetProperty(ref field, value, ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
+
+        /// <summary>
+        /// Set for files the import leaves out; held in memory only.
+        /// </summary>
+        [NotColumn]
+        public bool IsDeleted { get; set; }
+
         private TemplateData()
         {
         }

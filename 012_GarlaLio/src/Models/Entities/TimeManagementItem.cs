@@ -16,6 +16,14 @@ namespace GarlaLio.Models.Entities
         private Guid? _wpDocumentId;
 
         /// <summary>
+        /// Form of SetProperty that names the property by an expression.
+        /// </summary>
+        private bool SetProperty<T>(ref T field, T value, System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            return SetProperty(ref field, value, ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
+
+        /// <summary>
         /// New items start with zero estimated and used hours.
         /// </summary>
         public TimeManagementItem()
@@ -74,7 +82,7 @@ namespace GarlaLio.Models.Entities
         {
             // Values within TimeTolerance of zero show as empty text; others use group separators
             // and one decimal, e.g. 1234.56 shows as "1,234.6" in an invariant-style culture.
-            get => Math.Abs(EstimatedHours) < GarlaLioDatabase.TimeTolerance ? string.Empty : $"{EstimatedHours:#,0.0}";
+            get => Math.Abs(EstimatedHours) < WpSoftDatabase.TimeTolerance ? string.Empty : $"{EstimatedHours:#,0.0}";
             // Only an exact empty string maps to 0.0; null, blanks or text that is not a number
             // make double.Parse throw, and parsing uses the current culture.
             set => EstimatedHours = string.Equals(value, string.Empty) ? 0.0 : double.Parse(value);

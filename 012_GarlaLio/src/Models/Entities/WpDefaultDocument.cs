@@ -2,7 +2,6 @@ using System;
 using LinqToDB.Mapping;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Interface;
-using StringExtensions = WpSoft.Globals.Extensions.StringExtensions;
 
 namespace GarlaLio.Models.Entities
 {

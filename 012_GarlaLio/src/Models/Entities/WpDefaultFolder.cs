@@ -4,7 +4,6 @@ using LinqToDB.Mapping;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
-using StringExtensions = WpSoft.Globals.Extensions.StringExtensions;
 
 namespace GarlaLio.Models.Entities
 {
@@ -148,15 +147,15 @@ namespace GarlaLio.Models.Entities
 
             // Order decides the label when more than one check matches: BWA is tested first, then
             // BuHa, then Muster; if none matches, the label stays empty.
-            if (this.IsAccounting2())
+            if (this.BelongsToDauerakte)
             {
                 typeOfNumbering = " BWA";
             }
-            else if (this.IsAccounting1())
+            else if (this.BelongsToArbeitspapiere)
             {
                 typeOfNumbering = " BuHa";
             }
-            else if (this.IsSamples())
+            else if (this.BelongsToHauptakte)
             {
                 typeOfNumbering = " Muster";
             }

@@ -2,12 +2,6 @@ namespace GarlaLio.Models.Entities
 {
     using System.Linq;
     using System.Windows.Controls;
-    using Interfaces.Enums;
-    using WpDataAccess;
-    using WpDataAccess.DataModels;
-    using WpDataAccess.DataModels.Commands;
-    using WpDataAccess.DataModels.Queries;
-    using DataAccess.DataModels.Annotations;
     using DataAccess.DataModels.Utils;
 
     using LinqToDB;

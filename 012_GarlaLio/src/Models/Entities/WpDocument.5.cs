@@ -5,6 +5,7 @@ using GarlaLio.Interface;
 
 namespace GarlaLio.Models.Entities
 {
+    using Constants = GarlaLio.Interface.Constants;
     public partial class WpDocument : DataAccess.DataModels.Utils.Entity, IWpTreeItem
     {
         /// <summary>

@@ -31,9 +31,9 @@ namespace GarlaLio.Models.Entities
 					using (WpSoftDatabase db = new WpSoftDatabase(this.DataConnectionName))
 					{
 
-						foreach (PruefungsTeamMitglied item in db.PruefungsTeamMitgliedSet.ToList())
+						foreach (PruefungsTeamMitglied item in db.PruefungsTeamMitglieders.ToList())
 						{
-							TimeManagementItem data = db.TimeManagementItemSet.FirstOrDefault(x => x.PruefungsTeamMitgliedId == item.Id && x.WpDocumentId == this.Id);
+							TimeManagementItem data = db.TimeManagementItems.FirstOrDefault(x => x.PruefungsTeamMitgliedId == item.Id && x.WpDocumentId == this.Id);
 							if (data != null)
 							{
 								sum += data.EstimatedHours;
@@ -56,15 +56,15 @@ namespace GarlaLio.Models.Entities
 				{
 					using (WpSoftDatabase db = new WpSoftDatabase(this.DataConnectionName))
 					{
-						PruefungsTeamMitglied pruefungsTeamMitglied = db.PruefungsTeamMitgliedSet
+						PruefungsTeamMitglied pruefungsTeamMitglied = db.PruefungsTeamMitglieders
 							.ToList().FirstOrDefault();
 						if (pruefungsTeamMitglied != null)
 						{
-							TimeManagementItem data = db.TimeManagementItemSet.FirstOrDefault(x => x.PruefungsTeamMitgliedId == pruefungsTeamMitglied.Id && x.WpDocumentId == this.Id);
+							TimeManagementItem data = db.TimeManagementItems.FirstOrDefault(x => x.PruefungsTeamMitgliedId == pruefungsTeamMitglied.Id && x.WpDocumentId == this.Id);
 							if (data == null)
 							{
 								data = new TimeManagementItem() { WpDocumentId = this.Id, PruefungsTeamMitgliedId = pruefungsTeamMitglied.Id };
-								db.TimeManagementItemSet.Add(data);
+								db.TimeManagementItems.Add(data);
 							}
 
 							if (data != null)

@@ -13,7 +13,7 @@ namespace GarlaLio.Models.Entities
     /// </summary>
     public partial class WpDocument : Entity, IWpTreeItem
     {
-        public static AuditStrategyItem AuditStrategyItem(GarlaLioDatabase db, WpDocument wpDocument)
+        public static AuditStrategyItem AuditStrategyItem(WpSoftDatabase db, WpDocument wpDocument)
         {
             var result =
                 db.AuditStrategyItems.FirstOrDefault(x => x.WpDocumentId == wpDocument.Id);

@@ -130,6 +130,12 @@ namespace GarlaLio.Models.Entities
         public WpDefaultFolder? WpDefaultFolder { get; set; }
 
         /// <summary>
+        /// Whether the folder must be worked through; held in memory only.
+        /// </summary>
+        [NotColumn]
+        public bool IsRequired { get; set; }
+
+        /// <summary>
         /// Gets or sets the ID of the jahresabschluss.
         /// </summary>
         [Column, Nullable]

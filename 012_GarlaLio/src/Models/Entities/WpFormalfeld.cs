@@ -235,5 +235,17 @@ namespace GarlaLio.Models.Entities
         /// Gets the open tasks for this formal field.
         /// </summary>
         public ObservableCollection<string> OpenTasks { get; } = new ObservableCollection<string>();
+
+        /// <summary>
+        /// Title the user gave the field; held in memory only.
+        /// </summary>
+        [NotColumn]
+        public string UserdefinedTitle { get; set; }
+
+        [NotColumn]
+        public bool IsRequired { get; set; }
+
+        [NotColumn]
+        public bool IsChecked { get; set; }
     }
 }

@@ -176,13 +176,13 @@ namespace GarlaLio.Models.MigrationManagement
                     if (tables.Tables.All(t => t.TableName != db.GetTable<DBVersion>().TableName))
                     {
                         db.CreateTable<DBVersion>();
-                        db.Insert(new DBVersion { Value = _currentVersion });
+                        db.Insert(new DBVersion { Version = _currentVersion });
                     }
 
-                    var dbVersion = db.DBVersion.FirstOrDefault();
+                    var dbVersion = db.DBVersions.FirstOrDefault();
                     if (dbVersion != null)
                     {
-                        currentVersion = dbVersion.Value;
+                        currentVersion = dbVersion.Version;
                     }
                 }
 
@@ -214,8 +214,8 @@ namespace GarlaLio.Models.MigrationManagement
                     var tr = db.BeginTransaction();
                     // The table is emptied before the insert so it only ever holds a single row,
                     // which GetVersion reads with FirstOrDefault.
-                    db.DBVersion.Truncate();
-                    int count = db.Insert(new DBVersion { Value = version });
+                    db.DBVersions.Truncate();
+                    int count = db.Insert(new DBVersion { Version = version });
                     db.CommitTransaction();
                     return;
                 }

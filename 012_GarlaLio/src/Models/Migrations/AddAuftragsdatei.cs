@@ -15,7 +15,7 @@ namespace GarlaLio.Models.Migrations
 
         }
 
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // Creates the order file under the annual-accounts preset category. Move and rename
             // are locked but delete is allowed, and its storage type is DO_NOT_USE.

@@ -9,7 +9,7 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) {
+        public override void Migrate(WpSoftDatabase db) {
             var res0 = db.Database.ExecuteSqlCommand($"UPDATE Documents SET ParentFolderGuid = '{WpDefaultFolderGuid.AllgemeinerTeil}', RootFolderGuid = '{WpDefaultFolderGuid.AllgemeinerTeil}' WHERE Documents.Guid='DC1FDD0C-4821-4E62-A8B0-1D4AA2917985'");
             var res1 = db.Database.ExecuteSqlCommand($"UPDATE Documents SET ParentFolderGuid = '{WpDefaultFolderGuid.Auftragsplanung}', RootFolderGuid = '{WpDefaultFolderGuid.Auftragsplanung}' WHERE Documents.Guid='D0E8ECEE-1E77-4E9C-A5DE-9D70DF2BA099'");
             var res2 = db.Database.ExecuteSqlCommand($"UPDATE Documents SET ParentFolderGuid = '{WpDefaultFolderGuid.Auftragsplanung}', RootFolderGuid = '{WpDefaultFolderGuid.Auftragsplanung}' WHERE Documents.Guid='AA0E2EBC-C79D-4131-A900-85DD306785D9'");
@@ -28,7 +28,7 @@ namespace GarlaLio.Models.Migrations {
         /// Same as AddNewFolder in AddNewIsaFolders; each migration keeps its own copy so it runs
         /// independently of the others.
         /// </summary>
-        private void AddNewFolder(WpSoftDB db, Guid guid, int itemId, string date, Guid documentGuid, string caption) {
+        private void AddNewFolder(WpSoftDatabase db, Guid guid, int itemId, string date, Guid documentGuid, string caption) {
             var res0 = db.Database.ExecuteSqlCommand($@"INSERT INTO Folders (Guid, Caption, ItemId, VariableName, IsHidden, CanBeDeleted, CanBeEdited, CanBeRestore, RootFolderGuid, ParentFolderGuid, DocumentToOpenGuid, [Description])
                 VALUES ('{guid}', '', {itemId}, '{date}', 0, 0, 0, 0, '{WpDefaultFolderGuid.AllgemeinerTeil}', '{WpDefaultFolderGuid.AllgemeinerTeil}', '{documentGuid}', '{caption}')");
         }

@@ -9,7 +9,7 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) {
+        public override void Migrate(WpSoftDatabase db) {
             // The folder placement is left empty here; only DependOnFolderGuid ties the document
             // to a menu entry, and HideInfo is 1 so it starts hidden.
             var res0 = db.Database.ExecuteSqlCommand(

@@ -11,7 +11,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20220923160400)]
     public class AddBesonderheitenErstpruefungFolder : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             int newFolderId = db.Execute(GarlaLio.Models.Appkit.DTOpus.TableDefinition.CreateFolderSql(
                 WpDefaultFolderKonzernGuid.Hauptakte.BesonderheitenErstpruefung, 

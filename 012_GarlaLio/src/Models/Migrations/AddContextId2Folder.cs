@@ -12,7 +12,7 @@ namespace GarlaLio.Models.Migrations
         {
         }
 
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // Two schema statements run before the data inserts, so the folder rows below can fill
             // the new columns.

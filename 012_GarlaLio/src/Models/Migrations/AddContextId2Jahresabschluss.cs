@@ -16,7 +16,7 @@ namespace GarlaLio.Models.Migrations
         {
         }
 
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // The schema change comes first because the statement below and the document rows
             // added afterwards may depend on the new column.
@@ -46,7 +46,7 @@ namespace GarlaLio.Models.Migrations
         /// statement keyed by the id's string form adds a related row. Skipping either leaves the
         /// two out of step.
         /// </summary>
-        private void AddWpDocument(GarlaLioDatabase db, Guid documentConstantName,
+        private void AddWpDocument(WpSoftDatabase db, Guid documentConstantName,
             string displayName, int iconId, string title, string defaultFileName,
             bool reportCollection, bool reportSummary, bool reportDetail, Guid? sequenceKonzernGuid,
             bool excludeFromCollection, bool attachmentCollectionIsRequired)

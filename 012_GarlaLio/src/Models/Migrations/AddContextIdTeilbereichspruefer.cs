@@ -15,7 +15,7 @@ namespace GarlaLio.Models.Migrations
         {
         }
 
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             db.Execute(StartupRunner.CreateStatement(StringPool.ReadPackedString(120259), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(130209), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
             string statement = StringPool.ReadPackedString(130236);

@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20220421122600)]
     public class AddErlaeuterungsteilAbkuerzungsverzeichnisPage : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // Parent is the explanatory part document; the page, headline and print names all read
             // "Abkürzungsverzeichnis". Returns a row count.

@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20220422113900)]
     public class AddErlaeuterungsteilAnlagenPage : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // Document, headline and print names are all "Anlagen"; the parent is the explanatory
             // part document.

@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20220407155700)]
     public class AddErlaeuterungsteilBilanzDeckblattPage : Migration
 	{
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // The returned number is a row count, not the new folder id.
             int currentParentFolderId = db.Execute(GarlaLio.Models.Appkit.DTOpus.TableDefinition.CreateFolderSql(WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilDeckblatt, "Deckblatt", "Deckblatt", "Deckblatt", string.Empty, GarlaLio.Models.Folder.Konzern_folder, "2", "Neue Seite", true, false, false, WpDefaultDocumentGuid.ZahlenmodulErläuterungsteil, true, string.Empty, false, GarlaLio.Models.Document.DocumentType.Konzern_Explorer));

@@ -4,6 +4,7 @@ using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     /// <summary>
     /// The number passed to Migration is a timestamp-style id; keep it unique among migrations so
     /// this one is identified on its own.
@@ -11,7 +12,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210719110800)]
     public class AddErstellungKonzernpruefungsbericht : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // History rows for TeilnahmeAufsichtsratssitzung are deleted before its
             // WpGenDocTypDefault rows; the return values of both deletes are row counts and are
@@ -56,7 +57,7 @@ namespace GarlaLio.Models.Migrations
         /// Inserts one inactive Konzern form with fixed flags and then its page; only the id, name,
         /// tree position, tree visibility and root vary.
         /// </summary>
-        private void CreateSimpleControlTable(WpSoftDB db, Guid wpDefaultDocumentId, string name, int controlInTreeViewId, bool inTreeView, Guid rootBaseDocumentId)
+        private void CreateSimpleControlTable(WpSoftDatabase db, Guid wpDefaultDocumentId, string name, int controlInTreeViewId, bool inTreeView, Guid rootBaseDocumentId)
         {
             db.Execute(Insert.Form.Konzern(
                name: name,

@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20221107130500)]
     public class AddGrundsaetzeOrdnungsmaessigerAbschlusspruefung : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // Returns a row count, not an id; unlike the explanatory pages, no document type is
             // passed.

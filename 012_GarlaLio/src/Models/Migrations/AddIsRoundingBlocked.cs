@@ -7,7 +7,7 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) {
+        public override void Migrate(WpSoftDatabase db) {
             // Table and column names come from the entity via nameof, so renaming the class or
             // property changes the SQL.
             AddColumn(db, nameof(AccountMasterData), nameof(AccountMasterData.IsRoundingBlocked), "bit", "not null", "0");
@@ -17,7 +17,7 @@ namespace GarlaLio.Models.Migrations {
         /// All parts are pasted into the DDL without quoting, so they must be valid SQL fragments;
         /// example: "ALTER TABLE AccountMasterData ADD IsRoundingBlocked bit not null default 0;".
         /// </summary>
-        public void AddColumn(WpSoftDB db, string table, string columnName, string columnType, string constraint, string defaultValue) {
+        public void AddColumn(WpSoftDatabase db, string table, string columnName, string columnType, string constraint, string defaultValue) {
             var _sql = $"ALTER TABLE {table} ADD {columnName} {columnType} {constraint} default {defaultValue};";
 
             var res = db.Database.ExecuteSqlCommand($"{_sql}");

@@ -6,7 +6,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210205152400)]
     public class AddKonsolidierungskreisPage : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Konsolidierungskreis,
                 "Konsolidierungskreisverzeichnis", "Konsolidierungskreisverzeichnis", "WpKonsolidierungskreisverzeichnis", string.Empty, 0, "user_defined_id", Interface.Enumeration.DbType.admin.ToString(),

@@ -13,7 +13,7 @@ namespace GarlaLio.Models.Migrations
 		/// or document that names it as parent, so when inserting new entries, place them after
 		/// their parent's line.
 		/// </summary>
-		public override void Migrate(WpSoftDB db)
+		public override void Migrate(WpSoftDatabase db)
 		{
 			// The root passes its own GUID as the parent argument, unlike every other entry. Its
 			// sort order of 100 is the only value above 20 in this migration.

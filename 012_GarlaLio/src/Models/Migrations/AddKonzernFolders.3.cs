@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations
         /// Thin wrapper so callers can set only the flags they need by name. The index returned by
         /// db.AddFolder is not used here.
         /// </summary>
-        void AddFolder(WpSoftDB db, Guid id, string name, int parentId, string label, 
+        void AddFolder(WpSoftDatabase db, Guid id, string name, int parentId, string label, 
             bool isArchived = false, bool preventDelete = false, bool preventRename = false, 
             bool preventMove = false, Guid? WpPresetCategory = null, Guid? ownerUserId = null, string description = null)
         {

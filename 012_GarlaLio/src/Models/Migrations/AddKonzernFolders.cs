@@ -2,7 +2,6 @@ using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
-    [Migration(20210910162000L)]
     public partial class AddKonzernFolders : Migration
     {
         #region Constructor

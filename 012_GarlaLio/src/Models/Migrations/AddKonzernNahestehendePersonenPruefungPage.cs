@@ -2,7 +2,6 @@ using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.MigrationManagement;
 using System.Linq;
-using Table = GarlaLio.Helpers.Table;
 
 namespace GarlaLio.Models.Migrations
 {
@@ -15,7 +14,7 @@ namespace GarlaLio.Models.Migrations
     {
         public AddKonzernNahestehendePersonenPruefungPage() { }
 
-        public override void Migrate(Models.WpSoftDB db)
+        public override void Migrate(Models.WpSoftDatabase db)
         {
             // The query compares WpDefaultDocumentId with a guid string.
             int BeziehungenNahestendePersonen = ToolsWpDocumentsSql.GetWpDocumentId(db, $@"select top 1 WpDocumentId from WpDocument where WpDefaultDocumentId = '{WpDefaultDocumentGuid.BeziehungenNahestendePersonen}'");

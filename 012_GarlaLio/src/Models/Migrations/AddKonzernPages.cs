@@ -4,6 +4,7 @@ using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     /// <summary>
     /// The number in the attribute matches the timestamp in the file name.
     /// </summary>
@@ -15,7 +16,7 @@ namespace GarlaLio.Models.Migrations
         /// the menu's pages. Verstaendnis is inserted before the pages that name it as parent. When
         /// adding a page, place it after its parent's insert and keep this order.
         /// </summary>
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             //1.0
             //Stammdokument:
@@ -134,7 +135,7 @@ namespace GarlaLio.Models.Migrations
         /// Every page gets two rows: the page itself and a sheet-name setting keyed by the same
         /// guid. Both inserts must happen for each page.
         /// </summary>
-        private void InsertDokuKonzern(WpSoftDB db, Guid doc_guid,
+        private void InsertDokuKonzern(WpSoftDatabase db, Guid doc_guid,
             string document_name, int page_name_static, string page_name_formula_prefix, string Tablename,
             bool has_memo, bool has_conclusion, bool has_procedure, Guid? object_parent, bool link_created, bool link_name_constant)
         {
@@ -152,7 +153,7 @@ namespace GarlaLio.Models.Migrations
         /// This method writes through db.Execute rather than through the model factory, so no
         /// WpPage or SettingsBlattname object is built for these pages.
         /// </summary>
-        private void InsertDokuKonzernTable(WpSoftDB db, Guid doc_guid,
+        private void InsertDokuKonzernTable(WpSoftDatabase db, Guid doc_guid,
             int page_name_static, Guid? object_parent)
         {
             string sql = string.Format("", page_name_static, object_parent, 0, doc_guid);

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using DataAccess;
 using LinqToDB;
 using LinqToDB.Data;
 using GarlaLio.Interface.Constants;
@@ -22,7 +21,7 @@ namespace GarlaLio.Models.Migrations
         /// menu is created before the entries filed under it. KonzernRoot itself is not created
         /// here, so it must already exist.
         /// </summary>
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // Menu entries pass no maintext or document, so both go to the procedure as null
             // parameters.
@@ -125,7 +124,7 @@ namespace GarlaLio.Models.Migrations
         /// isChapter, not as the ch column. With the defaults the row is active, shown, included
         /// and a chapter, and maintitle is 0.
         /// </summary>
-        private void NewChapter(WpSoftDB db, Guid guid, string title, int maintitle = 0, string maintext = null, string document = null, bool active = true, bool show = true, bool includes = true, Guid? documentId = null, bool ch = true, bool h = true)
+        private void NewChapter(WpSoftDatabase db, Guid guid, string title, int maintitle = 0, string maintext = null, string document = null, bool active = true, bool show = true, bool includes = true, Guid? documentId = null, bool ch = true, bool h = true)
         {
             // The parameter names in the SQL text must match the DataParameter names below. A name
             // that is renamed on one side only leaves a procedure argument unbound.
@@ -155,7 +154,7 @@ namespace GarlaLio.Models.Migrations
         /// 124909 and h sent as the literal '1'. A null parentGuid is passed on to the procedure
         /// unchanged.
         /// </summary>
-        private void NewChildItem(WpSoftDB db, Guid guid, int maintitle, Guid? parentGuid)
+        private void NewChildItem(WpSoftDatabase db, Guid guid, int maintitle, Guid? parentGuid)
         {
             db.Execute("EXEC p_InsertDocumentChildRow @ParentURN_Id = @ParentURN_Id, @URN_Id = @URN_Id, @chapter = @chapter, @h = '1', @maintitle = @maintitle",
                 new DataParameter("ParentURN_Id", parentGuid),

@@ -6,7 +6,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210225095700)]
     public class AddKonzernabschlussStichtagPage : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.KonzernabschlussStichtag,
                 "WpKonzernabschlussStichtag", "WpKonzernabschlussStichtag", "WpKonzernabschlussStichtag", string.Empty, 0, null, Interface.Enumeration.DbType.admin.ToString(),

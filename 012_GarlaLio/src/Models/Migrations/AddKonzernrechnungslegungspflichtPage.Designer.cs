@@ -6,7 +6,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210128120600)]
     public class AddKonzernrechnungslegungspflichtPage : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht,
                 "WpDocument", "WpDocument", "WpDocument", string.Empty, 0, "user_defined_id", Interface.Enumeration.DbType.admin.ToString(),

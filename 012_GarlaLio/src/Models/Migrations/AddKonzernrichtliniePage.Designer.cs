@@ -6,7 +6,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210225164900)]
     public class AddKonzernrichtliniePage : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Konzernrichtlinie,
                 "WpKonzernRl", "WpKonzernRl", "WpKonzernRl", string.Empty, 0, null, Interface.Enumeration.DbType.admin.ToString(),

@@ -5,12 +5,12 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210121162300)]
     public class AddMandantIsKonzern : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             AddColumn(db, "PageMandant", "IsKonzern", "bit", "NOT NULL", "0");
         }
 
-        public void AddColumn(WpSoftDB db, string table, string columnName, string columnType, string constraint, string defaultValue)
+        public void AddColumn(WpSoftDatabase db, string table, string columnName, string columnType, string constraint, string defaultValue)
         {
             var parts = new[]
             {

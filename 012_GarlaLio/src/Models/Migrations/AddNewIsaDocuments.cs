@@ -9,7 +9,7 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) {
+        public override void Migrate(WpSoftDatabase db) {
             // Item ids step by four per document, and the ones below follow the same spacing.
             AddNewDocument(db, WpDefaultDocumentGuid.BeachtungWichtigerZiele, "Beachtung wichtiger ISA-Ziele", 34668, "20200422");
             AddNewDocument(db, WpDefaultDocumentGuid.NutzungTaetigkeitSvAbschlusspruefer, "Nutzung der Tätigkeit ISA des Berufsangehörigen als Externen (Abschlussprüfer)", 34672, "20200422");
@@ -21,7 +21,7 @@ namespace GarlaLio.Models.Migrations {
         /// The caption is spliced straight into the SQL text, so any apostrophe in it would end the
         /// string literal and break the statement.
         /// </summary>
-        private void AddNewDocument(WpSoftDB db, Guid guid, string caption, int itemId, string updatedAt) {
+        private void AddNewDocument(WpSoftDatabase db, Guid guid, string caption, int itemId, string updatedAt) {
             var res0 = db.Database.ExecuteSqlCommand(
                 $@" INSERT INTO Documents (Guid, CaptionText, Code, VariableName, RootFolderGuid, ParentFolderGuid, ItemId, CreatedAt, UpdatedAt, Mandatory, IsTemplate, RepetitionHideInfo, DependOnFolderGuid, HideInfo, DependOnDocumentVariableName, CreatingSchleifenHideInfo)
                     VALUES ('{guid}', '{caption}', '{caption}', '{caption}', '', NULL, {itemId}, '20200325', '{updatedAt}', 0, 0, 0, '{WpDefaultDocumentGuid.MenuIII}', 0, '', 1)");

@@ -9,7 +9,7 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) {
+        public override void Migrate(WpSoftDatabase db) {
 
            // Runs before the folders are added, so this document already sits under
            // AllgemeinerTeil when its folder points at it.
@@ -31,7 +31,7 @@ namespace GarlaLio.Models.Migrations {
         /// Every folder created here is placed directly under AllgemeinerTeil with Caption left
         /// empty; the visible text goes into Description.
         /// </summary>
-        private void AddNewFolder(WpSoftDB db, Guid guid, int itemId, string date, Guid documentGuid, string caption) {
+        private void AddNewFolder(WpSoftDatabase db, Guid guid, int itemId, string date, Guid documentGuid, string caption) {
             var res0 = db.Database.ExecuteSqlCommand($@"INSERT INTO Folders (Guid, Caption, ItemId, VariableName, IsHidden, CanBeDeleted, CanBeEdited, CanBeRestore, RootFolderGuid, ParentFolderGuid, DocumentToOpenGuid, [Description])
                 VALUES ('{guid}', '', {itemId}, '{date}', 0, 0, 0, 0, '{WpDefaultFolderGuid.AllgemeinerTeil}', '{WpDefaultFolderGuid.AllgemeinerTeil}', '{documentGuid}', '{caption}')");
         }

@@ -6,7 +6,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210217160600)]
     public class AddSchuldenkonsolidierungPage : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Schuldenkonsolidierung,
                 "Schuldenkonsolidierung", "Schuldenkonsolidierung", "WpKonsolidierungskreisverzeichnis", string.Empty, 0, null, Interface.Enumeration.DbType.admin.ToString(),

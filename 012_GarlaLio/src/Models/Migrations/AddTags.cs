@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20220324175300)]
     public class AddTags : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             string sql = "INSERT INTO [dbo].[Tags]([Name]) VALUES(N'Variables')";
             // Execute returns the affected row count, not the new identity, so these values hold

@@ -2,7 +2,6 @@ using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.MigrationManagement;
 using System;
-using Table = GarlaLio.Helpers.Table;
 
 namespace GarlaLio.Models.Migrations
 {
@@ -15,7 +14,7 @@ namespace GarlaLio.Models.Migrations
     {
         public AddZugeordneteKontenEntwicklungPage() { }
 
-        public override void Migrate(Models.WpSoftDB db)
+        public override void Migrate(Models.WpSoftDatabase db)
         {
             #region 1. Seite Zugeordneten Konten zum Zahlenmodu anlegen
             // This creates the account-list page beneath the Zahlenmodul document, and the same
@@ -40,7 +39,7 @@ namespace GarlaLio.Models.Migrations
 
             // This looks the new page's id up again by its guid, so the id comes from the database
             // as it stands after the insert.
-            WpSoftDB dbBack = db;
+            WpSoftDatabase dbBack = db;
             Guid pageGuid = WpDefaultDocumentGuid.ZahlenmodulListeZugeordneterKontenEntwicklung;
             int pageId = ToolsWpDocumentsSql.GetWpDocumentId(dbBack, pageGuid.ToString());
         }

@@ -10,6 +10,6 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) { }
+        public override void Migrate(WpSoftDatabase db) { }
     }
 }

@@ -5,13 +5,14 @@ using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     /// <summary>
     /// Migration: Inserts ContextId pages.
     /// </summary>
     [MigrationAttribute(20251202144600L)]
     public class InsertContextIdPages : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // This overload takes Guids and binds the context to its parent,
             // NichtGepruefteTeilbereiche. SetActive takes a string, so the next line passes the
@@ -92,7 +93,7 @@ namespace GarlaLio.Models.Migrations
         /// The four statements below always run, whether the context is active or not. Only the
         /// fifth depends on isActive, so an inactive context still gets the first four.
         /// </summary>
-        private void SetActive(GarlaLioDatabase db, string contextId, bool isActive)
+        private void SetActive(WpSoftDatabase db, string contextId, bool isActive)
         {
             ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(136629), contextId, StringPool.ReadPackedString(136853)));
             ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(136858), contextId, StringPool.ReadPackedString(136853)));
@@ -111,7 +112,7 @@ namespace GarlaLio.Models.Migrations
         /// ParseFlag(contextId) is false, and the caption statements run only when
         /// ParseFlag(caption) is false. Either group may run without the other.
         /// </summary>
-        private void AddContext(GarlaLioDatabase db, string contextId, string caption)
+        private void AddContext(WpSoftDatabase db, string contextId, string caption)
         {
             if (!LabelSlotToken.ParseFlag(contextId))
             {
@@ -125,7 +126,7 @@ namespace GarlaLio.Models.Migrations
             }
         }
 
-        private void PrepareContextPage(GarlaLioDatabase db, Guid contextId)
+        private void PrepareContextPage(WpSoftDatabase db, Guid contextId)
         {
             ComponentHolder92.Execute(db, SingletonHolder0254.Invoke(StringPool.ReadPackedString(137688), contextId));
         }
@@ -134,7 +135,7 @@ namespace GarlaLio.Models.Migrations
         /// This is the Guid overload. It runs one statement, with no ParseFlag check, built from
         /// the parent Guid first and the context Guid second.
         /// </summary>
-        private void AddContext(GarlaLioDatabase db, Guid contextId, Guid defaultKonzernGuid)
+        private void AddContext(WpSoftDatabase db, Guid contextId, Guid defaultKonzernGuid)
         {
             ComponentHolder92.Execute(db, StaticHolder1058.Invoke(StringPool.ReadPackedString(137898), defaultKonzernGuid, contextId));
         }
@@ -143,7 +144,7 @@ namespace GarlaLio.Models.Migrations
         /// The caller must run PrepareContextPage for the same defaultKonzernGuid first, as Migrate
         /// does. defaultKonzernGuid is nullable here, but every call in this class passes a value.
         /// </summary>
-        private void InsertContextPage(GarlaLioDatabase db, Guid contextId, string category, int location, string caption, string reference, bool isEditable, bool isRequired, bool isWithContextResult, Guid? defaultKonzernGuid, bool detAssertionAndResRisk, bool responsibleForCreation)
+        private void InsertContextPage(WpSoftDatabase db, Guid contextId, string category, int location, string caption, string reference, bool isEditable, bool isRequired, bool isWithContextResult, Guid? defaultKonzernGuid, bool detAssertionAndResRisk, bool responsibleForCreation)
         {
             // Four text fields are always written as string.Empty. The last argument is a further
             // Int32 from embedded data that is the same for every page.

@@ -16,7 +16,7 @@ namespace GarlaLio.Models.Migrations
     {
         public MoveEigenschaftenTeilbereichsprueferPage() { }
 
-        public override void Migrate(Models.WpSoftDB db)
+        public override void Migrate(Models.WpSoftDatabase db)
         {
             MoveDocumentsToNewFolder(db, new Guid("185A4FA9-121A-49E9-9E49-C30AC7CB0803"));
             MoveDocumentsToNewFolder(db, WpDefaultDocumentKonzernGuid.EigenschaftenTeilbereichsprueferObsolete);
@@ -28,17 +28,17 @@ namespace GarlaLio.Models.Migrations
         /// Every document whose template sits under the given template has its condition changed,
         /// and then the given template itself is deleted.
         /// </summary>
-        private void MoveDocumentsToNewFolder(WpSoftDB db, Guid wpDefaultDocumentGuid)
+        private void MoveDocumentsToNewFolder(WpSoftDatabase db, Guid wpDefaultDocumentGuid)
         {
             // ToList loads all the matching documents first, so the loop does not change rows
             // while the query is still reading them.
-            foreach (var GrundlegendesUmfangTeilbereichsprueferObsoleteDocument in db.WpDocument.Where(x => (x.WpDefaultDocument.ParentWpDefaultDocument.GuIdentifier.Equals(wpDefaultDocumentGuid)))
+            foreach (var GrundlegendesUmfangTeilbereichsprueferObsoleteDocument in db.WpDocuments.Where(x => (x.WpDefaultDocument.ParentWpDefaultDocument.GuIdentifier.Equals(wpDefaultDocumentGuid)))
                 .ToList())
             {
                 Helpers.ToolsWpDocuments.ChangeWpDocumentCondition(db, GrundlegendesUmfangTeilbereichsprueferObsoleteDocument, true);
             }
 
-            var GrundlegendesUmfangTeilbereichsprueferObsoleteChildDefaultDocument = db.WpDefaultDocument.FirstOrDefault(x => x.GuIdentifier.Equals(wpDefaultDocumentGuid));
+            var GrundlegendesUmfangTeilbereichsprueferObsoleteChildDefaultDocument = db.WpDefaultDocuments.FirstOrDefault(x => x.GuIdentifier.Equals(wpDefaultDocumentGuid));
             // If the template is missing, nothing is deleted, so running the migration again does
             // not delete anything further.
             if (GrundlegendesUmfangTeilbereichsprueferObsoleteChildDefaultDocument != null)

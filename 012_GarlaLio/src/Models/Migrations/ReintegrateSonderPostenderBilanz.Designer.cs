@@ -6,7 +6,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210215170000)]
     public class ReintegrateSonderPostenderBilanz : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentGuid.SonderpostenBilanz,
                 "WpEoCf_SonderpostenBilanz_Form", "EoCfSonderpostenBilanz", "WpKonzernFchart", string.Empty, 0, null, null,

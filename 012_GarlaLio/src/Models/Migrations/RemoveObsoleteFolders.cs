@@ -14,7 +14,7 @@ namespace GarlaLio.Models.Migrations
     {
         public RemoveObsoleteFolders() { }
 
-        public override void Migrate(Models.WpSoftDB db)
+        public override void Migrate(Models.WpSoftDatabase db)
         {
             RemoveObsoleteFolder(db, WpDefaultFolderGuid.AusserordentlicherErtrag);
             RemoveObsoleteFolder(db, WpDefaultFolderGuid.AusserordentlicherAufwand);
@@ -22,7 +22,7 @@ namespace GarlaLio.Models.Migrations
             UpdateObsoleteReferenzDocumentForGuVFolders(db);
         }
 
-        private void RemoveObsoleteFolder(WpSoftDB db, Guid folderWpDefaultDocumentGuid)
+        private void RemoveObsoleteFolder(WpSoftDatabase db, Guid folderWpDefaultDocumentGuid)
         {
             // Documents built on each folder template are detached first, because deleting the
             // template row while documents still point at it would leave those documents with a
@@ -49,7 +49,7 @@ namespace GarlaLio.Models.Migrations
         /// This rebuilds the reference to the obsolete extraordinary tax item under the first child
         /// of the profit-and-loss folder.
         /// </summary>
-        private void UpdateObsoleteReferenzDocumentForGuVFolders(WpSoftDB db)
+        private void UpdateObsoleteReferenzDocumentForGuVFolders(WpSoftDatabase db)
         {
             string query1 = $@"select top 1 D.WpDefaultDocumentId from WpDefaultDocument D where D.GuIdentifier = '{WpDefaultFolderGuid.GuV}'";
             var GuVFolderId = db.ExecuteQueryScalar<int>(query1);

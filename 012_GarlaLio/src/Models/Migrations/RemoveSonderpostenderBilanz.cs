@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) {
+        public override void Migrate(WpSoftDatabase db) {
             // The first three deletions match fixed Guids and the rest match by VariableName, so
             // every row with one of those names is removed, however many there are.
             var res0 = db.Database.ExecuteSqlCommand($"DELETE FROM Documents WHERE Documents.Guid = 'DA55211C-0870-4A5E-8454-F4211C29BBD3'");

@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations
     [MigrationAttribute(20221111172600)]
     public class RenameBeachtungWichtigerZiele : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             string OldDocumentName = "Prüfurteil";
             string newDocumentName = "Beachtung wichtiger Ziele";

@@ -16,7 +16,7 @@ namespace GarlaLio.Models.Migrations
         /// EditDescription. There is no WHERE clause, so each row is touched. REPLACE leaves text
         /// without the old placeholder unchanged and keeps NULL as NULL.
         /// </summary>
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             //Forderungen an Beteiligungsunternehmen
             string oldStartForderungenBeteiligungsunternehmen = "<#BauLists.0.findNestedListElement_p_1: AccountType|Balance|";

@@ -15,7 +15,7 @@ namespace GarlaLio.Models.Migrations
         /// Repeats the previous step's rewrite with the same strings. Rows already rewritten no
         /// longer contain the old text, so only occurrences still in the old form change.
         /// </summary>
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
 
             //Forderungen an Beteiligungsunternehmen

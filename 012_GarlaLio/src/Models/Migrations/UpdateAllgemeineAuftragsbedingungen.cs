@@ -11,7 +11,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20220506175500)]
     public class UpdateAllgemeineAuftragsbedingungen : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // CAST makes the bit type explicit; only the row with this Guid changes.
             int folderRows = db.Execute("UPDATE [Folder] SET AppendPreviousPage = CAST(0 AS bit), GeneratePDF = CAST(1 AS bit)" + $" WHERE Guid = '{WpDefaultDocumentGuid.ZahlenmodulAllgemeineAuftragsbedingungen}'");

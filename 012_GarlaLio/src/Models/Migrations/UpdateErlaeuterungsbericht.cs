@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations
 	[MigrationAttribute(20220428133700)]
     public class UpdateErlaeuterungsbericht : Migration
     {
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             GeneratePage(db, WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilDeckblatt, "Deckblatt");
             GeneratePage(db, WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAnlagen, "Anlagen");
@@ -20,7 +20,7 @@ namespace GarlaLio.Models.Migrations
         /// Joins the page to the previous one instead of printing a separate PDF, and renames it in
         /// both Folder and DocumentPrintSetting.
         /// </summary>
-        private void GeneratePage(GarlaLioDatabase db, Guid templateGuid, string pageName)
+        private void GeneratePage(WpSoftDatabase db, Guid templateGuid, string pageName)
         {
             string sqlFolder = "UPDATE [dbo].[Folder] SET GeneratePDF = 0, AppendPreviousPage = 1, DocumentName = '{0}', HeadlineName = '{1}', PrintHeadlineName = '{2}' WHERE Guid = '{3}'";
             // An unknown Guid updates zero rows without error. Names are formatted straight into

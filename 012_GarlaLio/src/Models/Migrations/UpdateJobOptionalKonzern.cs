@@ -4,6 +4,7 @@ using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     [Migration(20210816124500)]
     public class UpdateJobOptionalKonzern : Migration
     {
@@ -11,7 +12,7 @@ namespace GarlaLio.Models.Migrations
         /// Every existing document built from these five defaults becomes mandatory, including
         /// documents that already exist in jobs.
         /// </summary>
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             UpdateForOptional(db, Constants.WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht);
             UpdateForOptional(db, Constants.WpDefaultDocumentKonzernGuid.Konzernrichtlinie);
@@ -19,7 +20,7 @@ namespace GarlaLio.Models.Migrations
             UpdateForOptional(db, Constants.WpDefaultDocumentKonzernGuid.EigenschaftenTeilbereichspruefer);
             UpdateForOptional(db, Constants.WpDefaultDocumentKonzernGuid.Schuldenkonsolidierung);
         }
-        private void UpdateForOptional(WpSoftDB db, Guid wpDefaultDocumentId)
+        private void UpdateForOptional(WpSoftDatabase db, Guid wpDefaultDocumentId)
         {
             // Updates all WpDocument rows for the default in one statement; if none match, nothing
             // happens.

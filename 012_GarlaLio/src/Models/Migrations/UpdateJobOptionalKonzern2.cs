@@ -5,6 +5,7 @@ using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     /// <summary>
     /// The attribute id differs from the timestamp in the file name; the attribute value is the one
     /// that identifies this migration.
@@ -12,11 +13,11 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210823161900)]
     public class UpdateJobOptionalKonzern2 : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             // Documents of the report form are made mandatory through tracked updates, which
             // UpdateAll then writes in one step.
-            var forms = db.WpDocument.Where(i => i.WpDefaultDocumentId == Constants.WpDefaultDocumentKonzernGuid.ErstellungKonzernpruefungsbericht).ToList();
+            var forms = db.WpDocuments.Where(i => i.WpDefaultDocumentId == Constants.WpDefaultDocumentKonzernGuid.ErstellungKonzernpruefungsbericht).ToList();
             foreach (var form in forms)
             {
                 db.UpdateIsOptional(form, false);
@@ -37,7 +38,7 @@ namespace GarlaLio.Models.Migrations
             // migration.
             UpdateForOptional(db, Constants.WpDefaultDocumentKonzernGuid.KonzernabschlussStichtag);
         }
-        private void UpdateForOptional(WpSoftDB db, Guid wpDefaultDocumentId)
+        private void UpdateForOptional(WpSoftDatabase db, Guid wpDefaultDocumentId)
         {
             db.Execute($"UPDATE WpDocument SET IsOptional = 0 WHERE WpDefaultDocumentId = '{wpDefaultDocumentId}'");
         }

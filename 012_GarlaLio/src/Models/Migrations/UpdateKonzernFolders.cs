@@ -4,6 +4,7 @@ using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     /// <summary>
     /// The attribute number orders this migration after others; its digits read as a date and time,
     /// so later migrations need larger numbers.

@@ -3,6 +3,7 @@ using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     [Migration(20260418152400)]
 	public class UpdateKonzernFolders2 : Migration
     {

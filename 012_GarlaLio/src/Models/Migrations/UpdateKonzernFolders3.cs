@@ -4,6 +4,7 @@ using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     [Migration(20260427134900)]
     public class UpdateKonzernFolders3 : Migration
     {

@@ -3,6 +3,7 @@ using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
+    using Constants = GarlaLio.Interface.Constants;
     [Migration(20260506111600)]
     public class UpdateKonzernFolders5 : Migration
     {

@@ -21,7 +21,7 @@ namespace GarlaLio.Models.Migrations
         /// Runs in a fixed order: the folder first, then the group root pages, then the slots for
         /// each area, then the context pages for the audited and non-audited subsidiary areas.
         /// </summary>
-        public override void Migrate(GarlaLioDatabase database)
+        public override void Migrate(WpSoftDatabase database)
         {
             // The folder has to exist before the pages and slots below point at it.
             InsertOrUpdateFolder(
@@ -100,7 +100,7 @@ namespace GarlaLio.Models.Migrations
         /// <param name="id"></param>
         /// <param name="defaultName"></param>
         private void InsertOrUpdateFolder(
-            GarlaLioDatabase database,
+            WpSoftDatabase database,
             Guid id,
             string defaultName)
         {
@@ -132,7 +132,7 @@ namespace GarlaLio.Models.Migrations
         /// Adds one display slot linking an embedded integer value to a folder; the value and the
         /// folder Guid are formatted straight into the SQL text.
         /// </summary>
-        private void InsertFed1Slot(GarlaLioDatabase database, int nameAndfDescription, Guid folderId)
+        private void InsertFed1Slot(WpSoftDatabase database, int nameAndfDescription, Guid folderId)
         {
             int iResult = database.Execute(
                 string.Format(
@@ -159,7 +159,7 @@ namespace GarlaLio.Models.Migrations
         /// <param name="docType"></param>
         /// <param name="str1"></param>
         private void InsertPage(
-            GarlaLioDatabase database, Guid folderId, string mc, int isNamePrefMember, string at,
+            WpSoftDatabase database, Guid folderId, string mc, int isNamePrefMember, string at,
             bool passiveJetzt, bool passiveYear, bool passiveTimestamp, bool passiveUserName,
             Guid? loc,
             Guid? docType,

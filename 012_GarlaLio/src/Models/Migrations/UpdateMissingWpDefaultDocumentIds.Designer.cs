@@ -6,7 +6,7 @@ namespace GarlaLio.Models.Migrations
     [Migration(20210226131400)]
     public class UpdateMissingWpDefaultDocumentIds : Migration
     {
-        public override void Migrate(WpSoftDB db)
+        public override void Migrate(WpSoftDatabase db)
         {
             var sqlUpdate = string.Format("UPDATE[WpMANAGEMENT] SET ParentUserDefinedId='{0}' WHERE (TableName = 'WpDefaultDocument.WpDefaultDocumentId')", WpDefaultDocumentGuid.UserDefined);
 

@@ -9,7 +9,7 @@ namespace GarlaLio.Models.Migrations {
 
         }
 
-        public override void Migrate(WpSoftDB db) {
+        public override void Migrate(WpSoftDatabase db) {
             UpdateDocumentMandatory(db, WpDefaultDocumentGuid.BeachtungWichtigerZiele);
             UpdateDocumentMandatory(db, WpDefaultDocumentGuid.AuswirkungenCorona);
             UpdateDocumentMandatory(db, WpDefaultDocumentGuid.NutzungTaetigkeitSvAbschlusspruefer);
@@ -17,7 +17,7 @@ namespace GarlaLio.Models.Migrations {
             UpdateDocumentMandatory(db, WpDefaultDocumentGuid.NutzungTaetigkeitDienstleister);
         }
 
-        private void UpdateDocumentMandatory(WpSoftDB db, Guid guid) {
+        private void UpdateDocumentMandatory(WpSoftDatabase db, Guid guid) {
             // Sets Mandatory to the value 2 for the given document; a Guid with no matching row
             // updates nothing.
             var res0 = db.Database.ExecuteSqlCommand($"UPDATE Documents SET Mandatory = 2 WHERE Documents.Guid = '{guid}'");

@@ -12,7 +12,7 @@ namespace GarlaLio.Models.Migrations
         {
         }
 
-        public override void Migrate(GarlaLioDatabase db)
+        public override void Migrate(WpSoftDatabase db)
         {
             UpdateFolder(db, new Guid("e8b0181c-a982-426c-85e7-e5ffcd6e8b89"), StringPool.ReadPackedString(131330));
             UpdateFolder(db, new Guid("6465456d-9498-4763-9f79-d615d9e2b0ea"), StringPool.ReadPackedString(131447));
@@ -24,7 +24,7 @@ namespace GarlaLio.Models.Migrations
         /// and the folder id as placeholder 1. The statement is not parameterised, so both values
         /// go straight into the SQL text.
         /// </summary>
-        private void UpdateFolder(GarlaLioDatabase db, Guid guidSuchstring, string konzernGuid)
+        private void UpdateFolder(WpSoftDatabase db, Guid guidSuchstring, string konzernGuid)
         {
             string statement = string.Format(StringPool.ReadPackedString(131621), konzernGuid, guidSuchstring);
             db.Execute(statement);

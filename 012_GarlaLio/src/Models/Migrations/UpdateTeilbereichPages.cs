@@ -14,7 +14,7 @@ namespace GarlaLio.Models.Migrations
     {
         public UpdateTeilbereichPages() { }
 
-        public override void Migrate(Models.WpSoftDB db)
+        public override void Migrate(Models.WpSoftDatabase db)
         {
             // The guid is compared against GuIdentifier in the WpDocument table.
             int lastPageUndefinierteRisiken = Helpers.ToolsWpDocumentsSql.GetWpDocumentId(db, $@"select top 1 WpDocumentId from WpDocument where GuIdentifier = '{WpDefaultDocumentKonzernGuid.GrundlegendesUmfangTeilbereichsprueferObsolete}'");
@@ -34,7 +34,7 @@ namespace GarlaLio.Models.Migrations
         /// 36836 as an extra trailing argument.
         /// </summary>
         private void CreatePageTeilbereichsprueferEigenschaften(
-            WpSoftDB db,
+            WpSoftDatabase db,
             Guid wpDefaultDocumentGuid,
             string sectionElementAnrede,
             int order,

@@ -13,7 +13,7 @@ namespace GarlaLio.Models.Migrations
     {
         public UpdateTeilbereichswesentlichkeiten() { }
 
-        public override void Migrate(Models.WpSoftDB db)
+        public override void Migrate(Models.WpSoftDatabase db)
         {
             // The query compares WpDefaultDocumentId with a guid string.
             int TeilbereichsWesentlichkeitenPage = ToolsWpDocumentsSql.GetWpDocumentId(db, $@"select top 1 WpDocumentId from WpDocument where WpDefaultDocumentId = '{WpDefaultDocumentKonzernGuid.TeilbereichsWesentlichkeiten}'");

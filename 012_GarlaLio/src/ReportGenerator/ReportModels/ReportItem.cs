@@ -103,6 +103,11 @@ namespace ReportGenerator.ReportModels
         public bool PreviousAlreadyRounded { get; set; }
 
         /// <summary>
+        /// the document's values are not to be rounded
+        /// </summary>
+        public bool IsRoundingBlocked => WpDocument.IsRoundingBlocked;
+
+        /// <summary>
         /// Only Name and the current-year value are included; CurrentYearValue prints as empty when
         /// null.
         /// </summary>

@@ -1,4 +1,4 @@
-using JapAttachmentManager;
+using static GarlaLio.JapAttachmentManager;
 using log4net;
 using OfficeOpenXml;
 using OfficeOpenXml.DataValidation;

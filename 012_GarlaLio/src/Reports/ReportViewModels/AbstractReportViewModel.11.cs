@@ -258,7 +258,7 @@ namespace GarlaLio.Reports.ReportViewModels
             if (documentsToSave.Any() || documentsToReset.Any())
             {
 
-                GarlaLioDatabase db = this.GetDbSession();
+                WpSoftDatabase db = this.GetDbSession();
                 try
                 {
                     if (documentsToReset.Any())

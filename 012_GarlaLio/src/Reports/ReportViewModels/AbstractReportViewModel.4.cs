@@ -11,8 +11,6 @@ namespace GarlaLio.Reports.ReportViewModels
 {
     public abstract partial class AbstractReportViewModel : IReportViewModel
 	{
-        protected static List<WpDocument> AllCurrentWpDocuments;
-        public SimpleTree<ReportItem> ReportTree;
 
 		/// <summary>
 		/// Re-adds visible documents missing from ReportTree, grouped under their parent and

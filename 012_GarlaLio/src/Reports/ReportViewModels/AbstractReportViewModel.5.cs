@@ -142,7 +142,7 @@ namespace GarlaLio.Reports.ReportViewModels
 
         protected void UpdateDocumentVisibility(WpSoftDatabase db, bool isVisible, Guid defaultDocId)
         {
-            var doc = db.WpDocument.FirstOrDefault(d => d.JahresabschlussId == Jahresabschluss.Id && d.WpDefaultDocumentId == defaultDocId);
+            var doc = db.WpDocuments.FirstOrDefault(d => d.JahresabschlussId == Jahresabschluss.Id && d.WpDefaultDocumentId == defaultDocId);
 
             if (doc != null)
             {

@@ -10,13 +10,14 @@ using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Reports.ReportViewModels
 {
+    using Constants = GarlaLio.Interface.Constants;
     public abstract partial class AbstractReportViewModel : IReportViewModel
     {
         protected void UpdateDocumentName(WpSoftDatabase db, string documentName, Guid defaultDocId)
         {
             // Only the document of the current Jahresabschluss that is linked to this default
             // document is renamed. If there is none, nothing happens.
-            var document = db.WpDocument
+            var document = db.WpDocuments
                         .LoadWith(doc => doc.WpDefaultDocument)
                         .FirstOrDefault(doc => doc.JahresabschlussId == Jahresabschluss.Id &&
                               doc.WpDefaultDocumentId == defaultDocId);
@@ -43,7 +44,7 @@ namespace GarlaLio.Reports.ReportViewModels
 
         protected void UpdateCalculatedItem(WpSoftDatabase db, int valueType, double? currentValue, double? _previousValue)
         {
-            var calculatedItem = db.CalculatedValue.FirstOrDefault(x => x.JahresabschlussId == Jahresabschluss.Id && x.ValueType == valueType);
+            var calculatedItem = db.CalculatedValues.FirstOrDefault(x => x.JahresabschlussId == Jahresabschluss.Id && x.ValueType == valueType);
 
             if (calculatedItem == null)
             {

@@ -108,7 +108,7 @@ namespace GarlaLio.Reports.ReportViewModels
 			{
 				// Materialised before sorting, so the ordering by Position runs in memory on the
 				// loaded rows.
-				DavonVermerke = (from row in msDB.WpDocument.LoadWith(x => x.WpDefaultDocument)
+				DavonVermerke = (from row in msDB.WpDocuments.LoadWith(x => x.WpDefaultDocument)
 				where row.JahresabschlussId == Jahresabschluss.Id && !row.Mapping.Equals("Vermerk")
 				select row).ToList().OrderBy(d => d.Position).ToList();
 			}

@@ -18,7 +18,7 @@ namespace GarlaLio.Reports.ReportViewModels
 
         protected override void GenerateReport()
         {
-            using (var db = new GarlaLioDatabase(Daten.Instance.Aktiver))
+            using (var db = new WpSoftDatabase(Daten.Instance.Aktiver))
             {
                 // Picks the stored document of the current year-end audit that belongs to the
                 // assigned-accounts development list.

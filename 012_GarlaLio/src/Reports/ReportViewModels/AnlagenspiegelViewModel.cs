@@ -12,6 +12,7 @@ using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Reports.ReportViewModels
 {
+    using Constants = GarlaLio.Interface.Constants;
     /// <summary>
     /// Fixed-asset schedule: only documents under the menu V root make up the report, nested two
     /// levels deep.
@@ -34,7 +35,7 @@ namespace GarlaLio.Reports.ReportViewModels
         {
             // A fresh connection is opened per load, so the loaded documents are detached from any
             // other context.
-            using (var db = new GarlaLioDB(WpSingleton.Instance.DbContext.ConnectionString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 List<WpDocument> level1Documents = null;
                 // The menu V root is looked up for the accounting closing; the child documents

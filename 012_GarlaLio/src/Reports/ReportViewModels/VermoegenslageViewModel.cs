@@ -195,7 +195,7 @@ namespace GarlaLio.Reports.ReportViewModels
                 {
                     // Assets are added only when a document exists for this part, category and
                     // page. The totals and liabilities below are processed either way.
-                    var doc = (from d in db.WpDocument
+                    var doc = (from d in db.WpDocuments
                         where d.Part == _report.Part
                               && d.ReportCategoryId == _report.ReportCategoryId
                               && d.PageNumber == _report.PageNumber
@@ -239,7 +239,7 @@ namespace GarlaLio.Reports.ReportViewModels
                                 if (item.Part == PartEnum.Zero
                                     || item.Part == PartEnum.Three)
                                 {
-                                    var docVal = (from dv in db.WpDocumentValue
+                                    var docVal = (from dv in db.WpDocumentValues
                                         where dv.WpDocumentId == item.GuidId.Value
                                               && dv.JahresabschlussId == JahresabschlussId
                                         select dv
@@ -305,7 +305,7 @@ namespace GarlaLio.Reports.ReportViewModels
                 {
                     // The defaults are loaded with the documents so that the visibility filter can
                     // read them without another query.
-                    AllCurrentWpDocuments = db.WpDocument
+                    AllCurrentWpDocuments = db.WpDocuments
                         .LoadWith(d => d.WpDefaultDocument)
                         .Where(d => d.JahresabschlussId == Jahresabschluss.Id)
                         .ToList();
@@ -319,7 +319,7 @@ namespace GarlaLio.Reports.ReportViewModels
                     {
                         // This runs one query per visible document and appends the values, so
                         // calling it again adds the same values twice.
-                        var values = db.WpDocumentValue.Where(v => v.WpDocumentId == document.Id);
+                        var values = db.WpDocumentValues.Where(v => v.WpDocumentId == document.Id);
                         documentValues.AddRange(values);
                     }
                 }

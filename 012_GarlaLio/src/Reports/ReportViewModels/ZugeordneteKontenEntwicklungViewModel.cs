@@ -24,7 +24,7 @@ namespace GarlaLio.Reports.ReportViewModels
             using WpSoftDatabase db = GetDB();
             // Matches only the document of the currently open annual statement that is based on
             // the assigned-accounts development default document.
-            WpDocument? document = db.WpDocument.LoadWith(p => p.WpDefaultDocument)
+            WpDocument? document = db.WpDocuments.LoadWith(p => p.WpDefaultDocument)
                 .FirstOrDefault(p => p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
                     p.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulListeZugeordneterKontenEntwicklung);
 

@@ -40,7 +40,7 @@ namespace GarlaLio.Reports.WordReports
 
             // The connection is needed only to fill the tree. It is disposed after the walk, once
             // the whole report has been written.
-            GarlaLioDatabase db = new GarlaLioDatabase(globVars.UniDB.ConnString);
+            WpSoftDatabase db = new WpSoftDatabase(globVars.UniDB.ConnString);
 
             try
             {

@@ -52,7 +52,7 @@ namespace GarlaLio.Reports.WordReports
 
 		private bool HasHinweisFolgepruefung(WpDocument doc)
 		{
-			using (var context = new WpSoftDB(WpSingleton.Instance.DbContext.ConnectionString))
+			using (var context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 			{
 				context.Attach(doc);
 

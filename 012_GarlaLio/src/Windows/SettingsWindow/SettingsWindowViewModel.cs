@@ -175,18 +175,18 @@ namespace GarlaLio.Windows.SettingsWindow
         /// </summary>
         private void OnCheckDmsDbVersion()
         {
-            // The migration manager is built from the current database and the currently loaded
-            // resource. The version name "WpSoftDB" must match the one used in
+            // The migration manager is built from the current database. The module name must match
+            // the one used in
             // OnMigrateToLatestDmsDbVersion.
-            var mgr = new ModuleDbMigrationManager(MDI.MainDatabase, ConfigurationProvider.Current.Ressource.Value);
-            var longLatestVersion = mgr.GetLongDbVersion("WpSoftDB");
-            var dbMigrationsToMigrate = mgr.GetDbMigrationsFromLongVersion("WpSoftDB", longLatestVersion)
+            var mgr = new ModuleDbMigrationManager(WpSingleton.Instance.DbContext.ConnectionString, WpSingleton.DatabaseDefaultName);
+            var longLatestVersion = mgr.GetModuleDbVersion(ModuleNames.DMS_MODULE);
+            var dbMigrationsToMigrate = mgr.GetPendingMigrations(ModuleNames.DMS_MODULE, longLatestVersion)
                                            .ToList();
             // An empty list means no migration is pending past the stored long version, so the
             // database is reported as up to date.
             if (dbMigrationsToMigrate.Any())
             {
-                var versions = mgr.GetVersions(dbMigrationsToMigrate).Select(version => version.ToString());
+                var versions = mgr.GetVersionsOfMigrations(dbMigrationsToMigrate).Select(version => version.ToString());
                 SynMessageBox.Show(
                                     this,
                                     string.Format("Votre base de données est obsolète ({0}).\r\nMigrations en attente :\r\n{1}",
@@ -221,16 +221,16 @@ namespace GarlaLio.Windows.SettingsWindow
         {
             // The pending list is computed before the try block. A failure while reading versions
             // therefore escapes this handler instead of showing the error box.
-            var mgr = new ModuleDbMigrationManager(MDI.MainDatabase, ConfigurationProvider.Current.Ressource.Value);
-            var longLatestVersion = mgr.GetLongDbVersion("WpSoftDB");
-            var dbMigrationsToMigrate = mgr.GetDbMigrationsFromLongVersion("WpSoftDB", longLatestVersion).ToList();
+            var mgr = new ModuleDbMigrationManager(WpSingleton.Instance.DbContext.ConnectionString, WpSingleton.DatabaseDefaultName);
+            var longLatestVersion = mgr.GetModuleDbVersion(ModuleNames.DMS_MODULE);
+            var dbMigrationsToMigrate = mgr.GetPendingMigrations(ModuleNames.DMS_MODULE, longLatestVersion).ToList();
 
             try
             {
-                mgr.MigrateToLatestVersion(dbMigrationsToMigrate);
+                mgr.ExecuteMigrations(dbMigrationsToMigrate);
                 // The version is read again after migrating, so the message shows what the
                 // database now reports rather than the value from before.
-                var newLongDbVersion = mgr.GetLongDbVersion("WpSoftDB");
+                var newLongDbVersion = mgr.GetModuleDbVersion(ModuleNames.DMS_MODULE);
                 SynMessageBox.Show(
                                     this,
                                     string.Format("Votre base de données a été migrée avec succès.\r\nVersion actuelle : {0}",
@@ -628,9 +628,9 @@ namespace GarlaLio.Windows.SettingsWindow
 
         private void SaveCompanyInfo()
         {
-            using (var wpsoftDB = ConfigurationProvider.CreateWpSoftDB(MDI.MainDatabase))
+            using (var wpsoftDB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                var res = wpsoftDB.GetRessource();
+                var res = WpSingleton.Instance.GetRessourceItem(true);
                 if (CompanyLogo == null)
                 {
                     // Clearing the logo deletes the whole resource record rather than nulling its
@@ -645,7 +645,7 @@ namespace GarlaLio.Windows.SettingsWindow
             }
             // The cached resource is reloaded so that the rest of the application sees the logo
             // that was just saved or deleted.
-            ConfigurationProvider.Current.LoadRessource(false);
+            WpSingleton.Instance.GetRessourceItem(true);
         }
 
         /// <summary>
@@ -654,9 +654,9 @@ namespace GarlaLio.Windows.SettingsWindow
         /// </summary>
         private void InitializeWpSoftRessource()
         {
-            using (var wpsoftDB = ConfigurationProvider.CreateWpSoftDB(MDI.MainDatabase))
+            using (var wpsoftDB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                var res = wpsoftDB.GetRessource();
+                var res = WpSingleton.Instance.GetRessourceItem(true);
                 if (res == null)
                 {
                     CompanyLogo = null;

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Helpers.Behaviors {
 	public static class TreeViewBehaviors {
@@ -85,12 +86,12 @@ namespace GarlaLio.Accounting.Helpers.Behaviors {
 		}
 
 		/// <summary>
-		/// Selection flows one way only. Setting manager.SelectedItem does not change the tree's
+		/// Selection flows one way only. Setting manager.TreeViewSelectedItem does not change the tree's
 		/// selection.
 		/// </summary>
 		private static void InstallSelectedItemManager(TreeView treeView, ITreeViewSelectedItemManager manager) {
 			treeView.SelectedItemChanged += (sender, args) => {
-				manager.SelectedItem = treeView.SelectedItem;
+				manager.TreeViewSelectedItem = treeView.SelectedItem;
 			};
 		}
 

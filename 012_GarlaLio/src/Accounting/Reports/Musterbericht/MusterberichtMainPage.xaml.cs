@@ -100,7 +100,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     OnMenuTabItemsItemContainerGeneratorStatusChanged;
             }
 
-            WpSetting parentSetting = settingsManager.GetOrAddSetting(GarlaLioDatabase.TAB_PAGE_HEADER_NUMBER_KEY, null);
+            WpSetting parentSetting = settingsManager.GetOrAddSetting(WpSoftDatabase.TAB_PAGE_HEADER_NUMBER_KEY, null);
             // Only child settings with Order > 0 count. The cover's stored "0" is filtered out, so
             // the list normally has one entry fewer than the tab control, and the merge below
             // runs.
@@ -363,12 +363,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             if (settingsManager != null)
             {
                 int num = 0;
-                WpSetting tabHeaderNumbers = settingsManager.GetOrAddSetting(GarlaLioDatabase.TAB_PAGE_HEADER_NUMBER_KEY, null);
+                WpSetting tabHeaderNumbers = settingsManager.GetOrAddSetting(WpSoftDatabase.TAB_PAGE_HEADER_NUMBER_KEY, null);
                 // A WpSetting_ID of 0 means the parent setting is not yet in the database. It is
                 // saved first, so the child order settings below have a persisted parent.
                 if (tabHeaderNumbers.WpSetting_ID == 0)
                 {
-                    using (GarlaLioDatabase db = GarlaLioDatabase.GetInstance(Settings.Instance.CurrentGarlaLioDbSettings))
+                    using (WpSoftDatabase db = WpSoftDatabase.GetInstance(Settings.Instance.CurrentGarlaLioDbSettings))
                     {
                         db.Save(tabHeaderNumbers);
                     }
@@ -854,7 +854,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     }
                     else if (e.Action == Actions.ActionSave || e.Action == Actions.ActionPrintPreview)
                     {
-                        GarlaLioDatabase msDb = GarlaLioDatabase.GetInstance(Settings.Instance.CurrentGarlaLioDbSettings);
+                        WpSoftDatabase msDb = WpSoftDatabase.GetInstance(Settings.Instance.CurrentGarlaLioDbSettings);
                         try
                         {
                             foreach (Attachment attachment in deletedAttachments)

@@ -173,7 +173,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                         {
                             if (!(tagValue is GarlaLio.Constants.AuditReportType)) continue;
                             var dataType = (GarlaLio.Constants.AuditReportType)tagValue;
-                            var shouldShow = AuditReportTypeExtensions.IsCompatibleWith(ViewModel.ReportType, dataType);
+                            var shouldShow = AuditReportTypeExtensions.IncludesFlag(ViewModel.ReportType, dataType);
 
                             if (shouldShow)
                             {

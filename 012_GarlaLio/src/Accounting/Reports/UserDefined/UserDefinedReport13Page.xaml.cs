@@ -4,7 +4,7 @@ namespace GarlaLio.Accounting.Reports.UserDefined
     /// <summary>
     /// One of twenty user-defined report pages that differ only by class name.
     /// </summary>
-    public class UserDefinedReport13Page : Documents.CustomizableReport
+    public class UserDefinedReport13Page : GarlaLio.Documents.CustomizableReport
     {
         public UserDefinedReport13Page()
         {

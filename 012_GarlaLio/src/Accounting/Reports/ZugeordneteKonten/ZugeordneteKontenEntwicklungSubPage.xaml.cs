@@ -39,7 +39,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         public override void LoadPage()
         {
             base.LoadPage();
-            using var db = new GarlaLioDatabase(GarlaLioDatabase.GetConnectionString());
+            using var db = new WpSoftDatabase(WpSoftDatabase.GetConnectionString());
             accounts = db.Accounts
                          .LoadWith(acc => acc.AccountingRecords)
                          .Where(acc => acc.JahresabschlussId == WpSingleton.Instance.JahresabschlussForAccounting.Id)

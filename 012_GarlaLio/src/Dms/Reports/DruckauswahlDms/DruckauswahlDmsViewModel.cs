@@ -15,6 +15,7 @@ using GarlaLio.Services.Attachments.Printing;
 
 namespace GarlaLio.Dms.Reports.DruckauswahlDms
 {
+  using Constants = GarlaLio.Interface.Constants;
   class DruckauswahlDmsViewModel : ViewModelBase
   {
     private WpPrinter currentPrinter;
@@ -283,7 +284,7 @@ namespace GarlaLio.Dms.Reports.DruckauswahlDms
       GmDocuments.Clear();
       ZmDocuments.Clear();
 
-      using (var db = new GarlaLioDB(WpSingleton.Instance.DbContext.ConnectionString))
+      using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
       {
         // Alle Wp Dokumente in der ViewModel zu der aktuellen JA holen
         var gmDocuments = db.WpDocuments.LoadWith(x => x.WpDefaultDocument).Where(wp => wp.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && wp.Mapping != 7).ToList();

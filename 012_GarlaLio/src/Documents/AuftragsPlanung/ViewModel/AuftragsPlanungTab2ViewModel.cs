@@ -33,7 +33,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 				, repository.Operate(r => r.FindOrCreateIncludeTemplateReferenceFor(repository.TemplateTab2)))
 		{
 			ScrollbarsAlwaysVisible = true;
-			HorizontalScrollbarVisible = System.Windows.PageOrientation.Portrait == View.AllowedPageOrientation ? true : false;
+			HorizontalScrollbarVisible = PageOrientation.Portrait == View.AllowedPageOrientation ? true : false;
 			_tab1 = tab1;
 			_repository = repository;
 			Header = "Checkliste";

@@ -704,7 +704,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         /// </summary>
         private sealed class GuidListBinder : SerializationBinder
         {
-            public override Type BindToType(string assemblyName, string typeName)
+            public override System.Type BindToType(string assemblyName, string typeName)
             {
                 if (typeName == typeof(List<Guid>).FullName)
                 {

@@ -59,8 +59,8 @@ namespace Holders
             MissingResults.Clear();
 
             using WpSoftDatabase db = WpSoftDataProvider.CreateDB();
-            List<Tag> tags = db.Tag.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).OrderBy(x => x.Title).ToList();
-            List<WpDocument> defaultDocuments = db.WpDocument
+            List<Tag> tags = db.Tags.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).OrderBy(x => x.Title).ToList();
+            List<WpDocument> defaultDocuments = db.WpDocuments
                                                   .LoadWith(x => x.WpDefaultDocument)
                                                   .Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)
                                                   .ToList();

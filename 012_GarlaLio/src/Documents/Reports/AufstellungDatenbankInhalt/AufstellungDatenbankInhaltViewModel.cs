@@ -22,7 +22,7 @@ namespace GarlaLio.Documents.Reports.AufstellungDatenbankInhalt
         {
             // Clearing first lets Init be called again without listing entries twice.
             Contents.Clear();
-            using (var db = new WpSoftDB(WpSingleton.Instance.DbContext.ConnectionString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 // Each client entry is followed directly by its own closing entries, so the flat
                 // list reads as client header, then closings.

@@ -10,6 +10,7 @@ using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Documents.Reports.Positionssuche;
+using Constants = GarlaLio.Interface.Constants;
 
 /// <summary>
 /// Lists, per other client, the closing dates whose document of the given kind is fully finished,
@@ -30,7 +31,7 @@ internal class PositionssucheViewModel : ViewModelBase
         var isUserDefined = wpDefaultDocumentId.Equals(Constants.WpDefaultDocumentGuid.UserDefined);
         if (!isUserDefined || !string.IsNullOrWhiteSpace(name))
         {
-            using var context = new GarlaLioDB(WpSingleton.Instance.DbContext.ConnectionString);
+            using var context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
             // Other clients only, compared by name ignoring case, and only those whose group flag
             // differs from the current client's.
             var mandants = context.EditableMandants().Where(ma =>

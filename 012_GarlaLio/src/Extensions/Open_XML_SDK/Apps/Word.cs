@@ -144,7 +144,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         public AltChunk AddRichText(OpenXmlCompositeElement parent, string text)
         {
             return AddAlternativeChunk(parent, text,
-                AlternativeFormatImportPartType.RichText);
+                AlternativeFormatImportPartType.Rtf);
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         public Paragraph AddText(OpenXmlCompositeElement parent, string text, RunProperties properties = null)
         {
             if (parent == null) return null;
-            Run run = Helper.GetRun(text, properties);
+            Run run = WordHelper.CreateRun(text, properties);
 
             Paragraph paragraph;
             // A paragraph parent is reused. Any other parent gets a new paragraph on every call,
@@ -343,7 +343,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             
 
             Paragraph paragraph = this.AddParagraph();
-            Run currentRun = Helper.GetRun();
+            Run currentRun = WordHelper.CreateRun();
             Run newRun = paragraph.AppendChild(currentRun);
 
             return this.AddPageBreak(currentRun);
@@ -351,7 +351,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
         public Paragraph AddSectionBreak(double marginTop, double marginRight, double marginBottom, double marginLeft, double pageWidth, double pageHeight, double header, double footer, int pageNumber = -1)
         {
-            Paragraph paragraph = Helper.GetSectionBreak(marginTop, marginRight, marginBottom, marginLeft, pageWidth, pageHeight, header, footer, pageNumber);
+            Paragraph paragraph = WordHelper.CreateParagraphSection(marginTop, marginRight, marginBottom, marginLeft, pageWidth, pageHeight, header, footer, pageNumber);
             Body.Append(paragraph);
 
             return paragraph;
@@ -437,7 +437,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
         public void CleanNumbering(Numbering numbering)
         {
-            Helper.CleanNumbering(numbering);
+            WordHelper.CleanNumbering(numbering);
         }
 
         public NumberingInstance AddNumberingBullet(Numbering numbering)
@@ -498,7 +498,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
         public NumberingInstance AddNumberingInstance(Numbering numbering1, int abstractNumId)
         {
-            NumberingInstance currentNumberInstance1 = Helper.GetNumberingInstance(numbering1);
+            NumberingInstance currentNumberInstance1 = WordHelper.GetLastNumberingInstance(numbering1);
             NumberingInstance currentNumberInstance = new NumberingInstance();
             if (currentNumberInstance1 == null)
             {
@@ -527,7 +527,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
         public Style GetStyle(string styleId)
         {
-            return Helper.GetStyle(this.MainDocumentPart, styleId);
+            return WordHelper.GetStyle(this.MainDocumentPart, styleId);
         }
 
         public void AddStyle(string styleId, string styleName, StyleRunProperties styleRunProperties)
@@ -545,9 +545,9 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
             // Nothing is appended when the id already exists or when another style already uses
             // the same name.
-            if (! Helper.CheckIfStyleExist(MainDocumentPart, styleId))
+            if (! WordHelper.ExistsStyleId(MainDocumentPart, styleId))
             {
-                string newId = Helper.CheckIfStyleNameExist(MainDocumentPart, styleName);
+                string newId = WordHelper.GetStyleId(MainDocumentPart, styleName);
                 if (newId == null)
                     APendStyle(styleDefinitionsPart, styleId, styleName, styleRunProperties);
                 else
@@ -572,7 +572,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         private void APendStyle(StyleDefinitionsPart styleDefinitionsPart, string styleId, string styleName, StyleRunProperties styleRunProperties)
         {
             Styles styles1 = styleDefinitionsPart.Styles;
-            styles1.Append(Helper.NewStyle(styleId, styleName, styleRunProperties));
+            styles1.Append(WordHelper.CreateStyle(styleId, styleName, styleRunProperties));
         }
 
         public void SetPageMargins(double top, double right, double bottom, double left)
@@ -598,15 +598,15 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
                 }
                 // Top and Bottom are signed values, while Right, Left, Header, Footer and Gutter
                 // are unsigned. For those, a negative converted value wraps on the (UInt32) cast.
-                pm.Top = Int32.Parse(UnitConverter2.ConvertToInt(top).ToString());
-                pm.Right = (UInt32)Int32.Parse(UnitConverter2.ConvertToInt(right).ToString());
-                pm.Bottom = Int32.Parse(UnitConverter2.ConvertToInt(bottom).ToString());
-                pm.Left = (UInt32)Int32.Parse(UnitConverter2.ConvertToInt(left).ToString());
+                pm.Top = Int32.Parse(NumberHelper.Centimeter2Points(top).ToString());
+                pm.Right = (UInt32)Int32.Parse(NumberHelper.Centimeter2Points(right).ToString());
+                pm.Bottom = Int32.Parse(NumberHelper.Centimeter2Points(bottom).ToString());
+                pm.Left = (UInt32)Int32.Parse(NumberHelper.Centimeter2Points(left).ToString());
                 // Header, footer and gutter are always set to the converted value of 1, whatever
                 // the caller passes.
-                pm.Header = (UInt32)Int32.Parse(UnitConverter2.ConvertToInt(1).ToString());
-                pm.Footer = (UInt32)Int32.Parse(UnitConverter2.ConvertToInt(1).ToString());
-                pm.Gutter = (UInt32)Int32.Parse(UnitConverter2.ConvertToInt(1).ToString());
+                pm.Header = (UInt32)Int32.Parse(NumberHelper.Centimeter2Points(1).ToString());
+                pm.Footer = (UInt32)Int32.Parse(NumberHelper.Centimeter2Points(1).ToString());
+                pm.Gutter = (UInt32)Int32.Parse(NumberHelper.Centimeter2Points(1).ToString());
 
             }
 
@@ -745,10 +745,20 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         }
 
 
+        public bool OpenFile(string f, MemoryStream output)
+        {
+            return IOHelper.ReadFileIntoMemory(f, output);
+        }
+
+        public bool SaveFile(string f, MemoryStream file)
+        {
+            return IOHelper.WriteFileFromMemory(f, file);
+        }
+
         public void AppendTable(int widtInPoints, int columns)
         {
             // The table is always appended at the end of the body.
-            Table table = Helper.GetTable(widtInPoints, columns);
+            Table table = WordHelper.CreateTable(widtInPoints, columns);
             Body.Append(table);
 
         }

@@ -22,7 +22,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             string styleId, string fontname, string fontsize= "" /*default fontsize */)
         {
             // When the style id is not found, the method does nothing and no style is created.
-            Style style = mainPart.GetStyleById(styleId);
+            Style style = GetStyle(mainPart, styleId);
             if(style != null)
             { 
                 // Missing property containers are created on demand so the font assignments below

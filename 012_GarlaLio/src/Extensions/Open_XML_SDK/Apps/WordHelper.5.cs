@@ -30,9 +30,9 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 		/// </summary>
 		public static bool ChangeStyleFont(MainDocumentPart mainPart, string styleid, string fontSize, bool bold, bool italic, bool underline)
 		{
-			// GetStyleById comes from outside this file; a null result means nothing is changed
+			// GetStyle looks the style up by id; a null result means nothing is changed
 			// and false is returned.
-			var workStyle = mainPart.GetStyleById(styleid);
+			var workStyle = GetStyle(mainPart, styleid);
 			if (workStyle != null)
 			{
 				var styles = workStyle.Elements<StyleRunProperties>();
@@ -102,7 +102,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 		/// </summary>
 		public static bool ChangeStyleParagraphLine(MainDocumentPart mainPart, string styleid, string line)
 		{
-			var workStyle = mainPart.GetStyleById(styleid);
+			var workStyle = GetStyle(mainPart, styleid);
 			var findStyle = workStyle;
 			if (findStyle != null)
 			{

@@ -16,7 +16,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             {
                 Type = StyleValues.Paragraph,
                 StyleId = styleid,
-                DefaultStyle = true,
+                Default = true,
                 StyleName = new StyleName() { Val = stylename },
                 BasedOn = new BasedOn() { Val = "Normal" },
                 NextParagraphStyle = new NextParagraphStyle() { Val = "Normal" },

@@ -45,7 +45,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps {
                         break;
                 }
                 var paragraph = new Paragraph(
-                    Assembler.CreateParagraphProperties(text, headerPageAlignment));
+                    CreateParagraphProperties(text, headerPageAlignment));
                 // The empty Text precedes the PAGE field inside the same run, so the page number
                 // is the only visible content the run adds.
                 paragraph.Append(new Run(new Text(string.Empty), new SimpleField { Instruction = "PAGE" }));
@@ -55,10 +55,28 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps {
                 // This branch passes an empty string as the paragraph text; the given text reaches
                 // only the paragraph properties.
                 string strText = string.Empty;
-                var pp = Assembler.CreateParagraphProperties(text, JustificationValues.Right);
-                Paragraph p = Assembler.CreateParagraph(strText, pp);
+                var pp = CreateParagraphProperties(text, JustificationValues.Right);
+                Paragraph p = CreateParagraph(strText, pp);
                 return p;
             }
+        }
+
+        /// <summary>
+        ///     Fills a header part: the page number at the given position, none for Null.
+        /// </summary>
+        private static void BuildHeader(MainDocumentPart mainPart, HeaderPart headerPart, bool useHeaderLogo, AppConfig.Justification justification) {
+            headerPart.Header = new Header(justification == AppConfig.Justification.Null
+                                               ? new Paragraph(CreateParagraphProperties("Header"))
+                                               : CreateJustifiedParagraph("Header", justification));
+        }
+
+        /// <summary>
+        ///     Fills a footer part: the page number at the given position, none for Null.
+        /// </summary>
+        private static void BuildFooter(MainDocumentPart mainPart, FooterPart footerPart, AppConfig.Justification justification) {
+            footerPart.Footer = new Footer(justification == AppConfig.Justification.Null
+                                               ? new Paragraph(CreateParagraphProperties("Footer"))
+                                               : CreateJustifiedParagraph("Footer", justification));
         }
         #endregion
     }

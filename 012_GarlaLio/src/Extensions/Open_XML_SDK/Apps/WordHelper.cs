@@ -29,6 +29,17 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         #region Table & table building
 
         /// <summary>
+        ///     Word's default table look: header row and first column on, no banding flags.
+        /// </summary>
+        private const int Look = 0x04A0;
+
+        /// <summary>
+        ///     Word's default left and right cell margins, in twips.
+        /// </summary>
+        private const short ColumnLeftMargin = 108;
+        private const short ColumnRightMargin = 108;
+
+        /// <summary>
         ///     Creates an empty <see cref="Table" />.  Use <see cref="TableProperties" />, <see cref="TableGrid" />,
         ///     <see cref="TableRow" />, <see cref="TableCell" />, <see cref="TableCellProperties" />, etc. to add additional
         ///     elements to the table.

@@ -122,7 +122,9 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Helpers
             Left,
             Justify,
             Right,
-            Null
+            Null,
+            Center,
+            Pagenumbering
         }
     }
 }

@@ -8,13 +8,13 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Helpers
     /// </summary>
     internal class AppFactory
     {
-        public static IApp GetApp(Helpers.Open_XML_SDK open_xml_sdk)
+        public static IApp GetApp(Open_XML_SDK open_xml_sdk)
         {
             var type = open_xml_sdk.Config.AppType;
 
             switch (type)
             {
-                case OpenXmlSdkType.OpenXmlSdkWord:
+                case OpenXmlSdkType.Word:
                     return new Word(open_xml_sdk);
                 default:
                     return null;

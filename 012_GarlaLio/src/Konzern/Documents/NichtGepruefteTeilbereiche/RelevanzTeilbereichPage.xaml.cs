@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using GarlaLio.Events;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
@@ -266,14 +265,14 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
             if(defaultDocKey != Guid.Empty)
             {
-                WpSoftDatabase dbContext = new WpSoftDatabase(GlobalContext.GetCurrentContext().Database.ConnectionString);
+                WpSoftDatabase dbContext = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                 WpDocument doc;
 
                 try
                 {
                     // LoadWith fetches the linked WpDefaultDocument in the same query, so the
                     // document can still reach it after the context is disposed below.
-                    doc = dbContext.Documents
+                    doc = dbContext.WpDocuments
                         .LoadWith(d => d.WpDefaultDocument)
                         .Where(d => d.JahresabschlussId == this.WpDocument.JahresabschlussId
                             && d.WpDefaultDocumentId == defaultDocKey

@@ -12,7 +12,6 @@ using GarlaLio.Konzern.Helpers;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Konzern.Models;
 using GarlaLio.WpSettings;
-using WpSoftKonzern.Documents.JahresAbschlussArbeiten;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 
 namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinheiten

@@ -15,7 +15,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
     /// <summary>
     /// NutzungTaetigkeitTeilbereichsprueferPage
     /// </summary>
-    public partial class NutzungTaetigkeitTeilbereichsprueferPage : GarlaLio.ContextBasicPage
+    public partial class NutzungTaetigkeitTeilbereichsprueferPage : ContextBasicPage
     {
         
         /// <summary>

@@ -80,7 +80,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
                     // restricted to the current Jahresabschluss.
                     if (Teilbereiche.All((Subsidiary c) => c.Guid != item.TeilbereichGuid))
                     {
-                        wpSoftDB.WpFormalfeld.Where((WpFormalfeld c) => 
+                        wpSoftDB.WpFormalfelders.Where((WpFormalfeld c) => 
                             c.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id 
                             && c.Id == item.Id)
                             .Delete();

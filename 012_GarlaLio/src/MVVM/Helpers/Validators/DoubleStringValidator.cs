@@ -27,5 +27,14 @@ namespace GarlaLio.MVVM.Helpers.Validators
                 message = value;
             }
         }
+
+        public override ValidationResult Validate(object value, System.Globalization.CultureInfo cultureInfo)
+        {
+            double number;
+            if (double.TryParse(value as string, System.Globalization.NumberStyles.Any, cultureInfo, out number))
+                return ValidationResult.ValidResult;
+
+            return new ValidationResult(false, ErrorMessage);
+        }
     }
 }

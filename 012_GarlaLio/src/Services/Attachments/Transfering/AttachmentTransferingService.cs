@@ -7,6 +7,7 @@ using System.Reflection;
 using GarlaLio.DataAccess.DataModels.Attachments;
 using GarlaLio.DataTransfer;
 using GarlaLio.Helpers.Query;
+using GarlaLio.Models.Attachments;
 using GarlaLio.Models.Entities;
 using log4net;
 using ColumnValues = GarlaLio.Helpers.Query.ColumnValues;

@@ -1,5 +1,6 @@
 using GarlaLio.DataAccess.DataModels.Attachments;
 using GarlaLio.Helpers.Query;
+using GarlaLio.Models.Attachments;
 
 namespace GarlaLio.Services.Attachments.Transfering
 {

@@ -79,6 +79,15 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     }
 
     /// <summary>
+    /// Redraws the attachment lists of the page's attachment boxes from their current items
+    /// </summary>
+    public void RefreshAttachments(WpBasicPage page)
+    {
+        foreach (var attachmentBox in UIHelper.FindLogicalChildren<MinoTia.SynAttachmentBox>(page))
+            attachmentBox.AttachmentListBox?.Items.Refresh();
+    }
+
+    /// <summary>
     /// Gets all extracted attachments of the page whose file exists on disk
     /// </summary>
     private static List<Attachment>? GetOpenAttachments(WpBasicPage page)

@@ -31,7 +31,7 @@ public partial class MandantDeletionService : IMandantDeletionService
         var helper = new ShowProgressHelper();
         var lockedJahresabschluesse = new List<Jahresabschluss>();
 
-        var db = new WpSoftDatabase(DataReference.WpSoftConnectionSqlServer);
+        var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
         try
         {
             LockHelper.LockMandant(db, mandant);
@@ -76,7 +76,7 @@ public partial class MandantDeletionService : IMandantDeletionService
 
         if (this.AskBeforeDeletingIfConversionNeeded(lockedJahresabschluesse, askForConfirmationAndShowErrors))
         {
-            var connection = new SqlConnection(DataReference.WpSoftConnectionSqlServer);
+            var connection = new SqlConnection(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
                 connection.Open();

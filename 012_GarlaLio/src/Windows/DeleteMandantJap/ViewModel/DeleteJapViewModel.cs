@@ -19,7 +19,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
         {
             using (var db = new Models.WpSoftDatabase(DataAccess.Environment.Mandant))
             {
-                var mandanten = db.Mandant.OrderBy(x => x.MandantName);
+                var mandanten = db.Mandants.OrderBy(x => x.MandantName);
                 if (mandanten != null)
                 {
                     // Cleared before refilling so repeated loads do not duplicate rows.

@@ -1,3 +1,4 @@
+using CommonServiceLocator;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Commands;
 using MinoTia;
@@ -35,7 +36,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
 
         public DeleteMandantViewModel()
         {
-            _mandantDeletionService = DiExtensions.GetDataAccessLayerUnityContainer().GetInstance<IMandantDeletionService>();
+            _mandantDeletionService = ServiceLocator.Current.GetInstance<IMandantDeletionService>();
             _checkableEntities = new ObservableCollection<CheckableEntity>();
             LoadEntities();
         }
@@ -68,7 +69,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
             " zum löschen markiert werden.\r\n" +
             "Mit dem Löschen eines Mandanten werden auch alle vorhandenen Jahresabschlüsse dieses Mandanten gelöscht!\r\n" +
             "Mit dem Löschen eines ",
-            MainContext.Current.JahresabschlussTerm,
+            WpSingleton.Instance.CurrentModeLabel,
             " werden auch alle selektierten Beteiligten gelöscht!\r\n"
         });
 
@@ -84,15 +85,15 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
         #region Methods
 
         /// <summary>
-        /// Rebuilds the list from the database ordered by MandantenNr; each Mandant becomes one
+        /// Rebuilds the list from the database ordered by MandantNo; each Mandant becomes one
         /// entry with an empty sub-text. Runs at construction and again after every Delete, so rows
         /// removed during deletion are restored from what the database still holds.
         /// </summary>
         protected virtual void LoadEntities()
         {
-            using (var garlaLioDb = new GarlaLioDatabase(MainContext.Current.Settings.ConnectionString))
+            using (var garlaLioDb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                var garlaLioDbMandanten = garlaLioDb.Mandant.OrderBy(m => m.MandantenNr);
+                var garlaLioDbMandanten = garlaLioDb.Mandants.OrderBy(m => m.MandantNo);
                 if (garlaLioDbMandanten == null) return;
                 CheckableEntities.Clear();
                 foreach (var mandant in garlaLioDbMandanten)
@@ -172,7 +173,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
                 if (mandant != null)
                 {
                     // Mandant löschen
-                    delFlag = _mandantDeletionService.Delete(mandant, false);
+                    delFlag = _mandantDeletionService.DeleteMandant(mandant, false);
                     // A Mandant's id is kept so its Jahresabschluss rows further down count as
                     // already deleted together with it and are not deleted a second time.
                     if (delFlag)
@@ -199,7 +200,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
                             delFlag = true;
                         else
                         {
-                            delFlag = JahresabschlussHelper.Delete(MainContext.Current.Settings.ConnectionString,
+                            delFlag = JahresabschlussHelper.Delete(WpSingleton.Instance.BuildCurrentConnectionString(),
                                 jahresabschluss, false, progressHelper);
                             if (!delFlag)
                             {
@@ -222,8 +223,8 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
             // it may point at a deleted Mandant or Jahresabschluss.
             if (delFlag)
             {
-                MainContext.Current.SelectedMandant = null;
-                MainContext.Current.SelectedJahresabschluss = null;
+                WpSingleton.Instance.CurrentMandant = null;
+                WpSingleton.Instance.CurrentJahresabschluss = null;
             }
 
             if (ShowProgress && progressHelper != null) ShowProgressHelper.CloseWhenDone(progressHelper);

@@ -18,6 +18,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Brushes = System.Windows.Media.Brushes;
 using GarlaLio.Models.Entities;
+using GarlaLio.AccountingImport.ViewModels;
 #endregion
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel

@@ -10,6 +10,7 @@ using MinoTia.Algorithm;
 using GarlaLio.Accounting.Helpers.Behaviors;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

@@ -8,6 +8,7 @@ using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {
@@ -67,10 +68,6 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
         private bool IsProfitCarryforwardItem(WpDocTreeItem c)
         {
             return c.Document.WpDocumentGuid == WpDefaultDocumentGuid.GewinnVerlustvortrag;
-        }
-        private void CloseWindow(Window window)
-        {
-            window.Close();
         }
         private bool IsUnassignedAssetDocument(WpDocument doc)
         {

@@ -7,6 +7,7 @@ using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
+using GarlaLio.AccountingImport.ViewModels;
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
   public partial class BuchungsdatenBearbeitenViewModel : ViewModelBase, ITreeViewSelectedItemManager, IPersistentViewModel {
     internal sealed partial class DelegateCache {

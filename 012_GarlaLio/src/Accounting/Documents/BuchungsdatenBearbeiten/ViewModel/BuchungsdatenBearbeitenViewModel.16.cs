@@ -1,5 +1,6 @@
 using GarlaLio.Accounting.Helpers.Behaviors;
 using GarlaLio.MVVM.ViewModel;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

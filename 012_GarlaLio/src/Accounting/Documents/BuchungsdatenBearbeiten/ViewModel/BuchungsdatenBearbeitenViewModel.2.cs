@@ -18,6 +18,7 @@ using GarlaLio.Accounting.Helpers.Behaviors;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.ViewModel;
 using MinoTia.Algorithm;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

@@ -23,7 +23,9 @@ using MinoTia;
 using Cyterix.Wpf.Controls;
 using System.Windows.Controls.Primitives;
 using GarlaLio.Accounting.Helpers;
+using GarlaLio.Accounting.Readers;
 using GarlaLio.Models;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {
@@ -104,6 +106,29 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 return importCommandCache =
                     importCommandCache ??
                     new DelegateCommand<string>((p) => DoImport(p));
+            }
+        }
+
+        /// <summary>
+        /// Lets the user pick account files, reads them with the reader whose filter was chosen and
+        /// adds the accounts to the current year in the repository.
+        /// </summary>
+        void DoImport(string title)
+        {
+            var readers = new List<IAccountReader> { new DatevProAccountReader(), new GenericXlsxAccountReader() };
+            var dialog = new OpenFileDialog
+            {
+                Title = title,
+                Multiselect = true,
+                Filter = string.Join("|", readers.Select(r => r.FilterDescription + "|" + r.FilterExtension))
+            };
+            if (dialog.ShowDialog() != true) return;
+
+            var streams = dialog.FileNames.Select(f => (IO.Stream)IO.File.OpenRead(f)).ToList();
+            foreach (var account in readers[dialog.FilterIndex - 1].readAccountData(streams))
+            {
+                account.JahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id;
+                Repository.InsertAccount(account);
             }
         }
 

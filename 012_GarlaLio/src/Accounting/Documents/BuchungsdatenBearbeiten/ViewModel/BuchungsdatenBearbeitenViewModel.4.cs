@@ -13,6 +13,7 @@ using GarlaLio.Interface.Constants;
 using GarlaLio.MVVM.Trees;
 using GarlaLio.MVVM.View;
 using GarlaLio.MVVM.ViewModel;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

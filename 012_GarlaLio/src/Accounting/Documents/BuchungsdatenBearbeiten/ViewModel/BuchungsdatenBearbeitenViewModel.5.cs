@@ -17,6 +17,7 @@ using GarlaLio.Accounting.Helpers;
 using GarlaLio.Accounting.Helpers.Behaviors;
 using MinoTia.Algorithm;
 using LinqToDB;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

@@ -12,6 +12,7 @@ using GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.View;
 using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Accounting.Helpers.Behaviors;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

@@ -13,6 +13,7 @@ using GarlaLio.Interface;
 using System.IO;
 using System.Diagnostics;
 using GarlaLio.Windows;
+using GarlaLio.AccountingImport.ViewModels;
 
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel

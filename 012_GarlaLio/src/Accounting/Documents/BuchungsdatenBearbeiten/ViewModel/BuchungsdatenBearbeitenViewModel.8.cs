@@ -11,6 +11,7 @@ using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using MinoTia;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {
@@ -33,7 +34,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 
                     using (var db = new WpSoftDatabase(WpSingleton.Instance.CurrentMandant.ConnectionString))
                     {
-                        var accounts = from account in db.Account
+                        var accounts = from account in db.Accounts
                                        where account.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId
                                        select account;
 
@@ -139,7 +140,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                     {
                         // The query runs before the same-statement check, so it also runs for a
                         // choice that is then rejected.
-                        hasAssignments = db.AccountToWpDocumentAssignment.Any(assignment => assignment.WpDocument.JahresabschlussId.Equals(mandantWindow.SelectedJahresabschluss.Id));
+                        hasAssignments = db.AccountToWpDocumentAssignments.Any(assignment => assignment.WpDocument.JahresabschlussId.Equals(mandantWindow.SelectedJahresabschluss.Id));
                     }
 
                     Guid selectedJahresabschlussId = mandantWindow.SelectedJahresabschluss.Id;

@@ -1,6 +1,7 @@
 using System.Windows.Data;
 using GarlaLio.Accounting.Helpers.Behaviors;
 using GarlaLio.MVVM.ViewModel;
+using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {

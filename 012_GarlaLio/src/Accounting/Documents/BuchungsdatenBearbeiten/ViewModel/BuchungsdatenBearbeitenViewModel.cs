@@ -17,6 +17,7 @@ using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Models.Entities;
 using Microsoft.Practices.Prism.Regions;
 using GarlaLio.Accounting.Helpers.Behaviors;
+using GarlaLio.AccountingImport.ViewModels;
 
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
@@ -67,7 +68,6 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 
         private DelegateCommand<Window> closeCommand;
         private DelegateCommand collapseTreeCommandCache;
-        private DelegateCommand cancelCommand;
         private DelegateCommand editTreeViewSelectedItemCommand;
         private DelegateCommand deleteCommand;
         private DelegateCommand openTemplateCommandCache;
@@ -82,19 +82,6 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
         private DelegateCommand moveDownCommand;
         private DelegateCommand copyCommand;
         private DelegateCommand pasteCommand;
-        private DelegateCommand createMainPositionCommand;
-        private DelegateCommand createPositionCommand;
-        private DelegateCommand createSubPositionCommand;
-        private DelegateCommand clearSelectionCommand;
-        private DelegateCommand addTreeCommand;
-        private DelegateCommand createNewChangeItemCommand;
-        private DelegateCommand<Guid?> assignChangeItemCommand;
-        private DelegateCommand createNewDavonVermerkCommand;
-        private DelegateCommand renameDocumentCommand;
-        private DelegateCommand deleteDocumentCommand;
-        private DelegateCommand cutTreeAccountsCommand;
-        private DelegateCommand filterCommand;
-        private DelegateCommand newAccountCommand;
         private DelegateCommand applyCommand;
         private DelegateCommand<string> selectTreeCommand;
         private DelegateCommand<string> editTreeCommand;

@@ -77,7 +77,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             if (control == null)
                 return;
 
-            var db = GarlaLioDatabase.Instance(WpSingleton.Instance.CurrentJahresabschluss);
+            var db = WpSoftDatabase.Instance(WpSingleton.Instance.CurrentJahresabschluss);
 
             try
             {
@@ -103,7 +103,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             control.Rows.ToList().ForEach(r => (r as ReportRowCell)?.ApplyCellValue());
         }
 
-        private static void AdditionalProcessingOfExcelGrid(BrimeZoGridViewModel grid, GarlaLioDatabase db)
+        private static void AdditionalProcessingOfExcelGrid(BrimeZoGridViewModel grid, WpSoftDatabase db)
         {
             var excGrid = grid as AssetScheduleTable;
             var finanzanlagenDoc = db.WPDocument.LoadWith((WpDocument d) => d.WpDefaultDocument).FirstOrDefault(a => a.WpDefaultDocumentId.Equals(WpDefaultDocumentGuid.AbschreibungenImmaterielleVermoegensgegenstaende) && a.JahresabschlussId.Equals(WpSingleton.Instance.CurrentJahresabschluss.Id));

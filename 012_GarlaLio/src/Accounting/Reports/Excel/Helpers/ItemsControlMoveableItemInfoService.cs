@@ -163,7 +163,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
             {
                 // Only rows for this document and page context are read. They are shared by all
                 // controls and filtered per control by key below.
-                MoveableItemInfos = db.MoveableItemInfo.Where(info =>
+                MoveableItemInfos = db.MoveableItemInfos.Where(info =>
                     info.WpDocumentId == documentid && info.ContextId == contextid).ToList();
                 controls.ForEach(control => Load(control));
             }

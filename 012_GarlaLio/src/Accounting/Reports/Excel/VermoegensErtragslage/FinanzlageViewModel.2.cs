@@ -12,7 +12,7 @@ using log4net;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 {
-  public class FinanzlageViewModel : ViewModelBase
+  public partial class FinanzlageViewModel : ViewModelBase
   {
     /// <summary>
     /// Fills the document fields for one report line; a field whose name is not found in

@@ -136,9 +136,9 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage {
 
     void SaveTitle(string reportSubType) {
 
-      GarlaLioDatabase db = new(ConnectionHelper.GetDataProvider(ConnectionHelper.DbKind.Current));
+      WpSoftDatabase db = new(ConnectionHelper.GetDataProvider(ConnectionHelper.DbKind.Current));
       try {
-        ITable<WpDocument> table = db.WpDocument;
+        ITable<WpDocument> table = db.WpDocuments;
         // Only the first row for this default document and the current annual accounts is read;
         // the current Jahresabschluss must be set or this throws.
         WpDocument? preRow = (from x in table where

@@ -96,7 +96,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
             // leaves the list empty and the loop adds nothing.
             if (documents == null || documents.Count() == 0)
             {
-                documents = db.WpDocument
+                documents = db.WpDocuments
                     .LoadWith(x => x.WpDefaultDocument)
                     .Where(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.NegativesKapitalKommanditisten)
                     .ToList();
@@ -104,28 +104,28 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
 
             if (documents == null || documents.Count() == 0)
             {
-                documents = db.WpDocument.LoadWith(x => x.WpDefaultDocument)
+                documents = db.WpDocuments.LoadWith(x => x.WpDefaultDocument)
                     .Where(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.NegativesKapitalPhg)
                     .ToList();
             }
 
             if (documents == null || documents.Count() == 0)
             {
-                documents = db.WpDocument
+                documents = db.WpDocuments
                    .LoadWith(x => x.WpDefaultDocument)
                    .Where(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.NichtGedeckterVerlustanteilKommanditistAktiv)
                    .ToList();
             }
             if (documents == null || documents.Count() == 0)
             {
-                documents = db.WpDocument
+                documents = db.WpDocuments
                    .LoadWith(x => x.WpDefaultDocument)
                    .Where(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.NichtGedeckterVerlustanteilKomplementaerAktiv)
                    .ToList();
             }
             if (documents == null || documents.Count() == 0)
             {
-                documents = db.WpDocument
+                documents = db.WpDocuments
                    .LoadWith(x => x.WpDefaultDocument)
                    .Where(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.NichtDurchEigenkapitalGedeckterFehlbetragAktiv)
                    .ToList();

@@ -1,0 +1,13 @@
+using System;
+using GarlaLio.DataAccess.DataModels.Utils;
+
+namespace Holders
+{
+    /// <summary>
+    /// The key of a stored record; a null record throws NullReferenceException.
+    /// </summary>
+    internal sealed class SingletonHolder0242
+    {
+        internal static Guid GetRequiredGuid(IEntity entity) { return entity.Id; }
+    }
+}
