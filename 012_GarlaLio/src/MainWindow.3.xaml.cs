@@ -26,6 +26,7 @@ using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
+using Type = System.Type;
 using GarlaLio.Reports.WordReports;
 
 namespace GarlaLio

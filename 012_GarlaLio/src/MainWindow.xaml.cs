@@ -13,7 +13,6 @@ namespace GarlaLio
     using System.Windows.Markup;
 
     using AvalonDock;
-    using AvalonDock.Layout.Serialization;
 
     using GalaSoft.MvvmLight.Threading;
     using GalaSoft.MvvmLight.Views;
@@ -29,9 +28,6 @@ namespace GarlaLio
 
     using MinoTia;
 
-    using Wp.Soft.Modules.HauptteilModul.ViewModels;
-    using Wp.Soft.Modules.StartPageModul.ViewModels;
-    using Wp.Soft.ProductivityModule;
 
     using GarlaLio.Commands;
     using GarlaLio.Constants;
@@ -49,10 +45,7 @@ namespace GarlaLio
     using GarlaLio.Windows.FreezingWindow;
 
     using Clipboard = System.Windows.Clipboard;
-    using Parameter = GarlaLio.Models.Entities.Parameter;
     using System.Windows.Shapes;
-    using Microsoft.SqlServer.Management.Dac;
-    using Microsoft.Practices.Prism.Interactivity;
     using Microsoft.Win32;
     using Path = System.IO.Path;
     using System.Runtime;
@@ -62,10 +55,8 @@ namespace GarlaLio
     using GarlaLio.WpSettings;
     using DocumentFormat.OpenXml.Wordprocessing;
 
-    using Microsoft.Practices.Prism.Regions;
     using Syncfusion.DocIO.DLS;
 
-    using SynLicense;
     using System.Security.Policy;
     using System.Windows.Threading;
 

@@ -106,7 +106,7 @@ namespace GarlaLio.Documents
         public WpBasicPage GetActivePage()
         {
             // A page without subpages counts as its own active page.
-            if (!this.HasSubPages())
+            if (!this.HasSubPages)
             {
                 return this;
             }
@@ -220,7 +220,7 @@ namespace GarlaLio.Documents
             {
                 var newIndex = -1;
 
-                if (this.HasSubPages())
+                if (this.HasSubPages)
                 {
                     // Scans forward from the selected tab for the first visible one. When nothing
                     // is selected, SelectedIndex is -1 and the scan starts at 0.
@@ -426,6 +426,9 @@ namespace GarlaLio.Documents
                 this.RemoveHandler(PageInitializedEvent, value);
             }
         }
+
+        /// <summary>True once PageInitialized has been raised.</summary>
+        public bool WasRaised { get; private set; }
 
         public void RaisePageInitializedEvent()
         {

@@ -109,3 +109,61 @@ namespace GarlaLio.Documents.GesamtU
 		}
 	}
 }
+
+namespace GarlaLio.Documents.Helpers
+{
+	/// <summary>
+	/// Printing of a page through the WpPrinter (print, preview, save as PDF). While printing is
+	/// stopped, IsPrintingStopped is true.
+	/// </summary>
+	public static class PrintSignatures
+	{
+		private static int stopCount;
+
+		public static bool IsPrintingStopped => stopCount > 0;
+
+		public static void StopPrinting()
+		{
+			System.Threading.Interlocked.Increment(ref stopCount);
+		}
+
+		public static void ContinuePrinting()
+		{
+			if (System.Threading.Interlocked.Decrement(ref stopCount) < 0)
+			{
+				System.Threading.Interlocked.Exchange(ref stopCount, 0);
+			}
+		}
+
+		public static GarlaLio.Reports.WpPrinter GetSelectedPrinter()
+		{
+			return new GarlaLio.Reports.WpPrinter();
+		}
+
+		public static void PrintDirectly(GarlaLio.Reports.WpPrinter printer, WpBasicPage page)
+		{
+			printer.PrintDirectly(page);
+		}
+
+		public static void PrintWithOptions(GarlaLio.Reports.WpPrinter printer, WpBasicPage page)
+		{
+			printer.PrintPreview(page);
+		}
+
+		/// <summary>
+		/// Prints the page into a PDF file and gives its path (empty when nothing was printed).
+		/// </summary>
+		public static string SaveAs(GarlaLio.Reports.WpPrinter printer, WpBasicPage page, bool onlyFinishedDocuments)
+		{
+			return printer.PrintToPdf(page, onlyFinishedDocuments);
+		}
+
+		/// <summary>
+		/// Puts the printed PDF at the file name the user chose; errors go to the caller.
+		/// </summary>
+		public static void PrintToPDFFileWithoutErrorMessages(string printedPdf, string fileName, bool overwrite)
+		{
+			System.IO.File.Copy(printedPdf, fileName, overwrite);
+		}
+	}
+}

@@ -206,9 +206,9 @@ namespace GarlaLio.Documents
 
 					// Sub-pages report notes of their group page, so all pages of one group give
 					// the same answer.
-					if (page.ParentGroupPage != null)               // Die Bediengungen gelten für die Erfassungseiten, Vergleichsdaten und Musterdaten
+					if (page.ParentPage != null)               // Die Bediengungen gelten für die Erfassungseiten, Vergleichsdaten und Musterdaten
 					{
-						page = page.ParentGroupPage;
+						page = page.ParentPage;
 					}
 
 					// Without a document for the context no note lookup runs and the result stays
@@ -259,15 +259,15 @@ namespace GarlaLio.Documents
 
 				// Finished state is always evaluated on the group page, whichever of its sub-pages
 				// asks.
-				if ((page.ParentGroupPage) != null)
+				if ((page.ParentPage) != null)
 				{
-					page = page.ParentGroupPage;
+					page = page.ParentPage;
 				}
 
 				bool isPageFinished = false;
 				// Redundant sub-pages are skipped; the loop stops at the first non-redundant
 				// unfinished one, so with no non-redundant sub-pages the result starts false.
-				foreach (WpBasicPage pTemp in page.SubPages)
+				foreach (WpBasicPage pTemp in page.Pages)
 				{
 					if (pTemp.IsPageRedundant == false)
 					{
@@ -288,6 +288,41 @@ namespace GarlaLio.Documents
 				}
 
 				return isPageFinished;
+			}
+		}
+
+
+		public virtual bool        IsMainPageApproved                       // Gegenstück zu IsMainPageFinished für "Freigegeben"
+		{
+			get
+			{
+				WpBasicPage page = this;
+
+				if ((page.ParentPage) != null)
+				{
+					page = page.ParentPage;
+				}
+
+				bool isPageApproved = false;
+				foreach (WpBasicPage pTemp in page.Pages)
+				{
+					if (pTemp.IsPageRedundant == false)
+					{
+						isPageApproved = pTemp.IsPageApproved;
+						if (isPageApproved == false)
+							break;
+					}
+				}
+
+				if (page.IsPageRedundant == false)
+				{
+					if (page.IsPageApproved == true)
+					{
+						isPageApproved = true;
+					}
+				}
+
+				return isPageApproved;
 			}
 		}
 

@@ -86,7 +86,7 @@ namespace GarlaLio.Documents
                 }
             });
 
-            IEventAggregator ea = this.EventAggregator();
+            IEventAggregator ea = this.EventAggregator;
             if (ea == null)
             {
             }
@@ -95,7 +95,7 @@ namespace GarlaLio.Documents
                 var eventSubscription = ea.GetEvent<EditNoteEvent>().Subscribe(OnEditNoteRequested);
             }
 
-            IEventAggregator ea2 = this.EventAggregator();
+            IEventAggregator ea2 = this.EventAggregator;
             if (ea2 == null)
             {
             }
@@ -104,7 +104,7 @@ namespace GarlaLio.Documents
                 var eventSubscription = ea2.GetEvent<NoteChangedEvent>().Subscribe(OnNoteChanged);
             }
 
-            var ea3 = this.EventAggregator();
+            var ea3 = this.EventAggregator;
             if (ea3 == null)
             {
             }
@@ -182,14 +182,14 @@ namespace GarlaLio.Documents
             }
             
             #region Events     
-            var eventAgg = this.EventAggregator();
+            var eventAgg = this.EventAggregator;
 
             if (eventAgg != null)
             {
                 eventAgg.GetEvent<AttachmentRenamedEvent>().Subscribe(OnAttachmentRenamed);
             }
 
-            var eventAgg2 = this.EventAggregator();
+            var eventAgg2 = this.EventAggregator;
 
             // With no aggregator neither attachment handler is registered.
             if (eventAgg2 == null)
@@ -340,7 +340,7 @@ namespace GarlaLio.Documents
             _editNoteWindow2.NoteInput = editNote.EditNoteContent;
             _editNoteWindow2.Note = existingNote;
 
-            _editNoteWindow2.EventAggregator = this.EventAggregator();
+            _editNoteWindow2.EventAggregator = this.EventAggregator;
             _editNoteWindow2.RelatedPage = this;
 
             _editNoteWindow = _editNoteWindow2;

@@ -35,9 +35,9 @@ namespace GarlaLio.Documents
                 WpBasicPage mainPage = this;
                 // A subpage also notifies its parent, because the main page's note indicator
                 // covers the notes of its subpages.
-                if (GetParentWpBasicPage() != null)
+                if (ParentPage != null)
                 {
-                    mainPage = GetParentWpBasicPage();
+                    mainPage = ParentPage;
                 }
                 mainPage?.DelayedNotifyPropertyChanged(() => HasMainPageNote);
             }
@@ -70,7 +70,7 @@ namespace GarlaLio.Documents
                 }
                 // The first button shows only on a top-level page; any page with a parent
                 // WpBasicPage hides it, whatever the tab state.
-                firstButton.Visibility = GetParentWpBasicPage() == null ? Visibility.Visible : Visibility.Collapsed;
+                firstButton.Visibility = ParentPage == null ? Visibility.Visible : Visibility.Collapsed;
             }
         }
         #endregion
@@ -227,9 +227,9 @@ namespace GarlaLio.Documents
             // For a subpage the main-page flags are raised on this page only, not on the parent
             // itself; the parent is used just to avoid notifying it twice through changedPage.
             var parentPage = this;
-            if (GetParentWpBasicPage() != null)
+            if (ParentPage != null)
             {
-                parentPage = GetParentWpBasicPage();
+                parentPage = ParentPage;
                 DelayedNotifyPropertyChanged(() => IsPageFinished);
                 DelayedNotifyPropertyChanged(() => IsPageApproved);
             }

@@ -138,9 +138,9 @@ namespace GarlaLio.Documents
             // collection before moving.
             Attachment movedAttachment = attachmentBox.AttachmentListBox.Items[oldIndex] as Attachment;
             Attachment targetAttachment = attachmentBox.AttachmentListBox.Items[newIndex] as Attachment;
-            int oldPosition = Document.Attachments.IndexOf(movedAttachment);
-            int newPosition = Document.Attachments.IndexOf(targetAttachment);
-            Document.Attachments.Move(oldPosition, newPosition);
+            int oldPosition = WpDocument.Attachments.IndexOf(movedAttachment);
+            int newPosition = WpDocument.Attachments.IndexOf(targetAttachment);
+            WpDocument.Attachments.Move(oldPosition, newPosition);
 
             using (WpSoftDatabase context = new WpSoftDatabase(WpSoftDbProvider.Current.Connection.ConnectionString))
             {
@@ -148,7 +148,7 @@ namespace GarlaLio.Documents
                 // matches the collection without gaps; moving the third of three items to the
                 // front gives 0, 1, 2 in the new order.
                 int sortIndex = 0;
-                foreach (Attachment attachment in Document.Attachments)
+                foreach (Attachment attachment in WpDocument.Attachments)
                 {
                     attachment.SortIndex = sortIndex;
                     // Each attachment is attached to a fresh context, so only changes made after
@@ -242,8 +242,8 @@ namespace GarlaLio.Documents
 
                 // The page document is attached so its Attachments collection can be read inside
                 // this context.
-                context.Attach(page.Document);
-                List<Attachment> attachments = ((IEnumerable<Attachment>)page.Document.Attachments)
+                context.Attach(page.WpDocument);
+                List<Attachment> attachments = ((IEnumerable<Attachment>)page.WpDocument.Attachments)
                     .Where(attachment => attachment.IdContext2 == contextId2)
                     .ToList();
 

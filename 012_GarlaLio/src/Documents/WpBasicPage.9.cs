@@ -75,31 +75,31 @@ namespace GarlaLio.Documents
 				attachment.OpenAttachmentReportClicked -= AttachmentBox_OpenAttachmentReportClicked;
 			}
 
-			var eventAggregatorAtt1 = this.GetEventAggregatorOrNull();
+			var eventAggregatorAtt1 = this.EventAggregator;
 			if (eventAggregatorAtt1 != null)
 			{
 				eventAggregatorAtt1.GetEvent<AttachmentRemovedEvent>()
 					.Unsubscribe(OnAttachmentRemoved);
 			}
 
-			var eventAggregatorAtt2 = this.GetEventAggregatorOrNull();
+			var eventAggregatorAtt2 = this.EventAggregator;
 			if (eventAggregatorAtt2 != null)
 			{
 				eventAggregatorAtt2.GetEvent<AttachmentRenamedEvent>()
 					.Unsubscribe(OnAttachmentRenamed);
 			}
 
-			this.GetEventAggregatorOrNull().GetEvent<EditNoteEvent>()
+			this.EventAggregator.GetEvent<EditNoteEvent>()
 				.Unsubscribe(OnEditNoteRequested);
 
-			var eventAggregatorAttNote = this.GetEventAggregatorOrNull();
+			var eventAggregatorAttNote = this.EventAggregator;
 			if (eventAggregatorAttNote != null)
 			{
 				eventAggregatorAttNote.GetEvent<NoteChangedEvent>()
 					.Unsubscribe(OnNoteChanged);
 			}
 
-			var eventAggregatorAttNoteDelete = this.GetEventAggregatorOrNull();
+			var eventAggregatorAttNoteDelete = this.EventAggregator;
 			if (eventAggregatorAttNoteDelete != null)
 			{
 				eventAggregatorAttNoteDelete.GetEvent<DeleteNoteEvent>()
@@ -207,6 +207,16 @@ namespace GarlaLio.Documents
 		}
 		#endregion
 
+		/// <summary>
+		/// Raises PropertyChanged for the given property after the auto-save interval, on a pool thread
+		/// (RecordPageTimestamp).
+		/// </summary>
+		public void DelayedNotifyPropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+		{
+			string name = ((System.Linq.Expressions.MemberExpression)property.Body).Member.Name;
+			System.Threading.ThreadPool.QueueUserWorkItem(RecordPageTimestamp, new KeyValuePair<WpBasicPage, string>(this, name));
+		}
+
 		private void RecordPageTimestamp(object state)
 		{
 			// Any state other than a `KeyValuePair<WpBasicPage, string>` is ignored. The key is
@@ -248,9 +258,9 @@ namespace GarlaLio.Documents
 					name += "_" + DocumentTableName;
 			}
 
-			if (Document != null)
+			if (WpDocument != null)
 			{
-				name += "_" + Document.Id.ToString();
+				name += "_" + WpDocument.Id.ToString();
 			}
 			else if (DocumentContext.Current.SelectedDocument != null)
 			{
@@ -387,7 +397,7 @@ namespace GarlaLio.Documents
 						{
 							try
 							{
-								Helpers.WpPrinter.WpPrinter.PrintToPDFFileWithoutErrorMessages(printerOptions, sfd.FileName, true);
+								Helpers.PrintSignatures.PrintToPDFFileWithoutErrorMessages(printerOptions, sfd.FileName, true);
 								retryOnError = false;
 							}
 							catch (Exception ex)

@@ -21,6 +21,7 @@ namespace GarlaLio.Documents
 	using CommonServiceLocator;
 	using Unity;
 	using MinoTia;
+	using GarlaLio.Commands;
 	using GarlaLio.Converters;
 	using GarlaLio.Documents.Helpers;
 	using GarlaLio.Documents.Helpers.WpDocumentSignature;

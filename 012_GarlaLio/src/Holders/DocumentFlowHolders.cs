@@ -134,10 +134,14 @@ namespace Holders
         internal static object Invoke(FrameworkElement element) { return element.Tag; }
     }
 
+    /// <summary>
+    /// The element's name (x:Name).
+    /// </summary>
     internal sealed class SingletonHolder0402
     {
-        internal static object GetTag(FrameworkElement element) { return element.Tag; }
-        internal static object Invoke(FrameworkElement element) { return element.Tag; }
+        internal static string GetTag(FrameworkElement element) { return element.Name; }
+        internal static string Invoke(FrameworkElement element) { return element.Name; }
+        internal static string GetName(FrameworkElement element) { return element.Name; }
     }
 
     internal sealed class SharedHolder0192
@@ -159,6 +163,7 @@ namespace Holders
         internal static void SetItemsSource(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
         internal static void Invoke(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
         internal static void Apply(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
+        internal static void Attach(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
     }
 
     internal sealed class Holder0294

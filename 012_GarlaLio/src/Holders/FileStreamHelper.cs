@@ -7,10 +7,10 @@ namespace Holders
         #region " SaveStreamToFile / LoadFileIntoStream "
 
         /// <summary>
-        /// Despite the name, this reads file f into output, replacing the previous contents. It
-        /// returns false on success and wraps any failure in an exception carrying the path.
+        /// Reads file f into output, replacing the previous contents. It returns false on success
+        /// and wraps any failure in an exception carrying the path.
         /// </summary>
-        public static bool SaveStreamToFile(string f, MemoryStream output)
+        public static bool LoadFileIntoStream(string f, MemoryStream output)
         {
             var errorOccured = false;
             try
@@ -30,7 +30,7 @@ namespace Holders
             return errorOccured;
         }
 
-        public static bool LoadFileIntoStream(string f, MemoryStream file)
+        public static bool SaveStreamToFile(string f, MemoryStream file)
         {
             var errorOccured = false;
             try

@@ -26,31 +26,31 @@ namespace GarlaLio
         /// <param name="item"></param>
         private void SaveLastOpened(Jahresabschluss item)
         {
-            using (WpSoftDatabase db = UIHelper.GetWpSoftDB(UIHelper.GetConnection()))
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.ConnectionString))
             {
                 // An entry is keyed by statement and user, so reopening a statement refreshes its
                 // timestamp rather than adding a second row.
                 var last_opened = db.GetTable<LastOpenedJahresabschluss>().
-                    FirstOrDefault(x => x.JahresabschlussId == item.Id && x.UserIdentity == UIHelper.UserIdentity());
+                    FirstOrDefault(x => x.JahresabschlussId == item.Id && x.UserIdentity == Environment.UserName);
 
                 if (last_opened == default)
                 {
                     last_opened = new LastOpenedJahresabschluss()
                     {
                         JahresabschlussId = item.Id,
-                        UserIdentity = UIHelper.UserIdentity()
+                        UserIdentity = Environment.UserName
                     };
                 }
 
                 last_opened.LastAccess = DateTime.Now;
                 // The same call handles both a found row and the one built just above.
-                db.Update(last_opened);
+                db.InsertOrReplace(last_opened);
                 db.Close();
 
                 // The newest four by LastAccess stay; ToList runs the query, so Skip works in
                 // memory on every entry of this user, including the one just saved.
                 var greater_four = db.GetTable<LastOpenedJahresabschluss>().
-                    Where(x => x.UserIdentity == UIHelper.UserIdentity()).
+                    Where(x => x.UserIdentity == Environment.UserName).
                     OrderByDescending(o => o.LastAccess).
                     ToList(). 
                     Skip(4); 
@@ -84,7 +84,7 @@ namespace GarlaLio
 
             // Newest first, so the first element is the most recently opened statement.
             var purge_identity = db.GetTable<LastOpenedJahresabschluss>().
-                Where(x => x.UserIdentity == UIHelper.UserIdentity()).
+                Where(x => x.UserIdentity == Environment.UserName).
                 OrderByDescending(o => o.LastAccess).          
                 ToList();  
 

@@ -14,7 +14,6 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports.WordReports;
 
-using SynCommander.SynCommander.SynComClass;
 
 using Holders;
 

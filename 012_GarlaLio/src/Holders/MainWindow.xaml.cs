@@ -46,24 +46,6 @@ namespace GarlaLio
 			player.Play();
 		}
 
-		public string UpdateUrl
-		{
-			get
-			{
-				// An empty configured URL falls back to the default update URL.
-				if (string.IsNullOrEmpty(Business.UpdateUrl))
-					return Business.DefaultUpdateUrl;
-				return Business.UpdateUrl;
-			}
-		}
-		public string RemoteTool
-		{
-			get
-			{
-				string url = Business.RemoteTool;
-				return url + "RemoteToolService.svc";
-			}
-		}
 
 		public void ShowWarning(string text)
 		{

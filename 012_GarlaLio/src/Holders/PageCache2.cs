@@ -53,7 +53,7 @@ namespace Holders
             Guid oldId = (Guid)Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87048)];
             if (StreamPool.Call(this.IdMap, oldId))
             {
-                Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87052)] = InstanceHolder0176.Call(this.IdMap, oldId);
+                RowIndex[EmbeddedData.ReadInt32(87052)] = InstanceHolder0176.Call(this.IdMap, oldId);
             }
         }
 
@@ -68,7 +68,7 @@ namespace Holders
                 throw InstanceHolder11918.Invoke(StringPool.ReadPackedString(418947));
             }
             SharedHolder109.Call(this.IdMap, oldId, newId);
-            Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87060)] = newId;
+            RowIndex[EmbeddedData.ReadInt32(87060)] = newId;
         }
 
         private void RemapReferences(DataRow RowIndex)

@@ -35,7 +35,7 @@ namespace Holders
 
     internal sealed class StringContains
     {
-        internal static bool IsStringEqual(string left, string right) { return left == right; }
+        internal static bool IsStringEqual(object left, object right) { return Equals(left, right); }
     }
 
     /// <summary>
@@ -221,5 +221,18 @@ namespace Holders
     internal sealed class InstanceHolder0698
     {
         internal static void Invoke(XmlWriter writer, string text) { writer.WriteCData(text); }
+    }
+
+    /// <summary>
+    /// Instance string equality under the given comparison rule; a null left side throws.
+    /// </summary>
+    internal sealed class InstanceHolder0483
+    {
+        internal static bool Invoke(string left, string right, System.StringComparison comparisonType) { return left.Equals(right, comparisonType); }
+    }
+
+    internal sealed class StaticHolder1196
+    {
+        internal static void Invoke<T>(List<T> list, System.Action<T> action) { list.ForEach(action); }
     }
 }

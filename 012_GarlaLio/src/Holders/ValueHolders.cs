@@ -39,9 +39,12 @@ namespace Holders
         internal static bool Invoke(string left, string right) { return left == right; }
     }
 
+    /// <summary>
+    /// Value equality; callers pass strings or a control's Tag.
+    /// </summary>
     internal sealed class SingletonHolder0432
     {
-        internal static bool AreStringsEqual(string left, string right) { return left == right; }
+        internal static bool AreStringsEqual(object left, object right) { return Equals(left, right); }
     }
 
     internal sealed class StaticHolder056
@@ -257,8 +260,8 @@ namespace Holders
 
     internal sealed class InstanceHolder0737
     {
-        internal static void Invoke(ILog logger, Exception exception) { logger.Error(exception); }
-        internal static void Error(ILog logger, Exception exception) { logger.Error(exception); }
+        internal static void Invoke(ILog logger, object message) { logger.Error(message); }
+        internal static void Error(ILog logger, object message) { logger.Error(message); }
     }
 
     internal sealed class InstanceHolder1384
@@ -283,6 +286,11 @@ namespace Holders
         internal static SynMessageBoxResult ShowMessage(string text, string title, IEnumerable<SynMessageBoxButton> buttons, SynMessageBoxIcons icon)
         {
             return SynMessageBox.Show(text, title, buttons, icon);
+        }
+
+        internal static SynMessageBoxResult ShowMessage(string text, string title, Window owner, SynMessageBoxIcons icon)
+        {
+            return SynMessageBox.Show(owner, text, title, SynMessageBoxButtons.OK, icon);
         }
     }
 

@@ -276,7 +276,7 @@ namespace Holders
     /// </summary>
     internal sealed class InstanceHolder1195
     {
-        internal static T Invoke<T>(List<T> list, int index) { return list[index]; }
+        internal static T Invoke<T>(IList<T> list, int index) { return list[index]; }
     }
 
     internal sealed class Singleton119
@@ -388,5 +388,179 @@ namespace Holders
     internal sealed class InstanceHolder462
     {
         internal static GarlaLio.DataTransferTarget Create(string persistenceId, string contextId, string targetValue) { return new GarlaLio.DataTransferTarget(persistenceId, contextId, targetValue); }
+    }
+
+    internal sealed class InstanceHolder00612
+    {
+        internal static int Invoke<T>(ICollection<T> items) { return items.Count; }
+    }
+
+    internal sealed class Singleton41
+    {
+        internal static int Invoke<T>(ICollection<T> items) { return items.Count; }
+    }
+
+    internal sealed class Holder16
+    {
+        internal static object GetHeader(HeaderedContentControl control) { return control.Header; }
+    }
+
+    internal sealed class Singleton08
+    {
+        internal static bool Invoke<T>(ref T? value) where T : struct { return value.HasValue; }
+    }
+
+    internal sealed class NullableIntResetter
+    {
+        internal static void Reset(ref int? value) { value = null; }
+    }
+
+    internal sealed class StaticHolder103
+    {
+        internal static bool AreEqual(ref Guid value, Guid other) { return value.Equals(other); }
+    }
+
+    /// <summary>
+    /// Constructs a struct in place, as its constructor does on an existing variable.
+    /// </summary>
+    internal sealed class InstanceHolder064
+    {
+        internal static void Invoke(ref Guid value, string text) { value = new Guid(text); }
+    }
+
+    internal sealed class StaticHolder1269
+    {
+        internal static void Initialize(ref Point point, double x, double y) { point = new Point(x, y); }
+    }
+
+    internal sealed class SharedHolder1012
+    {
+        internal static void Initialize(ref Size size, double width, double height) { size = new Size(width, height); }
+    }
+
+    internal sealed class StaticHolder0657
+    {
+        internal static object Call(ref DependencyPropertyChangedEventArgs e) { return e.NewValue; }
+    }
+
+    internal sealed class InstanceHolder04012
+    {
+        internal static T GetNewValue<T>(RoutedPropertyChangedEventArgs<T> e) { return e.NewValue; }
+    }
+
+    /// <summary>
+    /// Enumerator steps over menu items, tabs and document panes.
+    /// </summary>
+    internal sealed class StaticHolder0695
+    {
+        internal static T Invoke<T>(IEnumerator<T> enumerator) { return enumerator.Current; }
+    }
+
+    internal sealed class InstanceHolder86
+    {
+        internal static T GetCurrent<T>(IEnumerator<T> enumerator) { return enumerator.Current; }
+    }
+
+    internal sealed class StaticHolder0964
+    {
+        internal static IEnumerator<T> GetEnumerator<T>(IEnumerable<T> items) { return items.GetEnumerator(); }
+    }
+
+    internal sealed class Holder106
+    {
+        internal static List<T>.Enumerator Invoke<T>(List<T> list) { return list.GetEnumerator(); }
+    }
+
+    internal sealed class StateHolder93
+    {
+        internal static bool Call<T>(ref List<T>.Enumerator enumerator) { return enumerator.MoveNext(); }
+    }
+
+    internal sealed class InstanceHolder524
+    {
+        internal static T Call<T>(ref List<T>.Enumerator enumerator) { return enumerator.Current; }
+    }
+
+    internal sealed class InstanceHolder0817
+    {
+        internal static Separator Call() { return new Separator(); }
+    }
+
+    internal sealed class InstanceHolder0529
+    {
+        internal static object GetParameter(ExecutedRoutedEventArgs e) { return e.Parameter; }
+    }
+
+    internal sealed class StringTryCast
+    {
+        internal static string TryCast(object value) { return value as string; }
+    }
+
+    internal sealed class StaticHolder0624
+    {
+        internal static object GetTag(FrameworkElement element) { return element.Tag; }
+    }
+
+    internal sealed class SharedHolder022
+    {
+        internal static bool GetCancel(System.ComponentModel.CancelEventArgs e) { return e.Cancel; }
+    }
+
+    internal sealed class StaticHolder1217
+    {
+        internal static void SetCancel(System.ComponentModel.CancelEventArgs e, bool cancel) { e.Cancel = cancel; }
+    }
+
+    internal sealed class StaticHolder0842
+    {
+        internal static bool GetCanExecute(CanExecuteRoutedEventArgs e) { return e.CanExecute; }
+    }
+
+    internal sealed class Slot04
+    {
+        internal static string GetKey(Type type) { return type.Name; }
+    }
+
+    internal sealed class InstanceHolder11214
+    {
+        internal static void Invoke(ILog logger, object message, Exception exception) { logger.Error(message, exception); }
+    }
+
+    /// <summary>
+    /// Appends a text line to the builder.
+    /// </summary>
+    internal sealed class SingletonSlot17
+    {
+        internal static System.Text.StringBuilder Append(System.Text.StringBuilder builder, string value) { return builder.AppendLine(value); }
+    }
+
+    internal sealed class SingletonHolder1325
+    {
+        internal static string Invoke(Microsoft.SqlServer.Management.Smo.Database database) { return database.Name; }
+    }
+
+    internal sealed class SingletonHolder0803
+    {
+        internal static TValue Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary[key]; }
+    }
+
+    internal sealed class SingletonHolder0186
+    {
+        internal static int Count<T>(ICollection<T> items) { return items.Count; }
+    }
+
+    internal sealed class InstanceHolder1057
+    {
+        internal static void Add<T>(ICollection<T> items, T item) { items.Add(item); }
+    }
+
+    internal sealed class StaticHolder0585
+    {
+        internal static void Insert<T>(IList<T> items, int index, T item) { items.Insert(index, item); }
+    }
+
+    internal sealed class StaticHolder1037
+    {
+        internal static Window GetMainWindow(Application application) { return application.MainWindow; }
     }
 }

@@ -280,6 +280,36 @@ namespace GarlaLio.Models
         }
         #endregion ProcessQuery
 
+        #region Raw SQL
+
+        /// <summary>
+        /// The migrations write db.Database.ExecuteSqlCommand(sql); the database is this connection.
+        /// </summary>
+        public WpSoftDatabase Database => this;
+
+        public int ExecuteSqlCommand(string sql)
+        {
+            return Execute(sql);
+        }
+
+        public T ExecuteQueryScalar<T>(string sql)
+        {
+            return this.Execute<T>(sql);
+        }
+
+        /// <summary>
+        /// Runs a stored procedure; each property of parameters is passed as the parameter of its name.
+        /// </summary>
+        public int ExecuteProcedure(string procedureName, object parameters)
+        {
+            var dataParameters = parameters.GetType().GetProperties()
+                .Select(property => new DataParameter(property.Name, property.GetValue(parameters)))
+                .ToArray();
+            return this.ExecuteProc(procedureName, dataParameters);
+        }
+
+        #endregion
+
         #region Default structure
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace BrimeZo.Writer
             //Create a new sheet
             ExcelWorksheet worksheet = xlPackage.Workbook.Worksheets.Add(_sheetName);
             //Store the sheet
-            ExcelWorksheet sheet = xlPackage.Workbook.Worksheets[0];
+            ExcelWorksheet sheet = xlPackage.Workbook.Worksheets[1];
 
             if (sheet != null)
             {

@@ -244,7 +244,7 @@ namespace GarlaLio.Models.Entities
 				// collection replaces the cache.
 				if (_accountingRecordTargets is null)
 				{
-					using var db = new WpSoftDatabase(ConnectionString);
+					using var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
 					_accountingRecordTargets = db
 						.GetTable<AccountingRecordTarget>()
 						.LoadWith(record => record.SourceAccountingRecord)
@@ -263,7 +263,7 @@ namespace GarlaLio.Models.Entities
 				// association.
 				if (_sourceAccountingRecords is null)
 				{
-					using var db = new WpSoftDatabase(ConnectionString);
+					using var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
 					_sourceAccountingRecords = db
 						.GetTable<AccountingRecord>()
 						.Where(record => record.SourceAccountId == Id)

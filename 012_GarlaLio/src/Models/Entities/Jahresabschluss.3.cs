@@ -19,7 +19,7 @@ namespace GarlaLio.Models.Entities
             note = LocalizedTextManager.Instance.GetTextForKey("bezeichnung-lk");
             previousYearShortLabel = LocalizedTextManager.Instance.GetTextForKey("kurz-bezeichnung-prev");
             var settingsManager = WpSettings.WpSettingsManager.Instance;
-            using (var db = new WpSoftDatabase(DB2.Connection))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 var previousJa = db.Jahresabschlusses
                     .FirstOrDefault(x => x.Id == WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId);
@@ -156,7 +156,7 @@ namespace GarlaLio.Models.Entities
                 // access.
                 if (mandant == null)
                 {
-                    using (var db = new WpSoftDatabase(DB2.Connection))
+                    using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     {
                         mandant = db.Mandants.FirstOrDefault(x => x.Id == this.MandantId);
                     }

@@ -167,6 +167,27 @@ namespace GarlaLio.Models.Entities
             return res;
         }
 
+        /// <summary>
+        /// The open engagement: its id and whether the program works in group (Konzern) mode.
+        /// </summary>
+        private static class SessionInfo
+        {
+            public static Guid? JahresabschlussId => WpSingleton.Instance.CurrentJahresabschluss?.Id;
+
+            public static bool IsKonzernMode => WpSingleton.Instance.IsKonzernModusActive;
+        }
+
+        private static class LogHistoryFlags
+        {
+            /// <summary>
+            /// Stores the document with the flags just set.
+            /// </summary>
+            public static void SetJahresabschlussFlag(WpSoftDatabase db, WpDocument document)
+            {
+                db.Update(document);
+            }
+        }
+
 
         #endregion
     }

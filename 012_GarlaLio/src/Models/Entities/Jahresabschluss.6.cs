@@ -41,7 +41,7 @@ namespace GarlaLio.Models.Entities
                 {
                     // The context is disposed once the list is built, so the default-document
                     // template is loaded eagerly here and not on later access.
-                    using (var db = new WpSoftDatabase(ConnectionString))
+                    using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     {
                         // Cached after the first read, so documents added later stay invisible
                         // until the setter replaces or clears the list with null.

@@ -395,7 +395,7 @@ namespace GarlaLio.Models.Entities
             {
                 // The context is disposed when the getter returns. That is why ToList runs inside
                 // the using block: the query has to be materialized before the connection closes.
-                using (var db = new WpSoftDatabase(ConnectionString))
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     return new FilteredEntityCollection<PruefungsTeamMitglied>(db.PruefungsTeamMitglieders
                                 .Where(x => x.JahresabschlussId == this.Id && x.IsArchived == false)
                                 .Where(x => x.IsAuftragsbegleitenderQS || x.IsMitunterzeichner)

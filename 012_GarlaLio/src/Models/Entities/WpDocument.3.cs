@@ -14,7 +14,7 @@ namespace GarlaLio.Models.Entities
 
         /// <summary>
         /// Resolves the document linked to this one through a shared change-history ContextId; null
-        /// when there is no context document, no change-history entry or no partner entry.
+        /// when no database is open, there is no change-history entry or no partner entry.
         /// </summary>
         public WpDocument CorrespondingChangeDocument
         {
@@ -22,9 +22,9 @@ namespace GarlaLio.Models.Entities
             {
                 WpDocument corrDocument = null;
 
-                if (this.GetContextWpDocument() != null)
+                if (WpSingleton.Instance.DbContext != null)
                 {
-                    using (WpSoftDatabase context = (WpSoftDatabase)GarlaLio.DataAccess.WpSoftDBManager.GetInstance().GetContext(GetContextWpDocument()))
+                    using (WpSoftDatabase context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     {
                         // Only change-history values with a non-empty ContextId qualify, since an
                         // empty id cannot link two documents.
@@ -56,7 +56,7 @@ namespace GarlaLio.Models.Entities
 
             // Each call opens and disposes its own context, so the returned entity is detached
             // from it.
-            using (WpSoftDatabase context = (WpSoftDatabase)GarlaLio.DataAccess.WpSoftDBManager.GetInstance().GetContext(GetContextWpDocument()))
+            using (WpSoftDatabase context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 // The year argument is compared against ValueType, not a date field.
                 calculatedValue = context.CalculatedValues.FirstOrDefault(v => v.JahresabschlussId.Equals(this.JahresabschlussId) && v.ValueType.Equals(year));

@@ -1,5 +1,6 @@
 namespace GarlaLio.Models.Entities
 {
+    using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Controls;
     using DataAccess.DataModels.Utils;
@@ -23,7 +24,7 @@ namespace GarlaLio.Models.Entities
         private bool HasAssignmentInHierarchy()
         {
             var res = false;
-            var db = new WpSoftDatabase();
+            var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
             try
             {
                 if (db.AccountToWpDocumentAssignments != null)
@@ -64,6 +65,14 @@ namespace GarlaLio.Models.Entities
                 db?.Dispose();
             }
             return res;
+        }
+
+        /// <summary>
+        /// The documents below the given one.
+        /// </summary>
+        private static List<WpDocument> GetDependentDocuments(WpDocument document, WpSoftDatabase db)
+        {
+            return db.WpDocuments.Where(x => x.ParentWpDocumentId == document.Id).ToList();
         }
     }
 }

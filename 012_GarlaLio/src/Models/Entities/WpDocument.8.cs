@@ -54,7 +54,7 @@ namespace GarlaLio.Models.Entities
             {
                 // Throws if WpDefaultDocument is not loaded, unlike IsSystemSum, which checks for
                 // null.
-                return this.WpDefaultDocument.Number;
+                return this.WpDefaultDocument.Position;
             }
         }
 
@@ -66,7 +66,7 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                return DocumentHierarchyHelper.IsPresetDocument(this.Id);
+                return GarlaLio.Interface.Constants.WpPresetGuid.IsPresetDocument(this.Id);
             }
         }
 
@@ -78,7 +78,7 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                return DocumentHierarchyHelper.IsGlobalDocument(this.Id);
+                return GarlaLio.Interface.Constants.WpPresetGuid.IsGlobalDocument(this.Id);
             }
         }
 
@@ -104,9 +104,35 @@ namespace GarlaLio.Models.Entities
             {
                 // Looked up by the default template id, so all documents from the same template
                 // report the same preset document.
-                return DocumentHierarchyHelper.GetPresetDocumentId(this.WpDefaultDocumentId);
+                return GetPresetDocumentId(this.WpDefaultDocumentId);
             }
         }
+
+        /// <summary>
+        /// The document of the preset annual audit (WpPresetGuid.Jahresabschluss) made from the same
+        /// template; null when it has none.
+        /// </summary>
+        private static Guid? GetPresetDocumentId(Guid? wpDefaultDocumentId)
+        {
+            if (!wpDefaultDocumentId.HasValue)
+            {
+                return null;
+            }
+
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
+            {
+                return db.WpDocuments
+                    .Where(x => x.JahresabschlussId == GarlaLio.Interface.Constants.WpPresetGuid.Jahresabschluss && x.WpDefaultDocumentId == wpDefaultDocumentId)
+                    .Select(x => (Guid?)x.Id)
+                    .FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Current year's value, set by whoever computes the document's sums; held in memory only.
+        /// </summary>
+        [LinqToDB.Mapping.NotColumn]
+        public double? CurrentMonetaryValue { get; set; }
 
         /// <summary>
         /// IsSum
@@ -115,7 +141,7 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                return this.IsSummen || this.IsCalculatedSum;
+                return this.IsSumDocument || this.IsSystemSum;
             }
         }
 
@@ -135,7 +161,7 @@ namespace GarlaLio.Models.Entities
                 // the checks below.
                 if (this.WpDefaultDocument.Id == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.AktiverUnterschiedsbetrag)
                 {
-                    if (WpSettings.ReadBool(WpSettingTyp.PassivUndEigenkapitalDifferenzSummeAnzeigen) == true)
+                    if (bool.TryParse(GarlaLio.WpSettings.WpSettingsManager.Instance.GetSetting("PassivUndEigenkapitalDifferenzSummeAnzeigen", "False").Value, out var showDifferenceSum) && showDifferenceSum)
                     {
                         return true;
                     }
@@ -144,11 +170,11 @@ namespace GarlaLio.Models.Entities
                 // These checks compare the template's own parent template id, not its Id, so a
                 // document qualifies when its template sits directly below one of these sum
                 // templates.
-                if (this.WpDefaultDocument.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.ErgebnisVorSteuern ||
-                    this.WpDefaultDocument.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.Jahresueberschuss ||
-                    this.WpDefaultDocument.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.Jahresfehlbetrag ||
-                    this.WpDefaultDocument.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.Gewinnvortrag ||
-                    this.WpDefaultDocument.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.Verlustvortrag)
+                if (this.WpDefaultDocument.ParentDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.ErgebnisGewoehnlicheGeschaeftstaetigkeit ||
+                    this.WpDefaultDocument.ParentDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.JahresueberschussFehlbetragGuV ||
+                    this.WpDefaultDocument.ParentDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentSumGuid.JahresueberschussFehlbetragPassiv ||
+                    this.WpDefaultDocument.ParentDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.GewinnVerlustvortrag ||
+                    this.WpDefaultDocument.ParentDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.GewinnVerlustvortragAusVorjahr)
                 {
                     return true;
                 }
@@ -185,7 +211,7 @@ namespace GarlaLio.Models.Entities
                 {
                     // A short-lived connection per load, so the entity does not keep a database
                     // context open between reads.
-                    using (var db = this.GetRepository())
+                    using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     {
                         // Loaded once and cached; if ParentWpDocumentId is null or matches no row,
                         // the cache stays null and every later read queries the database again.
@@ -212,7 +238,7 @@ namespace GarlaLio.Models.Entities
             {
                 if (this.attachmentCache == null)
                 {
-                    using (var db = this.GetRepository())
+                    using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     {
                         // Attachments are ordered by Position so the collection reflects the
                         // stored sequence; an empty result yields an empty collection, which is

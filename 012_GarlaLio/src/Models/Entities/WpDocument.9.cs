@@ -18,7 +18,7 @@ public partial class WpDocument : Entity, IWpTreeItem
         {
             if (documentValuesCache == null)
             {
-                using var db = new WpSoftDatabase(Db);
+                using var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                 documentValuesCache = db.WpDocumentValues
                     .Where(item => item.WpDocumentId == Id)
                     .ToList();
@@ -61,7 +61,7 @@ public partial class WpDocument : Entity, IWpTreeItem
         {
             if (childDocuments == null)
             {
-                using var db = new WpSoftDatabase(Db);
+                using var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                 childDocuments = db.WpDocuments
                     .LoadWith(item => item.WpDefaultDocument)
                     .Where(item => item.ParentWpDocumentId == Id)
@@ -75,17 +75,38 @@ public partial class WpDocument : Entity, IWpTreeItem
     private bool MatchesDefaultDocument(WpDefaultDocument wpDefaultDocument)
     {
         var referencedPartner = wpDefaultDocument.Id;
-        var documentsPartner = BearbeitungsPartnerId;
-        // A document without BearbeitungsPartnerId never matches.
+        var documentsPartner = WpDefaultDocumentId;
+        // A document without WpDefaultDocumentId never matches.
         if (documentsPartner == null) return false;
         return referencedPartner.Equals(documentsPartner.Value);
     }
     private bool HasFormalfeld(WpFormalfeld wpFormalfeld)
     {
-        return wpFormalfeld.MandantId.Equals(Id);
+        return wpFormalfeld.WpDocumentId.Equals(Id);
     }
     private bool MatchesFormalfeld(WpFormalfeld wpFormalfeld)
     {
-        return wpFormalfeld.MandantId.Equals(Id);
+        return wpFormalfeld.WpDocumentId.Equals(Id);
+    }
+
+    public void SetIsNotRelevant(bool isNotRelevant)
+    {
+        IsJobRelevant = !isNotRelevant;
+    }
+
+    /// <summary>
+    /// The documents above this one take the same relevance.
+    /// </summary>
+    public void SetIsNotRelevantParentFolders(bool isNotRelevant)
+    {
+        for (var parent = ParentWpDocument; parent != null; parent = parent.ParentWpDocument)
+        {
+            parent.SetIsNotRelevant(isNotRelevant);
+        }
+    }
+
+    public void SetIsVisible(bool isVisible)
+    {
+        IsVisible = isVisible;
     }
 }

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.AccountingImport.ViewModels;
+using MinoTia;
 
 namespace GarlaLio.Accounting.Helpers.Behaviors {
 	public static class TreeViewBehaviors {

@@ -16,9 +16,9 @@ namespace GarlaLio.Models.ModuleMigration.Dms
         {
             // Derived from the database name, e.g. "Audit" gives "AuditFsGroup", so each database
             // gets its own filegroup.
-            var sqlFilestreamGroupName = DmsHelper.GetFilestreamGroupName(Database.Name);
+            var sqlFilestreamGroupName = DmsHelper.GetFilestreamGroupName(DbContext.DatabaseName);
 
-            SqlConnection connection = new SqlConnection(Database.ConnectionString);
+            SqlConnection connection = new SqlConnection(DbContext.ConnectionString);
             try
             {
                 connection.Open();
