@@ -51,6 +51,12 @@ namespace MinoTia
             set { SetValue(ExcelViewModelProperty, value); }
         }
 
+        /// <summary>Same as ExcelViewModel.</summary>
+        public BrimeZoGridViewModel ViewModel { get { return ExcelViewModel; } }
+
+        /// <summary>Same as ExcelViewModel.</summary>
+        public BrimeZoGridViewModel GridViewModel { get { return ExcelViewModel; } }
+
         /// <summary>Whether each cell edit must be confirmed by the user.</summary>
         public bool NeedsConfirmation
         {

@@ -13,5 +13,7 @@ namespace MinoTia
             this.Row = row;
         }
         public BrimeZoRowViewModel Row { get; private set; }
+        /// <summary>Same as Row.</summary>
+        public BrimeZoRowViewModel Item { get { return Row; } }
     }
 }

@@ -34,6 +34,11 @@ namespace MinoTia
     public bool IsCommandColumn { get; set; }
 
     /// <summary>
+    /// Same as IsCommandColumn.
+    /// </summary>
+    public bool IsActionColumn { get { return IsCommandColumn; } }
+
+    /// <summary>
     /// Sets the ability to editing columns
     /// </summary>
     public bool CanEditColumns

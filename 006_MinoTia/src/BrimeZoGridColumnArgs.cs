@@ -25,6 +25,8 @@ namespace MinoTia
         {
         }
         public int ColIndex { get; private set; }
+        /// <summary>Same as ColIndex.</summary>
+        public int ColumnIndex { get { return ColIndex; } }
         public int ColDisplayIndex { get; private set; }
         public DataGridColumn Column { get; private set; }
         public BrimeZoGrid ExcelGrid { get; private set; }

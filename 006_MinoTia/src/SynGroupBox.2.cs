@@ -146,6 +146,12 @@ namespace MinoTia
             CheckHasValue();
         }
 
+        /// <summary>Same as CheckHasValue, after boxes inside were set by code.</summary>
+        public void Update()
+        {
+            CheckHasValue();
+        }
+
         /// <summary>Same as CheckHasValue.</summary>
         public void CheckCompleted()
         {

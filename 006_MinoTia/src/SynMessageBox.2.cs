@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows;
 
@@ -41,6 +42,24 @@ namespace MinoTia
         public static SynMessageBoxResult ShowWarning(string text, string title)
         {
             return Show(text, title, SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+        }
+
+        /// <summary>A warning over the owner; NoCheckBox shows it without the option check box.</summary>
+        public static SynMessageBoxResult ShowWarning(string text, string title, Window owner, SynMessageBoxCheckBoxOptions checkBoxOptions)
+        {
+            return Show(owner, text, title, SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+        }
+
+        /// <summary>A question under a heading, answered with OK or Cancel.</summary>
+        public static SynMessageBoxResult ShowMessage(string title, string heading, string text, SynMessageBoxIcons icon)
+        {
+            return Show(heading + Environment.NewLine + Environment.NewLine + text, title, SynMessageBoxButtons.OKCancel, icon);
+        }
+
+        /// <summary>As ShowMessage, with Cancel as the default button.</summary>
+        public static SynMessageBoxResult ShowMessageOKCancelWithCancelButtonDefault(string title, string heading, string text, SynMessageBoxIcons icon)
+        {
+            return Show(heading + Environment.NewLine + Environment.NewLine + text, title, SynMessageBoxButtons.OKCancel, icon, SynMessageBoxResult.Cancel);
         }
 
         public static SynMessageBoxResult ShowInformation(string text, string title)

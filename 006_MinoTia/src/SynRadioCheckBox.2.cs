@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using Microsoft.Practices.Prism.Events;
 
@@ -56,6 +57,13 @@ namespace MinoTia
         }
 
         /// <summary>Same as IsChecked.</summary>
+        public bool Checked
+        {
+            get { return IsChecked; }
+            set { IsChecked = value; }
+        }
+
+        /// <summary>Same as IsChecked.</summary>
         public bool IsOn()
         {
             return IsChecked;
@@ -98,6 +106,58 @@ namespace MinoTia
         {
             get { return !IsHitTestVisible; }
             set { IsHitTestVisible = !value; }
+        }
+
+        /// <summary>Same as Text.</summary>
+        public string Caption
+        {
+            get { return Text; }
+            set { Text = value; }
+        }
+
+        /// <summary>Same as Text.</summary>
+        public string Label
+        {
+            get { return Text; }
+            set { Text = value; }
+        }
+
+        /// <summary>The label as shown, in the language of the page.</summary>
+        public string ToLanguageString()
+        {
+            return Text;
+        }
+
+        /// <summary>The value the page keeps for the box's group, e.g. for its messages.</summary>
+        public string ValueOfGroupRadioButton { get; set; }
+
+        /// <summary>The names of the groups whose answers depend on this box.</summary>
+        public List<string> DependentGroupNames { get; set; }
+
+        /// <summary>The state of the box, as the type the page reads it in (bool).</summary>
+        public T GetResult<T>()
+        {
+            return (T)(object)IsChecked;
+        }
+
+        /// <summary>Ticks or unticks the box from the stored value.</summary>
+        public void PupolateRadioCheckBox(bool value)
+        {
+            IsChecked = value;
+        }
+
+        /// <summary>
+        /// Content given as text (Content="Ja") is the label: the box keeps its own parts.
+        /// </summary>
+        protected override void OnContentChanged(object oldContent, object newContent)
+        {
+            base.OnContentChanged(oldContent, newContent);
+            var text = newContent as string;
+            if (text != null)
+            {
+                Content = stackPanel;
+                Text = text;
+            }
         }
 
         /// <summary>The page's subscription to the box's valued event.</summary>

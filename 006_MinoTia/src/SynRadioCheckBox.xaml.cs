@@ -29,7 +29,7 @@ namespace MinoTia
         {
             InitializeComponent();
             // The mark is created by InitializeComponent, so this subscription must come after it.
-            Checked.IsVisibleChanged += new DependencyPropertyChangedEventHandler(Checked_IsVisibleChanged);
+            CheckedMark.IsVisibleChanged += new DependencyPropertyChangedEventHandler(Checked_IsVisibleChanged);
         }
 
         #endregion
@@ -211,7 +211,7 @@ namespace MinoTia
         private static void CheckedColorChanged(DependencyObject property, DependencyPropertyChangedEventArgs args)
         {
             SynRadioCheckBox rcb = (SynRadioCheckBox)property;
-            rcb.Checked.Stroke = (System.Windows.Media.Brush)args.NewValue;
+            rcb.CheckedMark.Stroke = (System.Windows.Media.Brush)args.NewValue;
         }
 
 
@@ -286,7 +286,7 @@ namespace MinoTia
             {
                 // Changing the mark's visibility fires Checked_IsVisibleChanged, which updates the
                 // status given to accessibility tools.
-                changedRadioCheckBox.Checked.Visibility = Visibility.Visible;
+                changedRadioCheckBox.CheckedMark.Visibility = Visibility.Visible;
                 // When the box sits directly in a Border or StackPanel, the search starts one
                 // level higher, so boxes wrapped one per Border or panel can still find their
                 // siblings. If there is no higher parent, it falls back to the direct parent.
@@ -309,7 +309,7 @@ namespace MinoTia
             }
             else
             {
-                changedRadioCheckBox.Checked.Visibility = Visibility.Hidden;
+                changedRadioCheckBox.CheckedMark.Visibility = Visibility.Hidden;
             }
             changedRadioCheckBox.RaiseEvent(new RoutedEventArgs(IsCheckedChangedEvent));
         }

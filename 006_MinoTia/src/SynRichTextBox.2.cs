@@ -66,6 +66,24 @@ namespace MinoTia
             get { return !HasNoText; }
         }
 
+        /// <summary>Same as IsDirty; PropertyChanged names it too when IsDirty changes.</summary>
+        public bool Modified
+        {
+            get { return IsDirty; }
+        }
+
+        /// <summary>Same as PlainText.</summary>
+        public string GetRichText()
+        {
+            return PlainText;
+        }
+
+        /// <summary>Shows the document stored in the bytes, as the binding does.</summary>
+        public void LoadFromBytes(byte[] value)
+        {
+            LoadDocumentAsByte(this, value);
+        }
+
         /// <summary>The document's text without formatting.</summary>
         public string PlainText
         {

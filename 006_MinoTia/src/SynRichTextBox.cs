@@ -1102,6 +1102,7 @@ namespace MinoTia
                 return;
             }
             box.OnPropertyChanged("IsDirty");
+            box.OnPropertyChanged("Modified");
         }
 
         public bool IsDirty

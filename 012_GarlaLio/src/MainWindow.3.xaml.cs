@@ -268,7 +268,7 @@ namespace GarlaLio
 				RootMenuItem.Items.Remove(old);
 			}
 			List<LastOpenedJahresabschluss> entries;
-			using (var db = new WpSoftDatabase(WpSingleton.Instance.ConnectionString))
+			using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 			{
 				entries = LoadRecentEntries(db).ToList();
 			}
@@ -295,7 +295,7 @@ namespace GarlaLio
 		/// </summary>
 		private void OpenJahresabschluss(Jahresabschluss jahresabschluss)
 		{
-			using (var db = new WpSoftDatabase(WpSingleton.Instance.ConnectionString))
+			using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 			{
 				WpSingleton.Instance.CurrentMandant = db.GetTable<Mandant>().FirstOrDefault(mandant => mandant.Id == jahresabschluss.MandantId);
 			}

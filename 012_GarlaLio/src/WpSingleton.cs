@@ -49,11 +49,11 @@ namespace GarlaLio
         public static readonly IUnityContainer Container = new UnityContainer();
         static DateTime _lastDoEventsCheck = DateTime.Now.AddMilliseconds(-200);
 
-        public GarlaLio.DataTransfer.WpSoftDbType ServerDbType =
-            GarlaLio.DataTransfer.WpSoftDbType.WithoutJournalEntries;
+        public GarlaLio.WpSoftDbType ServerDbType =
+            GarlaLio.WpSoftDbType.WithoutJournalEntries;
 
-        public GarlaLio.DataTransfer.WpSoftDbType ClientDbType =
-            GarlaLio.DataTransfer.WpSoftDbType.WithoutJournalEntries;
+        public GarlaLio.WpSoftDbType ClientDbType =
+            GarlaLio.WpSoftDbType.WithoutJournalEntries;
 
         static bool _updateRequired = false;
         public static string DbNamePattern = SecurityProperties.Default.wpSoftDbPattern;
@@ -88,8 +88,11 @@ namespace GarlaLio
 
         private void InitializeDbContext()
         {
-            var db = new WpSoftDatabase(this.BuildCurrentConnectionString());
+            var connectionString = this.BuildCurrentConnectionString();
+            var db = new WpSoftDatabase(connectionString);
             db.CommandTimeout = WpSingleton.DatabaseConnectionTimeout;
+            // Callers open their own connections with the string DbContext hands out.
+            db.SetConnectionString(connectionString);
 
             this.DbContext = db;
         }
@@ -1089,19 +1092,6 @@ namespace GarlaLio
         /// </summary>
         public WpSoftDatabase Configuration => this.DbContext;
 
-        /// <summary>
-        /// The connection string of the program's database; setting it re-points DbContext.
-        /// </summary>
-        public string ConnectionString
-        {
-            get { return this.DbContext.ConnectionString; }
-            set
-            {
-                var db = new WpSoftDatabase(value);
-                db.CommandTimeout = WpSingleton.DatabaseConnectionTimeout;
-                this.DbContext = db;
-            }
-        }
 
         public Jahresabschluss ActiveJahresabschluss => this.CurrentJahresabschluss;
 

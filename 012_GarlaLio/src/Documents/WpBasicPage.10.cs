@@ -251,22 +251,22 @@ namespace GarlaLio.Documents
         {
             // Publishes a selection request for this page. It does not change the tab here;
             // GotoNextPage does that.
-            var newArgs = new DocumentSelectedEvent { Page = this };
+            var newArgs = new Holders.DocumentSelectedEvent { SourcePage = this };
             var defaultPageActionsUserControl =
                 UIHelper.FindLogicalChildren<DefaultPageActionsUserControl>(this).FirstOrDefault();
             if (defaultPageActionsUserControl != null)
             {
-                var sender1 = defaultPageActionsUserControl.AnyGuid;
+                var sender1 = defaultPageActionsUserControl.NextPage;
                 var guid = Guid.Empty;
-                // Attach AnyGuid only when it is not Guid.Empty, so subscribers see OptionalText
+                // Attach NextPage only when it is not Guid.Empty, so subscribers see WDefaultpDocumentId
                 // unset when no id was given.
                 if (!guid.Equals(sender1))
                 {
-                    newArgs.OptionalText = sender1;
+                    newArgs.WDefaultpDocumentId = sender1;
                 }
             }
 
-            EventAggregator.GetEvent<DocumentSelectedEvent>().Publish(newArgs);
+            EventAggregator.GetEvent<Holders.DocumentSelectedEvent>().Publish(newArgs);
         }
 
         public void GotoNextPage()
@@ -312,6 +312,23 @@ namespace GarlaLio.Documents
                 // start index, so the selection stays.
                 this.subPagesContainer.SelectedIndex = newIndex;
             }
+        }
+
+        /// <summary>The page saves its own data and may do so now.</summary>
+        public bool HasSaveAttachmentMethodAndShouldPerform => CanPageBeSaved;
+
+        /// <summary>Unsaved changes on the page make leaving it ask first.</summary>
+        public bool ShouldAskForSave => IsPageDirty;
+
+        /// <summary>Asks whether the changes are to be saved (Yes, No or Cancel).</summary>
+        public SynMessageBoxResult AskSaveChanges()
+        {
+            return SynMessageBox.Show("Sollen die Änderungen gespeichert werden?", "Speichern", SynMessageBoxButtons.YesNoCancel, SynMessageBoxIcons.Question);
+        }
+
+        public void SaveChanges()
+        {
+            SavePage();
         }
 
         public virtual bool CheckSaveChanges()
@@ -473,7 +490,7 @@ namespace GarlaLio.Documents
             {
                 this.SaveChanges();
                 // Raised after SaveChanges, so handlers see the saved state.
-                this.RaisePageSavedEvent(true);
+                this.RaisePageSavedEvent();
             }
             // Runs even when the sender was not a WpBasicPage. Raises PageSavedEvent for the first
             // attachment marked DefaultPrinter only, then stops.
@@ -496,14 +513,8 @@ namespace GarlaLio.Documents
 
         private void SavePage_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            if (AppSession.Current.CurrentUser != null)
-            {
-                // With a user logged in, administrators may always save and others only outside
-                // read-only mode. With no user, saving is allowed.
-                e.CanExecute = AppSession.Current.CurrentUser.IsAdministrator || AppSession.Current.IsReadOnly == false;
-                return;
-            }
-            e.CanExecute = true;
+            // Saving is allowed outside read-only mode of the open client.
+            e.CanExecute = WpSingleton.Instance.IsMandantReadonly == false;
         }
 
 
@@ -528,13 +539,13 @@ namespace GarlaLio.Documents
                     return;
                 }
 
-                service.PrintAttachments();
+                service.PrintAttachments(WpDocument.Attachments.ToList(), Helpers.PrintSignatures.GetSelectedPrinter());
                 return;
             }
             var sender1 = sender as WpBasicPage;
             if (sender1 != null)
             {
-                this.RaisePrintPageEvent();
+                this.PrintPage();
             }
         }
 
@@ -542,15 +553,20 @@ namespace GarlaLio.Documents
         {
             WpBasicPage seiS3e = this;
 
-            // Falls back to this page when there is no start active page.
-            if (this.GetStartActivePage() != null)
+            // Falls back to this page when there is no active page.
+            if (this.GetActivePage() != null)
             {
-                seiS3e = this.GetStartActivePage();
+                seiS3e = this.GetActivePage();
             }
 
             // Sends the request with an empty string as the first argument.
             var request = new MainWindow.PageRequest("", seiS3e);
-            AppSession.Current.Shell.Messenger.Send(request);
+            (Application.Current.MainWindow as MainWindow)?.PrintPdfPageCommand.Execute(request);
+        }
+
+        private void PrintPosition_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = CanBePrinted();
         }
 
 
@@ -577,7 +593,7 @@ namespace GarlaLio.Documents
                 allSynRichTextBoxes.ForEach(
                     a =>
                     {
-                        a.ClearSelection();
+                        a.Selection.Select(a.Selection.Start, a.Selection.Start);
                     });
             }
             if (selectedPage != null)
@@ -592,7 +608,7 @@ namespace GarlaLio.Documents
                 {
                     // Enabled only while at least one rich text box is unconfirmed. A page with
                     // none disables the command.
-                    e.CanExecute = UIHelper.FindLogicalChildren<SynRichTextBox>(selectedPage).Any(a => a.confirmed == false);
+                    e.CanExecute = UIHelper.FindLogicalChildren<SynRichTextBox>(selectedPage).Any(a => a.NeedsConfirmation);
                     return;
                 }
             }

@@ -18,9 +18,9 @@ namespace GarlaLio.Documents
             // Pages numbered up to 20000 are renumbered by their position among the hosted pages;
             // larger numbers are kept. Example: with two pages hosted, the next one gets (2 + 1) *
             // 10000 = 30000.
-            if (page.Number <= 20_000)
+            if (page.PrintOrder <= 20_000)
             {
-                page.Number = (Pages.Count + 1) * 10_000;
+                page.PrintOrder = (Pages.Count + 1) * 10_000;
             }
             tabItem.Tag = page;
             // The page is registered before its values load, so Pages.Count already includes it

@@ -53,11 +53,11 @@ namespace GarlaLio.Documents
 				WpFormalfeld formalfeld = null;
 				// The connection is disposed in finally so each property read opens and releases
 				// its own database access.
-				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
 				try
 				{
-					WpDocument document  = WpDocument.GetBy(collection: WpDocuments.GetBy(context: ContextId), id: ContextId);
+					WpDocument document  = this.WpDocument;
 					formalfeld           = dataBase.WpFormalfelders.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
 				}
 				finally
@@ -67,7 +67,7 @@ namespace GarlaLio.Documents
 
 				// A page without a Formalfeld row counts as finished, so pages that never stored
 				// form data do not block completion.
-				return (formalfeld == null || formalfeld.IsPageFinished == true) ? true : false;
+				return (formalfeld == null || formalfeld.IsFinished == true) ? true : false;
 			}
 		}
 
@@ -76,11 +76,11 @@ namespace GarlaLio.Documents
 			get
 			{
 				WpFormalfeld formalfeld = null;
-				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
 				try
 				{
-					WpDocument document  = WpDocument.GetBy(collection: WpDocuments.GetBy(context: ContextId), id: ContextId);
+					WpDocument document  = this.WpDocument;
 					formalfeld           = dataBase.WpFormalfelders.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
 				}
 				finally
@@ -89,7 +89,7 @@ namespace GarlaLio.Documents
 				}
 
 				// Unlike IsPageFinished, a missing Formalfeld row counts as not approved.
-				return (formalfeld == null || formalfeld.IsPageApproved == false) ? false : true;
+				return (formalfeld == null || formalfeld.IsApproved == false) ? false : true;
 			}
 		}
 
@@ -100,16 +100,16 @@ namespace GarlaLio.Documents
 			{
 				bool isRedundant = false;
 
-				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
 				try
 				{
-					WpDocument document  = WpDocument.GetBy(WpDocuments.GetBy(ContextId), Id);
+					WpDocument document  = this.WpDocument;
 
-					WpFormalfeld wpFormalfeld = WpFormalfeldQuery.GetWpFormalfeldBy(document: document, context: ContextId);
+					WpFormalfeld wpFormalfeld = dataBase.WpFormalfelders.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
 					if (wpFormalfeld != null)
 					{
-						isRedundant = wpFormalfeld.IsPageRedundant;
+						isRedundant = wpFormalfeld.IsRedundant;
 					}
 				}
 				finally
@@ -122,20 +122,20 @@ namespace GarlaLio.Documents
 			}
 			set
 			{
-				WpSoftDatabase dataBase = WpSoftDatabase.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase dataBase = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
 				try
 				{
-					WpDocument document  = WpDocument.GetBy(WpDocuments.GetBy(ContextId), Id);
+					WpDocument document  = this.WpDocument;
 
-					WpFormalfeld wpFormalfeld = WpFormalfeldQuery.GetWpFormalfeldBy(document: document, context: ContextId);
+					WpFormalfeld wpFormalfeld = dataBase.WpFormalfelders.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
 					if (wpFormalfeld != null)
 					{
 						// Writes only when the flag actually changes, so reading and setting the
 						// same value causes no database save.
-						if (wpFormalfeld.IsPageRedundant != value)
+						if (wpFormalfeld.IsRedundant != value)
 						{
-							wpFormalfeld.IsPageRedundant = value;
+							wpFormalfeld.IsRedundant = value;
 
 							dataBase.Save(wpFormalfeld);
 						}
@@ -198,7 +198,7 @@ namespace GarlaLio.Documents
 			{
 				bool hasNote = false;
 
-				QueryBuilder builder = QueryBuilder.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase builder = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
 				try
 				{
@@ -211,11 +211,11 @@ namespace GarlaLio.Documents
 						page = page.ParentPage;
 					}
 
-					// Without a document for the context no note lookup runs and the result stays
-					// false.
-					if (WpDocumentQuery.GetBy(context: page.ContextId) != null)
+					// Without a document no note lookup runs and the result stays false.
+					if (page.WpDocument != null)
 					{
-						hasNote = builder.Exists<GarlaLioBildNote>(where: (uh => uh.WpBildId == WpDocumentQuery.GetBy(context: page.ContextId).Id));
+						var documentId = page.WpDocument.Id;
+						hasNote = builder.Notes.Any(uh => uh.WpDocumentValue.WpDocumentId == documentId);
 					}
 				}
 				finally
@@ -233,13 +233,15 @@ namespace GarlaLio.Documents
 			{
 				bool hasNote = false;
 
-				QueryBuilder builder = QueryBuilder.Create(WpSoftDatabase.GetCurrentOrNewLinq2dbConnection());
+				WpSoftDatabase builder = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
 				try
 				{
-					// Matches notes of this document whose Id equals this page's Id.
+					// Matches notes on values of this document that belong to this page's context.
+					var documentId = this.WpDocument?.Id;
+					var contextId = this.ContextId;
 					hasNote
-						= builder.Exists<GarlaLioBildNote>(where: (uh => uh.WpBildId == WpDocumentQuery.GetBy(context: this.ContextId).Id && uh.Id == this.Id), exists: this);
+						= builder.Notes.Any(uh => uh.WpDocumentValue.WpDocumentId == documentId && uh.WpDocumentValue.ContextId == contextId);
 				}
 				finally
 				{

@@ -1,4 +1,5 @@
 using Holders;
+using LinqToDB;
 using log4net;
 using Microsoft.Practices.Prism.Events;
 using MinoTia;
@@ -35,14 +36,14 @@ namespace GarlaLio.Documents
             // note flags from the database.
             var isPreview = firstButton == null;
 
-            if (firstButton != null && MinoTia.UIHelper.FindParent<TabControl>(this) != null)
+            if (firstButton != null && MinoTia.UIHelper.TryFindParent<TabControl>(this) != null)
             {
                 // Removing first keeps the handler from being attached twice if this runs again;
                 // nothing here adds it back, so the tab control no longer calls it on selection
                 // changes.
-                DependencyPropertyDescriptor.FromProperty(Selector.SelectedIndexProperty, typeof(TabControl)).RemoveValueChanged(MinoTia.UIHelper.FindParent<TabControl>(this), SubPagesContainer_SelectedItemChanged);
+                DependencyPropertyDescriptor.FromProperty(Selector.SelectedIndexProperty, typeof(TabControl)).RemoveValueChanged(MinoTia.UIHelper.TryFindParent<TabControl>(this), SubPagesContainer_SelectedItemChanged);
 
-                foreach (TabItem element in MinoTia.UIHelper.FindParent<TabControl>(this).Items)
+                foreach (TabItem element in MinoTia.UIHelper.TryFindParent<TabControl>(this).Items)
                 {
                     element.IsEnabledChanged += WpBasicPage_IsEnabledChanged;
                 }
@@ -130,22 +131,22 @@ namespace GarlaLio.Documents
         /// </summary>
         private void LoadDocumentValues()
         {
-            QueryBuilder context = null;
+            WpSoftDatabase context = null;
 
             try
             {
-                context = ((QueryBuilder)new WpSoftDatabase(
-                UserManager.Instance.CurrentUser));
+                context = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
-                var listOfNoteKeys = context.GetNote(UserManager.Instance.CurrentUser.WpSoftKey,
-                    SelectedCase.Instance.Case.CaseKey,
-                    this);
+                // Persistence ids of this document's values that carry a note.
+                var listOfNoteKeys = context.Notes.Where(n => n.WpDocumentValue.WpDocumentId == this.WpDocument.Id)
+                    .Select(n => n.WpDocumentValue.PersistenceId).ToList()
+                    .Select(persistenceId => Tuple.Create(persistenceId, true));
 
                 foreach (var item in listOfNoteKeys)
                 {
-                    // A rich text box is matched when its DataContext text equals the note key;
+                    // A rich text box is matched when its persistence id equals the note's value;
                     // every matching box gets the flag.
-                    UIHelper.FindLogicalChildren<SynRichTextBox>(this).Where(rte => rte.DataContext != null && rte.DataContext.ToString().Equals(item.Item1)).ToList().ForEach(rte =>
+                    UIHelper.FindLogicalChildren<SynRichTextBox>(this).Where(rte => DocumentPersistenceManager.GetPersistenceId(rte) == item.Item1).ToList().ForEach(rte =>
                     {
                         rte.HasNote = item.Item2;
                     });
@@ -289,7 +290,7 @@ namespace GarlaLio.Documents
                 var selfAttachment = MailAttachment_Collection?.FirstOrDefault(m => m == attachment);
                 if (selfAttachment != null)
                 {
-                    selfAttachment.AttachmentPath = attachment.AttachmentPath;
+                    selfAttachment.FilePath = attachment.FilePath;
                 }
             }
             catch (ObjectDisposedException)
@@ -306,7 +307,7 @@ namespace GarlaLio.Documents
         {
             // Every page subscribes to the same event, so only the page named as sender handles
             // it.
-            if (editNote.Sender != this)
+            if (editNote.Page != this)
             {
                 return;
             }
@@ -329,19 +330,18 @@ namespace GarlaLio.Documents
                 _editNoteWindow.Close();
             }
 
-            // A note matches only when both its key and this page's type name agree; null means a
-            // new note.
-            var existingNote = SelectedCase.Instance.Case.Notes.FirstOrDefault(note => note.NoteKey == editNote.NoteKey && note.RelatedItem == this.GetType().Name);
+            // The note belongs to the value of the text box; the window loads it, or starts a new
+            // one, for that value.
+            var documentValue = WpDocument.GetWpDocumentValue(this.WpDocument, DocumentPersistenceManager.GetPersistenceId(editNote.SynRichTextBox), true);
          
             var _editNoteWindow2 = new EditNoteWindow();
             _editNoteWindow2.Visibility = Visibility.Visible;
 
-            _editNoteWindow2.DataContext = NoteContent;
-            _editNoteWindow2.NoteInput = editNote.EditNoteContent;
-            _editNoteWindow2.Note = existingNote;
+            _editNoteWindow2.SynRichTextBox = editNote.SynRichTextBox;
+            _editNoteWindow2.WpDocumentValue = documentValue;
 
             _editNoteWindow2.EventAggregator = this.EventAggregator;
-            _editNoteWindow2.RelatedPage = this;
+            _editNoteWindow2.Page = this;
 
             _editNoteWindow = _editNoteWindow2;
 
@@ -370,25 +370,25 @@ namespace GarlaLio.Documents
         private void OnDeleteNoteRequested(DeleteNoteEvent deleteNote)
         {
             // Only the page named as sender removes its note.
-            if (deleteNote.Sender != this)
+            if (deleteNote.Page != this)
             {
                 return;
             }
 
-            var relatedItem = deleteNote.RelatedItem;
+            var relatedItem = DocumentPersistenceManager.GetPersistenceId(deleteNote.SynRichTextBox);
 
-            // Notified both before and after removal; an exception from RemoveNote is not caught
+            // Notified both before and after removal; an exception from the delete is not caught
             // here and skips the second notification.
             this.DelayedNotifyPropertyChanged(() => HasNote);
 
-            QueryBuilder context = null;
+            WpSoftDatabase context = null;
 
             try
             {
-                context = new WpSoftDatabase(
-                    UserManager.Instance.CurrentUser);
+                context = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
-                context.RemoveNote(UserManager.Instance.CurrentUser.WpSoftKey, SelectedCase.Instance.Case.CaseKey, this, relatedItem);
+                var documentId = this.WpDocument.Id;
+                context.Notes.Where(n => n.WpDocumentValue.WpDocumentId == documentId && n.WpDocumentValue.PersistenceId == relatedItem).Delete();
                 this.DelayedNotifyPropertyChanged(() => HasNote);
             }
             finally

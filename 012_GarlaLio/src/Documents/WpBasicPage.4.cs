@@ -26,11 +26,10 @@ namespace GarlaLio.Documents
         #region Event Handler
         private void OnNoteChanged(NoteChangedEvent obj)
         {
-            if (obj.ElementSender == this)
+            if (obj.Page == this)
             {
                 // Only notes raised by this page itself are handled; events from other pages
                 // sharing the aggregator are ignored.
-                SetValue(HasNotePropertyKey, NoteBlockResourceKeyHelpers.GetVisibilityFor(obj.NoteResourceKey));
                 DelayedNotifyPropertyChanged(() => HasNote);
                 WpBasicPage mainPage = this;
                 // A subpage also notifies its parent, because the main page's note indicator
@@ -169,11 +168,11 @@ namespace GarlaLio.Documents
                         var subsidiaries = serializer.Deserialize(stm) as SubsidiaryCollection;
                         if (subsidiaries != null)
                         {
-                            if (subsidiaries.GetSubsidiaries() != null)
+                            if (subsidiaries.Subsidiaries != null)
                             {
                                 // GetSubsidiaries is called twice, so it must return the same
                                 // non-null list both times for the check to hold.
-                                return subsidiaries.GetSubsidiaries();
+                                return subsidiaries.Subsidiaries;
                             }
                         }
                     }
@@ -208,7 +207,7 @@ namespace GarlaLio.Documents
                             }
                             // The handler is added on every call; calling LoadSelections twice for
                             // the same selector makes each selection change reload the page twice.
-                            selector.SelectedSubsidiaries.CollectionChanged += SubsidiarySelector_CollectionChanged;
+                            selector.SelectedEntities.CollectionChanged += SubsidiarySelector_CollectionChanged;
                         }
                     }
                 }

@@ -84,7 +84,7 @@ namespace GarlaLio.Documents
         private void AttachmentBox_OpenAttachmentReportClicked(object sender, EventArgs e)
         {
             IDocumentOpeningService attachmentOpeningService = App.Container.GetInstance<IDocumentOpeningService>();
-            attachmentOpeningService.OpenReport(typeof(AuflistungDerDateianhangsDokumente).Name);
+            attachmentOpeningService.OpenDocument(typeof(Reports.AuflistungDerDateianhangsDokumente.AuflistungDerDateianhangsDokumente).FullName);
         }
 
         private void AttachmentBox_OpenTagWindowClicked(object sender, AttachmentActionEventArgs e)
@@ -113,7 +113,7 @@ namespace GarlaLio.Documents
             }
 
             SetAttachmentBoxAttachmentsReadOnly(attachmentBox, null, true);
-            attachmentBox.ShowAddAttachmentButton(false);
+            attachmentBox.ShowAddAttachmentButton = false;
 
             if (Current.IsInReadOnlyModeFromCreatedBy)
             {
@@ -142,7 +142,7 @@ namespace GarlaLio.Documents
             int newPosition = WpDocument.Attachments.IndexOf(targetAttachment);
             WpDocument.Attachments.Move(oldPosition, newPosition);
 
-            using (WpSoftDatabase context = new WpSoftDatabase(WpSoftDbProvider.Current.Connection.ConnectionString))
+            using (WpSoftDatabase context = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // Every attachment is renumbered from zero after a move, so the saved order
                 // matches the collection without gaps; moving the third of three items to the
@@ -150,7 +150,7 @@ namespace GarlaLio.Documents
                 int sortIndex = 0;
                 foreach (Attachment attachment in WpDocument.Attachments)
                 {
-                    attachment.SortIndex = sortIndex;
+                    attachment.Position = sortIndex;
                     // Each attachment is attached to a fresh context, so only changes made after
                     // this call, such as the sort index set above, would be saved by SaveChanges.
                     context.Attach(attachment);
@@ -165,9 +165,9 @@ namespace GarlaLio.Documents
         {
             // Dropped files belong to the outermost page when this page is nested inside another,
             // and fall back to this page otherwise.
-            WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+            WpBasicPage page = this.TryFindParent<WpBasicPage>() ?? this;
 
-            attachmentActionManager.HandleAttachmentActionAdded(page, attachmentBox, filesList, string.Empty);
+            attachmentActionManager.OnNewAttachmentCandidatesReceived(page, attachmentBox, filesList, string.Empty);
         }
 
         private void RemoveAttachments(SynAttachmentBox attachmentBox, IList<ISynAttachment> removedAttachments)
@@ -177,22 +177,22 @@ namespace GarlaLio.Documents
                 Attachment attachment = removedAttachment as Attachment;
                 // The removal call runs even when the item is not an Attachment, and receives null
                 // in that case; the follow-up check only runs for real attachments.
-                attachmentActionManager.RemoveAttachment(this, attachment);
+                attachmentActionManager.OnRemoveAttachment(this, attachment);
 
                 if (attachment != null)
                 {
-                    CheckForRemovedAttachment(attachment.Id, attachment.IdContext);
+                    CheckForRemovedAttachment(attachment.Id, attachment.ContextId);
                 }
             }
         }
 
         protected virtual void AttachmentBox_AttachmentActionChanged(object sender, AttachmentActionEventArgs e)
         {
-            WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+            WpBasicPage page = this.TryFindParent<WpBasicPage>() ?? this;
 
             // The returned task is not awaited, so this handler returns before the action has
             // finished and its exceptions are not observed here.
-            Task task = attachmentActionManager.AttachmentActionChanged(page, e);
+            Task task = attachmentActionManager.OnAttachmentActionChanged(page, e);
         }
 
         protected virtual void CheckForRemovedAttachment(Guid attachmentId, string contextId)
@@ -214,14 +214,14 @@ namespace GarlaLio.Documents
             // box's persistence id, which lets the box later find its own attachments.
             contextId2 = ContextIdHelper.BuildContextId2(DocumentDefinition.ContextId, "AttachmentReloadUsed", contextId2);
 
-            WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+            WpBasicPage page = this.TryFindParent<WpBasicPage>() ?? this;
             SynAttachmentBox synAttachmentBox = page.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
 
             if (synAttachmentBox == null)
             {
                 return;
             }
-            attachmentActionManager.HandleAttachmentActionAdded(page,
+            attachmentActionManager.OnNewAttachmentCandidatesReceived(page,
             synAttachmentBox, filesList, contextId2);
 
             // Once files are attached to the field, its text is locked.
@@ -236,15 +236,15 @@ namespace GarlaLio.Documents
 
         protected bool AreThereAttachmentsForContextId2(string contextId2, Guid except)
         {
-            using (WpSoftDatabase context = new WpSoftDatabase(WpSoftDbProvider.Current.Connection.ConnectionString))
+            using (WpSoftDatabase context = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                WpBasicPage page = this.GetAscendingControlByType<WpBasicPage>() ?? this;
+                WpBasicPage page = this.TryFindParent<WpBasicPage>() ?? this;
 
                 // The page document is attached so its Attachments collection can be read inside
                 // this context.
                 context.Attach(page.WpDocument);
                 List<Attachment> attachments = ((IEnumerable<Attachment>)page.WpDocument.Attachments)
-                    .Where(attachment => attachment.IdContext2 == contextId2)
+                    .Where(attachment => attachment.ContextId2 == contextId2)
                     .ToList();
 
                 if (attachments.Count == 0)

@@ -111,8 +111,8 @@ namespace GarlaLio.Documents
 
         private void WpBasicPage_EntityStateChanged(object sender, EntityStateChangedEventArgs entityStateChangedEventArgs)
         {
-            // Any state other than UNAVAILABLE marks the page as dirty.
-            if (entityStateChangedEventArgs.State != EntityState.UNAVAILABLE) isPageDirty = true;
+            // Any state other than Detached marks the page as dirty.
+            if (entityStateChangedEventArgs.NewState != EntityState.Detached) isPageDirty = true;
         }
 
         public virtual void SaveAll()
@@ -171,7 +171,7 @@ namespace GarlaLio.Documents
                     {
                         // An empty selection is still serialized as an empty list and replaces any
                         // earlier stored value.
-                        var choosenSubs = ucac.Subsidiaries.Where(x => x.Selected);
+                        var choosenSubs = ucac.AllSelections.Where(x => x.IsChecked);
                         SubsidiariesToHiddenUiElement(choosenSubs, tagString);
                     }
                     else
@@ -179,7 +179,7 @@ namespace GarlaLio.Documents
                         var ucssvm = subsidiarySelector.DataContext as SimpleSelectorViewModel;
                         if (ucssvm != null)
                         {
-                            var choosenSubs = ucssvm.Subsidiaries.Where(x => x.Selected);
+                            var choosenSubs = ucssvm.AllSelections.Where(x => x.IsChecked);
                             SubsidiariesToHiddenUiElement(choosenSubs, tagString);
                         }
                     }

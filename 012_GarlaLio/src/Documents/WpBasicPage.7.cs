@@ -85,7 +85,7 @@ namespace GarlaLio.Documents
                 // instead. doc may then be null.
                 if (attachmentBox == null)
                 {
-                    doc = UIHelper.FindParent<WpBasicPage>(this);
+                    doc = UIHelper.TryFindParent<WpBasicPage>(this);
                     attachmentBox = (doc != null) ? UIHelper.FindLogicalChildren<SynAttachmentBox>(doc).FirstOrDefault() : null;
                 }
 
@@ -137,7 +137,7 @@ namespace GarlaLio.Documents
         private void SyncSignatureHours()
         {
             var content = UIHelper.FindLogicalChildren<WpDocumentSignature>(this).FirstOrDefault();
-            var used = UIHelper.GetUIHours(this);
+            var used = GetUsersUsedHoursInput();
 
             if (content != null)
             {
@@ -269,7 +269,7 @@ namespace GarlaLio.Documents
             {
                 Logger.Error(ex.Message, ex);
             }
-            UsedHoursInput uihours = UIHelper.GetUIHours(this);
+            UsedHoursInput uihours = GetUsersUsedHoursInput();
             if(uihours != null)
             {
                 result &= uihours.IsModified;
@@ -314,7 +314,7 @@ namespace GarlaLio.Documents
             }
             // "Documentreferentie" is added when the hours are invalid, or valid but unmodified.
             // Only valid, modified hours pass. Nothing is added when there is no hours input.
-            var refObj = UIHelper.GetUIHours(this);
+            var refObj = GetUsersUsedHoursInput();
 
 
             if (refObj != null)

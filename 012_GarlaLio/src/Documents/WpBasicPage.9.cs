@@ -56,12 +56,12 @@ namespace GarlaLio.Documents
 			if (signature != null)
 				signature.DataContext = null;
 
-			if (Entity != null)
+			if (DocumentEntity != null)
 			{
-				// The handler is removed before `Entity` is cleared; after the reset, the old
+				// The handler is removed before `DocumentEntity` is cleared; after the reset, the old
 				// entity can no longer be reached to unsubscribe.
-				Entity.EntityStateChanged -= WpBasicPage_EntityStateChanged;
-				Entity = null;
+				DocumentEntity.EntityStateChanged -= WpBasicPage_EntityStateChanged;
+				DocumentEntity = null;
 			}
 
 			var attachment = UIHelper.FindLogicalChildren<SynAttachmentBox>(this).FirstOrDefault();
@@ -217,6 +217,9 @@ namespace GarlaLio.Documents
 			System.Threading.ThreadPool.QueueUserWorkItem(RecordPageTimestamp, new KeyValuePair<WpBasicPage, string>(this, name));
 		}
 
+		/// <summary>The entity whose state changes the page follows (set once the document is loaded).</summary>
+		public Entity DocumentEntity { get; set; }
+
 		private void RecordPageTimestamp(object state)
 		{
 			// Any state other than a `KeyValuePair<WpBasicPage, string>` is ignored. The key is
@@ -343,7 +346,7 @@ namespace GarlaLio.Documents
 		/// </summary>
 		public virtual void PrintPage()
 		{
-			ReportHelper.PrintHtml(this);
+			PrintDirectly();
 		}
 
 		/// <summary>
@@ -408,7 +411,7 @@ namespace GarlaLio.Documents
 							if (retryOnError == false)
 								break;
 
-							if (SynMessageBox.Show(StringHelper.CombineWithNewLine(Res.Documents_SaveAsPdf_Retry, lastErrorMessage), Res.Documents_SaveAsPdf_Title, (SynMessageBoxButton)MessageBoxButton.YesNo) != SynMessageBoxResult.Yes)
+							if (SynMessageBox.Show(StringHelper.CombineWithNewLine(Res.Documents_SaveAsPdf_Retry, lastErrorMessage), Res.Documents_SaveAsPdf_Title, SynMessageBoxButtons.YesNo) != SynMessageBoxResult.Yes)
 								break;
 
 							rr = sfd.ShowDialog();

@@ -21,7 +21,6 @@ namespace GarlaLio.Documents
 	using CommonServiceLocator;
 	using Unity;
 	using MinoTia;
-	using GarlaLio.Commands;
 	using GarlaLio.Converters;
 	using GarlaLio.Documents.Helpers;
 	using GarlaLio.Documents.Helpers.WpDocumentSignature;
@@ -120,6 +119,10 @@ namespace GarlaLio.Documents
 
 		public ObservableCollection<WpBasicPage> Pages;
 
+		public bool ShowProgressbar { get; set; }
+		public bool PageSaveAutomatically { get; set; }
+		public bool ForceSubTabHeadersAreVisible { get; set; }
+
 		/// <summary>
 		/// This is static, so a single note window is shared by all page instances.
 		/// </summary>
@@ -150,7 +153,7 @@ namespace GarlaLio.Documents
 			Pages = new ObservableCollection<WpBasicPage>();
 			// In the designer the service locator is not available, so these three services stay
 			// null there. Code that can run at design time must allow for that.
-			if (!DesignModeHelper.IsInDesignMode(this))
+			if (!DesignerProperties.GetIsInDesignMode(this))
 			{
 				attachmentActionManager = ServiceLocator.Current.GetInstance<AttachmentActionManager>();
 				attachmentUpdatingService = ServiceLocator.Current.GetInstance<IAttachmentUpdatingService>();
@@ -176,12 +179,12 @@ namespace GarlaLio.Documents
 			// These bindings live on the page itself, so they only handle commands routed from
 			// elements inside this page or raised on it. SavePage and PrintPosition are disabled
 			// whenever their CanExecute handlers return false.
-			CommandBindings.Add(new CommandBinding(WpCommands.LoadPage, LoadPage_Executed));
-			CommandBindings.Add(new CommandBinding(WpCommands.SavePage, SavePage_Executed, SavePage_CanExecute));
-			CommandBindings.Add(new CommandBinding(WpCommands.NextPage, NextPage_Executed));
-			CommandBindings.Add(new CommandBinding(WpCommands.PrintPages, PrintPage_Executed));
-			CommandBindings.Add(new CommandBinding(WpCommands.PrintPosition, PrintPosition_Executed, PrintPosition_CanExecute));
-			CommandBindings.Add(new CommandBinding(WpCommands.ConfirmAny, ConfirmAny_Executed, ConfirmAny_CanExecute));
+			CommandBindings.Add(new CommandBinding(WpPageCommands.LoadPage, LoadPage_Executed));
+			CommandBindings.Add(new CommandBinding(WpPageCommands.SavePage, SavePage_Executed, SavePage_CanExecute));
+			CommandBindings.Add(new CommandBinding(WpPageCommands.NextPage, NextPage_Executed));
+			CommandBindings.Add(new CommandBinding(WpPageCommands.PrintPage, PrintPage_Executed));
+			CommandBindings.Add(new CommandBinding(WpPageCommands.PrintPosition, PrintPosition_Executed, PrintPosition_CanExecute));
+			CommandBindings.Add(new CommandBinding(WpPageCommands.ConfirmAny, ConfirmAny_Executed, ConfirmAny_CanExecute));
 
 			ShowProgressbar = (Properties.Settings.Default.ShowProgressbar == true);
 			PageSaveAutomatically = false;

@@ -1,4 +1,6 @@
 using System;
+using System.Windows;
+using log4net;
 using GarlaLio;
 using GarlaLio.Windows;
 
@@ -6,6 +8,11 @@ namespace GarlaLio.Helpers
 {
     public class ShowProgressHelper
     {
+        private static readonly ILog Logger = LogManager.GetLogger(typeof(ShowProgressHelper));
+
+        /// <summary>The helper started last; the static Close finishes it.</summary>
+        private static ShowProgressHelper _Current;
+
         /// <summary>
         /// Created on first start and then reused; every other method returns early while it is
         /// still null.
@@ -34,9 +41,12 @@ namespace GarlaLio.Helpers
             // running without a progress window.
             try
             {
-                _ProgressWindow.ShowDialog(Strings.Warten, Résources.PleaseWait);
-                MainWindow.Disable(_ProgressWindow);
-                MainWindow.ShowProgress(_ProgressWindow, config.IsMobileApplication);
+                // The window shows modeless while the main window is disabled, so the caller's work
+                // goes on with the progress in front.
+                _ProgressWindow.Title = "Bitte warten";
+                _Current = this;
+                _ProgressWindow.Show();
+                Application.Current.MainWindow.IsEnabled = false;
             }
             catch (Exception)
             {
@@ -48,7 +58,7 @@ namespace GarlaLio.Helpers
             var ctrl = _ProgressWindow;
             if (ctrl == null)
                 return;
-            ctrl.Refresh(message);
+            ctrl.AddMessage(message, false);
         }
 
         public void Step()
@@ -63,11 +73,11 @@ namespace GarlaLio.Helpers
                 double progress = 100.0/Steps;
                  // Pumping pending messages before and after the change lets the bar repaint while
                  // the caller keeps the UI thread busy.
-                 MainWindow.DoEvents();
+                 System.Windows.Forms.Application.DoEvents();
 
-                 _ProgressWindow.ProgressBarValue += progress;
-                 Logger.Log($"ShowProgressHelper.Step: ProgressBarValue: {_ProgressWindow.ProgressBarValue}, progres: {progress}, steps: {Steps}");
-                 MainWindow.DoEvents();
+                 _ProgressWindow.ProgressValue += progress;
+                 Logger.Debug($"ShowProgressHelper.Step: ProgressBarValue: {_ProgressWindow.ProgressValue}, progres: {progress}, steps: {Steps}");
+                 System.Windows.Forms.Application.DoEvents();
             }
             catch (Exception)
             {
@@ -80,16 +90,24 @@ namespace GarlaLio.Helpers
                 return;
             try
             {
-                MainWindow.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 // Forces the bar to full even when fewer than Steps calls to Step were made.
-                _ProgressWindow.ProgressBarValue = 100;
-                MainWindow.DoEvents();
-                MainWindow.OK(_ProgressWindow, false);
-                MainWindow.HideProgress();
+                _ProgressWindow.ProgressValue = 100;
+                System.Windows.Forms.Application.DoEvents();
+                _ProgressWindow.Close();
+                Application.Current.MainWindow.IsEnabled = true;
             }
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Finishes the helper started last (if any).
+        /// </summary>
+        public static void Close()
+        {
+            _Current?.Finished();
         }
     }
 }

@@ -103,7 +103,7 @@ namespace Holders
         internal static int Call(DataColumnCollection columns) { return columns.Count; }
     }
 
-    internal sealed class InstanceHolder13812
+    internal sealed partial class InstanceHolder13812
     {
         internal static DataColumn Call(DataColumnCollection columns, int index) { return columns[index]; }
     }
@@ -144,7 +144,7 @@ namespace Holders
     /// <summary>
     /// Type identity (the Type == operator).
     /// </summary>
-    internal sealed class InstanceHolder07810
+    internal sealed partial class InstanceHolder07810
     {
         internal static bool Invoke(Type left, Type right) { return left == right; }
     }

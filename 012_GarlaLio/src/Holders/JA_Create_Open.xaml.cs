@@ -26,7 +26,7 @@ namespace GarlaLio
         /// <param name="item"></param>
         private void SaveLastOpened(Jahresabschluss item)
         {
-            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.ConnectionString))
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 // An entry is keyed by statement and user, so reopening a statement refreshes its
                 // timestamp rather than adding a second row.

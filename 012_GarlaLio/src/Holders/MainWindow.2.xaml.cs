@@ -100,7 +100,7 @@ namespace GarlaLio
 
 		private void LoadDocument(Guid guid)
 		{
-			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.ConnectionString))
+			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 			{
 				// At most one document matches: the default document with this id in the current
 				// annual statement. If there is none, null is passed on.

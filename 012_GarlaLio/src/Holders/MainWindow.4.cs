@@ -290,7 +290,7 @@ namespace GarlaLio
         #endregion toolBarFile
         private void StartLicenseCheckMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            _wpFrameWindow.ToggleVisibility_StartLicenseCheckAsync();
+            LicenseManager.StartLicenseCheck();
         }
     }
 }

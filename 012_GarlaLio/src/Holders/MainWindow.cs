@@ -291,7 +291,7 @@ namespace GarlaLio
 		{
 			if (CurrentUser.IsAdministrator)
 			{
-				if (ExpertModeWindow.Instance == null)
+				if (ExpertModeWindow.OpenInstance == null)
 				{
 					var window = new ExpertModeWindow();
 
@@ -299,7 +299,7 @@ namespace GarlaLio
 				}
 				else
 				{
-					bool success = ExpertModeWindow.Instance.Activate();
+					bool success = ExpertModeWindow.OpenInstance.Activate();
 				}
 			}
 			else

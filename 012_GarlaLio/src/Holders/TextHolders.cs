@@ -235,4 +235,32 @@ namespace Holders
     {
         internal static void Invoke<T>(List<T> list, System.Action<T> action) { list.ForEach(action); }
     }
+
+    /// <summary>
+    /// The attribute list of an XML node, and adding an attribute to it.
+    /// </summary>
+    internal sealed class Holder0622
+    {
+        internal static XmlAttributeCollection Invoke(XmlNode node) { return node.Attributes; }
+    }
+
+    internal sealed class InstanceHolder293
+    {
+        internal static XmlAttribute Invoke(XmlAttributeCollection attributes, XmlAttribute attribute) { return attributes.Append(attribute); }
+    }
+
+    internal sealed class InstanceHolder0508
+    {
+        internal static System.Version Invoke(System.Reflection.AssemblyName name) { return name.Version; }
+    }
+
+    internal sealed class InternalHolder95
+    {
+        internal static int Compare(string left, string right, bool ignoreCase) { return string.Compare(left, right, ignoreCase); }
+    }
+
+    internal sealed class InstanceHolder283
+    {
+        internal static string ConvertToString(object value) { return System.Convert.ToString(value); }
+    }
 }

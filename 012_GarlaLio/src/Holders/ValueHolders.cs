@@ -16,16 +16,17 @@ namespace Holders
     }
 
     /// <summary>
-    /// Reference inequality of two objects, e.g. an entity against null.
+    /// Inequality of two records as the entity != operator defines it (by type and Id), also
+    /// used against null.
     /// </summary>
     internal sealed class InstanceHolder0873
     {
-        internal static bool Invoke(object left, object right) { return left != right; }
-        internal static bool NotEquals(object left, object right) { return left != right; }
-        internal static bool Call(object left, object right) { return left != right; }
-        internal static bool Matches(object left, object right) { return left != right; }
-        internal static bool AreNotEqual(object left, object right) { return left != right; }
-        internal static bool IsAccessible(object left, object right) { return left != right; }
+        internal static bool Invoke(object left, object right) { return !Equals(left, right); }
+        internal static bool NotEquals(object left, object right) { return !Equals(left, right); }
+        internal static bool Call(object left, object right) { return !Equals(left, right); }
+        internal static bool Matches(object left, object right) { return !Equals(left, right); }
+        internal static bool AreNotEqual(object left, object right) { return !Equals(left, right); }
+        internal static bool IsAccessible(object left, object right) { return !Equals(left, right); }
     }
 
     /// <summary>

@@ -140,13 +140,13 @@ namespace Holders
     }
 
     /// <summary>
-    /// Reference identity of two objects.
+    /// Object equality (object.Equals): same reference, or equal values such as two boxed bools.
     /// </summary>
     internal sealed class SingletonHolder372
     {
-        internal static bool AreSame(object left, object right) { return left == right; }
-        internal static bool Call(object left, object right) { return left == right; }
-        internal static bool Invoke(object left, object right) { return left == right; }
+        internal static bool AreSame(object left, object right) { return Equals(left, right); }
+        internal static bool Call(object left, object right) { return Equals(left, right); }
+        internal static bool Invoke(object left, object right) { return Equals(left, right); }
     }
 
     internal sealed class Holder0963
@@ -224,11 +224,6 @@ namespace Holders
     internal sealed class Holder0132
     {
         internal static DateTime? Invoke(DatePicker datePicker) { return datePicker.SelectedDate; }
-    }
-
-    internal sealed class ProtectedHolder105
-    {
-        internal static void Invoke(DatePicker datePicker, DateTime? date) { datePicker.SelectedDate = date; }
     }
 
     internal sealed class StaticHolder1383
@@ -562,5 +557,196 @@ namespace Holders
     internal sealed class StaticHolder1037
     {
         internal static Window GetMainWindow(Application application) { return application.MainWindow; }
+    }
+
+    internal sealed class DocumentContentTryCastHelper
+    {
+        internal static AvalonDock.DocumentContent TryCast(object value) { return value as AvalonDock.DocumentContent; }
+    }
+
+    /// <summary>
+    /// List enumeration and list operations on control lists.
+    /// </summary>
+    internal sealed class InstanceHolder043
+    {
+        internal static List<T>.Enumerator GetEnumerator<T>(List<T> list) { return list.GetEnumerator(); }
+    }
+
+    internal sealed class SingletonHolder442
+    {
+        internal static bool MoveNext<T>(ref List<T>.Enumerator enumerator) { return enumerator.MoveNext(); }
+    }
+
+    internal sealed class SingletonHolder593
+    {
+        internal static IEnumerator<T> GetEnumerator<T>(IEnumerable<T> items) { return items.GetEnumerator(); }
+    }
+
+    internal sealed class InstanceHolder0234
+    {
+        internal static T GetCurrent<T>(IEnumerator<T> enumerator) { return enumerator.Current; }
+    }
+
+    internal sealed class InstanceHolder11310
+    {
+        internal static int GetCount<T>(ICollection<T> items) { return items.Count; }
+    }
+
+    internal sealed class StaticHolder1225
+    {
+        internal static void AddRange<T>(List<T> list, IEnumerable<T> items) { list.AddRange(items); }
+    }
+
+    internal sealed class Holder0474
+    {
+        internal static int Invoke<T>(List<T> list, Predicate<T> match) { return list.FindIndex(match); }
+    }
+
+    /// <summary>
+    /// Queues an action on the element's dispatcher.
+    /// </summary>
+    internal sealed class StaticHolder0974
+    {
+        internal static void Post(System.Windows.Threading.DispatcherObject element, Action action) { element.Dispatcher.BeginInvoke(action); }
+    }
+
+    /// <summary>
+    /// Window placement of a note window: position and size read from and written to the window.
+    /// </summary>
+    internal sealed class Holder40
+    {
+        internal static double GetTop(Window window) { return window.Top; }
+    }
+
+    internal sealed class Holder1164
+    {
+        internal static double GetLeft(Window window) { return window.Left; }
+    }
+
+    internal sealed class InstanceHolder03512
+    {
+        internal static double GetHeight(FrameworkElement element) { return element.Height; }
+    }
+
+    internal sealed class StaticHolder84
+    {
+        internal static double GetWidth(FrameworkElement element) { return element.Width; }
+    }
+
+    internal sealed class StaticHolder0846
+    {
+        internal static void SetTop(Window window, double top) { window.Top = top; }
+    }
+
+    internal sealed class SelfHolder0042
+    {
+        internal static void SetLeft(Window window, double left) { window.Left = left; }
+    }
+
+    internal sealed class InstanceHolder10418
+    {
+        internal static void SetOwner(Window window, Window owner) { window.Owner = owner; }
+    }
+
+    internal sealed class InstanceHolder003
+    {
+        internal static void SetY(ref Point point, double y) { point.Y = y; }
+    }
+
+    internal sealed class InstanceHolder08212
+    {
+        internal static void SetX(ref Point point, double x) { point.X = x; }
+    }
+
+    internal sealed class GroupRegistry
+    {
+        internal static double GetX(ref Point point) { return point.X; }
+    }
+
+    internal sealed class InstanceHolder924
+    {
+        internal static void SetHeight(ref Size size, double height) { size.Height = height; }
+    }
+
+    internal sealed class WidthAssigner
+    {
+        internal static void SetWidth(ref Size size, double width) { size.Width = width; }
+    }
+
+    internal sealed class SingletonHolder89
+    {
+        internal static Microsoft.Practices.Prism.Events.SubscriptionToken Subscribe<T>(Microsoft.Practices.Prism.Events.CompositePresentationEvent<T> presentationEvent, Action<T> action)
+        {
+            return presentationEvent.Subscribe(action);
+        }
+    }
+
+    internal sealed class InstanceHolder07210
+    {
+        internal static bool MoveNext<T>(ref List<T>.Enumerator enumerator) { return enumerator.MoveNext(); }
+    }
+
+    internal sealed class ServiceHolder090
+    {
+        internal static T GetCurrent<T>(ref List<T>.Enumerator enumerator) { return enumerator.Current; }
+    }
+
+    /// <summary>
+    /// Runs a menu-item factory callback.
+    /// </summary>
+    internal sealed class InstanceHolder0338
+    {
+        internal static TResult Invoke<T1, T2, TResult>(Func<T1, T2, TResult> function, T1 first, T2 second) { return function(first, second); }
+    }
+
+    internal sealed class StateHolder61
+    {
+        internal static TResult Invoke<T, TResult>(Func<T, TResult> function, T argument) { return function(argument); }
+    }
+
+    internal sealed class ProtectedHolder64
+    {
+        internal static void Activate(AvalonDock.DocumentContent content) { content.Activate(); }
+    }
+
+    /// <summary>
+    /// Added and removed items of a selection change, and reading such a list.
+    /// </summary>
+    internal sealed partial class InstanceHolder03910
+    {
+        internal static System.Collections.IList Get(SelectionChangedEventArgs e) { return e.AddedItems; }
+    }
+
+    internal sealed class SingletonHolder1085
+    {
+        internal static System.Collections.IList Get(SelectionChangedEventArgs e) { return e.RemovedItems; }
+    }
+
+    internal sealed class InstanceHolder402
+    {
+        internal static int Get(System.Collections.IList items) { return items.Count; }
+    }
+
+    internal sealed class SelfHolder1112
+    {
+        internal static object Get(System.Collections.IList items, int index) { return items[index]; }
+    }
+
+    internal sealed partial class InstanceHolder09610
+    {
+        internal static string Invoke(Exception exception) { return exception.Message; }
+    }
+
+    /// <summary>
+    /// True when the rich text box holds no text.
+    /// </summary>
+    internal sealed partial class InstanceHolder13112
+    {
+        internal static bool HasText(MinoTia.SynRichTextBox richTextBox) { return richTextBox.IsEmpty(); }
+    }
+
+    internal sealed class InstanceHolder365
+    {
+        internal static void Invoke(Window window, string title) { window.Title = title; }
     }
 }

@@ -56,7 +56,7 @@ namespace Holders
         protected internal static readonly InstanceHolder00510 Instance;
     }
 
-    internal sealed class InstanceHolder00610
+    internal sealed partial class InstanceHolder00610
     {
         protected internal static readonly InstanceHolder00610 Instance;
     }
@@ -234,7 +234,7 @@ namespace Holders
         protected internal static readonly InstanceHolder03810 Instance;
     }
 
-    internal sealed class InstanceHolder03910
+    internal sealed partial class InstanceHolder03910
     {
         protected internal static readonly InstanceHolder03910 Instance;
     }
@@ -443,7 +443,7 @@ namespace Holders
         protected internal static readonly InstanceHolder07710 Instance;
     }
 
-    internal sealed class InstanceHolder07810
+    internal sealed partial class InstanceHolder07810
     {
         internal static readonly InstanceHolder07810 SharedInstance;
     }
@@ -546,7 +546,7 @@ namespace Holders
         internal static readonly InstanceHolder09510 SharedInstance;
     }
 
-    internal sealed class InstanceHolder09610
+    internal sealed partial class InstanceHolder09610
     {
         protected internal static readonly InstanceHolder09610 Instance;
     }
@@ -725,7 +725,7 @@ namespace Holders
         protected internal static readonly InstanceHolder13013 Instance;
     }
 
-    internal sealed class InstanceHolder13112
+    internal sealed partial class InstanceHolder13112
     {
         protected internal static readonly InstanceHolder13112 Instance;
     }
@@ -764,12 +764,12 @@ namespace Holders
         protected internal static readonly InstanceHolder13612 Instance;
     }
 
-    internal sealed class InstanceHolder13711
+    internal sealed partial class InstanceHolder13711
     {
         protected internal static readonly InstanceHolder13711 Instance;
     }
 
-    internal sealed class InstanceHolder13812
+    internal sealed partial class InstanceHolder13812
     {
         protected internal static readonly InstanceHolder13812 Instance;
     }

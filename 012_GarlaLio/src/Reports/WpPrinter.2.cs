@@ -169,15 +169,15 @@ namespace GarlaLio.Reports
                     allFilesInArray[i] = new EO.Pdf.PdfDocument(pageNameBuilder.Paths[i]);
                 }
 
-                progress.SetMessage(StringPool.ReadPackedString(84595));
+                progress.ShowMessage(StringPool.ReadPackedString(84595));
                 EO.Pdf.PdfDocument combinedFile = EO.Pdf.PdfDocument.Merge(allFilesInArray);
                 combinedFile.Save(printFileName);
-                progress.Close();
+                progress.Finished();
             }
             else if (pageNameBuilder.Paths.Count == 1)
             {
                 printFileName = pageNameBuilder.Paths[0];
-                progress.Close();
+                progress.Finished();
             }
 
             return printFileName;

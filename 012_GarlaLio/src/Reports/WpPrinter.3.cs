@@ -125,10 +125,10 @@ namespace GarlaLio.Reports
                         // A progress window is used only for more than one sub-page.
                         if (bpage.Pages.Count > 1)
                         {
-                            spwin = spinner ?? ShowProgressHelper.Show();
-                            ShowProgressHelper.SetMax(spwin, bpage.Pages.Count);
-                            ShowProgressHelper.Show(spwin);
-                            ShowProgressHelper.SetLabel(spwin, "*-=1CF7CE2E58AC=-*");
+                            spwin = spinner ?? new ShowProgressHelper();
+                            spwin.Steps = bpage.Pages.Count;
+                            spwin.StartProgress();
+                            spwin.ShowMessage("*-=1CF7CE2E58AC=-*");
                         }
 
                         if (bpage is AuftragsplanungPage)
@@ -150,12 +150,12 @@ namespace GarlaLio.Reports
                                     Print(basicPage, printDelegate);
                             }
 
-                            if (spwin != null) ShowProgressHelper.Next(spwin);
+                            if (spwin != null) spwin.Step();
                         }
 
                         if (spinner == null && spwin != null)
                         {
-                            ShowProgressHelper.Close(spwin);
+                            spwin.Finished();
                             return;
                         }
                     }

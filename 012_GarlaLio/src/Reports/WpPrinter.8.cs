@@ -64,7 +64,7 @@ namespace GarlaLio.Reports {
 					var html = this.WpPageToGridHtml(page, false)[1];
 					htmlLines.Add(html);
 					if (progress != null) {
-						progress.IncreaseOneStep();
+						progress.Step();
 					}
 				}
 
@@ -109,7 +109,7 @@ namespace GarlaLio.Reports {
 					processor.Page = page;
 					Change11DPageToSinglePdfDocument(processor.Page, new PrintDelegate(processor.ProcessHtmlPage));
 					if (progress != null) {
-						progress.IncreaseOneStep();
+						progress.Step();
 					}
 				}
 			}
@@ -123,22 +123,22 @@ namespace GarlaLio.Reports {
 				return null;
 			}
 
-			var sdProgress = ShowProgressHelper.GetSdProgress();
+			var sdProgress = new ShowProgressHelper();
 			// Total steps are two per document plus two. The loading loop below and the overload
 			// it calls each take one step per page, and merge and save take one each. For example,
 			// 3 documents give 8 steps.
-			sdProgress.SetTotalSteps(2 * notNumberedPages.Count + 2);
+			sdProgress.Steps = 2 * notNumberedPages.Count + 2;
 
 			string result;
 
 			var progress = sdProgress;
-			progress.Show();
+			progress.StartProgress();
 
 			var pages = new List<WpBasicPage>();
 
 			using (var garlalioDB = new WpSoftDatabase(DataConnection.DefaultSettings.ConnectionStrings.First().ConnectionString)) {
 
-				progress.UpdateDescription(LanguageHelper.GetEnglishText(185));
+				progress.ShowMessage(LanguageHelper.GetEnglishText(185));
 
 				foreach (var doc in notNumberedPages) {
 
@@ -152,7 +152,7 @@ namespace GarlaLio.Reports {
 						pages.Add(page);
 					}
 
-					progress.IncreaseOneStep();
+					progress.Step();
 				}
 			}
 
@@ -160,7 +160,7 @@ namespace GarlaLio.Reports {
 			// The pages are disposed only after the PDF has been saved, because rendering reads
 			// them.
 			pages.ForEach(p => p.Dispose());
-			progress.Close();
+			progress.Finished();
 
 			return result;
 		}
@@ -179,7 +179,7 @@ namespace GarlaLio.Reports {
 			context.PdfDocuments = new List<PdfDocument>();
 
 			if (progress != null) {
-				progress.UpdateDescription(LanguageHelper.GetEnglishText(189));
+				progress.ShowMessage(LanguageHelper.GetEnglishText(189));
 			}
 
 			PdfDocument mergedDocument;
@@ -191,12 +191,12 @@ namespace GarlaLio.Reports {
 				Change11DPageToSinglePdfDocument(pageContext.Page, new PrintDelegate(pageContext.Execute));
 
 				if (progress != null) {
-					progress.IncreaseOneStep();
+					progress.Step();
 				}
 			}
 
 			if (progress != null) {
-				progress.UpdateDescription(LanguageHelper.GetEnglishText(189));
+				progress.ShowMessage(LanguageHelper.GetEnglishText(189));
 			}
 
 			// Numbered PDFs are added after the rendered pages, so they come last in the merged
@@ -207,12 +207,12 @@ namespace GarlaLio.Reports {
 
 			mergedDocument = PdfDocument.Merge(context.PdfDocuments.ToArray());
 			if (progress != null) {
-				progress.IncreaseOneStep();
+				progress.Step();
 			}
 
             mergedDocument.Save(outputPdfPath);
 			if (progress != null) {
-				progress.IncreaseOneStep();
+				progress.Step();
 			}
 
             return outputPdfPath;
@@ -237,7 +237,7 @@ namespace GarlaLio.Reports {
 					// that are merely equal to it are skipped.
 					Change11DPageToSinglePdfDocument(activatedPage, context.Callback ?? (context.Callback = new PrintDelegate(context.PrintPages)));
 					if (progress != null) {
-						progress.IncreaseOneStep();
+						progress.Step();
 					}
 				}
 			}
@@ -252,7 +252,7 @@ namespace GarlaLio.Reports {
 				var newPdfDocument = PdfDocument.Merge(context.Documents.ToArray());
 				newPdfDocument.Save(outputPdfPath);
 				if (progress != null) {
-					progress.IncreaseOneStep();
+					progress.Step();
 				}
 			}
 			return outputPdfPath;

@@ -25,7 +25,7 @@ namespace GarlaLio.Windows {
             try {
                 VersionLabel.Content = WpSingleton.AssemblyVersion;
                 // The build-date label shows the database version.
-                using (var migrationManager = new Models.MigrationManagement.MigrationManager(WpSingleton.Instance.ConnectionString))
+                using (var migrationManager = new Models.MigrationManagement.MigrationManager(WpSingleton.Instance.DbContext.ConnectionString))
                     BuildDateLabel.Content    = migrationManager.GetVersion();
                 // Shows the machine-wide common application data folder, not a per-user one.
                 var tempDatabasePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);

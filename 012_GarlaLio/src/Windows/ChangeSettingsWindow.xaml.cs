@@ -94,7 +94,7 @@ namespace GarlaLio.Windows
 				_connectionType = ConnectionType.File;
 			}
 
-			_connectionString = WpSingleton.Instance.ConnectionString;
+			_connectionString = WpSingleton.Instance.DbContext.ConnectionString;
 
 			_clientDataFile = Settings.Default.ClientDataFile;
 
@@ -107,7 +107,7 @@ namespace GarlaLio.Windows
 
 		private void RestoreConnectionSetting()
 		{
-			WpSingleton.Instance.ConnectionString = _connectionString;
+			WpSingleton.Instance.DbContext.SetConnectionString(_connectionString);
 
 			Settings.Default.ConnectionType = _connectionTypeName;
 			Settings.Default.ClientDataFile = _clientDataFile;
@@ -197,7 +197,7 @@ namespace GarlaLio.Windows
 			Settings.Default.DatabaseName = cbxDatabases.Text;
 			// The live connection string is switched to the selected type before validation, so
 			// TestDefaultDatabaseConnection below tests the new choice, not the old one.
-			WpSingleton.Instance.ConnectionString = WpSingleton.Instance.BuildConnectionStringFor(_selectedConnectionType);
+			WpSingleton.Instance.DbContext.SetConnectionString(WpSingleton.Instance.BuildConnectionStringFor(_selectedConnectionType));
 		}
 
 		#endregion PrepareOkCancel
@@ -330,7 +330,7 @@ namespace GarlaLio.Windows
 
 			// A failed test leaves the connection string empty rather than pointing at the
 			// rejected database. The dialog stays open.
-			WpSingleton.Instance.ConnectionString = string.Empty;
+			WpSingleton.Instance.DbContext.SetConnectionString(string.Empty);
 			SynMessageBox.Show("Nelze propojit novou databazi!", "Připojení k databázi", MessageBoxButton.OK,
 				SynMessageBoxIcons.Warning);
 		}

@@ -15,14 +15,14 @@ namespace GarlaLio.WpSettings
 			if (jap == null)
 				jap = CurrentJahresabschluss;
 
-			using (WpSoftDatabase ctx = WpSoftDatabase.GetContext())
+			using (WpSoftDatabase ctx = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 			{
-                ctx.WpSettings.Where(ws => ws.DomainType == (Int32)WpSettingDomainTypes.Jahresabschluss && ws.DomainId == jap.Id).Delete();
+                ctx.WpSettings.Where(ws => ws.DomainType == DomainType.Jahresabschluss && ws.DomainId == jap.Id).Delete();
             }
 
             // The database rows are deleted first, then the in-memory copies, so the list never
             // keeps settings the database no longer has.
-            settings.RemoveAll(ws => ws.DomainType == (Int32)WpSettingDomainTypes.Jahresabschluss && ws.DomainId == jap.Id);
+            settings.RemoveAll(ws => ws.DomainType == DomainType.Jahresabschluss && ws.DomainId == jap.Id);
 		}
 
 
@@ -31,11 +31,11 @@ namespace GarlaLio.WpSettings
 			_logger.LogMethodStart();
 			try
 			{
-				settings.RemoveAll(ws => ws.DomainType == (Int32)WpSettingDomainTypes.Global);
+				settings.RemoveAll(ws => ws.DomainType == DomainType.Global);
 
-                using (WpSoftDatabase ctx = WpSoftDatabase.GetContext())
+                using (WpSoftDatabase ctx = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
-                    settings.AddRange(ctx.WpSettings.Where(ws => ws.DomainType == (Int32)WpSettingDomainTypes.Global));
+                    settings.AddRange(ctx.WpSettings.Where(ws => ws.DomainType == DomainType.Global));
                 }
             }
 			finally
@@ -53,26 +53,22 @@ namespace GarlaLio.WpSettings
 				{
 					// The previous statement's settings are dropped before the switch, because
 					// CurrentJahresabschluss.Id changes on the next line.
-					this.settings.RemoveAll(ws => ws.DomainType == (Int32)WpSettingDomainTypes.Jahresabschluss && ws.DomainId == CurrentJahresabschluss.Id);
+					this.settings.RemoveAll(ws => ws.DomainType == DomainType.Jahresabschluss && ws.DomainId == CurrentJahresabschluss.Id);
 				}
 
 				CurrentJahresabschluss = jap;
 
 				// Existing entries for this statement are cleared so that reloading the same
 				// statement does not add duplicates.
-				settings.RemoveAll(ws => ws.DomainType == (Int32)WpSettingDomainTypes.Jahresabschluss && ws.DomainId == jap.Id);
+				settings.RemoveAll(ws => ws.DomainType == DomainType.Jahresabschluss && ws.DomainId == jap.Id);
 
-				using (WpSoftDatabase ctx = WpSoftDatabase.GetContext())
+				using (WpSoftDatabase ctx = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 				{
-					settings.AddRange(ctx.WpSettings.Where(ws => ws.DomainType == (Int32)WpSettingDomainTypes.Jahresabschluss && ws.DomainId == jap.Id));
+					settings.AddRange(ctx.WpSettings.Where(ws => ws.DomainType == DomainType.Jahresabschluss && ws.DomainId == jap.Id));
 				}
 
-				// Any settings entry with an empty Guid Id counts as unsaved. This checks the
-				// whole list, global settings included, not only this statement's.
-				CurrentJahresabschluss.HasUnsavedSettings = this.settings.Any((ws) => ws.Id == Guid.Empty);
-
 				RebuildSettings();
-				ReloadFromDatabase();
+				LoadGlobalSettings();
 			}
 			finally
 			{

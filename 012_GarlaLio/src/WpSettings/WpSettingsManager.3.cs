@@ -33,7 +33,7 @@ namespace GarlaLio.WpSettings
       // the list and the per-document settings are added again below.
       settings.RemoveAll(item => item.DomainType == DocMergeSettingsKeys.None);
 
-      using (var DB = new WpSoftDatabase())
+      using (var DB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
       {
         var AllDefaultDocsForCurrentJap = (from TemplatesDocument in DB.WpDocuments
           .LoadWith(context => context.WpDefaultDocument)
@@ -48,9 +48,9 @@ namespace GarlaLio.WpSettings
                                         select TemplateSetting).ToList();
         foreach (var Doc in AllDefaultDocsForCurrentJap)
         {
-          // Documents whose template has no stored setting for its domain type are skipped and get
+          // Documents whose template (WpDefaultDocument) has no stored setting are skipped and get
           // no entry in documentsById.
-          var LatestSetting = AllSettingsForCurrentJap.FirstOrDefault(Setting => Setting.DomainType == Doc.WpDocumentTemplate.ISettingsKeyStruct.DomainType);
+          var LatestSetting = AllSettingsForCurrentJap.FirstOrDefault(Setting => Setting.DomainType == DomainType.WpDefaultDocument && Setting.DomainId == Doc.WpDefaultDocumentId);
           if (LatestSetting == null)
             continue;
 
@@ -74,7 +74,7 @@ namespace GarlaLio.WpSettings
     /// </summary>
     public void SaveAll()
     {
-      using (var DB = new WpSoftDatabase())
+      using (var DB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
       {
         var config = settings.Where(item => item.DomainType != DocMergeSettingsKeys.None);
         foreach (var item in config)
@@ -82,7 +82,7 @@ namespace GarlaLio.WpSettings
           // The command is only formatted for debug output; the save itself happens through
           // DB.Save below.
           string CommandText = $@"uspSetWpSettingsForUserProfile";
-          object[] Parameters = new object[] { item.Id, item.Language, item.Username, item.DomainType };
+          object[] Parameters = new object[] { item.Id, item.Name, item.Value, item.DomainType };
           Debug.WriteLine(string.Format(CommandText, Parameters));
         }
 
@@ -116,7 +116,7 @@ namespace GarlaLio.WpSettings
           var radioYes = radioCheckBoxes.FirstOrDefault(b => b.Uid == "RadioCheckBoxYes");
           if (radioNo != null && radioYes != null)
           {
-            var boolVal = GetBoolSetting(propertyName);
+            var boolVal = FindSettingByName(propertyName)?.GetBoolValue();
             // A null value leaves both radio boxes as they were.
             if (boolVal == true)
             {
@@ -141,11 +141,11 @@ namespace GarlaLio.WpSettings
         {
           // Only the first interactive border inside the named border receives the margins.
           var boundControl = interactiveBorderControls.First();
-          var margin = GetPrintMarginSetting(propertyName);
+          var margin = FindSettingByName(propertyName)?.GetPrintMargin();
           if (margin == null)
           {
             // Legacy Set if property Name not correct, because Name Attribut is set by JTL
-            margin = GetPrintMarginSetting(DocMergeSettingsKeys.KundeKaeuferPosition);
+            margin = FindSettingByName(DocMergeSettingsKeys.KundeKaeuferPosition)?.GetPrintMargin();
           }
 
           if (margin != null)

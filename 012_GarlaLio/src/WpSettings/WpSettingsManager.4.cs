@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
 using MinoTia;
@@ -38,20 +39,20 @@ namespace GarlaLio.WpSettings
 
                             if (cbInch != null && cbMm != null)
                             {
-                                WpSetting WpSetting = GetOrCreateSetting(uid, DomainType.WpPaper);
+                                WpSetting WpSetting = GetSetting(uid, null);
                                 // Inch is checked before mm, so true means inch, false means
                                 // millimetres, and null means neither box is checked.
                                 if (cbInch.IsChecked == true)
                                 {
-                                    WpSetting.BoolValue = (true);
+                                    WpSetting.SetBoolValue(true);
                                 }
                                 else if (cbMm.IsChecked == true)
                                 {
-                                    WpSetting.BoolValue = (false);
+                                    WpSetting.SetBoolValue(false);
                                 }
                                 else
                                 {
-                                    WpSetting.BoolValue = null;
+                                    WpSetting.SetBoolValue(null);
                                 }
                             }
                         }
@@ -66,8 +67,8 @@ namespace GarlaLio.WpSettings
                             // of 25 becomes 2.5. The constructor takes them in the order left,
                             // top, right, bottom.
                             WpPrintMargin _value = new WpPrintMargin((float)(intBorder.BorderLeft / 10.0), (float)(intBorder.BorderTop / 10.0), (float)(intBorder.BorderRight / 10.0), (float)(intBorder.BorderBottom / 10.0));
-                            WpSetting WpSetting = GetOrCreateSetting(uid, DomainType.WpPaper);
-                            WpSetting.WpPrintMarginValue = _value;
+                            WpSetting WpSetting = GetSetting(uid, null);
+                            WpSetting.SetPrintMargin(_value);
                         }
                     }
                 }
@@ -89,10 +90,10 @@ namespace GarlaLio.WpSettings
             {
                 // The result is null when the setting is missing, its text is empty, or the text
                 // is not a whole number.
-                if (!string.IsNullOrEmpty(_setting.StringValue))
+                if (!string.IsNullOrEmpty(_setting.Value))
                 {
                     int i;
-                    if (int.TryParse(_setting.StringValue, out i))
+                    if (int.TryParse(_setting.Value, out i))
                     {
                         _value = i;
                     }
@@ -135,20 +136,20 @@ namespace GarlaLio.WpSettings
 
         public WpSetting CreateNumberedSetting(string _suffix)
         {
-            return GetSetting(_suffix);
+            return GetSetting(_suffix, null);
         }
 
         public WpSetting CreateWpDocumentSetting(string _suffix)
         {
             WpSetting _setting = null;
-            WpDocument _doc = GetWpDocument(_suffix);
+            WpDocument _doc = GetCorrespondingDocument(_suffix);
             // Returns null unless the suffix is non-empty and a matching document exists.
             if (!string.IsNullOrEmpty(_suffix) && _doc != null)
             {
                 string _settingName = GetWpDocumentSettingName(_suffix);
                 if (!string.IsNullOrEmpty(_settingName))
                 {
-                    _setting = CreateSetting(_settingName, _doc, true);
+                    _setting = GetWpDocumentSetting(_settingName, _doc, true);
                 }
             }
             return _setting;
@@ -156,31 +157,31 @@ namespace GarlaLio.WpSettings
 
         public void RemoveNumberedSetting(string _suffix)
         {
-            RemoveSetting(_suffix, true);
+            RemoveWpDocumentSetting(_suffix, true);
         }
 
         public void RemoveWpDocumentSetting(string _suffix, bool isNumbered)
         {
-            WpDocument _doc = GetWpDocument(_suffix);
+            WpDocument _doc = GetCorrespondingDocument(_suffix);
             if (!string.IsNullOrEmpty(_suffix) && _doc != null)
             {
                 string _settingName = GetWpDocumentSettingName(_suffix);
                 if (!string.IsNullOrEmpty(_settingName))
                 {
-                    // The cached document entry is found by its CustomStr matching the built
-                    // setting name. The cached entries for this document are dropped even when no
-                    // stored setting was found.
-                    WpSetting _setting = CreateWpDocuments.FirstOrDefault(x => x.CustomStr == _settingName);
+                    // The cached setting is found by its name matching the built setting name.
+                    // The cached entries for this document are dropped even when no stored setting
+                    // was found.
+                    WpSetting _setting = FindSettingByName(_settingName);
                     if (_setting != null)
                     {
                         documentsById.Remove(_setting.Id);
                     }
-                    RemoveSetting(DomainType.SystemSettings, _settingName, _doc.Id);
+                    RemoveSetting(DomainType.WpDocument, _settingName, _doc.Id);
                     bool removed = settingsByDocument.Remove(_doc.Id);
                     // The available-documents cache is cleared only for numbered settings.
                     if (isNumbered == true)
                     {
-                        ClearAvailableDocumentsCache();
+                        CurrentJahresabschluss.WpDocuments = null;
                     }
                 }
             }

@@ -22,7 +22,7 @@ namespace GarlaLio.WpSettings
 
             // Null and empty labels skip every comparison and keep the fallback, so the Contains
             // calls below never see a null label.
-            if (!_suffix.IsNullOrEmpty())
+            if (!string.IsNullOrEmpty(_suffix))
             {
                 // Contains is substring matching, not equality: a label that merely includes a key
                 // matches it. A key that is a substring of a later key will capture labels meant

@@ -49,6 +49,11 @@ namespace GarlaLio.WpSettings
         public static WpSettingsManager Instance => GetWpSettingsManager();
 
         /// <summary>
+        /// The settings loaded so far (global, year-end and document settings).
+        /// </summary>
+        public IReadOnlyList<WpSetting> Settings => settings;
+
+        /// <summary>
         /// The year-end whose settings are loaded (LoadJAPSettings).
         /// </summary>
         public Jahresabschluss CurrentJahresabschluss { get; set; }
@@ -89,43 +94,70 @@ namespace GarlaLio.WpSettings
         }
 
         /// <summary>
-        /// Returns the first WpSetting whose WpSettingName equals propertyName, or null when none
-        /// matches. If several entries share a name, only the earliest one in WpSettings is
+        /// Returns the first WpSetting whose Name equals propertyName, or null when none
+        /// matches. If several entries share a name, only the earliest one in settings is
         /// returned.
         /// </summary>
         private WpSetting FindSettingByName(string propertyName)
         {
-            return WpSettings.FirstOrDefault(wpSetting => wpSetting.WpSettingName == propertyName);
+            return settings.FirstOrDefault(wpSetting => wpSetting.Name == propertyName);
         }
 
         /// <summary>
-        /// Returns true only when propertyName is one of the listed WpSetting member names, with an
+        /// The documents of the loaded year-end (cached by the year-end; setting its WpDocuments to
+        /// null clears the cache).
+        /// </summary>
+        private List<WpDocument> Documents => CurrentJahresabschluss.WpDocuments;
+
+        /// <summary>
+        /// After a setting that decides which documents count (MainWindow: ShowBestätigungsvermerk),
+        /// drops the year-end's document cache, as removing a numbered setting does, so the numbered
+        /// settings are worked out again from its current documents.
+        /// </summary>
+        public void RefreshSettingsNumbering()
+        {
+            if (CurrentJahresabschluss != null)
+                CurrentJahresabschluss.WpDocuments = null;
+        }
+
+        /// <summary>
+        /// Keys of the document settings: None is a domain type that no stored setting carries
+        /// (DomainType has no such member); KundeKaeuferPosition is the older name under which a box
+        /// position is stored when the border's own name does not match.
+        /// </summary>
+        private static class DocMergeSettingsKeys
+        {
+            public const DomainType None = (DomainType)(-1);
+            public const string KundeKaeuferPosition = "KundeKaeuferPosition";
+        }
+
+        /// <summary>
+        /// Returns true only when propertyName is one of the listed setting names, with an
         /// exact, case-sensitive match. A null or unknown name returns false.
         /// </summary>
         public static bool HasType(string propertyName)
         {
-            // Every name is compared through nameof, so renaming a WpSetting property updates the
-            // check at compile time. A new setting that belongs to this group must be added here,
-            // or HasType reports false for it.
-            if (propertyName != nameof(WpSetting.CuspId) && propertyName != nameof(WpSetting.SpName)
-                && propertyName != nameof(WpSetting.CuspName) && propertyName != nameof(WpSetting.JwtEmail)
-                && propertyName != nameof(WpSetting.EmailUrl) && propertyName != nameof(WpSetting.EmailPassword)
-                && propertyName != nameof(WpSetting.QywxUrl) && propertyName != nameof(WpSetting.QywxJwt)
-                && propertyName != nameof(WpSetting.QywxSecret) && propertyName != nameof(WpSetting.QywxCorpId)
-                && propertyName != nameof(WpSetting.QywxChatId) && propertyName != nameof(WpSetting.QywxNids)
-                && propertyName != nameof(WpSetting.IsPercentOn) && propertyName != nameof(WpSetting.WgUsername)
-                && propertyName != nameof(WpSetting.WgPassword) && propertyName != nameof(WpSetting.InventoryBackUpPath)
-                && propertyName != nameof(WpSetting.InventoryBackUpTime) && propertyName != nameof(WpSetting.InventoryBackUpStatus)
-                && propertyName != nameof(WpSetting.EnableEliminateGrossProfitBelowZero) && propertyName != nameof(WpSetting.CurrentMachineId)
-                && propertyName != nameof(WpSetting.PrinterOption) && propertyName != nameof(WpSetting.TitleBackground)
-                && propertyName != nameof(WpSetting.TitleForeground) && propertyName != nameof(WpSetting.LabelForeground)
-                && propertyName != nameof(WpSetting.ButtonForground) && propertyName != nameof(WpSetting.ButtonBackground)
-                && propertyName != nameof(WpSetting.ButtonIconForground) && propertyName != nameof(WpSetting.ButtonIconBackground)
-                && propertyName != nameof(WpSetting.BackgroundColor) && propertyName != nameof(WpSetting.ComSeparateByPeriod)
-                && propertyName != nameof(WpSetting.ScannerUseHid) && propertyName != nameof(WpSetting.Scanner1StartStr)
-                && propertyName != nameof(WpSetting.Scanner1EndStr) && propertyName != nameof(WpSetting.Scanner2StartStr)
-                && propertyName != nameof(WpSetting.Scanner2EndStr) && propertyName != nameof(WpSetting.Scanner2ComboBoxItemString)
-                && propertyName != nameof(WpSetting.Scanner1ComboBoxItemString) && propertyName != nameof(WpSetting.DefaultPrinter)
+            // The names are those of settings the WpSetting entity does not hold as members. A new
+            // setting that belongs to this group must be added here, or HasType reports false for it.
+            if (propertyName != "CuspId" && propertyName != "SpName"
+                && propertyName != "CuspName" && propertyName != "JwtEmail"
+                && propertyName != "EmailUrl" && propertyName != "EmailPassword"
+                && propertyName != "QywxUrl" && propertyName != "QywxJwt"
+                && propertyName != "QywxSecret" && propertyName != "QywxCorpId"
+                && propertyName != "QywxChatId" && propertyName != "QywxNids"
+                && propertyName != "IsPercentOn" && propertyName != "WgUsername"
+                && propertyName != "WgPassword" && propertyName != "InventoryBackUpPath"
+                && propertyName != "InventoryBackUpTime" && propertyName != "InventoryBackUpStatus"
+                && propertyName != "EnableEliminateGrossProfitBelowZero" && propertyName != "CurrentMachineId"
+                && propertyName != "PrinterOption" && propertyName != "TitleBackground"
+                && propertyName != "TitleForeground" && propertyName != "LabelForeground"
+                && propertyName != "ButtonForground" && propertyName != "ButtonBackground"
+                && propertyName != "ButtonIconForground" && propertyName != "ButtonIconBackground"
+                && propertyName != "BackgroundColor" && propertyName != "ComSeparateByPeriod"
+                && propertyName != "ScannerUseHid" && propertyName != "Scanner1StartStr"
+                && propertyName != "Scanner1EndStr" && propertyName != "Scanner2StartStr"
+                && propertyName != "Scanner2EndStr" && propertyName != "Scanner2ComboBoxItemString"
+                && propertyName != "Scanner1ComboBoxItemString" && propertyName != "DefaultPrinter"
             )
                 return false;
 

@@ -42,22 +42,22 @@ namespace GarlaLio.WpSettings
                 // constant. A copied or renamed module keeps matching only if its GUID is
                 // unchanged. A null document throws NullReferenceException here and in every
                 // sibling check, so callers must filter out nulls first.
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulBilanz;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulBilanz;
             }
 
             internal bool IsGuVDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulGuV;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulGuV;
             }
 
             internal bool IsAnlagenspiegelDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel;
             }
 
             internal bool IsAnhangDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulAnhang;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulAnhang;
             }
 
             internal bool IsErlaeuterungsDeckblattDocument(WpDocument document)
@@ -65,62 +65,62 @@ namespace GarlaLio.WpSettings
                 // The explanatory-part checks (cover page, assets, liabilities, income statement)
                 // are separate documents, each with its own GUID. They do not match the main
                 // balance sheet or income statement checks.
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilDeckblatt;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilDeckblatt;
             }
 
             internal bool IsHauptteilDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulHauptteil;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulHauptteil;
             }
 
             internal bool IsErlaeuterungsAktivaDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAktiva;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAktiva;
             }
 
             internal bool IsErlaeuterungsPassivaDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilPassiva;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilPassiva;
             }
 
             internal bool IsErlaeuterungsGuVDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilGuV;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilGuV;
             }
 
             internal bool IsVermoegenslageDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulVermoegensLage;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulVermoegensLage;
             }
 
             internal bool IsErtragslageDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulErtragsLage;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErtragsLage;
             }
 
             internal bool IsFinanzlageDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulFinanzLage;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulFinanzLage;
             }
 
             internal bool IsBestaetigungsvermerkDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulBestaetigungsvermerk;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulBestaetigungsvermerk;
             }
 
             internal bool IsLageberichtDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulLagebericht;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulLagebericht;
             }
 
             internal bool IsGesellschaftsrechtlicheVerhaeltnisseDocument(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulGesellschaftsrechtlicheVerhaeltnisse;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulGesellschaftsrechtlicheVerhaeltnisse;
             }
 
             internal bool IsPruefungHGrG53Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulPruefungHGrG53;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulPruefungHGrG53;
             }
 
             /// <summary>
@@ -130,57 +130,112 @@ namespace GarlaLio.WpSettings
             /// </summary>
             internal bool IsUserDefinedReport1Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport1;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport1;
             }
 
             internal bool IsUserDefinedReport2Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport2;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport2;
             }
 
             internal bool IsUserDefinedReport3Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport3;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport3;
             }
 
             internal bool IsUserDefinedReport4Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport4;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport4;
             }
 
             internal bool IsUserDefinedReport5Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport5;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport5;
             }
 
             internal bool IsUserDefinedReport6Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport6;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport6;
             }
 
             internal bool IsUserDefinedReport7Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport7;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport7;
             }
 
             internal bool IsUserDefinedReport8Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport8;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport8;
             }
 
             internal bool IsUserDefinedReport9Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport9;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport9;
             }
 
             internal bool IsUserDefinedReport10Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport10;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport10;
             }
 
             internal bool IsUserDefinedReport11Document(WpDocument document)
             {
-                return document.WpDocumentGUID == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport11;
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport11;
+            }
+
+            internal bool IsUserReport12Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport12;
+            }
+
+            internal bool IsUserReport13Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport13;
+            }
+
+            internal bool IsUserReport14Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport14;
+            }
+
+            internal bool IsUserReport15Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport15;
+            }
+
+            internal bool IsUserReport16Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport16;
+            }
+
+            internal bool IsUserReport17Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport17;
+            }
+
+            internal bool IsUserReport18Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport18;
+            }
+
+            internal bool IsUserReport19Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport19;
+            }
+
+            internal bool IsUserReport20Allowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulUserDefinedReport20;
+            }
+
+            internal bool IsEssentialContractsAllowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulWesentlicheVertraege;
+            }
+
+            internal bool IsGeneralOrderTermsAllowed(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulAllgemeineAuftragsbedingungen;
             }
         }
     }

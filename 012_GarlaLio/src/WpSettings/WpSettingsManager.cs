@@ -35,11 +35,11 @@ public partial class WpSettingsManager
     public WpSetting GetJapSetting(string propertyName, Jahresabschluss jap = null)
     {
         // When no statement is passed, the currently loaded one is used. CurrentJahresabschluss must not be null
-        // here, or jap.ID throws.
+        // here, or jap.Id throws.
         if (jap == null) jap = CurrentJahresabschluss;
 
         var result = settings.FirstOrDefault(wps => wps.DomainType == DomainType.Jahresabschluss &&
-                                                    wps.DomainId == jap.ID && wps.Name == propertyName);
+                                                    wps.DomainId == jap.Id && wps.Name == propertyName);
 
         // A missing setting is created only in memory and added to the cache, so the next lookup
         // with the same name and statement returns this same instance.
@@ -49,9 +49,8 @@ public partial class WpSettingsManager
             {
                 Name = propertyName,
                 DomainType = DomainType.Jahresabschluss,
-                DomainId = jap.ID
+                DomainId = jap.Id
             };
-            result.Jahresabschluss = CurrentJahresabschluss;
             settings.Add(result);
         }
 
@@ -93,18 +92,17 @@ public partial class WpSettingsManager
             return null;
 
         // A match needs only the document ID and the property name. The domain type is not part of
-        // the search, although new entries are created with DomainType.WpDokument.
-        result = settings.FirstOrDefault(wps => wps.DomainId == correspondingDocument.ID
+        // the search, although new entries are created with DomainType.WpDocument.
+        result = settings.FirstOrDefault(wps => wps.DomainId == correspondingDocument.Id
                                                 && wps.Name == propertyName);
         if (result == null)
         {
             var wpSetting = new WpSetting
             {
                 Name = propertyName,
-                DomainType = DomainType.WpDokument,
-                DomainId = correspondingDocument.ID
+                DomainType = DomainType.WpDocument,
+                DomainId = correspondingDocument.Id
             };
-            wpSetting.Jahresabschluss = CurrentJahresabschluss;
             result = wpSetting;
             settings.Add(result);
 
@@ -114,7 +112,7 @@ public partial class WpSettingsManager
             OnSettingsChanged();
             // The setting's ID is the key for the reverse lookup in GetWpDocumentByWpSetting, and
             // Add throws if that key is already present.
-            documentsById.Add(result.ID, correspondingDocument);
+            documentsById.Add(result.Id, correspondingDocument);
         }
 
         // The setting is assigned to its document on every call, whether it was found or newly
@@ -136,7 +134,7 @@ public partial class WpSettingsManager
         // FirstOrDefault on the dictionary yields a default pair with a null Value when no list
         // exists for this document yet, so the null check below separates "no list yet" from "list
         // present".
-        var pair = settingsByDocument.FirstOrDefault(dn => dn.Key == correspondingDocument.ID);
+        var pair = settingsByDocument.FirstOrDefault(dn => dn.Key == correspondingDocument.Id);
         var c = pair.Value;
         if (c != null)
         {
@@ -146,7 +144,7 @@ public partial class WpSettingsManager
                 return;
 
             c.Add(setting);
-            settingsByDocument[correspondingDocument.ID] = c;
+            settingsByDocument[correspondingDocument.Id] = c;
         }
         else
         {
@@ -154,7 +152,7 @@ public partial class WpSettingsManager
 
             list.Add(setting);
             c = list;
-            settingsByDocument[correspondingDocument.ID] = c;
+            settingsByDocument[correspondingDocument.Id] = c;
         }
     }
 
@@ -172,7 +170,7 @@ public partial class WpSettingsManager
         // A null setting has no owner, so null is returned rather than a lookup being attempted.
         if (search == null) return null;
 
-        var b = documentsById.TryGetValue(search.ID, out result);
+        var b = documentsById.TryGetValue(search.Id, out result);
         if (b) return result;
 
         return null;
@@ -205,7 +203,7 @@ public partial class WpSettingsManager
         if (jap == null) jap = CurrentJahresabschluss;
 
         return settings.Any(wps => wps.DomainType == DomainType.Jahresabschluss &&
-                                   wps.DomainId == jap.ID && wps.Name == propertyName);
+                                   wps.DomainId == jap.Id && wps.Name == propertyName);
     }
     
     #endregion
@@ -220,7 +218,7 @@ public partial class WpSettingsManager
     public void RemoveSetting(DomainType domainType, string propertyName, Guid domainId)
     {
         // A separate connection is opened for this call and disposed at the end of the method.
-        using var db = new WpSoftDatabase(CurrentJahresabschluss.NewContext().ConnectionString);
+        using var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
         // The rows are deleted in the database first. If that throws, the cache below is never
         // touched, and memory still matches the data that was not deleted.
         db.WpSettings
@@ -236,7 +234,7 @@ public partial class WpSettingsManager
 
     public void RemoveGlobalSettings()
     {
-        using var db = new WpSoftDatabase(CurrentJahresabschluss.NewContext().ConnectionString);
+        using var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
         // This removes every global setting in one statement, with no filter by annual statement.
         db.WpSettings
             .Where(wps => wps.DomainType == DomainType.Global)

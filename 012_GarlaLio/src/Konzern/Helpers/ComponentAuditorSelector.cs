@@ -18,9 +18,9 @@ namespace GarlaLio.Konzern.Helpers
         {
             this.InitializeComponent();
             this.iconImage.Source = (ImageSource)new ImageSourceConverter().ConvertFromString("/WpSoft.Konzern;component/icon/22x22/Subsidiary.png");
-            vm.Title = "CA_Pm";
+            vm.Header = "CA_Pm";
             vm.DescriptionBlock = string.Empty;
-            vm.Description = "CA_Desc";
+            Description = "CA_Desc";
             this.DataContext = vm;
         }
 

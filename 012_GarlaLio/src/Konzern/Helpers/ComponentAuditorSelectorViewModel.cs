@@ -27,9 +27,9 @@ namespace GarlaLio.Konzern.Helpers
                     // only Single rewrites it.
                     if (value == SelectionMode.Single)
                     {
-                        Title = "CA_SgP";
+                        Header = "CA_SgP";
                     }
-                    NotifyOfPropertyChange("SelectionMode");
+                    OnPropertyChanged("SelectionMode");
                 }
             }
         }
@@ -45,7 +45,7 @@ namespace GarlaLio.Konzern.Helpers
                 if (value != descriptionBlock)
                 {
                     descriptionBlock = value;
-                    NotifyOfPropertyChange("DescriptionBlock");
+                    OnPropertyChanged("DescriptionBlock");
                 }
             }
         }

@@ -9,6 +9,7 @@ using System.Collections.ObjectModel;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Konzern.Models;
+using GalaSoft.MvvmLight.Command;
 
 namespace GarlaLio.Konzern.Helpers
 {
@@ -52,7 +53,7 @@ namespace GarlaLio.Konzern.Helpers
                 if (value != this.header)
                 {
                     this.header = value;
-                    NotifyPropertyChanged("Header");
+                    OnPropertyChanged("Header");
                 }
             }
         }
@@ -72,7 +73,7 @@ namespace GarlaLio.Konzern.Helpers
                 if (value != this.selectionHeader)
                 {
                     this.selectionHeader = value;
-                    NotifyPropertyChanged("SelectionHeader");
+                    OnPropertyChanged("SelectionHeader");
                 }
             }
         }
@@ -85,7 +86,7 @@ namespace GarlaLio.Konzern.Helpers
                 if (value != this.windowHeader)
                 {
                     this.windowHeader = value;
-                    NotifyPropertyChanged("WindowHeader");
+                    OnPropertyChanged("WindowHeader");
                 }
             }
         }
@@ -133,7 +134,7 @@ namespace GarlaLio.Konzern.Helpers
                     if (value != this.selectedEntities)
                     {
                         this.selectedEntities = value;
-                        NotifyPropertyChanged("SelectedEntities");
+                        OnPropertyChanged("SelectedEntities");
                     }
                 }
             }
@@ -184,7 +185,7 @@ namespace GarlaLio.Konzern.Helpers
             // instances are replaced.
             foreach (CheckableEntity c in this.checkableEntities.Where(c => c.IsChecked))
             {
-                var subsidiary = c.Item as Subsidiary;
+                var subsidiary = c.Entity as Subsidiary;
 
                 if (subsidiary is null)
                     continue;

@@ -29,7 +29,7 @@ namespace GarlaLio.Konzern.Helpers
 
         private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
-            var parentScrollViewer = this.TryFindLogicalParent<ScrollViewer>();
+            var parentScrollViewer = this.TryFindParent<ScrollViewer>();
             if (parentScrollViewer != null)
             {
                 // The wheel pages the enclosing ScrollViewer sideways, up going left. The event is

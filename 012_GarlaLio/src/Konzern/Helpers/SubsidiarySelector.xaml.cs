@@ -5,6 +5,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using GarlaLio.Konzern.Models;
 using GarlaLio.MVVM.ViewModel;
+using MinoTia;
 
 namespace GarlaLio.Konzern.Helpers
 {
@@ -26,6 +27,26 @@ namespace GarlaLio.Konzern.Helpers
         {
             set => descriptionBlock.Text = value;
         }
+
+        public string Header
+        {
+            set => headerBlock.Text = value;
+        }
+
+        public string DescriptionBlock
+        {
+            set => descriptionBlock.Text = value;
+        }
+
+        /// <summary>
+        /// Name of the page whose stored selection fills this selector (read by the base page).
+        /// </summary>
+        public string PageName { get; set; }
+
+        /// <summary>
+        /// Group of subsidiaries the selector offers (read by the base page).
+        /// </summary>
+        public string Group { get; set; }
 
         public string WindowHeader
         {
@@ -62,7 +83,7 @@ namespace GarlaLio.Konzern.Helpers
         {
             // The wheel is handed to the enclosing ScrollViewer and turned into horizontal steps:
             // upward scrolls right, downward scrolls left.
-            var scv = UIHelper.TryFindLogicalParent<ScrollViewer>(this);
+            var scv = UIHelper.TryFindParent<ScrollViewer>(this);
 
             // Without such a parent the event is left unhandled, so the ListView scrolls itself.
             if (scv is null)
@@ -87,10 +108,10 @@ namespace GarlaLio.Konzern.Helpers
         /// GetSelection do no such check.
         /// </summary>
         public bool HasSelection
-            => !(this.viewModel3 is null) && !(this.viewModel3.SelectedSubsidiaries is null) && this.viewModel3.SelectedSubsidiaries.Count > 0;
+            => !(this.viewModel3 is null) && !(this.viewModel3.SelectedEntities is null) && this.viewModel3.SelectedEntities.Count > 0;
 
-        public int CountSelected => this.viewModel3.SelectedSubsidiaries.Count;
+        public int CountSelected => this.viewModel3.SelectedEntities.Count;
 
-        public ObservableCollection<Subsidiary> GetSelection => this.viewModel3.SelectedSubsidiaries;
+        public ObservableCollection<Subsidiary> GetSelection => this.viewModel3.SelectedEntities;
     }
 }

@@ -27,11 +27,11 @@ namespace GarlaLio.Konzern.Helpers
         {
             // Checkable Entities für die ausgewählten Objekte befüllen
             checkableEntities.Clear();
-            foreach (var entity in Entities.OfType<Subsidiary>())
+            foreach (var entity in AllSelections.OfType<Subsidiary>())
             {
                 var subsidiary = entity;
-                var cEntity = new CheckableEntity(subsidiary, (int)CheckedState.Active, (int) CheckedState.Visible);
-                cEntity.Checked = Entities.Any(sub => sub.Name == subsidiary.Name);
+                var cEntity = new CheckableEntity(subsidiary, "Name", "ActiveState");
+                cEntity.IsChecked = SelectedEntities.Any(sub => sub.Name == subsidiary.Name);
                 checkableEntities.Add(cEntity);
             }
 
@@ -46,11 +46,11 @@ namespace GarlaLio.Konzern.Helpers
             if (result == true)
             {
                 // Die alten Subsidiaries, die nicht mehr ausgewählt sind aus den Referrals entfernen
-                var oldSubNames = Entities.Select(entity => entity.Name).ToList();
-                // A subsidiary only counts as kept if it is both checked and Active, so an
+                var oldSubNames = SelectedEntities.Select(entity => entity.Name).ToList();
+                // A subsidiary only counts as kept if it is checked now and was checked before, so an
                 // unchecked or inactive one lands in the removal list.
-                var newSubNames = checkableEntities.Where(entity => entity.Checked)
-                    .Select(entity => (Subsidiary) entity.Entity).Where(entity => entity.Active)
+                var newSubNames = checkableEntities.Where(entity => entity.IsChecked)
+                    .Select(entity => (Subsidiary) entity.Entity).Where(entity => entity.IsChecked)
                     .Select(entity => entity.Name).ToList();
                 // Except also removes duplicate names, so a name appears only once in the warning
                 // even if several entries share it.
@@ -61,10 +61,10 @@ namespace GarlaLio.Konzern.Helpers
                 if (removeSubNames.Any())
                 {
                     // Rückfrage, ob das wirklich gewünscht ist: OK = alle Doks bearbeiten, NOK = OK-Button
-                    var answer = this.ShowSynMessageBox(App.MainWindow, App.GetTranslation("Achtung", "Caution"), 
+                    var answer = SynMessageBox.Show(App.MainWindow,
                         string.Format(App.GetTranslation("Die Konzernzweige [{0}] sind in Dokumenten eingetragen und werden dort markiert, wenn Sie nicht mehr in der Liste vorhanden sind.\r\nWollen Sie diese Konzernzweige trotzdem entfernen?", 
                             "The subsidiaries [{0}] are entered in documents and will be marked there, if they are no longer in the list.\r\nDo you really want to remove these subsidiaries?"),
-                            removeSubNames.Aggregate((i, j) => i + ", " + j)), 
+                            removeSubNames.Aggregate((i, j) => i + ", " + j)), App.GetTranslation("Achtung", "Caution"),
                         SynMessageBoxButtons.YesNo); 
 
                     // Answering No returns before the refresh and before documents are notified,
@@ -74,12 +74,14 @@ namespace GarlaLio.Konzern.Helpers
                 }
                 
 
+                ApplyCheckedEntities();
+
                 // Datasource auf Liste setzen
-                CollectionViewSource.GetDefaultView(Entities)?.Refresh();
+                CollectionViewSource.GetDefaultView(AllSelections)?.Refresh();
 
                 // Die Doks müssen nachher wissen welche Firmen in der Tabelle abgeschaltet sind
-                var removedSubNames = checkableEntities.Where(entity => entity.Checked == false)
-                    .Select(entity => (Subsidiary) entity.Entity).Where(entity => entity.Active == false)
+                var removedSubNames = checkableEntities.Where(entity => entity.IsChecked == false)
+                    .Select(entity => (Subsidiary) entity.Entity).Where(entity => entity.IsChecked == false)
                     .Select(entity => entity.Name).ToList();
 
                 // Und jetzt benachrichtigen wir die Doks, die wichtigen Dinge, die sie nun verarbeiten müssen

@@ -106,6 +106,11 @@ namespace GarlaLio.Konzern.Models
             }
         }
 
+        /// <summary>
+        /// Set by the selector when it preselects this subsidiary (PreSelectAll).
+        /// </summary>
+        public bool IsDefined { get; set; }
+
         #endregion
 
         #region === M E T H O D S ===
@@ -116,7 +121,7 @@ namespace GarlaLio.Konzern.Models
         /// </summary>
         public string ToContextId()
         {
-            if (Id.IsEmpty())
+            if (Id == Guid.Empty)
             {
                 throw new NullReferenceException(nameof(Id));
             }

@@ -10,6 +10,7 @@ using System.Windows.Input;
 using MinoTia;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
+using GarlaLio.Konzern.Models;
 
 namespace GarlaLio.Konzern.Windows
 {
@@ -87,6 +88,22 @@ namespace GarlaLio.Konzern.Windows
             }
         }
 
+        public bool ShowUnCheckAll
+        {
+            set
+            {
+                unCheckAllPanel.Visibility = Visibility.Visible.IfTrue(value);
+            }
+        }
+
+        public bool ShowSearch
+        {
+            set
+            {
+                searchPanel.Visibility = Visibility.Visible.IfTrue(value);
+            }
+        }
+
         /// <summary>
         /// This value is only checked when OK is pressed. It does not change how the list itself
         /// lets the user select items.
@@ -131,6 +148,21 @@ namespace GarlaLio.Konzern.Windows
             }
         }
 
+        private void UnCheckAll_Click(object sender, RoutedEventArgs e)
+        {
+            foreach (var entity in _viewModel.CheckableEntities)
+            {
+                entity.IsChecked = false;
+            }
+        }
+
+        private void Search_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            var text = searchBox.Text;
+            CollectionViewSource.GetDefaultView(entityList.ItemsSource).Filter = item =>
+                string.IsNullOrEmpty(text) || ((((CheckableEntity)item).Label ?? (((CheckableEntity)item).Entity as Subsidiary)?.Name)?.ToString() ?? string.Empty).IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0;
+        }
+
         private void Select_Click(object sender, RoutedEventArgs e)
         {
             // In Single mode more than one checked item is rejected, but zero checked items are
@@ -139,7 +171,7 @@ namespace GarlaLio.Konzern.Windows
             {
                 if (_viewModel.CheckableEntities.Count(c => c.IsChecked) >= 2)
                 {
-                    SynMessageBox.Show(Strings.TooManyCheckables, Strings.TooManyCheckables_Text, SynMessageBoxChoice.Ok, SynMessageBoxIcons.Error);
+                    SynMessageBox.Show(Strings.TooManyCheckables, Strings.TooManyCheckables_Text, SynMessageBoxButtons.OK, SynMessageBoxIcons.Error);
                     // The dialog stays open with no result set, so the user can fix the selection.
                     return;
                 }

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
+using GalaSoft.MvvmLight.Command;
 
 namespace GarlaLio.Konzern.Windows
 {
@@ -95,7 +96,7 @@ namespace GarlaLio.Konzern.Windows
                 if (value != _isAllSelected)
                 {
                     _isAllSelected = value;
-                    OnPropertyChanged();
+                    OnPropertyChanged(nameof(IsAllSelected));
                 }
             }
         }

@@ -74,7 +74,7 @@ namespace GarlaLio.Models.Entities
             /// Unlike IsSameDocument, this ignores ContextId and compares only folder and title
             /// with the page's data context.
             /// </summary>
-            public bool IsSamePage(dynamic page /*TEMPMODELS: GarlaLio.Documents.WpBasicPage*/)
+            public bool IsSamePage(GarlaLio.Documents.WpBasicPage page)
             {
                 if (page != null)
                 {

@@ -31,6 +31,14 @@ namespace GarlaLio.Models.Entities
             }
         }
 
+        /// <summary>
+        /// The given day, month and year at the time of day of date.
+        /// </summary>
+        public static DateTime SetDate(this DateTime date, int day, int month, int year)
+        {
+            return new DateTime(year, month, day) + date.TimeOfDay;
+        }
+
         public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> items)
         {
             return new ObservableCollection<T>(items);

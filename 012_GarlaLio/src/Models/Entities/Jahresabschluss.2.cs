@@ -11,7 +11,7 @@ namespace GarlaLio.Models.Entities
         public bool UpdateCalculatedValue(int _valueType, double? _currentValue, double? _previousValue)
         {
             bool result = true;
-            using (WpSoftDatabase dc = new WpSoftDatabase(App.CurrentContext.Configuration.ConnectionString))
+            using (WpSoftDatabase dc = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 // The lookup filters on ValueType only, not on this statement's Id, so it can
                 // return a row that belongs to another statement.
@@ -29,7 +29,7 @@ namespace GarlaLio.Models.Entities
                     // A null argument leaves the stored value unchanged rather than clearing it.
                     if (_currentValue.HasValue)
                     {
-                        cv.CurrentValue = _currentValue.Value;
+                        cv.Value = _currentValue.Value;
                     }
                     if (_previousValue.HasValue)
                     {
@@ -59,7 +59,7 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                return !String.IsNullOrWhiteSpace(App.CurrentContext.ActiveJahresabschluss.GroessenKlasse);
+                return !String.IsNullOrWhiteSpace(WpSingleton.Instance.CurrentJahresabschluss.GroessenKlasse);
             }
         }
 
@@ -81,14 +81,14 @@ namespace GarlaLio.Models.Entities
         private void ComputeRumpfGjCurrent()
         {
             var settings = GarlaLio.WpSettings.WpSettingsManager.Instance;
-            bool? hasMandantVorjHGJ = this.HasMandantVorjHGJ;
+            bool? hasMandantVorjHGJ = this.hasShortPreviousYear;
             // When HasMandantVorjHGJ holds any value, only the user setting is used. An unparsable
             // or missing setting clears RumpfGjCurrent.
             if (hasMandantVorjHGJ.HasValue)
             {
-                if (settings.HasSetting(Global.UserSettingsRumpfGjValue, null))
+                if (settings.GetSetting(WpSettings.PropertyName.JAP.ZM.Grundsatzfragen.StartDateRumpfAktuellesJahr, null).Value != null)
                 {
-                    if (DateTime.TryParse(settings.GetSetting(Global.UserSettingsRumpfGjValue, null).Value, out DateTime endOfRumpfGJ))
+                    if (DateTime.TryParse(settings.GetSetting(WpSettings.PropertyName.JAP.ZM.Grundsatzfragen.StartDateRumpfAktuellesJahr, null).Value, out DateTime endOfRumpfGJ))
                     {
                         this.RumpfGjCurrent = endOfRumpfGJ;
                         isConfirmed = true;
@@ -99,13 +99,13 @@ namespace GarlaLio.Models.Entities
                 isConfirmed = false;
                 return;
             }
-            if (settings.HasSetting(Global.UserSettingsRumpfGjValue, null))
+            if (settings.GetSetting(WpSettings.PropertyName.JAP.ZM.Grundsatzfragen.StartDateRumpfAktuellesJahr, null).Value != null)
             {
-                if (!String.IsNullOrEmpty(settings.GetSetting(Global.UserSettingsRumpfGjValue, null).Value))
+                if (!String.IsNullOrEmpty(settings.GetSetting(WpSettings.PropertyName.JAP.ZM.Grundsatzfragen.StartDateRumpfAktuellesJahr, null).Value))
                 {
                     // Unlike the branch above, this uses DateTime.Parse, which throws on a
                     // non-empty value that is not a date.
-                    this.RumpfGjCurrent = DateTime.Parse(settings.GetSetting(Global.UserSettingsRumpfGjValue, null).Value);
+                    this.RumpfGjCurrent = DateTime.Parse(settings.GetSetting(WpSettings.PropertyName.JAP.ZM.Grundsatzfragen.StartDateRumpfAktuellesJahr, null).Value);
                     isConfirmed = true;
                     return;
                 }
@@ -116,25 +116,25 @@ namespace GarlaLio.Models.Entities
                 // Starts unconfirmed. It only becomes true when the year ends do not line up, so a
                 // missing previous record or a missing date leaves RumpfGjCurrent as it was.
                 isConfirmed = false;
-                using (WpSoftDatabase db = new WpSoftDatabase(App.CurrentContext.Configuration.ConnectionString))
+                using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
                     var rx = db.Jahresabschlusses.FirstOrDefault(x => x.Id.Equals(this.PreviousJahresabschlussId));
                     if (rx != null)
                     {
-                        var previousYearEnd = rx.Bilanzstichtag;
+                        var previousYearEnd = rx.Stichtag;
                         if (previousYearEnd.HasValue)
                         {
-                            var curYEnd = this.Bilanzstichtag;
+                            var curYEnd = this.Stichtag;
                             if (curYEnd.HasValue)
                             {
                                 // A regular year ends exactly one year after the previous one.
                                 // With a previous end of 2019-12-31 and a current end of
                                 // 2020-06-30, the year is short and starts on 2020-01-01.
-                                var expectedYearEnd = rx.Bilanzstichtag.Value.AddYears(1);
-                                if (expectedYearEnd != this.Bilanzstichtag.Value)
+                                var expectedYearEnd = rx.Stichtag.Value.AddYears(1);
+                                if (expectedYearEnd != this.Stichtag.Value)
                                 {
                                     isConfirmed = true;
-                                    var e = rx.Bilanzstichtag.Value;
+                                    var e = rx.Stichtag.Value;
                                     this.RumpfGjCurrent = e.AddDays(1);
                                 }
                             }
@@ -167,7 +167,7 @@ namespace GarlaLio.Models.Entities
                 }
                 // Reads the active statement's Bilanzstichtag rather than this instance's, and
                 // throws if it is null. An end of 2020-12-31 gives a start of 2020-01-01.
-                DateTime yearEnd = App.CurrentContext.ActiveJahresabschluss.Bilanzstichtag.Value;
+                DateTime yearEnd = WpSingleton.Instance.CurrentJahresabschluss.Stichtag.Value;
                 DateTime pyStart = yearEnd.AddYears(-1);
                 return pyStart.AddDays(1);
             }
@@ -230,8 +230,8 @@ namespace GarlaLio.Models.Entities
         }
         public string GetPreviousYearOrStartup(int mapping)
         {
-            bool? HasMandantVorjHGJ = this.HasMandantVorjHGJ;
-            if (HasMandantVorjHGJ.IsTrue())
+            bool? HasMandantVorjHGJ = this.hasShortPreviousYear;
+            if (HasMandantVorjHGJ.ToBool())
             {
 
                 // The startup label applies only for these three mappings, and only when
@@ -256,8 +256,8 @@ namespace GarlaLio.Models.Entities
         }
         public string GetPreviousYearOrStartupShort(int mapping)
         {
-            bool? HasMandantVorjHGJ = this.HasMandantVorjHGJ;
-            if (HasMandantVorjHGJ.IsTrue())
+            bool? HasMandantVorjHGJ = this.hasShortPreviousYear;
+            if (HasMandantVorjHGJ.ToBool())
             {
                 // The short variant covers fewer mappings than the long one: Mapping4 falls
                 // through to PreviousYearShort.

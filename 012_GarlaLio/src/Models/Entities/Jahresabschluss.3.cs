@@ -3,6 +3,7 @@ using LinqToDB.Mapping;
 using System;
 using System.Linq;
 using GarlaLio.DataAccess.DataModels.Utils;
+using GarlaLio.WpSettings;
 
 namespace GarlaLio.Models.Entities
 {
@@ -29,9 +30,9 @@ namespace GarlaLio.Models.Entities
                     markedDate = previousJa.Stichtag;
                     // A setting in the current settings manager wins over the value stored in the
                     // database for the previous record.
-                    if (settingsManager.WpSettings.GetSetting("LetzerStichtagDatum").HasValue)
+                    if (settingsManager.GetSetting("LetzerStichtagDatum", null).GetDateTimeValue().HasValue)
                     {
-                        markedDate = settingsManager.WpSettings.GetSetting("LetzerStichtagDatum").Value.DateTimeValue;
+                        markedDate = settingsManager.GetSetting("LetzerStichtagDatum", null).GetDateTimeValue().Value;
                     }
                     else
                     {
@@ -70,8 +71,8 @@ namespace GarlaLio.Models.Entities
 
                 hasStartupYear = false;
                 // bool.Parse throws unless the setting's text is "True" or "False" in any casing.
-                if (settingsManager.WpSettings.GetSetting("PrakAuszeichnungInGlaeubigerdarstellung") != null
-                    && bool.Parse(settingsManager.WpSettings.GetSetting("PrakAuszeichnungInGlaeubigerdarstellung").ToString()))
+                if (settingsManager.GetSetting("PrakAuszeichnungInGlaeubigerdarstellung", "False") != null
+                    && bool.Parse(settingsManager.GetSetting("PrakAuszeichnungInGlaeubigerdarstellung", "False").Value))
                 {
                     hasStartupYear = true;
                     label = this.PrakAuszeichnung.GetValueOrDefault(false) ? $"{Bezeichnung} [PRAK]" : Bezeichnung;
@@ -167,6 +168,24 @@ namespace GarlaLio.Models.Entities
             set
             {
                 mandant = value;
+            }
+        }
+
+        // Set by the page that names the year; held in memory only.
+        [NotColumn] public bool? PrakAuszeichnung { get; set; }
+
+        [NotColumn] public string Bezeichnung { get; set; }
+
+        /// <summary>
+        /// Labels of the year columns. The build holds no text table, so a key stands for its text.
+        /// </summary>
+        private sealed class LocalizedTextManager
+        {
+            public static readonly LocalizedTextManager Instance = new LocalizedTextManager();
+
+            public string GetTextForKey(string key)
+            {
+                return key;
             }
         }
     }

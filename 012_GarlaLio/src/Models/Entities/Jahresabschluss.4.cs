@@ -7,6 +7,7 @@ using LinqToDB;
 using LinqToDB.Mapping;
 using LinqToDB.Data;
 using GarlaLio.DataAccess.DataModels.Utils;
+using GarlaLio.WpSettings;
 
 
 namespace GarlaLio.Models.Entities
@@ -32,7 +33,7 @@ namespace GarlaLio.Models.Entities
 				{
 					// The list is loaded once and cached, so rows added or removed in the database
 					// afterwards are not seen until the setter replaces the cache.
-					using (var db = WpSoftDatabase.Create(this.DataConnection))
+					using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 					{
 						pruefungsTeamCache = new ObservableCollection<PruefungsTeamMitglied>(
 							db.PruefungsTeamMitglieders.Where(pt => pt.JahresabschlussId == Id));
@@ -51,11 +52,11 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				using (var db = WpSoftDatabase.Create(this.DataConnection))
+				using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 				{
 					// Filters the cached collection in memory; the opened connection is not used
 					// by this query.
-					return PruefungsTeamMitglieder.Where(pm => pm.Activ);
+					return PruefungsTeamMitglieder.Where(pm => !pm.IsArchived);
 				}
 			}
 		}
@@ -64,16 +65,14 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				using (var db = WpSoftDatabase.Create(this.DataConnection))
+				using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 				{
 					// Works on a copy, so RemoveAll never changes the cached
 					// PruefungsTeamMitglieder collection.
 					var pm = this.PruefungsTeamMitglieder.ToList();
 
-					// Removing archived staff needs each member's Mitarbeiter, so a member without
-					// one would throw here.
-					if (SettingsManager.Load(UserSettingKeys.DontShowArchivedPruefer, db))
-						pm.RemoveAll(x => x.Mitarbeiter.IstAblage);
+					if (WpSettingsManager.Instance.GetSetting("DontShowArchivedPruefer", "False").GetBoolValue() == true)
+						pm.RemoveAll(x => x.IsArchived);
 
 					return pm;
 				}
@@ -86,7 +85,7 @@ namespace GarlaLio.Models.Entities
 			{
 				if (previousJahresabschluss == null)
 				{
-					using (var db = WpSoftDatabase.Create(this.DataConnection))
+					using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 					{
 						// Cached only when a match is found; a null result is looked up again on
 						// every read.
@@ -114,8 +113,7 @@ namespace GarlaLio.Models.Entities
 				// Uses the current Jahresabschluss from the singleton, not this instance, so every
 				// instance gives the same answer.
 				return (WpSingleton.Instance.CurrentJahresabschluss != null &&
-				       WpSoftDatabase.Create().GetWpDefaultDocument(WpSingleton.Instance.CurrentJahresabschluss.WpDefaultDocumentId)
-					       .IsKMUStandard) ||
+				       WpSettingsManager.Instance.GetSetting(PropertyName.JAP.IsKmuStandard, "False").GetBoolValue() == true) ||
 				       DataConnection.SuppressISAChecks;
 			}
 		}
@@ -153,15 +151,23 @@ namespace GarlaLio.Models.Entities
 			// The title is set when either the SME standard applies or ShowIfIsaNotKmuStandard
 			// holds.
 			if (doc != null && (WpSingleton.Instance.CurrentJahresabschluss.IsKmuStandard || DataConnection.SuppressISAChecks))
-				doc.Title = newTitle;
+				doc.Name = newTitle;
 			else if (doc != null && (WpSingleton.Instance.CurrentJahresabschluss.ShowIfIsaNotKmuStandard || DataConnection.SuppressISAChecks))
-				doc.Title = newTitle;
+				doc.Name = newTitle;
 			else
-				doc.Title = string.Empty;
+				doc.Name = string.Empty;
 
 			db.Update(doc);
 		}
 
 		#endregion
+
+		private static class DataConnection
+		{
+			/// <summary>
+			/// Nothing in this build sets it, so the ISA checks apply.
+			/// </summary>
+			public static bool SuppressISAChecks { get; set; }
+		}
 	}
 }

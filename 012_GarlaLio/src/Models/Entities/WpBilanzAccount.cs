@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
 using GarlaLio.Interface;
+using GarlaLio.MVVM;
 
 namespace GarlaLio.Models.Entities
 {
@@ -18,22 +19,22 @@ namespace GarlaLio.Models.Entities
 
             // The name comes from the current account first, then the prior account, and falls
             // back to an empty string when both are null.
-            this.Name = account != null ? account.GetFormattedName() : (previousAccount != null ? previousAccount.GetFormattedName() : "");
+            this.Name = account != null ? account.Name : (previousAccount != null ? previousAccount.Name : "");
 
             double? randomTempVal = null;
             if (account != null)
             {
-                randomTempVal = account.GetSum();
+                randomTempVal = account.CurrentYearValue;
                 this.CurrentBalanceItem = account;
             }
             // A missing current account gives a sum of 0, not null. The same applies to a missing
-            // PrevSum below.
+            // PreviousValue below.
             this.CurrentAccountSum = randomTempVal.GetValueOrDefault();
 
             randomTempVal = null;
             if (previousAccount != null)
             {
-                var prevValueTemp = previousAccount.PrevSum;
+                var prevValueTemp = previousAccount.PreviousValue;
                 randomTempVal = prevValueTemp.GetValueOrDefault();
             }
 
@@ -44,11 +45,11 @@ namespace GarlaLio.Models.Entities
 
         public WpBilanzAccount(WpDocument document, double currentAccountSum, double previousValue)
         {
-            this.PreviousAccountType = WpBilanzAccountType.Normal;
-            this.CurrentAccountType = WpBilanzAccountType.Normal;
+            this.PreviousAccountType = WpBilanzAccountType.Absolute;
+            this.CurrentAccountType = WpBilanzAccountType.Absolute;
             if (document != null)
             {
-                this.Name = document.Name_1;
+                this.Name = document.Name;
                 this.CurrentBalanceItem = document;
             }
 
@@ -58,9 +59,9 @@ namespace GarlaLio.Models.Entities
         }
         public WpBilanzAccount(string name, double currentAccountSum, double previousValue)
         {
-            // Free-text rows use NotCounted, so their values print without any change of sign.
-            this.PreviousAccountType = WpBilanzAccountType.NotCounted;
-            this.CurrentAccountType = WpBilanzAccountType.NotCounted;
+            // Free-text rows use Original, so their values print without any change of sign.
+            this.PreviousAccountType = WpBilanzAccountType.Original;
+            this.CurrentAccountType = WpBilanzAccountType.Original;
             this.Name = name;
 
 
@@ -73,15 +74,15 @@ namespace GarlaLio.Models.Entities
         {
             switch (accountType)
             {
-                // Normal rows print as a magnitude: both -250 and 250 show as 250. Neutral rows
-                // flip the sign, so -250 shows as 250 and 250 shows as -250. NotCounted and
+                // Absolute rows print as a magnitude: both -250 and 250 show as 250. Negated rows
+                // flip the sign, so -250 shows as 250 and 250 shows as -250. Original and
                 // unknown types print the raw value. A null value prints as 0 in every case.
-                case WpBilanzAccountType.Normal:
+                case WpBilanzAccountType.Absolute:
                     return Math.Abs(val.GetValueOrDefault());
-                case WpBilanzAccountType.Neutral:
+                case WpBilanzAccountType.Negated:
                     return -val.GetValueOrDefault();
 
-                case WpBilanzAccountType.NotCounted:
+                case WpBilanzAccountType.Original:
                 default:
 
                     return val.GetValueOrDefault();
@@ -118,15 +119,15 @@ namespace GarlaLio.Models.Entities
                     var assignment = bilanzAccount.CurrentBalanceItem as AccountToWpDocumentAssignment;
                     if (assignment != null)
                     {
-                        if (assignment.GetMother() != null)
+                        if (assignment.Account != null)
                         {
                             // The first prior account with the same id wins. Any later duplicates
                             // stay in the list and are appended as their own rows.
-                            var pAccount = previousAccounts.FirstOrDefault(ce => ce.GetId() == assignment.GetMother().GetId());
+                            var pAccount = previousAccounts.FirstOrDefault(ce => ce.Id == assignment.Account.Id);
                             if (pAccount != null)
                             {
                                 bilanzAccount.PreviousAccount = pAccount;
-                                bilanzAccount.PreviousValue = pAccount.PrevSum.GetValueOrDefault();
+                                bilanzAccount.PreviousValue = pAccount.PreviousValue.GetValueOrDefault();
                                 // Removing the matched prior account keeps it out of the leftovers
                                 // loop below. Without this, a matched account would also show up
                                 // again as a separate prior-only row.
@@ -179,7 +180,7 @@ namespace GarlaLio.Models.Entities
                 // position, and they default to 0.
                 if (CurrentBalanceItem != null)
                 {
-                    return CurrentBalanceItem.GetAcctOrder();
+                    return CurrentBalanceItem.Position;
                 }
                 else
                 {

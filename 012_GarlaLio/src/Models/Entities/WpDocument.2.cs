@@ -17,7 +17,7 @@ namespace GarlaLio.Models.Entities
         public bool GetJobRelevantDefault(bool? _jobRelevant = null)
         {
             var locReturn = false;
-            if (this.Anlagevermoegen)
+            if (this.VirtualMappingType == VirtualMappingType.AnlageVermoegen)
             {
                 if (this.AnsatzId >= 8 && this.AnsatzId <= 10)
                 {
@@ -59,13 +59,13 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                if (!UserdefinedName.Equals(String.Empty))
+                if (Name.Equals(String.Empty))
                 {
-                    return this.WpDefaultDocument.OverInterpretedReason;
+                    return this.WpDefaultDocument.Name;
                 }
                 else
                 {
-                    return UserdefinedName;
+                    return Name;
                 }
             }
         }
@@ -77,17 +77,17 @@ namespace GarlaLio.Models.Entities
         /// </summary>
         public string GetUserdefinedNameOrDefault(IEnumerable<WpDefaultDocument> defaultDocumentList)
         {
-            var returnString = this.UserdefinedName;
+            var returnString = this.Name;
 
             if (String.IsNullOrWhiteSpace(returnString))
             {
                 if (defaultDocumentList != null)
                 {
-                    var lastRename = defaultDocumentList.FirstOrDefault(dd => dd.WpDocumentId == this.WpDocumentId);
+                    var lastRename = defaultDocumentList.FirstOrDefault(dd => dd.Id == this.WpDefaultDocumentId);
 
                     if (lastRename != null)
                     {
-                        returnString = lastRename.OverInterpretedReason;
+                        returnString = lastRename.Name;
                     }
                 }
             }
@@ -114,7 +114,7 @@ namespace GarlaLio.Models.Entities
             {
                 try
                 {
-                    returnString = this.GetDefaultName();
+                    returnString = this.UserdefinedNameOrDefault;
                 }
                 catch (Exception)
                 {
@@ -136,14 +136,13 @@ namespace GarlaLio.Models.Entities
             {
                 var returnString = null as string;
                 var docDefaultLegalForm = null as string;
-                var locAnsatzId = this.GetAnsatzId();
-                if (locAnsatzId != null)
+                var locDefaultDocumentId = this.WpDefaultDocumentId;
+                if (locDefaultDocumentId != null)
                 {
-                    locAnsatzId = this.GetAnsatzId();
-                    docDefaultLegalForm = locAnsatzId.Value.GetLegalFormCorrectedDefaultName(this.Jahresabschluss.GetLegalForm().ToString(), this.Jahresabschluss.Rechtsform);
+                    docDefaultLegalForm = this.WpDefaultDocument?.Name;
 
                 }
-                if (String.IsNullOrWhiteSpace(this.UserdefinedName))
+                if (String.IsNullOrWhiteSpace(this.Name))
                 {
                     if (!String.IsNullOrWhiteSpace(docDefaultLegalForm))
                     {
@@ -151,7 +150,7 @@ namespace GarlaLio.Models.Entities
                         return returnString;
                     }
                 }
-                returnString = this.GetDefaultName();
+                returnString = this.UserdefinedNameOrDefault;
 
                 return returnString;
 
@@ -171,11 +170,11 @@ namespace GarlaLio.Models.Entities
                 {
                     // signlaisiert, dass das Jahrsabschluss Objekt geladen werden soll   
 
-                    var locDb = this.GetWpSoftDB();
+                    var locDb = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                     {
                         try
                         {
-                            cachedJahresabschluss = locDb.Jahresabschluesse.Load(this.JahresabschlussId);
+                            cachedJahresabschluss = locDb.Jahresabschlusses.Find(this.JahresabschlussId);
                         }
                         finally
                         {
@@ -226,11 +225,11 @@ namespace GarlaLio.Models.Entities
             get
             {
                 var returnString = null as string;
-                if (!String.IsNullOrWhiteSpace(this.AbsoluteNumberingText))
+                if (!String.IsNullOrWhiteSpace(this.AccountingNumbering))
                 {
-                    if (this.IsPositionWindowPositionVisible)
+                    if (this.IsVisibleForAccounting)
                     {
-                        returnString = this.AbsoluteNumberingText;
+                        returnString = this.AccountingNumbering;
                         if (!String.IsNullOrWhiteSpace(returnString))
                         {
                             // Cuts the text one character before the first ')' and trims what is
@@ -267,7 +266,7 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                var db = this.GetWpSoftDB();
+                var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                 try
                 {
                     return _getDocumentSum(this, true, db);
@@ -286,10 +285,10 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                var db = this.GetWpSoftDB();
+                var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                 try
                 {
-                    return _getDocumentSum(this, true, db);
+                    return _getDocumentSum(this, false, db);
                 }
                 finally
                 {
@@ -307,6 +306,20 @@ namespace GarlaLio.Models.Entities
             {
                 this.uniqueKey = value;
             }
+        }
+
+        /// <summary>
+        /// Sum of the accounts assigned to the document: with accounting records the booked sum of
+        /// each account, else its value. Null when no account is assigned.
+        /// </summary>
+        private static double? _getDocumentSum(WpDocument document, bool withAccountingRecords, WpSoftDatabase db)
+        {
+            var accounts = db.AccountToWpDocumentAssignments.Where(a => a.WpDocumentId == document.Id).Select(a => a.Account).ToList();
+            if (accounts.Count == 0)
+            {
+                return null;
+            }
+            return accounts.Sum(a => withAccountingRecords ? a.CurrentAccountSum : a.Value);
         }
     }
 }

@@ -84,5 +84,13 @@ namespace GarlaLio.Models.Entities
             }
         }
         #endregion
+
+        private static class WpSoftConstants
+        {
+            /// <summary>
+            /// PersistenceId of the document value that holds a document's change history.
+            /// </summary>
+            public const string PERSISTENCE_ID_CHANGEHISTORY = "ChangeHistory";
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace GarlaLio.Models.Entities
 
 		public List<Account> GetAccounts()
 		{
-			return GetAccounts(UserHelper.CurrentUser.QrAccountrecords);
+			return GetAccounts(true);
 		}
 
 		public static List<Account> MergeAccounts(
@@ -29,7 +29,7 @@ namespace GarlaLio.Models.Entities
 				// added accounts below also change currentAccounts. With it, only the list is new;
 				// the Account objects are shared.
 				result = filterUserdefined
-					? currentAccounts.Where(o => !o.AcManual).ToList()
+					? currentAccounts.Where(o => !o.IsUserdefined).ToList()
 					: currentAccounts;
 
 				if (previousAccounts != null)
@@ -38,42 +38,40 @@ namespace GarlaLio.Models.Entities
 					{
 						var tmp = account;
 						var previousAccount = previousAccounts.FirstOrDefault(
-							o => o.Accountnr == tmp.Accountnr);
+							o => o.Number == tmp.Number);
 						if (previousAccount != null)
 						{
 							// Every current account also present in the previous list starts from
 							// zero. The loop below then refills the amount only if a matching
 							// previous account survives its filter.
-							account.Amount = 0;
+							account.PreviousValue = 0;
 						}
 					}
 
 					foreach (var prevAccount in filterUserdefined
-						? previousAccounts.Where(o => o.AcManual).ToList()
+						? previousAccounts.Where(o => o.IsUserdefined).ToList()
 						: previousAccounts)
 					{
 						var tmpPrev = prevAccount;
-						var actAccount = result.FirstOrDefault(o => o.Accountnr == tmpPrev.Accountnr);
+						var actAccount = result.FirstOrDefault(o => o.Number == tmpPrev.Number);
 						if (actAccount != null)
 						{
-							actAccount.Amount = withAccountingRecords ?
-								prevAccount.Accountsum :
-								prevAccount.Amount;
+							actAccount.PreviousValue = withAccountingRecords ?
+								prevAccount.CurrentAccountSum :
+								prevAccount.Value;
 						}
 						else
 						{
 							// A previous account with no current match is added as a copy, so the
 							// previous list's objects are not changed.
-							actAccount = prevAccount.Copy();
+							actAccount = new Account(prevAccount);
 
-							actAccount.Zb2Betrag = prevAccount.Zb2Betrag;
-
-							actAccount.Amount = withAccountingRecords ?
-								prevAccount.Accountsum :
-								prevAccount.Amount;
+							actAccount.PreviousValue = withAccountingRecords ?
+								prevAccount.CurrentAccountSum :
+								prevAccount.Value;
 
 							// A copied account carries no actual value into the merged list.
-							actAccount.Istwert = 0;
+							actAccount.Value = 0;
 							result.Add(actAccount);
 						}
 					}
@@ -89,17 +87,17 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				if (UserHelper.IsIndividualQualification)
+				if (WpSingleton.Instance.CurrentJahresabschluss.IsIndividualAuditReport)
 				{
 					// For individual qualification, only 255 counts as available within 255–257.
-					if (ActionType >= 255
-						&& ActionType <= 257)
+					if (VirtualMapping >= 255
+						&& VirtualMapping <= 257)
 					{
-						return ActionType == 255;
+						return VirtualMapping == 255;
 					}
 				}
 
-				return UserHelper.CurrentUser.QrAppendblank;
+				return IsEnabled;
 			}
 		}
 
@@ -107,7 +105,7 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				return (VorgangART == BlockDocumentType || IsBlockCert);
+				return (VirtualMappingType == VirtualMappingType.BeforeAnlageUmlaufVermoegenBlock || VirtualMappingType == VirtualMappingType.AfterAnlageUmlaufVermoegenBlock);
 			}
 		}
 
@@ -115,14 +113,14 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				if (ActionType == (int)VirtualMappingType.None
-					&& VorgangTyp != null)
+				if (Mapping == (int)VirtualMappingType.None
+					&& WpDefaultDocument != null)
 				{
-					return UserHelper.GetActionType(VorgangTyp);
+					return WpDefaultDocument.Mapping;
 				}
 				else
 				{
-					return ActionType;
+					return Mapping;
 				}
 			}
 		}
@@ -131,11 +129,11 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				return (VirtualMappingType)ActionType;
+				return (VirtualMappingType)VirtualMapping;
 			}
 			set
 			{
-				ActionType = (int)value;
+				VirtualMapping = (int)value;
 			}
 		}
 
@@ -143,16 +141,16 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				bool? isOptional = DocumentType;
-				// A null DocumentType falls back to the rule for VorgangTyp.
+				bool? isOptional = IsJobOptional;
+				// A null IsJobOptional falls back to the default document's setting.
 				if (isOptional.HasValue)
 				{
-					isOptional = DocumentType;
+					isOptional = IsJobOptional;
 					return isOptional.Value;
 				}
 				else
 				{
-					return UserHelper.IsDocumentJobOptional(VorgangTyp);
+					return WpDefaultDocument.IsJobOptional;
 				}
 			}
 		}
@@ -161,7 +159,7 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				var tmp = Math.Abs(SumWDG - 0.0);
+				var tmp = Math.Abs(SumUsedHours - 0.0);
 				// Values with magnitude below double.Epsilon print as zero. "N1" rounds to one
 				// decimal with group separators, e.g. 1234.56 gives "1,234.6" in en-US.
 				if (tmp < double.Epsilon)
@@ -171,7 +169,7 @@ namespace GarlaLio.Models.Entities
 				}
 				else
 				{
-					double tmp1 = SumWDG;
+					double tmp1 = SumUsedHours;
 					return tmp1.ToString("N1");
 				}
 			}
@@ -179,11 +177,11 @@ namespace GarlaLio.Models.Entities
 			{
 				if (value == string.Empty)
 				{
-					SumWDG = 0;
+					SumUsedHours = 0;
 				}
 				else
 				{
-					SumWDG = value.ToDouble();
+					SumUsedHours = Convert.ToDouble(value);
 				}
 			}
 		}
@@ -192,7 +190,7 @@ namespace GarlaLio.Models.Entities
 		{
 			get
 			{
-				var sumWDG = Math.Abs(SumWDGSoll - 0.0);
+				var sumWDG = Math.Abs(SumEstimatedHours - 0.0);
 				if (sumWDG < double.Epsilon)
 				{
 					var tmpInt = 0;
@@ -200,7 +198,7 @@ namespace GarlaLio.Models.Entities
 				}
 				else
 				{
-					double tmp1 = SumWDGSoll;
+					double tmp1 = SumEstimatedHours;
 					return tmp1.ToString("N1");
 				}
 			}
@@ -208,11 +206,11 @@ namespace GarlaLio.Models.Entities
 			{
 				if (string.IsNullOrEmpty(value))
 				{
-					SumWDGSoll = 0;
+					SumEstimatedHours = 0;
 				}
 				else
 				{
-					SumWDGSoll = value.ToDouble();
+					SumEstimatedHours = Convert.ToDouble(value);
 				}
 			}
 		}

@@ -7,6 +7,7 @@ using LinqToDB.Mapping;
 using GarlaLio.DataAccess.DataModels;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Interface.Constants;
+using GarlaLio.WpSettings;
 
 
 namespace GarlaLio.Models.Entities
@@ -28,7 +29,7 @@ namespace GarlaLio.Models.Entities
 
 				try
 				{
-					using (WpSoftDatabase db = new WpSoftDatabase(this.DataConnectionName))
+					using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 					{
 
 						foreach (PruefungsTeamMitglied item in db.PruefungsTeamMitglieders.ToList())
@@ -54,7 +55,7 @@ namespace GarlaLio.Models.Entities
 			{
 				try
 				{
-					using (WpSoftDatabase db = new WpSoftDatabase(this.DataConnectionName))
+					using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 					{
 						PruefungsTeamMitglied pruefungsTeamMitglied = db.PruefungsTeamMitglieders
 							.ToList().FirstOrDefault();
@@ -64,7 +65,7 @@ namespace GarlaLio.Models.Entities
 							if (data == null)
 							{
 								data = new TimeManagementItem() { WpDocumentId = this.Id, PruefungsTeamMitgliedId = pruefungsTeamMitglied.Id };
-								db.TimeManagementItems.Add(data);
+								db.Attach(data);
 							}
 
 							if (data != null)
@@ -74,7 +75,7 @@ namespace GarlaLio.Models.Entities
 								if (data.EstimatedHours != value)
 								{
 									data.EstimatedHours = value;
-									db.Save();
+									db.Save(data);
 								}
 							}
 
@@ -99,9 +100,9 @@ namespace GarlaLio.Models.Entities
 				// picked up.
 				if (!cachedSumEnabled.HasValue)
 				{
-					if (PruefungsTeamMitglieder.Any())
+					if (Jahresabschluss.PruefungsTeamMitglieder.Any())
 					{
-						if (Version.Parse(GlobalVariables.DatabaseVersion) < DatabaseVersions.VersionTimeManagementAttribution)
+						if (WpSettingsManager.Instance.GetSetting(PropertyName.JAP.IsSumEstimatedHoursEnabled, "False").GetBoolValue() != true)
 						{
 							cachedSumEnabled = false;
 						}
@@ -123,9 +124,9 @@ namespace GarlaLio.Models.Entities
 
 		public bool IsFinished(IEnumerable<WpFormalfeld> formalfelder)
 		{
-			List<WpFormalfeld> fvList = formalfelder.Where(x => x.IsDocFormRelevant).ToList();
+			List<WpFormalfeld> fvList = formalfelder.Where(x => MatchesFormalfeld(x)).ToList();
 			// A document with no relevant form fields never counts as finished.
-			return fvList.Any() && fvList.All(x => x.IsCorrect);
+			return fvList.Any() && fvList.All(x => x.IsFinished);
 
 		}
 
@@ -137,15 +138,29 @@ namespace GarlaLio.Models.Entities
 				// completely.
 				if (this.HasNewFormalfields)
 				{
-					if (this.Id.Equals(WpDefaultDocumentGuid.GrundlegendeFestlegungen) ||
-						   this.Id.Equals(WpDefaultDocumentGuid.BeziehungenNahestendePersonen) ||
-						   this.Id.Equals(WpDefaultDocumentGuid.Unregelmaessigkeiten))
+					if (WpDefaultDocumentGuid.GrundlegendeFestlegungen.Equals(this.WpDefaultDocumentId) ||
+						   WpDefaultDocumentGuid.BeziehungenNahestendePersonen.Equals(this.WpDefaultDocumentId) ||
+						   WpDefaultDocumentGuid.Unregelmaessigkeiten.Equals(this.WpDefaultDocumentId))
 					{
 						return true;
 					}
 					return false;
 				}
 				return true;
+			}
+		}
+
+		/// <summary>
+		/// True when this document has rows in the WpFormalfeld table.
+		/// </summary>
+		private bool HasNewFormalfields
+		{
+			get
+			{
+				using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
+				{
+					return db.WpFormalfelders.Any(f => f.WpDocumentId == this.Id);
+				}
 			}
 		}
 	}

@@ -276,3 +276,57 @@ namespace GarlaLio.Models.MigrationManagement
         }
     }
 }
+
+namespace GarlaLio.Models.MigrationManagement
+{
+    /// <summary>
+    /// SQL text of a migration with its values as parameters (@p0, @p1, ...).
+    /// </summary>
+    public class SqlText
+    {
+        public string Text { get; set; }
+        public DataParameter[] Parameters { get; set; }
+    }
+
+    public static class Sql
+    {
+        /// <summary>
+        /// Each interpolated value becomes a parameter; the text around it stays as written.
+        /// </summary>
+        public static SqlText FmtSql(FormattableString sql)
+        {
+            var args = sql.GetArguments();
+            var names = args.Select((a, i) => (object)("@p" + i)).ToArray();
+            return new SqlText
+            {
+                Text = string.Format(sql.Format, names),
+                Parameters = args.Select((a, i) => new DataParameter("p" + i, a)).ToArray()
+            };
+        }
+
+        public static int Execute(this WpSoftDatabase db, SqlText sql)
+        {
+            return db.Execute(sql.Text, sql.Parameters);
+        }
+    }
+}
+
+namespace GarlaLio.Helpers
+{
+    public static class ToolsWpDocumentsSql
+    {
+        /// <summary>
+        /// Runs the given query and returns the WpDocumentId it selects. A bare guid stands for the
+        /// document created from that default document.
+        /// </summary>
+        public static int GetWpDocumentId(WpSoftDatabase db, string sqlOrDefaultDocumentGuid)
+        {
+            if (Guid.TryParse(sqlOrDefaultDocumentGuid, out var defaultDocumentGuid))
+            {
+                return db.Execute<int>("select top 1 WpDocumentId from WpDocument where WpDefaultDocumentId = @guid",
+                    new DataParameter("guid", defaultDocumentGuid));
+            }
+            return db.Execute<int>(sqlOrDefaultDocumentGuid);
+        }
+    }
+}

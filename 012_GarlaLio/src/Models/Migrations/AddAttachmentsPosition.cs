@@ -25,7 +25,7 @@ namespace GarlaLio.Models.Migrations
 			// attachment added here later would take 67. Ids in the -- lines use C# digit
 			// separators, for example 1_817 for 1817. The UPDATE line below each comment is what
 			// actually runs.
-			string sql = Sql.FmtSql($@"
+			var sql = Sql.FmtSql($@"
 -- NachweisGesetzOderAnderNutzung=21,
 UPDATE [dbo].[FileObject] SET [Position] = 1 WHERE [Id] = 21;
 -- NachweisOereichtPaprueferNutzer=38,

@@ -28,12 +28,10 @@ namespace GarlaLio.Presentation.Converters
                 return DefaultValue;
             }
 
-            // Both branches return true, and constValFalse is among the matches, so no text ever
-            // yields false; false is only possible through DefaultValue.
             if (string.Compare(MainResources.constValFalse, par, StringComparison.OrdinalIgnoreCase) == 0 || string.Compare(MainResources.constTrue_Ge_Schl, par, StringComparison.OrdinalIgnoreCase) == 0)
             {
                 // primitive reverse operation convert
-                return true;
+                return false;
             }
 
             // Comparison is ordinal and case-insensitive.

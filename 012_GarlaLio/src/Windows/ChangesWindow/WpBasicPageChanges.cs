@@ -6,11 +6,12 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
 using GarlaLio.Documents;
+using GarlaLio.Models.Entities;
 using WpSoft.Properties;
 
 namespace GarlaLio.Windows.ChangesWindow
 {
-    public class WpBasicPageChanges
+    public partial class WpBasicPageChanges
     {
         public ChangesCommentViewModel ChangesViewModel { get; private set; }
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
@@ -51,6 +52,7 @@ namespace GarlaLio.Windows.ChangesWindow
         {
             try
             {
+                Track(page);
                 // When tracking is inactive, ChangesViewModel keeps its earlier value, which may
                 // be null.
                 if (IsChangeTrackingActive(page))
@@ -143,6 +145,112 @@ namespace GarlaLio.Windows.ChangesWindow
                 ThreadStart starter = () => { mainPage.Dispatcher.Invoke(DispatcherPriority.Background, action); };
                 new Thread(starter).Start();
             }
+        }
+    }
+}
+
+namespace GarlaLio.Windows.ChangesWindow
+{
+    /// <summary>
+    /// The page a WpBasicPageChanges watches: Init/Add remember it and its stored values
+    /// (fields.documentValues); IsDirty tells whether the page holds unsaved changes.
+    /// </summary>
+    public partial class WpBasicPageChanges
+    {
+        public class PageFields
+        {
+            public List<WpDocumentValue> documentValues = new List<WpDocumentValue>();
+        }
+
+        public readonly PageFields fields = new PageFields();
+
+        private WpBasicPage trackedPage;
+
+        private void Track(WpBasicPage page)
+        {
+            trackedPage = page;
+            fields.documentValues = page?.WpDocument?.WpDocumentValues ?? new List<WpDocumentValue>();
+        }
+
+        public bool IsDirty()
+        {
+            return trackedPage != null && BasicViewModel.AreChanges(trackedPage);
+        }
+
+        /// <summary>Starts tracking for a main page and (threaded) for its sub-pages.</summary>
+        public void Add(WpBasicPage mainPage, int pages, int maxMilisecTimeOut)
+        {
+            Init(mainPage);
+            InitSubpagesThreaded(mainPage, pages, maxMilisecTimeOut);
+        }
+
+        public void Remove(WpBasicPage page)
+        {
+            if (trackedPage == page)
+            {
+                trackedPage = null;
+                fields.documentValues = new List<WpDocumentValue>();
+                ChangesViewModel = null;
+            }
+        }
+    }
+}
+
+namespace GarlaLio.Windows.ChangesWindow
+{
+    /// <summary>
+    /// The page questions of change tracking. Pages open as a main page whose sub-pages are its
+    /// tabs (the "wizard" pages Tab1, Tab2 ...); there is no separate category dialog and no
+    /// closing wizard, so gWizardCategory holds no page and never closes.
+    /// </summary>
+    public static class WizardWindow
+    {
+        public class WizardCategory
+        {
+            public WpBasicPage WpBasicPage { get; set; }
+
+            public bool IsWizardClosing() => false;
+        }
+
+        public static readonly WizardCategory gWizardCategory = new WizardCategory();
+
+        /// <summary>A page of a stored document (not a report or preset page).</summary>
+        public static bool IsWizardPageRegularPage(WpBasicPage page) => page.WpDocument != null;
+
+        /// <summary>A page whose document definition is missing.</summary>
+        public static bool IsWizardPageEmptyMissing(WpBasicPage page) => page.WpDefaultDocument == null;
+
+        public static bool IsOpeningCategory(WpBasicPage page) => gWizardCategory.WpBasicPage == page;
+
+        /// <summary>A main page or one of its tab pages.</summary>
+        public static bool IsWizardPage(WpBasicPage page) => page.ParentPage == null || page.ParentPage.Pages.Contains(page);
+
+        /// <summary>The page has built its content already.</summary>
+        public static bool IsPageForChanges(WpBasicPage page) => page.IsLoaded;
+    }
+
+    public static class OptionsWindow
+    {
+        /// <summary>True while an options page is open; its changes are not tracked.</summary>
+        public static bool mOptionsPageOpen;
+    }
+
+    public static class BasicViewModel
+    {
+        public static bool AreChanges(WpBasicPage page) => page.IsPageDirty;
+    }
+
+    public static class DispatcherHelper
+    {
+        /// <summary>Processes pending dispatcher work for the given time.</summary>
+        public static void DoEvents(int milliseconds)
+        {
+            var frame = new DispatcherFrame();
+            var timer = new DispatcherTimer(TimeSpan.FromMilliseconds(milliseconds), DispatcherPriority.Background,
+                (s, e) => frame.Continue = false, Dispatcher.CurrentDispatcher);
+            timer.Start();
+            Dispatcher.PushFrame(frame);
+            timer.Stop();
         }
     }
 }
