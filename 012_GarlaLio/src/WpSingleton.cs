@@ -23,6 +23,7 @@ using MinoTia;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using WpSoft.Properties;
+using Settings = WpSoft.Properties.Settings;
 using GarlaLio.WpSettings;
 
 namespace GarlaLio
@@ -390,7 +391,7 @@ namespace GarlaLio
                 {
                     if (this.CurrentJahresabschluss.PreviousJahresabschlussId != null)
                     {
-                        var previousJahresabschluss = Jahresabschluesse.GetById((Guid)CurrentJahresabschluss.PreviousJahresabschlussId);
+                        var previousJahresabschluss = this.DbContext.Jahresabschlusses.Find((Guid)CurrentJahresabschluss.PreviousJahresabschlussId);
                         DateTime zugangsjahr2024KleinKonzern = new DateTime(Convert.ToInt32("2023"), 12, 31);
                         return previousJahresabschluss.Stichtag.Date <= zugangsjahr2024KleinKonzern.Date;
                     }
@@ -804,7 +805,7 @@ namespace GarlaLio
                 {
                     using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                     {
-                        var auditStrategyItem = AuditStrategyItem.GetByDocument(db, wpDocument);
+                        var auditStrategyItem = WpDocument.AuditStrategyItem(db, wpDocument);
                         if (auditStrategyItem != null)
                         {
                             return auditStrategyItem.IsAuditRequired;
@@ -824,8 +825,8 @@ namespace GarlaLio
             {
                 using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
-                    WpSingleton.Instance.CurrentMandant = db.Mandants.GetById(WpSingleton.Instance.CurrentMandant.Id);
-                    WpSingleton.Instance.CurrentJahresabschluss = db.Jahresabschlusses.GetById(WpSingleton.Instance.CurrentJahresabschluss.Id);
+                    WpSingleton.Instance.CurrentMandant = db.Mandants.Find(WpSingleton.Instance.CurrentMandant.Id);
+                    WpSingleton.Instance.CurrentJahresabschluss = db.Jahresabschlusses.Find(WpSingleton.Instance.CurrentJahresabschluss.Id);
                     WpSingleton.Instance.CurrentJahresabschluss.AllocateAccounts();
                 }
             }
@@ -1102,7 +1103,7 @@ namespace GarlaLio
                 if (string.IsNullOrEmpty(this._currency))
                 {
                     var settingsManager = WpSettingsManager.Instance;
-                    if (settingsManager.HasSetting("Currency", null))
+                    if (settingsManager.ExistsWpDocumentSetting("Currency"))
                     {
                         this._currency = settingsManager.GetSetting("Currency", null).Value;
                     }
@@ -1138,9 +1139,9 @@ namespace GarlaLio
                     if (IsDatevModuleActive || IsMusterberichtModuleActive)
                     {
                         var settingsManager = WpSettingsManager.Instance;
-                        if (settingsManager.HasSetting("Justify", null))
+                        if (settingsManager.ExistsWpDocumentSetting("Justify"))
                         {
-                            this._justify = settingsManager.GetSetting("Justify", null).ToNullableBool();
+                            this._justify = settingsManager.GetSetting("Justify", null).GetBoolValue();
                         }
                     }
                 }
@@ -1157,9 +1158,9 @@ namespace GarlaLio
         {
             get
             {
-                if (WpSettingsManager.Instance.HasSetting("IsMicroBilGSchema", null))
+                if (WpSettingsManager.Instance.ExistsWpDocumentSetting("IsMicroBilGSchema"))
                 {
-                    bool? value = WpSettingsManager.Instance.GetSetting("IsMicroBilGSchema", null).ToNullableBool();
+                    bool? value = WpSettingsManager.Instance.GetSetting("IsMicroBilGSchema", null).GetBoolValue();
                     return value.GetValueOrDefault();
                 }
 
@@ -1171,9 +1172,9 @@ namespace GarlaLio
         {
             get
             {
-                if (WpSettingsManager.Instance.HasSetting("IsMicroBilGSchemaVef", null))
+                if (WpSettingsManager.Instance.ExistsWpDocumentSetting("IsMicroBilGSchemaVef"))
                 {
-                    bool? value = WpSettingsManager.Instance.GetSetting("IsMicroBilGSchemaVef", null).ToNullableBool();
+                    bool? value = WpSettingsManager.Instance.GetSetting("IsMicroBilGSchemaVef", null).GetBoolValue();
                     return value.GetValueOrDefault();
                 }
 
@@ -1185,9 +1186,9 @@ namespace GarlaLio
         {
             get
             {
-                if (WpSettingsManager.Instance.HasSetting("PreventPagebreak", null))
+                if (WpSettingsManager.Instance.ExistsWpDocumentSetting("PreventPagebreak"))
                 {
-                    bool? value = WpSettingsManager.Instance.GetSetting("PreventPagebreak", null).ToNullableBool();
+                    bool? value = WpSettingsManager.Instance.GetSetting("PreventPagebreak", null).GetBoolValue();
                     return value.GetValueOrDefault();
                 }
 
@@ -1199,9 +1200,9 @@ namespace GarlaLio
         {
             get
             {
-                if (WpSettingsManager.Instance.HasSetting("PrintAuditPerformed", null))
+                if (WpSettingsManager.Instance.ExistsWpDocumentSetting("PrintAuditPerformed"))
                 {
-                    bool? value = WpSettingsManager.Instance.GetSetting("PrintAuditPerformed", null).ToNullableBool();
+                    bool? value = WpSettingsManager.Instance.GetSetting("PrintAuditPerformed", null).GetBoolValue();
                     return value.GetValueOrDefault();
                 }
 
@@ -1213,9 +1214,9 @@ namespace GarlaLio
         {
             get
             {
-                if (WpSettingsManager.Instance.HasSetting("IsPruefungsberichtIndivUsed", null))
+                if (WpSettingsManager.Instance.ExistsWpDocumentSetting("IsPruefungsberichtIndivUsed"))
                 {
-                    bool? value = WpSettingsManager.Instance.GetSetting("IsPruefungsberichtIndivUsed", null).ToNullableBool();
+                    bool? value = WpSettingsManager.Instance.GetSetting("IsPruefungsberichtIndivUsed", null).GetBoolValue();
                     return value.GetValueOrDefault();
                 }
 
@@ -1236,7 +1237,7 @@ namespace GarlaLio
                 int indivValue = default;
                 if (setting != null)
                 {
-                    var currentSetting = WpSettingsManager.Instance.GetSetting(setting);
+                    var currentSetting = WpSettingsManager.Instance.GetSetting(setting.Name, null);
                     if (currentSetting != null)
                     {
                         if (!string.IsNullOrEmpty(currentSetting.Value))
@@ -1266,7 +1267,7 @@ namespace GarlaLio
                 int indivValue = default;
                 if (setting != null)
                 {
-                    var currentSetting = WpSettingsManager.Instance.GetSetting(setting);
+                    var currentSetting = WpSettingsManager.Instance.GetSetting(setting.Name, null);
                     if (currentSetting != null)
                     {
                         if (!string.IsNullOrEmpty(currentSetting.Value))
@@ -1384,7 +1385,7 @@ namespace GarlaLio
             Server ret = null;
             if (string.Equals(dataSource, ""))
             {
-                var result = Message.ShowOkCancel(@"Data Source is not set. Please open Settings Window and enter e.g. 10.1.1.1,1433", @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Information);
+                var result = SynMessageBox.Show(@"Data Source is not set. Please open Settings Window and enter e.g. 10.1.1.1,1433", @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Information);
 
                 return null;
             }
@@ -1397,7 +1398,7 @@ namespace GarlaLio
             catch (Exception exception)
             {
                 Logger.Error(exception);
-                var result = Message.ShowOkCancel("Connection failed: \r\n" + exception.Message, @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Information);
+                var result = SynMessageBox.Show("Connection failed: \r\n" + exception.Message, @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Information);
 
                 return null;
             }
@@ -1409,7 +1410,7 @@ namespace GarlaLio
             catch (Exception exception)
             {
                 Logger.Error(exception);
-                var result = Message.ShowOkCancel("Connection failed: \r\n" + exception.Message, @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Information);
+                var result = SynMessageBox.Show("Connection failed: \r\n" + exception.Message, @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Information);
             }
 
             return ret;
@@ -1438,10 +1439,10 @@ namespace GarlaLio
             {
                 Logger.Error(ex);
 
-                var result = Message.ShowOkCancel("Datenbanken konnten nicht geladen werden: \r\n" + ex.Message, @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Error);
+                var result = SynMessageBox.Show("Datenbanken konnten nicht geladen werden: \r\n" + ex.Message, @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Error);
             }
 
-            databaseNames.Sort(new Tools.Utils.StringComparer());
+            databaseNames.Sort(new Helpers.Comparer.NaturalStringComparer());
             return databaseNames;
         }
 
@@ -1507,7 +1508,7 @@ namespace GarlaLio
                     str = string.Concat(str, "\r\nInnerException: ", ex.InnerException.Message);
                 }
 
-                var result2 = Message.ShowOkCancel(str, @"Fehler", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Error);
+                var result2 = SynMessageBox.Show(str, @"Fehler", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Error);
                 result = false;
             }
 
@@ -1531,7 +1532,7 @@ namespace GarlaLio
         {
             if (sqlServer == null)
             {
-                var result = Message.ShowOkCancel("Keine Verbindung zum SQL Server.", @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Error);
+                var result = SynMessageBox.Show("Keine Verbindung zum SQL Server.", @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Error);
                 return false;
             }
 
@@ -1548,7 +1549,7 @@ namespace GarlaLio
             catch (Exception ex)
             {
                 Logger.Error(ex);
-                Message.ShowOkCancel("Verbindungen zur Datenbank konnten nicht getrennt werden: \r\n" + ex.Message, @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Error);
+                SynMessageBox.Show("Verbindungen zur Datenbank konnten nicht getrennt werden: \r\n" + ex.Message, @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Error);
                 result = false;
             }
 
@@ -1575,7 +1576,7 @@ namespace GarlaLio
                     }
                     else
                     {
-                        var result2 = Message.ShowOkCancel("Die Datenbank existiert nicht.", @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Error);
+                        var result2 = SynMessageBox.Show("Die Datenbank existiert nicht.", @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Error);
                         result = false;
                     }
                 }
@@ -1587,7 +1588,7 @@ namespace GarlaLio
             catch (Exception ex)
             {
                 Logger.Error(ex);
-                var result2 = Message.ShowOkCancel("Die Datenbank konnte nicht getrennt werden: \r\n" + ex.Message, @"Hinweis", SynMessageBoxWindowStyles.Window, SynMessageBoxIcons.Error);
+                var result2 = SynMessageBox.Show("Die Datenbank konnte nicht getrennt werden: \r\n" + ex.Message, @"Hinweis", SynMessageBoxButtons.OKCancel, SynMessageBoxIcons.Error);
                 result = false;
             }
 
@@ -1624,11 +1625,11 @@ namespace GarlaLio
         {
             string result;
             var resultGuidString = string.Empty;
-            Guid? resultGuid = wpChildDocument.WpParentDocumentId;
+            Guid? resultGuid = wpChildDocument.ParentWpDocumentId;
 
             if (resultGuid.HasValue)
             {
-                resultGuid = wpChildDocument.WpParentDocumentId;
+                resultGuid = wpChildDocument.ParentWpDocumentId;
 
                 resultGuidString = WpDocument.GetDocumentName(
                     resultGuid.Value,

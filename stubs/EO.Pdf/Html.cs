@@ -1,6 +1,7 @@
-// Stands in for EO.Pdf's HTML conversion result (HtmlToPdfResult, HtmlDocument, HtmlElement): the element tree with page locations; the HTML renderer itself is not part of this build.
+// Stands in for EO.Pdf's HTML conversion (HtmlToPdf, HtmlToPdfOptions, HtmlToPdfResult, HtmlDocument, HtmlElement): the element tree with page locations; the HTML renderer itself is not part of this build.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -69,6 +70,9 @@ namespace EO.Pdf
 
         public PdfPageLocation Location { get; private set; }
 
+        /// <summary>The laid-out size in inches.</summary>
+        public SizeF Size { get; set; }
+
         public List<HtmlElement> ChildNodes { get; } = new List<HtmlElement>();
 
         /// <summary>The first descendant with this tag name, or null.</summary>
@@ -87,6 +91,27 @@ namespace EO.Pdf
                     yield return descendant;
                 }
             }
+        }
+    }
+
+    /// <summary>Page layout of the HTML conversion: sizes in inches, wait time in milliseconds.</summary>
+    public class HtmlToPdfOptions
+    {
+        public SizeF PageSize { get; set; } = PdfPageSizes.A4;
+
+        public RectangleF OutputArea { get; set; }
+
+        public int MaxLoadWaitTime { get; set; }
+    }
+
+    /// <summary>HTML to PDF conversion: the renderer is not part of this build, so a conversion fails.</summary>
+    public static class HtmlToPdf
+    {
+        public static HtmlToPdfOptions Options { get; } = new HtmlToPdfOptions();
+
+        public static HtmlToPdfResult ConvertUrl(string url, PdfDocument doc)
+        {
+            throw new NotSupportedException("The HTML renderer is not part of this build: " + url + " cannot be converted to PDF.");
         }
     }
 }

@@ -15,7 +15,7 @@ namespace GarlaLio.Controls
         public InformationDisplay()
         {
             //Setup Printer with default values.
-            this.ConfigurePrintOptions(PrintType.Paper);
+            WpProperties.SetPrintType(this, PrintType.Paper);
 
             InitializeComponent();
         }
@@ -179,7 +179,7 @@ namespace GarlaLio.Controls
             {
                 // The old window is switched to manual startup location before it closes, and its
                 // size and position have already been copied above.
-                _theWindow.StartupLocation = WindowStartupLocation.Manual;
+                _theWindow.WindowStartupLocation = WindowStartupLocation.Manual;
 
                 _theWindow.Close();
             }
@@ -207,7 +207,7 @@ namespace GarlaLio.Controls
 
             var infoWindow = new InformationDisplayWindow();
             infoWindow.InformationText = information;
-            infoWindow.InformationTitle = title;
+            infoWindow.Title = title;
             infoWindow.Visibility = Visibility.Visible;
             // Always on top follows the app setting, which is read again on every click.
             infoWindow.Topmost = Properties.Settings.Default.App_BringForwardInfoBox;

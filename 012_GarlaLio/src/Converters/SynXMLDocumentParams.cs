@@ -13,6 +13,7 @@ namespace GarlaLio.Converters {
         bool _hideCompanyLogo = false;
         RessourceItem _companyLogoRessourceItem = null;
         Dictionary<String, String> _extraParams= new Dictionary<string, string>();
+        List<RessourceItem> _ressources = new List<RessourceItem>();
 
         /// <summary>
         /// Shared instance used as the defaults. Its setters and ExtraParams are mutable, so a
@@ -41,5 +42,14 @@ namespace GarlaLio.Converters {
         /// callers may add or remove entries.
         /// </summary>
         public Dictionary<string, string> ExtraParams { get => _extraParams; }
+
+        /// <summary>
+        /// Resources handed to the export, in the order added (e.g. the index entry of a version).
+        /// </summary>
+        public List<RessourceItem> Ressources { get => _ressources; }
+
+        public void Add(RessourceItem item) {
+            _ressources.Add(item);
+        }
     }
 }

@@ -251,7 +251,7 @@ namespace GarlaLio.Documents
         {
             // Publishes a selection request for this page. It does not change the tab here;
             // GotoNextPage does that.
-            var newArgs = new Holders.DocumentSelectedEvent { SourcePage = this };
+            var newArgs = new GarlaLio.Helpers.Events.NextPageEvent { SourcePage = this };
             var defaultPageActionsUserControl =
                 UIHelper.FindLogicalChildren<DefaultPageActionsUserControl>(this).FirstOrDefault();
             if (defaultPageActionsUserControl != null)
@@ -266,7 +266,7 @@ namespace GarlaLio.Documents
                 }
             }
 
-            EventAggregator.GetEvent<Holders.DocumentSelectedEvent>().Publish(newArgs);
+            EventAggregator.GetEvent<GarlaLio.Helpers.Events.NextPageEvent>().Publish(newArgs);
         }
 
         public void GotoNextPage()

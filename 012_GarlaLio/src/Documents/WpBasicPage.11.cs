@@ -27,7 +27,7 @@ namespace GarlaLio.Documents
             // during loading.
             this.Pages.Add(page);
             page.LoadDocumentValues();
-            if (this is WpDocument)
+            if (this.WpDocument != null)
                 attachmentUpdatingService?.RefreshAttachments(this);
         }
 
@@ -66,20 +66,42 @@ namespace GarlaLio.Documents
             {
                 // A disabled tab still gets a page, so its state can feed the main page's finished
                 // and approved flags.
-                WpBasicPage tempPage = DataAccessLayer.Factory.CreateWpPage(this.Environment, this.DomainObject, contextId, pageType, this.IsTemplate, this, this.DataAccessLayer);
-                BindInvalidPage(tabItem, tempPage);
-                if (resultChangedHandler != null)
-                {
-                    tempPage.AddResultChangedHandler(resultChangedHandler);
-                }
-                // The page is marked read-only before it gets a parent.
-                tempPage.ReadOnly = true; // make sure this doesn't save itself
-                tempPage.Parent = this;
+                WpBasicPage tempPage = CreateSubPage(pageType, contextId, resultChangedHandler);
+                tabItem.Tag = tempPage;
+                // The page is marked as not to be saved before it gets a parent.
+                tempPage.CanPageBeSaved = false; // make sure this doesn't save itself
+                tempPage.ParentPage = this;
                 this.DelayedNotifyPropertyChanged(() => this.IsMainPageFinished);
                 this.DelayedNotifyPropertyChanged(() => this.IsMainPageApproved);
             }
 
             Logger.Info($"Netring Page {pageType.Name} for TabSheet {tabItem.Name} COMPLETED");
+        }
+
+        /// <summary>
+        /// Creates the page of the given type for a tab of this page: same document, the given
+        /// context, and the result handler attached.
+        /// </summary>
+        private WpBasicPage CreateSubPage(Type pageType, string contextId, RoutedEventHandler resultChangedHandler)
+        {
+            var page = (WpBasicPage)Activator.CreateInstance(pageType);
+            page.WpDocument = this.WpDocument;
+            if (!string.IsNullOrEmpty(contextId))
+            {
+                page.ContextId = contextId;
+            }
+            if (resultChangedHandler != null)
+            {
+                page.ResultChanged += resultChangedHandler;
+            }
+            return page;
+        }
+
+        private void CreatePageForTabsheetSync(TabItem tabItem, Type pageType, string contextId, RoutedEventHandler resultChangedHandler)
+        {
+            var page = CreateSubPage(pageType, contextId, resultChangedHandler);
+            page.ParentPage = this;
+            SetTabItemContent(tabItem, page);
         }
 
         private void tabItem_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)
@@ -92,7 +114,7 @@ namespace GarlaLio.Documents
                 if (!(bool)e.OldValue)
                 {
                     var page = tabItem.FindLogicalChildren<WpBasicPage>().FirstOrDefault();
-                    page?.LoadData();
+                    page?.LoadPage();
                 }
             }
         }
@@ -102,7 +124,7 @@ namespace GarlaLio.Documents
             // async void: an exception thrown here is not returned to any caller. The page state
             // is raised only after initialisation completes.
             await InitializeAsync(false);
-            RaisePageStateChanged(MainPage);
+            RaisePageStateChanged(this);
         }
 
         private void SubscribeRichTextBoxChanges(SynRichTextBox richTextBox)

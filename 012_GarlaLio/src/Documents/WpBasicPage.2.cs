@@ -184,7 +184,7 @@ namespace GarlaLio.Documents
 					// state (null) rather than unchecked.
 					UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
 						              .Where(rb => rb.GroupName == "RadioCheckBoxUnterseite").ToList()
-									  .ForEach(rb => { rb.IsChecked = null; });
+									  .ForEach(rb => { rb.IsChecked = false; });
 
 					isPageDirty = false;
 				}

@@ -215,17 +215,17 @@ namespace GarlaLio.Documents
             {
                 // Matching uses ==, so only the same attachment instance (or one equal under its
                 // own operator) is deleted.
-                var attachmentToDelete = MailAttachment_Collection.FirstOrDefault(a => a == attachment);
+                var attachmentToDelete = WpDocument.Attachments.FirstOrDefault(a => a == attachment);
                 if (attachmentToDelete != null)
                 {
                     if (DesignerProperties.GetIsInDesignMode(this) == false)
                     {
-                        using (WpSoftDatabase wpSoftDB = new WpSoftDatabase(UserManager.Instance.CurrentUser))
+                        using (WpSoftDatabase wpSoftDB = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                         {
                             wpSoftDB.Delete(attachment);
                             // The entry leaves the collection only after the database delete
                             // returns; if Delete throws, the collection is left unchanged.
-                            MailAttachment_Collection.Remove(attachmentToDelete);
+                            WpDocument.Attachments.Remove(attachmentToDelete);
                         }
                     }
                 }
@@ -275,7 +275,7 @@ namespace GarlaLio.Documents
 
             // The attachment flag is recomputed from the parent page's collection, so the box
             // keeps its flag while another attachment with the same id remains.
-            documentWorkInput.HasAttachment = parent.MailAttachment_Collection.Any(a => a.UniqueIdGuid == attachmentGuid);
+            documentWorkInput.HasAttachment = parent.WpDocument.Attachments.Any(a => a.UniqueIdGuid == attachmentGuid);
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace GarlaLio.Documents
             try
             {
                 // A null collection is tolerated; only the same instance takes over the new path.
-                var selfAttachment = MailAttachment_Collection?.FirstOrDefault(m => m == attachment);
+                var selfAttachment = WpDocument?.Attachments?.FirstOrDefault(m => m == attachment);
                 if (selfAttachment != null)
                 {
                     selfAttachment.FilePath = attachment.FilePath;

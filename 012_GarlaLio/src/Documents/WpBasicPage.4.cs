@@ -122,11 +122,11 @@ namespace GarlaLio.Documents
                 if (IsAvailableForUpdate(this))
                 {
                     var groups = UIHelper.FindLogicalChildren<SynGroupBox>(this)
-                        .Where(g => g.GroupBoxName == "missingPluginGroup" || g.GroupBoxName == "NachtraeglichP203" || g.GroupBoxName == "NachtraeglichP206").ToList();
+                        .Where(g => g.Name == "missingPluginGroup" || g.Name == "NachtraeglichP203" || g.Name == "NachtraeglichP206").ToList();
                     groups?.ForEach(g => g.Visibility = Visibility.Collapsed);
                 }
 
-                // RaisePageStateChanged runs before SetIsChanged resets the flag, so listeners are
+                // RaisePageStateChanged runs before IsPageDirty is reset, so listeners are
                 // told about the page state while it is still marked as changed.
                 if (ChangedWpBasicPage.GetUnchangedPageGroups().Any(this.IsPageInList))
                 {
@@ -134,7 +134,7 @@ namespace GarlaLio.Documents
                 }
                 // Loading counts as a clean state: whatever the fields held before, the page is
                 // marked unchanged afterwards.
-                ChangedWpBasicPage.SetIsChanged(this, false);
+                IsPageDirty = false;
             }
 
             Logger.Debug("Leaving LoadPage for Page " + this?.GetType().Name);
@@ -145,7 +145,7 @@ namespace GarlaLio.Documents
             LoadFieldsFromResult();
             // Reloading fields after a subsidiary selection change would otherwise mark the page
             // as edited, so the change flag is cleared again.
-            ChangedWpBasicPage.SetIsChanged(this, false);
+            IsPageDirty = false;
             CheckNextButtonVisibility();
         }
         #endregion
@@ -253,7 +253,7 @@ namespace GarlaLio.Documents
         {
             // Only the input named "usersUsedHours" counts; returns null when the page has none,
             // which WireInputHandlers tolerates.
-            return UIHelper.FindLogicalChildren<UsedHoursInput>(this).FirstOrDefault(uh => uh.UsedHoursInputName == "usersUsedHours");
+            return UIHelper.FindLogicalChildren<UsedHoursInput>(this).FirstOrDefault(uh => uh.Name == "usersUsedHours");
         }
 
         private void WireInputHandlers()

@@ -26,11 +26,11 @@ namespace GarlaLio.Documents
 
             if (wpDocumentSignature != null)
             {
-                // The entity is taken from the persistence manager only when the document is
-                // already loaded; otherwise the signature control receives null.
-                if (DocumentEntity == null && IsDocumentLoaded)
+                // The entity is the page's document, taken only when the document is already
+                // loaded; otherwise the signature control receives null.
+                if (DocumentEntity == null && WpDocument != null)
                 {
-                    DocumentEntity = PersistenceManager.Entity;
+                    DocumentEntity = WpDocument;
                 }
 
                 if (DocumentEntity != null)
@@ -225,7 +225,7 @@ namespace GarlaLio.Documents
             synAttachmentBox, filesList, contextId2);
 
             // Once files are attached to the field, its text is locked.
-            synRichTextBox.SetReadOnlyMode(true);
+            synRichTextBox.IsReadOnly = true;
         }
 
         protected bool AreThereAttachmentsForContextId2(string contextId2)
@@ -259,7 +259,7 @@ namespace GarlaLio.Documents
 
                 // True only if some matching attachment has a source other than the excluded one;
                 // when all matches share that source, the field counts as having none.
-                return attachments.Any(attachment => attachment.SourceGuid != except);
+                return attachments.Any(attachment => attachment.Id != except);
             }
         }
 
@@ -277,7 +277,7 @@ namespace GarlaLio.Documents
             // The field stays read-only while at least one attachment still refers to its context,
             // and becomes editable again once none is left.
             bool shouldBeReadOnly = AreThereAttachmentsForContextId2(contextId2);
-            synRichTextBox.SetReadOnlyMode(shouldBeReadOnly);
+            synRichTextBox.IsReadOnly = shouldBeReadOnly;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace GarlaLio.Documents
             var attachWindow = new AttachmentWindow();
             
             // Falls back to this page when it is not nested inside another WpBasicPage.
-            var win = WindowHelpers.FindParent<WpBasicPage>(this) ?? this;
+            var win = UIHelper.TryFindParent<WpBasicPage>(this) ?? this;
             
             var targetBox = UIHelper.FindLogicalChildren<SynAttachmentBox>(attachWindow).FirstOrDefault();
             var sourceBox = UIHelper.FindLogicalChildren<SynAttachmentBox>(win).FirstOrDefault();
@@ -69,9 +69,9 @@ namespace GarlaLio.Documents
                 if (q != null)
                 {
                     frozenAttachments.Add(q.AttachmentId, q.IsVisible);
-                    // Only attachments whose AssociatedEntityId equals contextId stay visible
+                    // Only attachments whose ContextId2 equals contextId stay visible
                     // while the dialog is open; all others are hidden.
-                    q.IsVisible = contextId == q.AssociatedEntityId;
+                    q.IsVisible = contextId == q.ContextId2;
                 }
             }
 
@@ -90,7 +90,7 @@ namespace GarlaLio.Documents
             foreach (var item in sourceBox.AttachmentList.Items)
             {
                 var q = item as Attachment;
-                if (contextId == q?.AssociatedEntityId)
+                if (contextId == q?.ContextId2)
                 {
                     countContextAttachments++;
                 }
@@ -194,7 +194,7 @@ namespace GarlaLio.Documents
             bool changes = false;
             // Values are stored only into an existing tracked field whose PropertyName matches the
             // key; if no such field exists, nothing is saved.
-            var hiddenElement = PageChanges.fields.documentValues.FirstOrDefault(x => x.PropertyName == persistenceId);
+            var hiddenElement = PageChanges.fields.documentValues.FirstOrDefault(x => x.PersistenceId == persistenceId);
             if (hiddenElement != null)
             {
                 
@@ -210,10 +210,10 @@ namespace GarlaLio.Documents
                         var byteArray = memoryStream.ToArray();
 
                         // If the hidden element exists, update its value
-                        if (hiddenElement.Value == null || hiddenElement is { Value: not null } && !hiddenElement.Value.SequenceEqual(byteArray))
+                        if (hiddenElement.ControlValueBlob == null || hiddenElement is { ControlValueBlob: not null } && !hiddenElement.ControlValueBlob.SequenceEqual(byteArray))
                         {
                             changes = true;
-                            hiddenElement.Value = byteArray;
+                            hiddenElement.ControlValueBlob = byteArray;
                         }
                     }
                     catch (Exception ex)
@@ -228,7 +228,7 @@ namespace GarlaLio.Documents
                 // value actually changed.
                 if (saveImmediately && changes)
                 {
-                    using var db = new WpSoftDatabase(ApplicationHelper.GetCurrentProfile().Database.ConnectionString);
+                    using var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
                     db.Save(hiddenElement);
                 }
             }
@@ -263,11 +263,11 @@ namespace GarlaLio.Documents
             }
             else
             {
-                var usedHoursInput = WindowHelpers.FindParent<GarlaLio.Documents.Helpers.UsedHoursInput>(this);
+                var usedHoursInput = UIHelper.TryFindParent<GarlaLio.Documents.Helpers.UsedHoursInput>(this);
                 if (usedHoursInput != null)
                     usedHoursInput.Visibility = Visibility.Hidden;
             }
-            UIHelper.FindLogicalChildren<SynGroupBox>(this).ToList().ForEach(x => x.Expand());
+            UIHelper.FindLogicalChildren<SynGroupBox>(this).ToList().ForEach(x => x.IsUnfolded = true);
             InitPageFields();
             SyncSignatureHours();
 

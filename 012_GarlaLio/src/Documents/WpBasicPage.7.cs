@@ -186,7 +186,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private void PageContentSynCheckBoxChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
-            this.SetIsDocChanged(true);
+            this.IsPageDirty = true;
             this.PostInitPage();
         }
 

@@ -106,7 +106,7 @@ namespace GarlaLio.Documents
         {
             // A new connection is opened per call and disposed before returning. The entity is
             // returned detached.
-            using (var db = new WpSoftDatabase(ConnectionDefaults.GetDataConnectionStringInfo().ConnectionString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 return db.CalculatedValues
                     .Where(cv => cv.JahresabschlussId == this.WpDocument.JahresabschlussId && cv.ValueType == calculatedValue).FirstOrDefault();

@@ -67,7 +67,6 @@ namespace GarlaLio.Documents
 			var attachment = UIHelper.FindLogicalChildren<SynAttachmentBox>(this).FirstOrDefault();
 			if (attachment != null)
 			{
-				attachment.Owner = null;
 				attachment.AttachmentList.ItemsSource = null;
 				attachment.AttachmentActionChanged -= AttachmentBox_AttachmentActionChanged;
 				attachment.FilesDropped -= AddDroppedFiles;

@@ -294,11 +294,6 @@ namespace Holders
         internal static Run Call(string text) { return new Run(text); }
     }
 
-    internal sealed class Singleton20
-    {
-        internal static bool HasFlag(Enum value, Enum flag) { return value.HasFlag(flag); }
-    }
-
     internal sealed class IndexHolder
     {
         internal static void SetSelectedIndex(System.Windows.Controls.Primitives.Selector selector, int index) { selector.SelectedIndex = index; }

@@ -42,9 +42,9 @@ namespace GarlaLio.Models
                         .Where(tmi => tmi.PruefungsTeamMitgliedId == ptm.Id && ptm.Id != Guid.Empty || tmi.PruefungsTeamMitgliedArchivId == ptm.Id && ptm.Id != Guid.Empty)
                         .Delete();
                     // Only form fields of the current annual audit and the member's context are
-                    // removed, and only those whose stored value equals the member id as a string.
+                    // removed, and only those that name the member id as a string as editor, approver or reviewer.
                     var formalChecks = WpFormalfelders.Where(fc => fc.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && ptm.ContextId == fc.ContextId 
-                    && ptm.Id.ToString().Equals((DataConvert.GetSimpleValueFromControlValueByClass(fc.Value, typeof(object)))))
+                    && (fc.EditedBy == ptm.Id.ToString() || fc.ApprovedBy == ptm.Id.ToString() || fc.ReviewedBy == ptm.Id.ToString()))
                         .Delete();
                 }
                 // The member row goes last, after the rows that refer to it.

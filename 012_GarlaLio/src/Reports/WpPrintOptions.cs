@@ -70,6 +70,16 @@ namespace GarlaLio.Reports
             set { margin = value; }
         }
 
+        /// <summary>
+        /// Margins are applied only when this is set (the versioned landscape pages set it).
+        /// </summary>
+        public bool SetMargins { get; set; }
+
+        /// <summary>
+        /// Zoom factor of the rendered page.
+        /// </summary>
+        public float Scale { get; set; }
+
         private bool isDefaultPrinter;
         /// <summary>
         /// 是否设置为默认打印机

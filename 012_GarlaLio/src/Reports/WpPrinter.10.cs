@@ -17,15 +17,37 @@ namespace GarlaLio.Reports
 
         #region *** PDF-Download und Content transformieren ***
 
+        /// <summary>
+        /// What PagesToPdf collects over its pages: the printer, the PDFs in order, and whether
+        /// the pages are printed complete (with footer).
+        /// </summary>
+        private sealed class PagesPrintContext
+        {
+            public WpPrinter Printer;
+            public List<PdfDocument> PdfDocuments;
+            public bool IsCompleted;
+        }
+
         private sealed partial class PagePrintContext
         {
+            public PagesPrintContext Context;
+            public WpBasicPage Page;
+
+            /// <summary>
+            /// A page stands for a linked attachment when its link names one.
+            /// </summary>
+            private static bool HasLinkedAttachment(System.Guid attachmentId)
+            {
+                return attachmentId != System.Guid.Empty;
+            }
+
             internal bool Execute(string htmlFile_H, string htmlFile_W, WpBasicPage wpBasicPage)
             {
                 var mainPage = Page as MusterberichtMainPage;
                 if (mainPage != null)
                 {
                     // If the main page has no PDF path, it contributes no pages.
-                    var pdfFile = mainPage.GetPdfFilePath(Context.Printer);
+                    var pdfFile = mainPage.GeneratePdf(Context.Printer);
                     if (!string.IsNullOrEmpty(pdfFile))
                     {
                         Context.PdfDocuments.Add(new PdfDocument(pdfFile));
@@ -38,7 +60,7 @@ namespace GarlaLio.Reports
                     // The ternary binds looser than ??, so landscape uses htmlFile_W and falls
                     // back to htmlFile_H when it is null. Any other orientation always uses
                     // htmlFile_H.
-                    var fileName = GetPrintOptions(Context.Printer).Orientation != PrintOrientation.Landscape ? htmlFile_H : htmlFile_W ?? htmlFile_H;
+                    var fileName = Context.Printer.Options.Orientation != PageOrientation.Landscape ? htmlFile_H : htmlFile_W ?? htmlFile_H;
 
                     // A linked attachment takes precedence over the journal and cover-sheet
                     // checks. If it cannot be found or loaded, nothing is added for this page.
@@ -47,7 +69,7 @@ namespace GarlaLio.Reports
                         Attachment linkedAttachment = MainWindow.FindAttachment(Page.AttachmentLink.FileName);
                         if (linkedAttachment != null)
                         {
-                            var pdfDocument = Context.Printer.LoadAttachmentPdf(linkedAttachment, GetDocumentType(Page.AttachmentLink.FileName));
+                            var pdfDocument = Context.Printer.LoadAttachmentPdf(linkedAttachment, GetAttachmentType(Page.AttachmentLink.FileName));
                             if (pdfDocument != null)
                                 Context.PdfDocuments.Add(pdfDocument);
                         }
@@ -112,7 +134,7 @@ namespace GarlaLio.Reports
                                                 // Only the first result is used, since a single file
                                                 // name was passed in.
                                                 var htmlPdfAtPosition = results[0];
-                                                Context.Printer.Destinations[tempFile] = val + htmlPdfAtPosition.Value.PdfDocument.Pages.Count;
+                                                Context.Printer.Destinations[tempFile] = val + htmlPdfAtPosition.Value.Pdf.Pages.Count;
                                             }
                                         }
                                         // This is set after the shift loop, so the entry for this
@@ -120,7 +142,7 @@ namespace GarlaLio.Reports
                                         Context.Printer.Destinations[tempFilePrefix] = count;
                                     }
 
-                                    Context.PdfDocuments.Add(results[0].Value.PdfDocument);
+                                    Context.PdfDocuments.Add(results[0].Value.Pdf);
                                 }
                             }
                         }
@@ -145,7 +167,7 @@ namespace GarlaLio.Reports
                 var results = Printer.GetHtmlToPdfResultsInProperOrder(new List<string> { htmlFile_H }, wpBasicPage, min);
                 if (results.Any())
                 {
-                    Documents.Add(results[0].Value.PdfDocument);
+                    Documents.Add(results[0].Value.Pdf);
                 }
                 return true;
             }

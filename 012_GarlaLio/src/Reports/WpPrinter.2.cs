@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using System.Windows;
 using Holders;
 using MinoTia;
 using GarlaLio.Documents;
@@ -43,13 +44,13 @@ namespace GarlaLio.Reports
 
             // All attachments are checked before any printing starts, so the user is warned once
             // up front. Printing continues afterwards whatever the answer is.
-            if (Settings.EnableMergeFilesFromAttachments)
+            if (Options.PrintAttachments)
             {
                 for (var i = 0; i < printableDocuments.Count; ++i)
                 {
                     foreach (var att in printableDocuments[i].Attachments)
                     {
-                        int attachmentType = WpAttachmentManager.GetAttachmentType(att.AttachmentExtension);
+                        int attachmentType = GetAttachmentType(att.Filename);
                         if (attachmentType != EmbeddedData.ReadInt32(18864)
                             && attachmentType != EmbeddedData.ReadInt32(18868)
                             && attachmentType != EmbeddedData.ReadInt32(18872)
@@ -67,7 +68,7 @@ namespace GarlaLio.Reports
             {
                 SynMessageBoxResult result = SynMessageBox.Show(StringPool.ReadPackedString(83923),
                                                                 StringPool.ReadPackedString(84451),
-                                                                WpGlobal.MessageBoxOwner,
+                                                                MessageBoxButton.OK,
                                                                 (SynMessageBoxIcons)EmbeddedData.ReadInt32(18896));
             }
 
@@ -76,11 +77,11 @@ namespace GarlaLio.Reports
                 // Paths are collected per document, with its pages first and then its exported
                 // attachments. The merge keeps this order.
                 PrintDocumentPages(printableDocuments[i], printAction);
-                if (Settings.EnableMergeFilesFromAttachments)
+                if (Options.PrintAttachments)
                 {
                     foreach (var att in printableDocuments[i].Attachments)
                     {
-                        var exportedFile = ExportAttachment(att, WpAttachmentManager.GetAttachmentType(att.AttachmentExtension));
+                        var exportedFile = ExportAttachment(att, GetAttachmentType(att.Filename));
                         // Attachments that export to no file are left out of the merge.
                         if (!string.IsNullOrEmpty(exportedFile))
                         {
@@ -209,7 +210,7 @@ namespace GarlaLio.Reports
 
             // The conditional binds looser than ??, so portrait uses the H document and landscape
             // uses W, falling back to H when W is null.
-            fileNameResolver.FileName = Settings.PrintPageOrientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
+            fileNameResolver.FileName = Options.Orientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
             var fileName = RenderPageToPdf(fileNameResolver.FileName, fileNameResolver.Page);
 
             var tempNum = 0;
@@ -217,23 +218,23 @@ namespace GarlaLio.Reports
             // The orientation is flipped temporarily so that both layouts can be produced, and it
             // is restored just before returning. Any exception in between leaves the flipped value
             // in Settings.
-            var originalOrientation = Settings.PrintPageOrientation;
-            if (Settings.PrintPageOrientation == PageOrientation.PORTRAIT)
+            var originalOrientation = Options.Orientation;
+            if (Options.Orientation == PageOrientation.PORTRAIT)
             {
-                Settings.PrintPageOrientation = PageOrientation.LANDSCAPE;
+                Options.Orientation = PageOrientation.LANDSCAPE;
             }
             else
             {
-                Settings.PrintPageOrientation = PageOrientation.PORTRAIT;
+                Options.Orientation = PageOrientation.PORTRAIT;
                 // tempNum picks which label goes with the file rendered first. Starting in
                 // portrait gives 0, and any other orientation gives 1.
                 tempNum = 1;
             }
 
-            // Settings.PrintPageOrientation now holds the opposite orientation, so this picks the
+            // Options.Orientation now holds the opposite orientation, so this picks the
             // document for the other layout by the same rule as above.
-            fileNameResolver.FileName = Settings.PrintPageOrientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
-            var otherOrientationFileName = ApplyOrientation(fileNameResolver.FileName, Settings.PrintPageOrientation);
+            fileNameResolver.FileName = Options.Orientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
+            var otherOrientationFileName = ApplyOrientation(fileNameResolver.FileName, Options.Orientation);
             System.Diagnostics.Debug.WriteLine(otherOrientationFileName);
 
             Process p = new Process();
@@ -269,7 +270,7 @@ namespace GarlaLio.Reports
             // thread is still running.
             resolveThread.Join(THREAD_TIMEOUT);
 
-            Settings.PrintPageOrientation = originalOrientation;
+            Options.Orientation = originalOrientation;
             return true;
         }
 
@@ -277,11 +278,77 @@ namespace GarlaLio.Reports
         {
             // This uses the same orientation rule as the preview. Only the current orientation is
             // rendered and then sent to the printer.
-            string htmlDocument = Settings.PrintPageOrientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
+            string htmlDocument = Options.Orientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
             var fileName = RenderPageToPdf(htmlDocument, wpBasicPage);
 
-            return PrintFromPdfFile(fileName);
+            return PrintPdfFile(fileName);
         }
         #endregion
+
+        /// <summary>
+        /// Prepares the page and prints it with its sub-pages through the given action.
+        /// </summary>
+        private void PrintOneDocument(WpBasicPage page, PrintDelegate printAction)
+        {
+            PreparePage(page);
+            PrintPageWithProgress(page, printAction, false, null);
+        }
+
+        /// <summary>
+        /// The documents of the open annual account, in their order there.
+        /// </summary>
+        private static class AllPdfPages
+        {
+            public static List<WpDocument> AllPrintableDocuments => WpSingleton.Instance.CurrentJahresabschluss.WpDocuments;
+        }
+
+        /// <summary>
+        /// Collects the PDF file of every printed page, in print order (PrintAllToPdf).
+        /// </summary>
+        private sealed class FileNameBuilder
+        {
+            public WpPrinter Printer;
+            public List<string> Paths;
+
+            internal bool AddResolvedPath(string htmlDocument_H, string htmlDocument_W, WpBasicPage wpBasicPage)
+            {
+                string htmlDocument = Printer.Options.Orientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
+                Paths.Add(Printer.RenderPageToPdf(htmlDocument, wpBasicPage));
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Collects the PDF file of every printed page of one page and its sub-pages (PrintToPdf).
+        /// </summary>
+        private sealed class PageNameBuilder
+        {
+            public WpPrinter Printer;
+            public WpBasicPage Page;
+            public List<string> Paths;
+
+            internal bool AddPageNameCandidate(string htmlDocument_H, string htmlDocument_W, WpBasicPage wpBasicPage)
+            {
+                string htmlDocument = Printer.Options.Orientation != PageOrientation.LANDSCAPE ? htmlDocument_H : htmlDocument_W ?? htmlDocument_H;
+                Paths.Add(Printer.RenderPageToPdf(htmlDocument, wpBasicPage));
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// Renders the document of the other orientation for the preview, on its own thread while
+        /// the viewer starts.
+        /// </summary>
+        private sealed class FileNameResolver
+        {
+            public WpPrinter Printer;
+            public WpBasicPage Page;
+            public string FileName;
+
+            internal void ResolveFileName()
+            {
+                Printer.RenderPageToPdf(FileName, Page);
+            }
+        }
     }
 }

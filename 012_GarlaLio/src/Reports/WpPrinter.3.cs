@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Input;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
+using GarlaLio.Helpers.Reflection;
 using GarlaLio.Models.Entities;
 using static System.FormattableString;
 using Attachment = GarlaLio.Models.Entities.Attachment;
@@ -15,6 +16,26 @@ namespace GarlaLio.Reports
 {
     public partial class WpPrinter
     {
+        /// <summary>
+        /// Where the print scripts are sent; Printer sends the PDF to the printer itself.
+        /// </summary>
+        public enum PrintTarget
+        {
+            Printer,
+            Pdf,
+            Rtf
+        }
+
+        public static class ApplicationSettings
+        {
+            public static PrintTarget SelectedPrinter { get; set; }
+        }
+
+        /// <summary>
+        /// Log file the print script writes to (-f); none when null.
+        /// </summary>
+        public string OutputLogFile { get; set; }
+
         /// <summary>
         /// Returns true whether or not the script succeeds, even if waiting on it fails. If the
         /// print target is neither Pdf nor Rtf, no script is called and cmd receives only the
@@ -79,21 +100,20 @@ namespace GarlaLio.Reports
             }
             try
             {
-                var page = DoLoad(doc, doc.FileNameWithPath, true, null);
+                var page = WpPageLoader.CreateAndLoad(doc.WpDefaultDocument.FullClassName, false) as WpBasicPage;
                 if (page != null)
                 {
-                    page.ReloadDesignData();
-                    if (page.HasBindingFields)
+                    page.LoadPage();
+                    if (page.HasCustomPrinting())
                     {
-                        // Pages with binding fields are not printed here; only their render object
-                        // is set to this printer.
-                        page.RenderObject = this;
+                        // Pages with their own printing print themselves with this printer.
+                        page.PrintDirectly(this);
                     }
                     else
                     {
                         PrintPageWithProgress(page, printDelegate, false, null);
                     }
-                    OpenPageHelper.Close(page);
+                    page.ClosePage();
                 }
                 // The cursor and progress window are reset only on success; on an exception the
                 // user is notified instead.
@@ -106,7 +126,7 @@ namespace GarlaLio.Reports
                 {
                     Log.Error(exx);
                 }
-                WpReflection.NotifyUser(Invariant($"*-=6C5B2F762363=-*{doc.Name}*-=E335F4F4FFFF=-*{exx.Message}"));
+                SynMessageBox.Show(Invariant($"*-=6C5B2F762363=-*{doc.Name}*-=E335F4F4FFFF=-*{exx.Message}"));
             }
         }
 
@@ -140,13 +160,13 @@ namespace GarlaLio.Reports
                             remotedpages.ForEach(i => bpage.Pages.Add(i));
                         }
 
-                        // Pages print in PrintingMode order; empty pages are skipped but still
+                        // Pages print in PrintOrder order; redundant pages are skipped but still
                         // advance the progress.
-                        foreach (var basicPage in bpage.Pages.OrderBy(pm => pm.PrintingMode))
+                        foreach (var basicPage in bpage.Pages.OrderBy(pm => pm.PrintOrder))
                         {
-                            if (!basicPage.Empty)
+                            if (!basicPage.IsPageRedundant)
                             {
-                                if (!showProgress || basicPage.ShowProgress)
+                                if (!showProgress || basicPage.ShowProgressbar)
                                     Print(basicPage, printDelegate);
                             }
 

@@ -15,6 +15,7 @@ using d = GarlaLio.Documents;
 using r = GarlaLio.Reports;
 using GarlaLio.Models.Entities;
 using GarlaLio.Services.Attachments.Data;
+using CommonServiceLocator;
 
 namespace GarlaLio.Reports
 {
@@ -29,32 +30,32 @@ namespace GarlaLio.Reports
             // This flag decides whether the temp file written below is removed before returning.
             bool deleteTempFile = true;
 
-            if (Utility.IsPdfFile(attachment, AttachmentType.PDF))
+            if (!string.IsNullOrEmpty(attachment.Filename))
             {
                 // Attachments with a blank GUID path are skipped entirely, and the method then
                 // returns an empty string.
-                if (!Utility.CheckBlankGuid(attachment.AttachmentPath))
+                if (attachment.Id != Guid.Empty)
                 {
                     string tempFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments), "_TempFiles");
                     // The temp path is built from the attachment's path value, so each attachment
                     // always maps to the same file name inside the _TempFiles folder under My
                     // Documents.
-                    string tempFile = Path.Combine(tempFolder, String.Format("AttachmentPath_{0}.pdf", attachment.AttachmentPath));
+                    string tempFile = Path.Combine(tempFolder, String.Format("AttachmentPath_{0}.pdf", attachment.Id));
 
                     // Save Content column to a file
-                    if (attachment.Content != null)
+                    if (attachment.FileContent != null)
                     {
                         // Content already loaded on the entity is written straight to disk.
                         // Otherwise the data service fetches it and saves it to the same temp
                         // path.
-                        File.WriteAllBytes(tempFile, attachment.Content);
+                        File.WriteAllBytes(tempFile, attachment.FileContent);
                     }
                     else
                     {
                         try
                         {
-                            IAttachmentDataService attSvc = StaticHelper.ContainerHelper().Container.GetInstance<IAttachmentDataService>();
-                            attSvc.AttachContentAndSave(attachment, tempFile);
+                            IAttachmentDataService attSvc = ServiceLocator.Current.GetInstance<IAttachmentDataService>();
+                            attSvc.CopyAttachmentIntoFileSystem(attachment, tempFile).Wait();
                         }
                         catch (Exception ex)
                         {
@@ -268,6 +269,37 @@ namespace GarlaLio.Reports
             // An empty string means no output was produced. That covers a non-PDF attachment, a
             // blank path, a fetch failure, a conversion failure or an unsupported type.
             return filename;
+        }
+
+        /// <summary>
+        /// How an attachment file is turned into a PDF for printing, by its extension.
+        /// </summary>
+        private enum PdfConvertType
+        {
+            Unsupported,
+            PDF,
+            Word,
+            Word_untouched,
+            Excel,
+            Excel_untouched,
+            Outlook
+        }
+
+        /// <summary>
+        /// The PdfConvertType (as int) of an attachment file, taken from its extension.
+        /// </summary>
+        private static int GetAttachmentType(string fileName)
+        {
+            switch (Path.GetExtension(fileName)?.ToLowerInvariant())
+            {
+                case ".pdf": return (int)PdfConvertType.PDF;
+                case ".doc":
+                case ".docx": return (int)PdfConvertType.Word;
+                case ".xls":
+                case ".xlsx": return (int)PdfConvertType.Excel;
+                case ".msg": return (int)PdfConvertType.Outlook;
+                default: return (int)PdfConvertType.Unsupported;
+            }
         }
 
         static public void OpenPdfViewer(string pdf, string pdf2, Documents.PageOrientation orientation, int? pageNo = null)

@@ -35,7 +35,7 @@ namespace GarlaLio.Reports
 
                 if (tx.Pdf.Pages.Count > 0)
                 {
-                    if (PrintSettings.Orientation == PageOrientation.Portrait)
+                    if (Options.Orientation == GarlaLio.Documents.PageOrientation.Portrait)
                     {
                         HtmlElement search = tx.RootElement.GetElementByTagName("search");
 
@@ -196,6 +196,73 @@ namespace GarlaLio.Reports
             }
 
         }
-    
+
+        /// <summary>
+        /// The page being joined and the page of the end marker.
+        /// </summary>
+        private sealed class ElementMatcher
+        {
+            public int PageIndex;
+            public int EndColumn;
+
+            internal bool MatchesTopColumn(HtmlElement element)
+            {
+                return element.Location.Page.Index == PageIndex;
+            }
+
+            internal bool MatchesBottomColumn(HtmlElement element)
+            {
+                return element.Location.Page.Index == PageIndex;
+            }
+        }
+
+        /// <summary>
+        /// Finds the lowest text block of the page (its bottom is MaxBottom).
+        /// </summary>
+        private sealed class BaselineMatcher
+        {
+            public ElementMatcher Owner;
+            public float MaxBottom;
+
+            internal bool FindTopAnchor(HtmlElement element)
+            {
+                return Owner.MatchesTopColumn(element) && CachedCallbacks.PageSelectors.GetBottom(element) == MaxBottom;
+            }
+        }
+
+        /// <summary>
+        /// Finds the highest text block of the page (its top is MinTop).
+        /// </summary>
+        private sealed class BottomScan
+        {
+            public ElementMatcher Owner;
+            public float MinTop;
+
+            internal bool FindBottomAnchor(HtmlElement element)
+            {
+                return Owner.MatchesBottomColumn(element) && CachedCallbacks.PageSelectors.GetTop(element) == MinTop;
+            }
+        }
+
+        private static class CachedCallbacks
+        {
+            /// <summary>
+            /// Element positions in inches from the top of their page.
+            /// </summary>
+            internal static class PageSelectors
+            {
+                internal static bool IsInDocument(HtmlElement element) => element.Location != null;
+
+                internal static bool IsText(HtmlElement element) => element.Location != null && !string.IsNullOrEmpty(element.InnerText);
+
+                internal static int GetOrderKey(HtmlElement element) => element.Location.Page.Index;
+
+                internal static float GetSortTop(HtmlElement element) => element.Location.Y;
+
+                internal static float GetTop(HtmlElement element) => element.Location.Y;
+
+                internal static float GetBottom(HtmlElement element) => element.Location.Y + element.Size.Height;
+            }
+        }
     }
 }

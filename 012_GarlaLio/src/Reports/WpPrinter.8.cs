@@ -14,6 +14,7 @@ using log4net;
 using System.IO;
 using LinqToDB.Data;
 using GarlaLio.Helpers;
+using GarlaLio.Helpers.Reflection;
 using GarlaLio.Models.Entities;
 using GarlaLio.Models;
 using Point = System.Drawing.Point;
@@ -54,7 +55,7 @@ namespace GarlaLio.Reports {
 			var result = new List<WpPdfElementInfo>();
 			var numberedPdfs = new List<PdfDocument>();
 
-			if (!numberedPages.IsNullOrEmpty()) {
+			if (numberedPages != null && numberedPages.Count > 0) {
 
 				var saveCount = 0;
 				var htmlLines = new List<string>();
@@ -73,7 +74,7 @@ namespace GarlaLio.Reports {
 				var htmlResults = this.GeneratePdfsFromHtmls(htmlLines, numberedPages[0], saveCount);
 
 				foreach (var pair in htmlResults) {
-					result.Add(GetPdfElementInfo(pair.Value, pair.Value.LastPageIndex));
+					result.Add(GetPdfElementInfo(pair.Value, pair.Value.Pdf.Pages.Count - 1));
 				}
 
 				// Every result gets an element info, but only the PDF of the last result is
@@ -81,7 +82,7 @@ namespace GarlaLio.Reports {
 				var lastPair = htmlResults.LastOrDefault();
 
 				if (lastPair.Value != null) {
-					numberedPdfs.Add(lastPair.Value.PdfDocument);
+					numberedPdfs.Add(lastPair.Value.Pdf);
 				}
 			}
 
@@ -97,7 +98,7 @@ namespace GarlaLio.Reports {
 			context.ElementInfos = new List<WpPdfElementInfo>();
 			context.PdfDocuments = new List<PdfDocument>();
 
-			if (!numberedPages.IsNullOrEmpty()) {
+			if (numberedPages != null && numberedPages.Count > 0) {
 
 				context.CurrentPageIndex = 0;
 
@@ -107,7 +108,7 @@ namespace GarlaLio.Reports {
 					var processor = new HtmlPageProcessor();
 					processor.Context = context;
 					processor.Page = page;
-					Change11DPageToSinglePdfDocument(processor.Page, new PrintDelegate(processor.ProcessHtmlPage));
+					PrintOneDocument(processor.Page, new PrintDelegate(processor.ProcessHtmlPage));
 					if (progress != null) {
 						progress.Step();
 					}
@@ -119,7 +120,7 @@ namespace GarlaLio.Reports {
 
 		public string PagesToPdf(string outputPdfPath, List<WpDocument> notNumberedPages, List<PdfDocument> numberedPdfs) {
 
-			if (notNumberedPages.IsNullOrEmpty()) {
+			if (notNumberedPages == null || notNumberedPages.Count == 0) {
 				return null;
 			}
 
@@ -146,7 +147,7 @@ namespace GarlaLio.Reports {
 					// page. Documents that give a null page still take a progress step but are
 					// left out of the output.
 					garlalioDB.Update(doc);
-					var page = doc.ToWpafPage(doc.GetByteContent(), false, doc.WpAuth);
+					var page = WpPageLoader.CreateAndLoad(doc.WpDefaultDocument.FullClassName, false) as WpBasicPage;
 
 					if (page != null) {
 						pages.Add(page);
@@ -172,7 +173,7 @@ namespace GarlaLio.Reports {
 			// withFooter is passed on through IsCompleted on the shared context.
 			context.IsCompleted = withFooter;
 
-			if (notNumberedPages.IsNullOrEmpty()) {
+			if (notNumberedPages == null || notNumberedPages.Count == 0) {
 				return null;
 			}
 
@@ -188,7 +189,7 @@ namespace GarlaLio.Reports {
 				var pageContext = new PagePrintContext();
 				pageContext.Context = context;
 				pageContext.Page = page;
-				Change11DPageToSinglePdfDocument(pageContext.Page, new PrintDelegate(pageContext.Execute));
+				PrintOneDocument(pageContext.Page, new PrintDelegate(pageContext.Execute));
 
 				if (progress != null) {
 					progress.Step();
@@ -224,7 +225,7 @@ namespace GarlaLio.Reports {
 			var context = new ActivatedPrintContext();
 			context.Printer = this;
 
-			if (notNumberedPages.IsNullOrEmpty()) {
+			if (notNumberedPages == null || notNumberedPages.Count == 0) {
 				return null;
 			}
 
@@ -235,7 +236,7 @@ namespace GarlaLio.Reports {
 					// The delegate is created on first use and then reused from context.Callback.
 					// Only the page that is the same object as activatedPage is printed; pages
 					// that are merely equal to it are skipped.
-					Change11DPageToSinglePdfDocument(activatedPage, context.Callback ?? (context.Callback = new PrintDelegate(context.PrintPages)));
+					PrintOneDocument(activatedPage, context.Callback ?? (context.Callback = new PrintDelegate(context.PrintPages)));
 					if (progress != null) {
 						progress.Step();
 					}
@@ -262,16 +263,16 @@ namespace GarlaLio.Reports {
 			// Attachments are loaded only when PdfDocument is null or empty. Their PDFs are
 			// appended to the caller's numberedPdfs list, which must not be null here, so that
 			// list grows as a side effect of this call.
-			if (this.PdfDocument.IsNullOrEmpty()) {
+			if (this.PdfDocument.Pages.Count == 0) {
 
 				var termsGenerated = true;
 
-				foreach (var atm in attachmentsToPrint.Where(a => !a.GetDocName().IsNullOrEmpty())) {
-					var type = AttachmentHelper.GetAttachmentTypeByDocName(atm.DocName);
+				foreach (var atm in attachmentsToPrint.Where(a => !string.IsNullOrEmpty(a.Filename))) {
+					var type = GetAttachmentType(atm.Filename);
 					// Any attachment whose type is outside these six kinds clears the flag, and
 					// then one information message is shown after the loop, not one per
 					// attachment.
-					if (type != AttachmentType.AuthPrvt && type != AttachmentType.AuthPrsn && type != AttachmentType.AuthBusn && type != AttachmentType.WorkOrder && type != AttachmentType.CustReceipt && type != AttachmentType.AuthApuc) {
+					if (type != (int)PdfConvertType.PDF && type != (int)PdfConvertType.Word && type != (int)PdfConvertType.Word_untouched && type != (int)PdfConvertType.Excel && type != (int)PdfConvertType.Excel_untouched && type != (int)PdfConvertType.Outlook) {
 						termsGenerated = false;
 					}
                     var pdfDoc = this.LoadAttachmentPdf(atm, type);
@@ -281,7 +282,7 @@ namespace GarlaLio.Reports {
 				}
 
 				if (!termsGenerated) {
-					Dev3Msg.ShowInfo(LanguageHelper.GetEnglishText(763), LanguageHelper.GetEnglishText(764), "Authorised", SynMessageBoxIcons.Information);
+					SynMessageBox.ShowMessage(LanguageHelper.GetEnglishText(763), LanguageHelper.GetEnglishText(764), "Authorised", SynMessageBoxIcons.Information);
 				}
 			}
 
@@ -291,7 +292,7 @@ namespace GarlaLio.Reports {
 		public static string GetPdfPath(string pdfPath, PageOrientation orientation) {
 
             if (string.IsNullOrEmpty(Path.GetExtension(pdfPath))) {
-                pdfPath = pdfPath.CombinePdfFileExtension(LanguageHelper.GetEnglishText(1919));
+                pdfPath = Path.ChangeExtension(pdfPath, LanguageHelper.GetEnglishText(1919));
             }
 
             if (!Path.IsPathRooted(pdfPath)) {
@@ -311,6 +312,80 @@ namespace GarlaLio.Reports {
 	        // the input ended with.
 	        path = path.Insert(path.Length - LanguageHelper.GetEnglishText(2162).Length, rotate);
 	        return path;
+	    }
+
+	    /// <summary>
+	    /// Renders the HTML files in their given order. The limit is not used by this renderer.
+	    /// </summary>
+	    private List<KeyValuePair<string, HtmlToPdfResult>> GetHtmlToPdfResultsInProperOrder(List<string> htmlFiles, WpBasicPage page, int? limit) {
+	        return Print(htmlFiles, page, THREAD_TIMEOUT);
+	    }
+
+	    /// <summary>
+	    /// The page's HTML files: [0] portrait, [1] landscape (the portrait file where the page has
+	    /// one layout).
+	    /// </summary>
+	    private string[] WpPageToGridHtml(WpBasicPage page, bool onlyPortrait) {
+	        var files = new string[2];
+	        Print(page, (htmlFile_H, htmlFile_W, wpBasicPage) => {
+	            files[0] = htmlFile_H;
+	            files[1] = onlyPortrait ? htmlFile_H : htmlFile_W ?? htmlFile_H;
+	            return true;
+	        });
+	        return files;
+	    }
+
+	    /// <summary>
+	    /// Renders the HTML files from index saveCount on (the ones before are already saved).
+	    /// </summary>
+	    private List<KeyValuePair<string, HtmlToPdfResult>> GeneratePdfsFromHtmls(List<string> htmlFiles, WpBasicPage page, int saveCount) {
+	        return Print(htmlFiles.Skip(saveCount).ToList(), page, THREAD_TIMEOUT);
+	    }
+
+	    /// <summary>
+	    /// The first heading (h1/h2) of a rendered page, for the table of contents; null when it
+	    /// has none.
+	    /// </summary>
+	    private static WpPdfElementInfo GetPdfElementInfo(HtmlToPdfResult result, int lastPageIndex) {
+	        return WpPdfElementInfo.GetH1andH2Elements(result, lastPageIndex).FirstOrDefault();
+	    }
+
+	    /// <summary>
+	    /// What GenerateTableOfContent collects over its pages: the headings with their page
+	    /// numbers, the PDFs, and the number of pages so far.
+	    /// </summary>
+	    private sealed class PrintContext {
+	        public WpPrinter Printer;
+	        public WpBasicPage Page;
+	        public List<WpPdfElementInfo> ElementInfos;
+	        public List<PdfDocument> PdfDocuments;
+	        public int CurrentPageIndex;
+	    }
+
+	    private sealed class HtmlPageProcessor {
+	        public PrintContext Context;
+	        public WpBasicPage Page;
+
+	        /// <summary>
+	        /// Renders the page, takes its h1/h2 headings and its PDF, and counts its pages on.
+	        /// </summary>
+	        internal bool ProcessHtmlPage(string htmlFile_H, string htmlFile_W, WpBasicPage wpBasicPage) {
+	            var fileName = Context.Printer.Options.Orientation != PageOrientation.Landscape ? htmlFile_H : htmlFile_W ?? htmlFile_H;
+	            var result = Context.Printer.Print(new List<string> { fileName }, wpBasicPage, THREAD_TIMEOUT)[0].Value;
+	            Context.ElementInfos.AddRange(WpPdfElementInfo.GetH1andH2Elements(result, Context.CurrentPageIndex));
+	            Context.PdfDocuments.Add(result.Pdf);
+	            Context.CurrentPageIndex += result.Pdf.Pages.Count;
+	            return true;
+	        }
+	    }
+
+	    /// <summary>
+	    /// Texts by number from the product's encoded text table.
+	    /// </summary>
+	    private static class LanguageHelper {
+	        public static string GetEnglishText(int id) {
+	            throw new NotSupportedException("the encoded table is not part of this build (text " + id + ")");
+	        }
 	    }
 	}
 }

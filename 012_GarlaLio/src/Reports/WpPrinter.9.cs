@@ -5,6 +5,7 @@ using System.Linq;
 using System.Printing;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using MinoTia;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.ViewModel;
@@ -19,13 +20,32 @@ namespace GarlaLio.Reports
             // The PDF goes into the FolderSettings.WpManager subfolder of the user's Documents
             // folder.
             var folderName = Path.Combine(Environment.GetFolderPath(global::System.Environment.SpecialFolder.MyDocuments), FolderSettings.WpManager);
-            var result = Path.Combine(folderName, fileName);
-            return result;
+            // Callers put their files into this folder, so the folder itself is given.
+            Directory.CreateDirectory(folderName);
+            return folderName;
         }
 
         public static void ShowPrintDemoWarning()
         {
-            UIHelper.ShowMessage(WpMessageSettings.DemoPrintWarning, MessageBoxSettings.DocumentManager, MessageBoxButton.OK, MinoTia.SynMessageBoxIcons.Warning);
+            SynMessageBox.Show(WpMessageSettings.DemoPrintWarning, MessageBoxSettings.DocumentManager, MessageBoxButton.OK, MinoTia.SynMessageBoxIcons.Warning);
+        }
+
+        /// <summary>
+        /// The folder under the user's documents that takes the printed files.
+        /// </summary>
+        private static class FolderSettings
+        {
+            public const string WpManager = "WpManager";
+        }
+
+        private static class WpMessageSettings
+        {
+            public const string DemoPrintWarning = "In der Demoversion ist das Drucken nicht möglich.";
+        }
+
+        private static class MessageBoxSettings
+        {
+            public const string DocumentManager = "Dokumentenverwaltung";
         }
 
         #region Fix RichTextBox

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using EO.Pdf;
@@ -72,37 +73,37 @@ public partial class WpPrinter
         List<string> list = new List<string>();
         List<string> list2 = new List<string>();
         // Outside Windows nothing is rendered or printed, and the caller gets an empty list.
-        if (!SynLaunch.ConfIsWindows())
+        if (Environment.OSVersion.Platform != PlatformID.Win32NT)
         {
             return list;
         }
 
-        DocumentVersion.MultiDocumentContainer multiDocumentContainer = documentVersion.AsMultiDocument();
+        DocumentVersion.MultiDocumentContainer multiDocumentContainer = documentVersion.GetUnpacked();
         if (multiDocumentContainer != null)
         {
             SynXMLDocumentParams synXMLDocumentParams = new SynXMLDocumentParams();
-            if (multiDocumentContainer.GetPage(0) != null)
+            if (multiDocumentContainer.Documents.Count > 0 && multiDocumentContainer.Documents[0] != null)
             {
                 // The index entry takes its title from page 0, whether or not page 0 is skipped.
-                RessourceItem item = new RessourceItem(RessourceCatEnum.INDEX,
-                    multiDocumentContainer.GetPage(0).DocTitle);
+                RessourceItem item = new RessourceItem { RessourceType = "INDEX",
+                    Name = multiDocumentContainer.Documents[0].Title };
                 synXMLDocumentParams.Add(item);
             }
 
             // Page 0 is skipped only when it is an index page; any other first page is output like
             // the rest.
             int num = 1;
-            if (multiDocumentContainer.CountPages > 0)
+            if (multiDocumentContainer.Documents.Count > 0)
             {
-                if (multiDocumentContainer.GetPage(0).VersionPageClass != "IndexPage")
+                if (multiDocumentContainer.Documents[0].FullClassName.Split('.').Last() != "IndexPage")
                 {
                     num = 0;
                 }
             }
 
-            for (int i = num; i < multiDocumentContainer.CountPages; i++)
+            for (int i = num; i < multiDocumentContainer.Documents.Count; i++)
             {
-                DocumentVersion.SingleDocumentContainer page = multiDocumentContainer.GetPage(i);
+                DocumentVersion.SingleDocumentContainer page = multiDocumentContainer.Documents[i];
                 string dict = string.Empty;
                 WpBasicPage wpBasicPage = null;
                 if (page.AsSynXMLPage() != null)
@@ -110,12 +111,12 @@ public partial class WpPrinter
                     wpBasicPage = new SynXMLPage();
                     WpDocument wpDocument = new WpDocument();
                     wpDocument.FromVersion(documentVersion);
-                    wpBasicPage.BasicDocument = wpDocument;
+                    wpBasicPage.WpDocument = wpDocument;
                     wpBasicPage.SetPageData(page.PageData);
                     string[] obj3 = new string[5];
-                    obj3[0] = page.VersionPageClass;
+                    obj3[0] = page.FullClassName;
                     obj3[1] = "_";
-                    DateTime date = documentVersion.DocVersionDate;
+                    DateTime date = documentVersion.UpdatedOn;
                     obj3[2] = date.ToString("d");
                     obj3[3] = "_";
                     int hashCode = documentVersion.GetHashCode();
@@ -127,27 +128,27 @@ public partial class WpPrinter
                     dict = string.Concat(obj3);
                     // Landscape is read from the class name only, and margins are switched on
                     // together with it.
-                    if (page.VersionPageClass.Contains("Landscape"))
+                    if (page.FullClassName.Contains("Landscape"))
                     {
-                        wpBasicPage.Options.Orientation = PageOrientation.Landscape;
-                        wpBasicPage.Options.SetMargins = true;
+                        wpBasicPage.PrintOptions.Orientation = PageOrientation.Landscape;
+                        wpBasicPage.PrintOptions.SetMargins = true;
                     }
                 }
                 else
                 {
                     // The page type is created by reflection from the stored class name, so a
                     // renamed page class no longer loads older versions.
-                    wpBasicPage = ActivatorHelper.CreateInstance<WpBasicPage>(page.VersionPageClass);
+                    wpBasicPage = ActivatorHelper.CreateInstance<WpBasicPage>(page.FullClassName);
                     WpDocument wpDocument2 = new WpDocument();
                     wpDocument2.FromVersion(documentVersion);
-                    wpBasicPage.BasicDocument = wpDocument2;
+                    wpBasicPage.WpDocument = wpDocument2;
                     wpBasicPage.SetPageData(page.PageData);
                     string[] obj4 = new string[5];
                     // The runtime type name is used here instead of the stored class name, so the
                     // page is named after the type that was actually created.
                     obj4[0] = wpBasicPage.GetType().Name;
                     obj4[1] = "_";
-                    DateTime date = documentVersion.DocVersionDate;
+                    DateTime date = documentVersion.UpdatedOn;
                     obj4[2] = date.ToString("d");
                     obj4[3] = "_";
                     int hashCode2 = documentVersion.GetHashCode();
@@ -157,13 +158,13 @@ public partial class WpPrinter
 
                 wpBasicPage.Sources = page.PageSources;
                 Dictionary<string, string> names = new Dictionary<string, string>();
-                if (page.Names != null)
+                if (page.PrintOptionsExtraParams != null)
                 {
-                    foreach (DocumentVersion.StringKeyVal keyVal in page.Names)
+                    foreach (DocumentVersion.StringKeyVal keyVal in page.PrintOptionsExtraParams)
                     {
                         // Dictionary.Add throws on a duplicate key, so repeated names in the
                         // stored data stop the whole run.
-                        names.Add(keyVal.Key, keyVal.Value);
+                        names.Add(keyVal.Key, keyVal.Val);
                     }
                 }
 
@@ -171,14 +172,14 @@ public partial class WpPrinter
                     page.TemplateName, dict, names);
                 // The shared options are overwritten on every pass, so the merged preview uses the
                 // orientation of the last page handled.
-                Options.Orientation = wpBasicPage.Options.Orientation;
-                Options.SetMargins = wpBasicPage.Options.SetMargins;
-                Options.Scale = wpBasicPage.Options.Scale;
+                Options.Orientation = wpBasicPage.PrintOptions.Orientation;
+                Options.SetMargins = wpBasicPage.PrintOptions.SetMargins;
+                Options.Scale = wpBasicPage.PrintOptions.Scale;
                 // This is true only when more than one page will be output. With CountPages 2 and
                 // an index page, 2 - 1 - 1 = 0, so the single content page is printed directly.
                 // With CountPages 2 and no index page, 2 - 1 - 0 = 1, so both pages are rendered
                 // and merged.
-                if (multiDocumentContainer.CountPages - 1 - num > 0)
+                if (multiDocumentContainer.Documents.Count - 1 - num > 0)
                 {
                     list2.Add(RenderPageToPdf(path, wpBasicPage));
                 }
@@ -199,9 +200,9 @@ public partial class WpPrinter
                 // even when page 0 is the skipped index page, so each version gets its own name.
                 obj5[0] = Path.GetDirectoryName(list2[0]);
                 obj5[1] = "\\";
-                obj5[2] = multiDocumentContainer.GetPage(0).VersionPageClass;
+                obj5[2] = multiDocumentContainer.Documents[0].FullClassName;
                 obj5[3] = "_";
-                DateTime date = documentVersion.DocVersionDate;
+                DateTime date = documentVersion.UpdatedOn;
                 obj5[4] = date.ToString("d");
                 obj5[5] = "_";
                 int hashCode = documentVersion.GetHashCode();
@@ -225,7 +226,7 @@ public partial class WpPrinter
                     Log.Error("PrintVersion: Fehler Zusamenführung der Dateien", ex);
                 }
 
-                ShowPdfPreview(mergedFile, mergedFile, Options.Orientation, null);
+                OpenPdfViewer(mergedFile, mergedFile, Options.Orientation, null);
             }
         }
 

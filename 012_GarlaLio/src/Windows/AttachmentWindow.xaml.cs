@@ -15,7 +15,7 @@ namespace GarlaLio.Windows {
             var template = FindResource("AttachmentFileListItemTemplate") as DataTemplate;
 
             if(template != null) {
-                this.attachmentBox.FileListItemTemplate = template;
+                this.attachmentBox.AttachmentListBox.ItemTemplate = template;
             }
 
         }

@@ -37,29 +37,29 @@ namespace GarlaLio.Windows
         /// </summary>
         private void Save_OnClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            if (flagCheckBox.IsChecked())
+            if (flagCheckBox.IsChecked == true)
             {
                 DateTime? selectedDate = datePicker.SelectedDate;
                 if (!selectedDate.HasValue)
                 {
                     ErrorMessage.Show("FehlerText12760", "FehlerText12761",
-                        LanguageManager.GetString("M¾gliche Behebung", DataAccess.Databaseless.Base.constants.consts.en1TextLanguage),
+                        LanguageManager.GetString("M¾gliche Behebung", LanguageManager.En1TextLanguage),
                         SynMessageBoxIcons.Warning);
                     return;
                 }
             }
 
-            WpSoftDatabase db = new WpSoftDatabase(Unity.Resolve<IGetSecondaryUnitySingletons>().ConnectionString);
+            WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
             try
             {
                 // The note comes from a context disposed after loading, so it must be attached to
                 // this new context before changes are tracked and saved.
                 db.Attach(_note);
                 _note.Description = SynRichTextBoxText.GetText(descriptionBox);
-                _note.ObjektCheckboxList = primaryComboBox.Text;
-                _note.ZielgruppenCheckBoxList = secondaryComboBox.Text;
-                _note.Faellig = flagCheckBox.IsChecked();
-                _note.FaelligAm = datePicker.SelectedDate;
+                _note.FromPerson = primaryComboBox.Text;
+                _note.ToPerson = secondaryComboBox.Text;
+                _note.Status = flagCheckBox.IsChecked == true;
+                _note.FinishedAt = datePicker.SelectedDate;
                 db.SaveChanges();
                 // Other views are notified only after SaveChanges returns; if saving throws, the
                 // context is still disposed but no event is published and the window stays open.
@@ -82,10 +82,10 @@ namespace GarlaLio.Windows
             NoteChangedEvent noteChangedEvent = new NoteChangedEvent();
             noteChangedEvent.SynRichTextBox = SynRichTextBox;
             noteChangedEvent.Page = Page;
-            noteChangedEvent.IsFaellig = _note.Faellig;
+            noteChangedEvent.Status = _note.Status;
 
             NoteChangedEvent orgANoteChanged = noteChangedEvent;
-            this.GetEventAggregator().GetEvent<NoteChangedEvent>().Publish(orgANoteChanged);
+            EventAggregator.GetEvent<NoteChangedEvent>().Publish(orgANoteChanged);
         }
 
 
@@ -103,7 +103,7 @@ namespace GarlaLio.Windows
         private void Delete_OnClick(object sender, System.Windows.RoutedEventArgs e)
         {
             MessageBoxResult result = ErrorMessage.Show("FehlerText12780", "FehlerText12781",
-                LanguageManager.GetString("M¾gliche Behebung", DataAccess.Databaseless.Base.constants.consts.en1TextLanguage),
+                LanguageManager.GetString("M¾gliche Behebung", LanguageManager.En1TextLanguage),
                 SynMessageBoxIcons.Warning);
 
 
@@ -111,7 +111,7 @@ namespace GarlaLio.Windows
             if (result == MessageBoxResult.Yes)
             {
 
-                WpSoftDatabase db = new WpSoftDatabase(Unity.Resolve<IGetSecondaryUnitySingletons>().ConnectionString);
+                WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                 try
                 {
                     db.Attach(_note);
@@ -135,39 +135,37 @@ namespace GarlaLio.Windows
 
         private void EditNoteWindow_OnLoaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            WpSoftDatabase db = new WpSoftDatabase(Unity.Resolve<IGetSecondaryUnitySingletons>().ConnectionString);
+            WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
             try
             {
-                // The audit is resolved twice from the container; attaching it first lets its team
-                // members be read through this context.
-                db.Attach(Unity.Resolve<Pruefung>());
+                // The team members of the open year-end are read through this context.
 
-                List<PruefungsTeamMitglied> all = Unity.Resolve<Pruefung>().PruefungsTeamMitglieder.ToList();
+                List<PruefungsTeamMitglied> all = db.PruefungsTeamMitglieder().ToList();
                 // Distinct relies on the equality of PruefungsTeamMitglied, then the list is
                 // ordered by display text; both combo boxes share the same list.
                 IEnumerable<PruefungsTeamMitglied> distinct = all.Distinct();
                 var sortedList = distinct.OrderBy(mitglied => mitglied.ToString()).ToList();
                 primaryComboBox.ItemsSource = sortedList;
-                primaryComboBox.DisplayMemberPath = "ObjektBindingGroup";
+                primaryComboBox.DisplayMemberPath = "VornameNachname";
                 secondaryComboBox.ItemsSource = sortedList;
-                secondaryComboBox.DisplayMemberPath = "ObjektBindingGroup";
+                secondaryComboBox.DisplayMemberPath = "VornameNachname";
 
-                _note = db.GeneratedNotes
+                _note = db.Notes
                     .FirstOrDefault(x => x.WpDocumentValueId == WpDocumentValue.Id);
                 if (_note == null)
                 {
                     Note note = new Note();
                     note.WpDocumentValueId = WpDocumentValue.Id;
-                    // A new note starts with Checkbox set and no description, so the save button
+                    // A new note starts with Status set and no description, so the save button
                     // begins disabled.
-                    note.Checkbox = true;
+                    note.Status = true;
                     _note = note;
                 }
                 SynRichTextBoxText.SetText(descriptionBox, _note.Description);
-                primaryComboBox.Text = _note.ObjektCheckboxList;
-                secondaryComboBox.Text = _note.ZielgruppenCheckBoxList;
-                flagCheckBox.PupolateRadioCheckBox(_note.Faellig);
-                datePicker.PupolateDatePicker(_note.FaelligAm);
+                primaryComboBox.Text = _note.FromPerson;
+                secondaryComboBox.Text = _note.ToPerson;
+                flagCheckBox.IsChecked = _note.Status;
+                datePicker.SelectedDate = _note.FinishedAt;
                 UpdateSpeichernButton();
             }
             finally
@@ -198,12 +196,51 @@ namespace GarlaLio.Windows
         /// </summary>
         private void Label_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            datePicker.PupolateDatePicker(DateTime.Now);
+            datePicker.SelectedDate = DateTime.Now;
         }
 
         private void ComboBox_OnTextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
             UpdateSpeichernButton();
         }
+    }
+
+    /// <summary>The note text of a SynRichTextBox as the stored bytes (XAML flow content).</summary>
+    internal static class SynRichTextBoxText
+    {
+        public static byte[] GetText(SynRichTextBox box)
+        {
+            SynRichTextBox.UpdateDocumentAsByte(box);
+            return box.DocumentAsByte;
+        }
+
+        public static void SetText(SynRichTextBox box, byte[] text)
+        {
+            if (text != null)
+                SynRichTextBox.LoadDocumentAsByte(box, text);
+        }
+
+        public static bool IsEmpty(SynRichTextBox box) => box.IsEmpty();
+    }
+
+    /// <summary>
+    /// Messages named by their keys in the product's text table. That table is not part of this
+    /// build, so the keys themselves are shown; the user answers Yes or No.
+    /// </summary>
+    internal static class ErrorMessage
+    {
+        public static MessageBoxResult Show(string textKey, string titleKey, string hint, SynMessageBoxIcons icon)
+        {
+            var result = SynMessageBox.Show(textKey + Environment.NewLine + hint, titleKey, MessageBoxButton.YesNo, icon);
+            return result == SynMessageBoxResult.Yes ? MessageBoxResult.Yes : MessageBoxResult.No;
+        }
+    }
+
+    /// <summary>Translations of the texts; only the German texts of the code exist in this build.</summary>
+    internal static class LanguageManager
+    {
+        public const string En1TextLanguage = "de";
+
+        public static string GetString(string text, string language) => text;
     }
 }

@@ -16,8 +16,8 @@ namespace GarlaLio.Windows
     /// </summary>
     public partial class InformationDisplayWindow : Window
     {
-        private readonly WpSettingsManager settingsManager = WpSettingsManager.GetInstance();
-        private MusterberichtViewModel _musterBerichtViewModel = new MusterberichtViewModel(App.GetApplicationDirectory());
+        private readonly WpSettingsManager settingsManager = WpSettingsManager.Instance;
+        private MusterberichtViewModel _musterBerichtViewModel = new MusterberichtViewModel(WpSingleton.Instance.CurrentJahresabschluss);
 
         private string _informationText = string.Empty;
 
@@ -27,7 +27,7 @@ namespace GarlaLio.Windows
         {
             InitializeComponent();
             
-            ViewModelLayout.SetViewModelLayout(_musterBerichtViewModel, settingsManager);
+            _musterBerichtViewModel.SettingsManager = settingsManager;
         }
 
 
@@ -76,7 +76,7 @@ namespace GarlaLio.Windows
             if (InformationRtb.Selection.IsEmpty)
             {
                 SynMessageBox.Show(Application.Current.MainWindow, "Infofenster M1",
-                    "msgTitle Hinweis", App.MessageBoxAngabeWindowsStyle,
+                    "msgTitle Hinweis", SynMessageBoxButtons.OK,
                     SynMessageBoxIcons.Information);
             }
             // CanExecute is checked against the box itself so Copy runs only when that box can
@@ -93,7 +93,7 @@ namespace GarlaLio.Windows
         {
             // With onlyIfEmpty false the document is always replaced; with true, only when the
             // passed box is empty.
-            if (!onlyIfEmpty || synRtb.IsEmpty)
+            if (!onlyIfEmpty || synRtb.IsEmpty())
             {
                 // This writes to InformationRtb whatever box was passed, and reloads the unfixed
                 // _informationText, not the indent-fixed text.
@@ -109,7 +109,7 @@ namespace GarlaLio.Windows
         /// </summary>
         private string FixRtbIndents(RichTextBox richTextBox, string rtfText)
         {
-            return _musterBerichtViewModel.FixIndentsTableAsRichTextBox(richTextBox, rtfText);
+            return FlowDocumentHelper.FixIndentsTableAsRichTextBox(richTextBox, rtfText);
         }
     }
 }

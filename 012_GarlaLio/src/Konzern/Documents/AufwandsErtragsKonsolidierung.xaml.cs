@@ -28,7 +28,7 @@ namespace GarlaLio.Konzern.Documents
 
       public override void InitPage()
       {
-         BaseInit();
+         base.InitPage();
          // Each radio check box found in this page's logical tree is wired to Cb_ValueChanged,
          // including those nested in group boxes and panels.
          using ( IEnumerator<SynRadioCheckBox> eSynRadioButtons = UIHelper.FindLogicalChildren<SynRadioCheckBox>( this ).GetEnumerator() )

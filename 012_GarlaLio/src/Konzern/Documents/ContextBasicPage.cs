@@ -70,8 +70,8 @@ namespace GarlaLio.Konzern.Documents
       public override void InitPage()
       {
          // Base initialisation runs first, then the document values are bound.
-         BaseInit();
-         BindDocValues();
+         base.InitPage();
+         RefreshResult();
       }
 
       #endregion

@@ -189,7 +189,7 @@ namespace GarlaLio.Konzern.Documents
 
         private void SaveKonzernBeteiligungen()
         {
-            var settingsManager = WpSettingsManager.GetInstance();
+            var settingsManager = WpSettingsManager.Instance;
             if (SubsidiaryGroupBox.IsChecked)
             {
                 if (AcceptRadioCheckBox.IsChecked || RejectRadioCheckBox.IsChecked)

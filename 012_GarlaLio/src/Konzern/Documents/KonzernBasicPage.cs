@@ -48,7 +48,7 @@ namespace GarlaLio.Konzern.Documents
 
         private WpSettingsManager SettingsManager
         {
-            get { return _settingsManager ?? (_settingsManager = WpSettingsManager.GetInstance()); }
+            get { return _settingsManager ?? (_settingsManager = WpSettingsManager.Instance); }
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -9,6 +11,7 @@ namespace GarlaLio.Konzern.Helpers
     public class ComponentAuditorSelectorViewModel : SimpleSelectorViewModel
     {
         private string descriptionBlock;
+        private readonly ObservableCollection<Subsidiary> SubsidiaryAvailable = new ObservableCollection<Subsidiary>();
         private SelectionMode selMode = SelectionMode.Multiple;
 
         public ComponentAuditorSelectorViewModel()
@@ -56,9 +59,9 @@ namespace GarlaLio.Konzern.Helpers
         private void SubsidiaryAvailableHandler()
         {
             SubsidiaryAvailable.Clear();
-            foreach (Subsidiary sub in SubsidiaryAll)
+            foreach (Subsidiary sub in AllSelections)
             {
-                sub.SetCheck(sub.ID.Equals(Helpers.Masterdata.Component_AuditorSelectedID));
+                sub.IsChecked = sub.Id.Equals(Masterdata.Component_AuditorSelectedID);
             }
         }
 
@@ -69,16 +72,16 @@ namespace GarlaLio.Konzern.Helpers
         {
             // Moves to the matching item in the available list before its check state is mirrored
             // below.
-            Ui.SlideAnSelectById(SubsidiaryAvailable, selItem.ID);
+            Ui.SlideAnSelectById(SubsidiaryAvailable, selItem.Id);
 
             Subsidiary dummy = (from item in SubsidiaryAvailable
-                                where item.ID.Equals(selItem.ID)
+                                where item.Id.Equals(selItem.Id)
                                 select item).FirstOrDefault();
             if (dummy != null)
             {
                 // Sets the inverse of the selected item's current state; if no available item has
                 // that ID, nothing changes.
-                dummy.SetCheck(!selItem.IsChecked);
+                dummy.IsChecked = !selItem.IsChecked;
             }
         }
     }

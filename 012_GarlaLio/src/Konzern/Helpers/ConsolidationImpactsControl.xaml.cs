@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.Konzern.Models;
 using GarlaLio.Models.Entities;
+using MinoTia;
 
 namespace GarlaLio.Konzern.Helpers
 {
@@ -43,7 +44,7 @@ namespace GarlaLio.Konzern.Helpers
         /// </summary>
         private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
         {
-            ScrollViewer svMain = UIHelper.TryFindLogicalParent<ScrollViewer>(this);
+            ScrollViewer svMain = UIHelper.TryFindParent<ScrollViewer>(this);
             if (svMain != null)
             {
                 // Marked handled only when an outer ScrollViewer exists; otherwise the list

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using GarlaLio.Konzern.Models;
+using GarlaLio.DataAccess.DataModels.Utils;
 
 namespace GarlaLio.Konzern.Helpers
 {
@@ -16,13 +16,13 @@ namespace GarlaLio.Konzern.Helpers
     internal static class Ui
     {
         /// <summary>
-        /// Moves the subsidiary with the given id to the top of the list.
+        /// Moves the entity with the given id to the top of the list.
         /// </summary>
-        public static void SlideAnSelectById(ObservableCollection<Subsidiary> subsidiaries, Guid id)
+        public static void SlideAnSelectById<T>(ObservableCollection<T> entities, Guid id) where T : Entity
         {
-            var subsidiary = subsidiaries.FirstOrDefault(s => s.Id == id);
-            if (subsidiary != null)
-                subsidiaries.Move(subsidiaries.IndexOf(subsidiary), 0);
+            var entity = entities.FirstOrDefault(e => e.Id == id);
+            if (entity != null)
+                entities.Move(entities.IndexOf(entity), 0);
         }
     }
 }

@@ -170,7 +170,7 @@ namespace GarlaLio.Models.Entities
             if (RechtsformAg == true && RechtsformAg == true)
                 returnValue = "AG";
             else if (RechtsformGmbH == true && RechtsformGmbH == true)
-                returnValue = "?";
+                returnValue = "GmbH";
             else if (RechtsformGmbhCoKg == true && RechtsformGmbhCoKg == true)
                 returnValue = "GmbH & Co.KG";
             else if (RechtsformKmoAg == true)

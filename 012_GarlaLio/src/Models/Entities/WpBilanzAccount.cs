@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
 using GarlaLio.Interface;
-using GarlaLio.MVVM;
 
 namespace GarlaLio.Models.Entities
 {

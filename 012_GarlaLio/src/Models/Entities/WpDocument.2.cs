@@ -9,8 +9,8 @@ namespace GarlaLio.Models.Entities
     public partial class WpDocument : Entity, IWpTreeItem
     {
         /// <summary>
-        /// Order matters: Anlagevermoegen documents with AnsatzId 8 to 10 are never job relevant,
-        /// even when a value is passed in. Next, AnsatzId 37 without an enabled ticket item, or a
+        /// Order matters: Anlagevermoegen documents numbered (Number, the default document position) 8 to 10 are never job relevant,
+        /// even when a value is passed in. Next, number 37 without an enabled ticket item, or a
         /// dispensed account item, is always relevant. Only then is the passed value used, and null
         /// falls back to false.
         /// </summary>
@@ -19,14 +19,14 @@ namespace GarlaLio.Models.Entities
             var locReturn = false;
             if (this.VirtualMappingType == VirtualMappingType.AnlageVermoegen)
             {
-                if (this.AnsatzId >= 8 && this.AnsatzId <= 10)
+                if (this.Number >= 8 && this.Number <= 10)
                 {
                     locReturn = false;
                     return locReturn;
                 }
             }
 
-            if (this.AnsatzId == 37)
+            if (this.Number == 37)
             {
                 // zinsen aufwand
                 if (!Ticket.IsTicketItemEnabled(this))
@@ -36,10 +36,10 @@ namespace GarlaLio.Models.Entities
                 }
             }
 
-            var locAnsatz = this.GetAnsatzId();
+            var locAnsatz = this.WpDefaultDocument?.Position;
             if (locAnsatz != null)
             {
-                locAnsatz = this.GetAnsatzId();
+                locAnsatz = this.WpDefaultDocument?.Position;
                 if (Constants.DispensedAccountItems.Contains(locAnsatz.Value))
                 {
                     locReturn = true;

@@ -19,7 +19,7 @@ namespace GarlaLio.Models.Entities
             if (!IsGezeichnetesKapital)
                 if (!IsJahresergebnis)
                 {
-                    var db = new WpSoftDatabase(SqlScriptUtil.GetConnection(SettingsManager.Instance.LastConnection));
+                    var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                     try
                     {
                         // The item's directly assigned accounts are added first, ordered by
@@ -39,17 +39,16 @@ namespace GarlaLio.Models.Entities
                         if (isFlat)
                         {
                             // && binds tighter than ||: this holds when there is no default GUID,
-                            // for subscribed capital under KGaA or AG, or for revenue reserves
-                            // under GmbH, AG or UG. A legal-form flag without a value counts as
+                            // for subscribed capital under KGaA (KmoAG) or AG, or for revenue reserves
+                            // under GmbH or AG. A legal-form flag without a value counts as
                             // false.
-                            if (DefaultDocumentGuid.IsNullOrEmpty()
-                                || Constants.WpDefaultDocumentGuid.GezeichnetesKapitalKapitalanteile.Equals(DefaultDocumentGuid)
-                                && (SettingsManager.Instance.GetCompanyInfo().IsKGaA.HasValue && SettingsManager.Instance.GetCompanyInfo().IsKGaA.Value
-                                    || SettingsManager.Instance.GetCompanyInfo().IsAG.HasValue && SettingsManager.Instance.GetCompanyInfo().IsAG.Value)
-                                || Constants.WpDefaultDocumentGuid.Gewinnruecklage.Equals(DefaultDocumentGuid)
-                                && (SettingsManager.Instance.GetCompanyInfo().IsGmbH.HasValue && SettingsManager.Instance.GetCompanyInfo().IsGmbH.Value
-                                    || SettingsManager.Instance.GetCompanyInfo().IsAG.HasValue && SettingsManager.Instance.GetCompanyInfo().IsAG.Value
-                                    || SettingsManager.Instance.GetCompanyInfo().IsUG.HasValue && SettingsManager.Instance.GetCompanyInfo().IsUG.Value))
+                            if (WpDefaultDocumentId.GetValueOrDefault() == Guid.Empty
+                                || Constants.WpDefaultDocumentGuid.GezeichnetesKapitalKapitalanteile.Equals(WpDefaultDocumentId)
+                                && (Jahresabschluss.Mandant.RechtsformKmoAg.HasValue && Jahresabschluss.Mandant.RechtsformKmoAg.Value
+                                    || Jahresabschluss.Mandant.RechtsformAg.HasValue && Jahresabschluss.Mandant.RechtsformAg.Value)
+                                || Constants.WpDefaultDocumentGuid.Gewinnruecklage.Equals(WpDefaultDocumentId)
+                                && (Jahresabschluss.Mandant.RechtsformGmbH.HasValue && Jahresabschluss.Mandant.RechtsformGmbH.Value
+                                    || Jahresabschluss.Mandant.RechtsformAg.HasValue && Jahresabschluss.Mandant.RechtsformAg.Value))
                             {
                                 // Only visible, non-change children are added, so that their own
                                 // sub-items are scanned in the loop below.
@@ -71,18 +70,18 @@ namespace GarlaLio.Models.Entities
 
                             foreach (var w in wpDocument)
                             {
-                                var balance = w.Balance;
+                                var balance = w.DocumentSum;
 
-                                // In the normal view, unless ShowAllAccounts is set, a sub-item
-                                // counts only if it is balance-dependent and its sign fits its
-                                // side. Asset side needs a balance above 0, the other side below
+                                // In the normal view, unless the sub-item hides its accounts (they
+                                // are shown here), it counts only if it is a change document
+                                // (balance-dependent) and its sign fits its side. Asset side needs a balance above 0, the other side below
                                 // 0, so a zero balance never qualifies.
-                                if (!isFlat && !w.ShowAllAccounts)
+                                if (!isFlat && !w.HideAccounts)
                                 {
-                                    if (!w.IsBalanceDependent)
+                                    if (!w.IsChangeDocument)
                                         continue;
 
-                                    if (!(w.IsAssetSide && balance > 0 || !w.IsAssetSide && balance < 0))
+                                    if (!(w.Mapping == MappingSchema.BilanzAktiv && balance > 0 || w.Mapping != MappingSchema.BilanzAktiv && balance < 0))
                                         continue;
                                 }
 
@@ -105,11 +104,13 @@ namespace GarlaLio.Models.Entities
                     }
                 }
 
-            amounts.ForEach(a => a.WpDocuments = GetWpDocuments(false));
-            amounts.ForEach(a => Mapping = null);
-
-
             return amounts;
         }
+
+        private bool IsGezeichnetesKapital => Constants.WpDefaultDocumentGuid.GezeichnetesKapitalGrundkapital.Equals(WpDefaultDocumentId)
+            || Constants.WpDefaultDocumentGuid.GezeichnetesKapitalKommandit.Equals(WpDefaultDocumentId);
+
+        private bool IsJahresergebnis => Constants.WpDefaultDocumentGuid.JahresueberschussFehlbetragPassiv.Equals(WpDefaultDocumentId)
+            || Constants.WpDefaultDocumentGuid.BilanzgewinnVerlustPassiv.Equals(WpDefaultDocumentId);
     }
 }

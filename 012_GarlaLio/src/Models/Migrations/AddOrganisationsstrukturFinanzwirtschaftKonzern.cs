@@ -1,4 +1,5 @@
 using GarlaLio.Models.MigrationManagement;
+using Helpers2 = Holders;
 using GarlaLio.Interface;
 using System;
 

@@ -1,6 +1,7 @@
 using System;
 using GarlaLio.Interface;
 using GarlaLio.Models.MigrationManagement;
+using Helpers2 = Holders;
 
 namespace GarlaLio.Models.Migrations
 {

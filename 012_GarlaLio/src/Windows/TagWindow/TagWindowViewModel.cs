@@ -6,6 +6,7 @@ using LinqToDB;
 using GarlaLio.Commands;
 using GarlaLio.Models.Entities;
 using GarlaLio.Konzern.Windows;
+using GarlaLio.Models;
 
 namespace GarlaLio.Windows.TagWindow
 {
@@ -27,11 +28,11 @@ namespace GarlaLio.Windows.TagWindow
         {
             if (!string.IsNullOrWhiteSpace(NewTag))
             {
-                using (var db = DbInit.Instance.GetDb())
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                 {
                     // Titles are matched after trimming and only within the current annual
                     // statement, so the same title can exist in another statement.
-                    Tag tag = db.Tag.Where(c => c.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && NewTag.Trim().Equals(c.Title)).FirstOrDefault();
+                    Tag tag = db.Tags.Where(c => c.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && NewTag.Trim().Equals(c.Title)).FirstOrDefault();
                     if (tag == null)
                     {
                         // The new keyword is only added to the list here and is written to the
@@ -40,14 +41,14 @@ namespace GarlaLio.Windows.TagWindow
                         newTag.Title = NewTag.Trim();
                         newTag.JahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id;
                         tag = newTag;
-                        this.Tags.Add(new CheckableEntity(newTag, false));
+                        this.CheckableEntities.Add(new CheckableEntity(newTag, nameof(Tag.Title)));
                     }
                 }
 
                 // NewTag raises no change notification itself, so the cleared text box needs it
                 // raised here.
                 NewTag = "";
-                RaisePropertyChanged("NewTag");
+                OnPropertyChanged("NewTag");
             }
         }
 
@@ -58,7 +59,7 @@ namespace GarlaLio.Windows.TagWindow
             if (entity != null)
             {
                 // Only removes the keyword from the list; the database is changed by Save.
-                Tags.Remove(entity);
+                CheckableEntities.Remove(entity);
             }
         }
 
@@ -66,11 +67,11 @@ namespace GarlaLio.Windows.TagWindow
         public DelegateCommand SaveCommand => _saveCommand ?? (_saveCommand = new DelegateCommand(Save));
         private void Save()
         {
-            using (var db = DbInit.Instance.GetDb())
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                var existingTags = db.Tag.Where(c => c.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+                var existingTags = db.Tags.Where(c => c.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
 
-                foreach(var checkableTag in this.Tags)
+                foreach(var checkableTag in this.CheckableEntities)
                 {
                     var tag = checkableTag.Entity as Tag;
 
@@ -83,10 +84,10 @@ namespace GarlaLio.Windows.TagWindow
                             db.Insert(tag);
                         }
 
-                        var existingTag2Attachment = db.Tag2Attachment.Where(c => c.TagId == tag.Id && c.AttachmentId == this.Attachment.Id).FirstOrDefault();
+                        var existingTag2Attachment = db.Tag2Attachments.Where(c => c.TagId == tag.Id && c.AttachmentId == this.Attachment.Id).FirstOrDefault();
                         // A link is added only when missing and removed only when present, so
                         // saving twice leaves the data unchanged.
-                        if(checkableTag.IsSelected == true)
+                        if(checkableTag.IsChecked == true)
                         {
                             if (existingTag2Attachment == null)
                             {
@@ -108,11 +109,11 @@ namespace GarlaLio.Windows.TagWindow
                 // this attachment.
                 foreach(var existingTag in existingTags)
                 {
-                    if (!this.Tags.Any(c => c.Entity.Id == existingTag.Id))
+                    if (!this.CheckableEntities.Any(c => c.Entity.Id == existingTag.Id))
                     {
                         // Links are deleted before the keyword itself, so no link row is left
                         // pointing at a removed keyword.
-                        foreach(var tag2Attachment in db.Tag2Attachment.Where(c => c.TagId == existingTag.Id).ToList())
+                        foreach(var tag2Attachment in db.Tag2Attachments.Where(c => c.TagId == existingTag.Id).ToList())
                         {
                             db.Delete(tag2Attachment);
                         }
@@ -121,10 +122,10 @@ namespace GarlaLio.Windows.TagWindow
                     }
                 }
 
-                db.SubmitChanges();
+                db.SaveChanges();
             }
 
-            this.CloseAction();
+            this.Close();
         }
     }
 }

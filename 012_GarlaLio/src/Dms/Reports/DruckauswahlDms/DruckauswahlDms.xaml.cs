@@ -1,4 +1,3 @@
-using Holders;
 using GarlaLio.Documents;
 using GarlaLio.MVVM.View;
 
@@ -10,7 +9,7 @@ namespace GarlaLio.Dms.Reports.DruckauswahlDms
   public partial class DruckauswahlDms : WpBasicPageWrapper
   {
     public const string DocumentTitle = "Druckauswahl Datenmanagementsystem";
-    private readonly AttachmentPrintViewModel _attachmentPrintViewModel = new AttachmentPrintViewModel();
+    private readonly DruckauswahlDmsViewModel _attachmentPrintViewModel = new DruckauswahlDmsViewModel();
 
     public DruckauswahlDms()
     {
@@ -22,14 +21,14 @@ namespace GarlaLio.Dms.Reports.DruckauswahlDms
       WpStartUp.InitializePage(this);
       // Documents are loaded before the view model becomes the DataContext, so bindings see the
       // filled list at once.
-      _attachmentPrintViewModel.LoadDocuments();
+      _attachmentPrintViewModel.Init();
       DataContext = _attachmentPrintViewModel;
     }
 
     public override void PrintPage()
     {
       // The dialog gets PrintAttachments as its print action; the dialog result is not used.
-      var printDialog = new WindowDialogDrucken(Res.Get(Ressource.CaptionAllPagesDocument), _attachmentPrintViewModel.PrintAttachments);
+      var printDialog = new WindowDialogDrucken(Documents.Helpers.PrintSignatures.GetSelectedPrinter(), _attachmentPrintViewModel.PrintAttachments, null, 1);
       var result = printDialog.ShowDialog();
     }
   }

@@ -70,8 +70,8 @@ public class AttachmentActionManager
         }
 
         // An explicit contextId2 takes precedence over the box name as the secondary context.
-        var result = await _attachmentCreationService.CreateAttachmentAsync(page.TreeViewModel,
-            contextId, fileUris, attachmentType,
+        var result = await _attachmentCreationService.AddAttachments(page.WpDocument,
+            contextId, fileUris, page.WpDocument.Attachments.Count,
             contextId2 ?? attachmentBox.BoxName);
         attachmentBox.AttachmentCreated(result);
     }
@@ -79,24 +79,24 @@ public class AttachmentActionManager
     public void OnRemoveAttachment(WpBasicPage page, Attachment attachment)
     {
         // Removal always asks the user to confirm first; the page argument is not used.
-        _attachmentRemovalService.RemoveAttachment(attachment, confirmChoice: true);
+        _attachmentRemovalService.RemoveAttachment(attachment);
     }
 
     public Task OnAttachmentActionChanged(WpBasicPage page, AttachmentActionEventArgs args)
     {
-        switch (args.Action)
+        switch (args.AttachmentAction)
         {
             case AttachmentAction.AttachmentNameChanged:
-                AttachmentAction_NameChanged(page, args.SelectedItems);
+                AttachmentAction_NameChanged(page, args.Attachments);
                 break;
             case AttachmentAction.DoubleClicked:
-                AttachmentAction_DoubleClicked(page, args.SelectedItems);
+                AttachmentAction_DoubleClicked(page, args.Attachments);
                 break;
             case AttachmentAction.SaveAttachmentAsRequested:
-                AttachmentAction_SaveAttachmentAs(args.SelectedItems);
+                AttachmentAction_SaveAttachmentAs(args.Attachments);
                 break;
             case AttachmentAction.PrintAttachmentRequested:
-                AttachmentAction_PrintAttachment(args.SelectedItems);
+                AttachmentAction_PrintAttachment(args.Attachments);
                 break;
             // Selection changes and data loads need no action here but are listed so they are not
             // logged as unrecognized.
@@ -105,7 +105,7 @@ public class AttachmentActionManager
             case AttachmentAction.DataLoaded:
                 break;
             default:
-                Logger.Error($"Did not recognize attachment action: {args.Action}");
+                Logger.Error($"Did not recognize attachment action: {args.AttachmentAction}");
                 break;
         }
 
@@ -121,7 +121,7 @@ public class AttachmentActionManager
         if (attachments is not null)
         {
             // Only the first selected attachment is renamed.
-            _attachmentRenamingService.UpdateName(page.TreeViewModel.CurrentTreeItemId, attachments.FirstOrDefault());
+            _attachmentRenamingService.RenameAttachment(page.WpDocument.Id, attachments.FirstOrDefault());
         }
     }
 
@@ -131,7 +131,7 @@ public class AttachmentActionManager
         if (attachments is not null)
         {
             // Only the first selected attachment is opened, and the call is not awaited.
-            _attachmentOpeningService.OpenAttachmentAsync(page.TreeViewModel.CurrentTreeItemId,
+            _attachmentOpeningService.OpenAttachment(page.WpDocument.Id,
                 attachments.FirstOrDefault(), page);
         }
     }
@@ -142,7 +142,7 @@ public class AttachmentActionManager
         if (attachments is not null)
         {
             // Saving receives the whole filtered selection, not just the first item.
-            _attachmentSavingService.SaveAttachmentAs(attachments);
+            _attachmentSavingService.SaveAttachmentsAs(attachments);
         }
     }
 
@@ -152,7 +152,7 @@ public class AttachmentActionManager
         if (attachments is not null)
         {
             // Printing goes to the current application printer, and the call is not awaited.
-            var task = _attachmentPrintingService.PrintAttachmentsAsync(attachments, PrinterSelection.CurrentWpPrinter);
+            var task = _attachmentPrintingService.PrintAttachments(attachments, Documents.Helpers.PrintSignatures.GetSelectedPrinter());
         }
     }
 }

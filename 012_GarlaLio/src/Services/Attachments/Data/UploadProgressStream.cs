@@ -45,7 +45,7 @@ namespace GarlaLio.Services.Attachments.Data
                 // single report.
                 if (!_progressReporterResetDone)
                 {
-                    _progressReporter.Report(AttachmentLoadProgressInfo.Completed);
+                    _progressReporter.Report(AttachmentLoadProgressInfo.Finished());
                     _progressReporterResetDone = true;
                 }
 
@@ -61,7 +61,7 @@ namespace GarlaLio.Services.Attachments.Data
             // read, so small files may only ever see Completed.
             if (_progressReportCount % 10 == 0)
             {
-                _progressReporter.Report(new AttachmentLoadProgressInfo(progress));
+                _progressReporter.Report(AttachmentLoadProgressInfo.FromProgress(progress * 100));
             }
 
             return bytesRead;

@@ -33,34 +33,34 @@ namespace GarlaLio.Services.Attachments.Opening
         {
             // The match is ordinal and case-sensitive, so ".PDF" takes the copy branch.
             const string nonCachedFiles = ".pdf";
-            if (File.Exists(attachment.ORIGINALPATH) 
-                && (!File.Exists(attachment.PATH) || HasOriginalFileChanged(attachment)))
+            if (File.Exists(attachment.GetRealFilePath()) 
+                && (!File.Exists(attachment.TempFilename) || HasOriginalFileChanged(attachment)))
             {
-                var fileExtension = Path.GetExtension(attachment.ORIGINALPATH);
+                var fileExtension = Path.GetExtension(attachment.GetRealFilePath());
                 if (nonCachedFiles.Equals(fileExtension))
                 {
-                    // PDFs open in place, so PATH and LASTSYNC stay unchanged and the page is not
+                    // PDFs open in place, so TempFilename and FileTimeStamp stay unchanged and the page is not
                     // flagged.
-                    if (OpenFileLocally(attachment.ORIGINALPATH))
-                        attachment.EXTERNAL = true;
+                    if (OpenFileLocally(attachment.GetRealFilePath()))
+                        attachment.IsOpened = true;
                 }
                 else
                 {
                     var temporaryPath = _attachmentPathLocatorService.GetPathForTemporaryFile(
-                        attachment.ID_WPDOCUMENT ?? new Guid(), Path.GetFileName(attachment.ORIGINALPATH));
+                        attachment.WpDocumentId ?? new Guid(), Path.GetFileName(attachment.GetRealFilePath()));
                     // The copy finishes before the open, so the application never sees a partial
                     // file.
-                    await _attachmentDataService.CopyOriginalAttachmentToTemporaryLocation(attachment, temporaryPath);
+                    await _attachmentDataService.CopyAttachmentIntoFileSystem(attachment, temporaryPath);
                     if (OpenFileLocally(temporaryPath))
                     {
-                        attachment.EXTERNAL = true;   
+                        attachment.IsOpened = true;   
                         // Recording the copy means later calls skip the copy while this file still
                         // exists.
-                        attachment.PATH = temporaryPath;
-                        attachment.LASTSYNC = DateTime.Now;
+                        attachment.TempFilename = temporaryPath;
+                        attachment.FileTimeStamp = DateTime.Now;
                         // Flags the page as changed after the attachment fields are updated.
                         if (page != null)
-                            page.Changed = true;
+                            page.IsPageDirty = true;
                     }
                 }
             }
@@ -68,9 +68,9 @@ namespace GarlaLio.Services.Attachments.Opening
 
         private bool HasOriginalFileChanged(Attachment attachment)
         {
-            if (File.Exists(attachment.ORIGINALPATH))
+            if (File.Exists(attachment.GetRealFilePath()))
             {
-                if (!File.Exists(attachment.PATH))
+                if (!File.Exists(attachment.TempFilename))
                 {
                     var result =
                         MinoTia.SynMessageBox.ShowMessageOKCancelWithCancelButtonDefault("File Problems",

@@ -1,4 +1,5 @@
 using log4net;
+using GarlaLio.Commands;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
 namespace GarlaLio.Services.Attachments.Opening
@@ -26,6 +27,27 @@ namespace GarlaLio.Services.Attachments.Opening
         public void OpenDocument(WpDocument wpDocument)
         {
             DocumentOpeningManager.GetInstance().OpenDocument(wpDocument);
+        }
+    }
+
+    /// <summary>
+    /// Opens documents and pages in the main window through its commands (OpenWpDocument takes a
+    /// WpDocument, OpenWpPage the full class name of a page).
+    /// </summary>
+    public class DocumentOpeningManager
+    {
+        private static readonly DocumentOpeningManager instance = new DocumentOpeningManager();
+
+        public static DocumentOpeningManager GetInstance() => instance;
+
+        public void OpenDocument(WpDocument wpDocument)
+        {
+            WpCommands.OpenWpDocument.Execute(wpDocument, System.Windows.Application.Current.MainWindow);
+        }
+
+        public void OpenDocument(string fullClassName)
+        {
+            WpCommands.OpenWpPage.Execute(fullClassName, System.Windows.Application.Current.MainWindow);
         }
     }
 }

@@ -25,11 +25,11 @@ namespace GarlaLio.Services.Attachments.Removing
         /// </summary>
         public async void RemoveAttachment(Attachment attachment, bool removeSilently = false)
         {
-            // Checked before any confirmation, so even a silent removal of an older-period
+            // Checked before any confirmation, so even a silent removal of a read-only
             // attachment shows this error and deletes nothing.
-            if (attachment.BelongsToOlderDriverReportingPeriod())
+            if (attachment.IsReadOnly)
             {
-                SynMessageBox.Show($"The attachment \"{attachment.FileName}\" is associated to an older driver reporting period.", "Cannot Remove Attachment", SynMessageBoxButtons.Ok, SynMessageBoxIcons.Error);
+                SynMessageBox.Show($"The attachment \"{attachment.Filename}\" is associated to an older driver reporting period.", "Cannot Remove Attachment", SynMessageBoxButtons.Ok, SynMessageBoxIcons.Error);
                 return;
             }
 
@@ -38,14 +38,14 @@ namespace GarlaLio.Services.Attachments.Removing
             SynMessageBoxResult overrideResult = SynMessageBoxResult.Yes;
             if (!removeSilently)
             {
-                overrideResult = SynMessageBox.Show($"Are you sure you want to permanently remove \"{attachment.FileName}\"?", "Remove Attachment", SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Question, SynMessageBoxResult.No);
+                overrideResult = SynMessageBox.Show($"Are you sure you want to permanently remove \"{attachment.Filename}\"?", "Remove Attachment", SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Question, SynMessageBoxResult.No);
             }
             if (overrideResult != SynMessageBoxResult.Yes)
             {
                 return;
             }
 
-            await _attachmentDataService.DeleteAttachmentAsync(attachment);
+            await _attachmentDataService.DeleteAttachment(attachment);
             // Published only after the delete completes, so listeners never see an attachment that
             // still exists.
             _eventAggregator.GetEvent<AttachmentRemovedEvent>().Publish(attachment);

@@ -1,0 +1,12 @@
+using System;
+
+namespace Holders
+{
+    /// <summary>
+    /// Flag test of an enum value (Enum.HasFlag).
+    /// </summary>
+    internal sealed class Singleton20
+    {
+        internal static bool HasFlag(Enum value, Enum flag) { return value.HasFlag(flag); }
+    }
+}
