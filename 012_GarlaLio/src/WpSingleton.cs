@@ -393,7 +393,7 @@ namespace GarlaLio
                     {
                         var previousJahresabschluss = this.DbContext.Jahresabschlusses.Find((Guid)CurrentJahresabschluss.PreviousJahresabschlussId);
                         DateTime zugangsjahr2024KleinKonzern = new DateTime(Convert.ToInt32("2023"), 12, 31);
-                        return previousJahresabschluss.Stichtag.Date <= zugangsjahr2024KleinKonzern.Date;
+                        return previousJahresabschluss.Stichtag.Value.Date <= zugangsjahr2024KleinKonzern.Date;
                     }
                 }
 
@@ -808,7 +808,7 @@ namespace GarlaLio
                         var auditStrategyItem = WpDocument.AuditStrategyItem(db, wpDocument);
                         if (auditStrategyItem != null)
                         {
-                            return auditStrategyItem.IsAuditRequired;
+                            return auditStrategyItem.IsWesentlichJa;
                         }
                     }
                 }
@@ -827,7 +827,7 @@ namespace GarlaLio
                 {
                     WpSingleton.Instance.CurrentMandant = db.Mandants.Find(WpSingleton.Instance.CurrentMandant.Id);
                     WpSingleton.Instance.CurrentJahresabschluss = db.Jahresabschlusses.Find(WpSingleton.Instance.CurrentJahresabschluss.Id);
-                    WpSingleton.Instance.CurrentJahresabschluss.AllocateAccounts();
+                    WpSingleton.Instance.ResetNullableFlags();
                 }
             }
         }
@@ -1019,6 +1019,29 @@ namespace GarlaLio
                 }
 
                 return this._isAllPreviousAccountsAllocated.Value;
+            }
+        }
+
+        /// <summary>
+        /// True when every account of the annual statement's current (or, with previous, its
+        /// previous-year) balance is assigned to a document; false without such a balance.
+        /// </summary>
+        public bool AreAllAccountsAllocated(Jahresabschluss jahresabschluss, bool previous)
+        {
+            var accounts = jahresabschluss.GetBalance(previous ? BalanceType.Previous : BalanceType.Current);
+            if (accounts == null)
+            {
+                return false;
+            }
+
+            using (var db = new WpSoftDatabase(this.DbContext.ConnectionString))
+            {
+                var allocatedIds = new HashSet<Guid>(
+                    from assignment in db.AccountToWpDocumentAssignments
+                    join account in db.Accounts on assignment.AccountId equals account.Id
+                    where account.JahresabschlussId == jahresabschluss.Id
+                    select assignment.AccountId);
+                return accounts.All(x => allocatedIds.Contains(x.Id));
             }
         }
 
@@ -1335,7 +1358,7 @@ namespace GarlaLio
             {
                 if (this.IsMandantOpened)
                 {
-                    return this.CurrentMandant.IsJapFixiert.True();
+                    return this.CurrentJahresabschluss.IsFreezed;
                 }
                 else
                 {
@@ -1631,13 +1654,11 @@ namespace GarlaLio
             {
                 resultGuid = wpChildDocument.ParentWpDocumentId;
 
-                resultGuidString = WpDocument.GetDocumentName(
-                    resultGuid.Value,
-                    WpSingleton.Instance.CurrentJahresabschluss.WpSubapp.InstanceGuid,
-                    WpSingleton.Instance.CurrentTemplateConfig);
+                resultGuidString = wpChildDocument.ParentWpDocument?.GetUserdefinedNameOrDefault(
+                    wpChildDocument.ParentWpDocument.WpDefaultDocument);
             }
 
-            if (string.IsNullOrEmpty(wpChildDocument.Filename) && !string.IsNullOrEmpty(resultGuidString))
+            if (string.IsNullOrEmpty(wpChildDocument.Name) && !string.IsNullOrEmpty(resultGuidString))
             {
                 result = resultGuidString;
             }
@@ -1647,6 +1668,34 @@ namespace GarlaLio
             }
 
             return result;
+        }
+    }
+
+    public enum BalanceType
+    {
+        Current,
+        Previous
+    }
+
+    public static class JahresabschlussBalanceExtensions
+    {
+        /// <summary>
+        /// The accounts imported for the annual statement: all of them for the current year, those
+        /// with a previous-year value for the previous year; null when there are none.
+        /// </summary>
+        public static List<Account> GetBalance(this Jahresabschluss jahresabschluss, BalanceType balanceType)
+        {
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
+            {
+                var accounts = db.Accounts.Where(x => x.JahresabschlussId == jahresabschluss.Id);
+                if (balanceType == BalanceType.Previous)
+                {
+                    accounts = accounts.Where(x => x.PreviousValue != null);
+                }
+
+                var result = accounts.ToList();
+                return result.Count > 0 ? result : null;
+            }
         }
     }
 }

@@ -80,6 +80,17 @@ namespace GarlaLio.Documents
 			dataPage.SavePage();
 			return true;
 		}
+
+		/// <summary>
+		/// Ends the registration, so GetBy no longer finds the disposed page.
+		/// </summary>
+		public void Dispose()
+		{
+			lock (managers)
+			{
+				managers.RemoveAll(m => !m.IsAlive || m.Target == this);
+			}
+		}
 	}
 
 	#endregion

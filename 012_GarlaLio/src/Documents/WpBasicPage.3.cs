@@ -399,5 +399,22 @@ namespace GarlaLio.Documents
                 }
             }
         }
+
+        /// <summary>
+        /// Takes the note mark off the text box of the open note window once its note was deleted
+        /// or dropped unsaved.
+        /// </summary>
+        public void Note_Remove(bool notify)
+        {
+            if (_editNoteWindow?.SynRichTextBox != null)
+            {
+                _editNoteWindow.SynRichTextBox.HasNote = false;
+            }
+
+            if (notify)
+            {
+                this.DelayedNotifyPropertyChanged(() => HasNote);
+            }
+        }
     }
 }

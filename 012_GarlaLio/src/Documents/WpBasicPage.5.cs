@@ -54,33 +54,6 @@ namespace GarlaLio.Documents
             }
         }
 
-        protected void BindAttachmentBox()
-        {
-            Logger.Info("TOP");
-
-            SynAttachmentBox attachmentBox = this.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
-
-            if (attachmentBox != null)
-            {
-                if (IsInReadOnlyMode)
-                {
-                    // In read-only mode the box is left with its existing visibility instead of
-                    // being shown.
-                    SetAttachmentBoxAttachmentsReadOnly(attachmentBox, null, false);
-                }
-                else
-                {
-                    attachmentBox.Visibility = Visibility.Visible;
-                }
-
-                attachmentBox.OpenTagWindowClicked += AttachmentBox_OpenTagWindowClicked;
-                attachmentBox.OpenAttachmentWindowClicked += AttachmentBox_OpenAttachmentWindowClicked;
-                attachmentBox.OpenAttachmentReportClicked += AttachmentBox_OpenAttachmentReportClicked;
-            }
-
-            Logger.Info("END");
-        }
-
         private void AttachmentBox_OpenAttachmentReportClicked(object sender, EventArgs e)
         {
             IDocumentOpeningService attachmentOpeningService = App.Container.GetInstance<IDocumentOpeningService>();
@@ -100,35 +73,6 @@ namespace GarlaLio.Documents
                     bool? isTagOpened = tagWindow.ShowDialog();
                 }
             }
-        }
-
-        private void AttachmentBox_OpenAttachmentWindowClicked(object sender, EventArgs e)
-        {
-            AttachmentWindow attachmentWindow = new AttachmentWindow();
-            var attachmentBox = attachmentWindow.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
-
-            if (attachmentBox == null)
-            {
-                return;
-            }
-
-            SetAttachmentBoxAttachmentsReadOnly(attachmentBox, null, true);
-            attachmentBox.ShowAddAttachmentButton = false;
-
-            if (Current.IsInReadOnlyModeFromCreatedBy)
-            {
-                attachmentBox.EnableDragAndDrop(this.PreparedBy);
-            }
-
-            // The dialog is modal, so the handlers below are attached only after it closes; drops,
-            // moves and removals made while it is open do not reach them.
-            bool? result = attachmentWindow.ShowDialog();
-            attachmentBox.AttachmentListBox.SelectedItem = null;
-
-            attachmentBox.AttachmentActionChanged += AttachmentBox_AttachmentActionChanged;
-            attachmentBox.FilesDropped += AddDroppedFiles;
-            attachmentBox.AttachmentMoved += MoveAttachment;
-            attachmentBox.AttachmentsRemoved += RemoveAttachments;
         }
 
         private void MoveAttachment(SynAttachmentBox attachmentBox, int oldIndex, int newIndex)
@@ -199,35 +143,6 @@ namespace GarlaLio.Documents
         {
         }
 
-        protected void SynRichtextBox_FilesDropped(object sender, List<string> filesList)
-        {
-            SynRichTextBox synRichTextBox = sender as SynRichTextBox;
-            // Rich-text boxes without a persistence id cannot be tied to an attachment context, so
-            // drops onto them are ignored.
-            string contextId2 = (string)synRichTextBox?.GetValue(DocumentPersistenceManager.PersistenceIdProperty);
-
-            if (contextId2 == null)
-            {
-                return;
-            }
-            // The attachment is tagged with a context built from the document definition and the
-            // box's persistence id, which lets the box later find its own attachments.
-            contextId2 = ContextIdHelper.BuildContextId2(DocumentDefinition.ContextId, "AttachmentReloadUsed", contextId2);
-
-            WpBasicPage page = this.TryFindParent<WpBasicPage>() ?? this;
-            SynAttachmentBox synAttachmentBox = page.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
-
-            if (synAttachmentBox == null)
-            {
-                return;
-            }
-            attachmentActionManager.OnNewAttachmentCandidatesReceived(page,
-            synAttachmentBox, filesList, contextId2);
-
-            // Once files are attached to the field, its text is locked.
-            synRichTextBox.IsReadOnly = true;
-        }
-
         protected bool AreThereAttachmentsForContextId2(string contextId2)
         {
             // Guid.Empty means no attachment is excluded from the check.
@@ -263,21 +178,5 @@ namespace GarlaLio.Documents
             }
         }
 
-        private void SynRichtextBox_OpenAttachmentWindowClicked(object sender, EventArgs e)
-        {
-            SynRichTextBox synRichTextBox = sender as SynRichTextBox;
-
-            if (synRichTextBox == null)
-            {
-                return;
-            }
-            string contextId2 = ContextIdHelper.BuildContextId2(DocumentDefinition.ContextId, "AttachmentReloadUsed",
-                (string)synRichTextBox.GetValue(DocumentPersistenceManager.PersistenceIdProperty));
-
-            // The field stays read-only while at least one attachment still refers to its context,
-            // and becomes editable again once none is left.
-            bool shouldBeReadOnly = AreThereAttachmentsForContextId2(contextId2);
-            synRichTextBox.IsReadOnly = shouldBeReadOnly;
-        }
     }
 }

@@ -105,10 +105,10 @@ namespace GarlaLio.Documents
 					.Unsubscribe(OnDeleteNoteRequested);
 			}
 
-			if (DocumentManager != null)
+			if (DocumentDataManager != null)
 			{
-				DocumentManager.Dispose();
-				DocumentManager = null;
+				DocumentDataManager.Dispose();
+				DocumentDataManager = null;
 			}
 
 			// Only selectors synchronized with the current item are cleaned, since they hold on to
@@ -346,83 +346,6 @@ namespace GarlaLio.Documents
 		public virtual void PrintPage()
 		{
 			PrintDirectly();
-		}
-
-		/// <summary>
-		/// Virtual Method, dass im DocumentPage überschrieben wird.
-		/// Druckt den Content des DocumentPages in eine pdf Datei
-		/// </summary>
-		/// <param name="fileName"></param>
-		public virtual void SaveAsPdf(string fileName = null, bool onlyFinishedDocuments = true)
-		{
-			try
-			{
-				Microsoft.Win32.SaveFileDialog sfd = new Microsoft.Win32.SaveFileDialog();
-				sfd.Filter = Res.Documents_SaveAsPdf_Filename_Filter;
-
-				if (StringHelper.IsNullOrEmpty(fileName))
-				{
-					// An edit page's own name is passed through `SyncFileName` once more; other
-					// pages already return a synced name.
-					if (this is DocumentEditPage)
-					{
-						fileName = StringHelper.SyncFileName((this as DocumentEditPage).GetUniquePrintName());
-					}
-					else
-					{
-						fileName = GetUniquePrintName();
-					}
-				}
-				sfd.FileName = fileName;
-
-				sfd.Title = Res.Documents_SaveAsPdf_Title;
-				sfd.DefaultExt = @"pdf";
-				bool? rr = sfd.ShowDialog();
-				if (rr == true)
-				{
-					// The print options are built only after the user confirmed a target file.
-					// Cancelling the dialog writes nothing.
-					Helpers.PrintSignatures.StopPrinting();
-					WpPrinter printer = Helpers.PrintSignatures.GetSelectedPrinter();
-					string printerOptions = Helpers.PrintSignatures.SaveAs(printer, this, onlyFinishedDocuments);
-					Helpers.PrintSignatures.ContinuePrinting();
-
-					// Empty options produce no file and no message.
-					if (!StringHelper.IsNullOrEmpty(printerOptions))
-					{
-						bool retryOnError = true;
-						string lastErrorMessage = string.Empty;
-						// On success the loop ends. On failure the user is asked to retry; Yes
-						// reopens the file dialog so another path can be chosen, and No or a
-						// cancelled dialog ends the loop.
-						do
-						{
-							try
-							{
-								Helpers.PrintSignatures.PrintToPDFFileWithoutErrorMessages(printerOptions, sfd.FileName, true);
-								retryOnError = false;
-							}
-							catch (Exception ex)
-							{
-								lastErrorMessage = Res.Documents_SaveAsPdf_Error + ex.Message;
-							}
-
-							if (retryOnError == false)
-								break;
-
-							if (SynMessageBox.Show(StringHelper.CombineWithNewLine(Res.Documents_SaveAsPdf_Retry, lastErrorMessage), Res.Documents_SaveAsPdf_Title, SynMessageBoxButtons.YesNo) != SynMessageBoxResult.Yes)
-								break;
-
-							rr = sfd.ShowDialog();
-						} while (rr == true);
-					}
-				}
-			}
-			finally
-			{
-				// Ensures printing is resumed even if the dialog or `SaveAs` throws.
-				Helpers.PrintSignatures.ContinuePrinting();
-			}
 		}
 
 		/// <summary>

@@ -228,56 +228,10 @@ namespace GarlaLio.Documents
 		protected virtual bool HasAttachmentBox => false;
 
 		/// <summary>
-		/// Ob der Anhang mit der AttachmentBox angezeigt werden soll. Diese Anzeige hängt von der Anzahl
-		/// der Kinderelemente im Strukturbaum ab.
-		/// </summary>
-		bool ShowAttachmentBox
-		{
-			get
-			{
-				if (AttachmentBoxHelper.IsAttachedToAttachmentBox(this))
-				{
-					// Even a page attached to an attachment box shows the box only in
-					// administrator or pathologist mode.
-					return Settings.Default.AdministratorOperatingMode || Settings.Default.PathologistOperatingMode;
-				}
-				else
-				{
-					return false;
-				}
-			}
-		}
-
-		/// <summary>
 		/// Returns whether the page can collapse content when showing attachment box
 		/// </summary>
 		/// <value>The has collapsible attachments.</value>
 		public virtual bool HasCollapsibleAttachments => false;
-
-		/// <summary>
-		/// Gets a value indicating whether the settings demands saving print attachments by tab.
-		/// </summary>
-		/// <value><c>true</c> if the settings demands saving print attachments by tab; otherwise, <c>false</c>.</value>
-		public bool SavePrintAttachmentsByTab
-		{
-			get
-			{
-				// Both conditions must hold: administrator mode, and page-wise print attachment
-				// saving. In every other mode this property is false.
-				if (Settings.Default.AdministratorOperatingMode && string.Equals(Settings.Default.PrintAttachmentSaving, PrintAttachmentSaving.Page, StringComparison.CurrentCulture))
-				{
-					// The value is looked up on this page or its ancestors. When no ancestor sets
-					// it, the result is null and the property falls back to false.
-					bool? cacheValue = UIHelper.GetPropertyValueFromParent(this, DesignTimeProperties.SavePrintAttachmentByTab);
-					if (cacheValue.HasValue)
-					{
-						return cacheValue.Value;
-					}
-				}
-
-				return false;
-			}
-		}
 
 		/// <summary>
 		/// Returns whether the page contains richtextboxes with a TextDocument and the autogrowtofit attribute set to true

@@ -17,41 +17,41 @@ namespace Holders
             {
                 // Text inputs stay enabled but read-only, so their content can still be selected
                 // and scrolled.
-                foreach (SynRichTextBox rtf in GarlaLio.UIHelper.FindLogicalChildren<SynRichTextBox>(dependencyObject))
+                foreach (SynRichTextBox rtf in UIHelper.FindLogicalChildren<SynRichTextBox>(dependencyObject))
                 {
                     rtf.IsReadOnly = true;
                 }
-                foreach (TextBox txt in GarlaLio.UIHelper.FindLogicalChildren<TextBox>(dependencyObject))
+                foreach (TextBox txt in UIHelper.FindLogicalChildren<TextBox>(dependencyObject))
                 {
                     txt.IsReadOnly = true;
                 }
-                foreach (SynRadioCheckBox rb in GarlaLio.UIHelper.FindLogicalChildren<SynRadioCheckBox>(dependencyObject))
+                foreach (SynRadioCheckBox rb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(dependencyObject))
                 {
                     rb.IsEnabled = false;
                 }
-                foreach (ComboBox cb in GarlaLio.UIHelper.FindLogicalChildren<ComboBox>(dependencyObject))
+                foreach (ComboBox cb in UIHelper.FindLogicalChildren<ComboBox>(dependencyObject))
                 {
                     cb.IsEditable = false;
                     cb.IsReadOnly = true;
                 }
-                foreach (DatePicker dp in GarlaLio.UIHelper.FindLogicalChildren<DatePicker>(dependencyObject))
+                foreach (DatePicker dp in UIHelper.FindLogicalChildren<DatePicker>(dependencyObject))
                 {
                     dp.IsEnabled = false;
                 }
 
                 // Buttons are matched by their Content against these captions; buttons with any
                 // other caption keep their state.
-                IEnumerable<Button> focusables = from e in GarlaLio.UIHelper.FindLogicalChildren<Button>(dependencyObject) where
+                IEnumerable<Button> focusables = from e in UIHelper.FindLogicalChildren<Button>(dependencyObject) where
                                                      ((object)"Новый" == ((Button)e).Content ||
                                                      (object)"Сохранить" == ((Button)e).Content ||
                                                      (object)"Закрыть" == ((Button)e).Content) select e;
 
                 // Only the first attachment box is checked; buttons in any other box are not
                 // exempted.
-                var synAttachmentBox = GarlaLio.UIHelper.FindLogicalChildren<SynAttachmentBox>(dependencyObject).FirstOrDefault();
+                var synAttachmentBox = UIHelper.FindLogicalChildren<SynAttachmentBox>(dependencyObject).FirstOrDefault();
                 if (synAttachmentBox != null)
                 {
-                    var synAttButton = from e in GarlaLio.UIHelper.FindLogicalChildren<Button>(synAttachmentBox) where
+                    var synAttButton = from e in UIHelper.FindLogicalChildren<Button>(synAttachmentBox) where
                                               "Новый" == (string)((Button)e).ToolTip || "Открыть" == (string)((Button)e).ToolTip
                                           select e;
                                           

@@ -68,6 +68,17 @@ namespace GarlaLio.Documents.Helpers {
 
         public event EventHandler CanBeFinishedChanged;
 
+        /// <summary>The page's hours values this input shows (set by the page).</summary>
+        public WpBasicPage.UsedHoursValues Result { get; set; }
+
+        /// <summary>Raised when a used-hours value has been committed.</summary>
+        public event EventHandler UsedHoursChanged;
+
+        public bool CanBeFinished { get; private set; }
+
+        /// <summary>True once the user has committed a used-hours value.</summary>
+        public bool IsModified { get; private set; }
+
         private void TextBox_ValidateAndUpdateValue(TextBox module1Txt) {
             string newText;
             try {
@@ -78,7 +89,7 @@ namespace GarlaLio.Documents.Helpers {
                 // warning.
                 if (module1Txt.Text != string.Empty)
                     MinoTia.SynMessageBox.Show(DemoLanguage.cNumericalValueInvalid,
-                        DemoLanguage.cInputError, SynMessageBoxOkButton.OkOhneAbbrechen,
+                        DemoLanguage.cInputError, SynMessageBoxButtons.OK,
                         SynMessageBoxIcons.Warning);
 
                 newText = string.Empty;
@@ -92,6 +103,11 @@ namespace GarlaLio.Documents.Helpers {
             }
 
             this.DeterminRemark();
+
+            if (module1Txt == usedHoursTextBox) {
+                IsModified = true;
+                UsedHoursChanged?.Invoke(this, EventArgs.Empty);
+            }
         }
 
         public void DeterminRemark() {

@@ -13,7 +13,7 @@ using GarlaLio.Documents;
 namespace GarlaLio.Models.Entities
 {
     [Table(Schema = "dbo", Name = "DocumentVersions")]
-    public class DocumentVersion : Entity
+    public partial class DocumentVersion : Entity
     {
         public DocumentVersion()
         {
@@ -33,7 +33,7 @@ namespace GarlaLio.Models.Entities
             public string Val { get; set; }
         }
 
-        public class SingleDocumentContainer
+        public partial class SingleDocumentContainer
         {
             public SingleDocumentContainer()
             {
@@ -65,20 +65,6 @@ namespace GarlaLio.Models.Entities
                             return (this.ContextId == other.ContextId);
                         }
                     }
-                }
-
-                return false;
-            }
-
-            /// <summary>
-            /// Unlike IsSameDocument, this ignores ContextId and compares only folder and title
-            /// with the page's data context.
-            /// </summary>
-            public bool IsSamePage(GarlaLio.Documents.WpBasicPage page)
-            {
-                if (page != null)
-                {
-                    return ((this.FolderName == page.DataContext.FolderName) && (this.Title == page.DataContext.Title));
                 }
 
                 return false;

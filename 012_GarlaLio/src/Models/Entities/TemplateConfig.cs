@@ -65,6 +65,11 @@ namespace GarlaLio.Models.Entities
 
         public bool CanBeUsed => Version != null && VersionDate != null;
 
+        /// <summary>
+        /// Marks the unsaved fallback configuration used when the database holds none.
+        /// </summary>
+        [NotColumn] public bool IsDefault { get; set; }
+
         #endregion
     }
 }

@@ -28,6 +28,11 @@ public partial class WpDocument : Entity, IWpTreeItem
         set => documentValuesCache = value;
     }
 
+    /// <summary>
+    /// True while a value of this document still waits for confirmation (NeedsConfirmation).
+    /// </summary>
+    public bool HasPendingState => WpDocumentValues.Any(v => v.NeedsConfirmation);
+
 
     /// <summary>
     /// Returns the value whose PersistenceId matches, or null when none exists and create is false.

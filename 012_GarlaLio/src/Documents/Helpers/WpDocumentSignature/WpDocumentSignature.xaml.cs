@@ -222,7 +222,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                 {
                     if (value == false)
                     {
-                        using (var wpSoftContext = new WpSoftDatabase(WpSoftFactory.ConnectionString))
+                        using (var wpSoftContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                         {
                             wpFormalfeld.IsFinished = false;
                             wpFormalfeld.IsApproved = false;
@@ -277,6 +277,18 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
         public WpBasicPage TabbedParentPage { get => _tabbedParentPage; set => _tabbedParentPage = value; }
 
+        /// <summary>The entity of the page this control signs (set by the page).</summary>
+        public GarlaLio.DataAccess.DataModels.Utils.Entity DocumentEntity { get; set; }
+
+        /// <summary>
+        /// The check boxes and task areas follow the confirm-all button as they do on a change of
+        /// CanBeFinished.
+        /// </summary>
+        private void _confirmAllButton_OnIsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            OnCanBeFinishedChanged(this, new DependencyPropertyChangedEventArgs(CanBeFinishedProperty, CanBeFinished, CanBeFinished));
+        }
+
         /// <summary>
         /// Hooks the rule handler into the WpFormalfeld. The data context is either the
         /// WpFormalfeld itself or an IWpDataObject that holds one.
@@ -310,14 +322,14 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
             var wpFormalfeld = sender as WpFormalfeld;
             if (wpFormalfeld != null)
             {
-                if (string.IsNullOrEmpty(wpFormalfeld.IsFinishedDescription) || wpFormalfeld.IsFinishedDateTime == null)
+                if (string.IsNullOrEmpty(wpFormalfeld.EditedBy) || wpFormalfeld.EditedAt == null)
                 {
                     wpFormalfeld.IsFinished = false;
                     wpFormalfeld.IsApproved = false;
                 }
 
-                if (!wpFormalfeld.IsApproved || string.IsNullOrEmpty(wpFormalfeld.IsApprovedDescription) ||
-                    wpFormalfeld.IsApprovedDateTime == null)
+                if (!wpFormalfeld.IsApproved || string.IsNullOrEmpty(wpFormalfeld.ApprovedBy) ||
+                    wpFormalfeld.ApprovedAt == null)
                 {
                     wpFormalfeld.IsApproved = false;
                 }
@@ -395,7 +407,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
         private List<PruefungsTeamMitglied> ExtractMembers(string filterString)
         {
             var pruefungsTeamMitgliedList = new List<PruefungsTeamMitglied>();
-            using (var wpSoftContext = new WpSoftDatabase(WpSoftFactory.ConnectionString))
+            using (var wpSoftContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // The team lists of the selected audit must be joined before they are read below.
                 wpSoftContext.JoinWithWpPruefungseinheit(WpSoftExtensions.SelectedPruefung);
@@ -474,7 +486,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            RefreshTeamDataList();
+            RefreshMembers();
         }
 
         /// <summary>
@@ -521,20 +533,6 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
         }
 
         /// <summary>
-        /// Shows the folder action button according to the CanAdjustOrdnerablage setting. If the
-        /// key does not exist, the visibility is left unchanged.
-        /// </summary>
-        public void RefreshOrdnerablageButtonVisibility()
-        {
-            var setting = WpSettingsManager.GetInstance();
-            if (setting.EnthaeltKey(WpSettingsKeys.CanAdjustOrdnerablage.Value, string.Empty))
-            {
-                var wpSetting = setting.GetOrCreate(WpSettingsKeys.CanAdjustOrdnerablage.Value, string.Empty);
-                actionButton.Visibility = wpSetting.BoolValue == true ? Visibility.Visible : Visibility.Collapsed;
-            }
-        }
-
-        /// <summary>
         /// Empties the open-task list in one call and disables the open-task area.
         /// </summary>
         public void ResetOpenTasks()
@@ -551,7 +549,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
             if (wpFormalfeld != null)
             {
-                var wpFeldList = wpFormalfeld.WpFeldList;
+                var wpFeldList = wpFormalfeld.OpenTasks;
                 wpFeldList.Clear();
             }
 
@@ -576,7 +574,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
             if (wpFormalfeld != null)
             {
-                var wpFeldList = wpFormalfeld.WpFeldList;
+                var wpFeldList = wpFormalfeld.OpenTasks;
                 foreach (var wpFeld in wpFeldList.ToList())
                 {
                     wpFeldList.Remove(wpFeld);
@@ -598,7 +596,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
             if (wpFormalfeld != null)
             {
-                var wpFeldList = wpFormalfeld.WpFeldList;
+                var wpFeldList = wpFormalfeld.OpenTasks;
                 wpFeldList.Add(task);
             }
         }
@@ -622,7 +620,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
                 if (wpFormalfeld != null)
                 {
-                    var wpFeldList = wpFormalfeld.WpFeldList;
+                    var wpFeldList = wpFormalfeld.OpenTasks;
                     return wpFeldList.Any();
                 }
 
@@ -668,7 +666,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                 stringBuilder.AppendLine(MessageBoxResources.ValidationHeaderText);
                 stringBuilder.AppendLine();
                 stringBuilder.Append(s);
-                WpSoftExtensions.MessageBox.Show(stringBuilder.ToString(),
+                SynMessageBox.Show(stringBuilder.ToString(),
                     MessageBoxResources.SynMessageBoxTitleError, SynMessageBoxButtons.Ok,
                     SynMessageBoxIcons.Error);
                 isFinishedCheckBox.IsChecked = false;
@@ -679,7 +677,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                 DateTime parsedDate;
                 // The box is checked only when the typed date parses in the application culture.
                 // Handled stops the box's own click from toggling it back.
-                if (DateTime.TryParse(reviewedDatePicker.Text, WpSoftExtensions.CultureInfo, DateTimeStyles.AssumeLocal, out parsedDate))
+                if (DateTime.TryParse(reviewedDatePicker.Text, GarlaLio.Interface.Constants.General.DeCultureInfo, DateTimeStyles.AssumeLocal, out parsedDate))
                 {
                     reviewedDatePicker.SelectedDate = parsedDate;
                     isFinishedCheckBox.IsChecked = true;
@@ -732,7 +730,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                 stringBuilder.AppendLine(MessageBoxResources.ValidationHeaderText);
                 stringBuilder.AppendLine();
                 stringBuilder.Append(s);
-                WpSoftExtensions.MessageBox.Show(stringBuilder.ToString(),
+                SynMessageBox.Show(stringBuilder.ToString(),
                     MessageBoxResources.SynMessageBoxTitleError, SynMessageBoxButtons.Ok,
                     SynMessageBoxIcons.Error);
                 isApprovedCheckBox.IsChecked = false;
@@ -741,7 +739,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
             else
             {
                 DateTime parsedDate;
-                if (DateTime.TryParse(approvedDatePicker.Text, WpSoftExtensions.CultureInfo, DateTimeStyles.AssumeLocal, out parsedDate))
+                if (DateTime.TryParse(approvedDatePicker.Text, GarlaLio.Interface.Constants.General.DeCultureInfo, DateTimeStyles.AssumeLocal, out parsedDate))
                 {
                     approvedDatePicker.SelectedDate = parsedDate;
                     isApprovedCheckBox.IsChecked = true;
@@ -907,5 +905,22 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
             whiteWatermark.Content = String.Empty;
         }
+    }
+
+    /// <summary>
+    /// A data object that holds the WpFormalfeld a WpDocumentSignature acts on.
+    /// </summary>
+    public interface IWpDataObject
+    {
+        WpFormalfeld WpFormalfeld { get; }
+    }
+
+    /// <summary>
+    /// Texts of the sign-off message boxes.
+    /// </summary>
+    internal static class MessageBoxResources
+    {
+        public const string ValidationHeaderText = "Die Freistellung ist noch nicht möglich:";
+        public const string SynMessageBoxTitleError = MessageBoxText.Error;
     }
 }

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
+using GarlaLio.Extensions.Open_XML_SDK;
+using GarlaLio.Extensions.Open_XML_SDK.Helpers;
+using GarlaLio.Models.Entities;
+using OfficeOpenXml;
+using Xunit;
+
+namespace GarlaLio.Tests
+{
+    public class AccountingTests
+    {
+        // The readers and the writer are internal: the import picks them by type name, as here.
+        private static object Create(string typeName)
+        {
+            return Activator.CreateInstance(typeof(Account).Assembly.GetType(typeName, true), true);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            try
+            {
+                return target.GetType().GetMethod(method).Invoke(target, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                throw;
+            }
+        }
+
+        private static List<Account> ReadDatev(params string[] files)
+        {
+            var streams = files.Select(f => (Stream)new MemoryStream(Encoding.Default.GetBytes(f))).ToList();
+            return (List<Account>)Call(Create("GarlaLio.Accounting.Readers.DatevProAccountReader"), "readAccountData", streams);
+        }
+
+        private const string DatevHeader = "Kontonummer;Kontenbeschriftung;Sonstiges;EbWertSoll;EbWertHaben;JvzSoll;JvzHaben\r\n";
+
+        [Fact]
+        public void DatevProExportBecomesAccounts()
+        {
+            var accounts = ReadDatev(DatevHeader +
+                                     "1200;Bank;x;150000;50000;20000;5000\r\n" +
+                                     "8400;Erloese;x;0;0;0;250050\r\n");
+
+            Assert.Equal(new[] { 1200, 8400 }, accounts.Select(a => a.Number));
+            Assert.Equal(new[] { "Bank", "Erloese" }, accounts.Select(a => a.Name));
+            // Opening balance (Soll - Haben) / 100, closing balance adds the year's movements.
+            Assert.Equal(1000d, accounts[0].PreviousValue);
+            Assert.Equal(1150d, accounts[0].Value);
+            Assert.True(accounts[0].IsBookingValuePositive);
+            Assert.Equal(-2500.5d, accounts[1].Value);
+            Assert.False(accounts[1].IsBookingValuePositive);
+        }
+
+        [Fact]
+        public void DatevProRowWithoutAmountIsSkipped()
+        {
+            var accounts = ReadDatev(DatevHeader +
+                                     "1200;Bank;x;;0;0;0\r\n" +
+                                     "1400;Forderungen;x;100;0;0;0\r\n");
+
+            Assert.Equal(1400, Assert.Single(accounts).Number);
+        }
+
+        [Fact]
+        public void DatevProAccountNumberTwiceAcrossFilesStopsTheImport()
+        {
+            var file = DatevHeader + "1200;Bank;x;100;0;0;0\r\n";
+
+            Assert.Throws<InvalidDataException>(() => ReadDatev(file, file));
+        }
+
+        [Fact]
+        public void SaldenlisteExportReadsBackWithEpplus()
+        {
+            var account = new Account(1200, "Bank", 1150.5, 1000)
+            {
+                AccountingRecords = new List<AccountingRecord>(),
+                AccountingRecordTargets = new ObservableCollection<AccountingRecordTarget>()
+            };
+            var path = Path.Combine(Path.GetTempPath(), "Saldenliste-" + Guid.NewGuid() + ".xlsx");
+            try
+            {
+                Call(Create("GarlaLio.Accounting.Writers.WpXlsxWriter"), "writeAccountData",
+                     new List<string> { path }, new List<Account> { account });
+
+                using (var package = new ExcelPackage(new FileInfo(path)))
+                {
+                    var sheet = package.Workbook.Worksheets["Saldenliste"];
+                    Assert.Equal("Kontonummer", sheet.Cells[1, 1].Text);
+                    Assert.Equal("Wert (Vorjahr) optional", sheet.Cells[1, 4].Text);
+                    Assert.Equal("1200", sheet.Cells[2, 1].Text);
+                    Assert.Equal("Bank", sheet.Cells[2, 2].Text);
+                    Assert.Equal(1150.5m, Convert.ToDecimal(sheet.Cells[2, 3].Value));
+                    Assert.Equal(1000m, Convert.ToDecimal(sheet.Cells[2, 4].Value));
+                }
+            }
+            finally
+            {
+                if (File.Exists(path))
+                {
+                    File.SetAttributes(path, FileAttributes.Normal);
+                    File.Delete(path);
+                }
+            }
+        }
+
+        [Fact]
+        public void WordDocumentSavesAndReadsBackWithOpenXml()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "Bericht-" + Guid.NewGuid() + ".docx");
+            try
+            {
+                var sdk = new Open_XML_SDK();
+                sdk.Init(new AppConfig(null, path, OpenXmlSdkType.Word));
+                sdk.Create();
+                var word = sdk.WordObj();
+                word.AddStylesDefinitionsPart();
+                word.MainDocumentPart.AddNewPart<NumberingDefinitionsPart>().Numbering = new Numbering();
+                word.AddText("Hinweise für Folgeprüfungen");
+                word.AddPageBreak();
+                word.AddText("Keine Hinweise");
+                // Margins are given in centimetres and stored in twips: 2.5 cm = 1417.
+                word.SetPageMargins(2.5, 2, 2, 2.5);
+                sdk.Save();
+
+                using (var doc = WordprocessingDocument.Open(path, false))
+                {
+                    var texts = doc.MainDocumentPart.Document.Body.Elements<Paragraph>().Select(p => p.InnerText).Where(t => t.Length > 0);
+                    Assert.Equal(new[] { "Hinweise für Folgeprüfungen", "Keine Hinweise" }, texts);
+                    Assert.Single(doc.MainDocumentPart.Document.Body.Descendants<Break>(), b => b.Type == BreakValues.Page);
+                    var margin = doc.MainDocumentPart.Document.Body.Descendants<PageMargin>().Single();
+                    Assert.Equal(1417, margin.Top.Value);
+                    Assert.Equal(1133u, margin.Right.Value);
+                    Assert.Equal(1417u, margin.Left.Value);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using GarlaLio.Helpers.Reflection;
+using HTMLConverter;
+using Xunit;
+
+namespace GarlaLio.Tests
+{
+    public class DocumentsTests
+    {
+        // WpDefaultDocument rows name page classes as GarlaLio.* or WpSoft.*; both must resolve to
+        // the class under GarlaLio.* (a non-WPF class stands in for a page here).
+        [Theory]
+        [InlineData("GarlaLio.Helpers.Reflection.ActivatorHelper")]
+        [InlineData("WpSoft.Helpers.Reflection.ActivatorHelper")]
+        public void StoredClassNameCreatesTheClass(string storedName)
+        {
+            Assert.IsType<ActivatorHelper>(ActivatorHelper.CreateInstance(storedName));
+        }
+
+        [Fact]
+        public void FlowDocumentXamlBecomesHtml()
+        {
+            const string xaml =
+                "<FlowDocument xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">" +
+                "<Paragraph TextAlignment=\"Center\"><Run FontWeight=\"Bold\" Foreground=\"#FFFF0000\">A &amp; B</Run><LineBreak />" +
+                "<Hyperlink NavigateUri=\"http://example.org/\">link</Hyperlink></Paragraph>" +
+                "<List MarkerStyle=\"Decimal\"><ListItem><Paragraph>one</Paragraph></ListItem></List>" +
+                "<Table><TableRowGroup><TableRow><TableCell ColumnSpan=\"2\"><Paragraph><Paragraph.Margin>0</Paragraph.Margin>x</Paragraph></TableCell></TableRow></TableRowGroup></Table>" +
+                "</FlowDocument>";
+
+            Assert.Equal(
+                "<html><body><p style=\"text-align:center;\"><span style=\"font-weight:bold;color:#FF0000;\">A &amp; B</span><br />" +
+                "<a href=\"http://example.org/\">link</a></p>" +
+                "<ol><li><p>one</p></li></ol>" +
+                "<table><tbody><tr><td colspan=\"2\"><p>x</p></td></tr></tbody></table>" +
+                "</body></html>",
+                HtmlFromXamlConverter.ConvertXamlToHtml(xaml));
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using GarlaLio.Konzern.Models;
+using Xunit;
+
+namespace GarlaLio.Tests
+{
+    public class KonzernTests
+    {
+        // J33: a group page stores its subsidiary selection as a serialized List<Subsidiary>
+        // (WpBasicPage.SubsidiariesToHiddenUiElement) and reads it back through SubsidiaryCollection
+        // (WpBasicPage.GetSubsidiaries) when it opens again.
+        [Fact]
+        public void StoredSubsidiarySelectionReadsBack()
+        {
+            var stored = new List<Subsidiary>
+            {
+                new Subsidiary { Id = Guid.NewGuid(), Name = "Nord GmbH", Category = Category.Banken, IsChecked = true },
+                new Subsidiary { Id = Guid.NewGuid(), Name = "Süd AG", Category = Category.Immos }
+            };
+            byte[] bytes;
+            using (var memoryStream = new MemoryStream())
+            {
+                new XmlSerializer(stored.GetType()).Serialize(memoryStream, stored);
+                bytes = memoryStream.ToArray();
+            }
+
+            var read = (SubsidiaryCollection)new XmlSerializer(typeof(SubsidiaryCollection)).Deserialize(new MemoryStream(bytes));
+
+            Assert.Equal(new[] { "Nord GmbH", "Süd AG" }, read.Subsidiaries.Select(s => s.Name));
+            Assert.Equal(new[] { true, false }, read.Subsidiaries.Select(s => s.IsChecked));
+            Assert.Equal(stored[0].Id, read[0].Id);
+            Assert.Equal(Category.Banken, read[0].Category);
+        }
+    }
+}
