@@ -515,7 +515,7 @@ namespace GarlaLio
 
                 UIHelper.StartWait();
 
-                var accounts = JahresabschlussFactory.GetAllAccounts();
+                var accounts = WpSingleton.Instance.CurrentJahresabschluss.GetBalance(BalanceType.Current);
 
                 WpXlsxWriter writer = new WpXlsxWriter();
                 writer.writeAccountData(new List<string>() { filenameToUse }, accounts);

@@ -38,7 +38,7 @@ namespace GarlaLio.DataTransfer
         public bool CheckOut(Jahresabschluss sourceJahresabschluss, string lockComment, bool checkoutAsTemplate)
         {
             // The checkout direction is passed explicitly.
-            return PerformCheckInOut(sourceJahresabschluss, lockComment, checkoutAsTemplate, TransferDirection.Checkout);
+            return PerformCheckInOut(sourceJahresabschluss, lockComment, checkoutAsTemplate, TransferDirection.CheckOut);
         }
 
         #endregion
@@ -75,11 +75,11 @@ namespace GarlaLio.DataTransfer
                 {
                     jahresabschluss.IsLocked = true;
                     // Local time, not UTC, is stored as the lock date.
-                    jahresabschluss.Sperrdatum = DateTime.Now;
-                    jahresabschluss.Sperrkommentar = lockComment;
+                    jahresabschluss.LockDate = DateTime.Now;
+                    jahresabschluss.LockComment = lockComment;
                     // The template flag travels with the lock. IsCheckOutRequest uses it to allow
                     // further checkouts of a locked closing.
-                    jahresabschluss.IstVorlage = checkoutAsTemplate;
+                    jahresabschluss.IsUsedAsTemplate = checkoutAsTemplate;
                     
                     db.Update(jahresabschluss);
                 }
@@ -102,9 +102,9 @@ namespace GarlaLio.DataTransfer
                     jahresabschluss.IsLocked = false;
                     // Clearing date, comment and template flag together leaves no trace of the
                     // previous lock. The comment becomes an empty string, not null.
-                    jahresabschluss.Sperrdatum = null;
-                    jahresabschluss.Sperrkommentar = String.Empty;
-                    jahresabschluss.IstVorlage = false;
+                    jahresabschluss.LockDate = null;
+                    jahresabschluss.LockComment = String.Empty;
+                    jahresabschluss.IsUsedAsTemplate = false;
 
                     db.Update(jahresabschluss);
                 }
@@ -162,7 +162,7 @@ namespace GarlaLio.DataTransfer
                     }
                     // A closing that is locked but flagged as a template still counts as
                     // available, so a template checkout never blocks further checkouts.
-                    if (jahresabschluss.IsLocked && jahresabschluss.IstVorlage)
+                    if (jahresabschluss.IsLocked && jahresabschluss.IsUsedAsTemplate)
                     {
                         return true;
                     }
@@ -189,7 +189,7 @@ namespace GarlaLio.DataTransfer
                         {
                             result = true;
                         }
-                        if (jahresabschluss.IsLocked && jahresabschluss.IstVorlage)
+                        if (jahresabschluss.IsLocked && jahresabschluss.IsUsedAsTemplate)
                         {
                             result = true;
                         }

@@ -48,9 +48,9 @@ namespace GarlaLio.DataTransfer
             // text.
             if (!String.IsNullOrEmpty(msg))
             {
-                // Built with a null first argument and status Ok, so this overload can only report
+                // Built with a null first argument and status Success, so this overload can only report
                 // success, never an error.
-                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, msg, TransferStatus.Ok, percentage));
+                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, msg, TransferStatus.Success, percentage));
             }
         }
 

@@ -3,6 +3,7 @@ using MinoTia;
 using System;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using GarlaLio.DataAccess.DataModels.Utils;
 using WpSoft.Properties;
 
 namespace GarlaLio.Helpers
@@ -16,34 +17,39 @@ namespace GarlaLio.Helpers
         public static Jahresabschluss CreateJahresabschluss(Mandant mandant, DateTime selectedDate, bool quiet, bool linkPreviousJahresabschluss)
         {
             Jahresabschluss jahresabschluss = null;
-            var db = new WpSoftDatabase(Properties.Settings.Default.DBConnectionString);
+            var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
-                if (mandant.Year.HasValue)
+                if (mandant.MandantName != null)
                 {
-                    // The existence check only runs when the client has a Year; otherwise a
-                    // statement is always created.
-                    if (db.Jahresabschlusses.Exists(mandant))
+                    // The existence check (a client of the same name) only runs when the client has a
+                    // name; otherwise a statement is always created.
+                    if (db.Exists(mandant))
                     {
                         if (!quiet)
-                            SynMessageBoxes.ShowError(Resources.ErrorCreatingJahresabschlussExistsText, Resources.ErrorCreatingJahresabschlussExistsHeader);
+                            SynMessageBox.Show(Resources.ErrorCreatingJahresabschlussExistsText, Resources.ErrorCreatingJahresabschlussExistsHeader, System.Windows.MessageBoxButton.OK, SynMessageBoxIcons.Error);
                         return jahresabschluss;
                     }
                 }
 
-                jahresabschluss = new Jahresabschluss();
-                jahresabschluss.Jahr = selectedDate;
+                // The NotNull text columns the constructor leaves null are set empty before the save.
+                jahresabschluss = new Jahresabschluss
+                {
+                    Id = Guid.NewGuid(), EntityState = EntityState.New, GroessenKlasse = string.Empty, GroessenKlasseGeprueftNach = string.Empty,
+                    LockComment = string.Empty, LockedBy = string.Empty, FreezedBy = string.Empty, FreezedPassword = string.Empty
+                };
+                jahresabschluss.Stichtag = selectedDate;
 
                 if (linkPreviousJahresabschluss)
                 {
-                    jahresabschluss.LinkPreviousJahresabschluss = true;
+                    jahresabschluss.PreviousJahresabschlussId = Settings.Default.PreviousJahresabschluss.Id;
                 }
 
                 if (db.SaveNewJahresabschluss(mandant, jahresabschluss))
                 {
                     if (!quiet)
                     {
-                        SynMessageBoxResult messageBoxResult = SynMessageBoxes.ShowMessage(Resources.JahresabschlussSavingSucceededText, Resources.JahresabschlussSavingSucceededHeader);
+                        SynMessageBoxResult messageBoxResult = SynMessageBox.Show(Resources.JahresabschlussSavingSucceededText, Resources.JahresabschlussSavingSucceededHeader);
                     }
                     // Clearing the reference here skips the transaction block below, so that block
                     // runs only when SaveNewJahresabschluss returns false.
@@ -57,28 +63,33 @@ namespace GarlaLio.Helpers
                         // transaction.
                         db.BeginTransaction();
                         jahresabschluss.Mandant = mandant;
-                        jahresabschluss.Mandant_Id = mandant.Mandant_Id;
-                        if (mandant.WpDocuments == null)
-                            mandant.WpDocuments = new System.Collections.ObjectModel.Collection<WpDocument>();
-                        mandant.WpDocuments.Add(jahresabschluss);
+                        if (mandant.Id == Guid.Empty)
+                        {
+                            mandant.Id = Guid.NewGuid();
+                            mandant.EntityState = EntityState.New;
+                        }
+                        jahresabschluss.MandantId = mandant.Id;
+                        if (mandant.Jahresabschluesse == null)
+                            mandant.Jahresabschluesse = new System.Collections.Generic.List<Jahresabschluss>();
+                        mandant.Jahresabschluesse.Add(jahresabschluss);
                         db.Save(mandant);
                         db.Save(jahresabschluss);
                         if (linkPreviousJahresabschluss)
                         {
                             // The previous statement is taken from application settings and must
-                            // be set whenever linking is requested.
-                            Settings.Default.PreviousJahresabschluss.NextJahresabschluss_Id = jahresabschluss.Mandant_Id;
+                            // be set whenever linking is requested; the new statement points back
+                            // to it (PreviousJahresabschlussId, set above).
                             db.Save(Settings.Default.PreviousJahresabschluss);
                         }
                         // Other view models receive the new statement through the MVVM Light
                         // messenger.
-                        Messenger.Default.Send(new WpDocument[] { jahresabschluss });
+                        Messenger.Default.Send(new Jahresabschluss[] { jahresabschluss });
                     }
                     finally
                     {
                         // Commit runs in finally, so changes saved before an exception are still
                         // committed.
-                        db.Commit();
+                        db.CommitTransaction();
                     }
                 }
             }
@@ -97,11 +108,25 @@ namespace GarlaLio.Helpers
         public static Jahresabschluss CreateMandantWithJahresabschluss(string mandantName, DateTime selectedDate, bool quiet, bool linkPreviousJahresabschluss)
         {
             Mandant newMandant = new Mandant();
-            newMandant.Name = mandantName;
+            newMandant.MandantName = mandantName;
             newMandant.JahresabschlussClass = Settings.Default.JahresabschlussTypeClass;
             Mandant mandant = newMandant;
 
             return CreateJahresabschluss(mandant, selectedDate, quiet, linkPreviousJahresabschluss);
+        }
+
+        /// <summary>
+        /// Saves the new statement of a client that is already stored and returns true; for a
+        /// client not stored yet it saves nothing and returns false, so that the client and the
+        /// statement are saved together.
+        /// </summary>
+        private static bool SaveNewJahresabschluss(this WpSoftDatabase db, Mandant mandant, Jahresabschluss jahresabschluss)
+        {
+            if (mandant.Id == Guid.Empty || db.Mandants.Find(mandant.Id) == null)
+                return false;
+            jahresabschluss.MandantId = mandant.Id;
+            db.Save(jahresabschluss);
+            return true;
         }
 
     }

@@ -28,11 +28,11 @@ namespace GarlaLio.MVVM
 
         public List<WpDocument> GetRoots()
         {
-            return Documents.Where(x => x.ParentId == null).OrderBy(x => x.Ordinal).ToList();
+            return Documents.Where(x => x.ParentWpDocumentId == null).OrderBy(x => x.Position).ToList();
         }
         public List<WpDocument> GetTreeNodes(WpDocument document)
         {
-            return GetTreeNodes(cur => cur.ParentId == document.Id);
+            return GetTreeNodes(cur => cur.ParentWpDocumentId == document.Id);
         }
         public List<WpDocument> GetTreeNodes(Func<WpDocument, bool> predicate)
         {
@@ -40,13 +40,13 @@ namespace GarlaLio.MVVM
         }
         public List<WpDocument> GetTreeNodes(List<WpDocument> documentsList, WpDocument document)
         {
-            return GetTreeNodes(documentsList, cur => cur.ParentId == document.Id);
+            return GetTreeNodes(documentsList, cur => cur.ParentWpDocumentId == document.Id);
         }
         public List<WpDocument> GetTreeNodes(List<WpDocument> documentsList, Func<WpDocument, bool> predicate)
         {
             var rt = new List<WpDocument>();
             // A null source list yields an empty list instead of failing.
-            if (documentsList!=null) rt = documentsList.Where(predicate).OrderBy(x => x.Ordinal).ToList();
+            if (documentsList!=null) rt = documentsList.Where(predicate).OrderBy(x => x.Position).ToList();
             return rt;
         }
 
@@ -86,12 +86,12 @@ namespace GarlaLio.MVVM
         public List<WpDocument> GetMenuV()
         {
             // Returns the documents of the MenuV default type, ordered by Ordinal.
-            return Documents.Where(x => x.WpDefaultDocumentId!=null && x.WpDefaultDocumentId == WpDefaultDocumentGuid.MenuV).OrderBy(x => x.Ordinal).ToList();
+            return Documents.Where(x => x.WpDefaultDocumentId!=null && x.WpDefaultDocumentId == WpDefaultDocumentGuid.MenuV).OrderBy(x => x.Position).ToList();
         }
 
         public string GetPreHeader(WpDocument item)
         {
-            return item.GetPreHeader(item.WpDefaultDocument, Documents);
+            return item.WpDefaultDocument.PreHeader;
         }
 
         public bool IsDocumentVisible(WpDocument document)
@@ -104,11 +104,11 @@ namespace GarlaLio.MVVM
             var rt = true;
             // A node with children is visible only if at least one child has children of its own;
             // a node flagged as having children but with none loaded is hidden.
-            if (document.HasChilds)
+            if (document.WpDocuments.Any())
             {
                 var children = GetTreeNodes(document);
                 if (children.Count > 0)
-                    rt = children.Any(x => x.HasChilds);
+                    rt = children.Any(x => x.WpDocuments.Any());
                 else
                     rt = false;
             }
@@ -193,8 +193,8 @@ namespace GarlaLio.MVVM
                 .Where(x => x.JahresabschlussId == jahresabschlussId &&
                     x.WpDefaultDocument.CanJobBePlanned &&
                     (x.WpDefaultDocumentId != WpDefaultDocumentGuid.UserDefined || x.Name != string.Empty) &&
-                    (WpSingleton.Instance.IsKonzernModusActive && x.Mapping == ((int)DocumentMapping.Konzernebene) ||
-                     WpSingleton.Instance.IsKonzernModusInactive && x.Mapping != ((int)DocumentMapping.Konzernebene)));
+                    (WpSingleton.Instance.IsKonzernModusActive && x.Mapping == Models.Entities.MappingSchema.KonzernModul ||
+                     WpSingleton.Instance.IsKonzernModusInactive && x.Mapping != Models.Entities.MappingSchema.KonzernModul));
             }
 
             if (whereCondition != null)
@@ -216,11 +216,11 @@ namespace GarlaLio.MVVM
                 var toDelete = new List<WpDocument>();
                 // Grandchildren of the GuV anchor are removed, while the anchor and its direct
                 // children stay, so that branch shows at most two levels.
-                var test = documents.Where(x => x.ParentId == root.Id).ToList();
+                var test = documents.Where(x => x.ParentWpDocumentId == root.Id).ToList();
 
                 foreach (var doc in test)
                 {
-                    var children = documents.Where(x => x.ParentId == doc.Id).ToList();
+                    var children = documents.Where(x => x.ParentWpDocumentId == doc.Id).ToList();
                     toDelete.AddRange(children);
                 }
                 // Removal runs after the scan so the list is not modified while it is being
@@ -251,7 +251,7 @@ namespace GarlaLio.MVVM
             var toReturn = new List<WpDocument>();
             foreach (var doc in rootDocs)
             {
-                var parentId = doc.ParentId;
+                var parentId = doc.ParentWpDocumentId;
                 if (parentId != null)
                 {
                     // Each parent is added at most once even when several plannable documents
@@ -278,14 +278,14 @@ namespace GarlaLio.MVVM
             // Every document with no parent is dropped from the list, so after loading, GetRoots
             // finds only documents whose parent was itself excluded; the result count is
             // discarded.
-            var rt = Documents.RemoveAll(x => x.ParentId == null);
+            var rt = Documents.RemoveAll(x => x.ParentWpDocumentId == null);
         }
 
         public void Attach(WpSoftDatabase db)
         {
             foreach (var doc in Documents)
             {
-                doc.Attach(db.GetDataConnection());
+                doc.Attach(db.ConnectionString);
             }
         }
 

@@ -44,7 +44,7 @@ namespace GarlaLio.MVVM
                 // later changes to Documents are not reflected here.
                 if (_defaultDocuments.Count == 0 && WithDefaultDocument)
                 {
-                    _defaultDocuments.AddRange(Documents.Select(d => d.GetDefaultDocument()));
+                    _defaultDocuments.AddRange(Documents.Select(d => d.WpDefaultDocument));
                 }               
                 return _defaultDocuments;
             }
@@ -73,11 +73,11 @@ namespace GarlaLio.MVVM
         {
             if (WithDefaultDocument)
             {
-                return document.GetDefaultDocument();
+                return document.WpDefaultDocument;
             }
             // Without default-document mode, looks the document up by id in the cached list and
             // returns null when none matches.
-            return DefaultDocuments.FirstOrDefault(def=> def.WpDocumentId == document.DocumentId);
+            return DefaultDocuments.FirstOrDefault(def=> def.Id == document.WpDefaultDocumentId);
         }
 
 
@@ -92,14 +92,14 @@ namespace GarlaLio.MVVM
         {
             if (WithDefaultDocument)
             {
-                return document.DefaultDocName;
+                return document.WpDefaultDocument.Name;
             }
-            if (string.IsNullOrEmpty(document.DocumentName))
+            if (string.IsNullOrEmpty(document.Name))
             {
                 // An empty or null document name falls back to the default document's name.
                 return GetDefaultDocument(document).Name;
             }
-            return document.DocumentName;
+            return document.Name;
 
         }
 

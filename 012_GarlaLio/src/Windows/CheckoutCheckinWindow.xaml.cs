@@ -45,7 +45,7 @@ namespace GarlaLio.Windows
         public CheckoutCheckinWindow()
         {
             this.InitializeComponent();
-            this.mandantSelector.SelectionChanged += (sender, args) => { this.MandantSelectionChanged(args.NewValue); };
+            this.mandantSelector.MandantChangedEventHandler += (sender, args) => { this.MandantSelectionChanged(args.Value); };
         }
 
         public CheckoutCheckinWindow(bool actsAsCheckout, bool checkoutAsTemplate)
@@ -65,8 +65,8 @@ namespace GarlaLio.Windows
                 {
                     // A template checkout lists template clients; every other mode lists all
                     // clients.
-                    var mandanten = (checkoutAsTemplate) ? db.GetAllTemplateMandanten() : db.GetAllMandanten();
-                    this.mandantSelector.LoadData(mandanten);
+                    var mandanten = (checkoutAsTemplate) ? db.AllMandants(true).Where(m => m.Jahresabschluesse.Any(ja => ja.IsUsedAsTemplate)) : db.AllMandants(true);
+                    this.mandantSelector.MandantItems = mandanten.ToList();
                 }
             }
             catch (Exception ex)
@@ -90,7 +90,7 @@ namespace GarlaLio.Windows
             // connection.
             if (this.actsAsCheckout)
             {
-                this.db = Utils.DataAccess.Instance.FindConnection(ConnectionType.Any_Main_DB_Connection);
+                this.db = WpSingleton.Instance.GetDbContext(Enums.ConnectionType.Server);
                 if (this.asTemplate)
                 {
                     this.Title = Translate.CheckoutCheckinWindowResources.TitleAdaptWindowCheckoutTemplate;
@@ -103,7 +103,7 @@ namespace GarlaLio.Windows
             }
             else
             {
-                this.db = Utils.DataAccess.Instance.FindConnection(ConnectionType.Any_Work_DB_Connection);
+                this.db = WpSingleton.Instance.GetDbContext(Enums.ConnectionType.Client);
                 this.Title = Translate.CheckoutCheckinWindowResources.TitleAdaptWindowCheckin;
             }
         }
@@ -125,26 +125,26 @@ namespace GarlaLio.Windows
             if (ccSelectedMandant is null)
             {
                 // Clearing the client also clears the statement list.
-                this.mandantSelector.LoadData(default(IEnumerable<Jahresabschluss>));
+                this.mandantSelector.JahresabschlussItems = default(IEnumerable<Jahresabschluss>);
                 return;
             }
 
-            // Deleted statements and those without a year are dropped, newest Stichtag first.
-            var jahresabschluesse = ccSelectedMandant.Jahresabschlussliste
-                .Where(jaValue => !jaValue.IsDeleted && jaValue.Jahr.HasValue)
+            // Deleted statements and those without a Stichtag are dropped, newest Stichtag first.
+            var jahresabschluesse = ccSelectedMandant.Jahresabschluesse
+                .Where(jaValue => !jaValue.IsDeleted && jaValue.Stichtag.HasValue)
                 .OrderByDescending(jaValue => jaValue.Stichtag);
             if (this.actsAsCheckout)
             {
-                // Templates may come from any remaining statement, closed or checked out; a normal
-                // checkout only offers open ones not yet checked out.
+                // Templates may come from any remaining statement, closed (frozen) or checked out
+                // (locked); a normal checkout only offers open ones not yet checked out.
                 if (this.asTemplate)
-                    mandantSelector.LoadData(jahresabschluesse);
+                    mandantSelector.JahresabschlussItems = jahresabschluesse.ToList();
                 else
-                    mandantSelector.LoadData(jahresabschluesse.Where(jaValue => !jaValue.IsClosed && !jaValue.IsCheckedOut));
+                    mandantSelector.JahresabschlussItems = jahresabschluesse.Where(jaValue => !jaValue.IsFreezed && !jaValue.IsLocked).ToList();
                 return;
             }
             // Checkin only offers open statements that are currently checked out.
-            mandantSelector.LoadData(jahresabschluesse.Where(jaValue => !jaValue.IsClosed && jaValue.IsCheckedOut));
+            mandantSelector.JahresabschlussItems = jahresabschluesse.Where(jaValue => !jaValue.IsFreezed && jaValue.IsLocked).ToList();
         }
 
         private void Ok_Click(object sender, RoutedEventArgs e)
@@ -155,12 +155,12 @@ namespace GarlaLio.Windows
             // The dialog stays open until both a client and a statement are chosen.
             if (cMandant is null)
             {
-                Translate.CheckoutCheckinWindowResources.MissingMandantText.SynShowMessage(Translate.CheckoutCheckinWindowResources.MissingMandantCaption, MinoTia.SynMessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Error);
+                MinoTia.SynMessageBox.Show(Translate.CheckoutCheckinWindowResources.MissingMandantText, Translate.CheckoutCheckinWindowResources.MissingMandantCaption, MinoTia.SynMessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Error);
                 return;
             }
             if (cJahresabschluss is null)
             {
-                Translate.CheckoutCheckinWindowResources.MissingJahresabschlussText.SynShowMessage(Translate.CheckoutCheckinWindowResources.MissingMandantCaption, MinoTia.SynMessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Question);
+                MinoTia.SynMessageBox.Show(Translate.CheckoutCheckinWindowResources.MissingJahresabschlussText, Translate.CheckoutCheckinWindowResources.MissingMandantCaption, MinoTia.SynMessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Question);
                 return;
             }
             // The selection is copied to the public properties only on success, so callers read it

@@ -94,7 +94,7 @@ namespace GarlaLio.Windows
             }
             if(yearEndDatePicker.SelectedDate == null)
             {
-                MinoTia.SynMessageBoxResult result = SynMessageBox.Show(LanguageResources.CreateMandantWindow_Save_Click_Das_Ende_des_Geschaeftjahrs_fuer_ + _tmMandant.Mif_ID + LanguageResources.CreateMandantWindow_Save_Click__wird_nicht_angezeigt_,
+                MinoTia.SynMessageBoxResult result = SynMessageBox.Show(LanguageResources.CreateMandantWindow_Save_Click_Das_Ende_des_Geschaeftjahrs_fuer_ + _tmMandant.MandantName + LanguageResources.CreateMandantWindow_Save_Click__wird_nicht_angezeigt_,
                     "Speichern von Mandant",
                     SynMessageBoxButton.OKCancel,
                     SynMessageBoxIcons.Exclamation);
@@ -104,7 +104,7 @@ namespace GarlaLio.Windows
 
             // Set immediately before persisting, this overwrites any value a passed-in Mandant
             // already carried.
-            _tmMandant.MIF_REFERENZNR_GMSZ = "0";
+            _tmMandant.MandantNo = "0";
 
             // The date's Value is safe to read here because the null case returned above.
             Jahresabschluss jahresabschluss = MandantFactory.CreateJahresabschluss(_tmMandant, yearEndDatePicker.SelectedDate.Value, false, false);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using LinqToDB;
 using MinoTia;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
@@ -61,23 +62,22 @@ namespace GarlaLio.Windows {
       SelectedJahresabschluss = null;
       // Subscribed before the list is filled so a selection raised during initialization already
       // loads the statements.
-      mandantSelector.MandantSelected += (_, args) => selectMandant(args.Value);
+      mandantSelector.MandantChangedEventHandler += (_, args) => selectMandant(args.Value);
       // The context is disposed when this method returns, so every mode's client list must be
       // usable without an open connection afterwards.
       using (var dbContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString())) {
         IEnumerable<Mandant> allMandants;
         if (OpenMandantMode.Template == _openMode) {
-          allMandants = dbContext.Mandants;
+          allMandants = dbContext.Mandants.LoadWith(m => m.Jahresabschluesse);
         } else if (OpenMandantMode.Previous == _openMode) {
-          // Copied into a new list so the selector does not hold the shared PreviousMandants
-          // collection.
+          // The previous years are those of the open client, so only that client is listed.
           var previousMandants = new List<Mandant>();
-          previousMandants.AddRange(WorkingContext.Instance().PreviousMandants);
+          previousMandants.AddRange(dbContext.Mandants.LoadWith(m => m.Jahresabschluesse).Where(m => m.Id == WpSingleton.Instance.CurrentMandant.Id));
           allMandants = previousMandants;
         } else {
-          allMandants = dbContext.ActiveMandanten();
+          allMandants = dbContext.Mandants.LoadWith(m => m.Jahresabschluesse).Where(m => !m.IsDeleted);
         }
-        mandantSelector.InitializeWithMandants(allMandants);
+        mandantSelector.MandantItems = allMandants.ToList();
         // In Buchungsdaten mode the client combo box is hidden, while the list still comes from
         // the active clients.
         if (OpenMandantMode.Buchungsdaten == _openMode) 
@@ -86,16 +86,16 @@ namespace GarlaLio.Windows {
     }
 
     private void selectMandant(Mandant mandant) {
-      var possibleJaps = mandant.Jahresabschluss;
+      IEnumerable<Jahresabschluss> possibleJaps = mandant.Jahresabschluesse;
       // Template mode offers only invisible statements, Previous mode only those whose
-      // balance-sheet date the current user may access, and all other modes only visible ones.
+      // balance-sheet date lies before the open year-end (of the open client), and all other modes only visible ones.
       if (OpenMandantMode.Template == _openMode) possibleJaps = possibleJaps.Where(Jahresabschluss.IsJapInvisible);
-      else if (OpenMandantMode.Previous == _openMode) possibleJaps = possibleJaps.Where(jap => jap.Bilanzstichtag != null && WorkingContext.Instance().User!.BilanzstichtagIncluded(jap.Bilanzstichtag.Value));
+      else if (OpenMandantMode.Previous == _openMode) possibleJaps = possibleJaps.Where(jap => jap.Stichtag != null && jap.Stichtag < WpSingleton.Instance.CurrentJahresabschluss.Stichtag);
       else possibleJaps = possibleJaps.Where(Jahresabschluss.IsJapVisible);
       // Newest period end first.
-      mandantSelector.InitializeWithJahresabschlussForMandant(possibleJaps
-                                                                  .OrderByDescending(jap => jap.Bilanzstich_Ende)
-                                                                  .ToList());
+      mandantSelector.JahresabschlussItems = possibleJaps
+                                                                  .OrderByDescending(jap => jap.Stichtag)
+                                                                  .ToList();
     }
 
     private void setWindowTitleAccordingToMode() {
@@ -112,13 +112,13 @@ namespace GarlaLio.Windows {
 
       // Both checks return early and keep the dialog open, so DialogResult is only set to true
       // with a client and a statement.
-      if (WorkingContext.ValueIsEmpty(mandant)) {
-        SynMessageBox.Show(StringLocalizer.Instance["FormFields.Mandant.NotSelectedWarning.Text"], StringLocalizer.Instance["FormFields.Mandant.Label"], MessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+      if (mandant == null) {
+        SynMessageBox.Show(StringLocalizer.Instance["FormFields.Mandant.NotSelectedWarning.Text"], StringLocalizer.Instance["FormFields.Mandant.Label"], MessageBoxButton.OK, SynMessageBoxIcons.Warning);
         return;
       }
 
-      if (WorkingContext.ValueIsEmpty(jahresabschluss)) {
-        SynMessageBox.Show(StringLocalizer.Instance["FormFields.Jahresabschluss.NotSelectedWarning.Text"], StringLocalizer.Instance["FormFields.Mandant.Label"], MessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+      if (jahresabschluss == null) {
+        SynMessageBox.Show(StringLocalizer.Instance["FormFields.Jahresabschluss.NotSelectedWarning.Text"], StringLocalizer.Instance["FormFields.Mandant.Label"], MessageBoxButton.OK, SynMessageBoxIcons.Warning);
         return;
       }
 

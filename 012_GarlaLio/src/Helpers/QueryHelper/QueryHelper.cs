@@ -204,7 +204,7 @@ namespace GarlaLio.Helpers.QueryHelper
             finally
             {
                 if (Importer != null)
-                    Importer.Dispose();
+                    ((IDisposable)Importer).Dispose();
 
                 Importer = null;
             }

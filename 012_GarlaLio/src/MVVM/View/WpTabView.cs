@@ -60,9 +60,9 @@ namespace GarlaLio.MVVM.View
         /// With no WpViewModel in the DataContext the page counts as finished, and likewise
         /// approved below.
         /// </summary>
-        public bool IsPageFinished => DS == null || DS.IsFinished;
+        public bool IsPageFinished => DS == null || DS.IsFinished();
 
-        public bool IsPageApproved => DS == null || DS.IsApproved;
+        public bool IsPageApproved => DS == null || DS.IsApproved();
 
         #region INotifyPropertyChanged
 

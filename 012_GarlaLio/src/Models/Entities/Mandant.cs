@@ -125,6 +125,9 @@ namespace GarlaLio.Models.Entities
         [NotNull, Column]
         public bool IsKonzern { get; set; }
 
+        /// <summary>The year-end class a new client is created with (not stored).</summary>
+        [NotColumn] public string JahresabschlussClass { get; set; }
+
         /// <summary>
         /// The Mandant table has no deletion flag, so no client counts as deleted; queries may use it.
         /// </summary>

@@ -76,7 +76,7 @@ namespace GarlaLio.Reports.WordReports
     /// current variables into it. A file name without a directory returns before anything is
     /// written.
     /// </summary>
-    public void Export(string filename)
+    public void Export(string filename, string[] worksheets = null, bool watermark = false)
     {
       IsUpgradeAvailable = false;
 

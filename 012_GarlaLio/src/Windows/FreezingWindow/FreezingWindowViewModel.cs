@@ -24,14 +24,14 @@ namespace GarlaLio.Windows.FreezingWindow
 			_japAbschluss = jap;
 			_window = freezingWindow;
 
-			IsFreezeMode = _window.FreezeMode == WindowMode.Freeze;
-			IsOpenMode = _window.FreezeMode == WindowMode.Open;
-			IsOpenSecuredMode = _window.FreezeMode == WindowMode.OpenSecured;
-			IsUnFreezeMode = _window.FreezeMode == WindowMode.UnFreeze;
-			IsSetPasswordMode = _window.FreezeMode == WindowMode.SetPassword;
-			IsAuthenticateMode = _window.FreezeMode == WindowMode.Authenticate;
+			IsFreezeMode = _window.WindowMode == WindowMode.Freeze;
+			IsOpenMode = _window.WindowMode == WindowMode.Open;
+			IsOpenSecuredMode = _window.WindowMode == WindowMode.OpenSecured;
+			IsUnFreezeMode = _window.WindowMode == WindowMode.UnFreeze;
+			IsSetPasswordMode = _window.WindowMode == WindowMode.SetPassword;
+			IsAuthenticateMode = _window.WindowMode == WindowMode.Authenticate;
 
-			switch (_window.FreezeMode)
+			switch (_window.WindowMode)
 			{
 				case WindowMode.Freeze:
 					_window.contentHost.Template = _window.Resources["FreezeTemplate"] as ControlTemplate;
@@ -69,20 +69,20 @@ namespace GarlaLio.Windows.FreezingWindow
 
 		public string MandantName
 		{
-			get { return _japAbschluss?.Mandant.Name; }
+			get { return _japAbschluss?.Mandant.MandantName; }
 			set 
 			{
-				_japAbschluss.Mandant.Name = value;
+				_japAbschluss.Mandant.MandantName = value;
 				OnPropertyChanged(nameof(MandantName));
 			}
 		}
 
 		public DateTime? Stichtag 
 		{
-			get { return _japAbschluss?.StichDatum; }
+			get { return _japAbschluss?.Stichtag; }
 			set 
 			{
-				_japAbschluss.StichDatum = value;
+				_japAbschluss.Stichtag = value;
 				OnPropertyChanged(nameof(Stichtag));
 			}
 		}
@@ -124,7 +124,7 @@ namespace GarlaLio.Windows.FreezingWindow
 			{
 				if (string.IsNullOrWhiteSpace(_userName))
 				{
-					_userName = _japAbschluss?.CurrentUserName ?? string.Empty;
+					_userName = _japAbschluss?.FreezedBy ?? string.Empty;
 				}
 				return _userName;
 			}
@@ -133,7 +133,7 @@ namespace GarlaLio.Windows.FreezingWindow
 				if (_userName != value)
 				{
 					_userName = value;
-					_japAbschluss.CurrentUserName = value;
+					_japAbschluss.FreezedBy = value;
 					OnPropertyChanged(nameof(UserName));
 					OnPropertyChanged(nameof(IsValid));
 				}
@@ -361,7 +361,7 @@ namespace GarlaLio.Windows.FreezingWindow
 			{
 				if (IsOpenSecuredMode)
 				{
-					if (FreezedPassword != _japAbschluss.Password)
+					if (FreezedPassword != _japAbschluss.FreezedPassword)
 					{
 						if (!IsReadonlyMode)
 						{
@@ -378,19 +378,19 @@ namespace GarlaLio.Windows.FreezingWindow
 				{
 					if (IsFreezeMode)
 					{
-						_japAbschluss.IsFreeezed = true;
-						_japAbschluss.Password = FreezedPassword;
+						_japAbschluss.IsFreezed = true;
+						_japAbschluss.FreezedPassword = FreezedPassword;
 						_japAbschluss.FreezedDate = DateTime.Now;
-						_japAbschluss.CurrentUserName = UserName;
+						_japAbschluss.FreezedBy = UserName;
 					}
 					else if (IsUnFreezeMode)
 					{
-						if (FreezedPassword == _japAbschluss.Password)
+						if (FreezedPassword == _japAbschluss.FreezedPassword)
 						{
-							_japAbschluss.IsFreeezed = false;
-							_japAbschluss.Password = string.Empty;
+							_japAbschluss.IsFreezed = false;
+							_japAbschluss.FreezedPassword = string.Empty;
 							_japAbschluss.FreezedDate = null;
-							_japAbschluss.CurrentUserName = string.Empty;
+							_japAbschluss.FreezedBy = string.Empty;
 						}
 						else
 						{
@@ -404,14 +404,14 @@ namespace GarlaLio.Windows.FreezingWindow
 					}
 					else if (IsSetPasswordMode)
 					{
-						var settings = WpSettingsManager.LoadSettings();
+						var settings = WpSettingsManager.Instance;
 						settings.GetSetting(PasswordSetting, string.Empty).Value = FreezedPassword;
-						settings.SaveSettings();
+						settings.SaveAll();
 					}
 					else if (IsAuthenticateMode)
 					{
 						var msg = string.IsNullOrWhiteSpace(AuthenticatedAction) ? MessageBoxStrings.StrWrongAuthentication : AuthenticatedAction;
-						if (!FreezedPassword.Equals(WpSettingsManager.LoadSettings().GetSetting(PasswordSetting, string.Empty).Value))
+						if (!FreezedPassword.Equals(WpSettingsManager.Instance.GetSetting(PasswordSetting, string.Empty).Value))
 						{
 							SynMessageBox.Show(
 								MessageBoxStrings.StrAuthenticationErrorCaption,

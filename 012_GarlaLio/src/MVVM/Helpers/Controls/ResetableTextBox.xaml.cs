@@ -129,11 +129,17 @@ public partial class ResetableTextBox
 
   public string ResetText { get => (string)GetValue(ResetTextProperty); set => SetValue(ResetTextProperty, value); }
 
-  /// <summary>
-  /// The property is typed string while its registration is bool, so reading or writing it throws a
-  /// cast or type error.
-  /// </summary>
-  public string IsReadonly { get => (string)GetValue(IsReadonlyProperty); set => SetValue(IsReadonlyProperty, value); }
+  public bool IsReadonly { get => (bool)GetValue(IsReadonlyProperty); set => SetValue(IsReadonlyProperty, value); }
+
+  private static void IsReadonlyPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+  {
+    if (d is not ResetableTextBox resetableTextBox)
+    {
+      return;
+    }
+
+    resetableTextBox.editBox.IsReadOnly = (bool)e.NewValue;
+  }
 
   private void Button_Click(object sender, RoutedEventArgs e)
   {

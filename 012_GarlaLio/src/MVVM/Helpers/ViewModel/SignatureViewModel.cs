@@ -141,8 +141,8 @@ namespace GarlaLio.MVVM.Helpers.ViewModel
                     // Revoking the ability to finish also clears the reviewed and edited flags.
                     if(value == false)
                     {
-                        IsReviewed = false;
-                        IsEdited = false;
+                        IsApproved = false;
+                        IsFinished = false;
                     }
                     RaisePropertyChanged("IsFinishedEnabled");
                 }

@@ -1,6 +1,8 @@
 using GalaSoft.MvvmLight;
 using System;
 using System.Linq;
+using LinqToDB;
+using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
 {
@@ -12,34 +14,34 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
         }
 
         /// <summary>
-        /// Lists only clients with year-end statements whose Jahr is above zero, because those
+        /// Lists only clients with year-end statements that have a Stichtag, because those
         /// block deletion.
         /// </summary>
         protected override void LoadEntities()
         {
-            using (var db = new Models.WpSoftDatabase(DataAccess.Environment.Mandant))
+            using (var db = new Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                var mandanten = db.Mandants.OrderBy(x => x.MandantName);
+                var mandanten = db.Mandants.LoadWith(x => x.Jahresabschluesse).OrderBy(x => x.MandantName);
                 if (mandanten != null)
                 {
                     // Cleared before refilling so repeated loads do not duplicate rows.
-                    this.MandantenList.Clear();
+                    this.CheckableEntities.Clear();
 
                     foreach (var mandant in mandanten)
                     {
-                        if (mandant.Jahresabschluss != null)
+                        if (mandant.Jahresabschluesse != null)
                         {
-                            // Statements with Jahr zero or below are ignored; the newest end date
-                            // comes first.
-                            var listJa = mandant.Jahresabschluss.Where(x => x.Jahr > 0).OrderByDescending(x => x.BisDatum).ToList();
+                            // Statements without a Stichtag are ignored; the newest end date comes
+                            // first.
+                            var listJa = mandant.Jahresabschluesse.Where(x => x.Stichtag.HasValue).OrderByDescending(x => x.Stichtag).ToList();
 
                             // One header row for the client, added only when at least one
                             // statement qualifies, followed by one row per statement.
                             if (listJa.Any())
-                                this.MandantenList.Add(new DeleteMandantModel(mandant, $"Der Mandant hat Jahresabschlüsse"));
+                                this.CheckableEntities.Add(mandant.ToCheckableEntity($"Der Mandant hat Jahresabschlüsse"));
 
                             foreach (var ja in listJa)
-                                this.MandantenList.Add(new DeleteMandantModel(ja, $"Der Mandant hat Jahresabschlüsse"));
+                                this.CheckableEntities.Add(ja.ToCheckableEntity($"Der Mandant hat Jahresabschlüsse"));
                         }
                     }
                 }
@@ -48,19 +50,17 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
 
         public string ReportTitle
         {
-            // Texts are built on every read, so they follow the current
-            // DataAccess.Environment.Mandant value.
-            get { return $"{DataAccess.Environment.Mandant} Löschung"; }
+            get { return $"Mandant Löschung"; }
         }
 
         public string Description
         {
-            get { return $"Hier sehen Sie einen Bericht über die Jahresabschlüsse {DataAccess.Environment.Mandant}, die noch vorhanden sind und gelöscht werden sollten."; }
+            get { return $"Hier sehen Sie einen Bericht über die Jahresabschlüsse des Mandanten, die noch vorhanden sind und gelöscht werden sollten."; }
         }
 
         public string DescriptionExt
         {
-            get { return $"{DataAccess.Environment.Mandant} kann nicht gelöscht werden, wenn noch vorhandene Jahresabschlüsse aktiv sind. Zum Löschen muss der Status Aktiv des Jahresabschlusses auf Nicht Aktiv gesetzt werden!"; }
+            get { return $"Der Mandant kann nicht gelöscht werden, wenn noch vorhandene Jahresabschlüsse aktiv sind. Zum Löschen muss der Status Aktiv des Jahresabschlusses auf Nicht Aktiv gesetzt werden!"; }
         }
 
         public bool ShowJahresabschluesse

@@ -21,9 +21,8 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
         #region Initialization of Fields
 
         /// <summary>
-        /// Resolved from the data-access Unity container in the parameterless constructor only; the
-        /// bool constructor leaves this null, so Delete through that path needs a subclass to
-        /// supply its own handling.
+        /// Resolved from the data-access Unity container in the parameterless constructor, which the
+        /// bool constructor runs too.
         /// </summary>
         private readonly IMandantDeletionService _mandantDeletionService;
         DelegateCommand _deleteCommand;
@@ -42,10 +41,9 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
         }
 
         /// <summary>
-        /// Sets only ShowProgress: the collection stays null and LoadEntities is not called, so
-        /// CheckableEntities is null until something else fills it.
+        /// Like the parameterless constructor (service, list and LoadEntities), plus ShowProgress.
         /// </summary>
-        public DeleteMandantViewModel(bool showProgress)
+        public DeleteMandantViewModel(bool showProgress) : this()
         {
             ShowProgress = showProgress;
         }
@@ -59,13 +57,13 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
         public string ReportTitle => "Mandanten löschen";
 
         public string Description => "Die Liste enthält alle vorhandenen Mandanten.\r\n" +
-                                    MainContext.Current.MandantTerm +
+                                    "Mandanten" +
                                     " ausgewählt werden, um sie zu löschen.\r\n";
 
         public string DescriptionExt => string.Join("", new[]
         {
             "Es können ",
-            MainContext.Current.MandantTerm,
+            "Mandanten",
             " zum löschen markiert werden.\r\n" +
             "Mit dem Löschen eines Mandanten werden auch alle vorhandenen Jahresabschlüsse dieses Mandanten gelöscht!\r\n" +
             "Mit dem Löschen eines ",
@@ -120,7 +118,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
                 if (subItem == null) break;
 
                 //  wenn man einen Mandanten selektiert, alle Jahresabschlüsse an, oder ausschalten
-                CheckableEntities[i].IsChecked = ((listItem.IsChecked) ?? false) ? true : false;
+                CheckableEntities[i].IsChecked = (listItem.IsChecked) ? true : false;
             }
         }
 
@@ -144,10 +142,10 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
             {
                 progressHelper = new ShowProgressHelper();
 
-                // Each checked row reserves MaxSteps, and each checked Jahresabschluss with a
-                // MandantId reserves MaxSteps again. Example: 3 rows, one of them a
-                // Jahresabschluss, MaxSteps 5 gives 3*5 + 5 = 20.
-                int localProgressWidth = items.Count() * progressHelper.MaxSteps;
+                // Each checked row reserves the deletion's step count, and each checked
+                // Jahresabschluss with a MandantId reserves it again. Example: 3 rows, one of them
+                // a Jahresabschluss, 5 steps give 3*5 + 5 = 20.
+                int localProgressWidth = items.Count() * _mandantDeletionService.StepsToDeleteCount;
 
                 foreach (var item in from item in items
                     let parent = item.ToJahresabschluss(false)
@@ -155,11 +153,11 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
                     select item)
                 {
                     var mandantId = item.ToJahresabschluss(false)?.MandantId;
-                    if (mandantId != null) localProgressWidth += progressHelper.MaxSteps;
+                    if (mandantId != null) localProgressWidth += _mandantDeletionService.StepsToDeleteCount;
                 }
-                progressHelper.Maximum = localProgressWidth;
+                progressHelper.Steps = localProgressWidth;
                 // The first step is taken before any deletion so the spinner shows at once.
-                progressHelper.NextStep();
+                progressHelper.StartProgress();
             }
 
             #endregion
@@ -178,7 +176,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
                     // already deleted together with it and are not deleted a second time.
                     if (delFlag)
                     {
-                        mandantIds.Add(item.Id.Value);
+                        mandantIds.Add(mandant.Id);
                         // The row is removed here and the list is reloaded at the end, so the UI
                         // reflects each success immediately.
                         var ok = CheckableEntities.Remove(item);
@@ -194,9 +192,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
                     var jahresabschluss = item.ToJahresabschluss(false);
                     if (jahresabschluss != null)
                     {
-                        // Assumes MandantId has a value; .Value throws on a Jahresabschluss with
-                        // no Mandant.
-                        if (mandantIds.Contains(jahresabschluss.MandantId.Value))
+                        if (mandantIds.Contains(jahresabschluss.MandantId))
                             delFlag = true;
                         else
                         {
@@ -227,7 +223,7 @@ namespace GarlaLio.Windows.DeleteMandantJap.ViewModel
                 WpSingleton.Instance.CurrentJahresabschluss = null;
             }
 
-            if (ShowProgress && progressHelper != null) ShowProgressHelper.CloseWhenDone(progressHelper);
+            if (ShowProgress && progressHelper != null) progressHelper.Finished();
             LoadEntities();
         }
 

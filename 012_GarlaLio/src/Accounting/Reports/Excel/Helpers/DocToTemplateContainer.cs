@@ -1,4 +1,5 @@
 using System;
+using GarlaLio.Interface.Constants;
 
 namespace GarlaLio.Accounting.Reports.Excel.Helpers
 {
@@ -8,25 +9,25 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
         {
         }
 
-        public Guid WpDefaultDocumentId { get; set; }
+        public Guid DocumentId { get; set; }
 
-        public Guid? ParentDefaultDocumentId { get; set; }
+        public Guid? ParentDocumentId { get; set; }
 
-        public string[] TemplateNames { get; set; }
+        public string[] Templates { get; set; }
 
-        public string[] GmbHCoKgTemplateNames { get; set; }
+        public string[] PartnershipTemplates { get; set; }
 
         public string[] GetTemplates(int legalForm)
         {
             string[] templates = null;
             // The GmbH & Co. KG list is used only when it is set; otherwise, and for all other
-            // legal forms, TemplateNames is returned, which may be null.
-            if (legalForm == LegalFormConstants.GMBH_CO_KG)
-                if (GmbHCoKgTemplateNames != null)
-                    templates = GmbHCoKgTemplateNames;
+            // legal forms, Templates is returned, which may be null.
+            if (legalForm == LegalForms.GmbHCoKg)
+                if (PartnershipTemplates != null)
+                    templates = PartnershipTemplates;
 
             if (templates == null)
-                templates = TemplateNames;
+                templates = Templates;
 
             return templates;
         }
