@@ -11,20 +11,6 @@ namespace CyvaTec.Commands
             : base(o => executeMethod((T)o), o => true)
         {
         }
-
-        /// <summary>
-        /// The typed parameter reaches the predicate as object, so value types are boxed.
-        /// </summary>
-        public bool CanExecute(T parameter)
-        {
-            return base.CanExecute(parameter);
-        }
-
-        public void Execute(T parameter)
-        {
-            base.Execute(parameter);
-        }
-
     }
 
     public class DelegateCommand : DelegateCommandBase
@@ -37,23 +23,6 @@ namespace CyvaTec.Commands
         public DelegateCommand(Action executeMethod, Func<bool> canExecuteMethod)
             : base(o => executeMethod(), o => canExecuteMethod())
         {
-        }
-
-        /// <summary>
-        /// Both delegates receive null as their parameter.
-        /// </summary>
-        public void Execute()
-        {
-            //Executes the base class with a null object
-            base.Execute(null);
-        }
-
-
-        public bool CanExecute()
-        {
-            //base.CanExecute is used to determine if the command can execute,
-            //VM determines this based off a predicate.
-            return base.CanExecute(null);
         }
     }
 }
