@@ -104,6 +104,14 @@ namespace MinoTia
 			return SynMessageBox.Show(null, text, title, buttons, icon, defaultResult);
 		}
 
+		/// <summary>
+		/// The text in three parts: the part before the list of changed items, the list, and the part after it.
+		/// </summary>
+		public static SynMessageBoxResult Show(string textBefore, string changes, string textAfter, string title, IEnumerable<SynMessageBoxButton> buttons, SynMessageBoxIcons icon)
+		{
+			return SynMessageBox.Show(null, string.Concat(textBefore, changes, textAfter), title, buttons, icon, null);
+		}
+
 		public static SynMessageBoxResult Show(Window owner, string text, string title)
 		{
 			return SynMessageBox.Show(owner, text, title, null, SynMessageBoxIcons.None, null);

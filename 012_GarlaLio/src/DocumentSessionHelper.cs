@@ -20,12 +20,12 @@ namespace GarlaLio
         {
             try
             {
-                using (var dbx = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
+                using (var dbx = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
                     var processes = Process.GetProcesses().Where(p => p.ProcessName.Equals("GarlaLio")).ToList();
 
-                    var docSessions = dbx.DocumentSessions.Where(s => s.UserIdentity == UIHelper.UserIdentity() &&
-                                                                      s.ProcessId == UIHelper.CurrentProcessId()).ToList();
+                    var docSessions = dbx.DocumentSessions.Where(s => s.UserIdentity == Environment.UserName &&
+                                                                      s.ProcessId == Process.GetCurrentProcess().Id).ToList();
 
                     foreach (var docSession in docSessions)
                     {
@@ -50,11 +50,11 @@ namespace GarlaLio
         {
             try
             {
-                using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
-                    db.DocumentSessions.Where(s => s.UserIdentity == UIHelper.UserIdentity() &&
+                    db.DocumentSessions.Where(s => s.UserIdentity == Environment.UserName &&
                                                    s.WpDocumentId == documentId &&
-                                                   s.ProcessId == UIHelper.CurrentProcessId()).Delete();
+                                                   s.ProcessId == Process.GetCurrentProcess().Id).Delete();
                 }
             }
             catch (Exception e)
@@ -68,10 +68,10 @@ namespace GarlaLio
         {
             try
             {
-                using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
-                    db.DocumentSessions.Where(s => s.UserIdentity == UIHelper.UserIdentity() &&                                                   
-                                                   s.ProcessId == UIHelper.CurrentProcessId()).Delete();
+                    db.DocumentSessions.Where(s => s.UserIdentity == Environment.UserName &&                                                   
+                                                   s.ProcessId == Process.GetCurrentProcess().Id).Delete();
                 }
             }
             catch (Exception e)
@@ -83,7 +83,7 @@ namespace GarlaLio
 
         public static List<DocumentSession> GetAllOpenDocumentSessions(string userIdentity)
         {
-            using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 return db.DocumentSessions.Where(s => s.UserIdentity == userIdentity).ToList();
             }
@@ -94,7 +94,7 @@ namespace GarlaLio
         /// </summary>
         public static bool IsDocumentSessionOpened(WpDocument document)
         {
-            using (var db = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 var dSession = db.DocumentSessions.FirstOrDefault(s => s.WpDocumentId == document.Id);
 
@@ -106,11 +106,11 @@ namespace GarlaLio
         {
             try
             {
-                using (var dbx = new WpSoftDatabase(WpSoftDatabase.DbConnectString))
+                using (var dbx = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
                     var session = new DocumentSession();
-                    session.UserIdentity = UIHelper.UserIdentity();
-                    session.ProcessId = UIHelper.CurrentProcessId();
+                    session.UserIdentity = Environment.UserName;
+                    session.ProcessId = Process.GetCurrentProcess().Id;
                     session.WpDocumentId = documentId;
                     session.LastAccess = DateTime.Now;
 

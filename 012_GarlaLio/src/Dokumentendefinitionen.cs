@@ -1,5 +1,4 @@
 using System;
-using LightSpeedModel;
 using System.Windows.Controls;
 
 namespace GarlaLio

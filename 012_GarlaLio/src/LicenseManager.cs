@@ -183,7 +183,7 @@ namespace GarlaLio
         {
             // This is called before the license flags below are updated, so it still sees the
             // values from the previous refresh.
-            WpSingleton.Instance.ExecuteZahlenmodulChanged();
+            WpSingleton.Instance.ResetNullableFlags();
 
             WpSingleton.IsLicenseOk = LicenseCheck.IsActivated;
             // The comparison ignores case, so "True" and "TRUE" count as demo. A missing value

@@ -21,6 +21,7 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
 using GarlaLio.Reports.WordReports;
+using DocumentContent = AvalonDock.DocumentContent;
 // ReSharper disable InconsistentNaming
 
 namespace GarlaLio
@@ -248,7 +249,7 @@ namespace GarlaLio
             bool watermark = false;
             try
             {
-                UIHelper.StartWait();
+                Mouse.OverrideCursor = Cursors.Wait;
 
                 using (var dbWpSoft = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
@@ -268,7 +269,7 @@ namespace GarlaLio
                         fileName = dlg.FileName;
                         // The menu item tag picks the variant: "watermark" exports with a
                         // watermark, any other tag or no tag exports without one.
-                        if (MenuItemHelper.MenuItemTag2String(sender as MenuItem) == "watermark")
+                        if (((sender as MenuItem)?.Tag as string) == "watermark")
                             watermark = export.Export(fileName, true);
                         else
                             watermark = export.Export(fileName, false);
@@ -283,7 +284,7 @@ namespace GarlaLio
             }
             finally
             {
-                UIHelper.EndWait();
+                Mouse.OverrideCursor = null;
             }
 
             // The document is opened only when Export returned true. A dialog cancel or a missing
@@ -371,7 +372,7 @@ namespace GarlaLio
                 return exportSuccessful;
             }
 
-            UIHelper.StartWait();
+            Mouse.OverrideCursor = Cursors.Wait;
             try
             {
                 var report = ReportFactory.CreateReport(reportName);
@@ -391,7 +392,7 @@ namespace GarlaLio
             }
             finally
             {
-                UIHelper.EndWait();
+                Mouse.OverrideCursor = null;
             }
             return exportSuccessful;
         }
@@ -405,7 +406,7 @@ namespace GarlaLio
 
             if (!string.IsNullOrWhiteSpace(fileName))
             {
-                if (MenuItemHelper.MenuItemTag2String(sender as MenuItem) == "watermark")
+                if (((sender as MenuItem)?.Tag as string) == "watermark")
                     exportSuccessful = CreateReport("GuV", fileName, watermark: true);
                 else
                     exportSuccessful = CreateReport("GuV", fileName);
@@ -513,7 +514,7 @@ namespace GarlaLio
                         "Excel bereits geöffnet.", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
                 }
 
-                UIHelper.StartWait();
+                Mouse.OverrideCursor = Cursors.Wait;
 
                 var accounts = WpSingleton.Instance.CurrentJahresabschluss.GetBalance(BalanceType.Current);
 
@@ -528,7 +529,7 @@ namespace GarlaLio
             }
             finally
             {
-                UIHelper.EndWait();
+                Mouse.OverrideCursor = null;
             }
 
             // Opens the file with its associated program, normally Excel.

@@ -28,6 +28,7 @@ using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
 using Type = System.Type;
 using GarlaLio.Reports.WordReports;
+using LinqToDB;
 
 namespace GarlaLio
 {
@@ -72,7 +73,7 @@ namespace GarlaLio
 			typeof(ErlaeuterungsteilBilanzAktivaPage),
 			typeof(ErlaeuterungsteilBilanzGuVPage),
 			typeof(ErlaeuterungsteilBilanzPassivaPage),
-			typeof(BestaetigungsvermerkPage),
+			typeof(WiedergabeBestaetigungsvermerkPage),
 			typeof(PruefungHGrG53Page),
 			typeof(ZugeordneteKontenMainPage),
 			typeof(ZugeordneteKontenEndgueltigMainPage)
@@ -105,6 +106,11 @@ namespace GarlaLio
 		private bool HasLastOpened;
 
 		private bool IsConnected => WpSingleton.TestConnection(WpSingleton.Instance.DbContext);
+
+		/// <summary>
+		/// The main window of the running application (pages reach the window through it).
+		/// </summary>
+		internal static MainWindow Instance => Application.Current?.MainWindow as MainWindow;
 
 		/// <summary>
 		/// Tests the database (locally it may switch the connection or attach the database file) on
@@ -253,7 +259,7 @@ namespace GarlaLio
 			foreach (var file in Directory.GetFiles(folder).Where(f => AllowedTemplateExtensions.Contains(Path.GetExtension(f))))
 			{
 				var menuItem = new MenuItem { Header = FileNameRegex.Replace(Path.GetFileNameWithoutExtension(file), string.Empty), Tag = file, Foreground = SubMenuItemForeground };
-				menuItem.Click += (sender, e) => OpenDocumentFile((string)((MenuItem)sender).Tag);
+				menuItem.Click += (sender, e) => System.Diagnostics.Process.Start((string)((MenuItem)sender).Tag);
 				parentMenuItem.Items.Add(menuItem);
 			}
 		}

@@ -224,11 +224,11 @@ namespace GarlaLio
 
         private System.Windows.Point _dragStartPoint;
 
-        private DelegateCommand<MwPrintParam> _printEmptyPageCommand;
+        private DelegateCommand<PageRequest> _printEmptyPageCommand;
 
-        private DelegateCommand<MwPrintParam> _printPdfPageCommand;
+        private DelegateCommand<PageRequest> _printPdfPageCommand;
 
-        private DelegateCommand<MwPrintParam> _printAllPagesCommand;
+        private DelegateCommand<PageRequest> _printAllPagesCommand;
 
         #endregion
 
@@ -305,7 +305,7 @@ namespace GarlaLio
         private bool _isForcedClosing = false;
         private GarlaLio.Windows.ProgressInfoWindow _progressWindow = null;
         private bool _hasCriticalUpdate = false;
-        private SuccessorInformation _successorUpdateInformation = null;
+        private Holders.AuditHeader _successorUpdateInformation = null;
 
         #endregion
 
@@ -321,7 +321,7 @@ namespace GarlaLio
             // whose CanExecute handlers read the client state.
             ConntectToDb();
 
-            ReadonlyHelpers.UpdateReadonlyValuesInAppDictionary();
+            ReadonlyHelpers.UpdateReadonlyValuesInAppDictionary(WpSingleton.Instance.IsMandantReadonly);
 
             // Handlers registrieren
             CommandBindings.Add(new CommandBinding(WpCommands.BackupDatabase, BackupDatabase_Executed, BackupDatabase_CanExecute));

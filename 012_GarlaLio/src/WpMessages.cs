@@ -119,9 +119,9 @@ namespace GarlaLio
             var lSpages = new List<string>();
             if (pages != null)
             {
-                // Only pages with HaveChanges are listed, so an all-clean set falls through to the
+                // Only pages with IsPageDirty are listed, so an all-clean set falls through to the
                 // no-page wording; the List overload above lists every page unfiltered.
-                var lTempStrings = pages.Where(i => i.HaveChanges).Select(i => "- " + i.Title.Replace("[*]", "") + ": " + i.ToolTip).ToList();
+                var lTempStrings = pages.Where(i => i.IsPageDirty).Select(i => "- " + i.Title.Replace("[*]", "") + ": " + i.ToolTip).ToList();
                 lSpages.AddRange(lTempStrings);
             }
 

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Cyterix.Wpf.Controls;
 using GarlaLio.Converters;
+using MinoTia;
 
 namespace GarlaLio;
 
@@ -9,7 +10,7 @@ namespace GarlaLio;
 /// Attached properties that carry grouping, rating, indentation and print options on screen
 /// elements, read when the questionnaire is shown and printed.
 /// </summary>
-public static class WpProperties
+public static partial class WpProperties
 {
 	/// <summary>
 	/// The attached name is built by stripping "Property" from the field name, so renaming a field
@@ -66,12 +67,6 @@ public static class WpProperties
 			obj.SetValue(DependencyGroupNameProperty, value);
 		}
 	}
-
-	/// <summary>
-	/// When the job-related check is false this getter always returns an empty string, whatever
-	/// value is stored on the element.
-	/// </summary>
-	public static string GetDependsOnIsJobRelated(DependencyObject obj) => !Common.IsJobRelated() ? string.Empty : (string)obj.GetValue(DependsOnIsJobRelatedProperty);
 
 	public static void SetDependsOnIsJobRelated(DependencyObject obj, string value)
 	{

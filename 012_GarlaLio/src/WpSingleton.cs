@@ -520,6 +520,8 @@ namespace GarlaLio
 
         private DateTime _lastGarbageCollection;
 
+        public bool IsClosing { get; set; }
+
         public DateTime LastGarbageCollection
         {
             get { return _lastGarbageCollection; }

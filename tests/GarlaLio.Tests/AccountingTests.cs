@@ -115,6 +115,81 @@ namespace GarlaLio.Tests
             }
         }
 
+        private static List<Account> ReadXlsx(string path)
+        {
+            using (var stream = File.OpenRead(path))
+            {
+                var reader = Create("GarlaLio.Accounting.Readers.GenericXlsxAccountReader");
+                return (List<Account>)Call(reader, "readAccountData", new List<Stream> { stream });
+            }
+        }
+
+        // The dialog's Excel import reads the Saldenliste layout the export writes.
+        [Fact]
+        public void SaldenlisteExportImportsBackThroughTheExcelReader()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "Saldenliste-" + Guid.NewGuid() + ".xlsx");
+            Func<Account, Account> noRecords = a =>
+            {
+                a.AccountingRecords = new List<AccountingRecord>();
+                a.AccountingRecordTargets = new ObservableCollection<AccountingRecordTarget>();
+                return a;
+            };
+            try
+            {
+                Call(Create("GarlaLio.Accounting.Writers.WpXlsxWriter"), "writeAccountData", new List<string> { path },
+                     new List<Account> { noRecords(new Account(1200, "Bank", 1150.5, 1000)), noRecords(new Account(1000, "Kasse", 50, null)) });
+
+                var accounts = ReadXlsx(path);
+
+                Assert.Equal(new[] { 1200, 1000 }, accounts.Select(a => a.Number));
+                Assert.Equal(new[] { "Bank", "Kasse" }, accounts.Select(a => a.Name));
+                Assert.Equal(new[] { 1150.5, 50 }, accounts.Select(a => a.Value));
+                Assert.Equal(new double?[] { 1000, null }, accounts.Select(a => a.PreviousValue));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        // "1200_2" is part 2 of the split account 1200; the unsplit 1200 read before it becomes part 0.
+        [Fact]
+        public void ExcelImportReadsSplitAccountsAndStopsOnARepeatedNumber()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "Konten-" + Guid.NewGuid() + ".xlsx");
+            Action<string[]> write = numbers =>
+            {
+                using (var package = new ExcelPackage())
+                {
+                    var sheet = package.Workbook.Worksheets.Add("Konten");
+                    var header = new[] { "Kontonummer", "Kontenbeschriftung", "Wert (lfd. Jahr)", "Wert (Vorjahr) optional" };
+                    for (int c = 0; c < header.Length; c++) sheet.Cells[1, c + 1].Value = header[c];
+                    for (int r = 0; r < numbers.Length; r++)
+                    {
+                        sheet.Cells[r + 2, 1].Value = numbers[r];
+                        sheet.Cells[r + 2, 2].Value = "Bank";
+                        sheet.Cells[r + 2, 3].Value = "10";
+                    }
+                    package.SaveAs(new FileInfo(path));
+                }
+            };
+            try
+            {
+                write(new[] { "1200", "1200_2" });
+                var accounts = ReadXlsx(path);
+                Assert.Equal(new[] { 1200, 1200 }, accounts.Select(a => a.Number));
+                Assert.Equal(new int?[] { 0, 2 }, accounts.Select(a => a.SplitSuffix));
+
+                write(new[] { "1200", "12 00" });
+                Assert.Throws<InvalidDataException>(() => ReadXlsx(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void WordDocumentSavesAndReadsBackWithOpenXml()
         {

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Collections.ObjectModel;
 using System.Xml.Serialization;
+using GarlaLio.Konzern.Helpers;
 using GarlaLio.Konzern.Models;
 using Xunit;
 
@@ -34,6 +36,24 @@ namespace GarlaLio.Tests
             Assert.Equal(new[] { true, false }, read.Subsidiaries.Select(s => s.IsChecked));
             Assert.Equal(stored[0].Id, read[0].Id);
             Assert.Equal(Category.Banken, read[0].Category);
+        }
+
+        // J33: the subsidiary generator of a group page keeps one blank row to type into at the end,
+        // drops blank rows in the middle and gives rows without a category the generator's one.
+        [Fact]
+        public void SubsidiaryGeneratorKeepsOneTrailingBlankRowInItsCategory()
+        {
+            var viewModel = new SubsidiaryGeneratorViewModel(Category.Banken);
+
+            viewModel.Subsidiaries = new ObservableCollection<Subsidiary>
+            {
+                new Subsidiary { Name = "Nord GmbH" },
+                new Subsidiary { Name = "" },
+                new Subsidiary { Name = "Süd AG", Category = Category.Immos }
+            };
+
+            Assert.Equal(new[] { "Nord GmbH", "Süd AG", "" }, viewModel.Subsidiaries.Select(s => s.Name));
+            Assert.Equal(new List<Category> { Category.Banken, Category.Immos, Category.Banken }, viewModel.Subsidiaries.Select(s => s.Category).ToList());
         }
     }
 }

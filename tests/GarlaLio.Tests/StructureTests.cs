@@ -1,5 +1,8 @@
+using System;
+using System.Linq;
 using System.Reflection;
 using GarlaLio.Constants;
+using GarlaLio.Models.MigrationManagement;
 using Xunit;
 
 namespace GarlaLio.Tests
@@ -29,6 +32,25 @@ namespace GarlaLio.Tests
             Assert.False(Includes(qualifiedAnnual, AuditReportType.OwnEvaluationLong));
             Assert.True(Includes(qualifiedAnnual, AuditReportType.RestrictionAnnual));
             Assert.False(Includes(qualifiedAnnual, AuditReportType.RestrictionBalance));
+        }
+
+        // At start MigrationManager.Perform runs every Migration class of the program once, oldest first,
+        // by the version its [Migration] attribute gives: a class without one, an invalid version or two
+        // classes with the same version would stop the database update or run in no fixed order.
+        [Fact]
+        public void EveryMigrationHasItsOwnValidVersion()
+        {
+            Type[] types;
+            try { types = typeof(Migration).Assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+            var version = typeof(Migration).GetProperty("Version", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            var versions = types.Where(t => t.IsSubclassOf(typeof(Migration)))
+                .Select(t => (long)version.GetValue(Activator.CreateInstance(t))).ToList();
+
+            Assert.NotEmpty(versions);
+            Assert.All(versions, v => Assert.True(Migration.ValidateVersion(v), v.ToString()));
+            Assert.Equal(versions.Count, versions.Distinct().Count());
         }
     }
 }

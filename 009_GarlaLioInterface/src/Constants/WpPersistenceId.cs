@@ -60,6 +60,17 @@ public static class WpPersistenceId
 
     public static readonly string Associations = "Associations";
 
+    /// <summary>
+    /// Page settings of a new group document: whether joint ventures / associates are entered.
+    /// </summary>
+    public static readonly string JointVenturesIsNew = "JointVenturesIsNew";
+
+    public static readonly string AssociationsIsNew = "AssociationsIsNew";
+
+    public static readonly string YesSelected = "YesSelected";
+
+    public static readonly string NeuerKonzernIdentBetrag = "NeuerKonzernIdentBetrag";
+
     public static readonly string ConsolidationImpactIII = "ConsolidationImpact_III";
 
     public static readonly string ConsolidationImpactIV = "ConsolidationImpact_IV";

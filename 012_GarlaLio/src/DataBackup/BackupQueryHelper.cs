@@ -18,11 +18,11 @@ namespace GarlaLio.DataBackup
         private bool useLocalDbTransaction;
         private SqlQueryHelper _localDb;
 
-        private SqlQueryHelper LocalDb => _localDb ?? (_localDb = new SqlQueryHelper(DataBackupManager.LocalConnectionString));
+        private SqlQueryHelper LocalDb => _localDb ?? (_localDb = new SqlQueryHelper(DataBackupManager.ConString));
 
         private SqlCeQueryHelper _backupDb;
 
-        private SqlCeQueryHelper BackupDb => _backupDb ?? (_backupDb = new SqlCeQueryHelper(DataBackupManager.CeConnectionString));
+        private SqlCeQueryHelper BackupDb => _backupDb ?? (_backupDb = new SqlCeQueryHelper(DataBackupManager.TempConString));
 
         /// <summary>
         /// With a transaction requested, the SQL Server connection is opened at construction, so
@@ -54,6 +54,17 @@ namespace GarlaLio.DataBackup
             if (this.useLocalDbTransaction)
             {
                 LocalDb.Rollback();
+            }
+        }
+
+        /// <summary>
+        /// Does nothing unless the helper was built with a transaction.
+        /// </summary>
+        public void LocalDbCommit()
+        {
+            if (this.useLocalDbTransaction)
+            {
+                LocalDb.Commit();
             }
         }
 

@@ -1,8 +1,9 @@
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
-using Mindscape.LightSpeed.Linq;
+using LinqToDB;
 using GarlaLio.Helpers.Logging;
 using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 using GarlaLio.Windows;
 using System;
 using System.Collections.Generic;
@@ -97,7 +98,7 @@ namespace GarlaLio.DataBackup
         /// <summary>
         /// The current database connection string.
         /// </summary>
-        internal static string ConString => DataProvider.Current.GetConnectionString();
+        internal static string ConString => WpSingleton.Instance.BuildCurrentConnectionString();
 
         public DataBackupManager()
         {
@@ -247,10 +248,10 @@ namespace GarlaLio.DataBackup
                 // archive holds both years.
                 if (prevJap != null)
                 {
-                    UpdateData(prevJap.MandantId, prevJap.Id, ImportMethod.CurrentDbOnly);
+                    UpdateData(prevJap.MandantId, prevJap.Id, DatabaseType.LocalDB);
                 }
 
-                UpdateData(sourceJAP.MandantId, sourceJAP.Id, ImportMethod.CurrentDbOnly);
+                UpdateData(sourceJAP.MandantId, sourceJAP.Id, DatabaseType.LocalDB);
 
                 SendLogMessage("[DEBUG] Kopiere Datenbankdatei...", 0, LoggingEventArgsType.Debug);
 
@@ -264,49 +265,50 @@ namespace GarlaLio.DataBackup
                 new FileArchiver().CompressFile(backupPath, filePath, password);
 
                 // update
-                using (WpModelUnitOfWork unitOfWork = DataProvider.Current.Context.CreateUnitOfWork())
+                using (WpSoftDatabase unitOfWork = new WpSoftDatabase(ConString))
                 {
                     if (prevJap != null)
                     {
                         // && binds tighter than ||, so any row in BackupInProgress matches no
                         // matter which client or stichtag it has. The client and stichtag
                         // conditions only narrow the NewJahr rows.
-                        japsToUpdate = unitOfWork.Query<Jahresabschluss>()
-                            .Where(x => x.BackupStatus == BackupStatus.BackupInProgress ||
-                                        x.BackupStatus == BackupStatus.NewJahr &&
+                        japsToUpdate = unitOfWork.Jahresabschlusses
+                            .Where(x => x.BackupStatus == (int)BackupStatus.BackupInProgress ||
+                                        x.BackupStatus == (int)BackupStatus.NewJahr &&
                                         (x.Stichtag == sourceJAP.Stichtag || prevJap != null && x.Stichtag == prevJap.Stichtag) &&
                                         x.MandantId == sourceJAP.MandantId)
                             .ToList();
                     }
                     else
                     {
-                        japsToUpdate = unitOfWork.Query<Jahresabschluss>()
-                            .Where(x => x.BackupStatus == BackupStatus.BackupInProgress ||
-                                        x.BackupStatus == BackupStatus.NewJahr &&
+                        japsToUpdate = unitOfWork.Jahresabschlusses
+                            .Where(x => x.BackupStatus == (int)BackupStatus.BackupInProgress ||
+                                        x.BackupStatus == (int)BackupStatus.NewJahr &&
                                         x.Stichtag == sourceJAP.Stichtag &&
                                         x.MandantId == sourceJAP.MandantId)
                             .ToList();
                     }
 
-                    // Attaching puts the passed-in entities under this unit of work, so their
-                    // status changes are saved by SaveChanges.
-                    unitOfWork.Attach(sourceJAP);
-                    sourceJAP.BackupStatus = BackupStatus.BackupCompleted;
+                    // The passed-in entities are written back by Update below with their new status.
+                    sourceJAP.BackupStatus = (int)BackupStatus.BackupCompleted;
 
                     if (prevJap != null)
                     {
-                        unitOfWork.Attach(prevJap);
                         // The previous year is reset to not started, while the current one is
                         // marked as completed.
-                        prevJap.BackupStatus = BackupStatus.BackupNotStarted;
+                        prevJap.BackupStatus = (int)BackupStatus.BackupNotStarted;
                     }
 
-                    unitOfWork.SaveChanges();
+                    unitOfWork.Update(sourceJAP);
+                    if (prevJap != null)
+                    {
+                        unitOfWork.Update(prevJap);
+                    }
+
+                    // These rows are saved one by one, and their status values are left as they
+                    // were loaded.
+                    japsToUpdate.ForEach(x => unitOfWork.Update(x));
                 }
-                
-                // These rows are saved one by one through the repository after the unit of work is
-                // closed, and their status values are left as they were loaded.
-                japsToUpdate.ForEach(x => DataProvider.Current.Context.Repository.Save(x, false, null));
             }
             catch (Exception e)
             {
@@ -358,7 +360,7 @@ namespace GarlaLio.DataBackup
                 {
                     SendLogMessage("[DEBUG] Übertrage Jahresabschluss...", 0, LoggingEventArgsType.Debug);
 
-                    UpdateData(null, null, ImportMethod.LocalOnly);
+                    UpdateData(null, null, DatabaseType.BackupDB);
                 }
             }
             catch (Exception e)
@@ -389,17 +391,17 @@ namespace GarlaLio.DataBackup
         {
             try
             {
-                using (WpModelUnitOfWork unitOfWork = DataProvider.Current.Context.CreateUnitOfWork())
+                using (WpSoftDatabase unitOfWork = new WpSoftDatabase(ConString))
                 {
                     // Matches rows across all clients that have this stichtag, not only one
                     // client.
-                    IQueryable<Jahresabschluss> taggableJaps = unitOfWork.Query<Jahresabschluss>().Where(x => x.Stichtag == stichtag && x.BackupStatus == preStatus);
+                    IQueryable<Jahresabschluss> taggableJaps = unitOfWork.Jahresabschlusses.Where(x => x.Stichtag == stichtag && x.BackupStatus == (int?)preStatus);
 
-                    foreach (Jahresabschluss jap in taggableJaps)
+                    foreach (Jahresabschluss jap in taggableJaps.ToList())
                     {
-                        jap.BackupStatus = postStatus;
+                        jap.BackupStatus = (int?)postStatus;
+                        unitOfWork.Update(jap);
                     }
-                    unitOfWork.SaveChanges();
                 }
             }
             catch (Exception e)
@@ -419,8 +421,8 @@ namespace GarlaLio.DataBackup
                 new ServerConnection(
                     new Microsoft.Data.SqlClient.SqlConnection(ConString)));
 
-            // The database is picked by name from the license, not from the connection string.
-            Microsoft.SqlServer.Management.Smo.Database database = server.Databases[LicenseTerminal.DatabaseName];
+            // The database is picked by its configured name, not from the connection string.
+            Microsoft.SqlServer.Management.Smo.Database database = server.Databases[WpSingleton.DatabaseDefaultName];
 
             ScriptingOptions options = new ScriptingOptions();
             options.Indexes = true;
@@ -447,17 +449,17 @@ namespace GarlaLio.DataBackup
         /// <param name="importer">The importer which reads both databases.</param>
         /// <param name="fileNames">Receives the current and the archived mandant name.</param>
         /// <returns>Whether both mandant names are equal.</returns>
-        private bool CompareMandant(MandantenImporter importer, string[] fileNames)
+        private bool CompareMandant(BackupQueryHelper importer, string[] fileNames)
         {
             bool isSafe = false;
             string query = "SELECT * FROM Mandant";
             string tableName = "Mandant";
             string nameColumnTitle = "szMdt";
 
-            DataTable archiveMandant = importer.ExtractDataTable(query, tableName,
-                ImportMethod.LocalOnly);
-            DataTable currentDbMandant = importer.ExtractDataTable(query, tableName,
-                ImportMethod.CurrentDbOnly);
+            DataTable archiveMandant = importer.ExecuteGenericSelect(query, tableName,
+                DatabaseType.BackupDB);
+            DataTable currentDbMandant = importer.ExecuteGenericSelect(query, tableName,
+                DatabaseType.LocalDB);
 
             // The names are compared only when both sides have exactly one client row. Zero or
             // several rows give false.
@@ -492,12 +494,12 @@ namespace GarlaLio.DataBackup
         /// </summary>
         private void PopulateBackupDatabase()
         {
-            using (MandantenImporter importer = new MandantenImporter(false))
+            using (BackupQueryHelper importer = new BackupQueryHelper(false))
             {
                 string query = "SELECT MandantId, Name FROM jajahr";
-                DataTable mandants = importer.ExtractDataTable(query, "jajahr", ImportMethod.CurrentDbOnly);
+                DataTable mandants = importer.ExecuteGenericSelect(query, "jajahr", DatabaseType.LocalDB);
                 query = "SELECT Id, MandantId, Jahredatum FROM jahr";
-                DataTable jahr = importer.ExtractDataTable(query, "jahr", ImportMethod.CurrentDbOnly);
+                DataTable jahr = importer.ExecuteGenericSelect(query, "jahr", DatabaseType.LocalDB);
 
                 // The list is rebuilt from scratch each time, so it never holds entries from an
                 // earlier read.
@@ -545,86 +547,86 @@ namespace GarlaLio.DataBackup
         /// <param name="mandantApplicationIds">The Id of the mandant.</param>
         /// <param name="japApplicationIds">The Id of the JAP.</param>
         /// <param name="type">The source of the data.</param>
-        private void UpdateData(Guid? mandantApplicationIds, Guid? japApplicationIds, ImportMethod type)
+        private void UpdateData(Guid? mandantApplicationIds, Guid? japApplicationIds, DatabaseType type)
         {
             // The target is always the opposite side of the source. Reading from the current
             // database writes into the temporary .sdf file, and reading from the temporary file
             // writes into the current database.
-            ImportMethod target = ImportMethod.LocalOnly;
-            if (type == ImportMethod.LocalOnly)
+            DatabaseType target = DatabaseType.BackupDB;
+            if (type == DatabaseType.BackupDB)
             {
-                target = ImportMethod.CurrentDbOnly;
+                target = DatabaseType.LocalDB;
             }
 
             // The flag is true only when writing into the temporary file.
-            MandantenImporter tempStringMandant = new MandantenImporter(target == ImportMethod.LocalOnly);
+            BackupQueryHelper tempStringMandant = new BackupQueryHelper(target == DatabaseType.BackupDB);
 
             try
             {
                 Dictionary<Guid, Guid> madnantJapIds = new Dictionary<Guid, Guid>();
 
-                List<TableImport> to = new List<TableImport>();
-                Dictionary<string, TableImport> haveList = new Dictionary<string, TableImport>();
+                List<TableAction> to = new List<TableAction>();
+                Dictionary<string, TableAction> haveList = new Dictionary<string, TableAction>();
                 StringBuilder japIds;
 
-                // Every TableImport shares the same list, id map and importer, so the tables can
+                // Every TableAction shares the same list, id map and importer, so the tables can
                 // resolve each other's rows during extraction.
                 foreach (string tableName in _tableCopyList)
                 {
-                    TableImport temp = new TableImport
+                    TableAction temp = new TableAction
                     {
                         TableName = tableName,
-                        AllTables = to,
-                        IdMap = madnantJapIds,
-                        Importer = tempStringMandant
+                        Actions = to,
+                        GlobalChangedIds = madnantJapIds,
+                        GlobalQueryHelper = tempStringMandant
                     };
 
                     to.Add(temp);
                     haveList.Add(tableName, temp);
                 }
 
-                if (type == ImportMethod.CurrentDbOnly)
+                if (type == DatabaseType.LocalDB)
                 {
                     // The client and year filters apply only when reading from the current
                     // database. Reading from the archive takes every row it contains.
-                    haveList["jajahr"].Filter = "MandantId = '" + mandantApplicationIds + "'";
-                    haveList["jahr"].Filter = "Id = '" + japApplicationIds + "'";
+                    haveList["jajahr"].WhereCondition = "MandantId = '" + mandantApplicationIds + "'";
+                    haveList["jahr"].WhereCondition = "Id = '" + japApplicationIds + "'";
                 }
 
                 // Each child table is keyed to its parent through the named column, so only rows
                 // belonging to the selected jahr rows, and through ja_r, jachaftkapital and
                 // plraDynamik to their children, get copied.
-                haveList["ja_r"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["bilanz_rl"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["bilanz_vtl"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["ja_r_beteiligung"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["ja_r_ofp"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["pl_ra"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["pl_u"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["ja_r_ergverw"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["jachaftkapital"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["ja_r_sonst"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["jakapitalkonto"].Parents = new Dictionary<string, TableImport> { { "jachaftkapital_ID", haveList["jachaftkapital"] } };
-                haveList["jakapitalverlust"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyHaftkapital", haveList["jachaftkapital"] } };
-                haveList["plraDynamik"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["plraDynamikzeile2"].Parents = new Dictionary<string, TableImport> { { "plraDynamikID", haveList["plraDynamik"] } };
-                haveList["filee"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["filer"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["filez"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["mahnvorschlag"].Parents = new Dictionary<string, TableImport> { { "Id", haveList["jahr"] } };
-                haveList["kpr"].Parents = new Dictionary<string, TableImport> { { "ForeignKeyJahr", haveList["jahr"] } };
+                haveList["ja_r"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["bilanz_rl"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["bilanz_vtl"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["ja_r_beteiligung"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["ja_r_ofp"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["pl_ra"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["pl_u"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["ja_r_ergverw"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["jachaftkapital"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["ja_r_sonst"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["jakapitalkonto"].InActions = new Dictionary<string, TableAction> { { "jachaftkapital_ID", haveList["jachaftkapital"] } };
+                haveList["jakapitalverlust"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyHaftkapital", haveList["jachaftkapital"] } };
+                haveList["plraDynamik"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
+                haveList["plraDynamikzeile2"].InActions = new Dictionary<string, TableAction> { { "plraDynamikID", haveList["plraDynamik"] } };
+                haveList["filee"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["filer"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["filez"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["mahnvorschlag"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
+                haveList["kpr"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJahr", haveList["jahr"] } };
 
                 japIds = new StringBuilder();
 
-                if (target == ImportMethod.CurrentDbOnly)
+                if (target == DatabaseType.LocalDB)
                 {
                     Guid newMandantId = Guid.NewGuid();
 
-                    foreach (KeyValuePair<string, TableImport> kvPair in haveList)
+                    foreach (KeyValuePair<string, TableAction> kvPair in haveList)
                     {
                         // Iterates in the insertion order of _tableCopyList, so parent tables such
                         // as jahr and ja_r come before their children.
-                        DataTable imported = kvPair.Value.Extract(type, false);
+                        DataTable imported = kvPair.Value.ExecuteSelect(type, false);
 
                         if (imported.TableName == "jahr")
                         {
@@ -633,7 +635,7 @@ namespace GarlaLio.DataBackup
                                 // Rows written back into the current database are marked as
                                 // completed and moved to the given client, or to a client id
                                 // generated for this call.
-                                row["BackupStatus"] = BackupStatus.BackupCompleted;
+                                row["BackupStatus"] = (int)BackupStatus.BackupCompleted;
                                 row["MandantId"] = mandantApplicationIds ?? newMandantId;
 
                                 if (row["Anlagedatum"] != null)
@@ -668,33 +670,33 @@ namespace GarlaLio.DataBackup
                         if (!_tableToArchiveImportList.Contains(imported.TableName) ||
                             !mandantApplicationIds.HasValue && imported.TableName == "jajahr")
                         {
-                            tempStringMandant.UpdateTable(imported, target);
+                            tempStringMandant.Insert(imported, target);
                         }
                     }
 
                     // The ids collected above are deleted only after the commit.
-                    tempStringMandant.Commit();
-                    tempStringMandant.ExecuteSql(string.Format("DELETE FROM jahr WHERE Id IN ({0})", japIds), target);
+                    tempStringMandant.LocalDbCommit();
+                    tempStringMandant.ExecuteGenericUpdate(string.Format("DELETE FROM jahr WHERE Id IN ({0})", japIds), target);
                 }
-                else if (target == ImportMethod.LocalOnly)
+                else if (target == DatabaseType.BackupDB)
                 {
-                    foreach (KeyValuePair<string, TableImport> kvPair in haveList)
+                    foreach (KeyValuePair<string, TableAction> kvPair in haveList)
                     {
-                        DataTable imported = kvPair.Value.Extract(type, false);
-                        tempStringMandant.UpdateTable(imported, target);
+                        DataTable imported = kvPair.Value.ExecuteSelect(type, false);
+                        tempStringMandant.Insert(imported, target);
                     }
                 }
             }
             catch (Exception e)
             {
                 // Releases the importer's tables before the exception goes back to the caller.
-                tempStringMandant.CloseDataTables();
+                tempStringMandant.LocalDbRollback();
                 throw e;
             }
             finally
             {
                 // Runs whether the copy succeeded or failed.
-                DatabaseManager.SafeDelete(tempStringMandant);
+                tempStringMandant.Dispose();
             }
         }
 
@@ -712,7 +714,7 @@ namespace GarlaLio.DataBackup
         /// </summary>
         private static void SetUpFileStructure()
         {
-            string backupDirectory = MetaTable.BackupPath;
+            string backupDirectory = Path.GetDirectoryName(TempPath);
 
             if (!Directory.Exists(backupDirectory))
             {
@@ -766,7 +768,7 @@ namespace GarlaLio.DataBackup
         internal partial class TableImport
         {
             public Dictionary<Guid, Guid> IdMap;
-            public MandantenImporter Importer;
+            public BackupQueryHelper Importer;
             public List<TableImport> AllTables;
             public string TableName;
             public string Filter;

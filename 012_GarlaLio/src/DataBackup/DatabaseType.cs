@@ -8,9 +8,9 @@ namespace GarlaLio.DataBackup
     public enum DatabaseType
     {
         Sql,
-        LocalDB,
-        BackupDB,
+        LocalDB = Sql,
         Sdf,
+        BackupDB = Sdf,
         SqlCe = Sdf
     }
 }

@@ -123,7 +123,7 @@ namespace GarlaLio.DataTransfer
                 connection.Open();
                 var cmd = connection.CreateCommand();
                 // Uses the shared transfer timeout instead of the ADO.NET default.
-                cmd.CommandTimeout = TransferTimeouts.Default;
+                cmd.CommandTimeout = WpSingleton.DatabaseConnectionTimeout;
                 cmd.CommandText = String.Concat("", "@JahresabschlussId", "");
                 // A null Id is sent as an empty string, so the parameter always has a value.
                 cmd.Parameters.Add(new SqlParameter("@JahresabschlussId", jahresabschlussId ?? String.Empty));
@@ -210,5 +210,138 @@ namespace GarlaLio.DataTransfer
 
 
         #endregion
+
+        /// <summary>
+        /// Tables copied with a year-end, in this order; each row belongs to the year through its JahresabschlussId.
+        /// </summary>
+        private static readonly string[] YearTables =
+        {
+            "PruefungsTeamMitglieder", "AnsprechpartnerMitglieder", "WpDocuments", "WpFormalfelder", "JapAttachments", "WpFolders"
+        };
+
+        /// <summary>
+        /// Copies a year-end between the central server database and the local SQL Express database through a linked
+        /// server opened on the local database: check-out copies server -> local, check-in local -> server. The source
+        /// side is locked (check-out) or the local copy locked after a check-in, as the lock helpers above do.
+        /// </summary>
+        private bool PerformCheckInOut(Jahresabschluss sourceJahresabschluss, string lockComment = null, bool checkoutAsTemplate = false, TransferDirection transferDirection = TransferDirection.CheckIn)
+        {
+            WpSoftDatabase serverDB = WpSingleton.Instance.DbServerContext;
+            WpSoftDatabase localDB = WpSingleton.Instance.DbClientContext;
+            WpSoftDatabase sourceDB = transferDirection == TransferDirection.CheckIn ? localDB : serverDB;
+            WpSoftDatabase targetDB = transferDirection == TransferDirection.CheckIn ? serverDB : localDB;
+
+            if (string.Equals(serverDB.ConnectionString, localDB.ConnectionString, StringComparison.OrdinalIgnoreCase))
+            {
+                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, "Quell- und Ziel-Datenbank sind gleich!\nBitte ändern Sie die entsprechenden Datenbankeinstellungen.", TransferStatus.Failed, null));
+                return false;
+            }
+            if (transferDirection == TransferDirection.CheckIn && (sourceJahresabschluss.IsUsedAsTemplate || sourceJahresabschluss.IsLocked))
+            {
+                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, "Vorlagen oder ausgecheckte Jahresabschlüsse können nicht eingecheckt werden!", TransferStatus.Failed, null));
+                return false;
+            }
+            if (transferDirection == TransferDirection.CheckOut && !checkoutAsTemplate && !IsCheckOutRequest(sourceJahresabschluss.Id, serverDB))
+            {
+                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, "Bereits ausgecheckte Jahresabschlüsse dürfen nur noch als Vorlagen ausgecheckt werden!", TransferStatus.Failed, null));
+                return false;
+            }
+
+            var server = new SqlConnectionStringBuilder(serverDB.ConnectionString);
+            var local = new SqlConnectionStringBuilder(localDB.ConnectionString);
+            string serverPrefix = "[" + server.DataSource + "].[" + server.InitialCatalog + "].dbo.";
+            string localPrefix = "[" + local.InitialCatalog + "].dbo.";
+            string sourcePrefix = transferDirection == TransferDirection.CheckIn ? localPrefix : serverPrefix;
+            string targetPrefix = transferDirection == TransferDirection.CheckIn ? serverPrefix : localPrefix;
+
+            try
+            {
+                DeleteLocalJahresabschluss(targetDB, sourceJahresabschluss.Id.ToString());
+                RaiseTransferStatusChanged("Vorbereitung auf lokaler und externer Datenbank abgeschlossen.", 2);
+
+                using (var connection = new SqlConnection(localDB.ConnectionString))
+                {
+                    connection.Open();
+                    SqlCommand cmd = connection.CreateCommand();
+                    cmd.CommandTimeout = WpSingleton.DatabaseConnectionTimeout;
+                    cmd.Parameters.AddWithValue("@server", server.DataSource);
+                    try
+                    {
+                        cmd.CommandText = "master.dbo.sp_dropserver @server = @server, @droplogins='droplogins'";
+                        cmd.ExecuteNonQuery();
+                    }
+                    catch (SqlException ex)
+                    {
+                        Log.Warn(ex);
+                    }
+                    cmd.CommandText = "master.dbo.sp_addlinkedserver @server = @server, @srvproduct=N'SQL Server'";
+                    cmd.ExecuteNonQuery();
+                    cmd.CommandText = "sp_addlinkedsrvlogin @rmtsrvname = @server, @useself = 'FALSE', @rmtuser = @rmtuser, @rmtpassword = @rmtpassword";
+                    cmd.Parameters.AddWithValue("@rmtuser", server.UserID);
+                    cmd.Parameters.AddWithValue("@rmtpassword", server.Password);
+                    cmd.ExecuteNonQuery();
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddWithValue("@MandantId", sourceJahresabschluss.MandantId);
+                    cmd.Parameters.AddWithValue("@JahresabschlussId", sourceJahresabschluss.Id);
+
+                    // The client is copied only when the target does not hold it yet; it may own other years there.
+                    cmd.CommandText = "insert into " + targetPrefix + "Mandant select * from " + sourcePrefix + "Mandant m where m.MandantId = @MandantId" +
+                                      " and not exists (select 1 from " + targetPrefix + "Mandant t where t.MandantId = @MandantId)";
+                    cmd.ExecuteNonQuery();
+                    cmd.CommandText = "insert into " + targetPrefix + "Jahresabschluss select * from " + sourcePrefix + "Jahresabschluss where JahresabschlussId = @JahresabschlussId";
+                    cmd.ExecuteNonQuery();
+                    RaiseTransferStatusChanged("Jahresabschluss kopieren ... ENDE", 10);
+
+                    for (int i = 0; i < YearTables.Length; i++)
+                    {
+                        cmd.CommandText = "insert into " + targetPrefix + YearTables[i] + " select * from " + sourcePrefix + YearTables[i] + " where JahresabschlussId = @JahresabschlussId";
+                        cmd.ExecuteNonQuery();
+                        if (YearTables[i] == "WpDocuments")
+                        {
+                            cmd.CommandText = "insert into " + targetPrefix + "WpDocumentValues select v.* from " + sourcePrefix + "WpDocumentValues v" +
+                                              " where v.WpDocumentId in (select d.Id from " + sourcePrefix + "WpDocuments d where d.JahresabschlussId = @JahresabschlussId)";
+                            cmd.ExecuteNonQuery();
+                        }
+                        RaiseTransferStatusChanged(YearTables[i] + " kopiert.", 10 + 80 * (i + 1) / YearTables.Length);
+                    }
+
+                    cmd.Parameters.Clear();
+                    cmd.Parameters.AddWithValue("@server", server.DataSource);
+                    cmd.CommandText = "master.dbo.sp_dropserver @server = @server, @droplogins='droplogins'";
+                    cmd.ExecuteNonQuery();
+                }
+
+                if (transferDirection == TransferDirection.CheckIn)
+                {
+                    UnlockEntities(sourceJahresabschluss, serverDB);
+                    LockEntities(sourceJahresabschluss, localDB, "Jahresabschluss wurde auf externer Datenbank eingecheckt.", false);
+                    RaiseTransferStatusChanged("Jahresabschluss auf lokaler Datenbank gesperrt.", 100);
+                }
+                else if (checkoutAsTemplate)
+                {
+                    LockEntities(sourceJahresabschluss, localDB, "Kann nur als Vorlage verwendet werden.", true);
+                    RaiseTransferStatusChanged("Jahresabschluss kann nun als Vorlage verwendet werden.", 100);
+                }
+                else
+                {
+                    UnlockEntities(sourceJahresabschluss, localDB);
+                    LockEntities(sourceJahresabschluss, serverDB, lockComment, false);
+                    RaiseTransferStatusChanged("Jahresabschluss auf externer Datenbank gesperrt.", 100);
+                }
+                return true;
+            }
+            catch (SqlException sqlEx)
+            {
+                Log.Error(sqlEx);
+                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, "Fehler aufgetreten (SqlException):\n" + sqlEx.Message, TransferStatus.Failed, 100));
+                UnlockEntities(sourceJahresabschluss, sourceDB);
+                return false;
+            }
+            finally
+            {
+                serverDB.Dispose();
+                localDB.Dispose();
+            }
+        }
     }
 }

@@ -47,17 +47,17 @@ namespace GarlaLio.Documents
             if (printAttachments)
             {
                 statusText.Visibility = Visibility.Visible;
-                _printer.Settings.MargeAttachments = true;
+                _printer.Options.PrintAttachments = true;
             }
 
 
             Show();
 
-            // WritePdf runs on the UI thread, so pumping messages here lets the dialog render
+            // PrintAllToPdf runs on the UI thread, so pumping messages here lets the dialog render
             // before the work starts and lets the cancel button and window close be handled.
-            WpSoftManager.DoEvents();
-            var path = _printer.WritePdf(dialog.FileName, ShouldContinue);
-            WpSoftManager.DoEvents();
+            WpSingleton.DoEventsIfDue();
+            var path = _printer.PrintAllToPdf(dialog.FileName, ShouldContinue);
+            WpSingleton.DoEventsIfDue();
             Hide();
 
             if (string.IsNullOrEmpty(path)) return;
@@ -97,7 +97,7 @@ namespace GarlaLio.Documents
         public bool ShouldContinue(int cnt, int total)
         {
 
-            // Called back from WritePdf between steps, so it can update the bar and report whether
+            // Called back from PrintAllToPdf between steps, so it can update the bar and report whether
             // the user has cancelled; returning false asks the writer to stop.
             progressBar.Value = cnt;
             progressBar.Maximum = total;

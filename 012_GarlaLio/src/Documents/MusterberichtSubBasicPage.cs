@@ -41,6 +41,11 @@ namespace GarlaLio.Documents
 
         public int KapitelNummer { get; set; }
 
+        /// <summary>
+        /// Set once InitPage has calculated the page's result; until then the page's tab cannot be entered.
+        /// </summary>
+        public bool CalculatedOnce { get; private set; }
+
         public override void InitPage()
         {
             base.InitPage();
@@ -57,6 +62,7 @@ namespace GarlaLio.Documents
             }
 
             RefreshResult();
+            CalculatedOnce = true;
 
             // Handlers are attached after the texts are loaded, so the initial fill never runs the
             // yes/no logic.

@@ -94,8 +94,8 @@ namespace GarlaLio.Documents
             {
                 if (Logger.IsErrorEnabled)
                     Logger.Error(ex);
-                SynMessageBox.ShowError((Msg.GetText(Msg.DIALOG_MESSAGE_ERROR) + ": " + ex.Message),
-                    Msg.GetText(Msg.DLG_DOKUMENT_DRUCKEN_TITLE), SynMessageBoxButtons.Ok,
+                SynMessageBox.ShowError((Res.DIALOG_MESSAGE_ERROR + ": " + ex.Message),
+                    Res.DLG_DOKUMENT_DRUCKEN_TITLE, SynMessageBoxButtons.Ok,
                     SynMessageBoxIcons.Information);
             }
         }
@@ -166,14 +166,14 @@ namespace GarlaLio.Documents
             // Blocks the UI thread for about progressMax times 50 ms, e.g. 20 steps take about one
             // second; DoEvents keeps the window repainting and handling input in between, so the
             // handlers here can run during the wait.
-            this.StatusLabel.Content = Msg.GetText(Msg.PRINTDIALOG_PDFERSTELLUNG);
+            this.StatusLabel.Content = Res.PRINTDIALOG_PDFERSTELLUNG;
             for (var i = 0; i < progressMax; i = i + 1)
             {
                 Thread.Sleep(50);
                 System.Windows.Forms.Application.DoEvents();
             }
 
-            this.StatusLabel.Content = Msg.GetText(Msg.PRINTDIALOG_DRUCKVORBEREITUNG);
+            this.StatusLabel.Content = Res.PRINTDIALOG_DRUCKVORBEREITUNG;
         }
 
         /// <summary>
@@ -209,6 +209,36 @@ namespace GarlaLio.Documents
             LandscapeRadio.IsEnabled = enable;
             AutoOrientationRadio.IsEnabled = enable;
             OkButton.IsEnabled = enable;
+        }
+
+        /// <summary>
+        ///     Hands the chosen printer, duplex mode and orientation to the printer and prints the jobs one after
+        ///     another: the given documents, or else the print action once per job. Cancel stops before the next job.
+        /// </summary>
+        private void buttonOK_Click(object sender, RoutedEventArgs e)
+        {
+            wpPrinter.PrinterName = printSettings.PrinterName;
+            wpPrinter.Options.Duplex = printSettings.Duplex;
+            wpPrinter.Options.Orientation = GetPDFOrientation();
+            EnableControls(false);
+
+            var jobCount = printJobs?.Count ?? printJobCount;
+            PrintProgressBar.Maximum = jobCount;
+            for (var i = 0; i < jobCount && !isPrintCancelled; i++)
+            {
+                if (printJobs != null)
+                    wpPrinter.PrintJob(printJobs[i]);
+                else
+                    printAction(wpPrinter, printContext, i);
+
+                PrintProgressBar.Value = i + 1;
+                // Lets the cancel button be handled between two jobs.
+                System.Windows.Forms.Application.DoEvents();
+            }
+
+            // A cancelled dialog is already closing through IsCancel.
+            if (!isPrintCancelled)
+                DialogResult = true;
         }
 
         private void buttonAbbrechen_Click(object sender, RoutedEventArgs e)

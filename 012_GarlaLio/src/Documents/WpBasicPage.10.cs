@@ -479,6 +479,11 @@ namespace GarlaLio.Documents
         #region SavePage Event
 
         /// <summary>
+        /// Nothing sets it, so SavePage_Executed never raises the extra saved event for a DefaultPrinter attachment.
+        /// </summary>
+        private bool hansDampf;
+
+        /// <summary>
         /// Handles the Execute event of the cmdSavePage control.
         /// </summary>
         /// <param name="sender"></param>
@@ -499,11 +504,11 @@ namespace GarlaLio.Documents
                 var tb = UIHelper.FindLogicalChildren<SynAttachmentBox>(this).FirstOrDefault();
                 if (tb != null)
                 {
-                    foreach (Attachment attachment in tb.SA.Items)
+                    foreach (Attachment attachment in tb.AttachmentList.Items)
                     {
                         if (attachment.DefaultPrinter)
                         {
-                            this.RaisePageSavedEvent(attachment.DefaultPrinter);
+                            this.RaisePageSavedEvent();
                             return;
                         }
                     }

@@ -82,8 +82,7 @@ namespace GarlaLio.Documents
                 }
                 catch (Exception ex)
                 {
-                    ErrorDialog ed = new ErrorDialog(ex);
-                    ed.ShowDialog();
+                    SynMessageBox.ShowError(ex.Message, MessageBoxText.Error);
                 }
             });
 
@@ -205,6 +204,17 @@ namespace GarlaLio.Documents
 
 
         /// <summary>
+        /// Nothing publishes SynRadioCheckBox_Valued or RequestGroupCheckBoxes, so these handlers are never reached.
+        /// </summary>
+        private void SynRadioCheckBox_OnValued(SynRadioCheckBox checkBox)
+        {
+        }
+
+        private void SynRadioCheckBox_OnRequestGroupCheckBoxesEvent(SynRadioCheckBox checkBox)
+        {
+        }
+
+        /// <summary>
         /// Behandelt das Entfernen eines Attachments: Der Datenbankeintrag wird geloescht, das Attachment aus der Liste entfernt
         /// und die zugehoerige RichTextBox aktualisiert.
         /// </summary>
@@ -246,7 +256,7 @@ namespace GarlaLio.Documents
 
             var parent = this.Parent as WpBasicPage ?? this;
 
-            var attachmentGuid = attachment.UniqueIdGuid;
+            var attachmentGuid = attachment.ContextId;
 
             if (string.IsNullOrEmpty(attachmentGuid))
             {
@@ -254,7 +264,7 @@ namespace GarlaLio.Documents
             }
 
             var documentDataLocation =
-                ConfigManager.Instance.DocumentDataLocation;
+                Attachment.RootDir;
 
             const StringComparison comparison = StringComparison.CurrentCultureIgnoreCase;
             var uniqueIdGuid = attachmentGuid;
@@ -275,7 +285,7 @@ namespace GarlaLio.Documents
 
             // The attachment flag is recomputed from the parent page's collection, so the box
             // keeps its flag while another attachment with the same id remains.
-            documentWorkInput.HasAttachment = parent.WpDocument.Attachments.Any(a => a.UniqueIdGuid == attachmentGuid);
+            documentWorkInput.ShowOpenAttachmentsButton = parent.WpDocument.Attachments.Any(a => a.ContextId == attachmentGuid);
         }
 
         /// <summary>

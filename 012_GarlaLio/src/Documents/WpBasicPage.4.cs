@@ -52,6 +52,11 @@ namespace GarlaLio.Documents
             SubPagesContainer_SelectedItemChanged(null, null);
         }
 
+        /// <summary>
+        /// Nothing sets it, so a tab change never asks the attachment service to update a generic review.
+        /// </summary>
+        protected bool IsGenericUeberpruefungAvailable { get; set; }
+
         private void SubPagesContainer_SelectedItemChanged(object sender, EventArgs e)
         {
             if (firstButton != null)

@@ -54,12 +54,6 @@ namespace GarlaLio.Documents
             }
         }
 
-        private void AttachmentBox_OpenAttachmentReportClicked(object sender, EventArgs e)
-        {
-            IDocumentOpeningService attachmentOpeningService = App.Container.GetInstance<IDocumentOpeningService>();
-            attachmentOpeningService.OpenDocument(typeof(Reports.AuflistungDerDateianhangsDokumente.AuflistungDerDateianhangsDokumente).FullName);
-        }
-
         private void AttachmentBox_OpenTagWindowClicked(object sender, AttachmentActionEventArgs e)
         {
             if (e != null)

@@ -53,9 +53,17 @@ namespace GarlaLio.Documents
             {
                 if (used != null)
                 {
-                    content.HoursSpend = used.HoursSpend;
+                    content.HoursSpend = used.usedHoursTextBox.Text;
                 }
             }
+        }
+
+        /// <summary>
+        /// No page of this program is a Parsen page.
+        /// </summary>
+        public bool IsParsenPage()
+        {
+            return false;
         }
 
         public virtual void PostInitPage()
@@ -68,11 +76,11 @@ namespace GarlaLio.Documents
                 }
             }
 
-            if (GeneralHelper.GetParentTabControl(this) != null)
+            if (MinoTia.UIHelper.TryFindParent<TabControl>(this) != null)
             {
-                if (WpTabControlHelper.IsPatientPICsOrProcedure(GeneralHelper.GetParentTabControl(this)))
+                if (WpTabControlHelper.IsPatientPICsOrProcedure(MinoTia.UIHelper.TryFindParent<TabControl>(this)))
                 {
-                    bool demo = WpTabControlHelper.IsPatientOfFirstLineProcedure(GeneralHelper.GetParentTabControl(this));
+                    bool demo = WpTabControlHelper.IsPatientOfFirstLineProcedure(MinoTia.UIHelper.TryFindParent<TabControl>(this));
                 }
 
             }
@@ -86,7 +94,7 @@ namespace GarlaLio.Documents
 
                 if (content != null)
                 {
-                    content.HoursSpend = UIHelper.GetHoursSpend(this);
+                    content.HoursSpend = GetUsersUsedHoursInput()?.usedHoursTextBox.Text;
                 }
             }
         }
@@ -119,7 +127,7 @@ namespace GarlaLio.Documents
         /// </summary>
         public virtual void ClosePage()
         {
-            WpTabControlHelper.RefreshTabControl(GeneralHelper.GetParentTabControl(this));
+            MinoTia.UIHelper.TryFindParent<TabControl>(this)?.Items.Refresh();
 
             // The active qualification ids are reset only when closing an unfinished qualification
             // document.
@@ -167,5 +175,21 @@ namespace GarlaLio.Documents
             return true;
         }
 
+    }
+}
+
+namespace GarlaLio.Commands
+{
+    using GarlaLio.Documents;
+
+    /// <summary>
+    /// Called by WpBasicPage.PostInitPage only while AppConstants.HasLecdHemlet is set, which nothing in the program does.
+    /// </summary>
+    public static class OmZetConclusionCommand
+    {
+        public static void OverwriteLtsAndTsTableData(WpBasicPage page)
+        {
+            throw new System.NotSupportedException("The LTS/TS conclusion tables are not part of this program.");
+        }
     }
 }

@@ -70,8 +70,6 @@ namespace GarlaLio.Documents
 				attachment.AttachmentList.ItemsSource = null;
 				attachment.AttachmentActionChanged -= AttachmentBox_AttachmentActionChanged;
 				attachment.FilesDropped -= AddDroppedFiles;
-				attachment.OpenAttachmentWindowClicked -= AttachmentBox_OpenAttachmentWindowClicked;
-				attachment.OpenAttachmentReportClicked -= AttachmentBox_OpenAttachmentReportClicked;
 			}
 
 			var eventAggregatorAtt1 = this.EventAggregator;
@@ -129,7 +127,7 @@ namespace GarlaLio.Documents
 				DependencyObjectHelper.CleanUpDataContext(richTextBox);
 				richTextBox.CommandBindings.Clear();
 
-				richTextBox.NotifyInfos();
+				richTextBox.Dispose();
 			}
 
 			if (subPagesContainer is object)
@@ -245,6 +243,11 @@ namespace GarlaLio.Documents
 		public GarlaLio.Converters.SynXMLDocumentParams ExportOptions { get => exportOptions; protected set => exportOptions = value; }
 
 		public GarlaLio.Reports.WpPrintOptions PrintOptions { get => printOptions; protected set => printOptions = value; }
+
+		/// <summary>
+		/// Table name added to the print name; nothing sets it.
+		/// </summary>
+		protected string DocumentTableName { get; set; }
 
 		public virtual string GetUniquePrintName()
 		{

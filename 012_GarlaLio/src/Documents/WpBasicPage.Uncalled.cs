@@ -153,6 +153,13 @@ namespace GarlaLio.Documents
         }
 
         // from WpBasicPage.5.cs
+        private void AttachmentBox_OpenAttachmentReportClicked(object sender, EventArgs e)
+        {
+            IDocumentOpeningService attachmentOpeningService = App.Container.GetInstance<IDocumentOpeningService>();
+            attachmentOpeningService.OpenDocument(typeof(Reports.AuflistungDerDateianhangsDokumente.AuflistungDerDateianhangsDokumente).FullName);
+        }
+
+        // from WpBasicPage.5.cs
         private void AttachmentBox_OpenAttachmentWindowClicked(object sender, EventArgs e)
         {
             AttachmentWindow attachmentWindow = new AttachmentWindow();

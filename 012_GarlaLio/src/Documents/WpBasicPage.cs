@@ -124,6 +124,23 @@ namespace GarlaLio.Documents
 		public bool ForceSubTabHeadersAreVisible { get; set; }
 
 		/// <summary>
+		/// Kind of the page; nothing sets it, so every page is Remote (printing keeps an Auftragsplanung page's sub-pages).
+		/// </summary>
+		public WpBasicPageType PageType { get; set; }
+
+		/// <summary>
+		/// The attachment printed in place of the page; nothing links one, so its AttachmentId stays Guid.Empty.
+		/// </summary>
+		public AttachmentLink AttachmentLink { get; } = new AttachmentLink();
+
+		/// <summary>
+		/// Whether the page is relevant in its group of pages (set and read by the Konzern main pages).
+		/// </summary>
+		public bool IsRelevanz { get; set; }
+
+		public bool IsBusy { get; set; }
+
+		/// <summary>
 		/// This is static, so a single note window is shared by all page instances.
 		/// </summary>
 		static EditNoteWindow _editNoteWindow;

@@ -20,54 +20,13 @@ using GarlaLio.Reports.WordReports;
 using GarlaLio.Windows;
 
 using Holders;
+using DocumentContent = AvalonDock.DocumentContent;
 
 namespace GarlaLio
 {
     internal partial class MainWindow : Window
     {
         #region Vorlagenübersicht
-
-        private void MiMustervorlagenPreviewMouseDown(object sender, MouseButtonEventArgs e)
-        {
-            // Stored before the template is opened so the mouse-move handler can measure drag
-            // distance from the point where the press started.
-            this._dragStartPoint = e.GetPosition(null);
-
-            if (sender is MenuItem item)
-            {
-                var dName = AppMappingEtikett.TEMPLATES_FOLDERNAME;
-                var path  = item.Tag?.ToString();
-
-                // Relative to the templates folder; throws when the menu item carries no Tag,
-                // because the combined path then contains a null part.
-                Process.Start(Path.Combine(dName, path));
-            }
-        }
-
-        private void MiMustervorlagenPreviewMouseMove(object sender, MouseEventArgs e)
-        {
-            if (e.LeftButton != MouseButtonState.Pressed) return;
-
-            var diff = this._dragStartPoint - e.GetPosition(null);
-
-            // The drag starts only when the pointer has moved past the system threshold on both
-            // axes, so short or single-axis movements stay clicks.
-            if (Math.Abs(diff.X) <= SystemParameters.MinimumHorizontalDragDistance ||
-                Math.Abs(diff.Y) <= SystemParameters.MinimumVerticalDragDistance) return;
-
-            var item   = sender as MenuItem;
-            // The drag needs a FileInfo in the Tag; items that carry a plain path string are
-            // ignored here.
-            var mFileI = item?.Tag as FileInfo;
-
-            if (mFileI is null) return;
-
-            // The data format name is the templates folder constant, so a drop target has to ask
-            // for that same format to read the FileInfo.
-            var dataObject = new DataObject(AppMappingEtikett.TEMPLATES_FOLDERNAME, mFileI);
-
-            DragDrop.DoDragDrop(item!, dataObject, DragDropEffects.Copy);
-        }
 
         private void CreateOwnTemplateClick(object             sender, RoutedEventArgs e)
         {
@@ -103,16 +62,16 @@ namespace GarlaLio
 
                 var dcWpBasicPage = GetWpBasicPageFromDocumentContent(dc);
 
-                if (dcWpBasicPage?.CurrentDocument is null) continue;
+                if (dcWpBasicPage?.WpDocument is null) continue;
 
-                if (dcWpBasicPage.CurrentDocument.Id != wpCurrentDocument.Id)
+                if (dcWpBasicPage.WpDocument.Id != wpCurrentDocument.Id)
                     continue;
 
                 if (bActivate)
                 {
                     // Activating a tab that is already active raises no change, so command states
                     // are refreshed explicitly.
-                    if (dc.IsActive)
+                    if (dc.IsSelected)
                         CommandManager.InvalidateRequerySuggested();
 
                     dc.Activate();
@@ -172,7 +131,7 @@ namespace GarlaLio
             // Answering No regenerates the document at that stored path.
             if (japAttachment != null)
             {
-                attachmentName = japAttachment.AttachmentPath;
+                attachmentName = japAttachment.TempFilename;
 
                 if (SynMessageBox.Show(
                             string.Concat("Es existiert bereits ein Datensatz von ",
@@ -196,13 +155,13 @@ namespace GarlaLio
                 {
                     case JapAttachmentManager.JapAttachmentType.ManagementLetter:
 
-                        new ManagementLetter(attachmentName).CreateDocument();
+                        new ManagementLetter(attachmentName).GenerateReport();
 
                         break;
 
                     case JapAttachmentManager.JapAttachmentType.NotesTheFollowingInspections:
 
-                        new AttachmentCheckReport(attachmentName).CreateDocument();
+                        new AttachmentCheckReport(attachmentName).GenerateReport();
 
                         break;
                 }
@@ -266,7 +225,7 @@ namespace GarlaLio
             if (dResult != true || dResult == false) return;
 
             // Opening the new year-end also opens its client.
-            this.OpenJahresabschluss(cMandWindow.JahrPresetId);
+            this.OpenJahresabschluss(cMandWindow.SelectedJahresabschluss.Id);
         }
 
         private void OpenMandantExecuted(object sender, ExecutedRoutedEventArgs e)
@@ -282,7 +241,7 @@ namespace GarlaLio
 
             if (dResult != true || dResult == false) return;
 
-            this.OpenJahresabschluss(oMWindow.MandantId);
+            this.OpenJahresabschluss(oMWindow.SelectedJahresabschluss.Id);
         }
 
         /// <summary>

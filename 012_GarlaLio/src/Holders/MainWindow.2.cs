@@ -61,7 +61,7 @@ namespace GarlaLio
                 InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10248));
                 return;
             }
-            ChangeSettingsWindow changeSettingsWindow = SharedHolder054.CreateSettingsWindow();
+            ChangeSettingsWindow changeSettingsWindow = new ChangeSettingsWindow();
             bool? flag = DialogResultReader2.ShowDialog(changeSettingsWindow);
             // A dialog closed without any result (null) falls through, and nothing happens.
             if (Slot1252.HasValue(ref flag))
@@ -92,129 +92,9 @@ namespace GarlaLio
         {
             this.ShowDatabaseSettings();
         }
-        /// <summary>
-        /// Closing events bubbled from other senders are ignored. Only this window's own close runs
-        /// the confirmation and the shutdown cleanup.
-        /// </summary>
-        private void WindowClosing(object sender, global::System.ComponentModel.CancelEventArgs e)
-        {
-            if (!SingletonHolder372.AreSame(sender, this))
-            {
-                return;
-            }
-            if ((byte)SingletonHolder1002.GetShutdownMode(StateHolder39.GetCurrentApplication()) == EmbeddedData.ReadInt32(10268))
-            {
-                this.closeConfirmed = EmbeddedData.ReadInt32(10272) != 0;
-            }
-            // The user is asked only when no earlier path has already confirmed the close. If
-            // ConfirmExit returns true, the close is cancelled.
-            if (!this.closeConfirmed)
-            {
-                StaticHolder1217.SetCancel(e, this.ConfirmExit());
-            }
-            // A cancelled close must leave the running service untouched. The cleanup below runs
-            // only when the window really closes.
-            if (SharedHolder022.GetCancel(e))
-            {
-                return;
-            }
-            if (SelfHolder088.IsActive(XylemMarker.GetInstance()))
-            {
-                if (StaticHolder048.IsRunning())
-                {
-                    // The running state is checked again after Stop. If it is still running, this
-                    // is only logged and the close is not blocked, so the window can close while
-                    // the service keeps running.
-                    Jetty.Stop();
-                    if (StaticHolder048.IsRunning())
-                    {
-                        InstanceHolder634.LogInfo(Logger, StringPool.ReadPackedString(29542));
-                    }
-                }
-            }
-        }
-        /// <summary>
-        /// The return value is written into CancelEventArgs.Cancel, so true means "keep the window
-        /// open". The prompt appears only while a client is open. Choosing to leave runs the exit
-        /// steps here, and the process ends with the exit code read from embedded data.
-        /// </summary>
-        private bool ConfirmExit()
-        {
-            SharedHolder0302.Refresh(XylemMarker.GetInstance());
-            bool flag = EmbeddedData.ReadInt32(10276) != 0;
-            if (SingletonHolder079.IsClientOpen(Holder0103.GetCurrentContext()))
-            {
-                flag = ((int)InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29611), StringPool.ReadPackedString(29861), SingletonHolder0222.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10280)) == EmbeddedData.ReadInt32(10284) ? 1 : 0) == EmbeddedData.ReadInt32(10288);
-            }
-            if (!flag)
-            {
-                // The refresh before and after this call keeps the marker state current around the
-                // exit step, before the alert sound and the process exit.
-                Holder109.Execute();
-                SharedHolder0302.Refresh(XylemMarker.GetInstance());
-                this.PlayAlertSound(EmbeddedData.ReadInt32(10292) != 0);
-                // This ends the process directly. Code after ConfirmExit in WindowClosing
-                // therefore does not run on this path.
-                DepartmentTable.Exit(EmbeddedData.ReadInt32(10296));
-            }
-            return flag;
-        }
         private void CloseProgrammExecuted(object sender, global::System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             StaticHolder0726.Close(this);
-        }
-        private void FernwartungStartenClick(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                // A missing or unstartable remote support program throws here. The error is
-                // logged, and the user gets a message instead of a crash.
-                Process process = StaticHolder0635.Start(StaticHolder0667.GetRemoteSupportPath(this));
-            }
-            catch (Exception ex)
-            {
-                if (InstanceHolder03811.IsErrorEnabled(Logger))
-                {
-                    Holder0294.LogError(Logger, ex);
-                }
-                InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29916), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10300));
-            }
-        }
-        /// <summary>
-        /// The menu item's Tag holds the help file name, resolved against a folder next to the
-        /// executing assembly. When the context flag is enabled, one specific file name is swapped
-        /// for an alternative.
-        /// </summary>
-        private void HelpFilesClick(object sender, RoutedEventArgs e)
-        {
-            MenuItem menuItem = MenuItemCast.CastToMenuItem(SelfHolder0552.GetSource(e));
-            if (menuItem != null)
-            {
-                string text = SharedHolder0192.ToText(StaticHolder0624.GetTag(menuItem));
-                // The Tag text is checked first. A flagged Tag leaves the click without any
-                // effect.
-                if (!LabelSlotToken.ParseFlag(text))
-                {
-                    if (SingletonHolder493.IsEnabled(Holder0103.GetCurrentContext()) && SingletonHolder0432.AreStringsEqual(text, StringPool.ReadPackedString(30009)))
-                    {
-                        text = StringPool.ReadPackedString(30056);
-                    }
-                    try
-                    {
-                        string text2 = SharedHolder0012.GetDirectoryName(Singleton38.GetLocation(InstanceHolder02012.GetExecutingAssembly()));
-                        text2 = InstanceHolder0797.Combine(text2, StringPool.ReadPackedString(30129), text);
-                        Process process = StaticHolder0635.Start(text2);
-                    }
-                    catch (Exception ex)
-                    {
-                        if (InstanceHolder03811.IsErrorEnabled(Logger))
-                        {
-                            Holder0294.LogError(Logger, ex);
-                        }
-                        SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10304));
-                    }
-                }
-            }
         }
         /// <summary>
         /// This reuses the settings window in a different visibility and flag setup, so it serves
@@ -222,9 +102,9 @@ namespace GarlaLio
         /// </summary>
         private void BackupDatabase_Executed(object sender, global::System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            ChangeSettingsWindow changeSettingsWindow = SharedHolder054.CreateSettingsWindow();
+            ChangeSettingsWindow changeSettingsWindow = new ChangeSettingsWindow();
             PairHolder029.SetVisibility(changeSettingsWindow, (global::System.Windows.Visibility)(byte)EmbeddedData.ReadInt32(10308));
-            Holder1294.SetFlag(changeSettingsWindow, EmbeddedData.ReadInt32(10312) != 0);
+            changeSettingsWindow.PrepareBackupDatabase(EmbeddedData.ReadInt32(10312) != 0);
             StaticHolder0726.ShowDialog(changeSettingsWindow);
         }
         private void OpenWpPageExecuted(object sender, ExecutedRoutedEventArgs e)
@@ -250,7 +130,7 @@ namespace GarlaLio
                 while (InstanceHolder1196.MoveNext(enumerator))
                 {
                     DocumentContent current = InstanceHolder86.GetCurrent(enumerator);
-                    WpBasicPage wpBasicPage = Holder21.AsBasicPage(current);
+                    WpBasicPage wpBasicPage = current.Content as WpBasicPage;
                     if (wpBasicPage != null)
                     {
                         if (SingletonHolder0432.AreStringsEqual(Slot04.GetKey(Holder72.GetPageInfo(wpBasicPage)), pageName))
@@ -271,7 +151,7 @@ namespace GarlaLio
             }
             if (!flag)
             {
-                Slot82.OpenNewPage(this.wpCustomerDocuments, pageName);
+                GarlaLio.Helpers.Reflection.WpPageLoader.CreateTab(this.wpCustomerDocuments, pageName);
             }
         }
         /// <summary>
@@ -291,44 +171,6 @@ namespace GarlaLio
                 canExecute = EmbeddedData.ReadInt32(10336) != 0;
             }
             InstanceHolder152.SetCanExecute(e, canExecute);
-        }
-        /// <summary>
-        /// A fresh database connection is opened on every CanExecute query. WPF re-queries
-        /// CanExecute often, so each evaluation costs one count query.
-        /// </summary>
-        private void Documentation60Tage_CanExecute(object sender, global::System.Windows.Input.CanExecuteRoutedEventArgs e)
-        {
-            InstanceHolder152.SetCanExecute(e, SingletonHolder079.IsClientOpen(Holder0103.GetCurrentContext()));
-            if (StaticHolder0842.GetCanExecute(e))
-            {
-                WpSoftDatabase wpSoftDB = ComponentHolder48.CreateDatabase(StaticHolder86.GetConnectionString(SingletonHolder0692.GetConnectionSettings(Holder0103.GetCurrentContext())));
-                try
-                {
-                    ITable<DocumentVersion> versions = DocumentVersionQuery.GetDocumentVersions(wpSoftDB);
-                    ParameterExpression parameterExpression = InstanceHolder0420.CreateParameter(ContentTypeHost.Create(DocumentVersionTypeHandle.TypeHandleOfDocumentVersion()), StringPool.ReadPackedString(30231));
-                    // Builds the expression v => v.JahresabschlussId ==
-                    // WpSingleton.Instance.CurrentJahresabschluss.Id with Guid equality. linq2db
-                    // translates it to SQL, so it is counted on the server rather than in memory.
-                    BinaryExpression binaryExpression = SingletonSlot29.MakeEqual(PrimaryCell.MakeProperty(parameterExpression, MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(DocumentVersion).GetMethod("get_JahresabschlussId", new Type[0]).MethodHandle))), PrimaryCell.MakeProperty(PrimaryCell.MakeProperty(PrimaryCell.MakeProperty(null, MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(GarlaLio.WpSingleton).GetMethod("get_Instance").MethodHandle))), MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(GarlaLio.WpSingleton).GetMethod("get_CurrentJahresabschluss").MethodHandle))), MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(GarlaLio.DataAccess.DataModels.Utils.Entity).GetMethod("get_Id", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[0], null).MethodHandle))), EmbeddedData.ReadInt32(10348) != 0, MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(Guid).GetMethod("op_Equality", new Type[]
-					{
-						typeof(Guid),
-						typeof(Guid)
-					}).MethodHandle)));
-                    ParameterExpression[] parameters = ParameterExpressionArrayHelper.CreateArray(EmbeddedData.ReadInt32(10352));
-                    parameters[EmbeddedData.ReadInt32(10356)] = parameterExpression;
-                    InstanceHolder152.SetCanExecute(e, (Queryable.Count<DocumentVersion>(versions, global::System.Linq.Expressions.Expression.Lambda<Func<DocumentVersion, bool>>(binaryExpression, parameters)) > EmbeddedData.ReadInt32(10360)));
-                }
-                finally
-                {
-                    // Disposing the database ends the connection, even when building or running
-                    // the query throws.
-                    if (wpSoftDB != null)
-                    {
-                        InstanceHolder10410.Dispose(wpSoftDB);
-                    }
-                }
-            }
-            MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(10364) != 0);
         }
         private void OpenWpDocument_CanExecute(object sender, global::System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
@@ -355,13 +197,13 @@ namespace GarlaLio
         private void CloseAllPages()
         {
             List<WpBasicPage> list = this.GetOpenPages();
-            List<WpBasicPage>.Enumerator enumerator = PageListEnumerator.GetEnumerator(list);
+            List<WpBasicPage>.Enumerator enumerator = list.GetEnumerator();
             try
             {
                 while (InstanceHolder07210.MoveNext(ref enumerator))
                 {
                     WpBasicPage current = ServiceHolder090.GetCurrent(ref enumerator);
-                    SingletonHolder0212.ClosePage(current);
+                    current.ClosePage();
                 }
             }
             finally
@@ -377,17 +219,33 @@ namespace GarlaLio
             this.RebuildMenus();
             this.RefreshStatus();
             this.UpdateTitle();
-            this.RunScheduledCleanup();
+            RunScheduledCleanup();
         }
         private static void OpenDocumentFile(string filePath)
         {
-            // The read-only attribute is set only when the file exists. Open is still attempted
-            // for a path that does not exist.
+            // An existing folder is removed with its content, then created anew (empty).
             if (EmptyStringCheck.Exists(filePath))
             {
                 Holder0912.SetReadOnly(filePath, EmbeddedData.ReadInt32(10528) != 0);
             }
             ListHolder.Open(filePath);
+        }
+        private void FernwartungStartenClick(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                // A missing or unstartable remote support program throws here. The error is
+                // logged, and the user gets a message instead of a crash.
+                Process process = StaticHolder0635.Start(this.RemoteTool);
+            }
+            catch (Exception ex)
+            {
+                if (InstanceHolder03811.IsErrorEnabled(Logger))
+                {
+                    Holder0294.LogError(Logger, ex);
+                }
+                InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29916), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10300));
+            }
         }
     }
 }

@@ -36,7 +36,7 @@ namespace GarlaLio
 
 				if (!WpSingleton.Instance.IsClosing)
 				{
-					if (locked.Any(x => x.IsDirty()))
+					if (locked.Any(x => x.IsPageDirty))
 					{
 						SynMessageBoxResult unlock = SynMessageBoxResult.NoAnswer;
 
@@ -47,8 +47,8 @@ namespace GarlaLio
 							// save.
 							KeyboardHooks.ResumeIntercepting();
 
-							List<WpBasicPage> dirtyPages = locked.Where(x => x.IsDirty()).ToList();
-							unlock = PromptUnsavedMessageBox.Show(dirtyPages);
+							List<WpBasicPage> dirtyPages = locked.Where(x => x.IsPageDirty).ToList();
+							unlock = WpMessages.ShowSaveChangesDialog(dirtyPages);
 
 							KeyboardHooks.StopLoggingKeyEvents();
 						}
@@ -71,12 +71,12 @@ namespace GarlaLio
 					{
 						page.ReleaseLocks();
 						if (page.WpDocument != null)
-							LockManager.Unlock(page.WpDocument.Id);
+							DocumentSessionHelper.CloseDocumentSession(page.WpDocument.Id);
 					}
 
 					wpCustomerDocuments.Items.Clear();
-					WpSingleton.Instance.JahresabschlussMandant = null;
-					WpSingleton.Instance.JahresabschlussInformation = null;
+					WpSingleton.Instance.CurrentMandant = null;
+					WpSingleton.Instance.CurrentJahresabschluss = null;
 					WpSingleton.Instance.RefreshAccountingState();
 					WpSingleton.Instance.ResetNullableFlags();
 					InitializeWindow();
@@ -113,144 +113,6 @@ namespace GarlaLio
 		private void PagePageSaved(object sender, RoutedEventArgs e)
 		{
 			InitializeWindow();
-		}
-		private void DockManagerDocumentClosing(object sender, CancelEventArgs e)
-		{
-			WpBasicPage currentOpenedPage = null;
-
-			try
-			{
-				KeyboardHooks.StopLoggingKeyEvents();
-				RunScheduledCleanup();
-
-				if (sender is DocumentContent document)
-				{
-					currentOpenedPage = document.Content as WpBasicPage;
-
-					if (currentOpenedPage != null)
-					{
-						currentOpenedPage.IsClosing = true;
-						currentOpenedPage.CommitEdits();
-
-						if (currentOpenedPage.State == WpBasicPage.BeforeClosingAnswer.Closed)
-						{
-							e.Cancel = false;
-						}
-						else
-						{
-							e.Cancel = false;
-
-							if (currentOpenedPage.PromptSave)
-							{
-								if (currentOpenedPage.IsDirty())
-								{
-									SynMessageBoxResult result = SynMessageBoxResult.Yes;
-
-									// With no earlier answer recorded, the user is asked now.
-									// Otherwise the stored answer is mapped to the equivalent
-									// message box result so the same switch handles both paths.
-									if (currentOpenedPage.State == WpBasicPage.BeforeClosingAnswer.None)
-									{
-										result = currentOpenedPage.PromptSaveMessageBox();
-									}
-									else
-									{
-										switch (currentOpenedPage.State)
-										{
-											case WpBasicPage.BeforeClosingAnswer.Cancel:
-												result = SynMessageBoxResult.Cancel;
-												break;
-											case WpBasicPage.BeforeClosingAnswer.Save:
-												result = SynMessageBoxResult.Yes;
-												break;
-											case WpBasicPage.BeforeClosingAnswer.Discard:
-												result = SynMessageBoxResult.No;
-												break;
-										}
-									}
-
-									switch (result)
-									{
-										case SynMessageBoxResult.Cancel:
-											e.Cancel = true;
-											return;
-										case SynMessageBoxResult.Yes:
-											// If the save fails, the close is cancelled so unsaved
-											// changes stay open and locked.
-											if (currentOpenedPage.Save())
-											{
-												currentOpenedPage.AcceptChanges();
-												e.Cancel = false;
-											}
-											else
-											{
-												e.Cancel = true;
-											}
-											break;
-										case SynMessageBoxResult.No:
-											e.Cancel = false;
-											break;
-										// Any other result, including a state with no mapping,
-										// cancels the close.
-										default:
-											e.Cancel = true;
-											break;
-									}
-								}
-							}
-						}
-					}
-
-					if (currentOpenedPage != null)
-					{
-						// The page is marked Closed even when the close is cancelled, so the next
-						// closing attempt is not cancelled again.
-						currentOpenedPage.State = WpBasicPage.BeforeClosingAnswer.Closed;
-
-						if (!e.Cancel)
-						{
-							// Detach this handler before calling Close so that closing the
-							// document here does not raise this handler again for the same page.
-							document.Closing -= DockManagerDocumentClosing;
-							document.Close();
-
-							wpCustomerDocuments.Items.Remove(document);
-							document.Content = null;
-
-							Frame frame = document.Tag as Frame;
-							document.DataContext = null;
-
-							if (frame != null)
-							{
-								frame.DataContext = null;
-								frame = null;
-							}
-
-							// Locks are released only after the document has left the pane, so the
-							// page is never shown while unlocked.
-							currentOpenedPage.ReleaseLocks();
-							currentOpenedPage.PagePageSaved -= PagePageSaved;
-
-							LockManager.Unlock(currentOpenedPage.WpDocument.Id);
-							currentOpenedPage.UnRegisterAutoUnlockable();
-
-							RunScheduledCleanup();
-							InitializeWindow();
-						}
-					}
-				}
-			}
-			finally
-			{
-				// IsClosing is reset even after an early return or an exception, so the page is
-				// not left marked as closing when it stays open.
-				if (currentOpenedPage != null)
-				{
-					currentOpenedPage.IsClosing = false;
-				}
-
-				KeyboardHooks.ResumeIntercepting();
-			}
 		}
 
 		/// <summary>

@@ -19,8 +19,8 @@ namespace GarlaLio
             // Templates that fail the entity check are skipped without writing anything.
             if (InstanceHolder0873.Invoke(templateData, SharedHolder0322.Entity))
             {
-                var folderPath = PathCombiner.Invoke(_templateDir, StaticHolder0795.Get(templateData));
-                var filePath = PathCombiner.Invoke(folderPath, SingletonHolder0664.Get(templateData));
+                var folderPath = PathCombiner.Invoke(_templateDir, templateData.FilePath);
+                var filePath = PathCombiner.Invoke(folderPath, templateData.FileName);
 
                 // The subfolder is only created when the template names one; otherwise the file
                 // goes straight into the data folder.
@@ -30,7 +30,7 @@ namespace GarlaLio
                 }
 
                 // Writes the template's stored content to the combined path.
-                ImageLoader.Invoke(filePath, Holder25.Get(templateData));
+                System.IO.File.WriteAllBytes(filePath, templateData.FileContent);
             }
         }
 
@@ -53,7 +53,7 @@ namespace GarlaLio
             // Picks which stored connection settings to use from the current context; the
             // connection is tested before any query, so an unreachable database only logs and
             // skips the template copy without throwing here.
-            if (StaticHolder0182.Get(ServiceHolder094.Get(Holder0103.GetCurrentContext())) == EmbeddedData.ReadInt32(10536))
+            if (Holder0103.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10536))
             {
                 database = ComponentHolder48.Invoke(StaticHolder86.Get(HolderPair58.Get(Holder0103.GetCurrentContext())));
                 isConnected = GarlaLio.WpSingleton.TestConnection(HolderPair58.Get(Holder0103.GetCurrentContext()));
@@ -70,21 +70,21 @@ namespace GarlaLio
                 // left undisposed, since only the connected branch enters this block.
                 using (var db = database)
                 {
-                    var templateConfig = InstanceHolder04411.Get(db).FirstOrDefault();
+                    var templateConfig = db.TemplateConfigs.FirstOrDefault();
 
                     if (InstanceHolder0873.Invoke(templateConfig, SharedHolder0322.Entity))
                     {
-                        var lastUpdate = StaticHolder81.Get(templateConfig);
+                        var lastUpdate = templateConfig.VersionDate;
                         // The update date is only compared when it has a value; otherwise the
                         // default decision from above stands.
-                        if (InstanceHolder1436.Invoke(ref lastUpdate))
+                        if (lastUpdate.HasValue)
                         {
-                            lastUpdate = StaticHolder81.Get(templateConfig);
-                            var updateDate = InstanceHolder13512.Invoke(ref lastUpdate);
+                            lastUpdate = templateConfig.VersionDate;
+                            var updateDate = lastUpdate.GetValueOrDefault();
 
                             // Copies are refreshed only when the stored update is newer than the
                             // folder by more than the configured threshold.
-                            if (SheetWriter.Invoke(ref updateDate, lastWriteTime) > EmbeddedData.ReadInt32(10540))
+                            if (updateDate.CompareTo(lastWriteTime) > EmbeddedData.ReadInt32(10540))
                             {
                                 copyTemplates = EmbeddedData.ReadInt32(10544) != 0;
                             }
@@ -96,7 +96,7 @@ namespace GarlaLio
                             OpenDocumentFile(_templateDir);
                             // Materialized with ToList so the query finishes before files are
                             // written, instead of streaming results while disk work runs.
-                            var templates = FilterFactory.Get(db).ToList();
+                            var templates = db.TemplateDatas.ToList();
                             foreach (var templateData in templates)
                             {
                                 CopyTemplate(templateData);
@@ -113,7 +113,7 @@ namespace GarlaLio
             // The update check runs even when the database was unreachable, so a connection
             // failure never blocks update notices.
             var checker = new UpdateChecker();
-            NasturtiumMarker.Get(checker, InstanceHolder1045.Invoke(this));
+            checker.Url = this.UpdateUrl;
             var updateChecker = checker;
             // When the update document cannot be fetched, both result fields keep their previous
             // values.
@@ -124,8 +124,8 @@ namespace GarlaLio
 
             // These fields are set on the worker thread and read in the completed handler, which
             // runs after DoWork returns.
-            isInitialized2 = updateChecker.HasNewerVersion(Logger);
-            updateError = updateChecker.ReadUpdateInfo(Logger);
+            _hasCriticalUpdate = updateChecker.HasNewerVersion(Logger);
+            _successorUpdateInformation = updateChecker.ReadUpdateInfo(Logger);
         }
 
         /// <summary>
@@ -139,28 +139,28 @@ namespace GarlaLio
             // data folder.
             InitializeDocumentsMenu();
 
-            if (isInitialized2)
+            if (_hasCriticalUpdate)
             {
                 InstanceHolder0927.Invoke(this, StringPool.ReadPackedString(30983), StringPool.ReadPackedString(31345), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10548));
             }
 
-            if (updateError != null)
+            if (_successorUpdateInformation != null)
             {
                 var owner = this;
                 // The message is assembled from alternating fixed texts and values of the update
                 // error, then joined into one string.
                 var messageParts = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(10552));
                 messageParts[EmbeddedData.ReadInt32(10556)] = StringPool.ReadPackedString(31416);
-                messageParts[EmbeddedData.ReadInt32(10560)] = AuditHeaderText.Get(updateError);
+                messageParts[EmbeddedData.ReadInt32(10560)] = _successorUpdateInformation.Version;
                 messageParts[EmbeddedData.ReadInt32(10564)] = StringPool.ReadPackedString(31537);
-                messageParts[EmbeddedData.ReadInt32(10568)] = SingletonHolder74.Get(updateError);
+                messageParts[EmbeddedData.ReadInt32(10568)] = _successorUpdateInformation.Url;
                 messageParts[EmbeddedData.ReadInt32(10572)] = StringPool.ReadPackedString(31590);
-                messageParts[EmbeddedData.ReadInt32(10576)] = updateError.AuditDate;
+                messageParts[EmbeddedData.ReadInt32(10576)] = _successorUpdateInformation.AuditDate;
                 messageParts[EmbeddedData.ReadInt32(10580)] = StringPool.ReadPackedString(31631);
                 var messageResult = InstanceHolder0927.Invoke(owner, Painter.Invoke(messageParts), StringPool.ReadPackedString(31839), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10584));
 
                 // The error is reset after it is shown so it is reported only once.
-                updateError = StateHolder137.Source;
+                _successorUpdateInformation = null;
             }
         }
 
@@ -176,11 +176,11 @@ namespace GarlaLio
                 return;
             }
 
-            var chooseDbDialog = FilterCache.Invoke();
+            var chooseDbDialog = new GarlaLio.Windows.ChooseDBDialog();
             System.Nullable<System.Boolean> dialogResult = null;
             // The dialog result starts with a default so the copy can proceed when the database
             // choice dialog is not needed.
-            NullableInitializer.Invoke(ref dialogResult, EmbeddedData.ReadInt32(10588) != 0);
+            dialogResult = EmbeddedData.ReadInt32(10588) != 0;
 
             if (chooseDbDialog.IsNeeded)
             {
@@ -193,7 +193,7 @@ namespace GarlaLio
             if ( Slot1252.Invoke(ref dialogResult) && HistoryStack.Invoke(ref dialogResult) )
             {
                 var database = InstanceHolder09212.Database;
-                if (StaticHolder0182.Get(ServiceHolder094.Get(Holder0103.GetCurrentContext())) == EmbeddedData.ReadInt32(10592))
+                if (Holder0103.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10592))
                 {
                     database = ComponentHolder48.Invoke(StaticHolder86.Get(HolderPair58.Get(Holder0103.GetCurrentContext())));
                 }
@@ -204,7 +204,7 @@ namespace GarlaLio
 
                 using (var db = database)
                 {
-                    var templates = FilterFactory.Get(db).ToList();
+                    var templates = db.TemplateDatas.ToList();
                     // An empty template list shows a notice and leaves the data folder untouched.
                     if (templates.Count() == 0)
                     {
@@ -228,71 +228,23 @@ namespace GarlaLio
         }
 
         /// <summary>
-        /// Checks the last day that the internal log was deleted and deletes it after the configured interval.
+        /// Collects garbage (collect, wait for finalizers, collect again) once the configured interval has passed since the last collection.
         /// </summary>
         private static void RunScheduledCleanup()
         {
             // Cleanup runs only once the configured interval has passed since the last recorded
             // run.
-            var now = SecondaryShell.Invoke();
+            var now = System.DateTime.Now;
 
-            if (ChunkSplitter.Invoke(StaticHolder1287.Invoke(ref now, EmbeddedData.ReadDouble(10604)), SharedHolder0774.Get(Holder0103.GetCurrentContext())))
+            if (now.AddMinutes(EmbeddedData.ReadDouble(10604)) > Holder0103.GetCurrentContext().LastGarbageCollection)
             {
                 // The new run time is recorded before the cleanup so a failure during cleanup does
                 // not make it repeat on every call.
-                PrintSpooler.Get(Holder0103.GetCurrentContext(), SecondaryShell.Invoke());
+                Holder0103.GetCurrentContext().LastGarbageCollection = System.DateTime.Now;
 
                 InstanceHolder1058.Invoke();
                 InstanceHolder0909.Invoke();
                 InstanceHolder1058.Invoke();
-            }
-        }
-
-        /// <summary>
-        /// The context menu for the position list
-        /// </summary>
-        private System.Windows.Controls.ContextMenu PositionContextMenu
-        {
-            get
-            {
-                // The context menu is looked up once from the window resources and cached for
-                // later calls.
-                if (contextMenu == null)
-                {
-                    contextMenu = ContextMenuTryCastHelper.TryCast(InstanceHolder94.Invoke(this, StringPool.ReadPackedString(32334)));
-                }
-
-                return contextMenu;
-            }
-        }
-
-        /// <summary>
-        /// Runs the command to delete a WpDocument entry.
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void DeleteWpDocument_Click(System.Object sender, System.Windows.RoutedEventArgs e)
-        {
-            var menuItem = MenuItemConverter.TryAsMenuItem(sender);
-
-            if (menuItem != null)
-            {
-                // Only menu items whose data context holds a document trigger a delete; anything
-                // else is ignored.
-                if (Singleton74.Get(menuItem) != null)
-                {
-                    var document = WpDocumentCast.AsWpDocument(Singleton74.Get(menuItem));
-                    if (document != null)
-                    {
-                        using (var database = ComponentHolder48.Invoke(StaticHolder86.Get(SingletonHolder0692.Get(Holder0103.GetCurrentContext()))))
-                        {
-                            InstanceHolder09.Get(database, document, EmbeddedData.ReadInt32(10672) != 0, StringHolder82.Label);
-
-                            // Menus are rebuilt so the deleted document no longer appears.
-                            RebuildMenus();
-                        }
-                    }
-                }
             }
         }
 
@@ -316,7 +268,7 @@ namespace GarlaLio
                             var documentContent = DocumentContentTryCastHelper.TryCast(SelfHolder1112.Get(InstanceHolder03910.Get(e), EmbeddedData.ReadInt32(10684)));
                             if (documentContent != null)
                             {
-                                var page = WpBasicPageTryCasts.TryCastToWpBasicPage(Singleton74.Get(documentContent));
+                                var page = Singleton74.Get(documentContent) as GarlaLio.Documents.WpBasicPage;
                                 if (page != null)
                                 {
                                     var pageContent = CoreRing.Get(page);
@@ -370,18 +322,18 @@ namespace GarlaLio
                             // The document is loaded first, then the active page is checked to see
                             // whether it shows this same document.
                             LoadDocument(document);
-                            var page = InstanceHolder0286.Invoke(this);
+                            var page = ActivePage;
                             
                             if (page != null)
                             {
-                                if (InstanceHolder0873.Invoke(SingletonHolder57.Get(page), SharedHolder0322.Entity))
+                                if (InstanceHolder0873.Invoke(page.WpDocument, SharedHolder0322.Entity))
                                 {
                                     if (InstanceHolder0873.Invoke(document, SharedHolder0322.Entity))
                                     {
                                         // Page and document are matched by their required GUIDs;
                                         // the menu item's value is applied only when both are the
                                         // same record.
-                                        if (InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(SingletonHolder57.Get(page)), SingletonHolder0242.GetRequiredGuid(document)))
+                                        if (InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(page.WpDocument), SingletonHolder0242.GetRequiredGuid(document)))
                                         {
                                             TaxRuleSet.Get(page, StaticHolder1193.Invoke(menuItem));
 

@@ -45,7 +45,7 @@ namespace GarlaLio
             if (!Convert.ToBoolean(settings.GetSetting(StringPool.ReadPackedString(35343), null).Value))
             {
                 var window = new FreezingWindow((WindowMode)EmbeddedData.ReadInt32(11052));
-                var freezedVm = new FreezingWindowViewModel(window, Holder0103.GetCurrentContext().SelectedJahresabschluss, StringPool.ReadPackedString(35343), StringPool.ReadPackedString(35388));
+                var freezedVm = new FreezingWindowViewModel(window, Holder0103.GetCurrentContext().CurrentJahresabschluss, StringPool.ReadPackedString(35343), StringPool.ReadPackedString(35388));
                 window.DataContext = freezedVm; 
                 bool? dialogResult = window.ShowDialog();
                 // ShowDialog returns a nullable bool, so a dialog closed without a result counts
@@ -82,7 +82,7 @@ namespace GarlaLio
         private void RemoveMandant_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             // The command is enabled only when the client-selection state matches the stored flag.
-            e.CanExecute = Holder0103.GetCurrentContext().IsMandantSelected == (EmbeddedData.ReadInt32(11060) != 0);
+            e.CanExecute = Holder0103.GetCurrentContext().IsMandantOpened == (EmbeddedData.ReadInt32(11060) != 0);
         }
 
         private void UpdateTitle()
@@ -95,13 +95,13 @@ namespace GarlaLio
             {
                 title = StringPool.ReadPackedString(35494);
             }
-            if (context.SelectedMandant != null)
+            if (context.CurrentMandant != null)
             {
-                title = string.Concat(title, StringPool.ReadPackedString(35571), context.SelectedMandant.Name);
+                title = string.Concat(title, StringPool.ReadPackedString(35571), context.CurrentMandant.MandantName);
             }
-            if (context.SelectedJahresabschluss != null)
+            if (context.CurrentJahresabschluss != null)
             {
-                DateTime? stichtag = context.SelectedJahresabschluss.Stichtag;
+                DateTime? stichtag = context.CurrentJahresabschluss.Stichtag;
                 // The closing date is shown only when the statement has one; a statement without a
                 // date leaves the title at the client part.
                 if (stichtag.HasValue)
@@ -113,34 +113,6 @@ namespace GarlaLio
             this.Title = title;
         }
 
-        private void CheckoutClick(object sender, RoutedEventArgs e)
-        {
-            ShowCheckoutCheckin(EmbeddedData.ReadInt32(11064) != 0, EmbeddedData.ReadInt32(11068) != 0);
-        }
-
-        private void CheckinClick(object sender, RoutedEventArgs e)
-        {
-            ShowCheckoutCheckin(EmbeddedData.ReadInt32(11072) != 0, EmbeddedData.ReadInt32(11076) != 0);
-        }
-
-        private void TemplateCheckoutClick(object sender, RoutedEventArgs e)
-        {
-            ShowCheckoutCheckin(EmbeddedData.ReadInt32(11080) != 0, EmbeddedData.ReadInt32(11084) != 0);
-        }
-
-        /// <summary>
-        /// A new handler is built for each event so every queued update keeps its own arguments.
-        /// BeginInvoke hands the update to the window's dispatcher without blocking the thread that
-        /// raised the event.
-        /// </summary>
-        private void DtmTransferStatusChanged(object sender, TransferStatusEventArgs e)
-        {
-            var handler = new TransferProgressHandler();
-            handler.Owner = this;
-            handler.TransferArgs = e;
-            this.Dispatcher.BeginInvoke((DispatcherPriority)EmbeddedData.ReadInt32(11088), new Action(handler.UpdateProgress));
-        }
-
         /// <summary>
         /// Two connection types are checked in turn. The first one that is missing shows its own
         /// message and stops the transfer.
@@ -148,82 +120,17 @@ namespace GarlaLio
         private bool CheckConnection()
         {
             var context = Holder0103.GetCurrentContext();
-            if (!context.IsConnected((ConnectionType)EmbeddedData.ReadInt32(11092)))
+            if (!WpSingleton.TestConnection(context.GetDbContext((Enums.ConnectionType)EmbeddedData.ReadInt32(11092))))
             {
-                SynMessageBox.Show(StringPool.ReadPackedString(35583), StringPool.ReadPackedString(35731), Application.Current.MainWindow, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11096));
+                SynMessageBox.Show(Application.Current.MainWindow, StringPool.ReadPackedString(35583), StringPool.ReadPackedString(35731), SynMessageBoxButtons.OK, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11096));
                 return false;
             }
-            if (!context.IsConnected((ConnectionType)EmbeddedData.ReadInt32(11104)))
+            if (!WpSingleton.TestConnection(context.GetDbContext((Enums.ConnectionType)EmbeddedData.ReadInt32(11104))))
             {
-                SynMessageBox.Show(StringPool.ReadPackedString(35788), StringPool.ReadPackedString(35731), Application.Current.MainWindow, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11108));
-                return false;
-            }
-            return true;
-        }
-
-        private bool CheckFileMatch()
-        {
-            var context = Holder0103.GetCurrentContext();
-            MatchResult match = FileMatcher.Match(context.LocalFilePath, context.ServerFilePath);
-            if (match == (MatchResult)EmbeddedData.ReadInt32(11120))
-            {
-                SynMessageBox.Show(StringPool.ReadPackedString(35936), StringPool.ReadPackedString(36558), Application.Current.MainWindow, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11124));
+                SynMessageBox.Show(Application.Current.MainWindow, StringPool.ReadPackedString(35788), StringPool.ReadPackedString(35731), SynMessageBoxButtons.OK, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11108));
                 return false;
             }
             return true;
-        }
-
-        /// <summary>
-        /// The guards run in order: pending client switch, connections, then the local and server
-        /// file match. Any failure returns before a dialog opens.
-        /// </summary>
-        private void ShowCheckoutCheckin(bool isCheckout, bool isTemplate = false)
-        {
-            var context = new CheckoutCheckinContext();
-            context.Owner = this;
-            context.UseExistingTransfer = isCheckout;
-            context.SkipValidation = isTemplate;
-
-            if (this.ConfirmMandantSwitch())
-                return;
-
-            if (!this.CheckConnection())
-                return;
-
-            if (!this.CheckFileMatch())
-                return;
-
-            // The progress window is created before the selection dialog. It is only shown when
-            // the user confirms that dialog.
-            this._progressWindow = new ProgressInfoWindow();
-            var window = new CheckoutCheckinWindow(isCheckout, isTemplate);
-            var result = window.ShowDialog();
-            if (result == true)
-            {
-                var workContext = new TransferWorkContext();
-                workContext.Context = context;
-                workContext.AnnualStatement = window.SelectedJahresabschluss;
-                workContext.Transfer = new DtmTransfer();
-                var worker = new BackgroundWorker();
-                workContext.ConnectionName = window.ConnectionName;
-                worker.DoWork += workContext.RunTransfer;
-                worker.RunWorkerCompleted += workContext.Context.HandleWorkCompleted;
-                // The worker is started before the modal progress window opens, because ShowDialog
-                // blocks this method until the window closes. The completion handler on the
-                // context is hooked up before the start so it cannot miss the end of the work.
-                worker.RunWorkerAsync();
-                _progressWindow.SetProgressRange(EmbeddedData.ReadDouble(11136), EmbeddedData.ReadDouble(11144));
-                _progressWindow.SetBusyIndicatorButtonsVisibility(EmbeddedData.ReadInt32(11152) != 0);
-
-                _progressWindow.ShowDialog();
-            }
-
-            // Menus are refreshed for every check-in, even when the dialog was cancelled. A
-            // checkout leaves them unchanged.
-            if (!isCheckout)
-            {
-                this.InitializeMenus();
-            }
         }
 
         private void CreateJahresabschlussExecuted(object sender, ExecutedRoutedEventArgs e)
@@ -238,11 +145,11 @@ namespace GarlaLio
                 var context = Holder0103.GetCurrentContext();
                 // The selection is stored in the shared context before menus, the statement view
                 // and the window are initialised, because those steps read the context.
-                context.SelectedJahresabschluss = window.Jahresabschluss;
-                context.SelectedMandant = window.Mandant;
-                this.SaveLastOpened(window.Jahresabschluss);
+                context.CurrentJahresabschluss = window.SelectedJahresabschluss;
+                context.CurrentMandant = window.SelectedMandant;
+                this.SaveLastOpened(window.SelectedJahresabschluss);
                 this.InitializeMenus();
-                this.OpenJahresabschluss(context.SelectedJahresabschluss);
+                this.OpenJahresabschluss(context.CurrentJahresabschluss);
                 this.InitializeWindow();
             }
         }
@@ -272,7 +179,7 @@ namespace GarlaLio
 
         private void OpenJahresabschluss(Guid jahresabschlussId)
         {
-            WpSoftDatabase db = new WpSoftDatabase(Holder0103.GetCurrentContext().CurrentDatabase.ConnectionString);
+            WpSoftDatabase db = new WpSoftDatabase(Holder0103.GetCurrentContext().DbContext.ConnectionString);
             try
             {
                 // FirstOrDefault yields null for an unknown id. That null is passed on unchanged.
@@ -309,7 +216,7 @@ namespace GarlaLio
 
         private void RemoveJahresabschluss_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = Holder0103.GetCurrentContext().IsMandantSelected == (EmbeddedData.ReadInt32(11316) != 0);
+            e.CanExecute = Holder0103.GetCurrentContext().IsMandantOpened == (EmbeddedData.ReadInt32(11316) != 0);
         }
     }
 }

@@ -4,67 +4,6 @@ namespace GarlaLio
 {
     internal partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector
     {
-        /// <summary>
-        /// Holds the state shared by one checkout/checkin run: the owning window and the two flags
-        /// that choose how the transfer runs.
-        /// </summary>
-        private sealed class CheckoutCheckinContext
-        {
-            public MainWindow Owner;
-            public bool UseExistingTransfer;
-            public bool SkipValidation;
-
-            public CheckoutCheckinContext()
-            {
-            }
-
-            /// <summary>
-            /// Runs when the background work finishes, whether or not the transfer threw. It only
-            /// resets the progress window's state and does not look at e.Error or e.Result.
-            /// </summary>
-            internal void HandleWorkCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
-            {
-                SingletonHolder0162.SetState(Owner._progressWindow, EmbeddedData.GetInt(120332) != 0);
-            }
-        }
-
-        /// <summary>
-        /// Carries the inputs for one transfer run on a BackgroundWorker thread. All fields must be
-        /// set before the worker starts, because RunTransfer reads them without checks.
-        /// </summary>
-        private sealed class TransferWorkContext
-        {
-            public GarlaLio.DataTransfer.CheckInOut Transfer;
-            public GarlaLio.Models.Entities.Jahresabschluss AnnualStatement;
-            public string ConnectionName;
-            public MainWindow.CheckoutCheckinContext Context;
-
-            public TransferWorkContext()
-            {
-            }
-
-            /// <summary>
-            /// Runs on the worker thread. Status events from the transfer therefore reach
-            /// DtmTransferStatusChanged on that thread, not on the UI thread.
-            /// </summary>
-            internal void RunTransfer(object sender, System.ComponentModel.DoWorkEventArgs e)
-            {
-                // The status handler is attached before either transfer path starts. Attaching it
-                // later would miss the first progress reports.
-                SingletonHolder0225.AddTransferStatusChanged(Transfer, new System.EventHandler<GarlaLio.DataTransfer.TransferStatusEventArgs>(Context.Owner.DtmTransferStatusChanged));
-                // UseExistingTransfer selects the path that takes the connection name and the
-                // validation flag. The other path only takes the transfer object and the
-                // statement.
-                if (Context.UseExistingTransfer)
-                {
-                    SingletonHolder0033.TransferInto(Transfer, AnnualStatement, ConnectionName, Context.SkipValidation);
-                }
-                else
-                {
-                    bool transferred = SingletonHolder0396.Transfer(Transfer, AnnualStatement);
-                }
-            }
-        }
 
         private sealed class GuidCapture
         {
@@ -72,88 +11,6 @@ namespace GarlaLio
 
             public GuidCapture()
             {
-            }
-        }
-
-        /// <summary>
-        /// Builds menu entries that all share one Command. Command and Owner must be set before
-        /// either Create method is called.
-        /// </summary>
-        private sealed class MenuItemFactory
-        {
-            public System.Windows.Input.ICommand Command;
-            public MainWindow Owner;
-
-            public MenuItemFactory()
-            {
-            }
-
-            /// <summary>
-            /// Returns the shared IndentGuide.ContextMenuItem when no entry applies. So callers can
-            /// get the same instance back for several tabs.
-            /// </summary>
-            internal System.Windows.Controls.MenuItem CreateDocumentMenuItem(System.Windows.Controls.TabItem tabItem, GarlaLio.Documents.WpBasicPage page)
-            {
-                System.Windows.Controls.MenuItem result = IndentGuide.ContextMenuItem;
-
-                GarlaLio.Documents.WpBasicPage resolvedPage = SharedHolder056.ResolvePage(page, tabItem);
-                // An entry is built whenever Command is not the owner's special command. For that
-                // command, it is built only if a page resolves and is applicable.
-                if (Command != StaticHolder0746.GetCommand(Owner) || resolvedPage != null && Aperture.IsApplicable(resolvedPage))
-                {
-                    object header = Holder16.GetHeader(tabItem);
-                    string headerText;
-                    if (header == null)
-                    {
-                        headerText = null;
-                    }
-                    else
-                    {
-                        headerText = SharedHolder0192.ConvertToString(header);
-                    }
-                    // A null or unconvertible header becomes "" so PageRequest never gets a null
-                    // title. The menu header itself still shows the raw header object.
-                    if (headerText == null)
-                    {
-                        headerText = "";
-                    }
-                    MainWindow.PageRequest request = new MainWindow.PageRequest(headerText, resolvedPage);
-                    System.Windows.Controls.MenuItem item = StateHolder79.CreateMenuItem();
-                    InstanceHolder575.SetHeader(item, Holder16.GetHeader(tabItem));
-                    SharedHolder0034.SetCommand(item, Command);
-                    InstanceHolder0410.SetCommandParameter(item, request);
-                    result = item;
-                }
-                return result;
-            }
-
-            /// <summary>
-            /// The label is chosen in this order: document name if it is not empty, else template
-            /// name when both document and template exist, else the page title, else the default
-            /// label when page is null.
-            /// </summary>
-            internal System.Windows.Controls.MenuItem CreateFileMenuItem(GarlaLio.Documents.WpBasicPage page)
-            {
-                string label = StringHolder82.Label;
-                if (page != null
-                    && InstanceHolder0873.AreNotEqual(null, SingletonHolder57.GetDocument(page))
-                    && InstanceHolder0873.AreNotEqual(null, StaticHolder0433.GetTemplate(page)))
-                {
-                    // An empty document name falls back to the template name. For example,
-                    // document "" with template "Balance" gives the label "Balance".
-                    label = InstanceHolder1267.IsNullOrEmpty(SharedHolder1003.GetDocumentName(SingletonHolder57.GetDocument(page))) ? SharedHolder0564.GetTemplateName(StaticHolder0433.GetTemplate(page)) : SharedHolder1003.GetDocumentName(SingletonHolder57.GetDocument(page));
-                }
-                else if (page != null)
-                {
-                    label = InstanceHolder05012.GetTitle(page);
-                }
-                System.Windows.Controls.MenuItem item = StateHolder79.CreateMenuItem();
-                InstanceHolder575.SetHeader(item, label);
-                SharedHolder0034.SetCommand(item, Command);
-                // The request carries the same label shown in the menu, so the command handler
-                // sees the text the user clicked.
-                InstanceHolder0410.SetCommandParameter(item, new MainWindow.PageRequest(label, page));
-                return item;
             }
         }
 
@@ -172,52 +29,6 @@ namespace GarlaLio
 
             public LastOpenedCapture()
             {
-            }
-        }
-
-        /// <summary>
-        /// Matches settings to one numbered menu item by comparing the setting name with the menu
-        /// item's name.
-        /// </summary>
-        private sealed class MenuItemFilter
-        {
-            public MinoTia.SynMenuItemNumbered MenuItem;
-
-            public MenuItemFilter()
-            {
-            }
-
-            internal bool IsMatchingSetting(GarlaLio.Models.Entities.WpSetting setting)
-            {
-                return StringContains.IsStringEqual(RosemaryMarker.GetSettingName(setting), SingletonHolder63.GetMenuItemName(MenuItem));
-            }
-        }
-
-        private sealed class AttachmentFilter
-        {
-            public GarlaLio.Models.Entities.WpDocument Document;
-            public string FileName;
-
-            public AttachmentFilter()
-            {
-            }
-
-            /// <summary>
-            /// An attachment with no file name returns a fixed result. An exact name match also
-            /// returns a fixed result. Anything else goes to MatchesFileName for a looser
-            /// comparison.
-            /// </summary>
-            internal bool IsAttachmentMatch(GarlaLio.Models.Entities.Attachment attachment)
-            {
-                if (SingletonHolder1036.GetFileName(attachment) != null)
-                {
-                    if (!StringContains.IsStringEqual(SingletonHolder1036.GetFileName(attachment), FileName))
-                    {
-                        return StaticHolder056.MatchesFileName(SingletonHolder1036.GetFileName(attachment), FileName);
-                    }
-                    return EmbeddedData.GetInt(120336) != 0;
-                }
-                return EmbeddedData.GetInt(120340) != 0;
             }
         }
 

@@ -51,43 +51,6 @@ namespace GarlaLio
 			}
 		}
 		
-		private void CheckForUpdateClick(object sender, RoutedEventArgs e)
-		{
-			InstanceHolder1345.Call(XylemMarker.Call(), InstanceHolder1045.Call(this));
-		}
-		
-		private void EinstellungenMenuItem_Click(object sender, RoutedEventArgs e)
-		{
-			// When this check holds, the user only gets a message and no settings window is
-			// created. The message box result is not used.
-			if (SingletonHolder079.Invoke(Holder0103.GetCurrentContext()))
-			{
-				MinoTia.SynMessageBoxResult _tmpUserAction = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11324));
-				return;
-			}
-			// The view is created first because the view model is built from it, and both are
-			// paired before the dialog is shown.
-			GarlaLio.Windows.SettingsWindow.SettingsWindow _tmpView = DefaultHolder90.Call();
-			GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel _tmpViewModel = MockResponder.Call(_tmpView);
-			SingletonHolder0923.Invoke(_tmpView, _tmpViewModel);
-			DialogResultReader2.Invoke(_tmpView);
-		}
-		
-		public DelegateCommand<PageRequest> PrintEmptyPageCommand
-		{
-			get
-			{
-				if ((this._printEmptyPageCommand == null))
-				{
-					// The action delegate is kept in a static DelegateCache field and shared by
-					// every window. The command itself is built lazily, once per window. This
-					// command is bound to SaveRequestedPage.
-					this._printEmptyPageCommand = InstanceHolder06410.Call(DelegateCache.SavePageAction ?? (DelegateCache.SavePageAction = new System.Action<PageRequest>(DelegateCache.Instance.SaveRequestedPage)));
-				}
-				return this._printEmptyPageCommand;
-			}
-		}
-		
 		public DelegateCommand<PageRequest> PrintPdfPageCommand
 		{
 			get
@@ -95,119 +58,30 @@ namespace GarlaLio
 				if ((this._printPdfPageCommand == null))
 				{
 					// Bound to PrintOrSavePage through the same shared delegate cache.
-					this._printPdfPageCommand = InstanceHolder06410.Call(DelegateCache.PrintPageAction ?? (DelegateCache.PrintPageAction = new System.Action<PageRequest>(DelegateCache.Instance.PrintOrSavePage)));
+					this._printPdfPageCommand = new DelegateCommand<PageRequest>(DelegateCache.PrintPageAction ?? (DelegateCache.PrintPageAction = new System.Action<PageRequest>(DelegateCache.Instance.PrintOrSavePage)));
 				}
 				return this._printPdfPageCommand;
 			}
 		}
 		
-		public DelegateCommand<PageRequest> PrintAllPagesCommand
-		{
-			get
-			{
-				if ((this._printAllPagesCommand == null))
-				{
-					// Bound to PrintPage, cached under ClosePageAction.
-					this._printAllPagesCommand = InstanceHolder06410.Call(DelegateCache.ClosePageAction ?? (DelegateCache.ClosePageAction = new System.Action<PageRequest>(DelegateCache.Instance.PrintPage)));
-				}
-				return this._printAllPagesCommand;
-			}
-		}
-		
-		/// <summary>
-		/// Gets the basic page of the active document and adds menu entries for it to the menu item.
-		/// </summary>
-		/// <param name="miMenuItem">The MenuItem to which the entries are added.</param>
-		/// <param name="addPagesToMenuItemAction">Creates the menu entry for a tab of the page.</param>
-		/// <param name="addSinglePageMenuAction">Creates the single menu entry otherwise.</param>
-		/// <returns>The basic page of the active document.</returns>
-		private GarlaLio.Documents.WpBasicPage ResolveDocumentPage( MenuItem miMenuItem, Func<TabItem, GarlaLio.Documents.WpBasicPage, MenuItem> addPagesToMenuItemAction, Func<GarlaLio.Documents.WpBasicPage, MenuItem> addSinglePageMenuAction )
-		{
-			// Starts from BasicPageHolder.BasicPage, which is returned unchanged when miMenuItem
-			// is null or no DocumentContent is active. If there is active content that is not a
-			// WpBasicPage, null is returned instead.
-			GarlaLio.Documents.WpBasicPage _tmpWpDocument = BasicPageHolder.BasicPage;
-			if ((miMenuItem != null))
-			{
-				AvalonDock.DocumentContent _tmpDocContent = DocumentContentTryCastHelper.TryCast(GlobalShell.Invoke(Holder065.Invoke(wpCustomerDocuments)));
-				if ((_tmpDocContent != null))
-				{
-					_tmpWpDocument = WpBasicPageTryCasts.TryCastToWpBasicPage(Singleton74.Invoke(_tmpDocContent));
-					if ((_tmpWpDocument != null))
-					{
-						// The existing entries are cleared before new ones are added, so reopening
-						// the menu does not duplicate them.
-						ComponentHolder24.Invoke(InstanceHolder020.Invoke(miMenuItem));
-						if (InstanceHolder147.Invoke(_tmpWpDocument))
-						{
-							System.Collections.Generic.IEnumerable<System.Windows.Controls.TabItem> _tmpViewCollection = Enumerable.OfType<TabItem>(InstanceHolder020.Invoke(InstanceHolder262.Invoke(_tmpWpDocument)));
-							System.Collections.Generic.IEnumerator<System.Windows.Controls.TabItem> e1 = DiscountRules.Invoke(_tmpViewCollection);
-							try
-							{
-								while (InstanceHolder1196.Invoke(e1))
-								{
-									System.Windows.Controls.TabItem item = StaticHolder0695.Invoke(e1);
-									MenuItem _tmpDocumentViewMenuItem = InstanceHolder0338.Invoke(addPagesToMenuItemAction, item, _tmpWpDocument);
-									// A callback may return null to skip a tab. Only non-null
-									// entries are added.
-									if ((_tmpDocumentViewMenuItem != null))
-									{
-										InstanceHolder983.Invoke(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
-									}
-								}
-							}
-							finally
-							{
-								// The enumerator is disposed even when a callback throws partway
-								// through the tabs.
-								if ((e1 != null))
-								{
-									InstanceHolder10410.Invoke(e1);
-								}
-							}
-						}
-						else
-						{
-							// A page without tabs gets at most one entry, from the single-page
-							// callback.
-							MenuItem _tmpDocumentViewMenuItem = StateHolder61.Invoke(addSinglePageMenuAction, _tmpWpDocument);
-							if ((_tmpDocumentViewMenuItem != null))
-							{
-								int item = InstanceHolder983.Invoke(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
-							}
-						}
-					}
-				}
-			}
-			return _tmpWpDocument;
-		}
-		
-		private void FastPrint_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
-		{
-			if (SingletonHolder372.Call(StaticHolder0657.Call(ref e), EmbeddedData.ReadInt32(11356) != 0))
-			{
-				SingletonHolder1108.Call(this, sender, RoutedEventArgsHolder.RoutedEvent);
-			}
-		}
-		
 		public void PrintReport(string reportName)
 		{
-			GarlaLio.Reports.IReport _tmpReport = SingletonHolder1056.Call(reportName);
+			GarlaLio.Reports.IReport _tmpReport = GarlaLio.Reports.ReportFactory.CreateReport(reportName);
 			// For an unknown report name nothing happens and no file is written.
 			if ((_tmpReport != null))
 			{
 				// The output path is a special folder plus a fixed subfolder, and the file name is
 				// built from the report.
 				string _tmpPath = PathCombiner.Call(DefaultRing.Call((System.Environment.SpecialFolder)EmbeddedData.ReadInt32(11360)), StringPool.ReadPackedString(24198));
-				string _tmpFilename = PathCombiner.Call(_tmpPath, InstanceHolder11615.Call(StringPool.ReadPackedString(39250), InstanceHolder076.Invoke(_tmpReport)));
-				if (InstanceHolder12611.Call(_tmpFilename))
+				string _tmpFilename = PathCombiner.Call(_tmpPath, InstanceHolder11615.Call(StringPool.ReadPackedString(39250), _tmpReport.ReportFilename));
+				if (File.Exists(_tmpFilename))
 				{
-					SingletonSlot48.Call(_tmpFilename);
+					File.Delete(_tmpFilename);
 				}
 				try
 				{
 					// The file is opened only after the export returns without throwing.
-					StaticHolder0085.Invoke(_tmpReport, _tmpFilename, null, EmbeddedData.ReadInt32(11364) != 0);
+					_tmpReport.Export(_tmpFilename, null, EmbeddedData.ReadInt32(11364) != 0);
 					StaticHolder0635.Call(_tmpFilename);
 				}
 				catch (IOException ex1)
@@ -270,7 +144,7 @@ namespace GarlaLio
 			// 
 			System.Windows.Controls.MenuItem _tmpSynchronizeMenuItem = StateHolder79.Call();
 			InstanceHolder575.Invoke(_tmpSynchronizeMenuItem, StringPool.ReadPackedString(39261));
-			StateHolder95.Invoke(_tmpSynchronizeMenuItem, SynchronizeMenuItemClick);
+			_tmpSynchronizeMenuItem.Click += SynchronizeMenuItemClick;
 			int _tempAddIndex = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSynchronizeMenuItem);
 			System.Windows.Controls.Separator _tmpSeparator = InstanceHolder0817.Call();
 			int _tempAddIndex2 = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSeparator);
@@ -353,6 +227,22 @@ namespace GarlaLio
 			// The additional menus and the cleanup run only after the main menu has been rebuilt.
 			RefreshAdditionalMenus();
 			RunScheduledCleanup();
+		}
+		private void EinstellungenMenuItem_Click(object sender, RoutedEventArgs e)
+		{
+			// When this check holds, the user only gets a message and no settings window is
+			// created. The message box result is not used.
+			if (SingletonHolder079.Invoke(Holder0103.GetCurrentContext()))
+			{
+				MinoTia.SynMessageBoxResult _tmpUserAction = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11324));
+				return;
+			}
+			// The view is created first because the view model is built from it, and both are
+			// paired before the dialog is shown.
+			GarlaLio.Windows.SettingsWindow.SettingsWindow _tmpView = new GarlaLio.Windows.SettingsWindow.SettingsWindow();
+			GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel _tmpViewModel = new GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel(_tmpView);
+			SingletonHolder0923.Invoke(_tmpView, _tmpViewModel);
+			DialogResultReader2.Invoke(_tmpView);
 		}
 	}
 }

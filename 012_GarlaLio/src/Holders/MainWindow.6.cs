@@ -32,21 +32,6 @@ namespace GarlaLio
             e.CanExecute = false;
         }
 
-        private void PreviousJap_CanExecute(object sender, CanExecuteRoutedEventArgs e)
-        {
-          bool canExecute = false;
-          if (GarlaLio.WpSingleton.Instance.IsMandantOpened)
-          {
-            if (GarlaLio.WpSingleton.Instance.CurrentJahresabschluss != null)
-            {
-              if (GarlaLio.WpSingleton.Instance.CurrentJahresabschluss.BilanzVersionId.HasValue)
-                canExecute = GarlaLio.WpSingleton.Instance.PreviousJapAvailable;
-            }
-          }
-          e.CanExecute = canExecute;
-          e.Handled = true;
-        }
-
         private void UpdateMenuStates()
         {
           // Each pair of items is switched by one flag, so exactly one of the accounting entry and
@@ -55,7 +40,7 @@ namespace GarlaLio
           AccountingModuleMenuItem.Visibility = !IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
           PreviousJapMenuItem.Visibility = IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
           CurrentJapMenuItem.Visibility = IsCurrentJapModeActive ? Visibility.Visible : Visibility.Collapsed;
-          ReportBodyMenuItem.IsEnabled = GarlaLio.WpSingleton.Instance.IsAccountingModuleEnabled;
+          ReportBodyMenuItem.IsEnabled = GarlaLio.WpSingleton.Instance.IsAccoountingModuleEnabled;
           ReportMenuItem.Visibility = !IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
           ReportBodyMenuItem.Visibility = IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
           QuickStartMenuItem.Visibility = IsCurrentJapModeActive ? Visibility.Visible : Visibility.Collapsed;
@@ -65,7 +50,6 @@ namespace GarlaLio
 
         #region BilanzExport
         public bool IsErlaeuterungsbericht => CurrentBilanzVersion?.BilanzExtern ?? false;
-        public bool HasAbkuerzungsverzeichnisErlaeuterungsbericht => CurrentBilanzVersionAbkuerzungsverzeichnis is not null;
 
         #endregion BilanzExport
     }

@@ -28,13 +28,13 @@ namespace GarlaLio
 			// parameter opens the current business year.
 			if (e.Parameter != null && e.Parameter.ToString() == "MenuItemEditBuchungsdatenVorjahr")
 			{
-				using (WpSoftDatabase wpSoftDB = ObjectContextManager.Manager.GetContext())
+				using (WpSoftDatabase wpSoftDB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
 				{
 					// The current business year is attached to a fresh context before its
 					// previous-year navigation property is read; the context is disposed right
 					// after, so only that one reference is kept.
 					wpSoftDB.Attach(GlobalFilterData.CurrentGeschaeftsjahr);
-					jahresabschluss = GlobalFilterData.CurrentGeschaeftsjahr.Vorjahr;
+					jahresabschluss = GlobalFilterData.CurrentGeschaeftsjahr.PreviousJahresabschluss;
 				}
 			}
 			else
@@ -287,46 +287,12 @@ namespace GarlaLio
 
 			this.ExpertMenuItem.Visibility = Visibility.Collapsed;
 		}
-		private void ExpertModeWindowClick(object sender, RoutedEventArgs e)
-		{
-			if (CurrentUser.IsAdministrator)
-			{
-				if (ExpertModeWindow.OpenInstance == null)
-				{
-					var window = new ExpertModeWindow();
-
-					window.Show();
-				}
-				else
-				{
-					bool success = ExpertModeWindow.OpenInstance.Activate();
-				}
-			}
-			else
-			{
-				Logger.Debug("Accessright missing: Execute expert mode command");
-			}
-		}
 		private void StartGCCommandCommandExecute(object sender, ExecutedRoutedEventArgs args)
 		{
 			SynMessageBoxResult result = SynMessageBox.ShowOkCancel(AccountingText.ForceGcText);
 
 			// The cleanup runs whatever button is pressed in the message box.
 			RunScheduledCleanup();
-		}
-		private void StartBackgroundLoad()
-		{
-			var caller = new CheckWpSoftStatusMethodWorkerArguments();
-
-			StatusText.Text = AccountingText.WpSoftStatusCheck;
-			// The status check is asked to report a missing license; the result is handled in the
-			// completed handler.
-			caller.ShowMissingLicenseInformation = true;
-
-			BackgroundWorker bw = MethodWorker.MethodWorker.CreateBackgroundWorker();
-			bw.DoWork += CheckWpSoftStatus_DoWork;
-			bw.RunWorkerCompleted += CheckWpSoftStatus_RunWorkerCompleted;
-			bw.RunWorkerAsync(caller);
 		}
 	}
 }

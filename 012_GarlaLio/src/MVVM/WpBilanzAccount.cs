@@ -24,30 +24,30 @@ namespace GarlaLio.MVVM
                 name = account.Name;
             }
             else if (previousAccount != null) {
-                name = previousAccount.AccountName;
+                name = previousAccount.Name;
             }
             Name = name;
             double? sum = null;
             if (account != null) {
-                sum = account.Sum;
+                sum = account.CurrentYearValue;
                 CurrentBalanceItem = account;
             }
             // A missing current item or prior sum counts as 0, never as null.
             CurrentAccountSum = sum.GetValueOrDefault();
             sum = null;
-            if (previousAccount != null && previousAccount.AccountSum != null) {
-                sum = previousAccount.AccountSum.Value;
+            if (previousAccount != null && previousAccount.CurrentAccountSum != null) {
+                sum = previousAccount.CurrentAccountSum.Value;
             }
             PreviousValue = sum.GetValueOrDefault();
         }
 
         /// <summary>
-        /// Document rows always use the Debit sign for both years.
+        /// Document rows always use the Negated sign for both years.
         /// </summary>
         public WpBilanzAccount(WpDocument document, double currentAccountSum, double previousValue)
         {
-            CurrentAccountType = WpBilanzAccountType.Debit;
-            PreviousAccountType = WpBilanzAccountType.Debit;
+            CurrentAccountType = WpBilanzAccountType.Negated;
+            PreviousAccountType = WpBilanzAccountType.Negated;
             if (document != null) {
                 Name = document.Name;
                 CurrentBalanceItem = document;
@@ -57,13 +57,13 @@ namespace GarlaLio.MVVM
         }
 
         /// <summary>
-        /// Rows built from a bare name always use the Credit sign and have no balance item, so
+        /// Rows built from a bare name always use the Absolute sign and have no balance item, so
         /// their position comes from the setter or defaults to 100.
         /// </summary>
         public WpBilanzAccount(string name, double currentAccountSum, double previousValue)
         {
-            CurrentAccountType = WpBilanzAccountType.Credit;
-            PreviousAccountType = WpBilanzAccountType.Credit;
+            CurrentAccountType = WpBilanzAccountType.Absolute;
+            PreviousAccountType = WpBilanzAccountType.Absolute;
             Name = name;
             CurrentAccountSum = currentAccountSum;
             PreviousValue = previousValue;
@@ -98,16 +98,16 @@ namespace GarlaLio.MVVM
         public WpBilanzAccountType PreviousAccountType { get; set; }
 
         /// <summary>
-        /// Credit shows the magnitude and Debit flips the sign, so -250 prints as 250 for both
-        /// types, while 250 prints as 250 for Credit and -250 for Debit. Other types pass through
+        /// Absolute shows the magnitude and Negated flips the sign, so -250 prints as 250 for both
+        /// types, while 250 prints as 250 for Absolute and -250 for Negated. Other types pass through
         /// unchanged. A null value prints as 0.
         /// </summary>
         public static double GetPrintedValue(double? val, WpBilanzAccountType accountType)
         {
             switch (accountType) {
-                case WpBilanzAccountType.Credit:
+                case WpBilanzAccountType.Absolute:
                     return Math.Abs(val.GetValueOrDefault());
-                case WpBilanzAccountType.Debit:
+                case WpBilanzAccountType.Negated:
                     return -val.GetValueOrDefault();
                 default:
                     return val.GetValueOrDefault();
@@ -152,11 +152,11 @@ namespace GarlaLio.MVVM
                                 var prevAccount = previousAccounts.FirstOrDefault(
                                                     previous =>
                                                     string.Equals(
-                                                        previous.AccountNr, wpAssign.Account.AccountNr));
+                                                        previous.FullNumber, wpAssign.Account.FullNumber));
                                 if (prevAccount != null) {
                                     //merge accounts
                                     item.PreviousAccount = prevAccount;
-                                    item.PreviousValue = prevAccount.AccountSum.GetValueOrDefault();
+                                    item.PreviousValue = prevAccount.CurrentAccountSum.GetValueOrDefault();
                                     // Removing the match keeps it out of the leftovers appended
                                     // below. This changes the caller's list; Create hands over its
                                     // own copy.

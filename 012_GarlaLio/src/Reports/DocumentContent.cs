@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Syncfusion.DocIO.DLS;
 using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 using GarlaLio.MVVM;
 
 namespace GarlaLio.Reports
@@ -133,7 +134,7 @@ namespace GarlaLio.Reports
                 DocumentContentChanged += documentContentChanged;
             }
 
-            using (WpModelUnitOfWork uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (WpSoftDatabase uow = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 currentTree = new WpDocumentsTree();
 

@@ -235,7 +235,7 @@ namespace GarlaLio.Reports
                 document.CopyFormattedTextFromTemplate(document.dic.Keys.LastOrDefault());
         }
 
-        public virtual FlowDocument GetFlowDocument(GarlaLio.Models.WpDocument doc)
+        public virtual FlowDocument GetFlowDocument(GarlaLio.Models.Entities.WpDocument doc)
         {
             return null;
         }
@@ -257,10 +257,10 @@ namespace GarlaLio.Reports
         /// It returns an empty FlowDocument when a matching value has no blob. The contextId is
         /// matched as a suffix, so both a short name and a fully qualified name are accepted.
         /// </summary>
-        protected FlowDocument extractFlowDocumentFromWpDocument(Models.WpDocument doc, string contextId, string persistenceId)
+        protected FlowDocument extractFlowDocumentFromWpDocument(Models.Entities.WpDocument doc, string contextId, string persistenceId)
         {
             FlowDocument ret = null;
-            using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var uow = new Models.WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 // The document is attached to a fresh unit of work so that WpDocumentValues can be
                 // read within its scope.
@@ -299,17 +299,17 @@ namespace GarlaLio.Reports
             return base.GenerateReport("Hinweise für Folgeprüfungen");
         }
 
-        public override FlowDocument GetFlowDocument(GarlaLio.Models.WpDocument doc)
+        public override FlowDocument GetFlowDocument(GarlaLio.Models.Entities.WpDocument doc)
         {
             return GetHinweisFolgepruefungen(doc);
         }
 
-        public FlowDocument GetFlowDocumentForHinweiseFolgepruefungen(Models.WpDocument doc)
+        public FlowDocument GetFlowDocumentForHinweiseFolgepruefungen(Models.Entities.WpDocument doc)
         {
             return GetHinweisFolgepruefungen(doc);
         }
 
-        private FlowDocument GetHinweisFolgepruefungen(Models.WpDocument doc)
+        private FlowDocument GetHinweisFolgepruefungen(Models.Entities.WpDocument doc)
         {
             // Text is taken only when the follow-up audit group is set to "FolgePruefungJa".
             // PruefungAnhang documents read from their own page context.
@@ -323,9 +323,9 @@ namespace GarlaLio.Reports
             return null;
         }
 
-        private bool HasHinweisFolgepruefung(Models.WpDocument doc)
+        private bool HasHinweisFolgepruefung(Models.Entities.WpDocument doc)
         {
-            using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var uow = new Models.WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 uow.Attach(doc);
                 var dv = doc.WpDocumentValues.FirstOrDefault(wpdv =>
@@ -356,7 +356,7 @@ namespace GarlaLio.Reports
             return base.GenerateReport("Management-Letter");
         }
 
-        public override FlowDocument GetFlowDocument(GarlaLio.Models.WpDocument doc)
+        public override FlowDocument GetFlowDocument(GarlaLio.Models.Entities.WpDocument doc)
         {
             return GetFlowDocumentForManagementLetter(doc);
         }
@@ -366,7 +366,7 @@ namespace GarlaLio.Reports
         /// the Darstellung blocks from the Konsequenz blocks. Example: 2 blocks plus 3 blocks gives
         /// 6 blocks.
         /// </summary>
-        public FlowDocument GetFlowDocumentForManagementLetter(Models.WpDocument doc)
+        public FlowDocument GetFlowDocumentForManagementLetter(Models.Entities.WpDocument doc)
         {
             FlowDocument ret = new FlowDocument();
             FlowDocument fd = GetDarstellungEinzelfall(doc);
@@ -383,7 +383,7 @@ namespace GarlaLio.Reports
             return ret;
         }
 
-        private FlowDocument GetKonsequenz(Models.WpDocument doc)
+        private FlowDocument GetKonsequenz(Models.Entities.WpDocument doc)
         {
             if (HasKonsequenz(doc))
             {
@@ -395,7 +395,7 @@ namespace GarlaLio.Reports
             return null;
         }
 
-        private FlowDocument GetDarstellungEinzelfall(Models.WpDocument doc)
+        private FlowDocument GetDarstellungEinzelfall(Models.Entities.WpDocument doc)
         {
             if (HasDarstellungEinzelfall(doc))
             {
@@ -407,9 +407,9 @@ namespace GarlaLio.Reports
             return null;
         }
 
-        private bool HasDarstellungEinzelfall(Models.WpDocument doc)
+        private bool HasDarstellungEinzelfall(Models.Entities.WpDocument doc)
         {
-            using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var uow = new Models.WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 uow.Attach(doc);
                 var dv = doc.WpDocumentValues.FirstOrDefault(wpdv =>
@@ -428,9 +428,9 @@ namespace GarlaLio.Reports
             return false;
         }
 
-        private bool HasKonsequenz(Models.WpDocument doc)
+        private bool HasKonsequenz(Models.Entities.WpDocument doc)
         {
-            using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var uow = new Models.WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 uow.Attach(doc);
                 var dv = doc.WpDocumentValues.FirstOrDefault(wpdv =>

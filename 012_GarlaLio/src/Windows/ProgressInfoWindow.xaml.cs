@@ -255,6 +255,28 @@ namespace GarlaLio.Windows
             this.Close();
         }
 
+        public bool IsLabelWarning { get; set; }
+
+        public bool DisplayDebugMessages { get; set; }
+
+        /// <summary>
+        /// A handler that writes log messages into this window; errors are shown bold.
+        /// </summary>
+        public GarlaLio.Helpers.Logging.LoggingEventHandler<GarlaLio.Helpers.Logging.LoggingEventArgs> CreateHandler()
+        {
+            return (message, e) =>
+            {
+                if (e.IsError)
+                {
+                    AddErrorMessage(message);
+                }
+                else
+                {
+                    AddMessage(message, e.IncrementProgress);
+                }
+            };
+        }
+
         public void CloseAfterDelay()
         {
             // Waits 1000 ms, one second, before closing.

@@ -26,11 +26,9 @@ namespace GarlaLio.DataBackup.Services
             }
 
             bool saved;
-            using (WpModelUnitOfWork unitOfWork = DataProvider.Current.Context.CreateUnitOfWork())
             using (var backupManager = new DataBackup.DataBackupManager())
             {
-                // The archive works on the year as the backup tables know it, found by the same id.
-                saved = backupManager.SaveDb(unitOfWork.FindById<Models.Jahresabschluss>(jahresabschluss.Id), dialog.FileName);
+                saved = backupManager.SaveDb(jahresabschluss, dialog.FileName);
             }
             ShowResult(saved, "Der Jahresabschluss wurde gesichert.", "Die Sicherung ist fehlgeschlagen.");
             closing?.Invoke();

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using Holders;
 using GarlaLio.DataAccess;
+using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 
 namespace GarlaLio.DataBackup.Services
@@ -16,7 +16,7 @@ namespace GarlaLio.DataBackup.Services
     public class DataBackupTransferService : IDataBackupTransferService
     {
         /// <summary>
-        /// Every table the transfer touches. Each name gets one PageCache2, and the names must
+        /// Every table the transfer touches. Each name gets one TableAction, and the names must
         /// match the keys used in the link setup and special cases below.
         /// </summary>
         private readonly string[] _allValues =
@@ -76,22 +76,22 @@ namespace GarlaLio.DataBackup.Services
             }
 
             // The flag is true only when the compact database is the target.
-            var transferContext = new BackupDataAccess(to == DatabaseType.Sdf);
+            var transferContext = new BackupQueryHelper(to == DatabaseType.Sdf);
             try
             {
                 var columnInfoDictionary = new Dictionary<Guid, Guid>();
-                var commonDataRows = new List<PageCache2>();
-                var dataDictionary = new Dictionary<string, PageCache2>();
+                var commonDataRows = new List<TableAction>();
+                var dataDictionary = new Dictionary<string, TableAction>();
 
                 foreach (var value in _allValues)
                 {
-                    var r = new PageCache2();
-                    r.Table = value;
+                    var r = new TableAction();
+                    r.TableName = value;
                     // All caches share one list and one column-info dictionary, so each cache can
                     // reach its sibling tables.
-                    r.AllColumnInfo = commonDataRows;
-                    r.ColumnInfoDictionary = columnInfoDictionary;
-                    r.TransferContext = transferContext;
+                    r.Actions = commonDataRows;
+                    r.GlobalChangedIds = columnInfoDictionary;
+                    r.GlobalQueryHelper = transferContext;
 
                     commonDataRows.Add(r);
                     dataDictionary.Add(value, r);
@@ -103,77 +103,77 @@ namespace GarlaLio.DataBackup.Services
                 {
                     var mandantData = dataDictionary["Mandant"];
                     // A null transferMandantId turns into an empty string inside the quotes.
-                    mandantData.CustomWhereCondition = "Id = '" + transferMandantId.ToString() + "'";
+                    mandantData.WhereCondition = "Id = '" + transferMandantId.ToString() + "'";
 
                     var mitarbeiterData = dataDictionary["Mitarbeiter"];
-                    mitarbeiterData.CustomWhereCondition = "STFFachEinsatzAbteilungId = '" + transferJapId.ToString() + "'";
+                    mitarbeiterData.WhereCondition = "STFFachEinsatzAbteilungId = '" + transferJapId.ToString() + "'";
                 }
 
                 // Each entry links a column of this table to the cache of the table whose rows
                 // that column refers to. Mitarbeiterqualifikation uses its Id, matched against
                 // Mitarbeiter.
                 var idMap = dataDictionary["Mitarbeiterqualifikation"];
-                idMap.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap2 = dataDictionary["STFPersonencheckUser"];
-                idMap2.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap2.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap3 = dataDictionary["STFMeuValueContainer"];
-                idMap3.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap3.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 // The links form chains, such as STFKinder to Mitarbeiterqualifikation to
                 // Mitarbeiter, and MitarbeiterPlantafel to MitarbeiterKundendaten to
                 // Mitarbeiterqualifikation.
                 var idMap4 = dataDictionary["STFKinder"];
-                idMap4.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
+                idMap4.InActions = new Dictionary<string, TableAction> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
 
                 var idMap5 = dataDictionary["DokumentenUmlageChecklists"];
-                idMap5.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
+                idMap5.InActions = new Dictionary<string, TableAction> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
 
                 var idMap6 = dataDictionary["STFSchleierkontrolle"];
-                idMap6.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "DokumentenUmlageChecklistsId", dataDictionary["DokumentenUmlageChecklists"] } };
+                idMap6.InActions = new Dictionary<string, TableAction> { { "DokumentenUmlageChecklistsId", dataDictionary["DokumentenUmlageChecklists"] } };
 
                 var idMap7 = dataDictionary["STFMeuChangeLog"];
-                idMap7.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap7.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap8 = dataDictionary["STFMeuGroup"];
-                idMap8.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap8.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap9 = dataDictionary["STFMeuAnmerkungen"];
-                idMap9.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
+                idMap9.InActions = new Dictionary<string, TableAction> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
 
                 var idMap10 = dataDictionary["MitarbeiterPhoto"];
-                idMap10.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap10.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap11 = dataDictionary["MitarbeiterInformation"];
-                idMap11.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
+                idMap11.InActions = new Dictionary<string, TableAction> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
 
                 var idMap12 = dataDictionary["MitarbeiterEcardData"];
-                idMap12.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterPhotoId", dataDictionary["MitarbeiterPhoto"] } };
+                idMap12.InActions = new Dictionary<string, TableAction> { { "MitarbeiterPhotoId", dataDictionary["MitarbeiterPhoto"] } };
 
                 var idMap13 = dataDictionary["MitarbeiterRmcReferences"];
-                idMap13.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterPhotoRefId", dataDictionary["MitarbeiterPhoto"] } };
+                idMap13.InActions = new Dictionary<string, TableAction> { { "MitarbeiterPhotoRefId", dataDictionary["MitarbeiterPhoto"] } };
 
                 var idMap14 = dataDictionary["MitarbeiterKundendaten"];
-                idMap14.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
+                idMap14.InActions = new Dictionary<string, TableAction> { { "MitarbeiterqualifikationId", dataDictionary["Mitarbeiterqualifikation"] } };
 
                 var idMap15 = dataDictionary["MitarbeiterPlantafel"];
-                idMap15.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterKundendatenId", dataDictionary["MitarbeiterKundendaten"] } };
+                idMap15.InActions = new Dictionary<string, TableAction> { { "MitarbeiterKundendatenId", dataDictionary["MitarbeiterKundendaten"] } };
 
                 var idMap16 = dataDictionary["MitarbeiterPflichtpunkteInfos"];
-                idMap16.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap16.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap17 = dataDictionary["MitarbeiterStammdaten"];
-                idMap17.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap17.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap18 = dataDictionary["MitarbeiterUrlaubsanspruch"];
-                idMap18.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap18.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap19 = dataDictionary["MitarbeiterUrlaubsuebertrag"];
-                idMap19.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "Id", dataDictionary["Mitarbeiter"] } };
+                idMap19.InActions = new Dictionary<string, TableAction> { { "Id", dataDictionary["Mitarbeiter"] } };
 
                 var idMap20 = dataDictionary["STFEquipment"];
-                idMap20.ColumnDataDictionary = new Dictionary<string, PageCache2> { { "MitarbeiterId", dataDictionary["Mitarbeiter"] } };
+                idMap20.InActions = new Dictionary<string, TableAction> { { "MitarbeiterId", dataDictionary["Mitarbeiter"] } };
 
                 var sb = new StringBuilder();
                 if (to == DatabaseType.Sql)
@@ -183,7 +183,7 @@ namespace GarlaLio.DataBackup.Services
                     var mandantId = Guid.NewGuid();
                     foreach (var value in dataDictionary)
                     {
-                        var allDataRows = value.Value.GetAllData(from, false);
+                        var allDataRows = value.Value.ExecuteSelect(from, false);
                         if (allDataRows.TableName == "Mitarbeiter")
                         {
                             foreach (DataRow dataRow in allDataRows.Rows)
@@ -224,15 +224,15 @@ namespace GarlaLio.DataBackup.Services
                         // tenant row itself is inserted only when a new tenant is created.
                         if (!_excludedTablesForSpecMandant.Contains(allDataRows.TableName) || (!transferMandantId.HasValue && allDataRows.TableName == "Mandant"))
                         {
-                            transferContext.InsertTable(allDataRows, to);
+                            transferContext.Insert(allDataRows, to);
                         }
                     }
 
                     // Constraints are set only after every table has been inserted, so insert
                     // order between linked tables does not matter here.
-                    transferContext.SetConstraints();
+                    transferContext.LocalDbSetCheckAll();
 
-                    transferContext.RunScalarQuery(string.Format("SELECT COUNT(*) FROM Mitarbeiter WHERE Id IN ({0})", sb), to);
+                    transferContext.ExecuteGenericUpdate(string.Format("SELECT COUNT(*) FROM Mitarbeiter WHERE Id IN ({0})", sb), to);
                 }
                 else if (to == DatabaseType.Sdf)
                 {
@@ -240,14 +240,14 @@ namespace GarlaLio.DataBackup.Services
                     // stamping and no exclusions.
                     foreach (var value in dataDictionary)
                     {
-                        var dataRows = value.Value.GetAllData(from, true);
-                        transferContext.InsertTable(dataRows, to);
+                        var dataRows = value.Value.ExecuteSelect(from, true);
+                        transferContext.Insert(dataRows, to);
                     }
                 }
             }
             catch (Exception e)
             {
-                transferContext.BeginTransaction();
+                transferContext.LocalDbRollback();
                 throw e;
             }
             finally

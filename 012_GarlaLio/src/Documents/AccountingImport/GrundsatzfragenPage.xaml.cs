@@ -149,14 +149,14 @@ namespace GarlaLio.Documents.AccountingImport
           salutationType != WpSingleton.Instance.CurrentJahresabschluss.SalutationType ||
           shortTermDb != this.tbKurz.Text)
       {
-        using (WpModelUnitOfWork context = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+        using (WpSoftDatabase context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
         {
           // This check also covers a closing that has never been saved (New), so it gets attached
           // and persisted even when no field differs.
           if (isInitial != WpSingleton.Instance.CurrentJahresabschluss.IsInitialImport ||
             salutationType != WpSingleton.Instance.CurrentJahresabschluss.SalutationType ||
             shortTermDb != this.tbKurz.Text ||
-            WpSingleton.Instance.CurrentJahresabschluss.EntityState == Mindscape.LightSpeed.EntityState.New)
+            WpSingleton.Instance.CurrentJahresabschluss.EntityState == GarlaLio.DataAccess.DataModels.Utils.EntityState.New)
           {
             context.Attach(WpSingleton.Instance.CurrentJahresabschluss);
             WpSingleton.Instance.CurrentJahresabschluss.IsInitialImport = isInitial;

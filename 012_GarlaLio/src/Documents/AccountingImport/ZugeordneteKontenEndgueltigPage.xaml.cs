@@ -4,6 +4,7 @@ using log4net;
 using System.Reflection;
 using GarlaLio.Helpers;
 using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 using MinoTia;
 
 namespace GarlaLio.Documents.AccountingImport
@@ -45,9 +46,9 @@ namespace GarlaLio.Documents.AccountingImport
             TemplateHelpers.SetTemplateContent(sGrp, "tbDocName", document.UserdefinedNameOrDefault);
             grbPosten.Children.Add(sGrp);
 
-            if (document.Accounts.Count > 0)
+            if (document.GetAccounts().Count > 0)
             {
-                foreach (var account in document.Accounts)
+                foreach (var account in document.GetAccounts())
                 {
                     sGrp = TemplateHelpers.CreateRowTemplate(this, "AccountRow");
                     TemplateHelpers.SetTemplateContent(sGrp, "tbAccountNo", account.Number);

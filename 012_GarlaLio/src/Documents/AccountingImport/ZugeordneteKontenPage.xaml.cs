@@ -5,6 +5,7 @@ using System.Reflection;
 using GarlaLio.Helpers;
 using GarlaLio.Interface;
 using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Documents.AccountingImport
 {
@@ -35,7 +36,7 @@ namespace GarlaLio.Documents.AccountingImport
 
       base.InitPage();
 
-      using (WpModelUnitOfWork uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+      using (WpSoftDatabase uow = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
       {
         documentTree = new MVVM.WpDocumentsTree();
         // Sollvorgaben and Haftungsverhaeltnisse documents are filtered out while loading, so they
@@ -47,7 +48,7 @@ namespace GarlaLio.Documents.AccountingImport
         var toplevel = new List<WpDocument>();
         // Only root documents whose default name contains "V. Prüfung: Prüffeld" become top-level
         // nodes, ordered by Position; other roots and their subtrees are not shown.
-        toplevel = documentTree.Documents.Where(d => (d.WpDefaultDocument.Name.Contains("V. Prüfung: Prüffeld") && d.WpDefaultDocument.ParentDefaultDocument == null)).OrderBy(d => (d.Position)).ToList();
+        toplevel = documentTree.Documents.Where(d => (d.WpDefaultDocument.Name.Contains("V. Prüfung: Prüffeld") && d.WpDefaultDocument.ParentDefaultDocumentId == null)).OrderBy(d => (d.Position)).ToList();
 
         // PopulateTree calls AddRow for every node, so the rows are appended to grbPosten in tree
         // order.
@@ -109,9 +110,9 @@ namespace GarlaLio.Documents.AccountingImport
       TemplateHelpers.SetTemplateContent(sgb, "tbDocName", document.UserdefinedNameOrDefault);
       grbPosten.Children.Add(sgb);
 
-      if (document.Accounts.Count > 0)
+      if (document.GetAccounts().Count > 0)
       {
-        foreach (var account in document.Accounts)
+        foreach (var account in document.GetAccounts())
         {
           sgb = TemplateHelpers.CreateRowTemplate(this, "AccountRow");
           TemplateHelpers.SetTemplateContent(sgb, "tbAccountNo", account.Number);

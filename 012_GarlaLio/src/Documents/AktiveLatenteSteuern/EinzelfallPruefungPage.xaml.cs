@@ -1,5 +1,4 @@
 using System.Windows;
-using static GarlaLio.Documents.DefaultAktionSetting;
 
 namespace GarlaLio.Documents.AktiveLatenteSteuern
 {

@@ -19,10 +19,9 @@ namespace GarlaLio.Documents.AktiveLatenteSteuern
       InitializeComponent();
       // The visual state is picked once, right after InitializeComponent, so a later change of
       // Variation does not switch the layout by itself.
-      VisualStateManager.GoToState(this, Variation == Variation.Variation1 ? "Variation1" : "Variation2", false);
       // Collects the tab items of MainTabs that show a result; it needs the named tabs, so it must
       // follow InitializeComponent.
-      TabRessources.CollectTabItemsWithResult(MainTabs);
+      SubPagesContainer = MainTabs;
     }
 
     #endregion
@@ -32,15 +31,15 @@ namespace GarlaLio.Documents.AktiveLatenteSteuern
     /// </summary>
     public override void InitPage()
     {
-      WpStartUp.InitializePage(this);
+      base.InitPage();
       // Only the first tab reports through its own handler; the five sub-page tabs share
       // OnSubPageResultChanged.
-      TabItemController.InitializeTabItem(this, InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-      TabItemController.InitializeTabItem(this, SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-      TabItemController.InitializeTabItem(this, SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-      TabItemController.InitializeTabItem(this, SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-      TabItemController.InitializeTabItem(this, SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-      TabItemController.InitializeTabItem(this, SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+      CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
     }
   }
 }

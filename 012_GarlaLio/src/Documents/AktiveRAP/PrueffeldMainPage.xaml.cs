@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using static GarlaLio.Documents.DefaultAktionSetting;
 
 namespace GarlaLio.Documents.AktiveRAP
 {
@@ -10,26 +9,25 @@ namespace GarlaLio.Documents.AktiveRAP
         {
             InitializeComponent();
 
-            InitStyle(this, BLAaktiv);
 
-            IBindFertig(this, MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
         public override void InitPage()
         {
-            InitializeComponents();
+            base.InitPage();
 
-            IBind(this, FirstTab,  typeof(InhaerentesRisikoPage),
+            CreatePageForTabsheet(FirstTab,  typeof(InhaerentesRisikoPage),
                 OnInhaerentesRisikoResultChanged);
-            IBind(this, SecondTab, typeof(InhaerentesRisikoZielePage),
+            CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage),
                 OnSubPageResultChanged);
-            IBind(this, ThirdTab,  typeof(KontrollRisikoPage),
+            CreatePageForTabsheet(ThirdTab,  typeof(KontrollRisikoPage),
                 OnSubPageResultChanged);
-            IBind(this, FourthTab, typeof(FehlerrisikoRisikoPage),
+            CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage),
                 OnSubPageResultChanged);
-            IBind(this, FifthTab,  typeof(EinzelfallPruefungPage),
+            CreatePageForTabsheet(FifthTab,  typeof(EinzelfallPruefungPage),
                 OnSubPageResultChanged);
-            IBind(this, SixthTab,  typeof(ApDeckblattPage),
+            CreatePageForTabsheet(SixthTab,  typeof(ApDeckblattPage),
                 OnSubPageResultChanged);
         }
     }

@@ -8,19 +8,18 @@ namespace GarlaLio.Documents.AndereAnlagenUndMaschinen
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            SetInitialized(false);
-            SetVerified(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            SetPageResultChanged(FirstTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            SetPageResultChanged(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            SetPageResultChanged(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            SetPageResultChanged(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            SetPageResultChanged(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            SetPageResultChanged(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FirstTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

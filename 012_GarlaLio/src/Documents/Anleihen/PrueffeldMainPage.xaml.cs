@@ -15,8 +15,6 @@ namespace GarlaLio.Documents.Anleihen
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            InitSubPagesStaticHack(IsBlankPage);
-            AddNotVorhandenButtonMittleresUndHoeheresRisiko(Instance);
         }
 
 
@@ -26,12 +24,12 @@ namespace GarlaLio.Documents.Anleihen
         public override void InitPage()
         {
             base.InitPage();
-            InitSubPage(InherentRisikoTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            InitSubPage(SubPageOneTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            InitSubPage(SubPageTwoTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            InitSubPage(SubPageThreeTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            InitSubPage(SubPageFourTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            InitSubPage(SubPageFiveTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRisikoTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageOneTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTwoTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageThreeTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageFourTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageFiveTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -14,8 +14,7 @@ namespace GarlaLio.Documents.AnteileAnVerbUF
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            CustomInit(true);
-            PageTabControl = MainTabControl;
+            SubPagesContainer = MainTabControl;
 
         }
 
@@ -23,12 +22,12 @@ namespace GarlaLio.Documents.AnteileAnVerbUF
         {
 
             base.InitPage();
-            AddResultSubscription(InherentRiskTabItem, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            AddResultSubscription(SubPageTabItem1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            AddResultSubscription(SubPageTabItem2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            AddResultSubscription(SubPageTabItem3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            AddResultSubscription(SubPageTabItem4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            AddResultSubscription(SubPageTabItem5, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTabItem, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTabItem1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabItem2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabItem3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabItem4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabItem5, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
         #endregion
     }

@@ -15,19 +15,18 @@ namespace GarlaLio.Documents.AnteileAnVerbUnternehmen
         public PrueffeldMainPage() : base()
         {
             this.InitializeComponent();
-            this.IsInhaerentesRisikoAggregatedOnParent = true;
-            this.RegisterTabControl(this.MainTabControl);
+            SubPagesContainer = this.MainTabControl;
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            this.InitBedinteAntiteilResult(FirstTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            this.InitBedinteAntiteilResult(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            this.InitBedinteAntiteilResult(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            this.InitBedinteAntiteilResult(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            this.InitBedinteAntiteilResult(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            this.InitBedinteAntiteilResult(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(FirstTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            this.CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

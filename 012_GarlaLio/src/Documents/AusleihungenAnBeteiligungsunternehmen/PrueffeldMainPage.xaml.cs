@@ -11,20 +11,19 @@ namespace GarlaLio.Documents.AusleihungenAnBeteiligungsunternehmen
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            SetHandlers(true);
-            SetTabItemMainTabControl(mainTabControl);
+            SubPagesContainer = mainTabControl;
         }
 
         public override void InitPage()
         {
-            InitDocument();
+            base.InitPage();
 
-            SetResultSubPageHandler(firstTabItem, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-            SetResultSubPageHandler(secondTabItem, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetResultSubPageHandler(thirdTabItem, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetResultSubPageHandler(fourthTabItem, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetResultSubPageHandler(fifthTabItem, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetResultSubPageHandler(sixthTabItem, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(firstTabItem, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(secondTabItem, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(thirdTabItem, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(fourthTabItem, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(fifthTabItem, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(sixthTabItem, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
     }
 }

@@ -10,18 +10,17 @@ namespace GarlaLio.Documents.AusleihungenAnGesellschafter
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            SetVoransicht(Voransicht);
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            AddEventHandlerForSubPageResult(this, InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            AddEventHandlerForSubPageResult(this, FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            AddEventHandlerForSubPageResult(this, SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            AddEventHandlerForSubPageResult(this, ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            AddEventHandlerForSubPageResult(this, FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            AddEventHandlerForSubPageResult(this, FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -10,19 +10,18 @@ namespace GarlaLio.Documents.AusleihungenAnVerbUnternehmen
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            PdfLandscapePage = true;
-            WpTabContol = MainTabControl;
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            AddWpPage(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            AddWpPage(SubPageOneTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            AddWpPage(SubPageTwoTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            AddWpPage(SubPageThreeTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            AddWpPage(SubPageFourTab, typeof(AusleihungenAnGesellschafter.EinzelfallPruefungPage), OnSubPageResultChanged);
-            AddWpPage(SubPageFiveTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageOneTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTwoTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageThreeTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageFourTab, typeof(AusleihungenAnGesellschafter.EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageFiveTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -25,32 +25,31 @@ public partial class PrueffeldMainPage
 	{
 		InitializeComponent();
 
-		InitializeFormKeyUpHandling(true);
-		CalculateTabs(MainTabControl);
+		SubPagesContainer = MainTabControl;
 	}
 
 	public override void InitPage()
 	{
 		base.InitPage();
 
-		InitializeTabEvents(InherentRiskTab,
+		CreatePageForTabsheet(InherentRiskTab,
 			typeof(InhaerentesRisikoPage),
 			OnInhaerentesRisikoResultChanged);
 
 
-		InitializeTabEvents(ControlRiskTab,
+		CreatePageForTabsheet(ControlRiskTab,
 			typeof(InhaerentesRisikoZielePage),
 			OnSubPageResultChanged);
-		InitializeTabEvents(ResidualRiskTab,
+		CreatePageForTabsheet(ResidualRiskTab,
 			typeof(KontrollRisikoPage),
 			OnSubPageResultChanged);
-		InitializeTabEvents(MeasuresTab,
+		CreatePageForTabsheet(MeasuresTab,
 			typeof(FehlerrisikoRisikoPage),
 			OnSubPageResultChanged);
-		InitializeTabEvents(ReviewTab,
+		CreatePageForTabsheet(ReviewTab,
 			typeof(EinzelfallPruefungPage),
 			OnSubPageResultChanged);
-		InitializeTabEvents(SummaryTab,
+		CreatePageForTabsheet(SummaryTab,
 			typeof(ApDeckblattPage),
 			OnSubPageResultChanged);
 	}

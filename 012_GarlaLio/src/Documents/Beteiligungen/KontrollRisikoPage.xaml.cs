@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Printing;
 using System.Windows.Controls;
-using WPF.MDI;
 using Microsoft.Win32;
-using WP.WPOffice.Word;
-using WP.WPOffice.Excel;
 using DocumentFormat.OpenXml.Wordprocessing;
 using log4net;
 using System.Windows.Controls;

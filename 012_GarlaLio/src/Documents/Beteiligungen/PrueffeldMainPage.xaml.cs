@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Printing;
 using System.Windows.Controls;
-using WPF.MDI;
 using Microsoft.Win32;
-using WP.WPOffice.Word;
-using WP.WPOffice.Excel;
 using DocumentFormat.OpenXml.Wordprocessing;
 using log4net;
 using System.Windows.Controls;
@@ -24,19 +21,19 @@ namespace GarlaLio.Documents.Beteiligungen
 		public PrueffeldMainPage()
 		{
 			this.InitializeComponent();
-			this.TabCtrl = this.MainTabControl;
+			SubPagesContainer = this.MainTabControl;
 		}
 
 		/// <inheritdoc />
 		public override void InitPage()
 		{
-			this.InitPageMitKontrollRisiko();
-			this.AddSubPage(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
-			this.AddSubPage(this.SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.AddSubPage(this.ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.AddSubPage(this.FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.AddSubPage(this.FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.AddSubPage(this.SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+			base.InitPage();
+			this.CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
+			this.CreatePageForTabsheet(this.SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
+			this.CreatePageForTabsheet(this.ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+			this.CreatePageForTabsheet(this.FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+			this.CreatePageForTabsheet(this.FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+			this.CreatePageForTabsheet(this.SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
 		}
 	}
 }

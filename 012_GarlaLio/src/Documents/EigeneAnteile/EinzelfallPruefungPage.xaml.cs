@@ -6,9 +6,6 @@ using System.Windows.Controls;
 using GarlaLio.DataAccess;
 using GarlaLio.Helpers;
 using GarlaLio.Models;
-using static GarlaLio.Constants.PruefeldProperties;
-using static GarlaLio.PrintDocument.TabCodiertKonstanten;
-using DocumentSignature = GarlaLio.Models.DocumentSignature;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Documents.EigeneAnteile;

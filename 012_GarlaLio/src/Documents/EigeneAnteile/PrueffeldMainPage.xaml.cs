@@ -9,20 +9,19 @@ namespace GarlaLio.Documents.EigeneAnteile
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            IsInlineGroupBoxStyle = true;
-            FillAllTabsControlArr(MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
         public override void InitPage()
         {
             base.InitPage();
 
-            REUTabPageSetResultChangedsEvents(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            REUTabPageSetResultChangedsEvents(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            REUTabPageSetResultChangedsEvents(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            REUTabPageSetResultChangedsEvents(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            REUTabPageSetResultChangedsEvents(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            REUTabPageSetResultChangedsEvents(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -3,15 +3,12 @@ using log4net;
 using MinoTia;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Media.Media3D;
 using GarlaLio.DataAccess;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Helpers;
 using GarlaLio.Models;
 using GarlaLio.Services;
-using static GarlaLio.Constants.PruefeldProperties;
-using static GarlaLio.PrintDocument.TabCodiertKonstanten;
 using Microsoft.Win32;
 
 namespace GarlaLio.Documents.EingeforderteNachschuesse;
@@ -30,10 +27,8 @@ public partial class PrueffeldMainPage : PrueffeldMainBasicPage
 
         // The document type is set before anything reads it, because the base page uses it to tell
         // this main page apart from its sub pages.
-        this.DocumentType = DocumentEnums.DocumentTypes.Prueffeldmain;
 
         // Binds this page to the tab that is current in the main window menu at construction time.
-        SetCurrentTabPage(MainWindowMenu.CurrentTabPage); 
 
         // No tab starts selected, so the first real selection raises a selection change and loads
         // its page on demand, even for the first tab.
@@ -50,13 +45,13 @@ public partial class PrueffeldMainPage : PrueffeldMainBasicPage
 
         // The inherent risk tab reports to its own handler, while all the other tabs share one
         // handler for sub page results.
-        AddTabItemSelectedEvent(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-        AddTabItemSelectedEvent(SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+        CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
         // Each tab is paired with the page type to create when it is selected; the order of the
         // calls follows the tab order in the XAML.
-        AddTabItemSelectedEvent(SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-        AddTabItemSelectedEvent(SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-        AddTabItemSelectedEvent(SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
-        AddTabItemSelectedEvent(SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
     }
 }

@@ -22,7 +22,7 @@ namespace GarlaLio.Documents.ErhalteneAnz {
     /// <summary>
     /// EinzelfallPruefungPage
     /// </summary>
-    public class EinzelfallPruefungPage : GarlaLio.Documents.ErhalteneAnz.EinzelfallPruefungBasicPage, System.Windows.Markup.IComponentConnector {
+    public class EinzelfallPruefungPage : GarlaLio.Documents.EinzelfallPruefungBasicPage, System.Windows.Markup.IComponentConnector {
         
         internal System.Windows.Controls.DockPanel RootDock;
         

@@ -2,7 +2,7 @@ namespace GarlaLio.Documents.ErhalteneAnz {
     /// <summary>
     /// KontrollRisikoPage
     /// </summary>
-    public partial class KontrollRisikoPage : GarlaLio.Documents.ErhalteneAnz.KontrollRisikoBasicPage {
+    public partial class KontrollRisikoPage : GarlaLio.Documents.KontrollRisikoBasicPage {
         
         /// <summary>
         /// Initialisiert die KontrollRisikoPage-Komponente.

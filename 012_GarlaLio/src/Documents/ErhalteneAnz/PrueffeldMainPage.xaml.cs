@@ -9,26 +9,24 @@ namespace GarlaLio.Documents.ErhalteneAnz {
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            Holders.StaticHolder75.Attach(this, true);
-
-            Holders.InstanceHolder0664.Register(this, MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
-            Holders.SingletonHolder1033.Initialize(this);
+            base.InitPage();
 
-            Holders.StaticHolder1407.Bind(this, FirstTab, Holders.ContentTypeHost.Create(Holders.InhaerentesRisikoPageHandle.GetTypeHandle()), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(FirstTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
 
-            Holders.StaticHolder1407.Bind(this, SecondTab, Holders.ContentTypeHost.Create(Holders.InhaerentesRisikoZielePageHandle.GetInhaerentesRisikoZielePageHandle()), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            Holders.StaticHolder1407.Bind(this, ThirdTab, Holders.ContentTypeHost.Create(Holders.ErhalteneAnzKontrollRisikoPageTypeHandle.TypeHandleOfErhalteneAnzKontrollRisikoPage()), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            Holders.StaticHolder1407.Bind(this, FourthTab, Holders.ContentTypeHost.Create(Holders.FehlerrisikoRisikoPageTypeHelper.TypeHandleOfFehlerrisikoRisikoPage()), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            Holders.StaticHolder1407.Bind(this, FifthTab, Holders.ContentTypeHost.Create(Holders.ErhalteneAnzEinzelfallPruefungPageTypeHandle.GetTypeHandle()), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            Holders.StaticHolder1407.Bind(this, SixthTab, Holders.ContentTypeHost.Create(Holders.ApDeckblattPageHolder.GetApDeckblattPageTypeHandle()), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
     }
 }

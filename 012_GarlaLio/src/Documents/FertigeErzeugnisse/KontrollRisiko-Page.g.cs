@@ -24,7 +24,7 @@ namespace GarlaLio.Documents.FertigeErzeugnisse {
     /// <summary>
     /// KontrollRisikoPage
     /// </summary>
-    public class KontrollRisikoPage : GarlaLio.Documents.FertigeErzeugnisse.KontrollRisikoBasicPage, System.Windows.Markup.IComponentConnector {
+    public class KontrollRisikoPage : GarlaLio.Documents.KontrollRisikoBasicPage, System.Windows.Markup.IComponentConnector {
         
         internal System.Windows.Controls.DockPanel RootDock;
         

@@ -24,7 +24,7 @@ namespace GarlaLio.Documents.FertigeErzeugnisse {
     /// <summary>
     /// PrueffeldMainPage
     /// </summary>
-    public class PrueffeldMainPage : GarlaLio.Documents.FertigeErzeugnisse.PrueffeldMainBasicPage, System.Windows.Markup.IComponentConnector {
+    public class PrueffeldMainPage : GarlaLio.Documents.PrueffeldMainBasicPage, System.Windows.Markup.IComponentConnector {
         
         internal System.Windows.Controls.DockPanel RootDock;
         
@@ -52,12 +52,12 @@ namespace GarlaLio.Documents.FertigeErzeugnisse {
         
         public override void InitPage() {
             base.InitPage();
-            this.InitSubPage(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new System.Windows.RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
-            this.InitSubPage(this.SubPageOneTab, typeof(InhaerentesRisikoZielePage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.InitSubPage(this.SubPageTwoTab, typeof(KontrollRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.InitSubPage(this.SubPageThreeTab, typeof(FehlerrisikoRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.InitSubPage(this.SubPageFourTab, typeof(EinzelfallPruefungPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.InitSubPage(this.SubPageFiveTab, typeof(ApDeckblattPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
+            this.CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new System.Windows.RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
+            this.CreatePageForTabsheet(this.SubPageOneTab, typeof(InhaerentesRisikoZielePage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
+            this.CreatePageForTabsheet(this.SubPageTwoTab, typeof(KontrollRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
+            this.CreatePageForTabsheet(this.SubPageThreeTab, typeof(FehlerrisikoRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
+            this.CreatePageForTabsheet(this.SubPageFourTab, typeof(EinzelfallPruefungPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
+            this.CreatePageForTabsheet(this.SubPageFiveTab, typeof(ApDeckblattPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
         }
         
         /// <summary>

@@ -13,19 +13,18 @@ namespace GarlaLio.Documents.FordGegenBetu
         {
             this.InitializeComponent();
 
-            DeactivateInhaerentesRisikoBlock(false);
-            RegisterStepData(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
-            InitFormDocumentData();
-            RegisterTabItemResultChanged(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            RegisterTabItemResultChanged(ControlMeasuresTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            RegisterTabItemResultChanged(ActionsTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            RegisterTabItemResultChanged(ReviewTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            RegisterTabItemResultChanged(EvidenceTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            RegisterTabItemResultChanged(ConclusionTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            base.InitPage();
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(ControlMeasuresTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ActionsTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ReviewTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(EvidenceTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ConclusionTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -11,19 +11,18 @@ namespace GarlaLio.Documents.FordGegenGesellschafter
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            IhkConnectedEditing = true;
-            InitTabControl(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
-            ReloadIrResult();
-            InitTabItem(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            InitTabItem(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            InitTabItem(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            InitTabItem(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            InitTabItem(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            InitTabItem(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            base.InitPage();
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -11,18 +11,17 @@ namespace GarlaLio.Documents.FordGegenVerbu
     {
         public PrueffeldMainPage () {
             InitializeComponent();
-            Initialized = true;
-            _tabControl = MainTabControl;
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage () {
-            ClearPrefixListeners();
-            AddPrefixListener(InherentRiskTab,typeof(InhaerentesRisikoPage),new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-            AddPrefixListener(SubPageTab1,typeof(InhaerentesRisikoZielePage),new RoutedEventHandler(OnSubPageResultChanged));
-            AddPrefixListener(SubPageTab2,typeof(KontrollRisikoPage),new RoutedEventHandler(OnSubPageResultChanged));
-            AddPrefixListener(SubPageTab3,typeof(FehlerrisikoRisikoPage),new RoutedEventHandler(OnSubPageResultChanged));
-            AddPrefixListener(SubPageTab4,typeof(EinzelfallPruefungPage),new RoutedEventHandler(OnSubPageResultChanged));
-            AddPrefixListener(SubPageTab5,typeof(ApDeckblattPage),new RoutedEventHandler(OnSubPageResultChanged));
+            base.InitPage();
+            CreatePageForTabsheet(InherentRiskTab,typeof(InhaerentesRisikoPage),new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(SubPageTab1,typeof(InhaerentesRisikoZielePage),new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab2,typeof(KontrollRisikoPage),new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab3,typeof(FehlerrisikoRisikoPage),new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab4,typeof(EinzelfallPruefungPage),new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab5,typeof(ApDeckblattPage),new RoutedEventHandler(OnSubPageResultChanged));
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using GongSolutions.Wpf.DragDrop;
-using GongSolutions.Wpf.DragDrop.Utilities;
 using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Documents.FordLUL

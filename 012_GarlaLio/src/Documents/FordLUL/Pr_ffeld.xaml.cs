@@ -12,30 +12,29 @@ namespace GarlaLio.Documents.FordLUL
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            AttachBackground(IsDemoPage);
-            AddNavigationLinks(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
-            AddCollapsedVisibilityChangedEvent(this);
+            base.InitPage();
 
-            AttachEventToScreen(InherentRiskTab,
+            CreatePageForTabsheet(InherentRiskTab,
                 typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
 
-            AttachEventToScreen(ControlTab,
+            CreatePageForTabsheet(ControlTab,
                 typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
 
-            AttachEventToScreen(ActionPlanTab,
+            CreatePageForTabsheet(ActionPlanTab,
                 typeof(KontrollRisikoPage), OnSubPageResultChanged);
 
-            AttachEventToScreen(ReviewTab,
+            CreatePageForTabsheet(ReviewTab,
                 typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
 
-            AttachEventToScreen(SummaryTab,
+            CreatePageForTabsheet(SummaryTab,
                 typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
 
-            AttachEventToScreen(DocumentTab,
+            CreatePageForTabsheet(DocumentTab,
                 typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }

@@ -1,7 +1,6 @@
 using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
-using SmoGeleisteteAnzahlungenB = GarlaLio.Documents.GeleisteteAnzahlungenB.GeleisteteAnzahlungenB;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 #pragma warning disable 108

@@ -1,7 +1,6 @@
 using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
-using SmoGeleisteteAnzahlungenB = GarlaLio.Documents.GeleisteteAnzahlungenB.GeleisteteAnzahlungenB;
 using GarlaLio.Documents.Helpers;
 #pragma warning disable 108
 
@@ -15,18 +14,17 @@ namespace GarlaLio.Documents.GeleisteteAnzahlungenB
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            InitPersistedSettings();
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            HelpfulRoutines.SetTabHeader(this, InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            HelpfulRoutines.SetTabHeader(this, SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            HelpfulRoutines.SetTabHeader(this, SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            HelpfulRoutines.SetTabHeader(this, SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            HelpfulRoutines.SetTabHeader(this, SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            HelpfulRoutines.SetTabHeader(this, SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

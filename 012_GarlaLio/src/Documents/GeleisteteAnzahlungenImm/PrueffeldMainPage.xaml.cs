@@ -7,21 +7,20 @@ public partial class PrueffeldMainPage
 public PrueffeldMainPage ( )
 {
 InitializeComponent ( );
-SetAlternativeInitFunctionality ( true );
-SetInterceptTabControl ( MainTabs );
+SubPagesContainer = MainTabs;
 }
 
 
 /// <summary>Initialize PrueffeldMainPage</summary>
 public override void InitPage ( )
 {
-InitBasicEvents ( );
-AddTabItemIntercept ( InherentRiskTab, typeof ( InhaerentesRisikoPage ), new System.Windows.RoutedEventHandler ( OnInhaerentesRisikoResultChanged ) );
-AddTabItemIntercept ( ControlRiskTab, typeof ( InhaerentesRisikoZielePage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
-AddTabItemIntercept ( ResultTab, typeof ( KontrollRisikoPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
-AddTabItemIntercept ( DetailTab, typeof ( FehlerrisikoRisikoPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
-AddTabItemIntercept ( NotesTab, typeof ( EinzelfallPruefungPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
-AddTabItemIntercept ( SummaryTab, typeof ( ApDeckblattPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
+base.InitPage();
+CreatePageForTabsheet ( InherentRiskTab, typeof ( InhaerentesRisikoPage ), new System.Windows.RoutedEventHandler ( OnInhaerentesRisikoResultChanged ) );
+CreatePageForTabsheet ( ControlRiskTab, typeof ( InhaerentesRisikoZielePage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
+CreatePageForTabsheet ( ResultTab, typeof ( KontrollRisikoPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
+CreatePageForTabsheet ( DetailTab, typeof ( FehlerrisikoRisikoPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
+CreatePageForTabsheet ( NotesTab, typeof ( EinzelfallPruefungPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
+CreatePageForTabsheet ( SummaryTab, typeof ( ApDeckblattPage ), new System.Windows.RoutedEventHandler ( OnSubPageResultChanged ) );
 }
 }
 }

@@ -13,8 +13,7 @@ namespace GarlaLio.Documents.GeleisteteAnzahlungenVorraete
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            AnonymizeSelectionChangeEventContentTextBoxes(false);
-            AddPageTabitem(this.MainTabs);
+            SubPagesContainer = this.MainTabs;
         }
 
         public override void InitPage()
@@ -22,12 +21,12 @@ namespace GarlaLio.Documents.GeleisteteAnzahlungenVorraete
             base.InitPage();
 
 
-            AddSubPageEvents(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
-            AddSubPageEvents(this.SubPageOneTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            AddSubPageEvents(this.SubPageTwoTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            AddSubPageEvents(this.SubPageThreeTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            AddSubPageEvents(this.SubPageFourTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            AddSubPageEvents(this.SubPageFiveTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(this.SubPageOneTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTwoTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageThreeTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageFourTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageFiveTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
         }
     }
 }

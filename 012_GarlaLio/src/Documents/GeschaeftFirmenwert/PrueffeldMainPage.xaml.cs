@@ -11,18 +11,17 @@ public partial class PrueffeldMainPage : PrueffeldMainBasicPage
 	public PrueffeldMainPage()
 	{
 		InitializeComponent();
-		SetHierarchicalPrueffeld(true);
-		SetDynamicElementsOnTabSelection(SectionTabs);
+		SubPagesContainer = SectionTabs;
 	}
         
 	public override void InitPage() {
 		base.InitPage();
 
-		SetTabItemResult(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-		SetTabItemResult(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-		SetTabItemResult(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-		SetTabItemResult(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-		SetTabItemResult(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-		SetTabItemResult(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+		CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+		CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+		CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+		CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+		CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+		CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
 	}
 }

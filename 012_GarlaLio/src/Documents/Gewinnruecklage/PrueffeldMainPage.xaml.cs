@@ -14,10 +14,9 @@ namespace GarlaLio.Documents.Gewinnruecklage
         {
             InitializeComponent();
             // Uses the parameter's default, unlike the equity main page, which passes true.
-            OverwriteCenterWhenEmpty();
             // This must follow InitializeComponent, because that call is what assigns
             // MainTabControl.
-            InitDockPanel(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
@@ -26,12 +25,12 @@ namespace GarlaLio.Documents.Gewinnruecklage
             base.InitPage();
             // Inherent risk gets a dedicated handler; the remaining steps share
             // OnSubPageResultChanged.
-            SubscribeOnResultChanged(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            SubscribeOnResultChanged(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -16,9 +16,8 @@ namespace GarlaLio.Documents.GezKapital
             InitializeComponent();
             // Passes true explicitly, unlike the equity-reserve main page, which relies on the
             // parameter's default.
-            OverwriteCenterWhenEmpty(true);
             // MainTabControl is only assigned by InitializeComponent, so this must come after it.
-            InitDockPanel(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
@@ -26,14 +25,14 @@ namespace GarlaLio.Documents.GezKapital
             base.InitPage();
             // Inherent risk is the only tab with its own handler; the other five share
             // OnSubPageResultChanged.
-            SubscribeOnResultChanged(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
             // The tab order here matches the TabItem order in the XAML, which follows the audit
             // steps.
-            SubscribeOnResultChanged(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            SubscribeOnResultChanged(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -13,25 +13,24 @@ namespace GarlaLio.Documents.GrundstueckeUndBauten
             // The named tabs and MainTabControl are only assigned by InitializeComponent, so it
             // must run before the calls below use them.
             InitializeComponent();
-            enableDisableInhaerentesRisko(true);
-            validateAllSubPages(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         /// <inheritdoc />
         public override void InitPage()
         {
             // The base document is initialised before any sub-page is loaded into a tab.
-            BaseDocument.Init(this);
+            base.InitPage();
 
             // Only the inherent-risk tab reports to its own handler; the other five tabs share
             // OnSubPageResultChanged.
-            InitTabItem(FirstTab, typeof(InhaerentesRisikoPage),
+            CreatePageForTabsheet(FirstTab, typeof(InhaerentesRisikoPage),
                 OnInhaerentesRisikoResultChanged);
-            InitTabItem(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            InitTabItem(ThirdTab, typeof(GrundstueckeUndBautenKontrollRisikoPage), OnSubPageResultChanged);
-            InitTabItem(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            InitTabItem(FifthTab, typeof(GrundstueckeEinzelfallPage), OnSubPageResultChanged);
-            InitTabItem(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -196,7 +196,7 @@ namespace GarlaLio.Documents.Helpers
             MinoTia.SynMessageBoxResult result =
                 SynMessageBox.Show("No Auto Margins",
                                    "At least one value in the Page Margins must be a number from 0 to 12.",
-                                   MessageBoxButtonsSet.OK, SynMessageBoxIcons.Exclamation);
+                                   SynMessageBoxButtons.OK, SynMessageBoxIcons.Exclamation);
         }
 
         /// <summary>

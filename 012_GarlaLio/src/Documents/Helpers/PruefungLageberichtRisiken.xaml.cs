@@ -113,7 +113,7 @@ namespace GarlaLio.Documents.Helpers
                     // Ids take the form "<Uid or Name>_<checkbox name>", e.g.
                     // "panel1_keinRisikoCheckBox", so renaming the panel or a box orphans stored
                     // tick states.
-                    checkbox.PersistenceId = string.Concat(id, "_", checkbox.Name);
+                    DocumentPersistenceManager.SetPersistenceId(checkbox, string.Concat(id, "_", checkbox.Name));
                 }
             }
         }

@@ -97,7 +97,7 @@ namespace GarlaLio.Documents.Helpers
         public static readonly DependencyProperty UserFontSizeProperty =
             DependencyProperty.Register(
                 "UserFontSize", typeof(String), typeof(TextStyleEditor), new PropertyMetadata(
-                    WpPrintStyle.Default.Size.ToString()));
+                    WpPrintStyle.DefaultParagraphStyle.FontSize.ToString()));
 
         public String UserFontSize
         {
@@ -135,15 +135,15 @@ namespace GarlaLio.Documents.Helpers
             // UserFontSize.
             _inSetStyle = true;
 
-            this.Bold = styles.IsBold;
-            this.Italic = styles.IsItalic;
-            this.Underline = styles.IsUnderline;
+            this.Bold = styles.Bold;
+            this.Italic = styles.Italic;
+            this.Underline = styles.Underline;
 
-            this.UserFontSize = styles.Size.ToString();
+            this.UserFontSize = styles.FontSize.ToString();
 
             // This sets the editable text so the combo box shows the loaded size even when it is
             // not one of the presets.
-            this.fontSizeComboBox.Text = styles.Size.ToString();
+            this.fontSizeComboBox.Text = styles.FontSize.ToString();
 
             this.TextAlignment = styles.TextAlignment;
         }
@@ -233,7 +233,7 @@ namespace GarlaLio.Documents.Helpers
                 return;
 
             // An item whose Content is not a string falls back to the default size text.
-            string itemText = cbi.Content as string ?? WpPrintStyle.Default.Size.ToString();
+            string itemText = cbi.Content as string ?? WpPrintStyle.DefaultParagraphStyle.FontSize.ToString();
 
             this.UserFontSize = itemText;
         }
@@ -263,8 +263,8 @@ namespace GarlaLio.Documents.Helpers
                 }
             }
 
-            this.previewText.FontSize = WpPrintStyle.Default.Size;
-            this.UserFontSize = WpPrintStyle.Default.Size.ToString();
+            this.previewText.FontSize = WpPrintStyle.DefaultParagraphStyle.FontSize;
+            this.UserFontSize = WpPrintStyle.DefaultParagraphStyle.FontSize.ToString();
         }
 
         private void ApplyBold(Boolean bold)

@@ -17,8 +17,7 @@ namespace GarlaLio.Documents.Ingangsetzung
             // InitializeComponent must run first, because InitText and InitResult use MainTabs,
             // which is only assigned once the XAML is loaded.
             InitializeComponent();
-            InitText(this, false);
-            InitResult(this, MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
         public override void InitPage()
@@ -27,12 +26,12 @@ namespace GarlaLio.Documents.Ingangsetzung
 
             // The base setup runs first. The inherent-risk tab gets its own handler, while the
             // five other sub-pages share OnSubPageResultChanged, following the tab order in XAML.
-            AddPageResult(this, InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-            AddPageResult(this, SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddPageResult(this, SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddPageResult(this, SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddPageResult(this, SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddPageResult(this, SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
 
         }
 

@@ -15,22 +15,21 @@ namespace GarlaLio.Documents.Konzessionen
 			if (logger.IsDebugEnabled) { logger.Debug(@"PrueffeldMainPage()"); }
 
 			InitializeComponent();
-            SetWorkflowSignature(true);
-			DisableAllInputElements(PageTabControl);
+			SubPagesContainer = PageTabControl;
         }
 
         public override void InitPage()
         {
 			if (logger.IsDebugEnabled) { logger.Debug(@"InitPage()"); }
 
-			InitPageElements();
+			base.InitPage();
 
-            RegisterRoutedEvent(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            RegisterRoutedEvent(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            RegisterRoutedEvent(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            RegisterRoutedEvent(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            RegisterRoutedEvent(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            RegisterRoutedEvent(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
 
 			if (logger.IsDebugEnabled) { logger.Debug(@"InitPage() done"); }
 		}

@@ -12,20 +12,19 @@ public partial class PrueffeldMainPage : PrueffeldMainBasicPage
 #if SOLUTION_NAME_FR
         UC.InitUC(this, true);
 #else
-        UC.InitUC(this);
 #endif
 
-        UC.InitUC(this, MainTabControl);
+        SubPagesContainer = MainTabControl;
     }
 
     public override void InitPage()
     {
         base.InitPage();
-        PrueffeldHelper.AddResultChangedHandler(this, InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-        PrueffeldHelper.AddResultChangedHandler(this, FirstSubPageTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
-        PrueffeldHelper.AddResultChangedHandler(this, SecondSubPageTab, typeof(PassiveLatenteSteuernKontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-        PrueffeldHelper.AddResultChangedHandler(this, ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-        PrueffeldHelper.AddResultChangedHandler(this, FourthSubPageTab, typeof(PassiveLatenteSteuernEinzelfallPage), new RoutedEventHandler(OnSubPageResultChanged));
-        PrueffeldHelper.AddResultChangedHandler(this, FifthSubPageTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+        CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
     }
 }

@@ -12,19 +12,17 @@ namespace GarlaLio.Documents.PassiveRAP
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            Loaded += PrueffeldMainPage_Loaded;
-            LoadCustomerSpecificPage(CustomerSpecificPageOnTabIndex.NoPageTabIndex);
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            InitSubPage(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            InitSubPage(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            InitSubPage(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            InitSubPage(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            InitSubPage(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            InitSubPage(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

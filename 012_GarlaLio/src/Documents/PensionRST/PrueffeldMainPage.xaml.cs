@@ -17,11 +17,10 @@ namespace GarlaLio.Documents.PensionRST
         /// </summary>
         public PrueffeldMainPage()
         {
-            // InitializeComponent must run first, since the header update and the tab scroll setup
-            // both need the named XAML elements to exist.
+            // InitializeComponent must run first, since the tab control setup needs the named XAML
+            // elements to exist.
             InitializeComponent();
-            PrueffeldUpdateHeader(this, true);
-            WpTabControlScroll.InitControl(this, this.MainTabControl);
+            this.SubPagesContainer = this.MainTabControl;
         }
 
         public override void InitPage()
@@ -32,17 +31,17 @@ namespace GarlaLio.Documents.PensionRST
 
             // Only the inherent risk tab gets its own change handler; all other tabs share
             // OnSubPageResultChanged.
-            InitPruefObject(this.InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(this.InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
 
-            InitPruefObject(this.SubPageTabOne, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabOne, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            InitPruefObject(this.SubPageTabTwo, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabTwo, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            InitPruefObject(this.SubPageTabThree, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabThree, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            InitPruefObject(this.SubPageTabFour, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabFour, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
 
-            InitPruefObject(this.SubPageTabFive, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabFive, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
     }
 

@@ -8,24 +8,23 @@ namespace GarlaLio.Documents.Personal
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            InitWatermark(MainTabControl, !BasicData.IsTest);
-            WpPageDependencyMapper.Instance.AddPage(this, MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            WpPageDependencyMapper.AddChangedHandler(this, InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            WpPageDependencyMapper.AddChangedHandler(this, SubPageTabOne, typeof(InhaerentesRisikoZielePageGuV), OnSubPageResultChanged);
-            WpPageDependencyMapper.AddChangedHandler(this, SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            WpPageDependencyMapper.AddChangedHandler(this, SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            WpPageDependencyMapper.AddChangedHandler(this, SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            WpPageDependencyMapper.AddChangedHandler(this, SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePageGuV), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
 
         protected override WpBasicPage GetInhaerentesRisikoZielePage()
         {
-            return GetPage("");
+            return FindPageByContextId("");
         }
     }
 }

@@ -20,9 +20,8 @@ namespace GarlaLio.Documents.RohHilfsBetriebsstoffe
         {
             InitializeComponent();
            
-            InitButtonState(IsPageResultOverridden);
             // The tab control is handed to the base page as its inner tab container.
-            innerTab = MainTabControl;
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
@@ -30,13 +29,13 @@ namespace GarlaLio.Documents.RohHilfsBetriebsstoffe
             base.InitPage();
             // Only the inherent risk tab has its own result handler; the other five tabs share
             // OnSubPageResultChanged.
-            AttachTab(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
 
-            AttachTab(SubPageOneTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            AttachTab(SubPageTwoTab, typeof(RohHilfsBetriebsstoffeKontrollRisikoPage), OnSubPageResultChanged);
-            AttachTab(SubPageThreeTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            AttachTab(SubPageFourTab, typeof(RohHilfsEinzelfallPage), OnSubPageResultChanged);
-            AttachTab(SubPageFiveTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageOneTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTwoTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageThreeTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageFourTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageFiveTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
 
 
         }

@@ -17,16 +17,7 @@ namespace GarlaLio.Documents.Ruecklagen
             //alle wp_wpc_data felder sind automatisch verbunden
             InitializeComponent();
 
-            // in den Tabs sind auch normale Controls
-            this.Skip_WpAutomaticConnect_to_WpcData_For(MainTabControl);
-
-
-
-            if (IsXmlImportable())
-            {
-                //parst auch alle Tabs.
-                this.ParseXml(MainTabControl);
-            }
+            SubPagesContainer = MainTabControl;
         }
 
 
@@ -35,12 +26,12 @@ namespace GarlaLio.Documents.Ruecklagen
         {
             base.InitPage();
 
-            this.RegisterSubPageChanged(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            this.RegisterSubPageChanged(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            this.RegisterSubPageChanged(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            this.RegisterSubPageChanged(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            this.RegisterSubPageChanged(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            this.RegisterSubPageChanged(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            this.CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

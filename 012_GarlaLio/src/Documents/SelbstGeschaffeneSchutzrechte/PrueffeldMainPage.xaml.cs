@@ -19,18 +19,13 @@ namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
         {
             if (logger.IsDebugEnabled)
             {
-                logger.Debug(EtxtConst.StartedConstructor);
+                logger.Debug(LogConfig.GetConstructorMessage());
             }
 
-            // This must run before InitPage and InitTabControl, because both use the named tab
-            // items that the XAML creates.
+            // This must run before the tab control is set, because it uses the named tab
+            // control that the XAML creates.
             this.InitializeComponent();
-            // InitPage is called here with the result of IsInhaerentesRisikoPage(). The
-            // parameterless override below is a separate method.
-            this.InitPage(this.IsInhaerentesRisikoPage());
-            // The tab control is set up only after InitPage, once the checklist pages have been
-            // attached.
-            this.InitTabControl(this.SubPageTabs);
+            this.SubPagesContainer = this.SubPageTabs;
         }
 
         /// <summary>
@@ -40,49 +35,47 @@ namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
         {
             if (logger.IsDebugEnabled)
             {
-                logger.Debug(EtxtConst.StartedMethod);
+                logger.Debug(LogConfig.GetMethodCalledMessage("InitPage()", GetType().Name));
             }
 
-            // This passes the page itself to the base class, before any checklist control is set
-            // up.
-            this.SetDependencyValue(this);
+            base.InitPage();
 
             // Checklisten
-            this.SetCheckListControl(
+            this.CreatePageForTabsheet(
                 this.InherentRiskTab,
                 typeof(InhaerentesRisikoPage),
                 this.OnInhaerentesRisikoResultChanged);
 
             // All five follow-up tabs share OnSubPageResultChanged. Only the inherent-risk tab has
             // its own result handler.
-            this.SetCheckListControl(
+            this.CreatePageForTabsheet(
                 this.SubPageTabOne,
                 typeof(InhaerentesRisikoZielePage),
                 this.OnSubPageResultChanged);
 
-            this.SetCheckListControl(
+            this.CreatePageForTabsheet(
                 this.SubPageTabTwo,
                 typeof(KontrollRisikoPage),
                 this.OnSubPageResultChanged);
 
-            this.SetCheckListControl(
+            this.CreatePageForTabsheet(
                 this.SubPageTabThree,
                 typeof(FehlerrisikoRisikoPage),
                 this.OnSubPageResultChanged);
 
-            this.SetCheckListControl(
+            this.CreatePageForTabsheet(
                 this.SubPageTabFour,
                 typeof(EinzelfallPruefungPage),
                 this.OnSubPageResultChanged);
 
-            this.SetCheckListControl(
+            this.CreatePageForTabsheet(
                 this.SubPageTabFive,
                 typeof(ApDeckblattPage),
                 this.OnSubPageResultChanged);
 
             if (logger.IsDebugEnabled)
             {
-                logger.Debug(EtxtConst.FinishedMethod);
+                logger.Debug(LogConfig.GetMethodFinishedMessage("InitPage()", GetType().Name));
             }
         }
     }

@@ -9,19 +9,18 @@ namespace GarlaLio.Documents.SoPoMitRLAnteil
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            ControlsHelper.SetupControls(this, config.WpInitializeComponentDisabled);
-            ControlsHelper.SetTabControl(this, MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
         public override void InitPage()
         {
-            Utils.InitPage(this);
-            SetupTabPage(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-            SetupTabPage(ControlRiskTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetupTabPage(MitigationTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetupTabPage(ResultTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetupTabPage(ConclusionTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
-            SetupTabPage(SummaryTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+            base.InitPage();
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(ControlRiskTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(MitigationTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(ResultTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(ConclusionTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SummaryTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
     }
 }

@@ -9,26 +9,19 @@ namespace GarlaLio.Documents.SonstigeAusleihungen
         {
             InitializeComponent();
 
-            Holders.StaticHolder75.Attach(this, Holders.EmbeddedData.ReadInt32(71148) != 0);
-            Holders.InstanceHolder0664.Register(this, MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
         public override void InitPage()
         {
-            BasicPage.InitPage();
+            base.InitPage();
 
-            Holders.StaticHolder1407.Bind(this, InherentRiskTab,
-                Holders.ContentTypeHost.Create(Holders.InhaerentesRisikoPageHandle.GetTypeHandle()), OnInhaerentesRisikoResultChanged);
-            Holders.StaticHolder1407.Bind(this, SubPageTabOne,
-                Holders.ContentTypeHost.Create(Holders.InhaerentesRisikoZielePageHandle.GetInhaerentesRisikoZielePageHandle()), OnSubPageResultChanged);
-            Holders.StaticHolder1407.Bind(this, SubPageTabTwo,
-                Holders.ContentTypeHost.Create(Holders.SonstigeAusleihungenKontrollRisikoTypeHelper.TypeHandleOfSonstigeAusleihungenKontrollRisikoPage()), OnSubPageResultChanged);
-            Holders.StaticHolder1407.Bind(this, SubPageTabThree,
-                Holders.ContentTypeHost.Create(Holders.FehlerrisikoRisikoPageTypeHelper.TypeHandleOfFehlerrisikoRisikoPage()), OnSubPageResultChanged);
-            Holders.StaticHolder1407.Bind(this, SubPageTabFour,
-                Holders.ContentTypeHost.Create(Holders.SonstigeAusleihungenEinzelfallPageTypeHandle.GetTypeHandle()), OnSubPageResultChanged);
-            Holders.StaticHolder1407.Bind(this, SubPageTabFive,
-                Holders.ContentTypeHost.Create(Holders.ApDeckblattPageHolder.GetApDeckblattPageTypeHandle()), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -8,18 +8,18 @@ namespace GarlaLio.Documents.SonstigeBetrieblAufwendungen
         {
             InitializeComponent();
             InitPage();
-            InitTabMenu(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            InitTabItems(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            InitTabItems(FirstSubPageTab, typeof(InhaerentesRisikoZielePageGuV), OnSubPageResultChanged);
-            InitTabItems(SecondSubPageTab, typeof(KontrollRisikoAufwendungenPage), OnSubPageResultChanged);
-            InitTabItems(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            InitTabItems(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            InitTabItems(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePageGuV), OnSubPageResultChanged);
+            CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
 
         protected override WpBasicPage GetInhaerentesRisikoZielePage()

@@ -5,7 +5,7 @@ namespace GarlaLio.Documents.SonstigeBetrieblErtraege {
     /// <summary>
     /// EinzelfallPruefungPage
     /// </summary>
-    public partial class EinzelfallPruefungPage : GarlaLio.Documents.SonstigeBetrieblErtraege.EinzelfallPruefungBasicPage, System.Windows.Markup.IComponentConnector {
+    public partial class EinzelfallPruefungPage : GarlaLio.Documents.EinzelfallPruefungBasicPage, System.Windows.Markup.IComponentConnector {
         
         
         #line 17 "..\..\..\..\..\WpSoft.DocumentsForderung\SonstigeBetrieblErtraege\EinzelfallPruefung\EinzelfallPruefungPage.xaml"

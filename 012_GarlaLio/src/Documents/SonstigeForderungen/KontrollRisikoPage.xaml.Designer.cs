@@ -5,7 +5,7 @@ namespace GarlaLio.Documents.SonstigeForderungen {
     /// <summary>
     /// KontrollRisikoPage
     /// </summary>
-    public partial class KontrollRisikoPage : GarlaLio.Documents.SonstigeForderungen.KontrollRisikoBasicPage, System.Windows.Markup.IComponentConnector {
+    public partial class KontrollRisikoPage : GarlaLio.Documents.KontrollRisikoBasicPage, System.Windows.Markup.IComponentConnector {
         
         
         #line 17 "..\..\..\..\..\WpSoft.DocumentsForderung\SonstigeForderungen\KontrollRisiko\KontrollRisikoPage.xaml"

@@ -5,7 +5,7 @@ namespace GarlaLio.Documents.SonstigeForderungen {
     /// <summary>
     /// PrueffeldMainPage
     /// </summary>
-    public partial class PrueffeldMainPage : GarlaLio.Documents.SonstigeForderungen.PrueffeldMainBasicPage, System.Windows.Markup.IComponentConnector {
+    public partial class PrueffeldMainPage : GarlaLio.Documents.PrueffeldMainBasicPage, System.Windows.Markup.IComponentConnector {
         
         
         #line 20 "..\..\..\..\..\WpSoft.DocumentsForderung\SonstigeForderungen\Prueffeld\PrueffeldMainPage.xaml"

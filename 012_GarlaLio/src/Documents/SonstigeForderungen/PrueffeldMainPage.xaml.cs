@@ -24,12 +24,12 @@ namespace GarlaLio.Documents.SonstigeForderungen
             SetTabItemHeaders();
             // Only the inherent-risk tab gets its own handler; the other five share
             // OnSubPageResultChanged.
-            AddResultSetupForControl(tabInhaerentesRisiko, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            AddResultSetupForControl(tabBearbeitungsRisiko, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            AddResultSetupForControl(tabKontrollRisiko, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            AddResultSetupForControl(tabAblaufBeurteilung, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            AddResultSetupForControl(tabRisiken, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            AddResultSetupForControl(tabPruflauf, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(tabInhaerentesRisiko, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(tabBearbeitungsRisiko, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(tabKontrollRisiko, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(tabAblaufBeurteilung, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(tabRisiken, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(tabPruflauf, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
 
 

@@ -6,7 +6,7 @@ namespace GarlaLio.Documents.SonstigeVerb {
     /// <summary>
     /// EinzelfallPruefungPage
     /// </summary>
-    public partial class EinzelfallPruefungPage : GarlaLio.Documents.SonstigeVerb.EinzelfallPruefungBasicPage {
+    public partial class EinzelfallPruefungPage : GarlaLio.Documents.EinzelfallPruefungBasicPage {
         
         public EinzelfallPruefungPage() {
             InitializeComponent();

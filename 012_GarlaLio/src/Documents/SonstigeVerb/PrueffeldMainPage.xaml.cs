@@ -7,20 +7,19 @@ namespace GarlaLio.Documents.SonstigeVerb
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            RegisterPageResultCollection(true);
-            RegisterPageTab(MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
         public override void InitPage()
         {
             base.InitPage();
 
-            SetPageResultEvent(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            SetPageResultEvent(ControlRiskTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            SetPageResultEvent(ProbabilityTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            SetPageResultEvent(MitigationTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            SetPageResultEvent(ReviewTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            SetPageResultEvent(ClosureTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(ControlRiskTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ProbabilityTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(MitigationTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ReviewTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ClosureTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

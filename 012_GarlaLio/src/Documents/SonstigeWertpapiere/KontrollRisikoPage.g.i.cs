@@ -6,7 +6,7 @@ namespace GarlaLio.Documents.SonstigeWertpapiere {
     /// <summary>
     /// KontrollRisikoPage
     /// </summary>
-    public partial class KontrollRisikoPage : GarlaLio.Documents.SonstigeWertpapiere.KontrollRisikoBasicPage {
+    public partial class KontrollRisikoPage : GarlaLio.Documents.KontrollRisikoBasicPage {
         
         public KontrollRisikoPage() {
             InitializeComponent();

@@ -7,7 +7,7 @@ namespace GarlaLio.Documents.SonstigeWertpapiere {
     /// <summary>
     /// PrueffeldMainPage
     /// </summary>
-    public partial class PrueffeldMainPage : GarlaLio.Documents.SonstigeWertpapiere.PrueffeldMainBasicPage {
+    public partial class PrueffeldMainPage : GarlaLio.Documents.PrueffeldMainBasicPage {
         
         public PrueffeldMainPage() {
             InitializeComponent();
@@ -17,12 +17,12 @@ namespace GarlaLio.Documents.SonstigeWertpapiere {
 
         public override void InitPage() {
             InitBisPeriodCombo();
-            AddChangeEventHandler(TabItemA, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-            AddChangeEventHandler(TabItemB, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddChangeEventHandler(TabItemC, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddChangeEventHandler(TabItemD, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddChangeEventHandler(TabItemE, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
-            AddChangeEventHandler(TabItemF, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(TabItemA, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(TabItemB, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(TabItemC, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(TabItemD, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(TabItemE, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(TabItemF, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
     }
 }

@@ -8,19 +8,18 @@ namespace GarlaLio.Documents.SteuerRST
 		{
 			InitializeComponent();
 
-			AppUtil.SetItemActive(this, false);
-			AppUtil.SetItemVisibility(MainTabs, Visibility.Collapsed);
+			SubPagesContainer = MainTabs;
 		}
 
 		public override void InitPage()
 		{
-			SetCBIsChecked();
-			SetEventHandler(TabInherentRisk, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-			SetEventHandler(TabSubPageOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-			SetEventHandler(TabSubPageTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-			SetEventHandler(TabSubPageThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-			SetEventHandler(TabSubPageFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-			SetEventHandler(TabSubPageFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+			base.InitPage();
+			CreatePageForTabsheet(TabInherentRisk, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+			CreatePageForTabsheet(TabSubPageOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+			CreatePageForTabsheet(TabSubPageTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+			CreatePageForTabsheet(TabSubPageThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+			CreatePageForTabsheet(TabSubPageFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+			CreatePageForTabsheet(TabSubPageFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
 		}
 	}
 }

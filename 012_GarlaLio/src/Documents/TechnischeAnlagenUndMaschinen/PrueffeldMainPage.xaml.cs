@@ -14,8 +14,7 @@ namespace GarlaLio.Documents.TechnischeAnlagenUndMaschinen
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            SetIsEnabled(true);
-            RegisterTabControl(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         #endregion
@@ -26,17 +25,17 @@ namespace GarlaLio.Documents.TechnischeAnlagenUndMaschinen
 
         public override void InitPage()
         {
-            InitSubPages();
+            base.InitPage();
 
             //InhaerentesRisiko Anzeige der Daten...
 
 
-            AddLink(InherentRiskTab, typeof(InhaerentesRisikoPage), (RoutedEventHandler)OnInhaerentesRisikoResultChanged);
-            AddLink(SubPageTab1, typeof(InhaerentesRisikoZielePage), (RoutedEventHandler)OnSubPageResultChanged);
-            AddLink(SubPageTab2, typeof(KontrollRisikoPage), (RoutedEventHandler)OnSubPageResultChanged);
-            AddLink(SubPageTab3, typeof(FehlerrisikoRisikoPage), (RoutedEventHandler)OnSubPageResultChanged);
-            AddLink(SubPageTab4, typeof(EinzelfallPruefungPage), (RoutedEventHandler)OnSubPageResultChanged);
-            AddLink(SubPageTab5, typeof(ApDeckblattPage), (RoutedEventHandler)OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), (RoutedEventHandler)OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), (RoutedEventHandler)OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), (RoutedEventHandler)OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), (RoutedEventHandler)OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), (RoutedEventHandler)OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), (RoutedEventHandler)OnSubPageResultChanged);
         }
 
 

@@ -12,9 +12,6 @@ namespace GarlaLio.Documents.UnfertigeErzeugnisse {
 
             InitializeComponent();
 
-            /* InitializeComponent() muss hier vorher aufgerufen werden, da eine Variable gelesen wird, die 
-           * ausschließlich in der Initialisierung des UserControls gesetzt werden kann */
-            SetAreaText(ExtraInit);
 
         }
 
@@ -24,12 +21,12 @@ namespace GarlaLio.Documents.UnfertigeErzeugnisse {
             base.InitPage();
 
             /* Register Events to Child-Pages */
-            RegisterResultChanged(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            RegisterResultChanged(SubPageTab1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            RegisterResultChanged(SubPageTab2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            RegisterResultChanged(SubPageTab3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            RegisterResultChanged(SubPageTab4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            RegisterResultChanged(SubPageTab5, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), OnSubPageResultChanged);
 
         }
 

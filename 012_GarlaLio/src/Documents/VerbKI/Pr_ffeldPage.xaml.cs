@@ -10,20 +10,19 @@ namespace GarlaLio.Documents.VerbKI
     {
       InitializeComponent();
 
-      TxtControl.RegisterDateControl(this);
 
-      ZusatzPages.RegisterButtonsWithScrollViewer(mainTabControl);
+      SubPagesContainer = mainTabControl;
     }
 
     public override void InitPage()
     {
-      Communication.SubscribeToResultChanged(this);
-      RegisterEvent(inherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-      RegisterEvent(subPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-      RegisterEvent(subPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-      RegisterEvent(subPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-      RegisterEvent(subPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-      RegisterEvent(subPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+      base.InitPage();
+      CreatePageForTabsheet(inherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+      CreatePageForTabsheet(subPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+      CreatePageForTabsheet(subPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(subPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(subPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(subPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
     }
   }
 }

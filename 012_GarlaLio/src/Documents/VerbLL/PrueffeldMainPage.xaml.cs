@@ -11,19 +11,18 @@ namespace GarlaLio.Documents.VerbLL
         {
             InitializeComponent();
 
-            this.InitializeHover(IsProfessional);
-            this.InitializeTabs(MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
         public override void InitPage()
         {
-            InitializePage(this);
-            this.RegisterHover(FirstTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            this.RegisterHover(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            this.RegisterHover(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            this.RegisterHover(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            this.RegisterHover(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            this.RegisterHover(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            base.InitPage();
+            this.CreatePageForTabsheet(FirstTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            this.CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(ThirdTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(FifthTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SixthTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
     }
 }

@@ -15,10 +15,7 @@ namespace GarlaLio.Documents.VerbindlichkeitenBetU
         public PrueffeldMainPage()
         {
             this.InitializeComponent();
-            // The model is built before the service because the service takes it; DevMode is
-            // compared with true so that a null value counts as off.
-            this.Model = new VerbindlichkeitenBetUPruefFeldModel(this, (Securities.DevMode == true));
-            this.Service = new PrueffeldService(this.Model, this.MainTabControl);
+            this.SubPagesContainer = this.MainTabControl;
         }
 
         #region IMainContent
@@ -29,12 +26,12 @@ namespace GarlaLio.Documents.VerbindlichkeitenBetU
 
             // The first tab alone gets its own result handler; the other five tabs share one
             // handler for result changes.
-            QuickPageSwitch(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
-            QuickPageSwitch(this.SubPageTabA, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            QuickPageSwitch(this.SubPageTabB, typeof(VerbindlichkeitenKontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            QuickPageSwitch(this.SubPageTabC, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            QuickPageSwitch(this.SubPageTabD, typeof(VerbindlichkeitenEinzelfallPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            QuickPageSwitch(this.SubPageTabE, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(this.SubPageTabA, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabB, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabC, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabD, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabE, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
         }
         #endregion
     }

@@ -12,21 +12,20 @@ namespace GarlaLio.Documents.VerbindlichkeitenGsr
         {
             InitializeComponent();
             
-            CheckRights(true);
 
-            InitSubControlsStyle(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
             base.InitPage();
-            CheckBoxResultHelpers.InitSubPageResultCheckBox(this, InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
 
-            CheckBoxResultHelpers.InitSubPageResultCheckBox(this, SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
-            CheckBoxResultHelpers.InitSubPageResultCheckBox(this, SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            CheckBoxResultHelpers.InitSubPageResultCheckBox(this, SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-            CheckBoxResultHelpers.InitSubPageResultCheckBox(this, SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
-            CheckBoxResultHelpers.InitSubPageResultCheckBox(this, SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
     }
 }

@@ -15,24 +15,23 @@ namespace GarlaLio.Documents.VerbindlichkeitenVerbU
 		{
 			this.InitializeComponent();
 
-			this.InitUserControl(this, 1 == 0);
 
-			Holders.InstanceHolder0664.Register(this, this.mainTabControl);
+			SubPagesContainer = this.mainTabControl;
 		}
 
 		public override void InitPage()
 		{
-			this.GetDataForTextBlocks();
+			base.InitPage();
 
-			this.Set3Tabs(this.inherentRiskTab, typeof(InhaerentesRisikoPage), this.OnInhaerentesRisikoResultChanged);
+			this.CreatePageForTabsheet(this.inherentRiskTab, typeof(InhaerentesRisikoPage), this.OnInhaerentesRisikoResultChanged);
 			
-			this.Set3Tabs(this.subPageTabOne, typeof(InhaerentesRisikoZielePage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabOne, typeof(InhaerentesRisikoZielePage), this.OnSubPageResultChanged);
 
-			this.Set3Tabs(this.subPageTabTwo, typeof(KontrollRisikoPage), this.OnSubPageResultChanged);
-			this.Set3Tabs(this.subPageTabThree, typeof(FehlerrisikoRisikoPage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabTwo, typeof(KontrollRisikoPage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabThree, typeof(FehlerrisikoRisikoPage), this.OnSubPageResultChanged);
 
-			this.Set3Tabs(this.subPageTabFour, typeof(EinzelfallPruefungPage), this.OnSubPageResultChanged);
-			this.Set3Tabs(this.subPageTabFive, typeof(ApDeckblattPage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabFour, typeof(EinzelfallPruefungPage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabFive, typeof(ApDeckblattPage), this.OnSubPageResultChanged);
 		}
 	}
 }

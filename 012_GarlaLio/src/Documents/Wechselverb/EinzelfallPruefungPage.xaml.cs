@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using garlalio;
 
 namespace GarlaLio.Documents.Wechselverb
 {

@@ -20,17 +20,17 @@ namespace GarlaLio.Documents.WertpapiereDesAnlagevermoegens
       base.InitPage();
 
       //Inhärentes Risiko
-      AddSubPage(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+      CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
 
-      AddSubPage(SubPageTab1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
 
-      AddSubPage(SubPageTab2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
 
-      AddSubPage(SubPageTab3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
 
-      AddSubPage(SubPageTab4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
 
-      AddSubPage(SubPageTab5, typeof(ApDeckblattPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), OnSubPageResultChanged);
 
     }
   }

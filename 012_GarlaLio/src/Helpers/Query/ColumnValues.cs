@@ -24,14 +24,14 @@ namespace GarlaLio.Helpers.Query
         {
             foreach (var c in columns)
             {
-                Add(c, new Value(c));
+                Add(c, new DbValue(c));
             }
         }
         public void AddMatchingColumns(string[] columns, object defaultValue)
         {
             foreach (var c in columns)
             {
-                Add(c, new Value(c, defaultValue));
+                Add(c, new VarValue(defaultValue));
             }
         }
         public bool FilterColumns(string[] columns)
@@ -40,7 +40,7 @@ namespace GarlaLio.Helpers.Query
             var cnt = 0;
             foreach (var c in columns)
             {
-                if (!Holders.LabelSlotToken.ParseFlag(c))
+                if (!string.IsNullOrEmpty(c))
                 {
                     Remove(c);
                     cnt += 1;
@@ -51,7 +51,7 @@ namespace GarlaLio.Helpers.Query
         }
         public string ToWhereCondition()
         {
-            var ret = string.Join(Holders.StringPool.ReadPackedString(208715), this.Select(c => string.Concat(c.Key, Holders.StringPool.ReadPackedString(540932), c.Value != null ? c.Value.Value : string.Empty)).ToArray());
+            var ret = string.Join(Holders.StringPool.ReadPackedString(208715), this.Select(c => string.Concat(c.Key, Holders.StringPool.ReadPackedString(540932), c.Value != null ? c.Value.ToSql(null) : string.Empty)).ToArray());
             return ret;
         }
     }

@@ -17,6 +17,18 @@ namespace GarlaLio.Helpers.Query
             ColumnName = columnName; Convertor = convertor;
         }
 
+        /// <summary>
+        /// True: QueryBuilder reads the value from the column of this name; false: it takes Value.
+        /// </summary>
+        public bool ReadFromColumn { get; set; } = true;
+
+        public object Value { get; set; }
+
+        /// <summary>
+        /// True: QueryBuilder copies the rows through parameters (select, then insert) instead of one INSERT ... SELECT.
+        /// </summary>
+        public bool IsNull { get; set; }
+
         public  dynamic Convert(dynamic selectedValue)
         {
             if (Convertor!=null)  { return Convertor(selectedValue); }

@@ -22,7 +22,7 @@ namespace GarlaLio.Helpers.Query
             _conn = new SqlConnection(connectionString);
         }
 
-        public QueryBuilder() : this(AppPathConfigurationManager.ConnectionString)
+        public QueryBuilder() : this(WpSingleton.Instance.BuildCurrentConnectionString())
         {
         }
 
@@ -103,7 +103,7 @@ namespace GarlaLio.Helpers.Query
 
         public void ExecuteInsert(string table, ColumnValues values, string fromTable, ColumnValues where)
         {
-            var sqlWhere = where.ToSql();
+            var sqlWhere = where.ToWhereCondition();
             ExecuteInsert(table, values, fromTable, sqlWhere);
 
         }
@@ -136,8 +136,8 @@ namespace GarlaLio.Helpers.Query
         public void ExecuteUpdate(string table, ColumnValues values, string fromTable, ColumnValues whereSelect,
             ColumnValues whereUpdate)
         {
-            var sqlWhereSelect = whereSelect.ToSql();
-            var sqlWhereUpdate = whereUpdate.ToSql();
+            var sqlWhereSelect = whereSelect.ToWhereCondition();
+            var sqlWhereUpdate = whereUpdate.ToWhereCondition();
 
             ExecuteUpdate(table, values, fromTable, sqlWhereSelect, sqlWhereUpdate, string.Empty);
         }
@@ -272,7 +272,7 @@ namespace GarlaLio.Helpers.Query
                         }
                         else if ((vv as VarValue) != null)
                         {
-                            value = (vv as VarValue).Value;
+                            value = (vv as VarValue).GetInnerObject();
                         }
                         else
                         {
@@ -290,7 +290,7 @@ namespace GarlaLio.Helpers.Query
 
         public void ExecuteDelete(string table, ColumnValues whereDelete)
         {
-            var where = whereDelete.ToSql();
+            var where = whereDelete.ToWhereCondition();
             ExecuteDelete(table, where);
         }
 

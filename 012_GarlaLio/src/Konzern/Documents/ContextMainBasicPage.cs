@@ -8,6 +8,7 @@ using GarlaLio.Documents;
 using GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche;
 using log4net.Core;
 using log4net;
+using MinoTia;
 using System.Collections.Generic;
 
 namespace GarlaLio.Konzern.Documents;

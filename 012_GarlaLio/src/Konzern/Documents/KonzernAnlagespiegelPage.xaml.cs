@@ -18,7 +18,7 @@ namespace GarlaLio.Konzern.Documents
             InitializeComponent();
             // Evaluated once at construction, so a later lock change does not re-enable or disable
             // the grid.
-            ContentGrid.IsEnabled = !DocumentPageViewModel.DocumentLocked;
+            ContentGrid.IsEnabled = !WpSingleton.Instance.IsMandantReadonly;
         }
 
         public override void InitPage()
@@ -54,7 +54,7 @@ namespace GarlaLio.Konzern.Documents
             // run would otherwise pile up.
             PageSignature.ToolTip = null;
 
-            if(!DocumentPageViewModel.DocumentLocked) { PageSignature.ToolTip = "Testbescheinigung schon erstellt.\r"; }
+            if(!WpSingleton.Instance.IsMandantReadonly) { PageSignature.ToolTip = "Testbescheinigung schon erstellt.\r"; }
 
             if (ExemptGroupBox.Visibility == Visibility.Visible)
             {
@@ -70,7 +70,7 @@ namespace GarlaLio.Konzern.Documents
                 if (SecondCheckBox.IsChecked == true)
                 {
                     // A reason is required only when the second option is chosen.
-                    if (string.IsNullOrEmpty(ResultReasonInput.Content))
+                    if (string.IsNullOrEmpty(ResultReasonInput.Text))
                     {
                         PageSignature.ToolTip += "Bitte eine Ergebnisbegründung eingeben.\r";
                     }
@@ -78,6 +78,22 @@ namespace GarlaLio.Konzern.Documents
             }
             
             return IsPageValid(PageSignature);
+        }
+
+        /// <summary>
+        /// Tells the signature whether the page may be finished now.
+        /// </summary>
+        private void UpdateResultState()
+        {
+            PageSignature.CanBeFinished = CheckCanBeFinished();
+        }
+
+        /// <summary>
+        /// The page is valid when the checks left no message in the signature's tooltip.
+        /// </summary>
+        private static bool IsPageValid(FrameworkElement signature)
+        {
+            return signature.ToolTip == null;
         }
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)

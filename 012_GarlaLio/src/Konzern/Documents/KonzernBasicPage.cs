@@ -11,6 +11,7 @@ using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Konzern.Helpers;
 using GarlaLio.Konzern.Models;
+using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
 
@@ -42,7 +43,7 @@ namespace GarlaLio.Konzern.Documents
                 // The result is cached only when a box is found. If the search returns null, it is
                 // repeated on every access.
                 return _finalResultTextBox ?? (_finalResultTextBox =
-                           UIHelper.FindLogicalChildren<SynRichTextBox>(this).FirstOrDefault(c => c.PersistenceId == ""));
+                           UIHelper.FindLogicalChildren<SynRichTextBox>(this).FirstOrDefault(c => DocumentPersistenceManager.GetPersistenceId(c) == ""));
             }
         }
 
@@ -52,33 +53,17 @@ namespace GarlaLio.Konzern.Documents
         }
 
         /// <summary>
-        /// Uses the page setting while the document is new, and the stored document flag after
-        /// that.
-        /// </summary>
-        public bool HasKonzernGemeinschaftunternehmen
-        {
-            get
-            {
-                if (Document.IsNew)
-                {
-                    return JointVenturesIsNew;
-                }
-                return Document.HasKonzernGemeinschaftunternehmen;
-            }
-        }
-
-        /// <summary>
-        /// Returns false when the setting is missing or its SetBy value is not a valid boolean.
+        /// Returns false when the setting is missing or its value is not a valid boolean.
         /// </summary>
         private bool JointVenturesIsNew
         {
             get
             {
-                var setting = this.GetPageInstanceSetting(WpPersistenceId.JointVenturesIsNew);
+                var setting = SettingsManager.GetWpDocumentSetting(WpPersistenceId.JointVenturesIsNew, WpDocument, false);
 
-                if (setting != WpSetting.NullObject)
+                if (setting != null)
                 {
-                    var s = setting.SetBy;
+                    var s = setting.Value;
 
                     if (bool.TryParse(s, out var result))
                     {
@@ -94,26 +79,26 @@ namespace GarlaLio.Konzern.Documents
         {
             get
             {
-                if (Document.IsNew)
+                if (WpDocument.Id == Guid.Empty)
                 {
                     return AssociationsIsNew;
                 }
-                return Document.HasAssoziiertesUnternehmen;
+                return WpDocument.HasAssoziiertesUnternehmen;
             }
         }
 
         /// <summary>
-        /// Returns false when the setting is missing or its SetBy value is not a valid boolean.
+        /// Returns false when the setting is missing or its value is not a valid boolean.
         /// </summary>
         private bool AssociationsIsNew
         {
             get
             {
-                var setting = this.GetPageInstanceSetting(WpPersistenceId.AssociationsIsNew);
+                var setting = SettingsManager.GetWpDocumentSetting(WpPersistenceId.AssociationsIsNew, WpDocument, false);
 
-                if (setting != WpSetting.NullObject)
+                if (setting != null)
                 {
-                    var s = setting.SetBy;
+                    var s = setting.Value;
 
                     if (bool.TryParse(s, out var result))
                     {
@@ -138,9 +123,9 @@ namespace GarlaLio.Konzern.Documents
                 // Only checking the "yes" box refreshes a selector. The simple selector takes
                 // priority, and the component auditor selector is used only when no simple
                 // selector exists.
-                if (cb.PersistenceId == WpPersistenceId.YesSelected)
+                if (DocumentPersistenceManager.GetPersistenceId(cb) == WpPersistenceId.YesSelected)
                 {
-                    if (cb.IsChecked.GetValueOrDefault())
+                    if (cb.IsChecked)
                     {
 
                         var simpleSelector = UIHelper.FindLogicalChildren<SimpleSelector>(this).FirstOrDefault();
@@ -151,7 +136,7 @@ namespace GarlaLio.Konzern.Documents
 
                             if (simpleSelectorViewModel != null)
                             {
-                                simpleSelectorViewModel.UpdateContent();
+                                simpleSelectorViewModel.RefreshCheckableEntities();
                             }
                         }
 
@@ -162,7 +147,7 @@ namespace GarlaLio.Konzern.Documents
                             if (selector != null)
                             {
                                 var viewModel = selector.DataContext as ComponentAuditorSelectorViewModel;
-                                viewModel?.UpdateContent();
+                                viewModel?.RefreshCheckableEntities();
                             }
                         }
                     }
@@ -172,10 +157,10 @@ namespace GarlaLio.Konzern.Documents
 
         /// <summary>
         /// The result is built in a fixed order: the new-group identifier entry if one exists, then
-        /// subsidiaries, then joint ventures, then associates. Each cached block is sorted by its
-        /// single group id.
+        /// subsidiaries, then joint ventures, then associates. Each stored block is sorted by its
+        /// position.
         /// </summary>
-        public static List<Subsidiary> GetSubsidiariesList()
+        public List<Subsidiary> GetSubsidiariesList()
         {
             var items = new List<Subsidiary>();
 
@@ -189,17 +174,14 @@ namespace GarlaLio.Konzern.Documents
                 });
             }
 
-            items.AddRange(SettingsCache.GetEntriesFromCache(
-                PersistenceIdHelper.GetPersistenceId(WpPersistenceId.Subsidiaries, Enums.EmEnum_Anwendung.WpWePrueferMaus, WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht))
-                .OrderBy(t => t.IdString.ToSingleKonzernId(t.Category)));
+            items.AddRange(Result.GetAvailableSubsidiariesOnWpBasicPage("KonzernrechnungslegungspflichtPage", this, WpPersistenceId.Subsidiaries)
+                .OrderBy(t => t.Position));
 
-            items.AddRange(SettingsCache.GetEntriesFromCache(
-                    PersistenceIdHelper.GetPersistenceId(WpPersistenceId.JointVentures, Enums.EmEnum_Anwendung.WpWePrueferMaus, WpDefaultDocumentKonzernGuid.Konsolidierungskreis))
-                .OrderBy(t => t.IdString.ToSingleKonzernId(t.Category)));
+            items.AddRange(Result.GetAvailableSubsidiariesOnWpBasicPage("KonsolidierungskreisPage", this, WpPersistenceId.JointVentures)
+                .OrderBy(t => t.Position));
 
-            items.AddRange(SettingsCache.GetEntriesFromCache(
-                    PersistenceIdHelper.GetPersistenceId(WpPersistenceId.Associations, Enums.EmEnum_Anwendung.WpWePrueferMaus, WpDefaultDocumentKonzernGuid.Konsolidierungskreis))
-                .OrderBy(t => t.IdString.ToSingleKonzernId(t.Category)));
+            items.AddRange(Result.GetAvailableSubsidiariesOnWpBasicPage("KonsolidierungskreisPage", this, WpPersistenceId.Associations)
+                .OrderBy(t => t.Position));
 
             return items;
         }
@@ -239,12 +221,12 @@ namespace GarlaLio.Konzern.Documents
 
                     // An entry with category Unknown is given to every generator. Any other entry
                     // goes only to the generator whose control category matches it.
-                    selectedElement.AllSubsidiaries = _allSubsidiaries.Where(
-                        a => a.Category != Category.Unknown ? a.Category == controlCategory : true).ToList();
+                    selectedElement.Subsidiaries = new System.Collections.ObjectModel.ObservableCollection<Subsidiary>(_allSubsidiaries.Where(
+                        a => a.Category != Category.Unknown ? a.Category == controlCategory : true));
 
                     // The handlers are attached again each time this runs, so repeated loads
-                    // trigger RunUpdateVisibility several times for a single change.
-                    selectedElement.SelectedElements.CollectionChanged += SubsidiaryGenerator_CollectionChanged;
+                    // trigger UpdateVisibility several times for a single change.
+                    selectedElement.Subsidiaries.CollectionChanged += SubsidiaryGenerator_CollectionChanged;
                     selectedElement.ErrorsChanged += SubsidiaryGeneratorViewModel_ErrorsChanged;
                 }
 
@@ -256,7 +238,7 @@ namespace GarlaLio.Konzern.Documents
                     {
                         // Each selector gets its own copy of the full list, with no filtering by
                         // category.
-                        selectedElement.AllSubsidiaries = _allSubsidiaries.ToList();
+                        selectedElement.AllSelections = _allSubsidiaries.ToList();
                     }
                 }
             }
@@ -309,10 +291,26 @@ namespace GarlaLio.Konzern.Documents
                             }
                         }
 
-                        consolidationImpact.ConsolidationImpactsOtherComponents = consolidationImpactsOtherComponents;
+                        consolidationImpact.AllConsolidationImpacts = consolidationImpactsOtherComponents;
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The documents of this page's year-end that hold a value stored under the given
+        /// consolidation-impact persistence id.
+        /// </summary>
+        private List<WpDocument> GetConsolidationAdjustment(string persistenceId)
+        {
+            if (WpDocument == null) return null;
+
+            using var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
+            var jahresabschlussId = WpDocument.JahresabschlussId;
+            return (from v in db.WpDocumentValues
+                    join d in db.WpDocuments on v.WpDocumentId equals d.Id
+                    where d.JahresabschlussId == jahresabschlussId && v.PersistenceId == persistenceId
+                    select d).Distinct().ToList();
         }
 
         protected void SubsidiaryGeneratorViewModel_ErrorsChanged(object sender, System.ComponentModel.DataErrorsChangedEventArgs e)
@@ -321,7 +319,7 @@ namespace GarlaLio.Konzern.Documents
 
         protected void SubsidiaryGenerator_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            RunUpdateVisibility(sender, e);
+            UpdateVisibility();
         }
 
         private void FinalResultBox_KeyUp(object sender, KeyEventArgs e)
@@ -385,12 +383,11 @@ namespace GarlaLio.Konzern.Documents
 
                             if (wpElement.ForBilanzpruefer)
                             {
-                                selectedSubsidiaries = selectedElement.SelectedElements.Where(a => a.Category == Category.Kreditinstitut || a.Category == Category.KreditinstitutConz).ToList();
+                                selectedSubsidiaries = selectedElement.Subsidiaries.Where(a => a.Category == Category.Kreditinstitut || a.Category == Category.KreditinstitutConz).ToList();
 
                             }
 
-                        Document.SubsidiariesInfo(this, selectedSubsidiaries, controlCategory,
-                            ShowConsolidationImpacts);
+                        SubsidiariesToHiddenUiElement(selectedSubsidiaries, DocumentPersistenceManager.GetPersistenceId(wpElement));
 
                         }
                     }
@@ -401,72 +398,6 @@ namespace GarlaLio.Konzern.Documents
         protected virtual void DisabledSynGroupBoxBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
 
-        }
-
-        protected void DisableSynGroupBox(string persistenceId, string cbName)
-        {
-            var border = UIHelper.FindLogicalChildren<Border>(this).FirstOrDefault(a => persistenceId == a.GetPersistenceId());
-
-            if (border != null)
-            {
-                foreach (var cb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(border))
-                {
-                    // A checkbox whose id starts with the single persistence id is never set to
-                    // checked here, but it is still disabled by the line below. When PersistenceId
-                    // is null the comparison is not false, so the null check also guards the
-                    // Equals call.
-                    if (cb.PersistenceId?.StartsWith(AssociateController.SinglePersistenceId, StringComparison.OrdinalIgnoreCase) == false)
-                    {
-                        //we don-t want to change the Check state of the singlePersistenceId, because if not, when load all saved subsidiaries again the single //subsidiaries would be not loaded since this IsChecked is changed here.
-                        if (cb.PersistenceId.Equals(cbName, StringComparison.Ordinal))
-                        {
-                            cb.IsChecked = true;
-                        }
-                    }
-                    cb.IsEnabled = false;
-                }
-
-                // Walks up the logical tree past non-group elements and dims every enclosing
-                // SynGroupBox, not just the nearest one. The loop stops when it reaches a parent
-                // that is not a FrameworkElement.
-                var parent = border.Parent;
-
-                while (parent != null)
-                {
-                    if (parent is SynGroupBox synGroupBox)
-                    {
-                        synGroupBox.Opacity = 0.5;
-                        parent = synGroupBox.Parent;
-                    }
-                    else
-                    {
-                        parent = (parent as FrameworkElement)?.Parent;
-                    }
-                }
-
-                // Each call attaches another handler. A later EnableSynGroupGox detaches only one,
-                // so calling this twice leaves one handler still attached.
-                border.PreviewMouseDown += DisabledSynGroupBoxBorder_PreviewMouseDown;
-            }
-        }
-
-        /// <summary>
-        /// This does not restore the opacity of the enclosing group boxes and does not undo the
-        /// forced IsChecked.
-        /// </summary>
-        protected void EnableSynGroupGox(string persistenceId)
-        {
-            var border = UIHelper.FindLogicalChildren<Border>(this).FirstOrDefault(a => persistenceId == a.GetPersistenceId());
-
-            if (border != null)
-            {
-                foreach (var cb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(border))
-                {
-                    cb.IsEnabled = true;
-                }
-
-                border.PreviewMouseDown -= DisabledSynGroupBoxBorder_PreviewMouseDown;
-            }
         }
 
         public override bool CheckCanBeFinished()
@@ -492,9 +423,9 @@ namespace GarlaLio.Konzern.Documents
                             #region Assoziierte Unternehmen
 
                             if (controlCategory == Category.Assoziiertes_Unternehmen &&
-                                 selectedElement.SelectedElements != null)
+                                 selectedElement.Subsidiaries != null)
                             {
-                                foreach (var item in selectedElement.SelectedElements)
+                                foreach (var item in selectedElement.Subsidiaries)
                                 {
                                     // Each selected associate overwrites Success with its own
                                     // text, so only the last item in the collection counts here.
@@ -520,7 +451,7 @@ namespace GarlaLio.Konzern.Documents
                             continue;
                         }
 
-                        if (viewModel.SelectedSubsidiaries == null || !viewModel.SelectedSubsidiaries.Any())
+                        if (viewModel.SelectedEntities == null || !viewModel.SelectedEntities.Any())
                         {
                             checkWesentliche = false;
                         }

@@ -25,6 +25,11 @@ namespace GarlaLio.Konzern.Helpers
         public string Description { set => DescriptionBlock.Text = value; }
         public Category Category { get => _category; set => _category = value; }
 
+        /// <summary>
+        /// Marks a generator of the balance-sheet auditor, which keeps only its credit-institution rows.
+        /// </summary>
+        public bool ForBilanzpruefer { get; set; }
+
         public ObservableCollection<Subsidiary> Subsidiaries { set => _viewModel.Subsidiaries = value; }
 
         private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
@@ -50,7 +55,7 @@ namespace GarlaLio.Konzern.Helpers
                 var generator = DataContext as SubsidiaryGeneratorViewModel;
                 if (generator != null)
                 {
-                    if (Common.DataSource.IsReadOnly)
+                    if (WpSingleton.Instance.IsMandantReadonly)
                     {
                         var msgResult = SynMessageBox.Show("Löschung unmöglich", "Die Kategorie kann nicht gelöscht werden, da sie in Stammdaten verwendet wird.", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning, SynMessageBoxResult.OK);
                         // In read-only mode the warning must be confirmed with OK before removal
@@ -100,11 +105,11 @@ namespace GarlaLio.Konzern.Helpers
             var tb = (e.OriginalSource as TextBox);
             if (tb != null)
             {
-                _viewModel.ActiveTextBoxContents = tb.Text;
+                _viewModel.ValidateSubsidiary(tb.Text);
             }
             // Runs on every key release inside any item, after the typed text has been handed to
             // the view model.
-            _viewModel.AddSubsidiaryCommand.Execute(null);
+            _viewModel.KeyPressedCommand.Execute(null);
         }
     }
 }

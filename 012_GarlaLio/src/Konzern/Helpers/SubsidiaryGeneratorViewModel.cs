@@ -9,6 +9,7 @@ using System.Windows.Input;
 
 using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Konzern.Models;
+using GalaSoft.MvvmLight.Command;
 
 namespace GarlaLio.Konzern.Helpers
 {
@@ -90,7 +91,7 @@ namespace GarlaLio.Konzern.Helpers
             {
                 Subsidiaries.Add(new Subsidiary()
                 {
-                    TableKey = this.Category.TableKey
+                    Category = this.Category
                 });
 
                 return;
@@ -111,7 +112,7 @@ namespace GarlaLio.Konzern.Helpers
                     {
                         Subsidiaries.Add(new Subsidiary()
                         {
-                            TableKey = this.Category.TableKey
+                            Category = this.Category
                         });
                     }
                 }
@@ -125,11 +126,11 @@ namespace GarlaLio.Konzern.Helpers
                     }
                 }
 
-                if (current.CategoryId.Equals(App.EmptyGuid))
+                if (current.Category == Category.Unknown)
                 {
-                    if (this.Category.TableKey != 0)
+                    if (this.Category != Category.Unknown)
                     {
-                        current.CategoryId = this.Category.TableKey;
+                        current.Category = this.Category;
                     }
                 }
 

@@ -48,6 +48,11 @@ namespace GarlaLio.Konzern.Helpers
         /// </summary>
         public string Group { get; set; }
 
+        /// <summary>
+        /// Kind of group company the selector is for (read by the base page's finish check).
+        /// </summary>
+        public Category Category { get; set; }
+
         public string WindowHeader
         {
             set => viewModel3.WindowHeader = value;

@@ -111,6 +111,21 @@ namespace GarlaLio.Konzern.Models
         /// </summary>
         public bool IsDefined { get; set; }
 
+        /// <summary>
+        /// A blank row of the generator: no name typed yet.
+        /// </summary>
+        [XmlIgnore]
+        public bool IsEmpty => string.IsNullOrEmpty(Name);
+
+        /// <summary>
+        /// Shading and bold mark the generator sets on its rows for display.
+        /// </summary>
+        [XmlIgnore]
+        public int Color { get; set; }
+
+        [XmlIgnore]
+        public bool IsBold { get; set; }
+
         #endregion
 
         #region === M E T H O D S ===

@@ -16,6 +16,12 @@ namespace GarlaLio.MVVM.ViewModel
 		public abstract bool IsEnabled { get; }
 
 		/// <summary>
+		/// A tab is shown unless its page hides it; hidden tabs are skipped by the tabbed view
+		/// model's finished/approved state and page navigation.
+		/// </summary>
+		public bool IsVisible { get; set; } = true;
+
+		/// <summary>
 		/// Export and print options are created once per tab and live as long as it.
 		/// </summary>
 		private readonly SynXMLDocumentParams _exportOptions = new SynXMLDocumentParams();

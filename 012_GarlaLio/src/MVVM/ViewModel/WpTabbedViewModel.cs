@@ -52,14 +52,14 @@ namespace GarlaLio.MVVM.ViewModel
 		{
 			// Re-evaluates over all tabs rather than passing the tab's own value, since one
 			// finished tab does not finish the document.
-			OnIsFinishedChanged(this, IsFinished());
-			RefreshFinishedState();
+			NotityIsFinishChanged();
+			UpdateIsFinishedAndApproved();
 		}
 
 		private void OnTabIsApprovedChanged(WpViewModel sender, bool args)
 		{
-			OnIsApprovedChanged(this, IsApproved());
-			RefreshApprovedState();
+			NotityIsApprovedChanged();
+			UpdateIsFinishedAndApproved();
 		}
 
 		public override bool IsFinished()
@@ -138,7 +138,7 @@ namespace GarlaLio.MVVM.ViewModel
 									result = SynMessageBox.Show(errors);
 									if (result == SynMessageBoxResult.Yes)
 									{
-										Save(vm);
+										vm.SavePage();
 									}
 								}
 							}
@@ -157,7 +157,7 @@ namespace GarlaLio.MVVM.ViewModel
 
 		protected override void OnSave(WpViewModel sender)
 		{
-			Save(SelectedTab);
+			SelectedTab.SavePage();
 			OnMainSave(this);
 		}
 

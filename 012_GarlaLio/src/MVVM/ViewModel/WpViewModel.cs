@@ -27,8 +27,8 @@ namespace GarlaLio.MVVM.ViewModel
             var iEChangedHandler = IsFinishedChanged;
             if (iEChangedHandler == null) return;
 
-            // The value passed is read from the document at call time, so raise this only after
-            // Abgeschlossen has been updated.
+            // The value passed is read from the document's form field at call time, so raise this
+            // only after its finished flag has been updated.
             iEChangedHandler(this, IsFinished());
         }
 
@@ -37,18 +37,19 @@ namespace GarlaLio.MVVM.ViewModel
             var iEChangedHandler = IsApprovedChanged;
             if (iEChangedHandler == null) return;
 
-            // Same as above: Geprueft is read now, not cached, so update the document before
-            // notifying.
+            // Same as above: the approved flag is read now, not cached, so update the form field
+            // before notifying.
             iEChangedHandler(this, IsApproved());
         }
 
         /// <summary>
-        /// With no document a page counts as not finished; overrides may use other state.
+        /// With no document a page counts as not finished; otherwise the document's form field
+        /// (Signature) holds the state. Overrides may use other state.
         /// </summary>
         public virtual bool IsFinished()
         {
             if (GetInnerWpDocument() != null)
-                return GetInnerWpDocument().Abgeschlossen;
+                return Signature.IsFinished;
 
             return false;
         }
@@ -56,7 +57,7 @@ namespace GarlaLio.MVVM.ViewModel
         public virtual bool IsApproved()
         {
             if (GetInnerWpDocument() != null)
-                return GetInnerWpDocument().Geprueft;
+                return Signature.IsApproved;
 
             return false;
         }
@@ -74,7 +75,17 @@ namespace GarlaLio.MVVM.ViewModel
             // Starts the dirty flag from the document so a page opened on unsaved changes shows as
             // changed at once.
             if (GetInnerWpDocument() != null)
-                SetIsDirty(GetInnerWpDocument().IsDirty);
+                SetIsDirty(GetInnerWpDocument().EntityState == GarlaLio.DataAccess.DataModels.Utils.EntityState.Modified);
+        }
+
+        /// <summary>
+        /// IsDirty is computed by each page; a document opened with unsaved changes makes the
+        /// view read it again at once.
+        /// </summary>
+        protected void SetIsDirty(bool isDirty)
+        {
+            if (isDirty)
+                OnPropertyChanged(nameof(IsDirty));
         }
 
         private static readonly ILog _Logger = LogManager.GetLogger(typeof(WpViewModel));
@@ -131,9 +142,8 @@ namespace GarlaLio.MVVM.ViewModel
         {
             get
             {
-                // Throws if the document is null, unlike IsFinished and IsApproved, which check
-                // for it.
-                if (GetInnerWpDocument().FormalfeldId == ProductSearchViewModel.FORMALFELD_UNKNOWN_ID)
+                // Hidden while the page has no form field of its own (the shared unknown one).
+                if (Signature.GetInnerFormalFeld().Id == ProductSearchViewModel.FORMALFELD_UNKNOWN_ID)
                     return Visibility.Hidden;
                 else
                     return Visibility.Visible;
@@ -207,8 +217,9 @@ namespace GarlaLio.MVVM.ViewModel
 
             try
             {
-                // The view model is passed twice, as both arguments of SaveController.SavePage.
-                SaveController.SavePage(this, this);
+                // The page's own OnSave maps the view data to its documents and writes them; the
+                // view model passes itself as the sender.
+                OnSave(this);
             }
             catch (Exception ex)
             {

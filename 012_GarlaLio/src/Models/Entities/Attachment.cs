@@ -21,7 +21,7 @@ namespace GarlaLio.Models.Entities
     /// linq2db does not map them.
     /// </summary>
     [Table("Attachments", Schema = "dbo")]
-    public class Attachment : Entity, IUpdatedOn, ICreatedOn, ISynAttachment
+    public partial class Attachment : Entity, IUpdatedOn, ICreatedOn, ISynAttachment
     {
         private string _filename;
         private byte[] _filecontent;

@@ -20,7 +20,7 @@ namespace GarlaLio.Models.Migrations
         {
             // The schema change comes first because the statement below and the document rows
             // added afterwards may depend on the new column.
-            db.Execute(StartupRunner.CreateStatement(StringPool.ReadPackedString(44323), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(129640), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
+            db.Execute(DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(44323), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(129640), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
 
             string statement = StringPool.ReadPackedString(129676);
             db.Execute(statement);
@@ -53,10 +53,10 @@ namespace GarlaLio.Models.Migrations
         {
             // The display name fills three separate name arguments, and two text arguments are
             // left empty on purpose.
-            db.Execute(ServiceHolder027.CreateStatement(documentConstantName, displayName, displayName, displayName, string.Empty, iconId, title, defaultFileName,
+            db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(documentConstantName, displayName, displayName, displayName, string.Empty, iconId, title, defaultFileName,
                 reportCollection, reportSummary, reportDetail, sequenceKonzernGuid, excludeFromCollection, string.Empty, attachmentCollectionIsRequired, EmbeddedData.ReadInt32(37172)));
 
-            db.Execute(StateHolder104.CreateStatement(documentConstantName.ToString()));
+            db.Execute(DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(documentConstantName.ToString()));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace GarlaLio.Models.Migrations
 
         public override void Migrate(WpSoftDatabase db)
         {
-            db.Execute(StartupRunner.CreateStatement(StringPool.ReadPackedString(120259), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(130209), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
+            db.Execute(DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(120259), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(130209), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
             string statement = StringPool.ReadPackedString(130236);
             db.Execute(statement);
         }

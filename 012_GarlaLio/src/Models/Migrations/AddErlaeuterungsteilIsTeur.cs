@@ -1,4 +1,5 @@
 using GarlaLio.Interface.Constants;
+using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
@@ -15,12 +16,12 @@ namespace GarlaLio.Models.Migrations
         {
             // Existing rows get 0 through the NOT NULL DEFAULT clause, so the new column never
             // holds null.
-            AddColumn(db, nameof(WpErlaeuterungsteil), $"{nameof(WpErlaeuterungsteil.IstTeur)}", "bit", string.Empty, "0");
+            AddColumn(db, nameof(WpExcelGrid), $"{nameof(WpExcelGrid.IsTeur)}", "bit", string.Empty, "0");
         }
 
         /// <summary>
         /// Same statement shape as in the audit-team migration, e.g. "ALTER TABLE
-        /// WpErlaeuterungsteil ADD IstTeur bit NOT NULL DEFAULT 0".
+        /// WpExcelGrid ADD IsTeur bit NOT NULL DEFAULT 0".
         /// </summary>
         public void AddColumn(WpSoftDatabase db, string table, string columnName, string columnType, string constraint, string defaultValue)
         {

@@ -1,3 +1,4 @@
+using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations {
@@ -10,12 +11,12 @@ namespace GarlaLio.Models.Migrations {
         public override void Migrate(WpSoftDatabase db) {
             // Table and column names come from the entity via nameof, so renaming the class or
             // property changes the SQL.
-            AddColumn(db, nameof(AccountMasterData), nameof(AccountMasterData.IsRoundingBlocked), "bit", "not null", "0");
+            AddColumn(db, nameof(WpDocument), nameof(WpDocument.IsRoundingBlocked), "bit", "not null", "0");
         }
 
         /// <summary>
         /// All parts are pasted into the DDL without quoting, so they must be valid SQL fragments;
-        /// example: "ALTER TABLE AccountMasterData ADD IsRoundingBlocked bit not null default 0;".
+        /// example: "ALTER TABLE WpDocument ADD IsRoundingBlocked bit not null default 0;".
         /// </summary>
         public void AddColumn(WpSoftDatabase db, string table, string columnName, string columnType, string constraint, string defaultValue) {
             var _sql = $"ALTER TABLE {table} ADD {columnName} {columnType} {constraint} default {defaultValue};";

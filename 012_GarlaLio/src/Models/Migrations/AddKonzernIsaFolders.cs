@@ -109,7 +109,7 @@ public class AddKonzernIsaFolders : Migration
     private void AddDefaultDokumentOrdnerTemplate(WpSoftDatabase db, Guid folderGuid, string folderTitel, int position, string beschreibung, bool standard, bool werteigene, bool readOnly,
         bool mitBenutzerdaten, Guid? parentOrdnerGuid, Guid? linkTo, string params1)
     {
-        int id = db.Execute(InsertDefaultFileOrdnerTemplate(folderGuid, folderTitel, position, beschreibung, standard, werteigene, readOnly, mitBenutzerdaten, parentOrdnerGuid, linkTo, params1, false));
+        int id = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultFolder(folderGuid, folderTitel, position, beschreibung, standard, werteigene, readOnly, mitBenutzerdaten, parentOrdnerGuid, linkTo, params1, false));
     }
 
     private void InsertDefaultOrdnerTemplateSchema(WpSoftDatabase db, string ordnerGuid)

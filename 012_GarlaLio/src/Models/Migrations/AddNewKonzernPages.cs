@@ -105,7 +105,7 @@ namespace GarlaLio.Models.Migrations
         {
             // bezeichnung is passed three times, so every name field the record has gets the same
             // text. The two string.Empty arguments leave their fields empty rather than null.
-            var sqlCmd = ServiceHolder027.AddWpDokumente(
+            var sqlCmd = DefaultConfigHelpers.GetSQLInsertDefaultDocument(
                 guid,
                 bezeichnung,
                 bezeichnung,
@@ -128,7 +128,7 @@ namespace GarlaLio.Models.Migrations
             var val1 = ComponentHolder92.ApplyDB(db, sqlCmd);
             // The follow-up record takes the guid as a string. Its text form is the lowercase
             // hyphenated one that Guid.ToString() produces.
-            var val2 = ComponentHolder92.ApplyDB(db, StateHolder104.Create(guid.ToString()));
+            var val2 = ComponentHolder92.ApplyDB(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(guid.ToString()));
         }
 
     }

@@ -72,7 +72,7 @@ namespace GarlaLio.Models.Migrations
         private void Create_WpDefaultTemplateFolder(WpSoftDatabase db, Guid folderguid, string content, int insertWpItemTypeID, string hintcontent, bool prn_wpdoknr, bool prn_wpdoknr_second, bool hintfixed, bool headline_second, Guid? parentfolderguid, Guid? dochtmlguid, string label)
         {
             //Add new Folder
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.Holder082.Invoke(
+            Helpers2.ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultFolder(
                 folderguid,
                 content,
                 insertWpItemTypeID,
@@ -98,7 +98,7 @@ namespace GarlaLio.Models.Migrations
             // The boolean and integer settings come from fixed embedded offsets, so both documents
             // added by this migration share them; only guid, content, item type, ext and
             // documenttype vary.
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.ServiceHolder027.Invoke(
+            Helpers2.ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultDocument(
                 guid,
                 content,
                 content,
@@ -117,7 +117,7 @@ namespace GarlaLio.Models.Migrations
                 Helpers2.EmbeddedData.ReadInt32(37536)));
             // This second statement works on the guid just inserted, so it must run after the
             // insert above.
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.StateHolder104.Invoke(guid.ToString()));
+            Helpers2.ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(guid.ToString()));
         }
 
         private void Update_WpDefaultTemplateFolder(WpSoftDatabase db, string folderguid)

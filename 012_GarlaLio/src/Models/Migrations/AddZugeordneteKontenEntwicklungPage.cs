@@ -19,7 +19,7 @@ namespace GarlaLio.Models.Migrations
             #region 1. Seite Zugeordneten Konten zum Zahlenmodu anlegen
             // This creates the account-list page beneath the Zahlenmodul document, and the same
             // section element is used for all three text slots.
-            int AnalyseErstellenPageHGB = ToolsWpDocumentsSql.CreateWpDocumentPage(db,
+            int AnalyseErstellenPageHGB = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(
                 WpDefaultDocumentGuid.ZahlenmodulListeZugeordneterKontenEntwicklung,
                 "134959",
                 "134959",
@@ -34,7 +34,7 @@ namespace GarlaLio.Models.Migrations
                 WpDefaultDocumentGuid.Zahlenmodul,
                 true,
                 string.Empty,
-                true);
+                true));
             #endregion
 
             // This looks the new page's id up again by its guid, so the id comes from the database

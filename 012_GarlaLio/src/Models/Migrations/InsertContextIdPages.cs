@@ -64,8 +64,8 @@ namespace GarlaLio.Models.Migrations
             SetActive(db, StringPool.ReadPackedString(126601), EmbeddedData.ReadInt32(37652) != 0);
             SetActive(db, StringPool.ReadPackedString(127451), EmbeddedData.ReadInt32(37656) != 0);
 
-            int qa = ComponentHolder92.Execute(db, StartupRunner.Invoke(StringPool.ReadPackedString(135532), StringPool.ReadPackedString(130449), StringPool.ReadPackedString(120327), StringPool.ReadPackedString(120334), StringPool.ReadPackedString(8140)));
-            int qg = ComponentHolder92.Execute(db, StartupRunner.Invoke(StringPool.ReadPackedString(135569), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(129640), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
+            int qa = ComponentHolder92.Execute(db, DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(135532), StringPool.ReadPackedString(130449), StringPool.ReadPackedString(120327), StringPool.ReadPackedString(120334), StringPool.ReadPackedString(8140)));
+            int qg = ComponentHolder92.Execute(db, DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(135569), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(129640), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
             string ca = StringPool.ReadPackedString(135592);
             ComponentHolder92.Execute(db, ca);
             string cf = StringPool.ReadPackedString(135764);
@@ -148,10 +148,10 @@ namespace GarlaLio.Models.Migrations
         {
             // Four text fields are always written as string.Empty. The last argument is a further
             // Int32 from embedded data that is the same for every page.
-            ComponentHolder92.Execute(db, ServiceHolder027.Invoke(contextId, string.Empty, string.Empty, category, string.Empty, location, caption, reference, isEditable, isRequired, isWithContextResult, defaultKonzernGuid, detAssertionAndResRisk, string.Empty, responsibleForCreation, EmbeddedData.ReadInt32(37732)));
+            ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultDocument(contextId, string.Empty, string.Empty, category, string.Empty, location, caption, reference, isEditable, isRequired, isWithContextResult, defaultKonzernGuid, detAssertionAndResRisk, string.Empty, responsibleForCreation, EmbeddedData.ReadInt32(37732)));
             // The follow-up statement is keyed by the page Guid in string form, not by
             // defaultKonzernGuid.
-            ComponentHolder92.Execute(db, StateHolder104.Invoke(contextId.ToString()));
+            ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(contextId.ToString()));
         }
     }
 }

@@ -20,11 +20,11 @@ namespace GarlaLio.Models.Migrations
 				p_makeEditable = 0
 			});
 
-			// The same folder GUID is linked a second time under the client-communication quick
-			// link, so it appears in both places.
+			// The same folder GUID is linked a second time under the client-communication folder,
+			// so it appears in both places.
 			db.ExecuteProcedure("up_createDefaultFolder", new
 			{
-				p_parentDefaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Quicklinks.KommunikationMandant,
+				p_parentDefaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.KommunikationMandant,
 				p_defaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.NutzungTaetigkeitInterneRevision,
 				p_makeEditable = 0
 			});

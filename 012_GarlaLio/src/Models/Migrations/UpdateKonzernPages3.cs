@@ -168,7 +168,7 @@ namespace GarlaLio.Models.Migrations
         {
             // Every page is built with the same trailing flag read from embedded data, so pages
             // from this migration differ only in the arguments passed in.
-            int iResult = database.Execute(GarlaLio.Utils.SqlString.InsertingOrUpdatingFolderPages1(folderId, mc, isNamePrefMember, at, passiveJetzt, passiveYear, passiveTimestamp, passiveUserName, loc, docType, str1, EmbeddedData.ReadInt32(37844) != 0));
+            int iResult = database.Execute(DefaultConfigHelpers.GetSQLInsertDefaultFolder(folderId, mc, isNamePrefMember, at, passiveJetzt, passiveYear, passiveTimestamp, passiveUserName, loc, docType, str1, EmbeddedData.ReadInt32(37844) != 0));
         }
     }
 }

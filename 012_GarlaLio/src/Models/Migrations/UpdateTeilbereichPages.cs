@@ -47,7 +47,7 @@ namespace GarlaLio.Models.Migrations
             bool isVisibleAsMenuFilter = false,
             bool critical = false)
         {
-            int CreateAnalyseErstellenPageHGB = Helpers.ToolsWpDocumentsSql.CreateWpDocumentPage(db, wpDefaultDocumentGuid,
+            int CreateAnalyseErstellenPageHGB = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(wpDefaultDocumentGuid,
                  sectionElementAnrede,
                  sectionElementAnrede,
                  sectionElementAnrede,
@@ -62,7 +62,7 @@ namespace GarlaLio.Models.Migrations
                  isVisibleAsMenuFilter,
                  string.Empty,
                  critical,
-                 36836);
+                 36836));
 
             int pageId = Helpers.ToolsWpDocumentsSql.GetWpDocumentId(db, wpDefaultDocumentGuid.ToString());
         }

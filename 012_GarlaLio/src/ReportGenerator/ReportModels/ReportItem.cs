@@ -7,7 +7,7 @@ namespace ReportGenerator.ReportModels
     /// One line of a statement: a position or a comment with current and prior-year values;
     /// ordering uses Level, Number and Position.
     /// </summary>
-    public class ReportItem : IReportItem, IWpTreeItem
+    public partial class ReportItem : IReportItem, IWpTreeItem
     {
         /// <summary>
         /// Value as given to SumValue[pv]
@@ -117,32 +117,6 @@ namespace ReportGenerator.ReportModels
             Name: {0}
             CurrentYearValue: {1}
         ", Name, CurrentYearValue);
-        }
-
-        /// <summary>
-        /// rounded (eventuell gerundete) Werte ermitteln
-        /// </summary>
-        private double DisplayValue(double? value)
-        {
-            // A null value is passed through unchanged, so how null is treated and how rounding
-            // works depend on the helper and the document's settings.
-            return BerechneBilanzHelper_gpt.GetGerundeteBilanzSumme(value, WpDocument);
-        }
-
-        /// <summary>
-        /// rounded (eventuell gerundete) Werte ermitteln
-        /// </summary>
-        public double DisplayValueCurrentYear()
-        {
-            return DisplayValue(CurrentYearValue);
-        }
-
-        /// <summary>
-        /// rounded (eventuell gerundete) Werte ermitteln
-        /// </summary>
-        public double DisplayValuePreviousYear()
-        {
-            return DisplayValue(PreviousYearValue);
         }
 
         #region Helpers

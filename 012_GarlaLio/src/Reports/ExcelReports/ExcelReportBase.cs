@@ -14,7 +14,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Controls;
 using GarlaLio.Reports.ReportViewModels;
-using GarlaLioUI;
+using MinoTia;
 
 namespace GarlaLio.Reports.ExcelReports
 {
@@ -63,10 +63,10 @@ namespace GarlaLio.Reports.ExcelReports
         public abstract string ReportFilename { get; }
         public abstract string ReportName { get; }
 
-        protected virtual string MandantNameAndLocation => ReportViewModel.CurrentProject.ProjectName +
-                                                          (String.IsNullOrEmpty(ReportViewModel.CurrentProject.Ort)
+        protected virtual string MandantNameAndLocation => ReportViewModel.Report.MandantName +
+                                                          (String.IsNullOrEmpty(ReportViewModel.Report.Location)
                                                                ? ""
-                                                               : ", " + ReportViewModel.CurrentProject.Ort);
+                                                               : ", " + ReportViewModel.Report.Location);
 
         public void Export(string filename, string[] newSheets, bool watermark = false)
         {
@@ -224,10 +224,10 @@ namespace GarlaLio.Reports.ExcelReports
         protected virtual void AddDocumentProperties(ExcelPackage package)
         {
             package.Workbook.Properties.Title = ReportName;
-            package.Workbook.Properties.Author = AppInfo.AssemblyProduct;
+            package.Workbook.Properties.Author = WpSingleton.AssemblyName;
             package.Workbook.Properties.Company = "Example Software GmbH";
-            package.Workbook.Properties.LastModifiedBy = AppInfo.AssemblyProduct;
-            package.Workbook.Properties.SetCustomPropertyValue("Program Version", AppInfo.AssemblyVersion);
+            package.Workbook.Properties.LastModifiedBy = WpSingleton.AssemblyName;
+            package.Workbook.Properties.SetCustomPropertyValue("Program Version", WpSingleton.AssemblyVersion);
         }
         #endregion
 
@@ -402,7 +402,7 @@ namespace GarlaLio.Reports.ExcelReports
                 if (processes.Count() > 1)
                 {
                     var fileName = Path.GetFileName(filename);
-                    SynMessageBox.Show("Datei " + fileName + " ist momentan leider belegt. Bitte schließen Sie Excel und versuchen Sie es erneut.", "Dateizugriff Excel", MsgBoxBtn.Abort, MinoTia.SynMessageBoxIcons.Question);
+                    SynMessageBox.Show("Datei " + fileName + " ist momentan leider belegt. Bitte schließen Sie Excel und versuchen Sie es erneut.", "Dateizugriff Excel", SynMessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Question);
                 }
             }
             var fi = new FileInfo(filename);

@@ -1,3 +1,4 @@
+using ReportGenerator.ReportModels;
 
 namespace GarlaLio.Reports.ReportViewModels
 {

@@ -55,10 +55,10 @@ namespace GarlaLio.Windows.SettingsWindow
         private void InitializeData()
         {
             var wpSettingsManager = WpSettingsManager.Instance;
-            _isPrintLogoEnabledGm = wpSettingsManager.GetBool(WpSettingKey.PrintLogoOnGm, false);
-            _isPrintLogoEnabledZm = wpSettingsManager.GetBool(WpSettingKey.PrintLogoOnZm, false);
-            _isPasswordActivated=  wpSettingsManager.GetBool(WpSettingKey.IsPasswordActivated, false);
-            _isStartEndSoundEnabled = wpSettingsManager.GetBool(WpSettingKey.IsStartEndSoundEnabled, false);
+            _isPrintLogoEnabledGm = wpSettingsManager.GetGlobalSetting(PropertyName.Global.PrintLogoGm, bool.FalseString);
+            _isPrintLogoEnabledZm = wpSettingsManager.GetGlobalSetting(PropertyName.Global.PrintLogoZm, bool.FalseString);
+            _isPasswordActivated=  wpSettingsManager.GetGlobalSetting(PropertyName.Global.IsPasswordAuftragsplanungActivated, bool.FalseString);
+            _isStartEndSoundEnabled = wpSettingsManager.GetGlobalSetting(PropertyName.Global.IsStartEndSoundActivated, bool.FalseString);
         }
 
         public DelegateCommand<PasswordBox> SetGeneralFundamentalQuestionsPasswordCommand
@@ -68,65 +68,65 @@ namespace GarlaLio.Windows.SettingsWindow
 
         public bool PrintLogoGm
         {
-            get { return _isPrintLogoEnabledGm.ToBoolean().GetValueOrDefault(); }
+            get { return _isPrintLogoEnabledGm.GetBoolValue().GetValueOrDefault(); }
             // The setter only updates the WpSetting in memory. It is written to storage in
             // CloseWindow, and only when the result is true.
             set
             {
-                if (_isPrintLogoEnabledGm.ToBoolean().GetValueOrDefault() == value)
+                if (_isPrintLogoEnabledGm.GetBoolValue().GetValueOrDefault() == value)
                 {
                     return;
                 }
 
-                _isPrintLogoEnabledGm.SetValue(value);
+                _isPrintLogoEnabledGm.SetBoolValue(value);
                 OnPropertyChanged("PrintLogoGm");
             }
         }
 
         public bool PrintLogoZm
         {
-            get { return _isPrintLogoEnabledZm.ToBoolean().GetValueOrDefault(); }
+            get { return _isPrintLogoEnabledZm.GetBoolValue().GetValueOrDefault(); }
             set
             {
-                if (_isPrintLogoEnabledZm.ToBoolean().GetValueOrDefault() == value)
+                if (_isPrintLogoEnabledZm.GetBoolValue().GetValueOrDefault() == value)
                 {
                     return;
                 }
 
-                _isPrintLogoEnabledZm.SetValue(value);
+                _isPrintLogoEnabledZm.SetBoolValue(value);
                 OnPropertyChanged("PrintLogoZm");
             }
         }
 
         public bool IsStartEndSoundActivated
         {
-            get { return _isStartEndSoundEnabled.ToBoolean().GetValueOrDefault(); }
+            get { return _isStartEndSoundEnabled.GetBoolValue().GetValueOrDefault(); }
             set
             {
-                if (_isStartEndSoundEnabled.ToBoolean().GetValueOrDefault() == value)
+                if (_isStartEndSoundEnabled.GetBoolValue().GetValueOrDefault() == value)
                 {
                     return;
                 }
 
-                _isStartEndSoundEnabled.SetValue(value);
+                _isStartEndSoundEnabled.SetBoolValue(value);
                 OnPropertyChanged("IsStartEndSoundActivated");
             }
         }
 
         public bool IsPasswordActivated
         {
-            get { return _isPasswordActivated.ToBoolean().GetValueOrDefault(); }
+            get { return _isPasswordActivated.GetBoolValue().GetValueOrDefault(); }
             // Unlike the other flags, this one is saved immediately. Activation or deactivation
             // therefore persists even if the window is later closed with a false result.
             set
             {
-                if (_isPasswordActivated.ToBoolean().GetValueOrDefault() == value)
+                if (_isPasswordActivated.GetBoolValue().GetValueOrDefault() == value)
                 {
                     return;
                 }
 
-                _isPasswordActivated.SetValue(value);
-                WpSettingsManager.Instance.Save();
+                _isPasswordActivated.SetBoolValue(value);
+                WpSettingsManager.Instance.SaveAll();
 
                 OnPropertyChanged("IsPasswordActivated");
             }
@@ -142,7 +142,7 @@ namespace GarlaLio.Windows.SettingsWindow
                 // case. Clearing a password writes string.Empty, so that is the only "unset" value
                 // these handlers produce.
                 return 
-                    wpSettingsManager.GetString(WpSettingKey.DeleteClient).CompareToIgnoreCase(string.Empty)
+                    string.Compare(wpSettingsManager.GetGlobalSetting(PropertyName.Global.DeleteClientPassword, string.Empty).Value, string.Empty, StringComparison.CurrentCultureIgnoreCase)
                     != 0;
             }
         }
@@ -154,13 +154,13 @@ namespace GarlaLio.Windows.SettingsWindow
                 var wpSettingsManager = WpSettingsManager.Instance;
 
                 return 
-                    wpSettingsManager.GetString(WpSettingKey.DataTransfer).CompareToIgnoreCase(string.Empty)
+                    string.Compare(wpSettingsManager.GetGlobalSetting(PropertyName.Global.DataTransferPassword, string.Empty).Value, string.Empty, StringComparison.CurrentCultureIgnoreCase)
                     != 0;
             }
         }
 
         public bool IsGeneralFundamentalQuestionsPasswordSet =>
-            WpSettingsManager.Instance.GetString(WpSettingKey.GeneralFundamentalQuestions).CompareToIgnoreCase(string.Empty) != 0;
+            string.Compare(WpSettingsManager.Instance.GetGlobalSetting(PropertyName.Global.GeneralQuestionsPassword, string.Empty).Value, string.Empty, StringComparison.CurrentCultureIgnoreCase) != 0;
 
         public DelegateCommand CheckDmsDbVersionCommand
         {
@@ -188,7 +188,7 @@ namespace GarlaLio.Windows.SettingsWindow
             {
                 var versions = mgr.GetVersionsOfMigrations(dbMigrationsToMigrate).Select(version => version.ToString());
                 SynMessageBox.Show(
-                                    this,
+                                    this.ParentWindow,
                                     string.Format("Votre base de données est obsolète ({0}).\r\nMigrations en attente :\r\n{1}",
                                                     longLatestVersion, String.Join("\r\n", versions)),
                                     TextContents.DMS_MESSAGEBOX_TITLE,
@@ -197,7 +197,7 @@ namespace GarlaLio.Windows.SettingsWindow
             }
             else
             {
-                SynMessageBox.Show(this,
+                SynMessageBox.Show(this.ParentWindow,
                                     string.Format("Votre base de données est à jour ({0}).",
                                                     longLatestVersion),
                                     TextContents.DMS_MESSAGEBOX_TITLE,
@@ -232,7 +232,7 @@ namespace GarlaLio.Windows.SettingsWindow
                 // database now reports rather than the value from before.
                 var newLongDbVersion = mgr.GetModuleDbVersion(ModuleNames.DMS_MODULE);
                 SynMessageBox.Show(
-                                    this,
+                                    this.ParentWindow,
                                     string.Format("Votre base de données a été migrée avec succès.\r\nVersion actuelle : {0}",
                                                     newLongDbVersion),
                                     TextContents.DMS_MESSAGEBOX_TITLE,
@@ -242,7 +242,7 @@ namespace GarlaLio.Windows.SettingsWindow
             catch (Exception ex)
             {
                 SynMessageBox.Show(
-                                    this,
+                                    this.ParentWindow,
                                     string.Format("{0}\r\nUne erreur est survenue lors de la migration de votre base de données : {1}",
                                                     ex.Message,
                                                     ex.InnerException == null ? string.Empty : ex.InnerException.Message),
@@ -361,15 +361,15 @@ namespace GarlaLio.Windows.SettingsWindow
                 return;
 
             var password = pBox.Password;
-            if (password.CompareToIgnoreCase(TextContents.CYTERIX_PWD) == 0)
+            if (string.Compare(password, TextContents.CYTERIX_PWD, StringComparison.CurrentCultureIgnoreCase) == 0)
             {
                 IsPasswordActivated = false;
-                SynMessageBox.Show(this, TextContents.ACCESS_MANAGEMENT_HAS_BEEN_DEACTIVATED, "", SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                SynMessageBox.Show(this.ParentWindow, TextContents.ACCESS_MANAGEMENT_HAS_BEEN_DEACTIVATED, "", SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
             }
             else
             {
                 SynMessageBox.Show(
-                    this, 
+                    this.ParentWindow, 
                     TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR, 
                     TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR_TITLE, 
                     SynMessageBoxButtons.OK, 
@@ -383,7 +383,7 @@ namespace GarlaLio.Windows.SettingsWindow
         private void OnActivatePassword()
         {
             IsPasswordActivated = true;
-            var result = SynMessageBox.Show(this, TextContents.ACCESS_MANAGEMENT_HAS_BEEN_ACTIVATED, TextContents.ACCESS_MANAGEMENT_ACTIVATION_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+            var result = SynMessageBox.Show(this.ParentWindow, TextContents.ACCESS_MANAGEMENT_HAS_BEEN_ACTIVATED, TextContents.ACCESS_MANAGEMENT_ACTIVATION_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
         }
 
         private void OnOpenImage()
@@ -430,16 +430,16 @@ namespace GarlaLio.Windows.SettingsWindow
             var wpSettingsManager = WpSettingsManager.Instance;
             // The store is re-read here so the check below sees the stored value, not the copy
             // loaded when the window opened.
-            wpSettingsManager.Initialize();
+            wpSettingsManager.LoadGlobalSettings();
 
-            var deleteClient = wpSettingsManager.GetString(WpSettingKey.DeleteClient);
+            var deleteClient = wpSettingsManager.GetGlobalSetting(PropertyName.Global.DeleteClientPassword, string.Empty).Value;
             // IsDeleteClientPasswordSet reads the store again, so it agrees with deleteClient
             // fetched just above.
             if (IsDeleteClientPasswordSet)
             {
-                if (passwordBox.Password.CompareToIgnoreCase(deleteClient) != 0)
+                if (string.Compare(passwordBox.Password, deleteClient, StringComparison.CurrentCultureIgnoreCase) != 0)
                 {
-                    SynMessageBox.Show(this, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Error);
+                    SynMessageBox.Show(this.ParentWindow, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Error);
                 }
                 else
                 {
@@ -447,10 +447,10 @@ namespace GarlaLio.Windows.SettingsWindow
                     // An empty string means "no password", which is the same test the
                     // IsDeleteClientPasswordSet getter uses. The value is saved at once instead of
                     // waiting for the window to close.
-                    wpSettingsManager.SetString(WpSettingKey.DeleteClient, string.Empty);
-                    wpSettingsManager.Save();
+                    wpSettingsManager.GetGlobalSetting(PropertyName.Global.DeleteClientPassword, string.Empty).Value = string.Empty;
+                    wpSettingsManager.SaveAll();
 
-                    SynMessageBox.Show(this, TextContents.DELETED_PASSWORD, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                    SynMessageBox.Show(this.ParentWindow, TextContents.DELETED_PASSWORD, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
                     // The binding does not see the change otherwise, because the property is
                     // computed from the store and has no backing field.
                     OnPropertyChanged("IsDeleteClientPasswordSet");
@@ -465,15 +465,15 @@ namespace GarlaLio.Windows.SettingsWindow
                 // screen whatever the dialog returns.
                 passwordBox.Clear();
 
-                var progressWindow = new FreezingWindow.FreezingWindow(WindowMode.Transfer);
-                progressWindow.SetStatusDelegate(progressWindow.GetStatusDelegate(progressWindow, new SetDeletePassword(WpSettingKey.DeleteClient, TextContents.FOU_PASSWORD)));
+                var progressWindow = new FreezingWindow.FreezingWindow(WindowMode.SetPassword);
+                progressWindow.DataContext = new FreezingWindowViewModel(progressWindow, WpSingleton.Instance.CurrentJahresabschluss, PropertyName.Global.DeleteClientPassword, TextContents.FOU_PASSWORD);
 
                 var result = progressWindow.ShowDialog();
                 // ShowDialog returns bool?. A null or false result means the new password was not
                 // confirmed, so no success message is shown and the flag is not refreshed.
                 if (result.HasValue && result.Value)
                 {
-                    SynMessageBox.Show(this, TextContents.PWD_MODIFICATION_SUCCESSFULL, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                    SynMessageBox.Show(this.ParentWindow, TextContents.PWD_MODIFICATION_SUCCESSFULL, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
                     OnPropertyChanged("IsDeleteClientPasswordSet");
                 }
 
@@ -491,22 +491,22 @@ namespace GarlaLio.Windows.SettingsWindow
                 return;
 
             var wpSettingsManager = WpSettingsManager.Instance;
-            wpSettingsManager.Initialize();
+            wpSettingsManager.LoadGlobalSettings();
 
-            var deleteClient = wpSettingsManager.GetString(WpSettingKey.DataTransfer);
+            var deleteClient = wpSettingsManager.GetGlobalSetting(PropertyName.Global.DataTransferPassword, string.Empty).Value;
             if (IsDataTransferPasswordSet)
             {
-                if (passwordBox.Password.CompareToIgnoreCase(deleteClient) != 0)
+                if (string.Compare(passwordBox.Password, deleteClient, StringComparison.CurrentCultureIgnoreCase) != 0)
                 {
-                    SynMessageBox.Show(this, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Error);
+                    SynMessageBox.Show(this.ParentWindow, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Error);
                 }
                 else
                 {
                     passwordBox.Clear();
-                    wpSettingsManager.SetString(WpSettingKey.DataTransfer, string.Empty);
-                    wpSettingsManager.Save();
+                    wpSettingsManager.GetGlobalSetting(PropertyName.Global.DataTransferPassword, string.Empty).Value = string.Empty;
+                    wpSettingsManager.SaveAll();
 
-                    SynMessageBox.Show(this, TextContents.DELETED_PASSWORD, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                    SynMessageBox.Show(this.ParentWindow, TextContents.DELETED_PASSWORD, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
                     OnPropertyChanged("IsDataTransferPasswordSet");
                 }
             }
@@ -517,13 +517,13 @@ namespace GarlaLio.Windows.SettingsWindow
 
                 passwordBox.Clear();
 
-                var progressWindow = new FreezingWindow.FreezingWindow(WindowMode.Transfer);
-                progressWindow.SetStatusDelegate(progressWindow.GetStatusDelegate(progressWindow, new SetDeletePassword(WpSettingKey.DataTransfer, TextContents.FOU_PASSWORD)));
+                var progressWindow = new FreezingWindow.FreezingWindow(WindowMode.SetPassword);
+                progressWindow.DataContext = new FreezingWindowViewModel(progressWindow, WpSingleton.Instance.CurrentJahresabschluss, PropertyName.Global.DataTransferPassword, TextContents.FOU_PASSWORD);
 
                 var result = progressWindow.ShowDialog();
                 if (result.HasValue && result.Value)
                 {
-                    SynMessageBox.Show(this, TextContents.PWD_MODIFICATION_SUCCESSFULL, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                    SynMessageBox.Show(this.ParentWindow, TextContents.PWD_MODIFICATION_SUCCESSFULL, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
                     OnPropertyChanged("IsDataTransferPasswordSet");
                 }
 
@@ -540,20 +540,20 @@ namespace GarlaLio.Windows.SettingsWindow
                 return;
 
             var wpSettingsManager = WpSettingsManager.Instance;
-            wpSettingsManager.Initialize();
+            wpSettingsManager.LoadGlobalSettings();
 
-            var generalFundamentalQuestions = wpSettingsManager.GetString(WpSettingKey.GeneralFundamentalQuestions);
+            var generalFundamentalQuestions = wpSettingsManager.GetGlobalSetting(PropertyName.Global.GeneralQuestionsPassword, string.Empty).Value;
             if (IsGeneralFundamentalQuestionsPasswordSet)
             {
-                if (pBox.Password.CompareToIgnoreCase(generalFundamentalQuestions) != 0)
+                if (string.Compare(pBox.Password, generalFundamentalQuestions, StringComparison.CurrentCultureIgnoreCase) != 0)
                 {
-                    SynMessageBox.Show(this, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Error);
+                    SynMessageBox.Show(this.ParentWindow, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR, TextContents.ACCESS_MANAGEMENT_DEACTIVATION_ERROR_TITLE, SynMessageBoxButtons.OK, SynMessageBoxIcons.Error);
                     return;
                 }
                 pBox.Clear();
-                wpSettingsManager.SetString(WpSettingKey.GeneralFundamentalQuestions, string.Empty);
-                wpSettingsManager.Save();
-                SynMessageBox.Show(this, TextContents.DELETED_PASSWORD, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                wpSettingsManager.GetGlobalSetting(PropertyName.Global.GeneralQuestionsPassword, string.Empty).Value = string.Empty;
+                wpSettingsManager.SaveAll();
+                SynMessageBox.Show(this.ParentWindow, TextContents.DELETED_PASSWORD, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
                 OnPropertyChanged(nameof(IsGeneralFundamentalQuestionsPasswordSet));
             }
             else
@@ -563,14 +563,14 @@ namespace GarlaLio.Windows.SettingsWindow
 
                 pBox.Clear();
 
-                var progressWindow = new FreezingWindow.FreezingWindow(WindowMode.Transfer);
-                progressWindow.SetStatusDelegate(progressWindow.GetStatusDelegate(progressWindow, new SetDeletePassword(WpSettingKey.GeneralFundamentalQuestions, TextContents.FOU_PASSWORD)));
+                var progressWindow = new FreezingWindow.FreezingWindow(WindowMode.SetPassword);
+                progressWindow.DataContext = new FreezingWindowViewModel(progressWindow, WpSingleton.Instance.CurrentJahresabschluss, PropertyName.Global.GeneralQuestionsPassword, TextContents.FOU_PASSWORD);
                 var result = progressWindow.ShowDialog();
                 // `result ?? false` treats a null dialog result as cancelled.
                 if (!(result ?? false))
                     return;
 
-                SynMessageBox.Show(this, TextContents.PWD_MODIFICATION_SUCCESSFULL, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
+                SynMessageBox.Show(this.ParentWindow, TextContents.PWD_MODIFICATION_SUCCESSFULL, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
                 OnPropertyChanged(nameof(IsGeneralFundamentalQuestionsPasswordSet));
             }
         }
@@ -599,12 +599,12 @@ namespace GarlaLio.Windows.SettingsWindow
         /// </summary>
         private bool ValidatePasswordBox(PasswordBox pBox)
         {
-            if (pBox.Password.CompareToIgnoreCase(TextContents.CYTERIX_PWD) == 0)
+            if (string.Compare(pBox.Password, TextContents.CYTERIX_PWD, StringComparison.CurrentCultureIgnoreCase) == 0)
             {
                 return true;
             }
             
-            SynMessageBox.Show(this, TextContents.PASSWORD_INCORRECT_MSGBOX, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+            SynMessageBox.Show(this.ParentWindow, TextContents.PASSWORD_INCORRECT_MSGBOX, TextContents.PASSWORD_MANAGEMENT, SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
             return false;
         }
 
@@ -620,7 +620,7 @@ namespace GarlaLio.Windows.SettingsWindow
                 // The logo is written before the settings are saved. Each writes its own store, so
                 // one can succeed while the other fails.
                 SaveCompanyInfo();
-                WpSettingsManager.Instance.Save();
+                WpSettingsManager.Instance.SaveAll();
             }
 
             base.CloseWindow(result);
@@ -639,7 +639,7 @@ namespace GarlaLio.Windows.SettingsWindow
                 }
                 else
                 {
-                    res.Logo = CompanyLogo;
+                    res.SetContent(CompanyLogo);
                     wpsoftDB.Save(res);
                 }
             }
@@ -663,7 +663,7 @@ namespace GarlaLio.Windows.SettingsWindow
                     return;
                 }
 
-                CompanyLogo = res.Logo;
+                CompanyLogo = res.GetContent();
             }
         }
     }

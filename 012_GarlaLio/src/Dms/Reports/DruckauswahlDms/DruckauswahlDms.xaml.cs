@@ -18,7 +18,7 @@ namespace GarlaLio.Dms.Reports.DruckauswahlDms
 
     public override void InitPage()
     {
-      WpStartUp.InitializePage(this);
+      base.InitPage();
       // Documents are loaded before the view model becomes the DataContext, so bindings see the
       // filled list at once.
       _attachmentPrintViewModel.Init();

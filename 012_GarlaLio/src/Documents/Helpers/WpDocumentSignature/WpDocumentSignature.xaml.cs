@@ -40,6 +40,16 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
         private WpBasicPage _tabbedParentPage;
 
+        /// <summary>
+        /// Used hours of the page, kept in step by the page from its hours input.
+        /// </summary>
+        public string HoursSpend { get; set; }
+
+        /// <summary>
+        /// Result message of a check that uses the control as its result carrier (KonzernBasicPage.CheckCanBeFinished).
+        /// </summary>
+        public string Success { get; set; }
+
         private string _ordnerablagePfad;
 
         private static WpDocumentSignatureInfoWindow _wpDocumentSignatureInfoWindow;
@@ -403,15 +413,17 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
         /// A "!" in front of a role word excludes that role. Matching uses substrings. For example,
         /// "All,!Approver" yields reviewers, auditors, supervisors, editors and checkers, but no
         /// approvers. A null filter throws, and an empty filter yields an empty list.
+        /// The role words stand for the team roles of the open year-end: Reviewer = Pruefer, Approver =
+        /// VerantwortlicherWp, Auditor = Pruefungsleiter, Supervisor = Qualitaetssicherer, Editor = Assistent,
+        /// Checker = Berichtskritiker, Observer = AuftragsbegleitenderQS, Deputy = Mitunterzeichner.
         /// </summary>
         private List<PruefungsTeamMitglied> ExtractMembers(string filterString)
         {
             var pruefungsTeamMitgliedList = new List<PruefungsTeamMitglied>();
             using (var wpSoftContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                // The team lists of the selected audit must be joined before they are read below.
-                wpSoftContext.JoinWithWpPruefungseinheit(WpSoftExtensions.SelectedPruefung);
-                var pruefungsTeamMitglieder = WpSoftExtensions.SelectedPruefung.PruefungsTeamMitgliedList.ToList();
+                // The open year-end loads its team itself on first read.
+                var pruefungsTeamMitglieder = WpSingleton.Instance.CurrentJahresabschluss.AllActivePruefungsTeamMitglieder.ToList();
 
                 // "!Reviewer" itself contains "Reviewer", so the negation test must be part of
                 // each condition and cannot be left to the positive match.
@@ -426,44 +438,44 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
                 if (aReviewer)
                 {
-                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsReviewer));
+                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsPruefer));
                 }
 
                 if (aApprover)
                 {
-                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsApprover));
+                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsVerantwortlicherWp));
                 }
 
                 if (aAuditor)
                 {
-                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsAuditor));
+                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsPruefungsleiter));
                 }
 
                 if (aSupervisor)
                 {
-                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsSupervisor));
+                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsQualitaetssicherer));
                 }
 
                 if (aEditor)
                 {
-                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsEditor));
+                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsAssistent));
                 }
 
                 if (aChecker)
                 {
-                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsChecker));
+                    pruefungsTeamMitgliedList.AddRange(pruefungsTeamMitglieder.Where(c => c.IsBerichtskritiker));
                 }
 
                 if (aObserver)
                 {
-                    // Observers and deputies come from AllePruefungsTeamMitglieder, not from
-                    // PruefungsTeamMitgliedList like the other roles.
-                    pruefungsTeamMitgliedList.AddRange(WpSoftExtensions.SelectedPruefung.AllePruefungsTeamMitglieder.ToList().Where(c => c.IsObserver));
+                    // Observers and deputies come from the whole team (PruefungsTeamMitglieder), not
+                    // from the active members like the other roles.
+                    pruefungsTeamMitgliedList.AddRange(WpSingleton.Instance.CurrentJahresabschluss.PruefungsTeamMitglieder.ToList().Where(c => c.IsAuftragsbegleitenderQS));
                 }
 
                 if (aDeputy)
                 {
-                    pruefungsTeamMitgliedList.AddRange(WpSoftExtensions.SelectedPruefung.AllePruefungsTeamMitglieder.ToList().Where(c => c.IsDeputy));
+                    pruefungsTeamMitgliedList.AddRange(WpSingleton.Instance.CurrentJahresabschluss.PruefungsTeamMitglieder.ToList().Where(c => c.IsMitunterzeichner));
                 }
 
                 // A member with several matching roles is added once per role. Distinct removes
@@ -475,9 +487,9 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                     pruefungsTeamMitgliedList.RemoveAll(c => c.IsBefangen);
                 }
 
-                // Members with any Ausgeschieden text are always removed, whatever the filter or
+                // Members who left the team (archived) are always removed, whatever the filter or
                 // the befangen setting.
-                pruefungsTeamMitgliedList.RemoveAll(c => !string.IsNullOrEmpty(c.Ausgeschieden));
+                pruefungsTeamMitgliedList.RemoveAll(c => c.IsArchived);
 
             }                
             

@@ -103,7 +103,7 @@ internal class AuflistungDerDateianhangsDokumenteViewModel : DruckauswahlDmsView
     private void PrintAttachment(AttachmentViewModel attachment)
     {
         // Printing goes through the list overload with a single attachment.
-        attachmentPrintingService.PrintAttachments(new System.Collections.Generic.List<Models.Entities.Attachment>{attachment.Entity});
+        attachmentPrintingService.PrintAttachments(new System.Collections.Generic.List<Models.Entities.Attachment>{attachment.Entity}, Documents.Helpers.PrintSignatures.GetSelectedPrinter());
     }
 
     private void OnAttachmentRenamed(Models.Entities.Attachment attachment)

@@ -11,7 +11,7 @@ namespace GarlaLio.Documents.Reports.AufstellungDatenbankInhalt
     /// </summary>
     public partial class AufstellungDatenbankInhalt : WpBasicPageWrapper
     {
-        private readonly ReportContentViewModel _viewModel = new ReportContentViewModel();
+        private readonly AufstellungDatenbankInhaltViewModel _viewModel = new AufstellungDatenbankInhaltViewModel();
 
         public AufstellungDatenbankInhalt()
         {
@@ -29,7 +29,7 @@ namespace GarlaLio.Documents.Reports.AufstellungDatenbankInhalt
 
             // Loading runs before the grid is bound, so the list is already filled when bindings
             // first read Contents.
-            _viewModel.LoadContents();
+            _viewModel.Init();
             this.ContentGrid.DataContext = _viewModel;
         }
     }

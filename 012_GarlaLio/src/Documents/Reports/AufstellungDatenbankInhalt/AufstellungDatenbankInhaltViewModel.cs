@@ -26,7 +26,7 @@ namespace GarlaLio.Documents.Reports.AufstellungDatenbankInhalt
             {
                 // Each client entry is followed directly by its own closing entries, so the flat
                 // list reads as client header, then closings.
-                foreach (Mandant client in db.EditableMandants().OrderBy(cl => cl.MandantName))
+                foreach (Mandant client in db.AllMandants(true).OrderBy(cl => cl.MandantName))
                 {
                     Contents.Add(new DatenbankInhaltViewModel
                     {

@@ -34,7 +34,7 @@ internal class PositionssucheViewModel : ViewModelBase
             using var context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
             // Other clients only, compared by name ignoring case, and only those whose group flag
             // differs from the current client's.
-            var mandants = context.EditableMandants().Where(ma =>
+            var mandants = context.AllMandants().Where(ma =>
                     !WpSingleton.Instance.CurrentMandant.MandantName.Equals(ma.MandantName, StringComparison.CurrentCultureIgnoreCase) &&
                     WpSingleton.Instance.CurrentMandant.IsKonzern != ma.IsKonzern)
                 .ToList();
@@ -58,7 +58,7 @@ internal class PositionssucheViewModel : ViewModelBase
                     Position mandantHeader = null;
                     // Previous closings and backed-up ones are excluded, so each remaining closing
                     // date appears at most once per client.
-                    foreach (var jap in jahresabschlusse.Where(j => !j.IsPreviousJahresabschluss))
+                    foreach (var jap in jahresabschlusse.Where(j => !j.IsZmPrevious))
                     {
                         var positionDocument = documents.FirstOrDefault(wd =>
                             wd.JahresabschlussId == jap.Id);

@@ -103,24 +103,24 @@ namespace GarlaLio.Services.Attachments.Creating
             {
                 Attachment newAttachment = null;
 
-                // When contextId2 is the false string, only top-level children match, so a child
-                // with the same path under a subdocument counts as new.
+                // When contextId2 is the false string, only attachments outside a sub-box (no
+                // ContextId2) match, so one with the same path in a sub-box counts as new.
                 if (StringIs.Equal(contextId2, Booleans.StringValue.False))
-                    newAttachment = document.Children.FirstOrDefault(c => StringIs.Equal(c.Path, filePath) && c.Subdocument == null);
+                    newAttachment = document.Attachments.FirstOrDefault(c => StringIs.Equal(c.FilePath, filePath) && string.IsNullOrEmpty(c.ContextId2));
                 else
-                    newAttachment = document.Children.FirstOrDefault(c => StringIs.Equal(c.Path, filePath));
+                    newAttachment = document.Attachments.FirstOrDefault(c => StringIs.Equal(c.FilePath, filePath));
 
 
-                if (newAttachment.IsNotNull())
+                if (newAttachment != null)
                 {
                     // An already-added attachment is not stored again; the user is told and the
                     // existing Guid is returned.
                     if (AttachmentAlreadyAdded(newAttachment))
                     {
-                        var m = MessageBox.Show(StringFormats.English.FileAttachmentTest(Translations.CommonTranslations.AttachmentAlreadyPresent, newAttachment.InternalFilename, Translations.CommonTranslations.WishToAddAlreadyExistingAttachment),
+                        var m = MessageBox.Show(StringFormats.English.FileAttachmentTest(Translations.CommonTranslations.AttachmentAlreadyPresent, newAttachment.Filename, Translations.CommonTranslations.WishToAddAlreadyExistingAttachment),
                             Translations.CommonTranslations.AttachmentAlreadyPresent, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-                        newDocGuid = newAttachment.Guid;
+                        newDocGuid = newAttachment.Id;
                         
                     }
 
@@ -131,13 +131,13 @@ namespace GarlaLio.Services.Attachments.Creating
                         var newAtt = new Attachment(filePath, contextId, contextId2);
 
                         await
-                            _attachmentDataService.AddAttachment(document, newAtt, newAttachment, filePath);
+                            _attachmentDataService.ReplaceAttachment(document, newAtt, newAttachment, filePath);
 
                         _eventAggregator.GetEvent<AttachmentRemovedEvent>().Publish(newAttachment);
 
                         _eventAggregator.GetEvent<AttachmentAddedEvent>().Publish(newAtt);
 
-                        newDocGuid = newAtt.Guid;
+                        newDocGuid = newAtt.Id;
                         newAtt = null;
 
                     }
@@ -154,7 +154,7 @@ namespace GarlaLio.Services.Attachments.Creating
 
                     _eventAggregator.GetEvent<AttachmentAddedEvent>().Publish(newAtt);
 
-                    newDocGuid = newAtt.Guid;
+                    newDocGuid = newAtt.Id;
                     newAtt = null;
                 }
 
@@ -188,7 +188,7 @@ namespace GarlaLio.Services.Attachments.Creating
         {
             // The default button is No, so confirming without a choice keeps the existing
             // attachment; Cancel is treated like No.
-            var result = MessageBox.Show(StringFormats.English.FileAttachmentTest(Translations.CommonTranslations.AttachmentAlreadyPresent, attachment.InternalFilename, Translations.CommonTranslations.WishToAddAlreadyExistingAttachment),
+            var result = MessageBox.Show(StringFormats.English.FileAttachmentTest(Translations.CommonTranslations.AttachmentAlreadyPresent, attachment.Filename, Translations.CommonTranslations.WishToAddAlreadyExistingAttachment),
                 Translations.CommonTranslations.AttachmentAlreadyPresent, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxResult.No);
 
             return result == MessageBoxResult.Yes;

@@ -26,6 +26,8 @@ namespace GarlaLio.Services.Attachments.Data
                     attachment.WpDocumentId = document.Id;
                     attachment.Position = db.GetTable<Attachment>().Count(a => a.WpDocumentId == document.Id);
                     attachment.CreatedOn = attachment.UpdatedOn = DateTime.Now;
+                    // TempFilename is a NotNull column; the local copy is only made when the attachment is opened.
+                    attachment.TempFilename ??= string.Empty;
                     db.Insert(attachment);
                     db.Insert(new AttachmentsData { Id = attachment.Id, Data = File.ReadAllBytes(filePath) });
                 }
@@ -47,6 +49,7 @@ namespace GarlaLio.Services.Attachments.Data
                     var data = File.ReadAllBytes(filePath);
                     db.GetTable<AttachmentsData>().Where(d => d.Id == attachment.Id).Set(d => d.Data, data).Update();
                     attachment.UpdatedOn = lastWriteTime;
+                    attachment.FileTimeStamp = lastWriteTime;
                     attachment.FileSize = data.LongLength;
                     db.Update(attachment);
                 }

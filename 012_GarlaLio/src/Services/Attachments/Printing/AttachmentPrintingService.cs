@@ -12,7 +12,7 @@ using MinoTia;
 
 namespace GarlaLio.Services.Attachments.Printing
 {
-    public class AttachmentPrintingService : IAttachmentPrintingService
+    public partial class AttachmentPrintingService : IAttachmentPrintingService
     {
         private readonly IAttachmentDataService _attachmentDataService;
         private readonly IAttachmentPathLocatorService _attachmentPathLocatorService;
@@ -45,7 +45,7 @@ namespace GarlaLio.Services.Attachments.Printing
                 }
                 catch (Exception ex)
                 {
-                    _log.Fatal(string.Concat("Printing the attachment ", attachmentToPrint.DocPath, " failed."), ex);
+                    _log.Fatal(string.Concat("Printing the attachment ", attachmentToPrint.FilePath, " failed."), ex);
                 }
             }
         }
@@ -70,25 +70,25 @@ namespace GarlaLio.Services.Attachments.Printing
             // not-printable notice and is never opened.
             if (attachment.LINK)
             {
-                SynMessageBox.Show(string.Concat(Resource.AttachmentNotPrintableStart, attachment.DocPath, Resource.AttachmentNotPrintableEnd), Resource.PrintAttachmentTitle
+                SynMessageBox.Show(string.Concat(Resource.AttachmentNotPrintableStart, attachment.FilePath, Resource.AttachmentNotPrintableEnd), Resource.PrintAttachmentTitle
                     , SynMessageBoxButtons.OK, SynMessageBoxIcons.Information);
             }
             else if (attachment.Link)
             {
                 // Open the link
-                OpenLink(attachment.LinkPath, printer);
+                OpenLink(attachment.GetRealFilePath(), printer);
             }
             else
             {
                 // Get the file path
-                Guid attachmentId = !string.IsNullOrEmpty(attachment.FilePath) ? attachment.Id : attachment.ParentId.Value;
+                Guid attachmentId = !string.IsNullOrEmpty(attachment.FilePath) ? attachment.Id : attachment.WpDocumentId.Value;
                 // The path is resolved from the attachment's own Id when FilePath is set,
-                // otherwise from ParentId; a missing ParentId throws here and is caught by the
+                // otherwise from WpDocumentId; a missing WpDocumentId throws here and is caught by the
                 // loop in PrintAttachments.
-                string path = _attachmentPathLocatorService.GetValidFilePath(attachmentId, attachment.DocPath);
+                string path = _attachmentPathLocatorService.GetPathForTemporaryFile(attachmentId, Path.GetFileName(attachment.GetRealFilePath()));
                 // The binary data must be written to the path before the shell opens it, or the
                 // print verb would find no file.
-                await _attachmentDataService.LoadAttachmentBinaryDataAsync(attachment, path);
+                await _attachmentDataService.CopyAttachmentIntoFileSystem(attachment, path);
 
                 // Open the file
                 OpenLink(path, printer);
@@ -114,18 +114,18 @@ namespace GarlaLio.Services.Attachments.Printing
                 // Without a usable printer the plain print verb is used and the system's default
                 // printer applies; otherwise the OpenInNewProcess verb is used with the printer
                 // name as the argument.
-                if (printer == null || String.IsNullOrWhiteSpace(printer.ToString()) || String.IsNullOrEmpty(printer.Name))
+                if (printer == null || String.IsNullOrWhiteSpace(printer.ToString()) || String.IsNullOrEmpty(printer.PrinterName))
                 {
                     info.Verb = Resource.Print;
                 }
                 else
                 {
                     info.Verb = Resource.OpenInNewProcess;
-                    if (!String.IsNullOrEmpty(printer.Name))
+                    if (!String.IsNullOrEmpty(printer.PrinterName))
                     {
                         // The quotes keep a printer name that contains spaces together as a single
                         // argument.
-                        info.Arguments = String.Format("\"{0}\"", printer.Name);
+                        info.Arguments = String.Format("\"{0}\"", printer.PrinterName);
                     }
                 }
 
@@ -140,7 +140,7 @@ namespace GarlaLio.Services.Attachments.Printing
                 }
                 else
                 {
-                    string[] messageParts = { Resource.FileName, Path.GetFileNameWithoutExtension(path), Resource.Printer, printer.Name, Resource.WarningChromeNotSupportPrintInSpecifyPrinter };
+                    string[] messageParts = { Resource.FileName, Path.GetFileNameWithoutExtension(path), Resource.Printer, printer.PrinterName, Resource.WarningChromeNotSupportPrintInSpecifyPrinter };
 
                     MinoTia.SynMessageBoxResult isNewVersionFinished = MinoTia.SynMessageBox.Show(string.Concat(messageParts), Resource.OpenFileErrorTitle
                         , MinoTia.SynMessageBoxButtons.OK , MinoTia.SynMessageBoxIcons.Information);
@@ -167,7 +167,7 @@ namespace GarlaLio.Services.Attachments.Printing
             {
                 if (x.ATTA_FILE)
                 {
-                    if (x.ATTA_FILE && App.IsNetwork)
+                    if (x.ATTA_FILE && IsNetwork)
                         return (x.LINK ? 1 : 0) == 1;
                     else
                         return false;
@@ -182,7 +182,7 @@ namespace GarlaLio.Services.Attachments.Printing
         {
             // On a network installation no warning list is built; null is returned instead of an
             // empty list, which is why the caller checks for null.
-            if (App.IsNetwork)
+            if (IsNetwork)
             {
                 return null;
             }
@@ -193,8 +193,8 @@ namespace GarlaLio.Services.Attachments.Printing
 
         private static void ShowWarningToUser(List<Attachment> attachments)
         {
-            // One DocPath per line, so the user sees every skipped attachment in a single message.
-            var allFilesName = string.Join(Environment.NewLine, attachments.Select(x => x.DocPath).ToList());
+            // One FilePath per line, so the user sees every skipped attachment in a single message.
+            var allFilesName = string.Join(Environment.NewLine, attachments.Select(x => x.FilePath).ToList());
             MinoTia.SynMessageBoxResult networkAndXpMessage = MinoTia.SynMessageBox.Show(
                                 string.Concat(Resource.AttachmentErrorCopyToClipboard , Environment.NewLine , allFilesName),
                                 Resource.AttachmentError,

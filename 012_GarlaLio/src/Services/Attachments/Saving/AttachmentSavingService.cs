@@ -13,7 +13,7 @@ using GarlaLio.Services.Attachments.Data;
 namespace GarlaLio.Services.Attachments.Saving
 {
 
-    public class AttachmentSavingService : IAttachmentSavingService
+    public partial class AttachmentSavingService : IAttachmentSavingService
     {
         private static readonly ILog _log = LogManager.GetLogger( MethodBase.GetCurrentMethod().DeclaringType );
 
@@ -51,20 +51,20 @@ namespace GarlaLio.Services.Attachments.Saving
 
             foreach ( var attachment in attachmentsWhichCanBeOpened )
             {
-                var fileName = Path.Combine( selectedDirectory, attachment.DisplayedName );
-                // DisplayedName is joined to the folder as given. If it is rooted or holds ".."
+                var fileName = Path.Combine( selectedDirectory, attachment.Filename );
+                // Filename is joined to the folder as given. If it is rooted or holds ".."
                 // segments, the combined path can point outside the chosen folder, so such names
                 // are reported and skipped.
                 if ( !IsInsideDirectory( selectedDirectory, fileName ) )
                 {
                     _log.Error( $"Failed to save attachment to location {fileName}" );
-                    SynMessageBox.Show( $"Nepodarilo sa uložiť prílohu {attachment.DisplayedName} na disk.", "Chyba", SynMessageBoxButtons.OK, SynMessageBoxIcons.Error );
+                    SynMessageBox.Show( $"Nepodarilo sa uložiť prílohu {attachment.Filename} na disk.", "Chyba", SynMessageBoxButtons.OK, SynMessageBoxIcons.Error );
                     continue;
                 }
 
                 // The overwrite prompt appears only for files that already exist, because the
                 // check short-circuits.
-                if ( !File.Exists( fileName ) || SynMessageBox.Show( $"Súbor '{attachment.DisplayedName}' už existuje. Chcete existujúci súbor prepísať?", "Upozornenie", SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Error ) == SynMessageBoxResult.Yes )
+                if ( !File.Exists( fileName ) || SynMessageBox.Show( $"Súbor '{attachment.Filename}' už existuje. Chcete existujúci súbor prepísať?", "Upozornenie", SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Error ) == SynMessageBoxResult.Yes )
                 {
                     await SaveAttachmentToLocation( attachment, fileName );
                 }
@@ -83,7 +83,7 @@ namespace GarlaLio.Services.Attachments.Saving
 
             var saveFileDialog = new Microsoft.Win32.SaveFileDialog
             {
-                FileName = attachment.DisplayedName
+                FileName = attachment.Filename
             };
 
             bool? fileSaveDialogResult = saveFileDialog.ShowDialog();
@@ -100,9 +100,9 @@ namespace GarlaLio.Services.Attachments.Saving
         {
             // Attachments with no content are reported and never written, so no empty file is
             // created.
-            if ( attachment.IsEmpty )
+            if ( attachment.FileSize == 0 )
             {
-                SynMessageBox.Show( $"Nepodarilo sa uložiť prílohu {attachment.DisplayedName}, pretože nemá žiadny obsah.", "Chyba", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning );
+                SynMessageBox.Show( $"Nepodarilo sa uložiť prílohu {attachment.Filename}, pretože nemá žiadny obsah.", "Chyba", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning );
                 return;
             }
 
@@ -110,7 +110,7 @@ namespace GarlaLio.Services.Attachments.Saving
             {
                 // Failures are caught per attachment, so in the bulk loop one failed save does not
                 // stop the remaining ones.
-                await _attachmentDataService.SaveAttachment( attachment, fileName );
+                await _attachmentDataService.CopyAttachmentIntoFileSystem( attachment, fileName );
             }
             catch ( Exception ex )
             {
@@ -182,7 +182,7 @@ namespace GarlaLio.Services.Attachments.Saving
 
         private static void ShowAttachmentsWhichCannotBeOpened( List<Attachment> attachments )
         {
-            var attachmentsAsString = string.Join( Environment.NewLine, attachments.Select( a => a.DisplayedName ) );
+            var attachmentsAsString = string.Join( Environment.NewLine, attachments.Select( a => a.Filename ) );
             SynMessageBox.Show( string.Concat( "Nasledujúce prílohy nie je možné uložiť:", Environment.NewLine, attachmentsAsString ),
                  "Upozornenie", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning );
         }

@@ -4,11 +4,7 @@ using GarlaLio.Models.Attachments;
 
 namespace GarlaLio.Services.Attachments.Transfering
 {
-    public interface IAttachmentTransferingService
+    public partial interface IAttachmentTransferingService
     {
-        /// <summary>
-        /// Transfer is driven by the given query builder and transfer info.
-        /// </summary>
-        void TransferAttachments(QueryBuilder queryBuilder, AttachmentTransferInfo attachmentTransferInfo);
     }
 }

@@ -18,30 +18,10 @@ namespace GarlaLio.Services.Attachments.Updating;
 /// <summary>
 /// Service for updating attachment content from disk when files have been modified
 /// </summary>
-public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
+public sealed partial class AttachmentUpdatingService : IAttachmentUpdatingService
 {
     private readonly IAttachmentDataService _attachmentDataService;
     private static readonly ILog _log = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod()?.DeclaringType);
-
-    /// <summary>
-    /// Whether to update attachments from disk automatically
-    /// </summary>
-    private bool AutoUpdateFromDisk
-    {
-        get
-        {
-            // An option set on the logged-in user with this permission wins when it is true.
-            // Otherwise the global option value is used.
-            if (CurrentUser.IsLoggedIn()
-                && CurrentUser.HasPermission((int)EPermission.WithoutERM, (int)EOperationType.View))
-            {
-                var user = CurrentUser.GetUser();
-                if (user != null && user.GetOptionValueBool((int)GarlaLio.Constants.EOption.AutoUpdateAttachmentsFromDisk))
-                    return true;
-            }
-            return Translator.GetOptionBoolValue(GarlaLio.Constants.EOption.AutoUpdateAttachmentsFromDisk);
-        }
-    }
 
     public AttachmentUpdatingService(IAttachmentDataService attachmentDataService)
     {
@@ -59,7 +39,7 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
             return;
 
         // The user is asked before any file is read. Answering No leaves the page and its
-        // attachments unchanged. Answering Yes sets CloseAttachments on the page.
+        // attachments unchanged.
         if (!PromptUserForOpenAttachments(page))
             return;
 
@@ -88,24 +68,25 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     }
 
     /// <summary>
+    /// The tab shown on a page with a generic review changed: its attachment lists are redrawn,
+    /// as RefreshAttachments does.
+    /// </summary>
+    public void UpdateGenericUeberpruefung(WpBasicPage page)
+    {
+        RefreshAttachments(page);
+    }
+
+    /// <summary>
     /// Gets all extracted attachments of the page whose file exists on disk
     /// </summary>
     private static List<Attachment>? GetOpenAttachments(WpBasicPage page)
     {
-        // The page itself is searched first. Its list view control is searched only if no box is
-        // found there.
+        // The first attachment box of the page (nested controls included) is searched.
         var mainBox = UIHelper.FindLogicalChildren<MinoTia.SynAttachmentBox>(page).FirstOrDefault();
-        if (mainBox == null)
-        {
-            var listViewPage = page.ucListViewControl;
-            mainBox = listViewPage != null
-                ? UIHelper.FindLogicalChildren<MinoTia.SynAttachmentBox>(listViewPage).FirstOrDefault()
-                : null;
-        }
 
-        // This returns null when the page has no attachment box. Only extracted attachments whose
-        // file path is set and still exists on disk are included.
-        return mainBox?.AttachmentItemControls.OfType<Attachment>().Where(a => a.IsExtracted && !string.IsNullOrEmpty(a.FilePath) && File.Exists(a.FilePath)).ToList();
+        // This returns null when the page has no attachment box. Only opened attachments whose
+        // local copy (TempFilename) is set and still exists on disk are included.
+        return mainBox?.AttachmentListBox.Items.OfType<Attachment>().Where(a => a.IsOpened && !string.IsNullOrEmpty(a.TempFilename) && File.Exists(a.TempFilename)).ToList();
     }
 
     /// <summary>
@@ -127,11 +108,11 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     /// </summary>
     private static bool IsAttachmentReadable(Attachment attachment)
     {
-        var fileInfo = new FileInfo(attachment.FilePath);
-        // The limit is exclusive, so a file exactly AttachmentMaximumBinarySize bytes long still
+        var fileInfo = new FileInfo(attachment.TempFilename);
+        // The limit is exclusive, so a file exactly MaxFileSize bytes long still
         // counts as readable. FileInfo.Length throws if the file was removed after the earlier
         // existence check.
-        if (fileInfo.Length > Attachment.AttachmentMaximumBinarySize)
+        if (fileInfo.Length > GarlaLio.Constants.Attachments.MaxFileSize)
             return false;
 
         return true;
@@ -149,15 +130,11 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
                                           + Environment.NewLine
                                           + "* Unsaved changes in the window will not be affected." + Environment.NewLine
                                           + "* The window state is preserved.",
-            GarlaLio.Constants.Constants.YES_CAPTION,
-            GarlaLio.Constants.Constants.NO_CAPTION,
+            UserPrompt.YES_CAPTION,
+            UserPrompt.NO_CAPTION,
             SynMessageBoxIcons.Question);
 
-        if (result == MinoTia.SynMessageBoxResult.No)
-            return false;
-
-        page.GenericSettings.CloseAttachments = true;
-        return true;
+        return result != MinoTia.SynMessageBoxResult.No;
     }
 
     /// <summary>
@@ -166,15 +143,15 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     private static void WarnUserOfUnreadableAttachments(List<Attachment> unreadableAttachments)
     {
         var attachmentNames = string.Join(Environment.NewLine,
-            unreadableAttachments.Select(a => a.WindowName));
+            unreadableAttachments.Select(a => a.Filename));
 
         var result = UserPrompt.ShowYesNo("The following attachments are too large or invalid and will not be automatically updated from disk:" + Environment.NewLine
                                           + Environment.NewLine
                                           + attachmentNames + Environment.NewLine
                                           + Environment.NewLine
                                           + "Would you like to proceed with the remaining attachments?",
-            GarlaLio.Constants.Constants.YES_CAPTION,
-            GarlaLio.Constants.Constants.NO_CAPTION,
+            UserPrompt.YES_CAPTION,
+            UserPrompt.NO_CAPTION,
             SynMessageBoxIcons.Question);
     }
 
@@ -186,7 +163,7 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
         foreach (var attachment in readableAttachments)
         {
             // The snapshot is taken before the try block so the catch can roll back anything that
-            // SyncLocalFile changed on the attachment before it failed.
+            // UpdateAttachment changed on the attachment before it failed.
             var originalValues = StoreAttachmentOriginalValues(attachment);
             try
             {
@@ -195,7 +172,7 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
             catch (Exception ex)
             {
                 RestoreAttachmentOriginalValues(attachment, originalValues);
-                var message = $"An error occurred while updating the attachment '{attachment.WindowName}'{Environment.NewLine}{ex.Message}";
+                var message = $"An error occurred while updating the attachment '{attachment.Filename}'{Environment.NewLine}{ex.Message}";
                 UserPrompt.ShowError(message);
                 if (_log.IsErrorEnabled)
                     _log.Error(ex);
@@ -213,9 +190,9 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     {
         return new Dictionary<string, object>
         {
-            [nameof(Attachment.BinaryModificationDate)] = attachment.BinaryModificationDate,
-            [nameof(Attachment.IsExtracted)] = attachment.IsExtracted,
-            [nameof(Attachment.FilePath)] = attachment.FilePath,
+            [nameof(Attachment.FileTimeStamp)] = attachment.FileTimeStamp,
+            [nameof(Attachment.IsOpened)] = attachment.IsOpened,
+            [nameof(Attachment.TempFilename)] = attachment.TempFilename,
             ["RefreshId"] = attachment.IsTemplate ? null : attachment.RefreshId,
             ["IsTemplate"] = attachment.IsTemplate
         };
@@ -228,9 +205,9 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     {
         // The keys and casts must match StoreAttachmentOriginalValues. A null DateTime? is boxed
         // as null, so the cast back gives null again.
-        attachment.BinaryModificationDate = (DateTime?)originalValues[nameof(Attachment.BinaryModificationDate)];
-        attachment.IsExtracted = (bool)originalValues[nameof(Attachment.IsExtracted)];
-        attachment.FilePath = (string)originalValues[nameof(Attachment.FilePath)];
+        attachment.FileTimeStamp = (DateTime?)originalValues[nameof(Attachment.FileTimeStamp)];
+        attachment.IsOpened = (bool)originalValues[nameof(Attachment.IsOpened)];
+        attachment.TempFilename = (string)originalValues[nameof(Attachment.TempFilename)];
         // This checks the attachment's IsTemplate as it is now, because IsTemplate itself is only
         // restored on the next line. Swapping these two lines would make the check use the
         // restored value instead.
@@ -245,15 +222,15 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     private Task TryUpdateAttachment(Attachment attachment)
     {
         // The disk time comes from File.GetLastWriteTime, which is local time. The same value is
-        // used for the comparison and passed to SyncLocalFile.
-        var lastWrittenTime = File.GetLastWriteTime(attachment.FilePath);
+        // used for the comparison and passed to UpdateAttachment.
+        var lastWrittenTime = File.GetLastWriteTime(attachment.TempFilename);
 
         // When there is no significant difference, a completed task is returned and no data
         // service call is made.
         if (!IsAttachmentOutdated(attachment, lastWrittenTime))
             return GarlaLio.Extensions.CompletedTask.Instance;
 
-        return _attachmentDataService.SyncLocalFile(attachment, attachment.FilePath, lastWrittenTime);
+        return _attachmentDataService.UpdateAttachment(attachment, attachment.TempFilename, lastWrittenTime);
     }
 
     /// <summary>
@@ -261,6 +238,6 @@ public sealed class AttachmentUpdatingService : IAttachmentUpdatingService
     /// </summary>
     private static bool IsAttachmentOutdated(Attachment attachment, DateTime lastWrittenTime)
     {
-        return lastWrittenTime.HasSignificantDifference(attachment.BinaryModificationDate);
+        return lastWrittenTime.HasSignificantDifference(attachment.FileTimeStamp);
     }
 }

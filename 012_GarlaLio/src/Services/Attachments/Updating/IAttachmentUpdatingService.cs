@@ -11,5 +11,10 @@ namespace GarlaLio.Services.Attachments.Updating
         Task UpdateAttachments(WpBasicPage page);
 
         void RefreshAttachments(WpBasicPage page);
+
+        /// <summary>
+        /// Called when a main page with a generic review shows another tab.
+        /// </summary>
+        void UpdateGenericUeberpruefung(WpBasicPage page);
     }
 }

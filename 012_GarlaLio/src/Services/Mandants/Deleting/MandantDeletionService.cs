@@ -19,7 +19,7 @@ public partial class MandantDeletionService : IMandantDeletionService
 
     public MandantDeletionService()
     {
-        _tableNames = new[] { "MandantenBankingDaten", "Jahresabschluesse" };
+        _tableNames = new[] { "Jahresabschluss" };
     }
 
     public int StepsToDeleteCount => _tableNames.Length;
@@ -36,17 +36,17 @@ public partial class MandantDeletionService : IMandantDeletionService
         {
             LockHelper.LockMandant(db, mandant);
 
-            // Ordered by year so a closing whose HighJahresabschlussId points to an already listed
+            // Ordered by year so a closing whose PreviousJahresabschlussId points to an already listed
             // closing is placed in front of it. Example: 2021 refers to 2020, so the list becomes
             // [2021, 2020] and the dependent closing is deleted first.
-            var jahresabschluesse = mandant.Jahresabschluesse.OrderBy(x => x.Jahr);
+            var jahresabschluesse = mandant.Jahresabschluesse.OrderBy(x => x.Stichtag);
 
             foreach (var jahresabschluss in jahresabschluesse)
             {
                 // -1 means there is no listed referenced closing, so it is appended.
-                var oldJahresabschluss = jahresabschluss.HighJahresabschlussId is null
+                var oldJahresabschluss = jahresabschluss.PreviousJahresabschlussId is null
                     ? -1
-                    : lockedJahresabschluesse.FindIndex(x => x.JahresabschlussId == jahresabschluss.HighJahresabschlussId);
+                    : lockedJahresabschluesse.FindIndex(x => x.Id == jahresabschluss.PreviousJahresabschlussId);
 
                 if (oldJahresabschluss >= 0)
                 {
@@ -58,12 +58,12 @@ public partial class MandantDeletionService : IMandantDeletionService
                 }
             }
 
-            // One tick per client table plus the helper's steps per closing, e.g. 2 + 3 closings ×
-            // its count.
-            helper.ResetProgress(this.StepsToDeleteCount + (lockedJahresabschluesse.Count * TableDeletionHelper.StepsToDeleteCount));
-            // The two increments match the locking and the delete of the client record.
-            helper.Increment();
-            helper.Increment($"{mandant.MandantenName} wurde gesperrt");
+            // One tick per client table plus one per closing (JahresabschlussHelper.Delete takes
+            // one step), e.g. 1 + 3 closings.
+            helper.Steps = this.StepsToDeleteCount + lockedJahresabschluesse.Count;
+            // The step matches the locking; the message tells the user of it.
+            helper.Step();
+            helper.ShowMessage($"{mandant.MandantName} wurde gesperrt");
 
             // Runs before the confirmation below, outside the later transaction, so declining the
             // prompt does not undo it.
@@ -86,10 +86,9 @@ public partial class MandantDeletionService : IMandantDeletionService
                 {
                     foreach (var jahresabschluss in lockedJahresabschluesse)
                     {
-                        var deletionSuccessful = TableDeletionHelper.DeleteJahresabschlussWithGegenkontoJournal(
-                            sqlTransaction,
+                        var deletionSuccessful = JahresabschlussHelper.Delete(
+                            WpSingleton.Instance.BuildCurrentConnectionString(),
                             jahresabschluss,
-                            false,
                             false,
                             helper);
 
@@ -110,15 +109,15 @@ public partial class MandantDeletionService : IMandantDeletionService
                             this.DeleteMandantenDaten(
                                 sqlTransaction,
                                 table,
-                                mandant.MandantId);
+                                mandant.Id);
 
-                            helper.Increment();
+                            helper.Step();
                         }
 
                         sqlTransaction.Commit();
 
-                        helper.Increment(
-                            FileParser.ParseToGerman(52759));
+                        helper.ShowMessage(
+                            Holders.StringPool.ReadPackedString(52759));
                     }
                 }
                 finally
@@ -139,7 +138,7 @@ public partial class MandantDeletionService : IMandantDeletionService
             }
         }
 
-        helper.Close();
+        helper.Finished();
 
         return success;
     }
@@ -156,8 +155,8 @@ public partial class MandantDeletionService : IMandantDeletionService
             jahresabschluesse.Any(j => j.LetztePosten.Any()))
         {
             SynMessageBox.Show(
-                FileParser.ParseToGerman(52735),
-                FileParser.ParseToGerman(48559),
+                Holders.StringPool.ReadPackedString(52735),
+                Holders.StringPool.ReadPackedString(48559),
                 SynMessageBoxButtons.OK,
                 SynMessageBoxIcons.Question);
             
@@ -168,8 +167,8 @@ public partial class MandantDeletionService : IMandantDeletionService
             jahresabschluesse.Any(j => j.Buchungen.Any()))
         {
             SynMessageBox.Show(
-                FileParser.ParseToGerman(52738),
-                FileParser.ParseToGerman(48559),
+                Holders.StringPool.ReadPackedString(52738),
+                Holders.StringPool.ReadPackedString(48559),
                 SynMessageBoxButtons.OK,
                 SynMessageBoxIcons.Question);
             
@@ -179,8 +178,8 @@ public partial class MandantDeletionService : IMandantDeletionService
         if (askForConfirmation)
         {
             var result = SynMessageBox.Show(
-                FileParser.ParseToGerman(71542),
-                FileParser.ParseToGerman(48559),
+                Holders.StringPool.ReadPackedString(71542),
+                Holders.StringPool.ReadPackedString(48559),
                 SynMessageBoxButtons.YesNo,
                 SynMessageBoxIcons.Question);
 

@@ -111,7 +111,8 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 
         /// <summary>
         /// Lets the user pick account files, reads them with the reader whose filter was chosen and
-        /// adds the accounts to the current year in the repository.
+        /// adds the accounts to the year the dialog edits (JahresabschlussForAccounting) in the
+        /// repository.
         /// </summary>
         void DoImport(string title)
         {
@@ -127,8 +128,8 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             var streams = dialog.FileNames.Select(f => (IO.Stream)IO.File.OpenRead(f)).ToList();
             foreach (var account in readers[dialog.FilterIndex - 1].readAccountData(streams))
             {
-                account.JahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id;
-                Repository.InsertAccount(account);
+                account.JahresabschlussId = WpSingleton.Instance.JahresabschlussForAccounting.Id;
+                Repository.AddAccount(account);
             }
         }
 
