@@ -1063,6 +1063,11 @@ namespace CyvaTec
     }
 
     /// <summary>
+    /// The licence settings the program sets (the hardware changes allowed)
+    /// </summary>
+    public static MiteRio.License.ZalveTo Settings { get; } = new MiteRio.License.ZalveTo(string.Empty, string.Empty, string.Empty);
+
+    /// <summary>
     /// Returns the project key of the license
     /// </summary>
     /// <returns>project key of the license</returns>

@@ -14,11 +14,8 @@ using MinoTia;
 using GarlaLio.Accounting.Documents;
 using GarlaLio.Accounting.Reports;
 using GarlaLio.Accounting.Reports.Excel;
-using GarlaLio.Accounting.Reports.Excel.Anlagenspiegel;
-using GarlaLio.Accounting.Reports.Excel.Jahresabschluss;
 using GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using GarlaLio.Accounting.Reports.ZugeordneteKonten;
 using GarlaLio.Documents;
 using GarlaLio.Helpers.Reflection;
 using GarlaLio.Interface;
@@ -55,29 +52,6 @@ namespace GarlaLio
 		private static readonly System.Windows.Media.BrushConverter brushConverter = new System.Windows.Media.BrushConverter();
 
 		#region Class members
-
-		/// <summary>
-		/// Page types listed here are the ones offered for full printing; a page whose exact type
-		/// is missing here is not included, so new report pages must be added explicitly.
-		/// </summary>
-		public static readonly List<Type> PrintAllPagesEnabled = new List<Type>()
-		{
-			typeof(GrundsatzfragenAllgemeingueltigPage),
-			typeof(MusterberichtMainPage),
-			typeof(BilanzPage),
-			typeof(GuVPage),
-			typeof(ErtragslagePage),
-			typeof(FinanzlagePage),
-			typeof(VermoegenslagePage),
-			typeof(AnlagenspiegelPage),
-			typeof(ErlaeuterungsteilBilanzAktivaPage),
-			typeof(ErlaeuterungsteilBilanzGuVPage),
-			typeof(ErlaeuterungsteilBilanzPassivaPage),
-			typeof(WiedergabeBestaetigungsvermerkPage),
-			typeof(PruefungHGrG53Page),
-			typeof(ZugeordneteKontenMainPage),
-			typeof(ZugeordneteKontenEndgueltigMainPage)
-		};
 
 		/// <summary>
 		/// White for top-level menu items and black for submenu items; the brushes are static and

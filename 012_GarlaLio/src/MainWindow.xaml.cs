@@ -365,7 +365,6 @@ namespace GarlaLio
             CommandBindings.Add(new CommandBinding(WpCommands.OpenAccountingDataCommand, OpenWpDocumentExecuted, AccountingModuleActive_CanExecute));
 
             CommandBindings.Add(new CommandBinding(WpCommands.EditAccountingDataCommand, this.EditAccountingDataCommand_Executed));
-            CommandBindings.Add(new CommandBinding(WpCommands.OpenAccountingReportCommand, this.OpenAccountingReportCommand_Executed));
 
 
 

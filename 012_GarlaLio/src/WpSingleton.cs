@@ -522,6 +522,10 @@ namespace GarlaLio
 
         public bool IsClosing { get; set; }
 
+        public bool IsEbpMode { get; set; }
+
+        public bool IsPresetEditMode { get; set; }
+
         public DateTime LastGarbageCollection
         {
             get { return _lastGarbageCollection; }

@@ -168,7 +168,11 @@ namespace MiteRio.License {
             NotBIOS,
             NotDisk,
             NONE,
-            All
+            All,
+            // the names the program's licence manager sets; each stands for the check of that part above
+            CheckProcessor = NotCPUAndMotherboard,
+            CheckRam = NotCPUAndMotherboard,
+            CheckBiosVersion = NotBIOS
         }
 
         #region constructor

@@ -10,7 +10,7 @@ namespace GarlaLio.Interface.Constants
     /// literal breaks the match with existing data. Each value is parsed once when the type is
     /// initialised.
     /// </summary>
-    public static class WpDefaultDocumentGuid
+    public static partial class WpDefaultDocumentGuid
     {
         public static readonly Guid AbschliessendesPruefungsurteil = new Guid("fd074625-07a7-41b2-aeeb-3710f11e27ef");
         public static readonly Guid AbschlussMemo = new Guid("3c043cf2-48da-4010-9d8d-c407b94dd839");

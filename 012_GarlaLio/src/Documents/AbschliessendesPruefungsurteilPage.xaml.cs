@@ -12,13 +12,12 @@ using Beispiel2                  = System.Windows.Documents.Run;
 using Beispiel3                  = System.Windows.Documents.Bold;
 using Beispiel4                  = System.Windows.Documents.LineBreak;
 using Beispiel5                  = System.Windows.Media.Brushes;
-using LangText                   = GarlaLio.Documents.Resources.AbschliessendesPruefungsurteilPage;
 using GarlaLio.Interface.Constants;
 using System.Windows.Documents;
 
 namespace GarlaLio.Documents
 {    
-    public partial class AbschliessendesPruefungsurteilPage : GarlaLio.Helpers.WpDocuments.WpBasicPage
+    public partial class AbschliessendesPruefungsurteilPage : WpBasicPage
     {
         #region Konstruktor
 
@@ -42,7 +41,7 @@ namespace GarlaLio.Documents
                 .ToList()
                 .ForEach(X => X.ValueChanged += CheckBox_ValueChanged);
 
-            DocumentDataChanged();
+            RaiseResultChangedEvent();
         }
 
 
@@ -51,36 +50,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private void CheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            DocumentDataChanged();
-        }
-
-        /// <summary>
-        /// Gibt die Bestätigung zurück
-        /// </summary>
-        /// <returns></returns>
-        private String GetPruefungsurteilCombi()
-        {
-            if (app.IsCompareMode)
-                return LangText.Beispiel29;            
-            else
-                return LangText.Beispiel30;
-        }
-
-
-        /// <summary>
-        /// Es werden die Beobachtungen als Dokument zurückgegeben
-        /// </summary>
-        /// <returns></returns>
-        protected FlowDocument GetObservations()
-        {
-            if (app.IsCompareMode)
-            {
-                return GetObservations1();
-            }
-
-            Holders.ManagementLetterReport report = new Holders.ManagementLetterReport();
-            report.Create();
-            return report.Document;
+            RaiseResultChangedEvent();
         }
 
         #endregion

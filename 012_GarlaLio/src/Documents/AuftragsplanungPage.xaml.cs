@@ -14,65 +14,34 @@ using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Documents
 {
-	public class AuftragsplanungPage : GarlaLio.Documents.AuftragsPlanung.View.AuftragsPlanungMain
+	public partial class AuftragsplanungPage : GarlaLio.Documents.AuftragsPlanung.View.AuftragsPlanungMain
 	{
-		private bool isLoading;
 		public AuftragsplanungPage() : base()
 		{
-			var doc = ProvideWpDocumentBusinessObject();
+			var doc = WpDocument;
 			// A document tied to the default planning document is replaced by the default document
 			// loaded from the database before the view model is built.
-			if (doc.IsRelatedWpDocument(Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung))
+			if (doc.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung)
 			{
-				using (var db = new WpSoftDatabase(DbContextOptionsBuilder()))
+				using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 				{
-					doc = db.GetDefaultDocument(Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung);
+					doc = db.WpDocuments.FirstOrDefault(d => d.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung && d.JahresabschlussId == doc.JahresabschlussId);
 				}
 			}
 			var auftragsplanungMainVM = new AuftragsPlanungMainViewModel(doc);
 			this.DataContext = auftragsplanungMainVM;
-			this.WpDataContext = auftragsplanungMainVM;
-		}
-
-		public void StartLoading()
-		{
-			Loader.Visibility = Visibility.Visible;
-			isLoading = true;
-		}
-
-		public void EndLoading()
-		{
-			// Only the first EndLoading after StartLoading does anything. Repeated calls are
-			// ignored.
-			if (isLoading)
-			{
-				NotifyPropertyChanging();
-				isLoading = false;
-				Loader.Visibility = Visibility.Collapsed;
-				foreach (var page in ActivePages())
-				{
-					var vm = (page as WpBasicPage).WpDataContext as WpTabViewModel;
-					if (vm != null)
-					{
-						vm.ReloadView();
-					}
-				}
-				// These are raised after the tabs reload so the bindings read the refreshed state.
-				DelayedNotifyPropertyChanged(() => IsMainPageFinished);
-				DelayedNotifyPropertyChanged(() => IsMainPageApproved);
-			}
+			this.ContentWindow = auftragsplanungMainVM;
 		}
 
 		public override bool CanPageBeOpened()
 		{
-			using (WpSoftDatabase db = new WpSoftDatabase(DbContextOptionsBuilder()))
+			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
-				// The person is attached to this context so Team() can query through it. The
-				// context is disposed right after the check.
-				db.AttachUnchanged(ViewModelPerson);
-				if (!ViewModelPerson.Team().Any())
+				// The audit team of this document's year-end is read through this context, which is
+				// disposed right after the check.
+				if (!db.PruefungsTeamMitglieders.Any(x => x.JahresabschlussId == WpDocument.JahresabschlussId))
 				{
-					SynMessageBox.Show(Texts.WpSoftTexts.AuftragsPlanungAbgeschlossen, Texts.WpSoftTexts.AuftragsPlanungAbgeschlossen_Titel, SynMessageBox.HelpButton.None, SynMessageBoxIcons.Question);
+					SynMessageBox.Show(Res.AuftragsPlanungAbgeschlossen, Res.AuftragsPlanungAbgeschlossen_Titel, MessageBoxButton.OK, SynMessageBoxIcons.Question);
 					return false;
 				}
 			}
@@ -85,7 +54,7 @@ namespace GarlaLio.Documents
 			var auftragsplanungVM = DataContext as AuftragsPlanungMainViewModel;
 			if (auftragsplanungVM != null)
 			{
-				auftragsplanungVM.ReloadView();
+				auftragsplanungVM.LoadData();
 			}
 		}
 
@@ -94,10 +63,10 @@ namespace GarlaLio.Documents
 			List<WpBasicPage> result = new List<WpBasicPage>();
 			foreach (var page in Pages)
 			{
-				var vm = (page as WpBasicPage).WpDataContext as WpTabViewModel;
+				var vm = (page as WpBasicPageWrapper)?.ContentWindow as WpTabViewModel;
 				if (vm != null)
 				{
-					if (vm.TabEnabled)
+					if (vm.IsEnabled)
 					{
 						result.Add(page);
 					}
@@ -121,7 +90,7 @@ namespace GarlaLio.Documents
 				{
 					if (i < pages.Count)
 					{
-						savePages = ((dynamic)pages.ElementAt(i)).PageChanges;
+						savePages = pages.ElementAt(i).PageChanges.IsDirty();
 					}
 				}
 				DelayedNotifyPropertyChanged(() => IsMainPageFinished);
@@ -129,7 +98,7 @@ namespace GarlaLio.Documents
 			}
 			if (savePages)
 			{
-				RecursiveSavePages();
+				SaveAll();
 			}
 		}
 
@@ -147,8 +116,22 @@ namespace GarlaLio.Documents
 			{
 				result = new WpDocumentPageWrapper();
 			}
-			result.Page = this;
+			result.ParentPage = this;
 			return result;
 		}
+	}
+
+	/// <summary>
+	/// Wrapper of the planning tab (tab 0) of an AuftragsplanungPage, made by CreateTabWrapper.
+	/// </summary>
+	public class WpAuftragsplanungPageWrapper : WpBasicPageWrapper
+	{
+	}
+
+	/// <summary>
+	/// Wrapper of a document tab (every tab after the first) of an AuftragsplanungPage.
+	/// </summary>
+	public class WpDocumentPageWrapper : WpBasicPageWrapper
+	{
 	}
 }

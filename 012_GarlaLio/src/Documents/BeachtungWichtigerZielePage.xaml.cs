@@ -13,7 +13,7 @@ public partial class BeachtungWichtigerZielePage : WpBasicPage
 
         // add new Group for visibility of slides section
 #pragma warning disable CS0618 // Typ oder Element ist veraltet
-        PageSlideShow.Visibility = App.AdminMode ? Visibility.Visible : Visibility.Collapsed;
+        PageSlideShow.Visibility = GarlaLio.Properties.Settings.IsAdmin ? Visibility.Visible : Visibility.Collapsed;
 #pragma warning restore CS0618 // Typ oder Element ist veraltet
     }
 
@@ -41,7 +41,7 @@ public partial class BeachtungWichtigerZielePage : WpBasicPage
 
     private void SetVisibility()
     {
-        if (IsEdit)
+        if (!WpSingleton.Instance.IsMandantReadonly)
         {
             PrimaryGroup.Visibility = Visibility.Visible;
             AlternativeResult.Visibility = Visibility.Collapsed;
@@ -52,7 +52,7 @@ public partial class BeachtungWichtigerZielePage : WpBasicPage
             AlternativeResult.Visibility = Visibility.Visible;
         }
 
-        Signature.IsReadOnly = IsReadOnly;
+        Signature.IsEnabled = !WpSingleton.Instance.IsMandantReadonly;
     }
 
     /// <summary>
@@ -63,10 +63,10 @@ public partial class BeachtungWichtigerZielePage : WpBasicPage
     {
         // Clears the earlier lead message first, so messages from an earlier check do not carry
         // over.
-        Signature.DeleteLeadErrorMessage();
-        if (!IsEdit)
+        Signature.ClearOpenTasks();
+        if (WpSingleton.Instance.IsMandantReadonly)
         {
-            Signature.InputMustBeCorrected(WPSR.NotEditNotPossible);
+            Signature.AddOpenTask(Res.NotEditNotPossible);
         }
 
         // Only checks the yes/no choice while the edit group is shown. Outside edit mode the group
@@ -75,7 +75,7 @@ public partial class BeachtungWichtigerZielePage : WpBasicPage
         {
             if (!(OptionYes.IsChecked == true || OptionNo.IsChecked == true))
             {
-                Signature.InputMustBeCorrected(WPSR.SelectExactlyOneElement);
+                Signature.AddOpenTask(Res.SelectExactlyOneElement);
             }
 
             // Choosing "no" needs a written reason, and blank or whitespace-only text counts as
@@ -84,16 +84,16 @@ public partial class BeachtungWichtigerZielePage : WpBasicPage
             {
                 if (string.IsNullOrWhiteSpace(ResultStatement.Text))
                 {
-                    Signature.InputMustBeCorrected(PrimaryGroup.Header);
+                    Signature.AddOpenTask(PrimaryGroup.Header?.ToString());
                 }
             }
         }
 
-        return IsOkWithCanBeFinishedAndSlides(Signature);
+        return !Signature.HasOpenTasks;
     }
 
     private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
     {
-        bool OnKeyUp = IsReadOnly;
+        bool OnKeyUp = WpSingleton.Instance.IsMandantReadonly;
     }
 }

@@ -5,15 +5,17 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 using System.Windows.Controls;
 using LinqToDB;
+using MinoTia;
 using GarlaLio.Accounting.Reports.Excel.Jahresabschluss;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using GarlaLio.WpSettings;
 using Attachment = GarlaLio.Models.Entities.Attachment;
 
 namespace GarlaLio.Documents
 {
     [Serializable()]
-    public class CustomizableReport : BilanzBasicPage
+    public partial class CustomizableReport : BilanzBasicPage
     {
         private readonly bool _roundValues;
 
@@ -39,15 +41,6 @@ namespace GarlaLio.Documents
             }
         }
 
-        public Attachment CombinedAttachment
-        {
-            get
-            {
-                var attachment = GetCombinedAttachment();
-                return attachment;
-            }
-        }
-
         public int GetReportType()
         {
             return GetReportType(WpDocument.Id);
@@ -56,8 +49,8 @@ namespace GarlaLio.Documents
         public static int GetReportType(Guid wpDocumentId)
         {
             int reportType = 0;
-            var setting = Db.GetSettings().FirstOrDefault(x =>
-                !string.IsNullOrEmpty(x.Value) && x.DefaultDocumentId == wpDocumentId);
+            var setting = WpSettingsManager.Instance.Settings.FirstOrDefault(x =>
+                !string.IsNullOrEmpty(x.Value) && x.DomainId == wpDocumentId);
             if (setting != null)
             {
                 int.TryParse(setting.Value, out reportType);
@@ -103,19 +96,6 @@ namespace GarlaLio.Documents
             }
         }
 
-        public object GetViewer()
-        {
-            object? viewer = null;
-            using var db = new WpSoftDatabase(GlobalVarsDataAccess.ConnectionString);
-            if (ReportType == (int) DynamicReportType.StandardReport)
-            {
-                SetSecondControlsVisibility();
-                viewer = this;
-            }
-
-            return viewer;
-        }
-
         public byte[] Serialize()
         {
             var serializer = new BinaryFormatter();
@@ -138,42 +118,11 @@ namespace GarlaLio.Documents
 
         private WpDocument? GetCombinedDefaultDocument(Guid wpDocumentId)
         {
-            using WpSoftDatabase db = new WpSoftDatabase(GlobalVarsDataAccess.ConnectionString);
+            using WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             WpDocument? result = db.WpDocuments.LoadWith(d => d.WpDefaultDocument).FirstOrDefault(d =>
                 d.WpDefaultDocumentId == wpDocumentId &&
                 d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss!.Id);
             return result;
-        }
-
-        private Attachment? GetCombinedAttachment()
-        {
-            return GetAttachment(WpDocument.Id);
-        }
-
-        public static Attachment? GetAttachment(Guid wpDocumentId)
-        {
-            Attachment? attachment = null;
-            var setting = Db.GetSettings().FirstOrDefault(x =>
-                !string.IsNullOrEmpty(x.Value) && x.DefaultDocumentId == wpDocumentId);
-            int parsedValue;
-            if (setting != null)
-            {
-                if (int.TryParse(setting.Value, out parsedValue))
-                {
-                    if (parsedValue != 0)
-                    {
-                        var templateSetting = Db.GetSettings().GetCombinedTemplateSetting(setting);
-                        if (templateSetting != null && !string.IsNullOrEmpty(templateSetting.Value))
-                        {
-                            var value = new Guid(templateSetting.Value!);
-                            using WpSoftDatabase db = new WpSoftDatabase(GlobalVarsDataAccess.ConnectionString);
-                            attachment = db.Attachments.FirstOrDefault(x => x.Id.Equals(value));
-                        }
-                    }
-                }
-            }
-
-            return attachment;
         }
 
         public virtual bool RoundValues

@@ -13,7 +13,7 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM;
 using GarlaLio.Reports;
-using static GarlaLio.Interface.Constants;
+using GarlaLio.Interface.Constants;
 
 namespace GarlaLio.Documents
 {
@@ -91,8 +91,8 @@ namespace GarlaLio.Documents
             InitializeComponent();
             // Worked out after InitializeComponent. It controls both whether the select-all box
             // shows and whether each document starts checked.
-            _isConclusionSummaryPage =
-              IsCurrentWpPageIdentical(WpBasisMenu.JahresabschlZusLI);
+            // No menu entry of this program opens the page as the conclusion summary.
+            _isConclusionSummaryPage = false;
             if (logger.IsDebugEnabled)
                 logger.Debug("Done DruckauswahlPage");
         }
@@ -113,8 +113,8 @@ namespace GarlaLio.Documents
         /// <summary>
         /// Whether the page shows the default attachment box
         /// </summary>
-        protected override bool HasAttachmentBox => 
-          WpSingleton.Instance.CurrentTab.WpType != WpTabType.PruefErkenntnisse ;
+        // The main window has no audit-findings tab type, so the box is always shown.
+        protected override bool HasAttachmentBox => true;
 
         /// <summary>
         /// Initialize this page. 
@@ -122,17 +122,17 @@ namespace GarlaLio.Documents
         public override void InitPage()
         {
             if (logger.IsDebugEnabled) logger.Debug("Enter InitPage");
-            contentGrid.DataContext = _printInfo;
+            contentGrid.DataContext = PrintOptions;
 
             // A fresh map on each InitPage, so boxes from an earlier build aren't printed again.
             // Adding the same box twice would throw, but each call to ConstructSingleTreeItem
             // creates a new box.
             _selectables = new Dictionary<SynRadioCheckBox, WpDocument>();
-            using (var db = new WpSoftDatabase(WpSetup.LocalSetup.GetConnectionString()))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // The formal aspects are read into a list while the connection is open, because
                 // IsUsedInReview later enumerates them after the using block.
-                _formalAspects = db.Formalfeld.Where(
+                _formalAspects = db.WpFormalfelders.Where(
                     f => f.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
                       ).ToList();
 
@@ -140,14 +140,14 @@ namespace GarlaLio.Documents
                 _tree = new WpDocumentsTree();
                 // The tree is built and assembled inside the using block so that the database
                 // stays open while the rows are created.
-                _tree.ConstructTree(db, true);
+                _tree.Load(db, true);
 
                 // The header and select-all groups go in first, so they sit above the tree rows in
                 // documentStack.
                 documentStack.Children.Add(CreateHeaderGroupBox());
                 documentStack.Children.Add(CreatePrintSelectionGroupBox());
-                _tree.AssembleTreeView(ConstructTreeItem);
-                RefreshLayout();
+                _tree.PopulateTree(ConstructTreeItem);
+                UpdateLayout();
             }
             if (logger.IsDebugEnabled) logger.Debug("Done InitPage");
         }
@@ -233,7 +233,6 @@ namespace GarlaLio.Documents
             selectAllCheckBox.HorizontalAlignment = HorizontalAlignment.Center;
             selectAllCheckBox.VerticalAlignment = VerticalAlignment.Center;
             selectAllCheckBox.IsChecked = false;
-            selectAllCheckBox.ShowNotapplicable = false;
             // On the conclusion summary page every document box is already visible and checked, so
             // the select-all box is collapsed there.
             selectAllCheckBox.Visibility = _isConclusionSummaryPage? Visibility.Collapsed: Visibility.Visible;
@@ -297,6 +296,17 @@ namespace GarlaLio.Documents
         }
 
         /// <summary>
+        /// Adds the row of one tree node below the header groups; documents that can't be
+        /// printed give no row.
+        /// </summary>
+        private void ConstructTreeItem(WpDocument document, int level, int orderNr, bool isLeaf)
+        {
+            var groupBox = CreateTreeItemGroupBox(document, level, isLeaf);
+            if (groupBox != null)
+                documentStack.Children.Add(groupBox);
+        }
+
+        /// <summary>
         /// Creates the grid with the columns shared by the header and the tree items
         /// </summary>
         /// <returns></returns>
@@ -334,12 +344,12 @@ namespace GarlaLio.Documents
         {
             // Documents that aren't archived or have no name get no row; the caller then returns
             // null for the whole group box.
-            if (!doc.IsArchived
+            if (!doc.IsFinished(_formalAspects)
                 || string.IsNullOrEmpty(doc.Name))
                 return null;
             else
             {
-                bool usedInReview = doc.IsUsedInReview(_formalAspects);
+                bool usedInReview = _formalAspects.Any(f => f.WpDocumentId == doc.Id && f.ReviewedBy != null);
                 var rBorderGrid = CreateSuperHeader();
                 var rBorder = new Border { VerticalAlignment = VerticalAlignment.Center }; // Border
 
@@ -366,7 +376,6 @@ namespace GarlaLio.Documents
                     // The review box only shows whether the document is used in the review; it
                     // isn't put in _selectables, so it has no effect on printing.
                     checkboxReview1.IsChecked = usedInReview;
-                    checkboxReview1.ShowNotapplicable = false;
                     checkboxReviewBorder.BorderThickness = new Thickness(0, 0, 1, 1);
                     checkboxReviewBorder.Padding = new Thickness(2);
                     Grid.SetColumn(checkboxReviewBorder, 1);
@@ -385,7 +394,6 @@ namespace GarlaLio.Documents
                 // conclusion summary page. The same condition decides visibility, so every visible
                 // box starts checked.
                 checkbox1.IsChecked = usedInReview || _isConclusionSummaryPage;
-                checkbox1.ShowNotapplicable = false;
                 checkbox1.Visibility = (usedInReview || _isConclusionSummaryPage) ? 
                   Visibility.Visible : Visibility.Collapsed;
                 // Registering the box here pairs it with its document for PrintPage. Documents
@@ -416,14 +424,12 @@ namespace GarlaLio.Documents
             if (logger.IsDebugEnabled) logger.Debug("Enter PrintPage");
             // Without a printer the dialog can't be opened, so the user is warned and nothing is
             // saved or printed.
-            if (WpPrintInfo.NoPrinterSelected)
+            if (Helpers.PrintSignatures.GetSelectedPrinter() == null)
             {
                 SynMessageBox.Show(WpLang.AskForPrinterErr, WpLang.AskForPrinterErrTitle,
                   SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
                 return;
             }
-            // The print settings are saved before the selection is collected and the dialog opens.
-            PrintInfo.Save();
 
             var selectedDocs = new List<WpDocument>();
             foreach (var kvp in _selectables)
@@ -439,7 +445,7 @@ namespace GarlaLio.Documents
                 }
             }
 
-            var printer = WpPrintInfo.Printer;
+            var printer = Helpers.PrintSignatures.GetSelectedPrinter();
             // The dialog gets only the documents that are both checked and visible, in dictionary
             // enumeration order.
             var dialog = new WindowDialogDrucken(printer, selectedDocs);

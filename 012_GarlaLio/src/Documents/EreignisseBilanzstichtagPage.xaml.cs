@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using WPSoft_11;
 #endregion
 
 namespace GarlaLio.Documents
@@ -22,8 +21,16 @@ namespace GarlaLio.Documents
         public EreignisseBilanzstichtagPage()
         {
             this.InitializeComponent();
-            UIHelper.SetRecursiveAutomationId(this, AutomationIdMode.FromFileName);
+            SetRecursiveAutomationId();
         }
+
+        // The program sets no automation ids on its pages: this step does nothing.
+        private void SetRecursiveAutomationId()
+        {
+        }
+
+        // A value nothing in the program sets: it keeps its default.
+        private int _HFWPruefung;
 
         public override void InitPage()
         {
@@ -33,13 +40,13 @@ namespace GarlaLio.Documents
             List<SynRadioCheckBox> checkBoxList = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList();
             checkBoxList.ForEach(x => x.ValueChanged += EreignisseBilanzstichtagRCB_ValueChanged);
             _setTGUsedHoursForAllCheckBoxes();
-            this.UpdateResult();
+            this.RaiseResultChangedEvent();
         }
 
         public override void RefreshResult()
         {
             _updateVisibility();
-            this.UpdateResult();
+            this.RaiseResultChangedEvent();
         }
 
         private void _doVisibilityChecks()
@@ -55,10 +62,10 @@ namespace GarlaLio.Documents
         /// <returns>True if the page can be finished, false otherwise.</returns>
         public override bool CheckCanBeFinished()
         {
-            this.Signature.ResetErrors();
-            if (!IsPageVisible())
+            this.Signature.ClearOpenTasks();
+            if (!IsVisible)
             {
-                this.Signature.AddError(AppTexts.InvalidFieldsWarning);
+                this.Signature.AddOpenTask(Res.InvalidFieldsWarning);
             }
             if (OptionGroupBox.Visibility == Visibility.Visible)
             {
@@ -68,7 +75,7 @@ namespace GarlaLio.Documents
                 {
                     if (OptionTwoRadio.IsChecked == false && OptionThreeRadio.IsChecked == false)
                     {
-                        this.Signature.AddError("Es muss an der spezifischen Pr체fung wenigsten ein Grund angegeben werden");
+                        this.Signature.AddOpenTask("Es muss an der spezifischen Pr체fung wenigsten ein Grund angegeben werden");
                     }
                 }
             }
@@ -77,13 +84,13 @@ namespace GarlaLio.Documents
             // option group is shown; a hidden group skips both option checks.
             if (OptionGroupBox.Visibility == Visibility.Visible && OptionThreeRadio.IsChecked == true)
             {
-                if (ResultReasonText.IsEmpty == true)
+                if (ResultReasonText.IsEmpty() == true)
                 {
-                    this.Signature.AddError("Es muss ein Grund angegeben werden, wenn Antwort 1: Ja vorliegt und dieser Hackhaken ber체cksichtigt werden soll.");
+                    this.Signature.AddOpenTask("Es muss ein Grund angegeben werden, wenn Antwort 1: Ja vorliegt und dieser Hackhaken ber체cksichtigt werden soll.");
                 };
             }
 
-            return CheckWorkCommentFilledIfVisible(Signature);
+            return !Signature.HasOpenTasks;
         }
 
         private void EreignisseBilanzstichtagRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -99,14 +106,14 @@ namespace GarlaLio.Documents
         private void _updateVisibility()
         {
             _doVisibilityChecks();
-            if (IsPageVisible())
+            if (IsVisible)
             {
                 OptionGroupBox.SetVisibility(Visibility.Visible);
                 ReasonGroupBox.SetVisibility(Visibility.Visible);
             }
             // The signature area is shown only when CheckCanBeFinished reports no blocking errors,
             // so every radio change re-runs the full validation.
-            this.Signature.SetVisibility(this.CheckCanBeFinished());
+            this.Signature.SetVisibility(this.CheckCanBeFinished().ToVisibility());
         }
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
@@ -126,13 +133,13 @@ namespace GarlaLio.Documents
                 List<SynRadioCheckBox> checkBoxList = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.DetailsPanel).ToList();
                 foreach (var item in checkBoxList)
                 {
-                    if (item.TGUsedHours == "TG2")
+                    if (item.Tag as string == "TG2")
                     {
-                        item.TGUsedHours = "TG5";
+                        item.Tag = "TG5";
                     }
-                    else if (item.TGUsedHours == "TG3")
+                    else if (item.Tag as string == "TG3")
                     {
-                        item.TGUsedHours = "TG9";
+                        item.Tag = "TG9";
                     }
                 }
             }

@@ -20,11 +20,12 @@ namespace GarlaLio.Documents
 
         #region Overrides
 
-        protected override bool HasAttachmentBox => GlobalsXyz.Instance.globalUserRights.TryGetValue("HGRG53_SC_ANHAENGE", out string attach) && attach == "1" ? true : false;
+        // The attachment right (HGRG53_SC_ANHAENGE) belongs to a user-rights table this program does not have.
+        protected override bool HasAttachmentBox => false;
 
         public override void InitPage()
         {
-            TemplateHelper.InitTemplate(this);
+            base.InitPage();
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(c =>
             {
                 c.ValueChanged += RadioCheckBox_ValueChanged;
@@ -35,7 +36,7 @@ namespace GarlaLio.Documents
         public override void RefreshResult()
         {
             RefreshPage();
-            TemplateHelper.RefreshTemplate(this);
+            base.RefreshResult();
 
         }
 
@@ -51,28 +52,35 @@ namespace GarlaLio.Documents
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            SignatureField.Init();
-            if (!TemplateHelper.IsReadOnly(this))
-                SignatureField.SetMessage(Helpers.WpDocumentSignature.MessageHelper.GetBasicInfoMessage());
+            SignatureField.ClearOpenTasks();
+            if (!WpSingleton.Instance.IsMandantReadonly)
+                SignatureField.Success = Res.BasicInfoMessage;
 
             // The rating and justification checks run only while ApprovalGroup is hidden, which
             // RefreshPage sets only for read-only pages.
             if (ApprovalGroup.IsVisible == false)
             {
                 if (OptionYes.IsChecked == false && OptionNo.IsChecked == false && OptionOther.IsChecked == false)
-                    SignatureField.SetMessage("!Der Prüfer muss die Arbeitsstelle bewerten.".Translate());
+                    SignatureField.AddOpenTask("Der Prüfer muss die Arbeitsstelle bewerten.");
             }
 
 
             if (OptionOther.IsChecked == true || OptionNo.IsChecked == true)
             {
                 if (ApprovalGroup.IsVisible == false && JustificationEditor.IsReadOnly == false)
-                    SignatureField.SetMessage("!Der Prüfer muss eine Begründung schreiben.".Translate());
+                    SignatureField.AddOpenTask("Der Prüfer muss eine Begründung schreiben.");
             }
 
 
 
-            return TemplateHelper.FinishTemplate(this, SignatureField, CommentAll.ReadIntValue("NEED_SIGNATURE") == 1);
+            return !SignatureField.HasOpenTasks;
+        }
+
+        // Locks the answers while the open client is read-only.
+        private void CheckAndSetReadOnly()
+        {
+            if (WpSingleton.Instance.IsMandantReadonly)
+                UIHelper.FindLogicalChildren<SynGroupBox>(this).ToList().ForEach(g => g.SetReadOnly());
         }
 
         private void SetControlVisibilitys()
@@ -90,7 +98,7 @@ namespace GarlaLio.Documents
         {
             SetControlVisibilitys();
             ConfigureRichText();
-            if (TemplateHelper.IsReadOnly(this))
+            if (WpSingleton.Instance.IsMandantReadonly)
             {
                 ResultPanel.Visibility = Visibility.Collapsed;
                 ApprovalGroup.Visibility = Visibility.Collapsed;
@@ -100,7 +108,7 @@ namespace GarlaLio.Documents
                     OptionsGrid.Visibility = Visibility.Visible;
             }
 
-            SignatureField.Init(CheckCanBeFinished());
+            SignatureField.CanBeFinished = CheckCanBeFinished();
         }
 
         /// <summary>
@@ -110,11 +118,11 @@ namespace GarlaLio.Documents
         {
             if (JustificationEditor.IsReadOnly)
             {
-                PrintBox.SetPrintType(PrintType.Print);
+                WpProperties.SetPrintType(PrintBox, PrintType.Print);
             }
             else
             {
-                PrintBox.SetPrintType(PrintType.NoPrint);
+                WpProperties.SetPrintType(PrintBox, PrintType.NoPrint);
             }
         }
 
@@ -125,7 +133,7 @@ namespace GarlaLio.Documents
         public override void PrintPage()
         {
             ConfigureRichText();
-            PrintPageHelper.PrintPage(this);
+            base.PrintPage();
         }
         #endregion
 

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Konzern.Models;
 using GarlaLio.Documents.Helpers;
+using GarlaLio.Interface.Constants;
 
 
 namespace GarlaLio.Documents
@@ -45,217 +46,233 @@ namespace GarlaLio.Documents
         public override bool CheckCanBeFinished()
         {
             // Better initial the error message
-            DocumentValueCheckHelper.InitErrMessageOnWpDocCtrl(SignatureControl);
+            SignatureControl.ClearOpenTasks();
 
             // Check values on Report sheet: Starting date and Ending date
-            if (!DataService.IsPruefungskonzernebene())
+            if (!WpSingleton.Instance.IsKonzernModusActive)
             {
                 // The reporting period is only required below group level. When
                 // IsPruefungskonzernebene is true, no period message is added.
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl, 
-                    DocCheckCatHelper.Zeitraum());
+                SignatureControl.AddOpenTask(
+                    Res.ReportingPeriodMissing);
             }
 
 
             // Group : Gesetzlicher Abschluss (Statutory accounts)
-            if (!BoolHelper.IsTrue(Section01FirstRadio) &&
-                 !BoolHelper.IsTrue(Section01SecondRadio))
+            if (!Section01FirstRadio.IsOn() &&
+                 !Section01SecondRadio.IsOn())
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl, 
-                    DocDataHelper.GetStringFromListItem(267727));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(267727));
             }
-            if (BoolHelper.IsTrue(Section01FirstRadio) &&
-                Section01Reason.PlainText.IsNullOrEmpty())
+            if (Section01FirstRadio.IsOn() &&
+                string.IsNullOrEmpty(Section01Reason.PlainText))
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(267973));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(267973));
             }
 
 
             // Group : Section108 : internal audit sheet
-            if (!BoolHelper.IsTrue(Section05FirstRadio) &&
-                 !BoolHelper.IsTrue(Section05SecondRadio))
+            if (!Section05FirstRadio.IsOn() &&
+                 !Section05SecondRadio.IsOn())
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(268321));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(268321));
             }
-            if (BoolHelper.IsTrue(Section05FirstRadio) &&
-                 Section05Reason.PlainText.IsNullOrEmpty())
+            if (Section05FirstRadio.IsOn() &&
+                 string.IsNullOrEmpty(Section05Reason.PlainText))
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(268519));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(268519));
             }
 
 
             // Group : Reliance on a central QC review (ISQM1)
-            if (!BoolHelper.IsTrue(Section17FirstRadio) &&
-                 !BoolHelper.IsTrue(Section17SecondRadio))
+            if (!Section17FirstRadio.IsOn() &&
+                 !Section17SecondRadio.IsOn())
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(268815));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(268815));
             }
-            if (BoolHelper.IsTrue(Section17FirstRadio) &&
-                 Section17Reason.PlainText.IsNullOrEmpty())
+            if (Section17FirstRadio.IsOn() &&
+                 string.IsNullOrEmpty(Section17Reason.PlainText))
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(269015));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(269015));
             }
 
 
             // Group : Annual internal inspection of audit company based on risk assessment (ISQM2)
-            if (!BoolHelper.IsTrue(Section19FirstRadio) &&
-                 !BoolHelper.IsTrue(Section19SecondRadio))
+            if (!Section19FirstRadio.IsOn() &&
+                 !Section19SecondRadio.IsOn())
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(269313));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(269313));
             }
-            if (BoolHelper.IsTrue(Section19FirstRadio) &&
-                 Section19Reason.PlainText.IsNullOrEmpty())
+            if (Section19FirstRadio.IsOn() &&
+                 string.IsNullOrEmpty(Section19Reason.PlainText))
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(269549));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(269549));
             }
 
 
             // Group : Criteria for partner rotation (ISQM3)
-            if (!BoolHelper.IsTrue(Section20FirstRadio) &&
-                 !BoolHelper.IsTrue(Section20SecondRadio))
+            if (!Section20FirstRadio.IsOn() &&
+                 !Section20SecondRadio.IsOn())
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(269883));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(269883));
             }
-            if (BoolHelper.IsTrue(Section20FirstRadio) &&
-                 Section20Reason.PlainText.IsNullOrEmpty())
+            if (Section20FirstRadio.IsOn() &&
+                 string.IsNullOrEmpty(Section20Reason.PlainText))
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(270129));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(270129));
             }
 
 
             // Group : Reliance on on a QCR of an audit subsidiary / affiliate (if applicable):
-            if (!BoolHelper.IsTrue(Section24FirstRadio) &&
-                !BoolHelper.IsTrue(Section24SecondRadio))
+            if (!Section24FirstRadio.IsOn() &&
+                !Section24SecondRadio.IsOn())
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(270413));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(270413));
             }
-            if (BoolHelper.IsTrue(Section24FirstRadio) &&
-                Section24Reason.PlainText.IsNullOrEmpty())
+            if (Section24FirstRadio.IsOn() &&
+                string.IsNullOrEmpty(Section24Reason.PlainText))
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(270671));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(270671));
             }
 
 
             // Check each group is filled or not
-            if (DataService.IsAuditCompany())
+            if (IsAuditCompany)
             {
                 // Audit companies answer Section12, Section13, Section16 and Section18. All other
                 // firms answer Section07 and Section08 instead. The two sets are never both
                 // required.
-                if (!BoolHelper.IsTrue(Section12FirstRadio) &&
-                    !BoolHelper.IsTrue(Section12SecondRadio))
+                if (!Section12FirstRadio.IsOn() &&
+                    !Section12SecondRadio.IsOn())
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(270995));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(270995));
                 }
-                if (BoolHelper.IsTrue(Section12FirstRadio) &&
-                    Section12Reason.PlainText.IsNullOrEmpty())
+                if (Section12FirstRadio.IsOn() &&
+                    string.IsNullOrEmpty(Section12Reason.PlainText))
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(271227));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(271227));
                 }
-                if (!BoolHelper.IsTrue(Section13FirstRadio) &&
-                    !BoolHelper.IsTrue(Section13SecondRadio))
+                if (!Section13FirstRadio.IsOn() &&
+                    !Section13SecondRadio.IsOn())
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(271557));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(271557));
                 }
-                if (BoolHelper.IsTrue(Section13FirstRadio) &&
-                    Section13Reason.PlainText.IsNullOrEmpty())
+                if (Section13FirstRadio.IsOn() &&
+                    string.IsNullOrEmpty(Section13Reason.PlainText))
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(271793));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(271793));
                 }
-                if (!BoolHelper.IsTrue(Section16FirstRadio) &&
-                    !BoolHelper.IsTrue(Section16SecondRadio))
+                if (!Section16FirstRadio.IsOn() &&
+                    !Section16SecondRadio.IsOn())
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(272127));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(272127));
                 }
-                if (BoolHelper.IsTrue(Section16FirstRadio) &&
-                    Section16Reason.PlainText.IsNullOrEmpty())
+                if (Section16FirstRadio.IsOn() &&
+                    string.IsNullOrEmpty(Section16Reason.PlainText))
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(272323));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(272323));
                 }
-                if (!BoolHelper.IsTrue(Section18FirstRadio) &&
-                    !BoolHelper.IsTrue(Section18SecondRadio))
+                if (!Section18FirstRadio.IsOn() &&
+                    !Section18SecondRadio.IsOn())
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(272617));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(272617));
                 }
-                if (BoolHelper.IsTrue(Section18FirstRadio) &&
-                    Section18Reason.PlainText.IsNullOrEmpty())
+                if (Section18FirstRadio.IsOn() &&
+                    string.IsNullOrEmpty(Section18Reason.PlainText))
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(272891));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(272891));
                 }
             }
             else
             {
-                if (!BoolHelper.IsTrue(Section07FirstRadio) &&
-                    !BoolHelper.IsTrue(Section07SecondRadio))
+                if (!Section07FirstRadio.IsOn() &&
+                    !Section07SecondRadio.IsOn())
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(273263));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(273263));
                 }
-                if (BoolHelper.IsTrue(Section07FirstRadio) &&
-                    Section07Reason.PlainText.IsNullOrEmpty())
+                if (Section07FirstRadio.IsOn() &&
+                    string.IsNullOrEmpty(Section07Reason.PlainText))
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(273481));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(273481));
                 }
 
 
-                if (!BoolHelper.IsTrue(Section08FirstRadio) &&
-                    !BoolHelper.IsTrue(Section08SecondRadio))
+                if (!Section08FirstRadio.IsOn() &&
+                    !Section08SecondRadio.IsOn())
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(273797));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(273797));
                 }
-                if (BoolHelper.IsTrue(Section08FirstRadio) &&
-                    Section08Reason.PlainText.IsNullOrEmpty())
+                if (Section08FirstRadio.IsOn() &&
+                    string.IsNullOrEmpty(Section08Reason.PlainText))
                 {
-                    DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(274015));
+                    SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(274015));
                 }                
             }
 
 
             // Group : Review der Tochterprüfungsgesellschaft(en) (sofern anwendbar)
-            if (!BoolHelper.IsTrue(Section25FirstRadio) &&
-                 !BoolHelper.IsTrue(Section25SecondRadio))
+            if (!Section25FirstRadio.IsOn() &&
+                 !Section25SecondRadio.IsOn())
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(274331));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(274331));
             }
             // The reason for Section25 is taken from Section26Reason, which sits in
             // Section26Group. That group is only shown once the first answer is picked.
-            if (BoolHelper.IsTrue(Section25FirstRadio) &&
-                 Section26Reason.PlainText.IsNullOrEmpty())
+            if (Section25FirstRadio.IsOn() &&
+                 string.IsNullOrEmpty(Section26Reason.PlainText))
             {
-                DocumentValueCheckHelper.AddErrMessageOnWpDocCtrl(SignatureControl,
-                    DocDataHelper.GetStringFromListItem(274477));
+                SignatureControl.AddOpenTask(
+                    Holders.StringPool.ReadPackedString(274477));
             }            
 
-            return DocumentValueCheckHelper.CheckErrMessageOnWpDocCtrl(this, SignatureControl, true);
+            return !SignatureControl.HasOpenTasks;
+        }
+
+        // A flag nothing in the program sets: it keeps its default.
+        private static bool IsAuditCompany { get; set; }
+
+        // The program has no page warning and no hour-only control setup; these steps do nothing.
+        private void InitUIControlOnlyDoHour()
+        {
+        }
+
+        private void InitWpPageWarning()
+        {
+        }
+
+        private void RefreshWpPageWarning()
+        {
         }
 
         /// <summary>
         /// if any assoziierte Unternehmen found.
         /// </summary>
-        private bool HasAssoziierteU => assoziierteUnternehmen.Any(item => item.IsAssoziiert == 1);
+        private bool HasAssoziierteU => assoziierteUnternehmen.Any(item => item.Category == Category.Assoziiertes_Unternehmen);
 
         /// <summary>
         /// Starts as an empty list, so HasAssoziierteU yields false before any subsidiaries are in
@@ -267,21 +284,21 @@ namespace GarlaLio.Documents
         {
             // The page is set up before the radio handlers are attached, so that setup does not
             // trigger a refresh through ValueChanged.
-            UIControlHelper.InitUIControlOnlyDoHour(this);
+            InitUIControlOnlyDoHour();
 
-            LoadSubsidiaries();
+            assoziierteUnternehmen = Result.GetAvailableSubsidiariesOnWpBasicPage("KonsolidierungskreisPage", this, WpPersistenceId.Associations).ToList();
 
             // refresh all groups whenever a radio check box changes
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(rcb => rcb.ValueChanged += InterneNachschauRcbValueChanged);
 
-            WpPageHelper.InitWpPageWarning(this);
+            InitWpPageWarning();
         }
 
         public override void RefreshResult()
         {
             ReFreshAllGroup();            
 
-            WpPageHelper.RefreshWpPageWarning(this);
+            RefreshWpPageWarning();
         }
 
         /// <summary>
@@ -314,7 +331,7 @@ namespace GarlaLio.Documents
         {
             // Outside an audit company these groups are not touched here, so they keep whatever
             // visibility they already had.
-            if(DataService.IsAuditCompany())
+            if(IsAuditCompany)
             {
                 Section02Group.Visibility = HasChanged01 ? Visibility.Visible : Visibility.Collapsed;
                 Section03Group.Visibility = HasChanged02 ? Visibility.Visible : Visibility.Collapsed;
@@ -323,7 +340,7 @@ namespace GarlaLio.Documents
                 // together. Likewise Section02Group, Section21Group and Section22Group all follow
                 // HasChanged01.
                 Section09Group.Visibility = HasChanged03 ? Visibility.Visible : Visibility.Collapsed;
-                // Shown only if at least one subsidiary has IsAssoziiert exactly 1. Any other
+                // Shown only if at least one subsidiary is an associated company. Any other
                 // value, or an empty list, hides the group.
                 Section14Group.Visibility = HasAssoziierteU ? Visibility.Visible : Visibility.Collapsed;
                 Section21Group.Visibility = HasChanged01 ? Visibility.Visible : Visibility.Collapsed;
@@ -343,7 +360,7 @@ namespace GarlaLio.Documents
 
             RefreshVisibilityOfAuditCompanyGroups();
 
-            if (DataService.IsPruefungskonzernebene())
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
                 Section25Group.Visibility      = Visibility.Visible;
                 DummyResultPanel.Visibility    = Visibility.Visible;
@@ -351,11 +368,11 @@ namespace GarlaLio.Documents
                 // At most one follow-up shows. Section26Group (the reason box) appears for the
                 // first answer and Section27Group for the second. With no answer, both stay
                 // collapsed.
-                if (BoolHelper.IsTrue(Section25FirstRadio))
+                if (Section25FirstRadio.IsOn())
                 {
                     Section26Group.Visibility  = Visibility.Visible;
                 }
-                else if (BoolHelper.IsTrue(Section25SecondRadio))
+                else if (Section25SecondRadio.IsOn())
                 {
                     Section27Group.Visibility  = Visibility.Visible;
                 }

@@ -41,37 +41,32 @@ namespace GarlaLio.Documents
 
         public override bool CheckCanBeFinished()
         {
-            CheckIfModified(SignatureControl);
-            if (!IsModifiedByUser())
-            {
-                SetModified(SignatureControl);
-            }
+            SignatureControl.ClearOpenTasks();
 
-            if (ExclusionGroupBox.GroupBoxState == SynGroupBoxExpandedStates.Expanded)
+            if (ExclusionGroupBox.Visibility == Visibility.Visible)
             {
                 // IsChecked is compared with false, so an option whose value is null counts as
                 // neither chosen nor unchosen.
                 if (OptionOneCheckBox.IsChecked == false && OptionTwoCheckBox.IsChecked == false &&
                     OptionThreeCheckBox.IsChecked == false)
                 {
-                    SetModified(SignatureControl, "Keine Auswahl getroffen");
+                    SignatureControl.AddOpenTask("Keine Auswahl getroffen");
                 }
             }
             if (OptionTwoCheckBox.IsChecked == true || OptionThreeCheckBox.IsChecked == true)
             {
-                if (ExclusionGroupBox.GroupBoxState == SynGroupBoxExpandedStates.Expanded)
+                if (ExclusionGroupBox.Visibility == Visibility.Visible)
                 {
                     // Fewer than three characters, including an empty reason, records "Zu kurze
                     // Begründung".
                     if (ReasonRichTextBox.Text.Length < 3)
                     {
-                        SetModified(SignatureControl, "Zu kurze Begründung");
+                        SignatureControl.AddOpenTask("Zu kurze Begründung");
                     }
                 }
             }
-            // The end-time check decides the result; the SetModified calls above only record
-            // messages on the signature.
-            return CheckEndTimeEntered(SignatureControl);
+            // The recorded messages on the signature decide the result.
+            return !SignatureControl.HasOpenTasks;
         }
 
         private void MakeEnabledDisabled()
@@ -81,7 +76,7 @@ namespace GarlaLio.Documents
             ReasonGrid.Visibility = Visibility.Collapsed;
             ResultPanel.Visibility = Visibility.Collapsed;
             ExclusionGroupBox.Visibility = Visibility.Collapsed;
-            if (IsModifiedByUser())
+            if (IsPageDirty)
             {
                 ResultPanel.Visibility = Visibility.Visible;
                 ExclusionGroupBox.Visibility = Visibility.Visible;
@@ -92,12 +87,23 @@ namespace GarlaLio.Documents
                     ReasonGrid.Visibility = Visibility.Visible;
                 }
             }
-            SignatureControl.EndTimeEnabled = IsInDesignMode;
         }
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            var result = IsInDesignMode;
+            var result = System.ComponentModel.DesignerProperties.GetIsInDesignMode(this);
         }
+
+        // Nothing in the program reads this flag or does more in these steps.
+        private bool IsSkipable { get; set; }
+
+        private void InitializeDictation()
+        {
+        }
+
+        private void ReplaceTextsCustom()
+        {
+        }
+
     }
 }

@@ -34,10 +34,10 @@ namespace GarlaLio.Documents
         {
             // Cleared first so that only the checks below set the message; a later message
             // replaces an earlier one.
-            Comment = string.Empty;
+            DocSignature.ClearOpenTasks();
             if (!IsKomplexitaetItNeeded)
             {
-                Comment = "ItKomplexitaet muss angegeben werden!";
+                DocSignature.AddOpenTask("ItKomplexitaet muss angegeben werden!");
             }
             // A written justification is demanded only when criteria 2 and 4 and the neverless box
             // are all checked.
@@ -49,14 +49,14 @@ namespace GarlaLio.Documents
                     {
                         if (string.IsNullOrEmpty(KMUBegruendung.Text))
                         {
-                            Comment = "Sie müssen einen Kommentar angeben, wenn Sie ein Kriterium angekreuzt haben!";
+                            DocSignature.AddOpenTask("Sie müssen einen Kommentar angeben, wenn Sie ein Kriterium angekreuzt haben!");
                         }
                     }
                 }
             }
             // Finishing depends on the signature check; the comment rules above only set the
             // message text.
-            return CheckDocSignature(DocSignature, IsOfflineMode == false);
+            return !DocSignature.HasOpenTasks;
         }
 
 		public override void RefreshResult()
@@ -130,7 +130,7 @@ namespace GarlaLio.Documents
             }
             // The signature area is refreshed on every result change, whether or not the KMU
             // result is shown.
-            DocSignature.RefreshResult(IsMemberOfAGrundsatzteam);
+            DocSignature.RefreshMembers();
         }
 
         public bool IsKomplexitaetItNeeded
@@ -148,6 +148,17 @@ namespace GarlaLio.Documents
                 return false;
             }
         }
+
+        // Flags nothing in the program sets: they keep their defaults.
+        private static class BfaConfiguration
+        {
+            public static string FirmenKuerzel { get; set; }
+            public static bool Year2023NeueKomplexitaetKriterien { get; set; }
+        }
+
+        private bool SteuerberaterModus { get; set; }
+
+        private bool IsMemberOfAGrundsatzteam { get; set; }
 
         private void KMUBegruendung_KeyUp(object sender, KeyEventArgs e)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using MinoTia;
 using System.Windows;
 using System.Windows.Controls;
@@ -62,24 +63,28 @@ namespace GarlaLio.Documents
          }
 
          // Bestätigung der Lehrkraft kann nur im SoLeA in bearbeitet werden
-         DocumentSignatureControl.SetSignatureCheckboxToReadOnly(IsSoLeADocument);
+         DocumentSignatureControl.IsEnabled = !IsSoLeADocument;
       }
+
+      // A flag nothing in the program sets: it keeps its default.
+      private bool IsSoLeADocument { get; set; }
 
       public override bool CheckCanBeFinished()
       {
-         DocumentSignatureControl.ClearErrorStrings();
+         DocumentSignatureControl.ClearOpenTasks();
 
          #region Tagesdatum
          if (!IsSoLeADocument)  // SoLeA:: Das Tagesdatum wird beim Speichern automatisch eingetragen
          {
-            DocumentSignatureControl.AddErrorMessageIf(UIHelper.EmptyStringInDatePicker(), ErrorMessages.pageerror_as_AnyDateisMissing());
+            if (UIHelper.FindLogicalChildren<DatePicker>(this).Any(d => d.SelectedDate == null))
+               DocumentSignatureControl.AddOpenTask(Res.AnyDateIsMissing);
          }
          #endregion
 
          #region Noten
          if (SecondActivityOption.IsOn())
          {
-            DocumentSignatureControl.AddErrorMessageIf(true, "Die Bedingungen für eine Ausbildungsunterbrechung müssen erfüllt sein");
+            DocumentSignatureControl.AddOpenTask("Die Bedingungen für eine Ausbildungsunterbrechung müssen erfüllt sein");
          }
          #endregion
 
@@ -92,16 +97,16 @@ namespace GarlaLio.Documents
             #region Textbaustein: Bewertung
             if (!FirstDetailOption.IsOn()
              && !SecondDetailOption.IsOn())
-               DocumentSignatureControl.AddErrorMessageIf(true, ErrorMessages.pageerror_as_Bewertung(FirstDetailOption.ValueOfGroupRadioButton));
+               DocumentSignatureControl.AddOpenTask(string.Format(Res.RatingMissing, FirstDetailOption.ValueOfGroupRadioButton));
             #endregion
 
             #region Textbaustein: Begründung bei Negativbewertung
             // A negative rating needs a written reason in the statement box.
             if (SecondDetailOption.IsOn())
             {
-               if (!ResultStatementBox.ContainsText())
+               if (ResultStatementBox.IsEmpty())
                {
-                  DocumentSignatureControl.AddErrorMessageIf(true, ErrorMessages.pageerror_missingReasonOfNegativEvaluation());
+                  DocumentSignatureControl.AddOpenTask(Res.MissingReasonOfNegativeEvaluation);
                }
             }
             #endregion
@@ -110,7 +115,7 @@ namespace GarlaLio.Documents
          #endregion
 
          // All collected errors decide whether the document can be finished.
-         return this.RePaintPageEnd(DocumentSignatureControl, false);
+         return !DocumentSignatureControl.HasOpenTasks;
       }
 
       private void ResultStatement_KeyUp(object sender, KeyEventArgs e)

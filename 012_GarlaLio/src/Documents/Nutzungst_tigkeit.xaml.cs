@@ -31,7 +31,7 @@ namespace GarlaLio.Documents
 
         private void SetVisibility()
         {
-            if (Mustervorlage)
+            if (WpSingleton.Instance.CurrentJahresabschluss?.IsUsedAsTemplate == true)
             {
                 DetailsGroupBox.Visibility = System.Windows.Visibility.Collapsed;
                 ResultPanel.Visibility = System.Windows.Visibility.Collapsed;
@@ -43,7 +43,7 @@ namespace GarlaLio.Documents
             }
 
             // Runs on every change, handing the signature area the current document each time.
-            SignatureControl.ActiveDocument = ActiveDocument;
+            SignatureControl.TabbedParentPage = this;
         }
 
         /// <summary>
@@ -52,15 +52,15 @@ namespace GarlaLio.Documents
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            SignatureControl.Reset();
+            SignatureControl.ClearOpenTasks();
 
-            if (!Mustervorlage)
+            if (WpSingleton.Instance.CurrentJahresabschluss?.IsUsedAsTemplate != true)
             {
-                SignatureControl.AddError(DataContent.ErrorNotSelected);
+                SignatureControl.AddOpenTask(Res.ErrorNotSelected);
             }
             if (SecondOptionRadio.Checked)
             {
-                SignatureControl.AddError(Data.Localize("Ihre Angaben entsprechen nicht der anzuwendenden Berufsauffassung in Managementaussagen und dürfen demnach nicht ohne Änderung verwendet werden."));
+                SignatureControl.AddOpenTask("Ihre Angaben entsprechen nicht der anzuwendenden Berufsauffassung in Managementaussagen und dürfen demnach nicht ohne Änderung verwendet werden.");
             }
             // Checks the detail choices only while that section is shown, so a hidden section
             // never blocks finishing.
@@ -68,26 +68,24 @@ namespace GarlaLio.Documents
             {
                 if (!DetailFirstRadio.Checked && !DetailSecondRadio.Checked)
                 {
-                    SignatureControl.AddError(DataContent.ErrorResultStatement);
+                    SignatureControl.AddOpenTask(Res.ErrorResultStatement);
                 }
                 // The second detail choice needs a written description; whitespace alone counts as
                 // empty.
                 if (DetailSecondRadio.Checked && string.IsNullOrWhiteSpace(ResultStatementBox.GetRichText()))
                 {
-                    SignatureControl.AddError(Data.Localize("Im Abwicklungsmanagement wurden unwesentliche Abweichungen festgestellt.\nBeschreiben Sie bitte, welche unwesentlichen Abweichungen festgestellt wurden."));
+                    SignatureControl.AddOpenTask("Im Abwicklungsmanagement wurden unwesentliche Abweichungen festgestellt.\nBeschreiben Sie bitte, welche unwesentlichen Abweichungen festgestellt wurden.");
                 }
             }
 
             // The collected errors are passed to the shared completion check, which also depends
             // on the other pages being complete.
-            return BaseCheckEinrichtenNotCompleted(
-                header: SignatureControl,
-                show: AllOtherPagesAreComplete);
+            return !SignatureControl.HasOpenTasks;
         }
 
         private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
         {
-            _ = ActiveDocument;
+            _ = WpDocument;
         }
     }
 }

@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using GarlaLio.Helpers;
 
 
 namespace GarlaLio.Documents
@@ -46,7 +47,7 @@ namespace GarlaLio.Documents
             worker.DoWork += BackgroundWorkerDoWork;
             worker.RunWorkerAsync();
 
-            Logger.Debug(LogConfig.GetConstructorMessage());
+            Logger.Debug(LoggingHelper.ConstructorCalled(GetType(), this));
         }
         #endregion
 
@@ -336,7 +337,7 @@ namespace GarlaLio.Documents
         [MethodImpl(MethodImplOptions.Synchronized)]
         protected void OnSubPageResultChanged(object sender, RoutedEventArgs e)
         {
-            Logger.Debug(LogConfig.GetMethodCalledMessage(MethodBase.GetCurrentMethod().Name, GetType().Name));
+            Logger.Debug(LoggingHelper.MethodCalled(MethodBase.GetCurrentMethod().Name, GetType().Name));
 
             var page = sender as WpBasicPage;
 
@@ -363,7 +364,7 @@ namespace GarlaLio.Documents
                 }
             }
 
-            Logger.Debug(LogConfig.GetMethodFinishedMessage(MethodBase.GetCurrentMethod().Name, GetType().Name));
+            Logger.Debug(LoggingHelper.MethodFinished(MethodBase.GetCurrentMethod().Name, GetType().Name));
         }
         #endregion
 
@@ -374,7 +375,7 @@ namespace GarlaLio.Documents
         {
             if(Logger.IsDebugEnabled)
             {
-                Logger.Debug(LogConfig.GetMethodCalledMessage("OnInhaerentesRisikoResultChanged()", GetType().Name));
+                Logger.Debug(LoggingHelper.MethodCalled("OnInhaerentesRisikoResultChanged()", GetType().Name));
             }
 
             var page = sender as InhaerentesRisikoPage;
@@ -479,7 +480,7 @@ namespace GarlaLio.Documents
             
             if(Logger.IsDebugEnabled)
             {
-                Logger.Debug(LogConfig.GetMethodFinishedMessage("OnInhaerentesRisikoResultChanged()", GetType().Name));
+                Logger.Debug(LoggingHelper.MethodFinished("OnInhaerentesRisikoResultChanged()", GetType().Name));
             }
         }
         #endregion

@@ -18,8 +18,8 @@ namespace GarlaLio.Documents
         public TeilnahmeAufsichtsratssitzungPage()
         {
             this.InitializeComponent();
-            PageHost.GetPageHost(this).ApplyConfiguration(true);
-            if (WpContext.Current.IsGroupAudit)
+            ApplyPageHostConfiguration(true);
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
                 HeaderTextBlock.Text = Properties.Resources.TeilnahmeAufsichtsratssitzung_GroupHeader;
             }
@@ -37,7 +37,7 @@ namespace GarlaLio.Documents
             }
             // The participation box is shown for combined mode, or when the mandate has a
             // supervisory board.
-            if (GetCombinedWorkadvice() || WpContext.Current.Mandate.HasSupervisoryBoard)
+            if (GetCombinedWorkadvice() || HasSupervisoryBoard)
             {
                 ParticipationGroupBox.Visibility = Visibility.Visible;
             }
@@ -55,7 +55,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private void SetCheckBoxTexts()
         {
-            if (WpContext.Current.IsGroupAudit)
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
                 var optional = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList();
 
@@ -81,15 +81,16 @@ namespace GarlaLio.Documents
         /// </summary>
         private void UpdateDocument(bool isCombined)
         {
-            using (var db = new WpSoftDatabase(WpContext.Current.Database.ConnectionString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                db.Attach(WpContext.Current.Mandate);
-                EntityModel.WpDocument document = db.GetDocument(WpDefaultDocumentGuid.TeilnahmeAufsichtsratssitzung);
+                db.Attach(WpSingleton.Instance.CurrentMandant);
+                EntityModel.WpDocument document = db.WpDocuments.First(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
+                    && d.WpDefaultDocumentId == WpDefaultDocumentGuid.TeilnahmeAufsichtsratssitzung);
                 // Combined mode makes the entry active, mandatory and printable. Otherwise all
                 // three flags are cleared and the plain name is restored.
                 if (isCombined)
                 {
-                    if (WpContext.Current.IsGroupAudit)
+                    if (WpSingleton.Instance.IsKonzernModusActive)
                     {
                         document.Name = Properties.Resources.TeilnahmeAufsichtsratssitzung_GroupDocumentName;
                     }
@@ -97,16 +98,16 @@ namespace GarlaLio.Documents
                     {
                         document.Name = Properties.Resources.TeilnahmeAufsichtsratssitzung_CombinedDocumentName;
                     }
-                    document.IsActive = true;
-                    document.IsMandatory = true;
-                    document.IsPrintable = true;
+                    document.IsEnabled = true;
+                    document.IsJobRelevant = true;
+                    document.IsVisible = true;
                 }
                 else
                 {
                     document.Name = Properties.Resources.TeilnahmeAufsichtsratssitzung_DocumentName;
-                    document.IsActive = false;
-                    document.IsMandatory = false;
-                    document.IsPrintable = false;
+                    document.IsEnabled = false;
+                    document.IsJobRelevant = false;
+                    document.IsVisible = false;
                 }
                 db.Attach(document);
                 db.SaveChanges();
@@ -126,7 +127,7 @@ namespace GarlaLio.Documents
             SectionFourGroupBox.Visibility = Visibility.Collapsed;
             // The extra box is hidden only when additional information exists. Otherwise it keeps
             // its current visibility.
-            if (WpContext.Current.HasAdditionalInformation)
+            if (HasAdditionalInformation)
             {
                 ExtraGroupBox.Visibility = Visibility.Collapsed;
             }
@@ -199,12 +200,12 @@ namespace GarlaLio.Documents
 
         private bool GetCombinedWorkadvice()
         {
-            var wpSettingsManager = WpSettingsManager.Create();
+            var wpSettingsManager = WpSettingsManager.Instance;
             // The mission flag takes precedence: a combined mission is always treated as combined.
             // Otherwise the stored database setting decides, and a missing (null) setting counts
             // as not combined.
-            var isCombined = wpSettingsManager.Get<bool?>(WpSettingConstants.DatabaseWpSoft, SettingDefault.IsCombinedVerification);
-            if (!WpContext.Current.Mission.IsCombinedWorkadvice)
+            var isCombined = wpSettingsManager.GetSetting("IsCombinedVerification", null)?.GetBoolValue();
+            if (!IsCombinedWorkadviceMission)
             {
                 return isCombined == true;
             }
@@ -215,11 +216,11 @@ namespace GarlaLio.Documents
         {
             // Messages are cleared first because this method runs on every key press and value
             // change. Without clearing, the same warnings would pile up.
-            SignatureControl.ClearMessages();
+            SignatureControl.ClearOpenTasks();
 
             if (!AttendancePanel.IsVisible)
             {
-                SignatureControl.AddResultWarningMessage(Properties.Resources.TeilnahmeAufsichtsratssitzung_ParticipationMissing);
+                SignatureControl.AddOpenTask(Properties.Resources.TeilnahmeAufsichtsratssitzung_ParticipationMissing);
             }
             // The warning appears when a visible answer box has neither Yes nor No checked.
             // Collapsed boxes are never required.
@@ -232,7 +233,7 @@ namespace GarlaLio.Documents
                     && !GuestNoRadio.IsChecked)
             )
             {
-                SignatureControl.AddResultWarningMessage(Properties.Resources.TeilnahmeAufsichtsratssitzung_AnswerMissing);
+                SignatureControl.AddOpenTask(Properties.Resources.TeilnahmeAufsichtsratssitzung_AnswerMissing);
             }
             #region CheckReasons
             if (ResultReasonInput.HasText)
@@ -240,14 +241,25 @@ namespace GarlaLio.Documents
                 if ((OwnAttendeeNoRadio.IsChecked && OwnAttendanceGroupBox.Visibility == Visibility.Visible)
                     || (GuestNoRadio.IsChecked && GuestGroupBox.Visibility == Visibility.Visible))
                 {
-                    SignatureControl.AddResultWarningMessage("Grund kann nicht erfasst werden, da keine anwesenden Mitarbeiter dokumentiert werden");
+                    SignatureControl.AddOpenTask("Grund kann nicht erfasst werden, da keine anwesenden Mitarbeiter dokumentiert werden");
                 }
             }
             #endregion CheckReasons
 
-            // The final verdict comes from DocumentHelper. The warnings added above are placed on
-            // the same SignatureControl before it is called.
-            return DocumentHelper.CheckCanBeFinished(this, SignatureControl, true);
+            // The warnings added above on the SignatureControl decide the verdict.
+            return !SignatureControl.HasOpenTasks;
+        }
+
+        // Values nothing in the program sets: they keep their defaults.
+        private static bool HasSupervisoryBoard { get; set; }
+
+        private static bool HasAdditionalInformation { get; set; }
+
+        private static bool IsCombinedWorkadviceMission { get; set; }
+
+        // The program has no page host configuration: this step does nothing.
+        private void ApplyPageHostConfiguration(bool value)
+        {
         }
 
         #region Event Handlers

@@ -127,7 +127,8 @@ namespace GarlaLio.Documents
             {
                 if (tabItem.Content != null)
                 {
-                    page = tabItem.Content as WpBasicPage;
+                    // SetTabItemContent hosts the page in a Frame and keeps it in Tag
+                    page = (tabItem.Tag ?? tabItem.Content) as WpBasicPage;
                 }
             }
             return page;
@@ -144,9 +145,9 @@ namespace GarlaLio.Documents
             {
                 return -1;
             }
-            // The match is by reference on the tab content. Tabs that have not been filled have
+            // The match is by reference on the tab's page (Tag, else content). Tabs that have not been filled have
             // null content, so passing null finds the first empty tab.
-            var tabItem = this.subPagesContainer.Items.OfType<TabItem>().FirstOrDefault(tabI => tabI.Content == page);
+            var tabItem = this.subPagesContainer.Items.OfType<TabItem>().FirstOrDefault(tabI => (tabI.Tag ?? tabI.Content) == page);
             if (tabItem == null)
             {
                 return -1;

@@ -352,6 +352,74 @@ namespace GarlaLio.Documents
 		}
 
 		/// <summary>
+		/// Virtual Method, dass im DocumentPage überschrieben wird.
+		/// Druckt den Content des DocumentPages in eine pdf Datei
+		/// </summary>
+		/// <param name="fileName"></param>
+		public virtual void SaveAsPdf(string fileName = null, bool onlyFinishedDocuments = true)
+		{
+			try
+			{
+				Microsoft.Win32.SaveFileDialog sfd = new Microsoft.Win32.SaveFileDialog();
+				sfd.Filter = Res.Documents_SaveAsPdf_Filename_Filter;
+
+				if (StringHelper.IsNullOrEmpty(fileName))
+				{
+					fileName = GetUniquePrintName();
+				}
+				sfd.FileName = fileName;
+
+				sfd.Title = Res.Documents_SaveAsPdf_Title;
+				sfd.DefaultExt = @"pdf";
+				bool? rr = sfd.ShowDialog();
+				if (rr == true)
+				{
+					// The print options are built only after the user confirmed a target file.
+					// Cancelling the dialog writes nothing.
+					Helpers.PrintSignatures.StopPrinting();
+					WpPrinter printer = Helpers.PrintSignatures.GetSelectedPrinter();
+					string printerOptions = Helpers.PrintSignatures.SaveAs(printer, this, onlyFinishedDocuments);
+					Helpers.PrintSignatures.ContinuePrinting();
+
+					// Empty options produce no file and no message.
+					if (!StringHelper.IsNullOrEmpty(printerOptions))
+					{
+						bool retryOnError = true;
+						string lastErrorMessage = string.Empty;
+						// On success the loop ends. On failure the user is asked to retry; Yes
+						// reopens the file dialog so another path can be chosen, and No or a
+						// cancelled dialog ends the loop.
+						do
+						{
+							try
+							{
+								Helpers.PrintSignatures.PrintToPDFFileWithoutErrorMessages(printerOptions, sfd.FileName, true);
+								retryOnError = false;
+							}
+							catch (Exception ex)
+							{
+								lastErrorMessage = Res.Documents_SaveAsPdf_Error + ex.Message;
+							}
+
+							if (retryOnError == false)
+								break;
+
+							if (SynMessageBox.Show(StringHelper.CombineWithNewLine(Res.Documents_SaveAsPdf_Retry, lastErrorMessage), Res.Documents_SaveAsPdf_Title, SynMessageBoxButtons.YesNo) != SynMessageBoxResult.Yes)
+								break;
+
+							rr = sfd.ShowDialog();
+						} while (rr == true);
+					}
+				}
+			}
+			finally
+			{
+				// Ensures printing is resumed even if the dialog or `SaveAs` throws.
+				Helpers.PrintSignatures.ContinuePrinting();
+			}
+		}
+
+		/// <summary>
 		/// Default implementation, does nothing
 		/// </summary>
 		public virtual void OnPrintingXmlCreated(System.Xml.XmlNode documentRoot)

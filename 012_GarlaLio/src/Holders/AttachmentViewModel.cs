@@ -19,7 +19,7 @@ namespace Holders
 
         public Guid Id => Attachment.Id;
 
-        public Guid DocumentId => Attachment.DocumentId.GetValueOrDefault();
+        public Guid DocumentId => Attachment.WpDocumentId.GetValueOrDefault();
 
         public bool IsAttachment => _isAttachment;
 

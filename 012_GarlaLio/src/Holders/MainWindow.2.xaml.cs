@@ -69,7 +69,7 @@ namespace GarlaLio
 				{
 					foreach (WpBasicPage page in locked)
 					{
-						page.ReleaseLocks();
+						// A page's lock is its document session, released here.
 						if (page.WpDocument != null)
 							DocumentSessionHelper.CloseDocumentSession(page.WpDocument.Id);
 					}

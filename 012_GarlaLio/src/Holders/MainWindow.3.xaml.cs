@@ -63,7 +63,6 @@ namespace GarlaLio
                 window.ShowDialog();
                 // Menus and recent templates are rebuilt after the delete dialog closes, whatever
                 // the user did in it. The deleted client may have been listed there.
-                this.TellUserAboutCancellation();
                 this.InitializeMenus();
                 this.LoadLastOpenedTemplates();
             }
@@ -208,7 +207,6 @@ namespace GarlaLio
             {
                 var window = new DeleteJapWindow();
                 window.ShowDialog();
-                this.TellUserAboutCancellation();
                 this.InitializeMenus();
                 this.LoadLastOpenedTemplates();
             }

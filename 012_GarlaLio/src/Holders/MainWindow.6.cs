@@ -32,25 +32,7 @@ namespace GarlaLio
             e.CanExecute = false;
         }
 
-        private void UpdateMenuStates()
-        {
-          // Each pair of items is switched by one flag, so exactly one of the accounting entry and
-          // the previous-statement entry shows, and likewise for the report and report-body
-          // entries.
-          AccountingModuleMenuItem.Visibility = !IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
-          PreviousJapMenuItem.Visibility = IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
-          CurrentJapMenuItem.Visibility = IsCurrentJapModeActive ? Visibility.Visible : Visibility.Collapsed;
-          ReportBodyMenuItem.IsEnabled = GarlaLio.WpSingleton.Instance.IsAccoountingModuleEnabled;
-          ReportMenuItem.Visibility = !IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
-          ReportBodyMenuItem.Visibility = IsJapModeActive ? Visibility.Visible : Visibility.Collapsed;
-          QuickStartMenuItem.Visibility = IsCurrentJapModeActive ? Visibility.Visible : Visibility.Collapsed;
-        }
-
         #endregion CommandStates
 
-        #region BilanzExport
-        public bool IsErlaeuterungsbericht => CurrentBilanzVersion?.BilanzExtern ?? false;
-
-        #endregion BilanzExport
     }
 }

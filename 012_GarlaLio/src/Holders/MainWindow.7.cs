@@ -239,3 +239,39 @@ namespace GarlaLio
         }
     }
 }
+
+namespace Holders
+{
+    // Proxies that need classes kept out of the build until the main window comes in (written here so
+    // that they come in with it).
+    internal sealed class MusterberichtMainPageTypeHelper
+    {
+        internal static System.RuntimeTypeHandle GetTypeHandle() { return typeof(GarlaLio.Accounting.Reports.Musterbericht.MusterberichtMainPage).TypeHandle; }
+    }
+
+    /// <summary>
+    /// Any other page is saved as a PDF file the user picks (WpBasicPage.SaveAsPdf).
+    /// </summary>
+    internal sealed class ComponentHolder74
+    {
+        internal static void Invoke(GarlaLio.Documents.WpBasicPage page, string fileName, bool onlyFinishedDocuments) { page.SaveAsPdf(fileName, onlyFinishedDocuments); }
+    }
+
+    internal sealed class CoreRing
+    {
+        internal static GarlaLio.Helpers.Menus.MenuPath Get(GarlaLio.Documents.WpBasicPage page) { return page.PathToPage; }
+    }
+
+    internal sealed class TaxRuleSet
+    {
+        internal static void Get(GarlaLio.Documents.WpBasicPage page, GarlaLio.Helpers.Menus.MenuPath path) { page.PathToPage = path; }
+    }
+
+    /// <summary>
+    /// A Musterbericht main page is printed its own way: its preview is the PDF it builds.
+    /// </summary>
+    internal sealed class SingletonHolder0622
+    {
+        internal static void Invoke(GarlaLio.Documents.WpBasicPage page) { page.PrintPreview(); }
+    }
+}

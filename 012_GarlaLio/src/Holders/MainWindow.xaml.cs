@@ -23,15 +23,6 @@ namespace GarlaLio
 	{
 
 
-		public void ShowWarning(string text)
-		{
-			// The warning is shown only while more than 256 MB (268435456 bytes) of working set is
-			// available.
-			if (Helper.GetAvailableWorkingSet() > 268435456)
-			{
-				var result = SynMessageBox.ShowCancel(text);
-			}
-		}
 		#region Datenbank
 		#region Mandanten
 		#endregion

@@ -78,13 +78,13 @@ namespace GarlaLio.Reports
                     {
                         // Es wird beim Bericht zwischen Buchungsjournal und Buchungsjournal mit Buchungstext unterschieden
                         var customizablePage = Page as CustomizableReport;
-                        if (customizablePage != null && (customizablePage.ReportType == (int)ReportDataType.AccountJournal ||
-                                                         customizablePage.ReportType == (int)ReportDataType.AccountJournalWithText ||
-                                                         customizablePage.ReportType == (int)ReportDataType.Articles ||
-                                                         customizablePage.ReportType == (int)ReportDataType.ArticlesTotals ||
-                                                         customizablePage.ReportType == (int)ReportDataType.AccountBalances))
+                        if (customizablePage != null && (customizablePage.GetReportType() == (int)ReportDataType.AccountJournal ||
+                                                         customizablePage.GetReportType() == (int)ReportDataType.AccountJournalWithText ||
+                                                         customizablePage.GetReportType() == (int)ReportDataType.Articles ||
+                                                         customizablePage.GetReportType() == (int)ReportDataType.ArticlesTotals ||
+                                                         customizablePage.GetReportType() == (int)ReportDataType.AccountBalances))
                         {
-                            var pdfDocument = Context.Printer.LoadAttachmentPdf(customizablePage.Content, customizablePage.ReportType);
+                            var pdfDocument = Context.Printer.LoadAttachmentPdf(customizablePage.Content, customizablePage.GetReportType());
                             if (pdfDocument != null)
                                 Context.PdfDocuments.Add(pdfDocument);
                         }

@@ -9,6 +9,7 @@ using GarlaLio.DataAccess.DataModels;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Accounting.Reports
 {
@@ -28,7 +29,7 @@ namespace GarlaLio.Accounting.Reports
 
             JustificationBox.Visibility = Visibility.Collapsed;
 
-            NoteText.Text = Loc.Tx("860");
+            NoteText.Text = Res.PruefungHGrG53_Note;
 
             ResultPanel.Visibility = Visibility.Collapsed;
 
@@ -40,7 +41,7 @@ namespace GarlaLio.Accounting.Reports
         }
         public override void LoadPage()
         {
-            using (var db = new WpSoftDatabase(SqLiteDbConnectionHelper.ConnectionString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // Only the first HGrG document of the current annual statement is used; if none
                 // exists the page stays empty.
@@ -49,20 +50,15 @@ namespace GarlaLio.Accounting.Reports
                         w.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.HGrG &&
                         w.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
                 if (en != null)
-                {
-                    var page = en.GetWpDocumentExt();
-                    if (page != null)
-                        DocumentController.LoadDocument(en, "HGrG");
-                }
+                    LoadDocument(en);
             }
             // In print mode the page prints the loaded document and closes itself, so printing
             // never leaves the window open.
             if (IsPrinting)
             {
-                if (DocumentController != null)
-                    DocumentController.Print();
+                PrintPage();
 
-                Close(false);
+                ClosePage();
             }
         }
         public override void InitPage()
@@ -82,18 +78,14 @@ namespace GarlaLio.Accounting.Reports
                     b.PreviewMouseDown += disabled_PreviewMouseDown;
             }
 
-            using (var db = new WpSoftDatabase(SqLiteDbConnectionHelper.ConnectionString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 var en = db.WpDocuments
                     .FirstOrDefault(w =>
                         w.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.ZahlenmodulPruefungHGrG53 &&
                         w.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
                 if (en != null)
-                {
-                    var page = en.GetWpDocumentExt();
-                    if (page != null)
-                        DocumentController.LoadDocument(en, "ZahlenmodulPruefungHGrG53");
-                }
+                    LoadDocument(en);
             }
             // Calls base.LoadPage, not the override, so this pass neither prints nor closes the
             // page.
@@ -103,6 +95,21 @@ namespace GarlaLio.Accounting.Reports
             TitleText.Text = SubtitleText.Text;
             SubtitleText.Text = "";
         }
+        /// <summary>
+        /// Set by whoever opens the page only to print it; nothing sets it yet.
+        /// </summary>
+        public bool IsPrinting { get; set; }
+
+        /// <summary>
+        /// Shows the stored values of the given document on this page.
+        /// </summary>
+        private void LoadDocument(WpDocument document)
+        {
+            WpDocument = document;
+            LoadResult();
+            ApplyResult();
+        }
+
         public override void SavePage()
         {
 
@@ -112,7 +119,7 @@ namespace GarlaLio.Accounting.Reports
             // Marking the event handled stops the click before it reaches the locked control
             // below.
             e.Handled = true;
-            SynMessageBox.Show(Loc.Get("468"), Loc.Get("361"), MessageBoxButton.OK, SynMessageBoxIcons.Information);
+            SynMessageBox.Show(Res.PruefungHGrG53_ReadOnly, Res.PruefungHGrG53_ReadOnlyTitle, MessageBoxButton.OK, SynMessageBoxIcons.Information);
         }
     }
 }

@@ -17,9 +17,7 @@ namespace GarlaLio.Documents.AktiveLatenteSteuern
     public PrueffeldMainPage()
     {
       InitializeComponent();
-      // The visual state is picked once, right after InitializeComponent, so a later change of
-      // Variation does not switch the layout by itself.
-      // Collects the tab items of MainTabs that show a result; it needs the named tabs, so it must
+      // MainTabs holds the sub-pages; it needs the named tabs, so it must
       // follow InitializeComponent.
       SubPagesContainer = MainTabs;
     }

@@ -17,7 +17,7 @@ namespace GarlaLio.Documents.Berichtskritik
         {
             InitializeComponent();
             this.AllowDrop = true;
-            RegisterTabControl(tabControl);
+            SubPagesContainer = tabControl;
             // Changes-page configuration is deferred to Loaded, when the page is part of the
             // visual tree.
             this.Loaded += (sender, args) => ChangesPageConfig.Config(PageChanges, this, 0, 0);
@@ -38,9 +38,9 @@ namespace GarlaLio.Documents.Berichtskritik
         public override void InitPage()
         {
             ResetBerichtskritikActivity();
-            InitTab(berichtskritikTab, typeof(BerichtskritikPage), Berichtskritik_ResultChanged);
-            InitTab(verzichtTab, typeof(VerzichtBerichtskritikPage), VerzichtBerichtskritik_ResultChanged);
-            InitTab(durchfuehrungTab, typeof(DurchfuehrungBerichtskritikPage));
+            CreatePageForTabsheet(berichtskritikTab, typeof(BerichtskritikPage), Berichtskritik_ResultChanged);
+            CreatePageForTabsheet(verzichtTab, typeof(VerzichtBerichtskritikPage), VerzichtBerichtskritik_ResultChanged);
+            CreatePageForTabsheet(durchfuehrungTab, typeof(DurchfuehrungBerichtskritikPage));
         }
             
         private void Berichtskritik_ResultChanged(object sender, RoutedEventArgs e)
@@ -61,9 +61,9 @@ namespace GarlaLio.Documents.Berichtskritik
                 // never appears, the loop does not end.
                 while (uc == null || ua == null || ub == null)
                 {
-                    uc = MainPageService.Instance.FindVisualChild<BerichtskritikPage>(this.berichtskritikTab);
-                    ua = MainPageService.Instance.FindVisualChild<VerzichtBerichtskritikPage>(this.verzichtTab);
-                    ub = MainPageService.Instance.FindVisualChild<DurchfuehrungBerichtskritikPage>(this.durchfuehrungTab);
+                    uc = GetPageOfTabItem(this.berichtskritikTab) as BerichtskritikPage;
+                    ua = GetPageOfTabItem(this.verzichtTab) as VerzichtBerichtskritikPage;
+                    ub = GetPageOfTabItem(this.durchfuehrungTab) as DurchfuehrungBerichtskritikPage;
                     Thread.Sleep(125);
                 }
 
@@ -111,9 +111,9 @@ namespace GarlaLio.Documents.Berichtskritik
                 BerichtskritikPage uc = null;
                 while (uc == null || ua == null || ub == null)
                 {
-                    uc = MainPageService.Instance.FindVisualChild<BerichtskritikPage>(this.berichtskritikTab);
-                    ua = MainPageService.Instance.FindVisualChild<VerzichtBerichtskritikPage>(this.verzichtTab);
-                    ub = MainPageService.Instance.FindVisualChild<DurchfuehrungBerichtskritikPage>(this.durchfuehrungTab);
+                    uc = GetPageOfTabItem(this.berichtskritikTab) as BerichtskritikPage;
+                    ua = GetPageOfTabItem(this.verzichtTab) as VerzichtBerichtskritikPage;
+                    ub = GetPageOfTabItem(this.durchfuehrungTab) as DurchfuehrungBerichtskritikPage;
                     Thread.Sleep(125);
                 }
 

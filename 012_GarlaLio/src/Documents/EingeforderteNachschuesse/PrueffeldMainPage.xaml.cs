@@ -25,10 +25,7 @@ public partial class PrueffeldMainPage : PrueffeldMainBasicPage
     {
         InitializeComponent();
 
-        // The document type is set before anything reads it, because the base page uses it to tell
-        // this main page apart from its sub pages.
 
-        // Binds this page to the tab that is current in the main window menu at construction time.
 
         // No tab starts selected, so the first real selection raises a selection change and loads
         // its page on demand, even for the first tab.

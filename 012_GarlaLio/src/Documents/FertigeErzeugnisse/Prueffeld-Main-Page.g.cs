@@ -46,8 +46,7 @@ namespace GarlaLio.Documents.FertigeErzeugnisse {
         
         public PrueffeldMainPage() {
             this.InitializeComponent();
-            this.SetIsMainPage(true);
-            this.RegisterTabControl(this.MainTabs);
+            this.SubPagesContainer = this.MainTabs;
         }
         
         public override void InitPage() {

@@ -13,7 +13,6 @@ namespace GarlaLio.Documents.Gewinnruecklage
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            // Uses the parameter's default, unlike the equity main page, which passes true.
             // This must follow InitializeComponent, because that call is what assigns
             // MainTabControl.
             SubPagesContainer = MainTabControl;

@@ -14,8 +14,6 @@ namespace GarlaLio.Documents.GezKapital
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            // Passes true explicitly, unlike the equity-reserve main page, which relies on the
-            // parameter's default.
             // MainTabControl is only assigned by InitializeComponent, so this must come after it.
             SubPagesContainer = MainTabControl;
         }

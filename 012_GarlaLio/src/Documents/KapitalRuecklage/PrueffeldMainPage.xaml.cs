@@ -17,7 +17,6 @@ namespace GarlaLio.Documents.KapitalRuecklage
         {
             InitializeComponent();
             
-            PageInit();
         }
 
         #region Methoden
@@ -28,13 +27,13 @@ namespace GarlaLio.Documents.KapitalRuecklage
 
             // The inherent-risk page gets its own handler; every other tab shares the common
             // handler below.
-            this.cContent2Page(InherentRiskTab, new PruefPages.InhärentesRisikoPage(), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            this.CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
 
-            this.cContent2Page(SecondTab, new PruefPages.InhaerentesRisikoZielePage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(ThirdTab, new KontrollRisikoPage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(FourthTab, new PruefPages.FehlerrisikoRisikoPage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(FifthTab, new EinzelfallPruefungPage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(SixthTab, new PruefPages.ApDeckblattPage(), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
         }
         #endregion
 

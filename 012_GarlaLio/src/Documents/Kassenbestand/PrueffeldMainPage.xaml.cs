@@ -16,7 +16,6 @@ namespace GarlaLio.Documents.Kassenbestand
         public PrueffeldMainPage()
         {
             InitializeComponent();             
-            PageInit();
         }
 
         #region Methoden
@@ -27,15 +26,15 @@ namespace GarlaLio.Documents.Kassenbestand
 
             // The inherent-risk page gets its own handler so its result is handled apart from the
             // other tabs.
-            this.cContent2Page(InherentRiskTab, new PruefPages.InhärentesRisikoPage(), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            this.CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
 
             // Each remaining tab reports through the shared handler, so a new tab needs only this
             // one call.
-            this.cContent2Page(SecondTab, new PruefPages.InhaerentesRisikoZielePage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(ThirdTab, new KontrollRisikoPage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(FourthTab, new PruefPages.FehlerrisikoRisikoPage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(FifthTab, new EinzelfallPruefungPage(), new RoutedEventHandler(OnSubPageResultChanged));
-            this.cContent2Page(SixthTab, new PruefPages.ApDeckblattPage(), new RoutedEventHandler(OnSubPageResultChanged));            
+            this.CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            this.CreatePageForTabsheet(SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));            
         }
 
         #endregion

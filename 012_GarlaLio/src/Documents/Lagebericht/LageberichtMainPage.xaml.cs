@@ -27,7 +27,7 @@ namespace GarlaLio.Documents.Lagebericht
             InitializeComponent();
 
             SetBasicAttachmentsBehavior(CONST.useAttachmentCollectionAutomatically);
-            SetBasicDocumentsBehavior(MainTabs);
+            SubPagesContainer = MainTabs;
         }
 
 
@@ -43,19 +43,19 @@ namespace GarlaLio.Documents.Lagebericht
             //
             // Grundlegende Prüfung
             //
-            DisableTabPageUntilSubPageIsLoaded(BasicCheckTab, typeof(GrundlegendePruefungLageberichtPage),
+            CreatePageForTabsheet(BasicCheckTab, typeof(GrundlegendePruefungLageberichtPage),
                                                     GrundlegendePruefung_ResultChanged);
 
             //
             // Weitere Prüfung
             //
-            DisableTabPageUntilSubPageIsLoaded(FurtherCheckTab, typeof(WeiterePruefungLageberichtPage),
+            CreatePageForTabsheet(FurtherCheckTab, typeof(WeiterePruefungLageberichtPage),
                                                     WeiterePruefung_ResultChanged);
 
             //
             // Gesamter Lagebericht
             //
-            DisableTabPageUntilSubPageIsLoaded(SummaryTab, typeof(GesamtPruefungLageberichtPage));
+            CreatePageForTabsheet(SummaryTab, typeof(GesamtPruefungLageberichtPage));
         }
 
         private void GrundlegendePruefung_ResultChanged(object sender, RoutedEventArgs e)
@@ -87,7 +87,7 @@ namespace GarlaLio.Documents.Lagebericht
                 // is found, which can be never if that page does not load.
                 while (wp == null)
                 {
-                    wp = Utils.FindTabPage(this, this.FurtherCheckTab) as WeiterePruefungLageberichtPage;
+                    wp = GetPageOfTabItem(this.FurtherCheckTab) as WeiterePruefungLageberichtPage;
                     Thread.Sleep(250);
                 }
 

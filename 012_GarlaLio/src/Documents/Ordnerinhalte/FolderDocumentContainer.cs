@@ -117,7 +117,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                                                 if (tmpDoc != null)
                                                     ddoc = defaultDocuments.FirstOrDefault(d => d.Id == tmpDoc.WpDefaultDocumentId);
 
-                                                var preheader = WpDocumentsTree.GetPreHeaderStatic(tmpDoc, ddoc, documents);
+                                                var preheader = ddoc?.PreHeader;
                                                 var result = new FolderDocumentContainer(df, tmpFolder, tmpDoc, ddoc, preheader, fixedNumbering);
                                                 return result;
                                             }).Where(c => (c.Folder != null)).ToList();
@@ -149,7 +149,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                                                if (null == userDefinedDefaultFolderFolder)
                                                    userDefinedDefaultFolderFolder = DocumentPersistenceManager.GetWpFolder(userDefinedDefaultFolder, WpSingleton.Instance.CurrentJahresabschluss, d, updateMasterData: true);
 
-                                               var preheader = WpDocumentsTree.GetPreHeaderStatic(d, usedDefinedDefaultDocument, documents);
+                                               var preheader = usedDefinedDefaultDocument?.PreHeader;
                                                var result = new FolderDocumentContainer(userDefinedDefaultFolder, userDefinedDefaultFolderFolder, d, usedDefinedDefaultDocument, preheader, fixedNumbering);
                                                return result;
                                            }).ToList();

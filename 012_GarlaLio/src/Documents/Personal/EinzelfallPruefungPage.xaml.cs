@@ -21,6 +21,5 @@ public partial class EinzelfallPruefungPage : EinzelfallPruefungBasicPage
     public EinzelfallPruefungPage()
     {
         this.InitializeComponent();
-        this.ShowVbFormattedText(true);
     }
 }

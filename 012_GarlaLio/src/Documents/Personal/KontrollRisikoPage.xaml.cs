@@ -30,7 +30,7 @@ public partial class KontrollRisikoPage : KontrollRisikoBasicPage
     public override void InitPage()
     {
         var isWpD = true;
-        using (var db = WpSoftDatabase.Create(WpSingleton.Instance.CurrentJahresabschluss!.AppDatabaseId))
+        using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
         {
             var document = db.WpDocuments.FirstOrDefault(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss!.Id &&
                                                         x.WpDefaultDocumentId == WpDefaultDocumentGuid.RueckstellungenFuerPensionen);
@@ -41,6 +41,6 @@ public partial class KontrollRisikoPage : KontrollRisikoBasicPage
         }
 
         this.ProvisionGroup.Visibility = isWpD ? Visibility.Visible : Visibility.Collapsed;
-        this.InitPageFinal();
+        base.InitPage();
     }
 }

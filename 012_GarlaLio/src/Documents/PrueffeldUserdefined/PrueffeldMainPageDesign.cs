@@ -11,18 +11,18 @@ namespace GarlaLio.Documents.PrueffeldUserdefined
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            TabControl_Initialized(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage()
         {
-            InitMain();
-            AddSubPageTab(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            AddSubPageTab(ControlTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            AddSubPageTab(MeasuresTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            AddSubPageTab(ReviewTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            AddSubPageTab(ConclusionTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            AddSubPageTab(SignatureTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            base.InitPage();
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+            CreatePageForTabsheet(ControlTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+            CreatePageForTabsheet(MeasuresTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ReviewTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(ConclusionTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(SignatureTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
         }
 
     }

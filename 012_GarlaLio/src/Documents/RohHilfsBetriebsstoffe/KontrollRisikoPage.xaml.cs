@@ -14,8 +14,6 @@ namespace GarlaLio.Documents.RohHilfsBetriebsstoffe
             //alle wp_wpc_data felder sind automatisch verbunden
             InitializeComponent();
 
-            //fills Inline xaml _5 name Controls;
-            this.ParseXml();
 
         }
     }

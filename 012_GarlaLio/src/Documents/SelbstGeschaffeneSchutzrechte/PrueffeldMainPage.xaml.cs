@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.Helpers;
+using GarlaLio.Helpers;
 using log4net;
 
 namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
@@ -19,7 +20,7 @@ namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
         {
             if (logger.IsDebugEnabled)
             {
-                logger.Debug(LogConfig.GetConstructorMessage());
+                logger.Debug(LoggingHelper.ConstructorCalled(GetType(), this));
             }
 
             // This must run before the tab control is set, because it uses the named tab
@@ -35,7 +36,7 @@ namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
         {
             if (logger.IsDebugEnabled)
             {
-                logger.Debug(LogConfig.GetMethodCalledMessage("InitPage()", GetType().Name));
+                logger.Debug(LoggingHelper.MethodCalled("InitPage()", GetType().Name));
             }
 
             base.InitPage();
@@ -75,7 +76,7 @@ namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
 
             if (logger.IsDebugEnabled)
             {
-                logger.Debug(LogConfig.GetMethodFinishedMessage("InitPage()", GetType().Name));
+                logger.Debug(LoggingHelper.MethodFinished("InitPage()", GetType().Name));
             }
         }
     }

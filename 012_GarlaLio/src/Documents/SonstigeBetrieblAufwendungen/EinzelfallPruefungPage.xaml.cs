@@ -10,8 +10,6 @@ namespace GarlaLio.Documents.SonstigeBetrieblAufwendungen
         public EinzelfallPruefungPage()
         {
             InitializeComponent();
-            // Must follow InitializeComponent, which creates the elements this state applies to.
-            SetHasPreviousData(this, HasPreviousData);
         }
         #endregion
     }

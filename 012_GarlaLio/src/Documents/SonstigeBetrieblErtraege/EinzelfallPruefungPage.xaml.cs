@@ -10,8 +10,6 @@ namespace GarlaLio.Documents.SonstigeBetrieblErtraege
         public EinzelfallPruefungPage()
         {
             InitializeComponent();
-            // Needs the controls built by InitializeComponent to exist.
-            InitPageInternalBus(true);
         }
     }
 }

@@ -11,17 +11,14 @@ namespace GarlaLio.Documents.SonstigeForderungen
         public PrueffeldMainPage()
         {
             InitializeComponent();
-            // Runs before InitPage wires the result handlers, so the tab subscriptions have a bus
-            // to report on.
-            InitPageInternalBus(false);
             // Needs tabControl, so it must follow InitializeComponent.
-            SetTabItemStyleAfterLoading(tabControl);
+            SubPagesContainer = tabControl;
         }
 
         //-------------------------------------------------------------------------------------
         public override void InitPage()
         {
-            SetTabItemHeaders();
+            base.InitPage();
             // Only the inherent-risk tab gets its own handler; the other five share
             // OnSubPageResultChanged.
             CreatePageForTabsheet(tabInhaerentesRisiko, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);

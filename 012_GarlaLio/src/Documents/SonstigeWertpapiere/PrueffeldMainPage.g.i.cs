@@ -11,12 +11,11 @@ namespace GarlaLio.Documents.SonstigeWertpapiere {
         
         public PrueffeldMainPage() {
             InitializeComponent();
-            InitPrint(false);
-            AddPrintButton(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
 
         public override void InitPage() {
-            InitBisPeriodCombo();
+            base.InitPage();
             CreatePageForTabsheet(TabItemA, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
             CreatePageForTabsheet(TabItemB, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
             CreatePageForTabsheet(TabItemC, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));

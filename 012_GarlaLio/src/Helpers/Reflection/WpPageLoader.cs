@@ -50,20 +50,20 @@ namespace GarlaLio.Helpers.Reflection
                             // again.
                             pageLoaded = (sender, e) =>
                                 {
-                                    // IsLoaded is set to false before RefreshData runs, so the
+                                    // IsPageInitialized is set to false before RefreshResult runs, so the
                                     // page is treated as not yet loaded during the refresh.
-                                    wpPage.IsLoaded = false;
+                                    wpPage.IsPageInitialized = false;
                                     wpPage.UpdateLayout();
-                                    wpPage.RefreshData();
+                                    wpPage.RefreshResult(true);
                                     wpPage.Loaded -= pageLoaded;                                    
                                 };
                             wpPage.Loaded += pageLoaded;
                         }
                         else
                         {
-                            wpPage.IsLoaded = false;
+                            wpPage.IsPageInitialized = false;
                             wpPage.UpdateLayout();
-                            wpPage.RefreshData();
+                            wpPage.RefreshResult(true);
                             // Waits until the dispatcher has handled work queued above Background
                             // priority, so the refresh's layout and binding work is done before
                             // the page is returned.
@@ -107,6 +107,7 @@ namespace GarlaLio.Helpers.Reflection
             document.Title = (string)page.GetValue(WpProperty.DocumentTitleProperty);
             document.ToolTip = (string)page.GetValue(WpProperty.TooltipProperty);
             document.Content = page;
+            document.Tag = page;
 
             // Activate makes the new tab the selected document.
             int ldx = tabs.Items.Add(document);

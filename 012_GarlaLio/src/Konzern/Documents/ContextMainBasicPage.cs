@@ -36,9 +36,9 @@ public class ContextMainBasicPage : WpBasicPage
       {
         TabItem relevanzTab = this.GetTabItemByPage(relevanzPage);
         // Only the tab of the page that raised the event stays enabled, and the tabs from
-        // GetTabItems(0) are disabled until the thread below re-enables the later ones.
+        // GetNextTabItems(0) are disabled until the thread below re-enables the later ones.
         relevanzTab.IsEnabled = true;
-        IEnumerable<TabItem> tabItems = this.GetTabItems(0);
+        IEnumerable<TabItem> tabItems = this.GetNextTabItems(0);
         tabItems.ToList().ForEach(tabItem => tabItem.IsEnabled = false);
         Action applyRelevanz = () =>
         {
@@ -167,10 +167,10 @@ public class ContextMainBasicPage : WpBasicPage
   public void RefreshSubPage(WpBasicPage subPage)
   {
     // The page is removed from PageChanges only after the refresh has finished.
-    Action act = async delegate()
+    Action act = delegate()
     {
       subPage.IsBusy = false;
-      await subPage.RefreshAsync(true);
+      subPage.RefreshResult(true);
       subPage.PageChanges.Remove(subPage);
     };
     // Queued at SystemIdle, so it runs after pending input and rendering work on the dispatcher.

@@ -462,7 +462,7 @@ namespace GarlaLio.Konzern.Documents
                     // mandatory-selection message is assigned.
                     if (checkWesentliche)
                     {
-                        result.Success = WpMessages.Documents_SubsidiarySelectionMandatory;
+                        result.Success = NoSelection;
                     }
 
                     // The first adjustment results control that reports no results replaces any

@@ -20,8 +20,6 @@ namespace GarlaLio.MVVM.Trees
         public WpDefaultDocument UserDefineWpDefaultDocument { get; set; }
         public List<Account> AllAccounts { get; set; }
 
-        public IEnumerable<Account> Accounts { get => AllAccounts.Where(w => w.DeletedOn == null); }
-
         public List<AccountToWpDocumentAssignment> Assignments { get; set; }
         public List<CalculatedValue> CalculatedValues { get; set; }
         public List<AccountingRecord> AccountingRecords { get; set; }
@@ -32,96 +30,6 @@ namespace GarlaLio.MVVM.Trees
         public readonly List<WpDocumentValue> DeletedDocumentValues = new List<WpDocumentValue>();
 
         public bool IsDocumentMoved { get; set; }
-
-        public List<AccountToWpDocumentAssignment> GetAssignmentsFor(Func<WpDocument, bool> documentFilter)
-        {
-            List<WpDocument> filteredDocuments = Documents.Where(documentFilter)
-                                                          .ToList();
-
-            return Assignments.Where(assignment =>
-            {
-                return filteredDocuments.Any(document => assignment.WpDocumentId == document.GetId());
-            })
-            .ToList();
-        }
-
-        public List<AccountToWpDocumentAssignment> GetAssignmentsFor(int mapping)
-        {
-            return GetAssignmentsFor(document => document.Mapping == mapping);
-        }
-
-        public void RemoveAssignments(Func<WpDocument, bool> documentFilter)
-        {
-            if (documentFilter != null)
-            {
-                using (var db = new WpSoftDatabase(WpSoftSelections.SelectedDatabase.ConnectionString))
-                {
-                    var deleteAssignments = GetAssignmentsFor(documentFilter);
-                    foreach (var deleteAssignment in deleteAssignments)
-                    {
-                        int nr = db.Delete(deleteAssignment);
-                    }
-
-                    deleteAssignments.ForEach(assignment =>
-                    {
-                        Assignments.Remove(assignment);
-                    });
-                }
-            }
-        }
-
-        public AccountToWpDocumentAssignment CreateAssignment(Account account, WpDocument document)
-        {
-            AccountToWpDocumentAssignment assignment = new AccountToWpDocumentAssignment();
-            assignment.SetId(Guid.NewGuid());
-            assignment.SetAccountId(account.GetId());
-            assignment.SetWpDocumentId(document.GetId());
-            Assignments.Add(assignment);
-            SynchronizeIsRelevant(document, isRelevant: true);
-
-            return assignment;
-        }
-
-        public void SynchronizeIsRelevant(WpDocument document, bool isRelevant)
-        {
-            // Climbs from the given document towards the root and stops at the first document that
-            // already has the wanted flag, has an account id while its Mapping is above
-            // ReportingValue.MaxValue, or has no parent in Documents.
-            while (document != null && document.IsRelevant != isRelevant && (document.GetAccountId().IsNullOrEmpty() || document.Mapping <= ReportingValue.MaxValue))
-            {
-                var currentDocument = Documents.Where(w => w.GetId() == document.GetId())
-                                               .FirstOrDefault();
-
-                if (currentDocument != null)
-                {
-                    currentDocument.IsRelevant = isRelevant;
-
-                    // The document is removed and added again, so it ends up at the end of
-                    // Documents while the list keeps the same members.
-                    var isChanged = Documents.Remove(currentDocument);
-                    Documents.Add(currentDocument);
-                }
-
-                // Moves on to the parent. A document whose ParentId is null, or whose parent is
-                // not in Documents, gives null and ends the loop.
-                document = Documents.Where(w => document.ParentId.HasValue && w.GetId() == document.ParentId)
-                                    .FirstOrDefault();
-
-                // When clearing the flag, the climb stops below any parent that has its own parent
-                // in Documents, so only one more level is changed. Setting the flag still climbs
-                // all the way up.
-                if(isRelevant == false)
-                {
-                    if (document != null)
-                    {
-                        if (Documents.Any(d => d.GetId() == document.ParentId))
-                        {
-                            document = null;
-                        }
-                    }
-                }
-            }
-        }
 
         public void DeleteAssignment(AccountToWpDocumentAssignment assignment)
         {
@@ -135,22 +43,6 @@ namespace GarlaLio.MVVM.Trees
             }
         }
 
-        public Account CreateAccount(int number, string name, bool addToRepository)
-        {
-            Account newAccount = new Account();
-            newAccount.SetIsUserConfigured(true);
-            newAccount.SetId(Guid.NewGuid());
-            newAccount.SetGroupId(WpSoftSelections.SelectedWpGroup.GetId());
-            newAccount.SetNumber(number);
-            newAccount.SetName(name);
-
-            if (addToRepository)
-            {
-                this.AllAccounts.Add(newAccount);
-            }
-            return newAccount;
-        }
-
         public bool AddAccount(Account account)
         {
             if (!this.AllAccounts.Contains(account))
@@ -161,63 +53,6 @@ namespace GarlaLio.MVVM.Trees
             return false;
         }
 
-        public void DeleteAccount(Account account)
-        {
-            if (account != null)
-            {
-                // Assignments are matched by reference to this account object, not by id. They are
-                // queued for deletion before the account leaves AllAccounts.
-                var assignments = Assignments.Where(x => x.AccountToWPDocumentAssignment_Account == account).ToList();
-                assignments.ForEach(assignment =>
-                {
-                    DeleteAssignment(assignment);
-                });
-                this.AllAccounts.Remove(account);
-
-                if (!DeletedAccounts.Contains(account))
-                {
-                    DeletedAccounts.Add(account);
-                }
-            }
-        }
-
-        public WpDocument CreateWpDocument(WpDocument parent)
-        {
-            WpDocument custom = new WpDocument();
-            custom.SetId(Guid.NewGuid());
-            custom.SetIsRelevant(UserDefineWpDefaultDocument.IsRelevant);
-            custom.SetTitle("");
-            custom.SetDefaultDocumentId(Constants.WpDefaultDocumentGuid.UserDefined);
-            custom.SetParentId(parent != null ? parent.GetId() : Guid.Empty);
-            custom.SortIndex = parent != null ? parent.SortIndex : 0;
-            custom.SetMapping(parent != null ? parent.Mapping : -1);
-            custom.DefaultDocument = UserDefineWpDefaultDocument;
-            custom.IsRelevant = Theme.IsDarkModeThemeSelected;
-            this.Documents.Add(custom);
-            return custom;
-        }
-
-        public void DeleteWpDocument(WpDocument document)
-        {
-            // Document values are queued first, then all descendants are handled depth-first. The
-            // document stays in Documents and is only added to DeletedDocuments, which Save leaves
-            // out of the tree walk.
-            List<WpDocumentValue> documentValues = DocumentValues.Where(x => x.WpDocumentId == document.GetId()).ToList();
-
-            foreach (WpDocumentValue documentValue in documentValues)
-            {
-                DeleteWpDocumentValue(documentValue);
-            }
-
-            List<WpDocument> children = Documents.Where(w => w.ParentId == document.GetId()).ToList();
-
-            foreach (WpDocument child in children)
-            {
-                DeleteWpDocument(child);
-            }
-            DeletedDocuments.Add(document);
-        }
-
         public void DeleteWpDocumentValue(WpDocumentValue documentValue)
         {
             if (documentValue != null)
@@ -225,29 +60,6 @@ namespace GarlaLio.MVVM.Trees
                 DocumentValues.Remove(documentValue);
                 DeletedDocumentValues.Add(documentValue);
             }
-        }
-
-        /// <summary>
-        /// Children are hidden before their parent. A parent removed first could no longer be
-        /// searched in Documents for its children.
-        /// </summary>
-        public void HideWpDocument(WpDocument document)
-        {
-            List<WpDocument> childs = Documents.Where(w => w.ParentId == document.GetId()).ToList();
-
-            foreach (WpDocument child in childs)
-            {
-                HideWpDocument(child);
-            }
-            document.IsHidden = true;
-
-            // Assignments of a hidden document are queued for deletion in the database and taken
-            // out of Assignments. Unlike Delete, this does not check for duplicates in
-            // DeletedAssignments.
-            DeletedAssignments.AddRange(this.Assignments.Where(w => w.WpDocumentId == document.GetId()));
-            int rm = Assignments.RemoveAll(r => r.WpDocumentId == document.GetId());
-
-            this.Documents.Remove(document);
         }
 
         /// <summary>
@@ -289,7 +101,7 @@ namespace GarlaLio.MVVM.Trees
             // Documents is read without a null check, so IsDirty needs Documents to be set.
             foreach (var document in this.Documents)
             {
-                var accountId = document.GetAccountId();
+                var accountId = document.AccountId;
 
                 if (accountId.HasValue)
                 {
@@ -333,21 +145,21 @@ namespace GarlaLio.MVVM.Trees
             }
 
             // Accounts with an empty id are skipped along with their accounting records.
-            foreach (var deletedAccount in DeletedAccounts.OrderByDescending(x => x.GroupId))
+            foreach (var deletedAccount in DeletedAccounts.OrderByDescending(x => x.RootAccountId))
             {
-                Guid id = deletedAccount.GetId();
+                Guid id = deletedAccount.Id;
 
                 if (id != Guid.Empty)
                 {
                     // Targets are deleted before their accounting record, and records before their
                     // account, so that no row is left pointing at a deleted parent.
-                    IEnumerable<AccountingRecord> accountingRecords = AccountingRecords.Where(row => row.AccountId == id);
+                    IEnumerable<AccountingRecord> accountingRecords = AccountingRecords.Where(row => row.SourceAccountId == id);
 
                     foreach (var accountingRecord in accountingRecords)
                     {
-                        if (accountingRecord.Targets != null)
+                        if (accountingRecord.AccountingRecordTargets != null)
                         {
-                            foreach (var target in accountingRecord.Targets)
+                            foreach (var target in accountingRecord.AccountingRecordTargets)
                             {
                                 try
                                 {
@@ -383,10 +195,10 @@ namespace GarlaLio.MVVM.Trees
 
             if (this.AllAccounts != null)
             {
-                // Among accounts with a GroupId, the second account of each Number group gets
+                // Among accounts with a group (root) account, the second account of each Number group gets
                 // AppendDefaultKey before saving. For example, three accounts numbered 4000 mean
                 // only the second one is changed, and the third is saved as it is.
-                var duplicates = AllAccounts.Where(a => a.GroupId != null).GroupBy(a => a.Number).Where(g => g.Count() > 1).ToList();
+                var duplicates = AllAccounts.Where(a => a.RootAccountId != null).GroupBy(a => a.Number).Where(g => g.Count() > 1).ToList();
 
                 foreach (var dup in duplicates)
                 {
@@ -422,7 +234,7 @@ namespace GarlaLio.MVVM.Trees
                 {
                     try
                     {
-                        db.Delete(deletedDocument, false, null);
+                        db.CascadingDelete(deletedDocument, false, null);
                     }
                     catch (Exception e)
                     {
@@ -436,19 +248,19 @@ namespace GarlaLio.MVVM.Trees
             // document is saved only if db.All<IEntity>() has no entity with its id.
             foreach (var document in Documents.Except(DeletedDocuments))
             {
-                var tree = (document, document.ParentId);
+                var tree = (document, document.ParentWpDocumentId);
                 var stack = new Stack<WpDocument>();
 
                 while (tree.document != null)
                 {
                     stack.Push(tree.document);
-                    tree.document = Documents.FirstOrDefault(d => d.GetId() == tree.document.ParentId);
+                    tree.document = Documents.FirstOrDefault(d => d.Id == tree.document.ParentWpDocumentId);
                 }
 
                 foreach (var doc in stack)
                 {
-                    var item = (doc, doc.ParentId);
-                    if (db.All<IEntity>().All(a => a.Id != item.doc.GetId()))
+                    var item = (doc, doc.ParentWpDocumentId);
+                    if (db.WpDocuments.All(a => a.Id != item.doc.Id))
                     {
                         db.Save(item.doc);
                     }
@@ -486,190 +298,36 @@ namespace GarlaLio.MVVM.Trees
         }
 
         /// <summary>
-        /// Opens its own database connection and deletes every assignment, both current and
-        /// pending, then all accounting records with their targets, accounts and the matching
-        /// calculated values. Afterwards it clears the in-memory lists.
+        /// Marks every account, assignment, document and document value of the repository as
+        /// Unchanged, with change tracking switched to the given value, as WpSoftDatabase.Save does
+        /// for each saved entity; afterwards IsDirty is false until something changes again.
         /// </summary>
-        public void RemoveAllAccountsAndAssignments()
+        public void ClearEntityState(bool isTrackingEnabled)
         {
-            using (var db = new WpSoftDatabase(WpSoftSelections.SelectedDatabase.ConnectionString))
+            var entities = new List<IEntity>();
+            if (AllAccounts != null) entities.AddRange(AllAccounts);
+            if (Assignments != null) entities.AddRange(Assignments);
+            if (Documents != null) entities.AddRange(Documents);
+            entities.AddRange(DocumentValues);
+            foreach (var entity in entities)
             {
-                foreach (var assignment in Assignments.Union(DeletedAssignments))
-                {
-                    db.Delete(assignment);
-                }
-                foreach (var accountingRecord in AccountingRecords)
-                {
-                    if (accountingRecord.Targets != null)
-                    {
-                        foreach (var target in accountingRecord.Targets)
-                        {
-                            try
-                            {
-                                int nr = db.Delete(target);
-                            }
-                            catch (ObjectDisposedException ex)
-                            {
-                                log.Error(ex);
-                            }
-                        }
-                    }
-
-                    try
-                    {
-                        int nr = db.Delete(accountingRecord);
-                    }
-                    catch (ObjectDisposedException ex)
-                    {
-                        log.Error(ex);
-                    }
-                }
-
-                // Accounts with a GroupId are deleted first. The next loop then deletes every
-                // account whose state is not Removed, so an account can get a second Delete call.
-                var all = this.AllAccounts.Where(x => x.GroupId.HasValue);
-
-                foreach (var account in all)
-                {
-                    int nr = db.Delete(account);
-                }
-
-                foreach (var account in this.AllAccounts)
-                {
-                    if (account.EntityState != DataAccess.DataModels.Utils.EntityState.Removed)
-                    {
-                        int nr = db.Delete(account);
-                    }
-                }
-
-                // Only calculated values that IsAccountingRelevant accepts are deleted. Limit and
-                // ReportOnly types are kept, and CalculatedValues itself is not cleared.
-                foreach (var calculatedValue in this.CalculatedValues)
-                {
-                    if (this.IsAccountingRelevant(calculatedValue))
-                    {
-                        int nr = db.Delete(calculatedValue);
-                    }
-                }
-
-                this.DeletedAssignments.Clear();
-                this.AccountingRecords.Clear();
-                this.Assignments.Clear();
-                this.AllAccounts.Clear();
+                entity.EntityState = DataAccess.DataModels.Utils.EntityState.Unchanged;
+                entity.IsTrackingEnabled = isTrackingEnabled;
             }
         }
 
         /// <summary>
-        /// True for every CalculationType except AccountingLimitValue, AccountingLimitPercentage
-        /// and ReportOnly.
+        /// The key that tells apart accounts of one group sharing a number is the split suffix; an
+        /// account without one gets the default suffix 0, as the account readers give it.
         /// </summary>
-        public bool IsAccountingRelevant(CalculatedValue value)
+        private static void AppendDefaultKey(Account account)
         {
-            return value.CalculatedValueType != CalculationType.AccountingLimitValue &&
-                value.CalculatedValueType != CalculationType.AccountingLimitPercentage &&
-                value.CalculatedValueType != CalculationType.ReportOnly;
+            if (!account.SplitSuffix.HasValue)
+            {
+                account.SplitSuffix = 0;
+            }
         }
-
         #region Tools
-
-        /// <summary>
-        /// Compiled into calls only in DEBUG builds. In other builds, calls to it are removed
-        /// together with their argument evaluation.
-        /// </summary>
-        [System.Diagnostics.Conditional("DEBUG")]
-        public void CheckConsistency(BuchungsdatenBearbeitenViewModel viewModel)
-        {
-            var assignmentLists = new List<WpTree>();
-            assignmentLists.Add(viewModel.StandardAccountsList);
-            assignmentLists.Add(viewModel.DavonVermerkeAccountsList);
-
-            var viewModelTrees = viewModel.AllTrees.ToList();
-
-            // Picks which view-model trees are checked: only Beleg trees when confirmed data is
-            // shown, otherwise every tree except DavonVermerke.
-            if (viewModel.IsDisplayConfirmedSelected)
-            {
-                var hasItems = assignmentLists.Contains(viewModel.StandardAccountsList);
-                var removedTrees = viewModelTrees.RemoveAll(wpTree => wpTree.TreeType != TreeType.Beleg);
-            }
-            else
-            {
-                var hasItems = assignmentLists.Contains(viewModel.DavonVermerkeAccountsList);
-                var removedTrees = viewModelTrees.RemoveAll(wpTree => wpTree.TreeType == TreeType.DavonVermerke);
-            }
-
-            // Items in the standard and DavonVermerke lists need an account that is not deleted
-            // and must have no WpDoc.
-            foreach (var tree in assignmentLists)
-            {
-                var items = tree.FindAllTreeItems<WpDocAssignmentTreeItem>().ToList();
-                foreach (var item in items)
-                {
-                    if (item.Account == null)
-                    {
-                        throw new InvalidOperationException("item.IsIncome should not be set");
-                    }
-                    if (item.WpDoc != null)
-                    {
-                        throw new InvalidOperationException("item.IsExpense should not be set");
-                    }
-                    if (DeletedAccounts.Contains(item.Account))
-                    {
-                        throw new InvalidOperationException("Item Account is ContainedIn deleted Accounts");
-                    }
-                }
-            }
-
-            var allTrees = viewModelTrees.ToList();
-            foreach (var tree in allTrees)
-            {
-                var items = tree.FindAllTreeItems<WpDocAssignmentTreeItem>().ToList();
-                foreach (var item in items)
-                {
-                    // Bewegungen items may have no WpDoc and must not have one. Items in all other
-                    // trees need a WpDoc that is still in Assignments.
-                    var isBewegungenItem = item.Tree?.TreeType == TreeType.Bewegungen;
-
-                    if (item.Account == null)
-                    {
-                        throw new InvalidOperationException("item.IsIncome should not be set");
-                    }
-                    if (item.WpDoc == null && !isBewegungenItem)
-                    {
-                        throw new InvalidOperationException("item.IsExpense should not be set");
-                    }
-                    if (DeletedAccounts.Contains(item.Account))
-                    {
-                        throw new InvalidOperationException("Item Account is ContainedIn deleted Accounts");
-                    }
-                    if (DeletedAssignments.Contains(item.WpDoc))
-                    {
-                        throw new InvalidOperationException("Item WpDoc (Assignment) is ContainedIn deleted Assignments");
-                    }
-                    if (!Accounts.Contains(item.Account))
-                    {
-                        throw new InvalidOperationException("Item Account is missing from Accounts");
-                    }
-
-                    // für BewegungenViewItems nicht relevant, da an Zeitraumbedingungen gebunden
-                    if (isBewegungenItem)
-                    {
-                        if (item.WpDoc != null)
-                        {
-                            throw new InvalidOperationException("Assignments.CalculatedValue is missing from CalculatedValues");
-                        }
-                    }
-
-                    if (!isBewegungenItem)
-                    {
-                        if (false == Assignments.Contains(item.WpDoc))
-                        {
-                            throw new InvalidOperationException("Item Document (Assignment) is missing from Assignments");
-                        }
-                    }
-                }
-            }
-        }
 
         #endregion
     }

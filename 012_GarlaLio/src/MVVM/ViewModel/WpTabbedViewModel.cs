@@ -14,7 +14,7 @@ namespace GarlaLio.MVVM.ViewModel
 	/// Tab view model whose finished and approved states are aggregated from its tabs; tab events
 	/// are wired through the Tabs collection.
 	/// </summary>
-	public abstract class WpTabbedViewModel : WpViewModel
+	public abstract partial class WpTabbedViewModel : WpViewModel
 	{
 		public WpTabbedViewModel(WpDocument document) : base(document, null)
 		{
@@ -112,47 +112,6 @@ namespace GarlaLio.MVVM.ViewModel
 			// Only the immediately following tab is checked; a hidden next tab reports no next
 			// page even if a later one is visible.
 			get { return (SelectedIndex < Tabs.Count - 1) ? Tabs[SelectedIndex + 1].IsVisible : false; }
-		}
-
-		private DelegateCommand _nextPageCommand;
-		public DelegateCommand NextPage
-		{
-			get
-			{
-				if (_nextPageCommand == null)
-				{
-					_nextPageCommand = new DelegateCommand(() =>
-					{
-						if (IsValid())
-						{
-							// Defaults to Yes so navigation proceeds when there is nothing to
-							// save.
-							SynMessageBoxResult result = SynMessageBoxResult.Yes;
-							if (Tabs != null && SelectedIndex < Tabs.Count && SelectedIndex >= 0)
-							{
-								WpTabViewModel vm = Tabs[SelectedIndex];
-								if (vm.CanBeSaved())
-								{
-									var errors = new List<String>();
-									errors.Add(vm.GetErrorMessage());
-									result = SynMessageBox.Show(errors);
-									if (result == SynMessageBoxResult.Yes)
-									{
-										vm.SavePage();
-									}
-								}
-							}
-							// No still advances without saving; only Cancel stays on the current
-							// tab.
-							if (result != SynMessageBoxResult.Cancel)
-							{
-								SelectedIndex++;
-							}
-						}
-					});
-				}
-				return _nextPageCommand;
-			}
 		}
 
 		protected override void OnSave(WpViewModel sender)

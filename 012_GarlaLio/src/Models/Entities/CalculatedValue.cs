@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Entities {
     /// Saved accelerator values, this is offline calculation data from WPTool
     /// </summary>
     [LinqToDB.Mapping.Table( Schema = "dbo", Name = "CalculatedValues" )]
-    public class CalculatedValue : Entity {
+    public partial class CalculatedValue : Entity {
         
         private double _value;
 

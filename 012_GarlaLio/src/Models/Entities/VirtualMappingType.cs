@@ -10,7 +10,9 @@ namespace GarlaLio.Models.Entities
         UmlaufVermoegen,
         BeforeAnlageUmlaufVermoegenBlock,
         AfterAnlageUmlaufVermoegenBlock,
-        BetweenAnlageUmlaufVermoegen
+        BetweenAnlageUmlaufVermoegen,
+        // Stand-in for the statement engine: the header rows BilanzViewModel asks for; no stored mapping has this value.
+        Header
 
     }
 }

@@ -13,7 +13,7 @@ namespace GarlaLio.Models.Entities
   /// data format.
   /// </summary>
   [Table(Schema = "dbo", Name = "WpDocumentValues")]
-  public class WpDocumentValue : Entity, IUpdatedOn
+  public partial class WpDocumentValue : Entity, IUpdatedOn
   {
     private string _PersistenceId;
     private string _ControlValue;

@@ -8,7 +8,7 @@ namespace ReportGenerator.ReportModels
     /// Plain data holder for one statement; it does no validation, so dates, name, legal form and
     /// items may be left unset or default.
     /// </summary>
-    public class Report
+    public partial class Report
     {
         #region variables
         private string _mOrt;

@@ -35,19 +35,19 @@ namespace ReportGenerator.ReportViewModels
         public ErtragslageViewModel(Jahresabschluss _jap, bool isSilent, bool isMicroBilSchemaG)
             : base(_jap)
         {
-            IsSilenced = isSilent;
+            IsSilent = isSilent;
 
             // Is Micro-BilG-Schema
             IsMicroBilGSchema = isMicroBilSchemaG;
 
-            Reports.RemoveAll(item => item.IsSuchergebnisRoot);
+            Report.ReportItems.RemoveAll(item => item.IsSuchergebnisRoot);
 
             GuVAdjustLevelOrderInternalBilanz();
             GuVAddInternalBilanz();
             if (IsMicroBilGSchemaPositionenKorrigieren())
                 GuVAddInternalMikroBilanz();
 
-            Reports.RemoveAll(item => item.IsCalculationParent
+            Report.ReportItems.RemoveAll(item => item.IsCalculationParent
                                       && item.LevelOrder == EmbeddedData.ReadInt32(119792)
                                       && item.LabelLevel == EmbeddedData.ReadInt32(119796));
 
@@ -99,9 +99,9 @@ namespace ReportGenerator.ReportViewModels
             sumPreviousPosition = GuVsumGetSumPreviousPosition();
 
             // Summe der Umsatzerlöse
-            if (Reports != null)
+            if (Report.ReportItems != null)
             {
-                var hasPositions = Reports.Count(item => !item.WithEmptyLabel) > EmbeddedData.ReadInt32(3092);
+                var hasPositions = Report.ReportItems.Count(item => !item.WithEmptyLabel) > EmbeddedData.ReadInt32(3092);
 
                 if (hasPositions)
                 {
@@ -171,7 +171,7 @@ namespace ReportGenerator.ReportViewModels
         /// </summary>
         protected override void AddFourthPart()
         {
-            int positionIndex6 = Reports.FindIndex(item => !string.Equals(item.Label, "2. Betriebsleistung", StringComparison.OrdinalIgnoreCase)
+            int positionIndex6 = Report.ReportItems.FindIndex(item => !string.Equals(item.Name, "2. Betriebsleistung", StringComparison.OrdinalIgnoreCase)
                                                            && item.WpDocument != null
                                                            && item.WpDocument.WpDefaultDocumentId == WpDefaultDocumentGuid.Betriebsleistung);
 
@@ -182,12 +182,12 @@ namespace ReportGenerator.ReportViewModels
             List<WpDocument> secondGroup = GetDocumentsFromDictionary(IsSecondDocumentGroup);
             GuVAddPart(EmbeddedData.ReadInt32(3156), EmbeddedData.ReadInt32(3160), secondGroup);
 
-            int positionIndex7 = Reports.Count;
+            int positionIndex7 = Report.ReportItems.Count;
 
             if (positionIndex7 >= positionIndex6)
             {
                 // Calculate
-                var calcValuesNachSteuern = Reports.GetRange(positionIndex6 + EmbeddedData.ReadInt32(3164), positionIndex7 - positionIndex6 - EmbeddedData.ReadInt32(3168));
+                var calcValuesNachSteuern = Report.ReportItems.GetRange(positionIndex6 + EmbeddedData.ReadInt32(3164), positionIndex7 - positionIndex6 - EmbeddedData.ReadInt32(3168));
                 double[] sumPositionBegrenzungswerte = GetSumPositionBegrenzungswerte(calcValuesNachSteuern);
 
                 sumOtherTaxes = new double[2] { arrayBetriebsergebnis[0] + sumPositionBegrenzungswerte[0], arrayBetriebsergebnis[1] + sumPositionBegrenzungswerte[1] };
@@ -259,27 +259,27 @@ namespace ReportGenerator.ReportViewModels
                     DateTime _date23 = new DateTime(EmbeddedData.ReadInt32(3292), EmbeddedData.ReadInt32(3296), EmbeddedData.ReadInt32(3300));
                     if (_jahresEndeDate.Date > _date23)
                     {
-                        if (reportItem.Value0.HasValue)
+                        if (reportItem.CurrentYearValue.HasValue)
                         {
-                            if (Math.Abs(reportItem.Value0.Value - ergebnisGewoehnlicheGeschaeftstaetigkeit[0] * EmbeddedData.ReadDouble(3308)) >= EmbeddedData.ReadDouble(3316))
+                            if (Math.Abs(reportItem.CurrentYearValue.Value - ergebnisGewoehnlicheGeschaeftstaetigkeit[0] * EmbeddedData.ReadDouble(3308)) >= EmbeddedData.ReadDouble(3316))
                             {
                                 debugStringBuilder.Append(StringPool.ReadPackedString(5962));
-                                debugStringBuilder.Append("value out of range [" + reportItem.Value0.ToString() + " <-> " + ergebnisGewoehnlicheGeschaeftstaetigkeit[0].ToString() + "]\n");
+                                debugStringBuilder.Append("value out of range [" + reportItem.CurrentYearValue.ToString() + " <-> " + ergebnisGewoehnlicheGeschaeftstaetigkeit[0].ToString() + "]\n");
                             }
                         }
 
-                        if (reportItem.Value1.HasValue)
+                        if (reportItem.PreviousYearValue.HasValue)
                         {
-                            if (Math.Abs(reportItem.Value1.Value - ergebnisGewoehnlicheGeschaeftstaetigkeit[1] * EmbeddedData.ReadDouble(3356)) >= EmbeddedData.ReadDouble(3364))
+                            if (Math.Abs(reportItem.PreviousYearValue.Value - ergebnisGewoehnlicheGeschaeftstaetigkeit[1] * EmbeddedData.ReadDouble(3356)) >= EmbeddedData.ReadDouble(3364))
                             {
-                                debugStringBuilder.Append(StringPool.ReadPackedString(6116) + reportItem.Value1.ToString() + " <-> " + ergebnisGewoehnlicheGeschaeftstaetigkeit[1].ToString() + "]\n");
+                                debugStringBuilder.Append(StringPool.ReadPackedString(6116) + reportItem.PreviousYearValue.ToString() + " <-> " + ergebnisGewoehnlicheGeschaeftstaetigkeit[1].ToString() + "]\n");
                             }
                         }
                     }
                 }
 
-                reportItem.Value0 = ergebnisGewoehnlicheGeschaeftstaetigkeit[0];
-                reportItem.Value1 = ergebnisGewoehnlicheGeschaeftstaetigkeit[1];
+                reportItem.CurrentYearValue = ergebnisGewoehnlicheGeschaeftstaetigkeit[0];
+                reportItem.PreviousYearValue = ergebnisGewoehnlicheGeschaeftstaetigkeit[1];
 
                 AddReportItem(reportItem);
             }
@@ -292,22 +292,22 @@ namespace ReportGenerator.ReportViewModels
         {
             var reportItem = ReportItemHelper(EmbeddedData.ReadInt32(3408), EmbeddedData.ReadInt32(3412), EmbeddedData.ReadInt32(3416));
 
-            if (!reportItem.Value0.HasValue && !reportItem.Value1.HasValue)
+            if (!reportItem.CurrentYearValue.HasValue && !reportItem.PreviousYearValue.HasValue)
             {
                 return;
             }
 
-            if (reportItem.Value0.HasValue)
+            if (reportItem.CurrentYearValue.HasValue)
             {
-                reportItem.Value0 = reportItem.Value0.Value * EmbeddedData.ReadDouble(3420);
+                reportItem.CurrentYearValue = reportItem.CurrentYearValue.Value * EmbeddedData.ReadDouble(3420);
             }
 
-            if (reportItem.Value1.HasValue)
+            if (reportItem.PreviousYearValue.HasValue)
             {
-                reportItem.Value1 = reportItem.Value1 * EmbeddedData.ReadInt32(3428);
+                reportItem.PreviousYearValue = reportItem.PreviousYearValue * EmbeddedData.ReadInt32(3428);
             }
 
-            sumExtraOrdinaryProfit = new double[2] { reportItem.Value0.GetValueOrDefault(), reportItem.Value1.GetValueOrDefault() };
+            sumExtraOrdinaryProfit = new double[2] { reportItem.CurrentYearValue.GetValueOrDefault(), reportItem.PreviousYearValue.GetValueOrDefault() };
             AddReportItem(reportItem);
         }
 
@@ -333,18 +333,18 @@ namespace ReportGenerator.ReportViewModels
                         double[] sumCurrent = GuVsumGetSumPreviousPosition();
                         ReportItem reportItem = ReportItemHelper(EmbeddedData.ReadInt32(3464), EmbeddedData.ReadInt32(3468), EmbeddedData.ReadInt32(3472));
                         reportItem.IsBold = EmbeddedData.ReadInt32(3476) != 0;
-                        reportItem.Value0 = sumCurrent[0];
-                        reportItem.Value1 = sumCurrent[1];
+                        reportItem.CurrentYearValue = sumCurrent[0];
+                        reportItem.PreviousYearValue = sumCurrent[1];
 
-                        if (Math.Abs(reportItem.Value0.Value - sumCurrent[0]) >= EmbeddedData.ReadDouble(3492))
+                        if (Math.Abs(reportItem.CurrentYearValue.Value - sumCurrent[0]) >= EmbeddedData.ReadDouble(3492))
                         {
                             debugStringBuilder.Append(StringPool.ReadPackedString(6143));
-                            debugStringBuilder.Append("value out of range [" + reportItem.Value0.ToString() + " <-> " + sumCurrent[0].ToString() + "]\n");
+                            debugStringBuilder.Append("value out of range [" + reportItem.CurrentYearValue.ToString() + " <-> " + sumCurrent[0].ToString() + "]\n");
                         }
 
-                        if (Math.Abs(reportItem.Value1.Value - sumCurrent[1]) >= EmbeddedData.ReadDouble(3532))
+                        if (Math.Abs(reportItem.PreviousYearValue.Value - sumCurrent[1]) >= EmbeddedData.ReadDouble(3532))
                         {
-                            debugStringBuilder.Append(StringPool.ReadPackedString(6116) + reportItem.Value1.ToString() + " <-> " + sumCurrent[1].ToString() + "]\n");
+                            debugStringBuilder.Append(StringPool.ReadPackedString(6116) + reportItem.PreviousYearValue.ToString() + " <-> " + sumCurrent[1].ToString() + "]\n");
                         }
 
                         AddReportItem(reportItem);
@@ -375,30 +375,30 @@ namespace ReportGenerator.ReportViewModels
 
             if (!IsMicroBilGSchemaVef)
             {
-                if (resultItem.Value0.HasValue)
+                if (resultItem.CurrentYearValue.HasValue)
                 {
-                    if (Math.Abs(resultItem.Value0.Value - v0) >= EmbeddedData.ReadDouble(3616))
+                    if (Math.Abs(resultItem.CurrentYearValue.Value - v0) >= EmbeddedData.ReadDouble(3616))
                     {
                         debugStringBuilder.Append(StringPool.ReadPackedString(6190));
-                        debugStringBuilder.Append("value out of range [" + resultItem.Value0.ToString() + " <-> " + v0.ToString() + "]\n");
+                        debugStringBuilder.Append("value out of range [" + resultItem.CurrentYearValue.ToString() + " <-> " + v0.ToString() + "]\n");
                     }
                 }
-                resultItem.Value0 = v0;
+                resultItem.CurrentYearValue = v0;
 
-                if (resultItem.Value1.HasValue)
+                if (resultItem.PreviousYearValue.HasValue)
                 {
-                    if (Math.Abs(resultItem.Value1.Value - v1) >= EmbeddedData.ReadDouble(3648))
+                    if (Math.Abs(resultItem.PreviousYearValue.Value - v1) >= EmbeddedData.ReadDouble(3648))
                     {
-                        debugStringBuilder.Append(StringPool.ReadPackedString(6116) + resultItem.Value1.ToString() + " <-> " + v1.ToString() + "]\n");
+                        debugStringBuilder.Append(StringPool.ReadPackedString(6116) + resultItem.PreviousYearValue.ToString() + " <-> " + v1.ToString() + "]\n");
                     }
                 }
-                resultItem.Value1 = v1;
+                resultItem.PreviousYearValue = v1;
             }
 
             AddReportItem(resultItem);
             CalculateSummen();
 
-            if (!IsSilenced)
+            if (!IsSilent)
             {
                 if (debugStringBuilder.Length > EmbeddedData.ReadInt32(3680))
                 {
@@ -436,10 +436,10 @@ namespace ReportGenerator.ReportViewModels
             CalculatedValue calculatedValue = Jahresabschluss.GetCalculatedValue(_valueShowForPosition);
             if (calculatedValue != null)
             {
-                reportItem.Value0 = calculatedValue.CurrentValue;
+                reportItem.CurrentYearValue = calculatedValue.CurrentValue;
                 if (calculatedValue.PreviousValue.HasValue)
                 {
-                    reportItem.Value1 = calculatedValue.PreviousValue;
+                    reportItem.PreviousYearValue = calculatedValue.PreviousValue;
                 }
             }
 
@@ -461,17 +461,17 @@ namespace ReportGenerator.ReportViewModels
         {
             bool isValid = EmbeddedData.ReadInt32(3700) != 0;
 
-            double positiveSum = Math.Abs(Reports
+            double positiveSum = Math.Abs(Report.ReportItems
                 .Where(item => item.WpDocument != null
-                               && item.Value0.HasValue
+                               && item.CurrentYearValue.HasValue
                                && item.WpDocument.Betrag.HasValue
                                && item.WpDocument.Betrag.Value > EmbeddedData.ReadDouble(120100)
                                && !item.IsCalculationParent)
                 .Sum(item => Math.Abs(item.WpDocument.Betrag.Value)));
 
-            double negativeSum = Math.Abs(Reports
+            double negativeSum = Math.Abs(Report.ReportItems
                 .Where(item => item.WpDocument != null
-                               && item.Value0.HasValue
+                               && item.CurrentYearValue.HasValue
                                && item.WpDocument.Betrag.HasValue
                                && item.WpDocument.Betrag.Value < EmbeddedData.ReadDouble(120116)
                                && !item.IsCalculationParent)
@@ -483,12 +483,12 @@ namespace ReportGenerator.ReportViewModels
             ReportItem resultItem = null;
             if (IsAccountImport)
             {
-                resultItem = Reports.FirstOrDefault(item => item.WpDocument != null
+                resultItem = Report.ReportItems.FirstOrDefault(item => item.WpDocument != null
                                                             && WpDefaultDocumentGuid.AccountImportingErtragslageJahresueberschuss.Equals(item.WpDocument.WpDefaultDocumentId));
             }
             else
             {
-                resultItem = Reports.FirstOrDefault(item => item.WpDocument != null
+                resultItem = Report.ReportItems.FirstOrDefault(item => item.WpDocument != null
                                                             && WpDefaultDocumentGuid.JahresueberschussFehlbetragGuV.Equals(item.WpDocument.WpDefaultDocumentId));
             }
 
@@ -505,7 +505,7 @@ namespace ReportGenerator.ReportViewModels
                 if (positiveSum >= EmbeddedData.ReadDouble(3720) || negativeSum >= EmbeddedData.ReadDouble(3728))
                 {
                     isValid = EmbeddedData.ReadInt32(3736) != 0;
-                    if (!IsSilenced)
+                    if (!IsSilent)
                     {
                         string message = StringPool.ReadPackedString(6436)
                                          + (IsAccountImport ? StringPool.ReadPackedString(6445) : string.Empty)
@@ -524,31 +524,5 @@ namespace ReportGenerator.ReportViewModels
             ReportIsValid = isValid;
         }
 
-        protected override void LoadPositions(bool _onlyVisibleDocuments)
-        {
-            if (IsAccountImport)
-            {
-                using (var db = new WpSoftDatabase(WpContext.Current.Configuration.ConnectionString))
-                {
-                    AbstractReportViewModel.AllCurrentWpDocuments = db.WpDocuments
-                        .LoadWith(document => document.WpDefaultDocument)
-                        .Where(document => document.JahresabschlussId == Jahresabschluss.Id)
-                        .ToList();
-
-                    CurrentWpDocuments = AbstractReportViewModel.AllCurrentWpDocuments
-                        .Where(IsReportDocument)
-                        .OrderBy(document => document.Order)
-                        .ToList();
-
-                    foreach (var currentDocument in CurrentWpDocuments)
-                    {
-                        documentValues.AddRange(db.WpDocumentValues.Where(value => value.WpDocumentId == currentDocument.Id));
-                    }
-                }
-                return;
-            }
-
-            base.LoadPositions(EmbeddedData.ReadInt32(3848) != 0);
-        }
     }
 }

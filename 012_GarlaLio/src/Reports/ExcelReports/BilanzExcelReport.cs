@@ -21,25 +21,27 @@ namespace GarlaLio.Reports.ExcelReports
         private const int FirstPartBilanzStarColumn = 24;
         private const int MoveIndent = 4;
 
+        private int LineNumberStart { get => CurrentRow; set => CurrentRow = value; }
+
         private Dictionary<int, double> valueCache = new Dictionary<int, double>();
 
         private int firstRowStartValue = 5;
         private int secondRowStartValue = 8;
 
-        private List<ReportCell> aktivPositions = new List<ReportCell>();
+        private List<TotalSum> aktivPositions = new List<TotalSum>();
 
 
-        public override string ReportFilename => Resx.GetString(LocaleKeys.BILANZ_VARIABLE_REPORT);
+        public override string ReportFilename => LocaleKeys.BILANZ_VARIABLE_REPORT;
 
-        public override string ReportName => Resx.GetString(LocaleKeys.TROPHAEE_BUILD_BILANZ);
+        public override string ReportName => LocaleKeys.TROPHAEE_BUILD_BILANZ;
 
         protected override void AddPageHeader(ExcelWorksheet worksheet)
         {
             base.AddPageHeader(worksheet);
 
             ExcelRange printOutTimeHeaderCell = worksheet.Cells[2, 21];
-            string printOutTimeHeaderText = Resx.ConvertDirect(LocaleKeys.DATE);
-            DateTime printOutTime = ReportModel.Bilanz.Stichtag;
+            string printOutTimeHeaderText = LocaleKeys.DATE;
+            DateTime printOutTime = Report.Stichtag;
             printOutTimeHeaderCell.Value = printOutTimeHeaderText + printOutTime.ToString(StringPool.ReadPackedString(99277));
         }
 
@@ -63,12 +65,12 @@ namespace GarlaLio.Reports.ExcelReports
             worksheet.PrinterSettings.RightMargin = 0.4m;
             worksheet.PrinterSettings.HeaderMargin = 0.3m;
 
-            for (int i = 0; i < ReportModel.Bilanz.StrukturBilanz.Count; i++)
+            for (int i = 0; i < Report.ReportItems.Count; i++)
             {
-                ReportItem currentBilanzDescription = ReportModel.Bilanz.StrukturBilanz[i];
-                ReportItem previousBilanzDescription = (i > 0) ? ReportModel.Bilanz.StrukturBilanz[i - 1] : null;
+                ReportItem currentBilanzDescription = Report.ReportItems[i];
+                ReportItem previousBilanzDescription = (i > 0) ? Report.ReportItems[i - 1] : null;
 
-                if (currentBilanzDescription.IsHeader())
+                if (currentBilanzDescription.IsRoot)
                 {
                     // The divider is drawn even for headers without a description, so the line has
                     // no gaps.
@@ -80,10 +82,10 @@ namespace GarlaLio.Reports.ExcelReports
                         // its totals can be drawn after the loop. The column is spacerColumnIndex
                         // as it stands here, before the description check below can move to the
                         // right-hand side.
-                        this.aktivPositions.Add(new ReportCell { Row = LineNumberStart, Column = spacerColumnIndex, Item = currentBilanzDescription });
+                        this.aktivPositions.Add(new TotalSum { Line = LineNumberStart, sectionColIndex = spacerColumnIndex, ReportItem = currentBilanzDescription });
                     }
 
-                    if (!currentBilanzDescription.Description.IsNullOrEmpty())
+                    if (!string.IsNullOrEmpty(currentBilanzDescription.Name))
                     {
                         // Column widths are set once per side, when that side's first described
                         // header appears. A second described header switches to the right-hand
@@ -106,7 +108,7 @@ namespace GarlaLio.Reports.ExcelReports
                             this.customColumnWidth(worksheet, spacerColumnIndex);
                         }
 
-                        worksheet.Cells[LineNumberStart, 1 + spacerColumnIndex].Value = currentBilanzDescription.Description;
+                        worksheet.Cells[LineNumberStart, 1 + spacerColumnIndex].Value = currentBilanzDescription.Name;
                         worksheet.Row(LineNumberStart).Style.Font.Size = 12;
                         worksheet.Row(LineNumberStart).Style.Font.Bold = true;
                         LineNumberStart += 1;
@@ -129,15 +131,15 @@ namespace GarlaLio.Reports.ExcelReports
 
                     worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Style.Font.Size = 10;
                     worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
-                    worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Value = currentBilanzDescription.Description;
+                    worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Value = currentBilanzDescription.Name;
                     worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Style.WrapText = true;
 
                     // Captions are italic and take one row without values, spacer or bottom lines;
                     // other items also extend the divider before moving to the next row.
-                    if (currentBilanzDescription.IsCaption)
+                    if (currentBilanzDescription.IsComment)
                     {
                         worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Style.Font.Italic = true;
-                        worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Value = currentBilanzDescription.Description;
+                        worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Value = currentBilanzDescription.Name;
                         worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Style.Font.Size = 10;
                         worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
                         worksheet.Cells[LineNumberStart, currentBilanzDescription.Level + 1 + spacerColumnIndex].Style.WrapText = true;
@@ -165,9 +167,9 @@ namespace GarlaLio.Reports.ExcelReports
                         // When two sum lines of the same level and type follow each other, the
                         // second one gets a rule over an empty cell and over the prior-year value
                         // instead of over its current value. For the first of such a pair, the
-                        // rule sits directly over both values. Lines that are not marked both sum
-                        // and total get no rule.
-                        if (currentBilanzDescription.IsSum && currentBilanzDescription.IsTotal)
+                        // rule sits directly over both values. Lines that are not marked as sum
+                        // get no rule.
+                        if (currentBilanzDescription.IsSum)
                         {
                             if (currentBilanzDescription.Level == 2 && currentBilanzDescription.SumType == 2)
                             {
@@ -210,12 +212,12 @@ namespace GarlaLio.Reports.ExcelReports
             // a SumType 3 header. The side that ended higher up therefore gets its totals pushed
             // down level with the other. If no SumType 3 header was seen, Max throws on the empty
             // list.
-            LineNumberStart = this.aktivPositions.Max(position => position.Row);
+            LineNumberStart = this.aktivPositions.Max(position => position.Line);
 
-            foreach (ReportCell position in this.aktivPositions)
+            foreach (TotalSum position in this.aktivPositions)
             {
-                spacerColumnIndex = position.Column;
-                ReportItem totalItem = position.Item;
+                spacerColumnIndex = position.sectionColIndex;
+                ReportItem totalItem = position.ReportItem;
                 // The total row gets a thin top and double bottom rule, with the label cell left
                 // empty but styled.
                 AddBilanzText(worksheet, LineNumberStart, 1 + spacerColumnIndex, string.Empty, ExcelBorderStyle.Thin, ExcelBorderStyle.Double, LocaleKeys.PRINT_BILANZ_EURO, ExcelHorizontalAlignment.Right, true);
@@ -274,20 +276,20 @@ namespace GarlaLio.Reports.ExcelReports
                 AddBilanzText(worksheet, LineNumberStart, this.firstRowStartValue + spacerColumnIndex, string.Empty, emptyCellTopBorder, emptyCellBottomBorder, LocaleKeys.PRINT_BILANZ_EURO, ExcelHorizontalAlignment.Right, boldFont);
             }
 
-            double? sum = report.CurrentValue;
+            double? sum = report.CurrentYearValue;
             double value;
 
             if (sum.HasValue)
             {
-                value = report.CurrentDisplayValue;
+                value = report.CurrentYearValue.Value;
                 AddBilanzText(worksheet, LineNumberStart, this.firstRowStartValue + valueColumnOffset + spacerColumnIndex, value.ToString(), firstTopBorder, firstBottomBorder, LocaleKeys.PRINT_BILANZ_EURO, ExcelHorizontalAlignment.Right, boldFont);
             }
 
-            sum = report.PreviousValue;
+            sum = report.PreviousYearValue;
 
             if (sum.HasValue)
             {
-                value = report.PreviousDisplayValue;
+                value = report.PreviousYearValue.Value;
                 AddBilanzText(worksheet, LineNumberStart, this.secondRowStartValue + spacerColumnIndex, value.ToString(), secondTopBorder, secondBottomBorder, LocaleKeys.PRINT_BILANZ_EURO, ExcelHorizontalAlignment.Right, boldFont);
             }
         }
@@ -303,7 +305,7 @@ namespace GarlaLio.Reports.ExcelReports
         {
             double value;
 
-            if (!text.IsNullOrEmpty())
+            if (!string.IsNullOrEmpty(text))
             {
 
                 if (double.TryParse(text, out value))
@@ -357,7 +359,7 @@ namespace GarlaLio.Reports.ExcelReports
         {
             // The summed width is rounded to an int before the height is computed, so 46.4 becomes
             // 46.
-            double rowHeight = CalculateRowHeight(report.Description, worksheet.Column(1).Style.Font, Convert.ToInt32(lengthOfString));
+            double rowHeight = MeasureTextHeight(report.Name, worksheet.Column(1).Style.Font, Convert.ToInt32(lengthOfString));
             bool setRowHeight = false;
 
             // Rows are shared by both sides, so a row keeps the largest height either side asked
@@ -398,12 +400,12 @@ namespace GarlaLio.Reports.ExcelReports
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + column].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
 
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Style.Font.Size = 10;
-            worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Value = ReportModel.Bilanz.Stichtag;
+            worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Value = Report.Stichtag;
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Style.Numberformat.Format = StringPool.ReadPackedString(99403);
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
 
             worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Style.Font.Size = 10;
-            worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Value = GlobalVariables.Common.PreviousYear.Stichtag;
+            worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Value = WpSingleton.Instance.GetPreviousJahresabschluss()?.Stichtag;
             worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Style.Numberformat.Format = StringPool.ReadPackedString(99422);
             worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
 
@@ -412,19 +414,19 @@ namespace GarlaLio.Reports.ExcelReports
             LineNumberStart += 1;
 
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + column].Style.Font.Size = 10;
-            worksheet.Cells[LineNumberStart, this.firstRowStartValue + column].Value = GlobalVariables.Common.Currency;
+            worksheet.Cells[LineNumberStart, this.firstRowStartValue + column].Value = WpSingleton.Instance.Currency;
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + column].Style.Numberformat.Format = StringPool.ReadPackedString(99403);
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + column].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + column].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
 
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Style.Font.Size = 10;
-            worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Value = GlobalVariables.Common.Currency;
+            worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Value = WpSingleton.Instance.Currency;
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Style.Numberformat.Format = StringPool.ReadPackedString(99403);
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Cells[LineNumberStart, this.firstRowStartValue + 1 + column].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
 
             worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Style.Font.Size = 10;
-            worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Value = GlobalVariables.Common.Currency;
+            worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Value = WpSingleton.Instance.Currency;
             worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Style.Numberformat.Format = StringPool.ReadPackedString(99422);
             worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Cells[LineNumberStart, this.secondRowStartValue + column].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;

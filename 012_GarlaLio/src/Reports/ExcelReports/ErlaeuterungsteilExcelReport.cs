@@ -10,6 +10,8 @@ namespace GarlaLio.Reports.ExcelReports
     {
         private const int HeaderRow = 3;
 
+        private int CellValuesRow { get => CurrentRow; set => CurrentRow = value; }
+
         public ErlaeuterungsteilExcelReport()
         {
         }
@@ -27,15 +29,15 @@ namespace GarlaLio.Reports.ExcelReports
         protected override void AddPageHeader(OfficeOpenXml.ExcelWorksheet worksheet)
         {
             var row = 3;
-            var reportType = ReportData.Content.ReportItems
-                .FirstOrDefault(x => x.IsWorksheetTitle && x.Label == worksheet.Name);
+            var reportType = Report.ReportItems
+                .FirstOrDefault(x => x.IsRoot && x.Name == worksheet.Name);
             if (reportType != null)
             {
-                if (!string.IsNullOrEmpty(reportType.Label))
+                if (!string.IsNullOrEmpty(reportType.Name))
                 {
                     // Each line of a multi-line title goes into its own row. RemoveEmptyEntries
                     // keeps a CR LF pair from producing a blank row.
-                    foreach (var label in reportType.Label.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                    foreach (var label in reportType.Name.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         worksheet.Cells[row, 1].Value = label;
                         worksheet.Row(row).Style.Font.Size = 16;
@@ -62,7 +64,7 @@ namespace GarlaLio.Reports.ExcelReports
         private void AddTextEntry(OfficeOpenXml.ExcelWorksheet worksheet, ReportGenerator.ReportModels.ReportItem reportItem)
         {
             // Text fett in Spalte 1 (A), über die Spalten A (1) bis M (13) zusammengefasst
-            worksheet.Cells[CellValuesRow, 1].Value = reportItem.Label;
+            worksheet.Cells[CellValuesRow, 1].Value = reportItem.Name;
             worksheet.Cells[CellValuesRow, 1].Style.WrapText = true;
             worksheet.Cells[CellValuesRow, 1].Style.Font.Bold = true;
             worksheet.Cells[CellValuesRow, 1, CellValuesRow, 13].Merge = true;
@@ -78,12 +80,12 @@ namespace GarlaLio.Reports.ExcelReports
         private void AddValueEntry(OfficeOpenXml.ExcelWorksheet worksheet, ReportGenerator.ReportModels.ReportItem reportItem)
         {
             // Erste Zeile: Text, Einheit und Wert
-            worksheet.Cells[CellValuesRow, 1].Value = reportItem.Label;
+            worksheet.Cells[CellValuesRow, 1].Value = reportItem.Name;
             worksheet.Cells[CellValuesRow, 1].Style.WrapText = true;
             worksheet.Cells[CellValuesRow, 1].Style.Font.Bold = true;
             worksheet.Cells[CellValuesRow, 1].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
             worksheet.Cells[CellValuesRow, 12].Value = Resources.ERLAEUTERUNGSTEIL_UNIT_TEXT;
-            worksheet.Cells[CellValuesRow, 13].Value = reportItem.Value;
+            worksheet.Cells[CellValuesRow, 13].Value = reportItem.CurrentYearValue;
             worksheet.Cells[CellValuesRow, 13].Style.Font.Bold = true;
             worksheet.Cells[CellValuesRow, 13].Style.Numberformat.Format = Resources.ERLAEUTERUNGSTEIL_NUMBER_FORMAT;
             worksheet.Cells[CellValuesRow, 13].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
@@ -103,7 +105,7 @@ namespace GarlaLio.Reports.ExcelReports
             worksheet.Cells[CellValuesRow, 11].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Cells[CellValuesRow, 12].Value = Resources.ERLAEUTERUNGSTEIL_UNIT_TEXT;
             worksheet.Cells[CellValuesRow, 12].Style.Border.Top.Style = ExcelBorderStyle.Thin;
-            worksheet.Cells[CellValuesRow, 13].Value = reportItem.Value2;
+            worksheet.Cells[CellValuesRow, 13].Value = reportItem.PreviousYearValue;
             worksheet.Cells[CellValuesRow, 13].Style.Numberformat.Format = Resources.ERLAEUTERUNGSTEIL_NUMBER_FORMAT;
             worksheet.Cells[CellValuesRow, 13].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Cells[CellValuesRow, 13].Style.Border.Top.Style = ExcelBorderStyle.Thin;
@@ -117,7 +119,7 @@ namespace GarlaLio.Reports.ExcelReports
         private void AddColumnHeaderRow(OfficeOpenXml.ExcelWorksheet worksheet)
         {
             var dateCell = worksheet.Cells[CellValuesRow, 12];
-            var date = ReportData.Content.Date;
+            var date = Report.Stichtag;
             // The date text is built from the report date with the resource format plus a suffix.
             // It heads the value column L, while column M holds the comparison values.
             dateCell.Value = string.Concat(date.ToString(Resources.ERLAEUTERUNGSTEIL_DATE_FORMAT), Resources.ERLAEUTERUNGSTEIL_DATE_HEADER_SUFFIX);
@@ -139,7 +141,7 @@ namespace GarlaLio.Reports.ExcelReports
 
         private void AddDetailEntry(OfficeOpenXml.ExcelWorksheet worksheet, ReportGenerator.ReportModels.ReportItem reportItem, ReportGenerator.ReportModels.ReportItem nextReportItem)
         {
-            worksheet.Cells[CellValuesRow, 1].Value = reportItem.Label;
+            worksheet.Cells[CellValuesRow, 1].Value = reportItem.Name;
             // Level 5 and deeper are indented one step under their level 4 parent.
             if (reportItem.Level >= 5)
             {
@@ -148,15 +150,15 @@ namespace GarlaLio.Reports.ExcelReports
             worksheet.Cells[CellValuesRow, 1].Style.WrapText = true;
 
             // Wert und Vergleichswert
-            worksheet.Cells[CellValuesRow, 12].Value = reportItem.Value;
+            worksheet.Cells[CellValuesRow, 12].Value = reportItem.CurrentYearValue;
             worksheet.Cells[CellValuesRow, 12].Style.Numberformat.Format = Resources.ERLAEUTERUNGSTEIL_NUMBER_FORMAT;
             worksheet.Cells[CellValuesRow, 12].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
-            worksheet.Cells[CellValuesRow, 13].Value = reportItem.Value2;
+            worksheet.Cells[CellValuesRow, 13].Value = reportItem.PreviousYearValue;
             worksheet.Cells[CellValuesRow, 13].Style.Numberformat.Format = Resources.ERLAEUTERUNGSTEIL_NUMBER_FORMAT;
             worksheet.Cells[CellValuesRow, 13].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
 
             // Border setzen
-            if (reportItem.IsTotal)
+            if (reportItem.IsSum)
             {
                 // A total counts as the last one of its block when no item follows or the next
                 // item is above detail level (level below 4). It then gets a double bottom border,
@@ -189,9 +191,9 @@ namespace GarlaLio.Reports.ExcelReports
             CellValuesRow = 6;
             // The sheet's items run from its own title item up to, but not including, the next
             // title item, or to the end of the list when there is none.
-            var startIndex = ReportData.Content.ReportItems.FindIndex(x => x.IsWorksheetTitle && x.Label == worksheet.Name);
-            var reportItems = ReportData.Content.ReportItems;
-            var endIndex = reportItems.FindIndex(startIndex + 1, x => x.IsWorksheetTitle);
+            var startIndex = Report.ReportItems.FindIndex(x => x.IsRoot && x.Name == worksheet.Name);
+            var reportItems = Report.ReportItems;
+            var endIndex = reportItems.FindIndex(startIndex + 1, x => x.IsRoot);
             if (endIndex < 0)
             {
                 endIndex = reportItems.Count;
@@ -219,7 +221,7 @@ namespace GarlaLio.Reports.ExcelReports
                     {
                         // A level 2 or 3 item without any value is laid out like a plain text
                         // heading instead of the two-row value block.
-                        if (reportItem.Value.HasValue || reportItem.Value2.HasValue)
+                        if (reportItem.CurrentYearValue.HasValue || reportItem.PreviousYearValue.HasValue)
                         {
                             AddValueEntry(worksheet, reportItem);
                         }

@@ -47,7 +47,7 @@ namespace GarlaLio.Reports.ExcelReports
 
         /// <summary>
         /// The base header is written first. The title cell is then overwritten with the report
-        /// name followed by the model date, so ErtragslageViewModel and its Model must be set
+        /// name followed by the report date, so ReportViewModel and its Report must be set
         /// before the report is built.
         /// </summary>
         protected override void AddPageHeader(ExcelWorksheet worksheet)
@@ -55,7 +55,7 @@ namespace GarlaLio.Reports.ExcelReports
             base.AddPageHeader(worksheet);
             ExcelRange cells = worksheet.Cells[EmbeddedData.ReadInt32(27968), EmbeddedData.ReadInt32(27972)];
             string text = "Ertragslage";
-            DateTime value = this.ErtragslageViewModel.Model.Date;
+            DateTime value = Report.Stichtag;
             cells.Value = string.Concat(text, value.ToString(StringPool.ReadPackedString(97803)));
         }
 
@@ -87,20 +87,20 @@ namespace GarlaLio.Reports.ExcelReports
             // Last throws InvalidOperationException when ReportItems is empty, so at least one
             // item is required. Its reference marks the final item, which gets its own border
             // style and has no successor.
-            ReportItem item = this.ErtragslageViewModel.Model.ReportItems.Last<ReportItem>();
+            ReportItem item = Report.ReportItems.Last<ReportItem>();
             // The start row is taken before the table header is written, so later column
             // formatting also covers the header rows.
             this._StartRow = CurrentRow;
             this.AddTableHeader(worksheet);
             int num = EmbeddedData.ReadInt32(27980);
-            while (num < this.ErtragslageViewModel.Model.ReportItems.Count)
+            while (num < Report.ReportItems.Count)
             {
-                ReportItem reportItem = this.ErtragslageViewModel.Model.ReportItems[num];
-                Console.WriteLine(string.Format(StringPool.ReadPackedString(99684), this.GetIndent(reportItem.Level), reportItem.Name));
+                ReportItem reportItem = Report.ReportItems[num];
+                Console.WriteLine(string.Format(StringPool.ReadPackedString(99684), this.LevelToTab(reportItem.Level), reportItem.Name));
                 // This is the item after the current one, used to see whether a total follows. It
                 // is null only for the instance held in item. If that same instance also appears
                 // earlier in the list, the lookup is skipped there too.
-                ReportItem reportItem1 = !ReferenceEquals(reportItem, item) ? this.ErtragslageViewModel.Model.ReportItems[num + EmbeddedData.ReadInt32(27984)] : null;
+                ReportItem reportItem1 = !ReferenceEquals(reportItem, item) ? Report.ReportItems[num + EmbeddedData.ReadInt32(27984)] : null;
                 // This opens the group whose detail rows are collected into sumRows. Only the
                 // latest matching row is kept.
                 if (reportItem.Level == EmbeddedData.ReadInt32(27988) && reportItem.Name.Contains(StringPool.ReadPackedString(5821)))
@@ -113,15 +113,15 @@ namespace GarlaLio.Reports.ExcelReports
                 {
                     // Blank spacer rows are written before and after the group sum. CurrentRow as
                     // seen here is the row that receives the sums.
-                    this.AddEmptyRow(worksheet, CurrentRow, EmbeddedData.ReadInt32(27992), EmbeddedData.ReadInt32(27996) != 0);
+                    this.DrawHorizantalLine(worksheet, CurrentRow, EmbeddedData.ReadInt32(27992), EmbeddedData.ReadInt32(27996) != 0);
                     groupEndRow = CurrentRow;
                     worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28000), CurrentRow, EmbeddedData.ReadInt32(28004)].Style.Font.Bold = EmbeddedData.ReadInt32(28008) != 0;
-                    this.SetSumOfRows(worksheet, worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28012)], sumRows, EmbeddedData.ReadInt32(28016));
-                    this.SetSumOfRows(worksheet, worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28020)], sumRows, EmbeddedData.ReadInt32(28024));
-                    this.SetSumOfRows(worksheet, worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28028)], sumRows, EmbeddedData.ReadInt32(28032));
-                    this.AddEmptyRow(worksheet, CurrentRow, EmbeddedData.ReadInt32(28036), EmbeddedData.ReadInt32(28040) != 0);
+                    this.GenerateSumCell(worksheet, worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28012)], sumRows, EmbeddedData.ReadInt32(28016));
+                    this.GenerateSumCell(worksheet, worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28020)], sumRows, EmbeddedData.ReadInt32(28024));
+                    this.GenerateSumCell(worksheet, worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28028)], sumRows, EmbeddedData.ReadInt32(28032));
+                    this.DrawHorizantalLine(worksheet, CurrentRow, EmbeddedData.ReadInt32(28036), EmbeddedData.ReadInt32(28040) != 0);
                 }
-                if (reportItem.IsHeadline)
+                if (reportItem.IsComment)
                 {
                     // Headlines only write their name and advance the row. They also clear the
                     // running subtotal range, so no total spans across a headline.
@@ -134,7 +134,7 @@ namespace GarlaLio.Reports.ExcelReports
                 {
                     // Only non-total rows between the group start and the group end are collected.
                     // After groupEndRow is set, no more rows are added.
-                    if (groupStartRow.HasValue && !groupEndRow.HasValue && !reportItem.IsTotal)
+                    if (groupStartRow.HasValue && !groupEndRow.HasValue && !reportItem.IsSum)
                     {
                         sumRows.Add(CurrentRow);
                     }
@@ -165,7 +165,7 @@ namespace GarlaLio.Reports.ExcelReports
                     }
                     // The range ends on the row just before a total. That way the total's SUM
                     // covers detail rows only and never includes itself.
-                    if (reportItem1 != null && reportItem1.IsTotal)
+                    if (reportItem1 != null && reportItem1.IsSum)
                     {
                         sumEndRow = CurrentRow;
                     }
@@ -183,7 +183,7 @@ namespace GarlaLio.Reports.ExcelReports
                     worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28204), CurrentRow, EmbeddedData.ReadInt32(28208)].Style.VerticalAlignment = (ExcelVerticalAlignment)EmbeddedData.ReadInt32(28212);
                     // A total gets subtotal formulas only when both ends of its range are known.
                     // Otherwise it falls through and writes its stored amounts like a detail row.
-                    if (reportItem.IsTotal && sumStartRow.HasValue && sumEndRow.HasValue)
+                    if (reportItem.IsSum && sumStartRow.HasValue && sumEndRow.HasValue)
                     {
                         ExcelBorderStyle bottomStyle = (ExcelBorderStyle)EmbeddedData.ReadInt32(28216);
                         // The last item gets a different bottom border from intermediate totals.
@@ -209,30 +209,30 @@ namespace GarlaLio.Reports.ExcelReports
                     {
                         // Amounts are written only when present. Missing values leave the cell
                         // empty rather than zero, so SUM ranges skip them.
-                        double? amount = reportItem.YearMinus1;
+                        double? amount = reportItem.PreviousYearValue;
                         if (amount.HasValue)
                         {
                             ExcelRange range = worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28240)];
-                            amount = reportItem.YearMinus1;
+                            amount = reportItem.PreviousYearValue;
                             range.Value = amount.Value;
                         }
-                        amount = reportItem.Value;
+                        amount = reportItem.CurrentYearValue;
                         if (amount.HasValue)
                         {
                             ExcelRange range2 = worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28244)];
-                            amount = reportItem.Value;
+                            amount = reportItem.CurrentYearValue;
                             range2.Value = amount.Value;
                         }
                         // The per-row formula comparing the two amount cells is added only if at
                         // least one amount exists. Rows with neither amount stay blank.
-                        if (reportItem.YearMinus1.HasValue || reportItem.Value.HasValue)
+                        if (reportItem.PreviousYearValue.HasValue || reportItem.CurrentYearValue.HasValue)
                         {
                             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28248)].Formula = string.Format(StringPool.ReadPackedString(99790), worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28252)].Address, worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28256)].Address);
                         }
                     }
                     // The whole worksheet row is set to bold, which reaches beyond the cells
                     // styled above.
-                    if (reportItem.IsTotal)
+                    if (reportItem.IsSum)
                     {
                         worksheet.Row(CurrentRow).Style.Font.Bold = EmbeddedData.ReadInt32(28260) != 0;
                     }
@@ -246,16 +246,16 @@ namespace GarlaLio.Reports.ExcelReports
             // CurrentRow has already moved past the last item, so _EndRow is the first row after
             // the table. Some columns are formatted up to a row before it.
             this._EndRow = CurrentRow;
-            this.FormatColumn(worksheet, EmbeddedData.ReadInt32(28280), this._StartRow, this._EndRow, EmbeddedData.ReadInt32(28284) != 0);
-            this.FormatColumn(worksheet, EmbeddedData.ReadInt32(28288), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28292), EmbeddedData.ReadInt32(28296) != 0);
-            this.FormatColumn(worksheet, EmbeddedData.ReadInt32(28300), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28304), EmbeddedData.ReadInt32(28308) != 0);
-            this.FormatColumn(worksheet, EmbeddedData.ReadInt32(28312), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28316), EmbeddedData.ReadInt32(28320) != 0);
-            this.FormatColumn(worksheet, EmbeddedData.ReadInt32(28324), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28328), EmbeddedData.ReadInt32(28332) != 0);
-            this.FormatColumn(worksheet, EmbeddedData.ReadInt32(28336), this._StartRow, this._EndRow, EmbeddedData.ReadInt32(28340) != 0);
+            this.DrawVerticalLine(worksheet, EmbeddedData.ReadInt32(28280), this._StartRow, this._EndRow, EmbeddedData.ReadInt32(28284) != 0);
+            this.DrawVerticalLine(worksheet, EmbeddedData.ReadInt32(28288), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28292), EmbeddedData.ReadInt32(28296) != 0);
+            this.DrawVerticalLine(worksheet, EmbeddedData.ReadInt32(28300), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28304), EmbeddedData.ReadInt32(28308) != 0);
+            this.DrawVerticalLine(worksheet, EmbeddedData.ReadInt32(28312), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28316), EmbeddedData.ReadInt32(28320) != 0);
+            this.DrawVerticalLine(worksheet, EmbeddedData.ReadInt32(28324), this._StartRow, this._EndRow - EmbeddedData.ReadInt32(28328), EmbeddedData.ReadInt32(28332) != 0);
+            this.DrawVerticalLine(worksheet, EmbeddedData.ReadInt32(28336), this._StartRow, this._EndRow, EmbeddedData.ReadInt32(28340) != 0);
             // The row height and the trailing empty row are applied relative to _EndRow, after all
             // column formatting.
             worksheet.Row(this._EndRow).Height = EmbeddedData.ReadDouble(28344);
-            this.AddEmptyRow(worksheet, this._EndRow + EmbeddedData.ReadInt32(28352), EmbeddedData.ReadInt32(28356), EmbeddedData.ReadInt32(28360) != 0);
+            this.DrawHorizantalLine(worksheet, this._EndRow + EmbeddedData.ReadInt32(28352), EmbeddedData.ReadInt32(28356), EmbeddedData.ReadInt32(28360) != 0);
         }
 
         protected override void InitColumnWidths(ExcelWorksheet worksheet)
@@ -296,7 +296,7 @@ namespace GarlaLio.Reports.ExcelReports
         /// </summary>
         private void AddSubtotals(ExcelWorksheet worksheet, int firstRow, int lastRow, ExcelBorderStyle bottomStyle = (ExcelBorderStyle)0)
         {
-            this.AddEmptyRow(worksheet, CurrentRow, EmbeddedData.ReadInt32(28528), EmbeddedData.ReadInt32(28532) != 0);
+            this.DrawHorizantalLine(worksheet, CurrentRow, EmbeddedData.ReadInt32(28528), EmbeddedData.ReadInt32(28532) != 0);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28536)].Formula = string.Format(StringPool.ReadPackedString(99807), new ExcelAddress(firstRow, EmbeddedData.ReadInt32(28540), lastRow, EmbeddedData.ReadInt32(28544)).Address);
             this.SetSumStyle(worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28548)], bottomStyle);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28552)].Formula = string.Format(StringPool.ReadPackedString(99807), new ExcelAddress(firstRow, EmbeddedData.ReadInt32(28556), lastRow, EmbeddedData.ReadInt32(28560)).Address);
@@ -311,11 +311,11 @@ namespace GarlaLio.Reports.ExcelReports
         /// </summary>
         private void AddTableHeader(ExcelWorksheet worksheet)
         {
-            this.AddEmptyRow(worksheet, CurrentRow, EmbeddedData.ReadInt32(28584), EmbeddedData.ReadInt32(28588) != 0);
-            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28592)].Value = this.ErtragslageViewModel.Model.Date;
+            this.DrawHorizantalLine(worksheet, CurrentRow, EmbeddedData.ReadInt32(28584), EmbeddedData.ReadInt32(28588) != 0);
+            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28592)].Value = Report.Stichtag;
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28596)].Style.Numberformat.Format = StringPool.ReadPackedString(99403);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28600)].Style.HorizontalAlignment = (ExcelHorizontalAlignment)EmbeddedData.ReadInt32(28604);
-            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28608)].Value = Holder0103.GetCurrentContext().Company.Name;
+            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28608)].Value = Holder0103.GetCurrentContext().CurrentMandant.MandantName;
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28612)].Style.Numberformat.Format = StringPool.ReadPackedString(99422);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28616)].Style.HorizontalAlignment = (ExcelHorizontalAlignment)EmbeddedData.ReadInt32(28620);
             worksheet.Row(CurrentRow).Style.Font.Bold = EmbeddedData.ReadInt32(28624) != 0;
@@ -325,17 +325,17 @@ namespace GarlaLio.Reports.ExcelReports
             // The second header line is written on the next row. Its bold setting applies to the
             // whole row, like the first.
             CurrentRow += EmbeddedData.ReadInt32(28644);
-            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28648)].Value = Holder0103.GetCurrentContext().UserName;
+            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28648)].Value = Environment.UserName;
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28652)].Style.Numberformat.Format = StringPool.ReadPackedString(99403);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28656)].Style.HorizontalAlignment = (ExcelHorizontalAlignment)EmbeddedData.ReadInt32(28660);
-            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28664)].Value = Holder0103.GetCurrentContext().UserName;
+            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28664)].Value = Environment.UserName;
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28668)].Style.Numberformat.Format = StringPool.ReadPackedString(99422);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28672)].Style.HorizontalAlignment = (ExcelHorizontalAlignment)EmbeddedData.ReadInt32(28676);
-            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28680)].Value = Holder0103.GetCurrentContext().UserName;
+            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28680)].Value = Environment.UserName;
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28684)].Style.Numberformat.Format = StringPool.ReadPackedString(99403);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28688)].Style.HorizontalAlignment = (ExcelHorizontalAlignment)EmbeddedData.ReadInt32(28692);
             worksheet.Row(CurrentRow).Style.Font.Bold = EmbeddedData.ReadInt32(28696) != 0;
-            this.AddEmptyRow(worksheet, CurrentRow + EmbeddedData.ReadInt32(28700), EmbeddedData.ReadInt32(28704), EmbeddedData.ReadInt32(28708) != 0);
+            this.DrawHorizantalLine(worksheet, CurrentRow + EmbeddedData.ReadInt32(28700), EmbeddedData.ReadInt32(28704), EmbeddedData.ReadInt32(28708) != 0);
             CurrentRow += EmbeddedData.ReadInt32(28712);
         }
     }

@@ -63,6 +63,11 @@ namespace GarlaLio.Reports.ExcelReports
         public abstract string ReportFilename { get; }
         public abstract string ReportName { get; }
 
+        /// <summary>
+        /// The statement the view model holds.
+        /// </summary>
+        protected ReportGenerator.ReportModels.Report Report => ReportViewModel.Report;
+
         protected virtual string MandantNameAndLocation => ReportViewModel.Report.MandantName +
                                                           (String.IsNullOrEmpty(ReportViewModel.Report.Location)
                                                                ? ""
@@ -386,6 +391,14 @@ namespace GarlaLio.Reports.ExcelReports
             excelRange.Style.Font.Bold = true;
             excelRange.Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             excelRange.Style.VerticalAlignment = ExcelVerticalAlignment.Bottom;
+        }
+
+        /// <summary>
+        /// Bold heading cell.
+        /// </summary>
+        protected virtual void FormatHeaderCell(ExcelRange excelRange)
+        {
+            excelRange.Style.Font.Bold = true;
         }
 
         #endregion

@@ -27,6 +27,10 @@ namespace GarlaLio.Reports.ExcelReports
     protected const double SpacerColumnWidth = 0.5;
     const int FontSize = 8;
     const int IndentColumnWidth = 5;
+    const int PageHeaderRow = 2;
+    const int FirstExcelDataRowIndex = 0;
+
+    private int CurrentExcelRow { get => CurrentRow; set => CurrentRow = value; }
 
 
     #region Constructor
@@ -41,9 +45,9 @@ namespace GarlaLio.Reports.ExcelReports
 
     #region Properties
 
-    public override string ReportFilename => RpSoftReports.GuV_ExportFilename;
+    public override string ReportFilename => RpSoftRes.GuV_ExportFilename;
 
-    public override string ReportName => RpSoftReports.GuV_OutputFilename;
+    public override string ReportName => RpSoftRes.GuV_OutputFilename;
 
     #endregion
 
@@ -55,14 +59,14 @@ namespace GarlaLio.Reports.ExcelReports
       DateTime revFrom, last;
       // The period ends at the report date and starts the day after the same date one year
       // earlier. A year-end report date therefore covers the full calendar year.
-      DateTime revTo = Report.ReportDate;
+      DateTime revTo = Report.Stichtag;
       revTo = revTo.AddYears(-1);
       revFrom = revTo.AddDays(1);
-      last = Report.ReportDate;
+      last = Report.Stichtag;
 
       worksheet.Row(PageHeaderRow).Style.Font.Size = 12;
       worksheet.Row(PageHeaderRow).Style.Font.Bold = true;
-      worksheet.Cells[PageHeaderRow, 1].Value = HeadingDetails;
+      worksheet.Cells[PageHeaderRow, 1].Value = ReportName;
       worksheet.Cells[PageHeaderRow + 1, 1].Value = RpSoftRes.PageHeaderPeriod
                                                     + revFrom.ToString("d")
                                                     + RpSoftRes.PageHeaderTo
@@ -90,12 +94,12 @@ namespace GarlaLio.Reports.ExcelReports
       {
         var currentReportRow = Report.ReportItems[rowIndex];
         // For every item except the last, this takes the item that follows it in the list. The
-        // last item, which is the total row, falls back to the holder's current item, so indexing
+        // last item, which is the total row, falls back to the current item itself, so indexing
         // never runs past the end.
-        var prevReportRow = !ReferenceEquals(currentReportRow, totalRow) ? Report.ReportItems[rowIndex + 1] : Holders.InstanceHolder13213.CurrentReportItem;
+        var prevReportRow = !ReferenceEquals(currentReportRow, totalRow) ? Report.ReportItems[rowIndex + 1] : currentReportRow;
         // This is the item before the current one. At index 0 there is none, so it falls back to
-        // the holder's current item. The ruling rule below depends on this value.
-        var nextReportRow = (rowIndex > 0) ? Report.ReportItems[rowIndex - 1] : Holders.InstanceHolder13213.CurrentReportItem;
+        // the current item itself. The ruling rule below depends on this value.
+        var nextReportRow = (rowIndex > 0) ? Report.ReportItems[rowIndex - 1] : currentReportRow;
 
         if (currentReportRow.IsSeparator)
         {
@@ -111,33 +115,33 @@ namespace GarlaLio.Reports.ExcelReports
           // Column Indent holds the item number and column Indent + 1 holds the label. Indent must
           // be at least 1 and no more than SummaryToColumnNumber - 1, or the merge range collapses
           // or reverses.
-          worksheet.Cells[CurrentExcelRow, currentReportRow.Indent].Value = currentReportRow.Number;
-          worksheet.Cells[CurrentExcelRow, currentReportRow.Indent].Style.Font.Size = FontSize;
-          worksheet.Cells[CurrentExcelRow, currentReportRow.Indent].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
+          worksheet.Cells[CurrentExcelRow, currentReportRow.Level].Value = currentReportRow.Number;
+          worksheet.Cells[CurrentExcelRow, currentReportRow.Level].Style.Font.Size = FontSize;
+          worksheet.Cells[CurrentExcelRow, currentReportRow.Level].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
           // The label spans from just right of the number column up to SummaryToColumnNumber.
           // Deeper indents therefore get a narrower label and may wrap onto more lines.
-          worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1, CurrentExcelRow, SummaryToColumnNumber].Merge = true;
-          worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1, CurrentExcelRow, SummaryToColumnNumber].Style.WrapText = true;
-          worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1, CurrentExcelRow, SummaryToColumnNumber].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
-          var labelWidth = LoopToColumn(worksheet, currentReportRow.Indent + 1, SummaryToColumnNumber);
+          worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1, CurrentExcelRow, SummaryToColumnNumber].Merge = true;
+          worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1, CurrentExcelRow, SummaryToColumnNumber].Style.WrapText = true;
+          worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1, CurrentExcelRow, SummaryToColumnNumber].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
+          var labelWidth = LoopToColumn(worksheet, currentReportRow.Level + 1, SummaryToColumnNumber);
           SetRowHeight(worksheet, currentReportRow, labelWidth);
 
           // Headlines get a bold label and no amounts. The row index still advances after them.
-          if (currentReportRow.IsHeadline)
+          if (currentReportRow.IsComment)
           {
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Style.Font.Bold = true;
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Value = currentReportRow.Header;
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Style.Font.Size = FontSize;
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Style.WrapText = true;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Style.Font.Bold = true;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Value = currentReportRow.Name;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Style.Font.Size = FontSize;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Style.WrapText = true;
             CurrentExcelRow++;
           }
           else
           {
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Value = currentReportRow.Header;
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Style.Font.Size = FontSize;
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
-            worksheet.Cells[CurrentExcelRow, currentReportRow.Indent + 1].Style.WrapText = true;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Value = currentReportRow.Name;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Style.Font.Size = FontSize;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
+            worksheet.Cells[CurrentExcelRow, currentReportRow.Level + 1].Style.WrapText = true;
 
             var shadeTop = OfficeOpenXml.Style.ExcelBorderStyle.None;
             var shadeBottom = OfficeOpenXml.Style.ExcelBorderStyle.None;
@@ -149,15 +153,15 @@ namespace GarlaLio.Reports.ExcelReports
             var shadeAccountRow = false;
             // Only level-1 totals that are not manually grouped get a ruled line. Other totals are
             // written like plain amount rows.
-            if (currentReportRow.IsTotal &&
-                currentReportRow.Indent == 1 &&
+            if (currentReportRow.IsSum &&
+                currentReportRow.Level == 1 &&
                 currentReportRow.ManualGrouping == 0)
             {
               // If the item before is also an ungrouped level-1 row, the top rule goes on the
               // extra column and the prior-year column, and the row stays regular weight.
               // Otherwise it goes on the current-year and prior-year columns, and the whole row is
               // bold.
-              if (nextReportRow.Indent == 1 &&
+              if (nextReportRow.Level == 1 &&
                   nextReportRow.ManualGrouping == 0)
               {
                 shadeTop = OfficeOpenXml.Style.ExcelBorderStyle.Thin;
@@ -228,7 +232,7 @@ namespace GarlaLio.Reports.ExcelReports
       {
         // The amount goes out as text and is parsed back in SetCellValueWithBorder. Both steps use
         // the current culture, so the cell ends up numeric.
-        value = currentReportRow.CurrentYearAmount;
+        value = currentReportRow.CurrentYearValue.Value;
         SetCellValueWithBorder(worksheet, CurrentExcelRow, 1 + offset + fromIndex, value.ToString(),
            currentTop, currentBottom, ValueFormat, ExcelHorizontalAlignment.Right, bold);
       }
@@ -236,7 +240,7 @@ namespace GarlaLio.Reports.ExcelReports
       valueOrNull = currentReportRow.PreviousYearValue;
       if (valueOrNull.HasValue)
       {
-        value = currentReportRow.PreviousYearAmount;
+        value = currentReportRow.PreviousYearValue.Value;
         SetCellValueWithBorder(worksheet, CurrentExcelRow, 3 + fromIndex, value.ToString(),
            previousTop, previousBottom, ValueFormat, ExcelHorizontalAlignment.Right, bold);
       }
@@ -248,7 +252,7 @@ namespace GarlaLio.Reports.ExcelReports
     /// </summary>
     private void SetRowHeight(ExcelWorksheet worksheet, ReportItem reportItem, double columnWidth)
     {
-      var rowHeight = GetRowHeight(reportItem.Header, worksheet.Column(SummaryFromColumnNumber).Style.Font, columnWidth);
+      var rowHeight = MeasureTextHeight(reportItem.Name, worksheet.Column(SummaryFromColumnNumber).Style.Font, (int)columnWidth);
       worksheet.Row(CurrentExcelRow).Height = rowHeight;
     }
 
@@ -339,31 +343,31 @@ namespace GarlaLio.Reports.ExcelReports
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 1].Style.Font.Size = FontSize;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Style.Font.Size = FontSize;
       var yearCell = worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2];
-      var reportDate = Report.ReportDate;
+      var reportDate = Report.Stichtag;
       // The year comes from the report date, so the current-year column is labelled with the
       // closing year of the period.
       yearCell.Value = reportDate.Year;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Style.Numberformat.Format = RpSoftRes.ExcelYearFormat;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Style.Font.Size = FontSize;
-      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Value = LocalizationContext.GetCurrentContext().Labels.PreviousYear;
+      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Value = GarlaLio.Models.Entities.Jahresabschluss.DefaultPreviousYear;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Style.Numberformat.Format = RpSoftRes.ExcelPreviousYearColumnFormat;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
       worksheet.Row(CurrentExcelRow).Style.Font.Bold = true;
       CurrentExcelRow++;
 
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 1].Style.Font.Size = FontSize;
-      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 1].Value = LocalizationContext.GetCurrentContext().CurrencyUnit;
+      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 1].Value = WpSingleton.Instance.Currency;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 1].Style.Numberformat.Format = RpSoftRes.ExcelColumnHeaderFormat;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 1].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 1].Style.Border.Bottom.Style = OfficeOpenXml.Style.ExcelBorderStyle.Thin;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Style.Font.Size = FontSize;
-      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Value = LocalizationContext.GetCurrentContext().CurrencyUnit;
+      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Value = WpSingleton.Instance.Currency;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Style.Numberformat.Format = RpSoftRes.ExcelColumnHeaderFormat;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 2].Style.Border.Bottom.Style = OfficeOpenXml.Style.ExcelBorderStyle.Thin;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Style.Font.Size = FontSize;
-      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Value = LocalizationContext.GetCurrentContext().CurrencyUnit;
+      worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Value = WpSingleton.Instance.Currency;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Style.Numberformat.Format = RpSoftRes.ExcelPreviousYearColumnFormat;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
       worksheet.Cells[CurrentExcelRow, SummaryToColumnNumber + 3].Style.Border.Bottom.Style = OfficeOpenXml.Style.ExcelBorderStyle.Thin;

@@ -5,6 +5,16 @@ namespace GarlaLio.Reports.ExcelReports
     /// </summary>
     internal static class RpSoftRes
     {
+        internal static string GuV_ExportFilename
+        {
+            get { return "GuV.xlsx"; }
+        }
+
+        internal static string GuV_OutputFilename
+        {
+            get { return "GuV"; }
+        }
+
         internal static string PageHeaderPeriod
         {
             get { return "Zeitraum vom "; }

@@ -29,10 +29,10 @@ namespace GarlaLio.Reports.ExcelReports {
         public override string ReportName => "Vermögenslage";
 
         protected override void AddPageHeader(ExcelWorksheet worksheet) {
-            AddHeaderData(worksheet);
+            base.AddPageHeader(worksheet);
             var rangeNr = worksheet.Cells[1, 1];
             var headerText = "Nr.";
-            DateTime when = GolbalParams.ReportModel.DateWhen;
+            DateTime when = Report.Stichtag;
             rangeNr.Value = headerText + when.ToString("Jahr");
         }
         protected override void AddPrintPageHeader(ExcelWorksheet worksheet) {
@@ -49,17 +49,17 @@ namespace GarlaLio.Reports.ExcelReports {
             int? endRow = null;
 
             // Last() throws on an empty item list, so the model must hold at least one item.
-            var lastGroup = GolbalParams.ReportModel.ReportItems.Last();
+            var lastGroup = Report.ReportItems.Last();
 
-            for (int i = 0; i < GolbalParams.ReportModel.ReportItems.Count(); i++) {
+            for (int i = 0; i < Report.ReportItems.Count(); i++) {
 
-                var currentGroup = GolbalParams.ReportModel.ReportItems.ElementAt(i);
+                var currentGroup = Report.ReportItems.ElementAt(i);
                 // Null only for the last item. The comparison is by reference with Last().
-                var nextGroup = (currentGroup != lastGroup) ? GolbalParams.ReportModel.ReportItems.ElementAt(i + 1) : null;
+                var nextGroup = (currentGroup != lastGroup) ? Report.ReportItems.ElementAt(i + 1) : null;
 
-                if (currentGroup.IsGroup) {
+                if (currentGroup.IsRoot) {
                     // Every group after the first starts on a new page.
-                    if (currentGroup != GolbalParams.ReportModel.ReportItems.First()) {
+                    if (currentGroup != Report.ReportItems.First()) {
                         worksheet.Row(CurrentRow).PageBreak = true;
                     }
                     CurrentRow += 2;
@@ -69,17 +69,17 @@ namespace GarlaLio.Reports.ExcelReports {
                     // data row.
                     firstDataRow = CurrentRow;
 
-                    FillReportGroup(worksheet, currentGroup.Content);
+                    FillReportGroup(worksheet, currentGroup.Name);
                     startRow = null;
                     endRow = null;
-                } else if (currentGroup.IsReportHeader) {
-                    FormatHeaderCell(worksheet.Cells[CurrentRow, currentGroup.SvgWert + 1]);
-                    worksheet.Cells[CurrentRow, currentGroup.SvgWert + 1].Value = currentGroup.Content;
+                } else if (currentGroup.IsComment) {
+                    FormatHeaderCell(worksheet.Cells[CurrentRow, currentGroup.Level + 1]);
+                    worksheet.Cells[CurrentRow, currentGroup.Level + 1].Value = currentGroup.Name;
                     CurrentRow += 2;
                 } else {
                     // Each level-2 row gets a blank row above it. The first level-2 row of a block
                     // is where the totals start.
-                    if (currentGroup.SvgWert == 2) {
+                    if (currentGroup.Level == 2) {
                         CurrentRow += 1;
                         if (!startRow.HasValue) {
                             startRow = CurrentRow;
@@ -89,28 +89,28 @@ namespace GarlaLio.Reports.ExcelReports {
                     // A row closes its block when it is the last item or the next item starts a
                     // group. Totals are written only if a level-2 row was seen before it (startRow
                     // set). A group without level-2 rows gets no totals and no border.
-                    if (nextGroup == null || nextGroup.IsGroup) {
+                    if (nextGroup == null || nextGroup.IsRoot) {
                         endRow = CurrentRow;
                     }
 
-                    worksheet.Cells[CurrentRow, currentGroup.SvgWert].Value = currentGroup.String01;
+                    worksheet.Cells[CurrentRow, currentGroup.Level].Value = currentGroup.Numbering;
                     // The merged text range runs from the column after the number up to column 6.
                     // Deeper levels therefore get narrower text.
-                    worksheet.Cells[CurrentRow, currentGroup.SvgWert + 1, CurrentRow, 6].Merge = true;
-                    worksheet.Cells[CurrentRow, currentGroup.SvgWert + 1, CurrentRow, 6].Style.WrapText = true;
+                    worksheet.Cells[CurrentRow, currentGroup.Level + 1, CurrentRow, 6].Merge = true;
+                    worksheet.Cells[CurrentRow, currentGroup.Level + 1, CurrentRow, 6].Style.WrapText = true;
 
                     // The text goes to a hidden helper column for its level and is then copied
                     // into the visible merged range. For example, level 2 uses column 10, level 3
                     // column 11 and level 4 column 12, which are the columns hidden at the end.
-                    int textColumn = 10 + currentGroup.SvgWert - 2;
-                    worksheet.Cells[CurrentRow, textColumn].Value = currentGroup.Content;
+                    int textColumn = 10 + currentGroup.Level - 2;
+                    worksheet.Cells[CurrentRow, textColumn].Value = currentGroup.Name;
                     worksheet.Cells[CurrentRow, textColumn].Style.WrapText = true;
-                    worksheet.Cells[CurrentRow, textColumn].Copy(worksheet.Cells[CurrentRow, currentGroup.SvgWert + 1]);
+                    worksheet.Cells[CurrentRow, textColumn].Copy(worksheet.Cells[CurrentRow, currentGroup.Level + 1]);
 
                     worksheet.Row(CurrentRow).Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
                     worksheet.Row(CurrentRow).Style.VerticalAlignment = ExcelVerticalAlignment.Top;
 
-                    if (currentGroup.SvgWert == 2) {
+                    if (currentGroup.Level == 2) {
                         worksheet.Cells[CurrentRow, 1, CurrentRow, 9].Style.Font.Bold = true;
                     }
 
@@ -118,13 +118,13 @@ namespace GarlaLio.Reports.ExcelReports {
                     worksheet.Cells[CurrentRow, 7, CurrentRow, 9].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
                     worksheet.Cells[CurrentRow, 7, CurrentRow, 9].Style.VerticalAlignment = ExcelVerticalAlignment.Top;
 
-                    if (currentGroup.Value01.HasValue) {
-                        worksheet.Cells[CurrentRow, 7].Value = currentGroup.Value01.Value;
+                    if (currentGroup.CurrentYearValue.HasValue) {
+                        worksheet.Cells[CurrentRow, 7].Value = currentGroup.CurrentYearValue.Value;
                     }
-                    if (currentGroup.Value02.HasValue) {
-                        worksheet.Cells[CurrentRow, 8].Value = currentGroup.Value02.Value;
+                    if (currentGroup.PreviousYearValue.HasValue) {
+                        worksheet.Cells[CurrentRow, 8].Value = currentGroup.PreviousYearValue.Value;
                     }
-                    if (currentGroup.Value01.HasValue || currentGroup.Value02.HasValue) {
+                    if (currentGroup.CurrentYearValue.HasValue || currentGroup.PreviousYearValue.HasValue) {
                         // The difference is column 7 minus column 8. A missing amount leaves an
                         // empty cell, which Excel counts as 0. For example, 1,000.00 and 400.00
                         // give 600.00.
@@ -144,7 +144,7 @@ namespace GarlaLio.Reports.ExcelReports {
                         lastDataRow = CurrentRow;
                         CurrentRow += 1;
 
-                        DrawHorizontalLine(worksheet, lastDataRow + 1, 9, true);
+                        DrawHorizantalLine(worksheet, lastDataRow + 1, 9, true);
                         // The outer borders (columns 1 and 10) run down through the spacer row.
                         // The inner separators stop at the sum row.
                         DrawVerticalLine(worksheet, 1, firstDataRow, lastDataRow, true);
@@ -197,18 +197,18 @@ namespace GarlaLio.Reports.ExcelReports {
         /// </summary>
         private void AddTotals(ExcelWorksheet worksheet, int fromRow, int toRow) {
             worksheet.Cells[CurrentRow, 7].Formula = string.Format("SUM({0})", new ExcelAddress(fromRow, 7, toRow, 7).Address);
-            FormatSumCell(worksheet.Cells[CurrentRow, 7]);
+            SetSumStyle(worksheet.Cells[CurrentRow, 7]);
             worksheet.Cells[CurrentRow, 8].Formula = string.Format("SUM({0})", new ExcelAddress(fromRow, 8, toRow, 8).Address);
-            FormatSumCell(worksheet.Cells[CurrentRow, 8]);
+            SetSumStyle(worksheet.Cells[CurrentRow, 8]);
             worksheet.Cells[CurrentRow, 9].Formula = string.Format("SUM({0})", new ExcelAddress(fromRow, 9, toRow, 9).Address);
-            FormatSumCell(worksheet.Cells[CurrentRow, 9]);
+            SetSumStyle(worksheet.Cells[CurrentRow, 9]);
             CurrentRow += 1;
         }
 
         private void FillReportGroup(ExcelWorksheet worksheet, string title) {
-            DrawHorizontalLine(worksheet, CurrentRow, 9, true);
+            DrawHorizantalLine(worksheet, CurrentRow, 9, true);
 
-            worksheet.Cells[CurrentRow, 1].Value = GolbalParams.ReportModel.DateWhen;
+            worksheet.Cells[CurrentRow, 1].Value = Report.Stichtag;
             worksheet.Cells[CurrentRow, 1].Style.Numberformat.Format = "jjjj";
             worksheet.Cells[CurrentRow, 1].Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
             // Excel stores a time of day as a fraction of a day. For example, 12:00 is 0.5.
@@ -237,7 +237,7 @@ namespace GarlaLio.Reports.ExcelReports {
 
             // The line sits under the second header row. The extra row step keeps the data below
             // it.
-            DrawHorizontalLine(worksheet, CurrentRow + 1, 9, false);
+            DrawHorizantalLine(worksheet, CurrentRow + 1, 9, false);
             CurrentRow = CurrentRow + 2;
         }
     }

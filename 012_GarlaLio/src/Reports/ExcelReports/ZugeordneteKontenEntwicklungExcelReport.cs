@@ -14,6 +14,14 @@ namespace GarlaLio.Reports.ExcelReports
         }
 
         const int spaltenAnzahl = 3;
+        const string TextNumberFormat = "#,##0.00";
+
+        /// <summary>
+        /// Columns of the heading row; the headings start in the first column.
+        /// </summary>
+        private enum Header_Columns { von = 1 }
+
+        private int worksheetRow { get => CurrentRow; set => CurrentRow = value; }
 
         public override string ReportFilename
         {
@@ -52,16 +60,16 @@ namespace GarlaLio.Reports.ExcelReports
 
             // The title comes from the same NeuesBlatt item that CreateExcelReport uses to find
             // the sheet's rows.
-            var firstItem = Report.Data.Items.FirstOrDefault(x => x.NeuesBlatt && x.Bezeichnung == worksheet.Name);
+            var firstItem = Report.ReportItems.FirstOrDefault(x => x.IsRoot && x.Name == worksheet.Name);
 
             if (firstItem != null)
             {
-                if (string.IsNullOrEmpty(firstItem.Bezeichnung) == false)
+                if (string.IsNullOrEmpty(firstItem.Name) == false)
                 {
                     // Each non-empty line of the Bezeichnung becomes its own bold title row;
                     // "A\r\nB" yields two rows, since the empty piece between \r and \n is
                     // dropped.
-                    var parts = firstItem.Bezeichnung.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    var parts = firstItem.Name.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
                     foreach (var part in parts)
                     {
@@ -76,7 +84,7 @@ namespace GarlaLio.Reports.ExcelReports
 
         private void CreateZugeordneteDebitorenExcelReport(ExcelWorksheet worksheet, ReportItem now)
         {
-            worksheet.Cells[worksheetRow, 1].Value = now.Bezeichnung;
+            worksheet.Cells[worksheetRow, 1].Value = now.Name;
             worksheet.Cells[worksheetRow, 1].Style.WrapText = true;
 
             if (now.EntityType == EntityTypen.Mwst)
@@ -90,22 +98,22 @@ namespace GarlaLio.Reports.ExcelReports
 
             // Only total rows show amounts here; for other Mwst and Steuer items only the label is
             // written.
-            if (now.IstSumme)
+            if (now.IsSum)
             {
-                if (now.Wert1.HasValue)
+                if (now.CurrentYearValue.HasValue)
                 {
                     worksheet.Cells[worksheetRow, 5].Style.Font.Bold = true;
                     worksheet.Cells[worksheetRow, 5].Style.Border.Top.Style = ExcelBorderStyle.Thin;
-                    worksheet.Cells[worksheetRow, 5].Value = now.Wert1;
+                    worksheet.Cells[worksheetRow, 5].Value = now.CurrentYearValue;
                     worksheet.Cells[worksheetRow, 5].Style.Numberformat.Format = TextNumberFormat;
                     worksheet.Cells[worksheetRow, 5].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
                 }
 
-                if (now.Wert2.HasValue)
+                if (now.PreviousYearValue.HasValue)
                 {
                     worksheet.Cells[worksheetRow, 7].Style.Font.Bold = true;
                     worksheet.Cells[worksheetRow, 7].Style.Border.Top.Style = ExcelBorderStyle.Thin;
-                    worksheet.Cells[worksheetRow, 7].Value = now.Wert2;
+                    worksheet.Cells[worksheetRow, 7].Value = now.PreviousYearValue;
                     worksheet.Cells[worksheetRow, 7].Style.Numberformat.Format = TextNumberFormat;
                     worksheet.Cells[worksheetRow, 7].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
                 }
@@ -116,19 +124,19 @@ namespace GarlaLio.Reports.ExcelReports
         {
             var kursiv = false;
             // Total rows carry no account number and are set in italics.
-            if (now.IstSumme)
+            if (now.IsSum)
             {
                 kursiv = true;
             }
             else
             {
-                worksheet.Cells[worksheetRow, 1].Value = now.Nummer;
+                worksheet.Cells[worksheetRow, 1].Value = now.Numbering;
             }
 
             worksheet.Cells[worksheetRow, 1].Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
             worksheet.Cells[worksheetRow, 1].Style.Font.Italic = kursiv;
 
-            worksheet.Cells[worksheetRow, 2].Value = now.Bezeichnung;
+            worksheet.Cells[worksheetRow, 2].Value = now.Name;
             worksheet.Cells[worksheetRow, 2].Style.Font.Italic = kursiv;
             worksheet.Cells[worksheetRow, 2].Style.WrapText = true;
             worksheet.Cells[worksheetRow, 2, worksheetRow, spaltenAnzahl].Merge = true;
@@ -136,24 +144,24 @@ namespace GarlaLio.Reports.ExcelReports
             // Items with Ebene below 1 shift one column right, so Wert1 lands in 5 and Wert2 in 7,
             // in line with the totals; deeper levels use 4 and 6.
             var spalte = 4;
-            if (now.Ebene < 1)
+            if (now.Level < 1)
             {
                 spalte = 5;
             }
 
-            if (now.Wert1.HasValue)
+            if (now.CurrentYearValue.HasValue)
             {
-                worksheet.Cells[worksheetRow, spalte].Value = now.Wert1;
+                worksheet.Cells[worksheetRow, spalte].Value = now.CurrentYearValue;
                 worksheet.Cells[worksheetRow, spalte].Style.Numberformat.Format = TextNumberFormat;
                 worksheet.Cells[worksheetRow, spalte].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
                 worksheet.Cells[worksheetRow, spalte].Style.Font.Italic = kursiv;
             }
 
-            if (now.Wert2.HasValue)
+            if (now.PreviousYearValue.HasValue)
             {
                 // Wert2 always sits two columns after the Wert1 column, even when Wert1 is empty.
                 spalte += 2;
-                worksheet.Cells[worksheetRow, spalte].Value = now.Wert2;
+                worksheet.Cells[worksheetRow, spalte].Value = now.PreviousYearValue;
                 worksheet.Cells[worksheetRow, spalte].Style.Numberformat.Format = TextNumberFormat;
                 worksheet.Cells[worksheetRow, spalte].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
                 worksheet.Cells[worksheetRow, spalte].Style.Font.Italic = kursiv;
@@ -162,18 +170,18 @@ namespace GarlaLio.Reports.ExcelReports
 
         private void AddZugeordneteKreditorenKontenNowRow(ExcelWorksheet worksheet, ReportItem item, ReportItem item1)
         {
-            worksheet.Cells[worksheetRow, 1].Value = item.Nummer;
+            worksheet.Cells[worksheetRow, 1].Value = item.Numbering;
             worksheet.Cells[worksheetRow, 1].Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
             worksheet.Cells[worksheetRow, 1].Style.Font.Italic = true;
 
             worksheet.Cells[worksheetRow, 2].Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
-            worksheet.Cells[worksheetRow, 2].Value = item.Bezeichnung;
+            worksheet.Cells[worksheetRow, 2].Value = item.Name;
             worksheet.Cells[worksheetRow, 2].Style.Font.Italic = true;
             worksheet.Cells[worksheetRow, 2].Style.WrapText = true;
 
-            if (item.Wert1.HasValue)
+            if (item.CurrentYearValue.HasValue)
             {
-                worksheet.Cells[worksheetRow, 4].Value = item.Wert1;
+                worksheet.Cells[worksheetRow, 4].Value = item.CurrentYearValue;
                 worksheet.Cells[worksheetRow, 4].Style.Numberformat.Format = TextNumberFormat;
                 worksheet.Cells[worksheetRow, 4].Style.Font.Italic = true;
                 worksheet.Cells[worksheetRow, 4].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
@@ -182,23 +190,23 @@ namespace GarlaLio.Reports.ExcelReports
                 // underlining the last amount before the sum.
                 if (item1 != null)
                 {
-                    if (item1.IstSumme)
+                    if (item1.IsSum)
                     {
                         worksheet.Cells[worksheetRow, 4].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
                     }
                 }
             }
 
-            if (item.Wert2.HasValue)
+            if (item.PreviousYearValue.HasValue)
             {
-                worksheet.Cells[worksheetRow, 6].Value = item.Wert2;
+                worksheet.Cells[worksheetRow, 6].Value = item.PreviousYearValue;
                 worksheet.Cells[worksheetRow, 6].Style.Numberformat.Format = TextNumberFormat;
                 worksheet.Cells[worksheetRow, 6].Style.Font.Italic = true;
                 worksheet.Cells[worksheetRow, 6].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
 
                 if (item1 != null)
                 {
-                    if (item1.IstSumme)
+                    if (item1.IsSum)
                     {
                         worksheet.Cells[worksheetRow, 6].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
                     }
@@ -215,28 +223,28 @@ namespace GarlaLio.Reports.ExcelReports
 
             // A sheet's rows start at the item flagged NeuesBlatt whose Bezeichnung equals the
             // sheet name; if none matches, the sheet stays without data rows.
-            var first = Report.Data.Items.FindIndex(x => x.NeuesBlatt && x.Bezeichnung == worksheet.Name);
+            var first = Report.ReportItems.FindIndex(x => x.IsRoot && x.Name == worksheet.Name);
             if (first >= 0)
             {
                 // The block ends before the next NeuesBlatt item, or at the end of the list, so
                 // each sheet takes exactly one contiguous run of items.
-                var ende = Report.Data.Items.FindIndex(first + 1, x => x.NeuesBlatt);
+                var ende = Report.ReportItems.FindIndex(first + 1, x => x.IsRoot);
                 if (ende < 0)
                 {
-                    ende = Report.Data.Items.Count;
+                    ende = Report.ReportItems.Count;
                 }
 
                 worksheet.PrinterSettings.TopMargin = 0.5m;
 
                 for (var row = first; row < ende; row = row + 1)
                 {
-                    var now = Report.Data.Items[row];
+                    var now = Report.ReportItems[row];
                     ReportItem next = null;
                     // The last item of the block gets no successor, so a total on the next sheet
                     // never draws a border here.
                     if (row < ende - 1)
                     {
-                        next = Report.Data.Items[row + 1];
+                        next = Report.ReportItems[row + 1];
                     }
 
                     // Null items are skipped without advancing worksheetRow, so they leave no

@@ -57,42 +57,5 @@ namespace GarlaLio.Reports.ReportViewModels
             return result.ToString();
         }
 
-        /// <summary>
-        /// Each flag is true only when its setting is greater than zero.
-        /// </summary>
-        protected ReportItem GetSumItem(string documentName, int level, int sumLevel)
-        {
-            ///create a sum item
-            var sumItem = new ReportItem();
-            sumItem.Level = level;
-            sumItem.SumLevel = sumLevel;
-            sumItem.DocumentName = documentName;
-            sumItem.MaxDetailByGroup = MaxDetailByGroup > 0;
-            sumItem.MaxTotalByChapter = MaxTotalByChapter > 0;
-            return sumItem;
-        }
-
-        protected virtual ReportItem GetSumItem(WpDocument wpDocument, int level, int sumLevel)
-        {
-            ///create a sum item
-            ReportItem sumItem = GetSumItem(wpDocument, level, sumLevel);
-            if (sumItem != null)
-            {
-                sumItem.MaxTotalByChapter = MaxTotalByChapter > 0;
-                if (!SumDocuments.Contains(wpDocument))
-                            SumDocuments.Add(wpDocument);
-            }
-            return sumItem;
-        }
-        protected void RemoveEntry(Guid guid2Remove)
-        {
-            ///create actual list from dictionary
-            var documentsKeysToRemove = DocumentDictionary.Where(j => j.Key.DocumentGuid == guid2Remove).ToList();
-
-            foreach (var entry in documentsKeysToRemove)
-            {
-                var success = DocumentDictionary.Remove(entry.Key);
-            }
-        }
     }
 }

@@ -209,7 +209,7 @@ namespace GarlaLio.Reports.ReportViewModels
             List<WpDocument> resultWpDocumentsComparer = this._reportViewInstance.Where(x => x.CurrentDuplicateFileState != FileDuplicationType.MixedPart && !x.IsOrderRedundant).Select(x => x.CurrentWpDocument).ToList();
 
             //Obtain indices of documents
-            List<int> resultDocIndices = resultWpDocuments.Where(x => x.Id.HasValue).Select(x => x.Id.Value).Distinct().ToList();
+            List<int> resultDocIndices = resultWpDocuments.Select(x => x.IdDocument).Distinct().ToList();
             // An Id of 0 is not treated as a real document index.
             resultDocIndices.RemoveAll(x => x == 0);
 

@@ -42,41 +42,6 @@ namespace GarlaLio.Reports.ReportViewModels
             }
         }
 
-        protected void UpdateCalculatedItem(WpSoftDatabase db, int valueType, double? currentValue, double? _previousValue)
-        {
-            var calculatedItem = db.CalculatedValues.FirstOrDefault(x => x.JahresabschlussId == Jahresabschluss.Id && x.ValueType == valueType);
-
-            if (calculatedItem == null)
-            {
-                // With both values null and no stored row there is nothing to keep, so no row is
-                // created.
-                if (!currentValue.HasValue && !_previousValue.HasValue)
-                {
-                    return;
-                }
-
-                // IsNew marks a row that is not yet in the database, so Save can tell it apart
-                // from an existing one.
-                calculatedItem = new CalculatedValue
-                {
-                    ValueType = valueType,
-                    JahresabschlussId = Jahresabschluss.Id,
-                    IsNew = true
-                };
-            }
-
-            // A null current value removes the stored row even when a previous value was given, so
-            // a previous value alone is never kept.
-            if (currentValue == null)
-            {
-                db.Delete(calculatedItem);
-                return;
-            }
-            calculatedItem.CurrentValue = currentValue.Value;
-            calculatedItem.PreviousValue = _previousValue;
-            db.Save(calculatedItem);
-        }
-
         protected string GetNameJahresUeberschuss(WpSoftDatabase db, double currentValue, double previousValue)
         {
             var textJahresueberschuss = new StringBuilder();
@@ -146,25 +111,5 @@ namespace GarlaLio.Reports.ReportViewModels
             return textBilanzgewinn.ToString();
         }
 
-        protected string GetFullNumbering(int level, List<int> _fullNumbering, ReportItem item)
-        {
-            var fullNumbering = new StringBuilder();
-            for (var i = 0; i < _fullNumbering.Count; i += 1)
-            {
-                var n = GetNumberingAdditionByLevel(i, _fullNumbering[i], item);
-                if (string.IsNullOrEmpty(n))
-                {
-                    continue;
-                }
-                // Entries made only of a separator, or empty, add nothing to the joined number.
-                if (!n.Equals(")") &&
-                    !n.Equals(".") &&
-                    !n.Equals(":"))
-                {
-                    fullNumbering.Append(n);
-                }
-            }
-            return fullNumbering.ToString();
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ReportGenerator.ReportEngine;
 using ReportGenerator.ReportModels;
 using GarlaLio.Models.Entities;
 
@@ -16,24 +15,24 @@ namespace GarlaLio.Reports.ReportViewModels
         protected void AddReportItem(ReportItem item)
         {
             if (item == null) return;
-            ReportManager.AddReportItem(item);
+            Report.ReportItems.Add(item);
 
             // Find the document group that holds the item's document and add its related items
-            if (item.Document != null)
+            if (item.WpDocument != null)
             {
                 // Only the first group whose value contains the document is removed; a null key
                 // means no group held it.
-                var subscriberDocument = DocumentDictionary.FirstOrDefault(kvp => kvp.Value.Contains(item.Document)).Key;
+                var subscriberDocument = DocumentDictionary.FirstOrDefault(kvp => kvp.Value.Contains(item.WpDocument)).Key;
                 if (subscriberDocument != null)
                 {
                     DocumentDictionary.Remove(subscriberDocument);
                 }
 
                 var items = new List<ReportItem>();
-                var davonVermerkeForDocument = DavonVermerke.Where(v => v.Betreff.Contains(item.Document.BezugBnr));
+                var davonVermerkeForDocument = DavonVermerke.Where(v => v.Betreff.Contains(item.WpDocument.BezugBnr));
                 foreach (var relatedDocument in davonVermerkeForDocument)
                 {
-                    var compareDocumentItem = CreateReportItemFromDocument(relatedDocument, item.Document);
+                    var compareDocumentItem = CreateReportItemFromDocument(relatedDocument, item.WpDocument);
                     // Notes that yield no report item are skipped.
                     if (compareDocumentItem != null)
                     {
@@ -49,7 +48,7 @@ namespace GarlaLio.Reports.ReportViewModels
 
                     foreach (var itemToAdd in items)
                     {
-                        ReportManager.AddReportItem(itemToAdd);
+                        Report.ReportItems.Add(itemToAdd);
                     }
                 }
             }

@@ -17,7 +17,6 @@ namespace GarlaLio.Reports.ReportViewModels
 		/// this one base type.
 		/// </summary>
 		private static readonly ILog logger = LogManager.GetLogger(typeof(AbstractReportViewModel));
-		public SimpleTree<ReportItem> ReportTree = new SimpleTree<ReportItem>();
 		protected List<WpDocument> SumDocuments = new List<WpDocument>();
 		protected Dictionary<WpDocument, List<WpDocument>> DocumentDictionary = new Dictionary<WpDocument, List<WpDocument>>();
 		protected Dictionary<WpDocument, List<WpDocument>> UnfilteredDocumentDictionary = new Dictionary<WpDocument, List<WpDocument>>();
@@ -43,11 +42,11 @@ namespace GarlaLio.Reports.ReportViewModels
 				Report = new Report();
 				Report.CompanyID = Jahresabschluss.Firmenwerte.ShortName;
 				// Without a balance sheet date the report date keeps its default value.
-				if (Jahresabschluss.Bilanzstichtag.HasValue)
+				if (Jahresabschluss.Stichtag.HasValue)
 				{
-					Report.ReportDate = Jahresabschluss.Bilanzstichtag.Value;
+					Report.Stichtag = Jahresabschluss.Stichtag.Value;
 				}
-				Report.CompanyName = Jahresabschluss.Firmenwerte.Firmierung;
+				Report.MandantName = Jahresabschluss.Mandant.MandantName;
 				// Runs after Report has been set up, so a concrete type may rely on the company
 				// fields when choosing its root.
 				SetRootGuid();
@@ -78,24 +77,6 @@ namespace GarlaLio.Reports.ReportViewModels
 			get { return true; }
 		}
 
-		/// <summary>
-		/// Only under the "Microbilg" schema is numbering of single positions optional; every other
-		/// schema always numbers them.
-		/// </summary>
-		private bool NumberSinglePositions
-		{
-			get
-			{
-				if (Jahresabschluss.JahresabschlussHgbSchema == "Microbilg")
-				{
-					bool? numberSinglePositions = Jahresabschluss.BilanzInNurMussEinzelansatz;
-					// An unset flag counts as false, so single positions stay unnumbered.
-					return numberSinglePositions ?? false;
-				}
-				return true;
-			}
-		}
-
 		public Report Report
 		{
 			get;
@@ -115,82 +96,9 @@ namespace GarlaLio.Reports.ReportViewModels
 			return;
 		}
 
-		private void AddDocumentItem(int level, int sumLevel, WpDocument singleDocument)
-		{
-			if (singleDocument != null)
-			{
-				// Both levels are shifted one deeper, so the document sits below the level the
-				// caller passes in.
-				ReportItem item = new ReportItem(this, singleDocument, level + 1, sumLevel + 1);
-				AddReportItemAsChild(item);
-			}
-			return;
-		}
-
-		protected void AddVirtualPosition(string virtualPosition, int level, int sumLevel)
-		{
-			// Goes straight into the report hierarchy and not through AddReportItemAsChild, and
-			// both year amounts are cleared so the heading shows no figures.
-			ReportItem item = new ReportItem(this, virtualPosition, level, sumLevel);
-			if (item != null)
-			{
-				item.VjBestand = null;
-				item.GjBestand = null;
-				Report.ReportHierarchy.AddChild(item);
-			}
-			return;
-		}
-
-		/// <summary>
-		/// Index 0 holds the current year and index 1 the prior year; the array needs at least two
-		/// elements.
-		/// </summary>
-		protected void AddVirtualSum(string virtualPosition, int level, int sumLevel, double?[] currentSum)
-		{
-			ReportItem item = new ReportItem(this, virtualPosition, level, sumLevel);
-			item.GjBestand = currentSum[0];
-			item.VjBestand = currentSum[1];
-			AddReportItemAsChild(item);
-		}
-
-		protected void AddVirtualSum(string virtualPosition, int level, int sumLevel, double[] currentSum)
-		{
-			ReportItem item = new ReportItem(this, virtualPosition, level, sumLevel);
-			item.GjBestand = currentSum[0];
-			item.VjBestand = currentSum[1];
-			AddReportItemAsChild(item);
-		}
-
-		protected void AddRegularSum(ReportItem reportItem, int level, int sumLevel)
-		{
-			// A sum row is added only when at least one of the two aggregates has a value;
-			// otherwise nothing is added.
-			bool v = reportItem.aggregierungFürNegativeAktivUndPassivPositionen.HasValue || reportItem.aggregierungFürNegativePassivPositionen.HasValue;
-			if (v)
-			{
-				ReportItem item = new ReportItem(this, "", level, sumLevel);
-				// The negative-liability aggregate goes into the prior-year column and the
-				// combined aggregate into the current-year column.
-				item.VjBestand = reportItem.aggregierungFürNegativePassivPositionen;
-				item.GjBestand = reportItem.aggregierungFürNegativeAktivUndPassivPositionen;
-				AddReportItemAsChild(item);
-			}
-			return;
-		}
-
 		protected void FilterBilanzpositionen()
 		{
 		}
 
-		protected void FilterEmptyNodes()
-		{
-			var _list = this.DocumentDictionary.Where(kvp => kvp.Key.Mapping.Equals("Vermerk"))
-				.ToList();
-			foreach (var kvp in _list)
-			{
-				// Throws if a "Vermerk" document has no WpDefaultDocumentId.
-				RemoveNode(kvp.Key.WpDefaultDocumentId.Value);
-			}
-		}
 	}
 }

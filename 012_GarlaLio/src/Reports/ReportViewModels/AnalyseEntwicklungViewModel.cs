@@ -10,34 +10,10 @@ using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Reports.ReportViewModels
 {
-    public class AnalyseEntwicklungViewModel : AbstractReportViewModel
+    public partial class AnalyseEntwicklungViewModel : AbstractReportViewModel
     {
         public AnalyseEntwicklungViewModel(Jahresabschluss jap) : base(jap)
         {
-        }
-
-        protected override void GenerateReport()
-        {
-            using (var db = new WpSoftDatabase(Daten.Instance.Aktiver))
-            {
-                // Picks the stored document of the current year-end audit that belongs to the
-                // assigned-accounts development list.
-                var doc = db.WpDocuments.LoadWith(n => n.WpDefaultDocument).Where(n => n.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && n.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulListeZugeordneterKontenEntwicklung).FirstOrDefault();
-                var bp = new WpBasicPage(doc, doc.Wert);
-
-                int i = 0;
-                // Only sub-pages of type ZugeordneteKontenSubBasicPage are added; other content of
-                // the stored page is left out. Each gets an even counter, so the pages are
-                // numbered 0, 2, 4 and so on.
-                foreach (var page in bp.OfType<ZugeordneteKontenSubBasicPage>())
-                {
-                    page.Counter = i;
-                    i += 2;
-                    // Adding at this.Count appends, so the report keeps the order the pages have
-                    // in the stored document.
-                    this.Add(this.Count, page);
-                }
-            }
         }
 
         protected override string GetNumbering(int level, int count, ReportItem item)

@@ -13,11 +13,12 @@ using GarlaLio.Models.Entities;
 namespace GarlaLio.Reports.ReportViewModels
 {
     using Constants = GarlaLio.Interface.Constants;
+    using VirtualMappingType = GarlaLio.Models.Entities.VirtualMappingType;
     /// <summary>
     /// Fixed-asset schedule: only documents under the menu V root make up the report, nested two
     /// levels deep.
     /// </summary>
-    internal sealed class AnlagenspiegelViewModel : BilanzViewModel
+    internal sealed partial class AnlagenspiegelViewModel : BilanzViewModel
     {
 
 
@@ -26,51 +27,6 @@ namespace GarlaLio.Reports.ReportViewModels
         {
         }
         // **************************************************************************************************
-
-        /// <summary>
-        /// Baut zusätzlich die folgende Allocation (Verschachtelung) auf:
-        /// Menü V ~> Level-1-Dokument ~> Level-2-Dokument
-        /// </summary>
-        protected override void LoadPositions(bool onlyVisibleDocuments)
-        {
-            // A fresh connection is opened per load, so the loaded documents are detached from any
-            // other context.
-            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
-            {
-                List<WpDocument> level1Documents = null;
-                // The menu V root is looked up for the accounting closing; the child documents
-                // below are filtered by this view model's own closing.
-                var menu5Doc = db.WpDocuments.FirstOrDefault(wd =>
-                    wd.JahresabschlussId == WpSingleton.Instance.JahresabschlussForAccounting.Id && wd.WpDefaultDocumentId == RootGuid);
-
-                // Without a menu V root the document dictionary stays as it was, and the report
-                // gets no positions.
-                if (menu5Doc != null)
-                {
-                    // Only visible, mapped, ordinary documents count; change, sum and
-                    // account-hiding documents are excluded before any nesting is built.
-                    CurrentWpDocuments = db.WpDocuments.LoadWith(x => x.WpDefaultDocument)
-                        .Where(doc => doc.JahresabschlussId == Jahresabschluss.Id && !doc.HideAccounts && !doc.IsChangeDocument && !doc.IsSumDocument &&
-                                      doc.Mapping == 1 && doc.IsVisible && doc.IsVisibleForAccounting).OrderBy(doc => doc.Position).ToList();
-                    // Level-1 documents must be fixed-asset mapped and hang directly under the
-                    // menu V root, in position order.
-                    level1Documents = CurrentWpDocuments.Where(doc =>
-                        doc.Mapping == 1 && doc.VirtualMappingType == VirtualMappingType.AnlageVermoegen && doc.ParentWpDocumentId == menu5Doc.Id).OrderBy(
-                        doc => doc.Position).ToList();
-
-                    foreach (var level1Document in level1Documents)
-                    {
-                        // Level-2 children without a user-defined or default name are dropped, so
-                        // unnamed documents never appear as rows.
-                        var level2Documents = CurrentWpDocuments.Where(doc =>
-                            doc.IsVisibleForAccounting && doc.ParentWpDocumentId == level1Document.Id && !string.IsNullOrEmpty(doc.UserdefinedNameOrDefault)).OrderBy(doc => doc.Position).ToList();
-                        // A level-1 document already present as a key throws here, so the
-                        // dictionary must be empty before loading.
-                        DocumentDictionary.Add(level1Document, level2Documents);
-                    }
-                }
-            }
-        }
 
         /// <summary>
         /// Each level-1 document is rendered on its own, always starting at column 1, row 1;

@@ -87,7 +87,7 @@ namespace GarlaLio.Reports.ReportViewModels
             {
                 // Items without a WpDocument, such as captions, are never removed by the MicroBilG
                 // filter.
-                Reports.RemoveAll(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId.IsNotInMicroBilGSchema());
+                Report.ReportItems.RemoveAll(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId.IsNotInMicroBilGSchema());
             }
 
             if (renumberReport)
@@ -116,7 +116,7 @@ namespace GarlaLio.Reports.ReportViewModels
         /// </summary>
         protected override void GenerateReport()
         {
-            using (var db = DB.GetDatabaseConnection())
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 List<WpDocument> removedDocuments;
 
@@ -160,29 +160,29 @@ namespace GarlaLio.Reports.ReportViewModels
         /// </summary>
         protected override void FilterNullItems()
         {
-            int num = Reports.Count;
+            int num = Report.ReportItems.Count;
 
             // Walks backwards so RemoveAt only shifts items already visited. The last item has no
             // next item, so it is never removed here.
             while (num-- > 0)
             {
-                ReportItem filterItem = Reports[num];
+                ReportItem filterItem = Report.ReportItems[num];
                 ReportItem nextItem = null;
 
-                if (num < Reports.Count - 1)
+                if (num < Report.ReportItems.Count - 1)
                 {
-                    nextItem = Reports[num + 1];
+                    nextItem = Report.ReportItems[num + 1];
                 }
 
                 if (filterItem != null && !filterItem.IsMainGroup && !filterItem.IsCaption && !filterItem.IsTextOnly && filterItem.WpDocument != null)
                 {
                     // items with a value stay
-                    if (filterItem.MainValueCurrent.HasValue && !(Math.Abs(filterItem.MainValueCurrent.Value) < 0.005))
+                    if (filterItem.CurrentYearValue.HasValue && !(Math.Abs(filterItem.CurrentYearValue.Value) < 0.005))
                     {
                         continue;
                     }
 
-                    if (filterItem.MainValuePrevious.HasValue && !(Math.Abs(filterItem.MainValuePrevious.Value) < 0.005))
+                    if (filterItem.PreviousYearValue.HasValue && !(Math.Abs(filterItem.PreviousYearValue.Value) < 0.005))
                     {
                         continue;
                     }
@@ -190,43 +190,10 @@ namespace GarlaLio.Reports.ReportViewModels
                     // if the level has no GUV value, remove this item
                     if (nextItem != null && nextItem.Level <= filterItem.Level)
                     {
-                        Reports.RemoveAt(num);
+                        Report.ReportItems.RemoveAt(num);
                     }
                 }
             }
-        }
-
-        /// <summary>
-        /// Filters by Stichtag.
-        /// </summary>
-        protected void FilterByStichtag()
-        {
-            DateTime? stichtag = SingletonTools.GetInstance().JahresabschlussForAccounting.Stichtag;
-
-            if (stichtag != null)
-            {
-                stichtag = SingletonTools.GetInstance().JahresabschlussForAccounting.Stichtag;
-                var tillStichtag = stichtag.Value;
-
-                // From this reporting date on, ErgebnisGewoehnlicheGeschaeftstaetigkeit items are
-                // removed except those in grouping "IA", and the ErgebnisNachSteuern rule below is
-                // skipped.
-                if (tillStichtag.Date >= new DateTime(2005, 8, 22))
-                {
-                    Reports.RemoveAll(r => !string.Equals("IA", r.Grouping)
-                        && r.WpDocument != null
-                        && r.WpDocument.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.ErgebnisGewoehnlicheGeschaeftstaetigkeit);
-
-                    Reports.RemoveAll(MatchesSecondItem);
-                    return;
-                }
-            }
-
-            // Reached when there is no Stichtag or it lies before the cutoff. ErgebnisNachSteuern
-            // items stay only in grouping "V1A".
-            Reports.RemoveAll(r => !string.Equals("V1A", r.Grouping)
-                && r.WpDocument != null
-                && r.WpDocument.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.ErgebnisNachSteuern);
         }
 
         /// <summary>
@@ -235,7 +202,7 @@ namespace GarlaLio.Reports.ReportViewModels
         /// <param name="db">The current database connection</param>
         protected virtual void AddFirstPart(WpSoftDatabase db)
         {
-            Reports.Add(GetReportItem(string.Empty, 1, 5));
+            Report.ReportItems.Add(GetReportItem(string.Empty, 1, 5));
             var documents = GetDocuments(d => d.Key.Mapping == 1 && d.Key.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.Umsatzerloese);
 
             // If there are no current Umsatzerloese documents, a stored Umsatzerloese record of
@@ -258,7 +225,7 @@ namespace GarlaLio.Reports.ReportViewModels
             }
 
             InsertIntoReports(6, 8, documents);
-            var umsatzGUV = Reports.FirstOrDefault(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId.Equals(Interface.Constants.WpDefaultDocumentGuid.Umsatzerloese));
+            var umsatzGUV = Report.ReportItems.FirstOrDefault(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId.Equals(Interface.Constants.WpDefaultDocumentGuid.Umsatzerloese));
 
             // Both years default to 0 when no Umsatzerloese item exists or it has no value, so the
             // balance-sheet link is always written.
@@ -267,14 +234,14 @@ namespace GarlaLio.Reports.ReportViewModels
 
             if (umsatzGUV != null)
             {
-                if (umsatzGUV.MainValueCurrent.HasValue)
+                if (umsatzGUV.CurrentYearValue.HasValue)
                 {
-                    gesamtleistung1 = umsatzGUV.MainValueCurrent.Value;
+                    gesamtleistung1 = umsatzGUV.CurrentYearValue.Value;
                 }
 
-                if (umsatzGUV.MainValuePrevious.HasValue)
+                if (umsatzGUV.PreviousYearValue.HasValue)
                 {
-                    gesamtleistung2 = umsatzGUV.MainValuePrevious.Value;
+                    gesamtleistung2 = umsatzGUV.PreviousYearValue.Value;
                 }
             }
 
@@ -283,25 +250,25 @@ namespace GarlaLio.Reports.ReportViewModels
             List<WpDocument> secondPart = GetDocuments(d => d.Key.Mapping == 1 && d.Key.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.ErhoehungBestandFertigUndUnfertig);
             InsertIntoReports(8, 10, secondPart);
 
-            var erhoehungBestand = Reports.FirstOrDefault(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.ErhoehungBestandFertigUndUnfertig);
+            var erhoehungBestand = Report.ReportItems.FirstOrDefault(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.ErhoehungBestandFertigUndUnfertig);
 
             if (erhoehungBestand != null)
             {
                 double? valueCurrent = null;
 
-                if (erhoehungBestand.MainValueCurrent.HasValue)
+                if (erhoehungBestand.CurrentYearValue.HasValue)
                 {
                     // Values are rounded to cents before the formula is chosen. For example,
                     // -0.004 rounds to -0.0, which is not below 0, so it gives "EF" rather than
                     // "BET".
-                    valueCurrent = Math.Round(erhoehungBestand.MainValueCurrent.Value, 2);
+                    valueCurrent = Math.Round(erhoehungBestand.CurrentYearValue.Value, 2);
                 }
 
                 double? valuePrevious = null;
 
-                if (erhoehungBestand.MainValuePrevious.HasValue)
+                if (erhoehungBestand.PreviousYearValue.HasValue)
                 {
-                    valuePrevious = Math.Round(erhoehungBestand.MainValuePrevious.Value, 2);
+                    valuePrevious = Math.Round(erhoehungBestand.PreviousYearValue.Value, 2);
                 }
 
                 // GetValueAdded also writes the formula to the database, so the stored formula and
@@ -367,10 +334,10 @@ namespace GarlaLio.Reports.ReportViewModels
 
             // EKV
             var reportErgebnisGeschaeftstaetigkeit = GetReportItem(item, 5, 10);
-            reportErgebnisGeschaeftstaetigkeit.MainValueCurrent = ergebnisGewoehnlicheGeschaeftstaetigkeit[0];
-            reportErgebnisGeschaeftstaetigkeit.MainValuePrevious = ergebnisGewoehnlicheGeschaeftstaetigkeit[1];
+            reportErgebnisGeschaeftstaetigkeit.CurrentYearValue = ergebnisGewoehnlicheGeschaeftstaetigkeit[0];
+            reportErgebnisGeschaeftstaetigkeit.PreviousYearValue = ergebnisGewoehnlicheGeschaeftstaetigkeit[1];
 
-            Reports.Add(reportErgebnisGeschaeftstaetigkeit);
+            Report.ReportItems.Add(reportErgebnisGeschaeftstaetigkeit);
 
             // GV and Bilanz
             AddBilanzBoundReport(
@@ -394,11 +361,11 @@ namespace GarlaLio.Reports.ReportViewModels
                 index = 74;
             }
 
-            var tillStichtag = SingletonTools.GetInstance().JahresabschlussForAccounting.Stichtag;
+            var tillStichtag = WpSingleton.Instance.JahresabschlussForAccounting.Stichtag;
 
             if (tillStichtag != null)
             {
-                tillStichtag = SingletonTools.GetInstance().JahresabschlussForAccounting.Stichtag;
+                tillStichtag = WpSingleton.Instance.JahresabschlussForAccounting.Stichtag;
                 var dt = tillStichtag.Value;
 
                 // Ausserordentliche Ertraege and Aufwendungen are only inserted for reporting
@@ -416,11 +383,11 @@ namespace GarlaLio.Reports.ReportViewModels
             // Everything after the last ErgebnisGewoehnlicheGeschaeftstaetigkeit line counts as
             // extraordinary. If that line is missing, no extraordinary result is added or linked
             // to the balance sheet.
-            var indexResult = Reports.FindLastIndex(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.ErgebnisGewoehnlicheGeschaeftstaetigkeit);
+            var indexResult = Report.ReportItems.FindLastIndex(r => r.WpDocument != null && r.WpDocument.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.ErgebnisGewoehnlicheGeschaeftstaetigkeit);
 
             if (indexResult >= 0)
             {
-                var extraOrdinaryItems = Reports.GetRange(indexResult + 1, Reports.Count - indexResult - 1);
+                var extraOrdinaryItems = Report.ReportItems.GetRange(indexResult + 1, Report.ReportItems.Count - indexResult - 1);
                 sumExtraOrdinaryProfit = SumExtraOrdinaryProfit(extraOrdinaryItems);
                 currentSumExtraOrdinaryProfit = sumExtraOrdinaryProfit[0];
                 var previousSumExtraOrdinaryProfit = sumExtraOrdinaryProfit[1];
@@ -431,8 +398,8 @@ namespace GarlaLio.Reports.ReportViewModels
 
                 var document = DocumentDictionary.FirstOrDefault(d => d.Key.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.AusserordentlichesErgebnis).Key;
                 var reportAusserordentlichesErgebnis = GetReportItem(document, 5, 10);
-                reportAusserordentlichesErgebnis.MainValueCurrent = currentSumExtraOrdinaryProfit;
-                reportAusserordentlichesErgebnis.MainValuePrevious = previousSumExtraOrdinaryProfit;
+                reportAusserordentlichesErgebnis.CurrentYearValue = currentSumExtraOrdinaryProfit;
+                reportAusserordentlichesErgebnis.PreviousYearValue = previousSumExtraOrdinaryProfit;
 
                 AddItemToReport(reportAusserordentlichesErgebnis);
             }
@@ -506,60 +473,6 @@ namespace GarlaLio.Reports.ReportViewModels
         }
 
         /// <summary>
-        /// Gets the correct values for entries for Gewinn- / Verlustvortrag
-        /// </summary>
-        /// <param name="db">Connection to the SqlCE-DB</param>
-        /// <param name="currentValue">Value of the current year</param>
-        /// <param name="previousValue">Value of the previous year</param>
-        /// <returns>The formated string</returns>
-        private string GetBilanzGewinnVortrag(WpSoftDatabase db, double? currentValue, double? previousValue)
-        {
-            var builder = new System.Text.StringBuilder();
-            var formula = "ERG";
-
-            if (currentValue != null)
-            {
-                if (Math.Round(currentValue.Value, 2) > 0)
-                {
-                    formula = "BET";
-                }
-                else
-                {
-                    formula = "ERG";
-                }
-            }
-            else if (previousValue != null)
-            {
-                formula = "ERG";
-            }
-
-            builder.Append(formula);
-
-            if (previousValue != null)
-            {
-                var formulaPrevious = "BET";
-
-                if (Math.Round(previousValue.Value, 2) > 0)
-                {
-                    formulaPrevious = "ERG";
-                }
-
-                // Compared with the whole builder text, which at this point holds only the
-                // current-year code.
-                if (!builder.ToString().Equals(formulaPrevious))
-                {
-                    builder.Append(formulaPrevious);
-                }
-            }
-
-            builder.Append("GEWINNVERLUSTVORTRAGAUSVORJAHRBILANZ");
-
-            UpdateReportItemFormula(db, builder.ToString(), Interface.Constants.WpDefaultDocumentGuid.GewinnVerlustvortragAusVorjahr);
-
-            return builder.ToString();
-        }
-
-        /// <summary>
         /// Returns a record of the spezified type as found in the database.
         /// </summary>
         /// <param name="wpDocument">Current Wp document</param>
@@ -572,67 +485,21 @@ namespace GarlaLio.Reports.ReportViewModels
 
             if (reportItem != null)
             {
-                if (reportItem.MainValueCurrent != null)
+                if (reportItem.CurrentYearValue != null)
                 {
                     // Every item built here has its sign flipped (e.g. 1200.50 becomes -1200.50).
                     // A null value stays null, so "no value" is never turned into 0. Totals handed
                     // to AddBilanzBoundReport are multiplied by -1 again where needed.
-                    reportItem.MainValueCurrent = (reportItem.MainValueCurrent ?? 0) * -1;
+                    reportItem.CurrentYearValue = (reportItem.CurrentYearValue ?? 0) * -1;
                 }
 
-                if (reportItem.MainValuePrevious != null)
+                if (reportItem.PreviousYearValue != null)
                 {
-                    reportItem.MainValuePrevious = (reportItem.MainValuePrevious ?? 0) * -1;
+                    reportItem.PreviousYearValue = (reportItem.PreviousYearValue ?? 0) * -1;
                 }
             }
 
             return reportItem;
-        }
-
-        /// <summary>
-        /// Adds up account records
-        /// </summary>
-        /// <param name="db">The current database</param>
-        /// <param name="isAccountingModuleActive">Value indicating whether the account module is active</param>
-        /// <returns>Sum of account records</returns>
-        protected double GetCurrentReportSumWithoutAccountingRecords(WpSoftDatabase db, bool isAccountingModuleActive)
-        {
-            var sum = 0.0;
-
-            if (Reports != null)
-            {
-                // Items before position 29 are never summed. An item is skipped when the next
-                // item's SumLevel is exactly one higher. The raw WpDocument.CurrentValue is used,
-                // not the sign-flipped MainValueCurrent.
-                var count = 29;
-                while (count < Reports.Count)
-                {
-                    ReportItem reportItem = Reports[count];
-                    ReportItem nextItem = null;
-
-                    if (count < Reports.Count - 1)
-                    {
-                        nextItem = Reports[count + 1];
-                    }
-
-                    if (!reportItem.IsMainGroup
-                        && !reportItem.IsCaption
-                        && reportItem.WpDocument != null
-                        && (nextItem == null || reportItem.SumLevel + 1 != nextItem.SumLevel))
-                    {
-                        var gewinnverlustrechnung = reportItem.WpDocument.CurrentValue;
-
-                        if (gewinnverlustrechnung != null)
-                        {
-                            sum += gewinnverlustrechnung.Value;
-                        }
-                    }
-
-                    count++;
-                }
-            }
-
-            return sum;
         }
 
         /// <summary>
@@ -675,42 +542,6 @@ namespace GarlaLio.Reports.ReportViewModels
             }
 
             return num;
-        }
-
-        /// <summary>
-        /// Adds positions right after a given index until a given index
-        /// </summary>
-        /// <param name="indexItem">Item in the report used for sanity checks</param>
-        /// <param name="sumItems">List containing the add items</param>
-        /// <param name="includePreviousSum">Calculate preceeding sum</param>
-        protected void AddRegularPositionsAfter(ReportItem indexItem, List<ReportItem> sumItems, bool includePreviousSum)
-        {
-            if (indexItem != null && sumItems != null)
-            {
-                // find the users start report index
-                var startIndex = Reports.FindIndex(r => sumItems.Contains(r));
-
-                if (startIndex >= 0)
-                {
-                    if (!includePreviousSum)
-                    {
-                        startIndex += 1;
-                    }
-
-                    // If indexItem is not in Reports this becomes -2, the range check fails, and
-                    // nothing is added.
-                    var indexOfUsersClosingSum = Reports.LastIndexOf(indexItem) - 1;
-
-                    if (indexOfUsersClosingSum >= startIndex)
-                    {
-                        // find the users closing sum
-                        List<ReportItem> resultList = Reports.GetRange(startIndex, indexOfUsersClosingSum - startIndex + 1).Where(r => r.Level == indexItem.Level).ToList();
-
-                        // add all to the result
-                        sumItems.AddRange(resultList);
-                    }
-                }
-            }
         }
 
         /// <summary>

@@ -297,39 +297,6 @@ namespace GarlaLio.Reports.ReportViewModels
             }
         }
 
-        protected override void LoadPositions(bool _onlyVisibleDocuments)
-        {
-            if (IsIndividual)
-            {
-                using (var db = new WpSoftDatabase(ConfigurationManager.WpConnection))
-                {
-                    // The defaults are loaded with the documents so that the visibility filter can
-                    // read them without another query.
-                    AllCurrentWpDocuments = db.WpDocuments
-                        .LoadWith(d => d.WpDefaultDocument)
-                        .Where(d => d.JahresabschlussId == Jahresabschluss.Id)
-                        .ToList();
-
-                    CurrentWpDocuments = AllCurrentWpDocuments
-                        .Where(IsVisibleDocument)
-                        .OrderBy(d => d.PositionNo)
-                        .ToList();
-
-                    foreach (var document in CurrentWpDocuments)
-                    {
-                        // This runs one query per visible document and appends the values, so
-                        // calling it again adds the same values twice.
-                        var values = db.WpDocumentValues.Where(v => v.WpDocumentId == document.Id);
-                        documentValues.AddRange(values);
-                    }
-                }
-                return;
-            }
-
-            // Statements that are not individual use the base loading and always pass false.
-            base.LoadPositions(false);
-        }
-       
         private void SetMissingNumbers()
         {
             if (IsIndividual)

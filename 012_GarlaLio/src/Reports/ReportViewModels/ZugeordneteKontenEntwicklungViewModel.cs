@@ -7,38 +7,15 @@ using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using static GarlaLio.Models.Helper.WpDatabaseHelper;
 
 namespace GarlaLio.Reports.ReportViewModels
 {
-    public class ZugeordneteKontenEntwicklungViewModel : AbstractReportViewModel
+    public partial class ZugeordneteKontenEntwicklungViewModel : AbstractReportViewModel
     {
         public ZugeordneteKontenEntwicklungViewModel(Jahresabschluss jap) : base(jap)
         {
             // The root identifier is the same default-document GUID used to look up the document.
             this.SetRootGuid();
-        }
-
-        protected override void GenerateReport()
-        {
-            using WpSoftDatabase db = GetDB();
-            // Matches only the document of the currently open annual statement that is based on
-            // the assigned-accounts development default document.
-            WpDocument? document = db.WpDocuments.LoadWith(p => p.WpDefaultDocument)
-                .FirstOrDefault(p => p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
-                    p.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulListeZugeordneterKontenEntwicklung);
-
-            // Built without a header; only its ZugeordneteKontenSubBasicPage elements are added to
-            // the report tree.
-            WpBasicPage report = new(document, document.GetSegmentTitle(), addHeader: false);
-            int index = 0;
-            foreach (ZugeordneteKontenSubBasicPage page in report.Elements.OfType<ZugeordneteKontenSubBasicPage>())
-            {
-                page.Index = index;
-                // Page indices advance in steps of two, so three sub-pages get 0, 2 and 4.
-                index += 2;
-                RootItem.AddChild(new ReportItem(page));
-            }
         }
 
         protected override string GetNumbering(int level, int count, ReportItem item)

@@ -16,7 +16,7 @@ namespace GarlaLio.Accounting.Reports.Excel
       // A nonzero stored value shows the accounting-year choice; zero hides it.
       SetAccountingYearVisibility(EmbeddedData.ReadInt32(102608) != 0);
       InitCancelButtonUi();
-      ReportPageHelper.FillItemsPanel(this, ItemsPanel, StringPool.ReadPackedString(469484), EmbeddedData.ReadInt32(102612));
+      InitExcel(ItemsPanel, StringPool.ReadPackedString(469484), EmbeddedData.ReadInt32(102612));
     }
   }
 }

@@ -19,7 +19,7 @@ namespace GarlaLio.Accounting.Reports.Excel
       InitializeComponent();
       SetAccountingYearVisibility(EmbeddedData.ReadInt32(102636) != 0);
       InitCancelButtonUi();
-      ReportPageHelper.FillItemsPanel(this, ItemsPanel, StringPool.ReadPackedString(469673), EmbeddedData.ReadInt32(102640));
+      InitExcel(ItemsPanel, StringPool.ReadPackedString(469673), EmbeddedData.ReadInt32(102640));
     }
 
     public override void InitPage()

@@ -15,7 +15,7 @@ namespace GarlaLio.Accounting.Reports.Excel
       // Any nonzero stored value shows the accounting-year choice.
       SetAccountingYearVisibility(EmbeddedData.ReadInt32(102660) != 0);
       InitCancelButtonUi();
-      ReportPageHelper.FillItemsPanel(this, ItemsPanel, StringPool.ReadPackedString(469852), EmbeddedData.ReadInt32(102664));
+      InitExcel(ItemsPanel, StringPool.ReadPackedString(469852), EmbeddedData.ReadInt32(102664));
     }
   }
 }

@@ -22,28 +22,23 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
     public AuftragsPlanungMain()
     {
       InitializeComponent();
-      WpFormatter.SetFormat(this, PlanningTabs);
+      SubPagesContainer = PlanningTabs;
       // Gives the first tab a reference back to this page.
-      FirstPlanningTab.MainPage = this;
+      FirstPlanningTab.Main = this;
     }
 
     private static readonly ILog Logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
-
-    public bool ApAreAllTasksDone( WpDocumentSignature signature)
-    {
-      return WpDocumentSignatureHelper.GetWpDocumentSignatureTasksDone(this, signature, 100);
-    }
 
     public override void ClosePage()
     {
       try
       {
-        using (var wpsoft = GetNew.WpSoftDB())
+        using (var wpsoft = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
         {
           // Removes only the current year's user-defined documents that have no name, either null
           // or empty. Named ones and default-type documents stay. The delete runs as a single
           // database statement and returns the row count.
-          int amountOfDeleteRecords = wpsoft.WpDocument.Where(x => 
+          int amountOfDeleteRecords = wpsoft.WpDocuments.Where(x => 
                                      x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id 
                                   && x.WpDefaultDocumentId == WpDefaultDocumentGuid.UserDefined
                                   && (x.Name == null || x.Name == "")).Delete();
@@ -60,7 +55,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
       }
 
       // Runs whether or not the cleanup succeeded.
-      WpSingleton.ClosePage(this);
+      base.ClosePage();
     }
 
     public override void SavePage()
@@ -73,7 +68,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
 
         // all details are saved by model and method DoDatabaseAccess()
 
-        WpSingleton.SavePage(this);
+        base.SavePage();
       }
       catch (Exception ex)
       {

@@ -1,5 +1,4 @@
 using GarlaLio.Models.Entities;
-using GarlaLio.Documents.Reports;
 using GarlaLio.Models;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,9 +5,7 @@ using log4net;
 using System;
 using System.Xml.Serialization;
 using MinoTia;
-using SynApp.UserControls.Ini;
 using System.Windows.Controls;
-using SynApp.UserControls.Ini.Value;
 using GarlaLio.MVVM.View;
 using GarlaLio.DataAccess;
 using GarlaLio.Interface;
@@ -79,19 +77,13 @@ namespace GarlaLio.Documents.Reports.Positionssuche
 	{
         private WpDocument inputParam;
 
-        private readonly PositionSearchViewModel positionSearch = new PositionSearchViewModel();
+        private readonly PositionssucheViewModel positionSearch = new PositionssucheViewModel();
 		
 		public Positionssuche()
 		{
 			this.InitializeComponent();
         }
 
-
-        public override void InitPage()
-        {
-            CommonFunctions.SetLanguageDictionary(this);
-            CommonFunctions.FillDocumentsTreeWith(this, positionSearch);
-        }
 
         /// <summary>
         /// A null value is ignored, and a document with the same Guid as the current one does not
@@ -107,13 +99,13 @@ namespace GarlaLio.Documents.Reports.Positionssuche
             {
                 if (value != null)
                 {
-                    if (inputParam == null || value.Guid != inputParam.Guid)
+                    if (inputParam == null || value.Id != inputParam.Id)
                     {
                         inputParam = value;
 
                         // Prefers the short name when it has visible text and falls back to Name;
                         // a missing document type passes the Guid default.
-                        this.positionSearch.SelectTypesItemBy(inputParam.WpDocumentGuid.GetValueOrDefault(), !string.IsNullOrWhiteSpace(inputParam.ShortName) ? inputParam.ShortName : inputParam.Name);
+                        this.positionSearch.RefreshPositions(inputParam.WpDefaultDocumentId.GetValueOrDefault(), !string.IsNullOrWhiteSpace(inputParam.ShortName) ? inputParam.ShortName : inputParam.Name);
                     }
                 }
             }

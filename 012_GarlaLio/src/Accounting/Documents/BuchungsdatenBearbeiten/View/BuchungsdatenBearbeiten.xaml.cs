@@ -144,9 +144,9 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.View
             BuchungsdatenBearbeitenViewModel viewModel = DataContext as BuchungsdatenBearbeitenViewModel;
             if (viewModel != null)
             {
-                if(viewModel.DataModified)
+                if(viewModel.IsDirty)
                 {
-                    SynMessageBoxResult result = SynMessageBox.Show("Wollen Sie die vorgenommenen Korrekturen vor dem Schließen speichern?", "Vorgang abschließen", SynMessageBoxButton.YesNoCancel, SynMessageBoxImage.Question);
+                    SynMessageBoxResult result = SynMessageBox.Show("Wollen Sie die vorgenommenen Korrekturen vor dem Schließen speichern?", "Vorgang abschließen", SynMessageBoxButton.YesNoCancel, SynMessageBoxIcons.Question);
                     switch(result)
                     {
                         case SynMessageBoxResult.Cancel:

@@ -4,7 +4,7 @@ using GarlaLio.AccountingImport.ViewModels;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {
-    public partial class BuchungsdatenBearbeitenViewModel : ViewModelBase, ITreeViewSelectedItemManager, IPersistentViewModel
+    public partial class BuchungsdatenBearbeitenViewModel : ViewModelBase, IPersistentViewModel
     {
     }
 }

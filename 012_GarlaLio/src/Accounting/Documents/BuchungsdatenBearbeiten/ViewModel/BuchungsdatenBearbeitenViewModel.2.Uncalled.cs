@@ -270,25 +270,6 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 return item as WpDocTreeItem;
             }
         }
-        public object TreeViewSelectedItem
-        {
-            get
-            {
-                return treeSelectedItem;
-            }
-            set
-            {
-                // Compares by reference, so a different object that looks equal still counts as a
-                // change.
-                if (treeSelectedItem != value)
-                {
-                    treeSelectedItem = value;
-                    RaisePropertyChanged("SelectedTreeItem");
-                    RaisePropertyChanged("SelectedTreeDocOrSingleRoot");
-                    RefreshTargetAssignmentTitleImpl();
-                }
-            }
-        }
         public object ListSelectedItem
         {
             get
@@ -483,6 +464,26 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                     }
                 }
                 return used;
+            }
+        }
+    
+        public object TreeViewSelectedItem
+        {
+            get
+            {
+                return treeSelectedItem;
+            }
+            set
+            {
+                // Compares by reference, so a different object that looks equal still counts as a
+                // change.
+                if (treeSelectedItem != value)
+                {
+                    treeSelectedItem = value;
+                    RaisePropertyChanged("SelectedTreeItem");
+                    RaisePropertyChanged("SelectedTreeDocOrSingleRoot");
+                    RefreshTargetAssignmentTitleImpl();
+                }
             }
         }
     }

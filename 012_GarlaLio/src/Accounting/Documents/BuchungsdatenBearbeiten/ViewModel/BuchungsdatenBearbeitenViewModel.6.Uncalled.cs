@@ -129,29 +129,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             }
         }
         #endregion Public Methods
-
         #region Workaround Methods
-
-        private void OnBeforeDocumentDelete(WpTree sender, BeforeDocumentDeleteEventArgs e)
-        {
-            SynMessageBoxResult msgresult = SynMessageBoxResult.No;
-
-            if (e.HasAccountingRecords)
-            {
-                msgresult = SynMessageBox.Show(View, StringResources.Question_DocumentRecordsAreAlreadyMade,
-                    StringResources.Question_DocumentIsDeleted,
-                    MessageBoxButton.YesNo, SynMessageBoxIcons.Information);
-            }
-            else
-            {
-                msgresult = SynMessageBox.Show(View, StringResources.Question_TreeItemAndAllSubItemsAreDeleted,
-                    StringResources.Question_TreeItemIsDeleted,
-                    MessageBoxButton.YesNo, SynMessageBoxIcons.Information);
-            }
-
-            // Only an explicit Yes confirms the deletion; any other result keeps the document.
-            e.ConfirmDeleteDocument = msgresult == SynMessageBoxResult.Yes;
-        }
 
         private bool CanAssignDocument()
         {
@@ -314,6 +292,37 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 // chosen.
                 assignmentItems = null;
             }
+        }
+
+        #endregion Workaround Methods
+
+        #endregion Methods
+    
+        #region Methods
+        #region Public Methods
+        #endregion Public Methods
+
+        #region Workaround Methods
+
+        private void OnBeforeDocumentDelete(WpTree sender, BeforeDocumentDeleteEventArgs e)
+        {
+            SynMessageBoxResult msgresult = SynMessageBoxResult.No;
+
+            if (e.HasAccountingRecords)
+            {
+                msgresult = SynMessageBox.Show(View, StringResources.Question_DocumentRecordsAreAlreadyMade,
+                    StringResources.Question_DocumentIsDeleted,
+                    MessageBoxButton.YesNo, SynMessageBoxIcons.Information);
+            }
+            else
+            {
+                msgresult = SynMessageBox.Show(View, StringResources.Question_TreeItemAndAllSubItemsAreDeleted,
+                    StringResources.Question_TreeItemIsDeleted,
+                    MessageBoxButton.YesNo, SynMessageBoxIcons.Information);
+            }
+
+            // Only an explicit Yes confirms the deletion; any other result keeps the document.
+            e.ConfirmDeleteDocument = msgresult == SynMessageBoxResult.Yes;
         }
 
         #endregion Workaround Methods
