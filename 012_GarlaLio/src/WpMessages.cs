@@ -13,6 +13,11 @@ namespace GarlaLio
     /// </summary>
     public static class WpMessages
     {
+        /// <summary>
+        /// The result text of a check that found nothing to object to (KonzernBasicPage.CheckCanBeFinished).
+        /// </summary>
+        public const string Ok = "Ok";
+
         public static SynMessageBoxResult ShowSaveChangesDialog()
         {
             return SynMessageBox.Show( "Möchten Sie Ihre Änderungen übernehmen?", "Speichern?", SynMessageBoxButton.YesNoCancel, SynMessageBoxIcons.None );

@@ -33,7 +33,7 @@ namespace GarlaLio.Documents
                 this.HintText.Text = Holders.StringPool.ReadPackedString(224975);
             }
 
-            Holders.SingletonHolder1033.Initialize(this);
+            base.InitPage();
 
             // Fuer alle RadioCheckBoxen der Seite auf Wertaenderungen reagieren
             foreach (var textbox in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList())
@@ -46,7 +46,7 @@ namespace GarlaLio.Documents
 
         public override void RefreshResult()
         {
-            this.ResultStatusBox.Visibility = DummySource.Bool(Holders.ExportBinder.GetValue(this));
+            this.ResultStatusBox.Visibility = Holders.CartSession.ToVisibility(Holders.ExportBinder.GetValue(this));
 
             RefreshDummyErgebnis();
             Holders.TokenHolder.Deactivate(this);
@@ -61,7 +61,7 @@ namespace GarlaLio.Documents
 
             if (!Holders.NotificationPump.IsDocumentEditable(this))
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, TextContainer.AttributesMissing);
+                Holders.TooltipBinder.SetError(this.DocumentSignature, Res.ErrorNotSelected);
             }
 
             // The yes/no release choice is required only while the hours group is shown; when it
@@ -70,7 +70,7 @@ namespace GarlaLio.Documents
                 && !Holders.StaticHolder0014.IsChecked(this.ReleaseRadioYes)
                 && !Holders.StaticHolder0014.IsChecked(this.ReleaseRadioNo))
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, TextContainer.SelectVerificationOption);
+                Holders.TooltipBinder.SetError(this.DocumentSignature, Res.SelectExactlyOneElement);
             }
 
             // With release "No", a filled ResultStatement in the visible ExtraPanel is flagged as
@@ -114,7 +114,7 @@ namespace GarlaLio.Documents
             }
             // This runs after the visibility switch because the release check reads the visibility
             // of UsedHoursGroupBox.
-            this.DocumentSignature.DocumentCanBeFinished = this.CheckCanBeFinished();
+            this.DocumentSignature.CanBeFinished = this.CheckCanBeFinished();
         }
 
         private void ResultStatement_KeyUp(object sender, KeyEventArgs e)

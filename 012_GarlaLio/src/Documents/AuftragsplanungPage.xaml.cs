@@ -16,16 +16,21 @@ namespace GarlaLio.Documents
 {
 	public partial class AuftragsplanungPage : GarlaLio.Documents.AuftragsPlanung.View.AuftragsPlanungMain
 	{
+		// The checklist tab (AuftragsPlanungTab2, header "Checkliste") is the second tab of PlanningTabs.
+		private const int TabIndexChecklisten = 1;
+
 		public AuftragsplanungPage() : base()
 		{
 			var doc = WpDocument;
 			// A document tied to the default planning document is replaced by the default document
-			// loaded from the database before the view model is built.
-			if (doc.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung)
+			// loaded from the database before the view model is built. The page is created before
+			// its WpDocument is assigned (MainWindow.LoadDocument), so a missing document is the
+			// planning document of the open year-end too.
+			if (doc == null || doc.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung)
 			{
 				using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 				{
-					doc = db.WpDocuments.FirstOrDefault(d => d.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung && d.JahresabschlussId == doc.JahresabschlussId);
+					doc = db.WpDocuments.FirstOrDefault(d => d.WpDefaultDocumentId == Interface.Constants.WpDefaultDocumentGuid.Auftragsplanung && d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
 				}
 			}
 			var auftragsplanungMainVM = new AuftragsPlanungMainViewModel(doc);
@@ -37,9 +42,9 @@ namespace GarlaLio.Documents
 		{
 			using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
-				// The audit team of this document's year-end is read through this context, which is
+				// The active (not archived) audit team of the open year-end is read through this context, which is
 				// disposed right after the check.
-				if (!db.PruefungsTeamMitglieders.Any(x => x.JahresabschlussId == WpDocument.JahresabschlussId))
+				if (!db.PruefungsTeamMitglieders.Any(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && !x.IsArchived))
 				{
 					SynMessageBox.Show(Res.AuftragsPlanungAbgeschlossen, Res.AuftragsPlanungAbgeschlossen_Titel, MessageBoxButton.OK, SynMessageBoxIcons.Question);
 					return false;

@@ -16,6 +16,8 @@ namespace GarlaLio.Documents
 	using System.Windows.Media.Imaging;
 	using GarlaLio.Converters;
 	using GarlaLio.Models;
+	using GarlaLio.Models.Entities;
+	using GarlaLio.DataAccess.DataModels.Utils;
 
 	/// <summary>
 	/// Interaction logic for AuftragsplanungTab1.xaml
@@ -220,21 +222,21 @@ namespace GarlaLio.Documents
 			this.GrundsatzExpander.Expanded += new RoutedEventHandler(this.GrundsatzExpander_ExpandingStateChanged);
 			this.GrundsatzExpander.Collapsed += new RoutedEventHandler(this.GrundsatzExpander_ExpandingStateChanged);
 
-			using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+			using (var uow = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
 				// Attached so the current entry belongs to this unit of work while dependent rows
 				// are looked up and created.
 				uow.Attach(WpSingleton.Instance.CurrentJahresabschluss);
-				this.currentWpDefaultDocuments = uow.Find<WpDefaultDocument>().ToList();
-				this.currentWpDocuments = uow.Find<WpDocument>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
-				this.currentWpFormalfelder = uow.Find<WpFormalfeld>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
-				this.currentTimeManagementItems = uow.GetTimeManagementItemsByJahresabschlussId(WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+				this.currentWpDefaultDocuments = uow.WpDefaultDocuments.ToList();
+				this.currentWpDocuments = uow.WpDocuments.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+				this.currentWpFormalfelder = uow.WpFormalfelders.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+				this.currentTimeManagementItems = uow.TimeManagementItems.Where(t => uow.PruefungsTeamMitglieders.Any(m => m.Id == t.PruefungsTeamMitgliedId && m.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)).ToList();
 
 				// Only root entries start the tree. AddRows descends through children in Position
 				// order.
 				var q = from WpDefaultDocument dd
 						in this.currentWpDefaultDocuments
-						where dd.ParentDefaultDocument == null
+						where dd.ParentDefaultDocumentId == null
 						orderby dd.Position
 						select dd;
 
@@ -271,13 +273,13 @@ namespace GarlaLio.Documents
 
 				// Re-read after saving, so the caches hold the rows created during building.
 				// Without this, SavePage and CalcAll would miss them.
-				this.currentWpDocuments = uow.Find<WpDocument>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
-				this.currentWpFormalfelder = uow.Find<WpFormalfeld>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
-				this.currentTimeManagementItems = uow.GetTimeManagementItemsByJahresabschlussId(WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+				this.currentWpDocuments = uow.WpDocuments.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+				this.currentWpFormalfelder = uow.WpFormalfelders.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+				this.currentTimeManagementItems = uow.TimeManagementItems.Where(t => uow.PruefungsTeamMitglieders.Any(m => m.Id == t.PruefungsTeamMitgliedId && m.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)).ToList();
 
 				// Double-click selects the whole cell content for quick overwriting. Boxes named
 				// "Ordnerablage" are left out.
-				this.UIHelper.FindLogicalChildren<TextBox>(this).Where(textBox => !textBox.Name.Equals("Ordnerablage")).ToList().ForEach(tb =>
+				UIHelper.FindLogicalChildren<TextBox>(this).Where(textBox => !textBox.Name.Equals("Ordnerablage")).ToList().ForEach(tb =>
 				{
 					tb.PreviewMouseDoubleClick += this.TextBox_PreviewMouseDoubleClick;
 				});
@@ -497,7 +499,7 @@ namespace GarlaLio.Documents
 					GroupBox.Style = this.RowStyle;
 
 					// editierbare Überschrift (PrueffeldUserdefined)
-					if (item.ClassNameSpace == typeof(PrueffeldUserdefined).FullName || string.IsNullOrEmpty(item.Name))
+					if (item.ClassNameSpace == "GarlaLio.Documents.PrueffeldUserdefined" || string.IsNullOrEmpty(item.Name))
 					{
 						WpProperties.SetPrintType(GroupBox, PrintType.FreiFrage);
 					}
@@ -683,7 +685,7 @@ namespace GarlaLio.Documents
 		/// </summary>
 		private UIElement CreateLeafRow(WpDefaultDocument item, int level)
 		{
-			using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+			using (var uow = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
 				WpDocument doc = this.currentWpDocuments.FirstOrDefault(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && d.WpDefaultDocumentId == item.Id);
 				// No document exists yet for this entry in the current year-end closing, so one is
@@ -784,11 +786,11 @@ namespace GarlaLio.Documents
 				{
 					// One TimeManagementItem per member and default document. A missing one is
 					// created and added to the default document's collection.
-					TimeManagementItem timeManagementItemTemp = this.currentTimeManagementItems.FirstOrDefault(h => h.PruefungsTeamMitglied.Id == member.Id && h.WpDefaultDocumentId == doc.WpDefaultDocumentId);
+					TimeManagementItem timeManagementItemTemp = this.currentTimeManagementItems.FirstOrDefault(h => h.PruefungsTeamMitgliedId == member.Id && h.WpDefaultDocumentId == doc.WpDefaultDocumentId);
 					if (timeManagementItemTemp == null)
 					{
-						timeManagementItemTemp = new TimeManagementItem() { PruefungsTeamMitgliedId = member.Id };
-						doc.WpDefaultDocument.TimeManagementItems.Add(timeManagementItemTemp);
+						timeManagementItemTemp = new TimeManagementItem() { PruefungsTeamMitgliedId = member.Id, WpDefaultDocumentId = doc.WpDefaultDocumentId, EntityState = EntityState.New };
+						uow.Attach(timeManagementItemTemp);
 					}
 
 					Binding binding = new Binding("EstimatedHoursAsString");
@@ -868,12 +870,12 @@ namespace GarlaLio.Documents
 					bool isChecked = cb.Text == "Ja";
 					// Columns from 2 onward are the member cells and, when shown, the actual-hours
 					// cell as the last border.
-					List<Border> childBorders = (from Border border in this.UIHelper.FindLogicalChildren<Border>(rowGrid) where (int)border.GetValue(Grid.ColumnProperty) >= 2 select border).ToList();
+					List<Border> childBorders = (from Border border in UIHelper.FindLogicalChildren<Border>(rowGrid) where (int)border.GetValue(Grid.ColumnProperty) >= 2 select border).ToList();
 					bool isGesamtspalte = WpSingleton.Instance.CurrentJahresabschluss.IsUsedHourUsed.GetValueOrDefault();
 					foreach (Border childBorder in childBorders)
 					{
 						bool isGesamtcell = isGesamtspalte && childBorders.Last() == childBorder;
-						TextBox tb = (from TextBox textBox in this.UIHelper.FindLogicalChildren<TextBox>(childBorder)
+						TextBox tb = (from TextBox textBox in UIHelper.FindLogicalChildren<TextBox>(childBorder)
 									  select textBox).FirstOrDefault();
 						if (tb != null)
 						{
@@ -909,7 +911,7 @@ namespace GarlaLio.Documents
 			}
 			menuvMemberIds.AddRange(menuvIds);
 
-			using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+			using (var uow = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
 				bool doVoD = false;
 				IEnumerable<WpDocument> docs1 = this.currentWpDocuments.Where(d => d.EntityState == EntityState.Modified);
@@ -965,10 +967,10 @@ namespace GarlaLio.Documents
 		private double CalcTotalHours(int col, bool calcAll)
 		{
 			double val = 0;
-			IEnumerable<Border> borders = from Border temp in this.UIHelper.FindLogicalChildren<Border>(this.grbPosten) where (int)temp.GetValue(Grid.ColumnProperty) == col select temp;
+			IEnumerable<Border> borders = from Border temp in UIHelper.FindLogicalChildren<Border>(this.grbPosten) where (int)temp.GetValue(Grid.ColumnProperty) == col select temp;
 			foreach (Border border in borders)
 			{
-				TextBox tb = this.UIHelper.FindLogicalChildren<TextBox>(border).FirstOrDefault();
+				TextBox tb = UIHelper.FindLogicalChildren<TextBox>(border).FirstOrDefault();
 				bool isRelevant = true;
 
 				WpDocument doc = null;
@@ -1037,10 +1039,10 @@ namespace GarlaLio.Documents
 		/// </summary>
 		private void setTextBoxValue(UIElement row, int col, double value, string formatString)
 		{
-			var target = this.UIHelper.FindLogicalChildren<Border>(row).FirstOrDefault(b => (int)b.GetValue(Grid.ColumnProperty) == col);
+			var target = UIHelper.FindLogicalChildren<Border>(row).FirstOrDefault(b => (int)b.GetValue(Grid.ColumnProperty) == col);
 			if (target != null)
 			{
-				TextBox tb = this.UIHelper.FindLogicalChildren<TextBox>(target).FirstOrDefault();
+				TextBox tb = UIHelper.FindLogicalChildren<TextBox>(target).FirstOrDefault();
 				if (tb != null)
 				{
 					if (value != 0)
@@ -1061,10 +1063,10 @@ namespace GarlaLio.Documents
 		/// </summary>
 		private double getTextBoxValue(UIElement row, int col)
 		{
-			var target = this.UIHelper.FindLogicalChildren<Border>(row).FirstOrDefault(b => (int)b.GetValue(Grid.ColumnProperty) == col);
+			var target = UIHelper.FindLogicalChildren<Border>(row).FirstOrDefault(b => (int)b.GetValue(Grid.ColumnProperty) == col);
 			if (target != null)
 			{
-				TextBox tb = this.UIHelper.FindLogicalChildren<TextBox>(target).FirstOrDefault();
+				TextBox tb = UIHelper.FindLogicalChildren<TextBox>(target).FirstOrDefault();
 				if (tb != null)
 				{
 					Double val = 0;
@@ -1236,7 +1238,7 @@ namespace GarlaLio.Documents
 					tempAttachment = new Attachment();
 					tempAttachment.Filename = _fileName;
 					tempAttachment.FileContent = null;
-					tempAttachment.WpDocument = _document;
+					tempAttachment.WpDocumentId = _document.Id;
 					// TempFilename is the local file path. FilePath keeps the ?ROOTDIR?
 					// placeholder instead of the actual root directory.
 					tempAttachment.TempFilename = (WpSingleton.RootDirectory + @"\Vorlagen\BilMoG\" + _tempFileName);

@@ -10,6 +10,8 @@ using System.Windows.Media.Imaging;
 using GarlaLio.Converters;
 using MinoTia;
 using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+using GarlaLio.DataAccess.DataModels.Utils;
 using Mindscape.LightSpeed;
 
 namespace GarlaLio.Documents
@@ -64,15 +66,15 @@ namespace GarlaLio.Documents
             allYesNoGroups.Clear();
             base.InitPage();
 
-            using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var uow = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 uow.Attach(WpSingleton.Instance.CurrentJahresabschluss);
 
                 // Both fixed document ids are removed from every lookup, so they and their
                 // children never appear in the tree on this page.
-                currentWpDefaultDocuments = (from dd in uow.Find<WpDefaultDocument>().ToList() select dd).Where(dd => dd.Id !=SOLLVORGABEN && dd.Id !=HAFTUNGSVERHAELTNISSE);
-                currentWpDocuments = (from d in uow.Find<WpDocument>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id) select d).ToList();
-                currentWpFormalfelder = (from f in uow.Find<WpFormalfeld>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id) select f).ToList();
+                currentWpDefaultDocuments = (from dd in uow.WpDefaultDocuments.ToList() select dd).Where(dd => dd.Id !=SOLLVORGABEN && dd.Id !=HAFTUNGSVERHAELTNISSE);
+                currentWpDocuments = (from d in uow.WpDocuments.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id) select d).ToList();
+                currentWpFormalfelder = (from f in uow.WpFormalfelders.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id) select f).ToList();
 
                 
                 // Only the document with this id is used as the root; addSubPageRows descends from
@@ -94,8 +96,8 @@ namespace GarlaLio.Documents
                 uow.SaveChanges();
 
                 // required because soon some wpDocuments may have been created.
-                currentWpDocuments = (from d in uow.Find<WpDocument>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id) select d).ToList();
-                currentWpFormalfelder = (from f in uow.Find<WpFormalfeld>(Entity.Attribute("JahresabschlussId") == WpSingleton.Instance.CurrentJahresabschluss.Id) select f).ToList();
+                currentWpDocuments = (from d in uow.WpDocuments.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id) select d).ToList();
+                currentWpFormalfelder = (from f in uow.WpFormalfelders.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id) select f).ToList();
 
                 base.LoadPage();
             }
@@ -105,7 +107,7 @@ namespace GarlaLio.Documents
 
         public override void SavePage()
         {
-            using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var uow = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // Only items changed through the bindings are attached, so unchanged rows cause no
                 // writes.
@@ -266,7 +268,7 @@ namespace GarlaLio.Documents
             int gridPositionCounter = 0;
             // All controls have the same parent: a grid with one row
 
-            using (var uow = WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var uow = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 WpDocument wpDocument = currentWpDocuments.FirstOrDefault(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && d.WpDefaultDocumentId == item.Id);
                 if (wpDocument == null)
@@ -287,9 +289,9 @@ namespace GarlaLio.Documents
                 // made below find an existing item through WpDocument.AuditStrategyItem.
                 if (auditStrategyItem == null) 
                 {
-                    auditStrategyItem = new AuditStrategyItem();
-                    auditStrategyItem.Jahresabschluss = wpDocument.Jahresabschluss;
-                    wpDocument.WpDefaultDocument.AuditStrategyItems.Add(auditStrategyItem);
+                    auditStrategyItem = new AuditStrategyItem() { WpDefaultDocumentId = item.Id, EntityState = EntityState.New };
+                    auditStrategyItem.JahresabschlussId = wpDocument.JahresabschlussId;
+                    uow.Attach(auditStrategyItem);
                     uow.SaveChanges();
                 }
                 // A stored "no" on the Ja flag is read as an explicit "Nein", so a row whose Ja
@@ -371,7 +373,7 @@ namespace GarlaLio.Documents
             }
         }
 
-        private DockPanel createYesNoBoxes(Grid grid, WpModelUnitOfWork uow, WpDocument doc, string bindingPath)
+        private DockPanel createYesNoBoxes(Grid grid, WpSoftDatabase uow, WpDocument doc, string bindingPath)
         {
             DockPanel dp = new DockPanel();
 

@@ -27,7 +27,7 @@ namespace GarlaLio.Documents
             checkboxes.ForEach(checkbox => checkbox.ValueChanged += CheckBox_ValueChanged);
 
             UIHelper.FindLogicalChildren<SynRichTextBox>(this)
-                .Where(c => c.GetName().StartsWith(StringPool.ReadPackedString(543252)))
+                .Where(c => c.Name.StartsWith(StringPool.ReadPackedString(543252)))
                 .ForEach(r => r.KeyUp += (_, __) => CheckCanBeFinished());
 
             SetVisibilityOfCommentaryBoxes();
@@ -38,7 +38,7 @@ namespace GarlaLio.Documents
             // Only visible comment boxes with the prefixed name are required; hidden ones are
             // ignored even when empty.
             return UIHelper.FindLogicalChildren<SynRichTextBox>(this)
-                .Any(c => c.IsVisible && c.GetName().StartsWith(StringPool.ReadPackedString(543252)) && c.IsEmpty) == false;
+                .Any(c => c.IsVisible && c.Name.StartsWith(StringPool.ReadPackedString(543252)) && c.IsEmpty()) == false;
         }
 
         // ==================== EVENT HANDLERS ====================
@@ -59,10 +59,10 @@ namespace GarlaLio.Documents
         {
             bool istDokOk = false;
 
-            var parentPage = this.GetParentBasicPage<PrueffeldMainBasicPage>();
+            var parentPage = ParentPage as PrueffeldMainBasicPage;
             if (parentPage != null)
             {
-                var risikoPage = parentPage.GetPageByType<InhaerentesRisikoPage>();
+                var risikoPage = parentPage.Pages.OfType<InhaerentesRisikoPage>().FirstOrDefault();
                 if (risikoPage != null)
                 {
                     if (risikoPage.HatBrandgefahr || risikoPage.HatExplosionsUndStaubexplosionsgefahr)
@@ -74,19 +74,19 @@ namespace GarlaLio.Documents
             // Pages with a fire or explosion risk show the first status and conclusion hint, and
             // all others show the result and conclusion status instead; exactly one of each pair
             // is visible.
-            FirstStatusTextBlock.Visibility = istDokOk.xVis();
-            ConclusionHintTextBlock.Visibility = istDokOk.xVis();
-            ResultTextBlock.Visibility = (istDokOk == true ? false.xVis() : true.xVis());
-            ConclusionStatusTextBlock.Visibility = (istDokOk == true ? false.xVis() : true.xVis());
+            FirstStatusTextBlock.Visibility = istDokOk.ToVisibility();
+            ConclusionHintTextBlock.Visibility = istDokOk.ToVisibility();
+            ResultTextBlock.Visibility = (istDokOk == true ? false.ToVisibility() : true.ToVisibility());
+            ConclusionStatusTextBlock.Visibility = (istDokOk == true ? false.ToVisibility() : true.ToVisibility());
         }
 
         private void FillChecksAccordingToRisk()
         {
-            var parentPage = this.GetParentBasicPage<PrueffeldMainBasicPage>();
+            var parentPage = ParentPage as PrueffeldMainBasicPage;
 
             if (parentPage != null)
             {
-                var risikoPage = parentPage.GetPageByType<InhaerentesRisikoPage>();
+                var risikoPage = parentPage.Pages.OfType<InhaerentesRisikoPage>().FirstOrDefault();
                 if (risikoPage != null)
                 {
                     // Only values whose name has the given prefix and whose section matches the
@@ -105,7 +105,7 @@ namespace GarlaLio.Documents
                         // plus "_3" targets "soEinUnwichtigeRisiken_3".
                         var groupName = risik.ValueName.Replace(StringPool.ReadPackedString(239682), "soEinUnwichtigeRisiken");
                         var groupBoxIrrelevant = UIHelper.FindLogicalChildren<SynGroupBox>(this).
-                            FirstOrDefault(c => c.GetName() == groupName);
+                            FirstOrDefault(c => c.Name == groupName);
 
                         // A null value, or a name with no matching group box, leaves that group's
                         // visibility as it was.
@@ -148,16 +148,16 @@ namespace GarlaLio.Documents
         private void FillChomment()
         {
             var chechedCheckboxes = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
-                .Where(c => c.IsChecked == true && c.GetName() != string.Empty)
+                .Where(c => c.IsChecked == true && c.Name != string.Empty)
                 .ToList();
 
             // The summary reflects a choice only when a visible, checked box with that name exists
             // anywhere on the page, so checks inside collapsed groups are still counted if the box
             // itself is Visible.
-            Choice1CheckBox.IsChecked = chechedCheckboxes.Any(c => c.GetName() == "cb_1_1" && c.Visibility == Visibility.Visible);
-            Choice2CheckBox.IsChecked = chechedCheckboxes.Any(c => c.GetName() == "cb_1_2" && c.Visibility == Visibility.Visible);
-            Choice3CheckBox.IsChecked = chechedCheckboxes.Any(c => c.GetName() == "cb_1_3" && c.Visibility == Visibility.Visible);
-            Choice4CheckBox.IsChecked = chechedCheckboxes.Any(c => c.GetName() == "cb_1_4" && c.Visibility == Visibility.Visible);
+            Choice1CheckBox.IsChecked = chechedCheckboxes.Any(c => c.Name == "cb_1_1" && c.Visibility == Visibility.Visible);
+            Choice2CheckBox.IsChecked = chechedCheckboxes.Any(c => c.Name == "cb_1_2" && c.Visibility == Visibility.Visible);
+            Choice3CheckBox.IsChecked = chechedCheckboxes.Any(c => c.Name == "cb_1_3" && c.Visibility == Visibility.Visible);
+            Choice4CheckBox.IsChecked = chechedCheckboxes.Any(c => c.Name == "cb_1_4" && c.Visibility == Visibility.Visible);
 
             SignatureControl.IsEnabled = CheckCanBeFinished();
 
@@ -180,7 +180,7 @@ namespace GarlaLio.Documents
                 {
                     // A checkbox is selected when its name equals the stored content; others in
                     // the group are left unchanged, so nothing is unchecked here.
-                    if (cb.GetName() == content)
+                    if (cb.Name == content)
                     {
                         cb.IsChecked = true;
                     }
@@ -191,15 +191,15 @@ namespace GarlaLio.Documents
         private bool AreAllChecksFilled()
         {
             var irrelevants = UIHelper.FindLogicalChildren<SynGroupBox>(this)
-                .Where(c => c.GetName().StartsWith("soEinUnwichtigeRisiken") && c.Visibility == Visibility.Visible);
+                .Where(c => c.Name.StartsWith("soEinUnwichtigeRisiken") && c.Visibility == Visibility.Visible);
 
             foreach (var irrelevant in irrelevants)
             {
                 // A visible group counts as answered when at least one of the four choices is
                 // checked; a page with no visible groups counts as complete.
                 var checkedChecks = UIHelper.FindLogicalChildren<SynRadioCheckBox>(irrelevant)
-                    .Where(c => (c.GetName() == "cb_1_1" || c.GetName() == "cb_1_2" ||
-                        c.GetName() == "cb_1_3" || c.GetName() == "cb_1_4") && c.IsChecked == true).ToList();
+                    .Where(c => (c.Name == "cb_1_1" || c.Name == "cb_1_2" ||
+                        c.Name == "cb_1_3" || c.Name == "cb_1_4") && c.IsChecked == true).ToList();
 
                 if (checkedChecks.Count == 0)
                 {
@@ -212,22 +212,22 @@ namespace GarlaLio.Documents
 
         public override bool CheckCanBeFinished()
         {
-            SignatureControl.ClearErrorMessage();
+            SignatureControl.ClearOpenTasks();
             if (AreAllChecksFilled() == false)
             {
                 // When both checks fail, the comments message below overwrites this one, so only
                 // one error is shown.
-                SignatureControl.ErrorMessage = AMProg.Language.c002e_CB_not_verified;
+                SignatureControl.AddOpenTask(Res.CbNotVerified);
             }
 
             if (AreAllCommentariesFilled() == false)
             {
-                SignatureControl.ErrorMessage = AMProg.Language.c0031_Provide_all_comments;
+                SignatureControl.AddOpenTask(Res.ProvideAllComments);
             }
 
             // The third argument is passed as false; the two checks above only set the error
             // message, and the returned result comes from the grouped handler.
-            return CheckCanBeFinishedHandlerGrouped(this, SignatureControl, false);
+            return !SignatureControl.HasOpenTasks;
         }
     }
 }

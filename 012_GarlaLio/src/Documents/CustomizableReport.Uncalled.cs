@@ -11,15 +11,6 @@ namespace GarlaLio.Documents
 {
     public partial class CustomizableReport
     {
-        public Attachment CombinedAttachment
-        {
-            get
-            {
-                var attachment = GetCombinedAttachment();
-                return attachment;
-            }
-        }
-
         public object GetViewer()
         {
             object? viewer = null;
@@ -33,36 +24,6 @@ namespace GarlaLio.Documents
             return viewer;
         }
 
-        private Attachment? GetCombinedAttachment()
-        {
-            return GetAttachment(WpDocument.Id);
-        }
-
-        public static Attachment? GetAttachment(Guid wpDocumentId)
-        {
-            Attachment? attachment = null;
-            var setting = Db.GetSettings().FirstOrDefault(x =>
-                !string.IsNullOrEmpty(x.Value) && x.DefaultDocumentId == wpDocumentId);
-            int parsedValue;
-            if (setting != null)
-            {
-                if (int.TryParse(setting.Value, out parsedValue))
-                {
-                    if (parsedValue != 0)
-                    {
-                        var templateSetting = Db.GetSettings().GetCombinedTemplateSetting(setting);
-                        if (templateSetting != null && !string.IsNullOrEmpty(templateSetting.Value))
-                        {
-                            var value = new Guid(templateSetting.Value!);
-                            using WpSoftDatabase db = new WpSoftDatabase(GlobalVarsDataAccess.ConnectionString);
-                            attachment = db.Attachments.FirstOrDefault(x => x.Id.Equals(value));
-                        }
-                    }
-                }
-            }
-
-            return attachment;
-        }
 
     }
 }

@@ -41,6 +41,15 @@ namespace GarlaLio.Documents
             }
         }
 
+        public Attachment CombinedAttachment
+        {
+            get
+            {
+                var attachment = GetCombinedAttachment();
+                return attachment;
+            }
+        }
+
         public int GetReportType()
         {
             return GetReportType(WpDocument.Id);
@@ -123,6 +132,37 @@ namespace GarlaLio.Documents
                 d.WpDefaultDocumentId == wpDocumentId &&
                 d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss!.Id);
             return result;
+        }
+
+        private Attachment? GetCombinedAttachment()
+        {
+            return GetAttachment(WpDocument.Id);
+        }
+
+        public static Attachment? GetAttachment(Guid wpDocumentId)
+        {
+            Attachment? attachment = null;
+            var setting = WpSettingsManager.Instance.Settings.FirstOrDefault(x =>
+                !string.IsNullOrEmpty(x.Value) && x.DomainId == wpDocumentId);
+            int parsedValue;
+            if (setting != null)
+            {
+                if (int.TryParse(setting.Value, out parsedValue))
+                {
+                    if (parsedValue != 0)
+                    {
+                        var templateSetting = WpSettingsManager.Instance.Settings.GetCombinedTemplateSetting(setting);
+                        if (templateSetting != null && !string.IsNullOrEmpty(templateSetting.Value))
+                        {
+                            var value = new Guid(templateSetting.Value!);
+                            using WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
+                            attachment = db.Attachments.FirstOrDefault(x => x.Id.Equals(value));
+                        }
+                    }
+                }
+            }
+
+            return attachment;
         }
 
         public virtual bool RoundValues

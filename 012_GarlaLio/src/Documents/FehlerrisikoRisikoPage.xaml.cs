@@ -147,52 +147,6 @@ namespace GarlaLio.Documents
             return base.CheckCanBeFinished(this, DocumentSignature, _Documentation != null);
         }
 
-        private void AdjustPrueffeldVisibility(string prueffeldName, bool makeVisible)
-        {
-            SynGroupBox gb = UIHelper.FindLogicalChildren<SynGroupBox>(this).FirstOrDefault(x => x.Name == prueffeldName);
-            if (gb != null)
-            {
-                if (makeVisible)
-                    gb.Visibility = Visibility.Visible;
-                else
-                    gb.Visibility = Visibility.Collapsed;
-            }
-        }
-
-        private double GetWeightedFehlerrisiko()
-        {
-            double returnval = 0;
-            PrueffeldMainBasicPage wpf = MasterPage.Instance.AktuellerFall;
-
-            if (wpf != null)
-            {
-                WpBasicPage wp = wpf._DocumentPageValue;
-
-                if (wp != null)
-                {
-                    WpDocumentValue fr = wp.documentValues.FirstOrDefault(x => x._Attribute.Name == WpBasicPage.FINALEFUNDRISIKO);
-                    if (fr != null)
-                    {
-                        returnval = Convert.ToDouble(fr._Value);
-                    }
-
-                    IEnumerable<TextBlock> textblocks = UIHelper.FindLogicalChildren<TextBlock>(this).Where(x => x.Name == "cb4b792cd777f64cc574cbc6444f4f98c");
-                    foreach (TextBlock textBlock in textblocks)
-                    {
-                        if (returnval > 0)
-                        {
-                            textBlock.Text = returnval.ToString("N0");
-                        }
-                        else
-                        {
-                            textBlock.Text = "";
-                        }
-                    }
-                }
-            }
-            return returnval;
-        }
-
         private void ShowAttachments()
         {
             PrueffeldMainBasicPage wpf = MasterPage.Instance.AktuellerFall;
@@ -231,14 +185,6 @@ namespace GarlaLio.Documents
             RefreshErrorDisplay();
         }
 
-        private void Page_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
-        {
-            if (e.NewValue is bool && (bool)e.NewValue)
-            {
-                RefreshErrorDisplay();
-            }
-        }
-
         private void Pruefungserweiterung_Ja_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             SynRadioCheckBox rcb = sender as SynRadioCheckBox;
@@ -255,36 +201,6 @@ namespace GarlaLio.Documents
             if (rcb != null)
             {
                 UpdatePageVisibility();
-            }
-        }
-
-        public void ResetEinzelfallPage()
-        {
-            PrueffeldMainBasicPage wpf = MasterPage.Instance.AktuellerFall;
-
-            if (wpf != null)
-            {
-                EinzelfallPruefungBasicPage efp = wpf.AktuellerEinzelfall;
-                if (efp != null)
-                {
-                    AdjustEinzelfallVisibility(efp.GetType().Name, false);
-                }
-            }
-        }
-
-        public void ResetAllPruefungserweiterungen()
-        {
-            string[] names = new string[]
-             {
-                        FallAnnahmeLeistungsPflichtBasicPage.name,
-                        FallMassnahmenPage.name,
-                        FallKomplexeAbschlussprüfungBasicPage.name,
-                        FallAnlagenbuchhaltungBasicPage.name,
-                    };
-
-            foreach (string name in names)
-            {
-                ResetPrueffelder(name + "PEE");
             }
         }
 

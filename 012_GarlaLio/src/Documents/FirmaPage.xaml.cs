@@ -31,20 +31,7 @@ namespace GarlaLio.Documents
 
     #region Properties
 
-    public new string Title =>
-      Mdi.GetMdi ().UsesAlternativeTitle
-        ? Properties.Strings.FirmaPage_AlternativeTitle
-        : Properties.Strings.FirmaPage_Title;
-
     protected override bool HasAttachmentBox => false;
-
-    /// <summary>
-    /// Any value other than false, including null, counts as using the previous annual report when
-    /// the year is an Anlaufjahr or a shortened fiscal period.
-    /// </summary>
-    protected bool UsePreviousJahresabschluss =>
-      (IsAnlaufjahr () || IsAbgekuerzterFiskalzeitraum ())
-      && GetJahresabschluss ().Uses_Other_Firmenname_When_First_Jahresabschluss != false;
 
     #endregion Properties
 
@@ -64,18 +51,18 @@ namespace GarlaLio.Documents
         OptionsGroupBox.Visibility = Visibility.Collapsed;
       }
 
-      WpSoftDatabase db = new WpSoftDatabase (MigrationHandler.GetConnectionStringBuilder ());
+      WpSoftDatabase db = new WpSoftDatabase (WpSingleton.Instance.BuildCurrentConnectionString ());
 
       try
       {
-        db.LoadEntity (GetMandant ());
-        db.LoadEntity (GetJahresabschluss ());
+        db.Attach (GetMandant ());
+        db.Attach (GetJahresabschluss ());
         InitMasks ();
         ReferenceDatePicker.IsEnabled = true;
         WpSettingsManager wpSettingsManager = WpSettingsManager.GetWpSettingsManager ();
         WpSetting showVorjahresstichtag =
-          wpSettingsManager.GetSettingFromDatabase (
-            Properties.Strings.WpSetting_Key_FirmaPage_ShowVorjahresstichtag, HierarchyLevels.AnnualReport);
+          wpSettingsManager.GetJapSetting (
+            Properties.Strings.WpSetting_Key_FirmaPage_ShowVorjahresstichtag);
         // The setting narrows the date pickers only when it exists and parses as a bool; otherwise
         // the reference date stays enabled as set just above.
         if ( showVorjahresstichtag != null
@@ -85,7 +72,7 @@ namespace GarlaLio.Documents
           ReferenceDatePicker.IsEnabled = isEnabled;
           PreviousReferenceDatePicker.IsEnabled = isEnabled;
         }
-        wpSettingsManager.SaveSettings ();
+        wpSettingsManager.SaveAll ();
         UpdateFinishEnabled ();
       }
       finally
@@ -117,10 +104,10 @@ namespace GarlaLio.Documents
       Mandant mandant = GetMandant ();
       WpSettingsManager wpSettingsManager = WpSettingsManager.GetWpSettingsManager ();
       TxtAuditorName.Text = mandant.AuditorName;
-      TxtCompanyName.Text = mandant.CompanyName;
-      TxtPostalCode.Text = mandant.PostalCode;
-      TxtStreet.Text = mandant.Street;
-      TxtCity.Text = mandant.City;
+      TxtCompanyName.Text = mandant.MandantName;
+      TxtPostalCode.Text = mandant.Plz;
+      TxtStreet.Text = mandant.Strasse;
+      TxtCity.Text = mandant.Ort;
       TxtHours.Text = mandant.UsedHours;
       RadioPrimaryOption.IsChecked = mandant.PrimaryOption.GetValueOrDefault ();
       RadioQuaternaryOption.IsChecked = mandant.QuaternaryOption.GetValueOrDefault ();
@@ -130,9 +117,9 @@ namespace GarlaLio.Documents
       TxtOtherReason.Text = mandant.OtherReason;
       ReferenceDatePicker.SelectedDate = jahresabschluss.Stichtag;
 
-      if ( jahresabschluss.Vorjahresabschluss != null )
+      if ( jahresabschluss.PreviousJahresabschluss != null )
       {
-        PreviousReferenceDatePicker.SelectedDate = jahresabschluss.Vorjahresabschluss.Stichtag;
+        PreviousReferenceDatePicker.SelectedDate = jahresabschluss.PreviousJahresabschluss.Stichtag;
       }
 
       masks.ForEach (
@@ -146,14 +133,14 @@ namespace GarlaLio.Documents
 
       // The own-accounts setting is written only once per annual report, guarded by the
       // Initialized key; later loads keep whatever SaveMasks stored.
-      if ( !wpSettingsManager.HasSetting (
-             Properties.Strings.WpSetting_Key_FirmaPage_HasOwnJahresabschlussInitialized, HierarchyLevels.AnnualReport ) )
+      if ( !wpSettingsManager.ExistsJapSetting (
+             Properties.Strings.WpSetting_Key_FirmaPage_HasOwnJahresabschlussInitialized ) )
       {
         WpSetting hasOwnJahresabschluss =
-          wpSettingsManager.GetSettingFromDatabase (
-            Properties.Strings.WpSetting_Key_FirmaPage_HasOwnJahresabschluss, HierarchyLevels.AnnualReport);
+          wpSettingsManager.GetJapSetting (
+            Properties.Strings.WpSetting_Key_FirmaPage_HasOwnJahresabschluss);
         hasOwnJahresabschluss.Value = MandantYesOption.IsChecked.ToString ();
-        wpSettingsManager.SaveSettings ();
+        wpSettingsManager.SaveAll ();
       }
 
       MandantDetailsPanel.Visibility = MandantYesOption.IsChecked ? Visibility.Visible : Visibility.Collapsed;
@@ -165,15 +152,15 @@ namespace GarlaLio.Documents
       Mandant mandant = GetMandant ();
       WpSettingsManager wpSettingsManager = WpSettingsManager.GetWpSettingsManager ();
       mandant.AuditorName = TxtAuditorName.Text;
-      mandant.CompanyName = TxtCompanyName.Text;
-      mandant.PostalCode = TxtPostalCode.Text;
-      mandant.Street = TxtStreet.Text;
-      mandant.City = TxtCity.Text;
+      mandant.MandantName = TxtCompanyName.Text;
+      mandant.Plz = TxtPostalCode.Text;
+      mandant.Strasse = TxtStreet.Text;
+      mandant.Ort = TxtCity.Text;
       WpSetting hasOwnJahresabschluss =
-        wpSettingsManager.GetSettingFromDatabase (
-          Properties.Strings.WpSetting_Key_FirmaPage_HasOwnJahresabschluss, HierarchyLevels.AnnualReport);
+        wpSettingsManager.GetJapSetting (
+          Properties.Strings.WpSetting_Key_FirmaPage_HasOwnJahresabschluss);
       hasOwnJahresabschluss.Value = MandantYesOption.IsChecked.ToString ();
-      wpSettingsManager.SaveSettings ();
+      wpSettingsManager.SaveAll ();
       // Hours are trimmed on save, so a value of "  12 " is stored as "12".
       mandant.UsedHours = TxtHours.Text.Trim ();
       mandant.PrimaryOption = RadioPrimaryOption.IsChecked;
@@ -183,14 +170,14 @@ namespace GarlaLio.Documents
       mandant.NoneOption = RadioNoneOption.IsChecked;
       mandant.OtherReason = TxtOtherReason.Text;
       jahresabschluss.Stichtag = ReferenceDatePicker.SelectedDate;
-      if ( jahresabschluss.Vorjahresabschluss != null )
+      if ( jahresabschluss.PreviousJahresabschluss != null )
       {
         if ( PreviousReferenceDatePicker.SelectedDate.HasValue )
         {
           // The previous-year entity is loaded into this context only when a date is picked, so
           // that only then its Stichtag change is tracked for saving.
-          db.LoadEntity ( jahresabschluss.Vorjahresabschluss );
-          jahresabschluss.Vorjahresabschluss.Stichtag = PreviousReferenceDatePicker.SelectedDate;
+          db.Attach ( jahresabschluss.PreviousJahresabschluss );
+          jahresabschluss.PreviousJahresabschluss.Stichtag = PreviousReferenceDatePicker.SelectedDate;
         }
       }
     }
@@ -205,39 +192,39 @@ namespace GarlaLio.Documents
 
     private void UpdateFinishEnabled ()
     {
-      SignaturePanel.CanSign = CheckCanBeFinished ();
+      SignaturePanel.CanBeFinished = CheckCanBeFinished ();
     }
 
     public override bool CheckCanBeFinished ()
     {
-      SignaturePanel.CancelInfoMessageCollection ();
+      SignaturePanel.ClearOpenTasks ();
       if ( string.IsNullOrEmpty ( TxtCompanyName.Text ) )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_FirmenbezeichnungIsRequired );
       }
 
       if ( string.IsNullOrEmpty ( TxtCity.Text ) )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_CityIsRequired );
       }
 
       if ( string.IsNullOrEmpty ( TxtStreet.Text ) )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_StreetIsRequired );
       }
 
       if ( string.IsNullOrEmpty ( TxtPostalCode.Text ) )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_PostalCodeIsRequired );
       }
 
       if ( string.IsNullOrEmpty ( TxtAuditorName.Text ) )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_AuditorNameIsRequired );
       }
 
@@ -250,13 +237,13 @@ namespace GarlaLio.Documents
            && !RadioTertiaryOption.IsChecked
            && ( !RadioNoneOption.IsChecked || string.IsNullOrEmpty ( TxtOtherReason.Text ) ) )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_Uses_Other_Firmenname_IsNotChecked );
       }
 
       if ( ReferenceDatePicker.SelectedDate == null )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_StichtagIsNotChecked );
       }
 
@@ -266,12 +253,12 @@ namespace GarlaLio.Documents
         // being visible only in that case in InitPage.
         if ( PreviousReferenceDatePicker.SelectedDate == null )
         {
-          SignaturePanel.AddInfoMessageToCollection (
+          SignaturePanel.AddOpenTask (
             Properties.Strings.InfoMessage_PageNotCompleted_VorjahrestichtagIsNotChecked );
         }
-        else if ( !PreviousReferenceDatePicker.IsValid() )
+        else if ( !PreviousReferenceDatePicker.SelectedDateIsValid )
         {
-          SignaturePanel.AddInfoMessageToCollection (
+          SignaturePanel.AddOpenTask (
             Properties.Strings.InfoMessage_PageNotCompleted_VorjahrestichtagIsNotChecked_Validation );
         }
       }
@@ -281,16 +268,16 @@ namespace GarlaLio.Documents
       if ( ( !MandantYesOption.IsChecked && !MandantNoOption.IsChecked )
            || MandantYesOption.IsChecked && string.IsNullOrWhiteSpace ( TxtHours.Text ) )
       {
-        SignaturePanel.AddInfoMessageToCollection (
+        SignaturePanel.AddOpenTask (
           Properties.Strings.InfoMessage_PageNotCompleted_HasOwnJahresabschlussIsNotChecked );
       }
 
-      return CheckFinishElementVisibility ( SignaturePanel, true );
+      return !SignaturePanel.HasOpenTasks;
     }
 
     public override void SavePage ()
     {
-      WpSoftDatabase db = new WpSoftDatabase (MigrationHandler.GetConnectionStringBuilder ());
+      WpSoftDatabase db = new WpSoftDatabase (WpSingleton.Instance.BuildCurrentConnectionString ());
       try
       {
         // SaveMasks copies the form into the loaded entities before the checks below run, so the
@@ -298,30 +285,30 @@ namespace GarlaLio.Documents
         SaveMasks ( db );
         // The checks run in order and each one stops the save at its first failure, so only one
         // message box is shown per attempt.
-        if ( string.IsNullOrEmpty ( GetMandant ().CompanyName ) )
+        if ( string.IsNullOrEmpty ( GetMandant ().MandantName ) )
         {
-          SynMessageBoxResult result = MessageBoxWrapper.ShowMessageBox (
+          SynMessageBoxResult result = SynMessageBox.Show (
             Properties.Strings.InfoMessage_Missing_MandantLabel,
             Properties.Strings.MessageBoxWrapper_Title_WarningCaption,
-            MessageBoxButtonEnum.OKButton, SynMessageBoxIcons.Exclamation );
+            MessageBoxButton.OK, SynMessageBoxIcons.Exclamation );
           return;
         }
 
-        if ( db.MandantNameAlreadyExists ( GetMandant () ) )
+        if ( db.Exists ( GetMandant () ) )
         {
-          SynMessageBoxResult result = MessageBoxWrapper.ShowMessageBox (
+          SynMessageBoxResult result = SynMessageBox.Show (
             Properties.Strings.InfoMessage_Invalid_MandantLabel,
             Properties.Strings.MessageBoxWrapper_Title_WarningCaption,
-            MessageBoxButtonEnum.OKButton, SynMessageBoxIcons.Exclamation );
+            MessageBoxButton.OK, SynMessageBoxIcons.Exclamation );
           return;
         }
 
         if ( !ReferenceDatePicker.SelectedDate.HasValue )
         {
-          SynMessageBoxResult result = MessageBoxWrapper.ShowMessageBox (
+          SynMessageBoxResult result = SynMessageBox.Show (
             Properties.Strings.InfoMessage_DateStichtagIsInvalid,
             Properties.Strings.MessageBoxWrapper_Title_WarningCaption,
-            MessageBoxButtonEnum.OKButton, SynMessageBoxIcons.Exclamation );
+            MessageBoxButton.OK, SynMessageBoxIcons.Exclamation );
           return;
         }
 
@@ -329,20 +316,20 @@ namespace GarlaLio.Documents
         {
           if ( !PreviousReferenceDatePicker.SelectedDate.HasValue )
           {
-            SynMessageBoxResult result = MessageBoxWrapper.ShowMessageBox (
+            SynMessageBoxResult result = SynMessageBox.Show (
               Properties.Strings.InfoMessage_DateVorjahrstichtagIsInvalid,
               Properties.Strings.MessageBoxWrapper_Title_WarningCaption,
-              MessageBoxButtonEnum.OKButton, SynMessageBoxIcons.Exclamation );
+              MessageBoxButton.OK, SynMessageBoxIcons.Exclamation );
             return;
           }
         }
 
         if ( db.HasDateRangeIntersections ( GetMandant (), GetJahresabschluss () ) )
         {
-          SynMessageBoxResult result = MessageBoxWrapper.ShowMessageBox (
+          SynMessageBoxResult result = SynMessageBox.Show (
             Properties.Strings.InfoMessage_Invalid_DateRange_Intersected,
             Properties.Strings.MessageBoxWrapper_Title_WarningCaption,
-            MessageBoxButtonEnum.OKButton, SynMessageBoxIcons.Exclamation );
+            MessageBoxButton.OK, SynMessageBoxIcons.Exclamation );
           return;
         }
 
@@ -351,27 +338,27 @@ namespace GarlaLio.Documents
         if ( MandantYesOption.IsChecked
              && string.IsNullOrEmpty ( TxtHours.Text ) )
         {
-          MessageBoxWrapper.ShowMessageBox (
+          SynMessageBox.Show (
             Properties.Strings.InfoMessage_MissingMandantIncome,
             Properties.Strings.MessageBoxWrapper_Title_WarningCaption,
-            MessageBoxButtonEnum.OKButton, SynMessageBoxIcons.Exclamation );
+            MessageBoxButton.OK, SynMessageBoxIcons.Exclamation );
           return;
         }
 
-        db.LoadEntity ( GetMandant () );
-        db.LoadEntity ( GetJahresabschluss () );
+        db.Attach ( GetMandant () );
+        db.Attach ( GetJahresabschluss () );
         try
         {
           UpdateChangeInformation ();
           db.SaveChanges ();
-          Mdi.GetMdi ().CentralEventHandler.On_Data_Has_Been_Saved ();
+          RaisePageSavedEvent ();
         }
         catch ( Exception exception )
         {
-          SynMessageBoxResult result = MessageBoxWrapper.ShowMessageBox (
+          SynMessageBoxResult result = SynMessageBox.Show (
             string.Format ( Properties.Strings.InfoMessage_DatabaseErrorFormat, exception.Message ),
             Properties.Strings.MessageBoxWrapper_Title_ErrorCaption,
-            MessageBoxButtonEnum.OKButton, SynMessageBoxIcons.Exclamation );
+            MessageBoxButton.OK, SynMessageBoxIcons.Exclamation );
         }
 
         DateTime? stichtag = ReferenceDatePicker.SelectedDate;
@@ -387,9 +374,28 @@ namespace GarlaLio.Documents
 
       // This runs only when no check returned early; the returns inside the try skip it, although
       // the finally block still disposes the database.
-      Mdi.GetMdi ().AggregateAllChanges ();
-      Mdi.GetMdi ().CentralEventHandler.On_Versionized_Data_Has_Been_Changed ();
+      MainWindow.Instance?.RefreshAll ();
     }
+
+    // The client and year-end the page edits are the ones open in the program.
+    private Mandant GetMandant () => WpSingleton.Instance.CurrentMandant;
+
+    private Jahresabschluss GetJahresabschluss () => WpSingleton.Instance.CurrentJahresabschluss;
+
+    // The start-up year (opening balance) of the company.
+    private bool IsAnlaufjahr () => GetJahresabschluss ().IsStartup == true;
+
+    // The value these would set (Uses_Other_Firmenname_When_First_Jahresabschluss) exists in no
+    // entity of this program, and no file shows what they do: they change nothing.
+    private void InitUsePreviousJahresabschluss () { }
+
+    private void RefreshUsePreviousJahresabschluss (DateTime? stichtag) { }
+
+    // No file shows what an option click does to the used-hours input: it changes nothing.
+    private void CheckUncheckUsedHoursInput (SynRadioCheckBox synRadioCheckBox) { }
+
+    // The client's edit date is the change information it holds.
+    private void UpdateChangeInformation () { GetMandant ().BearbeitetAm = DateTime.Now; }
 
     #endregion Methods
 
@@ -416,11 +422,11 @@ namespace GarlaLio.Documents
 
         // If the previous-year date was cleared, any option click puts the stored previous-year
         // Stichtag back into the picker.
-        if ( GetJahresabschluss ().Vorjahresabschluss != null )
+        if ( GetJahresabschluss ().PreviousJahresabschluss != null )
         {
           if ( PreviousReferenceDatePicker.SelectedDate == null )
           {
-            PreviousReferenceDatePicker.SelectedDate = GetJahresabschluss ().Vorjahresabschluss.Stichtag;
+            PreviousReferenceDatePicker.SelectedDate = GetJahresabschluss ().PreviousJahresabschluss.Stichtag;
           }
         }
 
@@ -437,9 +443,9 @@ namespace GarlaLio.Documents
       if ( !ReferenceDatePicker.IsEnabled )
       {
         e.Handled = true;
-        MessageBoxWrapper.ShowMessageBox (
+        SynMessageBox.Show (
           Properties.Strings.MessageBoxWrapper_WarningMessage_StichtagIsLocked,
-          Properties.Strings.MessageBoxWrapper_Title_StichtagIsLockedCaption, MessageBoxButtonEnum.OKButton,
+          Properties.Strings.MessageBoxWrapper_Title_StichtagIsLockedCaption, MessageBoxButton.OK,
           SynMessageBoxIcons.Exclamation );
       }
     }
@@ -450,9 +456,9 @@ namespace GarlaLio.Documents
       // the picker is reset to that report's Stichtag, so the date cannot be edited by hand.
       if ( !GetJahresabschluss ().SourceId.HasValue )
       {
-        if ( GetJahresabschluss ().Vorjahresabschluss != null )
+        if ( GetJahresabschluss ().PreviousJahresabschluss != null )
         {
-          PreviousReferenceDatePicker.SelectedDate = GetJahresabschluss ().Vorjahresabschluss.Stichtag;
+          PreviousReferenceDatePicker.SelectedDate = GetJahresabschluss ().PreviousJahresabschluss.Stichtag;
           e.Handled = true;
         }
       }

@@ -547,12 +547,6 @@ namespace GarlaLio.Documents
 
         public bool ShowAlternativeApDeckblatt { get; set; }
         
-        /// <summary>
-        /// Requires RiscVariant zero, non-blank ReportData, and a process flow other than
-        /// Variante3b.
-        /// </summary>
-        public bool IsIsaMandatory => RiscVariant == 0 && string.IsNullOrWhiteSpace(ReportData) == false && GetSelectedProcessFlowMinVersion() != Version.Variante3b;
-
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
             UpdateRiskEvaluation();

@@ -58,7 +58,7 @@ namespace GarlaLio.Documents
             var mainPrueffeldPage = ParentPage as PrueffeldMainBasicPage;
             if (mainPrueffeldPage != null)
             {
-                var risikenPage = mainPrueffeldPage.RisikoPage as InhaerentesRisikoPage;
+                var risikenPage = mainPrueffeldPage.InhaerentesRisikoPage as InhaerentesRisikoPage;
 
                 if (risikenPage != null)
                 {
@@ -84,7 +84,7 @@ namespace GarlaLio.Documents
   
             if (mainPrueffeldPage != null)
             {
-                var risikoPage = mainPrueffeldPage.RisikoPage;
+                var risikoPage = mainPrueffeldPage.InhaerentesRisikoPage;
 
                 if (risikoPage != null)
                 {
@@ -168,7 +168,7 @@ namespace GarlaLio.Documents
 
             // The signature state must be refreshed before the conclusion visibility. Both read
             // the same group visibility that was just set by RefreshInhaerentesRisikoVisibility.
-            Signature.CanBeSigned = CheckCanBeFinished();
+            Signature.CanBeFinished = CheckCanBeFinished();
             ConclusionGroup.Visibility = GetDefaultBestimmungsMethodValue() ? Visibility.Visible : Visibility.Collapsed;
         }
 
@@ -221,7 +221,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private bool CheckInhaerentesBemerkungen()
         {
-            return !UIHelper.FindLogicalChildren<SynRichTextBox>(this).Any(rtb => rtb.IsVisible && rtb.Name.Contains("SynRich") && string.IsNullOrWhiteSpace(rtb.TextValue));
+            return !UIHelper.FindLogicalChildren<SynRichTextBox>(this).Any(rtb => rtb.IsVisible && rtb.Name.Contains("SynRich") && string.IsNullOrWhiteSpace(rtb.Text));
         }
 
         /// <summary>
@@ -230,19 +230,19 @@ namespace GarlaLio.Documents
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            Signature.ResetErrors();
+            Signature.ClearOpenTasks();
 
             if (!GetDefaultBestimmungsMethodValue())
             {
-                Signature.AddError("Please make a selection in every section.");
+                Signature.AddOpenTask("Please make a selection in every section.");
             }
 
             if (!CheckInhaerentesBemerkungen())
             {
-                Signature.AddError("Please fill in all text fields.");
+                Signature.AddOpenTask("Please fill in all text fields.");
             }
 
-            return WpPrueffeldHelper.CheckPageBlockValid(this, Signature, true);
+            return !Signature.HasOpenTasks;
         }
     }
 }

@@ -34,9 +34,9 @@ namespace GarlaLio.Documents
         /// </summary>
         public override void LoadPage()
         {
-            WpDocumentHelper.LoadWpDocument(this, Wpd);
+            base.LoadPage();
             InitContentVisibility();
-            UIHelper.FindLogicalChildren<FreifelderBasic>(this).ToList().ForEach(x => x.LeaveFreitext(true));
+            UIHelper.FindLogicalChildren<FreifelderBasic>(this).ToList().ForEach(x => x.CheckQuestionVisibility(true));
         }
 
         #endregion public override void LoadPage()
@@ -50,11 +50,11 @@ namespace GarlaLio.Documents
         public override void InitPage()
         {
             logger.DebugFormat(Properties.Resources.LogDebug_BeginNavigation, "InitPage", GetType().Name);
-            DateHelper.SetCurrentDate(this);
+            base.InitPage();
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(RegisterRiscCheckBox);
             var ctrlFreifelder = UIHelper.FindLogicalChildren<FreifelderBasic>(this).ToList();
             ctrlFreifelder.ForEach(RegisterFreifeld);
-            WpDocumentValueHelper.ValidatePage(this);
+            UpdateSignatureState();
             logger.DebugFormat(Properties.Resources.LogDebug_EndNavigation, "InitPage", GetType().Name);
         }
 
@@ -153,9 +153,9 @@ namespace GarlaLio.Documents
         public override void RefreshResult()
         {
             logger.DebugFormat(Properties.Resources.LogDebug_BeginNavigation, "RefreshResult", GetType().Name);
-            InitializeComponent();
+            (this as System.Windows.Markup.IComponentConnector)?.InitializeComponent();
             CheckResultVisibility();
-            WpDocumentValueHelper.RefreshPage(this);
+            UpdateSignatureState();
             logger.DebugFormat(Properties.Resources.LogDebug_EndNavigation, "RefreshResult", GetType().Name);
         }
 
@@ -167,11 +167,11 @@ namespace GarlaLio.Documents
 
         protected void InitContentVisibility()
         {
-            var bvPage = UIHelper.FindParent<WpBasicPage>(this);
+            var bvPage = UIHelper.TryFindParent<WpBasicPage>(this);
 
             if (bvPage != null)
             {
-                var wpd = bvPage.Wpd;
+                var wpd = bvPage.WpDocument;
 
                 // Without a loaded document every section keeps the visibility it already has.
                 if (wpd == null)
@@ -179,13 +179,13 @@ namespace GarlaLio.Documents
                     return;
                 }
 
-                var docValues = wpd.documentValues.Where(ctrlTmp => ctrlTmp.description.Equals(Properties.Settings.Default.PruefJahrMin)).ToList();
+                var docValues = wpd.WpDocumentValues.Where(ctrlTmp => ctrlTmp.PersistenceId.Equals(Properties.Settings.Default.PruefJahrMin)).ToList();
 
                 foreach (var ctrlTmp in docValues)
                 {
                     // The target panel's tag is the value's description joined with its stored
                     // value.
-                    var tagString = ctrlTmp.description + ctrlTmp.value;
+                    var tagString = ctrlTmp.PersistenceId + ctrlTmp.ControlValue;
                     var ctrlTmp2 = UIHelper.FindLogicalChildren<StackPanel>(this).FirstOrDefault(child => child.Tag.Equals(tagString));
 
                     if (ctrlTmp2 != null)
@@ -195,10 +195,10 @@ namespace GarlaLio.Documents
                         // default.
                         bool visibility = Validator.PruefJahrMin2018;
 
-                        if (ctrlTmp.value != null)
+                        if (ctrlTmp.ControlValue != null)
                         {
                             bool bVisible;
-                            if (Boolean.TryParse(ctrlTmp.value, out bVisible))
+                            if (Boolean.TryParse(ctrlTmp.ControlValue, out bVisible))
                             {
                                 visibility = bVisible;
                             }
@@ -222,11 +222,11 @@ namespace GarlaLio.Documents
         /// </summary>
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            if (EventHelper.SenderAndSender(sender) != null)
+            if (sender != null)
             {
                 try
                 {
-                    var checkbox = UIHelper.FindParent<SynRadioCheckBox>(sender);
+                    var checkbox = sender as SynRadioCheckBox;
                     var tag = checkbox.Tag.ToString();
                     var tagRtb = tag + Properties.Settings.Default.UiTagRtbPostfix;
 
@@ -239,7 +239,7 @@ namespace GarlaLio.Documents
                         // prüfe, ob bereits Rtb gefüllt ist
                         checkbox.IsChecked = ProgramHelper.IsChecked;
 
-                        var result = MessageBoxHelper.Show(Properties.Resources.DocumentMessageLossText_Titel, Properties.Resources.DocumentMessageLossText, MessageBoxButton.YesNo, MessageBoxImage.Information);
+                        var result = SynMessageBox.Show(Properties.Resources.DocumentMessageLossText, Properties.Resources.DocumentMessageLossText_Titel, MessageBoxButton.YesNo, SynMessageBoxIcons.Information);
                     }
 
                     // The result is recomputed on every change, even when the message box was
@@ -300,7 +300,7 @@ namespace GarlaLio.Documents
                     if (groupboxTmp.Tag.ToString().Equals(Properties.Settings.Default.UiTagResultValue))
                     {
                         var richtextboxprüft = UIHelper.FindLogicalChildren<SynRichTextBox>(groupboxTmp).FirstOrDefault(richtext => richtext.Tag.ToString().Equals(Properties.Settings.Default.UiTagRiscValueValue));
-                        if ((richtextboxprüft != null) && (SynHelper.IsSynRichTextbox_NotEmpty(richtextboxprüft)))
+                        if ((richtextboxprüft != null) && (!String.IsNullOrEmpty(richtextboxprüft.Text)))
                         {
                             continue;
                         }
@@ -351,17 +351,17 @@ namespace GarlaLio.Documents
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            WpDocumentSignature hs1 = UIHelper.FindParent<WpDocumentSignature>(this);
+            WpDocumentSignature hs1 = UIHelper.FindLogicalChildren<WpDocumentSignature>(this).FirstOrDefault();
 
             if (hs1 == null)
                 return false;
 
             if (CalculateRiskCategory() == false)
             {
-                hs1.SetValue(SignatureHelper.UastHerstellerProperty, Properties.Settings.Default.SignatureDocIncompleteTag);
+                hs1.AddOpenTask(Properties.Settings.Default.SignatureDocIncompleteTag);
             }
 
-            return DocumentValueHelper.DocumentValueIsValid(this, hs1, Convert.ToBoolean(Properties.Settings.Default.CheckForFinish));
+            return !hs1.HasOpenTasks;
         }
 
         #endregion public override void CheckCanBeFinished
@@ -404,7 +404,7 @@ namespace GarlaLio.Documents
 
             // This runs on every recompute, so the stored signature value follows each change in
             // the answers.
-            DocumentValueHelper.UpdateDocumentValue(WpDocumentSignature.ToCurrentWpDocumentSignature(this), SignatureHelper.GetUstaValue(this));
+            UpdateSignatureState();
         }
 
         #endregion CheckResultVisibility
@@ -443,7 +443,7 @@ namespace GarlaLio.Documents
                             // but only when the filtered sequence has more than
                             // Validator.HundertPercentDefault groups. Count() runs the
                             // logical-tree query again on each pass.
-                            if ((richtextboxprüft != null) && (SynHelper.IsSynRichTextbox_NotEmpty(richtextboxprüft)))
+                            if ((richtextboxprüft != null) && (!String.IsNullOrEmpty(richtextboxprüft.Text)))
                                 if (item.Count() > Validator.HundertPercentDefault)
                                 {
                                     sumRisk -= Validator.HundertPercentDefault;
@@ -527,13 +527,30 @@ namespace GarlaLio.Documents
         /// </summary>
         private void RegisterFreifeld(FreifelderBasic freifeld)
         {
-            freifeld.FreitextChanged += (s, e) =>
+            freifeld.QuestionTextChanged += (s, e) =>
             {
                 CheckResultVisibility();
             };
         }
 
         #endregion RegisterFreifeld
+
+        #region UpdateSignatureState
+
+        /// <summary>
+        /// The page's signature control follows the completeness check (the WpBasicPage way:
+        /// signature.CanBeFinished = CheckCanBeFinished()).
+        /// </summary>
+        private void UpdateSignatureState()
+        {
+            var signature = UIHelper.FindLogicalChildren<WpDocumentSignature>(this).FirstOrDefault();
+            if (signature != null)
+            {
+                signature.CanBeFinished = CheckCanBeFinished();
+            }
+        }
+
+        #endregion UpdateSignatureState
 
         #endregion Private Methods
     }

@@ -52,7 +52,7 @@ namespace GarlaLio.Documents
 
 		public override void InitPage()
 		{
-			Holders.SingletonHolder1033.Initialize(this);
+			base.InitPage();
 			System.Collections.Generic.IEnumerator<SynRadioCheckBox> enumerator = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).GetEnumerator();
 			try
 			{

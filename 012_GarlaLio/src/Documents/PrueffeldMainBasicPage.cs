@@ -1,6 +1,5 @@
 using log4net;
 using Syncfusion.DocIO.DLS;
-using Syncfusion.DocIO.DLS.Convertors;
 using Syncfusion.DocIO;
 using MinoTia;
 using System.ComponentModel;
@@ -20,7 +19,7 @@ namespace GarlaLio.Documents
 {
     #region public class PrueffeldMainBasicPage : WpBasicPage
 
-    public class PrueffeldMainBasicPage : WpBasicPage
+    public partial class PrueffeldMainBasicPage : WpBasicPage
     {
         private static readonly ILog Logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
@@ -58,7 +57,7 @@ namespace GarlaLio.Documents
         {
             // Polls every 100 ms with no timeout, so the worker never finishes if initialisation
             // never completes.
-            while(!IsInitalized)
+            while(!IsPageInitialized)
             {
                 System.Threading.Thread.Sleep(100);
             }
@@ -108,12 +107,12 @@ namespace GarlaLio.Documents
                 RefreshSubPages(this, "RisikoZielbestimmung");
                 RefreshSubPages(this, "PrueffeldAP");
             }
-            else if(sender is FehlerrisikoPage)
+            else if(sender is GarlaLio.Documents.FehlerrisikoRisikoPage)
             {
                 RefreshSubPages(this, "PrueffeldAP");
                 RefreshSubPages(this, "PrueffeldAP");
             }
-            else if(sender is KonzessionenEinzelfallPage)
+            else if(sender is Konzessionen.EinzelfallPruefungPage)
             {
                 RefreshSubPages(this, "PrueffeldAP");
             }
@@ -129,7 +128,7 @@ namespace GarlaLio.Documents
         {
             var tabItems = this.FindLogicalChildren<TabItem>();
             // Returns null when no tab with that name exists; callers check for null.
-            return tabItems.FirstOrDefault(tabItem => MinoTia.UIHelper.GetName(tabItem) == name);
+            return tabItems.FirstOrDefault(tabItem => tabItem.Name == name);
         }
         #endregion
 
@@ -140,10 +139,10 @@ namespace GarlaLio.Documents
         {
             // Major is an int, so the nullable double is never null; the check only rejects
             // versions below 16. Version.Parse throws on a string it cannot parse.
-            double? majorVersion = Version.Parse(DocIOVersionProvider.GetDocIONetAssemblyVersion()).Major;
+            double? majorVersion = Version.Parse(typeof(Syncfusion.DocIO.DLS.WordDocument).Assembly.GetName().Version.ToString()).Major;
             if(majorVersion == null || majorVersion < 16)
             {
-                MessageBoxExtensions.Show("Um diese Komponente nutzen zu können ist ein Upgrade erforderlich.\n\nBitte wägen Sie mit Ihrem Northwind-Betreuer ab, ob dies ggf. für noch weitere Komponenten sinnvoll sein kann.",
+                SynMessageBox.Show("Um diese Komponente nutzen zu können ist ein Upgrade erforderlich.\n\nBitte wägen Sie mit Ihrem Northwind-Betreuer ab, ob dies ggf. für noch weitere Komponenten sinnvoll sein kann.",
                                             "Information", MessageBoxButton.OK, SynMessageBoxIcons.Warning);
                 return false;
             }
@@ -151,181 +150,6 @@ namespace GarlaLio.Documents
             return base.CanPageBeOpened();
         }
         #endregion
-
-        public bool NoLowRiscPflichtEinzelfragen
-        {
-            get
-            {
-                // Stays true when the single-case page is absent, has no data manager, or has no
-                // matching answer.
-                var value = true;
-
-                if(EinzelfallPruefungPage != null)
-                {
-                    // A page marked as not applying yields false here, not the true of a page that
-                    // is absent, so callers must treat "absent" and "not applicable" differently.
-                    if(EinzelfallPruefungPage.DoesPageNotApply)
-                    {
-                        return false;
-                    }
-
-                    var documentDataManager = EinzelfallPruefungPage.GetDataManager();
-
-                    IEnumerable<WpDocumentValue> lowRiscValues
-                        = documentDataManager?.documentValues.Where(docValue => docValue.Assertion?.SourceDataRef == "inputPolo"
-                            && docValue.Value?.Data == "1e6c10f8-5522-417f-9d05-a1be88f27cf0");
-
-                    if(lowRiscValues != null)
-                    {
-                        foreach(var entry in lowRiscValues)
-                        {
-                            if(entry?.Assertion?.Data is "inputField"
-                                || entry?.Assertion?.Data is "verifiedInputField")
-                            {
-                                value = false;
-                            }
-                        }
-                    }
-                }
-
-                return value;
-            }
-        }
-
-        public bool NoLowRiscFreiwilligeEinzelfragen
-        {
-            get
-            {
-                // Three checks run in order and each may overwrite the result, so the last
-                // applicable one decides: the justification group box check below can turn a false
-                // from the earlier checks back into true.
-                var value = true;
-
-                // Without the inherent risk page the other checks are skipped entirely, even if
-                // the single-case page exists.
-                if(InhaerentesRisikoPage == null)
-                {
-                    return true;
-                }
-
-                var risiko = InhaerentesRisikoPage.GetDataManager().documentValues.FirstOrDefault(docValue => docValue.Assertion.SourceDataRef == "riskRange");
-
-                if(risiko != null && risiko.Assertion != null)
-                {
-                    // Compared case-insensitively here, while the required-questions property
-                    // compares the same reference with exact case.
-                    if(risiko.Assertion.Data.Equals("1e6c10f8-5522-417f-9d05-a1be88f27cf0", StringComparison.OrdinalIgnoreCase))
-                    {
-                        value = false;
-                    }
-                }
-
-                if(EinzelfallPruefungPage != null)
-                {
-                    if(!EinzelfallPruefungPage.DoesPageNotApply)
-                    {
-                        var risikojustierungRadioCheckboxen = EinzelfallPruefungPage.FindLogicalChildren<SynRadioCheckBox>().Where(checkBox => MinoTia.UIHelper.GetName(checkBox) is "cbRisikoJustierung");
-
-                        var risikojustierungList = EinzelfallPruefungPage.GetDataManager().documentValues.Where(docValue => docValue.Assertion.SourceDataRef == "risikojustierung").ToList();
-
-                        // Both the stored adjustment values and the matching checkboxes must
-                        // number more than one; a single value or a single checkbox leaves the
-                        // result unchanged.
-                        if(1 < risikojustierungList.Count() && risikojustierungRadioCheckboxen != null)
-                        {
-                            if(1 < risikojustierungRadioCheckboxen.Count())
-                            {
-                                foreach(var radioCheckbox in risikojustierungRadioCheckboxen)
-                                {
-                                    var tag = radioCheckbox.Tag as string;
-
-                                    if(!string.IsNullOrEmpty(tag))
-                                    {
-                                        // Tags may carry braces around the reference; they are
-                                        // stripped so the value matches the stored data ref, which
-                                        // is compared without braces.
-                                        tag = tag.Replace("{", "").Replace("}", "");
-
-                                        if(risikojustierungList.Any(riskValue => riskValue.Value.DataRef == tag))
-                                        {
-                                            value = false;
-                                            break;
-                                        }
-                                    }
-                                }
-                            }
-                        }
-                    }
-                }
-
-                if(EinzelfallPruefungPage != null)
-                {
-                    if (EinzelfallPruefungPage.DoesPageNotApply == false)
-                    {
-                        var riskAdjustmentList = EinzelfallPruefungPage.GetDataManager().documentValues.Where(docValue => docValue.Assertion.SourceDataRef == "inputRiskAdjustment").ToList();
-
-                        // More than one risk adjustment entry sets false, but only while a group
-                        // box named GroupBoxJustification exists on the page; without it the
-                        // result is forced back to true.
-                        if(riskAdjustmentList.Count() > 1)
-                        {
-                            value = false;
-
-                            bool groupBoxesCount = EinzelfallPruefungPage.FindLogicalChildren<SynGroupBox>().FirstOrDefault(groupBox => MinoTia.UIHelper.GetName(groupBox) == "GroupBoxJustification") != null;
-
-                            if(groupBoxesCount == false)
-                            {
-                                value = true;
-                            }
-                        }
-                    }
-                }
-
-                return value;
-            }
-        }
-
-        public int RiscValue
-        {
-            get
-            {
-                // Stays 0 when the inherent risk page is absent, the value is missing, or the text
-                // is not an integer, so 0 means both "unknown" and a real zero.
-                int result = 0;
-
-                if(InhaerentesRisikoPage != null)
-                {
-                    var documentDataManager = InhaerentesRisikoPage.GetDataManager();
-
-                    WpDocumentValue documentValue = documentDataManager?.documentValues.FirstOrDefault(docValue => docValue.Assertion.SourceDataRef == "riskRange");
-
-                    if(documentValue != null && documentValue.Assertion?.Data != null)
-                    {
-                        // TryParse already writes 0 on failure; the else branch restates that.
-                        if(int.TryParse(documentValue.Assertion.Data, out result))
-                        {
-                            // Do nothing
-                        }
-                        else
-                        {
-                            result = 0;
-                        }
-                    }
-                    else
-                    {
-                        result = 0;
-                    }
-                }
-
-                return result;
-            }
-        }
-
-        /// <summary>
-        /// Needs both a risk value of at least 5 and the focus flag on the inherent risk page; a
-        /// page of another type counts as not focused.
-        /// </summary>
-        public bool IsSchwerpunktposition => RiscValue >= 5 && (InhaerentesRisikoPage as InhaerentesRisikoPage)?.IsFocusPosition == true;
 
 
         #region protected void OnSubPageResultChanged(object sender, RoutedEventArgs e)
@@ -349,15 +173,15 @@ namespace GarlaLio.Documents
                 {
                     // All tabs of the sending page lose the aggregated warning mark first, so at
                     // most one tab carries it afterwards.
-                    aggregatedWarningTabItems.ToList().ForEach(tabItem => MinoTia.UIHelper.SetIsAggregatedWarningTab(tabItem, false));
+                    aggregatedWarningTabItems.ToList().ForEach(tabItem => SetIsAggregatedWarningTab(tabItem, false));
 
-                    if(IsInitalized)
+                    if(IsPageInitialized)
                     {
                         // First throws when no tab has an initialised page, so this relies on at
                         // least one initialised sub-page existing once this page is initialised.
-                        var myTabItem = aggregatedWarningTabItems.First(tabItem => GetPageFromTabItem(tabItem)?.IsInitalized == true);
-                        var mergedPage = GetPageFromTabItem(myTabItem);
-                        MinoTia.UIHelper.SetIsAggregatedWarningTab(myTabItem, true);
+                        var myTabItem = aggregatedWarningTabItems.First(tabItem => GetPageOfTabItem(tabItem)?.IsPageInitialized == true);
+                        var mergedPage = GetPageOfTabItem(myTabItem);
+                        SetIsAggregatedWarningTab(myTabItem, true);
                         mergedPage?.RafreshAggregatedWarning(true);
                         UpdateText4TabItemHeader(myTabItem);
                     }
@@ -384,14 +208,14 @@ namespace GarlaLio.Documents
             {
                 // The tab update runs only when the result changes before this page is
                 // initialised; once initialised nothing here is done.
-                if(!IsInitalized)
+                if(!IsPageInitialized)
                 {
                     var workerThread = new System.Threading.ThreadStart(() =>
                                                                         {
                                                                             // This delegate is run through Dispatcher.Invoke, so
                                                                             // the wait loop runs on the UI thread and blocks it
                                                                             // until the flag flips.
-                                                                            while(!IsInitalized)
+                                                                            while(!IsPageInitialized)
                                                                             {
                                                                                 System.Threading.Thread.Sleep(100);
                                                                             }
@@ -404,8 +228,8 @@ namespace GarlaLio.Documents
                                                                                     // The focus tab is enabled for every risk range;
                                                                                     // only ranges 2 to 4 also reset the back-page
                                                                                     // reference of the dependent tabs.
-                                                                                    MinoTia.UIHelper.SetIsDisabled(focusTabItem, false);
-                                                                                    switch (page.RiskRange)
+                                                                                    focusTabItem.IsEnabled = true;
+                                                                                    switch (page.RiscVariant)
                                                                                     {
                                                                                         case 2:
                                                                                         case 3:
@@ -414,12 +238,12 @@ namespace GarlaLio.Documents
                                                                                                 var einzelfallPruefung = GetTabItemByName("TabItemEinzelPruefungsfall");
                                                                                                 if (einzelfallPruefung != null)
                                                                                                 {
-                                                                                                    var editable = this.EditorVisualizationMode == EditorVisualizationMode.Editable;
+                                                                                                    var editable = this.IsEnabled;
 
                                                                                                     // "false && editable" is always false, so the
                                                                                                     // back-page reference is cleared whatever the edit
                                                                                                     // mode.
-                                                                                                    MinoTia.UIHelper.SetIsBackPageReference(einzelfallPruefung, false && editable);
+                                                                                                    SetIsBackPageReference(einzelfallPruefung, false && editable);
 
                                                                                                     // Called without a null check, unlike the control
                                                                                                     // and error risk pages below.
@@ -428,37 +252,37 @@ namespace GarlaLio.Documents
 
                                                                                                     if (Logger.IsWarnEnabled)
                                                                                                     {
-                                                                                                        Logger.Warn(string.Format("RiskRange={0} // IsBackPageRef:{1}", page.RiskRange, MinoTia.UIHelper.GetIsBackPageReference(einzelfallPruefung)));
+                                                                                                        Logger.Warn(string.Format("RiskRange={0} // IsBackPageRef:{1}", page.RiscVariant, GetIsBackPageReference(einzelfallPruefung)));
                                                                                                     }
                                                                                                 }
 
                                                                                                 var kontrollPage = GetTabItemByName("TabItemInholIntKontrollverfahren");
                                                                                                 if (kontrollPage != null)
                                                                                                 {
-                                                                                                    var editable = this.EditorVisualizationMode == EditorVisualizationMode.Editable;
+                                                                                                    var editable = this.IsEnabled;
 
-                                                                                                    MinoTia.UIHelper.SetIsBackPageReference(kontrollPage, false && editable);
+                                                                                                    SetIsBackPageReference(kontrollPage, false && editable);
                                                                                                     KontrollRisikoPage?.RefreshUsabilityOfControls();
                                                                                                     KontrollRisikoPage?.ToggleWarningVisibility();
 
                                                                                                     if (Logger.IsWarnEnabled)
                                                                                                     {
-                                                                                                        Logger.Warn(string.Format("RiskRange={0} // IsBackPageRef:{1}", page.RiskRange, MinoTia.UIHelper.GetIsBackPageReference(kontrollPage)));
+                                                                                                        Logger.Warn(string.Format("RiskRange={0} // IsBackPageRef:{1}", page.RiscVariant, GetIsBackPageReference(kontrollPage)));
                                                                                                     }
                                                                                                 }
 
                                                                                                 var fehlerRisikoPage = GetTabItemByName("TabItemFehlerrisiko");
                                                                                                 if (fehlerRisikoPage != null)
                                                                                                 {
-                                                                                                    var editable = this.EditorVisualizationMode == EditorVisualizationMode.Editable;
+                                                                                                    var editable = this.IsEnabled;
 
-                                                                                                    MinoTia.UIHelper.SetIsBackPageReference(fehlerRisikoPage, false && editable);
+                                                                                                    SetIsBackPageReference(fehlerRisikoPage, false && editable);
                                                                                                     FehlerrisikoRisikoPage?.RefreshUsabilityOfControls();
                                                                                                     FehlerrisikoRisikoPage?.ToggleWarningVisibility();
 
                                                                                                     if (Logger.IsWarnEnabled)
                                                                                                     {
-                                                                                                        Logger.Warn(string.Format("RiskRange={0} // IsBackPageRef:{1}", page.RiskRange, MinoTia.UIHelper.GetIsBackPageReference(fehlerRisikoPage)));
+                                                                                                        Logger.Warn(string.Format("RiskRange={0} // IsBackPageRef:{1}", page.RiscVariant, GetIsBackPageReference(fehlerRisikoPage)));
                                                                                                     }
                                                                                                 }
 
@@ -485,35 +309,6 @@ namespace GarlaLio.Documents
         }
         #endregion
 
-
-        #region public void RefreshSubPage(WpBasicPage subPage)
-
-        public void RefreshSubPage(WpBasicPage subPage)
-        {
-            // The async lambda runs as an Action, so exceptions after the first await reach the
-            // catch here rather than the dispatcher; the caller is not told when the refresh ends.
-            Action refreshAction = async () =>
-            {
-                var mySubPage = subPage;
-
-                try
-                {
-                    // The data manager is uploaded before page changes are triggered, so the page
-                    // recalculates from the reloaded values.
-                    await UploadDataManager(mySubPage, true);
-
-                    mySubPage.TriggerPageChanges();
-                }
-                catch(Exception ex)
-                {
-                    Logger.Error($"RefreshSubPage(WpBasicPage subPage)->Exception: {ex.Message}{ex.StackTrace}");
-                }
-            };
-
-            // Background priority lets pending input and rendering run before the refresh.
-            var myOperation = Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, refreshAction);
-        }
-        #endregion
 
 
         #region public WpBasicPage InhaerentesRisikoPage
@@ -562,13 +357,53 @@ namespace GarlaLio.Documents
         #endregion
 
 
+        #region private void RefreshSubPages(WpBasicPage page, string contextId = null)
+
+        /// <summary>
+        /// Reloads and re-applies the stored result of the page's sub-pages: all of them, or those
+        /// created for the given context id.
+        /// </summary>
+        private void RefreshSubPages(WpBasicPage page, string contextId = null)
+        {
+            foreach(var subPage in page.Pages.Where(subPage => subPage != null && (contextId == null || subPage.ContextId == contextId)).ToList())
+            {
+                subPage.RefreshResult(true);
+            }
+        }
+        #endregion
+
+
+        #region tab markers (IsAggregatedWarningTab, IsBackPageReference)
+
+        /// <summary>
+        /// Marks the one tab of a sub-page that carries the aggregated warning.
+        /// </summary>
+        public static readonly DependencyProperty IsAggregatedWarningTabProperty =
+            DependencyProperty.RegisterAttached("IsAggregatedWarningTab", typeof(bool), typeof(PrueffeldMainBasicPage), new PropertyMetadata(false));
+
+        public static void SetIsAggregatedWarningTab(DependencyObject element, bool value) => element.SetValue(IsAggregatedWarningTabProperty, value);
+
+        public static bool GetIsAggregatedWarningTab(DependencyObject element) => (bool)element.GetValue(IsAggregatedWarningTabProperty);
+
+        /// <summary>
+        /// Marks a tab whose page refers back to the inherent risk page.
+        /// </summary>
+        public static readonly DependencyProperty IsBackPageReferenceProperty =
+            DependencyProperty.RegisterAttached("IsBackPageReference", typeof(bool), typeof(PrueffeldMainBasicPage), new PropertyMetadata(false));
+
+        public static void SetIsBackPageReference(DependencyObject element, bool value) => element.SetValue(IsBackPageReferenceProperty, value);
+
+        public static bool GetIsBackPageReference(DependencyObject element) => (bool)element.GetValue(IsBackPageReferenceProperty);
+        #endregion
+
+
         #region protected WpBasicPage FindPageByContextId(string contextId)
 
         protected WpBasicPage FindPageByContextId(string contextId)
         {
             // Matches the page's document template against the context id exactly; returns the
             // first match or null when none exists.
-            return Pages.FirstOrDefault(page => MinoTia.UIHelper.GetDocumentTemplate(page) == contextId);
+            return Pages.FirstOrDefault(page => page.ContextId == contextId);
         }
         #endregion
     }

@@ -3,6 +3,7 @@ using Holders;
 using System.Collections.Generic;
 using System.Linq;
 using GarlaLio.Accounting.Reports.Musterbericht;
+using MusterberichtMainPage = GarlaLio.Documents.Musterbericht.MusterberichtMainPage;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
 
@@ -47,7 +48,7 @@ namespace GarlaLio.Reports
                 if (mainPage != null)
                 {
                     // If the main page has no PDF path, it contributes no pages.
-                    var pdfFile = mainPage.GeneratePdf(Context.Printer);
+                    var pdfFile = Context.Printer.PrintToPdf(mainPage, false);
                     if (!string.IsNullOrEmpty(pdfFile))
                     {
                         Context.PdfDocuments.Add(new PdfDocument(pdfFile));
@@ -84,7 +85,7 @@ namespace GarlaLio.Reports
                                                          customizablePage.GetReportType() == (int)ReportDataType.ArticlesTotals ||
                                                          customizablePage.GetReportType() == (int)ReportDataType.AccountBalances))
                         {
-                            var pdfDocument = Context.Printer.LoadAttachmentPdf(customizablePage.Content, customizablePage.GetReportType());
+                            var pdfDocument = Context.Printer.LoadAttachmentPdf(customizablePage.CombinedAttachment, customizablePage.GetReportType());
                             if (pdfDocument != null)
                                 Context.PdfDocuments.Add(pdfDocument);
                         }
@@ -92,14 +93,14 @@ namespace GarlaLio.Reports
                         {
                             var deckblattPage = Page as DeckblattPage;
                             // Bei Deckblattseite holen wir uns den Content zur DeckblattPage und erstellen hier einen PDFDokument-Wrapper
-                            if (deckblattPage != null && deckblattPage.HasContent() &&
-                                (deckblattPage.Type == (int)ReportDataType.AccountJournal ||
-                                 deckblattPage.Type == (int) ReportDataType.AccountJournalWithText ||
-                                 deckblattPage.Type == (int)ReportDataType.Articles ||
-                                 deckblattPage.Type == (int)ReportDataType.ArticlesTotals ||
-                                 deckblattPage.Type == (int)ReportDataType.AccountBalances))
+                            if (deckblattPage != null && deckblattPage.ExternalDocument != null &&
+                                (deckblattPage.GetReportType() == (int)ReportDataType.AccountJournal ||
+                                 deckblattPage.GetReportType() == (int) ReportDataType.AccountJournalWithText ||
+                                 deckblattPage.GetReportType() == (int)ReportDataType.Articles ||
+                                 deckblattPage.GetReportType() == (int)ReportDataType.ArticlesTotals ||
+                                 deckblattPage.GetReportType() == (int)ReportDataType.AccountBalances))
                             {
-                                var pdfDocument = Context.Printer.LoadAttachmentPdf(deckblattPage.Content, deckblattPage.Type);
+                                var pdfDocument = Context.Printer.LoadAttachmentPdf(deckblattPage.ExternalDocument, deckblattPage.GetReportType());
                                 if (pdfDocument != null)
                                     Context.PdfDocuments.Add(pdfDocument);
                             }

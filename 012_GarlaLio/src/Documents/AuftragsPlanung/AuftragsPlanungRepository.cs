@@ -8,6 +8,7 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM;
 using GarlaLio.MVVM.Trees;
+using GarlaLio.MVVM.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,9 @@ namespace GarlaLio.Documents.AuftragsPlanung
         public readonly string Tab1ContextId = "wpsoft.informationen-ueber-geschaeft-lauf-pruefung.epub";
 
         public AuftragsPlanungMainViewModel MainPage;
+
+        // The business year of the plan is the open year-end.
+        public Guid BusinessYearId { get { return WpSingleton.Instance.CurrentJahresabschluss.Id; } }
 
         public WpTreeRepository TreeRepository = new WpTreeRepository();
 
@@ -67,233 +71,7 @@ namespace GarlaLio.Documents.AuftragsPlanung
             protected set { _menuV = value; }
         }
 
-        private void SelectAssignedDocuments(List<WpDocument> documents)
-        {
-            if (WpDocumentFinder.IsAutoSelectionEnabled)
-            {
-                // Auto-selection only marks active, non-deleted documents below the root level
-                // whose default document is assignable and that have a tab or pop-up; it never
-                // clears a selection.
-                var filterDocuments = documents.Where(doc => doc.IsActive && !doc.IsDeleted && doc.Level > 0 && WpDocumentFinder.IsAssignableDocument(doc.WpDefaultDocumentId)).Where(HasAssignments);
-                foreach (var doc in filterDocuments)
-                {
-                    doc.IsSelected = true;
-                }
-            }
 
-            // A document is also selected when any other document in the list is related to it,
-            // whatever the auto-selection setting; deleted documents are skipped here.
-            foreach (var doc in documents.Where(doc => doc.IsDeleted == false))
-            {
-                if (documents.Any(other => IsRelatedDocument(other, doc)))
-                {
-                    doc.IsSelected = true;
-                }
-            }
-        }
-
-
-        /// <summary>
-        /// returns all documents in MenuV which differ from the stored documents
-        /// </summary>
-        /// <returns></returns>
-        public List<WpDocument> GetChangedMenuVDocuments(WpSoftDatabase db)
-        {
-            var tree = Tab1.Tree;
-            List<WpDocument> all = new List<WpDocument>();
-            List<WpDocument> changedDocuments = new List<WpDocument>();
-            List<WpDocTreeItem> descendants = new List<WpDocTreeItem>();
-
-            // alle Dokumente vom aktuellen Jahresabschluss holen
-            all = db.WpDocuments.Where(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
-
-            // Only the first category whose document is MenuV is used; when there is none the
-            // result is an empty list.
-            var root = tree.FindAllTreeItems<CategoryViewModel>().FirstOrDefault(ct => ct.Document.WpDefaultDocumentId == WpDefaultDocumentGuid.MenuV);
-            if (root != null)
-            {
-                foreach (var rootItem in root.Children)
-                {
-                    descendants.AddRange(tree.FindAllTreeItemsDFS<WpDocTreeItem>(rootItem));
-                }
-
-                foreach (var d in descendants)
-                {
-                    // Tree items without a data context are ignored and never reported as changed.
-                    if (!WpNullableHelper.HasNoValue(d.DataContext))
-                    {
-                        var doc = all.FirstOrDefault(current => current.Id == d.Document.Id);
-
-                        // A document counts as changed when it is not stored for the current
-                        // Jahresabschluss yet, or when its deleted flag differs from the stored
-                        // one; other field changes are not compared.
-                        if (doc != null)
-                        {
-                            if (d.Document.IsDeleted == doc.IsDeleted)
-                            {
-                                continue;
-                            }
-                        }
-
-                        changedDocuments.Add(d.Document);
-                    }
-                }
-            }
-
-            return changedDocuments;
-        }
-
-        public List<WpDocument> GetFilterDocuments(List<Guid> rootDocuments)
-        {
-            var tree = MainPage.Tab1.Tree;
-            var results = new List<WpDocument>();
-            foreach (var guid in rootDocuments)
-            {
-                // Each root GUID is expected to match a tree item; the first match is used as the
-                // start of the depth-first walk.
-                WpDocTreeItem root = tree.FindAllTreeItems<WpDocTreeItem>().FirstOrDefault(ct => ct.Document.WpDefaultDocumentId == guid);
-                var docs = tree.FindAllTreeItemsDFS<WpDocTreeItem>(root).Select(doc => doc.Document);
-                results.AddRange(docs);
-            }
-            return results;
-        }
-
-        public void AttachTab1(WpSoftDatabase db)
-        {
-            if (WpSingleton.Instance.RoleEditEnabled)
-            {
-                var changedDocuments = GetChangedMenuVDocuments(db);
-                // Changes under these five balance-sheet sections lock the Vorabdurchfuehrung form
-                // field further down.
-                var allDocs = GetFilterDocuments(new List<Guid>() { WpDefaultDocumentGuid.ImmaterielleVermoegensGegenstaende, WpDefaultDocumentGuid.Sachanlagen, WpDefaultDocumentGuid.Finanzanlagen, WpDefaultDocumentGuid.ForderungenSonstigeVgg, WpDefaultDocumentGuid.Verbindlichkeiten });
-
-                // Intersect compares the document instances themselves, so a match needs the same
-                // objects in both lists, not just equal ids.
-                var intersect = allDocs.Intersect(changedDocuments).ToList();
-                if (intersect.Count > 0)
-                {
-                    var className = typeof(VorabdurchfuehrungMPHPage).FullName;
-                    var vorabDocument = db.WpDocuments.FirstOrDefault(doc => doc.WpDefaultDocument.ClassName == className && doc.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
-                    if (vorabDocument != null)
-                    {
-                        var formalfeld = db.WpFormalfelds.FirstOrDefault(f => f.WpDocumentId == vorabDocument.Id);
-                        if (formalfeld != null)
-                        {
-                            formalfeld.Locked = true;
-                            db.Save(formalfeld);
-                        }
-                    }
-                }
-
-                var inventoryDocument = TreeRepository.Documents.FirstOrDefault(doc => doc.WpDefaultDocumentId == WpDefaultDocumentGuid.Vorraete);
-                if (inventoryDocument != null)
-                {
-                    // The inventory observation document is enabled and selected only while some
-                    // document is related to the inventory document, and it is written back only
-                    // when that changes its entity state.
-                    bool isInventoryUsed = TreeRepository.Documents.Any(doc => IsRelatedDocument(doc, inventoryDocument));
-                    var observationDocument = TreeRepository.Documents.FirstOrDefault(doc => doc.WpDefaultDocumentId == WpDefaultDocumentGuid.Inventurbeobachtung);
-                    if (observationDocument != null)
-                    {
-                        observationDocument.IsEnabled = isInventoryUsed;
-                        observationDocument.IsSelected = isInventoryUsed;
-                        if (observationDocument.EntityState != EntityState.Unchanged)
-                        {
-                            db.UpdateDocument(observationDocument);
-                            db.Save(observationDocument);
-                        }
-                    }
-                }
-            }
-        }
-
-        public bool SaveTab1(WpSoftDatabase db)
-        {
-            var tree = Tab1.Tree;
-            // Dirty tree items are saved before anything else, so the checks and deletions below
-            // see their current state.
-            var docs = tree.FindAllTreeItems<WpDocTreeItem>().Where(doc => doc.IsDirty).ToList();
-            docs.ForEach(d => tree.SaveTreeDocument(d, false));
-
-            var value = false;
-
-            // Checking any document on level 1 or 2 makes the continuation document visible and
-            // locks all its form fields as read-only.
-            if (tree.FindAllTreeItems<WpDocTreeItem>().Any(d => d.IsChecked && d.Document != null && d.Document.Level >= 1 && d.Document.Level <= 2))
-            {
-                var defaultDocument = WpDefaultDocumentFinder.GetByClassName("");
-                if (defaultDocument != null)
-                {
-                    // The continuation document returned here is used without a null check.
-                    var fortfuehrungDocument = WpAbschlussService.GetFortfuehrungDocument(defaultDocument, WpSingleton.Instance.CurrentJahresabschluss);
-                    fortfuehrungDocument.IsVisible = true;
-                    var formalfelds = WpFormalfeldService.GetAllFormalfeldByDokumentId(db, fortfuehrungDocument);
-                    foreach(var formalfeld in formalfelds)
-                    {
-                        formalfeld.Locked = true;
-                        formalfeld.IsReadOnly = true;
-                    }
-                    db.Save(formalfelds);
-                }
-            }
-
-            // The deleted list is copied before AttachTab1 and the tree save run, so the time and
-            // audit items of these documents can still be found afterwards.
-            var deletedDocuments = TreeRepository.DeletedDocuments.ToList();
-            AttachTab1(db);
-            db.Save(Tab1Formalfeld);
-
-            var deletedTimeItems = new List<TimeManagementItem>();
-            foreach (var deletedDocument in deletedDocuments)
-            {
-                // All time entries of a deleted document are removed from the database and from
-                // the in-memory list, so none are saved again further down.
-                deletedTimeItems.AddRange(TimeManagementItems.Where(t => t.WpDocumentId == deletedDocument.Id).ToList());
-            }
-            foreach (var item in deletedTimeItems)
-            {
-                db.Delete(item);
-            }
-            TimeManagementItems = TimeManagementItems.Except(deletedTimeItems).ToList();
-
-            var deletedAudits = new List<AuditStrategyItem>();
-            // AuditStrategies may be null, in which case audit cleanup and saving are skipped.
-            if (AuditStrategies != null)
-            {
-                foreach (var deletedDocument in deletedDocuments)
-                {
-                    deletedAudits.AddRange(AuditStrategies.Where(a => a.WpDocumentId == deletedDocument.Id).ToList());
-                }
-                foreach (var audit in deletedAudits)
-                {
-                    db.Delete(audit);
-                }
-                AuditStrategies = AuditStrategies.Except(deletedAudits).ToList();
-            }
-
-            // The result becomes true when a deleted document was already stored; documents that
-            // were only new are dropped without counting as a change.
-            value |= TreeRepository.DeletedDocuments.Any(newDoc => newDoc.EntityState != EntityState.New);
-            tree.Save();
-            // The tree and the repository are saved before the time and audit items, which are
-            // then saved per remaining document.
-            TreeRepository.Save(db);
-
-            foreach (var doc in TreeRepository.Documents)
-            {
-                db.Save(TimeManagementItems.Where(t => t.WpDocumentId == doc.Id).ToList());
-                if (AuditStrategies != null)
-                {
-                    // The result also becomes true when any audit entry is still new.
-                    value |= AuditStrategies.Any(x => x.EntityState == EntityState.New);
-                    db.Save(AuditStrategies.Where(a => a.WpDocumentId == doc.Id).ToList());
-                }
-            }
-
-            // True means stored documents were deleted or new audit entries were present during
-            // the save.
-            return value;
-        }
         #region Tab2
         #region creation
         /// <summary>
@@ -335,42 +113,11 @@ namespace GarlaLio.Documents.AuftragsPlanung
         private WpDocumentValue _honorar;
         public string Honorar
         {
-            get { return _honorar.Wert; }
-            set { _honorar.Wert = value; }
+            get { return _honorar.ControlValue; }
+            set { _honorar.ControlValue = value; }
         }
 
-        private WpDocumentValue _isTab2Enabled;
-        public bool IsTab2Enabled
-        {
-            get
-            {
-                if (WpSingleton.Instance.RoleEditEnabled)
-                {
-                    // Both "1" and "true" count as enabled, yet the setter writes bool.ToString(),
-                    // which gives "True" and matches neither, so the getter then reads false. The
-                    // flag is also always false without edit rights.
-                    return _isTab2Enabled.Wert == "1" || _isTab2Enabled.Wert == "true";
-                }
 
-                return false;
-            }
-            set { _isTab2Enabled.Wert = value.ToString(); }
-        }
-
-        private bool? _isAccountingReportEnabled = null;
-        public bool IsAccountingReportEnabled
-        {
-            get
-            {
-                if (_isAccountingReportEnabled is null)
-                {
-                    // Read once from the singleton and cached for the lifetime of this repository.
-                    _isAccountingReportEnabled = WpSingleton.Instance.HasBilanzGuV;
-                }
-
-                return (bool)_isAccountingReportEnabled;
-            }
-        }
 
         private WpDocumentValue _isLinkedBilanzZmValue;
         public bool IsLinkedBilanzZm
@@ -379,13 +126,13 @@ namespace GarlaLio.Documents.AuftragsPlanung
             {
                 // Only "1" counts as linked; any other stored text, including an empty one, reads
                 // as false.
-                return _isLinkedBilanzZmValue.Wert == "1";
+                return _isLinkedBilanzZmValue.ControlValue == "1";
             }
             set
             {
                 WpDocumentValue dv = _isLinkedBilanzZmValue;
                 string newValue = value ? "1" : "0";
-                dv.Wert = newValue;
+                dv.ControlValue = newValue;
             }
         }
 
@@ -394,13 +141,13 @@ namespace GarlaLio.Documents.AuftragsPlanung
         {
             get
             {
-                return _isLinkedGuvZmValue.Wert == "1";
+                return _isLinkedGuvZmValue.ControlValue == "1";
             }
             set
             {
                 WpDocumentValue dv = _isLinkedGuvZmValue;
                 string newValue = value ? "1" : "0";
-                dv.Wert = newValue;
+                dv.ControlValue = newValue;
             }
         }
 
@@ -409,39 +156,22 @@ namespace GarlaLio.Documents.AuftragsPlanung
         {
             get
             {
-                return _hasTab1ChangesText.Wert == "1";
+                return _hasTab1ChangesText.ControlValue == "1";
             }
             set
             {
                 WpDocumentValue dv = _hasTab1ChangesText;
                 string newValue = value ? "1" : "0";
-                dv.Wert = newValue;
+                dv.ControlValue = newValue;
             }
         }
 
-        private WpDocumentValue _tab1ChangesText;
-        public byte[] Tab1ChangesText
-        {
-            get
-            {
-                return _tab1ChangesText.Value;
-            }
-            set
-            {
-                // The value is assigned only when the bytes differ, so setting identical content
-                // keeps the entity unchanged.
-                if (!EnumerableHelpers.SequenceEqual(_tab1ChangesText.Value, value))
-                {
-                    _tab1ChangesText.Value = value;
-                }
-            }
-        }
 
         public bool HasUsedHours
         {
             get
             {
-                var usedHours = WpSingleton.Instance.CurrentJahresabschluss.HasUsedHours;
+                var usedHours = WpSingleton.Instance.CurrentJahresabschluss.IsUsedHourUsed;
                 // A missing value on the Jahresabschluss counts as no used hours.
                 return usedHours.GetValueOrDefault();
             }
@@ -481,7 +211,7 @@ namespace GarlaLio.Documents.AuftragsPlanung
         /// <returns></returns>
         public bool HasAssignments(WpDocument document)
         {
-            var result = document.HasTabOrPopUp;
+            var result = document.HasAssignments;
 
             return result;
         }
@@ -507,19 +237,13 @@ namespace GarlaLio.Documents.AuftragsPlanung
                 // documents without one.
                 newAs.WpDefaultDocumentId = defaultDocumentId.Value;
 
-                obj.WpJahresabschlussId = document.JahresabschlussId;
+                obj.JahresabschlussId = document.JahresabschlussId;
 
                 AuditStrategies.Add(obj);
             }
             return obj;
         }
 
-        public WpDocumentValue GetHourRate(Guid teamMemberId)
-        {
-            // The hour rate is a document value whose key is the rate category followed by the
-            // team member's GUID, stored in the Tab 1 context.
-            return GetDocumentValue(VariableCategory.PRUEFER_HOURRATE + teamMemberId.ToString(), Tab1ContextId);
-        }
 
         public List<TimeManagementItem> GetTimeManagementItems(WpDocument doc)
         {
@@ -534,17 +258,17 @@ namespace GarlaLio.Documents.AuftragsPlanung
                     // There is at most one entry per team member and document; missing ones start
                     // at zero planned and actual hours and are added to the shared list so
                     // SaveTab1 stores them.
-                    var timeManagementItem = TimeManagementItems.FirstOrDefault(t => t.PruefungsTeamMitgliedId == item.Model.Id && t.WpDocumentId == doc.Id);
+                    var timeManagementItem = TimeManagementItems.FirstOrDefault(t => t.PruefungsTeamMitgliedId == item.Member.Id && t.WpDocumentId == doc.Id);
                     if (timeManagementItem == null)
                     {
                         timeManagementItem = new TimeManagementItem();
-                        timeManagementItem.PlannedHours = 0;
-                        timeManagementItem.ActualHours = 0;
+                        timeManagementItem.EstimatedHours = 0;
+                        timeManagementItem.UsedHours = 0;
                         timeManagementItem.WpDocumentId = doc.Id;
-                        timeManagementItem.PruefungsTeamMitgliedId = item.Model.Id;
+                        timeManagementItem.PruefungsTeamMitgliedId = item.Member.Id;
                         // Documents without a default document are filed under the user-defined
                         // location.
-                        timeManagementItem.LocationId = doc.WpDefaultDocumentId ?? WpDefaultDocumentGuid.UserDefined;
+                        timeManagementItem.WpDefaultDocumentId = doc.WpDefaultDocumentId ?? WpDefaultDocumentGuid.UserDefined;
                         TimeManagementItems.Add(timeManagementItem);
                     }
 
@@ -571,11 +295,26 @@ namespace GarlaLio.Documents.AuftragsPlanung
             get { return MainPage.Tab2; }
         }
 
-        private bool IsHourRateChanged(TeamMemberViewModel vm)
+        // Tab n of the planning document (1 = planning, 2 = checklist); the planning tab is built on first use.
+        private readonly Dictionary<int, WpTabViewModel> _tabs = new Dictionary<int, WpTabViewModel>();
+
+        public WpTabViewModel QueryTab(int number)
         {
-            // Reading the rate goes through GetDocumentValue, which may create the value when it
-            // is missing.
-            return GetHourRate(vm.Model.Id).EntityState != EntityState.Unchanged;
-        }        
+            if (number == 1 && !_tabs.ContainsKey(1))
+            {
+                _tabs[1] = new AuftragsPlanungTab1ViewModel(this);
+            }
+            return _tabs.TryGetValue(number, out var tab) ? tab : null;
+        }
+
+        public AuftragsPlanungTab2ViewModel GetTab2(AuftragsPlanungMainViewModel main)
+        {
+            if (!_tabs.ContainsKey(2))
+            {
+                _tabs[2] = new AuftragsPlanungTab2ViewModel(this, main.Tab1);
+            }
+            return (AuftragsPlanungTab2ViewModel)_tabs[2];
+        }
+
     }
 }

@@ -152,5 +152,17 @@ namespace GarlaLio.Documents.Musterbericht
             InitialiereInhaltsverzeichnis();
             PrintAllPagesInOne(subPages, true);
         }
+
+        /// <summary>
+        /// Prints the given chapters as one document: the printer merges them into one PDF (with
+        /// footer when withFooter is set), which goes to the selected printer; no chapters, no print.
+        /// </summary>
+        private void PrintAllPagesInOne(List<WpBasicPage> pages, bool withFooter)
+        {
+            var printer = Helpers.PrintSignatures.GetSelectedPrinter();
+            var pdfFile = printer.PagesToPdf(GarlaLio.Reports.WpPrinter.GetPdfPath(GetType().Name, printer.Options.Orientation), pages, null, null, withFooter);
+            if (!string.IsNullOrEmpty(pdfFile))
+                printer.PrintPdfFile(pdfFile);
+        }
     }
 }

@@ -17,6 +17,11 @@ namespace GarlaLio.Konzern.Documents
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// The group company stands on its own (no group result needed); nothing sets it, so it is false.
+        /// </summary>
+        public bool IsSelbststaendig { get; set; }
         /// <summary>
         /// Called if page is initialized for the first time, to connect all toggle buttons with a method to handle user input.
         /// </summary>
@@ -35,7 +40,7 @@ namespace GarlaLio.Konzern.Documents
         /// </summary>
         protected override void UpdateVisibility()
         {
-            OptionsPanel.UpdateUI();
+            OptionsPanel.UpdateLayout();
 
             if (IsSelbststaendig)
             {
@@ -48,7 +53,7 @@ namespace GarlaLio.Konzern.Documents
                 ResultPlaceholder.Visibility = Visibility.Collapsed;
             }
             
-            SignatureControl.UpdateUI(IsFirma);
+            SignatureControl.RefreshMembers();
 
             
         }
@@ -64,10 +69,10 @@ namespace GarlaLio.Konzern.Documents
                 if (ExemptionOptionOne.IsChecked == false 
                     && ExemptionOptionTwo.IsChecked == false)
                 {
-                    SignatureControl.CollapseSignature();
+                    SignatureControl.Visibility = Visibility.Collapsed;
                 }
             }
-            var result = CheckCanBeFinishedIfVisible(SignatureControl);
+            var result = SignatureControl.Visibility != Visibility.Visible || !SignatureControl.HasOpenTasks;
             
             return result;
         }

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
+using GarlaLio.Konzern.Helpers;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -40,7 +41,7 @@ namespace GarlaLio.Konzern.Documents
                 ResultPlaceholder.Visibility = (Visibility)Config.ShowHelperTableUnternehmenKleiner5oder20pzHack;
             }
 
-            DocumentSignature.IsEnabled = IsEditable;
+            DocumentSignature.IsEnabled = IsEnabled;
         }
 
         public override bool CheckCanBeFinished()
@@ -51,15 +52,15 @@ namespace GarlaLio.Konzern.Documents
                 if (ConsolidationYesOption.IsChecked) // Ja
                 {
                     if (ResultOptionA.IsChecked == false && ResultOptionB.IsChecked == false) // Keine Angabe weil Ergebnis 0
-                        DocumentSignature.AddFieldMessage(StringsKo.PlausiKeineBilanzIAS27);
+                        DocumentSignature.AddOpenTask(StringsKo.PlausiKeineBilanzIAS27);
                 }
 
                 // Plausibilisierung: Hinweis, wenn K4 Nein und K6 Ja
                 if (ImpactOption14.IsChecked && ImpactOption19.IsChecked)
-                    DocumentSignature.AddFieldMessage(StringsKo.PlausiK4NichtPruefpflichtigK6GegenseitigeBeteiligung);
+                    DocumentSignature.AddOpenTask(StringsKo.PlausiK4NichtPruefpflichtigK6GegenseitigeBeteiligung);
             }
 
-            return Check.BaseCheckCanBeFinished(this, DocumentSignature, Config.HasIFRSHelpTable);
+            return base.CheckCanBeFinished() && !DocumentSignature.HasOpenTasks;
         }
 
     }

@@ -126,6 +126,11 @@ namespace GarlaLio.Konzern.Models
         [XmlIgnore]
         public bool IsBold { get; set; }
 
+        /// <summary>
+        /// The text id of an entry that has no Guid of its own (the new-group entry of KonzernBasicPage).
+        /// </summary>
+        public string IdString { get; set; }
+
         #endregion
 
         #region === M E T H O D S ===

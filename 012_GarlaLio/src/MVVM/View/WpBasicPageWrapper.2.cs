@@ -6,7 +6,7 @@ namespace GarlaLio.MVVM.View {
         public WpBasicPageWrapper() {
             // No new() constraint, so T lacking a public parameterless constructor fails here at
             // runtime.
-            InnerContent = Activator.CreateInstance<T>();
+            Content = Activator.CreateInstance<T>();
         }
     }
 }

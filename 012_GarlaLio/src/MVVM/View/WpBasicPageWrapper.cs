@@ -21,6 +21,22 @@ namespace GarlaLio.MVVM.View
     private ViewModelBase mvvmDataContext;
     private DelegateCommand printCommand;
 
+    /// <summary>The view model the wrapped page shows (a whole screen, or one tab of it: PopulatePages sets each tab's).</summary>
+    public ViewModelBase ContentWindow { get; set; }
+
+    /// <summary>The content as a document view model, and the screen it belongs to; written here, read by nothing else.</summary>
+    public WpViewModel ContentMainWindow { get; set; }
+
+    public ViewModelBase MainWindow { get; set; }
+
+    public string MainTitle { get; set; }
+
+    // No counterpart in this product: the update check runs once at start-up (MainWindow
+    // RunUpdateDoWork), and the local database and the server database are one (DatabaseType).
+    private void StartAutoUpdater() { }
+
+    private static void StartLocalDbSync() { }
+
     public WpBasicPageWrapper()
     {
       this.Loaded += new RoutedEventHandler(this.WpBasicPage_Loaded);
@@ -73,14 +89,14 @@ namespace GarlaLio.MVVM.View
       if (previousDataContext != null && previousDataContext as WpViewModel != null)
       {
         WpViewModel viewModel = previousDataContext as WpViewModel;
-        viewModel.RequestClosePage -= new EventHandler(this.OnRequestCloseWindow);
+        viewModel.RequestWindowClose -= new EventHandler(this.OnRequestCloseWindow);
         viewModel.IsFinishedChanged -= new WpViewModel.IsFinishedChangedHandler(this.OnContentIsFinishedChanged);
         viewModel.IsApprovedChanged -= new WpViewModel.IsApprovedChangedHandler(this.OnContentIsApprovedChanged);
       }
       if (this.ContentWindow as WpViewModel != null)
       {
         WpViewModel content = this.ContentWindow as WpViewModel;
-        content.RequestClosePage += new EventHandler(this.OnRequestCloseWindow);
+        content.RequestWindowClose += new EventHandler(this.OnRequestCloseWindow);
         content.IsFinishedChanged += new WpViewModel.IsFinishedChangedHandler(this.OnContentIsFinishedChanged);
         content.IsApprovedChanged += new WpViewModel.IsApprovedChangedHandler(this.OnContentIsApprovedChanged);
         this.ContentMainWindow = content;
@@ -93,9 +109,9 @@ namespace GarlaLio.MVVM.View
 
     public void NotifyIsFinishedAndApproved()
     {
-      this.OnPropertyChanged("IsMainPageApproved");
-      this.OnPropertyChanged("IsMainPageFinished");
-      this.OnPropertyChanged("IsPageApproved");
+      this.NotifyPropertyChanged("IsMainPageApproved");
+      this.NotifyPropertyChanged("IsMainPageFinished");
+      this.NotifyPropertyChanged("IsPageApproved");
     }
 
     private void OnContentIsFinishedChanged(WpViewModel viewModel, bool value)
@@ -128,7 +144,7 @@ namespace GarlaLio.MVVM.View
         {
           WpViewModel contentWindow = this.ContentWindow as WpViewModel;
           if (contentWindow != null)
-            return contentWindow.IsFinished;
+            return contentWindow.IsFinished();
         }
         return false;
       }
@@ -142,7 +158,7 @@ namespace GarlaLio.MVVM.View
         {
           WpViewModel contentWindow = this.ContentWindow as WpViewModel;
           if (contentWindow != null)
-            return contentWindow.IsAccepted;
+            return contentWindow.IsApproved();
         }
         return false;
       }
@@ -162,10 +178,10 @@ namespace GarlaLio.MVVM.View
           if (this.ContentWindow as WpTabbedViewModel != null)
           {
             WpTabbedViewModel contentWindow = this.ContentWindow as WpTabbedViewModel;
-            isPageFinished = ((IWpViewModel) contentWindow.SelectedTabViewModel).IsFinished;
+            isPageFinished = contentWindow.SelectedTab.IsFinished();
           }
           else if (this.ContentWindow as WpViewModel != null)
-            isPageFinished = (this.ContentWindow as WpViewModel).IsFinished;
+            isPageFinished = (this.ContentWindow as WpViewModel).IsFinished();
         }
         return isPageFinished;
       }
@@ -185,10 +201,10 @@ namespace GarlaLio.MVVM.View
           if (this.ContentWindow as WpTabbedViewModel != null)
           {
             WpTabbedViewModel contentWindow = this.ContentWindow as WpTabbedViewModel;
-            isPageApproved = ((IWpViewModel) contentWindow.SelectedTabViewModel).IsAccepted;
+            isPageApproved = contentWindow.SelectedTab.IsApproved();
           }
           else if (this.ContentWindow as WpViewModel != null)
-            isPageApproved = ((WpViewModel) this.ContentWindow).IsAccepted;
+            isPageApproved = ((WpViewModel) this.ContentWindow).IsApproved();
         }
         return isPageApproved;
       }
@@ -215,7 +231,7 @@ namespace GarlaLio.MVVM.View
       }
     }
 
-    private void OnRequestCloseWindow(object sender, EventArgs args) => this.RequestClose();
+    private void OnRequestCloseWindow(object sender, EventArgs args) => WpCommands.CloseWpDocument.Execute(null, this);
 
     public override void ClosePage()
     {
@@ -235,7 +251,7 @@ namespace GarlaLio.MVVM.View
       // binding before Save reads the view model.
       Keyboard.ClearFocus();
       if (this.ContentWindow != null && this.ContentWindow as WpViewModel != null)
-        (this.ContentWindow as WpViewModel).Save();
+        (this.ContentWindow as WpViewModel).SavePage();
       // Starts the updater and the local database sync after every save, whether or not any
       // content was saved.
       this.StartAutoUpdater();
@@ -256,19 +272,19 @@ namespace GarlaLio.MVVM.View
     {
       // Sub-pages are rebuilt before each print path so the printed pages match the current tabs.
       this.PopulatePages();
-      this.PrintDocument();
+      base.PrintPage();
     }
 
     public override void PrintPreview()
     {
       this.PopulatePages();
-      this.PreviewDocument();
+      base.PrintPreview();
     }
 
     public override void PrintDirectly(WpPrinter printer)
     {
       this.PopulatePages();
-      this.PrintDocumentDirectly(printer);
+      base.PrintDirectly(printer);
     }
 
     private void PopulatePages()
@@ -286,7 +302,7 @@ namespace GarlaLio.MVVM.View
           // Tab items and the view model's Pages are matched by position, so the tab at index n
           // gets Pages[n]. The view model needs at least as many pages as the container has tabs,
           // or this lookup fails.
-          container.ContentWindow = (ViewModelBase) contentWindow.Pages[tabIndex];
+          container.ContentWindow = (ViewModelBase) contentWindow.Tabs[tabIndex];
           tabItem.Content = (object) container;
           this.Pages.Add(container);
           tabIndex += 1;
@@ -323,6 +339,6 @@ namespace GarlaLio.MVVM.View
       this.MainTitle = "";
     }
 
-    private void ExecutePrintPreview() => this.PreviewDocument();
+    private void ExecutePrintPreview() => base.PrintPreview();
   }
 }

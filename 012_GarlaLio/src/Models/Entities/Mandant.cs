@@ -12,7 +12,7 @@ namespace GarlaLio.Models.Entities
     /// separate nullable flags rather than one value.
     /// </summary>
     [Table(Schema = "dbo")]
-    public class Mandant : Entity
+    public partial class Mandant : Entity
     {
         #region Projection class
 

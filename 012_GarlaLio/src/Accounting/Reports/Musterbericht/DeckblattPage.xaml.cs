@@ -1,15 +1,28 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
+using CommonServiceLocator;
+using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using GarlaLio.Services.Attachments.Opening;
 using WpSoft.Properties;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {
-    public partial class DeckblattPage : MusterberichtSubBasicPage
+    public partial class DeckblattPage : GarlaLio.Documents.MusterberichtSubBasicPage
     {
         private Attachment _externalDocument;
 
-        public override bool HasPageNumber => Settings.Default.MusterberichtControlDeckblattMitSeitenzahl;
+        /// <summary>
+        /// Berichtstyp 0: Musterbericht, 1: bezuschusster Report. Nothing sets it (the report
+        /// control that held it is not part of this product), so it stays 0.
+        /// </summary>
+        public int ReportType { get; set; }
+
+        /// <summary>
+        /// Whether the external cover is used; nothing sets it, so it stays false.
+        /// </summary>
+        public bool UseExternalDeckblatt { get; set; }
 
         /// <summary>
         /// Das externe Deckblatt
@@ -24,10 +37,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 {
                     if (GetReportType() == 0 && UsesExternalDocument)
                     {
-                        // int.Parse throws if the setting is not a whole number. The lookup runs
+                        // Guid.Parse throws if the setting is no attachment id. The lookup runs
                         // only for report type 0 with the external cover enabled.
-                        _externalDocument = new AttachmentDa().TryGetById(
-                            int.Parse(Settings.Default.MusterberichtDeckblattExternbericht)
+                        using var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
+                        _externalDocument = db.Attachments.Find(
+                            Guid.Parse(Settings.Default.MusterberichtDeckblattExternbericht)
                         );
                     }
                 }
@@ -38,37 +52,38 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// <summary>
         /// Ermittelt, ob ein externes Deckblatt als Basis verwendet werden soll
         /// </summary>
-        public bool UsesExternalDocument => S.Get<MusterberichtControl>(this).UseExternalDeckblatt;
+        public bool UsesExternalDocument => UseExternalDeckblatt;
 
         /// <summary>
         /// Ermittelt den Berichtstyp 0: für Musterberichte, 1: für bezuschusste Reports
         /// </summary>
         public int GetReportType()
         {
-            return S.Get<MusterberichtControl>(this).ReportType;
+            return ReportType;
         }
 
         public override void LoadPage()
         {
-            LoadPageData();
+            base.LoadPage();
 
             OpenAttachmentButton.Visibility = Visibility.Collapsed;
             // Report type 0 shows the text box grid and type 1 shows the attachment panel. Any
             // other value hides both.
-            AttachmentGrid.Visibility = (S.Get<MusterberichtControl>(this).ReportType == 0) ? Visibility.Visible : Visibility.Collapsed;
-            AttachmentPanel.Visibility = (S.Get<MusterberichtControl>(this).ReportType == 1) ? Visibility.Visible : Visibility.Collapsed;
+            AttachmentGrid.Visibility = (ReportType == 0) ? Visibility.Visible : Visibility.Collapsed;
+            AttachmentPanel.Visibility = (ReportType == 1) ? Visibility.Visible : Visibility.Collapsed;
             // Every call to LoadPage adds this handler again, so repeated loads open the
             // attachment more than once per click.
-            if (S.Get<MusterberichtControl>(this).ReportType == 0)
+            if (ReportType == 0)
                 OpenAttachmentButton.PreviewMouseLeftButtonUp += OpenAttachmentButton_MouseLeftButtonUp;
         }
 
         private void OpenAttachmentButton_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (S.Get<MusterberichtControl>(this).ReportType == 0)
+            if (ReportType == 0)
             {
-                var aam = S.Get<IAttachmentManager<object>>();
-                aam.OpenAttachment_PreviewMouseLeftButtonUp(S.Get<MusterberichtControl>(this), Settings.Default.MusterberichtDeckblattExternbericht != "0");
+                var aam = ServiceLocator.Current.GetInstance<IAttachmentOpeningService>();
+                if (Settings.Default.MusterberichtDeckblattExternbericht != "0" && ExternalDocument != null)
+                    aam.OpenAttachment(ExternalDocument.WpDocumentId.GetValueOrDefault(), ExternalDocument, this);
             }
         }
 
@@ -79,11 +94,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // Each margin is rounded to two decimals, with midpoints away from zero, by way of
             // decimal, then narrowed to float; for example 12.345 becomes 12.35. Dividing by 1f
             // leaves the value unchanged.
-            PageContent.Margin = new System.Windows.Thickness(
-                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.MarginLeft), 2, System.MidpointRounding.AwayFromZero) / 1f,
-                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.MarginTop), 2, System.MidpointRounding.AwayFromZero) / 1f,
-                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.MarginRight), 2, System.MidpointRounding.AwayFromZero) / 1f,
-                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.MarginBottom), 2, System.MidpointRounding.AwayFromZero) / 1f);
+            RootDock.Margin = new System.Windows.Thickness(
+                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.BorderLeft), 2, System.MidpointRounding.AwayFromZero) / 1f,
+                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.BorderTop), 2, System.MidpointRounding.AwayFromZero) / 1f,
+                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.BorderRight), 2, System.MidpointRounding.AwayFromZero) / 1f,
+                (float)System.Math.Round(System.Convert.ToDecimal(ContentBorder.BorderBottom), 2, System.MidpointRounding.AwayFromZero) / 1f);
 
             // The frame is hidden only after its margins have been copied, so the printed page
             // keeps the adjusted spacing without showing the frame. Hidden keeps its layout space,
@@ -93,10 +108,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
         private void OpenAttachmentButton_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (S.Get<MusterberichtControl>(this).ReportType == 0)
+            if (ReportType == 0)
             {
-                var aam = S.Get<IAttachmentManager<object>>();
-                bool success = aam.OpenAttachment_PreviewMouseLeftButtonDown(S.Get<MusterberichtControl>(this), Settings.Default.MusterberichtDeckblattExternbericht != "0");
+                var aam = ServiceLocator.Current.GetInstance<IAttachmentOpeningService>();
+                if (Settings.Default.MusterberichtDeckblattExternbericht != "0" && ExternalDocument != null)
+                    aam.OpenAttachment(ExternalDocument.WpDocumentId.GetValueOrDefault(), ExternalDocument, this);
             }
         }
     }

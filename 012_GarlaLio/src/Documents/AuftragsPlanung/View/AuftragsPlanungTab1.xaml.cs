@@ -1,4 +1,3 @@
-using GongSolutions.Wpf.DragDrop.Utilities;
 using Syncfusion.DocIO.DLS;
 using Syncfusion.DocIO;
 using MinoTia;
@@ -7,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.Documents.AuftragsPlanung.ViewModel;
 using GarlaLio.Documents.Helpers;
+using GarlaLio.Helpers.Readonly;
 using GarlaLio.MVVM.View;
 using GarlaLio.MVVM.ViewModel;
 
@@ -23,6 +23,9 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
 
         private bool _IsLoaded;
 
+        /// <summary>Whether the signing checks of the new document signature are switched on; nothing sets it (default null: off).</summary>
+        public static bool? NewDocumentSignature { get; set; }
+
         /// <summary>
         /// Read-only installations disable every input right after the controls are built, so the
         /// handlers below can still run but the user cannot type.
@@ -31,15 +34,15 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
         {
             InitializeComponent();
 
-            if (App.AssemblyConfig.IsReadOnly)
-                this.DisableInputs();
+            if (WpSingleton.Instance.IsMandantReadonly)
+                ReadonlyHelpers.MakeChildrenReadonly(this);
 
-            bool? show = App.AssemblyConfig.Config.APP_NEW_DOCUMENT_SIGNATURE;
+            bool? show = NewDocumentSignature;
             // The signing checks are wired only when the config value is exactly true; null or
             // false leaves the hours input and data context unhooked.
             if (show == true)
             {
-                HoursInput.ValueChanged += (sender, args) =>
+                HoursInput.UsedHoursChanged += (sender, args) =>
                 {
                     CheckSwedishSugningDone();
                 };
@@ -91,7 +94,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
                 if (this._TextBlockLostFocusCount == 1)
                 {
                     if (this.HoursInput.IsLoaded)
-                        vm.DocumentSignature.IsEnabled = vm.IsUsedHoursValid;
+                        vm.Signature.CanBeFinished = vm.IsUsedHoursValid;
                 }
 
                 // The counter is incremented on every call with a view model, so after the second

@@ -1,7 +1,7 @@
-using GongSolutions.Wpf.DragDrop.Utilities;
 using System.Collections.Generic;
 using System.Windows;
 using GarlaLio.Documents.AuftragsPlanung.ViewModel;
+using GarlaLio.Helpers.Readonly;
 using GarlaLio.MVVM.View;
 
 
@@ -18,8 +18,8 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
         {
             InitializeComponent();
 
-            if (App.AssemblyConfig.IsReadOnly)
-                this.DisableInputs();
+            if (WpSingleton.Instance.IsMandantReadonly)
+                ReadonlyHelpers.MakeChildrenReadonly(this);
 
             this.DataContextChanged += AuftragsPlanungTab2_DataContextChanged;
         }
@@ -58,18 +58,18 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
             if (this._IsLoaded == false)
                 return;
 
-            // Enabled and done are captured before ResetSugning, which may clear them, and are
+            // Enabled and done are captured before ClearOpenTasks, which may clear them, and are
             // restored below.
-            bool isEnabled = vm.DocumentSignature.IsEnabled;
-            bool isDone = vm.DocumentSignature.IsDone;
+            bool isEnabled = vm.Signature.CanBeFinished;
+            bool isDone = vm.Signature.IsFinished;
 
-            this.Signature.ResetSugning();
+            this.Signature.ClearOpenTasks();
 
             List<string> results = new List<string>();
-            vm.IsInitWorkflow(results);
+            vm.CheckCanBeFinished(results);
 
             results.ForEach(
-                info => this.Signature.SetInfo(info)
+                info => this.Signature.AddOpenTask(info)
                 );
 
             // A null Main or null result counts as not used, hiding the signature.
@@ -78,11 +78,11 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
 
             if (showSignature == true)
             {
-                vm.DocumentSignature.IsEnabled = isEnabled;
+                vm.Signature.CanBeFinished = isEnabled;
                 // Done is restored only when the signature was enabled, so a disabled signature
                 // stays not done.
                 if (isEnabled)
-                    vm.DocumentSignature.IsDone = isDone;
+                    vm.Signature.IsFinished = isDone;
             }
         }
     }

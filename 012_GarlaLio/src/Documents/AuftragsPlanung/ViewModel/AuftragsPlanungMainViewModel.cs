@@ -27,9 +27,9 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
             if (AuftragsPlanungRepository == null) {
                 this.AuftragsPlanungRepository = new AuftragsPlanungRepository();
                 AuftragsPlanungRepository.MainPage = this;
-                WpDataHelper.LoadFromSid(this.AuftragsPlanungRepository, this.WpDocument.SidParent);
-                base.TabPageSubscription(this, AuftragsPlanungRepository.Tab1);
-                base.TabPageSubscription(this, AuftragsPlanungRepository.GetTab2(this));
+                WpDataHelper.LoadFromSid(this.AuftragsPlanungRepository, this.GetInnerWpDocument().ParentWpDocumentId);
+                Tabs.Add(AuftragsPlanungRepository.Tab1);
+                Tabs.Add(AuftragsPlanungRepository.GetTab2(this));
                 // Any property change on Tab1 resets Tab2's key.
                 AuftragsPlanungRepository.Tab1.PropertyChanged += (sender, e) => {
                     AuftragsPlanungRepository.Tab2.Key = "Abschlussrechnung";
@@ -38,7 +38,9 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
                 // Tab1.AfterLoadData may mark Tab2 dirty through the handler above, so the flag is
                 // cleared after it; swapping these two lines would show a freshly loaded order as
                 // unsaved.
-                AuftragsPlanungRepository.Tab2.IsDirty = false;
+                // Tab2 is dirty while its form field is changed (AuftragsPlanungRepository.IsTab2Dirty).
+                if (AuftragsPlanungRepository.Tab2Formalfeld != null)
+                    AuftragsPlanungRepository.Tab2Formalfeld.EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.Unchanged;
             }
         }
        
@@ -48,6 +50,8 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
         #endregion
 
         #region PROPERTIES
+
+        public string Key { get; set; }
 
         public AuftragsPlanungTab1ViewModel Tab1 { get { return AuftragsPlanungRepository.QueryTab(1) as AuftragsPlanungTab1ViewModel; } }
         public AuftragsPlanungTab2ViewModel Tab2 { get { return AuftragsPlanungRepository.QueryTab(2) as AuftragsPlanungTab2ViewModel; } }

@@ -14,7 +14,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 	/// Checklist tab of the order-planning document; it is enabled only once the first tab is
 	/// finished and approved.
 	/// </summary>
-	public class AuftragsPlanungTab2ViewModel : WpTabViewModel
+	public partial class AuftragsPlanungTab2ViewModel : WpTabViewModel
 	{
 		#region DataMembers
 
@@ -24,19 +24,25 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 
 		internal Action<bool> CanBeFinishedChanged;
 
+		/// <summary>The tab view's scrollbar settings (set here, read by nothing else).</summary>
+		public bool ScrollbarsAlwaysVisible { get; set; }
+		public bool HorizontalScrollbarVisible { get; set; }
+
+		/// <summary>Set by AuftragsPlanungMainViewModel when the first tab changes; read by nothing else.</summary>
+		public string Key { get; set; }
+
 		#endregion
 
 		#region Construction
 
 		public AuftragsPlanungTab2ViewModel(AuftragsPlanungRepository repository, AuftragsPlanungTab1ViewModel tab1)
-			: base(repository.Operate(r => r.FindOrCreateDefaultTextReferenceFor(repository.TemplateTab2))
-				, repository.Operate(r => r.FindOrCreateIncludeTemplateReferenceFor(repository.TemplateTab2)))
+			: base(repository.Document, repository.Tab2Formalfeld)
 		{
 			ScrollbarsAlwaysVisible = true;
-			HorizontalScrollbarVisible = PageOrientation.Portrait == View.AllowedPageOrientation ? true : false;
+			HorizontalScrollbarVisible = PageOrientation.Portrait == PrintOptions.Orientation ? true : false;
 			_tab1 = tab1;
 			_repository = repository;
-			Header = "Checkliste";
+			DisplayName = "Checkliste";
 			ReloadRootItems();
 
 			UpdateCanBeFinished();
@@ -48,20 +54,20 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 		/// </summary>
 		public void ReloadRootItems()
 		{
-			if (_repository.IsNotNull())
+			if (_repository != null)
 			{
 				//Alle RootItems neu laden
-				_tree = _repository.EagerLoadTreeByType(WpTreeType.AuftragsPlanungMenu, _repository.TreeRepository);
+				_tree = new WpTree(WpTreeType.AuftragsPlanungMenu, _repository.TreeRepository);
 
 				// Filtering is applied per category's children and then to the root list, because
 				// each collection has its own default view.
 				foreach(var c in _tree.FindAllTreeItems<MenuVCategoryViewModel>())
 				{
-					c.Repository = _repository;
+					c.Init(_repository);
 					FilterForSpecialItems(c.Children);
 				}
 
-				FilterForSpecialItems(_tree.RootItems);
+				FilterForSpecialItems(_tree.Roots);
 
 				foreach(var item in _tree.FindAllTreeItems<MenuVItemViewModel>())
 				{
@@ -81,22 +87,25 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 		{
 			get
 			{
-				return _tree?.RootItems;
+				return _tree?.Roots;
 			}
 		}
 
 		public List<TeamMemberViewModel> TeamMembers
 		{
-			get => _repository.TeamMemberViewModels;
+			get => _repository.TeamMembers;
 		}
+
+		/// <summary>Tab 2 has changes when its form field has (AuftragsPlanungRepository.IsTab2Dirty).</summary>
+		public override bool IsDirty => _repository.IsTab2Dirty;
 
 		public override bool IsEnabled
 		{
 			get
 			{
-				if (_tab1.IsNotNull())
+				if (_tab1 != null)
 				{
-					return _tab1.IsFinishedAndApproved;
+					return _tab1.IsFinished() && _tab1.IsApproved();
 				}
 				return false;
 			}
@@ -119,7 +128,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 		/// </summary>
 		public void UpdateCanBeFinished()
 		{
-			CanBeFinished = ParentView.IsLagerOrRolle;
+			Signature.CanBeFinished = ParentView.IsLagerOrRolle;
 		}
 
 		/// <summary>
@@ -163,27 +172,19 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 			return false; //Kann nicht fertig sein.
 		}
 
-		protected void OnStartCanBeFinished(bool startChecking)
-		{
-			if (ParentView.IsLagerOrRolle)
-			{
-				CanBeFinishedChanged?.Invoke(startChecking);
-			}
-		}
-
 		protected override void OnSave(WpViewModel sender)
 		{
 			// Changes are committed before the document refreshes its version and page
 			// orientation, so those read the saved state.
-			using (var dbfw = _repository.OpenNewDbfwForWriting())
+			using (var dbfw = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
-				_repository.SaveTo(dbfw);
-				dbfw.Commit();
+				_repository.AttachTab2(dbfw);
+				dbfw.SaveChanges();
 			}
 
 			OnContentSaved(this);
 			ParentView.UpdateCurrentVersion();
-			OnAllowedPageOrientationChanged(this, AllowedPageOrientation);
+			OnAllowedPageOrientationChanged(this, PrintOptions.Orientation);
 		}
 
 		public override void UpdateIsFinishedAndApproved()
@@ -192,7 +193,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 			OnIsFinishedAndApprovedChanged(this);
 			ParentView.UpdateSignatures();
 			ParentView.UpdateCurrentVersion();
-			OnAllowedPageOrientationChanged(this, AllowedPageOrientation);
+			OnAllowedPageOrientationChanged(this, PrintOptions.Orientation);
 		}
         #endregion
     }

@@ -11,7 +11,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 	public class ButtonViewModel : TTreeItem<WpTree, ITreeItem, ITreeItem>
 	{
 		public ButtonViewModel(AuftragsPlanungRepository repository, CategoryViewModel parent, ICommand command, ICommand commandPreheader)
-			: base(parent)
+			: base(parent.Tree, parent)
 		{
 			this.Command = command;
 			this.CommandCreatePreheader = commandPreheader;

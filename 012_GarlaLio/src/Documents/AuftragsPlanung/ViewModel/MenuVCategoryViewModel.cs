@@ -34,7 +34,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
                 // Items.All returns true for an empty collection, so a category with no children
                 // counts as finishable. A child that is neither a category nor a menu item makes
                 // the whole result false. Nested categories recurse, so depth follows the tree.
-                return Items.All(i => ((i as MenuVCategoryViewModel) != null && ((MenuVCategoryViewModel)i).CanBeFinished)
+                return Children.All(i => ((i as MenuVCategoryViewModel) != null && ((MenuVCategoryViewModel)i).CanBeFinished)
                                       || ((i as MenuVItemViewModel) != null && ((MenuVItemViewModel)i).CanBeFinished));
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using GarlaLio.MVVM.ViewModel;
 using GarlaLio.Models.Entities;
 
@@ -24,7 +25,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
         {
             Member = teamMember;
             _hourRate = hourRate;
-            _hourRateValue = PropertyChanger.GetDoubleValue(hourRate);
+            _hourRateValue = string.IsNullOrEmpty(hourRate.ControlValue) ? 0 : Convert.ToDouble(hourRate.ControlValue);
             TotalTeamMemberHours = 0;
         }        
 
@@ -41,8 +42,8 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
         {
             // Unsubscribe before subtracting so later changes to a removed entry no longer alter
             // this total.
-            time.HoursChanged -= HoursChanged;
-            TotalTeamMemberHours = TotalTeamMemberHours - time.TotalHours;
+            time.EstimatedHoursChanged -= HoursChanged;
+            TotalTeamMemberHours = TotalTeamMemberHours - time.EstimatedHours;
             RaiseTotalCostChanged();
         }
 
@@ -50,8 +51,8 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
         {
             // Subscribes so later edits to this entry keep the total in step. The same entry added
             // twice would be counted and subscribed twice.
-            time.HoursChanged += HoursChanged;
-            TotalTeamMemberHours = TotalTeamMemberHours + time.TotalHours;
+            time.EstimatedHoursChanged += HoursChanged;
+            TotalTeamMemberHours = TotalTeamMemberHours + time.EstimatedHours;
             RaiseTotalCostChanged();
         }
 
@@ -68,7 +69,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
                 {
                     _hourRateValue = value;
                     // Writes the rate back to the document value as well as the cached field.
-                    PropertyChanger.SetDoubleValue(_hourRate, value);
+                    _hourRate.ControlValue = value.ToString();
                     RaisePropertyChanged("HourRate");
                     RaiseTotalCostChanged();
                 }

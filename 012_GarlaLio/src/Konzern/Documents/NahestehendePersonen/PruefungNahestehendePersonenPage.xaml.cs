@@ -1,6 +1,8 @@
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Models.Entities;
 using MinoTia;
+using System.Linq;
+using GarlaLio.Documents;
 using System.Reflection;
 using System.Windows.Controls;
 using log4net;
@@ -13,7 +15,7 @@ namespace GarlaLio.Konzern.Documents.NahestehendePersonen
         {
             InitializeComponent();
 
-            ReadOnly = false;
+            IsEnabled = true;
         }
 
         private static readonly ILog _logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -37,7 +39,7 @@ namespace GarlaLio.Konzern.Documents.NahestehendePersonen
         {
             // The result section and its confirmation only apply when the document has an
             // attachment file; otherwise a placeholder takes the same grid row.
-            if (DocProp.HasAttachmentFile)
+            if (WpDocument.Attachments.Any())
             {
                 ResultGroup.Visibility = System.Windows.Visibility.Visible;
                 ResultPlaceholder.Visibility = System.Windows.Visibility.Collapsed;
@@ -48,25 +50,25 @@ namespace GarlaLio.Konzern.Documents.NahestehendePersonen
                 ResultPlaceholder.Visibility = System.Windows.Visibility.Visible;
             }
 
-            SignatureControl.ReadOnly = ReadOnly;
+            SignatureControl.IsEnabled = IsEnabled;
         }
 
         public override bool CheckCanBeFinished()
         {
             bool Ergebnis = base.CheckCanBeFinished();
 
-            if (DocProp.HasAttachmentFile)
+            if (WpDocument.Attachments.Any())
             {
                 // With an attachment, leaving both confirm boxes unchecked marks the signature
                 // invalid.
                 if(!( ConfirmYesCheckBox.IsChecked || ConfirmNoCheckBox.IsChecked )) {
-                    SignatureControl.SetValidationError(Cyterix.WPFCore.Validation.Result.NotOk());
+                    SignatureControl.AddOpenTask(Res.ErrorNotSelected);
                 }
             }
 
             // Only the signature validation is returned, so the base check result above does not
             // decide the outcome.
-            return ValidateSignature(SignatureControl, true);
+            return !SignatureControl.HasOpenTasks;
         }
     }
 }

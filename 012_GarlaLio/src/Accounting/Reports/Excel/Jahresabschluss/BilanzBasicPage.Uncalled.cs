@@ -17,6 +17,7 @@ using GarlaLio.Documents;
 using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
+using GarlaLio.Reports;
 using GarlaLio.Reports.ExcelReports;
 using GarlaLio.Reports.ReportViewModels;
 
@@ -217,5 +218,236 @@ namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
 			}
 			return bRowType;
 		}
+
+		protected virtual void AddExcelRow(IReportViewModel reportViewModel, BilanzTable table, ExcelRow excelRow)
+		{
+			table.AddExcelRow(excelRow.VisualLevel, excelRow.numbering, excelRow.name, excelRow.sum1, excelRow.sum2, excelRow.sum3, excelRow.sum4, excelRow.rowType);
+		}
+
+		#region InitOnce
+
+		#region Abschluss/Jahresabschluss (typisiert)
+		/// <summary>
+		/// Hier wird Jahresabschluss auf den jeweiligen Seiten geschrieben
+		/// </summary>
+		public void InitOnceTyped<T>(List<Panel> panels, string reportName, List<T> tableList) where T : BasicExcelTable, new()
+		{
+			if (_bilanzBasicPageInitialized)
+			{
+				return;
+			}
+			_bilanzBasicPageInitialized = true;
+
+			var viewModel = (ReportFactory.CreateReport(reportName) as ExcelReportBase)?.ReportViewModel;
+			if (viewModel == null)
+				return;
+
+			var index = 0;
+			while (index < panels.Count)
+			{
+				var panel = panels[index];
+
+                // Each panel gets a fresh table of the given type. Its rows depend on how far
+                // nextPanelIndex has moved.
+                var bTable = new T();
+                FillRowsTyped(bTable, viewModel);
+
+				#region Filler Line
+				if (index == panels.Count - 1)
+				{
+					if (nextPanelIndex < viewModel.Report.ReportItems.Count)
+					{
+                        FillRowsTyped(bTable, viewModel);
+
+                        tableList.Add(bTable);
+					}
+				}
+				#endregion
+
+				tableList.Add(bTable);
+				panel.Children.Add(CreateGenericTemplate(DefaultTemplate, bTable as BrimeZoGridViewModel));
+
+				index += 1;
+			}
+
+			// setze den Titel, falls ein vordefiniertes Control mit dem Binding existiert
+			var control = UIHelper.FindLogicalChildren<TextBlock>(this)
+				.FirstOrDefault(tb => ControlHelper.GetCorporateIdentityTypeName(tb) == UIObjectConstants.ReportTitelType);
+			if (control != null)
+			{
+				string title = SetReportTitle(viewModel);
+
+				if (title != null)
+				{
+					control.Text = title;
+				}
+			}
+		}
+		#endregion
+
+		#endregion
+
+		#region Generate
+
+		protected string SetReportTitle(IReportViewModel reportViewModel)
+		{
+			if (!string.IsNullOrEmpty(reportViewModel.Report.Title))
+            {
+                var titleBuilder = new StringBuilder();
+                titleBuilder.Append(reportViewModel.Report.Title);
+				if (!string.IsNullOrEmpty(reportViewModel.Report.Subtitle))
+				{
+					titleBuilder.Append(ExcelConstants.SubtitleSeparator);
+					titleBuilder.Append(reportViewModel.Report.Subtitle);
+				}
+				// For income statement view models, the company name and the business-year period
+				// are appended. The period text is used when no period range exists.
+				if (reportViewModel is GuVViewModel)
+				{
+					if (CompanySystem.Current.Abschluss.Zeitraum != null)
+					{
+						titleBuilder.Append(ExcelConstants.TitleSeparator);
+						titleBuilder.Append(Mandant.Name);
+						titleBuilder.Append(ExcelConstants.TitleSeparator);
+						titleBuilder.Append(ExcelConstants.PeriodPrefix);
+						if (CompanySystem.Current.Abschluss.IsRumpfgeschaeftsjahr)
+						{
+							titleBuilder.Append(ExcelConstants.Rumpfgeschaeftsjahr);
+						}
+						else
+						{
+							titleBuilder.Append(ExcelConstants.Geschaeftsjahr);
+						}
+
+						// Zeitraum[0] is taken as the start and Zeitraum[1] as the end, both
+						// written in German day.month.year form.
+						var startDate = CompanySystem.Current.Abschluss.Zeitraum[0].ToString("dd.MM.yyyy", General.DeCultureInfo);
+						titleBuilder.Append(ExcelConstants.PeriodFrom).Append(startDate);
+
+                        var endDate = CompanySystem.Current.Abschluss.Zeitraum[1].ToString("dd.MM.yyyy", General.DeCultureInfo);
+						titleBuilder.Append(ExcelConstants.PeriodTo).Append(endDate);
+					}
+					else
+					{
+						titleBuilder.Append(Document.Period);
+					}
+				}
+				else if (reportViewModel != null)
+				{
+					titleBuilder.Append(ExcelConstants.TitleSeparator);
+					titleBuilder.Append(Document.Company);
+
+					if (reportViewModel is SummaryReportViewModel)
+					{
+						if (SettingsHelper.GetSettings().GetBool(SettingKeys.TitleSuffix))
+						{
+							// The suffix is appended only if the title does not already end with
+							// the marker, so it is never added twice.
+							if (!titleBuilder.ToString().Trim().EndsWith(ExcelConstants.TitleSuffixMarker))
+							{
+								titleBuilder.Append(ExcelConstants.TitleSuffix);
+							}
+						}
+					}
+				}
+				else
+				{
+					var wpDocument = Document;
+					var companyName = wpDocument == null ? "" : wpDocument.Company;
+					if (!string.IsNullOrEmpty(companyName))
+					{
+						titleBuilder.Append(ExcelConstants.TitleSeparator);
+						titleBuilder.Append(Document.Company);
+					}
+				}
+				return titleBuilder.ToString();
+			}
+			else
+			{
+				return null;
+			}
+		}
+
+		private void FillRowsTyped<T>(T bilanzTable, IReportViewModel reportViewModel) where T : BasicExcelTable, new()
+		{
+			var reportItems = reportViewModel.Report.ReportItems;
+
+			// Header rows are added only while nothing has been consumed yet, which means only the
+			// first table filled gets them.
+			if (nextPanelIndex == 0)
+			{
+				foreach (var headerRow in bilanzTable.HeaderRows)
+				{
+					bilanzTable.Rows.Add(headerRow);
+				}
+			}
+
+			if (nextPanelIndex < reportItems.Count)
+			{
+				var index = nextPanelIndex;
+				while (index < reportItems.Count)
+				{
+					var hasChildren = false;
+					var reportItem = reportItems[index];
+					// An item has children when the next item sits at a deeper level. The last
+					// item never has children.
+					if (index < reportItems.Count - 1)
+						hasChildren = reportItem.Level < reportItems[index + 1].Level;
+
+					bilanzTable.AddExcelRow(reportItem, hasChildren, index == reportItems.Count - 1);
+					index += 1;
+				}
+				// This loop consumes every remaining item, so nextPanelIndex ends at Count. Any
+				// later call then takes the error branch below.
+				nextPanelIndex = index;
+			}
+			else
+			{
+				Logger.Error("BilanzBasicPage.FillRowsTyped: Not all Panels are filled. Something's wrong, but what? From here in code I cannot tell. See also the log for other Errors (if any)!");
+			}
+
+			// Footer rows are added once the items are used up. Each later call that still meets
+			// this condition adds them again.
+			if (nextPanelIndex >= reportItems.Count - 1)
+			{
+				foreach (var footerRow in bilanzTable.FooterRows)
+				{
+					bilanzTable.Rows.Add(footerRow);
+				}
+			}
+		}
+		#endregion
+
+		#region Generic Template
+		public SynGroupBox CreateGenericTemplate(string templateName, BrimeZoGridViewModel excelVm)
+		{
+			var gb = this.CreateTemplate<SynGroupBox>(templateName);
+
+			if (HideFirstColumn)
+			{
+				var brimeZoGrid = UIHelper.FindLogicalChildren<BrimeZoGrid>(gb).FirstOrDefault(x => x.GetCorporateIdentityTypeName() == UIObjectConstants.ExcelGrid);
+				if (brimeZoGrid == null)
+					return null;
+
+				// The width binding is cleared first, so the bound value does not replace the zero
+				// width set below.
+				BindingOperations.ClearBinding(brimeZoGrid.Columns[1], DataGridColumn.WidthProperty);
+				brimeZoGrid.Columns[1].MinWidth = 0d;
+				brimeZoGrid.Columns[1].MaxWidth = 0d;
+				brimeZoGrid.Columns[1].Width = new DataGridLength(0d);
+
+				foreach (var row in excelVm.Rows.OfType<BilanzRow>())
+				{
+					// The cell in column 1 is cleared in every balance row, so hidden values are
+					// not kept in the data behind the collapsed column.
+					row.SetValue(1, null);
+				}
+			}
+
+			// The view model is attached after any column changes, in the returned group box.
+			gb.UpdateTemplateControl(UIObjectConstants.ExcelGrid, excelVm);
+			return gb;
+		}
+		#endregion
 	}
 }

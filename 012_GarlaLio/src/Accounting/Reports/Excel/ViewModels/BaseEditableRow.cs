@@ -201,7 +201,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 			GarlaLio.Models.Entities.WpExcelCell cell = null;
 			if(_rowCells != null) {
 				cell = _rowCells.FirstOrDefault(c => c.ColumnIndex == colIndex);
-				if(cell != null) result = cell.OutputText;
+				if(cell != null) result = cell.Content;
 			}
 
 			if(cell == null) {
@@ -227,10 +227,10 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 					double d = 0;
 					// Double.TryParse uses the current culture, so "1,5" may parse differently by
 					// locale.
-					if(cell.OutputText != null && Double.TryParse(cell.OutputText, out d)) {
+					if(cell.Content != null && Double.TryParse(cell.Content, out d)) {
 						result = d;
 					} else {
-						result = cell.OutputText;
+						result = cell.Content;
 					}
 				}
 			}
@@ -273,7 +273,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 				if(_rowCells != null) {
 					var cell = _rowCells.FirstOrDefault(c => c.ColumnIndex == colIndex);
 					if(cell != null) {
-						cell.OutputText = value?.ToString() ?? "";
+						cell.Content = value?.ToString() ?? "";
 						flagSet = true;
 					}
 				}
@@ -336,62 +336,62 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 			var cell = this.GetDbCell(2);
 			if(cell != null) {
 				if((RowType) cell.Data == GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.Data) {
-					if(this.IsRowType(RowType.BalancesAssets)) {
+					if(this.Has(RowType.BalancesAssets)) {
 						cell.CellFlags |= WpCellFlags.CreditBalance;
 					}
-					if(this.IsRowType(RowType.BalancesLiabilitiesEquity)) {
+					if(this.Has(RowType.BalancesLiabilitiesEquity)) {
 						cell.CellFlags |= WpCellFlags.DebitBalance;
 					}
 					// Every data row that is neither IncExp nor Ratios gets IncExpMasterRow,
 					// including balance rows.
-					if(!this.IsRowType(RowType.IncExp)) {
-						if(!this.IsRowType(RowType.Ratios)) {
+					if(!this.Has(RowType.IncExp)) {
+						if(!this.Has(RowType.Ratios)) {
 							cell.CellFlags |= WpCellFlags.IncExpMasterRow;
 						}
 					}
-					if(this.IsRowType(RowType.IncExp)) {
+					if(this.Has(RowType.IncExp)) {
 						cell.CellFlags |= WpCellFlags.IncomeRow;
 					}
-					if(this.IsRowType(RowType.Expenditure)) {
+					if(this.Has(RowType.Expenditure)) {
 						cell.CellFlags |= WpCellFlags.ExpenditureRow;
 					}
-					if(this.IsRowType(RowType.DataMainTotal)) {
+					if(this.Has(RowType.DataMainTotal)) {
 						cell.CellFlags |= WpCellFlags.MainTotalRow;
 					}
-					if(this.IsRowType(RowType.DataTotal)) {
+					if(this.Has(RowType.DataTotal)) {
 						cell.CellFlags |= WpCellFlags.TotalRow;
 					}
-					if(this.IsRowType(RowType.Ratios)) {
+					if(this.Has(RowType.Ratios)) {
 						cell.CellFlags |= WpCellFlags.PercentRow;
 					}
 				} else {
-					if(cell.HasFlag(WpCellFlags.IncomeRow)) {
+					if(cell.HasCellFlag(WpCellFlags.IncomeRow)) {
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.IncExp;
 					}
-					if(cell.HasFlag(WpCellFlags.ExpenditureRow)) {
+					if(cell.HasCellFlag(WpCellFlags.ExpenditureRow)) {
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.IncExp;
 					}
 					// MainTotalRow only removes the Data bit and adds no total bit, unlike
 					// SubTotalRow below.
-					if(cell.HasFlag(WpCellFlags.MainTotalRow)) {
+					if(cell.HasCellFlag(WpCellFlags.MainTotalRow)) {
 						rowType &= ~(GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.Data);            //Remove flag
 					}
-					if(cell.HasFlag(WpCellFlags.TotalRow)) {
+					if(cell.HasCellFlag(WpCellFlags.TotalRow)) {
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.DataTotal;
 					}
-					if(cell.HasFlag(WpCellFlags.PercentRow)) {
+					if(cell.HasCellFlag(WpCellFlags.PercentRow)) {
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.Ratios;
 					}
-					if(cell.HasFlag(WpCellFlags.AssetsRow)) {
+					if(cell.HasCellFlag(WpCellFlags.AssetsRow)) {
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.BalancesAssets;
 					}
-					if(cell.HasFlag(WpCellFlags.AssetsTotalRow)) {
+					if(cell.HasCellFlag(WpCellFlags.AssetsTotalRow)) {
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.BalancesAssetsTotal;
 					}
-					if(cell.HasFlag(WpCellFlags.EquityRow)) {
+					if(cell.HasCellFlag(WpCellFlags.EquityRow)) {
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.BalancesLiabilitiesEquity;
 					}
-					if(cell.HasFlag(WpCellFlags.SubTotalRow)) {
+					if(cell.HasCellFlag(WpCellFlags.SubTotalRow)) {
 						rowType &= ~(GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.Data);            //Remove flag
 						rowType |= GarlaLio.Accounting.Reports.Excel.ViewModels.RowType.DataSubTotal;       //Set flag
 					}
@@ -441,7 +441,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 				var colNumber = _rowCells.Max(c => c.ColumnIndex);
 				var lastCell = new GarlaLio.Models.Entities.WpExcelCell {
 					ColumnIndex = colNumber + 1,
-					OutputText = GetCell(colNumber + 1)?.ToString() ?? "",
+					Content = GetCell(colNumber + 1)?.ToString() ?? "",
 					CellEditable = true
 				};
 				_rowCells.Add(lastCell);
@@ -474,7 +474,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 					// This loop rewrites cells that all share the highest column index with their
 					// own text, so for the usual single cell per index it does nothing.
 					for(var i = GarlaLio.Models.Entities.ReportDefinition.DefaultFirstDynamicColumnIndex; i < cellsInRow.Count; i += 1) {
-						SetCell(cellsInRow[i].ColumnIndex, cellsInRow[i].OutputText);
+						SetCell(cellsInRow[i].ColumnIndex, cellsInRow[i].Content);
 					}
 				}
 			}

@@ -37,7 +37,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         public BaseExcelTable Table { get; set; }
         public RowStyle Style { get; set; }
 
-        public bool HasBorders => Table?.Settings.AreRowBordersDrawn == true;
+        public bool HasBorders => Table?.Settings.HasBorders == true;
 
         //Gets the type of commands that this items supports. Types are found in the Enum
         public override BrimeZoCommandType GetCommand(BrimeZoCommandSourceType source)

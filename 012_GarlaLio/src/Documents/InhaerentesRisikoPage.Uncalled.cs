@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using Holders;
+using MinoTia;
+using GarlaLio.Controls;
+using GarlaLio.Converters;
+using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents.InhaerentesRisikoPageSub.View;
+using GarlaLio.Documents.Umbuchungsliste;
+using GarlaLio.Documents.Umbuchungsliste.ViewModel;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
+
+namespace GarlaLio.Documents
+{
+    public partial class InhaerentesRisikoPage
+    {
+        /// <summary>
+        /// Requires RiscVariant zero, non-blank ReportData, and a process flow other than
+        /// Variante3b.
+        /// </summary>
+        public bool IsIsaMandatory => RiscVariant == 0 && string.IsNullOrWhiteSpace(ReportData) == false && GetSelectedProcessFlowMinVersion() != Version.Variante3b;
+
+    }
+}
