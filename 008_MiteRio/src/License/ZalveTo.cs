@@ -169,7 +169,8 @@ namespace MiteRio.License {
             NotDisk,
             NONE,
             All,
-            // the names the program's licence manager sets; each stands for the check of that part above
+            // the names the program's licence manager sets on 010's LicenseCheck.Settings, which no check reads
+            // (the native check keeps its own hardware rule); they are other names of the entries above
             CheckProcessor = NotCPUAndMotherboard,
             CheckRam = NotCPUAndMotherboard,
             CheckBiosVersion = NotBIOS

@@ -63,6 +63,13 @@ namespace GarlaLio.Documents
 			}
 		}
 
+		// The checklist view asks whether its signature is in use; nothing in the build tells, so it
+		// counts as not used (the view then hides it, as when no page is set).
+		public bool IsUsed(global::GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature signature)
+		{
+			return false;
+		}
+
 		public List<WpBasicPage> ActivePages()
 		{
 			List<WpBasicPage> result = new List<WpBasicPage>();

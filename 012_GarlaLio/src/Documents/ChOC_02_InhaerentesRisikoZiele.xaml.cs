@@ -14,7 +14,7 @@ namespace GarlaLio.Documents
         public InhaerentesRisikoZielePage()
         {
             InitializeComponent();
-            InstanceHolder11812.ApplyConfiguration(CounterToken.GetPageHost(this), InstanceHolder1353.GetConfiguration(this));
+            ExportOptions.ShowAttachments = InstanceHolder1353.GetConfiguration(this);
         }
 
         // ==================== INIT ====================
@@ -217,12 +217,12 @@ namespace GarlaLio.Documents
             {
                 // When both checks fail, the comments message below overwrites this one, so only
                 // one error is shown.
-                SignatureControl.AddOpenTask(Res.CbNotVerified);
+                SignatureControl.AddOpenTask(AMProg.Language.c002e_CB_not_verified);
             }
 
             if (AreAllCommentariesFilled() == false)
             {
-                SignatureControl.AddOpenTask(Res.ProvideAllComments);
+                SignatureControl.AddOpenTask(AMProg.Language.c0031_Provide_all_comments);
             }
 
             // The third argument is passed as false; the two checks above only set the error

@@ -177,8 +177,7 @@ namespace GarlaLio.Documents
 
         private void OnQuestionTextChanged(FreifelderBasic sender, FreifelderRTBChanged args)
         {
-            // The returned value is unused. The call is kept for its side effect on the page
-            // value.
+            // The result is unused; CheckCanBeFinished is called to refresh the open tasks on the page's signature.
             var valueChanged = CheckCanBeFinished();
         }
 
@@ -273,7 +272,7 @@ namespace GarlaLio.Documents
         {
             var hasErrors = GetDocumentSignature();
             hasErrors.ClearOpenTasks();
-            if (!UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).Any(checkBox => checkBox.IsChecked))
+            if (!StaticHolder086.IsExtended(this))
             {
                 hasErrors.AddOpenTask(Res.ErrorNotSelected);
             }
@@ -295,7 +294,7 @@ namespace GarlaLio.Documents
                 }
             }
 
-            return !hasErrors.HasOpenTasks;
+            return InstanceHolder0779.ValidateSignedPage(this, hasErrors, EmbeddedData.ReadInt32(57496) != 0);
         }
 
         public override void Dispose()

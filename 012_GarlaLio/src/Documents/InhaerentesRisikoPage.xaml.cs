@@ -74,8 +74,8 @@ namespace GarlaLio.Documents
 
             // Every risk check box triggers a full re-evaluation when its value changes.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(rrv => rrv.ValueChanged += RiscCheckBox_ValueChanged);
-            DocumentSignature.Initialize(Parent);
-            WpPageState.Activate(this);
+            DocumentSignature.TabbedParentPage = ParentPage;
+            RaiseResultChangedEvent();
             InitProofSection();
         }
 
@@ -84,7 +84,7 @@ namespace GarlaLio.Documents
             // Reason boxes count only if RefreshResult or RefreshMotivation registered them as
             // filled and their name contains the reason marker.
             var richTextBoxesBegruendung = UIHelper.FindLogicalChildren<SynRichTextBox>(this).Where(rTb => gefuellteRichEditorControls.Contains(rTb) && rTb.Name.Contains(StringPool.GetString2(266942))).ToList();
-            var synGroupBoxes = richTextBoxesBegruendung.Select(rtb => UIHelper.TryFindLogicalParent<SynGroupBox>(rtb)).ToList();
+            var synGroupBoxes = richTextBoxesBegruendung.Select(rtb => UIHelper.TryFindParent<SynGroupBox>(rtb)).ToList();
             // Starts from every empty risk box, whatever group it is in. The loop below removes
             // the ones whose group is covered by a filled reason.
             var richTextBoxesUnbeurteilterRisiken = UIHelper.FindLogicalChildren<SynRichTextBox>(this).Where(rTb => rTb.Name.StartsWith(StringPool.GetString2(543252)) && rTb.Document.IsEmpty()).ToList();
@@ -207,7 +207,7 @@ namespace GarlaLio.Documents
             }
 
             // Called last so the page state covers the whole refresh.
-            WpPageState.Deactivate(this);
+            RaiseResultChangedEvent();
 
         }
         /// <summary>
@@ -217,15 +217,15 @@ namespace GarlaLio.Documents
         public override bool CheckCanBeFinished()
         {
 
-            DocumentSignature.Validate();
+            DocumentSignature.ClearOpenTasks();
 
             if (AllRiscsEvaluated == false)
-                DocumentSignature.ShowInvalidatedErrorMessage(WpMessages.SaveForTableChange);
+                DocumentSignature.AddOpenTask(WpMessages.SaveForTableChange);
             if (CheckThreeFirstRiscsMediumOrHigher() == false)
-                DocumentSignature.ShowInvalidatedErrorMessage(StringPool.GetString2(259801));
+                DocumentSignature.AddOpenTask(StringPool.GetString2(259801));
             // Written as a negated greater-than, so a total equal to the threshold also fails.
             if (!(gesamtRisikoInhaerent > EmbeddedData.ToDoubleValue(61408)))
-                DocumentSignature.ShowInvalidatedErrorMessage(StringPool.GetString2(260267));
+                DocumentSignature.AddOpenTask(StringPool.GetString2(260267));
             // The alternative text is required only while the alternative option is both enabled
             // and checked.
             if (AlternativeRadioCheckBox.IsEnabled)
@@ -233,10 +233,10 @@ namespace GarlaLio.Documents
                 if (AlternativeRadioCheckBox.IsChecked == true)
                 {
                     if (AlternativeRichTextBox.Document.IsEmpty())
-                        DocumentSignature.ShowInvalidatedErrorMessage(StringPool.GetString2(243321));
+                        DocumentSignature.AddOpenTask(StringPool.GetString2(243321));
                 }
             }
-            return IsValid(this, DocumentSignature, false);
+            return !DocumentSignature.HasOpenTasks;
         }
 
         /// <summary>
@@ -254,7 +254,7 @@ namespace GarlaLio.Documents
             RiscVariant = EmbeddedData.GetInt(61444);
             // Validation runs here, with the state from before the average and variant below are
             // recomputed.
-            DocumentSignature.Invalidate(CheckCanBeFinished());
+            DocumentSignature.CanBeFinished = CheckCanBeFinished();
 
             // While any group is unrated, only the first box is shown and nothing is computed.
             if (!AllRiscsEvaluated)
@@ -568,24 +568,24 @@ namespace GarlaLio.Documents
 
             if (checkBoxes.All(cb => cb.IsChecked == false))
             {
-                SynMessageBoxResult result = WpMessageBox.ShowMessage(
+                SynMessageBoxResult result = SynMessageBox.Show(
                     wpRiscMinimum, StringPool.GetString2(258747),
-                    WpMessageBoxButtons.OK,
+                    MessageBoxButton.OK,
                     SynMessageBoxIcons.Information);
             }
         }
 
         private void LoadAuditStrategyItem()
         {
-            using (WpSoftDatabase synDatabase = new WpSoftDatabase(WpContext.Current.Settings.ConnectionString))
+            using (WpSoftDatabase synDatabase = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 synDatabase.Status = ReportData;
-                AuditStrategyItem auditStrategyItem = synDatabase.GetAuditStrategyItem(ReportData);
+                AuditStrategyItem auditStrategyItem = WpDocument.AuditStrategyItem(synDatabase, WpDocument);
                 if (auditStrategyItem != null)
                 {
-                    wesentlichJa = auditStrategyItem.WesentlichJa;
+                    wesentlichJa = auditStrategyItem.IsWesentlichJa;
                     fehlerrisikoBeurteilt = auditStrategyItem.FehlerrisikoBeurteilt;
-                    iksJa = auditStrategyItem.IksJa;
+                    iksJa = auditStrategyItem.IsIKSJa;
                     kontrollrisikoBeurteilt = auditStrategyItem.KontrollrisikoBeurteilt;
                     auditStrategyItemGefunden = true;
                     SetProofDocument(auditStrategyItem.ProofDocument);
@@ -662,9 +662,9 @@ namespace GarlaLio.Documents
                 double? bewertung = WpConvert.ToNullableDouble(ReportData);
                 if (!bewertung.HasValue)
                 {
-                    SynMessageBoxResult result = WpMessageBox.ShowMessage(
+                    SynMessageBoxResult result = SynMessageBox.Show(
                         StringPool.GetString2(232602), StringPool.GetString2(232954),
-                        WpMessageBoxButtons.OK,
+                        MessageBoxButton.OK,
                         SynMessageBoxIcons.Warning);
                 }
             }
@@ -687,7 +687,7 @@ namespace GarlaLio.Documents
         {
             RefreshMotivation();
 
-            DocumentSignature.Invalidate(CheckCanBeFinished());
+            DocumentSignature.CanBeFinished = CheckCanBeFinished();
         }
 
         private void SRtbMotivation_OnKeyUp(object sender, RoutedEventArgs e)
@@ -738,7 +738,7 @@ namespace GarlaLio.Documents
         {
             if (Parent is PrueffeldMainBasicPage prueffeldMainBasicPage)
             {
-                if (prueffeldMainBasicPage.ActivePage is FehlerrisikoRisikoPage fehlerrisikoRisikoPage)
+                if (prueffeldMainBasicPage.GetActivePage() is FehlerrisikoRisikoPage fehlerrisikoRisikoPage)
                 {
                     fehlerrisikoRisikoPage.SetEditorsToReadOnly();
                     fehlerrisikoRisikoPage.AllowSummaryRisk();

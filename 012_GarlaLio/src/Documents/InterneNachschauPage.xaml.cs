@@ -49,10 +49,9 @@ namespace GarlaLio.Documents
             SignatureControl.ClearOpenTasks();
 
             // Check values on Report sheet: Starting date and Ending date
-            if (!WpSingleton.Instance.IsKonzernModusActive)
+            if (!WpSingleton.Instance.IsKonzernModusActive && WpSingleton.Instance.CurrentJahresabschluss.Stichtag == null)
             {
-                // The reporting period is only required below group level. When
-                // IsPruefungskonzernebene is true, no period message is added.
+                // Below group level (IsKonzernModusActive false) a year-end without a closing date gets the period message.
                 SignatureControl.AddOpenTask(
                     Res.ReportingPeriodMissing);
             }

@@ -26,17 +26,6 @@ namespace GarlaLio
 {
     internal partial class MainWindow : Window
     {
-        #region Vorlagenübersicht
-
-        private void CreateOwnTemplateClick(object             sender, RoutedEventArgs e)
-        {
-            var eVorlWindow = new EigeneVorlagenWindow();
-
-            eVorlWindow.ShowDialog();
-        }
-
-        #endregion
-
         #region Schließen
 
         /*
@@ -155,13 +144,13 @@ namespace GarlaLio
                 {
                     case JapAttachmentManager.JapAttachmentType.ManagementLetter:
 
-                        new ManagementLetter(attachmentName).GenerateReport();
+                        new GarlaLio.Reports.ManagementLetter(attachmentName).GenerateReport();
 
                         break;
 
                     case JapAttachmentManager.JapAttachmentType.NotesTheFollowingInspections:
 
-                        new AttachmentCheckReport(attachmentName).GenerateReport();
+                        new GarlaLio.Reports.HinweiseFuerFolgePruefung(attachmentName).GenerateReport();
 
                         break;
                 }

@@ -15,4 +15,28 @@ namespace Holders
 
         internal static bool Create(object page) { return true; }
     }
+
+    /// <summary>
+    /// Whether a choice was made on an Einzelfallpruefung page: true once any of its radio or
+    /// check boxes is checked.
+    /// </summary>
+    internal static class StaticHolder086
+    {
+        internal static bool IsExtended(System.Windows.DependencyObject page)
+        {
+            return System.Linq.Enumerable.Any(MinoTia.UIHelper.FindLogicalChildren<MinoTia.SynRadioCheckBox>(page), checkBox => checkBox.IsChecked);
+        }
+    }
+
+    /// <summary>
+    /// The final decision of a page's CheckCanBeFinished: the page can be finished when its
+    /// signature control holds no open task. The flag is not used.
+    /// </summary>
+    internal static class InstanceHolder0779
+    {
+        internal static bool ValidateSignedPage(object page, dynamic signature, bool flag)
+        {
+            return !signature.HasOpenTasks;
+        }
+    }
 }

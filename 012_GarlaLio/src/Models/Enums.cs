@@ -50,7 +50,13 @@ namespace GarlaLio.Models
         Saved,
         Temp,
         MarkedForDeletion,
-        Error
+        Error,
+        // the states the client archive (DataBackup) sets and reads
+        BackupInProgress,
+        NewJahr,
+        BackupCompleted,
+        BackupNotStarted,
+        Original
     }
 
     public enum VirtualMappingType

@@ -76,6 +76,11 @@ namespace GarlaLio.Reports
         public bool SetMargins { get; set; }
 
         /// <summary>
+        /// Whether the page may be printed (the order-planning tab switches it on; nothing reads it).
+        /// </summary>
+        public bool IsPrintEnabled { get; set; }
+
+        /// <summary>
         /// Zoom factor of the rendered page.
         /// </summary>
         public float Scale { get; set; }

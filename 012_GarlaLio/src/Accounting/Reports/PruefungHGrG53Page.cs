@@ -29,7 +29,7 @@ namespace GarlaLio.Accounting.Reports
 
             JustificationBox.Visibility = Visibility.Collapsed;
 
-            NoteText.Text = Res.PruefungHGrG53_Note;
+            NoteText.Text = Loc.Tx("860");
 
             ResultPanel.Visibility = Visibility.Collapsed;
 
@@ -52,8 +52,7 @@ namespace GarlaLio.Accounting.Reports
                 if (en != null)
                     LoadDocument(en);
             }
-            // In print mode the page prints the loaded document and closes itself, so printing
-            // never leaves the window open.
+            // When IsPrinting is set (nothing sets it yet), the page prints the loaded document and closes itself.
             if (IsPrinting)
             {
                 PrintPage();
@@ -119,7 +118,7 @@ namespace GarlaLio.Accounting.Reports
             // Marking the event handled stops the click before it reaches the locked control
             // below.
             e.Handled = true;
-            SynMessageBox.Show(Res.PruefungHGrG53_ReadOnly, Res.PruefungHGrG53_ReadOnlyTitle, MessageBoxButton.OK, SynMessageBoxIcons.Information);
+            SynMessageBox.Show(Loc.Get("468"), Loc.Get("361"), MessageBoxButton.OK, SynMessageBoxIcons.Information);
         }
     }
 }

@@ -21,6 +21,9 @@ namespace GarlaLio.Documents.AuftragsPlanung
 
         public AuftragsPlanungMainViewModel MainPage;
 
+        // Whether the checklist tab is switched on; nothing in the built code sets it yet.
+        public bool IsEnabled { get; set; }
+
         // The business year of the plan is the open year-end.
         public Guid BusinessYearId { get { return WpSingleton.Instance.CurrentJahresabschluss.Id; } }
 
@@ -87,6 +90,33 @@ namespace GarlaLio.Documents.AuftragsPlanung
             {
                 db.Save(AuditStrategies);
             }
+        }
+        #endregion
+        #region Tab1
+        /// <summary>
+        /// Saves the planning tab's form field and time entries; the caller saves the tree on its
+        /// own connection afterwards.
+        /// </summary>
+        public void Save(WpSoftDatabase db)
+        {
+            if (Tab1Formalfeld != null)
+            {
+                db.Save(Tab1Formalfeld);
+            }
+            if (TimeManagementItems != null)
+            {
+                db.Save(TimeManagementItems);
+            }
+        }
+
+        /// <summary>
+        /// The planning tree shows a document only when this is true. Nothing in the built data
+        /// model tells which documents belong to the group-audit template, so every document passes
+        /// (the same as no filter).
+        /// </summary>
+        public bool IsIn_KonzernTemplate(WpDocument document)
+        {
+            return true;
         }
         #endregion
         #region update

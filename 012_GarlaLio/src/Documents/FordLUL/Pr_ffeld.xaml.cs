@@ -12,6 +12,7 @@ namespace GarlaLio.Documents.FordLUL
         public PrueffeldMainPage()
         {
             InitializeComponent();
+            AttachBackground(IsDemoPage);
             SubPagesContainer = MainTabControl;
         }
 

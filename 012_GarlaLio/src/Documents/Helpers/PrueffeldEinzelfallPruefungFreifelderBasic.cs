@@ -4,6 +4,7 @@ using System.Linq;
 using GarlaLio.Documents.Helpers.Freifragen;
 using System.Windows;
 using MinoTia;
+using static Holders.TextTable;
 
 namespace GarlaLio.Documents.Helpers
 {
@@ -40,21 +41,21 @@ namespace GarlaLio.Documents.Helpers
         {
             SynGroupBox seGroupbox;
 
-            seGroupbox = args.Tag1 as SynGroupBox;
+            seGroupbox = args.NewlyVisible as SynGroupBox;
             if (seGroupbox != null)
             {
                 SynRadioCheckBox radioCheckBox = seGroupbox.FindLogicalChildren<SynRadioCheckBox>().FirstOrDefault(FindCBsAndShowQuestion);
                 if(radioCheckBox != null)
                 {
                     // Set from code so the box's value follows the question.
-                    radioCheckBox.SetValueFromProgram(args.Visible == true) ;
+                    radioCheckBox.IsChecked = (args.NewlyVisible != null) ;
                 }
             }
-            seGroupbox = args.Tag2 as SynGroupBox;
+            seGroupbox = args.NewlyHidden as SynGroupBox;
             if (seGroupbox != null)
             {
                 List<SynRadioCheckBox> checkBoxes = seGroupbox.FindLogicalChildren<SynRadioCheckBox>().ToList();
-                checkBoxes.ForEach(cb => cb.SetValueFromProgram(false));
+                checkBoxes.ForEach(cb => cb.IsChecked = false);
             }
 
         }
@@ -96,7 +97,7 @@ namespace GarlaLio.Documents.Helpers
         /// </summary>
         private void AppendParameterToWording(SynGroupBox synGroupbox, SynRadioCheckBox synCheckbox)
         {
-            string wording = synGroupbox.Text;
+            string wording = synGroupbox.TitleText;
             string checkboxValue = synCheckbox.Text;
             string parameter = GetParameterFromPruefungsziel(checkboxValue);
 
@@ -107,7 +108,7 @@ namespace GarlaLio.Documents.Helpers
                     if (wording.Contains(parameter) == false)
                     {
                         wording = wording.Replace(_("CA7025C1", 631), checkboxValue);
-                        synGroupbox.Text = wording;
+                        synGroupbox.TitleText = wording;
                         // Return so the unticked branch below is not evaluated for a ticked box.
                         return;
                     }
@@ -118,7 +119,7 @@ namespace GarlaLio.Documents.Helpers
                     if (wording.Contains(parameter))
                     {
                         wording = wording.Replace(_("CA7025C1", 631) + parameter, "");
-                        synGroupbox.Text = wording;
+                        synGroupbox.TitleText = wording;
                     }
                 }
             }

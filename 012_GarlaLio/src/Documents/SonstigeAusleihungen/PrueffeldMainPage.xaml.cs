@@ -9,6 +9,7 @@ namespace GarlaLio.Documents.SonstigeAusleihungen
         {
             InitializeComponent();
 
+            Holders.StaticHolder75.Attach(this, Holders.EmbeddedData.ReadInt32(71148) != 0);
             SubPagesContainer = MainTabs;
         }
 

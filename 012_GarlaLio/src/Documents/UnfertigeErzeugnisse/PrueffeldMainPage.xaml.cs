@@ -12,6 +12,9 @@ namespace GarlaLio.Documents.UnfertigeErzeugnisse {
 
             InitializeComponent();
 
+            /* InitializeComponent() muss hier vorher aufgerufen werden, da eine Variable gelesen wird, die 
+           * ausschließlich in der Initialisierung des UserControls gesetzt werden kann */
+            SetAreaText(ExtraInit);
 
         }
 

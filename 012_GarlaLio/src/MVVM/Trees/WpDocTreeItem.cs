@@ -29,15 +29,15 @@ namespace GarlaLio.MVVM.Trees
             _myDocument = document;                        
             if(document != null)
             {                   
-                if (document.Value.HasValue)
+                if (document.FixedSum.HasValue)
                 {                    
                     // Setting this through the property writes the value back to the document and
                     // resets ancestor totals while the node is being built.
-                    FixedSum = document.Value;
+                    FixedSum = document.FixedSum;
                 }
             }
             // Every change to the children may renumber positions. See UpdateDocPositions.
-            TreeChildrenCollection.CollectionChanged += UpdateDocPositions;
+            Children.CollectionChanged += UpdateDocPositions;
         }
         #endregion
 
@@ -65,54 +65,6 @@ namespace GarlaLio.MVVM.Trees
         public event EventHandler ResetIsFinishedAndApproved;
         #endregion
         /// <summary>
-        /// Flattens numbering. An item with hidden numbering is replaced by its document children,
-        /// so they are numbered at its level. Null entries are dropped.
-        /// </summary>
-        public static List<ITreeItem> GetNumberedTreeItems(IList<ITreeItem> rawCollection)
-        {
-            var newCollection = new List<ITreeItem>();
-            for (int i = 0; i < rawCollection.Count; i++)
-            {
-                ITreeItem item = rawCollection[i];                
-                WpDocTreeItem docTreeItem = null;
-                if (item != null)
-                {
-                    docTreeItem = item as WpDocTreeItem;
-                }
-
-                if (docTreeItem != null)
-                {
-                    if (docTreeItem.IsHideNumbering)
-                    {
-                        var children = docTreeItem.TreeChildrenCollection.OfType<WpDocTreeItem>().ToList();
-                        newCollection.AddRange(children);
-                    }
-                    else
-                    {
-                        // A child of a hidden-numbering item ends the scan early. It returns its
-                        // grandparent's children, or the tree's root children, because numbering
-                        // then applies one level up.
-                        if (docTreeItem.Parent != null && docTreeItem.Parent.IsHideNumbering)
-                        {
-                            var parentDoc = docTreeItem.Parent.Parent;
-                            if (parentDoc == null)
-                            {
-                                return docTreeItem.Tree.TreeChildrenCollection.ToList();
-                            }
-                            return parentDoc.TreeChildrenCollection.ToList();
-                        }                       
-                        newCollection.Add(docTreeItem);
-                    }                                                                                
-                }
-                else if(item != null)
-                {
-                    newCollection.Add(item);
-                }
-            }
-            return newCollection;
-        }
-
-        /// <summary>
         /// Only root-level collections, meaning those with an item that has no Parent, are
         /// extended. Every tree below through Child and every tree above through Parent is walked,
         /// so numbering stays continuous across linked trees.
@@ -124,22 +76,22 @@ namespace GarlaLio.MVVM.Trees
             {
                 if (numberedCollection != null)
                 {
-                    if (numberedCollection.Any(d => d.Parent == null))
+                    if (numberedCollection.Any(d => d.GetParent() == null))
                     {
-                        WpTree subTree = matrixTree.Child;
-                        WpTree supTree = matrixTree.Parent;
+                        WpTree subTree = matrixTree.NextLinkedTree;
+                        WpTree supTree = matrixTree.PrevLinkedTree;
                         while (subTree != null)
                         {
-                            var newCollection = subTree.RawTreeChildrenCollection.ToList();
+                            var newCollection = subTree.Roots.ToList();
                             AddDocsFromList(numberedCollection, newCollection,insertedDocument);
-                            subTree = subTree.Child;
+                            subTree = subTree.NextLinkedTree;
                         }
 
                         while (supTree != null)
                         {
-                            var newCollection = supTree.RawTreeChildrenCollection.ToList();
+                            var newCollection = supTree.Roots.ToList();
                             AddDocsFromList(numberedCollection, newCollection,insertedDocument);
-                            supTree = supTree.Parent;
+                            supTree = supTree.PrevLinkedTree;
                         }
                     }
                 }
@@ -207,14 +159,14 @@ namespace GarlaLio.MVVM.Trees
              
                 if (container != null)
                 {
-                    // Items without a document, without a RootID, or that are user defined are
+                    // Items without a document, without a WpDefaultDocumentId, or that are user defined are
                     // left out of the increasing-order check. The first break in order stops the
                     // check.
                     if (container.Document == null)
                     {
                         continue;
                     }
-                    var rootId = container.Document.RootID;
+                    var rootId = container.Document.WpDefaultDocumentId;
                     if (!rootId.HasValue || container.IsUserDefined)
                     {
                         continue;
@@ -261,30 +213,30 @@ namespace GarlaLio.MVVM.Trees
                 var documents = new List<WpDocument>();
                 // Collects every stored document under each parent found at this level. These are
                 // the siblings that are not in the tree.
-                var parentIds = rawChildren.OfType<WpDocTreeItem>().Select(item => item.Document).Select(doc => doc.ParentID).Distinct().ToList();
+                var parentIds = rawChildren.OfType<WpDocTreeItem>().Select(item => item.Document).Select(doc => doc.ParentWpDocumentId).Distinct().ToList();
                 foreach (var parentId in parentIds)
                 {
-                    documents.AddRange(tree.Documents.Where(doc => doc.ParentID == parentId).OrderBy(doc => doc.Position));
+                    documents.AddRange(tree.Documents.Where(doc => doc.ParentWpDocumentId == parentId).OrderBy(doc => doc.Position));
                 }
 
                 var selectedItems = tree.FindSelectedTreeItems<WpDocTreeItem>().ToList();
                 // Selected items are taken out of the stored list, so that they keep their tree
                 // order during the merge and are not placed twice.
-                selectedItems.ForEach(item => documents.RemoveAll(doc => doc.ID == item.Document.ID));
+                selectedItems.ForEach(item => documents.RemoveAll(doc => doc.Id == item.Document.Id));
 
                 var mergedDocuments = MergeDocuments(rawChildren.OfType<WpDocTreeItem>().Select(item => item.Document).ToList(), documents);
                 for (var i = 0; i < mergedDocuments.Count; i++)
                 {
                     var document = mergedDocuments[i];
-                    var treeDocument = tree.Documents.FirstOrDefault(doc => doc.ID == document.ID);
+                    var treeDocument = tree.Documents.FirstOrDefault(doc => doc.Id == document.Id);
                     var position = (i + 1) * 10;
                     if (treeDocument != null)
                     {
                         if (treeDocument.Position != position)
                         {
                             // Flags the stored copy as changed only when its position actually
-                            // moves.
-                            treeDocument.IsChanged = true;
+                            // moves (a new one stays new).
+                            if (treeDocument.EntityState != GarlaLio.DataAccess.DataModels.Utils.EntityState.Added) treeDocument.EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.Modified;
                         }
                         treeDocument.Position = position;
                     }
@@ -298,7 +250,7 @@ namespace GarlaLio.MVVM.Trees
 
         /// <summary>
         /// Merges this level's tree documents with the tree's stored sibling documents, in stored
-        /// order. Tree documents without a RootID are dropped. Each tree document found in the
+        /// order. Tree documents without a WpDefaultDocumentId are dropped. Each tree document found in the
         /// stored list pulls every stored document before it into the result, just ahead of it.
         /// Tree documents not found there wait in pending until the next match. Example: tree [A,
         /// X, B] and stored [P, A, Q, B] give [P, A, X, Q, B].
@@ -314,14 +266,14 @@ namespace GarlaLio.MVVM.Trees
                 {
                     continue;
                 }
-                if (!treeDocument.RootID.HasValue)
+                if (!treeDocument.WpDefaultDocumentId.HasValue)
                 {
                     continue;
                 }
 
                 // Only the part of the stored list that has not yet been consumed is searched,
                 // because every match removes everything up to and including itself.
-                var index = documents.FindIndex(doc => doc.ID == treeDocument.ID);
+                var index = documents.FindIndex(doc => doc.Id == treeDocument.Id);
                 if (index >= 0)
                 {
                     var preceding = documents.GetRange(0, index);
@@ -361,7 +313,7 @@ namespace GarlaLio.MVVM.Trees
 
             // Stored documents never matched are added last, and IDs already in the result are
             // skipped so none appears twice.
-            pending.AddRange(documents.Where(doc => result.All(existing => existing.ID != doc.ID)));
+            pending.AddRange(documents.Where(doc => result.All(existing => existing.Id != doc.Id)));
             result.AddRange(pending);
             return result;
         }
@@ -382,24 +334,19 @@ namespace GarlaLio.MVVM.Trees
                 if (_myDocument != null && value != _myDocument.Name && value != Title)
                 {
                     _myDocument.Name = value;
-                    OnInformTreeItemChanged();
+                    OnPropertyChanged(nameof(Name));
                 }
             }
         }
+
+        /// <summary>The title shown for the item in place of its name; nothing sets it.</summary>
+        public string Title { get; set; }
 
         public double? CurrentYearValue
         {
             get
             {
-                return _myDocument != null ? _myDocument.Total : null;
-            }
-        }
-
-        public string TreeSpecificName
-        {
-            set
-            {
-                SetTreeSpecificName(value);
+                return _myDocument != null ? _myDocument.CurrentYearValue : null;
             }
         }
 
@@ -412,11 +359,11 @@ namespace GarlaLio.MVVM.Trees
                 {
                     // A nonzero total of its own makes the node dirty. Otherwise any persistent
                     // child that is dirty does.
-                    isDirty = _myDocument.Total != 0;
+                    isDirty = _myDocument.CurrentYearValue.GetValueOrDefault() != 0;
                 }
                 if (!isDirty)
                 {
-                    isDirty = TreeChildrenCollection.
+                    isDirty = Children.
                                                 OfType<IPersistentViewModel>().
                                                 Any(persistentViewModel => persistentViewModel.IsDirty);
                 }
@@ -424,41 +371,13 @@ namespace GarlaLio.MVVM.Trees
             }
         }
         
-        public bool IsPreHeader
-        {
-            get 
-            { 
-                return Tree != null && Tree.IsReferencedBy(_myDocument); 
-            }
-        }
-
-        public bool IsNewDocument
-        {
-            get
-            {
-                if (_myDocument != null)
-                {
-                    return _myDocument.RootID == Interface.Constants.WpDefaultDocumentGuid.New;
-                }
-                return false;
-            }
-        }
-
-        public bool IsEmptyNewDocument
-        {
-            get
-            {
-                return IsNewDocument && String.IsNullOrWhiteSpace(_myDocument.Name);
-            }
-        }
-
         public bool IsUserDefined
         {
             get
             {
                 if (_myDocument != null)
                 {
-                    var root = _myDocument.RootID;
+                    var root = _myDocument.WpDefaultDocumentId;
                     var userDefinedRoot = Interface.Constants.WpDefaultDocumentGuid.UserDefined;
                     if (root != null)
                     {
@@ -469,28 +388,6 @@ namespace GarlaLio.MVVM.Trees
             }
         }
 
-        public bool IsDocLeaf
-        {
-            // Account sources do not count as children here. A node whose only children are
-            // account sources is still a leaf.
-            get { return (TreeChildrenCollection.Any(doc => doc.GetType() != typeof(WpAccountSourceTreeItem)) == false); }
-        }
-
-        public bool IsShownInMenu
-        {
-            get
-            {
-                if (_myDocument != null)
-                {
-                    if (_myDocument.DisplayInMenu)
-                    {
-                        return MyAuthentication.IsShown(_myDocument.Rule);
-                    }
-                }
-                return false;
-            }
-        }
- 
         public override int Position
         {
             get
@@ -524,155 +421,6 @@ namespace GarlaLio.MVVM.Trees
 
         public int Number => -1;
 
-        public bool HasBlockChildren
-        {
-            get
-            {
-                if (TreeChildrenCollection != null)
-                {
-                    return TreeChildrenCollection.OfType<WpDocTreeItem>().Any(wpDoc => wpDoc.Document.IsTreeBlockMatrix);
-                }
-                return false;
-            }
-        }
-
-        public bool HasChangeChildren
-        {
-            get
-            {
-                if (TreeChildrenCollection != null)
-                {
-                    return TreeChildrenCollection.OfType<WpDocTreeItem>().Any(wpDoc => wpDoc.Document.IsChangeMatrix);
-                }
-                return false;
-            }
-        }
-
-        public bool HasAccountChildren
-        {
-            get
-            {
-                if (TreeChildrenCollection != null)
-                {
-                    return TreeChildrenCollection.OfType<WpDocAssignmentTreeItem>().Any();
-                }
-                return false;
-            }
-        }
-
-        public bool HasVirtualChildren
-        {
-            get
-            {
-                return IsHideNumbering || HasChildren;
-            }
-        }
-
-        /// <summary>
-        /// Level 1 is the default. A node is bold only if it is not a sum, block or change matrix,
-        /// and only when its Level matches the header level or it is a tree category.
-        /// </summary>
-        public bool IsBold
-        {
-            get
-            {
-                int level = 1;
-                 if (Tag == Tree.Header)
-                {
-                    level = 0;
-                }
-                else if (Tag == Tree.MainHeader || Tag == Tree.BottomHeader)
-                {
-                    level = 1;
-                }
-                if (!IsSumMatrix && !IsTreeBlockMatrix && !IsChangeMatrix)
-                {
-                    return level == Level || IsTreeCategory;
-                }
-                return false;
-            }
-        }
-
-        public bool IsValid
-        {
-            get
-            {
-                return _isValid;
-            }
-            set
-            {
-                if (value != _isValid)
-                {
-                    _isValid = value;
-                    OnPropertyChanged(nameof(IsValid));
-                }
-            }
-        }
-
-        public bool HasChildren
-        {
-            get { return TreeChildrenCollection != null && TreeChildrenCollection.Any();}
-        }
-
-        /// <summary>
-        /// Hidden-numbering nodes keep their stored position.
-        /// </summary>
-        public void SetRealPosition(int position)
-        {
-            if (this.IsHideNumbering == false)
-            {
-                _myDocument.Position = position;
-            }
-        }
-
-        /// <summary>
-        /// A fixed sum overrides the computed total. Otherwise the total adds up included sums,
-        /// child documents with visible numbering, assignment values and any values that are set.
-        /// Hidden-numbering children are left out.
-        /// </summary>
-        public double TotalAccountValue
-        {
-            get
-            {
-                if (FixedSum.HasValue)
-                {
-                    return (double)FixedSum.Value;
-                }
-                double total = 0;
-                foreach (var sum in TreeChildrenCollection.OfType<WpSumTreeItem>().Where(mySum => mySum.IsIncluded))                               
-                {                    
-                    total += sum.TotalAccountValue;
-                }
-
-                foreach (var doc in TreeChildrenCollection.OfType<WpDocTreeItem>().Where(myDoc => myDoc.IsHideNumbering == false))
-                {
-                    total += doc.TotalAccountValue;
-                }
-
-                foreach (var vert in TreeChildrenCollection.OfType<WpDocAssignmentTreeItem>())
-                {
-                    total += vert.AssignmentValue;
-                }
-
-                foreach (var otherValue in TreeChildrenCollection.OfType<WpDocValTreeItem>().Where(d => d.Value.HasValue))
-                {
-                    total += otherValue.Value.Value;
-                }
-
-                // A change matrix counts only in its own direction. An increase with a negative
-                // total, or a decrease with a total of zero or more, shows 0. Example: a decrease
-                // totalling 0 shows 0, and one totalling -5 shows -5.
-                if (_myDocument != null && _myDocument.IsChangeMatrix)
-                {
-                    if ((_myDocument.IsIncrease && total < 0) || (!_myDocument.IsIncrease && total >= 0))
-                    {
-                        return 0;
-                    }
-                }                                          
-                return total;
-            }
-        }
-
         
         /// <summary>
         /// Reads come from the document when there is one, so the local field only matters for a
@@ -690,7 +438,7 @@ namespace GarlaLio.MVVM.Trees
                 _fixedSum = value;
                 if (_myDocument != null)
                 {
-                    _myDocument.Value = value;
+                    _myDocument.FixedSum = value;
                 }
                 OnPropertyChanged(nameof(FixedSum));
                 ResetTotalsOfFixedSumMatrixAncestors();               
@@ -699,64 +447,32 @@ namespace GarlaLio.MVVM.Trees
             {
                 if (_myDocument != null)
                 {
-                    return _myDocument.Value;
+                    return _myDocument.FixedSum;
                 }
                 return _fixedSum;
             }
         }
 
-        public bool HasFixedSum
-        {
-            get
-            {
-                if (_myDocument != null)
-                {
-                    return _myDocument.Rule;
-                }
-                return false;
-            }
-        }
 
-        public string DisplayTotalAccountValue
-        {
-            get
-            {
-                if (_myDocument != null)
-                {
-                    if (_myDocument.IsSumMatrix)
-                    {
-                        // Sum matrices with a precision from 0 to 6 show no total text.
-                        if (_myDocument.DecimalPrecision >= 0 && _myDocument.DecimalPrecision <= 6)
-                        {
-                            return null;
-                        }
-                    }
-                }
-                // The total is shown with no decimals and the currency symbol of the current
-                // region.
-                return String.Format("{0} {1}", String.Format("{0:N0}", TotalAccountValue), RegionInfo.CurrentRegion.CurrencySymbol);
-            }
-        }
 
         /// <summary>
-        /// Totals are refreshed from the parent document, because this node's total feeds into it.
+        /// Tells this item and each item above it that its total changed (a fixed sum or a position
+        /// changed below it).
         /// </summary>
-        public void OnTotalChanged()
+        public void ResetTotalsOfFixedSumMatrixAncestors()
         {
-            this.OnPropertyChanged("TotalAccountValue");
-            this.OnPropertyChanged("DisplayTotalAccountValue");
-            var parentDocTreeItem = this.Parent as WpDocTreeItem;
-            parentDocTreeItem?.ResetTotalsOfFixedSumMatrixAncestors();
+            for (WpDocTreeItem item = this; item != null; item = item.Parent)
+            {
+                item.OnPropertyChanged("TotalAccountValue");
+                item.OnPropertyChanged("DisplayTotalAccountValue");
+            }
         }
 
-        public void OnNameChanged()
+        /// <summary>Tells the view that this item's children changed (an account below it moved).</summary>
+        public void RefreshHasChildren()
         {
-            this.OnPropertyChanged("Name");
-            this.OnPropertyChanged("IsBold");
-            this.RaiseTitleChanged(EventArgs.Empty);
+            OnPropertyChanged("HasChildren");
         }
-
-
 
         /// <summary>
         /// Equality and hashing follow the wrapped document, so two nodes that hold equal documents
@@ -784,29 +500,6 @@ namespace GarlaLio.MVVM.Trees
                 return Document.Equals(otherContainer.Document);
             }
             return false;
-        }
-
-        public override string ToString()
-        {
-            var sb = new StringBuilder();
-            sb.Append("WpDocTreeItem: ");
-            sb.Append(Position);
-
-            if (IsNewDocument)
-            {
-                sb.Append(" - " + "Empty New Document");
-            }
-            else if (this.Document == null)
-            {
-                sb.Append(" - " + "No Document Present");
-            }
-            else
-            {
-                sb.Append(" - " + "Document Name ");
-                sb.Append(this.Document.ID);
-            }
-            sb.Append(" - " + $"Level {Level} Position {Position} Children {TreeChildrenCollection.Any()} - ");
-            return sb.ToString();
         }
 
         /// <summary>

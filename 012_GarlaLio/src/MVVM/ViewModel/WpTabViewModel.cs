@@ -8,7 +8,7 @@ namespace GarlaLio.MVVM.ViewModel
 	/// <summary>
 	/// Base for a single tab in a WpTabbedViewModel.
 	/// </summary>
-	public abstract class WpTabViewModel : WpViewModel
+	public abstract partial class WpTabViewModel : WpViewModel
 	{
 		/// <summary>
 		/// Abstract so each tab decides its own enabled state.

@@ -9,7 +9,7 @@ namespace GarlaLio.Models.Entities
     /// Represents an entity for the "WpFormalfelder" table in the database.
     /// </summary>
     [Table(Schema = "dbo", Name = "WpFormalfelder")]
-    public class WpFormalfeld : Entity
+    public partial class WpFormalfeld : Entity
     {
         /// <summary>
         /// Gets or sets the ID of the formal field.

@@ -1,5 +1,4 @@
 using GarlaLio.Interface.Constants;
-using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
@@ -16,7 +15,7 @@ namespace GarlaLio.Models.Migrations
         {
             // Removes every default document whose base class guid matches. The statement does
             // nothing if there are none, so running it again is harmless.
-            db.Execute($"DELETE FROM {nameof(WpDefaultDocument)} WHERE {nameof(WpDefaultDocument.Id)} = '{WpDefaultDocumentGuid.ErstellungPruefungsbericht}'");
+            db.Execute($"DELETE FROM {nameof(WpDefaultDocument)} WHERE {nameof(WpDefaultDocument.WpBaseClassGuid)} = '{WpDefaultDocumentGuid.ErstellungPruefungsbericht}'");
         }
     }
 }

@@ -1,5 +1,4 @@
 using GarlaLio.Interface.Constants;
-using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
@@ -15,7 +14,7 @@ namespace GarlaLio.Models.Migrations
         {
             // Moves the default document into the folder created for it, so it is no longer shown
             // in its former folder.
-            _ = db.Execute($"UPDATE {nameof(WpDefaultFolder)} SET {nameof(WpDefaultFolder.ParentDefaultFolderId)} = '{WpDefaultFolderGuid.NutzungTaetigkeitInterneRevision}' WHERE {nameof(WpDefaultFolder.WpDefaultDocumentId)} = '{WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision}'");
+            _ = db.Execute($"UPDATE {nameof(WpDefaultDocument)} SET {nameof(WpDefaultDocument.WpDefaultFolderGuid)} = '{WpDefaultFolderGuid.NutzungTaetigkeitInterneRevision}' WHERE {nameof(WpDefaultDocument.WpBaseClassGuid)} = '{WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision}'");
         }
     }
 }

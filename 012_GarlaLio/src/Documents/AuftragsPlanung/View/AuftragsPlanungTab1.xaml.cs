@@ -75,6 +75,12 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
             this.CheckDonePng(value);
         }
 
+        // Refreshes the done image after a check; the view has no such image, so there is nothing
+        // to refresh.
+        private void CheckDonePng(bool value)
+        {
+        }
+
         public AuftragsPlanungMain Main
         {
             get { return this._Main; }
@@ -94,7 +100,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
                 if (this._TextBlockLostFocusCount == 1)
                 {
                     if (this.HoursInput.IsLoaded)
-                        vm.Signature.CanBeFinished = vm.IsUsedHoursValid;
+                        vm.Signature.CanBeFinished = this.HoursInput.CheckCanBeFinished();
                 }
 
                 // The counter is incremented on every call with a view model, so after the second

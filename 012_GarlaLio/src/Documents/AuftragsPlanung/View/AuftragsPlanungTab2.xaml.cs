@@ -74,7 +74,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
 
             // A null Main or null result counts as not used, hiding the signature.
             bool? showSignature = Main?.IsUsed(this.Signature);
-            vm.DocumentSignature.IsVisible = showSignature.GetValueOrDefault();
+            this.Signature.Visibility = showSignature.GetValueOrDefault() ? Visibility.Visible : Visibility.Collapsed;
 
             if (showSignature == true)
             {

@@ -53,6 +53,21 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
 
         public string Key { get; set; }
 
+        // Host members the checklist tab calls on its parent. Nothing sets the flag (default false:
+        // the checklist's finish tick stays off); nothing in the build gives the signature and
+        // version refresh more to do.
+        public bool IsLagerOrRolle { get; set; }
+
+        public bool CheckIsFinishedAndApproved() {
+            return IsFinished() && IsApproved();
+        }
+
+        public void UpdateSignatures() {
+        }
+
+        public void UpdateCurrentVersion() {
+        }
+
         public AuftragsPlanungTab1ViewModel Tab1 { get { return AuftragsPlanungRepository.QueryTab(1) as AuftragsPlanungTab1ViewModel; } }
         public AuftragsPlanungTab2ViewModel Tab2 { get { return AuftragsPlanungRepository.QueryTab(2) as AuftragsPlanungTab2ViewModel; } }
 

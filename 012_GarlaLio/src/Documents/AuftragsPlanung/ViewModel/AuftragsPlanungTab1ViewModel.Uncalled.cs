@@ -19,6 +19,13 @@ using GarlaLio.WpSettings;
 using MinoTia;
 using MinoTia.Algorithm;
   public partial class AuftragsPlanungTab1ViewModel {
+    public override void UpdateIsFinishedAndApproved() {
+      IsChanged = true;
+      CanBeFinished = HasAllJobsFinished;
+      CanBeApproved = HasAllJobsApproved;
+      UpdateCommands();
+      UpdateStatus();
+    }
     public bool IsTab2Enabled {
       get { return repository.IsEnabled; }
       set {

@@ -25,7 +25,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
     public AuftragsPlanungTab1ViewModel( AuftragsPlanungRepository repository ) :
       base( repository.Document, repository.Tab1Formalfeld ) {
       PrintOptions.Orientation = PageOrientation.Landscape;
-      PrintSettings.IsPrintEnabled = true;
+      PrintOptions.IsPrintEnabled = true;
       this.repository = repository;
       DisplayName = "";
       TreeBusinessYearId = repository.BusinessYearId;
@@ -103,6 +103,15 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
     public override bool IsDirty { get { return IsChanged; } }
     public bool IsNotChangable { get; set; }
     public Guid TreeBusinessYearId { get; set; }
+    // Values nothing else sets or reads yet keep their defaults.
+    public bool IsHonorarEnterd { get; set; }
+    public bool HasHonorar { get; }
+    public bool HasAllJobsFinished { get; }
+    public bool HasAllJobsApproved { get; }
+    public event EventHandler TotalCostChanged;
+    protected void OnTotalCostChanged( object sender, EventArgs e ) {
+      TotalCostChanged?.Invoke( sender, e );
+    }
     // Called by the main view model once the repository is loaded: the view reads every property again.
     public void AfterLoadData() {
       OnAllPropertiesChanged();
@@ -236,7 +245,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
           SynMessageBox.Show( "Kategorien wurden mehrmals in der Tabelle gefunden. Informieren Sie den Administrator.", "NotSaved", MessageBoxButton.OK,
             SynMessageBoxIcons.Warning );
         }
-        isCategory = repository.SaveTreeRepository( db );
+        repository.TreeRepository.Save( db );
         // While Tab2 is disabled, the formal field is locked and stored once. After that,
         // IsNotChangable is already true and the save is skipped.
         if( !repository.IsEnabled ) {
@@ -265,7 +274,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
       UpdateCategoryHelpText();
       folder = FolderGenerator.ContentFiles;
       folder.CreateFilenameFor( null, FolderType.Arbeitspapiere01 );
-      repository.Tab2.RefreshTree();
+      repository.Tab2.ReloadRootItems();
       repository.Tab2.UpdateCommands();
       repository.Tab2.UpdateStatus();
       repository.Tab2.OnPropertyChanged( "" );
@@ -273,7 +282,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
     private void Save_au351_2() {
       WpDocument au351_2 = repository.TreeRepository.Documents.FirstOrDefault( x => x.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.AnleitungPruefungsteam );
       WpDocument btn_BesonderheitenErstpruefung = repository.TreeRepository.Documents.FirstOrDefault( x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.BesonderheitenErstpruefung );
-      WpSettingsManager settingsManager = AuftragsPlanung_Settings.WpSettingsManager;
+      WpSettingsManager settingsManager = WpSettingsManager.Instance;
       WpSetting anleitungSetting = settingsManager.GetSetting( PropertyName.JAP.Konzern.HasAnleitungDesKonzernpruefungsteams, null );
       // A missing document is stored as False rather than left unchanged.
       anleitungSetting.Value =
@@ -283,14 +292,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
       // exists. Otherwise it is saved as False.
       besonderheitenSetting.Value =
         ( ( ( au351_2 != null ) && ( btn_BesonderheitenErstpruefung != null ) ) ? btn_BesonderheitenErstpruefung.IsChecked : false ).ToString();
-      settingsManager.Save();
-    }
-    public override void UpdateIsFinishedAndApproved() {
-      IsChanged = true;
-      Signature.CanBeFinished = HasAllJobsFinished;
-      CanBeApproved = HasAllJobsApproved;
-      UpdateCommands();
-      UpdateStatus();
+      settingsManager.SaveAll();
     }
     #region CategoryHelp
     public delegate void OnSaveWpDocument( WpSoftDatabase db, WpDocument document, bool isCategory );

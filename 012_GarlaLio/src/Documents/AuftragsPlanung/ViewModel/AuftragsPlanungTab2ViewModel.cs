@@ -31,6 +31,35 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 		/// <summary>Set by AuftragsPlanungMainViewModel when the first tab changes; read by nothing else.</summary>
 		public string Key { get; set; }
 
+		/// <summary>Set from the planning document's finished and approved state; read by nothing else.</summary>
+		public bool IsFinishedAndApproved { get; set; }
+
+		/// <summary>Raised after the tab is saved; nothing subscribes yet.</summary>
+		public event Action<WpViewModel> ContentSaved;
+		protected void OnContentSaved(WpViewModel sender)
+		{
+			ContentSaved?.Invoke(sender);
+		}
+
+		/// <summary>Raised with the tab's print orientation after saving and state updates; nothing subscribes yet.</summary>
+		public event Action<WpViewModel, PageOrientation> AllowedPageOrientationChanged;
+		protected void OnAllowedPageOrientationChanged(WpViewModel sender, PageOrientation orientation)
+		{
+			AllowedPageOrientationChanged?.Invoke(sender, orientation);
+		}
+
+		/// <summary>Raised when IsFinishedAndApproved was updated; nothing subscribes yet.</summary>
+		public event Action<WpViewModel> IsFinishedAndApprovedChanged;
+		protected void OnIsFinishedAndApprovedChanged(WpViewModel sender)
+		{
+			IsFinishedAndApprovedChanged?.Invoke(sender);
+		}
+
+		/// <summary>Called by the view when it gets this view model; nothing in the build shows more to do then.</summary>
+		public void OnLoaded()
+		{
+		}
+
 		#endregion
 
 		#region Construction
@@ -128,7 +157,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 		/// </summary>
 		public void UpdateCanBeFinished()
 		{
-			Signature.CanBeFinished = ParentView.IsLagerOrRolle;
+			Signature.CanBeFinished = _repository.MainPage.IsLagerOrRolle;
 		}
 
 		/// <summary>
@@ -138,7 +167,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 		public bool CheckCanBeFinished(List<string> openTasks)
 		{
 			var categories = _tree.FindAllTreeItems<MenuVCategoryViewModel>().OfType<MenuVCategoryViewModel>().ToList();
-			var resultAllCategoriesComplete = categories.All(c => c.HasRequiredChildrenCheckedOrAnswered);
+			var resultAllCategoriesComplete = categories.All(c => c.CanBeFinished);
 			// Only items whose parent is a category found in the tree are checked; items hanging
 			// directly under other nodes are ignored.
 			var itemCheckboxes = _tree.FindAllTreeItems<MenuVItemViewModel>().Where(c => categories.Contains(c.Parent)).ToList();
@@ -183,16 +212,16 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 			}
 
 			OnContentSaved(this);
-			ParentView.UpdateCurrentVersion();
+			_repository.MainPage.UpdateCurrentVersion();
 			OnAllowedPageOrientationChanged(this, PrintOptions.Orientation);
 		}
 
 		public override void UpdateIsFinishedAndApproved()
 		{
-			IsFinishedAndApproved = ParentView.CheckIsFinishedAndApproved();
+			IsFinishedAndApproved = _repository.MainPage.CheckIsFinishedAndApproved();
 			OnIsFinishedAndApprovedChanged(this);
-			ParentView.UpdateSignatures();
-			ParentView.UpdateCurrentVersion();
+			_repository.MainPage.UpdateSignatures();
+			_repository.MainPage.UpdateCurrentVersion();
 			OnAllowedPageOrientationChanged(this, PrintOptions.Orientation);
 		}
         #endregion

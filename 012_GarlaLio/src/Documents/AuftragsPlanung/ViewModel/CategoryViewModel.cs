@@ -68,5 +68,25 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
                 return false;
             }
         }
+
+        // The planning tab hands its repository to each category.
+        public void SetRepository(AuftragsPlanungRepository repository)
+        {
+            _uok = repository;
+        }
+
+        // Nothing sets these yet: no category counts as holding documents, as marked for the
+        // user's settings, or as finished.
+        public bool HasDocuments { get; set; }
+
+        public bool IsForyourSettings { get; set; }
+
+        public bool IsFinished { get; set; }
+
+        // Called by the planning tab after loading and saving; nothing in the build shows a help
+        // text of a category, so there is nothing to update.
+        public void UpdateCategoryHelpText()
+        {
+        }
     }
 }

@@ -51,6 +51,16 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
         /// <summary>Whether the item's preliminary assessment is set; nothing sets it (default false).</summary>
         private bool IstVorabeinschaetzungSet { get; set; }
 
+        // The item's checklist answer as the checklist tab checks it; nothing sets these yet (no
+        // picture, no check, no answers, no comment).
+        public bool HasPicture { get; set; }
+
+        public bool? IsChecked { get; set; }
+
+        public List<string> SelectedAnswers { get; set; }
+
+        public string AnswerComment { get; set; }
+
 
         #endregion            
     }

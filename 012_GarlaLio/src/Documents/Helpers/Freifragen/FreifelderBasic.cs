@@ -47,7 +47,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
                 }
 
                 var children = UIHelper.FindLogicalChildren<FrameworkElement>(groupBox)
-                                       .Where(f => f is SynBorder || f is SynRichTextBox);
+                                       .Where(f => f is Border || f is SynRichTextBox);
 
                 var borders = children.ToList();
 
@@ -95,11 +95,11 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         {
             var cb = sender as SynRadioCheckBox;
             var group = UIHelper.TryFindParent<SynGroupBox>(cb);
-            var txt = group.FindChild(KeyQuestionTextField) as SynRichTextBox;
+            var txt = group.FindName(KeyQuestionTextField) as SynRichTextBox;
 
             // Handling the preview event stops the click before the option's own handler runs, so
             // no option can be checked while its question has no text.
-            if (!txt.HasValue)
+            if (txt.IsEmpty())
             {
                 e.Handled = true;
 
@@ -115,7 +115,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
 
             if (rtb != null)
             {
-                var rtbIsEmpty = !rtb.HasValue;
+                var rtbIsEmpty = rtb.IsEmpty();
 
                 // Clearing the question text also unchecks its options, which keeps the rule that
                 // options are only set on questions that have text.
@@ -123,7 +123,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
                 {
                     group = UIHelper.TryFindParent<SynGroupBox>(rtb);
 
-                    var border = group.FindChild(KeyCheckBoxGroup) as Border;
+                    var border = group.FindName(KeyCheckBoxGroup) as Border;
 
                     if (border != null)
                     {
@@ -168,7 +168,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         {
             // A question counts as filled only when it has text and at least one checked option.
             // Text alone leaves it as the empty slot.
-            var isVisible = rtb.HasValue;
+            var isVisible = !rtb.IsEmpty();
 
             if (isVisible)
                 isVisible = checkBoxes.Any(c => c.IsChecked);
@@ -188,8 +188,8 @@ namespace GarlaLio.Documents.Helpers.Freifragen
                 if (elem.IsVisible)
                 {
                     var checkboxes = new List<SynRadioCheckBox>();
-                    var rtb = elem.FindChild(KeyQuestionTextField) as SynRichTextBox;
-                    var border = elem.FindChild(KeyCheckBoxGroup) as FrameworkElement;
+                    var rtb = elem.FindName(KeyQuestionTextField) as SynRichTextBox;
+                    var border = elem.FindName(KeyCheckBoxGroup) as FrameworkElement;
 
                     if (border != null)
                         checkboxes.AddRange(UIHelper.FindLogicalChildren<SynRadioCheckBox>(border));
@@ -260,9 +260,8 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         {
             if (elem is object)
             {
-                // format here is the element's name, used as a key into GetValue. If that gives no
-                // value, the element's current persistence id becomes the format.
-                string defaultFormat = GetValue(format) as string;
+                // format is the element's name, looked up with TryFindResource; without a string resource there, the getter's value becomes the format.
+                string defaultFormat = TryFindResource(format) as string;
 
                 if (string.IsNullOrEmpty(defaultFormat))
                     defaultFormat = getter(elem);
@@ -283,7 +282,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
             if (parent == null)
                 return;
 
-            elem.GroupName = UIHelper.GetName(parent);
+            elem.GroupName = parent.Name;
         }
 
         protected FrameworkElement SetPersistenceId(FrameworkElement elem, params object[] indexes)
@@ -330,7 +329,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
                 // Once a non-null type is set or read, it wins over the property.
                 if (ReferenceEquals(null, _questionTemplateType))
                 {
-                    var value = GetValue(FreifraegeBasic.QuestionTemplateProperty);
+                    var value = GetValue(FreifelderBasic.QuestionTemplateProperty);
                     _questionTemplateType = value as Type;
                 }
 
@@ -353,13 +352,26 @@ namespace GarlaLio.Documents.Helpers.Freifragen
                 // creates no fields.
                 if (_totalQuestions == -1)
                 {
-                    var value = GetValue(FreifraegeBasic.TotalQuestionsProperty);
+                    var value = GetValue(FreifelderBasic.TotalQuestionsProperty);
                     _totalQuestions = value is int ? (int)value : 0;
                 }
 
                 return _totalQuestions;
             }
         }
+
+        /// <summary>
+        /// Settings a free-field control is given in markup: the group box type of one question,
+        /// how many questions it holds and the name format of their group boxes.
+        /// </summary>
+        public static readonly DependencyProperty QuestionTemplateProperty =
+            DependencyProperty.Register("QuestionTemplate", typeof(Type), typeof(FreifelderBasic));
+
+        public static readonly DependencyProperty TotalQuestionsProperty =
+            DependencyProperty.Register("TotalQuestions", typeof(int), typeof(FreifelderBasic));
+
+        public static readonly DependencyProperty GroupNameFormatProperty =
+            DependencyProperty.Register("GroupNameFormat", typeof(string), typeof(FreifelderBasic));
 
         public const string KeyGroupNameFormat = "GroupNameFormat";
 
@@ -373,7 +385,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
                 // access until a format is found.
                 if (_groupNameFormat == null)
                 {
-                    _groupNameFormat = GetValue(FreifraegeBasic.GroupNameFormatProperty) as string;
+                    _groupNameFormat = GetValue(FreifelderBasic.GroupNameFormatProperty) as string;
                 }
 
                 return _groupNameFormat;
@@ -405,7 +417,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
             }
             else
             {
-                value = GetValue(key);
+                value = TryFindResource(key);
 
                 if (value != null)
                     _variables.Add(key, value);

@@ -71,13 +71,13 @@ namespace GarlaLio.MVVM.Helpers.View
 
         private void previewLeftButtonDownJa(object sender, MouseButtonEventArgs args)
         {
-            StaticHolder1059.Invoke(this,
+            genericPreviewLeftButtonDown(
                 EmbeddedData.ReadInt32(34764) != 0, args);
         }
 
         private void previewLeftButtonDownNein(object sender, MouseButtonEventArgs args)
         {
-            StaticHolder1059.Invoke(this,
+            genericPreviewLeftButtonDown(
                 EmbeddedData.ReadInt32(34768) != 0, args);
         }
     }

@@ -7,7 +7,7 @@ using GarlaLio.MVVM.Helpers.ViewModel;
 
 namespace GarlaLio.MVVM.Helpers.View
 {
-    public class WpDocumentSignature : GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature
+    public partial class WpDocumentSignature : GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature
     {
         public WpDocumentSignature()
         {
@@ -24,7 +24,7 @@ namespace GarlaLio.MVVM.Helpers.View
             // Any other data context leaves CanBeFinished unbound.
             if (e.NewValue is SignatureViewModel vm)
             {
-                Binding binding = new Binding(nameof(SignatureViewModel.CanBeConfirmed));
+                Binding binding = new Binding(nameof(SignatureViewModel.CanBeFinished));
                 binding.Mode = BindingMode.TwoWay;
                 // The source is pinned to the new context, so the binding follows this view model
                 // instance only.
@@ -45,7 +45,7 @@ namespace GarlaLio.MVVM.Helpers.View
             }
             else if (DataContext is SignatureViewModel vm)
             {
-                return vm.CreateFormalFeld();
+                return vm.GetInnerFormalFeld();
             }
             else
             {
@@ -53,19 +53,6 @@ namespace GarlaLio.MVVM.Helpers.View
                 return null;
             }
         }
-
-        protected override void InsertSuggestionForFolderName()
-        {
-            // The base suggestion runs first; the view model then adds its own for the current
-            // document folder.
-            base.InsertSuggestionForFolderName();
-            SignatureViewModel vm = DataContext as SignatureViewModel;
-            if (vm != null)
-            {
-                vm.InsertSuggestion("CurrentDocumentFolderName");
-            }
-        }
-
 
         public override bool CanBeFinished
         {
@@ -76,7 +63,7 @@ namespace GarlaLio.MVVM.Helpers.View
                 // anything else allows cancel.
                 if (DataContext is SignatureViewModel vm)
                 {
-                    vm.CanBeConfirmed = value == true;
+                    vm.CanBeFinished = value == true;
                     vm.CanBeCancelled = value != true;
                 }
 

@@ -5,7 +5,7 @@ using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.MVVM.Helpers.ViewModel
 {
-    public class SignatureViewModel : ViewModelBase
+    public partial class SignatureViewModel : ViewModelBase
     {
         /// <summary>
         /// Raised on every set of FolderName, even when the value is unchanged.

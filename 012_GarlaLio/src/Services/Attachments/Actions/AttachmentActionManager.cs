@@ -52,9 +52,22 @@ public class AttachmentActionManager
     public async void OnNewAttachmentCandidatesReceived(WpBasicPage page, SynAttachmentBox attachmentBox,
         List<string> fileUris, string contextId2 = null)
     {
-        // The attachments of a page are stored under the page's ContextId.
+        // The context defaults to the page-wide id and becomes the template id of the opened
+        // document when one is open, for interactive pages as well.
         var contextId = page.ContextId;
         var attachmentType = attachmentBox.AttachmentType;
+        if (page.OpenedDocument is not null)
+        {
+            contextId = page.OpenedDocument.WpDefaultDocumentId.ToString();
+        }
+
+        if (page.IsInteractiveDocumentPage)
+        {
+            if (page.OpenedDocument is not null)
+            {
+                contextId = page.OpenedDocument.WpDefaultDocumentId.ToString();
+            }
+        }
 
         // An explicit contextId2 takes precedence over the box name as the secondary context.
         var result = await _attachmentCreationService.AddAttachments(page.WpDocument,

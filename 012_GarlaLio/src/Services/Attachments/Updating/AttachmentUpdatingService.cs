@@ -39,7 +39,7 @@ public sealed partial class AttachmentUpdatingService : IAttachmentUpdatingServi
             return;
 
         // The user is asked before any file is read. Answering No leaves the page and its
-        // attachments unchanged.
+        // attachments unchanged. Answering Yes sets CloseAttachments on the page.
         if (!PromptUserForOpenAttachments(page))
             return;
 
@@ -81,8 +81,16 @@ public sealed partial class AttachmentUpdatingService : IAttachmentUpdatingServi
     /// </summary>
     private static List<Attachment>? GetOpenAttachments(WpBasicPage page)
     {
-        // The first attachment box of the page (nested controls included) is searched.
+        // The page itself is searched first. Its list view control is searched only if no box is
+        // found there.
         var mainBox = UIHelper.FindLogicalChildren<MinoTia.SynAttachmentBox>(page).FirstOrDefault();
+        if (mainBox == null)
+        {
+            var listViewPage = page.ucListViewControl;
+            mainBox = listViewPage != null
+                ? UIHelper.FindLogicalChildren<MinoTia.SynAttachmentBox>(listViewPage).FirstOrDefault()
+                : null;
+        }
 
         // This returns null when the page has no attachment box. Only opened attachments whose
         // local copy (TempFilename) is set and still exists on disk are included.
@@ -134,7 +142,11 @@ public sealed partial class AttachmentUpdatingService : IAttachmentUpdatingServi
             UserPrompt.NO_CAPTION,
             SynMessageBoxIcons.Question);
 
-        return result != MinoTia.SynMessageBoxResult.No;
+        if (result == MinoTia.SynMessageBoxResult.No)
+            return false;
+
+        page.GenericSettings.CloseAttachments = true;
+        return true;
     }
 
     /// <summary>
