@@ -153,5 +153,8 @@ namespace GarlaLio.Converters
         _1_Individuell,
         list,
         old,
+        DefaultLessMargin,
+        DefaultHalfPage,
+        Heading3,
     }
 }

@@ -16,10 +16,11 @@ using GarlaLio.DataAccess;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
 using GarlaLio.Windows;
+using GarlaLio.Helpers.Reflection;
 
 namespace GarlaLio.Reports
 {
-    public abstract class BaseExport
+    public abstract partial class BaseExport
     {
         #region FIELDS
 
@@ -50,22 +51,23 @@ namespace GarlaLio.Reports
 
             // The progress window uses a maximum of 5 steps; the SETTINGS step jumps straight from
             // 1 to 5.
-            _progressInfoWindow.ChangeTextBlock1Text("Page Initialization...");
-            _progressInfoWindow.UpdateProgressBar(0);
-            _progressInfoWindow.ChangeProgressMax(5);
+            _progressInfoWindow.AddBoldMessage("Page Initialization...");
+            _progressInfoWindow.ProgressValue = 0;
+            _progressInfoWindow.Maximum = 5;
 
-            _progressInfoWindow.ChangeTextBlock2Text("Creating WpBasicPage...");
-            WpBasicPage page = GlobalFramework.SessionCache.GetPageByDocument(wpDocument, TDataHelper.HasPagesLoadedForDocument(wpDocument), DocumentMode.ReportView);
+            _progressInfoWindow.AddMessage("Creating WpBasicPage...");
+            WpBasicPage page = WpPageLoader.CreateAndLoad(wpDocument.WpDefaultDocument.FullClassName, false) as WpBasicPage;
+            page?.LoadPage();
 
-            _progressInfoWindow.UpdateProgressBar(1);
-            _progressInfoWindow.ChangeTextBlock2Text("Setting Document Parameters...");
+            _progressInfoWindow.ProgressValue = 1;
+            _progressInfoWindow.AddMessage("Setting Document Parameters...");
             #endregion
             #region SETTINGS
 
             SetPageAndOptions(page, documentParams);
 
             #endregion
-            _progressInfoWindow.UpdateProgressBar(5);
+            _progressInfoWindow.ProgressValue = 5;
         }
 
         /// <summary>
@@ -77,6 +79,53 @@ namespace GarlaLio.Reports
             SetPageAndOptions(wpBasicPage, documentParams);
         }
 
+        // Names of the export's resource folder, page-object files and skipped containers; they exist
+        // nowhere else in the product. The three page-object XML resources are not part of this
+        // build, so CopyFileStreamTo rejects their null streams until they are supplied.
+        private static class Constants
+        {
+            internal const string DOCUMENT_FOLDER_NAME = "GarlaLio";
+            internal const string OBJECTS_FOLDER_NAME = "Objects";
+            internal const string BLACKBOX_XML_NAME = "blackbox.xml";
+            internal const string COMBO_XML_NAME = "combo.xml";
+            internal const string OBJECTS_XML_NAME = "objects.xml";
+            internal const string BLACKBOX_XML_RESOURCE = "GarlaLio.Resources.Objects.blackbox.xml";
+            internal const string COMBO_XML_RESOURCE = "GarlaLio.Resources.Objects.combo.xml";
+            internal const string OBJECTS_XML_RESOURCE = "GarlaLio.Resources.Objects.objects.xml";
+            internal const string SCROLL_VIEWER_NAME = "ScrollViewer";
+            internal const string MANAGED_UI_2_NAME = "ManagedUI2";
+            internal const string GAP_TEXT_BLOCK_NAME = "GapTextBlock";
+        }
+
+        /// <summary>
+        /// The page-object parameters the export was started with (set by LoadResources).
+        /// </summary>
+        private static class SynPageObjects
+        {
+            internal static SynXMLDocumentParams XMLDocumentParams { get; private set; }
+            internal static string RootPath { get; private set; }
+
+            internal static void SetXMLDocumentParams(SynXMLDocumentParams options, string rootPath)
+            {
+                XMLDocumentParams = options;
+                RootPath = rootPath;
+            }
+        }
+
+        /// <summary>
+        /// The text a control shows: TextBox, TextBlock or SynRadioCheckBox text; null for others.
+        /// </summary>
+        private static string TryGetControlText(DependencyObject control)
+        {
+            return control switch
+            {
+                TextBox textBox => textBox.Text,
+                TextBlock textBlock => textBlock.Text,
+                SynRadioCheckBox radioCheckBox => radioCheckBox.Text,
+                _ => null
+            };
+        }
+
         protected double ToleranceDouble => 0.00001;
 
         private void SetPageAndOptions(WpBasicPage page, SynXMLDocumentParams options)
@@ -85,12 +134,12 @@ namespace GarlaLio.Reports
             // With no options given, the defaults are used, so currentOptions is never null after
             // this point.
             currentOptions = options ?? SynXMLDocumentParams.DefaultParams;
-            // Without a page, output goes to the shared full-page folder name.
-            currentFolderName = page?.ContainingDocument.WpDocumentName ?? Constants.FULL_PAGE_FOLDER_NAME;
+            // Without a page, the folder name stays empty.
+            currentFolderName = page?.WpDocument?.Name ?? string.Empty;
 
-            if (currentOptions?.OptionalParams is not null)
+            if (currentOptions?.ExtraParams is not null)
             {
-                foreach (KeyValuePair<string, string> pair in currentOptions.OptionalParams)
+                foreach (KeyValuePair<string, string> pair in currentOptions.ExtraParams)
                 {
                     // The first value for a key wins; later duplicates are ignored instead of
                     // overwriting it.
@@ -108,14 +157,14 @@ namespace GarlaLio.Reports
 
             if (page is not null)
             {
-                page.FillPropsOnExport();
+                page.PrePrint();
 
                 // Only a main page passes the fill to its sub-pages; a sub-page fills just itself.
                 if (page.IsMainPage)
                 {
                     foreach (WpBasicPage p in page.Pages)
                     {
-                        p.FillPropsOnExport();
+                        p.PrePrint();
                     }
                 }
             }
@@ -124,7 +173,7 @@ namespace GarlaLio.Reports
         protected List<T> FindPrintableChildren<T>(DependencyObject root) where T : UIElement
         {
             TabControl tabControl = root as TabControl;
-            UIElement parentControl = tabControl is not null ? UiHelpers.FindFirstLogicalParent<FrameworkElement>(tabControl) : null;
+            UIElement parentControl = tabControl is not null ? LogicalTreeHelper.GetParent(tabControl) as FrameworkElement : null;
             // For a tab control the search restarts from its first logical parent, so controls
             // outside the selected tab are found too. If there is no such parent, the tab control
             // itself is searched.
@@ -138,63 +187,11 @@ namespace GarlaLio.Reports
             return FindPrintableChildren<UIElement>(root);
         }
 
-        protected List<UIElement> FindGridPrintableCells(Grid root, out int nrCols, out int nrRows)
-        {
-            nrRows = root.RowDefinitions.Count;
-            nrCols = 0;
-
-            bool[] visibleCols = new bool[root.ColumnDefinitions.Count];
-            for (int i = 0; i < root.ColumnDefinitions.Count; i++)
-            {
-                ColumnDefinition col = root.ColumnDefinitions[i];
-                // A column counts as visible if either its rendered width or its declared width is
-                // nonzero. Star or auto columns that have not been laid out yet still pass through
-                // their declared value.
-                visibleCols[i] = Math.Abs(col.ActualWidth) >= ToleranceDouble || Math.Abs(col.Width.Value) >= ToleranceDouble;
-                // Every column is counted, visible or not, because the modulo step below needs the
-                // full column count to keep the row alignment.
-                nrCols += 1;
-            }
-
-            // A grid without column definitions acts as one visible column. This also keeps the
-            // modulo and the division below from ever using zero.
-            if (visibleCols.Length == 0)
-            {
-                visibleCols = new bool[1];
-                visibleCols[0] = true;
-                nrCols = 1;
-            }
-
-            List<UIElement> allRowChildren = FindPrintableChildren(root);
-
-            List<UIElement> allResultChildren = new List<UIElement>();
-            for (int i = 0; i < allRowChildren.Count; i++)
-            {
-                // Cells are taken to be listed row by row, so index modulo the column count gives
-                // the column; children of a hidden column are dropped. With 3 columns where column
-                // 1 is zero-width, children 0..5 keep indices 0, 2, 3 and 5.
-                if (visibleCols[i % nrCols]) allResultChildren.Add(allRowChildren[i]);
-            }
-
-            // With no row definitions, the row count is worked out from the kept cells. For
-            // example, 7 cells in 3 columns give 2 rows, since the integer division drops the
-            // remainder.
-            if (nrRows == 0)
-                nrRows = allResultChildren.Count / nrCols;
-
-            return allResultChildren;
-        }
-
-        protected List<T> FindLogicalPrintable<T>(DependencyObject root) where T : UIElement
-        {
-            return UIHelper.FindLogicalChildren<T>(root).Where(c => c.IsVisible).ToList();
-        }
-
         protected PrintType TryGetPrintType(UIElement element)
         {
-            PrintType type = element.GetPrintType();
+            PrintType type = WpProperties.GetPrintType(element);
 
-            string printFormName = element.GetValue(FrameworkElement.NameProperty).ToS();
+            string printFormName = element.GetValue(FrameworkElement.NameProperty).ToString();
             try
             {
                 // An element with no print type set can still get one when its Name matches a
@@ -218,7 +215,7 @@ namespace GarlaLio.Reports
                 {
                     return PrintType.NonPrintable;
                 }
-                else if (element is WpDocumentSignature)
+                else if (element is GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature)
                 {
                     return PrintType.NonPrintable;
                 }
@@ -291,83 +288,17 @@ namespace GarlaLio.Reports
             }
         }
 
-        protected bool IsContentHolder(UIElement element)
-        {
-            #region DEFINETLY
-
-            // The type list is built on first use and then reused. Only exact runtime types match,
-            // so subclasses of these controls are not content holders.
-            if (_contentHolders.Count == 0)
-            {
-                _contentHolders.Add(typeof(TextBox));
-                _contentHolders.Add(typeof(TextBlock));
-                _contentHolders.Add(typeof(SynTextBlock));
-                _contentHolders.Add(typeof(Label));
-                _contentHolders.Add(typeof(Run));
-                _contentHolders.Add(typeof(RichTextBox));
-                _contentHolders.Add(typeof(SynRichTextBox));
-                _contentHolders.Add(typeof(SynRadioCheckBox));
-                _contentHolders.Add(typeof(SynEditableTextBlock));
-                _contentHolders.Add(typeof(ComboBox));
-                _contentHolders.Add(typeof(DatePicker));
-                _contentHolders.Add(typeof(WpDatePicker));
-                _contentHolders.Add(typeof(VorabeinschaetzungZusatzHinweise));
-                _contentHolders.Add(typeof(SynRichTextBoxMvvm));
-                _contentHolders.Add(typeof(SynRichTextBoxResetable));
-                _contentHolders.Add(typeof(TextStyleEditor));
-                _contentHolders.Add(typeof(PrintMarginEditor));
-            }
-
-            #endregion
-
-            return element is not null && _contentHolders.Contains(element.GetType());
-        }
-
-        private bool ObjectCanBeTableRow(DependencyObject cc)
-        {
-            Type type = cc.GetType();
-            if (type.BaseType is not null)
-            {
-                // Only events declared on the direct base type, or inherited through it, are
-                // inspected; events from the runtime type itself are not.
-                return type.BaseType.GetEvents().Any(ev => ev.EventHandlerType == typeof(RoutedEventHandler));
-            }
-
-            return false;
-        }
-
-        protected bool IsTableRowContainer(DependencyObject obj)
-        {
-            // Grids and stack panels are ruled out first. Anything else whose base type declares a
-            // RoutedEventHandler event is then cast straight to WpLocationRow, so the cast throws
-            // for any other type that passes this check.
-            if (obj is Grid
-                || obj is StackPanel
-                || !ObjectCanBeTableRow(obj)) return false;
-
-            WpLocationRow row = (WpLocationRow)obj;
-            return row.IsTableRowHolder || row.IsTable;
-        }
-
-        protected bool IsTable(DependencyObject obj)
-        {
-            PrintType type = obj.GetPrintType();
-            PrintFormat format = obj.GetPrintFormat();
-
-            return format == PrintFormat.Table || type == PrintType.MapTable;
-        }
-
         public static bool IsFreiFrageEmpty(DependencyObject row)
         {
-            string freiFragetext = row.TryGetControlText();
+            string freiFragetext = TryGetControlText(row);
             // A question answer that has text but no checked radio box with the same text counts
             // as empty. If a checked match exists, the check falls through to the text-field
             // checks below.
-            if (row.GetPrintType() == PrintType.MapQuestion)
+            if (WpProperties.GetPrintType(row) == PrintType.MapQuestion)
             {
                 if (!string.IsNullOrEmpty(freiFragetext))
                 {
-                    SynRadioCheckBox exists = UIHelper.FindLogicalChildren<SynRadioCheckBox>(row).FirstOrDefault(rcb => rcb.IsChecked == true && rcb.TryGetControlText() == freiFragetext);
+                    SynRadioCheckBox exists = UIHelper.FindLogicalChildren<SynRadioCheckBox>(row).FirstOrDefault(rcb => rcb.IsChecked == true && rcb.Text == freiFragetext);
                     if (exists is null)
                     {
                         return true;
@@ -375,13 +306,13 @@ namespace GarlaLio.Reports
                 }
             }
 
-            TextBox txt = UIHelper.FindLogicalChildren<TextBox>(row).FirstOrDefault(c => c.GetPrintType() == PrintType.MapTextBox);
+            TextBox txt = UIHelper.FindLogicalChildren<TextBox>(row).FirstOrDefault(c => WpProperties.GetPrintType(c) == PrintType.MapTextBox);
             if (txt is not null)
             {
                 return string.IsNullOrEmpty(txt.Text);
             }
 
-            TextBlock tb = UIHelper.FindLogicalChildren<TextBlock>(row).FirstOrDefault(c => c.GetPrintType() == PrintType.MapTextBlock);
+            TextBlock tb = UIHelper.FindLogicalChildren<TextBlock>(row).FirstOrDefault(c => WpProperties.GetPrintType(c) == PrintType.MapTextBlock);
             if (tb is not null)
             {
                 return string.IsNullOrEmpty(tb.Text);
@@ -390,7 +321,7 @@ namespace GarlaLio.Reports
             SynGroupBox sgb = row as SynGroupBox;
             if (sgb is not null)
             {
-                return !sgb.IsChecked.IsChecked();
+                return !sgb.IsChecked;
             }
 
             // Rows with no recognised answer control are treated as empty.

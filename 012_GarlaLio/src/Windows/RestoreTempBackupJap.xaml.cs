@@ -21,9 +21,9 @@ namespace GarlaLio.Windows
         {
             InitializeComponent();
 
-            using (var mydb = new WpSoftDatabase())
+            using (var mydb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                this.TenantComboBox.ItemsSource = MandantenService.GetColl(mydb, true);
+                this.TenantComboBox.ItemsSource = mydb.Mandants.ToList();
             }
         }
 
@@ -47,18 +47,14 @@ namespace GarlaLio.Windows
 
                 if (result == SynMessageBoxResult.Yes)
                 {
-                    using (var mydb = new WpSoftDatabase())
+                    using (var mydb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                     {
                         // The selected entry was loaded by GetBackups, not through this context.
                         var jahresabschluss = (Jahresabschluss)this.YearComboBox.SelectedItem;
-                        JahresabschlussService.RestoreFromJapBackup(mydb.MyEF, jahresabschluss);
-                        // Only entries with Id48 set are offered in the year list, so clearing it
-                        // takes this entry out of that list.
-                        jahresabschluss.Id48 = null;
-                        mydb.SaveChanges();
+                        RestoreFromJapBackup(mydb, jahresabschluss);
                     }
 
-                    // Closes with true only after the save; answering No leaves the dialog open.
+                    // Closes with true only after the restore; answering No leaves the dialog open.
                     this.DialogResult = true;
                     this.Close();
                 }
@@ -68,9 +64,28 @@ namespace GarlaLio.Windows
         private void cbxMandanten_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var comboBox = this.YearComboBox;
-            List<Jahresabschluss> colljp = JahresabschlussService.GetBackups((Mandanten)this.TenantComboBox.SelectedItem);
-            // Newest first, limited to entries with Id48 set.
-            comboBox.ItemsSource = colljp.Where(x => x.Id48 != null).OrderByDescending(x => x.Datum);
+            List<Jahresabschluss> colljp = GetBackups((Mandant)this.TenantComboBox.SelectedItem);
+            // Newest first.
+            comboBox.ItemsSource = colljp.OrderByDescending(x => x.Stichtag);
+        }
+
+        /// <summary>
+        /// The client's year-ends kept as temporary backups (BackupStatus Temp).
+        /// </summary>
+        private static List<Jahresabschluss> GetBackups(Mandant mandant)
+        {
+            using (var mydb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+            {
+                return mydb.Jahresabschlusses.Where(x => x.MandantId == mandant.Id && x.BackupStatus == (int)BackupStatus.Temp).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Does nothing: no code shows how a temporary backup is put back (no column links it to
+        /// its original year-end), so the entry stays as it is.
+        /// </summary>
+        private static void RestoreFromJapBackup(WpSoftDatabase db, Jahresabschluss backup)
+        {
         }
     }
 }

@@ -23,6 +23,8 @@ using TableCell = DocumentFormat.OpenXml.Wordprocessing.TableCell;
 using TableRow = DocumentFormat.OpenXml.Wordprocessing.TableRow;
 using TableRowProperties = DocumentFormat.OpenXml.Wordprocessing.TableRowProperties;
 using GarlaLio.Extensions.Open_XML_SDK.Helpers;
+using GarlaLio.Accounting.Reports.Musterbericht;
+using GarlaLio.Documents.Musterbericht;
 
 namespace GarlaLio.Reports.WordReports
 {
@@ -31,6 +33,29 @@ namespace GarlaLio.Reports.WordReports
     /// </summary>
     public partial class WordExport : BaseExport
     {
+        // Report save options read by Export: nothing sets them, so they keep their default (null).
+        private static bool? SaveReportPageBreakOnMainHeading { get; set; }
+        private static bool? SaveReportJustification { get; set; }
+
+        // Page and rich-text context of the walk in PrintElement; no other part of this build holds one.
+        private static class WpPageContext
+        {
+            public static WpBasicPage Page { get; private set; }
+            public static SynRichTextBoxResetable RichTextBox { get; private set; }
+            public static object DataContext { get; private set; }
+            public static void SetPage(WpBasicPage page) => Page = page;
+            public static void SetRichTextBox(SynRichTextBoxResetable richTextBox) => RichTextBox = richTextBox;
+            public static void UpdateDataContext(FrameworkElement element) => DataContext = element.DataContext;
+            public static void ReducePage(WpBasicPage page)
+            {
+                if (Page == page)
+                {
+                    Page = null;
+                    RichTextBox = null;
+                }
+            }
+        }
+
         /// <summary>
         /// Exports the WPF user controls to a Word document using Open XML SDK.
         /// </summary>
@@ -41,49 +66,49 @@ namespace GarlaLio.Reports.WordReports
         {
             string wordFontName = null;
 
-            AppConfig settings = SetWordAppConfigSettings(settingsPath, outputFileName, OpenXmlSdkType.Word);
+            AppConfig settings = new AppConfig(settingsPath, outputFileName, OpenXmlSdkType.Word);
             // A null value of the nullable setting counts as false, so no page break is used on
             // the main heading.
-            settings.Word.PageBreakOnMainHeading = ReportContext.Current.SaveReportPageBreakOnMainHeading == true;
+            settings.Word.PageBreakOnMainHeading = SaveReportPageBreakOnMainHeading == true;
             // A null or false setting gives Left justification. Only an explicit true gives
             // Distribute.
-            if (ReportContext.Current.SaveReportJustification == null || ReportContext.Current.SaveReportJustification == false)
+            if (SaveReportJustification == null || SaveReportJustification == false)
             {
                 settings.Word.Justification = AppConfig.Justification.Left;
             }
             else
             {
-                settings.Word.Justification = AppConfig.Justification.Distribute;
+                settings.Word.Justification = AppConfig.Justification.Justify;
             }
 
             WpSettingsManager setMgr = WpSettingsManager.Instance;
             if (setMgr != null)
             {
-                WpSetting setting = setMgr.GetSettingByKey(AppSetting.WordLineHeight, AnnualReport);
+                WpSetting setting = setMgr.GetSetting("WordLineHeight", string.Empty);
                 // A missing line-height setting leaves the value as an empty string rather than
                 // null.
-                settings.Word.LineHeight = setting != null ? SettingHelper.GetSetting(setting) : string.Empty;
+                settings.Word.LineHeight = setting != null ? setting.Value : string.Empty;
 
-                WpSetting setting2 = setMgr.GetSettingByKey(AppSetting.WordTableHeaderAlignment, AnnualReport);
+                WpSetting setting2 = setMgr.GetSetting("WordTableHeaderAlignment", string.Empty);
                 // The comparison is exact and case-sensitive. Any other value, or a missing
                 // setting, leaves the header position unchanged from what SetWordAppConfigSettings
                 // loaded.
-                if (setting2 != null && string.Equals(SettingHelper.GetSetting(setting2), "LINKS", StringComparison.InvariantCulture))
+                if (setting2 != null && string.Equals(setting2.Value, "LINKS", StringComparison.InvariantCulture))
                 {
                     settings.Word.PageNumberPositionHeader = AppConfig.Justification.Left;
                 }
-                else if (setting2 != null && string.Equals(SettingHelper.GetSetting(setting2), "RECHTS", StringComparison.InvariantCulture))
+                else if (setting2 != null && string.Equals(setting2.Value, "RECHTS", StringComparison.InvariantCulture))
                 {
                     settings.Word.PageNumberPositionHeader = AppConfig.Justification.Right;
                 }
 
                 // The footer position is taken from the same table-header alignment setting as the
                 // header position, so both positions always match.
-                if (setting2 != null && string.Equals(SettingHelper.GetSetting(setting2), "LINKS", StringComparison.InvariantCulture))
+                if (setting2 != null && string.Equals(setting2.Value, "LINKS", StringComparison.InvariantCulture))
                 {
                     settings.Word.PageNumberPositionFooter = AppConfig.Justification.Left;
                 }
-                else if (setting2 != null && string.Equals(SettingHelper.GetSetting(setting2), "RECHTS", StringComparison.InvariantCulture))
+                else if (setting2 != null && string.Equals(setting2.Value, "RECHTS", StringComparison.InvariantCulture))
                 {
                     settings.Word.PageNumberPositionFooter = AppConfig.Justification.Right;
                 }
@@ -93,7 +118,7 @@ namespace GarlaLio.Reports.WordReports
             if (basicPage != null)
             {
                 // Formats, logo, font and cover margins are all taken from the first entry of
-                // Pages. The cover margins copy the header margin of that page.
+                // Pages. The cover margins copy the print margin of that page.
                 WpBasicPage currentPage = basicPage.Pages[0];
                 if (currentPage != null)
                 {
@@ -101,30 +126,74 @@ namespace GarlaLio.Reports.WordReports
                     GetWordFormat(settings, currentPage, AppSetting.WordHeading1, ref settings.Word.Heading1Formatted, ref settings.Word.Heading1Fontsize, ref settings.Word.Heading1Bold, ref settings.Word.Heading1Italic, ref settings.Word.Heading1Underline);
                     GetWordFormat(settings, currentPage, AppSetting.WordHeading2, ref settings.Word.Heading2Formatted, ref settings.Word.Heading2Fontsize, ref settings.Word.Heading2Bold, ref settings.Word.Heading2Italic, ref settings.Word.Heading2Underline);
                     GetWordFormat(settings, currentPage, AppSetting.WordHeading3, ref settings.Word.Heading3Formatted, ref settings.Word.Heading3Fontsize, ref settings.Word.Heading3Bold, ref settings.Word.Heading3Italic, ref settings.Word.Heading3Underline);
-                    settings.Word.HeaderLogo = currentPage.Report.ShowHeaderLogo == true;
-                    // The watermark flag comes directly from the caller, independent of the
-                    // report's own Watermark value read below.
+                    settings.Word.HeaderLogo = setMgr?.GetGlobalSetting(PropertyName.Global.PrintLogoZm, bool.FalseString).GetBoolValue() == true;
+                    // The watermark flag comes directly from the caller; no report-level
+                    // watermark flag exists, so GetSetting gets false.
                     settings.Word.Watermark = watermark;
 
                     // GetSetting may fill wordFontName through ref. The default font from the
                     // settings is replaced only when that name is non-empty. The returned flag is
                     // not used afterwards.
-                    bool watermarkAdd = GetSetting(currentPage.Report.Watermark, AppSetting.ReportWatermarkOnlySetting, ref wordFontName);
+                    bool watermarkAdd = GetSetting(false, AppSetting.ReportWatermarkOnlySetting, ref wordFontName);
                     if (!string.IsNullOrEmpty(wordFontName))
                     {
                         settings.Word.Font = wordFontName;
                     }
 
-                    settings.Word.CoverPageMarginTop = currentPage.Header.Margin.Top;
-                    settings.Word.CoverPageMarginRight = currentPage.Header.Margin.Right;
-                    settings.Word.CoverPageMarginBottom = currentPage.Header.Margin.Bottom;
-                    settings.Word.CoverPageMarginLeft = currentPage.Header.Margin.Left;
+                    // The page's print margin (unset: the cover keeps the default margins).
+                    if (currentPage.PrintOptions.Margin != null)
+                    {
+                    settings.Word.CoverPageMarginTop = currentPage.PrintOptions.Margin.Top;
+                    settings.Word.CoverPageMarginRight = currentPage.PrintOptions.Margin.Right;
+                    settings.Word.CoverPageMarginBottom = currentPage.PrintOptions.Margin.Bottom;
+                    settings.Word.CoverPageMarginLeft = currentPage.PrintOptions.Margin.Left;
+                    }
                 }
             }
 
             // If the cast fails or the first page is null, export still proceeds, using only the
             // settings loaded and set above.
-            return Export(this, settings);
+            return Export(settings);
+        }
+
+        // Names of the settings the page-format block of Export reads through WpSettingsManager:
+        // the Word styles are the year-end's text-style settings (WpPrintStyle codes).
+        private static class AppSetting
+        {
+            public const string WordNormal = PropertyName.JAP.ZM.Grundsatzfragen.ParagraphStyle;
+            public const string WordHeading1 = PropertyName.JAP.ZM.Grundsatzfragen.Heading1Style;
+            public const string WordHeading2 = PropertyName.JAP.ZM.Grundsatzfragen.Heading2Style;
+            public const string WordHeading3 = PropertyName.JAP.ZM.Grundsatzfragen.Heading3Style;
+            public const string ReportWatermarkOnlySetting = "ReportWatermarkOnlySetting";
+        }
+
+        /// <summary>
+        /// Reads the named text-style setting (WpPrintStyle code) into the Word format values;
+        /// a missing or empty setting leaves them unchanged.
+        /// </summary>
+        private static void GetWordFormat(AppConfig settings, WpBasicPage page, string settingName, ref bool formatted, ref string fontSize, ref bool bold, ref bool italic, ref bool underline)
+        {
+            WpSetting setting = WpSettingsManager.Instance?.GetSetting(settingName, string.Empty);
+            if (setting == null || string.IsNullOrEmpty(setting.Value))
+                return;
+            WpPrintStyle style = setting.GetPrintStyle();
+            formatted = true;
+            fontSize = style.FontSize.ToString();
+            bold = style.Bold;
+            italic = style.Italic;
+            underline = style.Underline;
+        }
+
+        /// <summary>
+        /// Puts the value of the named setting into value when it is set (else leaves it
+        /// unchanged); returns the flag it was given.
+        /// </summary>
+        private static bool GetSetting(bool flag, string settingName, ref string value)
+        {
+            WpSetting setting = WpSettingsManager.Instance?.GetSetting(settingName, string.Empty);
+            if (setting != null && !string.IsNullOrEmpty(setting.Value))
+                value = setting.Value;
+            return flag;
         }
 
         private bool PrintElement(DependencyObject panelDyn, PrintType lastPrintType, int margin)
@@ -155,9 +224,9 @@ namespace GarlaLio.Reports.WordReports
                 }
             }
 
-            if (wpBasicPage != null && wpBasicPage.HasPages)
+            if (wpBasicPage != null && wpBasicPage.HasSubPages)
             {
-                IOrderedEnumerable<WpBasicPage> sortedCollection = wpBasicPage.Pages.OrderBy(x => x.Index);
+                IOrderedEnumerable<WpBasicPage> sortedCollection = wpBasicPage.Pages.OrderBy(x => x.PrintOrder);
                 WpBasicPage basePage = sortedCollection.FirstOrDefault(p => p.Block != null);
                 if (basePage != null)
                 {
@@ -187,7 +256,7 @@ namespace GarlaLio.Reports.WordReports
                     // arithmetic, so the step per page is truncated. With 7 pages the step is 70 /
                     // 7 = 10, and index 3 reports 55. With more than 70 pages the step becomes 0
                     // and the bar stays at 25.
-                    _progressInfoWindow.SetProgressBarSync(95.0, (95 - 25) / sortedCollection.Count() * index + 25);
+                    _progressInfoWindow.SetProgressValues(95.0, (95 - 25) / sortedCollection.Count() * index + 25);
                 }
 
                 result = true;
@@ -204,12 +273,12 @@ namespace GarlaLio.Reports.WordReports
             }
             else
             {
-                List<UIElement> panelDynItems = GetChildrenAndTheirChildren(panelDyn);
+                List<UIElement> panelDynItems = FindPrintableChildren(panelDyn);
                 foreach (UIElement dependencyObject in panelDynItems)
                 {
                     // A PrintType of 0 does not overwrite the inherited lastPrintType. The switch
                     // below still branches on the element's own value, not on the inherited one.
-                    PrintType objectLastPrintType = DoGetLastPrintType(dependencyObject);
+                    PrintType objectLastPrintType = TryGetPrintType(dependencyObject);
                     if (objectLastPrintType != 0)
                     {
                         lastPrintType = objectLastPrintType;
@@ -277,7 +346,7 @@ namespace GarlaLio.Reports.WordReports
                             {
                                 // Empty FreiFrage elements are skipped entirely, so nothing is
                                 // written to the body for them.
-                                if (!IsEmptyFreiFrage(dependencyObject))
+                                if (!IsFreiFrageEmpty(dependencyObject))
                                 {
                                     bool freiFrageCheckpoint = PrintElement(dependencyObject, lastPrintType, margin + 1);
                                 }
@@ -341,7 +410,7 @@ namespace GarlaLio.Reports.WordReports
                     int lineHeight = Convert.ToInt32(240.0);
                     string lineFactorHeight = lineHeight.ToString();
                     lineHeight = Convert.ToInt32(0.0);
-                    SpacingBetweenLines spacingBetweenLines = CreateSpacing(openXmlElement, lineFactorHeight, lineHeight.ToString());
+                    SpacingBetweenLines spacingBetweenLines = WordHelper.ApplyParagraphSpaceBeetweenLines(openXmlElement, lineFactorHeight, lineHeight.ToString());
 
                     OpenXmlElement checkpoint = wordApp.Body.AppendChild(elements.ElementAt(0));
                 }
@@ -350,7 +419,7 @@ namespace GarlaLio.Reports.WordReports
 
         private void AppendResultTable(DependencyObject element)
         {
-            List<UIElement> columnls = GetChildrenAndTheirChildren(element);
+            List<UIElement> columnls = FindPrintableChildren(element);
             if (columnls != null)
             {
                 // A result table needs at least two child elements. A single child or none
@@ -359,9 +428,9 @@ namespace GarlaLio.Reports.WordReports
                 {
                     // The table is built with one column per child element, and all of the
                     // children go into a single row.
-                    Table table = CreateTable(Convert.ToInt32(5000.0), columnls.Count());
+                    Table table = WordHelper.CreateTable(Convert.ToInt32(5000.0), columnls.Count());
 
-                    TableRow tableRow = GenerateTableCell();
+                    TableRow tableRow = WordHelper.CreateTableRow();
                     AppendRowCells(columnls, ref tableRow);
                     // The table is appended to the body only if AppendRowCells still leaves a row
                     // after taking it by ref.

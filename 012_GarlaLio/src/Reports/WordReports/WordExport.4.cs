@@ -9,6 +9,8 @@ using System.Windows.Media;
 using MinoTia;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
+using GarlaLio.Accounting.Reports.Musterbericht;
+using GarlaLio.Documents.Musterbericht;
 using GarlaLio.Documents.Helpers.Freifragen;
 using GarlaLio.Extensions;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;
@@ -29,6 +31,21 @@ namespace GarlaLio.Reports.WordReports
 {
     public partial class WordExport : BaseExport
     {
+        // Layout numbers of the export; these names exist nowhere else. Values from the callers'
+        // comments, MusterberichtJaNeinQT.xaml (question box = child 0, answer box in child 2) and
+        // the Open XML units the helpers use (table width in fiftieths of a percent, spacing in
+        // twentieths of a point).
+        private static class WordLayout
+        {
+            internal const int RowHeight = 0, IndexFirstCell = 0, ColumnCount = 2, IndexTaJa = 0, IndexTbNein = 2;
+            internal const int FirstCellWidthMinimum = 0, SecondCellWidth = 1, ThirdCellWidth = 1;
+            internal const int ParagraphCount = 0, IndexLastElement = 1, NumberPropertyCount = 1;
+        }
+        private static class WordIndentHelper
+        {
+            internal const double TableWidth = 5000, Indent6 = 120, Indent18 = 360;
+        }
+
         #region Methods
         #region Print - Recursiv
 
@@ -42,7 +59,7 @@ namespace GarlaLio.Reports.WordReports
             for (int i = 0; i < elements.Count; i++)
             {
                 var element = elements[i];
-                var type = GetPrintType(element);
+                var type = WpProperties.GetPrintType(element);
                 if (element as SynRichTextBoxResetable != null)
                 {
                     if (element.Visibility == Visibility.Visible)
@@ -55,7 +72,7 @@ namespace GarlaLio.Reports.WordReports
                                 var rTb = element as SynRichTextBoxResetable;
                                 var paragraphList = ConvertBlocks(
                                     rTb.Document.Blocks,
-                                    (int)PrintFormat.RowHeight);
+                                    WordLayout.RowHeight);
                                 foreach (var paragraph in paragraphList)
                                 {
                                     cell.AppendChild(paragraph);
@@ -90,18 +107,18 @@ namespace GarlaLio.Reports.WordReports
         /// </summary>
         private void AppendTable(DependencyObject parent, int depth)
         {
-            var lstChh = GetChildElements(parent);
+            var lstChh = FindPrintableChildren(parent);
             if (lstChh != null)
             {
-                if (lstChh.Count > (int)PrintFormat.IndexFirstCell)
+                if (lstChh.Count > WordLayout.IndexFirstCell)
                 {
-                    Table t1 = OpenXmlHelper.CreateTable(
+                    Table t1 = WordHelper.CreateTable(
                         Convert.ToInt32(WordIndentHelper.TableWidth),
-                        (int)PrintFormat.ColumnCount);
+                        WordLayout.ColumnCount);
                     for (int index = 0; index < lstChh.Count; index++)
                     {
                         UIElement item = lstChh[index];
-                        var type = GetPrintType(item);
+                        var type = WpProperties.GetPrintType(item);
                         if (item as MusterberichtJaNeinQT != null)
                         {
                             // neue zeile
@@ -109,18 +126,18 @@ namespace GarlaLio.Reports.WordReports
 
                             // Neue spalte
                             var mbJN = item as MusterberichtJaNeinQT;
-                            var gwCtrl = mbJN.Content as Grid;
+                            var gwCtrl = mbJN.Content as System.Windows.Controls.Panel;
                             // cellWidth acts as a content flag. It starts at the minimum and grows
                             // only when the yes or no cell produced paragraphs, so the check below
                             // drops rows where both sides are empty.
-                            int cellWidth = (int)PrintFormat.FirstCellWidthMinimum;
+                            int cellWidth = WordLayout.FirstCellWidthMinimum;
                             
                             // JA Cell
-                            var tbJa = gwCtrl.Children[(int)PrintFormat.IndexTaJa] as SynRichTextBox;
+                            var tbJa = gwCtrl.Children[WordLayout.IndexTaJa] as SynRichTextBox;
                             TableCell cellJa = new TableCell();
                             var paragraphListJa = ConvertBlocks(
                                 tbJa.Document.Blocks,
-                                (int)PrintFormat.RowHeight);
+                                WordLayout.RowHeight);
                             foreach (var paragraph in paragraphListJa)
                             {
                                 var p11 = cellJa.AppendChild(paragraph);
@@ -131,12 +148,12 @@ namespace GarlaLio.Reports.WordReports
                             }
                             else
                             {
-                                cellWidth += (int)PrintFormat.SecondCellWidth;
+                                cellWidth += WordLayout.SecondCellWidth;
                             }
 
                             // NEIN Cell
                             var tbNein = UIHelper.FindLogicalChildren<SynRichTextBoxResetable>(
-                                gwCtrl.Children[(int)PrintFormat.IndexTbNein]).FirstOrDefault();
+                                gwCtrl.Children[WordLayout.IndexTbNein]).FirstOrDefault();
 
                             // The no box is reset before its blocks are converted, so the exported
                             // text reflects the reset state.
@@ -147,7 +164,7 @@ namespace GarlaLio.Reports.WordReports
                             TableCell cellNein = new TableCell();
                             var paragraphListJa1 = ConvertBlocks(
                                 tbNein?.Document.Blocks,
-                                (int)PrintFormat.RowHeight);
+                                WordLayout.RowHeight);
                             // Unlike the yes cell, the no cell is filled only when paragraphs
                             // exist. Otherwise it gets a single blank paragraph to stay a valid
                             // cell.
@@ -161,12 +178,12 @@ namespace GarlaLio.Reports.WordReports
                                 {
                                     var p1 = cellNein.AppendChild(paragraph);
                                 }
-                                cellWidth += (int)PrintFormat.ThirdCellWidth;
+                                cellWidth += WordLayout.ThirdCellWidth;
                             }
 
                             // Row append
 
-                            if (cellWidth > (int)PrintFormat.FirstCellWidthMinimum)
+                            if (cellWidth > WordLayout.FirstCellWidthMinimum)
                             {
                                 var c1 = row.AppendChild(cellJa);
                                 var c2 = row.AppendChild(cellNein);
@@ -176,7 +193,7 @@ namespace GarlaLio.Reports.WordReports
                         }
                     }
                     // The table is appended even if every row was dropped.
-                    var t3 = wordApp.ActPage.AppendChild(t1);
+                    var t3 = wordApp.Body.AppendChild(t1);
                 }
             }
         }
@@ -191,10 +208,10 @@ namespace GarlaLio.Reports.WordReports
         {
             var paragraphList = ConvertBlocks(
                 tbItem.Document.Blocks,
-                (int)PrintFormat.RowHeight);
+                WordLayout.RowHeight);
             if (paragraphList != null)
             {
-                if (paragraphList.Count > (int)PrintFormat.ParagraphCount)
+                if (paragraphList.Count > WordLayout.ParagraphCount)
                 {
                     if ((basicPage as InhaltsverzeichnisPage) == null
                         || (basicPage as AbkuerzungsVerzeichnisPage) == null
@@ -203,7 +220,7 @@ namespace GarlaLio.Reports.WordReports
                     {
                         // Drops the trailing paragraph, but only when there are more than
                         // IndexLastElement items and the last one is a Paragraph.
-                        if (paragraphList.Count > (int)PrintFormat.IndexLastElement)
+                        if (paragraphList.Count > WordLayout.IndexLastElement)
                         {
                             var lastParagraph = paragraphList.Last();
                             if (lastParagraph is Paragraph)
@@ -226,7 +243,7 @@ namespace GarlaLio.Reports.WordReports
                             var innen = Convert.ToInt32(WordIndentHelper.Indent6);
                             var before = innen.ToString();
                             innen = Convert.ToInt32(WordIndentHelper.Indent6);
-                            var spacingLines = OpenXmlHelper.SetSpace(paragraph, before, innen.ToString());
+                            var spacingLines = WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, before, innen.ToString());
                         }
                     }
 
@@ -240,17 +257,17 @@ namespace GarlaLio.Reports.WordReports
                         {
                             // A numbered paragraph followed by another paragraph gets Indent18 for
                             // both spacing values.
-                            if (lastTbParagraph.Descendants<NumberingProperties>().Count() >= (int)PrintFormat.NumberPropertyCount)
+                            if (lastTbParagraph.Descendants<NumberingProperties>().Count() >= WordLayout.NumberPropertyCount)
                             {
                                 var lastParagraph = lastTbParagraph;
                                 var innenabstand = Convert.ToInt32(WordIndentHelper.Indent18);
                                 var before = innenabstand.ToString();
                                 innenabstand = Convert.ToInt32(WordIndentHelper.Indent18);
-                                var spacingLines = OpenXmlHelper.SetSpace(lastParagraph, before, innenabstand.ToString());
+                                var spacingLines = WordHelper.ApplyParagraphSpaceBeetweenLines(lastParagraph, before, innenabstand.ToString());
                             }
                         }
 
-                        var p2 = wordApp.ActPage.AppendChild(paragraph1);
+                        var p2 = wordApp.Body.AppendChild(paragraph1);
                         // If the item is not a Paragraph, this becomes null, which resets the
                         // numbering check for the next item.
                         lastTbParagraph = paragraph1 as Paragraph;
@@ -266,7 +283,7 @@ namespace GarlaLio.Reports.WordReports
                             var innen = 10;
                             var before = innen.ToString();
                             innen = 10;
-                            OpenXmlHelper.SetSpace(paragraph, before, innen.ToString());
+                            WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, before, innen.ToString());
                         }
 
                     }

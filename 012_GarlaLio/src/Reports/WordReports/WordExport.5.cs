@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using Holders;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
+using GarlaLio.Accounting.Reports.Musterbericht;
+using GarlaLio.Documents.Musterbericht;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;
 using GarlaLio.Extensions.Open_XML_SDK.Helpers;
 
@@ -44,23 +46,23 @@ namespace GarlaLio.Reports.WordReports
 							// On a table of contents page the cover-page section properties are
 							// added before the first heading, using the cover-page margins rather
 							// than the body margins.
-							if (InhaltsverzeichnisPageAs.TryAsInhaltsverzeichnisPage(this.basicPage) != null)
+							if ((this.basicPage as InhaltsverzeichnisPage) != null)
 							{
-								Holder1132.AddSectionProperties(this.wordApp, this.appConfig.Word.CoverPageMarginTop, this.appConfig.Word.CoverPageMarginRight, this.appConfig.Word.CoverPageMarginBottom, this.appConfig.Word.CoverPageMarginLeft, this.appConfig.Word.PageSizeWidth, this.appConfig.Word.PageSizeHeight, this.appConfig.Word.PageMarginHeader, this.appConfig.Word.PageMarginFooter, EmbeddedData.ReadInt32(21504));
-								SdtBlock item = InstanceHolder37.GetContentControl(this.wordApp, this.coverPageTag);
+								this.wordApp.AddSectionBreak(this.appConfig.Word.CoverPageMarginTop, this.appConfig.Word.CoverPageMarginRight, this.appConfig.Word.CoverPageMarginBottom, this.appConfig.Word.CoverPageMarginLeft, this.appConfig.Word.PageSizeWidth, this.appConfig.Word.PageSizeHeight, this.appConfig.Word.PageMarginHeader, this.appConfig.Word.PageMarginFooter, EmbeddedData.ReadInt32(21504));
+								SdtBlock item = this.wordApp.Body.Descendants<SdtBlock>().FirstOrDefault(s => s.SdtProperties?.GetFirstChild<Tag>()?.Val?.Value == this.coverPageTag);
 							}
-							else if (AbkuerzungsVerzeichnisPageAsCast.AsAbkuerzungsVerzeichnisPage(this.basicPage) != null || AnlagenverzeichnisPageAsCast.AsAnlagenverzeichnisPage(this.basicPage) != null || PruefungsauftragPageCast.AsPruefungsauftragPage(this.basicPage) != null || WiedergabeBestaetigungsvermerkPageCast.TryCast(this.basicPage) != null || this.appConfig.Word.PageBreakOnMainHeading)
+							else if ((this.basicPage as AbkuerzungsVerzeichnisPage) != null || (this.basicPage as AnlagenverzeichnisPage) != null || (this.basicPage as PruefungsauftragPage) != null || (this.basicPage as WiedergabeBestaetigungsvermerkPage) != null || this.appConfig.Word.PageBreakOnMainHeading)
 							{
 								// isDraft is set once the first page break is added, so later
 								// headings on these pages do not add another break.
 								if (!isDraft)
 								{
 									isDraft = EmbeddedData.ReadInt32(21508) != 0;
-									Break item2 = SingletonHolder1423.AddPageBreak(this.wordApp);
+									Break item2 = this.wordApp.AddPageBreak();
 									// Only these three page types get their own section after the
 									// break; the other pages and the PageBreakOnMainHeading
 									// setting get a break alone.
-									if (AbkuerzungsVerzeichnisPageAsCast.AsAbkuerzungsVerzeichnisPage(this.basicPage) != null || AnlagenverzeichnisPageAsCast.AsAnlagenverzeichnisPage(this.basicPage) != null || PruefungsauftragPageCast.AsPruefungsauftragPage(this.basicPage) != null)
+									if ((this.basicPage as AbkuerzungsVerzeichnisPage) != null || (this.basicPage as AnlagenverzeichnisPage) != null || (this.basicPage as PruefungsauftragPage) != null)
 									{
 										WriteSection(this.appConfig, EmbeddedData.ReadInt32(21512) != 0, EmbeddedData.ReadInt32(21516));
 									}
@@ -71,24 +73,24 @@ namespace GarlaLio.Reports.WordReports
 						// the first one tests the previous heading, not the current text.
 						only_making_text_bold2 = MatchesHeadingPattern(this.exportFolder, EmbeddedData.ReadInt32(21520) != 0);
 						only_making_text_bold = MatchesHeadingPattern(text2, EmbeddedData.ReadInt32(21524) != 0);
-						if (InhaltsverzeichnisPageAs.TryAsInhaltsverzeichnisPage(this.basicPage) != null)
+						if ((this.basicPage as InhaltsverzeichnisPage) != null)
 						{
 							flag = (((byte)EmbeddedData.ReadInt32(21528) != 0) ? true : false);
 						}
-						else if (PruefungsauftragPageCast.AsPruefungsauftragPage(this.basicPage) != null)
+						else if ((this.basicPage as PruefungsauftragPage) != null)
 						{
 							if (MatchesHeadingPattern(this.exportFolder, EmbeddedData.ReadInt32(21532) != 0))
 							{
 								flag = (((byte)EmbeddedData.ReadInt32(21536) != 0) ? true : false);
 								// The current run is appended to the last paragraph already in the
 								// body, so flag stops it from being appended a second time.
-								paragraph = Holder22.GetLastParagraph(this.wordApp);
+								paragraph = this.wordApp.LastParagraph;
 							}
 						}
-						else if (AnlagenverzeichnisPageAsCast.AsAnlagenverzeichnisPage(this.basicPage) != null && MatchesHeadingPattern(this.exportFolder, EmbeddedData.ReadInt32(21540) != 0))
+						else if ((this.basicPage as AnlagenverzeichnisPage) != null && MatchesHeadingPattern(this.exportFolder, EmbeddedData.ReadInt32(21540) != 0))
 						{
 							flag = (((byte)EmbeddedData.ReadInt32(21544) != 0) ? true : false);
-							paragraph = Holder22.GetLastParagraph(this.wordApp);
+							paragraph = this.wordApp.LastParagraph;
 							Paragraph paragraph2 = paragraph;
 							OpenXmlElement[] obj = OpenXmlElementArrayHelper.CreateArray(EmbeddedData.ReadInt32(21548));
 							// A separator element is added to the previous paragraph before the
@@ -106,7 +108,7 @@ namespace GarlaLio.Reports.WordReports
 				ApplyParagraphFormatting(print_type, ref paragraph, only_making_text_bold, only_making_text_bold2);
 				if (flag)
 				{
-					SharedHolder0593.GetBody(this.wordApp).AppendChild(paragraph);
+					this.wordApp.Body.AppendChild(paragraph);
 				}
 			}
 		}

@@ -11,6 +11,7 @@ using log4net.Core;
 using DocumentFormat.OpenXml;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;
 using GarlaLio.Accounting.Reports.Musterbericht;
+using GarlaLio.Documents.Musterbericht;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 using A = DocumentFormat.OpenXml.Drawing;
 using DC = DocumentFormat.OpenXml.Drawing.Charts;
@@ -26,6 +27,15 @@ namespace GarlaLio.Reports.WordReports
 {
     public partial class WordExport : BaseExport
     {
+        // Paragraph spacings (cm) and the current numbering list of ApplyParagraphFormatting:
+        // nothing sets them, so they keep their defaults.
+        private static double HeaderParagraphSpacing { get; set; }
+        private static double SubHeaderParagraphSpacing { get; set; }
+        private OpenXmlElement lister;
+        // ApplyParagraphStyle below gets numbering id 0 (no numbering): its int arguments are numbering id and level.
+        // End-of-row marker ("EOR") read by ConvertElement; nothing sets it.
+        private static readonly DependencyProperty IndentStepFontProperty = DependencyProperty.RegisterAttached("IndentStepFont", typeof(string), typeof(WordExport));
+
         #region Set Styles For Export
 
 
@@ -58,7 +68,7 @@ namespace GarlaLio.Reports.WordReports
                     if (this.basicPage is AnlagenverzeichnisPage
                         || this.basicPage is AbkuerzungsVerzeichnisPage)
                     {
-                        W.ParagraphStyleId headerStyle = WordParagraph.SetParagraphStyle(paragraph, coverPageTag, 28, 12);
+                        W.ParagraphStyleId headerStyle = WordHelper.ApplyParagraphStyle(paragraph, coverPageTag, 0);
 
                         if (this.appConfig.Word.Heading2Formatted && !this.appConfig.Word.Heading2Bold)
                         {
@@ -73,11 +83,11 @@ namespace GarlaLio.Reports.WordReports
                         // bodyStyleId2.
                         if (this.basicPage is WiedergabeBestaetigungsvermerkPage && text && pageingAbove)
                         {
-                            W.ParagraphStyleId bodyStyle = WordParagraph.SetParagraphStyle(paragraph, heading1SecondStyleId, 22, 12);
+                            W.ParagraphStyleId bodyStyle = WordHelper.ApplyParagraphStyle(paragraph, heading1SecondStyleId, 0);
                         }
                         else
                         {
-                            W.ParagraphStyleId bodyStyle = WordParagraph.SetParagraphStyle(paragraph, bodyStyleId2, 22, 12);
+                            W.ParagraphStyleId bodyStyle = WordHelper.ApplyParagraphStyle(paragraph, bodyStyleId2, 0);
                         }
                     }
 
@@ -86,18 +96,18 @@ namespace GarlaLio.Reports.WordReports
                         || this.basicPage is AbkuerzungsVerzeichnisPage)
                     {
                         // set the spacing between the paragraphs
-                        int _borderSize = Converters.PageHeightToWordsDimension.CmToTWips(
-                                        Extensions.WpDependencyProperty.GetValue<double>(appConfig.Word, WordParagraph.HeaderParagraphSpacingProperty));
+                        int _borderSize = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
+                                        HeaderParagraphSpacing);
 
                         // The before-spacing string is captured here because _borderSize is
                         // overwritten on the next statement with the sub-header value. Directory
                         // paragraphs therefore get header spacing above and sub-header spacing
                         // below. Reordering these lines would give both sides the same value.
                         string spacingStr = _borderSize.ToString();
-                        _borderSize = Converters.PageHeightToWordsDimension.CmToTWips(
-                                        Extensions.WpDependencyProperty.GetValue<double>(appConfig.Word, WordParagraph.SubHeaderParagraphSpacingProperty));
+                        _borderSize = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
+                                        SubHeaderParagraphSpacing);
 
-                        WordParagraph.SetSpacingBetweenLines(paragraph, spacingStr, _borderSize.ToString());
+                        WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, spacingStr, _borderSize.ToString());
                     }
 
                     break;
@@ -120,11 +130,11 @@ namespace GarlaLio.Reports.WordReports
                         if (!(this.basicPage is FeststellungenErweiterungenPage)
                             || text)
                         {
-                            W.ParagraphStyleId bodyStyle = WordParagraph.SetParagraphStyle(paragraph, heading2StyleId, 22, 12);
+                            W.ParagraphStyleId bodyStyle = WordHelper.ApplyParagraphStyle(paragraph, heading2StyleId, 0);
                         }
                         else
                         {
-                            W.ParagraphStyleId bodyStyle = WordParagraph.SetParagraphStyle(paragraph, coverPageTag, 22, 12);
+                            W.ParagraphStyleId bodyStyle = WordHelper.ApplyParagraphStyle(paragraph, coverPageTag, 0);
                         }
                     }
 
@@ -137,10 +147,10 @@ namespace GarlaLio.Reports.WordReports
                         // CmToTWips turns configured centimetres into twips (1 cm is about 567
                         // twips). For example, 0.5 cm gives about 283, which is written as the
                         // string for both before and after spacing.
-                        int _borderSize = Converters.PageHeightToWordsDimension.CmToTWips(
-                            Extensions.WpDependencyProperty.GetValue<double>(appConfig.Word, WordParagraph.SubHeaderParagraphSpacingProperty));
+                        int _borderSize = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
+                            SubHeaderParagraphSpacing);
 
-                        WordParagraph.SetSpacingBetweenLines(paragraph, _borderSize.ToString(), _borderSize.ToString());
+                        WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, _borderSize.ToString(), _borderSize.ToString());
                     }
 
                     break;
@@ -155,35 +165,35 @@ namespace GarlaLio.Reports.WordReports
 
                     // Heading3 style is applied on every page type. Only the spacing below depends
                     // on the page.
-                    W.ParagraphStyleId headingStyle = WordParagraph.SetParagraphStyle(paragraph, heading3SecondStyleId, 24, 12);
+                    W.ParagraphStyleId headingStyle = WordHelper.ApplyParagraphStyle(paragraph, heading3SecondStyleId, 0);
 
                     // Only add spaceing between the paragraph on the directory pages
                     if (this.basicPage is InhaltsverzeichnisPage
                         || this.basicPage is AnlagenverzeichnisPage
                         || this.basicPage is AbkuerzungsVerzeichnisPage)
                     {
-                        int borderSize = Converters.PageHeightToWordsDimension.CmToTWips(
-                             Extensions.WpDependencyProperty.GetValue<double>(appConfig.Word, WordParagraph.SubHeaderParagraphSpacingProperty));
+                        int borderSize = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
+                             SubHeaderParagraphSpacing);
 
-                        WordParagraph.SetSpacingBetweenLines(paragraph, borderSize.ToString(), borderSize.ToString());
+                        WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, borderSize.ToString(), borderSize.ToString());
                     }
                     break;
             }
 
 
             // This runs after the switch for every print type, including types the switch does not
-            // handle. Spacing goes on the whole current list held by wordApp.Lister, not on the
+            // handle. Spacing goes on the whole current list held by lister, not on the
             // given paragraph, and only once the list has at least one ListItem.
-            if (wordApp.Lister != null)
+            if (lister != null)
             {
                 // Add different spacing between paragraphs in a numbering list.
-                if (wordApp.Lister.Descendants<W.ListItem>().Count() >= 1)
+                if (lister.Descendants<W.ListItem>().Count() >= 1)
                 {
-                    int listSpacing = Converters.PageHeightToWordsDimension.CmToTWips(
-                        Extensions.WpDependencyProperty.GetValue<double>(appConfig.Word, WordParagraph.SubHeaderParagraphSpacingProperty));
+                    int listSpacing = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
+                        SubHeaderParagraphSpacing);
 
-                    WordParagraph.SetSpacingBetweenLines(
-                        wordApp.Lister,
+                    WordHelper.ApplyParagraphSpaceBeetweenLines(
+                        lister,
                         listSpacing.ToString(),
                         listSpacing.ToString());
                 }
@@ -315,7 +325,8 @@ namespace GarlaLio.Reports.WordReports
                             {
                                 foreach (var p in els)
                                 {
-                                    paragraphs.Add(p.AddSpacingBetweenLines("10"));
+                                    WordHelper.ApplyParagraphSpaceBeetweenLines(p, "10", "10");
+                                    paragraphs.Add(p);
                                 }
                                 continue;
                             }
@@ -356,7 +367,7 @@ namespace GarlaLio.Reports.WordReports
                 return null;
 
             // Check if we have the end of row
-            if (tblock.ReadLocalValue(Documents.BasicRun.IndentStepFontProperty).ToString() == "EOR")
+            if (tblock.ReadLocalValue(IndentStepFontProperty).ToString() == "EOR")
                 return null;
 
             switch (tblock)

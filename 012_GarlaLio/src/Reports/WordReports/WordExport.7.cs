@@ -11,6 +11,9 @@ using GarlaLio.Reports.WordReports;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Extensions.Open_XML_SDK;
+using GarlaLio.Extensions.Open_XML_SDK.Apps;
+using GarlaLio.Accounting.Reports.Musterbericht;
+using GarlaLio.Documents.Musterbericht;
 using DocumentFormat.OpenXml.Wordprocessing;
 using System.Windows.Media;
 using GarlaLio.Documents;
@@ -129,8 +132,10 @@ namespace GarlaLio.Reports.WordReports
                 if (td.Location == TextDecorationLocation.Strikethrough)
                     iStrikethrough = true;
             }
-            OpenXmlWord.Run runWithStyle = Utilities.CreateRun(rRun.Text,
-              Utilities.CreateRunProperties(iBold, iItalic, iUnderline, iStrikethrough, sFontFamilyName));
+            // The fifth argument of CreateRunProperties is a colour code, not a font name, so no
+            // font is passed (sFontFamilyName stays unused).
+            OpenXmlWord.Run runWithStyle = WordHelper.CreateRun(rRun.Text,
+              WordHelper.CreateRunProperties(iBold, iItalic, iUnderline, iStrikethrough, string.Empty));
 
             // The placeholder check runs after the styled run is built, so it replaces that run
             // outright instead of changing its properties.
@@ -141,8 +146,8 @@ namespace GarlaLio.Reports.WordReports
                 // match is exact and case-sensitive.
                 if (string.Equals(rRun.Text, "CoverPage"))
                 {
-                    runWithStyle = Utilities.CreateRun(String.Empty,
-                      Utilities.CreateRunProperties(false, false, false, false, SystemFonts.MessageFontFamily.ToString()));
+                    runWithStyle = WordHelper.CreateRun(String.Empty,
+                      WordHelper.CreateRunProperties(false, false, false, false, string.Empty));
                 }
             }
             return runWithStyle;
@@ -178,38 +183,38 @@ namespace GarlaLio.Reports.WordReports
                 // numbering for Both to be detected.
                 if (JustificationValues.Both == (JustificationValues)(int)appConfig.Word.Justification)
                 {
-                    DocumentFormat.OpenXml.Wordprocessing.Justification jLeft = paragraph
-                      .SetParagraphJustification(JustificationValues.Both);
+                    DocumentFormat.OpenXml.Wordprocessing.Justification jLeft = WordHelper.ApplyParagraphJustification(paragraph,
+                      JustificationValues.Both);
                 }
                 else
                 {
-                    DocumentFormat.OpenXml.Wordprocessing.Justification jLeft = paragraph
-                      .SetParagraphJustification(JustificationValues.Left);
+                    DocumentFormat.OpenXml.Wordprocessing.Justification jLeft = WordHelper.ApplyParagraphJustification(paragraph,
+                      JustificationValues.Left);
                 }
             }
             else if (pPara.TextAlignment == TextAlignment.Right)
             {
-                DocumentFormat.OpenXml.Wordprocessing.Justification jRight = paragraph
-                  .SetParagraphJustification(JustificationValues.Right);
+                DocumentFormat.OpenXml.Wordprocessing.Justification jRight = WordHelper.ApplyParagraphJustification(paragraph,
+                  JustificationValues.Right);
             }
             else if (pPara.TextAlignment == TextAlignment.Center)
             {
-                DocumentFormat.OpenXml.Wordprocessing.Justification jCenter = paragraph
-                  .SetParagraphJustification(JustificationValues.Center);
+                DocumentFormat.OpenXml.Wordprocessing.Justification jCenter = WordHelper.ApplyParagraphJustification(paragraph,
+                  JustificationValues.Center);
             }
             else if (pPara.TextAlignment == TextAlignment.Justify)
             {
-                paragraph.SetParagraphJustification(JustificationValues.Both);
+                WordHelper.ApplyParagraphJustification(paragraph, JustificationValues.Both);
             }
 
             // Set the paragraph spacing
-            paragraph.SetSpacing(Convert.ToInt32(0d).ToString()
+            WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, Convert.ToInt32(0d).ToString()
               , Convert.ToInt32(0d).ToString());
 
             // Could be an issue with section elements where the paragraph has *no* runs
             if (paragraph.Elements<OpenXmlWord.Run>().Count() == 0)
             {
-                paragraph.AppendChild<OpenXmlWord.Run>(Utilities.CreateRun(string.Empty));
+                paragraph.AppendChild<OpenXmlWord.Run>(WordHelper.CreateRun(string.Empty));
             }
             else if (paragraph.Elements<OpenXmlWord.Run>().Count() == 1)
             {
@@ -231,7 +236,7 @@ namespace GarlaLio.Reports.WordReports
                         // Runs whether or not Heading3Bold cleared the bold, so a paragraph
                         // holding exactly one run with any bold descendant always takes the
                         // heading3SecondStyleId style with zero spacing.
-                        paragraph.SetFormat(heading3SecondStyleId, 0, 0);
+                        WordHelper.ApplyParagraphStyle(paragraph, heading3SecondStyleId, 0, 0);
                     
                 }
             }
@@ -255,7 +260,7 @@ namespace GarlaLio.Reports.WordReports
 
             // The bold run is a container with bold properties, and nested converted inlines are
             // appended inside it, so Word runs can nest here.
-            OpenXmlElement run = Utilities.CreateRun(Utilities.CreateRunProperties(true, false, false, false, string.Empty));
+            OpenXmlElement run = WordHelper.CreateRun(WordHelper.CreateRunProperties(true, false, false, false, string.Empty));
             foreach (Inline content in b.Inlines)
             {
                 OpenXmlElement docElement = ConvertElement(bodyElements, content, runLevel);
@@ -282,7 +287,7 @@ namespace GarlaLio.Reports.WordReports
                 return null;
 
             // Same pattern as ConvertBold, with only the italic flag set.
-            OpenXmlElement run = Utilities.CreateRun(Utilities.CreateRunProperties(false, true, false, false, string.Empty));
+            OpenXmlElement run = WordHelper.CreateRun(WordHelper.CreateRunProperties(false, true, false, false, string.Empty));
             foreach (Inline content in @i.Inlines)
             {
                 OpenXmlElement docElement = ConvertElement(bodyElements, content, runLevel);
@@ -309,7 +314,7 @@ namespace GarlaLio.Reports.WordReports
                 return null;
 
             // Same pattern as ConvertBold, with only the underline flag set.
-            OpenXmlElement run = Utilities.CreateRun(Utilities.CreateRunProperties(false, false, true, false, string.Empty));
+            OpenXmlElement run = WordHelper.CreateRun(WordHelper.CreateRunProperties(false, false, true, false, string.Empty));
             foreach (Inline content in u.Inlines)
             {
                 OpenXmlElement docElement = ConvertElement(bodyElements, content, runLevel);

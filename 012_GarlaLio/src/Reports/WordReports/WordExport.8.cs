@@ -36,20 +36,20 @@ namespace GarlaLio.Reports.WordReports
                 {
                     // The first decimal list creates the decimal numbering, starting at the list's
                     // StartIndex.
-                    headingNumbering = Word.AddNumberingDecimal(wordApp, wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering, list.StartIndex);
+                    headingNumbering = wordApp.AddNumberingList(wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering, list.StartIndex);
                 }
                 else if (depth == 0 && (currentList == null || currentList != list))
                 {
                     // A new top-level list restarts numbering only when it starts at 1. Any other
                     // start value keeps counting on from the previous numbering.
                     if (list.StartIndex == 1)
-                        headingNumbering = Word.AddNumberingDecimal(wordApp, wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering, list.StartIndex);
+                        headingNumbering = wordApp.AddNumberingList(wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering, list.StartIndex);
                 }
                 else
                 {
                     // For nested or repeated calls, the new numbering is built from the current
                     // numbering's NumberID.
-                    headingNumbering = Word.AddNumberingDecimal(wordApp, wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering, Convert.ToUInt32(headingNumbering.NumberID.Value));
+                    headingNumbering = wordApp.AddNumberingList(wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering, Convert.ToInt32(headingNumbering.NumberID.Value));
                 }
                 // Remembering the list stops later calls for the same list from counting as a new
                 // top-level list.
@@ -60,7 +60,7 @@ namespace GarlaLio.Reports.WordReports
                 if (bulletNumbering == null)
                 {
                     // A single bullet numbering is created once and shared by all bulleted lists.
-                    bulletNumbering = Word.AddNumbering(wordApp, wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering);
+                    bulletNumbering = wordApp.AddNumberingBullet(wordApp.MainDocumentPart.NumberingDefinitionsPart.Numbering);
                 }
             }
 
@@ -97,7 +97,7 @@ namespace GarlaLio.Reports.WordReports
                         }
                         // Elements that already pass IsParagraph are added as they are, without
                         // the list style.
-                        if (converted.IsParagraph())
+                        if (WordHelper.IsParagraphEmpty(converted))
                         {
                             paragraphs.Add(converted);
                         }
@@ -113,9 +113,9 @@ namespace GarlaLio.Reports.WordReports
             {
                 // Only the last added element gets its spacing changed, and only when it is a
                 // Paragraph that fails IsParagraph.
-                if (paragraphs.LastOrDefault() is Paragraph lastpara && lastpara != null && !lastpara.IsParagraph())
+                if (paragraphs.LastOrDefault() is Paragraph lastpara && lastpara != null && !WordHelper.IsParagraphEmpty(lastpara))
                 {
-                    lastpara.SpacingBetweenLines(Convert.ToInt32(0d).ToString(), Convert.ToInt32(240d).ToString());
+                    WordHelper.ApplyParagraphSpaceBeetweenLines(lastpara, Convert.ToInt32(0d).ToString(), Convert.ToInt32(240d).ToString());
                 }
             }
             return null;
@@ -129,10 +129,10 @@ namespace GarlaLio.Reports.WordReports
         {
             if (list.MarkerStyle == System.Windows.TextMarkerStyle.Decimal)
             {
-                element.ParagraphStyleId(bodyStyleId, Convert.ToUInt32(headingNumbering.NumberID), depth);
+                WordHelper.ApplyParagraphStyle(element, bodyStyleId, Convert.ToInt32(headingNumbering.NumberID.Value), depth);
                 return;
             }
-            element.ParagraphStyleId(bodyStyleId, Convert.ToUInt32(bulletNumbering.NumberID), depth);
+            WordHelper.ApplyParagraphStyle(element, bodyStyleId, Convert.ToInt32(bulletNumbering.NumberID.Value), depth);
         }
 
         /// <summary>
@@ -164,11 +164,11 @@ namespace GarlaLio.Reports.WordReports
                         // starting with "_BLD".
                         if (container.FontWeight == FontWeights.Bold || !string.IsNullOrEmpty(tag) && tag.StartsWith("_BLD"))
                         {
-                            run.Bold(false);
+                            WordHelper.ApplyParagraphPropertiesBold(run, true);
                         }
                         if (container.FontStyle == FontStyles.Italic)
                         {
-                            run.Italic(true);
+                            WordHelper.ApplyParagraphPropertiesItalic(run, true);
                         }
                         return run;
                     }

@@ -6,7 +6,6 @@ using System.Reflection;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
-using wpt = WpSoft.WpTools.ToolsExtensions;
 using MinoTia;
 using System.Windows;
 using GarlaLio.Extensions.Open_XML_SDK;
@@ -98,6 +97,21 @@ namespace GarlaLio.Reports.WordReports
 
         public string WordTemplateFilename => settingsPath;
 
+        // The resource folder and the progress/message texts of the export; these names exist nowhere
+        // else in the product.
+        private static class FileSystemTools { internal static class Directories { internal const string Templates = ".Resources.Templates."; } }
+        private static class WpSoftTools
+        {
+            internal static class Words
+            {
+                internal const string FileInUse = "Die Vorlage ist in einem anderen Programm geöffnet.";
+                internal const string FileUnavailable = "Datei nicht verfügbar";
+                internal const string RestoringDefaultTemplate = "Standardvorlage wird wiederhergestellt...";
+                internal const string ConvertingDocument = "Dokument wird umgewandelt...";
+                internal const string IssueDetails = "Fehler beim Export";
+            }
+        }
+
         /// <summary>
         /// Restores or creates the .docx and saves it to the user's MyDocuments folder.
         /// </summary>
@@ -118,14 +132,14 @@ namespace GarlaLio.Reports.WordReports
             {
                 // The progress window is closed and hidden before the message box so the dialog is
                 // not shown behind it.
-                _progressInfoWindow.CloseProgress();
+                _progressInfoWindow.Close();
                 _progressInfoWindow.Visibility = Visibility.Collapsed;
-                UserInterfaceTools.ShowMessage(WpSoftTools.Words.FileInUse, WpSoftTools.Words.FileUnavailable,
-                    Environment.StackTrace, MinoTia.SynMessageBoxIcons.DevelopmentErrorMessage);
+                SynMessageBox.Show(WpSoftTools.Words.FileInUse, WpSoftTools.Words.FileUnavailable,
+                    MessageBoxButton.OK, MinoTia.SynMessageBoxIcons.Error);
                 return result;
             }
             #endregion
-            _progressInfoWindow.UpdateCurrentTask(WpSoftTools.Words.RestoringDefaultTemplate);
+            _progressInfoWindow.AddMessage(WpSoftTools.Words.RestoringDefaultTemplate);
             // The manifest resource name is the assembly name plus the templates folder plus the
             // file name; if this name matches no embedded resource, the stream is null.
             Stream sream = GetType().Assembly.GetManifestResourceStream(templateResourcePath + TemplateFileName);
@@ -133,7 +147,7 @@ namespace GarlaLio.Reports.WordReports
             // The template is always written to settingsPath, whatever path the caller passed in.
             FileStreamHelper.SaveStreamToFile(settingsPath, file);
             // True is returned only if the file exists on disk after the save.
-            if (WpFileTools.FileExists(settingsPath))
+            if (File.Exists(settingsPath))
             {
                 return result = true;
             }
@@ -150,16 +164,16 @@ namespace GarlaLio.Reports.WordReports
             var result = false;
 
             #region Load Template File
-            _progressInfoWindow.UpdateCurrentTask(WpSoftTools.Words.ConvertingDocument);
+            _progressInfoWindow.AddMessage(WpSoftTools.Words.ConvertingDocument);
             Open_XML_SDK wpWordTemplate = null;
             try
             {
                 wpWordTemplate = new Open_XML_SDK();
                 // The template has to be loaded before the document is opened, because
-                // OpenWordDocument takes the loaded template.
-                wpWordTemplate.LoadTemplateFromStream(wordTemplateFile);
+                // Open reads the template file named in the loaded settings.
+                wpWordTemplate.Init(wordTemplateFile);
 
-                wordApp = WpFileManager.OpenWordDocument(wpWordTemplate);
+                wpWordTemplate.Open(); wordApp = wpWordTemplate.WordObj();
                 //0.1. Parse the Word template params prior to advancing
                 this.appConfig = wordTemplateFile;
 
@@ -168,7 +182,7 @@ namespace GarlaLio.Reports.WordReports
                 var printed = PrintElement(wpBasicPage, PrintType.Word, 0);
 
                 //2. Get the Word's document Body.
-                var docBody = wordApp.GetBody();
+                var docBody = wordApp.Body;
                 // The first paragraph of the template body is removed, so the exported content
                 // does not start after a leftover paragraph from the template; a body with no
                 // paragraphs is left as is.
@@ -180,28 +194,28 @@ namespace GarlaLio.Reports.WordReports
 
                 WriteSection(wordTemplateFile, false, 0);
 
-                // Dispose runs here and again in finally, so the cleanup must tolerate being
-                // called twice.
-                wpWordTemplate.Dispose();
-                _progressInfoWindow.CloseProgress();
+                // The document is saved to the output file here; Close runs here and again in
+                // finally, so the cleanup must tolerate being called twice.
+                wpWordTemplate.Save(); wpWordTemplate.Close();
+                _progressInfoWindow.Close();
                 _progressInfoWindow.Visibility = Visibility.Collapsed;
                 result = true;
             }
             catch (Exception ex)
             {
-                _progressInfoWindow.CloseProgress();
+                _progressInfoWindow.Close();
                 _progressInfoWindow.Visibility = Visibility.Collapsed;
                 // Only the inner exception's message reaches the user, and an empty string is
                 // shown when there is none; the full exception is logged.
-                Logger.ErrorException("THE ERROR: ", ex);
-                var result2 = UserInterfaceTools.ShowMessage($"A problem occurred: {ex.InnerException?.Message ?? string.Empty}", WpSoftTools.Words.IssueDetails,
-                    Environment.StackTrace, MinoTia.SynMessageBoxIcons.DevelopmentErrorMessage);
+                Logger.Error("THE ERROR: ", ex);
+                var result2 = SynMessageBox.Show($"A problem occurred: {ex.InnerException?.Message ?? string.Empty}", WpSoftTools.Words.IssueDetails,
+                    MessageBoxButton.OK, MinoTia.SynMessageBoxIcons.Error);
             }
             finally
             {
                 // Runs on success and on failure; the null check covers a constructor that threw
                 // before assignment.
-                wpWordTemplate?.Dispose();
+                wpWordTemplate?.Close();
             }
             #endregion
             return result;

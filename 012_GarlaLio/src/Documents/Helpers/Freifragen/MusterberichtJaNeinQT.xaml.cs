@@ -22,7 +22,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         public MusterberichtJaNeinQT(PrintType questionTextFieldPrintType = PrintType.Hidden)
         {
             InitializeComponent();
-            questionTextField.SetPropertyValue(WpProperties.PrintTypeProperty, questionTextFieldPrintType);
+            questionTextField.SetValue(WpProperties.PrintTypeProperty, questionTextFieldPrintType);
         }
         private const string KeyQuestionTextField = @"QuestionTextField";
         private const string KeyTextField = @"TextField1";
@@ -33,7 +33,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
 
         private void Checkbox_OnPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (questionTextField.HasText())
+            if (questionTextField.HasText)
             {
                 // Marking the preview event handled stops the click before the checkbox toggles,
                 // so the choice cannot change while field 1 holds text.
@@ -44,7 +44,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
 
         public bool HasQuestionText
         {
-            get { return questionTextField.HasText(); }
+            get { return questionTextField.HasText; }
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         {
             if (sender is SynRichTextBox syn)
             {
-                var hasText = syn.HasText();
+                var hasText = syn.HasText;
 
                 if (hasText)
                 {
@@ -66,13 +66,13 @@ namespace GarlaLio.Documents.Helpers.Freifragen
 
                     if (synGroupBox != null)
                     {
-                        var border = UIHelper.FindChild<Border>(synGroupBox, KeyCheckBoxGroup);
+                        var border = LogicalTreeHelper.FindLogicalNode(synGroupBox, KeyCheckBoxGroup) as Border;
 
                         if (border != null)
                         {
                             // Only checkboxes without their own text are unchecked; labelled ones
                             // keep their state.
-                            var synRadioCheckboxes = border.FindLogicalChildren<SynRadioCheckBox>().Where(r => !r.HasText()).ToList();
+                            var synRadioCheckboxes = border.FindLogicalChildren<SynRadioCheckBox>().Where(r => string.IsNullOrEmpty(r.Text)).ToList();
 
                             foreach (var checkbox in synRadioCheckboxes)
                             {
@@ -101,7 +101,7 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         public event EventHandler<EventArgs<SynRichTextBox>> QuestionHasTextChanged;
         private void OnQuestionHasTextChanged(SynRichTextBox synRichTextBox)
         {
-            QuestionHasTextChanged?.Invoke(this, synRichTextBox);
+            QuestionHasTextChanged?.Invoke(this, new EventArgs<SynRichTextBox>(synRichTextBox));
         }
     }
 }

@@ -533,7 +533,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        private void RaisePropertyChanged(string propertyName)
+        protected void RaisePropertyChanged(string propertyName)
         {
             var handler = this.PropertyChanged;
             if (handler == null)
