@@ -24,7 +24,7 @@ namespace Holders
     {
         internal static bool IsExtended(System.Windows.DependencyObject page)
         {
-            return System.Linq.Enumerable.Any(MinoTia.UIHelper.FindLogicalChildren<MinoTia.SynRadioCheckBox>(page), checkBox => checkBox.IsChecked);
+            return NotificationPump.IsDocumentEditable(page);
         }
     }
 

@@ -1,6 +1,5 @@
 // Stand-in for the statement engine (structure, numbering, sums) that is not part of this build: the members the view model calls, doing only the plain step their name and the live model show.
 using System;
-using System.Collections.Generic;
 using GarlaLio.Interface.Constants;
 using Newtonsoft.Json.Linq;
 
@@ -17,14 +16,6 @@ namespace GarlaLio.Reports.ReportViewModels
         public static bool IsValid(this object value) => value != null;
 
         public static double ToDouble(this decimal value) => (double)value;
-
-        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
-        {
-            foreach (var item in items)
-            {
-                action(item);
-            }
-        }
 
         /// <summary>The value stored under the key in a JSON object text, or null.</summary>
         public static object GetKeyValueOfJsonValue(this string json, string key)

@@ -9,6 +9,7 @@ using GarlaLio.DataAccess;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using Microsoft.Practices.ObjectBuilder2;
 
 namespace GarlaLio.Reports.ReportViewModels
 {
