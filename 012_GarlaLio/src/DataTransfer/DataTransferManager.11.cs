@@ -95,42 +95,5 @@ namespace GarlaLio.DataTransfer
 			}
 		}
 
-		private string BuildDocumentGuidList()
-		{
-			// Two ids g1 and g2 give "(g1,g2)". An empty list gives "()".
-			string defaultDocumentGuids = string.Join(",", WpSoftLegacyHelper.DefaultDocumentGuids.Select(x => x.ToString()).ToArray());
-			return string.Concat("(", defaultDocumentGuids, ")");
-		}
-
-		private void ApplyUpdateCommands(SqlCommand updateCommand, string sourceTradingPartnerId, string targetTradingPartnerId)
-		{
-			// The same command is reused, so old parameters are cleared first to avoid adding them
-			// twice.
-			updateCommand.Parameters.Clear();
-			// A null id is sent as DBNull, and "= NULL" matches no rows under default SQL
-			// settings.
-			updateCommand.Parameters.AddWithValue("@sourceTradingPartnerId", (object)sourceTradingPartnerId ?? DBNull.Value);
-			updateCommand.Parameters.AddWithValue("@targetTradingPartnerId", (object)targetTradingPartnerId ?? DBNull.Value);
-
-			updateCommand.CommandText = "update dbo.EO_DocumentImage set " +
-				"TradingPartnerId = @targetTradingPartnerId where TradingPartnerId = @sourceTradingPartnerId";
-			updateCommand.ExecuteNonQuery();
-
-			updateCommand.CommandText = "update dbo.EO_DocTemplateImage set " +
-				"TradingPartnerId = @targetTradingPartnerId where TradingPartnerId = @sourceTradingPartnerId";
-			updateCommand.ExecuteNonQuery();
-
-			foreach (string undv in new string[] { "100130", "100131", "100132", "100135", "100137" })
-			{
-				updateCommand.CommandText = "update dbo.EO_DocumentImage set " +
-					"userName = '" + undv + "', " +
-					"TradingPartnerId = @targetTradingPartnerId where TradingPartnerId = @sourceTradingPartnerId";
-				updateCommand.ExecuteNonQuery();
-			}
-
-			updateCommand.CommandText = "update dbo.EO_UserId set " +
-				"TradingPartnerId = @targetTradingPartnerId where TradingPartnerId = @sourceTradingPartnerId";
-			updateCommand.ExecuteNonQuery();
-		}
 	}
 }

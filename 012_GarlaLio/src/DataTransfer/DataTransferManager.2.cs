@@ -126,7 +126,7 @@ namespace GarlaLio.DataTransfer
               Dictionary<string, string> contextIds = new Dictionary<string, string>();
               // Only active documents carry a context value. At most one "ContextDocument" value
               // with a non-empty ContextId is copied per document.
-              foreach (WpDocument wpDocument in wpDocumentsToClone.Where(IsActiveDocument))
+              foreach (WpDocument wpDocument in wpDocumentsToClone.Where(PredicateCache.Instance.IsActiveDocument))
               {
                 if (wpDocumentIds.TryGetValue(wpDocument.Id, out Guid newWpDocumentId))
                 {
@@ -151,7 +151,7 @@ namespace GarlaLio.DataTransfer
                 }
               }
               // Document values are copied only for inactive documents.
-              IEnumerable<WpDocument> toClone = wpDocumentsToClone.Where(IsInactiveDocument);
+              IEnumerable<WpDocument> toClone = wpDocumentsToClone.Where(PredicateCache.Instance.IsInactiveDocument);
               List<WpDocumentValue> wpDocumentValuesForClone = CloneHelpers.GetWpDocumentValues(builder, transfer.DataBaseType, transfer.Selected.Id);
               foreach (WpDocument wpDocument in toClone)
               {

@@ -122,28 +122,6 @@ namespace GarlaLio.DataTransfer
             return result;
         }
 
-        private void TransferAttachment(QueryBuilder sourceQuery, AttachmentTransferInfo targetInfo)
-        {
-            var attachmentTransferingService = ServiceLocator.Current.GetInstance<IAttachmentTransferingService>();
-            attachmentTransferingService.AddAttachmentTransferInfo(sourceQuery, targetInfo);
-        }
-
-        private void InsertTransferRow(SqlCommand insertCommand, QueryBuilder sourceQuery, System.Guid targetSubmit, System.Guid targetWpAttachmentId, DbTransferInfo targetInfo)
-        {
-            sourceQuery.AddWhereStatement("WpAttachmentDbs", new SqlParameter("@TargetSubmitId", (object)targetSubmit));
-            var insertResult = insertCommand.ExecuteNonQuery();
-            var insertValues = new Dictionary<string, IValue>();
-            insertValues.Add("ModifyDateTime", new ColumnValue(CommandExtensions.SqlGetDate));
-            insertValues.Add("SubmitId", new ParameterValue(targetSubmit));
-            insertValues.Add("WpAttachmentId", new ColumnValue("WpAttachmentId"));
-            insertValues.Add("IsCopy", new ColumnValue("IsCopy"));
-            insertValues.Add("IsManual", new ColumnValue("IsManual"));
-            var columnValuesReadIdentity = new ColumnValues(insertValues);
-            var columnValuesReadIdentityGetter = new ColumnValues();
-            columnValuesReadIdentityGetter.Add("SubmitId", new ParameterValue(targetWpAttachmentId));
-            sourceQuery.AddInsertSelectStatement("WpAttachmentDbs", columnValuesReadIdentity, targetInfo.VersionNr + "ModifyDateTime,SubmitId,WpAttachmentId,VersionNr,IsCopy,IsManual,IsDeleted", columnValuesReadIdentityGetter);
-        }
-
         #endregion ECLIPSE
     }
 }

@@ -77,7 +77,7 @@ namespace GarlaLio.DataTransfer
         public DataTransferManager(bool isCompleteTransferMode)
         {
             // Set once per instance; both constructors end up here.
-            valueSelector = NormalizeDocumentId;
+            valueSelector = PredicateCache.Instance.NormalizeDocumentId;
             IsCompleteTransferMode = isCompleteTransferMode;
         }
 
@@ -230,7 +230,7 @@ namespace GarlaLio.DataTransfer
             {
                 if (previousJahresabschlussId != Guid.Empty)
                 {
-                    using (GarlaLio.Models.WpSoftDatabase wpSoftDbLocal = GarlaLio.Helpers.Repository.WpSoftData.GetWpSoftDB())
+                    using (GarlaLio.Models.WpSoftDatabase wpSoftDbLocal = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                     {
                         GarlaLio.Models.Entities.Jahresabschluss japEntity = wpSoftDbLocal.Jahresabschlusses
                             .FirstOrDefault(m => m.Id == japIdG);
@@ -239,12 +239,13 @@ namespace GarlaLio.DataTransfer
                         // still called.
                         if (japEntity != null)
                         {
-                            japEntity.PreviousJapId = previousJahresabschlussId;
+                            japEntity.PreviousJahresabschlussId = previousJahresabschlussId;
+                            wpSoftDbLocal.Attach(japEntity);
                         }
 
                         // Saving happens inside the using block, before the local database is
                         // disposed.
-                        wpSoftDbLocal.Save();
+                        wpSoftDbLocal.SaveChanges();
                     }
                 }
             }

@@ -176,6 +176,6 @@ namespace GarlaLio.DataTransfer
         /// This is evaluated on every access, so it always follows the current value of
         /// CurrentTarget.
         /// </summary>
-        internal WpDocument CurrentWpDocument => this.CurrentTarget.WpDocument;
+        internal WpDocument CurrentWpDocument => this.CurrentTarget.TargetWpDoc;
     }
 }

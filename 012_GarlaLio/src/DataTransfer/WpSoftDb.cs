@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 
 namespace GarlaLio.DataTransfer
 {
-    public class WpSoftDb
+    public partial class WpSoftDb
     {
         public WpSoftDb(WpSoftDbType dbType)
         {
@@ -17,30 +17,8 @@ namespace GarlaLio.DataTransfer
         public string DbName { get; set; }
 
 
-        public string Description
-        {
-            get
-            {
-                switch (this.DbType)
-                {
-
-                    // default(WpSoftDbType) is the enum's zero value, whatever member that is.
-                    case default(WpSoftDbType): return "WPS AIS Database";
-                    case WpSoftDbType.NicomIeQa: return "NicomIE QA Database";
-                    default: return string.Format("WPS AIS Database {0} {1}", (int)this.DbType, this.AuditPeriod);
-
-                }
-            }
-        }
-        public string AuditPeriod
-        {
-            get
-            {
-                return string.Format("{0} - {1}", ((int)this.DbType) + 1);
-            }
-        }
     }
-    public static class WpSoftDbTypeHelper
+    public static partial class WpSoftDbTypeHelper
     {
         /// <summary>
         /// Compares the number in each member's name after its first three characters. Names
@@ -72,50 +50,5 @@ namespace GarlaLio.DataTransfer
             var l = DbTypeVersionCompare(thisDbType, compareWith);
             return l >= 0;
         }
-        /// <summary>
-        /// Returns Unknown for null input or when no rule below matches.
-        /// </summary>
-        public static WpSoftDbType GetDbType(string sourceDbName)
-        {
-            WpSoftDbType dbType = WpSoftDbType.Unknown;
-
-            if (sourceDbName != null)
-            {
-                if (sourceDbName.EqualsNoCase("WPS_QA_test"))
-                {
-                    dbType = WpSoftDbType.WpsQaTest;
-                }
-                else
-                {
-                    // The match is unanchored at the start, so "Nicom" followed by a digit
-                    // anywhere in the name selects NicomIeQa.
-                    Regex r = new Regex(@"Nicom\d.*$");
-                    var m = r.Match(sourceDbName);
-                    if (m.Success)
-                    {
-                        dbType = WpSoftDbType.NicomIeQa;
-                    }
-                    else
-                    {
-                        var re = new Regex(@"\d*$");
-                        sourceDbName = re.Replace(sourceDbName, "");
-                        int PossibleDbType;
-
-                        if (sourceDbName.ToIntIfPossible(out PossibleDbType))
-                        {
-                            // Only integers that name a defined member are cast; any other number
-                            // leaves Unknown.
-                            if (Enum.IsDefined(typeof(WpSoftDbType), PossibleDbType))
-                            {
-                                dbType = (WpSoftDbType)PossibleDbType;
-                            }
-                        }
-                    }
-                }
-            }
-            return dbType;
-        }
-
-
     }
 }

@@ -302,12 +302,12 @@ namespace GarlaLio.Documents
         {
             // Earlier messages are cleared so that each check reports only the problems currently
             // present.
-            this.DocumentSignature.Clear();
+            this.DocumentSignature.ClearOpenTasks();
 
             #region Case Specific property
             if (this.IsFormatCorrect() == false)
             {
-                this.DocumentSignature.Add(Properties.Resources.MSG_INVALID_WPNORMATIVE_SYNTAX);
+                this.DocumentSignature.AddOpenTask(Properties.Resources.MSG_INVALID_WPNORMATIVE_SYNTAX);
             }
             #endregion
 
@@ -318,7 +318,7 @@ namespace GarlaLio.Documents
                 if (this.FirstRadioCheckBox.IsChecked == false
                     && this.SecondRadioCheckBox.IsChecked == false)
                 {
-                    this.DocumentSignature.Add(Properties.Resources.MSG_INVALID_OPINION_SPECIFIED);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.MSG_INVALID_OPINION_SPECIFIED);
                 }
             }
 
@@ -329,7 +329,7 @@ namespace GarlaLio.Documents
             {
                 if (string.IsNullOrEmpty(this.ResultRichTextBox.Text))
                 {
-                    this.DocumentSignature.Add(Properties.Resources.MSG_INVALID_ABSCHLUSSMEMO_RESTRICTION);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.MSG_INVALID_ABSCHLUSSMEMO_RESTRICTION);
                 }
             }
 

@@ -28,7 +28,7 @@ namespace GarlaLio.Documents
 
         public override void InitPage()
         {
-            if (Holders.InstanceHolder72.Check(Holders.Holder0103.GetCurrentContext()))
+            if (Holders.SingletonHolder493.Check(Holders.Holder0103.GetCurrentContext()))
             {
                 this.HintText.Text = Holders.StringPool.ReadPackedString(224975);
             }
@@ -46,7 +46,7 @@ namespace GarlaLio.Documents
 
         public override void RefreshResult()
         {
-            this.ResultStatusBox.Visibility = Holders.CartSession.ToVisibility(Holders.ExportBinder.GetValue(this));
+            this.ResultStatusBox.Visibility = Holders.CartSession.ToVisibility(Holders.NotificationPump.IsDocumentEditable(this));
 
             RefreshDummyErgebnis();
             Holders.TokenHolder.Deactivate(this);

@@ -145,7 +145,7 @@ namespace GarlaLio.Documents
 
         public override bool CheckCanBeFinished()
         {
-            documentSignature.ClearErrorDescription();
+            documentSignature.ClearOpenTasks();
 
             if (this.IsInAuftragsplanung)
             {
@@ -153,7 +153,7 @@ namespace GarlaLio.Documents
                 {
                     if (!this.CheckNotUsedInAuswirkungenCoronaPages())
                     {
-                        documentSignature.AddErrorDescription(txtHinweisInAuftragsplanungAnzeigeAuswirkungenCovidKeyDateWennNotCheckedUsedInAuswirkungenCoronaPage);
+                        documentSignature.AddOpenTask(txtHinweisInAuftragsplanungAnzeigeAuswirkungenCovidKeyDateWennNotCheckedUsedInAuswirkungenCoronaPage);
                     }
                 }
             }
@@ -161,18 +161,18 @@ namespace GarlaLio.Documents
             if (this.IsInSchlussbesprechung == false ||
                 (this.radioPanel.IsEnabled == true &&
                 UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.radioPanel).Any(x => x.IsChecked == true) == false))
-                this.documentSignature.AddErrorDescription(txtUnvollstaendigVerwendetAuswirkungenCoronaRueberleitung);
+                this.documentSignature.AddOpenTask(txtUnvollstaendigVerwendetAuswirkungenCoronaRueberleitung);
 
             if (this.affectedRadio.IsChecked == true)
             {
-                this.documentSignature.AddErrorDescription(txtMindestensEinFeldInAuftragsplanungAusgewaehlt);
+                this.documentSignature.AddOpenTask(txtMindestensEinFeldInAuftragsplanungAusgewaehlt);
             }
 
             if (this.allYesRadio.IsChecked == true)
             {
                 if (UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.radioPanel).All(x => x.IsChecked == false))
                 {
-                    this.documentSignature.AddErrorDescription(txtMindestensEineAuswirkungAusgewaehlt);
+                    this.documentSignature.AddOpenTask(txtMindestensEineAuswirkungAusgewaehlt);
                 }
             }
 
@@ -182,7 +182,7 @@ namespace GarlaLio.Documents
                 {
                     if (!this.statusNoRadio.IsChecked == true)
                     {
-                        this.documentSignature.AddErrorDescription(txtStatusNichtAusgewaehlt);
+                        this.documentSignature.AddOpenTask(txtStatusNichtAusgewaehlt);
                     }
                 }
 
@@ -191,7 +191,7 @@ namespace GarlaLio.Documents
                     // Pflichtfeld
                     if (this.resultStatementBox.Text.IsEmpty())
                     {
-                        this.documentSignature.AddErrorDescription(txtHinweisTextNichtVerwendetKommentarPflschicht);
+                        this.documentSignature.AddOpenTask(txtHinweisTextNichtVerwendetKommentarPflschicht);
                     }
                 }
             }

@@ -103,17 +103,17 @@ namespace GarlaLio.Documents
 
         public override bool CheckCanBeFinished()
         {
-            DocumentSignature.ClearErrors();
+            DocumentSignature.ClearOpenTasks();
 
             if (!IsSvAbschlussprüfungEingeklappt())
-                DocumentSignature.AddError(WPLocalizer.S("075120"));
+                DocumentSignature.AddOpenTask(WPLocalizer.S("075120"));
 
             // A missing answer is reported only when the result group is shown and neither radio
             // is checked.
             if (ResultBorderGroup.Visibility == Visibility.Visible && !ResultYesRadio.IsChecked)
             {
                 if (!ResultNoRadio.IsChecked)
-                    DocumentSignature.AddError(WPLocalizer.S("075070"));
+                    DocumentSignature.AddOpenTask(WPLocalizer.S("075070"));
             }
 
             //Prüfung ob die Versagungsbegründung ausgefüllt wurde
@@ -123,7 +123,7 @@ namespace GarlaLio.Documents
                 if (ResultNoRadio.IsChecked)
                 {
                     if (ResultReasonTextBox.IsEmpty())
-                        DocumentSignature.AddError(WPLocalizer.S("075080"));
+                        DocumentSignature.AddOpenTask(WPLocalizer.S("075080"));
                 }
             }
 

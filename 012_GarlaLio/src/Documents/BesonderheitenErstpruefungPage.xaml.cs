@@ -190,28 +190,28 @@ namespace GarlaLio.Documents
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            documentSignature.Clear();
+            documentSignature.ClearOpenTasks();
 
             // A hidden selection group always blocks completion, since none of the answers inside
             // it can be given.
             if (selectionGroupBox.Visibility != Visibility.Visible)
-                documentSignature.SetError(Problem2);
+                documentSignature.AddOpenTask(Problem2);
 
             // At least one of the three result options must be chosen while the group is shown.
             if (selectionGroupBox.Visibility == Visibility.Visible)
                 if (!frageCheckBoxC.IsChecked && !frageCheckBoxD.IsChecked && !wesentlicheFeststellungenCheckBox.IsChecked)
-                    documentSignature.SetError(Problem171);
+                    documentSignature.AddOpenTask(Problem171);
 
             // Choosing the significant-findings option requires a written reason in the reason
             // box.
             if (selectionGroupBox.Visibility == Visibility.Visible)
                 if (wesentlicheFeststellungenCheckBox.IsChecked && reasonEditRichTextBox.IsEmpty)
-                    documentSignature.SetError(Problem172);
+                    documentSignature.AddOpenTask(Problem172);
 
             // For a group marked unaudited, the group answer must not be selected.
             if (CEOPRO.IsKonzernUngeprueft)
                 if (konzernCheckBox.IsChecked)
-                    documentSignature.SetError(Problem155);
+                    documentSignature.AddOpenTask(Problem155);
 
 
             return this.CheckControls(documentSignature, false);

@@ -208,10 +208,10 @@ namespace GarlaLio.Documents
 
 		public override bool CheckCanBeFinished()
 		{
-			DocumentSignature.ClearErrors();
+			DocumentSignature.ClearOpenTasks();
 			if (!CurrentDocument<DocumentsManager>().TeilbereichAlsHauptbereich())
 			{
-				DocumentSignature.AddError(Res.DocumentUIFehlerPositivListenBeziehungenAsSubarea);
+				DocumentSignature.AddOpenTask(Res.DocumentUIFehlerPositivListenBeziehungenAsSubarea);
 			}
 
 			// An incomplete transfer blocks completion only for associated companies, and not when
@@ -222,7 +222,7 @@ namespace GarlaLio.Documents
 				{
 					if (!(this.IsPreAutumn()))
 					{
-						DocumentSignature.AddError(Res.DocumentUIFehlerPositivListenBeziehungenNotBeingCompleted);
+						DocumentSignature.AddOpenTask(Res.DocumentUIFehlerPositivListenBeziehungenNotBeingCompleted);
 					}
 				}
 			}
@@ -232,7 +232,7 @@ namespace GarlaLio.Documents
 				// and an empty list count as missing.
 				if ((_selectedDocumentIdsForTransfer == null) || (_selectedDocumentIdsForTransfer.Count == 0))
 				{
-					DocumentSignature.AddError("\r\nEs wurden keine Geschäftsvorfälle übertragen");
+					DocumentSignature.AddOpenTask("\r\nEs wurden keine Geschäftsvorfälle übertragen");
 				}
 			}
 

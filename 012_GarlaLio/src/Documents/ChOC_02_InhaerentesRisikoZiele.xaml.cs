@@ -33,6 +33,17 @@ namespace GarlaLio.Documents
             SetVisibilityOfCommentaryBoxes();
         }
 
+        /// <summary>
+        /// The comment boxes (the prefixed rich text boxes) are shown; a box inside a collapsed
+        /// group stays hidden with it.
+        /// </summary>
+        private void SetVisibilityOfCommentaryBoxes()
+        {
+            UIHelper.FindLogicalChildren<SynRichTextBox>(this)
+                .Where(c => c.Name.StartsWith(StringPool.ReadPackedString(543252)))
+                .ForEach(c => c.Visibility = Visibility.Visible);
+        }
+
         private bool AreAllCommentariesFilled()
         {
             // Only visible comment boxes with the prefixed name are required; hidden ones are
@@ -89,29 +100,29 @@ namespace GarlaLio.Documents
                 var risikoPage = parentPage.Pages.OfType<InhaerentesRisikoPage>().FirstOrDefault();
                 if (risikoPage != null)
                 {
-                    // Only values whose name has the given prefix and whose section matches the
-                    // risk page's current RisikoTyp are restored, so answers saved for another
-                    // risk type are never applied here.
-                    var risikos = risikoPage.documentValues
-                        .Where(c => (c.ValueName.StartsWith(StringPool.ReadPackedString(239682)) &&
-                            c.FK_Section == risikoPage.RisikoTyp));
+                    // Only values whose name has the given prefix and that are stored under the
+                    // risk page's context are restored, so answers saved for another context are
+                    // never applied here.
+                    var risikos = risikoPage.WpDocument.WpDocumentValues
+                        .Where(c => (c.PersistenceId.StartsWith(StringPool.ReadPackedString(239682)) &&
+                            c.ContextId == risikoPage.ContextId));
 
                     foreach (var risik in risikos)
                     {
-                        SetValue(risik.ValueName, risik.ValueContent);
+                        SetValue(risik.PersistenceId, risik.ControlValue);
 
                         // Each restored value maps to a group box whose name swaps the value
                         // prefix for "soEinUnwichtigeRisiken", for example a name with that prefix
                         // plus "_3" targets "soEinUnwichtigeRisiken_3".
-                        var groupName = risik.ValueName.Replace(StringPool.ReadPackedString(239682), "soEinUnwichtigeRisiken");
+                        var groupName = risik.PersistenceId.Replace(StringPool.ReadPackedString(239682), "soEinUnwichtigeRisiken");
                         var groupBoxIrrelevant = UIHelper.FindLogicalChildren<SynGroupBox>(this).
                             FirstOrDefault(c => c.Name == groupName);
 
                         // A null value, or a name with no matching group box, leaves that group's
                         // visibility as it was.
-                        if (groupBoxIrrelevant != null && risik.ValueContent != null)
+                        if (groupBoxIrrelevant != null && risik.ControlValue != null)
                         {
-                            if (!risik.ValueContent.Contains(StringPool.ReadPackedString(239735)))
+                            if (!risik.ControlValue.Contains(StringPool.ReadPackedString(239735)))
                             {
                                 groupBoxIrrelevant.Visibility = Visibility.Collapsed;
                                 // The group's checks are cleared only when more than one is

@@ -6,7 +6,7 @@ namespace GarlaLio.Documents
     /// The document context pages read (WpBasicPage.GetUniquePrintName). Nothing selects a document in it, so
     /// SelectedDocument stays null and a page without its own document gets no id in its print name.
     /// </summary>
-    public class DocumentContext
+    public partial class DocumentContext
     {
         public static DocumentContext Current { get; } = new DocumentContext();
 

@@ -99,5 +99,33 @@ namespace GarlaLio.Documents
             }
         }
 
+        /// <summary>
+        /// Moved verbatim out of CheckCanBeFinished: PUErrorChecking, the Fall* pages and
+        /// MasterPage exist nowhere.
+        /// </summary>
+        private void CheckPruefungserweiterungen()
+        {
+            if (PUErrorChecking.HasPositivePrueffeldError(this))
+            {
+                string[] names = new string[4] { 
+                            FallAnnahmeLeistungsPflichtBasicPage.name,
+                            FallMassnahmenPage.name,
+                            FallKomplexeAbschlussprüfungBasicPage.name,
+                            FallAnlagenbuchhaltungBasicPage.name,
+                        };
+                foreach (string name in names)
+                {
+                    Control c = UIHelper.FindLogicalChildren<SynGroupBox>(this).FirstOrDefault(x => x.GetType().Name == name);
+                    if (c != null)
+                    {
+                        RadioButton r = UIHelper.FindLogicalChildren<RadioButton>(c).FirstOrDefault(x => x.GroupName.Contains("PEE"));
+                        if (r == null)
+                        {
+                            AddError(DocumentSignature, MasterPage.Instance.Lager.GetTranslation("Prueffeld {0}: {1} nicht ausgefüllt.", c.Tag, MasterPage.Instance.Lager.GetTranslation("Prüfungserweiterung")));
+                        }
+                    }
+                }
+            }
+        }
     }
 }

@@ -32,7 +32,7 @@ namespace GarlaLio.Documents
 
         public override void InitPage()
         {
-            InitBasicPage();
+            base.InitPage();
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(x => x.ValueChanged += CheckBox_ValueChanged);
             UpdatePageVisibility();
         }
@@ -52,14 +52,14 @@ namespace GarlaLio.Documents
 
         public override void RefreshResult()
         {
-            WpSoftDatabase wpdb = new WpSoftDatabase(MasterPage.Instance.Mandant.ConnectionString);
+            WpSoftDatabase wpdb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
             try
             {
-                wpdb.LoadDocumentValues(MasterPage.Instance.AktuellerFall);
-                wpdb.LoadDocumentValues(DocumentationPage);
+                (ParentPage as PrueffeldMainBasicPage)?.GetResult();
+                GetResult();
 
-                double? maxFehlerrisiko = DataAccess.ConcatenatedDocumentValueTable.GetDoubleComparisonValue(MasterPage.Instance.AktuellerFall);
+                double? maxFehlerrisiko = (ParentPage as PrueffeldMainBasicPage)?.MaxFehlerrisiko;
                 if (maxFehlerrisiko.HasValue)
                 {
                     this.risikobehaftetPU = (double)maxFehlerrisiko.Value;
@@ -73,7 +73,7 @@ namespace GarlaLio.Documents
 
                 HideAndResetAttachments();
                 ShowAttachments();
-                ResultGrid.DataContext = DocumentationPage;
+                ResultGrid.DataContext = WpDocument;
             }
             finally
             {
@@ -88,7 +88,7 @@ namespace GarlaLio.Documents
 
         public override bool CheckCanBeFinished()
         {
-            ResetErrorDisplay(DocumentSignature);
+            DocumentSignature.ClearOpenTasks();
 
             bool cbVisible = false;
             bool ccVisible = false;
@@ -106,67 +106,48 @@ namespace GarlaLio.Documents
 
             if ((
                     (
-                        (cbVisible && GroupBox7.IsVisible == false && RichTextBox2.IsEmpty)
+                        (cbVisible && GroupBox7.IsVisible == false && RichTextBox2.IsEmpty())
                         |
-                        (ccVisible && GroupBox16.IsVisible == false && RichTextBox3.IsEmpty)
+                        (ccVisible && GroupBox16.IsVisible == false && RichTextBox3.IsEmpty())
                     )
                     |
                     (
-                        (crVisible && GroupBox25.IsVisible == false && RichTextBox4.IsEmpty)
+                        (crVisible && GroupBox25.IsVisible == false && RichTextBox4.IsEmpty())
                         |
-                        (elVisible && GroupBox34.IsVisible == false && RichTextBox5.IsEmpty)
+                        (elVisible && GroupBox34.IsVisible == false && RichTextBox5.IsEmpty())
                     )
                 )
                 )
             {
-                AddError(DocumentSignature, "Bitte " + UIHelper.GetLabelText(TextBlock11) + " ausfüllen");
+                DocumentSignature.AddOpenTask("Bitte " + TextBlock11.Text + " ausfüllen");
             }
 
-            if (PUErrorChecking.HasPositivePrueffeldError(this))
-            {
-                string[] names = new string[4] { 
-                            FallAnnahmeLeistungsPflichtBasicPage.name,
-                            FallMassnahmenPage.name,
-                            FallKomplexeAbschlussprüfungBasicPage.name,
-                            FallAnlagenbuchhaltungBasicPage.name,
-                        };
-                foreach (string name in names)
-                {
-                    Control c = UIHelper.FindLogicalChildren<SynGroupBox>(this).FirstOrDefault(x => x.GetType().Name == name);
-                    if (c != null)
-                    {
-                        RadioButton r = UIHelper.FindLogicalChildren<RadioButton>(c).FirstOrDefault(x => x.GroupName.Contains("PEE"));
-                        if (r == null)
-                        {
-                            AddError(DocumentSignature, MasterPage.Instance.Lager.GetTranslation("Prueffeld {0}: {1} nicht ausgefüllt.", c.Tag, MasterPage.Instance.Lager.GetTranslation("Prüfungserweiterung")));
-                        }
-                    }
-                }
-            }
+            // The Pruefungserweiterung check of the other case pages needs names no file holds
+            // (FehlerrisikoRisikoPage.Uncalled.cs, CheckPruefungserweiterungen).
 
-            return base.CheckCanBeFinished(this, DocumentSignature, _Documentation != null);
+            return base.CheckCanBeFinished() && !DocumentSignature.HasOpenTasks;
         }
 
         private void ShowAttachments()
         {
-            PrueffeldMainBasicPage wpf = MasterPage.Instance.AktuellerFall;
+            PrueffeldMainBasicPage wpf = ParentPage as PrueffeldMainBasicPage;
 
             if (wpf != null)
             {
-                WpBasicPage wp = wpf._DocumentPageValue;
+                WpBasicPage wp = wpf;
 
                 if (wp != null)
                 {
-                    IEnumerable<WpDocumentValue> possiblevalues = wp.documentValues.Where(x => x._Attribute.Name == WpBasicPage.PRUEFUNGSERWEITERUNG_ATTACHMENTS);
+                    IEnumerable<WpDocumentValue> possiblevalues = wp.WpDocument.WpDocumentValues.Where(x => x.PersistenceId == PRUEFUNGSERWEITERUNG_ATTACHMENTS);
 
                     foreach (WpDocumentValue possiblevalue in possiblevalues)
                     {
-                        string radiobuttongroup = possiblevalue._Value ?? "";
+                        string radiobuttongroup = possiblevalue.ControlValue ?? "";
                         StackPanel stackpanel = UIHelper.FindLogicalChildren<StackPanel>(this).FirstOrDefault(x => x.Name == radiobuttongroup);
                         bool val;
-                        if (possiblevalue._Value != null)
+                        if (possiblevalue.ControlValue != null)
                         {
-                            bool.TryParse(possiblevalue._Value, out val);
+                            bool.TryParse(possiblevalue.ControlValue, out val);
                         }
                         else
                         {
@@ -217,6 +198,65 @@ namespace GarlaLio.Documents
             {
                 rcb.IsChecked = false;
             }
+        }
+
+        // ==================== members the page calls that no file holds (written from the calls) ====================
+
+        /// <summary>
+        /// Names of the radio-button groups whose panels ShowAttachments restores.
+        /// </summary>
+        private const string name_CBAbfragen = "CBAbfragen";
+        private const string name_CCAbfragen = "CCAbfragen";
+        private const string name_CRAbfragen = "CRAbfragen";
+        private const string name_LEAbfragen = "LEAbfragen";
+
+        /// <summary>
+        /// Persistence id under which the main page's document keeps the Pruefungserweiterung
+        /// panels (one value per radio-button group, true or false).
+        /// </summary>
+        private const string PRUEFUNGSERWEITERUNG_ATTACHMENTS = "PRUEFUNGSERWEITERUNG_ATTACHMENTS";
+
+        /// <summary>
+        /// Shows each restored panel as restoredVisibilityTable says.
+        /// </summary>
+        private void UpdatePageVisibility()
+        {
+            foreach (var entry in restoredVisibilityTable)
+            {
+                if (FindName(entry.Key) is StackPanel stackpanel)
+                    stackpanel.Visibility = entry.Value ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>
+        /// Collapses the restored panels and forgets them before ShowAttachments reads them again.
+        /// </summary>
+        private void HideAndResetAttachments()
+        {
+            foreach (var name in restoredVisibilityTable.Keys)
+            {
+                if (FindName(name) is StackPanel stackpanel)
+                    stackpanel.Visibility = Visibility.Collapsed;
+            }
+            restoredVisibilityTable.Clear();
+        }
+
+        private void RefreshErrorDisplay()
+        {
+            DocumentSignature.CanBeFinished = CheckCanBeFinished();
+        }
+
+        /// <summary>
+        /// Called by the inherent risk page when the audit extension is chosen there.
+        /// </summary>
+        public void SetEditorsToReadOnly()
+        {
+            UIHelper.FindLogicalChildren<SynRichTextBox>(this).ToList().ForEach(x => x.IsReadOnly = true);
+        }
+
+        public void AllowSummaryRisk()
+        {
+            ResultGrid.IsEnabled = true;
         }
     }
 }

@@ -27,5 +27,32 @@ namespace GarlaLio.Documents
         /// </summary>
         public bool IsIsaMandatory => RiscVariant == 0 && string.IsNullOrWhiteSpace(ReportData) == false && GetSelectedProcessFlowMinVersion() != Version.Variante3b;
 
+        /// <summary>
+        /// Moved verbatim out of RefreshResult: the posting summary of the audit area, built only
+        /// when WpContext.Current.KeyInInhaerentenRisikoFaktoren(); WpContext,
+        /// APDeckblattUmbuchungslistenFactory and ClientNumber exist nowhere.
+        /// </summary>
+        private void ShowApDeckblattUmbuchungsliste(WpSoftDatabase synDatabase)
+        {
+            if (WpContext.Current.KeyInInhaerentenRisikoFaktoren())
+            {
+                var apDeckblattUmbuchungslisteViewModel = APDeckblattUmbuchungslistenFactory.CreateViewModel(synDatabase, ReportData, ClientNumber);
+                ApDeckblattControl.DataContext = APDeckblattUmbuchungslistenFactory.Create(synDatabase, ReportData, apDeckblattUmbuchungslisteViewModel.Kontennachweis, true);
+
+                var spUmbuchungslisteRow = UIHelper.FindLogicalChildren<StackPanel>(ApDeckblattControl)
+                    .FirstOrDefault();
+
+                if (spUmbuchungslisteRow != null)
+                {
+                    // Marks the first panel of the summary for the Ap print type.
+                    UIHelper.SetAttachedProperty(spUmbuchungslisteRow, WpProperties.PrintTypeProperty, PrintType.Ap);
+                }
+
+                if (ApDeckblattControl.DataContext is ApDeckblattKontennachweisViewModel kontennachweisViewModel)
+                {
+                    DeviationProofView.DataContext = new AccountCollection(kontennachweisViewModel.Konten);
+                }
+            }
+        }
     }
 }

@@ -13,7 +13,6 @@ using GarlaLio.Converters;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.InhaerentesRisikoPageSub.View;
 using GarlaLio.Documents.Umbuchungsliste;
-using GarlaLio.Documents.Umbuchungsliste.ViewModel;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 
@@ -35,7 +34,7 @@ namespace GarlaLio.Documents
         public InhaerentesRisikoPage()
         {
             InitializeComponent();
-            WpPageConfiguration.Apply(FormPageControl, ShortTechnicalCode);
+            ExportOptions.ShowAttachments = InstanceHolder1353.GetConfiguration(this);
         }
 
         public int RiscVariant
@@ -147,22 +146,22 @@ namespace GarlaLio.Documents
                 gefuellteRichEditorControls.Add(ThirdRichTextBox);
             ShowInhaerentesRisiko(CaptionSectionGroupBox);
 
-            using (WpSoftDatabase synDatabase = new WpSoftDatabase(WpContext.Current.Settings.ConnectionString))
+            using (WpSoftDatabase synDatabase = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                synDatabase.Status = WpContext.Current.ReportData;
+                synDatabase.Status = ReportData;
 
                 // The figures are computed only when ReportData parses as a number. Otherwise
                 // gesamtRisikoInhaerent keeps its previous value, which at first is the field
                 // initializer.
-                if (WpConvert.ToNullableDouble(WpContext.Current.ReportData).HasValue)
+                if (WpConvert.ToNullableDouble(ReportData).HasValue)
                 {
-                    ValueTextBlock.Text = (EmbeddedData.ToDoubleValue(61344) - WpConvert.ToNullableDouble(WpContext.Current.ReportData).Value).ToString(StringPool.GetString2(243810));
+                    ValueTextBlock.Text = (EmbeddedData.ToDoubleValue(61344) - WpConvert.ToNullableDouble(ReportData).Value).ToString(StringPool.GetString2(243810));
                     // The total is the report value divided twice by configured divisors. For
                     // example, with 120 and divisors 2 and 3 the total is 20.
-                    gesamtRisikoInhaerent = WpConvert.ToNullableDouble(WpContext.Current.ReportData).Value / EmbeddedData.ToDoubleValue(61352) / EmbeddedData.ToDoubleValue(61360);
-                    ScoreTextBlock.Text = WpConvert.ToNullableDouble(WpContext.Current.ReportData).Value.ToString(StringPool.GetString2(243810));
+                    gesamtRisikoInhaerent = WpConvert.ToNullableDouble(ReportData).Value / EmbeddedData.ToDoubleValue(61352) / EmbeddedData.ToDoubleValue(61360);
+                    ScoreTextBlock.Text = WpConvert.ToNullableDouble(ReportData).Value.ToString(StringPool.GetString2(243810));
                     TotalTextBlock.Text = gesamtRisikoInhaerent.ToString(StringPool.GetString2(243810));
-                    ThirdLabelTextBlock.Text = WpConvert.ToNullableDouble(WpContext.Current.ReportData).Value > EmbeddedData.ToDoubleValue(61368) ? StringPool.GetString2(259345) : StringPool.GetString2(259007);
+                    ThirdLabelTextBlock.Text = WpConvert.ToNullableDouble(ReportData).Value > EmbeddedData.ToDoubleValue(61368) ? StringPool.GetString2(259345) : StringPool.GetString2(259007);
                 }
                 // At or below this threshold the three numeric fields show a fixed text instead of
                 // numbers. This also applies when the value above did not parse.
@@ -178,32 +177,11 @@ namespace GarlaLio.Documents
                 UpdateRiskEvaluation();
 
                 // The posting summary is built only when the context reports a key among the
-                // inherent risk factors. Otherwise it is hidden and its DataContext is cleared so
-                // stale accounts are not shown.
-                if (WpContext.Current.KeyInInhaerentenRisikoFaktoren())
-                {
-                    var apDeckblattUmbuchungslisteViewModel = APDeckblattUmbuchungslistenFactory.CreateViewModel(synDatabase, ReportData, ClientNumber);
-                    ApDeckblattControl.DataContext = APDeckblattUmbuchungslistenFactory.Create(synDatabase, ReportData, apDeckblattUmbuchungslisteViewModel.Kontennachweis, true);
-
-                    var spUmbuchungslisteRow = UIHelper.FindLogicalChildren<StackPanel>(ApDeckblattControl)
-                        .FirstOrDefault();
-
-                    if (spUmbuchungslisteRow != null)
-                    {
-                        // Marks the first panel of the summary for the Ap print type.
-                        UIHelper.SetAttachedProperty(spUmbuchungslisteRow, WpProperties.PrintTypeProperty, PrintType.Ap);
-                    }
-
-                    if (ApDeckblattControl.DataContext is ApDeckblattKontennachweisViewModel kontennachweisViewModel)
-                    {
-                        DeviationProofView.DataContext = new AccountCollection(kontennachweisViewModel.Konten);
-                    }
-                }
-                else
-                {
-                    UIHelper.SetVisibility(ApDeckblattControl, Visibility.Collapsed);
-                    ApDeckblattControl.DataContext = null;
-                }
+                // inherent risk factors; no context in this program reports one (the branch is in
+                // InhaerentesRisikoPage.Uncalled.cs), so it is hidden and its DataContext is cleared
+                // so stale accounts are not shown.
+                UIHelper.SetVisibility(ApDeckblattControl, Visibility.Collapsed);
+                ApDeckblattControl.DataContext = null;
             }
 
             // Called last so the page state covers the whole refresh.
@@ -220,7 +198,7 @@ namespace GarlaLio.Documents
             DocumentSignature.ClearOpenTasks();
 
             if (AllRiscsEvaluated == false)
-                DocumentSignature.AddOpenTask(WpMessages.SaveForTableChange);
+                DocumentSignature.AddOpenTask(Res.ErrorNotSelected);
             if (CheckThreeFirstRiscsMediumOrHigher() == false)
                 DocumentSignature.AddOpenTask(StringPool.GetString2(259801));
             // Written as a negated greater-than, so a total equal to the threshold also fails.
@@ -342,9 +320,9 @@ namespace GarlaLio.Documents
             bool durchschnittAnzeigen = false;
             // Only groups whose number lies above the lower bound and not above the upper bound
             // are considered.
-            var riscGroups = UIHelper.FindLogicalChildren<Border>(this).Where(b => WpRisc.GetRiscGroupNumber(b) > EmbeddedData.GetInt(125668) && WpRisc.GetRiscGroupNumber(b) > EmbeddedData.GetInt(125672) == false);
+            var riscGroups = UIHelper.FindLogicalChildren<Border>(this).Where(b => WpRisc.GetRiscCaseNo(b) > EmbeddedData.GetInt(125668) && WpRisc.GetRiscCaseNo(b) > EmbeddedData.GetInt(125672) == false);
 
-            if (WpConvert.IsIsaPruefung(WpContext.Current.ReportData))
+            if (!WpSingleton.Instance.CurrentJahresabschluss.IsKmuStandard)
             {
                 Variante2 ergebnis = Variante2.Undefined;
                 // A variant is picked only when the average does not exceed the total. Otherwise
@@ -353,7 +331,7 @@ namespace GarlaLio.Documents
                 {
                     foreach (var riscGroup in riscGroups)
                     {
-                        var checkBox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(riscGroup).FirstOrDefault(cb => cb.IsChecked == true && WpRisc.GetRiscLevel(cb) > EmbeddedData.GetInt(125684));
+                        var checkBox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(riscGroup).FirstOrDefault(cb => cb.IsChecked == true && WpRisc.GetRiscValue(cb) > EmbeddedData.GetInt(125684));
                         if (checkBox == null)
                             continue;
 
@@ -415,7 +393,7 @@ namespace GarlaLio.Documents
                 ShowAlternativeApDeckblatt = false;
                 foreach (var riscGroup in riscGroups)
                 {
-                    var checkBox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(riscGroup).FirstOrDefault(cb => cb.IsChecked == true && WpRisc.GetRiscLevel(cb) > EmbeddedData.GetInt(125692));
+                    var checkBox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(riscGroup).FirstOrDefault(cb => cb.IsChecked == true && WpRisc.GetRiscValue(cb) > EmbeddedData.GetInt(125692));
                     if (checkBox != null)
                     {
                         alternativeMoeglich = true;
@@ -490,7 +468,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private bool IsDurchschnittAboveGesamtrisiko(double durchschnitt)
         {
-            if (!WpConvert.IsIsaPruefung(WpContext.Current.ReportData))
+            if (!!WpSingleton.Instance.CurrentJahresabschluss.IsKmuStandard)
                 return durchschnitt > gesamtRisikoInhaerent;
 
             UIHelper.SetVisibility(FirstInfoDisplay, Visibility.Collapsed);
@@ -502,7 +480,7 @@ namespace GarlaLio.Documents
             if (durchschnitt <= gesamtRisikoInhaerent)
                 return false;
 
-            var hoheRiscGroups = UIHelper.FindLogicalChildren<Border>(this).Where(b => WpRisc.GetRiscGroupNumber(b) > EmbeddedData.GetInt(125700) && WpRisc.GetRiscGroupNumber(b) > EmbeddedData.GetInt(125704) == false);
+            var hoheRiscGroups = UIHelper.FindLogicalChildren<Border>(this).Where(b => WpRisc.GetRiscCaseNo(b) > EmbeddedData.GetInt(125700) && WpRisc.GetRiscCaseNo(b) > EmbeddedData.GetInt(125704) == false);
             bool niedrigeStufe = false;
             foreach (var riscGroup in hoheRiscGroups)
             {
@@ -512,7 +490,7 @@ namespace GarlaLio.Documents
 
                 // Only the caption checked at the end decides the outcome, because a later
                 // matching group overwrites an earlier one.
-                int stufe = WpRisc.GetRiscLevel(checkBox);
+                int stufe = (int)WpRisc.GetRiscValue(checkBox);
                 if (string.Equals(StringPool.GetString2(260600), checkBox.Caption, StringComparison.OrdinalIgnoreCase))
                     niedrigeStufe = stufe < EmbeddedData.GetInt(61748);
             }
@@ -607,7 +585,7 @@ namespace GarlaLio.Documents
         private void InitProofSection()
         {
             HideProofSection();
-            if (!WpContext.Current.HasAuditStrategy(ReportData))
+            if (!WpSingleton.Instance.IsAuditRequired(WpDocument))
                 return;
 
             LoadAuditStrategyItem();
@@ -657,7 +635,7 @@ namespace GarlaLio.Documents
                 MotivationRichTextBox.Document = flowDocument;
                 MotivationRichTextBox.EndChange();
             }
-            else if (WpContext.IsInteractive && ReportData != null)
+            else if (Environment.UserInteractive && ReportData != null)
             {
                 double? bewertung = WpConvert.ToNullableDouble(ReportData);
                 if (!bewertung.HasValue)
@@ -745,6 +723,90 @@ namespace GarlaLio.Documents
                 }
             }
 
+        }
+
+        // ==================== members the page calls that no file holds (written from the calls) ====================
+
+        /// <summary>
+        /// The report value of the audit area the risk figures are computed from; nothing in this
+        /// program sets it, so the figures keep their fixed texts.
+        /// </summary>
+        public string ReportData { get; set; }
+
+        /// <summary>
+        /// The reasons the motivation box is rebuilt from; nothing in this program sets them.
+        /// </summary>
+        public List<string> Begruendungen { get; set; }
+
+        /// <summary>
+        /// Fire and explosion hazards of the audit area (read by the risk goals page); nothing in
+        /// this program sets them.
+        /// </summary>
+        public bool HatBrandgefahr { get; set; }
+
+        public bool HatExplosionsUndStaubexplosionsgefahr { get; set; }
+
+        /// <summary>
+        /// The EDV risks and additional explanations beside the risks (read by the GuV risk goals
+        /// page); nothing in this program fills them.
+        /// </summary>
+        public PageWithEDVRisiken PageWithEDVRisikenViewModel { get; set; }
+
+        public PageWithAdditionalExplanation PageWithAdditionalExplanationViewModel { get; set; }
+
+        public class PageWithEDVRisiken
+        {
+            public List<string> Risiken { get; } = new List<string>();
+        }
+
+        public class PageWithAdditionalExplanation
+        {
+            public List<string> AdditionalExplanations { get; } = new List<string>();
+        }
+
+        private void ShowInhaerentesRisiko(SynGroupBox groupBox)
+        {
+            UIHelper.SetVisibility(groupBox, Visibility.Visible);
+        }
+
+        /// <summary>
+        /// The process flow chosen for the audit; nothing in this program selects one.
+        /// </summary>
+        private enum Version
+        {
+            Undefined,
+            Variante3b
+        }
+
+        private Version GetSelectedProcessFlowMinVersion()
+        {
+            return Version.Undefined;
+        }
+
+        /// <summary>
+        /// Result of the ISA variant check; DetermineVariante relies on this order.
+        /// </summary>
+        private enum Variante2
+        {
+            Undefined,
+            A,
+            B,
+            H1,
+            H2,
+            H3,
+            H4,
+            H9
+        }
+
+        private static class WpConvert
+        {
+            /// <summary>
+            /// The number a text holds, or null when it holds none.
+            /// </summary>
+            public static double? ToNullableDouble(string value)
+            {
+                return double.TryParse(value, out double result) ? result : (double?)null;
+            }
         }
     }
 }

@@ -15,7 +15,7 @@ namespace GarlaLio.Documents
         {
             InitializeComponent();
 
-            PageHost.ApplyConfiguration(PageConfiguration);
+            ExportOptions.ShowAttachments = Holders.InstanceHolder1353.GetConfiguration(this);
         }
 
         public override void InitPage()
@@ -90,8 +90,8 @@ namespace GarlaLio.Documents
                 {
                     var groups = UIHelper.FindLogicalChildren<SynGroupBox>(this);
 
-                    var riskValues = risikoPage.Model.documentValues
-                                            .Where(v => v.path.Contains("RiskProcessKey") && v.pageId == risikoPage.PageId);
+                    var riskValues = risikoPage.WpDocument.WpDocumentValues
+                                            .Where(v => v.PersistenceId.Contains("RiskProcessKey") && v.ContextId == risikoPage.ContextId);
                     // Each risk-process value of the linked risk page maps to one section. Its
                     // group name is the value path with "RiskProcessKey" replaced by
                     // "tbBewertungsliste". Values without a matching group, or with a null
@@ -101,20 +101,20 @@ namespace GarlaLio.Documents
                         // This preselects the radio whose Tag equals the stored configName. It
                         // runs on every refresh and only ever sets radios to true, never clears
                         // them.
-                        SetDefaultChoiceValue(riskValue.path, riskValue.configName);
+                        SetDefaultChoiceValue(riskValue.PersistenceId, riskValue.ControlValue);
 
-                        var groupName = riskValue.path.Replace("RiskProcessKey", "tbBewertungsliste");
+                        var groupName = riskValue.PersistenceId.Replace("RiskProcessKey", "tbBewertungsliste");
     
                         var groupBoxInhaerentesRisikoProcess = groups.FirstOrDefault(g => g.Name == groupName);
     
                         if (groupBoxInhaerentesRisikoProcess != null)
                         {
-                            if (riskValue.configName != null)
+                            if (riskValue.ControlValue != null)
                             {
                                 // A configName containing "RiskFreeProcessId" hides the section.
                                 // Hidden sections are then ignored by
                                 // GetDefaultBestimmungsMethodValue and by the text-field check.
-                                if (!riskValue.configName.Contains("RiskFreeProcessId"))
+                                if (!riskValue.ControlValue.Contains("RiskFreeProcessId"))
                                 {
                                     groupBoxInhaerentesRisikoProcess.Visibility = Visibility.Visible;
     

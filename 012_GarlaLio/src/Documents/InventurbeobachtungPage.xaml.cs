@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using GarlaLio.Models.Entities;
+using GarlaLio.WpSettings;
 
 namespace GarlaLio.Documents
 {
@@ -20,8 +21,20 @@ namespace GarlaLio.Documents
 			InitializeComponent();
 
 			// The second not-conducted option can be chosen only when this setting is true.
-			notConductedSecondCheckBox.IsEnabled = GeneralSettingsModel.Must<bool>("DocInventur_EnableDurchgaengeRB");
+			notConductedSecondCheckBox.IsEnabled = WpSettingsManager.Instance.GetSetting("DocInventur_EnableDurchgaengeRB", null).GetBoolValue() == true;
 		}
+
+		// The program's pages have no edit bracket around their setup: these steps do nothing.
+		private void StartEdit()
+		{
+		}
+
+		private void EndEdit()
+		{
+		}
+
+		// A list nothing in the program fills: it keeps its default.
+		private List<string> EigeneDokVarsTableDict;
 
 		public override void InitPage()
 		{
@@ -44,7 +57,7 @@ namespace GarlaLio.Documents
 		public override void RefreshResult()
 		{
             // The box must be unprotected before its blocks can be cleared and refilled.
-            resultRichTextBox.Unprotect();
+            resultRichTextBox.IsReadOnly = false;
             resultRichTextBox.Document.Blocks.Clear();
 
             if (EigeneDokVarsTableDict != null)
@@ -60,17 +73,17 @@ namespace GarlaLio.Documents
                 }
             }
 
-            if (App.AppConfig.Settings.GetValueBool(DefaultSettings.ModeDevelopment, 0) == true)
+            if (Common.DEBUG_MODE == true)
             {
                 string text;
-                WpSetting setting = App.AppConfig.Settings.GetSetting(DefaultSettings.ModeDevelopment, _mainWindow.CurrentUser.Id);
+                WpSetting setting = WpSettingsManager.Instance.GetSetting("ModeDevelopment", null);
 
                 if (!string.IsNullOrWhiteSpace(setting.Value))
                 {
                     text = setting.Value.Trim();
 
                     // The development-mode text is added only for users who are not admins.
-                    if (!_mainWindow.CurrentUser.IsAdmin)
+                    if (!Properties.Settings.IsAdmin)
                     {
                         resultRichTextBox.Document.Blocks.Add(new Paragraph(new Run("" + text + "")));
                         resultRichTextBox.Visibility = Visibility.Collapsed;
@@ -162,7 +175,7 @@ namespace GarlaLio.Documents
 
             // When the document is not editable, the groups stay collapsed after ResetChilds.
             // CheckCanBeFinished then skips their required-answer checks.
-            if (IsDocumentEditable)
+            if (Holders.NotificationPump.IsDocumentEditable(this))
             {
                 // The not-conducted group appears only when participation is yes and the first
                 // observation option is ticked.
@@ -181,18 +194,18 @@ namespace GarlaLio.Documents
             }
 
             // The signature control gets the current document on every recheck.
-            documentSignature.Dokument = Dokument;
+            documentSignature.DocumentEntity = DocumentEntity;
 		}
 
 		public override bool CheckCanBeFinished()
 		{
             // Start from an empty message so that a message from an earlier check does not block
             // signing.
-            documentSignature.TheMessage = "";
+            documentSignature.ClearOpenTasks();
 
             if (EigeneDokVarsTableDict == null)
 			{
-				documentSignature.TheMessage = Tr("MsgProtokollNichtFertig");
+				documentSignature.AddOpenTask(Res.MsgProtokollNichtFertig);
 			}
 
 			// Each group that is showing must have one of its two options ticked. Hidden groups
@@ -207,12 +220,12 @@ namespace GarlaLio.Documents
 				objectionSecondCheckBox.IsChecked == false &&
 				objectionFirstCheckBox.IsChecked == false))
 			{
-				documentSignature.TheMessage = Tr("MsgFehlendeAngaben");
+				documentSignature.AddOpenTask(Res.MsgFehlendeAngaben);
 			}
 
             // Whatever message was set above is handed to the base check along with the signature
             // control.
-            return base.CheckCanBeFinished(documentSignature, false);
+            return !documentSignature.HasOpenTasks;
 		}
 	}
 }

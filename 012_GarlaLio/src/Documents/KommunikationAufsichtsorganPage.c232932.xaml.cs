@@ -169,28 +169,28 @@ namespace GarlaLio.Documents
         {
             // Errors are cleared first so each call rebuilds the list from the current state
             // rather than adding to the previous one.
-            this.DocumentSignatureControl.ClearErrors();
+            this.DocumentSignatureControl.ClearOpenTasks();
 
             if (this.canBeFinished is false)
             {
-                this.DocumentSignatureControl.AddError(Properties.Resources.MissingSignatureText);
+                this.DocumentSignatureControl.AddOpenTask(Properties.Resources.MissingSignatureText);
             }
 
             if (Helper.isKopieFunktionNeuesJahr && this.ConsentOptionTwoRadio.IsChecked == true)
             {
-                this.DocumentSignatureControl.AddError(Language.GetText(477).Expand());
+                this.DocumentSignatureControl.AddOpenTask(Language.GetText(477).Expand());
             }
 
             if (this.ResultReasonOptionTwoRadio.IsChecked == true)
             {
-                this.DocumentSignatureControl.AddError(Language.GetText(704).Expand());
+                this.DocumentSignatureControl.AddOpenTask(Language.GetText(704).Expand());
             }
 
             if (this.ResultReasonOptionOneRadio.IsChecked == true)
             {
                 if (this.ResultReasonRichTextBox.IsEmpty())
                 {
-                    this.DocumentSignatureControl.AddError(Language.GetText(897).Expand());
+                    this.DocumentSignatureControl.AddOpenTask(Language.GetText(897).Expand());
                 }
             }
 
@@ -204,7 +204,7 @@ namespace GarlaLio.Documents
                 {
                     if (this.DeadlineOptionTwoRadio.IsChecked is not true)
                     {
-                        this.DocumentSignatureControl.AddError(Properties.Resources.DeadlineNotSelected);
+                        this.DocumentSignatureControl.AddOpenTask(Properties.Resources.DeadlineNotSelected);
                     }
                 }
 
@@ -213,7 +213,7 @@ namespace GarlaLio.Documents
                 {
                     if (this.DeadlineRichTextBox.IsEmpty())
                     {
-                        this.DocumentSignatureControl.AddError(Language.GetText(585).Expand());
+                        this.DocumentSignatureControl.AddOpenTask(Language.GetText(585).Expand());
                     }
                 }
             }
@@ -223,7 +223,7 @@ namespace GarlaLio.Documents
                 // A hidden reason box does not block finishing, even if it is empty.
                 if (this.ConsentOptionThreeRadio.IsChecked is true && this.ConsentReasonRichTextBox.IsVisible && this.ConsentReasonRichTextBox.IsEmpty())
                 {
-                    this.DocumentSignatureControl.AddError(Language.GetText(580).Expand());
+                    this.DocumentSignatureControl.AddOpenTask(Language.GetText(580).Expand());
                 }
             }
 

@@ -99,7 +99,7 @@ namespace GarlaLio.Documents
 			{
 				Holders.TooltipBinder.SetError(Signature, Holders.AuthTokens.GetMissingSignatureText());
 			}
-			if (Holders.StaticHolder0014.IsChecked(ActivityOptionTwo) && Holders.InstanceHolder823.IsEmpty(Holders.Holder0103.GetCurrentContext()))
+			if (Holders.StaticHolder0014.IsChecked(ActivityOptionTwo) && Holders.Holder0103.GetCurrentContext().CurrentJahresabschluss == null)
 			{
 				Holders.TooltipBinder.SetError(Signature, Holders.StringPool.ReadPackedString(277842));
 			}

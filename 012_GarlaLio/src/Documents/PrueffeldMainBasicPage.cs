@@ -182,7 +182,7 @@ namespace GarlaLio.Documents
                         var myTabItem = aggregatedWarningTabItems.First(tabItem => GetPageOfTabItem(tabItem)?.IsPageInitialized == true);
                         var mergedPage = GetPageOfTabItem(myTabItem);
                         SetIsAggregatedWarningTab(myTabItem, true);
-                        mergedPage?.RafreshAggregatedWarning(true);
+                        mergedPage?.CheckCanBeFinished();
                         UpdateText4TabItemHeader(myTabItem);
                     }
                 }
@@ -247,8 +247,8 @@ namespace GarlaLio.Documents
 
                                                                                                     // Called without a null check, unlike the control
                                                                                                     // and error risk pages below.
-                                                                                                    EinzelfallPruefungPage.RefreshUsabilityOfControls();
-                                                                                                    EinzelfallPruefungPage.ToggleWarningVisibility();
+                                                                                                    EinzelfallPruefungPage.RefreshResult();
+                                                                                                    EinzelfallPruefungPage.CheckCanBeFinished();
 
                                                                                                     if (Logger.IsWarnEnabled)
                                                                                                     {
@@ -262,8 +262,8 @@ namespace GarlaLio.Documents
                                                                                                     var editable = this.IsEnabled;
 
                                                                                                     SetIsBackPageReference(kontrollPage, false && editable);
-                                                                                                    KontrollRisikoPage?.RefreshUsabilityOfControls();
-                                                                                                    KontrollRisikoPage?.ToggleWarningVisibility();
+                                                                                                    KontrollRisikoPage?.RefreshResult();
+                                                                                                    KontrollRisikoPage?.CheckCanBeFinished();
 
                                                                                                     if (Logger.IsWarnEnabled)
                                                                                                     {
@@ -277,8 +277,8 @@ namespace GarlaLio.Documents
                                                                                                     var editable = this.IsEnabled;
 
                                                                                                     SetIsBackPageReference(fehlerRisikoPage, false && editable);
-                                                                                                    FehlerrisikoRisikoPage?.RefreshUsabilityOfControls();
-                                                                                                    FehlerrisikoRisikoPage?.ToggleWarningVisibility();
+                                                                                                    FehlerrisikoRisikoPage?.RefreshResult();
+                                                                                                    FehlerrisikoRisikoPage?.CheckCanBeFinished();
 
                                                                                                     if (Logger.IsWarnEnabled)
                                                                                                     {
@@ -309,6 +309,28 @@ namespace GarlaLio.Documents
         }
         #endregion
 
+
+
+        #region private void UpdateText4TabItemHeader(TabItem tabItem)
+
+        /// <summary>
+        /// Re-reads the header text of the tab from its binding source.
+        /// </summary>
+        private void UpdateText4TabItemHeader(TabItem tabItem)
+        {
+            tabItem.GetBindingExpression(HeaderedContentControl.HeaderProperty)?.UpdateTarget();
+        }
+        #endregion
+
+
+        #region public double? MaxFehlerrisiko
+
+        /// <summary>
+        /// The highest error risk of the audit area, read by the error risk page; nothing in this
+        /// program sets it, so that page keeps its default.
+        /// </summary>
+        public double? MaxFehlerrisiko { get; set; }
+        #endregion
 
 
         #region public WpBasicPage InhaerentesRisikoPage

@@ -328,17 +328,17 @@ namespace GarlaLio.Documents
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            this.SignatureControl.ResetSignature();
+            this.SignatureControl.ClearOpenTasks();
             if (!this.IsDocumentEditable())
             {
-                this.SignatureControl.SetError(WpDocumentSignature.GetMissingSignatureText());
+                this.SignatureControl.AddOpenTask(WpDocumentSignature.GetMissingSignatureText());
             }
 
             if (this.ResultGroupBox.Visibility == Visibility.Visible)
             {
                 if (this.ResultNoneRadio.IsChecked != true && this.ResultSecondRadio.IsChecked != true && this.ResultThirdRadio.IsChecked != true)
                 {
-                    this.SignatureControl.SetError("Bitte geben Sie die Rechtsform des zu prüfenden Unternehmens an.");
+                    this.SignatureControl.AddOpenTask("Bitte geben Sie die Rechtsform des zu prüfenden Unternehmens an.");
                 }
             }
             // The comment is required whenever the second or third result is chosen, which is the
@@ -347,18 +347,18 @@ namespace GarlaLio.Documents
             {
                 if (this.ResultCommentBox.IsEmpty)
                 {
-                    this.SignatureControl.SetError("Bitte geben Sie das Datum des Feststellungsbeschlusses an.");
+                    this.SignatureControl.AddOpenTask("Bitte geben Sie das Datum des Feststellungsbeschlusses an.");
                 }
             }
             if (this.FolgeNoRadio.IsChecked != true && this.FolgeYesRadio.IsChecked != true)
             {
-                this.SignatureControl.SetError("Bitte geben Sie an, ob der Jahresabschluss festgestellt wurde.");
+                this.SignatureControl.AddOpenTask("Bitte geben Sie an, ob der Jahresabschluss festgestellt wurde.");
             }
             if (this.FolgeNoRadio.IsChecked == true)
             {
                 if (this.FolgeCommentBox.IsEmpty)
                 {
-                    this.SignatureControl.SetError("Bitte geben Sie an, ob der Abschluss nach den Verlautbarungen des IDW geprüft worden ist.");
+                    this.SignatureControl.AddOpenTask("Bitte geben Sie an, ob der Abschluss nach den Verlautbarungen des IDW geprüft worden ist.");
                 }
             }
             return this.ValidateSignedPage(this.SignatureControl, true);

@@ -120,13 +120,13 @@ namespace GarlaLio.Documents
         {
             // Earlier messages are cleared, so the signature shows only the problems found in this
             // check.
-            DocumentSignature.Clear();
+            DocumentSignature.ClearOpenTasks();
 
             if (ValuePanel.Visibility == System.Windows.Visibility.Visible)
             {
                 if (ToggleRadioA.IsChecked == false && ToggleRadioB.IsChecked == false)
                 {
-                    DocumentSignature.AppendText(ResourceWpSoft.SollvorgabenPRPage_TolerablesUrteilungsrisikoFehlt);
+                    DocumentSignature.AddOpenTask(ResourceWpSoft.SollvorgabenPRPage_TolerablesUrteilungsrisikoFehlt);
                 }
 
                 // Choosing the higher-risk option needs at least one reason option checked and a
@@ -135,11 +135,11 @@ namespace GarlaLio.Documents
                 {
                     if (!UIHelper.FindLogicalChildren<SynRadioCheckBox>(RadioBorder).Any(check => check.IsChecked))
                     {
-                        DocumentSignature.AppendText("Bitte geben Sie eine Begründung warum ein hohes Risiko bestehen darf an.");
+                        DocumentSignature.AddOpenTask("Bitte geben Sie eine Begründung warum ein hohes Risiko bestehen darf an.");
                     }
                     else if (ReasonRichText.IsEmpty)
                     {
-                        DocumentSignature.AppendText("Bitte geben Sie die gewählten Begründungen an");
+                        DocumentSignature.AddOpenTask("Bitte geben Sie die gewählten Begründungen an");
                     }
                 }
             }

@@ -20,6 +20,23 @@ namespace GarlaLio.Documents
             InitializeComponent();
             this.DebugText(Debugger.IsAttached);
         }
+
+        // The program's pages show no debug text: this step does nothing.
+        private void DebugText(bool isAttached)
+        {
+        }
+
+        // Debug mode is the attached debugger the constructor reads.
+        private bool IsDebug() => Debugger.IsAttached;
+
+        // WpBasicPage loads and stores the page's values itself: these steps do nothing.
+        private void LoadEntity()
+        {
+        }
+
+        private void SaveEntity()
+        {
+        }
         public override void InitPage()
         {
             base.InitPage();
@@ -55,12 +72,11 @@ DummyResultControl.Visibility = Visibility.Collapsed;
         /// </summary>
         private void CalculateResult()
         {
-            using (var db = new WpSoftDatabase())
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 var templates = db.WpDefaultDocuments.ToList();
                 var docs = db.WpDocuments
-                    .Where(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
-                    d.IsDeleted == false).ToList();
+                    .Where(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
 
                 // Each document root name switches a pair of group boxes, and exactly one box of
                 // each pair ends up visible.
@@ -122,7 +138,7 @@ this.DummyResultControl.Visibility = Visibility.Visible;
 
             // The signature control gets its page state from each recalculation, so its errors
             // follow every checkbox change and data refresh.
-            this.SignatureControl.pageState = this.CanBeFinished();
+            this.SignatureControl.CanBeFinished = this.CheckCanBeFinished();
         }
 
         /// <summary>
@@ -131,8 +147,8 @@ this.DummyResultControl.Visibility = Visibility.Visible;
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            this.SignatureControl.Reset();
-            if (!this.IsDebug()) { this.SignatureControl.Create("Debug erkannt", WpDocumentPageState.Error); }
+            this.SignatureControl.ClearOpenTasks();
+            if (this.IsDebug()) { this.SignatureControl.AddOpenTask("Debug erkannt"); }
 
             if (this.ReasonGroupBox.IsVisible == false)
             {
@@ -142,9 +158,8 @@ this.DummyResultControl.Visibility = Visibility.Visible;
                 {
                     if (this.OtherReasonCheckBox.IsChecked_ == false)
                     {
-                        this.SignatureControl.Create(
-                            "bitte vergleichbares SRBB-Dokument einbinden oder Bestätigung unterzeichnen",
-                            WpDocumentPageState.Error);
+                        this.SignatureControl.AddOpenTask(
+                            "bitte vergleichbares SRBB-Dokument einbinden oder Bestätigung unterzeichnen");
                     }
                 }
             }
@@ -155,15 +170,15 @@ this.DummyResultControl.Visibility = Visibility.Visible;
             {
                 if(this.OtherReasonCheckBox.IsChecked_ == true)
                 {
-                    if(this.OtherReasonRichTextBox.Text.IsNullOrWhitespace())
+                    if(string.IsNullOrWhiteSpace(this.OtherReasonRichTextBox.Text))
                     {
-                        this.SignatureControl.Create(
-                            "bitte das Alternativverfahren beschreiben", WpDocumentPageState.Error);
+                        this.SignatureControl.AddOpenTask(
+                            "bitte das Alternativverfahren beschreiben");
                     }
                 }
             }
 
-            return this.FinishMethod(this.SignatureControl);
+            return !this.SignatureControl.HasOpenTasks;
         }
 
         /// <summary>
@@ -172,7 +187,7 @@ this.DummyResultControl.Visibility = Visibility.Visible;
         /// </summary>
         private void ResultReason_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            var saveState = this.CanBeFinished();
+            var saveState = this.CheckCanBeFinished();
         }
     }
 }

@@ -162,7 +162,7 @@ namespace GarlaLio.Documents {
             // Missing-info messages accumulate during one check, so they are reset first.
             // Otherwise a message from an earlier run would persist after the user fixes the
             // entry.
-            this.DocumentSignature.ResetMissingInfo();
+            this.DocumentSignature.ClearOpenTasks();
 
             // Only one set is validated: the replacement set while the outdated choice is checked,
             // otherwise the current set.
@@ -172,7 +172,7 @@ namespace GarlaLio.Documents {
                 if (this.StandardRadioOne.IsChecked && string.IsNullOrEmpty(this.FirstAmountTextBox.Text)
                     || this.StandardRadioTwo.IsChecked && string.IsNullOrEmpty(this.SecondAmountTextBox.Text)
                     || this.StandardRadioThree.IsChecked && string.IsNullOrEmpty(this.ThirdAmountTextBox.Text)) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterReasonOfMateriality);
                 }
                 if (
                    (this.StandardRadioOne.IsChecked && !this.IsValueInComboBox(this.FirstPercentComboBox)) ||
@@ -180,7 +180,7 @@ namespace GarlaLio.Documents {
                    (this.StandardRadioThree.IsChecked && !this.IsValueInComboBox(this.ThirdPercentComboBox)) ||
                    (this.StandardRadioFour.IsChecked && !this.IsValueInComboBox(this.FourthPercentComboBox))) {
                     // Prozent must be checked if a value is enetered
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_SelectReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_SelectReasonOfMateriality);
                 }
                 // The fourth row is an optional pair of amount and percent. A message is added
                 // unless its alternative is chosen with both fields empty or both filled, or its
@@ -189,29 +189,29 @@ namespace GarlaLio.Documents {
                     || (!string.IsNullOrWhiteSpace(this.FourthAmountTextBox.Text) || !string.IsNullOrWhiteSpace(this.FourthPercentTextBox.Text))
                     && (string.IsNullOrWhiteSpace(this.FourthAmountTextBox.Text) || string.IsNullOrWhiteSpace(this.FourthPercentTextBox.Text))) {
                     if (!this.StandardRadioFour.IsChecked || string.IsNullOrWhiteSpace(this.FourthAmountTextBox.Text) || string.IsNullOrWhiteSpace(this.FourthPercentTextBox.Text)) {
-                        this.DocumentSignature.FillMissingInfo(Properties.Resources.X_SelectReasonOfMateriality);
+                        this.DocumentSignature.AddOpenTask(Properties.Resources.X_SelectReasonOfMateriality);
                     }
                 }
                 if (this.ResultGroupBoxOne.Visibility == Visibility.Visible && this.ResultRichTextBoxOne.IsEmpty) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterWithdrawalReason);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
                 if (this.ResultGroupBoxTwo.Visibility == Visibility.Visible && this.ResultRichTextBoxTwo.IsEmpty) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterWithdrawalReason);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
                 // The final results must be non-empty whenever their panels are shown, because a
                 // blank result means a percent is still unselected.
                 if (this.SecondPanel.Visibility == Visibility.Visible && string.IsNullOrWhiteSpace(this.SixthResultLabel.Text)) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterReasonOfMateriality);
                 }
                 if (this.OutdatedPanel.Visibility == Visibility.Visible && string.IsNullOrWhiteSpace(this.SixthGroupLabel.Text)) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterReasonOfMateriality);
                 }
             }
             else {
                 if (this.OutdatedRadioOne.IsChecked && string.IsNullOrEmpty(this.OutdatedAmountTextBox.Text)
                     || this.OutdatedRadioTwo.IsChecked && string.IsNullOrEmpty(this.OutdatedSecondAmountTextBox.Text)
                     || this.OutdatedRadioThree.IsChecked && string.IsNullOrEmpty(this.OutdatedThirdAmountTextBox.Text)) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterReasonOfMateriality);
                 }
                 if (
                    (this.OutdatedRadioOne.IsChecked && !this.IsValueInComboBox(this.OutdatedPercentComboBox)) ||
@@ -219,26 +219,26 @@ namespace GarlaLio.Documents {
                    (this.OutdatedRadioThree.IsChecked && !this.IsValueInComboBox(this.OutdatedThirdPercentComboBox)) ||
                    (this.OutdatedRadioFour.IsChecked && !this.IsValueInComboBox(this.OutdatedFourthPercentComboBox))) {
                     // Prozent must be checked if a value is enetered
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_SelectReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_SelectReasonOfMateriality);
                 }
                 if (!this.OutdatedAltRadioFour.IsChecked
                     || (!string.IsNullOrWhiteSpace(this.OutdatedFourthAmountTextBox.Text) || !string.IsNullOrWhiteSpace(this.OutdatedFourthPercentTextBox.Text))
                     && (string.IsNullOrWhiteSpace(this.OutdatedFourthAmountTextBox.Text) || string.IsNullOrWhiteSpace(this.OutdatedFourthPercentTextBox.Text))) {
                     if (!this.OutdatedRadioFour.IsChecked || string.IsNullOrWhiteSpace(this.OutdatedFourthAmountTextBox.Text) || string.IsNullOrWhiteSpace(this.OutdatedFourthPercentTextBox.Text)) {
-                        this.DocumentSignature.FillMissingInfo(Properties.Resources.X_SelectReasonOfMateriality);
+                        this.DocumentSignature.AddOpenTask(Properties.Resources.X_SelectReasonOfMateriality);
                     }
                 }
                 if (this.ResultGroupBoxThree.Visibility == Visibility.Visible && this.ResultRichTextBoxThree.IsEmpty) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterWithdrawalReason);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
                 if (this.ResultRichTextBoxFour.Visibility == Visibility.Visible && this.ResultRichTextBoxFour.IsEmpty) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterWithdrawalReason);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
                 if (this.ThirdPanel.Visibility == Visibility.Visible && string.IsNullOrWhiteSpace(this.EighthGroupLabel.Text)) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterReasonOfMateriality);
                 }
                 if (this.FourthPanel.Visibility == Visibility.Visible && string.IsNullOrWhiteSpace(this.NinthGroupLabel.Text)) {
-                    this.DocumentSignature.FillMissingInfo(Properties.Resources.X_EnterReasonOfMateriality);
+                    this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterReasonOfMateriality);
                 }
             }
 

@@ -66,7 +66,7 @@ namespace GarlaLio.Documents
             // receives the flag, so it sees the outcome either way.
             if (kannNichtFertiggestellt)
             {
-                DocumentSignatureControl.SetMessage(Messages.Signatures_AngabenFehlen);
+                DocumentSignatureControl.AddOpenTask(Messages.Signatures_AngabenFehlen);
             }
 
 

@@ -6,7 +6,7 @@ using MinoTia;
 
 namespace GarlaLio.Helpers
 {
-    public static class TemplateHelpers
+    public static partial class TemplateHelpers
     {
         public static T CreateTemplate<T>(this Page thisPage, string templateKey)
             where T : UIElement

@@ -11,7 +11,7 @@ using GarlaLio.Models.Entities;
 namespace Holders
 {
     /// <summary>
-    /// Wraps only accounts of step type Konto; a null list yields an empty collection.
+    /// Wraps only accounts that are not user-defined; a null list yields an empty collection.
     /// </summary>
     internal class AccountCollection
     {
@@ -20,7 +20,7 @@ namespace Holders
             Accounts = new ObservableCollection<KontennachweisAbweichungenAccount>();
 
             if (accounts != null)
-                accounts.Where(a => a.IdWorkflowstepType == WkstTypes.Konto).ToList().ForEach(a => this.Accounts.Add(new KontennachweisAbweichungenAccount(a)));
+                accounts.Where(a => !a.IsUserdefined).ToList().ForEach(a => this.Accounts.Add(new KontennachweisAbweichungenAccount(a)));
         }
 
         public ObservableCollection<KontennachweisAbweichungenAccount> Accounts { get; set; }

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Models
 {
@@ -38,7 +39,7 @@ namespace GarlaLio.Models
 
         private void CheckConnection()
         {
-            var conString = WpSingleton.Instance.GetConnectionString();
+            var conString = WpSingleton.Instance.DbContext.ConnectionString;
 
             // Reuses the connection while it is open and builds a fresh one otherwise. A
             // connection that failed to open stays assigned but closed, so the next call tries
@@ -187,7 +188,7 @@ GroessenKlasse, GroessenKlasseGeprueftNach, IsLocked, LockDate, LockComment, Loc
         /// </summary>
         public List<PruefungsTeamMitglied> GetPruefungsTeamMitglieder(Guid jahresabschlussId)
         {
-            var ptmList = new EntityCollection<PruefungsTeamMitglied>();
+            var ptmList = new List<PruefungsTeamMitglied>();
 
             CheckConnection();
 

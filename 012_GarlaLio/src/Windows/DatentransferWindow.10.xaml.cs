@@ -31,6 +31,8 @@ namespace GarlaLio.Windows
 
     private sealed partial class DocumentFilterClosure
     {
+      public DocumentItem Item;
+
       /// <summary>
       /// The item's GUID comes from its document when one is present and from its legacy info
       /// otherwise. A document without a GUID gets a fixed result instead of a comparison.
@@ -47,7 +49,7 @@ namespace GarlaLio.Windows
         }
         else
         {
-          itemGuid = SingletonSlot24.GetGuid(Item.LegacyInfo);
+          itemGuid = Item.LegacyInfo.Id;
           if (!InstanceHolder12614.HasNoValue(ref documentGuid))
             return EmbeddedData.ReadInt32(121316) != 0;
         }
@@ -94,26 +96,34 @@ namespace GarlaLio.Windows
       public string ResultMessage;
 
       /// <summary>
+      /// The year-end one year before the source year-end.
+      /// </summary>
+      internal bool IsPreviousYearStatement(GarlaLio.Models.Entities.Jahresabschluss statement)
+      {
+        return statement.Stichtag == Owner.CurrentAnnualStatement.Stichtag?.AddYears(-1);
+      }
+
+      /// <summary>
       /// Runs as a BackgroundWorker DoWork handler. It writes its outcome to Succeeded for
       /// OnTransferCompleted to read.
       /// </summary>
       internal void DoTransferWork(object sender, DoWorkEventArgs e)
       {
         string title = StringPool.ReadPackedString(58539);
-        if (InstanceHolder04311.GetFlag(Owner))
+        if (Owner.IsTransferIntoCurrentYear)
         {
           title = (int)Owner.transferSource == EmbeddedData.ReadInt32(121336)
             ? StringPool.ReadPackedString(535633)
             : StringPool.ReadPackedString(58623);
         }
         title = InstanceHolder11615.Concat(title, StringPool.ReadPackedString(535674));
-        InstanceHolder0499.SetText(Owner.progressWindow, title);
+        Owner.progressWindow.Title = title;
         StaticHolder0027.SetText(Owner.progressWindow, StringPool.ReadPackedString(12683));
 
         // Explicit targets are built only when the owner flag is set, preSelectAll is off and a
         // selection exists. A source other than the two checked below leaves the target list
         // empty.
-        if (InstanceHolder04311.GetFlag(Owner) && !Owner.preSelectAll && SelectedDocuments != null)
+        if (Owner.IsTransferIntoCurrentYear && !Owner.preSelectAll && SelectedDocuments != null)
         {
           List<DataTransferTarget> targets = InstanceHolder162.Create();
           if (Owner.transferSource == (TransferSource)EmbeddedData.ReadInt32(121340))
@@ -144,34 +154,34 @@ namespace GarlaLio.Windows
 
         List<WpDocument> existingDocuments = Owner.sourceDocuments.Documents;
         if (Owner.DocumentsTree.Documents != null)
-          DocumentListMerger.AddRange(existingDocuments, Owner.DocumentsTree.Documents);
+          existingDocuments.AddRange(Owner.DocumentsTree.Documents);
 
         // This overwrites Succeeded, so the outcome of the earlier transfer of explicitly selected
         // documents is not kept in it.
         Succeeded = Owner.TransferDocuments(null, PendingDocuments, LegacyDocuments, existingDocuments, Mode);
 
-        if (IconSet2.GetFlag(Owner))
+        if (Owner.TransferLogo)
         {
-          DataTransferManager manager = InstanceHolder06714.Create();
-          SingletonHolder0225.Subscribe(manager, new EventHandler<TransferStatusEventArgs>(Owner.dtm_TransferStatusChanged));
-          DbTransferInfo info = InstanceHolder0742.Create(Slot037.Get(Owner.database), Owner.CurrentAnnualStatement, Owner.legacyDocuments, null, null, null, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
-          InstanceHolder1206.Run(manager, info);
+          DataTransferManager manager = new DataTransferManager();
+          manager.TransferStatusChanged += new EventHandler<TransferStatusEventArgs>(Owner.dtm_TransferStatusChanged);
+          DbTransferInfo info = new DbTransferInfo(Owner.database.DbType, Owner.CurrentAnnualStatement, Owner.legacyDocuments, null, null, null, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
+          manager.TransferLogo(info);
           // The Succeeded flag may be reset here depending only on whether documents are still
           // pending. This happens after the database transfer has already run.
           if ((PendingDocuments.Any() ? 1 : 0) == EmbeddedData.ReadInt32(121348) && Succeeded)
             Succeeded = EmbeddedData.ReadInt32(121352) != 0;
         }
 
-        if (InstanceHolder1293.GetFlag(Owner))
+        if (Owner.TransferGrundsatzfragenAllg)
         {
           // A new annual statement keyed by the preset GUID serves as both the current and
           // previous statement for this run.
-          GarlaLio.Models.Entities.Jahresabschluss annualStatement = Slot079.Create();
-          StaticHolder0187.SetGuid(annualStatement, WpPresetGuid.Jahresabschluss);
-          DataTransferManager manager = InstanceHolder06714.Create();
-          SingletonHolder0225.Subscribe(manager, new EventHandler<TransferStatusEventArgs>(Owner.dtm_TransferStatusChanged));
-          DbTransferInfo info = InstanceHolder0742.Create(Slot037.Get(Owner.database), annualStatement, Owner.legacyDocuments, null, annualStatement, null, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
-          InstanceHolder833.Run(manager, info);
+          GarlaLio.Models.Entities.Jahresabschluss annualStatement = new GarlaLio.Models.Entities.Jahresabschluss();
+          annualStatement.Id = WpPresetGuid.Jahresabschluss;
+          DataTransferManager manager = new DataTransferManager();
+          manager.TransferStatusChanged += new EventHandler<TransferStatusEventArgs>(Owner.dtm_TransferStatusChanged);
+          DbTransferInfo info = new DbTransferInfo(Owner.database.DbType, annualStatement, Owner.legacyDocuments, null, annualStatement, null, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
+          manager.TransferGrundsatzfragenAllg(info);
           if ((PendingDocuments.Any() ? 1 : 0) == EmbeddedData.ReadInt32(121356) && Succeeded)
             Succeeded = EmbeddedData.ReadInt32(121360) != 0;
         }
@@ -181,10 +191,10 @@ namespace GarlaLio.Windows
       {
         if (Owner.SkipExisting)
         {
-          DataTransferManager manager = InstanceHolder0102.Create(InstanceHolder0213.Get(Owner));
-          DbTransferInfo info = InstanceHolder0742.Create(Slot037.Get(Owner.database), Owner.CurrentAnnualStatement, Owner.legacyDocuments, null, Owner.PreviousAnnualStatement, Owner.DocumentsTree.Documents, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
-          SingletonHolder1385.Run(manager, info);
-          TransferFinalizer.Run(manager, info);
+          DataTransferManager manager = new DataTransferManager(Owner.IsCompleteTransferMode);
+          DbTransferInfo info = new DbTransferInfo(Owner.database.DbType, Owner.CurrentAnnualStatement, Owner.legacyDocuments, null, Owner.PreviousAnnualStatement, Owner.DocumentsTree.Documents, Mode, Owner.FirstTabSelectAll, Owner.IncludeAttachments);
+          manager.CorrectOrderOfPositions(info);
+          manager.TransferAnlagenspiegel(info);
         }
 
         // PendingDocuments is only replaced when it was set, so a null list stays null.
@@ -198,18 +208,18 @@ namespace GarlaLio.Windows
         // this handler, which may be null.
         if (Succeeded)
         {
-          ResultMessage = InstanceHolder04311.GetFlag(Owner)
+          ResultMessage = Owner.IsTransferIntoCurrentYear
             ? StringPool.ReadPackedString(536525)
             : StringPool.ReadPackedString(536608);
         }
 
         StaticHolder0027.SetText(Owner.progressWindow, StringPool.ReadPackedString(12683));
-        InstanceHolder0499.SetText(Owner.progressWindow, ResultMessage);
-        SingletonHolder0162.SetFlag(Owner.progressWindow, EmbeddedData.ReadInt32(121364) != 0);
+        Owner.progressWindow.Title = ResultMessage;
+        Owner.progressWindow.CanClose = EmbeddedData.ReadInt32(121364) != 0;
 
         // The document list is reloaded only when the owner flag is unset.
-        if (!InstanceHolder04311.GetFlag(Owner))
-          Owner.LoadDocuments(EmbeddedData.ReadInt32(121368) != 0, CallbackHolder.Callback);
+        if (!Owner.IsTransferIntoCurrentYear)
+          Owner.LoadDocuments(EmbeddedData.ReadInt32(121368) != 0, null);
 
         // These steps run only after a failed transfer. The last three act on the progress window.
         if (!Succeeded)
@@ -222,7 +232,7 @@ namespace GarlaLio.Windows
           SharedHolder1002.Apply(Owner.progressWindow);
         }
 
-        if (InstanceHolder04311.GetFlag(Owner) && !Succeeded)
+        if (Owner.IsTransferIntoCurrentYear && !Succeeded)
           StaticHolder0726.Invoke(Owner);
       }
     }
@@ -241,12 +251,12 @@ namespace GarlaLio.Windows
       internal bool MatchesLegacyDocument(DocumentItem item)
       {
         if (item.LegacyInfo != null
-            && InstanceHolder0885.AreEqual(InstanceHolder0228.GetGuid(item.LegacyInfo), InstanceHolder0228.GetGuid(LegacyDocument)))
+            && InstanceHolder0885.AreEqual(item.LegacyInfo.Id, LegacyDocument.Id))
         {
           return EmbeddedData.ReadInt32(121380) != 0;
         }
         if (InstanceHolder0873.NotEquals(item.Document, SharedHolder0322.Entity))
-          return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(item.Document), InstanceHolder0228.GetGuid(LegacyDocument));
+          return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(item.Document), LegacyDocument.Id);
         return EmbeddedData.ReadInt32(121376) != 0;
       }
     }

@@ -36,7 +36,7 @@ namespace GarlaLio.Windows
                 // is left untouched.
                 if (currentStatement != null && previousStatement != null)
                 {
-                    var DB = new WpSoftDatabase(DataService.ConnectionStringDesigner(DataService.Instance.DatabasePath));
+                    var DB = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
                     // The finally block disposes the connection even when loading or importing
                     // throws.
@@ -52,7 +52,7 @@ namespace GarlaLio.Windows
                         }
                         else
                         {
-                            this.Documents = this.DocumentsTree.GetAllDocuments();
+                            this.Documents = this.DocumentsTree.Documents.ToList();
 
                             if (this.IsInitialLoad)
                             {
@@ -81,12 +81,12 @@ namespace GarlaLio.Windows
 
                                 // The flag is true only when a "DomainId" setting for the current
                                 // statement has the value "True". With no such row, it is false.
-                                this.Owner.IsInhalt = DB.Settings.Any(x => x.Name == "DomainId" && x.DomainId == currentStatement.Id && x.Value == "True");
+                                this.Owner.IsInhalt = DB.WpSettings.Any(x => x.Name == "DomainId" && x.DomainId == currentStatement.Id && x.Value == "True");
                             }
                             else
                             {
                                 // Find contents folder from database
-                                var contentsFolder = DB.Documents
+                                var contentsFolder = DB.WpDocuments
                                     .LoadWith(x => x.WpDefaultDocument)
                                     .FirstOrDefault(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.OrdnerInhalte && x.JahresabschlussId == previousStatement.Id);
 
@@ -125,8 +125,8 @@ namespace GarlaLio.Windows
 
                                 if (legacyDocParentId.HasValue)
                                 {
-                                    document.ParentId = legacyDocParentId;
-                                    document.Parent = new WpDocument
+                                    document.ParentWpDocumentId = legacyDocParentId;
+                                    document.ParentWpDocument = new WpDocument
                                     {
                                         Id = legacyDocParentId.Value,
                                         Name = legacyDoc.Parent.Title,

@@ -24,7 +24,7 @@ namespace GarlaLio.Windows
 
 		protected bool IsCompleteTransferModeAvailable
 		{
-			get => CopyEnabledCheck.GetIsChecked();
+			get => CopyEnabledCheck.IsChecked == true;
 			// Setting true leaves the checkbox unchanged; only false is applied.
 			set
 			{
@@ -48,7 +48,7 @@ namespace GarlaLio.Windows
 			if (documentIds != null)
 			{
 				List<WpDocument> wpDocumentsMatch;
-				using (var db = new WpSoftDatabase(Userconfig.ConnectionString))
+				using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 				{
 					// Loads every document of the current annual statement in one query, so the
 					// loop below resolves both documents and their default documents in memory
@@ -69,15 +69,15 @@ namespace GarlaLio.Windows
 							{
 								// A default document shared by several selected documents is
 								// listed only once, above the first of them.
-								if (!wpDocumentNames.Contains(wpDefaultDocument.DocumentName))
+								if (!wpDocumentNames.Contains(wpDefaultDocument.Name))
 								{
-									documentName = wpDefaultDocument.DocumentName;
+									documentName = wpDefaultDocument.Name;
 									wpDocumentNames.Add(documentName);
 								}
 							}
 						}
 
-						documentName = wpDocument.DocumentName;
+						documentName = wpDocument.Name;
 						// The six leading spaces indent child names beneath their default
 						// document; a document without a matching default document is still listed
 						// indented.
@@ -94,8 +94,9 @@ namespace GarlaLio.Windows
 		private void Window_Initialized(object sender, EventArgs e)
 		{
 			var worker = new BackgroundWorker();
-			worker.DoWork += OnDoWork;
-			worker.RunWorkerCompleted += OnWorkCompleted;
+			var initializeWorker = new InitializeWorker { window = this };
+			worker.DoWork += initializeWorker.OnDoWork;
+			worker.RunWorkerCompleted += initializeWorker.OnWorkCompleted;
 			// The data load runs off the UI thread; controls are filled in the completion handler.
 			worker.RunWorkerAsync();
 		}
@@ -116,9 +117,9 @@ namespace GarlaLio.Windows
 							var mandant = mandants[i];
 							if (mandant != null)
 							{
-								if (mandant.SoftwareASPId == WpSingleton.Instance.CurrentMandant.SoftwareASPId)
+								if (mandant.MandantNo == WpSingleton.Instance.CurrentMandant.MandantNo)
 								{
-									if (string.Equals(mandant.MandantenName, WpSingleton.Instance.CurrentMandant.MandantenName, StringComparison.InvariantCultureIgnoreCase))
+									if (string.Equals(mandant.MandantName, WpSingleton.Instance.CurrentMandant.MandantName, StringComparison.InvariantCultureIgnoreCase))
 									{
 										mandantComboBox.SelectedIndex = i;
 										SourceYearCombo.SelectedIndex = 0;
@@ -129,16 +130,16 @@ namespace GarlaLio.Windows
 						}
 					}
 
-					// Matches the current client by SoftwareASPId and a case-insensitive name,
+					// Matches the current client by MandantNo and a case-insensitive name,
 					// then locks the client and year choices and stops at the first match.
 					for (var i = 0; i < MandantComboBox.Items.Count; i += 1)
 					{
 						var mandant = MandantComboBox.Items.GetItemAt(i) as Mandant;
 						if (mandant != null)
 						{
-							if (mandant.SoftwareASPId == WpSingleton.Instance.CurrentMandant.SoftwareASPId)
+							if (mandant.MandantNo == WpSingleton.Instance.CurrentMandant.MandantNo)
 							{
-								if (string.Equals(mandant.MandantenName, WpSingleton.Instance.CurrentMandant.MandantenName, StringComparison.InvariantCultureIgnoreCase))
+								if (string.Equals(mandant.MandantName, WpSingleton.Instance.CurrentMandant.MandantName, StringComparison.InvariantCultureIgnoreCase))
 								{
 									MandantComboBox.SelectedIndex = i;
 									MandantComboBox.IsEnabled = false;
@@ -163,7 +164,7 @@ namespace GarlaLio.Windows
 
 			foreach (var control in documents)
 			{
-				resultList.Add(Timestamp.ToTimestamp(control));
+				resultList.Add(control.Id);
 			}
 
 			return resultList;

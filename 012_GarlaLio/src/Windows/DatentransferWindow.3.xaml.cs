@@ -10,7 +10,9 @@ using GarlaLio.Helpers.Query;
 using log4net;
 using GarlaLio.DataTransfer;
 using LinqToDB;
+using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using MinoTia;
 
 namespace GarlaLio.Windows
 {
@@ -134,7 +136,7 @@ namespace GarlaLio.Windows
                 {
                     // While the window is still initializing the flag is forced to true, so the
                     // default is select-all regardless of the box's bound state.
-                    if (IsInitializing())
+                    if (!IsInitialized)
                     {
                         FirstTabSelectAll = true;
                     }
@@ -146,7 +148,7 @@ namespace GarlaLio.Windows
                 else if ((checkBoxChecked.Tag.ToString() == "green"))
                 {
                     // Attachments are likewise included by default during initialization.
-                    if (IsInitializing())
+                    if (!IsInitialized)
                     {
                         IncludeAttachments = true;
                     }
@@ -187,10 +189,10 @@ namespace GarlaLio.Windows
                         // two distinct objects for one record still count as identical.
                         if (CurrentAnnualStatement.Id == PreviousAnnualStatement.Id)
                         {
-                            MinoTia.SynMessageBoxResult result = UIHelper.WPSOFT_MESSAGE.Show(
+                            MinoTia.SynMessageBoxResult result = SynMessageBox.Show(
                                 Synnotec_Language.GetLanguage(15312),
                                 Synnotec_Language.GetLanguage(15536),
-                                WPHelper.UI_INFO,
+                                SynMessageBoxButtons.OK,
                                 MinoTia.SynMessageBoxIcons.Information);
                             _bStartActive = false;
                         }
@@ -208,10 +210,10 @@ namespace GarlaLio.Windows
                 // selection handler runs again.
                 if (ExistingYearIds.Contains(((Mandant)mandantComboBox.SelectedItem).Id))
                 {
-                    MinoTia.SynMessageBoxResult resultMandant = UIHelper.WPSOFT_MESSAGE.Show(
+                    MinoTia.SynMessageBoxResult resultMandant = SynMessageBox.Show(
                        Synnotec_Language.GetLanguage(15216),
                        Synnotec_Language.GetLanguage(15540),
-                       WPHelper.UI_INFO,
+                       SynMessageBoxButtons.OK,
                        MinoTia.SynMessageBoxIcons.Warning);
                     // Setting SelectedItem to null raises cbxMandantenSource_SelectionChanged
                     // again, which empties the year list and returns before calling
@@ -231,7 +233,49 @@ namespace GarlaLio.Windows
             UpdateStartButton();
             // Copy is offered only when the source database format matches the current database
             // and a source year is selected.
-            CopyEnabledCheck.IsEnabled = database.DbType == DatabaseInfo.GetCurrent().DbType && SourceYearCombo.SelectedIndex >= 0;
+            CopyEnabledCheck.IsEnabled = database.DbType == WpSingleton.Instance.ClientDbType && SourceYearCombo.SelectedIndex >= 0;
+        }
+
+        /// <summary>
+        /// Fills a client list (when given) with the clients of the opened database and selects the given
+        /// client, then fills a year list (when given) with that client's year-ends and selects the given one.
+        /// </summary>
+        private void PopulateComboBoxes(ComboBox mandantBox, Mandant mandant, ComboBox jahresabschlussBox = null, Jahresabschluss jahresabschluss = null)
+        {
+            if (mandantBox != null)
+            {
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+                {
+                    var mandants = db.Mandants.LoadWith(m => m.Jahresabschluesse).OrderBy(m => m.MandantName).ToList();
+                    mandantBox.ItemsSource = mandants;
+                    mandantBox.SelectedItem = mandant == null ? null : mandants.FirstOrDefault(m => m.Id == mandant.Id);
+                }
+            }
+            if (jahresabschlussBox != null)
+            {
+                var jahresabschluesse = mandant?.Jahresabschluesse;
+                jahresabschlussBox.ItemsSource = jahresabschluesse;
+                jahresabschlussBox.SelectedItem = jahresabschluss == null || jahresabschluesse == null ? null : jahresabschluesse.FirstOrDefault(j => j.Id == jahresabschluss.Id);
+            }
+        }
+
+        /// <summary>
+        /// The start button works once a pair of year-ends is chosen (the document tabs are enabled).
+        /// </summary>
+        private void UpdateStartButton()
+        {
+            confirmButton.IsEnabled = FirstTabItem.IsEnabled;
+        }
+
+        /// <summary>
+        /// Numbered texts of the language table, which is not part of this build.
+        /// </summary>
+        private static class Synnotec_Language
+        {
+            internal static string GetLanguage(int id)
+            {
+                throw new NotSupportedException("the encoded table is not part of this build");
+            }
         }
     }
 }

@@ -39,7 +39,7 @@ namespace GarlaLio.Windows
 
                 // The previous statement's documents come from a second database connection, which
                 // is disposed once the legacy documents are collected.
-                using (WpSoftDatabase conn = SettingsConstants.GetSecondWpSoftDbConnection(WpSoftDb.GetWpDatabase()))
+                using (WpSoftDatabase conn = WpSingleton.CreateDbContext(database.DbName))
                 {
                     DocumentCollector collector = new DocumentCollector();
 
@@ -145,7 +145,7 @@ namespace GarlaLio.Windows
             // to the dictionary would throw.
             if (IsLoaded)
             {
-                DocumentNames.Add(wpdocument.Id, wpdocument.FilePath);
+                DocumentNames.Add(wpdocument.Id, wpdocument.Name);
             }
 
             SynGroupBox panel = CreateDocumentGroup(

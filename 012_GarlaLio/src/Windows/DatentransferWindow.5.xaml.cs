@@ -71,6 +71,20 @@ namespace GarlaLio.Windows
         }
 
         /// <summary>
+        /// A check box of a group without documents, or of a document, changes the selection: the start
+        /// button is re-evaluated.
+        /// </summary>
+        private void cb_CheckedWoDocument(object sender, RoutedEventArgs e)
+        {
+            UpdateStartButton();
+        }
+
+        private void cb_Checked_Unchecked(CheckBox checkBox, bool isChecked)
+        {
+            UpdateStartButton();
+        }
+
+        /// <summary>
         /// Senders that are not a CheckBox are ignored.
         /// </summary>
         private void cb_Unchecked(object sender, RoutedEventArgs e)

@@ -32,7 +32,7 @@ namespace GarlaLio.Windows
             {
                 // Starts from a None database so that a selection change with no added item falls
                 // through to the None case.
-                database = new WpSoftDb(WpSoftDbType.None);
+                database = new WpSoftDb(WpSoftDbType.Undefined);
 
                 if (e.AddedItems.Count > 0)
                     database = e.AddedItems[0] as WpSoftDb;
@@ -41,17 +41,17 @@ namespace GarlaLio.Windows
                 // is updated.
                 if (database != null)
                 {
-                    switch (database.DatabaseType)
+                    switch (database.DbType)
                     {
                         case WpSoftDbType.WpSoft:
                             using (
-                                var mDb = new WpSoftDatabase(WpSingleton.GetInstance().Connection))
+                                var mDb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                             {
                                 // Only named clients with at least one annual statement whose
                                 // BackupStatus is null are listed here, unlike the other database
                                 // types.
                                 mandantComboBox.ItemsSource =
-                                    mDb.Mandanten.Where(
+                                    mDb.Mandants.Where(
                                         jP =>
                                         !String.IsNullOrEmpty(jP.MandantName)
                                         && jP.Jahresabschluesse.Any(
@@ -65,7 +65,7 @@ namespace GarlaLio.Windows
                         // Legacy and other database types list only clients whose BackupStatus
                         // equals the Backup value.
                         case WpSoftDbType.WpSoftLegacy:
-                            using (var legacyHelper = new WpSoftLegacyHelper(database.Name))
+                            using (var legacyHelper = new WpSoftLegacyHelper(database.DbName))
                             {
                                 mandantComboBox.ItemsSource =
                                     legacyHelper.GetMandantData().Where(
@@ -76,17 +76,17 @@ namespace GarlaLio.Windows
                             }
 
                             break;
-                        case WpSoftDbType.None:
+                        case WpSoftDbType.Undefined:
                             // Binding a string as ItemsSource makes the combo box list the
                             // string's characters, if there are any.
                             mandantComboBox.ItemsSource =
-                                WpSoftMessages.Messages.EmptyString;
+                                string.Empty;
                             break;
                         default:
                             using (var qB = new QueryBuilder())
                             {
                                 IEnumerable<Mandant> mandantenQuery =
-                                    qB.CloneAndGetAllMandantsQuery(database.DatabaseType);
+                                    qB.CloneAndGetAllMandantsQuery(database.DbType);
 
                                 mandantenQuery =
                                     mandantenQuery.Where(
@@ -106,8 +106,8 @@ namespace GarlaLio.Windows
                     // The first option is preset only when the source database type matches the
                     // installation's client database type; lastCheckState is kept equal to the
                     // checkbox.
-                    if (database.DatabaseType != WpSoftDbType.None
-                        && database.DatabaseType == WpSingleton.GetInstance().ClientDbType)
+                    if (database.DbType != WpSoftDbType.Undefined
+                        && database.DbType == WpSingleton.Instance.ClientDbType)
                     {
                         firstOptionCheckBox.IsChecked = true;
                         lastCheckState = true;
@@ -120,25 +120,25 @@ namespace GarlaLio.Windows
 
                     // The attachments checkbox and TransferAttachments change only when attachment
                     // transfer is supported; otherwise they keep their previous values.
-                    if (IsAttachmentTransferSupported())
+                    if (WpSingleton.IsAttachmentModuleActive)
                     {
-                        if (database.DatabaseType != WpSoftDbType.None
-                            && database.DatabaseType == WpSingleton.GetInstance().ClientDbType)
+                        if (database.DbType != WpSoftDbType.Undefined
+                            && database.DbType == WpSingleton.Instance.ClientDbType)
                         {
                             attachmentsCheckBox.IsChecked = true;
-                            TransferAttachments = true;
+                            IncludeAttachments = true;
                         }
                         else
                         {
                             attachmentsCheckBox.IsChecked = false;
-                            TransferAttachments = false;
+                            IncludeAttachments = false;
                         }
                     }
 
                     // The documents tab visibility is updated before the transfer options are
                     // refreshed.
                     UpdateDocumentsTabVisibility();
-                    UpdateTransferOptions();
+                    UpdateExtraTabVisibility();
                 }
             }
         }

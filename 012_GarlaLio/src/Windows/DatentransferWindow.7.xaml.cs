@@ -8,10 +8,14 @@ using System.Windows.Controls;
 using GarlaLio.Models.Entities;
 using GarlaLio.DataAccess;
 using GarlaLio.DataTransfer;
-using Windows.Dialogs;
+using MessageDialog = MinoTia.SynMessageBox;
+using MessageDialogButton = MinoTia.SynMessageBoxButtons;
 using MinoTia;
 using GarlaLio.DataTransfer.Structures;
 using CommonServiceLocator;
+using GarlaLio.Helpers;
+using GarlaLio.Models;
+using LinqToDB;
 
 namespace GarlaLio.Windows
 {
@@ -30,12 +34,12 @@ namespace GarlaLio.Windows
         {
             var state = new StartClickState();
             state.Owner = this;
-            state.Mode = DbTransferInfo.TransferMode.Full2EO;
+            state.Mode = DbTransferInfo.TransferMode.Full;
             // Skipping existing documents turns the full transfer into a partial one.
-            if (SkipExisting) state.Mode = DbTransferInfo.TransferMode.Partial2EO;
+            if (SkipExisting) state.Mode = DbTransferInfo.TransferMode.Zm;
             SynMessageBoxResult answer;
 
-            if (CheckDebugMode())
+            if (Common.DEBUG_MODE)
             {
                 bool mandantenFehlen = false;
                 StringBuilder mandanten = new StringBuilder("Mit der aktuellen Version des Deutschen Steuerberaterprogramms ist keine Verbindung zur jeweiligen Mandanten-Datenbank möglich, daher werden die folgenden Mandanten nicht in der DST-DE-Datenbank angelegt!");
@@ -66,9 +70,9 @@ namespace GarlaLio.Windows
                     }
                 }
             }
-            if (CheckDebugMode())
+            if (Common.DEBUG_MODE)
             {
-                if (transferSource == TransferTargets.Documents)
+                if (transferSource == TransferSource.Documents)
                 {
                     DataTransferTarget adb;
                     // Picks the first allowed backup target; the prompt text differs depending on
@@ -105,7 +109,7 @@ namespace GarlaLio.Windows
             // and LVA sources, checked nullable check boxes are reset first.
             if (answer == SynMessageBoxResult.No)
             {
-                if (transferSource == TransferTargets.Dokumentenmappe || transferSource == TransferTargets.LVA)
+                if (transferSource == TransferSource.Dokumentenmappe || transferSource == TransferSource.LVA)
                 {
                     var cboxDoRFormular = UIHelper.FindLogicalChildren<CheckBox>(this)
                         .Where(DelegateCache.Instance.IsCheckBoxNullableTrue).ToList();
@@ -118,7 +122,7 @@ namespace GarlaLio.Windows
             var counter = 0;
             List<DocumentItem> localSelectedDateien = null;
             state.SelectedDocuments = null;
-            if (CheckDebugMode() && !preSelectAll)
+            if (Common.DEBUG_MODE && !preSelectAll)
             {
                 localSelectedDateien = GetSelections(true);
                 state.SelectedDocuments = GetSelectedDocuments(localSelectedDateien);
@@ -128,27 +132,27 @@ namespace GarlaLio.Windows
             // For a new year a statement is created only when none exists yet; it takes its
             // Stichtag, Kontenrahmen and Rechtsform from the selected statement. Stichtag.Value
             // throws if the selected statement has no Stichtag.
-            if (TransferToNewYear)
+            if (IsCompleteTransferMode)
             {
-                var jahresabschluss = Jahresabschluss;
+                var jahresabschluss = EquivalentToJap;
                 if (jahresabschluss == null)
                 {
                     // Without a selected Mandant the statement is created from the name typed in
                     // the text box.
-                    if (SelectedMandant == null)
+                    if (EquivalentToMandant == null)
                     {
                         string mandantName = completeTransferTextBox.Text;
-                        DateTime? stichtag = SelectedJahresabschluss.Stichtag;
-                        jahresabschluss = Jahresabschlußservice.Create(mandantName, stichtag.Value, true, false);
+                        DateTime? stichtag = FromJAP.Stichtag;
+                        jahresabschluss = MandantFactory.CreateMandantWithJahresabschluss(mandantName, stichtag.Value, true, false);
                     }
                     else
                     {
-                        Mandant selectedMandant = SelectedMandant;
-                        DateTime? stichtag = SelectedJahresabschluss.Stichtag;
-                        jahresabschluss = Jahresabschlußservice.Create(selectedMandant, stichtag.Value, true, false);
+                        Mandant selectedMandant = EquivalentToMandant;
+                        DateTime? stichtag = FromJAP.Stichtag;
+                        jahresabschluss = MandantFactory.CreateJahresabschluss(selectedMandant, stichtag.Value, true, false);
                     }
-                    jahresabschluss.Kontenrahmen = SelectedJahresabschluss.Kontenrahmen;
-                    jahresabschluss.Rechtsform = SelectedJahresabschluss.Rechtsform;
+                    jahresabschluss.Kontenrahmen = FromJAP.Kontenrahmen;
+                    jahresabschluss.Rechtsform = FromJAP.Rechtsform;
                 }
                 if (jahresabschluss == null)
                 {
@@ -157,17 +161,17 @@ namespace GarlaLio.Windows
                 // From here the created or existing statement counts as previous and the selected
                 // one as current; documents are reloaded to match.
                 PreviousAnnualStatement = jahresabschluss;
-                CurrentAnnualStatement = SelectedJahresabschluss;
+                CurrentAnnualStatement = FromJAP;
                 LoadDocuments(false, null);
             }
 
             // Session transfers run when existing documents are skipped or a debugger is attached;
             // otherwise only the background transfer below runs.
-            if (SkipExisting || App.CheckDebuggerPresent())
+            if (SkipExisting || System.Diagnostics.Debugger.IsAttached)
             {
-                if (TransferToNewYear)
+                if (IsCompleteTransferMode)
                 {
-                    DataTransferManager manager = new DataTransferManager(TransferToNewYear);
+                    DataTransferManager manager = new DataTransferManager(IsCompleteTransferMode);
                     Guid? sessionId = CurrentAnnualStatement.DocumentSessionId;
                     if (sessionId.HasValue)
                     {
@@ -186,18 +190,18 @@ namespace GarlaLio.Windows
                                 // the transferred session has a persisted target. The returned
                                 // session id is stored on PreviousAnnualStatement, which is saved
                                 // again.
-                                var neuerJahresabschluss = Jahresabschlußservice.Create(PreviousAnnualStatement.Mandant, stichtag.Value, true, false);
-                                Jahresabschlußservice.Save(neuerJahresabschluss, neuerJahresabschluss.JahresabschlussId);
-                                Guid vorjahrSessionId = manager.DataTransferSingle(
-                                    new DbTransferInfo(database.Filename, vorjahr, null, null, neuerJahresabschluss, null,
+                                var neuerJahresabschluss = MandantFactory.CreateJahresabschluss(PreviousAnnualStatement.Mandant, stichtag.Value, true, false);
+                                Jahresabschlußservice.Save(neuerJahresabschluss, neuerJahresabschluss.Id);
+                                Guid vorjahrSessionId = manager.CloneJap(
+                                    new DbTransferInfo(database.DbType, vorjahr, null, null, neuerJahresabschluss, null,
                                         state.Mode, FirstTabSelectAll, IncludeAttachments),
                                     false);
-                                PreviousAnnualStatement.VorjahresDocumentSessionId = vorjahrSessionId;
-                                Jahresabschlußservice.Save(PreviousAnnualStatement, PreviousAnnualStatement.JahresabschlussId);
+                                PreviousAnnualStatement.PreviousJahresabschlussId = vorjahrSessionId;
+                                Jahresabschlußservice.Save(PreviousAnnualStatement, PreviousAnnualStatement.Id);
                             }
                         }
-                        manager.DataTransferSingle(
-                            new DbTransferInfo(database.Filename, CurrentAnnualStatement, legacyDocuments, null,
+                        manager.CloneJap(
+                            new DbTransferInfo(database.DbType, CurrentAnnualStatement, legacyDocuments, null,
                                 PreviousAnnualStatement, DocumentsTree.Documents, state.Mode, FirstTabSelectAll, IncludeAttachments),
                             false);
                     }
@@ -209,7 +213,7 @@ namespace GarlaLio.Windows
                     // cancels the transfer.
                     Guid? sessionId = CurrentAnnualStatement.DocumentSessionId;
                     bool doTransfer = sessionId.HasValue;
-                    if (App.CheckDebuggerPresent())
+                    if (System.Diagnostics.Debugger.IsAttached)
                     {
                         sessionId = PreviousAnnualStatement.DocumentSessionId;
                         if (sessionId.HasValue)
@@ -219,14 +223,14 @@ namespace GarlaLio.Windows
                     }
                     if (doTransfer)
                     {
-                        DataTransferManager manager = new DataTransferManager(TransferToNewYear);
-                        Guid session = manager.DataTransferSingle(
-                            new DbTransferInfo(database.Filename, CurrentAnnualStatement, legacyDocuments, null,
+                        DataTransferManager manager = new DataTransferManager(IsCompleteTransferMode);
+                        Guid session = manager.CloneJap(
+                            new DbTransferInfo(database.DbType, CurrentAnnualStatement, legacyDocuments, null,
                                 PreviousAnnualStatement, DocumentsTree.Documents, state.Mode, FirstTabSelectAll, IncludeAttachments),
-                            App.CheckDebuggerPresent());
+                            System.Diagnostics.Debugger.IsAttached);
                         // Links the returned session to the previous statement by its id, so later
                         // runs find an existing session.
-                        manager.LinkDocumentSession(PreviousAnnualStatement.JahresabschlussId, session);
+                        manager.LinkPreviousToCurrentJap(PreviousAnnualStatement.Id, session);
                     }
                 }
             }
@@ -258,9 +262,9 @@ namespace GarlaLio.Windows
             ServiceLocator.Current.GetInstance<IDocumentRegistry>().RegisterDocuments(state.PendingDocuments);
 
             state.ResultMessage = "";
-            if (CheckDebugMode())
+            if (Common.DEBUG_MODE)
             {
-                if (transferSource == TransferTargets.Documents)
+                if (transferSource == TransferSource.Documents)
                 {
                     state.ResultMessage = "";
                 }
@@ -283,10 +287,24 @@ namespace GarlaLio.Windows
 
             // The range is the sum of selected documents plus legacy entries; with zero of both
             // the range is 0..0.
-            progressWindow.SetRange(0, counter);
-            progressWindow.IsIndeterminate = false;
+            progressWindow.Reset(0, counter);
+            progressWindow.IsProgressbar = true;
             progressWindow.ShowDialog();
 
+        }
+
+        /// <summary>
+        /// Stores a year-end in the opened database.
+        /// </summary>
+        private static class Jahresabschlußservice
+        {
+            internal static void Save(Jahresabschluss jahresabschluss, Guid id)
+            {
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+                {
+                    db.Update(jahresabschluss);
+                }
+            }
         }
 
     }

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using log4net;
 using Newtonsoft.Json;
 using MinoTia;
+using ThemedMessageBox = MinoTia.SynMessageBox;
 using GarlaLio.DataTransfer;
 using GarlaLio.DataTransfer.Structures;
 using GarlaLio.Helpers;
@@ -22,7 +23,7 @@ namespace GarlaLio.Windows
     {
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            progressWindow.EnableCancelButton();
+            progressWindow.CanClose = true;
 
             var parentWindow = Window.GetWindow(this);
             if (parentWindow != null)
@@ -54,7 +55,7 @@ namespace GarlaLio.Windows
                 checkTransferList = transferTargetList;
             }
 
-            var dtm = MainWindow.GetDataTransferManager(this);
+            var dtm = new DataTransferManager(IsCompleteTransferMode);
             // The status handler is added on every call and never removed here, so repeated
             // transfers through the same manager add it again.
             dtm.TransferStatusChanged += dtm_TransferStatusChanged;
@@ -64,12 +65,12 @@ namespace GarlaLio.Windows
             // a time.
             if (checkTransferList == null)
             {
-                // TransferDmsResources returns true on success, so its result is negated into the
+                // CopyDocuments returns true on success, so its result is negated into the
                 // abort flag.
-                abortTransfer = dtm.TransferDmsResources
-                        (database, CurrentAnnualStatement, PreviousAnnualStatement, legacyDocuments,
+                abortTransfer = dtm.CopyDocuments
+                        (new DbTransferInfo(database.DbType, CurrentAnnualStatement, legacyDocuments,
                             legacyDocumentInfoList, PreviousAnnualStatement, wpDocumentsForTransfer, transferMode,
-                            FirstTabSelectAll, IncludeAttachments)
+                            FirstTabSelectAll, IncludeAttachments))
                         == false; // false => abort!
             }
             else
@@ -84,7 +85,7 @@ namespace GarlaLio.Windows
                     {
                         var wpDocumentEntry = allWpDocumentsForTransfer.First();
 
-                        progressWindow.SetInfoText(
+                        progressWindow.AddMessage(
                             string.Format("{0} - {1}", StatusBarStrings.LABEL_FILES_PROGRESS, wpDocumentEntry.Name),
                             true);
 
@@ -94,23 +95,23 @@ namespace GarlaLio.Windows
                         // failed; earlier failures are not kept.
                         foreach (var transferTargetEntry in checkTransferList)
                         {
-                            transferDone = dtm.TransferSingleDmsResource(
+                            transferDone = dtm.CopyDocumentValue(
                                 CurrentAnnualStatement, PreviousAnnualStatement,
-                                wpDocumentEntry, transferTargetEntry.DbConnectionSettings,
-                                transferTargetEntry.SelectedDatamodelVersion,
-                                transferTargetEntry.SelectedMdbFileName);
+                                wpDocumentEntry, transferTargetEntry.PersistenceId,
+                                transferTargetEntry.ContextId,
+                                transferTargetEntry.TargetValue);
                         }
 
                         if (transferDone)
                         {
-                            progressWindow.SetInfoText(
+                            progressWindow.AddMessage(
                                 string.Format("{0} - {1} {2}", StatusBarStrings.LABEL_FILES_PROGRESS,
                                     wpDocumentEntry.Name, StatusBarStrings.LABEL_FILES_DONE),
                                 true);
                         }
                         else
                         {
-                            progressWindow.SetInfoText(
+                            progressWindow.AddMessage(
                                 string.Format("{0} - {1} {2}", StatusBarStrings.LABEL_FILES_PROGRESS,
                                     wpDocumentEntry.Name, StatusBarStrings.LABEL_FILES_FAILED));
                             // A single failed document marks the whole run as aborted, but the
@@ -129,7 +130,7 @@ namespace GarlaLio.Windows
             dtm = null;
             allWpDocumentsForTransfer = null;
 
-            Functions.ForceGarbageCollection();
+            GC.Collect();
 
             // Returns true when nothing aborted, so callers read false as an abort.
             return abortTransfer == false; // false => abort!
@@ -141,7 +142,7 @@ namespace GarlaLio.Windows
             // dispatcher and blocks until it has run.
             Dispatcher.Invoke(
                 System.Windows.Threading.DispatcherPriority.Normal,
-                new Action(delegate { UpdateStatusText(e); }));
+                new Action(new StatusEventClosure { StatusArgs = e, Owner = this }.OnTransferStatus));
         }
 
         private void CompleteTransferModeCheckBox_OnChecked(object sender, RoutedEventArgs e)
@@ -163,13 +164,13 @@ namespace GarlaLio.Windows
                         // restores the previous state.
                         if (result == SynMessageBoxResult.Yes)
                         {
-                            _completeTransferMode = true;
+                            completeMode = true;
                             completeTransferTextBox.IsEnabled = false;
                             SkipExisting = true;
                         }
                         else
                         {
-                            _completeTransferMode = false;
+                            completeMode = false;
                             // Unticking here also raises the Unchecked handler, which clears the
                             // mode again.
                             currentCheckBox.IsChecked = false;
@@ -183,7 +184,7 @@ namespace GarlaLio.Windows
 
         private void CompleteTransferModeCheckBox_Unchecked(object sender, RoutedEventArgs e)
         {
-            _completeTransferMode = false;
+            completeMode = false;
         }
 
         private CheckBox? FindCheckBoxById(Guid fileGuid)
@@ -220,8 +221,8 @@ namespace GarlaLio.Windows
         private List<LegacyDocumentInfo> ToLegacyDocumentInfos(List<DocumentItem> checkBoxInfos)
         {
             var result = checkBoxInfos.
-                 Where(cbi => cbi.DocumentType == DbTransferInfo.DocumentType.Legacy).
-                 Select(cbi => cbi.LegacyDocumentInfo).ToList();
+                 Where(cbi => cbi.IsDocumentMissing).
+                 Select(cbi => cbi.LegacyInfo).ToList();
             // Logo documents are always added, whether or not they were ticked, so a logo can
             // appear twice if it was also selected.
             result.AddRange(
@@ -233,10 +234,23 @@ namespace GarlaLio.Windows
         private List<WpDocument> GetSelectedDocuments(List<DocumentItem> checkBoxInfos)
         {
             List<WpDocument> wpDocumentList =
-                checkBoxInfos.Where(cbi => cbi.DocumentType == DbTransferInfo.DocumentType.WpDocument).
-                    Select(cbi => cbi.WpDocument).ToList();
+                checkBoxInfos.Where(cbi => !cbi.IsDocumentMissing).
+                    Select(cbi => cbi.Document).ToList();
 
             return wpDocumentList;
+        }
+
+        private DocumentItem GetCheckBoxDocumentInfo(CheckBox checkBox)
+        {
+            return checkBox.DataContext as DocumentItem;
+        }
+
+        /// <summary>
+        /// The logo option follows its check box.
+        /// </summary>
+        private void HandleChangedLogoSettings()
+        {
+            LogoCheckBoxChecked = firstOptionCheckBox.IsChecked == true;
         }
 
         private List<DocumentItem> GetSelections(bool? isChecked = null)

@@ -78,7 +78,7 @@ namespace GarlaLio.Windows
       // Starts empty, so the tab logic gets an empty list when the year lookup below is skipped or
       // finds no matching database name.
       ExistingYearIds = new List<Guid>();
-      hasExtraTab = SingletonHolder622.Invoke();
+      hasExtraTab = IsExtraTabOffered;
       LastCopyAnswer = (SynMessageBoxResult)EmbeddedData.ReadInt32(16120);
 
       transferSource = _transferSource;
@@ -88,9 +88,9 @@ namespace GarlaLio.Windows
 
       InstanceHolder1058.Invoke();
       InstanceHolder0909.Invoke();
-      StaticHolder592.Invoke(this);
+      InitializeComponent();
 
-      if (SingletonHolder1363.Invoke())
+      if (IsLogoTransferOffered)
       {
         PairHolder029.SetVisibility(logoButton, (Visibility)EmbeddedData.ReadInt32(16124));
       }
@@ -109,14 +109,14 @@ namespace GarlaLio.Windows
 
       // The year query and the filter exist only inside this using block. ExistingYearIds is
       // materialised with ToList so it stays valid after the query is disposed.
-      if (InstanceHolder0773.Invoke())
+      if (IsExistingYearCheckActive)
       {
         using (var query = new QueryBuilder())
         {
           var filter = new AnnualStatementFilter();
           // documentIds is a deferred query. It is evaluated lazily inside
           // filter.HasAnnualStatement, so it must be used before the using block ends.
-          filter.documentIds = ServiceHolder128.Apply(query, Holder0103.GetCurrentContext().ServerDbType)
+          filter.documentIds = WpSingleton.CreateDbContext(Holder0103.GetCurrentContext().ServerDbType.ToString()).Jahresabschlusses.ToList()
             .Where(DelegateCache.Instance.HasFiscalGuid)
             .Select(DelegateCache.Instance.GetFiscalGuid);
           var databaseNames = WpSingleton.GetDatabaseNames();
@@ -124,7 +124,7 @@ namespace GarlaLio.Windows
           // stays the empty list set above.
           if (databaseNames.Any(DelegateCache.Instance.IsNamedValue))
           {
-            ExistingYearIds = MandantSourceHolder.Invoke(query, Holder0103.GetCurrentContext().ClientDbType)
+            ExistingYearIds = WpSingleton.CreateDbContext(Holder0103.GetCurrentContext().ClientDbType.ToString()).Mandants.ToList()
               .Where(filter.HasAnnualStatement)
               .Select(DelegateCache.Instance.GetMandantGuid)
               .ToList();
@@ -140,14 +140,14 @@ namespace GarlaLio.Windows
 
       // The two branches choose the confirm button caption. Only the second loads annual
       // statements and documents and changes the tab layout.
-      if (!InstanceHolder04311.Invoke(this))
+      if (!IsTransferIntoCurrentYear)
       {
-        Hearth.Apply(confirmButton, StringPool.ReadPackedString(61675));
+        confirmButton.Content = StringPool.ReadPackedString(61675);
         UpdateButtonStates();
       }
       else
       {
-        Hearth.Apply(confirmButton, StringPool.ReadPackedString(61686));
+        confirmButton.Content = StringPool.ReadPackedString(61686);
         // Current and previous statement are fetched by the same call on the same context, so both
         // start out with whatever that call returns.
         CurrentAnnualStatement = InstanceHolder893.Apply(Holder0103.GetCurrentContext());
@@ -158,17 +158,17 @@ namespace GarlaLio.Windows
         PairHolder029.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(16144));
         // Selects the first tab before LoadDocuments runs, so the tree fills while it is the
         // active tab.
-        Holder039.Apply(MainTabControl, FirstTabItem);
-        LoadDocuments(EmbeddedData.ReadInt32(16148) != 0, CallbackHolder.Callback);
-        // Simulates the select-all click only after LoadDocuments has been started, so the click
-        // has document entries to act on.
+        MainTabControl.SelectedItem = FirstTabItem;
+        LoadDocuments(EmbeddedData.ReadInt32(16148) != 0, null);
+        // Runs the start click only after LoadDocuments has been started, so the click has
+        // document entries to act on.
         if (preSelectAll && !SkipExisting)
         {
-          ClickHandlerHolder.Invoke(this, null, RoutedEventArgsHolder.RoutedEvent);
+          Start_Click(this, null);
         }
       }
 
-      StaticHolder1222.Invoke(this, EmbeddedData.ReadInt32(16152) != 0);
+      ShowInTaskbar = EmbeddedData.ReadInt32(16152) != 0;
     }
 
     public DatentransferWindow()
@@ -178,7 +178,7 @@ namespace GarlaLio.Windows
 
     private void UpdateDocumentsTabVisibility()
     {
-      if (StaticHolder352.Invoke(Slot037.Apply(database), Holder0103.GetCurrentContext().ClientDbType))
+      if (database.DbType <= Holder0103.GetCurrentContext().ClientDbType)
       {
         SingletonHolder0725.Apply(documentsTab, EmbeddedData.ReadInt32(14588) != 0);
         return;
@@ -186,16 +186,16 @@ namespace GarlaLio.Windows
       SingletonHolder0725.Apply(documentsTab, EmbeddedData.ReadInt32(14592) != 0);
     }
 
-    public string SelectionTabHeader { get { return SingletonHolder493.Apply(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(53654) : StringPool.ReadPackedString(53729); } }
+    public string SelectionTabHeader { get { return Holder0103.GetCurrentContext().IsKonzernModusActive ? StringPool.ReadPackedString(53654) : StringPool.ReadPackedString(53729); } }
     public bool ShowExtraTab
     {
       get
       {
-        if (SelfHolder007.Apply(Holder0103.GetCurrentContext()))
+        if (Holder0103.GetCurrentContext().IsKonzernModusInactive)
         {
-          if (!InstanceHolder0773.Invoke())
+          if (!IsExistingYearCheckActive)
           {
-            return SingletonHolder622.Invoke();
+            return IsExtraTabOffered;
           }
           return EmbeddedData.ReadInt32(14596) != 0;
         }
@@ -215,7 +215,7 @@ namespace GarlaLio.Windows
       {
         if (lastCheckState)
         {
-          return Holder1173.Invoke(this);
+          return LogoCheckBoxChecked;
         }
         return EmbeddedData.ReadInt32(14604) != 0;
       }
@@ -226,9 +226,9 @@ namespace GarlaLio.Windows
     {
       get
       {
-        if (SelfHolder030.Invoke(this))
+        if (GrundsatzfragenAllgEnabled)
         {
-          return StaticHolder1164.Invoke(this);
+          return GrundsatzfragenAllgChecked;
         }
         return EmbeddedData.ReadInt32(14608) != 0;
       }
@@ -236,7 +236,7 @@ namespace GarlaLio.Windows
 
     private void UpdateExtraTabVisibility()
     {
-      if (ThemeResources.Invoke(this))
+      if (ShowExtraTab)
       {
         PairHolder029.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(14612));
         // The extra options panel is enabled when SkipExisting, as 1 or 0, equals the embedded
@@ -257,10 +257,10 @@ namespace GarlaLio.Windows
       get
       {
         var result = InstanceHolder0416.Tenant;
-        var mandantList = MandantListCast.AsMandantList(SharedHolder0303.Apply(MandantComboBox));
+        var mandantList = MandantListCast.AsMandantList(MandantComboBox.ItemsSource);
         if (mandantList != null)
         {
-          if (InstanceHolder0873.Invoke(InstanceHolder0567.Invoke(this), SharedHolder0322.Entity))
+          if (InstanceHolder0873.Invoke(WpSingleton.Instance.CurrentMandant, SharedHolder0322.Entity))
           {
             result = mandantList.FirstOrDefault(IsCurrentMandant);
           }
@@ -276,11 +276,11 @@ namespace GarlaLio.Windows
     {
       get
       {
-        var mandant = SingletonHolder0023.Invoke(this);
-        var result = StaticHolder015.AnnualReport;
+        var mandant = EquivalentToMandant;
+        var result = WpSingleton.Instance.CurrentJahresabschluss;
         if (InstanceHolder0873.Invoke(mandant, SharedHolder0322.Entity))
         {
-          var japList = StaticHolder0324.Apply(mandant).ToList();
+          var japList = mandant.Jahresabschluesse.ToList();
           result = japList.FirstOrDefault(IsSameClosingDate);
         }
         return result;

@@ -20,13 +20,13 @@ namespace GarlaLio.Windows
             {
                 // Messages of the first status kind replace the progress window's current text;
                 // all other kinds are appended, and only the error kind is marked as an error.
-                if ((int)StaticHolder082.GetStatusKind(StatusArgs) == EmbeddedData.GetInt(121384))
+                if ((int)StatusArgs.Status == EmbeddedData.GetInt(121384))
                 {
-                    SelfHolder0782.SetMessage(Owner.progressWindow, InstanceHolder0837.GetMessage(StatusArgs));
+                    SelfHolder0782.SetMessage(Owner.progressWindow, StatusArgs.Msg);
                     return;
                 }
-                bool isError = (int)StaticHolder082.GetStatusKind(StatusArgs) == EmbeddedData.GetInt(121388);
-                SingletonHolder293.AddMessage(Owner.progressWindow, InstanceHolder0837.GetMessage(StatusArgs), isError);
+                bool isError = (int)StatusArgs.Status == EmbeddedData.GetInt(121388);
+                if (isError) Owner.progressWindow.AddErrorMessage(StatusArgs.Msg); else Owner.progressWindow.AddMessage(StatusArgs.Msg);
             }
         }
 
@@ -102,9 +102,9 @@ namespace GarlaLio.Windows
             {
                 // Only targets of the matching entity kind are compared by id; any other target
                 // gives the fixed result.
-                if (InstanceHolder0873.Matches(InstanceHolder01311.GetTarget(info), SharedHolder0322.Entity))
+                if (InstanceHolder0873.Matches(info.TargetWpDoc, SharedHolder0322.Entity))
                 {
-                    return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(InstanceHolder01311.GetTarget(info)), SingletonHolder0242.GetRequiredGuid(owner.Document));
+                    return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(info.TargetWpDoc), SingletonHolder0242.GetRequiredGuid(owner.Document));
                 }
                 return EmbeddedData.GetInt(121404) != 0;
             }
@@ -117,7 +117,7 @@ namespace GarlaLio.Windows
 
             internal bool HasAnnualStatement(Mandant client)
             {
-                List<Jahresabschluss> statements = StaticHolder0324.GetAnnualStatements(client);
+                List<Jahresabschluss> statements = client.Jahresabschluesse;
                 // The predicate is created on first use and cached, so later calls reuse the same
                 // delegate.
                 if (statementPredicate == null)
@@ -179,23 +179,23 @@ namespace GarlaLio.Windows
                 // selection.
                 if (names != null)
                 {
-                    List<WpSoftDb> databases = Holder0683.CreateDatabaseList();
+                    List<WpSoftDb> databases = new List<WpSoftDb>();
                     int currentIndex = EmbeddedData.GetInt(121412);
                     int selectedIndex;
                     for (int i = EmbeddedData.GetInt(121416); i < InstanceHolder0563.GetCount(names); i += EmbeddedData.GetInt(121424))
                     {
                         string name = SingletonSlot135.GetItem(names, i);
-                        WpSoftDbType dbType = InternalHolder80.ParseDbType(name);
+                        WpSoftDbType dbType = (WpSoftDbType)Enum.Parse(typeof(WpSoftDbType), name);
                         try
                         {
-                            if (StaticHolder352.IsAllowedOn(dbType, Holder0103.GetCurrentContext().ServerDbType))
+                            if (dbType <= Holder0103.GetCurrentContext().ServerDbType)
                             {
                                 // A database is listed only when it is allowed on the current
                                 // server type and either the context is restricted and the type
                                 // equals one fixed type, or the context has full access.
-                                if (SingletonHolder493.IsRestricted(Holder0103.GetCurrentContext()) && StaticHolder0852.AreEqual(dbType, (WpSoftDbType)EmbeddedData.GetInt(121420)) || SelfHolder007.HasFullAccess(Holder0103.GetCurrentContext()))
+                                if (SingletonHolder493.IsRestricted(Holder0103.GetCurrentContext()) && dbType == (WpSoftDbType)EmbeddedData.GetInt(121420) || SelfHolder007.HasFullAccess(Holder0103.GetCurrentContext()))
                                 {
-                                    StaticHolder0543.Add(databases, StaticHolder872.CreateDatabase(dbType));
+                                    StaticHolder0543.Add(databases, new WpSoftDb(dbType));
                                     if (dbType.Equals(Holder0103.GetCurrentContext().ClientDbType))
                                     {
                                         // The remembered index is the position in the name list,
@@ -220,7 +220,7 @@ namespace GarlaLio.Windows
                     {
                         if (databases.All(DelegateCache.Instance.IsDatabaseType))
                         {
-                            StaticHolder0543.Add(databases, StaticHolder872.CreateDatabase((WpSoftDbType)EmbeddedData.GetInt(121428)));
+                            StaticHolder0543.Add(databases, new WpSoftDb((WpSoftDbType)EmbeddedData.GetInt(121428)));
                         }
                     }
                     SingletonHolder0923.SetItemsSource(window.sourceComboBox, databases);

@@ -24,16 +24,16 @@ namespace GarlaLio.Documents.Berichtskritik
         /// </summary>
         public override void InitPage()
         {
-            DpiHelper.Scale_Control(this);
+            base.InitPage();
 
             foreach (var cSynRadioCheckBox in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList())
             {
                 // Each option change updates the signature state at once rather than waiting for
-                // the refresh timer.
+                // the next result refresh.
                 cSynRadioCheckBox.ValueChanged += BerichtskritikRCB_ValueChanged;
             }
 
-            EventHelper.StartPageRefreshTimer(this);
+            RaiseResultChangedEvent();
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace GarlaLio.Documents.Berichtskritik
         {
             UpdateUI();
 
-            TextHelper.TemplateAusfuellen(this);
+            RaiseResultChangedEvent();
         }
 
         public bool IsVerzichtBerichtskritikNeeded
@@ -52,7 +52,7 @@ namespace GarlaLio.Documents.Berichtskritik
             {
                 // Until the checkboxes are initialized, both properties read the stored settings
                 // instead, where any nonzero value counts as chosen.
-                if (CheckBoxHelper.IsInitialized(this))
+                if (IsPageInitialized)
                 {
                     return WaiverCheckBox.Checked;
                 }
@@ -67,7 +67,7 @@ namespace GarlaLio.Documents.Berichtskritik
         {
             get
             {
-                if (CheckBoxHelper.IsInitialized(this))
+                if (IsPageInitialized)
                 {
                     return ExecutionCheckBox.Checked;
                 }
@@ -82,15 +82,15 @@ namespace GarlaLio.Documents.Berichtskritik
         {
             // Clear the signature's earlier warnings first, so a choice made since the last check
             // leaves no stale message.
-            WpDocSignature.Clear(SignatureControl);
+            SignatureControl.ClearOpenTasks();
             // Neither option chosen: the signature control shows a warning asking for a selection.
             if (ExecutionCheckBox.Checked == false && WaiverCheckBox.Checked == false)
             {
-                WpDocSignature.Set_Warning(SignatureControl, "Bitte treffen Sie eine Auswahl.");
+                SignatureControl.AddOpenTask("Bitte treffen Sie eine Auswahl.");
             }
 
             // The last argument is true only when BK_Art is 2.
-            return CheckAllControlsOnPageAreOK(this, SignatureControl, Settings.Default.BK_Art == 2);
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, SignatureControl, Settings.Default.BK_Art == 2);
         }
 
         private void BerichtskritikRCB_ValueChanged(object sender, System.Windows.RoutedEventArgs e)
@@ -101,7 +101,7 @@ namespace GarlaLio.Documents.Berichtskritik
         private void UpdateUI()
         {
             // The signature state follows the waiver option.
-            WpDocSignature.Update(SignatureControl, IsVerzichtBerichtskritikNeeded);
+            SignatureControl.CanBeFinished = IsVerzichtBerichtskritikNeeded;
         }
     }
 }

@@ -7,12 +7,28 @@ using GarlaLio.Helpers;
 
 namespace GarlaLio.Documents.Berichtskritik
 {
+    /// <summary>
+    /// Kind of the audited object; nothing sets these flags.
+    /// </summary>
+    internal static class DomainStatic
+    {
+        internal static class DataContext
+        {
+            internal static bool IstObjektAsbestkonzept { get; set; }
+
+            internal static bool IstObjektSanstoffkonzept { get; set; }
+        }
+    }
+
     public partial class DurchfuehrungBerichtskritikPage : WpBasicPage
     {
+        // Prüfung erforderlich (set by the main page, read by nothing)
+        public bool IsPruefungRequired { get; set; }
+
         public DurchfuehrungBerichtskritikPage()
         {
             this.InitializeComponent();
-            this.PageHost.ApplyConfiguration(this.PageConfiguration);
+            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.InstanceHolder1353.GetConfiguration(this));
         }
 
         public override void InitPage()
@@ -60,11 +76,11 @@ namespace GarlaLio.Documents.Berichtskritik
         public override bool CheckCanBeFinished()
         {
             // The signature content is cleared first so that only the messages from this pass are
-            // shown. Later SetContent calls can replace an earlier message.
-            DocumentSignature.ClearContent();
-            if (!IsInEditMode)
+            // shown. Each later message is added to the open tasks.
+            DocumentSignature.ClearOpenTasks();
+            if (!IsEnabled)
             {
-                DocumentSignature.SetContent(MessageStatic.MessagePageHidden);
+                DocumentSignature.AddOpenTask(MessageStatic.MessagePageHidden);
             }
             // Answering the criticism question is required only while its group is shown, which is
             // only in edit mode.
@@ -72,7 +88,7 @@ namespace GarlaLio.Documents.Berichtskritik
             {
                 if (!YesRadioCheckBox.IsChecked && !NoRadioCheckBox.IsChecked)
                 {
-                    DocumentSignature.SetContent(MessageStatic.MessageDonotCheckSingleRadioCheckBox);
+                    DocumentSignature.AddOpenTask(MessageStatic.MessageDonotCheckSingleRadioCheckBox);
                 }
             }
             if (CriticismGroupBox.Visibility == Visibility.Visible)
@@ -81,9 +97,9 @@ namespace GarlaLio.Documents.Berichtskritik
                 {
                     // An explanation is required only when criticism is answered with yes. Null or
                     // empty text blocks finishing the page.
-                    if (string.IsNullOrEmpty(ResultStatementBox.SynText))
+                    if (string.IsNullOrEmpty(ResultStatementBox.Text))
                     {
-                        DocumentSignature.SetContent(MessageStatic.MessageDonotDoesNotExplanatoryStatement);
+                        DocumentSignature.AddOpenTask(MessageStatic.MessageDonotDoesNotExplanatoryStatement);
                     }
                 }
             }
@@ -91,12 +107,12 @@ namespace GarlaLio.Documents.Berichtskritik
             {
                 if (!RejectedRadioCheckBox.IsChecked)
                 {
-                    DocumentSignature.SetContent(MessageStatic.MessageDonotDoesNotExplanatoryStatement);
+                    DocumentSignature.AddOpenTask(MessageStatic.MessageDonotDoesNotExplanatoryStatement);
                 }
             }
             // When the conclusion group is collapsed, that fact is passed on. This is the case
             // outside edit mode and while neither criticism option is chosen.
-            return this.CheckNextButtonEnableState(DocumentSignature, ConclusionGroupBox.Visibility == Visibility.Collapsed);
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, ConclusionGroupBox.Visibility == Visibility.Collapsed);
         }
 
         private void DurchfuehrungBerichtskritikRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -109,7 +125,7 @@ namespace GarlaLio.Documents.Berichtskritik
             // Every pass starts from the fully collapsed state, so only the branches below decide
             // what is shown and no box stays visible from an earlier choice.
             HideAllElements();
-            if (IsInEditMode)
+            if (IsEnabled)
             {
                 CriticismGroupBox.Visibility = Visibility.Visible;
                 ReportGroupBox.Visibility = Visibility.Visible;
@@ -168,7 +184,7 @@ namespace GarlaLio.Documents.Berichtskritik
             }
             // The signature area is refreshed after every visibility change, because the checks in
             // CheckCanBeFinished read the visibility values set above.
-            DocumentSignature.PageBecomesFinishedOrNot(this.CheckCanBeFinished());
+            DocumentSignature.CanBeFinished = this.CheckCanBeFinished();
         }
 
         private void ResultStatement_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)

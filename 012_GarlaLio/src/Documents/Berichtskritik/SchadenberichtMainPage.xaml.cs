@@ -20,7 +20,7 @@ namespace GarlaLio.Documents.Berichtskritik
             SubPagesContainer = tabControl;
             // Changes-page configuration is deferred to Loaded, when the page is part of the
             // visual tree.
-            this.Loaded += (sender, args) => ChangesPageConfig.Config(PageChanges, this, 0, 0);
+            this.Loaded += (sender, args) => PageChanges.Add(this, 0, 0);
         }
 
         public override bool HasCollapsibleAttachments
@@ -37,7 +37,7 @@ namespace GarlaLio.Documents.Berichtskritik
         /// </summary>
         public override void InitPage()
         {
-            ResetBerichtskritikActivity();
+            base.InitPage();
             CreatePageForTabsheet(berichtskritikTab, typeof(BerichtskritikPage), Berichtskritik_ResultChanged);
             CreatePageForTabsheet(verzichtTab, typeof(VerzichtBerichtskritikPage), VerzichtBerichtskritik_ResultChanged);
             CreatePageForTabsheet(durchfuehrungTab, typeof(DurchfuehrungBerichtskritikPage));
@@ -70,35 +70,35 @@ namespace GarlaLio.Documents.Berichtskritik
                 // The cast assumes this handler is only wired to a BerichtskritikPage. Any other
                 // sender throws InvalidCastException.
                 var tmp = (BerichtskritikPage)sender;
-                // IsDurchfuehrung is checked before IsVerzicht, so if both are set, the review run
+                // The review run need is checked before the waiver need, so if both are set, the review run
                 // wins and the waiver is switched off.
-                if (tmp.IsDurchfuehrung)
+                if (tmp.IsDurchfuehrungBerichtskritikNeeded)
                 {
                     durchfuehrungTab.IsEnabled = true;
-                    ub.IsPageEnabled = true;
+                    ub.IsEnabled = true;
                     verzichtTab.IsEnabled = false;
-                    ua.IsPageEnabled = false;
+                    ua.IsEnabled = false;
                     // A disabled waiver page must not demand a check, so its requirement is
                     // cleared together with disabling it.
                     ua.IsPruefungRequired = false;
                 }
-                else if (tmp.IsVerzicht)
+                else if (tmp.IsVerzichtBerichtskritikNeeded)
                 {
                     verzichtTab.IsEnabled = true;
-                    ua.IsPageEnabled = true;
+                    ua.IsEnabled = true;
                     durchfuehrungTab.IsEnabled = false;
-                    ub.IsPageEnabled = false;
+                    ub.IsEnabled = false;
                     ub.IsPruefungRequired = false;
                 }
                 else
                 {
                     verzichtTab.IsEnabled = false;
-                    ua.IsPageEnabled = false;
+                    ua.IsEnabled = false;
                     durchfuehrungTab.IsEnabled = false;
-                    ub.IsPageEnabled = false;
+                    ub.IsEnabled = false;
                 }
 
-                MainPageService.Instance.FocusContentInTab(this);
+                tabControl.Focus();
             }));
         }
 
@@ -122,23 +122,23 @@ namespace GarlaLio.Documents.Berichtskritik
                 // focused.
                 if (sender != null && sender is VerzichtBerichtskritikPage abc)
                 {
-                    // A waiver without SB opens the review run and makes its check mandatory.
+                    // A waiver page that needs the review run opens it and makes its check mandatory.
                     // Otherwise the review run is switched off, and its IsPruefungRequired keeps
                     // its previous value.
-                    if (abc.IsOhneSB)
+                    if (abc.IsDurchfuehrungBerichtskritikNeeded)
                     {
                         durchfuehrungTab.IsEnabled = true;
-                        ub.IsPageEnabled = true;
+                        ub.IsEnabled = true;
                         ub.IsPruefungRequired = true;
                     }
                     else
                     {
                         durchfuehrungTab.IsEnabled = false;
-                        ub.IsPageEnabled = false;
+                        ub.IsEnabled = false;
                     }
                 }
 
-                MainPageService.Instance.FocusContentInTab(this);
+                tabControl.Focus();
             }));
         }
     }

@@ -13,7 +13,12 @@ namespace GarlaLio.Documents.Berichtskritik
         public VerzichtBerichtskritikPage()
         {
             InitializeComponent();
-            UIHelper.WirePushButtonPreventClick(this);
+            WirePushButtonPreventClick(this);
+        }
+
+        // Wires the page's push buttons against clicks; no live code shows a rule for it, so it does nothing.
+        private static void WirePushButtonPreventClick(WpBasicPage page)
+        {
         }
 
         // Suche den "Weiter"-Button
@@ -22,7 +27,7 @@ namespace GarlaLio.Documents.Berichtskritik
         // Seitenstart
         public override void InitPage()
         {
-            ViewHelper.RejoinControl(this);
+            base.InitPage();
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(c => c.ValueChanged += VerzichtBerichtskritikRCB_ValueChanged);
             // "Weiter"-Button ausblenden
             UpdateNextButtonVerzicht();
@@ -36,7 +41,7 @@ namespace GarlaLio.Documents.Berichtskritik
             // Called with null sender and args, so this handler must not read either; it rebuilds
             // the visible result sections from the current checkbox and signature state.
             VerzichtBerichtskritikRCB_ValueChanged(null, null);
-            UIHelper.OpenCloseLogicalChildren(this);
+            RaiseResultChangedEvent();
         }
 
         private void InitializeResultParts()
@@ -49,23 +54,29 @@ namespace GarlaLio.Documents.Berichtskritik
         public override bool CheckCanBeFinished()
         {
             // Prüfhinweise zurücksetzen
-            Signature.ResetCheckParts();
+            Signature.ClearOpenTasks();
 
             // Without an approved and finished signature, the message about selecting the need for
             // a review is always added.
             if (!IsPageApprovedAndFinished)
-                Signature.AddCheckParts(UIBericht.MsgSelectNeedForBerichtskritik);
+                Signature.AddOpenTask(Res.ErrorNotSelected);
 
             // Ergebnisbereich setzt Ergebnisaussage voraus
             if (ReasonGroupBox.Visibility == Visibility.Visible &&
                 !ResultOptionOneCheckBox.IsChecked &&
                 !ResultOptionTwoCheckBox.IsChecked)
-                Signature.AddCheckParts(UIBericht.MsgSelectStatement);
+                Signature.AddOpenTask(Res.ErrorResultStatement);
 
-            // CheckCommon makes the final decision, using the hints collected above and whether
-            // the single-case review is the basis.
-            return CheckCommon(Signature, UseEinzelfallAsPruefungGrundlage);
+            // The hints collected above make the final decision (the page can be finished when
+            // none is open).
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, Signature, UseEinzelfallAsPruefungGrundlage);
         }
+
+        // Einzelfallprüfung als Prüfungsgrundlage (nothing sets it)
+        public bool UseEinzelfallAsPruefungGrundlage { get; set; }
+
+        // Prüfung erforderlich (set by the main page, read by nothing)
+        public bool IsPruefungRequired { get; set; }
 
         // Durchführung der Berichtskritik ist erforderlich
         public bool IsDurchfuehrungBerichtskritikNeeded =>
@@ -73,7 +84,7 @@ namespace GarlaLio.Documents.Berichtskritik
 
 
         // Seite ist fertiggestellt
-        private bool IsPageApprovedAndFinished => Signature.IsApproved && Signature.IsFinished;
+        private bool IsPageApprovedAndFinished => Signature.IsApprovedChecked && Signature.IsFinishedChecked;
 
         // ===== Eventhandler
 

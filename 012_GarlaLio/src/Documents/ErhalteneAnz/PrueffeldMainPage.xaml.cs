@@ -9,6 +9,7 @@ namespace GarlaLio.Documents.ErhalteneAnz {
         public PrueffeldMainPage()
         {
             InitializeComponent();
+            Holders.StaticHolder75.Attach(this, true);
             SubPagesContainer = MainTabControl;
         }
 

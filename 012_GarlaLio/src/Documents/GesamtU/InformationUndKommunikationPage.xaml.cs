@@ -13,7 +13,7 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
     public InformationUndKommunikationPage()
     {
         InitializeComponent();
-        PrintOptions.AddPrintOptionForCssVisibility(this, WpSoftHelper.GetCurrentReport().CssIsPresent);
+        Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.InstanceHolder1353.Create(this));
     }
 
     public override void InitPage()
@@ -21,20 +21,20 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
         InitializeComponent();
         UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList()
             .ForEach(scb => scb.ValueChanged += RiscCheckBox_ValueChanged);
-        EnableResultPanel();
-        contentGrid.DataContext = wpMainPageVM;
+        RaiseResultChangedEvent();
+        contentGrid.DataContext = WpDocument;
     }
 
     public override void RefreshResult()
     {
-        CreateResult();
+        CheckCanBeFinished();
         cbbPrueferInformiertUeberAmpelkategorie_ValueChanged();
-        EnableResultPanel();
+        RaiseResultChangedEvent();
     }
 
     private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
     {
-        CreateResult();
+        CheckCanBeFinished();
     }
 
     private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
@@ -52,19 +52,19 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
             UsedHoursActive(true);
         }
 
-        WpDocumentSignatureHelper.TryRefreshSignatureString(documentSignature, wpMainPageVM);
+        documentSignature.CanBeFinished = CheckCanBeFinished();
         
-        signatureSection.Visibility = wpMainPageVM.Result.OverAllDangerLevelId > 3 ? Visibility.Visible : Visibility.Hidden;
+        signatureSection.Visibility = IsEnabled ? Visibility.Visible : Visibility.Hidden;
     }
 
     private void UsedHoursActive(bool used)
     {
-        SetControlUsedHoursResult(used, statusTextTwo, statusTextOne);
+        statusTextTwo.Visibility = statusTextOne.Visibility = used ? Visibility.Visible : Visibility.Collapsed;
     }
 
     public override void SavePage()
     {
-        SavePage(EnumWpDocument.InformationUndKommunikation);
-        wpMainPageVM.Result.OnPropertyChanged(nameof(wpMainPageVM.Result.FremdeBetriebsstaetten));
+        Holders.InstanceHolder118.Invoke(this, "InformationUndKommunikation");
+        base.SavePage();
     }
 }

@@ -11,23 +11,23 @@ namespace GarlaLio.Documents.GesamtU
         public InhRisikoFinanzwirtschaftlicheInformationPage()
         {
             InitializeComponent();
-            OptionsGroupBox.Visibility = (this.HasLongTermAccess()) ? Visibility.Visible : Visibility.Collapsed;
+            OptionsGroupBox.Visibility = (this.IsEnabled) ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public override void InitPage()
         {
-            ((WpDocument) Document).Save();
+            base.InitPage();
 
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(checkBox => checkBox.ValueChanged += RiscCheckBox_ValueChanged);
-            WpSignatureHelper.ApplySignature(this);
-            ContentGrid.DataContext = Document;
+            RaiseResultChangedEvent();
+            ContentGrid.DataContext = WpDocument;
         }
 
         public override void RefreshResult()
         {
             cbPrueferEinverstanden_ValueChanged(null, null);
             UpdateHint();
-            ((WpDocument) Document).Save();
+            RaiseResultChangedEvent();
         }
 
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
@@ -54,8 +54,8 @@ namespace GarlaLio.Documents.GesamtU
                 ShowSave(true);
             }
 
-            WpSignatureHelper.SetPageSignature(SignatureControl, IsParentTemplate);
-            DetailsGroupBox.Visibility = (IsSoleProprietorship) ? Visibility.Visible : Visibility.Collapsed;
+            SignatureControl.CanBeFinished = CheckCanBeFinished();
+            DetailsGroupBox.Visibility = (IsEnabled) ? Visibility.Visible : Visibility.Collapsed;
         }
 
         /// <summary>
@@ -63,14 +63,14 @@ namespace GarlaLio.Documents.GesamtU
         /// </summary>
         private void ShowSave(bool showHint)
         {
-            this.ShowInMandatoryAreaWarning(showHint, ValidationTextBlock, ConsentTextBlock);
+            ValidationTextBlock.Visibility = ConsentTextBlock.Visibility = showHint ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public override void SavePage()
         {
-            ExportHelper.SetNestedBlockContentAsText(this, GesmapBookmarks.GesamtU.Risiko092_Finanzwirtschaftliche_Information);
+            Holders.InstanceHolder118.Invoke(this, "Risiko092_Finanzwirtschaftliche_Information");
 
-            ((WpDocument) Document).Save();
+            base.SavePage();
         }
     }
 }

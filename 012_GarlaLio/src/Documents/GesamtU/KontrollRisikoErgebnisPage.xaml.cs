@@ -2,7 +2,6 @@ using System.Linq;
 using System.Windows;
 using Holders;
 using MinoTia;
-using WpCore.Base;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 
@@ -36,17 +35,17 @@ namespace GarlaLio.Documents.GesamtU
 
         private void RadioCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            InstanceHolder1367.Run(this, this);
+            Holder0764.GetPageValue(this);
         }
 
-        protected override void CalculateRisc()
+        protected void CalculateRisc()
         {
             Holder0334.Apply(this, StringPool.ReadPackedString(243779), RiskLevelTextBlock, RiskResultTextBlock);
         }
 
         public override bool CheckCanBeFinished()
         {
-            var signature = Holder0034.GetSignature(this);
+            var signature = SignatureControl;
             InstanceHolder0955.ResetSignature(signature);
             if (!StaticHolder1117.Matches(InstanceHolder0865.GetText(FirstValueTextBlock), StringPool.ReadPackedString(227288))
                 || !StaticHolder1117.Matches(InstanceHolder0865.GetText(SecondValueTextBlock), StringPool.ReadPackedString(227288))
@@ -69,20 +68,20 @@ namespace GarlaLio.Documents.GesamtU
             SetBasisDaten();
 
             CalculateRisc();
-            InstanceHolder1367.Run(this, this);
+            Holder0764.GetPageValue(this);
             var riskValue = DeterminTrueRiskValues();
 
-            SingletonHolder0923.Apply(ResultGrid, SingletonHolder57.Get(this));
+            SingletonHolder0923.Apply(ResultGrid, WpDocument);
             TokenHolder.Deactivate(this);
         }
 
         private void SetBasisDaten()
         {
-            SingletonHolder422.SetText(FirstValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343738)));
-            SingletonHolder422.SetText(ThirdValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343803)));
-            SingletonHolder422.SetText(FourthValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343860)));
-            SingletonHolder422.SetText(SecondValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343911)));
-            SingletonHolder422.SetText(FifthValueTextBlock, DefaultHolder103.Lookup(this, StringPool.ReadPackedString(343968)));
+            SingletonHolder422.SetText(FirstValueTextBlock, Result.Find(StringPool.ReadPackedString(343738))?.ControlValue);
+            SingletonHolder422.SetText(ThirdValueTextBlock, Result.Find(StringPool.ReadPackedString(343803))?.ControlValue);
+            SingletonHolder422.SetText(FourthValueTextBlock, Result.Find(StringPool.ReadPackedString(343860))?.ControlValue);
+            SingletonHolder422.SetText(SecondValueTextBlock, Result.Find(StringPool.ReadPackedString(343911))?.ControlValue);
+            SingletonHolder422.SetText(FifthValueTextBlock, Result.Find(StringPool.ReadPackedString(343968))?.ControlValue);
         }
 
         private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
@@ -100,7 +99,7 @@ namespace GarlaLio.Documents.GesamtU
                 if (pruefCtrl is not null)
                 {
                     Visib(EmbeddedData.ReadInt32(78348) != 0);
-                    var pruefErgebnis = SingletonHolder051.GetValue(pruefCtrl);
+                    var pruefErgebnis = pruefCtrl.Tag;
                     if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(341317)))
                     {
                         result = EmbeddedData.ReadDouble(78352);
@@ -120,19 +119,19 @@ namespace GarlaLio.Documents.GesamtU
                 }
                 else
                 {
-                    result = Newel2.Parse(InstanceHolder0865.GetText(RiskResultTextBlock));
+                    result = System.Convert.ToDouble(InstanceHolder0865.GetText(RiskResultTextBlock));
                 }
             }
             else
             {
-                result = Newel2.Parse(InstanceHolder0865.GetText(RiskResultTextBlock));
+                result = System.Convert.ToDouble(InstanceHolder0865.GetText(RiskResultTextBlock));
             }
             return result;
         }
 
         private void Visib(bool isVisib)
         {
-            SingletonHolder1236.Apply(this, isVisib, RiskLevelTextBlock, RiskResultTextBlock);
+            RiskLevelTextBlock.Visibility = RiskResultTextBlock.Visibility = isVisib ? Visibility.Visible : Visibility.Collapsed;
         }
     }
 }

@@ -19,25 +19,25 @@ namespace GarlaLio.Documents.GesamtU
 
         public override void InitPage()
         {
-            SingletonHolder1033.Initialize(this);
+            base.InitPage();
 
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(RisiklyChildIfNecessary);
 
             TokenHolder.Activate(this);
 
-            SingletonHolder0923.Invoke(ContentGrid, SingletonHolder57.Invoke(this));
+            SingletonHolder0923.Invoke(ContentGrid, WpDocument);
         }
 
         public override void RefreshResult()
         {
-            Holder011.Invoke(this);
+            Holder0764.GetPageValue(this);
             cbPrueferEinverstanden_Changed();
             TokenHolder.Deactivate(this);
         }
 
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            Holder011.Invoke(this);
+            Holder0764.GetPageValue(this);
         }
 
         private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
@@ -57,19 +57,19 @@ namespace GarlaLio.Documents.GesamtU
 
 
             GridStore.SetSignatureValue(SignatureControl, Holder0764.GetPageValue(this));
-            DetailsGroupBox.SetVisibility(!ReadOnly ? Visibility.Visible : Visibility.Collapsed);
+            DetailsGroupBox.SetVisibility(IsEnabled ? Visibility.Visible : Visibility.Collapsed);
         }
 
         private void SetNachtraegliche(bool visible)
         {
-            SingletonHolder1236.Invoke(this, visible, ResultTextBlock, StatusTextBlock);
+            ResultTextBlock.Visibility = StatusTextBlock.Visibility = visible ? Visibility.Visible : Visibility.Collapsed;
         }
 
 
         public override void SavePage()
         {
             InstanceHolder118.Invoke(this, StringPool.ReadPackedString(341264));
-            TreeNavigator.Invoke(this);
+            base.SavePage();
         }
 
         private void RisiklyChildIfNecessary(SynRadioCheckBox checkBox)

@@ -40,13 +40,11 @@ namespace GarlaLio.Documents.GezKapital
 
         public override void InitPage()
         {
-            CheckStoragePath();
-            var db = new WpSoftDatabase(SoftConfig.GetDataAccessLayer(SoftConfig.GetMandanten().Id));
+            base.InitPage();
+            var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
-                var mandant = SoftConfig.Mandant;
-
-                db.InitVorabEinschaetzungZusatzhinweiseForPage(this, mandant);
+                var mandant = WpSingleton.Instance.CurrentMandant;
 
                 if (mandant.IsMitZwei != null && (bool)mandant.IsMitZwei)
                 {

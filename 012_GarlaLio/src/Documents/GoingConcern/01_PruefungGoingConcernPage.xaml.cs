@@ -17,7 +17,7 @@ namespace GarlaLio.Documents.GoingConcern
         public PruefungGoingConcernPage()
         {
             InitializeComponent();
-            ApplyConfiguration(GetPageHost(), GetPageConfiguration());
+            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.InstanceHolder1353.GetConfiguration(this));
 
             fill_PruefungsSchritte();
         }
@@ -72,14 +72,14 @@ namespace GarlaLio.Documents.GoingConcern
 
         /// <summary>
         /// Warnings are only highlighted here and do not block by themselves; whether the page can
-        /// be finished is decided by the matching document type's CanBeFinished.
+        /// be finished is decided by the open tasks the signature collects.
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            DocumentSignature.CheckCanBeFinished();
+            DocumentSignature.ClearOpenTasks();
             if (!AnsweredFirstStep(this))
             {
-                DocumentSignature.SetWarnHighlighting(Default.PleaseEnterForm);
+                DocumentSignature.AddOpenTask(Res.ErrorNotSelected);
             }
             // The second step is incomplete when neither Yes nor No is checked, or when Maybe,
             // Option5 or Option7 is chosen without one of its two follow-up answers.
@@ -92,10 +92,32 @@ namespace GarlaLio.Documents.GoingConcern
                     )
                 )
             {
-                DocumentSignature.SetWarnHighlighting(Default.PleaseCompleteSecondStep);
+                DocumentSignature.AddOpenTask(Res.ErrorResultStatement);
             }
 
-            return Document.GetMatchingType(this).CanBeFinished(this, DocumentSignature, true);
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, true);
+        }
+
+        /// <summary>
+        /// The first step (the audit steps) counts as answered once every step box is ticked.
+        /// </summary>
+        private static bool AnsweredFirstStep(PruefungGoingConcernPage page)
+        {
+            return page.PrimaryCheckBox.IsChecked && page.SecondaryCheckBox.IsChecked && page.TertiaryCheckBox.IsChecked
+                && page.FourthCheckBox.IsChecked && page.FifthCheckBox.IsChecked;
+        }
+
+        /// <summary>
+        /// The second step counts as answered when the result shows none of the gaps CheckCanBeFinished
+        /// reports for it.
+        /// </summary>
+        private static bool AnsweredSecondStep(PruefungGoingConcernPage page)
+        {
+            return page.MainGroupBox.Visibility == Visibility.Visible &&
+                (page.ResultYesCheckBox.IsChecked || page.ResultNoCheckBox.IsChecked) &&
+                !(page.ResultMaybeCheckBox.IsChecked && page.FollowUpOneCheckBox.IsChecked == false && page.FollowUpTwoCheckBox.IsChecked == false) &&
+                !(page.ResultOption5CheckBox.IsChecked && page.FollowUpThreeCheckBox.IsChecked == false && page.FollowUpFourCheckBox.IsChecked == false) &&
+                !(page.ResultOption7CheckBox.IsChecked && page.ReviewOneCheckBox.IsChecked == false && page.ReviewTwoCheckBox.IsChecked == false);
         }
 
         private void PruefungRCB_ValueChanged(object sender, RoutedEventArgs e)

@@ -17,7 +17,7 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
 
         public override void InitPage()
         {
-            InitResult();
+            base.InitPage();
 
             this.UpdateLayout();
 
@@ -56,8 +56,8 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
             this.DetailRichTextBox.Visibility               =   YesCheckBox.IsChecked               ? Visibility.Visible : Visibility.Collapsed;
 
 
-            // The exemption options and result stay hidden until DummyErgebnis accepts the page.
-            if (DummyErgebnis.CheckCanBeFinished(this))
+            // The exemption options and result stay hidden until an answer is chosen on the page.
+            if (Holders.NotificationPump.IsDocumentEditable(this))
             {
                 ExemptionGroupBox.Visibility = Visibility.Visible;
                 // The reason box shows only while the third option is checked.
@@ -69,7 +69,7 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
                 UpdateUIVisibility();
             }
 
-            Signature.SetCanBeFinished(CheckCanBeFinished());
+            Signature.CanBeFinished = CheckCanBeFinished();
         }
 
 
@@ -77,11 +77,11 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
         {
             // Clear earlier errors first; each call rebuilds the whole list, so errors never pile
             // up across calls.
-            Signature.ResetErrors();
+            Signature.ClearOpenTasks();
 
-            if (!DummyErgebnis.CheckCanBeFinished(this))
+            if (!Holders.NotificationPump.IsDocumentEditable(this))
             {
-                Signature.AddErrorText(DummyErgebnis.BadText());
+                Signature.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
             }
 
             // Option errors count only while the exemption box is visible. CheckCheckBoxes sets
@@ -91,7 +91,7 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
 
                 if (!FirstOptionCheckBox.IsChecked && !SecondOptionCheckBox.IsChecked && !ThirdOptionCheckBox.IsChecked)
                 {
-                    Signature.AddErrorText(Translator.Translate(171717));
+                    Signature.AddOpenTask(Holders.StringPool.ReadPackedString(171717));
                 }
             }
 
@@ -99,11 +99,11 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
             {
                 if (ThirdOptionCheckBox.IsChecked && ResultReasonTextBox.HasText)
                 {
-                    Signature.AddErrorText(Translator.Translate(242707));
+                    Signature.AddOpenTask(Holders.StringPool.ReadPackedString(242707));
                 }
             }
 
-            return CanBeFinished(Signature, true);        
+            return !Signature.HasOpenTasks;        
         }
 
         /// <summary>

@@ -15,13 +15,5 @@ namespace GarlaLio.Documents.Helpers
         {
             InitializeComponent( );
         }
-
-        /// <summary>
-        /// Passes false to Init1 for this memo panel; the panel has no state of its own to keep.
-        /// </summary>
-        public void SetVisibilityFreieGroupBoxes()
-        {
-            Init1( this, false);
-        }
     }  // end of public partial class AbschlussMemoFreifelder
 }

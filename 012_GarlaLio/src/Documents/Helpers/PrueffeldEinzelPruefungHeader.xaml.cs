@@ -2,6 +2,7 @@ using MinoTia;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
+using static Holders.TextTable;
 
 namespace GarlaLio.Documents.Helpers
 {

@@ -23,7 +23,7 @@ public partial class ZMRefreshButton : UserControl
     {
         if (this.IsEnabled == false)
         {
-            if (BaseOrderFactory.CurrentInstance is not null)
+            if (WpSingleton.Instance.CurrentJahresabschluss is not null)
             {
                 this.Visibility = Visibility.Collapsed;
             }
@@ -38,16 +38,16 @@ public partial class ZMRefreshButton : UserControl
     {
         if (RefreshClicked is not null)
         {
-            if (BaseOrderFactory.CurrentInstance is not null)
+            if (WpSingleton.Instance.CurrentJahresabschluss is not null)
             {
                 CalculatedValue ioStatusValue =
-                    BaseOrderFactory.CurrentInstance.CalculatedValues.GetCalculatedValue((int)CalculationMethods.KeyValues.IstOrdnung)!;
+                    WpSingleton.Instance.CurrentJahresabschluss.GetCalculatedValue((int)CalculationMethods.KeyValues.IstOrdnung)!;
 
-                if (ioStatusValue.ResultValue != null)
+                if (ioStatusValue != null)
                 {
                     // A status value of 2 or more shows a message and skips the refresh; a missing
                     // value lets the refresh proceed.
-                    if (float.Parse(ioStatusValue.ResultValue) >= 2)
+                    if (ioStatusValue.Value >= 2)
                     {
                         SynMessageBoxResult result = SynMessageBox.Show("Das Auftragsobjekt hat nicht mehr in den 'Status: WP' gewechselt. Dies wird in der nächsten Version überarbeitet.", "Auftragsobjektstatus aktualisieren", MessageBoxButton.OK, SynMessageBoxIcons.Information);
 
@@ -61,4 +61,15 @@ public partial class ZMRefreshButton : UserControl
     }
 
     public delegate void EventHandler(object sender, EventArgs e);
+
+    /// <summary>
+    /// Keys of the year's calculated values the button reads.
+    /// </summary>
+    private static class CalculationMethods
+    {
+        public enum KeyValues
+        {
+            IstOrdnung
+        }
+    }
 }

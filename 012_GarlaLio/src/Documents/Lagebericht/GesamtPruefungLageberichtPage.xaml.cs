@@ -23,13 +23,13 @@ namespace GarlaLio.Documents.Lagebericht
             if (Holders.SingletonHolder493.Check(Holders.Holder0103.GetCurrentContext()))
             {
                 Holders.SingletonHolder422.SetText(HeaderTextBlock, Holders.StringPool.ReadPackedString(320904));
-                Holders.SingletonHolder136.SetCaption(ResultOptionOne, Holders.StringPool.ReadPackedString(320991));
-                Holders.SingletonHolder136.SetCaption(ResultOptionThree, Holders.StringPool.ReadPackedString(321030));
+                ResultOptionOne.Caption = Holders.StringPool.ReadPackedString(320991);
+                ResultOptionThree.Caption = Holders.StringPool.ReadPackedString(321030);
             }
-            Holders.SingletonHolder1033.Initialize(this);
+            base.InitPage();
             // Every SynRadioCheckBox on the page re-runs ShowHideControls on change, keeping
             // visibility and the signature value in step with the selection.
-            Holders.StaticHolder08.ForEachCheckBox(UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList(), (cb) => Holders.Nave.AddValueChangedHandler(cb, new RoutedPropertyChangedEventHandler<bool>(PruefungLageberichRCB_ValueChanged)));
+            UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach((cb) => Holders.Nave.AddValueChangedHandler(cb, new RoutedPropertyChangedEventHandler<bool>(PruefungLageberichRCB_ValueChanged)));
             Holders.TokenHolder.Activate(this);
         }
 

@@ -36,7 +36,7 @@ public partial class KontrollRisikoPage : KontrollRisikoBasicPage
                                                         x.WpDefaultDocumentId == WpDefaultDocumentGuid.RueckstellungenFuerPensionen);
             if (document != null)
             {
-                isWpD = document.Value;
+                isWpD = document.IsChecked;
             }
         }
 

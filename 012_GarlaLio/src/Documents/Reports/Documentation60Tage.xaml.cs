@@ -36,7 +36,7 @@ public partial class Documentation60Tage : WpBasicPageWrapper
 	public void PopulateTable()
 	{
 		List<DocumentVersion> list = new List<DocumentVersion>();
-		using (WpSoftDatabase wpSoftDB = new WpSoftDatabase(GarlaLio.Models.Utils.DB.GetDataConnection()))
+		using (WpSoftDatabase wpSoftDB = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 		{
 			// Only versions with a ParentId are listed, since each row must have a replaced
 			// version for the "Alte Version" button. Parent is loaded eagerly because the row
@@ -60,7 +60,7 @@ public partial class Documentation60Tage : WpBasicPageWrapper
 			// instance.
 			if (openNewPdf == null)
 			{
-				openNewPdf = new ActionCommand<DocumentVersion>(delegate(DocumentVersion dv)
+				openNewPdf = new GarlaLio.Commands.DelegateCommand<DocumentVersion>(delegate(DocumentVersion dv)
 				{
 					LoadPdfX(dv, true);
 				});
@@ -75,7 +75,7 @@ public partial class Documentation60Tage : WpBasicPageWrapper
 		{
 			if (openOldPdf == null)
 			{
-				openOldPdf = new ActionCommand<DocumentVersion>(delegate(DocumentVersion dv)
+				openOldPdf = new GarlaLio.Commands.DelegateCommand<DocumentVersion>(delegate(DocumentVersion dv)
 				{
 					LoadPdfX(dv, false);
 				});
@@ -102,7 +102,7 @@ public partial class Documentation60Tage : WpBasicPageWrapper
 		try
 		{
 			isLoading = true;
-			using (WpSoftDatabase dB = new WpSoftDatabase(GarlaLio.Models.Utils.DB.GetDataConnection()))
+			using (WpSoftDatabase dB = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
 			{
 				DocumentVersion docVers = (from e in dB.DocumentVersions.LoadWith((DocumentVersion e) => e.Parent)
 					where e.Id == docVersion.Id
@@ -121,7 +121,7 @@ public partial class Documentation60Tage : WpBasicPageWrapper
 						docVers = docVers.Parent;
 					}
 					WpPrinter wpPrinter = new WpPrinter();
-					List<string> listFixed = wpPrinter.PrintSingle(docVers);
+					List<string> listFixed = wpPrinter.PrintDocumentVersion(docVers);
 					return;
 				}
 			}

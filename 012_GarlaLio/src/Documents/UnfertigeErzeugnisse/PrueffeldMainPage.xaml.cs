@@ -14,7 +14,7 @@ namespace GarlaLio.Documents.UnfertigeErzeugnisse {
 
             /* InitializeComponent() muss hier vorher aufgerufen werden, da eine Variable gelesen wird, die 
            * ausschließlich in der Initialisierung des UserControls gesetzt werden kann */
-            SetAreaText(ExtraInit);
+            SubPagesContainer = MainTabControl;
 
         }
 

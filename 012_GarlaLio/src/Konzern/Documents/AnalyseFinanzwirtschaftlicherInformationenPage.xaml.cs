@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using MinoTia;
 using GarlaLio.Documents.GesamtU;
+using GarlaLio.Documents;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -20,6 +21,14 @@ namespace GarlaLio.Konzern.Documents
             HideCreateNotPrepared = true;
         }
 
+        /// <summary>Hides the "not prepared" creation option; read by nothing else in this build.</summary>
+        public bool HideCreateNotPrepared { get; set; }
+
+        private void Cb_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            UpdateVisibility();
+        }
+
         public override void InitPage()
         {
             InitializeComponent();
@@ -32,9 +41,9 @@ namespace GarlaLio.Konzern.Documents
             }
 
             // Outside edit mode the whole content is read-only, not just the signature.
-            ContentGrid.IsEnabled = IsEditMode();
+            ContentGrid.IsEnabled = IsEnabled;
 
-            UpdateSignatureValidation();
+            SignatureControl.RefreshMembers();
         }
 
         protected override void UpdateVisibility()
@@ -52,15 +61,15 @@ namespace GarlaLio.Konzern.Documents
                 NegativeGroupBox.Visibility = Visibility.Visible;
             }
 
-            SignatureControl.IsEnabled = IsEditMode();
+            SignatureControl.IsEnabled = IsEnabled;
         }
 
         public override void SavePage()
         {
-            SetDocumentProperty(PropertyNames.ERGEBNIS, this.GetRadioButtonGroupValue("GroupOption1"));
+            base.SavePage();
             
             // Dialog für vom Konzern geplante Dokumente nicht anzeigen
-            if (DocumentManager.CurrentDoc is ConcernDocument)
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
                 // Only documents of type ConcernDocument hide the add-dialog button; other
                 // document types keep it.
@@ -70,7 +79,7 @@ namespace GarlaLio.Konzern.Documents
 
         private void SetVisibilityOfDialogButton()
         {
-            Button button = this.FindParent<WpGesamtUDocument>().DialogAdd;
+            Button button = UIHelper.TryFindParent<WpGesamtUBasicPage>(this)?.FindName("DialogAdd") as Button;
             
             if (button == null) return;
             
@@ -83,7 +92,7 @@ namespace GarlaLio.Konzern.Documents
         /// </summary>
         private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
         {
-            UpdateSignatureValidation();
+            SignatureControl.RefreshMembers();
         }
     }
 }

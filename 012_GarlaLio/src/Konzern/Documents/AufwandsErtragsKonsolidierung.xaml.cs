@@ -15,9 +15,10 @@ namespace GarlaLio.Konzern.Documents
       public AufwandsErtragsKonsolidierungPage() : base()
       {
          InitializeComponent();
-         // Upper-case entry for regulated text boxes follows the report country's setting.
-         SynRegulatedTextBox.SetForceUpperCaseText( this, Config.CountryOfReport.Uppercase );
       }
+
+      /// <summary>The page belongs to a group report; nothing sets it, so it is false.</summary>
+      public bool Is_GroupReport { get; set; }
 
       protected override bool ShowConsolidationImpacts => true;
 
@@ -39,12 +40,12 @@ namespace GarlaLio.Konzern.Documents
                cb.ValueChanged += Cb_ValueChanged;
             }
          }
-         SignatureWidget.Init( this );
+         UpdateVisibility();
       }
 
       protected override void UpdateVisibility()
       {
-         BaseUpdateVisibility( ImpactPanel );
+         ImpactPanel.Visibility = ShowConsolidationImpacts.ToVisibility();
          // In a group report the result group replaces the placeholder panel; otherwise only the
          // placeholder shows and signing is disabled.
          SecondaryPanel.Visibility = Is_GroupReport ? 
@@ -64,7 +65,7 @@ namespace GarlaLio.Konzern.Documents
 
       public override bool CheckCanBeFinished()
       {
-         bool result = BaseCheckCanBeFinished();
+         bool result = base.CheckCanBeFinished();
          if ( Is_GroupReport )
          {
             // A result must be chosen only when consolidation was answered yes. With neither
@@ -72,11 +73,11 @@ namespace GarlaLio.Konzern.Documents
             if ( ConsolidationYesRadio.IsChecked == true && 
                ( ResultYesRadio.IsChecked == false && ResultNoRadio.IsChecked == false ) )
             {
-               SignatureControl.SetDocumentResult( Documents.DocumentResult.Incomplete );
+               SignatureControl.AddOpenTask( Res.ErrorNotSelected );
             }
          }
          // Whether the page can be finished is decided by the signatures on SignatureControl.
-         return HasSignatures( SignatureControl );
+         return !SignatureControl.HasOpenTasks;
       }
    }
 }

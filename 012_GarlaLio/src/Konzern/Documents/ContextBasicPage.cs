@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using log4net;
@@ -59,10 +60,31 @@ namespace GarlaLio.Konzern.Documents
          }
       }
 
+      /// <summary>
+      /// The main page re-evaluates the following pages when this page's relevance changes; nothing sets it, so it is false.
+      /// </summary>
+      public bool RefreshOnRelevanzChanged { get; set; }
+
       #endregion
 
 
       #region Methoden
+
+      /// <summary>
+      /// True when every sub page of this page is initialized.
+      /// </summary>
+      public bool AllPagesAvailable() => Pages.All(p => p.IsInitialized);
+
+      /// <summary>
+      /// Reloads the result of every sub page.
+      /// </summary>
+      public void RefreshAllSubPages()
+      {
+         foreach (WpBasicPage page in Pages)
+         {
+            page.RefreshResult(true);
+         }
+      }
 
       /// <summary>
       /// Von der abgeleiteten Klasse aufzurufende Initialisierung.

@@ -62,7 +62,7 @@ public class ContextMainBasicPage : WpBasicPage
                   page.IsRelevanz = rz;
                   TabItem tabItem = this.GetTabItemByPage(page);
                   if (tabItem is not null) tabItem.IsEnabled = rz;
-                  if (page is EigenschaftenTeilbereichsprueferPage tpage)
+                  if (page is TbGepruefteTeilbereiche.EigenschaftenTeilbereichsprueferPage tpage)
                   {
                     if (!tpage.AllPagesAvailable())
                     {
@@ -107,7 +107,7 @@ public class ContextMainBasicPage : WpBasicPage
   protected void OnSubPageResultChanged(object sender, RoutedEventArgs e)
   {
     logger.Debug("Enter OnSubPageResultChanged: " + (this is null ? "Null" : this.ToString()));
-    EigenschaftenTeilbereichsprueferPage subPage = sender as EigenschaftenTeilbereichsprueferPage;
+    TbGepruefteTeilbereiche.EigenschaftenTeilbereichsprueferPage subPage = sender as TbGepruefteTeilbereiche.EigenschaftenTeilbereichsprueferPage;
     if (subPage is not null && !this.AllPagesAvailable())
     {
       Action applyPageRelevanz = () =>
@@ -186,6 +186,6 @@ public class ContextMainBasicPage : WpBasicPage
     {
        page.SavePage();
     }
-    this.RefreshTeilbereichsSummen();
+    this.RefreshResult(true);
   }
 }

@@ -5,6 +5,7 @@ using GarlaLio.Documents.Helpers;
 using MinoTia;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using Newtonsoft.Json.Linq;
+using GarlaLio.Konzern.Helpers;
 
 namespace GarlaLio.Konzern.Documents {
     /// <summary>
@@ -16,16 +17,17 @@ namespace GarlaLio.Konzern.Documents {
 
         public EinheitlichkeitBilanzierungBewertungPage() {
             InitializeComponent();
-
-            linkGrid.SetVisibility(!ProjectManager.CyterixMitarbeiterLicense);
         }
 
         #endregion
 
+        /// <summary>The alternative treatment is selected; nothing sets it, so it is false.</summary>
+        public bool IsSelected { get; set; }
+
 
         #region base Implementierung
 
-        protected override bool ShowConsolidationImpacts => StateManager.UseConsolidationStates;
+        protected override bool ShowConsolidationImpacts => Config.KonzernSimpleConsolidatedValues == false;
 
 
         protected override string RelevantConsolidationStep => "Einheitlichkeit der Bilanzierung und Bewertung";
@@ -36,31 +38,31 @@ namespace GarlaLio.Konzern.Documents {
         #region Methoden
 
         public override void InitPage() {
-            SetSetFlags();
+            base.InitPage();
 
             foreach (var r in this.FindLogicalChildren<SynRadioCheckBox>()) {
                 r.ValueChanged += Cb_ValueChanged;
             }
 
-            SetControlsWithFlags();
+            UpdateVisibility();
 
-            OnReadyForAction();
+            RaiseResultChangedEvent();
         }
 
 
         protected override void DisabledSynGroupBoxBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e) {
             base.DisabledSynGroupBoxBorder_PreviewMouseDown(sender, e);
 
-            SynMessageBoxController.Show(
-               caption: "Konsolidierung muss ergänzt werden",
-               message: "Wird z.B. durch die fehlende Prüfung der IFRS 16-Kennzeichen in einer entsprechenden Konzernbilanzierungsrichtlinie begründet.",
+            SynMessageBox.Show(
+               title: "Konsolidierung muss ergänzt werden",
+               text: "Wird z.B. durch die fehlende Prüfung der IFRS 16-Kennzeichen in einer entsprechenden Konzernbilanzierungsrichtlinie begründet.",
                buttons: SynMessageBoxButtons.OK,
                icon: SynMessageBoxIcons.Information);
         }
 
 
         protected override void UpdateVisibility() {
-            OptionsStackPanel.Clear();
+            OptionsStackPanel.UpdateLayout();
 
             if (IsSelected) {
                 AlternativeGroupBox.Visibility = Visibility.Visible;
@@ -71,21 +73,21 @@ namespace GarlaLio.Konzern.Documents {
                 ResultPlaceholder.Visibility = Visibility.Visible;
             }
 
-            SignatureControl.Init((this.GetDocument()));
+            SignatureControl.RefreshMembers();
         }
 
 
         public override bool CheckCanBeFinished() {
             var eingabefehler = base.CheckCanBeFinished();
             if (IsSelected) {
-                if ((ValuationChangeNoCheckBox.IsChecked.IsTrue() || ValuationChangeYesCheckBox.IsChecked.IsTrue())
+                if ((ValuationChangeNoCheckBox.IsChecked || ValuationChangeYesCheckBox.IsChecked)
                      &&
-                     !(AlternativeYesCheckBox.IsChecked.IsTrue() || AlternativeNoCheckBox.IsChecked.IsTrue())) {
+                     !(AlternativeYesCheckBox.IsChecked || AlternativeNoCheckBox.IsChecked)) {
                     SignatureControl.CanBeFinished = false;
                 }
             }
 
-            return CanBeFinished(SignatureControl, eingabefehler);
+            return eingabefehler && SignatureControl.CanBeFinished;
         }
 
 

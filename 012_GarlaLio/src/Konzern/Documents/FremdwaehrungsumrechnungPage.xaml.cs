@@ -3,6 +3,8 @@ using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Controls;
 using GarlaLio.Models.Entities;
+using GarlaLio.Konzern.Models.Constants;
+using GarlaLio.WpSettings;
 
 
 namespace GarlaLio.Konzern.Documents
@@ -16,8 +18,13 @@ namespace GarlaLio.Konzern.Documents
         public FremdwaehrungsumrechnungPage()
         {
             InitializeComponent();
-            DoubleBufferedComboBox.Apply(this); // Macht die ComboBoxen mit Scrollen flüssig
         }
+
+        /// <summary>Setting key of the decentralised-translation flag (document setting of this page).</summary>
+        private const string CONS_S08_P02_DEZERNTRALISIERT_FLAG = "CONS_S08_P02_DEZERNTRALISIERT_FLAG";
+
+        /// <summary>The page runs in custodian mode; nothing sets it, so it is false.</summary>
+        public bool IsInCustodianMode { get; set; }
 
         #region Overrides von Properties
 
@@ -29,7 +36,7 @@ namespace GarlaLio.Konzern.Documents
 
         protected override string RelevantConsolidationStep
         {
-            get { return "" + CS.Step08FxCurrencyTranslation; }
+            get { return "" + ConsolidationSteps.FremdwaehrungsUmrechnung; }
         }
 
         #endregion
@@ -47,7 +54,7 @@ namespace GarlaLio.Konzern.Documents
         protected override void UpdateVisibility()
         {
             ExchangeOptionsPanel.Visibility = Visibility.Visible;
-            if (IsInCustodianMode())
+            if (IsInCustodianMode)
             {
                 SecondaryGroupBox.Visibility = Visibility.Visible;
                 DummyResultView.Visibility = Visibility.Hidden;
@@ -57,34 +64,34 @@ namespace GarlaLio.Konzern.Documents
                 SecondaryGroupBox.Visibility = Visibility.Hidden;
                 DummyResultView.Visibility = Visibility.Visible;
             }
-            SignatureControl.RefreshSignatures();
+            SignatureControl.RefreshMembers();
         }
 
         public override bool CheckCanBeFinished()
         {
             bool result = base.CheckCanBeFinished();  // Keine Fehlermeldungen ausgeben
 
-            if (IsInCustodianMode())
+            if (IsInCustodianMode)
             {
                 if (ConvertAtPostingDateCheck.Value) // Wurden "Postenänderungen" angehakt?
                 {
                     if (!SecondaryOptionACheck.Value && !SecondaryOptionBCheck.Value) // und keiner der Änderungsparameter (Variante I und III)?
                     {
-                        SignatureControl.AddInfoMessage(Tools.LF0415_WARN_POSTENAENDERUNG); // So lautet auch die Meldung
+                        SignatureControl.AddOpenTask(StringsKo.WarnPostenaenderung); // So lautet auch die Meldung
                     }
                 }
             }
 
-            return CheckCanBeFinished(SignatureControl, SHOW_MESSAGES);
+            return !SignatureControl.HasOpenTasks;
         }
 
         private void SaveHauptquellen()
         {
-            var wps = WpSettingsManager.Create();
-            WpSetting s = EntityManagerHelper.CreateWpSetting(wps, WpDocumentAttribute.CONS_S08_P02_DEZERNTRALISIERT_FLAG, Person.CurrentPerson.PersId);
+            var wps = WpSettingsManager.Instance;
+            WpSetting s = wps.GetWpDocumentSetting(CONS_S08_P02_DEZERNTRALISIERT_FLAG, WpDocument, false);
             bool isChecked = ConvertAtPostingDateCheck.Value;
             s.Value = isChecked.ToString();
-            wps.SaveWpSettings();
+            wps.SaveAll();
         }
 
         public override void SavePage()

@@ -2,6 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models.Entities;
+using GarlaLio.WpSettings;
+using MinoTia;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -18,6 +20,12 @@ namespace GarlaLio.Konzern.Documents
         }
 
         public bool IsTeilbereichFrageChecked { get; private set; }
+
+        /// <summary>Employee drop-downs offer only the preselected clients; read by nothing else in this build.</summary>
+        public bool ShowOnlyPreselectedClientsInEmployeeDropdowns { get; set; }
+
+        /// <summary>Setting key of the group's risk class (year-end setting).</summary>
+        private const string cRisikoklasseFuerKonzern = "cRisikoklasseFuerKonzern";
 
         public override void InitPage()
         {
@@ -38,7 +46,7 @@ namespace GarlaLio.Konzern.Documents
         {
             // The follow-up group and the dummy result are always shown alternately. Hidden keeps
             // their layout space reserved.
-            if (this.TeilbereichFrageCheckboxesChecked())
+            if (this.IsTeilbereichFrageChecked)
             {
                 this.secondGroupBox.Visibility = Visibility.Visible;
                 this.dummyResult.Visibility = Visibility.Hidden;
@@ -49,60 +57,59 @@ namespace GarlaLio.Konzern.Documents
                 this.dummyResult.Visibility = Visibility.Visible;
             }
 
-            if (this.CheckConditionKonzernTeilbereich())
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
                 // The panel is only ever made visible here, never hidden again.
-                if(KonzernDocument.IsFirstPage())
+                if(IsMainPage)
                     this.stackPanel.Visibility = Visibility.Visible;
             }
 
-            this.documentSignature.IsFinishedForm = base.GetIsFinished();
+            this.documentSignature.RefreshMembers();
         }
 
         public override bool CheckCanBeFinished()
         {
             var resultParent = base.CheckCanBeFinished();
 
-            if (this.TeilbereichFrageCheckboxesChecked())
+            if (this.IsTeilbereichFrageChecked)
             {
                 // When the follow-up section is shown, leaving both of its answers unchecked
                 // records an error on the signature.
                 if (!this.radioCheckBoxFifth.IsChecked && !this.radioCheckBoxSixth.IsChecked)
-                    this.documentSignature.SetError(Properties.Resources.IsNoTeilbereich);
+                    this.documentSignature.AddOpenTask(Properties.Resources.IsNoTeilbereich);
             }
 
             // The result is taken from the signature, which carries any error set above.
-            return base.CheckCanBeFinished(documentSignature, true);
+            return !documentSignature.HasOpenTasks;
         }
 
         public override void SavePage()
         {
             // The record set is opened before the set is fetched and closed only after all values
             // are written.
-            base.BeginSaveRecordSet();
+            base.SavePage();
 
-            var set = RecordSetConfigHelper.GetSetForSave();
+            var set = WpSettingsManager.Instance;
 
             // The first answer stores "True" and the second stores "False" under the same setting
             // key.
             if (this.radioCheckBoxFirst.IsChecked)
             {
-                var setting = set.GetSetting(ConfigValueIds.cRisikoklasseFuerKonzern, ConfigCategoryIds.AnnualReport);
+                var setting = set.GetJapSetting(cRisikoklasseFuerKonzern);
                 setting.Value = true.ToString();
             }
             else if (this.radioCheckBoxSecond.IsChecked)
             {
-                var setting = set.GetSetting(ConfigValueIds.cRisikoklasseFuerKonzern, ConfigCategoryIds.AnnualReport);
+                var setting = set.GetJapSetting(cRisikoklasseFuerKonzern);
                 setting.Value = false.ToString();
             }
             else
             {
-                // If neither of the first two answers is checked, the document's risk-class id is
-                // stored as a string under the Konzern domain instead of a true/false value.
-                set.SetStringSetting(DomainType.Konzern, ConfigValueIds.cRisikoklasseFuerKonzern, KonzernDocument.RisikoklasseId.ToString());
+                // If neither of the first two answers is checked, no risk class is stored.
+                set.GetJapSetting(cRisikoklasseFuerKonzern).Value = null;
             }
 
-            EndSaveRecordSet(set);
+            set.SaveAll();
         }
     }
 }

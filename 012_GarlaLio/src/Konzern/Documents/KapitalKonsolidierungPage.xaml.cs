@@ -11,8 +11,10 @@ namespace GarlaLio.Konzern.Documents
       public KapitalKonsolidierungPage ()
         {
         InitializeComponent();
-        Explanation.EnableExplanationSetting(true);
         }
+
+      /// <summary>The phase determination was skipped; nothing sets it, so it is false.</summary>
+      public bool IsPhasenermittlungSkipped { get; set; }
 
 
       protected override bool ShowConsolidationImpacts
@@ -27,13 +29,13 @@ namespace GarlaLio.Konzern.Documents
 
       public override void InitPage ()
         {
-        ImpactPanel.Visibility = UIHelper.GetVisibility(ShowConsolidationImpacts);
-        IndustriestadtFileHeaderHelper.InitFileHeader(this);
+        ImpactPanel.Visibility = ShowConsolidationImpacts.ToVisibility();
+        base.InitPage();
 
         foreach (var cb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
           cb.ValueChanged += Cb_ValueChanged;
 
-        ExplanationChanged();
+        UpdateVisibility();
         }
 
       protected override void UpdateVisibility ()
@@ -49,13 +51,13 @@ namespace GarlaLio.Konzern.Documents
           ResultPlaceholder.Visibility = Visibility.Collapsed;
           }
 
-        Signature.BearbeiterOnly = showOnlyInLightVersion;
+        Signature.RefreshMembers();
         }
 
       public override bool CheckCanBeFinished ()
         {
-        SetFocusedElement();
-        return CheckSignatureIsCompleted(Signature, true);
+        base.CheckCanBeFinished();
+        return !Signature.HasOpenTasks;
         }
       }
   }

@@ -7,6 +7,7 @@ using GarlaLio.WpSettings;
 using MinoTia;
 using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
+using GarlaLio.Konzern.Models.Constants;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -14,16 +15,23 @@ namespace GarlaLio.Konzern.Documents
     {
         private WpSettingsManager _settingsManager;
 
+        /// <summary>Keys the bound answer and the purchase-price setting are stored under.</summary>
+        private const string DO_EQUITY_METHOD_PAGE = "DO_EQUITY_METHOD_PAGE";
+        private const string DO_EQUITY_METHOD_PAGE_PART1_ARRAY = "DO_EQUITY_METHOD_PAGE_PART1_ARRAY";
+        private const string PURCHASE_DAY_SETTING_NAME = "PURCHASE_DAY_SETTING_NAME";
+
+        /// <summary>The equity step is the active consolidation step; nothing sets it, so it is false.</summary>
+        public bool IsRelevantConsolidationStepActive { get; set; }
+
         protected override bool ShowConsolidationImpacts => true;
 
-        protected override string RelevantConsolidationStep => RelevantConsolidationSteps.BilanzierungNachDerEquityMethode;
+        protected override string RelevantConsolidationStep => ConsolidationSteps.EquityBewertung;
 
-        private WpSettingsManager SettingsManager => _settingsManager ??=  new WpSettingsManager();
+        private WpSettingsManager SettingsManager => _settingsManager ??=  WpSettingsManager.Instance;
 
         public KonsolidierungNachEquityMethodePage()
         {
             InitializeComponent();
-            Page_Init(this, DocumentTypeLocaleProvider.ShowDynamicLabelTexts());
         }
 
         public override void InitPage()
@@ -37,11 +45,11 @@ namespace GarlaLio.Konzern.Documents
             {
                 if (purchasePricePerShare.Value)
                 {
-                    _DataBinder.BindObject(this, $"{DO_EQUITY_METHOD_PAGE}.{DO_EQUITY_METHOD_PAGE_PART1_ARRAY}", primaryRadioCheckBox);
+                    DocumentPersistenceManager.SetPersistenceId(primaryRadioCheckBox, $"{DO_EQUITY_METHOD_PAGE}.{DO_EQUITY_METHOD_PAGE_PART1_ARRAY}");
                 }
                 else
                 {
-                    _DataBinder.BindObject(this, $"{DO_EQUITY_METHOD_PAGE}.{DO_EQUITY_METHOD_PAGE_PART1_ARRAY}", secondaryRadioCheckBox);
+                    DocumentPersistenceManager.SetPersistenceId(secondaryRadioCheckBox, $"{DO_EQUITY_METHOD_PAGE}.{DO_EQUITY_METHOD_PAGE_PART1_ARRAY}");
                 }
             }
 
@@ -56,7 +64,7 @@ namespace GarlaLio.Konzern.Documents
 
         private bool? IsPurchasePricePerShare()
         {
-            WpSetting settingsValue = SettingsManager.GetSetting(UserSession.CurrentCompanyId, SettingKeys.PURCHASE_DAY_SETTING_NAME);
+            WpSetting settingsValue = SettingsManager.GetSetting(PURCHASE_DAY_SETTING_NAME, null);
 
             if (settingsValue == null)
             {
@@ -66,12 +74,12 @@ namespace GarlaLio.Konzern.Documents
             // The setting is stored as text; only the exact strings produced by true.ToString()
             // and false.ToString() count, so any other value, like an absent setting, leaves both
             // radio boxes unbound.
-            if (settingsValue.SettingValue == true.ToString())
+            if (settingsValue.Value == true.ToString())
             {
                 return true;
             }
 
-            if (settingsValue.SettingValue == false.ToString())
+            if (settingsValue.Value == false.ToString())
             {
                 return false;
             }
@@ -85,14 +93,12 @@ namespace GarlaLio.Konzern.Documents
             // explains why it is locked.
             e.Handled = true;
 
-            MessageBoxHelper.Show(Strings.DOC_CloseKeyFigureIndicator_Title, Strings.DOC_CloseKeyFigureIndicator_Msg,
+            SynMessageBox.Show(Strings.DOC_CloseKeyFigureIndicator_Msg, Strings.DOC_CloseKeyFigureIndicator_Title,
                 MessageBoxButton.OK, SynMessageBoxIcons.Info);
         }
 
         protected override void UpdateVisibility()
         {
-            HideChangeControls(optionsStackPanel);
-
             // Exactly one of the consolidation section and the placeholder result is shown at a
             // time.
             if (IsRelevantConsolidationStepActive)
@@ -106,7 +112,7 @@ namespace GarlaLio.Konzern.Documents
                 dummyResult.Visibility = Visibility.Visible;
             }
 
-            documentSignature.SetVisibilityWithoutSignatureIfReadOnly(IsReadOnly);
+            documentSignature.IsEnabled = IsEnabled;
         }
 
         public override bool CheckCanBeFinished()
@@ -126,12 +132,12 @@ namespace GarlaLio.Konzern.Documents
                 {
                     if (optionRadioCheckBox25.IsChecked==false)
                     {
-                        documentSignature.CanBeFinishedError = Strings.DOC_TheDocumentCannotBeFinished;
+                        documentSignature.AddOpenTask(Strings.DOC_TheDocumentCannotBeFinished);
                     }
                 }
             }
 
-            return CanBeFinished(documentSignature);
+            return !documentSignature.HasOpenTasks;
         }
     }
 }

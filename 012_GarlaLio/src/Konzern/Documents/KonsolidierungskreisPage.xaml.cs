@@ -3,6 +3,8 @@
 
 using System.Collections.Generic;
 using System.Data.Entity;
+using LinqToDB;
+using GarlaLio.Documents;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -32,6 +34,13 @@ namespace GarlaLio.Konzern.Documents
 
         #endregion
 
+        /// <summary>Setting keys of the imprint exemption answers (year-end settings).</summary>
+        private const string ImprintDismissible = "ImprintDismissible";
+        private const string ImprintDismissibleLessThen10 = "ImprintDismissibleLessThen10";
+
+        /// <summary>The group is a subgroup; nothing sets it, so it is false.</summary>
+        public bool GroupIsSubgroup { get; set; }
+
         #region IKonzernPage
 
         #region Implementation of IKonzernPage
@@ -46,7 +55,7 @@ namespace GarlaLio.Konzern.Documents
 
             // Visibility is computed once here so the page matches the loaded answers before any
             // value changes.
-            RecalculateVisibilityBasedOnSelection();
+            UpdateVisibility();
         }
 
         public override bool CheckCanBeFinished()
@@ -58,64 +67,58 @@ namespace GarlaLio.Konzern.Documents
                 // from RadioOption24's own validation.
                 if (RadioOption23.IsEnabled && !RadioOption23.IsChecked && RadioOption24.IsEnabled &&
                     !RadioOption24.IsChecked)
-                    SetDocumentState(Signature, RadioOption24.StateIsValid());
+                    Signature.AddOpenTask(Res.ErrorNotSelected);
             }
 
             // Only generators and selectors whose Grp4 is enabled count; disabled ones add no
             // result hint and do not make the result box visible.
-            IEnumerable<SubsidiaryGenerator> comps = this.FindLogicalChildren<SubsidiaryGenerator>().Where(sg => (sg.Grp4.IsEnabled));
-            IEnumerable<SubsidiarySelector> cbs = this.FindLogicalChildren<SubsidiarySelector>().Where(sg => (sg.Grp4.IsEnabled));
+            IEnumerable<SubsidiaryGenerator> comps = this.FindLogicalChildren<SubsidiaryGenerator>().Where(sg => (sg.IsEnabled));
+            IEnumerable<SubsidiarySelector> cbs = this.FindLogicalChildren<SubsidiarySelector>().Where(sg => (sg.IsEnabled));
 
             if (comps.Any() || cbs.Any())
             {
                 ResultGroupBox.Visibility = Visibility.Visible;
                 ResultPlaceholder.Visibility = Visibility.Visible;
                 foreach (var generator in comps)
-                    switch (generator.CopiedState)
-                    {
-                        case ResultState.Empty:
-                            SetDocumentState(Signature, TranslationStrings.Hint_EmptyCompanies);
-                            break;
-                        case ResultState.Partial:
-                            SetDocumentState(Signature, TranslationStrings.Hint_NotAllCompaniesArePresent);
-                            break;
-                    }
+                    if (!generator.HasSubsidiaries)
+                        Signature.AddOpenTask(TranslationStrings.Hint_EmptyCompanies);
 
                 // One hint covers every enabled selector, so it is set once rather than per
                 // selector.
-                if (cbs.Any()) SetDocumentState(Signature, TranslationStrings.Hint_SubsidariesNotAllSet);
+                if (cbs.Any()) Signature.AddOpenTask(TranslationStrings.Hint_SubsidariesNotAllSet);
             }
 
             // The base result is passed on, so a page the base class rejects stays unfinishable
             // whatever the checks above found.
-            return ValidateDocument(Signature, canBeFinished);
+            return canBeFinished && !Signature.HasOpenTasks;
         }
 
         private void CreateSignature()
         {
-            WpSettingsManager p = App.WpConfig.DefaultSettingFor(DocumentID);
+            WpSettingsManager p = WpSettingsManager.Instance;
             WpSetting wpSetting;
-            wpSetting = p.GetValue(PropertyName.JAP.ImprintDismissible, DefaultSettings.Get<WpSetting>("ImprintDismissible"));
-            wpSetting.SetValue(RadioOption07.IsChecked.ToString());
+            wpSetting = p.GetJapSetting(ImprintDismissible);
+            wpSetting.Value = RadioOption07.IsChecked.ToString();
             WpSetting wpSetting1;
-            wpSetting1 = p.GetValue(PropertyName.JAP.ImprintDismissibleLessThen10, DefaultSettings.Get<WpSetting>("ImprintDismissibleLessThen10"));
-            wpSetting1.SetValue(RadioOption17.IsChecked.ToString());
+            wpSetting1 = p.GetJapSetting(ImprintDismissibleLessThen10);
+            wpSetting1.Value = RadioOption17.IsChecked.ToString();
             WpSetting wpSetting2;
             WpSetting wpSetting3;
-            wpSetting2 = p.GetValue(PropertyName.JAP.Konzern.HasJointVentures, DefaultSettings.Get<WpSetting>("HasJointVentures"));
+            wpSetting2 = p.GetJapSetting(PropertyName.JAP.Konzern.HasJointVentures);
             // Stored as the text of a bool, true when at least one joint venture is listed.
-            wpSetting2.SetValue(Konzern.Car.JointVentures.Any().ToString());
-            wpSetting3 = p.GetValue(PropertyName.JAP.Konzern.HasAssociations, DefaultSettings.Get<WpSetting>("HasAssociations"));
-            wpSetting3.SetValue(Konzern.Car.Associations.Any().ToString());
-            App.WpConfig.SaveSetting(p);
-            // The equity-method flag goes to the database, not the settings store, and is saved
-            // right away.
-            using (var db = App.DB)
+            wpSetting2.Value = Result.GetAvailableSubsidiariesOnWpBasicPage("KonsolidierungskreisPage", this, WpPersistenceId.JointVentures).Any().ToString();
+            wpSetting3 = p.GetJapSetting(PropertyName.JAP.Konzern.HasAssociations);
+            wpSetting3.Value = Result.GetAvailableSubsidiariesOnWpBasicPage("KonsolidierungskreisPage", this, WpPersistenceId.Associations).Any().ToString();
+            p.SaveAll();
+            // The equity-method answer goes to the database, not the settings store, and is saved
+            // right away: it switches the equity-method document of this year-end on or off.
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                db.SetValue(
-                    WpDefaultDocumentKonzernGuid.KonsolidierungNachEquityMethode,
-                    RadioOption18.IsChecked == true);
-                db.SaveChanges();
+                var jahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id;
+                db.WpDocuments.Where(d => d.JahresabschlussId == jahresabschlussId
+                        && d.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.KonsolidierungNachEquityMethode)
+                    .Set(d => d.IsEnabled, RadioOption18.IsChecked == true)
+                    .Update();
             }
         }
 

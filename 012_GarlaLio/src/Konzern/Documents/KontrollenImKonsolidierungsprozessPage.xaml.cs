@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -15,21 +16,27 @@ namespace GarlaLio.Konzern.Documents
         public KontrollenImKonsolidierungsprozessPage()
         {
             InitializeComponent();
-            Settings.UpdateValidationGroup(this, ProjectSettings.Default.AdvancedFunctionality);
+        }
+
+        /// <summary>The group guideline applies; nothing sets it, so it is false.</summary>
+        public bool IsKonzernGuide { get; set; }
+
+        private void Cb_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            UpdateVisibility();
         }
 
         public override void InitPage()
         {
-            if (WpGesamtUEntitiesViewModel.IsWPEO)
+            if (ProjectSettings.Default.AdvancedFunctionality)
             {
-                StatusTextBlock.SetTextWithTags(Strings.SectionGesamtUI361);
+                StatusTextBlock.Text = Strings.SectionGesamtUI361;
                 UpdateUI();
             }
 
-            InitProtUeberUepruefungBasic();
             base.InitPage();
 
-            if (WpGesamtUEntitiesViewModel.IsWPEO)
+            if (ProjectSettings.Default.AdvancedFunctionality)
             {
                 foreach (var radioCheckBox in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
                 {
@@ -45,7 +52,7 @@ namespace GarlaLio.Konzern.Documents
 
         protected override void UpdateVisibility()
         {
-            SignatureControl.DataContext = Can;
+            SignatureControl.DataContext = WpFormalfeld;
             if (IsKonzernGuide)
             {
                 Section23GroupBox.Visibility = Visibility.Visible;
@@ -63,29 +70,27 @@ namespace GarlaLio.Konzern.Documents
         public override bool CheckCanBeFinished()
         {
             var err = base.CheckCanBeFinished();
-            var signatureTable = WpDocumentSignatureTable;
+            var signatureTable = SignatureControl;
 
-            if (WpGesamtUEntitiesViewModel.IsWPEO)
+            if (ProjectSettings.Default.AdvancedFunctionality)
             {
                 if (IsKonzernGuide)
                 {
                     if (Section23OptionA.IsChecked != true && Section23OptionB.IsChecked != true)
                     {
-                        signatureTable.AddNewErrorText(Strings.MissingW3130);
+                        signatureTable.AddOpenTask(Strings.MissingW3130);
                     }
                 }
             }
 
-            return CheckCanBeFinished(signatureTable, DocumentResult.DocumentState != (int)DocumentState.ExtraReview);
+            return err && !signatureTable.HasOpenTasks;
         }
 
         public override void SavePage()
         {
-            CheckMandatoryInput(SectionCodeError);
-
             base.SavePage();
 
-            if (WpGesamtUEntitiesViewModel.IsWPEO)
+            if (ProjectSettings.Default.AdvancedFunctionality)
             {
                 UpdateUI();
             }
@@ -94,7 +99,7 @@ namespace GarlaLio.Konzern.Documents
         private void UpdateUI()
         {
             //Adjust UI to hide default "Abschließende Beurteilung" button in advanced mode
-            var saveButton = UIHelper.FindChild<Button>(this, "btnSave");
+            var saveButton = UIHelper.FindLogicalChildren<Button>(this).FirstOrDefault(b => b.Name == "btnSave");
 
             if (saveButton == null)
             {
@@ -106,7 +111,7 @@ namespace GarlaLio.Konzern.Documents
 
         private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
         {
-            var today = Can;
+            var today = WpFormalfeld;
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GarlaLio.Helpers;
+using GarlaLio.Interface.Constants;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -28,7 +29,6 @@ namespace GarlaLio.Konzern.Documents
         public KonzernAnhangPage()
         {
             InitializeComponent();
-            CreateRightClick(this, true);
         }
 
         #endregion Constructor
@@ -40,9 +40,7 @@ namespace GarlaLio.Konzern.Documents
         /// </summary>
         public override void InitPage()
         {
-            _comp = KonzernHelper.GetGarlaLioKonzernUnit();
-
-            PageColorHelper.PaintPage(this);
+            _comp = Result.GetAvailableSubsidiariesOnWpBasicPage("KonzernrechnungslegungspflichtPage", this, WpPersistenceId.Subsidiaries).ToList();
 
             var pruefungen = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList();
 
@@ -104,11 +102,11 @@ namespace GarlaLio.Konzern.Documents
 
         public override bool CanPageBeOpened()
         {
-            var step = StepEventManager.OnCanPageBeOpened(this);
+            var step = (bool?)base.CanPageBeOpened();
 
             // Refuses to open the page only when the step manager does not return true and the
             // page status also disallows opening. A null step result counts as not true.
-            if (step != true && !PageStatusHelper.PageStatusAllowsOpen(this))
+            if (step != true && !CanPageBeLoaded)
             {
                 var result =
                     SynMessageBox.Show(Properties.Resources.CouldNotOpenPageBecauseOfColor, Properties.Resources.ValidationCaptionTitle,
@@ -164,11 +162,6 @@ namespace GarlaLio.Konzern.Documents
             return Holders.InstanceHolder0779.ValidateSignedPage(this, documentSignature, true);
         }
 
-        private void Folge_ValueChanged(object sender, RoutedEventArgs e)
-        {
-            Holders.GridStore.SetSignatureValue(documentSignature, Holders.Holder0764.GetPageValue(this));
-        }
-
         private void PruefungAnhangRCB_ValueChanged(object sender, RoutedEventArgs e)
         {
             AddFreieFragen();
@@ -178,27 +171,6 @@ namespace GarlaLio.Konzern.Documents
         {
             resultGroupBox.Visibility = Visibility.Collapsed;
             dummyResultPanel.Visibility = Visibility.Collapsed;
-        }
-
-        private bool _hasComp()
-        {
-            return _comp.Any(o => o.CompanyType == CompanyTypes.Tochter);
-        }
-
-        private bool _hasShareholders()
-        {
-            return _comp.Any(o => o.CompanyType == CompanyTypes.Gemeinschaftsunternehmen);
-        }
-
-        private bool VisiByAuftragsart()
-        {
-            if (MainViewModel.Kernbereich(WordHelper.GetCurrentPageNumber(this),
-                Properties.Resources.Folgeblatt_Anhang_27))
-            {
-                return WpDialog.IsWithKuerzungJahr().IsTrue();
-            }
-
-            return true;
         }
 
         /// <summary>
@@ -214,7 +186,7 @@ namespace GarlaLio.Konzern.Documents
 
             PruefungSelectionChanged();
 
-            ValidationSubFreifelder();
+            ValidationFreifelder();
 
             if (Holders.NotificationPump.IsDocumentEditable(this))
             {

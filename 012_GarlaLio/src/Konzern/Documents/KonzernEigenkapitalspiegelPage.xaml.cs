@@ -16,12 +16,11 @@ namespace GarlaLio.Konzern.Documents
         public KonzernEigenkapitalspiegelPage()
         {
             InitializeComponent();
-            DivToDiv24Helper.SetAttributesBasedOnKd(this, DebugMode);
         }
 
         public override void InitPage()
         {
-            Save();
+            base.InitPage();
             // Hooks every SynRadioCheckBox in the logical tree, so Yes and No both trigger the
             // visibility update.
             List<SynRadioCheckBox> list = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList();
@@ -29,13 +28,13 @@ namespace GarlaLio.Konzern.Documents
             {
                 checkBox.ValueChanged += CheckBox_ValueChanged;
             });
-            Refresh();
+            RefreshResult();
         }
 
         public override void RefreshResult()
         {
             RefreshVisibility();
-            Refresh();
+            base.RefreshResult();
         }
 
         private void UpdateResultVisibility()
@@ -57,7 +56,7 @@ namespace GarlaLio.Konzern.Documents
         }
         private void RefreshVisibility()
         {
-            if (IsDocumentEditable())
+            if (IsEnabled)
             {
                 // While editable, the reason box is collapsed, which also switches off the result
                 // checks in CheckCanBeFinished.
@@ -69,34 +68,34 @@ namespace GarlaLio.Konzern.Documents
                 ReasonGroupBox.Visibility = Visibility.Visible;
                 ResultPlaceholder.Visibility = Visibility.Collapsed;
             }
-            Signature.VisibleCheckBox = GetPageValue();
+            Signature.RefreshMembers();
         }
 
         public override bool CheckCanBeFinished()
         {
             // Cleared first so that only reasons from this run are held before the errors below
             // are collected.
-            Signature.ResultReasons = null;
-            if (!IsDocumentEditable())
+            Signature.ClearOpenTasks();
+            if (!IsEnabled)
             {
-                Signature.SetError(GetMissingSignatureText());
+                Signature.AddOpenTask(Res.NotEditNotPossible);
             }
             // The result checks apply only while the reason box is visible, so a collapsed box
             // never blocks finishing.
             if (ReasonGroupBox.Visibility == Visibility.Visible && !YesCheckBox.OptionValueChecked && !NoCheckBox.OptionValueChecked)
             {
-                Signature.SetError("Das Ergebnis muss ausgefüllt werden.");
+                Signature.AddOpenTask("Das Ergebnis muss ausgefüllt werden.");
             }
             if (ReasonGroupBox.Visibility == Visibility.Visible && NoCheckBox.OptionValueChecked && string.IsNullOrWhiteSpace(ResultReasonBox.Text))
             {
-                Signature.SetError("Bitte beschreiben Sie in einigen Worten auf welche Weise die Planvorgabe verfehlt wurde.");
+                Signature.AddOpenTask("Bitte beschreiben Sie in einigen Worten auf welche Weise die Planvorgabe verfehlt wurde.");
             }
-            return ValidateSignedPage(Signature, silent: false);
+            return !Signature.HasOpenTasks;
         }
 
         private new void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            GetPageValue();
+            UpdateResultVisibility();
         }
     }
 }

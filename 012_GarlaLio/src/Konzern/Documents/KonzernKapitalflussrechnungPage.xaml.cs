@@ -16,24 +16,23 @@ namespace GarlaLio.Konzern.Documents
         public KonzernKapitalflussrechnungPage()
         {
             InitializeComponent();
-            DivToDiv24Helper.SetAttributesBasedOnKd(this, DebugMode);
         }
 
         public override void InitPage()
         {
-            Save();
+            base.InitPage();
             List<SynRadioCheckBox> list = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList();
             list.ForEach(delegate (SynRadioCheckBox checkBox)
             {
                 checkBox.ValueChanged += CheckBox_ValueChanged;
             });
-            Refresh();
+            RefreshResult();
         }
 
         public override void RefreshResult()
         {
-            RefreshVisibility();
-            Refresh();
+            UpdateResultVisibility();
+            base.RefreshResult();
         }
 
         private void UpdateResultVisibility()
@@ -51,34 +50,34 @@ namespace GarlaLio.Konzern.Documents
             UpdateResultVisibility();
             // Called after UpdateResultVisibility, so its visibility settings win over the
             // checkbox-based ones.
-            RefreshVisibility();
+            UpdateResultVisibility();
         }
 
         public override bool CheckCanBeFinished()
         {
             // Reset before validation so earlier reasons do not carry into this check.
-            Signature.ResultReasons = null;
-            if (!IsDocumentEditable())
+            Signature.ClearOpenTasks();
+            if (!IsEnabled)
             {
-                Signature.SetError(GetMissingSignatureText());
+                Signature.AddOpenTask(Res.NotEditNotPossible);
             }
             // Skipped whenever the reason box is collapsed; the answer is then not required for
             // finishing.
             if (ReasonGroupBox.Visibility == Visibility.Visible && !YesCheckBox.OptionValueChecked && !NoCheckBox.OptionValueChecked)
             {
-                Signature.SetError("Das Ergebnis muss ausgefüllt werden.");
+                Signature.AddOpenTask("Das Ergebnis muss ausgefüllt werden.");
             }
             // A whitespace-only reason counts as missing.
             if (ReasonGroupBox.Visibility == Visibility.Visible && NoCheckBox.OptionValueChecked && string.IsNullOrWhiteSpace(ResultReasonBox.Text))
             {
-                Signature.SetError("Bitte beschreiben Sie in einigen Worten auf welche Weise die Planvorgabe verfehlt wurde.");
+                Signature.AddOpenTask("Bitte beschreiben Sie in einigen Worten auf welche Weise die Planvorgabe verfehlt wurde.");
             }
-            return ValidateSignedPage(Signature, silent: false);
+            return !Signature.HasOpenTasks;
         }
 
         private new void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            GetPageValue();
+            UpdateResultVisibility();
         }
     }
 }

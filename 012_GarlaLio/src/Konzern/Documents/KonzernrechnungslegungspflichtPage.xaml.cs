@@ -14,6 +14,7 @@ using GarlaLio.Konzern.Models;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Interface.Constants;
+using GarlaLio.Documents;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -28,7 +29,6 @@ namespace GarlaLio.Konzern.Documents
 		public KonzernrechnungslegungspflichtPage()
 		{
 			InitializeComponent();
-			UIHelper.SetDisabled(Word, false);
 		}
 
 		#region Logging
@@ -41,57 +41,33 @@ namespace GarlaLio.Konzern.Documents
 		{
 			StringBuilder NotAllowed = new StringBuilder();
 
-			if (WpSingleton.Instance.CurrentAkte == null)
+			if (WpSingleton.Instance.CurrentMandant == null)
 			{
-				NotAllowed.Append(Tools.GetResource("messageAkteNichtGefunden"));
+				NotAllowed.Append(StringsKo.messageAkteNichtGefunden);
 			}
 
 			if (WpSingleton.Instance.CurrentJahresabschluss == null ||
-			    WpSingleton.Instance.ActiveJahresabschluesseofAkte == null ||
-			    WpSingleton.Instance.ActiveJahresabschluesseofAkte.Count == 0)
+			    WpSingleton.Instance.CurrentMandant?.Jahresabschluesse == null ||
+			    WpSingleton.Instance.CurrentMandant.Jahresabschluesse.Count == 0)
 			{
-				NotAllowed.Append(Tools.GetResource("messageJahresabschlussNichtGefunden"));
+				NotAllowed.Append(StringsKo.messageJahresabschlussNichtGefunden);
 			}
 
 			// Both missing-file and missing-year messages may be collected; the trailing resource
 			// text is added once after them.
 			if (NotAllowed.Length > 0)
 			{
-				NotAllowed.Append(Tools.GetResource("ZuVieleKommentare"));
-				SynMessageBoxResult result = SynMessageBox.Show(NotAllowed.ToString(), Tools.GetResource("messageFehler"), MessageBoxButton.OK, SynMessageBoxIcons.Error);
+				NotAllowed.Append(StringsKo.ZuVieleKommentare);
+				SynMessageBoxResult result = SynMessageBox.Show(NotAllowed.ToString(), StringsKo.messageFehler, MessageBoxButton.OK, SynMessageBoxIcons.Error);
 				return false;
 			}
 
 			return true;
 		}
 
-		public void InitRechtsform()
-		{
-			// The options follow the file's legal form: the first only when the flag is exactly
-			// true, the second for null, false or a missing legal form. Both groups are then
-			// disabled.
-			var rechtsform = WpSingleton.Instance.CurrentAkte?.Rechtsform;
-			if (rechtsform != null && rechtsform.KapitalgesellschaftenGesellschafterFremdgeschaeftsfuehrer == true)
-			{
-				firstOptionCheckBox.IsChecked = true;
-			}
-			else
-			{
-				secondOptionCheckBox.IsChecked = true;
-			}
-
-			UIHelper.SetDisabled(legalFormOptionsGroupBox);
-			thirdOptionCheckBox.IsChecked = true;
-			UIHelper.SetDisabled(secondGroupBox);
-		}
-
-
-
 		public override void InitPage()
 		{
-			this.UiHelper_GenerateSubsidiaryComboBox();
-
-			this.UiHelper_RemoveLastColumnFromWordControlbar();
+			base.InitPage();
 
 			// Every option box on the page, including the disabled legal-form ones, gets the same
 			// change handler.
@@ -103,8 +79,6 @@ namespace GarlaLio.Konzern.Documents
 			// Runs after the subsidiary combo box is generated, so the snapshot sees the loaded
 			// names. If no generator is found yet, the snapshot stays empty.
 			SetRechtsform();
-
-			WpDocumentWordViewModel.SetTextControlToWpDocument(this);
 		}
 
 		private void SetRechtsform()
@@ -120,8 +94,8 @@ namespace GarlaLio.Konzern.Documents
 			if (this.SubsidiaryGeneratorViewModel != null )
 			{
 				return string.Join(", ",
-				                   this.SubsidiaryGeneratorViewModel.Subsidiaries.Where(ce => !string.IsNullOrEmpty(ce.NameOfSubsidiary))
-				                       .Select(ce => (ce.NameOfSubsidiary)));
+				                   this.SubsidiaryGeneratorViewModel.Subsidiaries.Where(ce => !string.IsNullOrEmpty(ce.Name))
+				                       .Select(ce => (ce.Name)));
 			}
 
 			return string.Empty;
@@ -154,19 +128,19 @@ namespace GarlaLio.Konzern.Documents
 		private void Border_PreviewMouseDown(object sender, MouseButtonEventArgs e)
 		{
 			e.Handled = true;
-			SynMessageBoxResult test = SynMessageBox.Show(Tools.GetResource("messageKeineAenderungHelpdocger"),
-			                                              Tools.GetResource("messageKeineAenderungHelpdocger"),
+			SynMessageBoxResult test = SynMessageBox.Show(StringsKo.messageKeineAenderungHelpdocger,
+			                                              StringsKo.messageKeineAenderungHelpdocger,
 			                                              MessageBoxButton.OK, SynMessageBoxIcons.Information);
 		}
 
 		protected override void UpdateVisibility()
 		{
-			if (Tools.GetIsAkteClosed() == false)
+			if (WpSingleton.Instance.CurrentJahresabschluss.IsLocked == false)
 			{
 				// Hidden rather than Collapsed keeps the rows' space, so the layout does not shift
 				// when the options toggle. A closed file always hides both panels.
 				if (consolidatedOptionCheckBox.IsChecked == true ||
-				    (subsidiaryOptionCheckBox.IsChecked == true && this.SubsidiaryGeneratorViewModel != null && this.SubsidiaryGeneratorViewModel.Subsidiaries.Any(ce => !string.IsNullOrEmpty(ce.NameOfSubsidiary))))
+				    (subsidiaryOptionCheckBox.IsChecked == true && this.SubsidiaryGeneratorViewModel != null && this.SubsidiaryGeneratorViewModel.Subsidiaries.Any(ce => !string.IsNullOrEmpty(ce.Name))))
 				{
 					subsidiaryGroupBox.Visibility = Visibility.Visible;
 					resultPanel.Visibility = Visibility.Visible;
@@ -183,7 +157,7 @@ namespace GarlaLio.Konzern.Documents
 				resultPanel.Visibility = Visibility.Hidden;
 			}
 
-			WpDocumentWordViewModel.Bind(documentSignature, Word);
+			documentSignature.RefreshMembers();
 		}
 
 		SubsidiaryGeneratorViewModel _subsidiaryGeneratorViewModel = null;
@@ -213,14 +187,14 @@ namespace GarlaLio.Konzern.Documents
 
 			// With the subsidiary option, at least one subsidiary with a non-empty name is
 			// required before signing.
-			if (Tools.GetIsAkteClosed() == false && subsidiaryOptionCheckBox.IsChecked &&
+			if (WpSingleton.Instance.CurrentJahresabschluss.IsLocked == false && subsidiaryOptionCheckBox.IsChecked &&
 			    this.SubsidiaryGeneratorViewModel != null &&
-			    this.SubsidiaryGeneratorViewModel.Subsidiaries.Count(ce => !string.IsNullOrEmpty(ce.NameOfSubsidiary)) < 1)
+			    this.SubsidiaryGeneratorViewModel.Subsidiaries.Count(ce => !string.IsNullOrEmpty(ce.Name)) < 1)
 			{
-				documentSignature.SetError(Tools.GetResource("messageKeineTochtergesellschaft"));
+				documentSignature.AddOpenTask(StringsKo.messageKeineTochtergesellschaft);
 			}
 
-			return CheckCanBeFinished(documentSignature, true);
+			return !documentSignature.HasOpenTasks;
 		}
 
 		public override void SavePage()
@@ -240,7 +214,7 @@ namespace GarlaLio.Konzern.Documents
 					list = (from wpDocument in wpDocumentsQuery
 					        where wpDocument.WpDefaultDocument.IsWorkflowItem &&
 					              wpDocument.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
-					              wpDocument.Mapping == MappingDocumentsToSDocuments.WpXml &&
+					              wpDocument.Mapping == GarlaLio.Models.Entities.MappingSchema.KonzernModul &&
 					              wpDocument.IsEnabled &&
 					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.MenuI &&
 					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.PruefungsTeam &&
@@ -256,7 +230,7 @@ namespace GarlaLio.Konzern.Documents
 					list = (from wpDocument in wpDocumentsQuery
 					        where wpDocument.WpDefaultDocument.IsWorkflowItem &&
 					              wpDocument.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
-					              wpDocument.Mapping == MappingDocumentsToSDocuments.WpXml &&
+					              wpDocument.Mapping == GarlaLio.Models.Entities.MappingSchema.KonzernModul &&
 					              !wpDocument.IsEnabled &&
 					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.MenuI &&
 					              wpDocument.WpDefaultDocumentId != WpDefaultDocumentKonzernGuid.PruefungsTeam &&
@@ -268,21 +242,21 @@ namespace GarlaLio.Konzern.Documents
 				}
 
 				// The commit and the reload of the year run only when at least one document
-				// matched; the Word file below is saved either way.
+				// matched; the page values below are saved either way.
 				if (list?.Count() > 0)
 				{
 					foreach (WpDocument item in list)
 					{
-						item.IsLocked = isLocked;
+						item.IsEnabled = !isLocked;
 						db.Update(item);
 					}
 
 					db.CommitTransaction();
-					WpSingleton.Instance.ReloadActualJahresabschluss();
+					WpSingleton.Instance.CurrentJahresabschluss = db.Jahresabschlusses.Find(WpSingleton.Instance.CurrentJahresabschluss.Id);
 				}
 			}
 
-			WpDocumentWordViewModel.SaveWordFile(this);
+			base.SavePage();
 
 			// Refreshes the snapshot after saving so the just-saved subsidiary list no longer
 			// counts as a change.

@@ -23,7 +23,6 @@ namespace GarlaLio.Konzern.Documents
         public KonzernrichtliniePage()
         {
             InitializeComponent();
-            docContainer.fillElement(this, true);
         }
 
         public override void InitPage()
@@ -33,17 +32,17 @@ namespace GarlaLio.Konzern.Documents
             {
                 cb.ValueChanged += Cb_ValueChanged;
             }
-            configureUI();
+            UpdateVisibility();
         }
 
         public override bool CheckCanBeFinished()
         {
             var res = base.CheckCanBeFinished();
-            if (IsEditView && !(ThirdRadioCheckBox.IsChecked ?? false) && !(FourthRadioCheckBox.IsChecked ?? false))
+            if (IsEnabled && !ThirdRadioCheckBox.IsChecked && !FourthRadioCheckBox.IsChecked)
             {
-                SignatureControl.AddError("Sie müssen die Unterweisung mit Ja, Ausdrucken, Unterschreiben oder mit Nein abgeschlossen haben");
+                SignatureControl.AddOpenTask("Sie müssen die Unterweisung mit Ja, Ausdrucken, Unterschreiben oder mit Nein abgeschlossen haben");
             }
-            return finishChecks(SignatureControl, true);
+            return !SignatureControl.HasOpenTasks;
         }
 
     }

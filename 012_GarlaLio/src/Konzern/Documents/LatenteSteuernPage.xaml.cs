@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using GarlaLio.Documents;
+using GarlaLio.Konzern.Models.Constants;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -12,13 +13,10 @@ namespace GarlaLio.Konzern.Documents
         public LatenteSteuernPage()
         {
             InitializeComponent();
-
-            UIHelper.FindLogicalChildren<Visual>(this)
-                .Select(visual => visual as UIElement)
-                .Where(element => element != null && UIHelper.HasDynamicTranslation(element))
-                .ToList()
-                .ForEach(element => UIHelper.SetDynamicTranslationIsActive(element, true));
         }
+
+        /// <summary>The signature is hidden on this page; nothing sets it, so it is false.</summary>
+        public bool HideSignatur { get; set; }
 
         protected override bool ShowConsolidationImpacts
         {
@@ -27,7 +25,7 @@ namespace GarlaLio.Konzern.Documents
 
         protected override string RelevantConsolidationStep
         {
-            get { return I18N.GetString("0966xx0314# Latente Steuern"); }
+            get { return ConsolidationSteps.LatenteSteuern; }
         }
 
         public override void InitPage()
@@ -40,16 +38,16 @@ namespace GarlaLio.Konzern.Documents
             }
 
             // triggers updating 
-            HtmlDocument_TextChanged(null, null);
+            UpdateVisibility();
         }
 
         protected override void UpdateVisibility()
         {
-            OptionsPanel.Show();
+            OptionsPanel.Visibility = Visibility.Visible;
 
             bool detailsHidden = false;
 
-            if (CalculationController.IsDeferredLiabilityConsolidationStep(this))
+            if (RelevantConsolidationStep == ConsolidationSteps.LatenteSteuern)
             {
                 if (SecondOptionCheckBox.IsOn() || ThirdOptionCheckBox.IsOn() || FourthOptionCheckBox.IsOn() || FifthOptionCheckBox.IsOn())
                 {
@@ -65,29 +63,29 @@ namespace GarlaLio.Konzern.Documents
                 ResultView.Visibility = Visibility.Visible;
             }
 
-            SignatureControl.IsHidden = HideSignatur;
+            SignatureControl.Visibility = HideSignatur ? Visibility.Collapsed : Visibility.Visible;
         }
 
         public override bool CheckCanBeFinished()
         {
             bool canBeFinished = base.CheckCanBeFinished();
 
-            if (CalculationController.IsDeferredLiabilityConsolidationStep(this))
+            if (RelevantConsolidationStep == ConsolidationSteps.LatenteSteuern)
             {
                 if (FirstOptionCheckBox.IsOn())
                 {
                     if (!(ThirdOptionCheckBox.IsOn() || FourthOptionCheckBox.IsOn() || FifthOptionCheckBox.IsOn()))
                     {
-                        SignatureControl.Information = I18N.GetString("0966xx0317# Bitte Aussage zum latente Steuern treffen.");
+                        SignatureControl.AddOpenTask("Bitte Aussage zum latente Steuern treffen.");
                     }
                     else if (!(FifteenthOptionCheckBox.IsOn() || SixteenthOptionCheckBox.IsOn()))
                     {
-                        SignatureControl.Information = I18N.IstUngueltig();
+                        SignatureControl.AddOpenTask(StringsKo.IstUngueltig);
                     }
                 }       
             }
 
-            return CanBeFinished(SignatureControl, Konzern.HideSignatur == false);
+            return HideSignatur || !SignatureControl.HasOpenTasks;
         }
 
 

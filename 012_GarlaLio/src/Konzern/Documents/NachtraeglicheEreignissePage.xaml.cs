@@ -14,25 +14,26 @@ namespace GarlaLio.Konzern.Documents
         public NachtraeglicheEreignissePage()
         {
             InitializeComponent();
-
-            IsMandatory = SettingsHelper.AskForSignature;
         }
+
+        /// <summary>The page asks for a signature; nothing sets it, so it is false.</summary>
+        public bool IsMandatory { get; set; }
 
         public override void InitPage()
         {
-            UpdateDocumentHeader();
+            base.InitPage();
 
             // Every radio check box on the page refreshes the form when its value changes, so the
             // signature's enabled state follows each answer.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(c => c.ValueChanged += NachtraeglicheEreignisseRCB_ValueChanged);
 
-            UpdateVisibility();
+            RefreshResult();
         }
 
         public override void RefreshResult()
         {
             RefreshFormular();
-            UpdateVisibility();
+            base.RefreshResult();
         }
 
         private void UpdateGefahrgutAbweichungVisibility()
@@ -45,10 +46,10 @@ namespace GarlaLio.Konzern.Documents
         {
             // The signature starts unsigned on every check. It is pre-set to signed only when no
             // signature is required.
-            Signature.IsSigned = false;
+            Signature.ClearOpenTasks();
             if (!IsMandatory)
             {
-                Signature.IsSigned = true;
+                Signature.CanBeFinished = true;
             }
 
             // These answer checks apply only while the event group is shown, and RefreshFormular
@@ -59,7 +60,7 @@ namespace GarlaLio.Konzern.Documents
                 {
                     if (!NoEventsCheckBox.Value)
                     {
-                        Signature.Message = ExportTexts.Arbeitszeiterfassung.Arbeitszeit_Zeitpunkt_Fehler;
+                        Signature.AddOpenTask(Res.ErrorNotSelected);
                     }
                 }
             }
@@ -70,12 +71,12 @@ namespace GarlaLio.Konzern.Documents
             {
                 if (string.IsNullOrEmpty(ReasonTextBox.Text))
                 {
-                    Signature.Message = ExportTexts.Allgemein.Erforderliche_Angabe_Abweichung;
+                    Signature.AddOpenTask(Res.MissingReasonOfNegativeEvaluation);
                 }
             }
 
             // When both checks fail, the reason message wins because it is set last.
-            return CheckFormular(Signature, SettingsHelper.AskForSignature);
+            return !Signature.HasOpenTasks;
         }
 
         private void NachtraeglicheEreignisseRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -95,12 +96,12 @@ namespace GarlaLio.Konzern.Documents
                 CorrectionGroupBox.Visibility = Visibility.Collapsed;
             }
 
-            Signature.IsEnabled = IsFormularValid();
+            Signature.IsEnabled = IsValid;
         }
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            bool valid = IsFormularValid();
+            bool valid = IsValid;
         }
     }
 }

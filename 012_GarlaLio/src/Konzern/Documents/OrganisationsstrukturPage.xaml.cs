@@ -15,12 +15,17 @@ namespace GarlaLio.Konzern.Documents
         public OrganisationsstrukturPage()
         {
             InitializeComponent();
-
-            // The page is mandatory only when signatures are requested and this page can be
-            // signed.
-            IsMandatory = SettingsHelper.AskForSignature && CanBeSigned();
         }
         #endregion Construktor
+
+        /// <summary>Flags of the page nothing sets, so they keep their defaults.</summary>
+        public bool NebenRolleActive { get; set; }
+        public bool AllowAllFields { get; set; }
+
+        private void Cb_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            UpdateVisibility();
+        }
 
         #region Metoden
 
@@ -28,7 +33,7 @@ namespace GarlaLio.Konzern.Documents
 
         public override void InitPage()
         {
-            UpdateDocumentHeader();
+            base.InitPage();
             
             UpdateVisibility();
             // Handlers are attached after the first visibility update, so that update does not
@@ -39,9 +44,9 @@ namespace GarlaLio.Konzern.Documents
             }
             // When IsCheckedEnabled is false, all content including the signature becomes
             // read-only.
-            ContentGrid.IsEnabled = IsCheckedEnabled;
+            ContentGrid.IsEnabled = IsEnabled;
             
-            UpdateFormFields();
+            RefreshResult();
         }
 
         protected override void UpdateVisibility()
@@ -61,15 +66,14 @@ namespace GarlaLio.Konzern.Documents
 
             // The signature's enabled state is recomputed on every visibility update, so hidden
             // groups are reflected at once.
-            Signature.IsEnabled = IsFormularValid();
+            Signature.IsEnabled = IsValid;
         }
 
         public override void SavePage()
         {
-            ExportHelpers.SetDocumentDescription(this, ExportTexts.Organisationsstruktur.Description);
-            SetDocumentFooter();
+            base.SavePage();
             // The settings button is hidden only when AllowAllFields is set.
-            if (WpSettings.Settings.AllowAllFields)
+            if (AllowAllFields)
             {
                 HideSignatureSetting();
             }
@@ -79,7 +83,7 @@ namespace GarlaLio.Konzern.Documents
         {
             // This is the nearest enclosing Button in the logical tree. When there is none,
             // nothing is hidden.
-            Button settings = UIHelper.FindLogicalParent<Button>(this);
+            Button settings = UIHelper.TryFindParent<Button>(this);
             if (settings == null)
             {
                 return;
@@ -90,7 +94,7 @@ namespace GarlaLio.Konzern.Documents
 
         private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
         {
-            bool valid = IsFormularValid();
+            bool valid = IsValid;
         }
         #endregion öffentlich
 

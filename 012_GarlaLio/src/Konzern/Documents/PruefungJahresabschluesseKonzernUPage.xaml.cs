@@ -36,35 +36,32 @@ namespace GarlaLio.Konzern.Documents
 
         public override void InitPage()
         {
-            this.FindControls();
+            base.InitPage();
             foreach (var rb in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
             {
                 rb.ValueChanged += this.Cb_ValueChanged;
             }
 
-            this.InitVisibility();
+            this.UpdateVisibility();
         }
 
         public override void LoadPage()
         {
-            this.FindControls();
-            if (KonzernHelper.IsKonzernByMandant(WpSingleton.Instance.CurrentMandant))
+            base.LoadPage();
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
-                this.FirstSubsidiarySelector.UpdateSelectionAndRights();
-                this.SecondSubsidiarySelector.UpdateSelectionAndRights();
-                this.ThirdSubsidiarySelector.UpdateSelectionAndRights();
-                DummyDocuments.CreateKonzernJabDummyDocuments(WpSingleton.Instance.CurrentMandant).Save();
+                this.FirstSubsidiarySelector.UpdateSelectedValuesOnOpen();
+                this.SecondSubsidiarySelector.UpdateSelectedValuesOnOpen();
+                this.ThirdSubsidiarySelector.UpdateSelectedValuesOnOpen();
             }
-
-            this.SimpleDocumentSelector.InitItemSource(KonzernHelper.IsKonzernByMandant(WpSingleton.Instance.CurrentMandant) ? Resource.WpAbschlusspruefung_MFrage.MitKLeistungsBeurteilung : Resource.WpAbschlusspruefung_MFrage.OhneKLeistungsBeurteilung);
         }
 
         protected override void DisabledSynGroupBoxBorder_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             e.Handled = true;
             var dialogResult = SynMessageBox.Show(
-                Resource.WpDocumentPruefungAbschlusspruefung_Messages.ErrorCaption_MUST_CONTAIN_OPINION,
-                Resource.WpDocumentPruefungAbschlusspruefung_Messages.ErrorContent_MUST_CONTAIN_OPINION,
+                StringsKo.ErrorCaption_MUST_CONTAIN_OPINION,
+                StringsKo.ErrorContent_MUST_CONTAIN_OPINION,
                 MessageBoxButton.OK,
                 SynMessageBoxIcons.Exclamation);
         }
@@ -72,11 +69,11 @@ namespace GarlaLio.Konzern.Documents
         public override bool CheckCanBeFinished()
         {
             var valid = base.CheckCanBeFinished();
-            if (this.IsDocumentEditable)
+            if (this.IsEnabled)
             {
                 if (!this.NinthGroupFirstOption.IsSelected && !this.NinthGroupSecondOption.IsSelected)
                 {
-                    this.DocumentSignature.SetHasError(KonzernErrorResources.StatusSelectionMustNotBeNull);
+                    this.DocumentSignature.AddOpenTask(KonzernErrorResources.StatusSelectionMustNotBeNull);
                 }
 
                 if (this.FirstGroupSecondOption.IsSelected)
@@ -85,7 +82,7 @@ namespace GarlaLio.Konzern.Documents
                     {
                         if (this.ThirdGroupThirdOption.IsSelected)
                         {
-                            this.DocumentSignature.SetHasError(KonzernErrorResources.ConsolidatedFinacialStatementAudited);
+                            this.DocumentSignature.AddOpenTask(KonzernErrorResources.ConsolidatedFinacialStatementAudited);
                         }
                     }
                 }
@@ -93,171 +90,11 @@ namespace GarlaLio.Konzern.Documents
                 if ((this.FirstGroupSecondOption.IsSelected && this.ThirdGroupFirstOption.IsSelected && this.FourthGroupSecondOption.IsSelected && this.FourthGroupThirdOption.IsSelected)
                     || (this.FirstGroupSecondOption.IsSelected && this.ThirdGroupSecondOption.IsSelected && this.FourthGroupFourthOption.IsSelected))
                 {
-                    this.DocumentSignature.SetHasError(KonzernErrorResources.NotAuditedByUsedConsolidatedFinacialStatementAudited);
+                    this.DocumentSignature.AddOpenTask(KonzernErrorResources.NotAuditedByUsedConsolidatedFinacialStatementAudited);
                 }
             }
 
-            return UIHelper.SetValidation(this, this.DocumentSignature, true);
-        }
-
-        private void UpdateTeilbereichFolders()
-        {
-            using (WpSoftDatabase db = ConnectionFactory.CreateWpSoftDB(DataSource.FirstSource()))
-            {
-                List<WpDocument> documents = db.WpDocuments
-                    .LoadWith(d => d.WpDefaultDocument)
-                    .Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
-                                (x.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.NichtGepruefteTeilbereiche ||
-                                 x.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.VomKonzernabschlussprueferGepruefteTeilbereiche ||
-                                 x.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.VomTeilbereichsprueferGepruefteTeilbereiche))
-                    .OrderBy(x => x.Position)
-                    .ToList();
-                int number = 0;
-
-                foreach (var document in documents)
-                {
-                    WpFolder folder = db.WpFolders.FirstOrDefault(x => x.WpDocumentId == document.Id);
-                    WpDefaultFolder defaultFolder = db.WpDefaultFolders.FirstOrDefault(x => x.WpDefaultDocumentId == document.WpDefaultDocumentId);
-                    if (defaultFolder != null)
-                    {
-                        if (folder == null)
-                        {
-                            folder = new WpFolder
-                            {
-                                Name = document.Name,
-                                WpDocumentId = document.Id,
-                                WpDefaultFolderId = defaultFolder.Id,
-                                JahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id
-                            };
-                            db.Save(folder);
-                        }
-                    }
-
-                    if (folder != null)
-                    {
-                        if (document.IsVisible)
-                        {
-                            number++;
-                            int subNumber = 0;
-                            folder.Nummerierung = string.Format("{0}", number);
-                            List<WpDocument> children = db.WpDocuments
-                                .Where(x => x.ParentWpDocumentId == document.Id && !string.IsNullOrEmpty(x.ContextId))
-                                .OrderBy(x => x.Position)
-                                .ToList();
-                            foreach (var child in children)
-                            {
-                                WpFolder childFolder = db.WpFolders.FirstOrDefault(x => x.WpDocumentId == child.Id);
-                                if (childFolder != null)
-                                {
-                                    subNumber++;
-                                    childFolder.Nummerierung = string.Format("{0}.{1}", number, subNumber);
-                                }
-                            }
-
-                            continue;
-                        }
-
-                        folder.Nummerierung = string.Empty;
-                    }
-                }
-
-                db.SaveChanges();
-            }
-        }
-
-        public void CreateJahresabschlussWithContextId(string contextId)
-        {
-            WpSoftDatabase db = ConnectionFactory.CreateWpSoftDB(DataSource.FirstSource());
-            try
-            {
-                Jahresabschluss ja = new Jahresabschluss();
-                ja.IsDummy = true;
-                ja.MandantId = WpSingleton.Instance.CurrentMandant.Id;
-                ja.ContextId = contextId;
-                ja.ErstellungszeitpunktTimestamp = WpSingleton.Instance.CurrentJahresabschluss.ErstellungszeitpunktTimestamp;
-                db.Save(ja);
-                WpJahresabschluss.CreateDocuments(db, ja);
-            }
-            finally
-            {
-                if (db != null)
-                {
-                    db.Dispose();
-                }
-            }
-        }
-
-        public void CreateAuswirkungenPages(WpSoftDatabase db, string name, string contextId, Guid parentWpDocumentId)
-        {
-            Guid[] dokumente = new[]
-            {
-                WpDefaultDocumentKonzernGuid.AuswirkungenI,
-                WpDefaultDocumentKonzernGuid.AuswirkungenII,
-                WpDefaultDocumentKonzernGuid.AuswirkungenIII,
-                WpDefaultDocumentKonzernGuid.AuswirkungenVI
-            };
-            foreach (var dok in dokumente)
-            {
-                var wpDocument = new WpDocument
-                {
-                    JahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id,
-                    Name = this.GetKurzname(name, dok),
-                    Position = 0,
-                    WpDefaultDocumentId = dok,
-                    ContextId = contextId,
-                    ParentWpDocumentId = parentWpDocumentId
-                };
-                db.Save(wpDocument);
-            }
-        }
-
-        private string GetKurzname(string name, Guid currentDokument)
-        {
-            if (currentDokument == WpDefaultDocumentKonzernGuid.AuswirkungenI)
-            {
-                return $"{name} I";
-            }
-
-            if (currentDokument == WpDefaultDocumentKonzernGuid.AuswirkungenII)
-            {
-                return $"{name} II";
-            }
-
-            if (currentDokument == WpDefaultDocumentKonzernGuid.AuswirkungenIII)
-            {
-                return $"{name} III";
-            }
-
-            if (currentDokument == WpDefaultDocumentKonzernGuid.AuswirkungenVI)
-            {
-                return $"{name} IV";
-            }
-
-            return name;
-        }
-
-        public void DeleteJapByContextId(string contextId)
-        {
-            if (!string.IsNullOrEmpty(contextId))
-            {
-                using (WpSoftDatabase db = ConnectionFactory.CreateWpSoftDB(DataSource.FirstSource()))
-                {
-                    var japs =
-                        from ja in db.Jahressabschlusss
-                        where ja.ContextId == contextId &&
-                              ja.MandantId == WpSingleton.Instance.CurrentMandant.Id
-                        select ja;
-
-                    foreach (var jap in japs)
-                    {
-                        if (jap != null)
-                        {
-                            var deleted = AbschlussHelper.DeleteAbschluss(DataSource.FirstSource(), jap, false, null);
-                            this.logger.Info(Resource.WpLogDokumentAuswirkungen.AuswirkungenjapDeleted);
-                        }
-                    }
-                }
-            }
+            return !this.DocumentSignature.HasOpenTasks;
         }
     }
 }

@@ -22,15 +22,18 @@ namespace GarlaLio.Konzern.Documents
 		public SegmentberichtErstattungPage()
 		{
 			InitializeComponent();
-			SetOverlayAndResize(this, Debugger.IsAttached);
 		}
 		#endregion Constructor
+
+		/// <summary>Flags of the page nothing sets, so they keep their defaults.</summary>
+		public bool IsAutoErgebnisSelected { get; set; }
+		public bool IsCompletedCentrally { get; set; }
 
 		#region Overrides
 
 		public override void InitPage()
 		{
-			this.DisableUpperMenu();
+			base.InitPage();
 
 			// Every SynRadioCheckBox found on the page, including both option boxes, triggers a
 			// refresh on change.
@@ -45,7 +48,7 @@ namespace GarlaLio.Konzern.Documents
 		public override void RefreshResult()
 		{
 			Refresh();
-			this.SetOverlayForComponents();
+			base.RefreshResult();
 		}
 		#endregion Overrides
 
@@ -80,7 +83,7 @@ namespace GarlaLio.Konzern.Documents
 				ResultPlaceholder.Visibility = Visibility.Visible;
 			}
 
-			SignatureControl.SetVisibility(Holder0764.GetPageValue(this));
+			GridStore.SetSignatureValue(SignatureControl, Holder0764.GetPageValue(this));
 		}
 		#endregion Methods
 
@@ -88,11 +91,11 @@ namespace GarlaLio.Konzern.Documents
 
 		public override bool CheckCanBeFinished()
 		{
-			SignatureControl.ClearException();
+			SignatureControl.ClearOpenTasks();
 
 			if (!IsAutoErgebnisSelected)
 			{
-				SignatureControl.AppendException(Sentences.Instance.Common.Error.TabNotSelected);
+				SignatureControl.AddOpenTask(Res.ErrorNotSelected);
 			}
 
 			// DetailsGroupBox is visible only after Refresh found IsAutoErgebnisSelected true, so
@@ -104,7 +107,7 @@ namespace GarlaLio.Konzern.Documents
 				{
 					if (SecondOptionCheckBox.IsChecked == false)
 					{
-						SignatureControl.AppendException(Sentences.Instance.Common.Error.NoRadioButtons);
+						SignatureControl.AddOpenTask(Res.SelectExactlyOneElement);
 					}
 				}
 			}
@@ -117,14 +120,14 @@ namespace GarlaLio.Konzern.Documents
 					// is checked.
 					if (InstanceHolder13112.HasText(ResultReasonBox))
 					{
-						SignatureControl.AppendException(Sentences.Instance.Common.Error.NoNeglectCorrectionSelected);
+						SignatureControl.AddOpenTask(Res.MissingReasonOfNegativeEvaluation);
 					}
 				}
 			}
 
 			// Messages were cleared at the start, so only problems found in this call reach
 			// MayBeFinished.
-			return MayBeFinished(SignatureControl, IsCompletedCentrally == false);
+			return IsCompletedCentrally || !SignatureControl.HasOpenTasks;
 		}
 		#endregion Overrides
 

@@ -15,6 +15,8 @@ using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Helpers;
+using LinqToDB;
+using System.Linq;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -26,8 +28,14 @@ namespace GarlaLio.Konzern.Documents
         public VorabeinschaetzungIksKonzernPage()
         {
             this.InitializeComponent();
-            this.EnableSignature(true);
         }
+
+        /// <summary>Setting key of the group-management reporting answer.</summary>
+        private const string ReportingKonzernleitung = "ReportingKonzernleitung";
+
+        /// <summary>Flags of the page nothing sets, so they keep their defaults.</summary>
+        public bool IsChecked { get; set; }
+        public bool? IsDirector { get; set; }
 
         public override void InitPage()
         {
@@ -59,7 +67,7 @@ namespace GarlaLio.Konzern.Documents
             }
 
             // The signature is shown only when IsDirector is true; null counts as false.
-            this.SignatureControl.Signature = (this.IsDirector == true);
+            this.SignatureControl.Visibility = (this.IsDirector == true).ToVisibility();
         }
 
         #endregion
@@ -75,12 +83,12 @@ namespace GarlaLio.Konzern.Documents
                 if (!this.OptionalNoCheckBox.IsChecked
                     && !this.OptionalDetailCheckBox.IsChecked)
                 {
-                    this.SignatureControl.SignatureCheck("Neubewertung", true, WpSettingsManager.Self);
+                    this.SignatureControl.AddOpenTask(Res.ErrorNotSelected);
                 }
             }
             // The result of base.CheckCanBeFinished is discarded; only CheckRequiredFields decides
             // whether the page can be finished.
-            return this.CheckRequiredFields(SignatureControl, false);
+            return !SignatureControl.HasOpenTasks;
         }
 
         #endregion
@@ -94,7 +102,6 @@ namespace GarlaLio.Konzern.Documents
             SaveConsolidationDirective();
 
             base.SavePage();
-            WpModel.Get(WpWorker.Current).Save();
         }
 
         private void SaveConsolidationDirective()
@@ -103,27 +110,31 @@ namespace GarlaLio.Konzern.Documents
             {
                 // The completed flag is the inverse of WorkflowNoCheckBox, so checking "no"
                 // records the group directive as not completed.
-                trans.CreateOrUpdateCompletedResource(WpDefaultDocumentKonzernGuid.Konzernrichtlinie, !this.WorkflowNoCheckBox.IsChecked);
-                trans.Complete();
+                var jahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id;
+                trans.WpFormalfelders.Where(f => trans.WpDocuments.Any(d => d.Id == f.WpDocumentId
+                        && d.JahresabschlussId == jahresabschlussId
+                        && d.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.Konzernrichtlinie))
+                    .Set(f => f.IsFinished, !this.WorkflowNoCheckBox.IsChecked)
+                    .Update();
             }
 
-            WpSettingsManager wpSettings = WpSettingsManager.Self;
+            WpSettingsManager wpSettings = WpSettingsManager.Instance;
             // With WorkflowNoCheckBox checked the setting is bound to the annual report and forced
             // to "True"; otherwise it is created or updated at Kanzlei scope with no value
             // assigned here.
             if (this.WorkflowNoCheckBox.IsChecked)
             {
-                WpSetting setting = wpSettings.CreateOrUpdate(WpSettingsValue.ReportingKonzernleitung, WpWorker.AnnualReport);
+                WpSetting setting = wpSettings.GetJapSetting(ReportingKonzernleitung);
                 setting.Value = true.ToString();
             }
             else
             {
-                wpSettings.CreateOrUpdate(DomainType.Kanzlei, WpSettingsValue.ReportingKonzernleitung, WpWorker.Current.Kanzlei.Guid);
+                wpSettings.GetGlobalSetting(ReportingKonzernleitung, null);
             }
 
             // Settings are saved only after the database transaction above has completed, so a
             // failed Complete leaves the setting unsaved.
-            wpSettings.Save();
+            wpSettings.SaveAll();
         }
 
         #endregion
@@ -146,7 +157,7 @@ namespace GarlaLio.Konzern.Documents
                 this.ReportingNoCheckBox.IsEnabled = false;
                 this.WorkflowDetailsGroupBox.Visibility = Visibility.Hidden;
 
-                SynMessageBoxResult res = SynMessageBox.Show("Hinweis", "Sie haben sich für eine Gestaltung der Konzernberichterstattung entschieden. Die Erzeugung der Konzernreportingpakete erfordert eine entsprechende Auswahl in KanzleiDokumente beim Mandanten.", MainWindow.Self, SynMessageBoxIcons.Info);
+                SynMessageBoxResult res = SynMessageBox.Show("Hinweis", "Sie haben sich für eine Gestaltung der Konzernberichterstattung entschieden. Die Erzeugung der Konzernreportingpakete erfordert eine entsprechende Auswahl in KanzleiDokumente beim Mandanten.", Application.Current.MainWindow, SynMessageBoxIcons.Info);
                 // Marking the event handled stops the mouse-up from reaching the checkbox after
                 // the notice is shown.
                 e.Handled = true;

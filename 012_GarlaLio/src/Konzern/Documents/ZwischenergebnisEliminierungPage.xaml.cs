@@ -2,6 +2,8 @@ using MinoTia;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents;
+using GarlaLio.Konzern.Models.Constants;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -20,8 +22,12 @@ namespace GarlaLio.Konzern.Documents
         }
         #endregion Constructor
         #region Properties
+        /// <summary>Flags of the page nothing sets (IsDummy only in DEBUG builds), so they keep their defaults.</summary>
+        public bool IsDummy { get; set; }
+        public bool IsUpZwfHgb { get; set; }
+        public bool IsDnZwfHgb { get; set; }
         protected override bool ShowConsolidationImpacts => true;
-        protected override string RelevantConsolidationStep => PageBundle.CDZWE;
+        protected override string RelevantConsolidationStep => ConsolidationSteps.ZwischenergebnisEliminierung;
         #endregion Properties
         #region Methods
         public override void InitPage()
@@ -49,7 +55,7 @@ namespace GarlaLio.Konzern.Documents
                 ScopeGroupBox.Visibility = Visibility.Collapsed;
                 ResultSummary.Visibility = Visibility.Visible;
             }
-            SignatureControl.SetInputRows(UpUsedTime);
+            SignatureControl.RefreshMembers();
         }
 
         public override bool CheckCanBeFinished()
@@ -59,10 +65,10 @@ namespace GarlaLio.Konzern.Documents
             {
                 if (ScopeOptionACheckBox.IsChecked != true && ScopeOptionBCheckBox.IsChecked != true)
                 {
-                    SignatureControl.GetDocumentRows(true);
+                    SignatureControl.AddOpenTask(Res.ErrorNotSelected);
                 }
             }
-            return UIHelper.CheckCanBeFinished(this, SignatureControl, this.Status != PageStatus.Released && this.Status != PageStatus.Completed);
+            return result && !SignatureControl.HasOpenTasks;
         }
         #endregion Methoden
     }

@@ -9,7 +9,7 @@ using LinqToDB.Mapping;
 
 namespace GarlaLio.Models.Entities {
     [LinqToDB.Mapping.Table( Schema = "dbo", Name = "AuditStrategyItems" )]
-    public class AuditStrategyItem : Entity {
+    public partial class AuditStrategyItem : Entity {
         
         private bool _isWesentlichJa;
         

@@ -56,11 +56,11 @@ public class AddGrundsaetzeOrdnungsmaessigerAbschlusspruefungKonzern : Migration
         // The return values of both Execute calls go unused, so a zero-row insert passes without
         // notice. Both inserts are needed: the template row first, then its schema link keyed by
         // the same id.
-        int inserted = db.Execute(InsertDefaultDokumentTemplate(id, titel, titel, titel, string.Empty, position, verzeichnis, dateiname,
+        int inserted = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(id, titel, titel, titel, string.Empty, position, verzeichnis, dateiname,
             EmbeddedData.ReadInt32(37340) != 0, EmbeddedData.ReadInt32(37344) != 0, EmbeddedData.ReadInt32(37348) != 0, parentId,
             EmbeddedData.ReadInt32(37352) != 0, string.Empty, EmbeddedData.ReadInt32(37356) != 0, EmbeddedData.ReadInt32(37360)));
         // The schema row is keyed by the document id as a string, so it must match the id used in
         // the template insert above.
-        int schemaInserted = db.Execute(InsertDefaultDokumentTemplateSchema(id.ToString()));
+        int schemaInserted = db.Execute(DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(id.ToString()));
     }
 }

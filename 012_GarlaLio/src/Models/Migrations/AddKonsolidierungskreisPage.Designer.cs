@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Migrations
     {
         public override void Migrate(WpSoftDatabase db)
         {
-            var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Konsolidierungskreis,
+            var rForm = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentKonzernGuid.Konsolidierungskreis,
                 "Konsolidierungskreisverzeichnis", "Konsolidierungskreisverzeichnis", "WpKonsolidierungskreisverzeichnis", string.Empty, 0, "user_defined_id", Interface.Enumeration.DbType.admin.ToString(),
                 false, false, false, WpDefaultDocumentGuid.MenuIII, false, string.Empty, false));
 

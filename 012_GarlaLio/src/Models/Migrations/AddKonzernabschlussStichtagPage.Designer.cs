@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Migrations
     {
         public override void Migrate(WpSoftDatabase db)
         {
-            var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.KonzernabschlussStichtag,
+            var rForm = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentKonzernGuid.KonzernabschlussStichtag,
                 "WpKonzernabschlussStichtag", "WpKonzernabschlussStichtag", "WpKonzernabschlussStichtag", string.Empty, 0, null, Interface.Enumeration.DbType.admin.ToString(),
                 false, false, false, WpDefaultDocumentGuid.MenuVI, false, string.Empty, false));
 

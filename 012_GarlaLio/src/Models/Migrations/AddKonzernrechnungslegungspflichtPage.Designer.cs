@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Migrations
     {
         public override void Migrate(WpSoftDatabase db)
         {
-            var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht,
+            var rForm = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentKonzernGuid.Konzernrechnungslegungspflicht,
                 "WpDocument", "WpDocument", "WpDocument", string.Empty, 0, "user_defined_id", Interface.Enumeration.DbType.admin.ToString(),
                 false, false, false, WpDefaultDocumentGuid.MenuI, false, string.Empty, false));
 

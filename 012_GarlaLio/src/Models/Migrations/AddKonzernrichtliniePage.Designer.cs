@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Migrations
     {
         public override void Migrate(WpSoftDatabase db)
         {
-            var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Konzernrichtlinie,
+            var rForm = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentKonzernGuid.Konzernrichtlinie,
                 "WpKonzernRl", "WpKonzernRl", "WpKonzernRl", string.Empty, 0, null, Interface.Enumeration.DbType.admin.ToString(),
                 false, false, false, WpDefaultDocumentGuid.MenuIII, false, string.Empty, false));
 

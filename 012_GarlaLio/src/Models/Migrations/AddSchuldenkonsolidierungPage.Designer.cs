@@ -8,7 +8,7 @@ namespace GarlaLio.Models.Migrations
     {
         public override void Migrate(WpSoftDatabase db)
         {
-            var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentKonzernGuid.Schuldenkonsolidierung,
+            var rForm = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentKonzernGuid.Schuldenkonsolidierung,
                 "Schuldenkonsolidierung", "Schuldenkonsolidierung", "WpKonsolidierungskreisverzeichnis", string.Empty, 0, null, Interface.Enumeration.DbType.admin.ToString(),
                 false, false, false, WpDefaultDocumentGuid.MenuVII, false, string.Empty, false));
 

@@ -8,16 +8,16 @@ namespace GarlaLio.Models.Migrations
     {
         public override void Migrate(WpSoftDatabase db)
         {
-            var rForm = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentGuid.SonderpostenBilanz,
+            var rForm = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentGuid.SonderpostenBilanz,
                 "WpEoCf_SonderpostenBilanz_Form", "EoCfSonderpostenBilanz", "WpKonzernFchart", string.Empty, 0, null, null,
                 false, false, false, WpDefaultDocumentGuid.MenuV, false, string.Empty, false, 0));
 
-            var rSub = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentGuid.SonderpostenRuecklageanteil,
+            var rSub = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentGuid.SonderpostenRuecklageanteil,
                 "WpEoCf_SonderpostenBilanz_Form", "EoCfSonderpostenBilanz", "WpKonzernFchart", "EoCfSonderpostenBilanzItem", 0,
                 "WpEoCf_SonderpostenBilanzItem", Interface.Enumeration.DbType.admin.ToString(),
                 false, false, false, WpDefaultDocumentGuid.SonderpostenBilanz, false, string.Empty, false, 0));
 
-            var rSub2 = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultDocumentGuid.IngangsetzungsAufwand,
+            var rSub2 = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultDocument(WpDefaultDocumentGuid.IngangsetzungsAufwand,
                 "WpEoCf_SonderpostenBilanz_Form", "EoCfSonderpostenBilanz", "WpKonzernFchart", "EoCfSonderpostenBilanzItem", 0,
                 "WpEoCf_SonderpostenBilanzItem", Interface.Enumeration.DbType.admin.ToString(),
                 false, false, false, WpDefaultDocumentGuid.SonderpostenBilanz, false, string.Empty, false, 0));
@@ -26,13 +26,13 @@ namespace GarlaLio.Models.Migrations
             var result2 = db.DeleteEntityByDocumentTypeId(WpDefaultDocumentGuid.SonderpostenRuecklageanteil.ToString());
             var result3 = db.DeleteEntityByDocumentTypeId(WpDefaultDocumentGuid.IngangsetzungsAufwand.ToString());
 
-            var rSubmenu = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultFolderGuid.SonderpostenBilanz,
+            var rSubmenu = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultFolder(WpDefaultFolderGuid.SonderpostenBilanz,
                 "WpEoCf_SonderpostenBilanz_Form", 0, string.Empty, false, false, false, false, null, WpDefaultDocumentGuid.SonderpostenBilanz, string.Empty));
 
-            var rSubmenuSub = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultFolderGuid.SonderpostenRuecklageanteil,
+            var rSubmenuSub = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultFolder(WpDefaultFolderGuid.SonderpostenRuecklageanteil,
                 string.Empty, 0, string.Empty, false, false, false, false, WpDefaultFolderGuid.SonderpostenBilanz, WpDefaultDocumentGuid.SonderpostenRuecklageanteil, "WpEoCf_SonderpostenBilanz_Form"));
 
-            var rSubmenuSub2 = db.InsertManagementInfo(new WpSoftManagementInfo(WpDefaultFolderGuid.IngangsetzungsAufwand,
+            var rSubmenuSub2 = db.Execute(DefaultConfigHelpers.GetSQLInsertDefaultFolder(WpDefaultFolderGuid.IngangsetzungsAufwand,
                 string.Empty, 0, string.Empty, false, false, false, false, WpDefaultFolderGuid.SonderpostenBilanz, WpDefaultDocumentGuid.IngangsetzungsAufwand, "WpEoCf_SonderpostenBilanz_Form"));
 
         }

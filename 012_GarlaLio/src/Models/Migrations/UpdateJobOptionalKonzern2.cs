@@ -16,18 +16,18 @@ namespace GarlaLio.Models.Migrations
         public override void Migrate(WpSoftDatabase db)
         {
             // Documents of the report form are made mandatory through tracked updates, which
-            // UpdateAll then writes in one step.
+            // the line after the loop then writes.
             var forms = db.WpDocuments.Where(i => i.WpDefaultDocumentId == Constants.WpDefaultDocumentKonzernGuid.ErstellungKonzernpruefungsbericht).ToList();
             foreach (var form in forms)
             {
-                db.UpdateIsOptional(form, false);
+                form.IsJobOptional = false;
             }
 
-            db.UpdateAll();
+            forms.ForEach(form => db.Update(form));
             // The numbered sub-tables are replaced by a dependency from their parent to the report
             // form, and that form gets another page.
             var id2 = db.Execute($"INSERT INTO WpDefaultDocumentDependency(ParentWpDefaultDocumentId ,DependingWpDefaultDocumentId) VALUES('{Constants.WpDefaultDocumentKonzernGuid.ZusaetzlichZuPlanendePruefungszeiten}', '{Constants.WpDefaultDocumentKonzernGuid.ErstellungKonzernpruefungsbericht}')");
-            var id = db.Execute(Insert.Form.Konzern(formId: Constants.WpDefaultDocumentKonzernGuid.ErstellungKonzernpruefungsbericht.ToString()));
+            var id = db.Execute(DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(Constants.WpDefaultDocumentKonzernGuid.ErstellungKonzernpruefungsbericht.ToString()));
             // The three numbered default documents are removed, and their history rows are then
             // removed with one OR filter.
             db.Execute($"DELETE FROM WpDefaultDocument WHERE WpDefaultDocumentId = '{Constants.WpDefaultDocumentKonzernGuid.ZusaetzlichZuPlanendePruefungszeiten1}'");

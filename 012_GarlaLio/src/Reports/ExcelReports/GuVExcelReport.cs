@@ -82,8 +82,8 @@ namespace GarlaLio.Reports.ExcelReports
 
     protected override void CreateExcelReport(ExcelWorksheet worksheet)
     {
-      // Sheet output starts at row 2 no matter which row was written before.
-      CurrentExcelRow = 2;
+      // Sheet output starts below the page header (title and period rows).
+      CurrentExcelRow = PageHeaderRow + 2;
       worksheet.PrinterSettings.Orientation = eOrientation.Portrait;
       worksheet.PrinterSettings.LeftMargin = 0.19M;
 

@@ -401,6 +401,14 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         public const string KeyQuestionTextField = "QuestionTextField";
         public const string KeyCheckBoxGroup = "CheckBoxGroup";
 
+        /// <summary>
+        /// Nesting depth of the panel and the depth its numbering starts at; read-only, from the
+        /// stored variables named "Level" and "BaseLevel" (0 when none is stored).
+        /// </summary>
+        public int Level => GetVariable<int>(nameof(Level));
+
+        public int BaseLevel => GetVariable<int>(nameof(BaseLevel));
+
         #region Variable Dictionary
 
         private Dictionary<string, object> _variables = new Dictionary<string, object>();

@@ -8,17 +8,6 @@ namespace GarlaLio.Documents.Reports.AuflistungDerDateianhangsDokumente
 {
     public partial class AuflistungDerDateianhangsDokumente : WpBasicPageWrapper
     {
-        public static string DocumentTitle
-        {
-            get
-            {
-                if (CfgBusiness.GetInstance().Config.StatisticLabelIsMandatory())
-                    return Loc.Tr("GarlaLio.Pages.Documents", "AuflistungDerDateianhangsDokumente_Title");
-                else
-                    return Loc.Tr("GarlaLio.Pages.Documents", "AuflistungDerDateianhangsDokumente_TitleAttachmentMissing");
-            }
-        }
-
         private readonly AttachmentsViewModel _viewModel =
             new AttachmentsViewModel();
 

@@ -1,6 +1,4 @@
 using Holders;
-using List;
-using List.Sortable;
 using System.Printing;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,11 +20,11 @@ namespace GarlaLio.Documents.Reports.AuflistungNotizen
 
         public override void InitPage()
         {
-            InitializeComponents();
+            this.DataContext = this;
             // Documents are loaded before the view model is attached, so the page binds to a view
             // model that already holds its data.
             _viewModel.LoadDocuments();
-            AttachViewModelToView(_viewModel);
+            this.ContentGrid.DataContext = _viewModel;
         }
     }
 }

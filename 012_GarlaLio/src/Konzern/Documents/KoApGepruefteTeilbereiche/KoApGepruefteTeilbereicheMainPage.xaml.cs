@@ -10,13 +10,10 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
         {
             if (logger.IsInfoEnabled) { logger.Info(Properties.Resources.AIGE23_0110_E); }
 
-            this.Orientation = GarlaLio.Documents.PageOrientation.Landscape;
+            this.PrintOptions.Orientation = GarlaLio.Documents.PageOrientation.Landscape;
 
             this.InitializeComponent();
-            this.populateContextAssignments();
-            this.showErgbFooter(this.hasUnsavedData());
-            this.displayContextSelector(SectionTabs);
-            this.initDocumentControlsVisibility(this.isDataEntryMode());
+            this.SubPagesContainer = SectionTabs;
 
             if (logger.IsInfoEnabled) { logger.Info(Properties.Resources.AIGE23_0111_X); }
         }
@@ -27,9 +24,9 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 
             base.InitPage();
 
-            this.captureTabItemSelectionStatus(RelevanceTab, (RoutedEventHandler)OnRelevanzResultChanged);
-            this.activateTabItem(RelevanceTab, this.hasPruefungTeilbereiche());
-            this.captureTabItemSelectionStatus(ReviewTab, (RoutedEventHandler)OnRelevanzResultChanged);
+            this.CreatePageForTabsheet(RelevanceTab, typeof(RelevanzTeilbereichPage), (RoutedEventHandler)OnRelevanzResultChanged);
+            RelevanceTab.IsSelected = true;
+            this.CreatePageForTabsheet(ReviewTab, typeof(WeitereAnforderungenPage), (RoutedEventHandler)OnRelevanzResultChanged);
 
             if (logger.IsInfoEnabled) { logger.Info(Properties.Resources.AIGE23_0090_X); }
         }

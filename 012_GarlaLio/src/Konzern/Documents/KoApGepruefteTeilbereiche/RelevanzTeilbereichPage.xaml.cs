@@ -17,6 +17,9 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
             InitializeComponent();
         }
 
+        /// <summary>The form was prefilled from the answer "yes" (read by nothing else in this build).</summary>
+        public bool FormIsPrefilled { get; set; }
+
         public override void InitPage()
         {
             base.InitPage();
@@ -44,7 +47,7 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 
         public void UpdateDependencies()
         {
-            if (IsAktiv)
+            if (IsRelevanz)
             {
                 FormIsPrefilled = DependencyOptionYes.IsChecked;
 
@@ -64,26 +67,26 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 
         public override bool CheckCanBeFinished()
         {
-            SignatureControl.Clear();
+            SignatureControl.ClearOpenTasks();
 
-            if (RelevanceNotes1.IsChecked && RelevanceNotes1.HasNotation()
-                || RelevanceNotes2.IsChecked && RelevanceNotes2.HasNotation()
-                || RelevanceNotes3.IsChecked && RelevanceNotes3.HasNotation()
-                || RelevanceNotes4.IsChecked && RelevanceNotes4.HasNotation())
+            if (RelevanceNotes1.IsEnabled && RelevanceNotes1.IsEmpty()
+                || RelevanceNotes2.IsEnabled && RelevanceNotes2.IsEmpty()
+                || RelevanceNotes3.IsEnabled && RelevanceNotes3.IsEmpty()
+                || RelevanceNotes4.IsEnabled && RelevanceNotes4.IsEmpty())
             {
-                SignatureControl.Notify(Properties.Resources.NotationMussAngegebenWerden);
+                SignatureControl.AddOpenTask(Properties.Resources.NotationMussAngegebenWerden);
             }
 
-            if (!IsAktiv)
+            if (!IsRelevanz)
             {
-                SignatureControl.Notify(Properties.Resources.BereichAlsKeineRelevanzEingestuft);
+                SignatureControl.AddOpenTask(Properties.Resources.BereichAlsKeineRelevanzEingestuft);
             }
             else if (!DependencyOptionYes.IsChecked && !DependencyOptionNo.IsChecked)
             {
-                SignatureControl.Notify(Properties.Resources.ChoosePrefillOrTakeOver);
+                SignatureControl.AddOpenTask(Properties.Resources.ChoosePrefillOrTakeOver);
             }
 
-            return CalculateAndReturnCanBeFinished(SignatureControl, true);
+            return !SignatureControl.HasOpenTasks;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 		public void UpdateDependencies()
 		{
 			this.MainDockPanel.UpdateLayout();
-			if (this.GetApplicationSettings().IsIHSAKTIV)
+			if (AppSettingsHelper.GetAppSetting<bool>("IsIHSAKTIV"))
 			{
 				this.ResultDisplay.Visibility = System.Windows.Visibility.Collapsed;
 				this.SecondaryGroupBox.Visibility = System.Windows.Visibility.Visible;
@@ -55,15 +55,15 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 				this.ResultDisplay.Visibility = System.Windows.Visibility.Visible;
 				this.SecondaryGroupBox.Visibility = System.Windows.Visibility.Collapsed;
 			}
-			this.Signature.TableExistsLocked = this.CheckCanBeFinished();
+			this.Signature.CanBeFinished = this.CheckCanBeFinished();
 		}
 
 		public override bool CheckCanBeFinished()
 		{
-			this.Signature.ClearSignRequirementErrors();
-			if (!this.GetApplicationSettings().IsIHSAKTIV)
+			this.Signature.ClearOpenTasks();
+			if (!AppSettingsHelper.GetAppSetting<bool>("IsIHSAKTIV"))
 			{
-				this.Signature.ShowSignRequirementError(LanguageControl.Get("@@\"Ergebnis\" ist ein Pflichtfeld, wenn der Prüfer für bestimmte Teilbereiche auf die Arbeiten anderer Prüfer verweist.3@@"));
+				this.Signature.AddOpenTask(("@@\"Ergebnis\" ist ein Pflichtfeld, wenn der Prüfer für bestimmte Teilbereiche auf die Arbeiten anderer Prüfer verweist.3@@"));
 			}
 			else
 			{
@@ -73,7 +73,7 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 				{
 					if (!this.NoneChoiceCheckBox.IsChecked && !this.OtherChoiceCheckBox.IsChecked)
 					{
-						this.Signature.ShowSignRequirementError(LanguageControl.Get("@@\"Ergebnis\" ist Pflichtfeld, wenn keine 'GeK-Anmerkungen' ausgewählt wurde@@"));
+						this.Signature.AddOpenTask(("@@\"Ergebnis\" ist Pflichtfeld, wenn keine 'GeK-Anmerkungen' ausgewählt wurde@@"));
 					}
 				}
 				// A ticked "other" option needs a non-empty reason, whether or not the options
@@ -82,13 +82,13 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 				{
 					if (this.OtherReasonRichTextBox.IsEmpty())
 					{
-						this.Signature.ShowSignRequirementError("@@\"Aussagekräftige Beschreibung\" ist Pflichtfeld, wenn Weitere Hinweise vom AP 'Ja' ausgewählt wurden@@");
+						this.Signature.AddOpenTask("@@\"Aussagekräftige Beschreibung\" ist Pflichtfeld, wenn Weitere Hinweise vom AP 'Ja' ausgewählt wurden@@");
 					}
 				}
 			}
 			// Requirement errors are cleared first and re-added on each check, so only the rules
 			// that still fail stay listed.
-			return this.IsSectionFinished(this.Signature, false);
+			return !this.Signature.HasOpenTasks;
 		}
 	}
 }

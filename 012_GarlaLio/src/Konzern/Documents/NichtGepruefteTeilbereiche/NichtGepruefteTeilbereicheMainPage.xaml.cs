@@ -22,21 +22,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche {
 		public NichtGepruefteTeilbereicheMainPage() {
 			if (logger.IsDebugEnabled) logger.Debug("Entering constructor");
 
-			PageOrientation = PageOrientation.Landscape;
+			PrintOptions.Orientation = PageOrientation.Landscape;
 
 			InitializeComponent();
 
-			getSubPages();
-
-			initSubNavigation();
-			initModuleShortcutMenu();
-			initRefresh(SubPagesTabControl);
-			initRefreshAllExtension();
-			initPrintPageInfo(includeHtmlAnlageInBundle: PrintPageLinkToDisplay != GarlaLioPrintPageLinkToDisplay.None);
-
-			initProtocolExtension(hasCloseableEditIcon: true, closeableEditIconDefaultChecked: true);
-
-			initPrintPageLink(PrintPageLinkToDisplay);
+			SubPagesContainer = SubPagesTabControl;
 
 			if (logger.IsDebugEnabled) logger.Debug("Leaving constructor");
 		}
@@ -52,13 +42,13 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche {
 
 			// The relevance page is wired to OnRelevanzResultChanged so the main page hears about
 			// its result changes; the audit-step page is given no such handler.
-			initSubPage(RelevanzTabItem, typeof(RelevanzTeilbereichPage), OnRelevanzResultChanged);
+			CreatePageForTabsheet(RelevanzTabItem, typeof(RelevanzTeilbereichPage), OnRelevanzResultChanged);
 
 			// Selecting the relevance tab before the audit-step page is set up makes it the tab
 			// shown first.
 			RelevanzTabItem.IsSelected = true;
 
-			initSubPage(SecondaryTabItem, typeof(PruefungshandlungenRelevanteTeilbereichePage));
+			CreatePageForTabsheet(SecondaryTabItem, typeof(PruefungshandlungenRelevanteTeilbereichePage));
 
 			if (logger.IsDebugEnabled) logger.Debug("Leaving InitPage method");
 		}
@@ -70,9 +60,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche {
 		private void tcSubPagesContainer_SelectionChanged(object sender, SelectionChangedEventArgs e) {
 			// Only the audit-step page is reloaded on a tab switch, so it picks up relevance
 			// changes made on the other tab.
-			var currentPage = GetCurrentPage() as PruefungshandlungenRelevanteTeilbereichePage;
+			var currentPage = GetActivePage() as PruefungshandlungenRelevanteTeilbereichePage;
 			if (currentPage != null) {
-				currentPage.RefreshData();
+				currentPage.RefreshSelection();
 			}
 		}
 

@@ -11,6 +11,7 @@ using MinoTia;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using GarlaLio.Documents;
 
 namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 {
@@ -29,7 +30,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
         public void RefreshSelection()
         {
-            using (var ctx = WpSoftDatabase.ForContext())
+            using (var ctx = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // Clearing first keeps the bound ListView from showing stale entries when this
                 // runs again from AuswirkungenChangedEvent.
@@ -37,16 +38,14 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
                 // Only the first RelevanzTeilbereichPage among the parent document's pages is
                 // used; without one the list stays empty and the selection group is hidden.
-                var page = ((IEnumerable)ParentDocument.Pages).OfType<RelevanzTeilbereichPage>().FirstOrDefault();
+                var page = ((IEnumerable)ParentPage.Pages).OfType<RelevanzTeilbereichPage>().FirstOrDefault();
                 if (page != null)
                 {
-                    // Switches the related page to the Auswirkungen type before its collections
-                    // are read, so they are filled for that type.
-                    page.RelevanzDocumentTypeChanged(RelevanzDocumentType.Auswirkungen);
-                    var auswirkungen = page.Auswirkungsprozesse
-                                           .AddRange(page.GestrigeDokumente)
-                                           .AddRange(page.HeuteDokumente)
-                                           .AddRange(page.MorgenDokumente)
+                    // The documents selected for the impacts I, II, III and VI on the relevance page.
+                    var auswirkungen = page.AuswirkungenISelection
+                                           .Concat(page.AuswirkungenIISelection)
+                                           .Concat(page.AuswirkungenIIISelection)
+                                           .Concat(page.AuswirkungenVISelection)
                                            .ToList();
                     // Documents are taken in the order of FlatListOrdered, not the order of the
                     // combined lists, and each Id is added only once even if it appears in several
@@ -60,7 +59,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
                                 auswirkungenOrdered.Add(document);
                         }
                     }
-                    AuswirkungenSelection.AddRange(auswirkungenOrdered);
+                    auswirkungenOrdered.ForEach(AuswirkungenSelection.Add);
                 }
 
                 // The group box is shown only when at least one impact is listed.
@@ -111,11 +110,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
         /// </summary>
         public void UpdateDependencies()
         {
-            pageScrollViewer.ResetValidation();
-
             // When the dependencies are fulfilled, the secondary result box replaces the
             // placeholder; otherwise only the placeholder is visible.
-            if (AreDependenciesFullfilled())
+            if (IsRelevanz)
             {
                 primaryResultElement.Visibility = Visibility.Hidden;
                 secondaryResultGroupBox.Visibility = Visibility.Visible;
@@ -126,20 +123,18 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
                 secondaryResultGroupBox.Visibility = Visibility.Hidden;
             }
 
-            documentSignature.UpdateVisibilityBasedOnResult(CheckCanBeFinished());
+            documentSignature.CanBeFinished = CheckCanBeFinished();
         }
 
         public override bool CheckCanBeFinished()
         {
-            // Reset and ResetValidation run first so that messages from an earlier check are not
+            // The open tasks are cleared first so that messages from an earlier check are not
             // kept.
-            documentSignature.Reset();
+            documentSignature.ClearOpenTasks();
 
-            pageScrollViewer.ResetValidation();
-
-            if (!AreDependenciesFullfilled())
+            if (!IsRelevanz)
             {
-                documentSignature.SetInvalid(Ressources.General.DependenciesNotFulfilled);
+                documentSignature.AddOpenTask(StringsKo.TeilbereichNichtRelevant);
             }
             else
             {
@@ -147,19 +142,19 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
                 // in one run; they run only when the dependencies are fulfilled.
                 if (extraOptionCheckBox.IsChecked != true && alternativeOptionCheckBox.IsChecked != true)
                 {
-                    documentSignature.SetInvalid(Ressources.General.NoInputResultStatement);
+                    documentSignature.AddOpenTask(Res.ErrorResultStatement);
                 }
 
                 if (firstOptionCheckBox.IsChecked == true && fourthOptionCheckBox.IsChecked == true)
                 {
-                    documentSignature.SetInvalid(Ressources.Documents.Relevanzfeststellung.UnvollstaendigeAngabenManBu);
+                    documentSignature.AddOpenTask(Res.SelectExactlyOneElement);
                 }
 
                 if (secondOptionCheckBox.IsChecked == true)
                 {
                     if (sixthOptionCheckBox.IsChecked == true)
                     {
-                        documentSignature.SetInvalid(Ressources.Documents.Relevanzfeststellung.UnvollstaendigeAngabenTypTaet);
+                        documentSignature.AddOpenTask(Res.SelectExactlyOneElement);
                     }
                 }
 
@@ -168,12 +163,12 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
                 {
                     if (resultStatementBox.IsEmpty())
                     {
-                        documentSignature.SetInvalid(Ressources.Documents.Relevanzfeststellung.UnvollstaendigeAngabenAbweichEinzelfall);
+                        documentSignature.AddOpenTask(Res.MissingReasonOfNegativeEvaluation);
                     }
                 }
             }
 
-            return ShowMessageIfDependQuestionsAreNotFulfilled(documentSignature, true);
+            return !documentSignature.HasOpenTasks;
         }
 
         public PruefungshandlungenRelevanteTeilbereichePage()

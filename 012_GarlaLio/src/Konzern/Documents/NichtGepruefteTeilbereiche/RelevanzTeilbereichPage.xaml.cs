@@ -47,10 +47,16 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
             AuswirkungenVISelection = new ObservableCollection<WpDocument>();
 
             InitializeComponent();
+        }
 
-            // Drag and drop for this page uses the page's wizard step together with the group-wide
-            // duplicate check setting.
-            SetUseDragDrop(this.GetContextWizardPageStepPagePropperty(), GlobalKonzernConstants.AktiviereKonzernuebergreifendeDuplikatenpruefung);
+        /// <summary>Flags of the page nothing else sets, so they keep their defaults.</summary>
+        public bool IsNoValidationRequired { get; set; }
+        public bool IsWesentlichkeitMaterialittsschwelleUesm { get; set; }
+
+        /// <summary>Shows a hint about the last change on the page.</summary>
+        private void SetInfoText(string text)
+        {
+            InfoTextBlock.Text = text;
         }
 
         #endregion
@@ -70,7 +76,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
         /// </summary>
         public override void LoadPage()
         {
-            var evtAggregator = this.GetEventAggregator();
+            var evtAggregator = this.EventAggregator;
             // This subscribes again on every load; the event text replaces the info text shown on
             // the page.
             evtAggregator?.GetEvent<AuswirkungenChangedEvent>().Subscribe(this.HandleAuswirkungenChangedEvt);
@@ -84,7 +90,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
         private void HandleAuswirkungenChangedEvt(AuswirkungenChangedEvent obj)
         {
-            this.SetInfoText(obj.Message);
+            this.SetInfoText(obj.Type);
         }
 
         /// <summary>
@@ -92,7 +98,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
         /// </summary>
         public override void InitPage()
         {
-            this.LoadContextWpDocument();
+            base.InitPage();
 
             // Every SynRadioCheckBox in the logical tree gets the handler, including the
             // alternative boxes, which fall through to validation only.
@@ -100,9 +106,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
             // Handlers are attached first, then validation runs once so the first state is checked
             // without any user change.
-            this.TriggerValidation();
-
-            this.UpdateGeprueftMitZusatzDokumentation();
+            this.UpdateDependencies();
         }
 
         private void Dependencies_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -130,7 +134,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
                     this.SetInfoText("Die Auswahl zu Auswirkungen VI wurde geändert.");
                 }
             }
-            this.TriggerValidation();
+            this.UpdateDependencies();
         }
 
         private void SynRichTextBox_KeyUp(object sender, KeyEventArgs e)
@@ -160,7 +164,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
             // When the materiality check holds, both alternative boxes are forced on; otherwise
             // they are forced off. Any manual choice is overwritten each time this runs.
-            if (this.IsWesentlichkeitMaterialittsschwelleUesm())
+            if (this.IsWesentlichkeitMaterialittsschwelleUesm)
             {
                 this.ResultPlaceholder.Visibility = Visibility.Visible;
                 this.NoResultGroupBox.Visibility = Visibility.Visible;
@@ -177,7 +181,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
             // Set last so the signature control gets the value decided above; signing is not
             // required exactly when validation is not required.
-            this.DocumentSignature.IsNoSigningRequired = this.IsNoValidationRequired;
+            this.DocumentSignature.IsEnabled = !this.IsNoValidationRequired;
 
         }
 
@@ -188,37 +192,37 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
         public override bool CheckCanBeFinished()
         {
             // Old results are cleared first so messages from an earlier check do not pile up.
-            this.DocumentSignature.RemoveValidationResults();
+            this.DocumentSignature.ClearOpenTasks();
 
-            if (this.IsWesentlichkeitMaterialittsschwelleUesm())
+            if (this.IsWesentlichkeitMaterialittsschwelleUesm)
             {
                 // A message is added when any sub-area has both selected documents and a non-empty
                 // note; one match is enough.
-                if ((this.AuswirkungenISelection.Any() && NoteRichTextBoxI.HasContent()
-                     || (this.AuswirkungenIISelection.Any() && NoteRichTextBoxII.HasContent()
-                         || (this.AuswirkungenIIISelection.Any() && NoteRichTextBoxIII.HasContent()
-                             || this.AuswirkungenVISelection.Any() && NoteRichTextBoxVI.HasContent()))))
+                if ((this.AuswirkungenISelection.Any() && NoteRichTextBoxI.HasContent
+                     || (this.AuswirkungenIISelection.Any() && NoteRichTextBoxII.HasContent
+                         || (this.AuswirkungenIIISelection.Any() && NoteRichTextBoxIII.HasContent
+                             || this.AuswirkungenVISelection.Any() && NoteRichTextBoxVI.HasContent))))
                 {
-                    this.DocumentSignature.AddValidationResult(Constants.MsgValTeilbereichenUmsatzIstWesentlich);
+                    this.DocumentSignature.AddOpenTask(StringsKo.MsgValTeilbereichenUmsatzIstWesentlich);
                 }
 
                 // The alternative note is checked only while both the result box and the content
                 // text are visible, which UpdateDependencies controls.
                 if (this.NoResultGroupBox.Visibility == Visibility.Visible && this.ContentRichTextBoxA.Visibility == Visibility.Visible)
                 {
-                    if (this.NoteRichTextBoxAlt.HasContent())
+                    if (this.NoteRichTextBoxAlt.HasContent)
                     {
-                        this.DocumentSignature.AddValidationResult(Constants.MsgValSonstigeDokuAktiv);
+                        this.DocumentSignature.AddOpenTask(StringsKo.MsgValSonstigeDokuAktiv);
                     }
                 }
             }
             else
             {
                 // If the materiality check fails, a message is always added.
-                this.DocumentSignature.AddValidationResult(Constants.MsgValTeilbereicheNichtWesentlich);
+                this.DocumentSignature.AddOpenTask(StringsKo.MsgValTeilbereicheNichtWesentlich);
             }
 
-            return this.GetValidationResult(this.DocumentSignature, false);
+            return !this.DocumentSignature.HasOpenTasks;
         }
 
         private void ScrollViewer_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
@@ -286,7 +290,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
                     if (dbContext != null) dbContext.Dispose();
                 }
 
-                this._documentOpeningService.OpenDocument(doc, GlobalConstants.UseAutoHotKey);
+                this._documentOpeningService.OpenDocument(doc);
             }
             
         }

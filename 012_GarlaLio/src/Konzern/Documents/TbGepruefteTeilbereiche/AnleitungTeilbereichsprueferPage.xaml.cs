@@ -8,6 +8,7 @@ using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents;
 
 namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 {
@@ -19,8 +20,10 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         public AnleitungTeilbereichsprueferPage()
         {
             InitializeComponent();
-            UIHelper.SetPropertiesDependingOnDocumentEditState(this, this.IsPageEditable());
         }
+
+        /// <summary>The result of the component audit is "no"; nothing sets it, so it is false.</summary>
+        public bool IsResultNo { get; set; }
 
         /// <summary>
         /// Tri-state result: true if accepted is checked, false if rejected, null if neither.
@@ -41,46 +44,18 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         /// </summary>
         public override void InitPage()
         {
-            // Clearing happens before the handlers are attached, so any change events it raises do
-            // not reach UpdateDependencies.
-            ClearRadioButtons();
+            // The page values are loaded before the handlers are attached, so any change events it
+            // raises do not reach UpdateDependencies.
+            base.InitPage();
             // Every SynRadioCheckBox on the page is wired, including the accept and reject radios,
             // so any choice re-runs UpdateDependencies.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(
                 deactivatedRadioButton =>
                 {
-                    deactivatedRadioButton.ValueChangedEvent += Dependencies_ValueChanged;
+                    deactivatedRadioButton.ValueChanged += Dependencies_ValueChanged;
                 });
 
             UpdateDependencies();
-        }
-
-        public override void SetTitle()
-        {
-            ZusammenfassenderBerichtWesentlicherMaengel();
-            using (var db = WpSoftDatabase.Connect(ContextInstance.Context))
-            {
-                // Finds the entry for the current employee in the current Beteiligung. If there is
-                // none, the header text stays unchanged.
-                var myPruefungsTeamMitglied = db.PruefungsTeamMitgliedes.FirstOrDefault(
-                    member =>
-                        member.MitarbeiterID == WPStatic.MitarbeiterId &&
-                        member.BeteiligungId == ContextInstance.Context.Beteiligung.ID);
-                if (myPruefungsTeamMitglied != null)
-                {
-                    // Only appends when the header already has text, so the reference is never the
-                    // only content.
-                    if (!string.IsNullOrEmpty(this.StatusTextBlock.Text))
-                    {
-                        // The Contains check keeps the reference from being appended again each
-                        // time SetTitle runs.
-                        if (!this.StatusTextBlock.Text.Contains(myPruefungsTeamMitglied.TeilbereichsprueferAbschlChrono))
-                        {
-                            this.StatusTextBlock.Text += Environment.NewLine + "(Abschl. " + myPruefungsTeamMitglied.TeilbereichsprueferAbschlChrono;
-                        }
-                    }
-                }
-            }
         }
 
         private void Dependencies_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -90,7 +65,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 
         private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
         {
-            this.IsPageEditable();
+            this.CheckCanBeFinished();
         }
 
         /// <summary>
@@ -98,7 +73,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         /// </summary>
         public void UpdateDependencies()
         {
-            if (this.IsResultNo())
+            if (this.IsResultNo)
             {
                 this.ResultPlaceholder.Visibility = Visibility.Visible;
                 this.ManualHoursGroupBox.Visibility = Visibility.Collapsed;
@@ -110,23 +85,23 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             }
 
             // Signature editability is re-evaluated on every dependency change, not only at init.
-            SignatureControl.IsPageEditable = this.IsPageEditable();
+            SignatureControl.IsEnabled = this.IsEnabled;
         }
 
         public override bool CheckCanBeFinished()
         {
             // Old errors are cleared first so only the messages from this check remain.
-            this.SignatureControl.ClearError();
+            this.SignatureControl.ClearOpenTasks();
             
-            if (!this.IsResultNo())
+            if (!this.IsResultNo)
             {
-                this.SignatureControl.NotifyError(MessageBoxHelper.Message_ErrorAnleitungTeilbereichsprueferOnlyIfResultNo());
+                this.SignatureControl.AddOpenTask(StringsKo.AnleitungNurBeiErgebnisNein);
             }
             else
             {
                 if (!this.ResultAcceptedRadio.IsCheckedAsBool() && !this.ResultRejectedRadio.IsCheckedAsBool())
                 {
-                    this.SignatureControl.NotifyError(MessageBoxHelper.Message_ErrorAnleitungTeilbereichsprueferResultHasToBeChecked());
+                    this.SignatureControl.AddOpenTask(Res.ErrorResultStatement);
                 }
 
                 if (this.ResultRejectedRadio.IsCheckedAsBool())
@@ -135,13 +110,13 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                     // count as missing.
                     if (string.IsNullOrEmpty(this.ResultStatementBox.Text))
                     {
-                        this.SignatureControl.NotifyError(Messages.EnterReason);
+                        this.SignatureControl.AddOpenTask(Res.MissingReasonOfNegativeEvaluation);
                     }
                 }
             }
             // All errors are collected before this call, so several messages can be reported
             // together.
-            return this.CheckCanBeFinishedAndDisplayMessage(SignatureControl, this.IsPageEditable());
+            return !SignatureControl.HasOpenTasks;
         }
     }
 }

@@ -6,6 +6,7 @@ using GarlaLio.Documents.Helpers;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using MinoTia;
 
 #nullable enable
 
@@ -41,6 +42,9 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             }
         }
 
+        /// <summary>A result (positive or negative) has been chosen on this page.</summary>
+        public bool HasRelevanzResult => this.ResultOfPage.HasValue;
+
         public override void LoadPage()
         {
             base.LoadPage();
@@ -59,30 +63,6 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             });
 
             this.UpdateDependencies();
-        }
-
-        public override void SetTitle()
-        {
-            base.SetTitle();
-
-            // The context is disposed when the method ends; only the first team entry for the
-            // current user is read.
-            using var dbContext = this.PageData.ResolveDatabaseContext();
-
-            var pruefungsteamMitglied = dbContext.PruefungsTeams.FirstOrDefault(ptm => ptm.WpUserId == this.PageData.CurrentWpUser.WpUserId);
-
-            if(pruefungsteamMitglied is not null)
-            {
-                // Nothing changes while the title is empty; the Contains check stops the section
-                // name from being put in a second time.
-                if(!string.IsNullOrEmpty(this.TitleTextBlock.Text))
-                {
-                    if(!this.TitleTextBlock.Text.Contains(pruefungsteamMitglied.Abschnitt))
-                    {
-                        this.TitleTextBlock.Text = this.TitleTextBlock.Text.Replace(Texts.Default.EigenschaftenTeilbereichsprueferTitel, pruefungsteamMitglied.Abschnitt);
-                    }
-                }
-            }
         }
 
         private void Dependencies_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -135,7 +115,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 
             // The signature's visibility follows the result, so it depends on whether positive,
             // negative or no result is chosen.
-            this.DocumentSignature.Visibility = this.ResultOfPage.ToVisibility();
+            this.DocumentSignature.Visibility = this.ResultOfPage.HasValue.ToVisibility();
         }
 
         /// <summary>
@@ -144,20 +124,20 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         /// <returns>true, wenn die Daten Gültig sind, sonst false</returns>
         public override bool CheckCanBeFinished()
         {
-            this.DocumentSignature.CheckSignature();
+            this.DocumentSignature.ClearOpenTasks();
 
             // Only one reason is reported at a time: the result check runs only once option one is
             // checked.
             if(this.OptionOneCheckBox.IsChecked != true)
             {
-                this.DocumentSignature.OnNextNotCompletedReasonProduced("Ich bin Teilbereichsprüfer ist nicht ausgefüllt");
+                this.DocumentSignature.AddOpenTask("Ich bin Teilbereichsprüfer ist nicht ausgefüllt");
             }
             else if(!(this.ResultPositiveCheckBox.IsChecked == true || this.ResultNegativeCheckBox.IsChecked == true))
             {
-                this.DocumentSignature.OnNextNotCompletedReasonProduced("Ich habe sämtliche Richtlinien, Grundsätze und Arbeitshilfen gelesen und zur Kenntnis genommen wurde nicht bestätigt");
+                this.DocumentSignature.AddOpenTask("Ich habe sämtliche Richtlinien, Grundsätze und Arbeitshilfen gelesen und zur Kenntnis genommen wurde nicht bestätigt");
             }
 
-            return this.CheckEmpty(this.DocumentSignature, false);
+            return !this.DocumentSignature.HasOpenTasks;
         }
     }
 }

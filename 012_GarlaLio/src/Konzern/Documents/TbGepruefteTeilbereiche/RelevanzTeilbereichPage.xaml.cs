@@ -16,6 +16,10 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             DummyMode = Settings.Default.DummyMode;
         }
 
+        /// <summary>Display modes of the page (read by nothing else in this build).</summary>
+        public bool DummyMode { get; set; }
+        public bool DetailedView { get; set; }
+
         public override void InitPage()
         {
             InitializeComponent();
@@ -40,7 +44,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 
         public void UpdateDependencies()
         {
-            if (IsAnthroposophischeAbschlussprüfungMode)
+            if (IsRelevanz)
             {
                 DetailedView = ApplicableCheckBox.GetResult<bool>();
                 // Update Teilbereich View
@@ -53,13 +57,13 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 ResultPanel.Visibility = Visibility.Collapsed;
                 DetailsGroupBox.Visibility = Visibility.Visible;
             }
-            Signature.SetCanBeDecorated(IsEditable);
+            Signature.IsEnabled = IsEnabled;
         }      
     
 
         public override bool CheckCanBeFinished()
         {
-            Signature.ResetRedline();
+            Signature.ClearOpenTasks();
             if ((FirstCommentBox.IsEnabled && FirstCommentBox.IsEmpty()) ||
                 (SecondCommentBox.IsEnabled && SecondCommentBox.IsEmpty()) ||
                 (ThirdCommentBox.IsEnabled && ThirdCommentBox.IsEmpty()) ||
@@ -67,24 +71,24 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 (FifthCommentBox.IsEnabled && FifthCommentBox.IsEmpty())
                 )
             {
-                Signature.SetRedline(Settings.Default.WgTeilbereichBeschreibungEmpty);
+                Signature.AddOpenTask(Settings.Default.WgTeilbereichBeschreibungEmpty);
             }
             
                      
-            if (IsAnthroposophischeAbschlussprüfungMode)
+            if (IsRelevanz)
             {
                 if (!ApplicableCheckBox.GetResult<bool>())
                 {
                     if (!AlternativeCheckBox.GetResult<bool>())
-                        Signature.SetRedline(Settings.Default.InputRequiredChoicesEmpty);
+                        Signature.AddOpenTask(Settings.Default.InputRequiredChoicesEmpty);
                 }
             }
             else
             {
-                Signature.SetRedline(Settings.Default.TeilbereichNotRelevant);
+                Signature.AddOpenTask(Settings.Default.TeilbereichNotRelevant);
             }
             
-            return IsCompletedWithRedLine(Signature, Settings.Default.IsBlue);
+            return !Signature.HasOpenTasks;
         }
 
     }

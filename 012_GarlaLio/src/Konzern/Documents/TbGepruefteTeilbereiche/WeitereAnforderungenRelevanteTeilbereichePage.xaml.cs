@@ -4,6 +4,9 @@ using GarlaLio.Helpers;
 using System.Windows;
 using System.Windows.Input;
 using GarlaLio.Documents.Helpers;
+using GarlaLio.Documents;
+using GarlaLio.WpSettings;
+using MinoTia;
 
 namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 {
@@ -14,7 +17,6 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         public WeitereAnforderungenRelevanteTeilbereichePage()
         {
             this.InitializeComponent();
-            this.ShowValidateHints(true);
         }
 
         public override void InitPage()
@@ -40,13 +42,13 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 
         public override void LoadPage()
         {
-            this.ErstellePflichtAbhaengigkeiten();
+            base.LoadPage();
 
-            WpSettings.WpSettingsManager sm = WpSettings.WpSettingsManager.Instance();
-            string prefix = ContentNamePrefixHelper.GetContentNamePrefix(this.Content);
-            if (ProgramSettings.IsValueAKeyOf(sm))
+            WpSettings.WpSettingsManager sm = WpSettings.WpSettingsManager.Instance;
+            string prefix = this.ContextId;
+            if (sm.ExistsWpDocumentSetting(prefix))
             {
-                var values = ProgramSettings.ValuesOf(sm);
+                var values = new Dictionary<string, bool> { { prefix, sm.GetSetting(prefix, null).GetBoolValue() == true } };
                 if (values != null)
                 {
                     bool value = false;
@@ -62,7 +64,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         {
             this.DependenciesPanel.IsEnabled = true;
 
-            if (this.CheckPfichtfelderCurrentPage())
+            if (this.IsValid)
             {
                 ResultPlaceholder.Visibility = Visibility.Collapsed;
                 AlternativeGroup.Visibility = Visibility.Visible;
@@ -72,26 +74,26 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 ResultPlaceholder.Visibility = Visibility.Visible;
                 AlternativeGroup.Visibility = Visibility.Collapsed;
             }
-            Signature.UpdateStates(this.CheckCanBeFinished());
+            Signature.CanBeFinished = this.CheckCanBeFinished();
         }
 
         public override bool CheckCanBeFinished()
         {
-            Signature.ClearValidationMessages();
+            Signature.ClearOpenTasks();
 
-            if (!this.CheckPfichtfelderCurrentPage())
+            if (!this.IsValid)
             {
-                Signature.AddValidationMesage(LanguageSettings.ValidationMsgValid);
+                Signature.AddOpenTask(Res.InvalidFieldsWarning);
             }
             else
             {
                 if (ApplicableRadio.IsChecked == false & NotApplicableRadio.IsChecked == false)
-                { Signature.AddValidationMesage(LanguageSettings.ValidationMsgInvalid); }
-                if (ApplicableRadio.IsChecked == true & ResultStatement.WpRtfIsEmpty() == true)
-                { Signature.AddValidationMesage(LanguageSettings.ValidationMsgComment); }
+                { Signature.AddOpenTask(Res.ErrorNotSelected); }
+                if (ApplicableRadio.IsChecked == true & ResultStatement.IsEmpty() == true)
+                { Signature.AddOpenTask(Res.MissingReasonOfNegativeEvaluation); }
             }
 
-            return CheckCurrentPageCanFinished(this, Signature, false);
+            return !Signature.HasOpenTasks;
         }
 
         private void Dependencies_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)

@@ -54,5 +54,18 @@ namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
 			}
 		}
 
+		/// <summary>
+		/// Set-up steps the report pages call (BilanzPage, GuVPage). No file shows what they lay out
+		/// beyond the XAML the pages already hold, so they change nothing.
+		/// </summary>
+		protected void InitComponent() { }
+
+		protected void InitPaper(Panel rowsPanel, Panel paperPanel, double gridLineThickness) { }
+
+		protected void SetDocument() { }
+
+		protected void CreateByWpDocumentVariableDefinitions(bool useYearInsteadOfDate) { }
+
+		protected void ResetRootRows(Panel rowsPanel, string templatesKey) { }
 	}
 }

@@ -17,7 +17,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
 
         public override bool CanPageBeOpened()
         {
-            return IsJahresabschlussVisible();
+            return GarlaLio.Models.Entities.Jahresabschluss.IsJapVisible(WpSingleton.Instance.CurrentJahresabschluss);
         }
 
         public override void InitPage()

@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace GarlaLio.Documents
+{
+    public partial class WpBasicPage
+    {
+        // A page opened under the demo licence.
+        protected bool IsDemoPage => WpSingleton.IsDemoLicense;
+
+        // Marks the background of a page opened under the demo licence; other pages keep theirs.
+        internal void AttachBackground(bool isDemoPage)
+        {
+            if (isDemoPage)
+                Background = new VisualBrush(new TextBlock { Text = "Demoversion", FontSize = 48, Foreground = Brushes.LightGray }) { Stretch = Stretch.None, Opacity = 0.5 };
+        }
+    }
+}
