@@ -52,5 +52,15 @@ namespace GarlaLio.Tests
             Assert.All(versions, v => Assert.True(Migration.ValidateVersion(v), v.ToString()));
             Assert.Equal(versions.Count, versions.Distinct().Count());
         }
+
+        // The page migrations run this statement as it is: it must name the preset year-end its
+        // defaults are copied for, not leave a placeholder that SQL Server refuses.
+        [Fact]
+        public void DocumentsOfANewPageGoToThePresetYearEnd()
+        {
+            var sql = DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(Guid.Empty.ToString());
+            Assert.DoesNotContain("{0}", sql);
+            Assert.Contains("'" + GarlaLio.Interface.Constants.WpPresetGuid.Jahresabschluss + "' JahresabschlussId", sql);
+        }
     }
 }

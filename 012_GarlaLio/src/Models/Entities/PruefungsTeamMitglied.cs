@@ -5,7 +5,7 @@ using GarlaLio.DataAccess.DataModels.Utils;
 namespace GarlaLio.Models.Entities
 {
     [Table(Schema = "dbo", Name = "PruefungsTeamMitglieder")]
-    public partial class PruefungsTeamMitglied : Entity
+    public class PruefungsTeamMitglied : Entity
     {
         private string _nachname;
         private string _vorname;

@@ -341,9 +341,8 @@ public static class DefaultConfigHelpers
     }
 
     /// <summary>
-    /// The result keeps a literal {0} placeholder for JahresabschlussId, so the caller must fill it
-    /// with string.Format before running it. Copies every default document with the given Id whose
-    /// WpSystemId is WpPresetGuid.Jahresabschluss into Document with a fresh newid().
+    /// Copies every default document with the given Id whose WpSystemId is WpPresetGuid.Jahresabschluss
+    /// into Document with a fresh newid(), bound to the preset year-end WpPresetGuid.Jahresabschluss.
     /// </summary>
     public static string GetSQLInsertDocumentByDefaultDocument(string _wpDefaultDocumentId, bool withIsAccountingRelevant)
     {
@@ -363,7 +362,7 @@ public static class DefaultConfigHelpers
             withIsAccountingRevanrantReplacement,
             "IsJobOptional, SumUsedHours, CommentForUsedHours, [Position], FolderName, ParentDocumentId, PrefixFolderNumbering, Mapping, AccountingNumbering, IsVisibleForAccounting, VirtualMapping, IsBlockDocument) ",
             "SELECT newid(), [Name], ShortName, Hint, 0 IsChecked, 1 IsEnabled, IsVisible, CAST(1 AS bit) IsJobRelevant, ",
-            "{0} JahresabschlussId, Id WpDefaultDocumentId, ",
+            "'", WpPresetGuid.Jahresabschluss.ToString(), "' JahresabschlussId, Id WpDefaultDocumentId, ",
             valuesIsAccountingRelevant,
             "IsJobOptional, 1 SumUsedHours, '' CommentForUsedHours, [Position], FolderName, ParentDefaultDocumentId, '' PrefixFolderNumbering, Mapping, '' AccountingNumbering, ",
             "IsVisibleForAccounting, VirtualMapping, IsBlockDocument FROM [dbo].[WpDefaultDocument] WHERE Id = '",

@@ -1,5 +1,4 @@
 using GarlaLio.Interface.Constants;
-using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
@@ -16,7 +15,7 @@ namespace GarlaLio.Models.Migrations
         {
             // NOT NULL with DEFAULT 0 fills every existing row with 0, so old team members count
             // as not biased.
-            AddColumn(db, nameof(PruefungsTeamMitglied), $"{nameof(PruefungsTeamMitglied.IsBefangen)}", "bit", string.Empty, "0");
+            AddColumn(db, nameof(WpPruefungsTeamMitglied), $"{nameof(WpPruefungsTeamMitglied.IstBefangen)}", "bit", string.Empty, "0");
             UpdateExistingPruefer(db);
         }
 
@@ -46,7 +45,7 @@ namespace GarlaLio.Models.Migrations
         /// </summary>
         public void UpdateExistingPruefer(WpSoftDatabase db)
         {
-            var result = db.Execute($"UPDATE {nameof(PruefungsTeamMitglied)} SET {nameof(PruefungsTeamMitglied.IsBefangen)} = 0 WHERE {nameof(PruefungsTeamMitglied.WpDefaultDocumentGuid)} = '{WpDefaultDocumentGuid.UnabhaengigkeitsPruefung}'");
+            var result = db.Execute($"UPDATE {nameof(WpPruefungsTeamMitglied)} SET {nameof(WpPruefungsTeamMitglied.IstBefangen)} = 0 WHERE {nameof(WpPruefungsTeamMitglied.WpDefaultDocumentGuid)} = '{WpDefaultDocumentGuid.UnabhaengigkeitsPruefung}'");
         }
     }
 }
