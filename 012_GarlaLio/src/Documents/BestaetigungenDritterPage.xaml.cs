@@ -25,7 +25,7 @@ namespace GarlaLio.Documents
 
         public BestaetigungenDritterPage()
         {
-            Holders.SingletonSlot36.Invoke(this);
+            InitializeComponent();
             Holders.SingletonHolder0923.Invoke(this, this);
             Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this),
                 Holders.EmbeddedData.ReadInt32(55632) != 0);
@@ -69,7 +69,7 @@ namespace GarlaLio.Documents
         {
             // Radio groups are set up before TokenHolder.Activate, so any state they apply is in
             // place before the token goes active.
-            Holders.SingletonHolder1033.Initialize(this);
+            base.InitPage();
             this.InitRadioGroupsSelection();
             Holders.TokenHolder.Activate(this);
         }
@@ -111,69 +111,6 @@ namespace GarlaLio.Documents
             // final state. TokenHolder is deactivated last.
             this.UpdatePageTypeVisibility();
             Holders.TokenHolder.Deactivate(this);
-        }
-
-        /// <summary>
-        /// Shared handler for both refresh buttons. The source chooses which text pair is
-        /// overwritten: RichTextInput11/12 for one value, RichTextInput67/68 for the other.
-        /// </summary>
-        private void UpdatePage(RefreshSource source)
-        {
-            if (source == (RefreshSource)Holders.EmbeddedData.ReadInt32(55316))
-            {
-                if (this.GetJsonObjectList() != null &&
-                    this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55320) &&
-                    this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55324)) != null)
-                {
-                    // The box is prepared before its blocks are cleared. The whole document
-                    // content is replaced by a single paragraph, and anything typed there before
-                    // is lost.
-                    Holders.SingletonHolder523.Invoke(this.RichTextInput12);
-                    this.RichTextInput12.Document.Blocks.Clear();
-                    this.RichTextInput12.Document.Blocks.Add(new Paragraph(new Run(
-                        this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55328)))));
-                    this.RichTextInput12.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55332);
-                    this.RichTextInput11.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55336);
-                    Holders.InstanceHolder0303.Invoke(this.RichTextInput12);
-                    // A refresh that fills the text also sets the signature's finished checkbox to
-                    // a configured value.
-                    Holders.SingletonHolder1359.Invoke(this.DocumentSignature.isFinishedCheckBox,
-                        Holders.EmbeddedData.ReadInt32(55340) != 0);
-                }
-                else if (Holders.InstanceHolder0773.Invoke())
-                {
-                    Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(232602),
-                        Holders.StringPool.ReadPackedString(232954), Holders.InstanceHolder03113.Invoke(),
-                        (SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(55344));
-                }
-            }
-            else
-            {
-                if (this.GetJsonObjectList() != null &&
-                    this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55348) &&
-                    this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55352)) != null)
-                {
-                    Holders.SingletonHolder523.Invoke(this.RichTextInput68);
-                    this.RichTextInput68.Document.Blocks.Clear();
-                    this.RichTextInput68.Document.Blocks.Add(new Paragraph(new Run(
-                        this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55356)))));
-                    this.RichTextInput68.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55360);
-                    this.RichTextInput67.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55364);
-                    Holders.InstanceHolder0303.Invoke(this.RichTextInput68);
-                    Holders.SingletonHolder1359.Invoke(this.DocumentSignature.isFinishedCheckBox,
-                        Holders.EmbeddedData.ReadInt32(55368) != 0);
-                }
-                else if (Holders.InstanceHolder0773.Invoke())
-                {
-                    Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(232602),
-                        Holders.StringPool.ReadPackedString(232954), Holders.InstanceHolder03113.Invoke(),
-                        (SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(55372));
-                }
-            }
-
-            // Runs after either branch, whether or not text was filled.
-            Holders.InstanceHolder1388.Invoke(this, Holders.EmbeddedData.ReadInt32(55376) != 0);
-            Holders.TokenHolder.Activate(this);
         }
 
         /// <summary>
@@ -388,16 +325,6 @@ namespace GarlaLio.Documents
 
             return Holders.InstanceHolder0779.ValidateSignedPage(this, this.DocumentSignature,
                 Holders.EmbeddedData.ReadInt32(55380) != 0);
-        }
-
-        private void ZMRefreshButton_RefreshClicked_Debitoren(object sender, EventArgs e)
-        {
-            this.UpdatePage((RefreshSource)Holders.EmbeddedData.ReadInt32(55384));
-        }
-
-        private void ZMRefreshButton_OnRefreshClicked_Kreditoren(object sender, EventArgs e)
-        {
-            this.UpdatePage((RefreshSource)Holders.EmbeddedData.ReadInt32(55388));
         }
 
         private void ResultReson_KeyUp(object sender, KeyEventArgs e)

@@ -1,5 +1,4 @@
 using log4net;
-using Microsoft.Practices.Prism.Regions;
 using MiteRio;
 using MinoTia;
 using System.Data.SqlServerCe;

@@ -98,13 +98,13 @@ namespace GarlaLio.Documents {
             if (SingletonHolder493.IsActive(Holder0103.GetCurrentContext())) {
                 // Each figure adds to the counter only when it is strictly above its threshold; a
                 // figure exactly equal to the threshold adds nothing.
-                if (firstValue > GetRate((GroessenKlasse)EmbeddedData.ReadInt32(58656), HashingHelper.GetFlag(this))) {
+                if (firstValue > GetRate((GroessenKlasse)EmbeddedData.ReadInt32(58656), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                     nn += EmbeddedData.ReadInt32(58660);
                 }
-                if (secondValue > GetSecondaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58664), HashingHelper.GetFlag(this))) {
+                if (secondValue > GetSecondaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58664), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                     nn += EmbeddedData.ReadInt32(58668);
                 }
-                if (thirdValue > GetTertiaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58672), HashingHelper.GetFlag(this))) {
+                if (thirdValue > GetTertiaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58672), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                     nn += EmbeddedData.ReadInt32(58676);
                 }
                 // The pass returns as soon as its counter reaches the stored minimum, so no later
@@ -115,26 +115,26 @@ namespace GarlaLio.Documents {
             }
             // The second pass is reached when the first pass was skipped or did not reach its
             // minimum.
-            if (firstValue > GetRate((GroessenKlasse)EmbeddedData.ReadInt32(58688), HashingHelper.GetFlag(this))) {
+            if (firstValue > GetRate((GroessenKlasse)EmbeddedData.ReadInt32(58688), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                 ka += EmbeddedData.ReadInt32(58692);
             }
-            if (secondValue > GetSecondaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58696), HashingHelper.GetFlag(this))) {
+            if (secondValue > GetSecondaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58696), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                 ka += EmbeddedData.ReadInt32(58700);
             }
-            if (thirdValue > GetTertiaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58704), HashingHelper.GetFlag(this))) {
+            if (thirdValue > GetTertiaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58704), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                 ka += EmbeddedData.ReadInt32(58708);
             }
             if (ka >= EmbeddedData.ReadInt32(58712)) {
                 return (GroessenKlasse)EmbeddedData.ReadInt32(58716);
             }
             // The third pass repeats the same counting with its own thresholds and minimum.
-            if (firstValue > GetRate((GroessenKlasse)EmbeddedData.ReadInt32(58720), HashingHelper.GetFlag(this))) {
+            if (firstValue > GetRate((GroessenKlasse)EmbeddedData.ReadInt32(58720), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                 gr += EmbeddedData.ReadInt32(58724);
             }
-            if (secondValue > GetSecondaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58728), HashingHelper.GetFlag(this))) {
+            if (secondValue > GetSecondaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58728), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                 gr += EmbeddedData.ReadInt32(58732);
             }
-            if (thirdValue > GetTertiaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58736), HashingHelper.GetFlag(this))) {
+            if (thirdValue > GetTertiaryRate((GroessenKlasse)EmbeddedData.ReadInt32(58736), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
                 gr += EmbeddedData.ReadInt32(58740);
             }
             if (gr >= EmbeddedData.ReadInt32(58744)) {
@@ -168,63 +168,6 @@ namespace GarlaLio.Documents {
             return kk;
 
 
-        }
-        /// <summary>
-        /// Decides whether a management report is required. The rules are checked in a fixed order
-        /// and the first one that matches gives the result.
-        /// </summary>
-        private bool HasLagebericht {
-            get {
-                // An eleventh or alternative option that passes the check and is checked decides
-                // the result before any border rule.
-                if (CheckedStateChecker.Check(EleventhOptionRadioBox) && StaticHolder0014.IsChecked(EleventhOptionRadioBox) || CheckedStateChecker.Check(GroupSixAltBox) && StaticHolder0014.IsChecked(GroupSixAltBox)) return EmbeddedData.ReadInt32(58788) != 0;
-                if (ServiceHolder110.Flag(BorderOne) == Visibility.Visible) {
-                    if (StaticHolder0014.IsChecked(FourthOptionRadioBox)) {
-                        if (!StaticHolder0014.IsChecked(ReliefMainOptionB)) {
-                            // The result is true only when the checked state, counted as 0 or 1,
-                            // equals the stored value.
-                            return (StaticHolder0014.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58792);
-                        }
-                        return EmbeddedData.ReadInt32(58796) != 0;
-                    }
-                }
-                if (ServiceHolder110.Flag(BorderThree) == Visibility.Visible) {
-                    if (StaticHolder0014.IsChecked(GroupTwoDirectBox)) {
-                        if (!StaticHolder0014.IsChecked(FifteenthOptionRadioBox)) {
-                            return (StaticHolder0014.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58800);
-                        }
-                        return EmbeddedData.ReadInt32(58804) != 0;
-                    }
-                }
-                if (ServiceHolder110.Flag(BorderFive) == Visibility.Visible) {
-                    if (StaticHolder0014.IsChecked(GroupThreeDirectBox)) {
-                        if (!StaticHolder0014.IsChecked(ReliefGroupThreeOptionB)) {
-                            return (StaticHolder0014.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58808);
-                        }
-                        return EmbeddedData.ReadInt32(58812) != 0;
-                    }
-                }
-                // The page state is read as a nullable bool and falls back to its default when
-                // unset.
-                bool? state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
-                if (Holder0673.GetValueOrDefault(ref state)) {
-                    if (!StaticHolder0014.IsChecked(ThirtySecondOptionRadioBox) && !StaticHolder0014.IsChecked(GroupSixAltBox)) {
-                        return EmbeddedData.ReadInt32(58816) != 0;
-                    }
-                }
-                // The state is read again here, because an earlier branch may not have returned.
-                state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
-                if (!Holder0673.GetValueOrDefault(ref state)) {
-                    // This applies only when the current value equals the name of the stored class
-                    // and the eleventh option is not checked.
-                    if (SingletonHolder0432.AreStringsEqual(currentValue, ((GroessenKlasse)EmbeddedData.ReadInt32(58820)).ToString()) && !StaticHolder0014.IsChecked(EleventhOptionRadioBox)) {
-                        if (!StaticHolder0014.IsChecked(FirstOptionRadioBox) || !StaticHolder0014.IsChecked(SecondOptionRadioBox))
-                            return EmbeddedData.ReadInt32(58824) != 0;
-                    }
-                }
-                // This is the default when none of the rules above matched.
-                return EmbeddedData.ReadInt32(58828) != 0;
-            }
         }
     }
 }

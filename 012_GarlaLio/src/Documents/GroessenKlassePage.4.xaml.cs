@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using WpSqlDataBase;
-using System.Windows.Controls.DataVisualization.Charting;
 using GarlaLio;
 using GarlaLio.Models;
 using LinqToDB;

@@ -11,7 +11,7 @@ namespace GarlaLio.Documents
     public partial class GroessenKlassePage : WpBasicPage
     {
         /// <summary>
-        /// Maps a trimmed code to a size class; null, empty or all-space input stays Keine. When
+        /// Maps a trimmed code to a size class; null, empty or all-space input stays Untergrenze. When
         /// the result is changed, only exact text matters; otherwise the last state of the
         /// character walk decides.
         /// </summary>
@@ -19,7 +19,7 @@ namespace GarlaLio.Documents
         {
             // Replaced on every call, so the log holds entries from the latest input only.
             logBuffer = new StringBuilder();
-            GroessenKlasse gk = GroessenKlasse.Keine;
+            GroessenKlasse gk = GroessenKlasse.Untergrenze;
             if (!string.IsNullOrEmpty(input))
             {
                 // Only spaces are trimmed; tabs and other whitespace stay part of the code.
@@ -61,18 +61,18 @@ namespace GarlaLio.Documents
                     if (App.DummyErgebnis.IsChanged)
                     {
                         // The comparisons are exact and case-sensitive, so "top" or "TOP 1.25"
-                        // falls through to Gr3.
+                        // falls through to Mittelgross.
                         if (input.Equals("TOP"))
                         {
-                            gk = GroessenKlasse.Gr4;
+                            gk = GroessenKlasse.Gross;
                         }
                         else if (input.Equals("TOP 1,25"))
                         {
-                            gk = GroessenKlasse.Gr1;
+                            gk = GroessenKlasse.Kleinst;
                         }
                         else
                         {
-                            gk = GroessenKlasse.Gr3;
+                            gk = GroessenKlasse.Mittelgross;
                         }
                     }
                     else
@@ -127,22 +127,22 @@ namespace GarlaLio.Documents
                         }
 
 
-                        // A final state other than '0', '4' or 'X' leaves the class at Keine; for
+                        // A final state other than '0', '4' or 'X' leaves the class at Untergrenze; for
                         // example "AB" ends with state 'A'.
                         if (c != '0')
                         {
                             if (c == '4')
                             {
-                                gk = GroessenKlasse.Gr2;
+                                gk = GroessenKlasse.Klein;
                             }
                             else if (c == 'X')
                             {
-                                gk = GroessenKlasse.Gr1;
+                                gk = GroessenKlasse.Kleinst;
                             }
                         }
                         else
                         {
-                            gk = GroessenKlasse.Gr3;
+                            gk = GroessenKlasse.Mittelgross;
                         }
                     }
                 }
@@ -171,7 +171,7 @@ namespace GarlaLio.Documents
             {
                 if (App.DummyErgebnis.IsChanged)
                 {
-                    if (gk == GroessenKlasse.Gr1)
+                    if (gk == GroessenKlasse.Kleinst)
                     {
                         BorderSix.Visibility = Visibility.Visible;
                     }
@@ -193,16 +193,16 @@ namespace GarlaLio.Documents
                     if (isArzt.HasValue && isArzt.Value)
                     {
                         BorderEight.Visibility = Visibility.Visible;
-                        // Gr3 leaves FirstRun.Text as it was from the last call.
-                        if (gk == GroessenKlasse.Keine)
+                        // Mittelgross leaves FirstRun.Text as it was from the last call.
+                        if (gk == GroessenKlasse.Untergrenze)
                         {
                             FirstRun.Text = "";
                         }
-                        else if (gk == GroessenKlasse.Gr1)
+                        else if (gk == GroessenKlasse.Kleinst)
                         {
                             FirstRun.Text = "";
                         }
-                        else if (gk == GroessenKlasse.Gr2)
+                        else if (gk == GroessenKlasse.Klein)
                         {
                             FirstRun.Text = "";
                         }
@@ -211,10 +211,10 @@ namespace GarlaLio.Documents
                     {
                         switch (gk)
                         {
-                            case GroessenKlasse.Keine:
+                            case GroessenKlasse.Untergrenze:
                                 DummyResult.Visibility = Visibility.Visible;
                                 break;
-                            case GroessenKlasse.Gr1:
+                            case GroessenKlasse.Kleinst:
                                 bool? pos = App.DummyErgebnis.AdressenList.CB_ARZT_Eigen_Checked;
                                 // A null setting counts as not checked and shows the first panel
                                 // of the pair.
@@ -227,7 +227,7 @@ namespace GarlaLio.Documents
                                     BorderOne.Visibility = Visibility.Visible;
                                 }
                                 break;
-                            case GroessenKlasse.Gr2:
+                            case GroessenKlasse.Klein:
                                 bool? pos2 = App.DummyErgebnis.AdressenList.CB_ARZT_Eigen_Checked;
                                 if (pos2 == true)
                                 {
@@ -238,14 +238,14 @@ namespace GarlaLio.Documents
                                     BorderThree.Visibility = Visibility.Visible;
                                 }
                                 break;
-                            case GroessenKlasse.Gr3:
+                            case GroessenKlasse.Mittelgross:
                                 BorderFive.Visibility = Visibility.Visible;
                                 break;
                         }
                     }
                 }
             }
-            // The class is stored as its enum name, e.g. "Gr2", for every path, including Keine.
+            // The class is stored as its enum name, e.g. "Klein", for every path, including Untergrenze.
             currentValue = gk.ToString();
         }
     }

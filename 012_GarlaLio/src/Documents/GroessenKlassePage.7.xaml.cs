@@ -108,16 +108,6 @@ namespace GarlaLio.Documents
             }
         }
 
-        private void ZMRefreshButton_OnRefreshClicked(object sender, EventArgs e)
-        {
-            var msbRes = SynMessageBox.Show(Application.Current.MainWindow, "Zeitmanagementdaten aktualisieren?", "Aktualisieren", SynMessageBoxButton.JaNein,
-              SynMessageBoxIcons.Vorsicht);
-            if (msbRes == SynMessageBoxResult.Ja)
-            {
-                UpdateCalculatedSizes();
-            }
-        }
-
         /// <summary>
         /// Picks the extended table when jenptr is set; the indexer throws for a size class missing
         /// from that table.

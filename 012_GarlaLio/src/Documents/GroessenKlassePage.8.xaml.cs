@@ -72,7 +72,7 @@ namespace GarlaLio.Documents
                     originalValues[txtBox] = text;
                     if (text != value)
                     {
-                        SynMessageBoxResult synMessageBoxResult = Application.Current.MainWindow.ShowMessageBox("MevInput_InvalidInput_caption", "MevInput_InvalidInput_message", MessageBoxButton.OK, SynMessageBoxIcons.Information);
+                        SynMessageBoxResult synMessageBoxResult = SynMessageBox.Show("MevInput_InvalidInput_message", "MevInput_InvalidInput_caption", MessageBoxButton.OK, SynMessageBoxIcons.Information);
                     }
                 }
                 else

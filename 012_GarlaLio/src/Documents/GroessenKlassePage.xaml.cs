@@ -35,8 +35,9 @@ namespace GarlaLio.Documents {
 		/// only one stored value.
 		/// </summary>
 		private readonly Dictionary<TextBox, string> originalValues = new();
-		private readonly StringBuilder logBuffer = new();
+		private StringBuilder logBuffer = new();
 		private int repeatCount;
+		private bool eOverwriteTextbox;
 		private string currentValue = string.Empty;
 		/// <summary>
 		/// These lists start empty and must be filled before any code iterates them to find the

@@ -9,7 +9,7 @@ namespace GarlaLio.Documents
     /// is applied. InitPage does the remaining setup later.
     /// </summary>
     public GrundsaetzeOrdnungsmaessigerAbschlusspruefungPage() {
-      Holder006.Apply(this);
+      InitializeComponent();
       InstanceHolder11812.ApplyConfiguration(CounterToken.GetPageHost(this), EmbeddedData.ReadInt32(61124) != 0);
     }
     
@@ -19,9 +19,9 @@ namespace GarlaLio.Documents
     /// page value is read.
     /// </summary>
     public override void InitPage() {
-      SingletonHolder1033.Initialize(this);
+      base.InitPage();
       SetupPresetGroups();
-      StaticHolder08.ForEachCheckBox(D.Enumerable.ToList<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)), AttachValueChangedHandler);
+      D.Enumerable.ToList<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)).ForEach(AttachValueChangedHandler);
       UpdateState();
       Holder0764.GetPageValue(this);
     }
@@ -45,11 +45,11 @@ namespace GarlaLio.Documents
       // was not, the fallback below presets it with a different value. Either way the group always
       // ends up preset and locked.
       var bGroessenklassePreset__ = false;
-      if (StaticHolder066.Check(InstanceHolder893.GetItem(Holder0103.GetCurrentContext()))) {
+      if (InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).IsGroessenKlasseDefined) {
         // The context item text is compared against two candidate strings. Each comparison uses
         // its own StringComparison read from embedded data, so the two comparisons may differ in
         // case sensitivity.
-        if (InstanceHolder072.AreEqual(StringPool.ReadPackedString(253831), StaticHolder0523.GetText(InstanceHolder893.GetItem(Holder0103.GetCurrentContext())), (M.StringComparison)EmbeddedData.ReadInt32(60768)) || InstanceHolder072.AreEqual(StringPool.ReadPackedString(244167), StaticHolder0523.GetText(InstanceHolder893.GetItem(Holder0103.GetCurrentContext())), (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
+        if (InstanceHolder072.AreEqual(StringPool.ReadPackedString(253831), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60768)) || InstanceHolder072.AreEqual(StringPool.ReadPackedString(244167), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
           bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
           if (!Holder0673.GetValueOrDefault(ref bFlag__)) {
             PresetGroup(GroessenklasseBorder, new bool?(EmbeddedData.ReadInt32(60776) != 0), new J.MouseButtonEventHandler(BorderGroessenklasse_PreviewMouseDown));
@@ -74,17 +74,17 @@ namespace GarlaLio.Documents
     /// the border. The message box only informs the user. Its result is not used.
     /// </summary>
     private void BorderFirma_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
-      MouseEventHandledSetter.Set(e, EmbeddedData.ReadInt32(60788) != 0);
+      MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(60788) != 0);
       var bResult__ = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(253842), StringPool.ReadPackedString(245178), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60792));
     }
     
     private void BorderGroessenklasse_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
-      MouseEventHandledSetter.Set(e, EmbeddedData.ReadInt32(60796) != 0);
+      MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(60796) != 0);
       InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(253982), StringPool.ReadPackedString(254138), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60800));
     }
     
     private void BorderGrundlegendeFestlegungen_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
-      MouseEventHandledSetter.Set(e, EmbeddedData.ReadInt32(60804) != 0);
+      MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(60804) != 0);
       var bResult__ = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(175930), StringPool.ReadPackedString(176110), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60808));
     }
     
@@ -132,7 +132,7 @@ namespace GarlaLio.Documents
           // The group box is refreshed once, after all borders are processed, rather than once per
           // changed box.
           if (bBorderClicked__) {
-            SingletonSlot130.Refresh(groupBox);
+            groupBox.Refresh();
           }
         }
       }
@@ -172,81 +172,6 @@ namespace GarlaLio.Documents
         }
       }
       return InstanceHolder0779.ValidateSignedPage(this, SignatureField, EmbeddedData.ReadInt32(60840) != 0);
-    }
-    
-    /// <summary>
-    /// This resolves to the first rule that matches: the explicit KMU standard box, then the
-    /// context-specific Firma choices, then the detail answers. It returns null when no rule
-    /// decides.
-    /// </summary>
-    private bool? IsKmuStandard {
-      get {
-        if (StaticHolder0014.IsChecked(KmuStandardCheckBox)) {
-          return new bool?(EmbeddedData.ReadInt32(60952) != 0);
-        }
-        if (SelfHolder007.IsSet(Holder0103.GetCurrentContext())) {
-          if (StaticHolder0014.IsChecked(KmuFirmaCheckBox)) {
-            if (StaticHolder0014.IsChecked(FirmaOptionOne) || StaticHolder0014.IsChecked(FirmaOptionThree) || StaticHolder0014.IsChecked(FirmaOptionFive)) {
-              return new bool?(EmbeddedData.ReadInt32(60956) != 0);
-            }
-          }
-        }
-        // Compared with the branch above, this context also accepts GroessenklasseOptionOne and
-        // GrundlegendeOptionOne as deciding answers.
-        if (SingletonHolder493.IsActive(Holder0103.GetCurrentContext())) {
-          if (StaticHolder0014.IsChecked(KmuFirmaCheckBox)) {
-            if (StaticHolder0014.IsChecked(FirmaOptionOne) || StaticHolder0014.IsChecked(FirmaOptionThree) || StaticHolder0014.IsChecked(FirmaOptionFive) || StaticHolder0014.IsChecked(GroessenklasseOptionOne) || StaticHolder0014.IsChecked(GrundlegendeOptionOne)) {
-              return new bool?(EmbeddedData.ReadInt32(60960) != 0);
-            }
-          }
-        }
-        if (NotificationPump.IsDocumentEditable(this)) {
-          // The first set is every checked box in DetailPanel. The second set is limited to
-          // visible groups that pass the tag filter, so hidden groups and excluded tags cannot
-          // block the result.
-          var rRBs1__ = D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(DetailPanel), rb => StaticHolder0014.IsChecked(rb));
-          var rGBs2__ = D.Enumerable.ToList<SynGroupBox>(D.Enumerable.Where<SynGroupBox>(UIHelper.FindLogicalChildren<SynGroupBox>(DetailPanel), gb => {
-            if (CheckedStateChecker.IsVisible(gb)) {
-              if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543085), InstanceHolder494.GetTag(gb))) {
-                if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543122), InstanceHolder494.GetTag(gb))) {
-                  if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543155), InstanceHolder494.GetTag(gb))) {
-                    if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543188), InstanceHolder494.GetTag(gb))) {
-                      return (InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543229), InstanceHolder494.GetTag(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
-                    }
-                  }
-                }
-              }
-            }
-            return EmbeddedData.ReadInt32(125608) != 0;
-          }));
-          var rRBs2__ = PartHost.CreateList();
-          var rGBEnumerator__ = InstanceHolder043.GetEnumerator(rGBs2__);
-          try {
-            while (SingletonHolder442.MoveNext(ref rGBEnumerator__)) {
-              var rGB2__ = CyvaTec.GetCurrent(ref rGBEnumerator__);
-              StaticHolder1225.AddRange(rRBs2__, D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(rGB2__), rb => StaticHolder0014.IsChecked(rb)));
-            }
-          } finally {
-            rGBEnumerator__.Dispose();
-          }
-          // All() is true on an empty sequence. A panel with nothing checked therefore satisfies
-          // this test.
-          if (D.Enumerable.All<SynRadioCheckBox>(rRBs1__, rb => InstanceHolder13012.Evaluate(rb))) {
-            return new bool?(EmbeddedData.ReadInt32(60964) != 0);
-          }
-          if (D.Enumerable.All<SynRadioCheckBox>(rRBs2__, rb => InstanceHolder13012.Evaluate(rb))) {
-            return new bool?(EmbeddedData.ReadInt32(60968) != 0);
-          }
-          // Reading this property also changes ResultStatementBox visibility as a side effect.
-          if (StaticHolder0014.IsChecked(ResultStatementYes) || StaticHolder0014.IsChecked(ResultStatementNo)) {
-            PairHolder029.SetVisibility(ResultStatementBox, (al)EmbeddedData.ReadInt32(60972));
-            return new bool?(StaticHolder0014.IsChecked(ResultStatementYes));
-          }
-        }
-        bool? bResult__ = null;
-        NullableBoolResetter.ResetNullableBool(ref bResult__);
-        return bResult__;
-      }
     }
     
     /// <summary>

@@ -76,7 +76,8 @@ DummyResultControl.Visibility = Visibility.Collapsed;
             {
                 var templates = db.WpDefaultDocuments.ToList();
                 var docs = db.WpDocuments
-                    .Where(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
+                    .Where(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id &&
+                    d.IsDeleted == false).ToList();
 
                 // Each document root name switches a pair of group boxes, and exactly one box of
                 // each pair ends up visible.

@@ -8,10 +8,10 @@ namespace GarlaLio.Documents
         // A page opened under the demo licence.
         protected bool IsDemoPage => WpSingleton.IsDemoLicense;
 
-        // Marks the background of a page opened under the demo licence; other pages keep theirs.
-        internal void AttachBackground(bool isDemoPage)
+        // Attaches the demo background to a page opened under the demo licence; other pages keep theirs.
+        internal void AttachBackground(bool attach)
         {
-            if (isDemoPage)
+            if (attach && IsDemoPage)
                 Background = new VisualBrush(new TextBlock { Text = "Demoversion", FontSize = 48, Foreground = Brushes.LightGray }) { Stretch = Stretch.None, Opacity = 0.5 };
         }
     }

@@ -16,7 +16,7 @@ namespace GarlaLio.Documents
     {
         public override bool CheckCanBeFinished()
         {
-            WpDocumentSignature.CheckSignature(DocumentSignatureControl);
+            Holders.InstanceHolder0955.ResetSignature(DocumentSignatureControl);
 
             bool kannNichtFertiggestellt = false;
 
@@ -62,15 +62,15 @@ namespace GarlaLio.Documents
                 kannNichtFertiggestellt = FourteenthGroupBox.IsVisible;
             }
 
-            // The message is set only for a failure found here. CheckCanBeFinishedWorker still
-            // receives the flag, so it sees the outcome either way.
+            // The message is set only for a failure found here. The final check below refuses
+            // while the signature holds an open task, so this task is what blocks finishing.
             if (kannNichtFertiggestellt)
             {
                 DocumentSignatureControl.AddOpenTask(Messages.Signatures_AngabenFehlen);
             }
 
 
-			return CheckCanBeFinishedWorker(DocumentSignatureControl, kannNichtFertiggestellt);
+			return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignatureControl, kannNichtFertiggestellt);
         }
 
         #region group box ergebnis click
@@ -144,7 +144,7 @@ namespace GarlaLio.Documents
             FillTextBlock(FourthSubtitleLabel, "{0:N2} %", GetTertiaryRate(GroessenKlasse.GroBoxPanelJapar, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
 
 
-            OptionsStackPanel.Visibility = UIHelper.BoolToVisibility(DevSettingsHelper.HasGroessenKlasseOptionen(this));
+            OptionsStackPanel.Visibility = Holders.CartSession.ToVisibility(DevSettingsHelper.HasGroessenKlasseOptionen(this));
 
             // This branch returns early, so SizePanel and its labels stay collapsed and the lines
             // below never run for this case.
@@ -157,14 +157,14 @@ namespace GarlaLio.Documents
 
                 // The unit label and the value label are exact opposites, so exactly one of them
                 // is visible depending on the K setting.
-                FourthUnitLabel.Visibility = UIHelper.BoolToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
-                FourthValueLabel.Visibility = UIHelper.BoolToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
+                FourthUnitLabel.Visibility = Holders.CartSession.ToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
+                FourthValueLabel.Visibility = Holders.CartSession.ToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
                 return;
             }
 
             SizePanel.Visibility = Visibility.Visible;
-            SizeLabel.Visibility = UIHelper.BoolToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
-            SizeUnitLabel.Visibility = UIHelper.BoolToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
+            SizeLabel.Visibility = Holders.CartSession.ToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
+            SizeUnitLabel.Visibility = Holders.CartSession.ToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
         }
 
         private void GroessenKlasseTB_PreviewMouseDoubleClick(object sender, RoutedEventArgs e)

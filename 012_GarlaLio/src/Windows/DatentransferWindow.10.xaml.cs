@@ -219,7 +219,7 @@ namespace GarlaLio.Windows
 
         // The document list is reloaded only when the owner flag is unset.
         if (!Owner.IsTransferIntoCurrentYear)
-          Owner.LoadDocuments(EmbeddedData.ReadInt32(121368) != 0, null);
+          Owner.LoadDocuments(EmbeddedData.ReadInt32(121368) != 0, CallbackHolder.Callback);
 
         // These steps run only after a failed transfer. The last three act on the progress window.
         if (!Succeeded)

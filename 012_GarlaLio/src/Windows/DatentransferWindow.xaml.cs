@@ -159,7 +159,7 @@ namespace GarlaLio.Windows
         // Selects the first tab before LoadDocuments runs, so the tree fills while it is the
         // active tab.
         MainTabControl.SelectedItem = FirstTabItem;
-        LoadDocuments(EmbeddedData.ReadInt32(16148) != 0, null);
+        LoadDocuments(EmbeddedData.ReadInt32(16148) != 0, CallbackHolder.Callback);
         // Runs the start click only after LoadDocuments has been started, so the click has
         // document entries to act on.
         if (preSelectAll && !SkipExisting)

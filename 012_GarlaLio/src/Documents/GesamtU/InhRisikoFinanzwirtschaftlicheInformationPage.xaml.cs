@@ -11,7 +11,7 @@ namespace GarlaLio.Documents.GesamtU
         public InhRisikoFinanzwirtschaftlicheInformationPage()
         {
             InitializeComponent();
-            OptionsGroupBox.Visibility = (this.IsEnabled) ? Visibility.Visible : Visibility.Collapsed;
+            OptionsGroupBox.Visibility = (this.HasLongTermAccess()) ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public override void InitPage()
@@ -55,8 +55,11 @@ namespace GarlaLio.Documents.GesamtU
             }
 
             SignatureControl.CanBeFinished = CheckCanBeFinished();
-            DetailsGroupBox.Visibility = (IsEnabled) ? Visibility.Visible : Visibility.Collapsed;
+            DetailsGroupBox.Visibility = (IsSoleProprietorship) ? Visibility.Visible : Visibility.Collapsed;
         }
+
+        // The client is a sole proprietorship (the client data holds no such form; nothing sets it)
+        public bool IsSoleProprietorship { get; set; }
 
         /// <summary>
         /// Methode, welche die Elemente für die hinweise einblendet.

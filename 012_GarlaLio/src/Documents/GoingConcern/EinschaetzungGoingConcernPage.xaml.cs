@@ -16,7 +16,7 @@ namespace GarlaLio.Documents.GoingConcern
         /// <summary>
         /// The settings manager is fetched on first use and then reused for the page's lifetime.
         /// </summary>
-        private WpSettingsManager SettingsManager => _settCache ??= WpSettingsManager.GetInstance();
+        private WpSettingsManager SettingsManager => _settCache ??= WpSettingsManager.Instance;
 
         /// <summary>
         /// Der Dialog wird initialisiert
@@ -59,21 +59,19 @@ namespace GarlaLio.Documents.GoingConcern
         /// <summary>
         /// Gibt es einen Konzern und ist es ein assoziiertes Unternehmen (wichtig für die Text-Anzeige in der Maske)
         /// </summary>
-        public bool IsKonzernAssoziiertesUnternehmen => KonzernSettings != null && IsKonzernAssoziiertesUnternehmenLocal();
+        public bool IsKonzernAssoziiertesUnternehmen => WpSingleton.IsKonzernModuleActive && IsKonzernAssoziiertesUnternehmenLocal();
 
         private bool IsKonzernAssoziiertesUnternehmenLocal()
         {
-            // PleaseChose means no group is selected for the current file, so the answer is false.
-            var currentKonzern = WpSetti.GetInt(WpBasicPage.CurrentFile, WpSettingTyps.Konzern);
+            // Without an open year-end the answer is false.
+            var currentKonzern = WpSingleton.Instance.CurrentJahresabschluss;
 
-            if (currentKonzern != WpConstants.PleaseChose)
+            if (currentKonzern != null)
             {
-                var konzernSetting = SettingsManager.GetKonzernSetting(currentKonzern, WpSettingDefaultValues.ZUETZT_BEARB_ERTEILT);
+                var konzernSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.AssoziiertesUnternehmen, null);
 
-                // The same group setting also drives IsKonzernGemeinschaftunternehmenLocal. True
-                // here means associated company and false there means joint venture. A missing or
-                // non-boolean value yields false for both.
-                if (konzernSetting != null && konzernSetting.IsBOOLValid() && konzernSetting.BoolValue == true)
+                // A missing or non-boolean value yields false.
+                if (konzernSetting != null && konzernSetting.GetBoolValue() == true)
                 {
                     return true;
                 }
@@ -85,20 +83,19 @@ namespace GarlaLio.Documents.GoingConcern
         /// <summary>
         /// Gibt es einen Konzern und ist es ein Gemeinschaftsunternehmen (wichtig für die Text-Anzeige in der Maske)
         /// </summary>
-        public bool IsKonzernGemeinschaftunternehmen => KonzernSettings != null && IsKonzernGemeinschaftunternehmenLocal();
+        public bool IsKonzernGemeinschaftunternehmen => WpSingleton.IsKonzernModuleActive && IsKonzernGemeinschaftunternehmenLocal();
 
 
         private bool IsKonzernGemeinschaftunternehmenLocal()
         {
-            var currentKonzern = WpSetti.GetInt(WpBasicPage.CurrentFile, WpSettingTyps.Konzern);
+            var currentKonzern = WpSingleton.Instance.CurrentJahresabschluss;
 
-            if (currentKonzern != WpConstants.PleaseChose)
+            if (currentKonzern != null)
             {
-                var konzernSetting = SettingsManager.GetKonzernSetting(currentKonzern, WpSettingDefaultValues.ZUETZT_BEARB_ERTEILT);
+                var konzernSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen, null);
 
-                // This is the false counterpart of the associated-company check. A missing or
-                // invalid value counts as neither.
-                if (konzernSetting != null && konzernSetting.IsBOOLValid() && konzernSetting.BoolValue == false)
+                // A missing or invalid value counts as no joint venture.
+                if (konzernSetting != null && konzernSetting.GetBoolValue() == true)
                 {
                     return true;
                 }
@@ -109,22 +106,16 @@ namespace GarlaLio.Documents.GoingConcern
 
         private bool IsKonzernSelbstGeprueftLocal()
         {
-            var currentKonzern = WpSetti.GetInt(WpBasicPage.CurrentFile, WpSettingTyps.Konzern);
+            var currentKonzern = WpSingleton.Instance.CurrentJahresabschluss;
 
-            if (currentKonzern != WpConstants.PleaseChose)
+            if (currentKonzern != null)
             {
-                var konzernSetting = SettingsManager.GetKonzernSetting(currentKonzern, WpSettingDefaultValues.ZUETZT_BEARB_ERTEILT);
+                var konzernSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.IsSelbstGeprueft, null);
 
-                // The same setting key is read here as a string. The match ignores case, and a
-                // missing or non-string value yields false.
-                if (konzernSetting != null && konzernSetting.IsSTRINGValid())
+                // A missing or non-boolean value yields false.
+                if (konzernSetting != null && konzernSetting.GetBoolValue() == true)
                 {
-                    var konzernSettingVal = konzernSetting.StringValue;
-
-                    if (string.Equals(konzernSettingVal, WpSettings.WpSettingDefaultValues.ZBE_KON_PRFBER, StringComparison.OrdinalIgnoreCase))
-                    {
-                        return true;
-                    }
+                    return true;
                 }
             }
 
@@ -134,26 +125,21 @@ namespace GarlaLio.Documents.GoingConcern
         /// <summary>
         /// Gibt es einen Konzern und gibt es selbst einen Teilbereichsprüfer für diesen Konzern (wichtig für die Text-Anzeige in der Maske)
         /// </summary>
-        public bool HasKonzernTeilbereichspruefer => KonzernSettings != null && HasKonzernTeilbereichsprueferLocal();
+        public bool HasKonzernTeilbereichspruefer => WpSingleton.IsKonzernModuleActive && HasKonzernTeilbereichsprueferLocal();
 
         private bool HasKonzernTeilbereichsprueferLocal()
         {
-            var currentKonzern = WpSetti.GetInt(WpBasicPage.CurrentFile, WpSettingTyps.Konzern);
+            var currentKonzern = WpSingleton.Instance.CurrentJahresabschluss;
 
-            if (currentKonzern != WpConstants.PleaseChose)
+            if (currentKonzern != null)
             {
-                var konzernSetting = SettingsManager.GetKonzernSetting(currentKonzern, WpSettingDefaultValues.ZUETZT_BEARB_ERTEILT);
+                var konzernSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.HasTeilbereichspruefer, null);
 
-                // This mirrors IsKonzernSelbstGeprueftLocal but compares against a different
-                // constant. A missing or non-string value yields false.
-                if (konzernSetting != null && konzernSetting.IsSTRINGValid())
+                // This mirrors IsKonzernSelbstGeprueftLocal with the component-auditor key. A
+                // missing or non-boolean value yields false.
+                if (konzernSetting != null && konzernSetting.GetBoolValue() == true)
                 {
-                    var konzernSettingVal = konzernSetting.StringValue;
-
-                    if (string.Equals(konzernSettingVal, WpSettings.WpSettingDefaultValues.BEAR_KON_ZBEL, StringComparison.OrdinalIgnoreCase))
-                    {
-                        return true;
-                    }
+                    return true;
                 }
             }
 
@@ -164,7 +150,7 @@ namespace GarlaLio.Documents.GoingConcern
         {
             string text;
 
-            if (KonzernSettings != null)
+            if (WpSingleton.IsKonzernModuleActive)
             {
                 text = Holders.StringPool.ReadPackedString(43879);
             }
@@ -184,11 +170,11 @@ namespace GarlaLio.Documents.GoingConcern
         /// <summary>
         /// Gibt es einen Konzern und ist dieser selbst geprüft (wichtig für die Text-Anzeige in der Maske)
         /// </summary>
-        public bool IsKonzernSelbstGeprueft => KonzernSettings != null && IsKonzernSelbstGeprueftLocal();
+        public bool IsKonzernSelbstGeprueft => WpSingleton.IsKonzernModuleActive && IsKonzernSelbstGeprueftLocal();
 
         public override void InitPage()
         {
-            Holders.SingletonHolder1033.Initialize(this);
+            base.InitPage();
 
             // Every SynRadioCheckBox on the page is hooked up here. Any change to one reruns
             // InitView, so the visible sections always match the current choices.
@@ -234,7 +220,7 @@ namespace GarlaLio.Documents.GoingConcern
                 documentSignature.CompareValue = MsgText(64);
             }
 
-            return this.CheckControlsText(documentSignature, isOwnControl: false);
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, documentSignature, false);
         }
 
         private void EinschaetzungRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -285,12 +271,12 @@ namespace GarlaLio.Documents.GoingConcern
                     }
                 }
 
-                // This applies only when a group exists and LocalHub rejects the context.
+                // This applies only when the group module is active and the year-end is not in group mode.
                 // radioAdditionalOne and radioAdditionalTwo then decide on their own whether note
                 // and detail are shown, replacing what the assessment branch set.
-                if (KonzernSettings != null)
+                if (WpSingleton.IsKonzernModuleActive)
                 {
-                    if (!Holders.LocalHub.Check(Holders.Holder0103.GetCurrentContext()))
+                    if (!Holders.Holder0103.GetCurrentContext().IsKonzernModusActive)
                     {
                         groupConcernResult.Visibility = Visibility;
                         groupNote.Visibility = Visibility.Collapsed;
@@ -310,7 +296,7 @@ namespace GarlaLio.Documents.GoingConcern
 
                 // This block runs after the group block above. Its visibility settings override
                 // earlier ones whenever both apply.
-                if (Holders.LocalHub.Check(Holders.Holder0103.GetCurrentContext()))
+                if (Holders.Holder0103.GetCurrentContext().IsKonzernModusActive)
                 {
                     panelSubordinate.Visibility = Visibility.Visible;
 
@@ -321,7 +307,7 @@ namespace GarlaLio.Documents.GoingConcern
                     {
                         Holders.SingletonHolder1359.Apply(radioCompleted, Holders.EmbeddedData.ReadInt32(77132) != 0);
                         Holders.SingletonHolder0725.Apply(radioCompleted, Holders.EmbeddedData.ReadInt32(77136) != 0);
-                        Holders.SingletonSlot130.Apply(groupCompleted);
+                        groupCompleted.Refresh();
                     }
                     else
                     {

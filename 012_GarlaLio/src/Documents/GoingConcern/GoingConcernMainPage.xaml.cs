@@ -15,7 +15,7 @@ namespace GarlaLio.Documents.GoingConcern
         {
             InitializeComponent();
             StaticHolder75.Attach(this, EmbeddedData.ReadInt32(77204) != 0);
-            InstanceHolder0664.Register(this, DocumentTabs);
+            SubPagesContainer = DocumentTabs;
         }
 
 
@@ -24,10 +24,10 @@ namespace GarlaLio.Documents.GoingConcern
 
         public override void InitPage()
         {
-            SingletonHolder1033.Initialize(this);
+            base.InitPage();
 
-            StaticHolder1407.Bind(this, EinschaetzungTab, ContentTypeHost.Create(EinschaetzungGoingConcernPageHandle.GetTypeHandle()), new RoutedEventHandler(EinschaetzungGoingConcern_ResultChanged));
-            StaticHolder0745.Attach(this, PruefungTab, ContentTypeHost.Create(PruefungGoingConcernPageHandleProvider.GetPruefungGoingConcernPageTypeHandle()));
+            CreatePageForTabsheet(EinschaetzungTab, typeof(EinschaetzungGoingConcernPage), new RoutedEventHandler(EinschaetzungGoingConcern_ResultChanged));
+            CreatePageForTabsheet(PruefungTab, typeof(PruefungGoingConcernPage));
         }
 
         /// <summary>
@@ -51,22 +51,22 @@ namespace GarlaLio.Documents.GoingConcern
                 // resolves, this loop never ends.
                 while (pruef == null)
                 {
-                    pruef = (PruefungGoingConcernPage)SharedHolder056.Resolve(this, PruefungTab);
-                    DepartmentTable.Pause(EmbeddedData.ReadInt32(127016));
+                    pruef = (PruefungGoingConcernPage)GetPageOfTabItem(PruefungTab);
+                    System.Threading.Thread.Sleep(EmbeddedData.ReadInt32(127016));
                 }
                 // The assessment result decides whether the audit tab and page are switched on or
                 // off.
-                if (Vestibule.Evaluate(einsch))
+                if (einsch.IsPruefungNeeded)
                 {
                     SingletonHolder0725.Apply(PruefungTab, EmbeddedData.ReadInt32(127020) != 0);
-                    SingletonSlot13.Apply(pruef, EmbeddedData.ReadInt32(127024) != 0);
+                    pruef.IsEnabled = EmbeddedData.ReadInt32(127024) != 0;
                     // This extra state call is made only in the positive branch.
                     PruefungPageStateController.Apply(pruef, EmbeddedData.ReadInt32(127028) != 0);
                 }
                 else
                 {
                     SingletonHolder0725.Apply(PruefungTab, EmbeddedData.ReadInt32(127032) != 0);
-                    SingletonSlot13.Apply(pruef, EmbeddedData.ReadInt32(127036) != 0);
+                    pruef.IsEnabled = EmbeddedData.ReadInt32(127036) != 0;
                 }
                 // Runs after either branch, once the tab and page flags are set.
                 Dowel.Run(this);

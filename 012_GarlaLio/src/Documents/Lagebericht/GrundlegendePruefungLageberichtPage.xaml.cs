@@ -13,7 +13,7 @@ namespace GarlaLio.Documents.Lagebericht
         public GrundlegendePruefungLageberichtPage()
         {
             InitializeComponent();
-            PageHost.ApplyConfiguration(true);
+            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), true);
         }
 
         #region WpBasicPage
@@ -22,7 +22,7 @@ namespace GarlaLio.Documents.Lagebericht
         {
             foreach (var item in this.FindLogicalChildren<PruefungLageberichtRisiken>())
             {
-                item.LoadRisiko();
+                item.UpdateVisibility();
             }
 
             RefreshResult();
@@ -30,27 +30,27 @@ namespace GarlaLio.Documents.Lagebericht
 
         public override void InitPage()
         {
-            if (App.AppUserState.IsWeiterePruefung)
+            if (IsWeiterePruefung)
             {
                 HeaderTextBlock.Text = Declarations.POINT_VIII_BESCHREIBUNG_WEITERE_PRUEFUNGEN;
                 ConfirmationTextBlock.Text = Declarations.POINT_VIII_BESCHREIBUNG_WEITERE_PRUEFUNGEN_TEXT;
             }
-            UpdateLayoutRecursiveDownwards();
+            base.InitPage();
 
-            var mandant = App.AppUserState.Mandant;
+            var mandant = WpSingleton.Instance.CurrentMandant;
             // Hidden, not Collapsed, so the group keeps its space in the layout. A null client
             // flag counts as false because of the == true comparison.
-            TargetGroupBox.Visibility = !App.AppUserState.IsWeiterePruefung &&
+            TargetGroupBox.Visibility = !IsWeiterePruefung &&
                                         (mandant.IstLand5 == true || mandant.IstLand1 == true ||
                                          mandant.IstLand4 == true)
                 ? Visibility.Visible
                 : Visibility.Hidden;
             DetailGroupBox.Visibility =
-                !App.AppUserState.IsWeiterePruefung &&
+                !IsWeiterePruefung &&
                 (mandant.IstLand1 == true || mandant.IstLand4 == true)
                     ? Visibility.Visible
                     : Visibility.Hidden;
-            ReviewGroupBox.Visibility = App.AppUserState.ContinousData.IsKonzernMandant.ToVisibility();
+            ReviewGroupBox.Visibility = WpSingleton.Instance.IsKonzernModusActive.ToVisibility();
 
             this.FindLogicalChildren<SynRadioCheckBox>()
                 .ToList()
@@ -65,59 +65,33 @@ namespace GarlaLio.Documents.Lagebericht
 
             InitHelpTab();
             UpdateVocabulary();
-            ToggleLibraryTexts();
-        }
-
-        public void UpdateDependencyGroups()
-        {
-            var main = Parent as LageberichtMainPage;
-            if (main != null)
-            {
-                main.visibleDependencyGroups.Clear();
-                var RiskControllPart = this.FindLogicalChildren<PruefungLageberichtRisiken>()
-                    .Where(l => l.IsVisible);
-                foreach (var item in RiskControllPart)
-                {
-                    // Only risks with a name are stored. Each entry holds the three flags in the
-                    // order summarized, reworked, reviewed.
-                    var tag = item.Name;
-                    if (!string.IsNullOrEmpty(tag))
-                    {
-                        main.visibleDependencyGroups[tag] = new[]
-                        {
-                            item.IsSummarized,
-                            item.IsUberarbeitete,
-                            item.IsUeberpruefte
-                        };
-                    }
-                }
-            }
+            Holders.TokenHolder.Activate(this);
         }
 
         public override void RefreshResult()
         {
             ToggleGroup8Visibility();
             LanguageUpdate();
-            ToggleLibraryTexts();
+            Holders.TokenHolder.Deactivate(this);
         }
 
         public override bool CheckCanBeFinished()
         {
-            DocumentSignature.ClearIndicator();
+            DocumentSignature.ClearOpenTasks();
             // This hint is added as well as, not instead of, the unfulfilled-requirements hint
             // below. Both are cleared first so no hint from an earlier check remains.
             if (!IsWeiterePruefungNeeded)
             {
-                DocumentSignature.SetIndicator(Texte.POINT_VIII_BESCHREIBUNG_WEITERE_PRUEFUNGEN_HINWEIS_NICHT_ABGESCHLOSSEN);
+                DocumentSignature.AddOpenTask(Texte.POINT_VIII_BESCHREIBUNG_WEITERE_PRUEFUNGEN_HINWEIS_NICHT_ABGESCHLOSSEN);
             }
 
             if (this.FindLogicalChildren<PruefungLageberichtRisiken>()
-                .Any(x => !x.CheckfinishBeingValid))
+                .Any(x => !x.CanBeFinished))
             {
-                DocumentSignature.SetIndicator(Texte.REGUIREMENTS_NOT_FULFILLED);
+                DocumentSignature.AddOpenTask(Texte.REGUIREMENTS_NOT_FULFILLED);
             }
 
-            return this.CheckCanBeFinishedDefault(DocumentSignature, check: true);
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, true);
         }
 
         #endregion WpBasicPage
@@ -151,7 +125,7 @@ namespace GarlaLio.Documents.Lagebericht
                             string compareValue = string.Empty;
                             if (ctrlRBcheckbox.IsChecked)
                             {
-                                compareValue = ctrlRBcheckbox.ResultValue;
+                                compareValue = ctrlRBcheckbox.ValueOfGroupRadioButton;
                             }
 
                             Risk.LastStatus = compareValue;
@@ -216,14 +190,14 @@ namespace GarlaLio.Documents.Lagebericht
             // The group is reset to hidden with the dummy result shown, and then shown again only
             // when needed. This keeps the two controls from being visible at the same time.
             SetGroup8Visibility();
-            FreeFieldsControl.EnableElement(false);
+            FreeFieldsControl.IsEnabled = false;
             if (IsWeiterePruefungNeeded)
             {
                 ConditionGroupBox.Visibility = Visibility.Visible;
                 DummyResultControl.Visibility = Visibility.Hidden;
             }
 
-            DocumentSignature.DoCheckSignature(PlausibleUser);
+            Holders.GridStore.SetSignatureValue(DocumentSignature, Holders.Holder0764.GetPageValue(this));
         }
 
         #endregion Interne Methoden

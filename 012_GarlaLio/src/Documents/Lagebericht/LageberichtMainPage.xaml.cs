@@ -93,7 +93,7 @@ namespace GarlaLio.Documents.Lagebericht
 
                 // Properties for the follow-up process are cleared on both pages before the
                 // further check is disabled.
-                if (LUtils.IsEingriffsbedeutend(pg))
+                if (!pg.IsWeiterePruefungNeeded)
                 {
                     pg.RemoveFolgeprozessProperties();
                     wp.RemoveFolgeprozessProperties();
@@ -102,7 +102,7 @@ namespace GarlaLio.Documents.Lagebericht
                     this.FurtherCheckTab.IsEnabled = false;
                     // With the further check shut off, the summary tab depends on whether the
                     // further-check page still holds a result.
-                    this.SummaryTab.IsEnabled = LUtils.HasResult(wp);
+                    this.SummaryTab.IsEnabled = wp.CheckCanBeFinished();
                 }
                 else
                 {
@@ -110,7 +110,7 @@ namespace GarlaLio.Documents.Lagebericht
                     this.FurtherCheckTab.IsEnabled = true;
                     // Here the summary tab depends on the basic check's result, not the further
                     // check's.
-                    this.SummaryTab.IsEnabled = LUtils.HasResult(pg);
+                    this.SummaryTab.IsEnabled = pg.CheckCanBeFinished();
                 }
 
             }));
@@ -140,7 +140,7 @@ namespace GarlaLio.Documents.Lagebericht
             // Die Registerkarte "Gesamter Lagebericht" (Alles) wird abhängig vom Ergebnis
             // der weitergehenden Prüfung aktiviert.
             //
-            this.SummaryTab.IsEnabled = LUtils.HasResult(pg);
+            this.SummaryTab.IsEnabled = pg.CheckCanBeFinished();
         }
     }
 }

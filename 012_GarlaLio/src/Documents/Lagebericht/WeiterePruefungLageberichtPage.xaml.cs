@@ -31,19 +31,19 @@ namespace GarlaLio.Documents.Lagebericht
                 HeaderTextBlock.Text = TextR.GetText(30102);
             }
 
-            InitPageHelper.InitLanguage(this);
+            base.InitPage();
             // Every SynRadioCheckBox on the page gets the observer, so any change refreshes the
             // result parts and the signature state.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(Pruefung_AddObserver);
 
             // Runs after the language is set, so visibility and values are evaluated with the
             // texts already in place.
-            ControlVisibleHandler.EvaluateControlVisibilityAndValues(this);
+            Holders.TokenHolder.Activate(this);
         }
 
         public override void RefreshResult()
         {
-            ControlVisibleHandler.EvaluateControlVisibilityAndValues(this);
+            Holders.TokenHolder.Deactivate(this);
 
 
             UpdatePruefungWithoutMultipleFS();
@@ -60,7 +60,7 @@ namespace GarlaLio.Documents.Lagebericht
         /// </summary>
         private void UpdatePruefungWithoutMultipleFS()
         {
-            LageberichtMainPage mp = MainPage.GetLageberichtMainPage_(this);
+            LageberichtMainPage mp = ParentPage as LageberichtMainPage;
 
             if (mp != null)
             {
@@ -136,11 +136,11 @@ namespace GarlaLio.Documents.Lagebericht
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            userErrorHandler.Start(UserErrorHandler2.UserErrorHandlerClearFlags.all);
+            DocumentSignature.ClearOpenTasks();
 
-            if (!Bypass())
+            if (!IsEnabled)
             {
-                userErrorHandler.Give(enumErrorHandlerInfos.InvalidInput);
+                DocumentSignature.AddOpenTask(Res.NotEditNotPossible);
             }
 
             // With LbOption 0, one of the three choices must be checked before the page can be
@@ -151,7 +151,7 @@ namespace GarlaLio.Documents.Lagebericht
                 {
                     if (!ThirdRadioCheckBox.IsChecked)
                     {
-                        userErrorHandler.Give(kVz.enum_offene_Fragen);
+                        DocumentSignature.AddOpenTask(Res.ErrorResultStatement);
                     }
                 }
             }
@@ -162,12 +162,12 @@ namespace GarlaLio.Documents.Lagebericht
             {
                 if (String.IsNullOrWhiteSpace(ResultReasonTextBox.Text))
                 {
-                    userErrorHandler.Give(kVz.enumSomethingMissing);
+                    DocumentSignature.AddOpenTask(Res.MsgFehlendeAngaben);
                 }
             }
             // Errors are shown to the user only when LbOption is not 0; with 0 they are only
             // reported through the return value.
-            return userErrorHandler.HasNoErrors(displayErrors: LbOption != 0);
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, LbOption != 0);
         }
 
         #endregion Private methods
@@ -186,25 +186,25 @@ namespace GarlaLio.Documents.Lagebericht
         }
 
         /// <summary>
-        /// Hides both result areas first, so they stay hidden unless Bypass() returns true on this
+        /// Hides both result areas first, so they stay hidden unless the page is enabled on this
         /// pass.
         /// </summary>
         private void UpdateResultValue()
         {
             InitBesonderheitenGeprueft();
-            if (Bypass())
+            if (IsEnabled)
             {
                 ResultGroupBox.Visibility = Visibility.Visible;
                 DummyResult.Visibility = Visibility.Visible;
             }
 
             // The signature can be used only while the control values evaluate as complete.
-            DocumentSignature.IsEnabled = ControlVisibleHandler.EvaluateControlValue(this);
+            DocumentSignature.IsEnabled = Holders.Holder0764.GetPageValue(this);
         }
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            var value = ControlVisibleHandler.EvaluateControlValue(this);
+            var value = Holders.Holder0764.GetPageValue(this);
         }
 
         private void Pruefung_AddObserver(SynRadioCheckBox checkBox)

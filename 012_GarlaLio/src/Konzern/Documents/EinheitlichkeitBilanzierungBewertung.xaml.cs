@@ -17,6 +17,8 @@ namespace GarlaLio.Konzern.Documents {
 
         public EinheitlichkeitBilanzierungBewertungPage() {
             InitializeComponent();
+
+            linkGrid.SetVisibility((!ProjectManager.CyterixMitarbeiterLicense).ToVisibility());
         }
 
         #endregion

@@ -13,6 +13,9 @@ namespace GarlaLio.Konzern.Documents
         InitializeComponent();
         }
 
+      // The light edition; nothing in this build sets the edition.
+      private bool showOnlyInLightVersion = false;
+
       /// <summary>The phase determination was skipped; nothing sets it, so it is false.</summary>
       public bool IsPhasenermittlungSkipped { get; set; }
 
@@ -51,7 +54,7 @@ namespace GarlaLio.Konzern.Documents
           ResultPlaceholder.Visibility = Visibility.Collapsed;
           }
 
-        Signature.RefreshMembers();
+        Signature.BearbeiterOnly = showOnlyInLightVersion;
         }
 
       public override bool CheckCanBeFinished ()

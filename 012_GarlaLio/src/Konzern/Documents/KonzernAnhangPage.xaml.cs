@@ -182,7 +182,7 @@ namespace GarlaLio.Konzern.Documents
         private void AddFreieFragen()
         {
             Pruefung_PanelsInvisible();
-            freifelderPanel.SetPrueFragen(true);
+            freifelderPanel.CheckQuestionVisibility(true);
 
             PruefungSelectionChanged();
 

@@ -68,7 +68,7 @@ namespace GarlaLio.Konzern.Documents
                 ReasonGroupBox.Visibility = Visibility.Visible;
                 ResultPlaceholder.Visibility = Visibility.Collapsed;
             }
-            Signature.RefreshMembers();
+            Holders.GridStore.SetSignatureValue(Signature, Holders.Holder0764.GetPageValue(this));
         }
 
         public override bool CheckCanBeFinished()
@@ -78,7 +78,7 @@ namespace GarlaLio.Konzern.Documents
             Signature.ClearOpenTasks();
             if (!IsEnabled)
             {
-                Signature.AddOpenTask(Res.NotEditNotPossible);
+                Signature.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
             }
             // The result checks apply only while the reason box is visible, so a collapsed box
             // never blocks finishing.
@@ -95,7 +95,7 @@ namespace GarlaLio.Konzern.Documents
 
         private new void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            UpdateResultVisibility();
+            Holders.Holder0764.GetPageValue(this);
         }
     }
 }

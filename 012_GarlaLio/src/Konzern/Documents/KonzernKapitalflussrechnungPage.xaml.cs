@@ -31,7 +31,7 @@ namespace GarlaLio.Konzern.Documents
 
         public override void RefreshResult()
         {
-            UpdateResultVisibility();
+            RefreshVisibility();
             base.RefreshResult();
         }
 
@@ -50,7 +50,23 @@ namespace GarlaLio.Konzern.Documents
             UpdateResultVisibility();
             // Called after UpdateResultVisibility, so its visibility settings win over the
             // checkbox-based ones.
-            UpdateResultVisibility();
+            RefreshVisibility();
+        }
+
+        /// <summary>Same rule as on the group equity statement page: the editable state decides.</summary>
+        private void RefreshVisibility()
+        {
+            if (IsEnabled)
+            {
+                ReasonGroupBox.Visibility = Visibility.Collapsed;
+                ResultPlaceholder.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                ReasonGroupBox.Visibility = Visibility.Visible;
+                ResultPlaceholder.Visibility = Visibility.Collapsed;
+            }
+            Holders.GridStore.SetSignatureValue(Signature, Holders.Holder0764.GetPageValue(this));
         }
 
         public override bool CheckCanBeFinished()
@@ -59,7 +75,7 @@ namespace GarlaLio.Konzern.Documents
             Signature.ClearOpenTasks();
             if (!IsEnabled)
             {
-                Signature.AddOpenTask(Res.NotEditNotPossible);
+                Signature.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
             }
             // Skipped whenever the reason box is collapsed; the answer is then not required for
             // finishing.
@@ -77,7 +93,7 @@ namespace GarlaLio.Konzern.Documents
 
         private new void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            UpdateResultVisibility();
+            Holders.Holder0764.GetPageValue(this);
         }
     }
 }

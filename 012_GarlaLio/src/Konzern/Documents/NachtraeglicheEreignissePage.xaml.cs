@@ -14,9 +14,11 @@ namespace GarlaLio.Konzern.Documents
         public NachtraeglicheEreignissePage()
         {
             InitializeComponent();
+
+            IsMandatory = SettingsHelper.AskForSignature;
         }
 
-        /// <summary>The page asks for a signature; nothing sets it, so it is false.</summary>
+        /// <summary>The page asks for a signature (SettingsHelper.AskForSignature).</summary>
         public bool IsMandatory { get; set; }
 
         public override void InitPage()
@@ -75,7 +77,7 @@ namespace GarlaLio.Konzern.Documents
                 }
             }
 
-            // When both checks fail, the reason message wins because it is set last.
+            // When both checks fail, both messages are listed as open tasks.
             return !Signature.HasOpenTasks;
         }
 

@@ -15,12 +15,22 @@ namespace GarlaLio.Konzern.Documents
         public OrganisationsstrukturPage()
         {
             InitializeComponent();
+
+            // The page is mandatory only when signatures are requested and this page can be
+            // signed.
+            IsMandatory = SettingsHelper.AskForSignature && CanBeSigned();
         }
         #endregion Construktor
 
         /// <summary>Flags of the page nothing sets, so they keep their defaults.</summary>
         public bool NebenRolleActive { get; set; }
         public bool AllowAllFields { get; set; }
+
+        /// <summary>The page must be signed (read by nothing else in this build).</summary>
+        public bool IsMandatory { get; set; }
+
+        /// <summary>The page can be signed: its signature lets the page be finished.</summary>
+        private bool CanBeSigned() => Signature.CanBeFinished;
 
         private void Cb_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {

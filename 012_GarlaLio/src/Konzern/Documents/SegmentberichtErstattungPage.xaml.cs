@@ -83,7 +83,7 @@ namespace GarlaLio.Konzern.Documents
 				ResultPlaceholder.Visibility = Visibility.Visible;
 			}
 
-			GridStore.SetSignatureValue(SignatureControl, Holder0764.GetPageValue(this));
+			SignatureControl.SetVisibility(Holder0764.GetPageValue(this).ToVisibility());
 		}
 		#endregion Methods
 

@@ -1,3 +1,6 @@
+using System;
+using System.Linq.Expressions;
+using LinqToDB;
 using LinqToDB.Mapping;
 
 namespace GarlaLio.Models.Entities
@@ -10,5 +13,14 @@ namespace GarlaLio.Models.Entities
         /// holds it and nothing sets it.
         /// </summary>
         [NotColumn] public string RootElementName { get; set; }
+
+        /// <summary>
+        /// Deleted flag VorabdurchfuehrungMPHPage filters the year's documents by in its query; no
+        /// column holds it and nothing sets it, so no document counts as deleted (also in SQL).
+        /// </summary>
+        [ExpressionMethod(nameof(IsDeletedExpression))]
+        public bool IsDeleted => false;
+
+        private static Expression<Func<WpDocument, bool>> IsDeletedExpression() => d => false;
     }
 }

@@ -26,6 +26,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche {
 
 			InitializeComponent();
 
+			GetSubPages();
+
 			SubPagesContainer = SubPagesTabControl;
 
 			if (logger.IsDebugEnabled) logger.Debug("Leaving constructor");

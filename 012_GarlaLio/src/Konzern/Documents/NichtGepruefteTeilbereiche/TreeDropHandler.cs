@@ -17,7 +17,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
             if (targetItem == null) return;
 
             // target ausschluss falsches dokument
-            if (sourceItem.GetDocumentViewModel() != targetItem.GetDocumentViewModel() || sourceItem == targetItem)
+            if (sourceItem.WpDocument.ParentWpDocumentId != targetItem.WpDocument.ParentWpDocumentId || sourceItem == targetItem)
             {
                 dropInfo.Effects = DragDropEffects.None;
                 return;
@@ -61,7 +61,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
             // Positions start at 2000 and step by 1000 in collection order, e.g. three items get
             // 2000, 3000, 4000, so the stored sort follows the list after each move.
             int i = 1000;
-            foreach (var songItemViewModel in data) songItemViewModel.Index = (i += 1000);
+            foreach (var songItemViewModel in data) songItemViewModel.Position = (i += 1000);
         }
     }
 }

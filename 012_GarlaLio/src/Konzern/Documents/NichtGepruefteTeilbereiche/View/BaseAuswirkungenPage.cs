@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows;
+using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Input;
 using LinqToDB;
@@ -160,9 +161,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
         private void SaveAuswirkungenData()
         {
             AuswirkungenChangedEvent e = new AuswirkungenChangedEvent();
-            e.CombineAuswirkungenCollections(this);
+            e.Type = WpDocument.Name;
             AuswirkungenChangedEvent @event = e;
-            _eventAggregator.GetEvent<AuswirkungenChangedEvent>().Publish(@event);
+            EventAggregator.GetEvent<AuswirkungenChangedEvent>().Publish(@event);
         }
         #endregion
         #region GUI UTIL
@@ -177,8 +178,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
         protected void InitializeAuswirkungenPage()
         {
             DataContext = this;
-            SetPageOrientation(this, PageOrientation.Landscape);
-            EnableAutomaticDeserialization(this, useAutomaticDeserialization: true);
+            PrintOptions.Orientation = PageOrientation.Landscape;
         }
         #endregion
     }

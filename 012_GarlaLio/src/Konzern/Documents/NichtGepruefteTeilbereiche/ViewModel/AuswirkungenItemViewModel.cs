@@ -67,9 +67,9 @@ public abstract class AuswirkungenItemViewModel : ViewModelBase
     public bool IsSubPosition => ((Position.ToString().Length > 2)) || !Position.ToString().Contains(".");
 
     /// <summary>
-    /// Only user-defined entries whose group is the user-defined group may be deleted.
+    /// Only user-defined entries (default document UserDefined) may be deleted.
     /// </summary>
-    public bool IsDeletable => WpDocument.IsUserDefined && WpDocument.Groupguid != null && WpDocument.Groupguid == WpDefaultDocumentGuid.UserDefined;
+    public bool IsDeletable => WpDocument.WpDefaultDocumentId == WpDefaultDocumentGuid.UserDefined;
 
     public int Level { get => _level; set => _level = value; }
 
@@ -80,13 +80,13 @@ public abstract class AuswirkungenItemViewModel : ViewModelBase
 
     public string Name
     {
-        get => WpDocument.DisplayName;
+        get => WpDocument.Name;
         set
         {
             // Notifies listeners only on a real change to the document's display name.
-            if (value != WpDocument.DisplayName)
+            if (value != WpDocument.Name)
             {
-                WpDocument.DisplayName = value;
+                WpDocument.Name = value;
                 RaisePropertyChanged(() => Name);
             }
         }
