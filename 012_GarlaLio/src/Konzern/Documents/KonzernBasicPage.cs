@@ -335,8 +335,10 @@ namespace GarlaLio.Konzern.Documents
                 FinalResultBox.KeyUp += FinalResultBox_KeyUp;
             }
 
-            // Visibility is updated before the consolidation impacts are loaded. Derived pages can
+            // The subsidiary generators and selectors get their lists before visibility is updated,
+            // which is updated before the consolidation impacts are loaded. Derived pages can
             // turn the loading off through ShowConsolidationImpacts.
+            LoadAllSubsidiaries();
             UpdateVisibility();
 
             if (ShowConsolidationImpacts)
