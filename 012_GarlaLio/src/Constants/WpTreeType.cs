@@ -18,8 +18,9 @@ namespace GarlaLio.MVVM.Trees
         A_Ertrag,
         AuftragsPlanAccountTree,
         AuftragsPlanBilanz,
-        AuftragsPlanung,
-        AuftragsPlanungMenu,
+        // The planning tabs name the two planning trees so: the job tree and the balance-menu tree.
+        AuftragsPlanung = AuftragsPlanAccountTree,
+        AuftragsPlanungMenu = AuftragsPlanBilanz,
         StandardAccounts,
         AccountsWithDavon,
         AccountsForCalculation,

@@ -87,6 +87,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel
 			{
 				//Alle RootItems neu laden
 				_tree = new WpTree(WpTreeType.AuftragsPlanungMenu, _repository.TreeRepository);
+				_tree.LoadAuftragsplanungTree();
 
 				// Filtering is applied per category's children and then to the root list, because
 				// each collection has its own default view.
