@@ -5,7 +5,7 @@ namespace GarlaLio.Documents
   public partial class GrundsaetzeOrdnungsmaessigerAbschlusspruefungPage : WpBasicPage
   {
     /// <summary>
-    /// Builds the page in two steps: Holder006.Apply runs first, then the page host configuration
+    /// Builds the page in two steps: InitializeComponent runs first, then the page host configuration
     /// is applied. InitPage does the remaining setup later.
     /// </summary>
     public GrundsaetzeOrdnungsmaessigerAbschlusspruefungPage() {

@@ -21,20 +21,20 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
         InitializeComponent();
         UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList()
             .ForEach(scb => scb.ValueChanged += RiscCheckBox_ValueChanged);
-        RaiseResultChangedEvent();
-        contentGrid.DataContext = WpDocument;
+        EnableResultPanel();
+        contentGrid.DataContext = wpMainPageVM;
     }
 
     public override void RefreshResult()
     {
-        CheckCanBeFinished();
+        CreateResult();
         cbbPrueferInformiertUeberAmpelkategorie_ValueChanged();
-        RaiseResultChangedEvent();
+        EnableResultPanel();
     }
 
     private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
     {
-        CheckCanBeFinished();
+        CreateResult();
     }
 
     private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
@@ -54,7 +54,7 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
 
         documentSignature.CanBeFinished = CheckCanBeFinished();
         
-        signatureSection.Visibility = IsEnabled ? Visibility.Visible : Visibility.Hidden;
+        signatureSection.Visibility = wpMainPageVM.Result.OverAllDangerLevelId > 3 ? Visibility.Visible : Visibility.Hidden;
     }
 
     private void UsedHoursActive(bool used)
@@ -66,5 +66,6 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
     {
         Holders.InstanceHolder118.Invoke(this, "InformationUndKommunikation");
         base.SavePage();
+        wpMainPageVM.Result.OnPropertyChanged(nameof(wpMainPageVM.Result.FremdeBetriebsstaetten));
     }
 }

@@ -16,10 +16,10 @@ namespace GarlaLio.Documents.GesamtU
 
         public override void InitPage()
         {
-            base.InitPage();
+            base.SavePage();
 
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(checkBox => checkBox.ValueChanged += RiscCheckBox_ValueChanged);
-            RaiseResultChangedEvent();
+            SignatureControl.CanBeFinished = CheckCanBeFinished();
             ContentGrid.DataContext = WpDocument;
         }
 
@@ -27,7 +27,7 @@ namespace GarlaLio.Documents.GesamtU
         {
             cbPrueferEinverstanden_ValueChanged(null, null);
             UpdateHint();
-            RaiseResultChangedEvent();
+            base.SavePage();
         }
 
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)

@@ -57,7 +57,7 @@ namespace GarlaLio.Documents.GesamtU
 
 
             GridStore.SetSignatureValue(SignatureControl, Holder0764.GetPageValue(this));
-            DetailsGroupBox.SetVisibility(IsEnabled ? Visibility.Visible : Visibility.Collapsed);
+            DetailsGroupBox.SetVisibility(!ReadOnly ? Visibility.Visible : Visibility.Collapsed);
         }
 
         private void SetNachtraegliche(bool visible)

@@ -71,15 +71,15 @@ namespace GarlaLio.Documents.GoingConcern
         }
 
         /// <summary>
-        /// Warnings are only highlighted here and do not block by themselves; whether the page can
-        /// be finished is decided by the open tasks the signature collects.
+        /// Each missing answer is added to the signature's open tasks; the page can be finished only
+        /// while there are none.
         /// </summary>
         public override bool CheckCanBeFinished()
         {
             DocumentSignature.ClearOpenTasks();
             if (!AnsweredFirstStep(this))
             {
-                DocumentSignature.AddOpenTask(Res.ErrorNotSelected);
+                DocumentSignature.AddOpenTask(Default.PleaseEnterForm);
             }
             // The second step is incomplete when neither Yes nor No is checked, or when Maybe,
             // Option5 or Option7 is chosen without one of its two follow-up answers.
@@ -92,7 +92,7 @@ namespace GarlaLio.Documents.GoingConcern
                     )
                 )
             {
-                DocumentSignature.AddOpenTask(Res.ErrorResultStatement);
+                DocumentSignature.AddOpenTask(Default.PleaseCompleteSecondStep);
             }
 
             return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, true);

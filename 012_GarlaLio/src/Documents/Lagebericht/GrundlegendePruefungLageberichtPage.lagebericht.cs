@@ -35,6 +35,14 @@ namespace GarlaLio.Documents.Lagebericht
         }
 
         /// <summary>
+        /// Shows or hides the page's library texts; no live code shows which texts or when, so
+        /// nothing changes.
+        /// </summary>
+        private void ToggleLibraryTexts()
+        {
+        }
+
+        /// <summary>
         /// Clears the page's properties for the follow-up process when it makes the further audit
         /// unnecessary; no live code shows which properties, so nothing is cleared.
         /// </summary>

@@ -35,7 +35,7 @@ namespace GarlaLio.Documents.Lagebericht
                 HeaderTextBlock.Text = Declarations.POINT_VIII_BESCHREIBUNG_WEITERE_PRUEFUNGEN;
                 ConfirmationTextBlock.Text = Declarations.POINT_VIII_BESCHREIBUNG_WEITERE_PRUEFUNGEN_TEXT;
             }
-            base.InitPage();
+            UpdateLayout();
 
             var mandant = WpSingleton.Instance.CurrentMandant;
             // Hidden, not Collapsed, so the group keeps its space in the layout. A null client
@@ -50,7 +50,7 @@ namespace GarlaLio.Documents.Lagebericht
                 (mandant.IstLand1 == true || mandant.IstLand4 == true)
                     ? Visibility.Visible
                     : Visibility.Hidden;
-            ReviewGroupBox.Visibility = WpSingleton.Instance.IsKonzernModusActive.ToVisibility();
+            ReviewGroupBox.Visibility = mandant.IsKonzern.ToVisibility();
 
             this.FindLogicalChildren<SynRadioCheckBox>()
                 .ToList()
@@ -65,14 +65,14 @@ namespace GarlaLio.Documents.Lagebericht
 
             InitHelpTab();
             UpdateVocabulary();
-            Holders.TokenHolder.Activate(this);
+            ToggleLibraryTexts();
         }
 
         public override void RefreshResult()
         {
             ToggleGroup8Visibility();
             LanguageUpdate();
-            Holders.TokenHolder.Deactivate(this);
+            ToggleLibraryTexts();
         }
 
         public override bool CheckCanBeFinished()
@@ -120,7 +120,7 @@ namespace GarlaLio.Documents.Lagebericht
                         var Risk = Risiken.FirstOrDefault(x => x.Name == tag);
                         if (Risk != null)
                         {
-                            // An unticked box stores an empty string, not its ResultValue, so
+                            // An unticked box stores an empty string, not its ValueOfGroupRadioButton, so
                             // clearing a tick also clears the recorded status.
                             string compareValue = string.Empty;
                             if (ctrlRBcheckbox.IsChecked)

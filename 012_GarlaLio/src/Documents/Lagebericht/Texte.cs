@@ -10,6 +10,11 @@ namespace GarlaLio.Documents.Lagebericht
             get { return "Die weiteren Prüfungshandlungen (Punkt VIII) sind nicht abgeschlossen."; }
         }
 
+        internal static string INVALID_INPUT
+        {
+            get { return "Die Eingaben sind ungültig."; }
+        }
+
         internal static string REGUIREMENTS_NOT_FULFILLED
         {
             get { return "Die Anforderungen sind nicht erfüllt."; }

@@ -30,6 +30,33 @@ namespace GarlaLio.Documents.Lagebericht
     }
 
     /// <summary>
+    /// Language set-up of a page; the page keeps the texts of its markup, so nothing changes.
+    /// </summary>
+    internal static class InitPageHelper
+    {
+        internal static void InitLanguage(WpBasicPage page)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Visibility and values of a page's controls that depend on other controls: no live code
+    /// shows the rule, so nothing changes; the values count as complete when the page can be
+    /// finished.
+    /// </summary>
+    internal static class ControlVisibleHandler
+    {
+        internal static void EvaluateControlVisibilityAndValues(WpBasicPage page)
+        {
+        }
+
+        internal static bool EvaluateControlValue(WpBasicPage page)
+        {
+            return Holders.Holder0764.GetPageValue(page);
+        }
+    }
+
+    /// <summary>
     /// Numbered texts of the management-report pages: an encoded table that is not part of this
     /// build, so every read fails.
     /// </summary>

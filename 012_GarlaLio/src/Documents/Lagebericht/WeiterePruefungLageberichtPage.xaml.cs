@@ -31,19 +31,19 @@ namespace GarlaLio.Documents.Lagebericht
                 HeaderTextBlock.Text = TextR.GetText(30102);
             }
 
-            base.InitPage();
+            InitPageHelper.InitLanguage(this);
             // Every SynRadioCheckBox on the page gets the observer, so any change refreshes the
             // result parts and the signature state.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(Pruefung_AddObserver);
 
             // Runs after the language is set, so visibility and values are evaluated with the
             // texts already in place.
-            Holders.TokenHolder.Activate(this);
+            ControlVisibleHandler.EvaluateControlVisibilityAndValues(this);
         }
 
         public override void RefreshResult()
         {
-            Holders.TokenHolder.Deactivate(this);
+            ControlVisibleHandler.EvaluateControlVisibilityAndValues(this);
 
 
             UpdatePruefungWithoutMultipleFS();
@@ -140,7 +140,7 @@ namespace GarlaLio.Documents.Lagebericht
 
             if (!IsEnabled)
             {
-                DocumentSignature.AddOpenTask(Res.NotEditNotPossible);
+                DocumentSignature.AddOpenTask(Texte.INVALID_INPUT);
             }
 
             // With LbOption 0, one of the three choices must be checked before the page can be
@@ -165,8 +165,8 @@ namespace GarlaLio.Documents.Lagebericht
                     DocumentSignature.AddOpenTask(Res.MsgFehlendeAngaben);
                 }
             }
-            // Errors are shown to the user only when LbOption is not 0; with 0 they are only
-            // reported through the return value.
+            // The gaps stay as the signature's open tasks; the page can be finished only without
+            // any (whether LbOption is 0 or not).
             return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, LbOption != 0);
         }
 
@@ -199,12 +199,12 @@ namespace GarlaLio.Documents.Lagebericht
             }
 
             // The signature can be used only while the control values evaluate as complete.
-            DocumentSignature.IsEnabled = Holders.Holder0764.GetPageValue(this);
+            DocumentSignature.IsEnabled = ControlVisibleHandler.EvaluateControlValue(this);
         }
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            var value = Holders.Holder0764.GetPageValue(this);
+            var value = ControlVisibleHandler.EvaluateControlValue(this);
         }
 
         private void Pruefung_AddObserver(SynRadioCheckBox checkBox)
