@@ -19,7 +19,7 @@ namespace MigrationManager
         public override void Up()
         {
             // Three entries under the same menu, ordered by position 5000, 6000 and 7000, with
-            // versions 4, 5 and 6 and empty class names.
+            // mappings 4, 5 and 6 (Debitor, Kreditor, NotAssigned) and empty class names.
             ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultDocument(DebitorenWpDefaultDocumentId, "Debitoren", "Debitoren", "Debitoren", "", 5000, "", "", false, true, true, WpDefaultDocumentGuid.MenuV, false, "", false, 4));
             ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultDocument(KreditorenWpDefaultDocumentId, "Kreditoren", "Kreditoren", "Kreditoren", "", 6000, "", "", false, true, true, WpDefaultDocumentGuid.MenuV, false, "", false, 5));
             ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultDocument(NotAssignedWpDefaultDocumentId, "Nicht Zugewiesen", "Nicht Zugewiesen", "Nicht Zugewiesen", "", 7000, "", "", false, true, true, WpDefaultDocumentGuid.MenuV, false, "", false, 6));

@@ -238,7 +238,7 @@ namespace MigrationManager
 
         public static string GetSQLInsertDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned = false, bool HasChangeableName = false, bool IsJobOptional = false, Guid? ParentDefaultDocumentId = null, bool IsWorkflowItem = false, String PreHeader = "", Boolean NeedsPermission = false)
         {
-            // Mapping 0 is below the threshold, so WpDefaultMapping is left out of the insert.
+            // Mapping 0 means none, so WpDefaultMapping is left out of the insert.
             return GetSQLInsertDefaultDocument(Id, Name, ShortName, Hint, FolderName, Position, ClassNameSpace, ClassName, CanJobBePlanned, HasChangeableName, IsJobOptional, ParentDefaultDocumentId, IsWorkflowItem, PreHeader, NeedsPermission, 0);
         }
         public static string GetSQLInsertDefaultDocument(Guid Id, String Name, String ShortName, String Hint, String FolderName, int? Position, String ClassNameSpace, String ClassName, bool CanJobBePlanned, bool HasChangeableName, bool IsJobOptional, Guid? ParentDefaultDocumentId, bool IsWorkflowItem, String PreHeader, Boolean NeedsPermission, int Mapping)
@@ -253,11 +253,11 @@ namespace MigrationManager
                 + "WpDefaultDocumentFolderName, WpDefaultDocumentPosition, WpDefaultClassNameSpace, WpDefaultClassName, CanJobBePlanned,"
                 + "HasChangeableName, IsJobOptional, ParentWpDefaultDocumentId, IsWorkflowItem, PreHeader, NeedsPermission";
 
-            // The WpDefaultMapping column is listed only when Mapping is 5 or more. Lower values,
-            // including the 0 passed by the shorter overload, leave the column out of the
+            // The WpDefaultMapping column is listed for every mapping but 0 (the MappingSchema codes,
+            // and -1 or -222 too); the 0 passed by the shorter overload leaves the column out of the
             // statement. The same test is repeated when the values are written, so the column and
             // value lists stay the same length.
-            if (Mapping >= 5)
+            if (Mapping != 0)
             {
                 sql += ", WpDefaultMapping";
             }
@@ -322,7 +322,7 @@ namespace MigrationManager
             sql += "'" + EscapeSql(PreHeader) + "'" + ", ";
             sql += "'" + NeedsPermission.ToString() + "'";
 
-            if (Mapping >= 5)
+            if (Mapping != 0)
             {
                 sql += ", " + Mapping;
             }

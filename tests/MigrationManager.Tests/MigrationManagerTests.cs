@@ -62,6 +62,19 @@ namespace MigrationManager.Tests
                                           "FROM information_schema.columns WHERE table_schema = 'migrationmanager'"));
         }
 
+        // Callers pass the MappingSchema codes (3 GuV in AddGuvPositions, 4 Debitor beside 5 Kreditor, -1 for the individual
+        // statements, which GarlaLio leaves out by Mapping != -1); only the 0 of the short overload leaves the column out.
+        [Theory]
+        [InlineData(3)]
+        [InlineData(-1)]
+        public void DefaultDocumentInsertWritesTheMappingItIsGiven(int mapping)
+        {
+            string sql = DefaultConfigHelpers.GetSQLInsertDefaultDocument(Guid.NewGuid(), "N", "N", "N", "", 1, "", "", false, false, false, null, false, "", false, mapping);
+
+            Assert.Contains("NeedsPermission, WpDefaultMapping)", sql);
+            Assert.EndsWith("'False', " + mapping + ")", sql);
+        }
+
         static string Execute(string sql)
         {
             using (var connection = new NpgsqlConnection(PostgreSql))
