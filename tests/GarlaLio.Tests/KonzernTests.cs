@@ -55,5 +55,25 @@ namespace GarlaLio.Tests
             Assert.Equal(new[] { "Nord GmbH", "Süd AG", "" }, viewModel.Subsidiaries.Select(s => s.Name));
             Assert.Equal(new List<Category> { Category.Banken, Category.Immos, Category.Banken }, viewModel.Subsidiaries.Select(s => s.Category).ToList());
         }
+
+        // J33: a selector is refreshed each time its group page loads or "yes" is ticked
+        // (SubsidiarySelector.UpdateSelectedValuesOnOpen, KonzernBasicPage.Cb_ValueChanged); the
+        // selection is rebuilt from AllSelections, so a second refresh keeps one entry per subsidiary.
+        [Fact]
+        public void SelectorRefreshKeepsOneEntryPerSelectedSubsidiary()
+        {
+            var nord = new Subsidiary { Id = Guid.NewGuid(), Name = "Nord GmbH" };
+            var viewModel = new SimpleSelectorViewModel
+            {
+                AllSelections = new List<Subsidiary> { nord, new Subsidiary { Id = Guid.NewGuid(), Name = "Süd AG" } },
+                SelectedEntities = new ObservableCollection<Subsidiary> { nord }
+            };
+            var refresh = typeof(SimpleSelectorViewModel).GetMethod("RefreshCheckableEntities", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+            refresh.Invoke(viewModel, null);
+            refresh.Invoke(viewModel, null);
+
+            Assert.Equal(new[] { "Nord GmbH" }, viewModel.SelectedEntities.Select(s => s.Name));
+        }
     }
 }

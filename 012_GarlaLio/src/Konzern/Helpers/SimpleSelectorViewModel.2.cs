@@ -21,7 +21,6 @@ namespace GarlaLio.Konzern.Helpers
         /// </summary>
         public virtual void ShowSelector()
         {
-            checkableEntities.Clear();
             RefreshCheckableEntities();
 
             var window = new SelectorWindow(checkableEntities) { Owner = App.MainWindow, Title = WindowHeader, Header = Header };

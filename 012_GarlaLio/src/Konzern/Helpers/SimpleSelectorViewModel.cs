@@ -166,6 +166,7 @@ namespace GarlaLio.Konzern.Helpers
             // Entries are matched to the current selection by exact, case-sensitive Name ("Nord"
             // does not match "nord"), not by reference. Every duplicate name in AllSelections is
             // therefore checked together.
+            this.checkableEntities.Clear();
             foreach (Subsidiary item in this.AllSelections.OfType<Subsidiary>())
             {
                 var checkableEntity = new CheckableEntity(item, "Name", "ActiveState")

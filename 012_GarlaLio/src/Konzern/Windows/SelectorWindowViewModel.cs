@@ -97,6 +97,7 @@ namespace GarlaLio.Konzern.Windows
                 {
                     _isAllSelected = value;
                     OnPropertyChanged(nameof(IsAllSelected));
+                    CheckAll();
                 }
             }
         }

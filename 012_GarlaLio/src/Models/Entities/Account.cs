@@ -173,9 +173,9 @@ namespace GarlaLio.Models.Entities
 				var splitSuffix = SplitSuffix;
 				if (splitSuffix.HasValue)
 				{
-					// With a suffix the number becomes "32", then Number, then the suffix. Number
-					// 4400 with suffix 1 gives "3244001".
-					return "32" + this.Number + "" + splitSuffix.Value;
+					// With a suffix the number becomes Number, "_", then the suffix, the form the
+					// Excel import reads as a split account. Number 4400 with suffix 1 gives "4400_1".
+					return this.Number + "_" + splitSuffix.Value;
 				}
 				else
 				{

@@ -7,7 +7,7 @@ namespace GarlaLio.Models.Migrations
     {
         public override void Migrate(WpSoftDatabase db)
         {
-            AddColumn(db, "PageMandant", "IsKonzern", "bit", "NOT NULL", "0");
+            AddColumn(db, "Mandant", "IsKonzern", "bit", "NOT NULL", "0");
         }
 
         public void AddColumn(WpSoftDatabase db, string table, string columnName, string columnType, string constraint, string defaultValue)

@@ -66,7 +66,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
         public ObservableCollection<WpDocument> AuswirkungenIIISelection { get; private set; }
         public ObservableCollection<WpDocument> AuswirkungenVISelection { get; private set; }
 
-        public List<WpDocument> FlatListOrdered;
+        // The documents in tree order; nothing in the program fills it, so it keeps its empty default.
+        public List<WpDocument> FlatListOrdered = new List<WpDocument>();
 
 
         #region Methoden
