@@ -34,8 +34,8 @@ namespace GarlaLio.Documents
 				}
 			}
 			var auftragsplanungMainVM = new AuftragsPlanungMainViewModel(doc);
-			this.DataContext = auftragsplanungMainVM;
 			this.ContentWindow = auftragsplanungMainVM;
+			this.DataContext = auftragsplanungMainVM;
 		}
 
 		public override bool CanPageBeOpened()

@@ -47,8 +47,9 @@ namespace GarlaLio.Documents
 
         private void wpDocumentSignature_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only CanReject affects the page state, so other property changes are ignored.
-            if (e.PropertyName == "CanReject")
+            // Only CanBeFinished (the one property the signature control announces) affects the
+            // page state, so other property changes are ignored.
+            if (e.PropertyName == nameof(WpDocumentSignature.CanBeFinished))
             {
                 RaisePageStateChanged();
             }

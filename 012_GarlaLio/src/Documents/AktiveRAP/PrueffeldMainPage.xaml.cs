@@ -18,17 +18,17 @@ namespace GarlaLio.Documents.AktiveRAP
             base.InitPage();
 
             CreatePageForTabsheet(FirstTab,  typeof(InhaerentesRisikoPage),
-                OnInhaerentesRisikoResultChanged);
+                OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
             CreatePageForTabsheet(SecondTab, typeof(InhaerentesRisikoZielePage),
-                OnSubPageResultChanged);
+                OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
             CreatePageForTabsheet(ThirdTab,  typeof(KontrollRisikoPage),
-                OnSubPageResultChanged);
+                OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
             CreatePageForTabsheet(FourthTab, typeof(FehlerrisikoRisikoPage),
-                OnSubPageResultChanged);
+                OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
             CreatePageForTabsheet(FifthTab,  typeof(EinzelfallPruefungPage),
-                OnSubPageResultChanged);
+                OnSubPageResultChanged, "Einzelfallpruefung");
             CreatePageForTabsheet(SixthTab,  typeof(ApDeckblattPage),
-                OnSubPageResultChanged);
+                OnSubPageResultChanged, "AP_Deckblatt");
         }
     }
 }

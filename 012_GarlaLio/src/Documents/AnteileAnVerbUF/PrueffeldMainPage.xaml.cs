@@ -22,12 +22,12 @@ namespace GarlaLio.Documents.AnteileAnVerbUF
         {
 
             base.InitPage();
-            CreatePageForTabsheet(InherentRiskTabItem, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            CreatePageForTabsheet(SubPageTabItem1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTabItem2, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTabItem3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTabItem4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTabItem5, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTabItem, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
+            CreatePageForTabsheet(SubPageTabItem1, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+            CreatePageForTabsheet(SubPageTabItem2, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(SubPageTabItem3, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
+            CreatePageForTabsheet(SubPageTabItem4, typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
+            CreatePageForTabsheet(SubPageTabItem5, typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");
         }
         #endregion
     }

@@ -34,23 +34,23 @@ public partial class PrueffeldMainPage
 
 		CreatePageForTabsheet(InherentRiskTab,
 			typeof(InhaerentesRisikoPage),
-			OnInhaerentesRisikoResultChanged);
+			OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
 
 
 		CreatePageForTabsheet(ControlRiskTab,
 			typeof(InhaerentesRisikoZielePage),
-			OnSubPageResultChanged);
+			OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
 		CreatePageForTabsheet(ResidualRiskTab,
 			typeof(KontrollRisikoPage),
-			OnSubPageResultChanged);
+			OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
 		CreatePageForTabsheet(MeasuresTab,
 			typeof(FehlerrisikoRisikoPage),
-			OnSubPageResultChanged);
+			OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
 		CreatePageForTabsheet(ReviewTab,
 			typeof(EinzelfallPruefungPage),
-			OnSubPageResultChanged);
+			OnSubPageResultChanged, "Einzelfallpruefung");
 		CreatePageForTabsheet(SummaryTab,
 			typeof(ApDeckblattPage),
-			OnSubPageResultChanged);
+			OnSubPageResultChanged, "AP_Deckblatt");
 	}
 }

@@ -28,12 +28,12 @@ namespace GarlaLio.Documents.Beteiligungen
 		public override void InitPage()
 		{
 			base.InitPage();
-			this.CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
-			this.CreatePageForTabsheet(this.SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.CreatePageForTabsheet(this.ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.CreatePageForTabsheet(this.FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.CreatePageForTabsheet(this.FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-			this.CreatePageForTabsheet(this.SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+			this.CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged), "InhaerentesRisiko");
+			this.CreatePageForTabsheet(this.SecondTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+			this.CreatePageForTabsheet(this.ThirdTab, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.KontrollRisiko);
+			this.CreatePageForTabsheet(this.FourthTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.FehlerrisikoRisiko);
+			this.CreatePageForTabsheet(this.FifthTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged), "Einzelfallpruefung");
+			this.CreatePageForTabsheet(this.SixthTab, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged), "AP_Deckblatt");
 		}
 	}
 }

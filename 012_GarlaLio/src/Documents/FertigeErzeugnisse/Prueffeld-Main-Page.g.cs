@@ -51,12 +51,12 @@ namespace GarlaLio.Documents.FertigeErzeugnisse {
         
         public override void InitPage() {
             base.InitPage();
-            this.CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new System.Windows.RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
-            this.CreatePageForTabsheet(this.SubPageOneTab, typeof(InhaerentesRisikoZielePage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.CreatePageForTabsheet(this.SubPageTwoTab, typeof(KontrollRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.CreatePageForTabsheet(this.SubPageThreeTab, typeof(FehlerrisikoRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.CreatePageForTabsheet(this.SubPageFourTab, typeof(EinzelfallPruefungPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
-            this.CreatePageForTabsheet(this.SubPageFiveTab, typeof(ApDeckblattPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged));
+            this.CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new System.Windows.RoutedEventHandler(this.OnInhaerentesRisikoResultChanged), "InhaerentesRisiko");
+            this.CreatePageForTabsheet(this.SubPageOneTab, typeof(InhaerentesRisikoZielePage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+            this.CreatePageForTabsheet(this.SubPageTwoTab, typeof(KontrollRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.KontrollRisiko);
+            this.CreatePageForTabsheet(this.SubPageThreeTab, typeof(FehlerrisikoRisikoPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.FehlerrisikoRisiko);
+            this.CreatePageForTabsheet(this.SubPageFourTab, typeof(EinzelfallPruefungPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged), "Einzelfallpruefung");
+            this.CreatePageForTabsheet(this.SubPageFiveTab, typeof(ApDeckblattPage), new System.Windows.RoutedEventHandler(this.OnSubPageResultChanged), "AP_Deckblatt");
         }
         
         /// <summary>

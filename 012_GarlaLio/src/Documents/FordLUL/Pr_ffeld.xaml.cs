@@ -21,22 +21,22 @@ namespace GarlaLio.Documents.FordLUL
             base.InitPage();
 
             CreatePageForTabsheet(InherentRiskTab,
-                typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
+                typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
 
             CreatePageForTabsheet(ControlTab,
-                typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
+                typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
 
             CreatePageForTabsheet(ActionPlanTab,
-                typeof(KontrollRisikoPage), OnSubPageResultChanged);
+                typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
 
             CreatePageForTabsheet(ReviewTab,
-                typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
+                typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
 
             CreatePageForTabsheet(SummaryTab,
-                typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
+                typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
 
             CreatePageForTabsheet(DocumentTab,
-                typeof(ApDeckblattPage), OnSubPageResultChanged);
+                typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");
         }
     }
 }

@@ -21,7 +21,7 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
         {
             base.InitPage();
 
-            CreatePageForTabsheet(EinzelfallTab, typeof(EinzelfallPruefungPage), new System.Windows.RoutedEventHandler(Einzelfall_ResultChanged));
+            CreatePageForTabsheet(EinzelfallTab, typeof(EinzelfallPruefungPage), new System.Windows.RoutedEventHandler(Einzelfall_ResultChanged), "Einzelfallpruefung");
 
             PageTabs.SelectedItem = EinzelfallTab;
         }

@@ -20,11 +20,11 @@ public partial class PrueffeldMainPage : PrueffeldMainBasicPage
     public override void InitPage()
     {
         base.InitPage();
-        CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
-        CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
-        CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-        CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
-        CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
-        CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+        CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged), "InhaerentesRisiko");
+        CreatePageForTabsheet(FirstSubPageTab, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged), WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+        CreatePageForTabsheet(SecondSubPageTab, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged), WpDocumentContextIds.KontrollRisiko);
+        CreatePageForTabsheet(ThirdSubPageTab, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged), WpDocumentContextIds.FehlerrisikoRisiko);
+        CreatePageForTabsheet(FourthSubPageTab, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged), "Einzelfallpruefung");
+        CreatePageForTabsheet(FifthSubPageTab, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged), "AP_Deckblatt");
     }
 }

@@ -31,17 +31,17 @@ namespace GarlaLio.Documents.PensionRST
 
             // Only the inherent risk tab gets its own change handler; all other tabs share
             // OnSubPageResultChanged.
-            CreatePageForTabsheet(this.InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged));
+            CreatePageForTabsheet(this.InhaerentesRisikoTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(OnInhaerentesRisikoResultChanged), "InhaerentesRisiko");
 
-            CreatePageForTabsheet(this.SubPageTabOne, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabOne, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(OnSubPageResultChanged), WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
 
-            CreatePageForTabsheet(this.SubPageTabTwo, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabTwo, typeof(KontrollRisikoPage), new RoutedEventHandler(OnSubPageResultChanged), WpDocumentContextIds.KontrollRisiko);
 
-            CreatePageForTabsheet(this.SubPageTabThree, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabThree, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(OnSubPageResultChanged), WpDocumentContextIds.FehlerrisikoRisiko);
 
-            CreatePageForTabsheet(this.SubPageTabFour, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabFour, typeof(EinzelfallPruefungPage), new RoutedEventHandler(OnSubPageResultChanged), "Einzelfallpruefung");
 
-            CreatePageForTabsheet(this.SubPageTabFive, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged));
+            CreatePageForTabsheet(this.SubPageTabFive, typeof(ApDeckblattPage), new RoutedEventHandler(OnSubPageResultChanged), "AP_Deckblatt");
         }
     }
 

@@ -45,34 +45,34 @@ namespace GarlaLio.Documents.SelbstGeschaffeneSchutzrechte
             this.CreatePageForTabsheet(
                 this.InherentRiskTab,
                 typeof(InhaerentesRisikoPage),
-                this.OnInhaerentesRisikoResultChanged);
+                this.OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
 
             // All five follow-up tabs share OnSubPageResultChanged. Only the inherent-risk tab has
             // its own result handler.
             this.CreatePageForTabsheet(
                 this.SubPageTabOne,
                 typeof(InhaerentesRisikoZielePage),
-                this.OnSubPageResultChanged);
+                this.OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
 
             this.CreatePageForTabsheet(
                 this.SubPageTabTwo,
                 typeof(KontrollRisikoPage),
-                this.OnSubPageResultChanged);
+                this.OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
 
             this.CreatePageForTabsheet(
                 this.SubPageTabThree,
                 typeof(FehlerrisikoRisikoPage),
-                this.OnSubPageResultChanged);
+                this.OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
 
             this.CreatePageForTabsheet(
                 this.SubPageTabFour,
                 typeof(EinzelfallPruefungPage),
-                this.OnSubPageResultChanged);
+                this.OnSubPageResultChanged, "Einzelfallpruefung");
 
             this.CreatePageForTabsheet(
                 this.SubPageTabFive,
                 typeof(ApDeckblattPage),
-                this.OnSubPageResultChanged);
+                this.OnSubPageResultChanged, "AP_Deckblatt");
 
             if (logger.IsDebugEnabled)
             {

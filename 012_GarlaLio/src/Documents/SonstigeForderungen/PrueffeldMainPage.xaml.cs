@@ -21,12 +21,12 @@ namespace GarlaLio.Documents.SonstigeForderungen
             base.InitPage();
             // Only the inherent-risk tab gets its own handler; the other five share
             // OnSubPageResultChanged.
-            CreatePageForTabsheet(tabInhaerentesRisiko, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            CreatePageForTabsheet(tabBearbeitungsRisiko, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            CreatePageForTabsheet(tabKontrollRisiko, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(tabAblaufBeurteilung, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(tabRisiken, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(tabPruflauf, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(tabInhaerentesRisiko, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
+            CreatePageForTabsheet(tabBearbeitungsRisiko, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+            CreatePageForTabsheet(tabKontrollRisiko, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(tabAblaufBeurteilung, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
+            CreatePageForTabsheet(tabRisiken, typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
+            CreatePageForTabsheet(tabPruflauf, typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");
         }
 
 

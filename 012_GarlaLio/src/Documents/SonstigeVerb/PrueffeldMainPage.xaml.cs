@@ -14,12 +14,12 @@ namespace GarlaLio.Documents.SonstigeVerb
         {
             base.InitPage();
 
-            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-            CreatePageForTabsheet(ControlRiskTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-            CreatePageForTabsheet(ProbabilityTab, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(MitigationTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(ReviewTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-            CreatePageForTabsheet(ClosureTab, typeof(ApDeckblattPage), OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
+            CreatePageForTabsheet(ControlRiskTab, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+            CreatePageForTabsheet(ProbabilityTab, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(MitigationTab, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
+            CreatePageForTabsheet(ReviewTab, typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
+            CreatePageForTabsheet(ClosureTab, typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");
         }
     }
 }

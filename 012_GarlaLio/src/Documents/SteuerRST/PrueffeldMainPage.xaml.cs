@@ -14,12 +14,12 @@ namespace GarlaLio.Documents.SteuerRST
 		public override void InitPage()
 		{
 			base.InitPage();
-			CreatePageForTabsheet(TabInherentRisk, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-			CreatePageForTabsheet(TabSubPageOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-			CreatePageForTabsheet(TabSubPageTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-			CreatePageForTabsheet(TabSubPageThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-			CreatePageForTabsheet(TabSubPageFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-			CreatePageForTabsheet(TabSubPageFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+			CreatePageForTabsheet(TabInherentRisk, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
+			CreatePageForTabsheet(TabSubPageOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+			CreatePageForTabsheet(TabSubPageTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+			CreatePageForTabsheet(TabSubPageThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
+			CreatePageForTabsheet(TabSubPageFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
+			CreatePageForTabsheet(TabSubPageFive, typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");
 		}
 	}
 }

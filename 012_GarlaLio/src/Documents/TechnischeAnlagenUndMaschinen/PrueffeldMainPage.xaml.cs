@@ -30,12 +30,12 @@ namespace GarlaLio.Documents.TechnischeAnlagenUndMaschinen
             //InhaerentesRisiko Anzeige der Daten...
 
 
-            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), (RoutedEventHandler)OnInhaerentesRisikoResultChanged);
-            CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), (RoutedEventHandler)OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), (RoutedEventHandler)OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), (RoutedEventHandler)OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), (RoutedEventHandler)OnSubPageResultChanged);
-            CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), (RoutedEventHandler)OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTab, typeof(InhaerentesRisikoPage), (RoutedEventHandler)OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
+            CreatePageForTabsheet(SubPageTab1, typeof(InhaerentesRisikoZielePage), (RoutedEventHandler)OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+            CreatePageForTabsheet(SubPageTab2, typeof(KontrollRisikoPage), (RoutedEventHandler)OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(SubPageTab3, typeof(FehlerrisikoRisikoPage), (RoutedEventHandler)OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
+            CreatePageForTabsheet(SubPageTab4, typeof(EinzelfallPruefungPage), (RoutedEventHandler)OnSubPageResultChanged, "Einzelfallpruefung");
+            CreatePageForTabsheet(SubPageTab5, typeof(ApDeckblattPage), (RoutedEventHandler)OnSubPageResultChanged, "AP_Deckblatt");
         }
 
 

@@ -17,12 +17,12 @@ namespace GarlaLio.Documents.VerbKI
     public override void InitPage()
     {
       base.InitPage();
-      CreatePageForTabsheet(inherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged);
-      CreatePageForTabsheet(subPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged);
-      CreatePageForTabsheet(subPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged);
-      CreatePageForTabsheet(subPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged);
-      CreatePageForTabsheet(subPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged);
-      CreatePageForTabsheet(subPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged);
+      CreatePageForTabsheet(inherentRiskTab, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
+      CreatePageForTabsheet(subPageTabOne, typeof(InhaerentesRisikoZielePage), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+      CreatePageForTabsheet(subPageTabTwo, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+      CreatePageForTabsheet(subPageTabThree, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
+      CreatePageForTabsheet(subPageTabFour, typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
+      CreatePageForTabsheet(subPageTabFive, typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");
     }
   }
 }

@@ -26,12 +26,12 @@ namespace GarlaLio.Documents.VerbindlichkeitenBetU
 
             // The first tab alone gets its own result handler; the other five tabs share one
             // handler for result changes.
-            CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged));
-            CreatePageForTabsheet(this.SubPageTabA, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            CreatePageForTabsheet(this.SubPageTabB, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            CreatePageForTabsheet(this.SubPageTabC, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            CreatePageForTabsheet(this.SubPageTabD, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged));
-            CreatePageForTabsheet(this.SubPageTabE, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged));
+            CreatePageForTabsheet(this.InherentRiskTab, typeof(InhaerentesRisikoPage), new RoutedEventHandler(this.OnInhaerentesRisikoResultChanged), "InhaerentesRisiko");
+            CreatePageForTabsheet(this.SubPageTabA, typeof(InhaerentesRisikoZielePage), new RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+            CreatePageForTabsheet(this.SubPageTabB, typeof(KontrollRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(this.SubPageTabC, typeof(FehlerrisikoRisikoPage), new RoutedEventHandler(this.OnSubPageResultChanged), WpDocumentContextIds.FehlerrisikoRisiko);
+            CreatePageForTabsheet(this.SubPageTabD, typeof(EinzelfallPruefungPage), new RoutedEventHandler(this.OnSubPageResultChanged), "Einzelfallpruefung");
+            CreatePageForTabsheet(this.SubPageTabE, typeof(ApDeckblattPage), new RoutedEventHandler(this.OnSubPageResultChanged), "AP_Deckblatt");
         }
         #endregion
     }

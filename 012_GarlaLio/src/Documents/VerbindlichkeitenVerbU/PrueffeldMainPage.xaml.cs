@@ -23,15 +23,15 @@ namespace GarlaLio.Documents.VerbindlichkeitenVerbU
 		{
 			base.InitPage();
 
-			this.CreatePageForTabsheet(this.inherentRiskTab, typeof(InhaerentesRisikoPage), this.OnInhaerentesRisikoResultChanged);
+			this.CreatePageForTabsheet(this.inherentRiskTab, typeof(InhaerentesRisikoPage), this.OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
 			
-			this.CreatePageForTabsheet(this.subPageTabOne, typeof(InhaerentesRisikoZielePage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabOne, typeof(InhaerentesRisikoZielePage), this.OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
 
-			this.CreatePageForTabsheet(this.subPageTabTwo, typeof(KontrollRisikoPage), this.OnSubPageResultChanged);
-			this.CreatePageForTabsheet(this.subPageTabThree, typeof(FehlerrisikoRisikoPage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabTwo, typeof(KontrollRisikoPage), this.OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+			this.CreatePageForTabsheet(this.subPageTabThree, typeof(FehlerrisikoRisikoPage), this.OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
 
-			this.CreatePageForTabsheet(this.subPageTabFour, typeof(EinzelfallPruefungPage), this.OnSubPageResultChanged);
-			this.CreatePageForTabsheet(this.subPageTabFive, typeof(ApDeckblattPage), this.OnSubPageResultChanged);
+			this.CreatePageForTabsheet(this.subPageTabFour, typeof(EinzelfallPruefungPage), this.OnSubPageResultChanged, "Einzelfallpruefung");
+			this.CreatePageForTabsheet(this.subPageTabFive, typeof(ApDeckblattPage), this.OnSubPageResultChanged, "AP_Deckblatt");
 		}
 	}
 }

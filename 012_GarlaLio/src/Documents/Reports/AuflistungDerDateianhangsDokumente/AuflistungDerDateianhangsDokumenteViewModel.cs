@@ -36,14 +36,10 @@ internal class AuflistungDerDateianhangsDokumenteViewModel : DruckauswahlDmsView
 
     /// <summary>
     /// Commands and event subscriptions exist only with the DMS module active; otherwise every
-    /// command stays null.
+    /// command stays null. The base constructor already calls InitializeCommands (this override).
     /// </summary>
     public AuflistungDerDateianhangsDokumenteViewModel()
     {
-        if (WpSingleton.IsDmsModuleActive)
-        {
-            InitializeCommands();
-        }
     }
 
     public ICommand OpenAttachmentCommand { get; private set; }
