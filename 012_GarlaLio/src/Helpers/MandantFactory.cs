@@ -116,17 +116,12 @@ namespace GarlaLio.Helpers
         }
 
         /// <summary>
-        /// Saves the new statement of a client that is already stored and returns true; for a
-        /// client not stored yet it saves nothing and returns false, so that the client and the
-        /// statement are saved together.
+        /// Reports whether the new statement is stored already; one that is not is saved with its
+        /// client in the transaction of CreateJahresabschluss, which returns it to the windows.
         /// </summary>
         private static bool SaveNewJahresabschluss(this WpSoftDatabase db, Mandant mandant, Jahresabschluss jahresabschluss)
         {
-            if (mandant.Id == Guid.Empty || db.Mandants.Find(mandant.Id) == null)
-                return false;
-            jahresabschluss.MandantId = mandant.Id;
-            db.Save(jahresabschluss);
-            return true;
+            return db.Jahresabschlusses.Find(jahresabschluss.Id) != null;
         }
 
     }

@@ -77,6 +77,8 @@ namespace GarlaLio.Services.Attachments.Data
                 {
                     var data = db.GetTable<AttachmentsData>().Where(d => d.Id == attachment.Id).Select(d => d.Data).FirstOrDefault()
                                ?? attachment.FileContent;
+                    // Saving several attachments writes into a subfolder of the chosen folder (SaveAttachmentsAs).
+                    Directory.CreateDirectory(Path.GetDirectoryName(targetFilePath));
                     File.WriteAllBytes(targetFilePath, data ?? new byte[0]);
                 }
             });
