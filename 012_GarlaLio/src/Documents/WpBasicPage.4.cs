@@ -256,9 +256,10 @@ namespace GarlaLio.Documents
 
         protected UsedHoursInput GetUsersUsedHoursInput()
         {
-            // Only the input named "usersUsedHours" counts; returns null when the page has none,
-            // which WireInputHandlers tolerates.
-            return UIHelper.FindLogicalChildren<UsedHoursInput>(this).FirstOrDefault(uh => uh.Name == "usersUsedHours");
+            // The pages name their input in many ways: the one named "usersUsedHours" counts, else the
+            // page's only one; null when the page has none, which WireInputHandlers tolerates.
+            var inputs = UIHelper.FindLogicalChildren<UsedHoursInput>(this).ToList();
+            return inputs.FirstOrDefault(uh => uh.Name == "usersUsedHours") ?? (inputs.Count == 1 ? inputs[0] : null);
         }
 
         private void WireInputHandlers()

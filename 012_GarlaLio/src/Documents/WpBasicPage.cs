@@ -276,10 +276,14 @@ namespace GarlaLio.Documents
 
 		public WpDocumentSignature GetDocumentSignature()
 		{
-			// The lookup result is cached only when a match is found. If no logical child named
-			// "documentSignature" exists, the search runs again on every call. The name comparison
-			// is exact and case-sensitive.
-			return this.documentSignature ?? (this.documentSignature = UIHelper.FindLogicalChildren<WpDocumentSignature>(this).FirstOrDefault(item => item.Name.Equals("documentSignature")));
+			// The lookup result is cached only when a match is found. The pages name their signature
+			// control in many ways: the one named "documentSignature" counts, else the page's only one.
+			if (this.documentSignature == null)
+			{
+				var signatures = UIHelper.FindLogicalChildren<WpDocumentSignature>(this).ToList();
+				this.documentSignature = signatures.FirstOrDefault(item => item.Name.Equals("documentSignature")) ?? (signatures.Count == 1 ? signatures[0] : null);
+			}
+			return this.documentSignature;
 		}
 
 		#region Properties
