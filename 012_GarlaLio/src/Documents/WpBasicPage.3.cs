@@ -38,9 +38,8 @@ namespace GarlaLio.Documents
 
             if (firstButton != null && MinoTia.UIHelper.TryFindParent<TabControl>(this) != null)
             {
-                // Removing first keeps the handler from being attached twice if this runs again;
-                // nothing here adds it back, so the tab control no longer calls it on selection
-                // changes.
+                // The page that owns the tab control listens to its selection (SubPagesContainer);
+                // a page shown inside it does not.
                 DependencyPropertyDescriptor.FromProperty(Selector.SelectedIndexProperty, typeof(TabControl)).RemoveValueChanged(MinoTia.UIHelper.TryFindParent<TabControl>(this), SubPagesContainer_SelectedItemChanged);
 
                 foreach (TabItem element in MinoTia.UIHelper.TryFindParent<TabControl>(this).Items)

@@ -458,6 +458,7 @@ namespace GarlaLio.Documents
 				// The handler is attached to the given container; a null value would throw here.
 				subPagesContainer = value;
 				subPagesContainer.PreviewMouseLeftButtonDown += subPagesContainer_PreviewMouseLeftButtonDown;
+				DependencyPropertyDescriptor.FromProperty(Selector.SelectedIndexProperty, typeof(TabControl)).AddValueChanged(subPagesContainer, SubPagesContainer_SelectedItemChanged);
 			}
 		}
 		#endregion Sub-Pages

@@ -32,11 +32,11 @@ internal class PositionssucheViewModel : ViewModelBase
         if (!isUserDefined || !string.IsNullOrWhiteSpace(name))
         {
             using var context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
-            // Other clients only, compared by name ignoring case, and only those whose group flag
-            // differs from the current client's.
+            // Other clients only, compared by name ignoring case, and only those of the current
+            // client's kind (single or group).
             var mandants = context.AllMandants().Where(ma =>
                     !WpSingleton.Instance.CurrentMandant.MandantName.Equals(ma.MandantName, StringComparison.CurrentCultureIgnoreCase) &&
-                    WpSingleton.Instance.CurrentMandant.IsKonzern != ma.IsKonzern)
+                    WpSingleton.Instance.CurrentMandant.IsKonzern == ma.IsKonzern)
                 .ToList();
 
             // Still a query: each FirstOrDefault below runs against the database again.
