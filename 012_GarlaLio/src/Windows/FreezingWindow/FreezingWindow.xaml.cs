@@ -30,5 +30,15 @@ namespace GarlaLio.Windows.FreezingWindow
             set { _windowMode = value; }
         }
 
+        // A PasswordBox's Password cannot be bound, so the template boxes hand it to the view model.
+        private void FreezedPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((FreezingWindowViewModel)DataContext).FreezedPassword = ((PasswordBox)sender).Password;
+        }
+
+        private void FreezedPasswordConfirmChanged(object sender, RoutedEventArgs e)
+        {
+            ((FreezingWindowViewModel)DataContext).FreezedPasswordConfirm = ((PasswordBox)sender).Password;
+        }
     }
 }
