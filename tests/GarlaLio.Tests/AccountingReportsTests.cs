@@ -4,6 +4,7 @@ using System.Linq;
 using GarlaLio.Reports.ExcelReports;
 using GarlaLio.Reports.ReportViewModels;
 using OfficeOpenXml;
+using OfficeOpenXml.Style;
 using ReportGenerator.ReportModels;
 using Xunit;
 
@@ -27,6 +28,22 @@ namespace GarlaLio.Tests
                 InitColumnWidths(worksheet);
                 AddPageHeader(worksheet);
                 CreateExcelReport(worksheet);
+            }
+
+            public void BottomLine(ExcelWorksheet worksheet) => DrawHorizantalLine(worksheet, 5, 3, false);
+        }
+
+        // The Vermoegenslage report closes its last total with a bottom line: a thin line under
+        // the row, not a medium line above it as well.
+        [Fact]
+        public void ABottomLineIsDrawnUnderTheRowOnly()
+        {
+            using (var package = new ExcelPackage())
+            {
+                var sheet = package.Workbook.Worksheets.Add("V");
+                new GuVSheet().BottomLine(sheet);
+                Assert.Equal(ExcelBorderStyle.Thin, sheet.Cells[5, 2].Style.Border.Bottom.Style);
+                Assert.Equal(ExcelBorderStyle.None, sheet.Cells[5, 2].Style.Border.Top.Style);
             }
         }
 

@@ -281,10 +281,6 @@ namespace GarlaLio.Reports.ExcelReports
         protected void DrawHorizantalLine(ExcelWorksheet worksheet, int rowIndex, int lastColumnIndex, bool isTop = true)
         {
             ExcelRange range = worksheet.Cells[rowIndex, 1, rowIndex, lastColumnIndex];
-            // The top border is set to medium for both values of isTop, so a bottom line also gets
-            // a top border.
-            range.Style.Border.Top.Style = ExcelBorderStyle.Medium;
-
             if (isTop)
             {
                 range.Style.Border.Top.Style = ExcelBorderStyle.Medium;
