@@ -22,14 +22,6 @@ namespace GarlaLio.Services.Attachments.Creating
             internal static bool SubdocumentLimitsUnlimited { get; set; }
         }
 
-        private static class Booleans
-        {
-            internal static class StringValue
-            {
-                internal static string False => bool.FalseString;
-            }
-        }
-
         /// <summary>File paths and extensions compare as Windows compares them, ignoring case.</summary>
         private static class StringIs
         {

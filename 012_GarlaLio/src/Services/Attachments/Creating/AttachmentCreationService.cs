@@ -103,9 +103,10 @@ namespace GarlaLio.Services.Attachments.Creating
             {
                 Attachment newAttachment = null;
 
-                // When contextId2 is the false string, only attachments outside a sub-box (no
-                // ContextId2) match, so one with the same path in a sub-box counts as new.
-                if (StringIs.Equal(contextId2, Booleans.StringValue.False))
+                // The page's own box passes an empty contextId2 (WpBasicPage.AddDroppedFiles): then
+                // only attachments outside a sub-box (no ContextId2) match, so one with the same
+                // path in a sub-box counts as new.
+                if (string.IsNullOrEmpty(contextId2))
                     newAttachment = document.Attachments.FirstOrDefault(c => StringIs.Equal(c.FilePath, filePath) && string.IsNullOrEmpty(c.ContextId2));
                 else
                     newAttachment = document.Attachments.FirstOrDefault(c => StringIs.Equal(c.FilePath, filePath));
