@@ -5,6 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using GarlaLio.Models.Entities;
+using GarlaLio.Reports.ExcelReports;
+using GarlaLio.Reports.ReportViewModels;
+using OfficeOpenXml;
+using ReportGenerator.ReportModels;
 using Xunit;
 
 namespace GarlaLio.Tests
@@ -47,6 +51,68 @@ namespace GarlaLio.Tests
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        private class Statement : IReportViewModel
+        {
+            public Report Report { get; set; }
+        }
+
+        private class GuVSheet : GuVExcelReport
+        {
+            public void Write(ExcelWorksheet worksheet) => CreateExcelReport(worksheet);
+        }
+
+        // The GuV export heads its amount columns with the year of the statement: 2025, not 2,025.00.
+        [Fact]
+        public void GuVExportHeadsTheCurrentYearColumnWithThePlainYear()
+        {
+            // WpSingleton is internal; its currency is set so the heading needs no settings store.
+            var singleton = typeof(Account).Assembly.GetType("GarlaLio.WpSingleton").GetProperty("Instance").GetValue(null);
+            var currency = singleton.GetType().GetField("_currency", BindingFlags.Instance | BindingFlags.NonPublic);
+            var previous = currency.GetValue(singleton);
+            currency.SetValue(singleton, "EUR");
+            var report = new Report { Stichtag = new DateTime(2025, 12, 31) };
+            report.ReportItems.Add(new ReportItem { IsSeparator = true });
+            try
+            {
+                using (var package = new ExcelPackage())
+                {
+                    var sheet = package.Workbook.Worksheets.Add("GuV");
+                    new GuVSheet { ReportViewModel = new Statement { Report = report } }.Write(sheet);
+
+                    Assert.Equal("2025", sheet.Cells[4, 37].Text);
+                }
+            }
+            finally
+            {
+                currency.SetValue(singleton, previous);
+            }
+        }
+
+        private class VermoegenslageSheet : VermoegenslageExcelReport
+        {
+            public void Write(ExcelWorksheet worksheet) => CreateExcelReport(worksheet);
+        }
+
+        // The Vermoegenslage export writes a position's text into its merged text range and its
+        // amounts beside it (the copy into the range used to throw once the range was merged).
+        [Fact]
+        public void VermoegenslageExportWritesAPositionIntoItsMergedTextRange()
+        {
+            var report = new Report { Stichtag = new DateTime(2025, 12, 31) };
+            report.ReportItems.Add(new ReportItem { Level = 0, Name = "Vermögen" });
+            report.ReportItems.Add(new ReportItem { Level = 2, Numbering = "I.", Name = "Anlagen", CurrentYearValue = 100, PreviousYearValue = 80 });
+            using (var package = new ExcelPackage())
+            {
+                var sheet = package.Workbook.Worksheets.Add("V");
+                new VermoegenslageSheet { ReportViewModel = new Statement { Report = report } }.Write(sheet);
+
+                var row = Enumerable.Range(1, 30).Single(r => sheet.Cells[r, 2].Text == "I.");
+                Assert.Equal("Anlagen", sheet.Cells[row, 3].Text);
+                Assert.True(sheet.Cells[row, 3].Merge);
+                Assert.Equal(100.0, Convert.ToDouble(sheet.Cells[row, 7].Value));
             }
         }
     }

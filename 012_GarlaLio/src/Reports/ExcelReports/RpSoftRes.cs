@@ -37,7 +37,7 @@ namespace GarlaLio.Reports.ExcelReports
 
         internal static string ExcelYearFormat
         {
-            get { return "#,##0.00"; }
+            get { return "0"; }
         }
 
         internal static string ExcelPreviousYearColumnFormat

@@ -94,11 +94,6 @@ namespace GarlaLio.Reports.ExcelReports {
                     }
 
                     worksheet.Cells[CurrentRow, currentGroup.Level].Value = currentGroup.Numbering;
-                    // The merged text range runs from the column after the number up to column 6.
-                    // Deeper levels therefore get narrower text.
-                    worksheet.Cells[CurrentRow, currentGroup.Level + 1, CurrentRow, 6].Merge = true;
-                    worksheet.Cells[CurrentRow, currentGroup.Level + 1, CurrentRow, 6].Style.WrapText = true;
-
                     // The text goes to a hidden helper column for its level and is then copied
                     // into the visible merged range. For example, level 2 uses column 10, level 3
                     // column 11 and level 4 column 12, which are the columns hidden at the end.
@@ -106,6 +101,11 @@ namespace GarlaLio.Reports.ExcelReports {
                     worksheet.Cells[CurrentRow, textColumn].Value = currentGroup.Name;
                     worksheet.Cells[CurrentRow, textColumn].Style.WrapText = true;
                     worksheet.Cells[CurrentRow, textColumn].Copy(worksheet.Cells[CurrentRow, currentGroup.Level + 1]);
+                    // The merged text range runs from the column after the number up to column 6.
+                    // Deeper levels therefore get narrower text. It is merged after the copy, as a
+                    // copy into part of a merged range throws.
+                    worksheet.Cells[CurrentRow, currentGroup.Level + 1, CurrentRow, 6].Merge = true;
+                    worksheet.Cells[CurrentRow, currentGroup.Level + 1, CurrentRow, 6].Style.WrapText = true;
 
                     worksheet.Row(CurrentRow).Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
                     worksheet.Row(CurrentRow).Style.VerticalAlignment = ExcelVerticalAlignment.Top;
