@@ -113,6 +113,7 @@ namespace GarlaLio.Documents
             }
 
             RegisterAttachmentEvents();
+            BindAttachmentBox();
 
             if (!isPreview)
             {

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using log4net;
 using MinoTia;
 using GarlaLio.Documents;
+using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Services.Attachments;
 using GarlaLio.Services.Attachments.Creating;
@@ -73,7 +74,13 @@ public class AttachmentActionManager
         var result = await _attachmentCreationService.AddAttachments(page.WpDocument,
             contextId, fileUris, page.WpDocument.Attachments.Count,
             contextId2 ?? attachmentBox.BoxName);
-        attachmentBox.AttachmentCreated(result);
+        // The box lists attachments: the one stored under the returned Guid (none when nothing was stored).
+        Attachment createdAttachment;
+        using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+        {
+            createdAttachment = db.Attachments.FirstOrDefault(a => a.Id == result);
+        }
+        attachmentBox.AttachmentCreated(createdAttachment);
     }
 
     public void OnRemoveAttachment(WpBasicPage page, Attachment attachment)
