@@ -256,10 +256,8 @@ namespace GarlaLio.Documents
 
         protected UsedHoursInput GetUsersUsedHoursInput()
         {
-            // The pages name their input in many ways: the one named "usersUsedHours" counts, else the
-            // page's only one; null when the page has none, which WireInputHandlers tolerates.
-            var inputs = UIHelper.FindLogicalChildren<UsedHoursInput>(this).ToList();
-            return inputs.FirstOrDefault(uh => uh.Name == "usersUsedHours") ?? (inputs.Count == 1 ? inputs[0] : null);
+            // Null when the page has none, which WireInputHandlers tolerates.
+            return FindNamedOrOnly<UsedHoursInput>("usersUsedHours");
         }
 
         private void WireInputHandlers()

@@ -276,14 +276,16 @@ namespace GarlaLio.Documents
 
 		public WpDocumentSignature GetDocumentSignature()
 		{
-			// The lookup result is cached only when a match is found. The pages name their signature
-			// control in many ways: the one named "documentSignature" counts, else the page's only one.
-			if (this.documentSignature == null)
-			{
-				var signatures = UIHelper.FindLogicalChildren<WpDocumentSignature>(this).ToList();
-				this.documentSignature = signatures.FirstOrDefault(item => item.Name.Equals("documentSignature")) ?? (signatures.Count == 1 ? signatures[0] : null);
-			}
-			return this.documentSignature;
+			// The lookup result is cached only when a match is found.
+			return this.documentSignature ?? (this.documentSignature = FindNamedOrOnly<WpDocumentSignature>("documentSignature"));
+		}
+
+		// The pages name their controls in many ways: the one of the given name counts, else the
+		// page's only one of that type; null when there is none or several.
+		private T FindNamedOrOnly<T>(string name) where T : FrameworkElement
+		{
+			var found = UIHelper.FindLogicalChildren<T>(this).ToList();
+			return found.FirstOrDefault(item => item.Name == name) ?? (found.Count == 1 ? found[0] : null);
 		}
 
 		#region Properties

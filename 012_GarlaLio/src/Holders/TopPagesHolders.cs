@@ -12,7 +12,6 @@ namespace Holders
         internal static bool Evaluate(WpSingleton context) { return context.IsKonzernModusInactive; }
         internal static bool Get(WpSingleton context) { return context.IsKonzernModusInactive; }
         internal static bool Check(WpSingleton context) { return context.IsKonzernModusInactive; }
-        internal static bool Apply(WpSingleton context) { return context.IsKonzernModusInactive; }
         internal static bool HasFullAccess(WpSingleton context) { return context.IsKonzernModusInactive; }
     }
 }
