@@ -38,6 +38,11 @@ namespace GarlaLio.DataTransfer
             public static readonly PredicateCache Instance = new PredicateCache();
 
             /// <summary>
+            /// Default document ids of the old program versions; nothing fills the list in this build.
+            /// </summary>
+            public static readonly List<Guid> OldDefaultDocumentGuids = new List<Guid>();
+
+            /// <summary>
             /// Maps any identifier found in the old default document list to the user-defined
             /// default, keeping the input's kind: a string input gets a string back and any other
             /// input gets the Guid. A null input is returned unchanged.
@@ -50,7 +55,7 @@ namespace GarlaLio.DataTransfer
                 if (documentId != null)
                 {
                     InstanceHolder064.Invoke(ref documentGuid, SharedHolder0192.Invoke(documentId));
-                    if (WpSoftLegacyHelper.OldDefaultDocumentGuids.Contains(documentGuid))
+                    if (OldDefaultDocumentGuids.Contains(documentGuid))
                     {
                         if (documentId is string)
                         {
@@ -66,14 +71,17 @@ namespace GarlaLio.DataTransfer
                 return documentId;
             }
 
+            /// <summary>
+            /// A document that carries a context (CloneJap copies its context value); the others are the plain ones.
+            /// </summary>
             internal bool IsActiveDocument(WpDocument document)
             {
-                return InstanceHolder017.Invoke(document);
+                return !string.IsNullOrEmpty(document.ContextId);
             }
 
             internal bool IsInactiveDocument(WpDocument document)
             {
-                return InstanceHolder12212.Invoke(document);
+                return string.IsNullOrEmpty(document.ContextId);
             }
 
         }

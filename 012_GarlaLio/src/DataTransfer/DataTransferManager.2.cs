@@ -9,6 +9,7 @@ using GarlaLio.Models.Entities;
 using GarlaLio.Interface;
 using GarlaLio.DataAccess;
 using GarlaLio.DataAccess.DataModels.Utils;
+using EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState;
 using log4net;
 using LinqToDB;
 
@@ -24,83 +25,57 @@ namespace GarlaLio.DataTransfer
     public Guid CloneJap(DbTransferInfo transfer, bool transferJapOnly)
     {
       Guid newDbItemId = Guid.Empty;
-      if (transfer.Selected != null)
+      if (transfer.SourceJAP != null)
       {
-        var db = WpSoftDatabase.Get(PathUtils.GetTemplateDbPath(transfer.ActiveUser));
+        var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
         try
         {
-          var builder = QueryBuilder.Get(PathUtils.GetTemplateDbPath(transfer.ActiveUser));
+          var builder = new QueryBuilder();
           try
           {
             Guid prevCompanyId = Guid.Empty;
             List<WpDocument> existingWpDocuments = new List<WpDocument>();
             // A non-empty NewApp.Id means the target engagement already exists, so its rows are
             // updated instead of inserted.
-            if (transfer.NewApp.Id != Guid.Empty)
+            if (transfer.TargetJAP.Id != Guid.Empty)
             {
-              prevCompanyId = transfer.NewApp.Id;
+              prevCompanyId = transfer.TargetJAP.Id;
               // Loaded before any cloning so that documents already in the target can be matched
-              // by reference number further down.
-              existingWpDocuments = CloneHelpers.GetWpDocuments(builder, transfer.Subject.DataBaseType, transfer.NewApp.Id);
-              var currentDbValues = new Dictionary<string, IValue>();
-              currentDbValues.Add(nameof(AWpDocument.IsDeleted), QueryBuilder.Var(nameof(AWpDocument.IsDeleted)));
-              currentDbValues.Add(nameof(AWpDocument.IsInEditMode), QueryBuilder.Var(nameof(AWpDocument.IsInEditMode)));
-              currentDbValues.Add(nameof(WpDocument.IsProtected), transfer.NewApp.IsProtected.ToDbValue());
-              ColumnValues cv = new ColumnValues(currentDbValues);
-              if (IsTemplateTransfer)
-              {
-                ColumnValues overridableFn = cv;
-                CollectionManager.AddRange(overridableFn, new string[]
-                {
-                  nameof(SubjectTableAssignmentWpDocument.Optional),
-                  nameof(SubjectTableAssignmentWpDocument.RecordNumberUnique)
-                });
-              }
-              ColumnValues ifilter = new ColumnValues();
-              ifilter.Add(nameof(AWpDocument.CompanyId), transfer.Selected.Id.ToDbValue());
-              ColumnValues ofilter = new ColumnValues();
-              ofilter.Add(nameof(AWpDocument.Name), transfer.NewApp.Id.ToDbValue());
-              builder.Update(db.WpDocuments.TableName, cv, CloneHelpers.GetCloneWhere(transfer.Subject, DatabaseTables.WpDocuments), ifilter, ofilter);
+              // by name further down.
+              existingWpDocuments = db.WpDocuments.Where(x => x.JahresabschlussId == transfer.TargetJAP.Id).ToList();
+              // The engagement rows of the other layout (flags kept, IsProtected from the target) have no table
+              // here: the target year-end row is the Jahresabschluss the caller saved (see DataTransferManager.Uncalled.cs).
             }
             else
             {
               // The new company id is generated here and reused for every cloned document and
               // account, so they all land in the same engagement.
               prevCompanyId = Guid.NewGuid();
-              var values = new Dictionary<string, IValue>();
-              values.Add(nameof(AWpDocument.CompanyId), prevCompanyId.ToDbValue());
-              values.Add(nameof(AWpDocument.IsDeleted), QueryBuilder.Var(nameof(AWpDocument.IsDeleted)));
-              values.Add(nameof(WpDocument.ReferenceNumber), transfer.NewApp.ReferenceNumber.ToString().ToDbValue());
-              values.Add(nameof(AWpDocument.IsInEditMode), false.ToDbValue());
-              values.Add(nameof(WpDocument.IsProtected), transfer.NewApp.IsProtected.ToDbValue());
-              ColumnValues cv = new ColumnValues(values);
-              ColumnValues ifilter = new ColumnValues();
-              ifilter.Add(nameof(AWpDocument.CompanyId), transfer.Selected.Id.ToDbValue());
-              builder.InsertInto(db.WpDocuments.TableName, cv, CloneHelpers.GetCloneWhere(transfer.Subject, DatabaseTables.WpDocuments), ifilter);
+              // The target engagement row is the year-end row: written under the new id, with the source's deleted flag.
+              db.Attach(new Jahresabschluss { Id = prevCompanyId, MandantId = transfer.TargetJAP.MandantId, Stichtag = transfer.TargetJAP.Stichtag, IsDeleted = transfer.SourceJAP.IsDeleted, IsFreezed = transfer.TargetJAP.IsFreezed, GroessenKlasse = string.Empty, GroessenKlasseGeprueftNach = string.Empty, LockComment = string.Empty, LockedBy = string.Empty, FreezedBy = string.Empty, FreezedPassword = string.Empty, EntityState = EntityState.New });
             }
             // With transferJapOnly set, only the engagement rows are written; the final update and
             // commit below still run.
             if (!transferJapOnly)
             {
-              List<WpDocument> wpDocumentsToClone = CloneHelpers.GetWpDocuments(builder, transfer.DataBaseType, transfer.Selected.Id);
+              List<WpDocument> wpDocumentsToClone = db.WpDocuments.Where(x => x.JahresabschlussId == transfer.SourceJAP.Id).ToList();
               Dictionary<Guid, Guid> wpDocumentIds = new Dictionary<Guid, Guid>();
               Dictionary<string, Guid> documentRefIds = new Dictionary<string, Guid>();
-              // Keyed by reference number; two existing documents with the same reference number
-              // make Add throw.
+              // Keyed by name; two existing documents with the same name make Add throw.
               foreach (var wpDocument in existingWpDocuments)
               {
-                documentRefIds.Add(wpDocument.ReferenceNumber, wpDocument.Id);
+                documentRefIds.Add(wpDocument.Name, wpDocument.Id);
               }
               foreach (var wpDocument in wpDocumentsToClone)
               {
-                // A source document whose reference number already exists in the target is not
+                // A source document whose name already exists in the target is not
                 // cloned again; its existing id is reused as the mapping target.
-                if (!documentRefIds.TryGetValue(wpDocument.ReferenceNumber, out Guid newWpDocumentId))
+                if (!documentRefIds.TryGetValue(wpDocument.Name, out Guid newWpDocumentId))
                 {
-                  var clonedWpDocument = wpDocument.Clone(new WpDocument());
+                  var clonedWpDocument = new WpDocument(wpDocument) { Id = Guid.NewGuid(), Position = wpDocument.Position, EntityState = EntityState.New };
                   newWpDocumentId = clonedWpDocument.Id;
-                  clonedWpDocument.CompanyId = prevCompanyId;
-                  var prevWpDocumentId = wpDocument.PrevWpDocumentId;
+                  clonedWpDocument.JahresabschlussId = prevCompanyId;
+                  var prevWpDocumentId = wpDocument.ParentWpDocumentId;
                   if (prevWpDocumentId != null)
                   {
                     // The predecessor resolves only if it came earlier in wpDocumentsToClone,
@@ -108,16 +83,14 @@ namespace GarlaLio.DataTransfer
                     // value and a warning is logged.
                     if (wpDocumentIds.TryGetValue(prevWpDocumentId.Value, out Guid wpDocumentId))
                     {
-                      clonedWpDocument.PrevWpDocumentId = wpDocumentId;
+                      clonedWpDocument.ParentWpDocumentId = wpDocumentId;
                     }
                     else
                     {
-                      log.Warn($"Previous document {prevWpDocumentId.Value} from the document queue was not cloned.");
+                      log.Warn($"Parent document {prevWpDocumentId.Value} from the document tree was not cloned.");
                     }
                   }
-                  // The next link is set to the clone's own id, not to a successor.
-                  clonedWpDocument.NextWpDocumentId = newWpDocumentId;
-                  db.Add(clonedWpDocument);
+                  db.Attach(clonedWpDocument);
                 }
                 // Every source document gets an entry, reused or newly cloned, so later steps can
                 // remap ids through this one map. A repeated source id makes Add throw.
@@ -133,7 +106,7 @@ namespace GarlaLio.DataTransfer
                   WpDocumentValue contextValue = db.WpDocumentValues.FirstOrDefault(x => x.WpDocumentId == wpDocument.Id && x.PersistenceId == "ContextDocument" && !string.IsNullOrEmpty(x.ContextId));
                   if (contextValue != null)
                   {
-                    var clonedContextValue = contextValue.Clone();
+                    var clonedContextValue = new WpDocumentValue(contextValue) { EntityState = EntityState.New };
                     clonedContextValue.WpDocumentId = newWpDocumentId;
                     // Source documents sharing a ContextId get the same new context id, so their
                     // grouping survives the copy. For example, two documents with source context
@@ -145,14 +118,14 @@ namespace GarlaLio.DataTransfer
                     // New ids are stored upper case, and that upper-case form is what later
                     // lookups for the same source context return.
                     clonedContextValue.ContextId = contextId.ToUpperInvariant();
-                    db.Add(clonedContextValue);
+                    db.Attach(clonedContextValue);
                     contextIds[contextValue.ContextId] = clonedContextValue.ContextId;
                   }
                 }
               }
               // Document values are copied only for inactive documents.
               IEnumerable<WpDocument> toClone = wpDocumentsToClone.Where(PredicateCache.Instance.IsInactiveDocument);
-              List<WpDocumentValue> wpDocumentValuesForClone = CloneHelpers.GetWpDocumentValues(builder, transfer.DataBaseType, transfer.Selected.Id);
+              List<WpDocumentValue> wpDocumentValuesForClone = db.WpDocumentValues.Where(x => x.WpDocument.JahresabschlussId == transfer.SourceJAP.Id).ToList();
               foreach (WpDocument wpDocument in toClone)
               {
                 if (wpDocumentIds.TryGetValue(wpDocument.Id, out Guid newWpDocumentId))
@@ -163,29 +136,29 @@ namespace GarlaLio.DataTransfer
                   {
                     // A value is copied only when its linked document appears in the id map;
                     // otherwise it is logged and skipped.
-                    if (wpDocumentIds.TryGetValue(wpDocumentValue.LinkedWpDocumentId.Value, out Guid linkedWpDocumentId))
+                    if (wpDocumentIds.TryGetValue(wpDocumentValue.DetailWpDocumentId ?? wpDocumentValue.WpDocumentId, out Guid linkedWpDocumentId))
                     {
-                      var clonedWpDocumentValue = wpDocumentValue.Clone();
+                      var clonedWpDocumentValue = new WpDocumentValue(wpDocumentValue) { EntityState = EntityState.New };
                       clonedWpDocumentValue.WpDocumentId = newWpDocumentId;
-                      clonedWpDocumentValue.LinkedWpDocumentId = linkedWpDocumentId;
-                      db.Add(clonedWpDocumentValue);
+                      clonedWpDocumentValue.DetailWpDocumentId = wpDocumentValue.DetailWpDocumentId == null ? null : linkedWpDocumentId;
+                      db.Attach(clonedWpDocumentValue);
                     }
                     else
                     {
-                      log.Warn($"Document {wpDocumentValue.LinkedWpDocumentId.Value} was not found in Document Browser.");
+                      log.Warn($"Document {wpDocumentValue.DetailWpDocumentId} was not found in Document Browser.");
                     }
                   }
                 }
               }
-              var accounts = CloneHelpers.GetAccounts(builder, transfer.DataBaseType, transfer.Selected.Id);
+              var accounts = db.Accounts.Where(x => x.JahresabschlussId == transfer.SourceJAP.Id).ToList();
               var accountRefIds = new Dictionary<Guid, Guid>();
               // An account's group is remapped only if the group account came earlier in this
               // list. Otherwise the cloned AccountGroupId stays as cloned and a warning is logged.
               foreach (var account in accounts)
               {
-                var clonedAccount = account.Clone();
-                clonedAccount.CompanyId = prevCompanyId;
-                var accountId = account.AccountGroupId;
+                var clonedAccount = new Account(account) { EntityState = EntityState.New };
+                clonedAccount.JahresabschlussId = prevCompanyId;
+                var accountId = account.RootAccountId;
                 if (accountId != null)
                 {
                   if (accountRefIds.TryGetValue(accountId.Value, out Guid id))
@@ -193,7 +166,7 @@ namespace GarlaLio.DataTransfer
                     // An empty mapped id leaves the cloned group id unchanged.
                     if (id != Guid.Empty)
                     {
-                      clonedAccount.AccountGroupId = id;
+                      clonedAccount.RootAccountId = id;
                     }
                   }
                   else
@@ -201,25 +174,25 @@ namespace GarlaLio.DataTransfer
                     log.Warn($"Account group id {accountId.Value} for account doesn't exist.");
                   }
                 }
-                db.Add(clonedAccount);
+                db.Attach(clonedAccount);
                 // Filled after Add so that accounts listed later can find this one as their group.
                 accountRefIds.Add(account.Id, clonedAccount.Id);
               }
-              var accountToWpDocumentAssignments = CloneHelpers.GetAccountToWpDocumentAssignments(builder, transfer.DataBaseType, transfer.Selected.Id);
+              var accountToWpDocumentAssignments = db.AccountToWpDocumentAssignments.Where(x => x.Account.JahresabschlussId == transfer.SourceJAP.Id).ToList();
               foreach (var assignment in accountToWpDocumentAssignments)
               {
                 // Each assignment has its own try block, so one failing assignment is logged
                 // without stopping the rest.
                 try
                 {
-                  var temp = assignment.Clone();
+                  var temp = new AccountToWpDocumentAssignment(assignment) { EntityState = EntityState.New };
                   // Both the document and the account must have been mapped; if either is missing,
                   // the assignment is logged and dropped.
                   if (wpDocumentIds.TryGetValue(assignment.WpDocumentId, out Guid wpDocumentRefId) && accountRefIds.TryGetValue(assignment.AccountId, out Guid accountReId))
                   {
                     temp.WpDocumentId = wpDocumentRefId;
                     temp.AccountId = accountReId;
-                    db.Add(temp);
+                    db.Attach(temp);
                   }
                   else
                   {
@@ -234,59 +207,49 @@ namespace GarlaLio.DataTransfer
                   }
                 }
               }
-              var accountingRecords = CloneHelpers.GetAccountingRecords(builder, transfer.DataBaseType, transfer.Selected.Id);
+              var accountingRecords = db.AccountingRecords.Where(x => x.SourceAccount.JahresabschlussId == transfer.SourceJAP.Id).ToList();
               var accountingRecordRefToClone = new Dictionary<Guid, Guid>();
               foreach (var accountingRecord in accountingRecords)
               {
-                var clonedAccountingRecord = accountingRecord.Clone();
+                var clonedAccountingRecord = new AccountingRecord(accountingRecord) { Id = Guid.NewGuid(), EntityState = EntityState.New };
                 // Records whose account was not mapped are dropped. Their targets are then dropped
                 // as well, because they are missing from accountingRecordRefToClone.
-                if (accountRefIds.TryGetValue(accountingRecord.AccountId, out Guid newAccountId))
+                if (accountRefIds.TryGetValue(accountingRecord.SourceAccountId, out Guid newAccountId))
                 {
-                  clonedAccountingRecord.AccountId = newAccountId;
-                  db.Add(clonedAccountingRecord);
+                  clonedAccountingRecord.SourceAccountId = newAccountId;
+                  db.Attach(clonedAccountingRecord);
                   accountingRecordRefToClone.Add(accountingRecord.Id, clonedAccountingRecord.Id);
                 }
                 else
                 {
-                  log.Warn($"Account id {accountingRecord.AccountId} doesn't Exists.");
+                  log.Warn($"Account id {accountingRecord.SourceAccountId} doesn't Exists.");
                 }
               }
-              var accountTargets = CloneHelpers.GetAccountingRecordTargets(builder, transfer.DataBaseType, transfer.Selected.Id);
+              var accountTargets = db.AccountingRecordTargets.Where(x => x.SourceAccountingRecord.SourceAccount.JahresabschlussId == transfer.SourceJAP.Id).ToList();
               foreach (var accountingRecordTarget in accountTargets)
               {
-                var clonedAccountingRecordTarget = accountingRecordTarget.Clone();
+                var clonedAccountingRecordTarget = new AccountingRecordTarget(accountingRecordTarget) { EntityState = EntityState.New };
                 // A target is copied only when both its record and its account were cloned in the
                 // steps above.
-                if (accountingRecordRefToClone.TryGetValue(accountingRecordTarget.AccountingRecordId, out Guid accountingRecordRefId) &&
-                    accountRefIds.TryGetValue(accountingRecordTarget.AccountId, out Guid accountReId))
+                if (accountingRecordRefToClone.TryGetValue(accountingRecordTarget.SourceAccountingRecordId, out Guid accountingRecordRefId) &&
+                    accountRefIds.TryGetValue(accountingRecordTarget.TargetAccountId, out Guid accountReId))
                 {
-                  clonedAccountingRecordTarget.AccountingRecordId = accountingRecordRefId;
-                  clonedAccountingRecordTarget.AccountId = accountReId;
-                  db.Add(clonedAccountingRecordTarget);
+                  clonedAccountingRecordTarget.SourceAccountingRecordId = accountingRecordRefId;
+                  clonedAccountingRecordTarget.TargetAccountId = accountReId;
+                  db.Attach(clonedAccountingRecordTarget);
                 }
                 else
                 {
-                  log.Warn($"AccountingRecordId {accountingRecordTarget.AccountingRecordId} or" +
-                            $" AccountId {accountingRecordTarget.AccountId} doesn't exists.");
+                  log.Warn($"AccountingRecordId {accountingRecordTarget.SourceAccountingRecordId} or" +
+                            $" AccountId {accountingRecordTarget.TargetAccountId} doesn't exists.");
                 }
               }
             }
-            // This runs in both modes, after any cloning, and writes the source engagement's rows
-            // again under the target company id with LastDate set.
-            Dictionary<string, IValue> values2 = new Dictionary<string, IValue>();
-            values2.Add("LastDate", true.ToDbValue());
-            values2.Add(nameof(WpDocument.IsCopyOf), QueryBuilder.Var(nameof(WpDocument.IsCopyOf)));
-            values2.Add(nameof(AWpDocument.CompanyId), prevCompanyId.ToDbValue());
-            values2.Add(nameof(AWpDocument.Name), QueryBuilder.Var(nameof(AWpDocument.Name)));
-            values2.Add(nameof(WpDocument.ReferenceNumber), QueryBuilder.Var(nameof(WpDocument.ReferenceNumber)));
-            ColumnValues firstChange = new ColumnValues(values2);
-            ColumnValues brief = new ColumnValues();
-            brief.Add(nameof(AWpDocument.CompanyId), transfer.Selected.Id.ToDbValue());
-            builder.InsertInto($"update {db.WpDocuments.TableName}", firstChange, CloneHelpers.GetCloneWhere(transfer.Subject, DatabaseTables.WpDocuments), brief);
+            // The copy flags of the other layout (LastDate, IsCopyOf, ReferenceNumber) have no column here
+            // (see DataTransferManager.Uncalled.cs).
             // Commit runs only after every step above has been queued; an exception before this
             // point skips it.
-            db.Commit();
+            db.SaveChanges();
             return prevCompanyId;
           }
           finally

@@ -7,6 +7,8 @@ using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
+using GarlaLio.Models;
+using LinqToDB;
 
 namespace GarlaLio.DataTransfer
 {
@@ -21,75 +23,46 @@ namespace GarlaLio.DataTransfer
 		public bool CopyDocuments(DbTransferInfo transfer)
 		{
 			bool copy = true;
-			if (DataAccess.CheckTableExists(transfer.OldDatabase, TableNames.Documents))
+			if (CheckTableExists(WpSingleton.CreateDbContext(transfer.SourceDbName), transfer.SourceJAP))
 			{
-				if (DataAccess.CheckTableExists(transfer.NewDatabase, TableNames.Documents))
+				if (CheckTableExists(new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()), transfer.TargetJAP))
 				{
-					DataAccess.MoveDocumentTables(transfer.Documents, transfer.DocumentFolder);
-					DataAccess.CopyDocumentType(transfer.Documents);
+					// The document tables and types of the other layout are not moved here: the documents
+					// of every year-end are rows of one table (see DataTransferManager.Uncalled.cs).
 
 					// Task documents and virtual documents are kept in the list; every other
 					// document is removed below and only the kept ones are copied one by one.
-					var docs = transfer.Documents.Where(d => !d.IsTaskDocument && !d.IsVirtual).ToList();
+					var docs = transfer.SourceDocs.Where(d => !d.IsTaskDocument && !d.IsVirtual).ToList();
 
 					//Get all jahr doc types.
 					if (docs.Any())
 					{
 						// The old database maps are filled with the year-end doc type, the new
 						// database maps with the database type.
-						FillDocumentMaps(transfer.JahrDocType, transfer.OldDatabase.Id, documentIdsByName, namesById);
-						FillDocumentMaps(SettingTypes.DbType, transfer.NewDatabase.Id, idsByName, pageNamesById);
+						FillDocumentMaps(transfer.SourceDbType, transfer.SourceJAP.Id, documentIdsByName, namesById);
+						FillDocumentMaps(WpSingleton.Instance.ClientDbType, transfer.TargetJAP.Id, idsByName, pageNamesById);
 					}
 
 					foreach (LegacyDocumentInfo doc in docs)
 					{
 						//Is document copied.
-						bool isCopied = transfer.Documents.Contains(doc);
+						bool isCopied = transfer.SourceDocs.Contains(doc);
 						// Removing while iterating is allowed here because the loop runs over the
 						// separate list built above, not over transfer.Documents.
-						transfer.Documents.Remove(doc);
+						transfer.SourceDocs.Remove(doc);
 					}
 
-					if (base.IsStandAlone)
-					{
-						QueryBuilder query = WpQuery.Execute(SettingTypes.TasksDocument.Jahresabschluss);
-						try
-						{
-							List<string> cols = new List<string>();
-							cols.Add(CdeNames.WpCaption + "2");
-							cols.Add(CdeNames.WpCaption + "3");
-							cols.Add(CdeNames.WpCaption + "4");
-							cols.Add(CdeNames.WpCaption + "5");
-							// Master databases get two extra default doc root columns besides the
-							// four caption columns.
-							if (transfer.HasFlag(WpSoftDbType.SwMaster))
-							{
-								cols.Add(CdeNames.WpDefaultDocRoot + "3");
-								cols.Add(CdeNames.WpDefaultDocRoot + "4");
-							}
-
-							var cols2 = ColumnValues.Create(cols.ToArray());
-							ColumnValues jahrCol = ColumnValues.Create().Add(CdeNames.WpDocType, Convert.ToString(transfer.OldDatabase.Id));
-							ColumnValues col = ColumnValues.Create().Add(CdeNames.WpDocType, Convert.ToString(transfer.NewDatabase.Id));
-							query.Set(CdeNames.WpDefaultCaption, cols2, string.Concat(transfer.NewCompanyName, CdeNames.WpCaption), jahrCol, col);
-						}
-						finally
-						{
-							query?.Dispose();
-						}
-						// Runs only in stand-alone mode, after the caption update, and always
-						// passes true, so useDocInfo is set to false.
-						SaveYearEndStatus(transfer.NewDatabase, true);
-					}
+					// The stand-alone mode of the other layout (caption columns of its per-database object
+					// table) has no counterpart here (see DataTransferManager.Uncalled.cs).
 
 					// Index loop over the filtered list; each document is added to the transfer
 					// before CopyDocument runs on it.
-					for (int i = 0; i < transfer.Documents.Count; i++)
+					for (int i = 0; i < transfer.SourceDocs.Count; i++)
 					{
-						LegacyDocumentInfo doc = transfer.Documents[i];
-						transfer.Add(doc);
+						LegacyDocumentInfo doc = transfer.SourceDocs[i];
+						transfer.CurrentTarget = doc;
 
-						UpdateTransferMessage(new TransferMessage(doc.Id, $"Processing document {doc.WpName}", TransferStatus.Running));
+						RaiseTransferStatusChanged(new TransferStatusEventArgs(doc.TargetWpDoc, $"Processing document {doc.Name}", TransferStatus.Information, null));
 
 						//Is document copied.
 
@@ -101,21 +74,21 @@ namespace GarlaLio.DataTransfer
 
 						if (html)
 						{
-							UpdateTransferMessage(new TransferMessage(doc.Id, $"Processed document {doc.WpName}", TransferStatus.Success));
+							RaiseTransferStatusChanged(new TransferStatusEventArgs(doc.TargetWpDoc, $"Processed document {doc.Name}", TransferStatus.Success, null));
 						}
 						else
 						{
-							UpdateTransferMessage(new TransferMessage(doc.Id, $"Processed document {doc.WpName}", TransferStatus.Error));
+							RaiseTransferStatusChanged(new TransferStatusEventArgs(doc.TargetWpDoc, $"Processed document {doc.Name}", TransferStatus.Failed, null));
 						}
 					}
 
 					//Attach Documents to Jahr.
-					QueryBuilder update = WpQuery.Execute(SettingTypes.TasksDocument.Jahresabschluss);
+					QueryBuilder update = new QueryBuilder();
 					try
 					{
 						// Placeholder {0} is the user-defined doc type and {1} the new database
 						// id.
-						string sql = string.Format("UPDATE tbPerDatabaseObjects SET ClientId='{1}' WHERE WpDocType='{0}'", WpDefaultDocumentGuid.UserDefined, transfer.NewDatabase.Id);
+						string sql = string.Format("UPDATE tbPerDatabaseObjects SET ClientId='{1}' WHERE WpDocType='{0}'", WpDefaultDocumentGuid.UserDefined, transfer.TargetJAP.Id);
 						int x = update.ExecuteNonQuery(sql);
 					}
 					finally
@@ -134,7 +107,7 @@ namespace GarlaLio.DataTransfer
 				copy = true;
 			}
 
-			SettingTypes.Reload(SettingScope.AnnualReport);
+			WpSettingsManager.Instance.LoadJAPSettings(transfer.TargetJAP);
 
 			return copy;
 		}
@@ -148,9 +121,9 @@ namespace GarlaLio.DataTransfer
 			// exists under the old database, whose captions 2 to 4 are empty and whose position is
 			// above 0; for example 1, 2 become 2, 3.
 			arr[0] = "UPDATE tbPerDatabaseObjects SET WpPosition=WpPosition+1 WHERE WpDocRow='";
-			arr[1] = transfer.NewDatabase.Id.ToString();
+			arr[1] = transfer.TargetJAP.Id.ToString();
 			arr[2] = "' AND WpKeyGuid IN (SELECT WpKeyGuid FROM tbPerDatabaseObjects WHERE WpDocRow='";
-			arr[3] = transfer.OldDatabase.Id.ToString();
+			arr[3] = transfer.SourceJAP.Id.ToString();
 			arr[4] = "' AND WpDocType='";
 			arr[5] = WpDefaultDocumentGuid.UserDefined.ToString();
 			arr[6] = "') AND WpDocType='";
@@ -164,9 +137,9 @@ namespace GarlaLio.DataTransfer
 			arr[14] = " IS NULL AND WpPosition>";
 			arr[15] = 0.ToString();
 
-			string sql = arr.AsConcatenated();
+			string sql = string.Concat(arr);
 
-			QueryBuilder update = WpQuery.Execute(SettingTypes.TasksDocument.Jahresabschluss);
+			QueryBuilder update = new QueryBuilder();
 			try
 			{
 				update.ExecuteNonQuery(sql);
@@ -181,25 +154,57 @@ namespace GarlaLio.DataTransfer
 			return copy;
 		}
 
-		private void SaveYearEndStatus(Jahresabschluss oNew, bool jahrNew)
+		/// <summary>
+		/// Whether the year-end has documents in the database (the document table of the other layout); the
+		/// connection is closed afterwards.
+		/// </summary>
+		private static bool CheckTableExists(WpSoftDatabase db, Jahresabschluss jahresabschluss)
 		{
-			WpSettingsManager mngrOld = SettingsFactory.GetManager();
-
-			mngrOld.Jahresabschluss = oNew;
-
-			if (jahrNew)
+			using (db)
 			{
-				WpSetting useDocInfo = mngrOld.GetSetting("useDocInfo", SettingScope.AnnualReport);
-				bool bUseDocInfo = false;
-				useDocInfo.WpValue = bUseDocInfo.ToString();
+				return db.WpDocuments.Any(d => d.JahresabschlussId == jahresabschluss.Id);
 			}
-			else if (mngrOld.HasSetting("useDocInfo", SettingScope.AnnualReport))
-			{
-				// Reached only when jahrNew is false and the setting already exists.
-				mngrOld.SetSetting(DomainType.Int, "useDocInfo", oNew.Id);
-			}
+		}
 
-			mngrOld.SaveSettings();
+		/// <summary>
+		/// Copies the transfer's current document (CurrentTarget) from the source year-end into the target
+		/// year-end: a document the target lacks is created from the source document under its parent's target
+		/// document, then it takes the source document's values. False when the source document is missing or
+		/// the copy fails.
+		/// </summary>
+		private bool CopyDocument(DbTransferInfo transfer, bool html)
+		{
+			try
+			{
+				using (WpSoftDatabase source = WpSingleton.CreateDbContext(transfer.SourceDbName))
+				using (WpSoftDatabase target = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+				{
+					WpDocument sourceDocument = source.WpDocuments.FirstOrDefault(d => d.Id == transfer.CurrentTarget.Id);
+					if (sourceDocument == null)
+					{
+						return false;
+					}
+					if (transfer.CurrentWpDocument == null)
+					{
+						transfer.CurrentTarget.TargetWpDoc = new WpDocument(sourceDocument, false) { Id = Guid.NewGuid(), JahresabschlussId = transfer.TargetJAP.Id, Position = sourceDocument.Position, ParentWpDocumentId = transfer.CurrentTarget.Parent?.TargetWpDoc?.Id };
+						target.Insert(transfer.CurrentWpDocument);
+					}
+					target.WpDocumentValues.Delete(v => v.WpDocumentId == transfer.CurrentWpDocument.Id);
+					foreach (WpDocumentValue value in source.WpDocumentValues.Where(v => v.WpDocumentId == sourceDocument.Id).ToList())
+					{
+						target.Insert(new WpDocumentValue(value) { WpDocumentId = transfer.CurrentWpDocument.Id });
+					}
+					return true;
+				}
+			}
+			catch (Exception ex)
+			{
+				if (log.IsErrorEnabled)
+				{
+					log.Error(ex);
+				}
+				return false;
+			}
 		}
 	}
 

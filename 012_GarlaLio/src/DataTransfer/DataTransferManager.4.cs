@@ -9,6 +9,7 @@ using GarlaLio.DataAccess.DataModels.Attachments;
 using GarlaLio.Helpers;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState;
 using GarlaLio.Services;
 using LinqToDB;
 using LinqToDB.Linq;
@@ -35,10 +36,10 @@ namespace GarlaLio.DataTransfer
         public bool CopyDocumentValue(Jahresabschluss sourceJAP, Jahresabschluss targetJAP, WpDocument targetDocument, string _targetPersistenceId, string _targetContextId, string _value)
         {
             var result = true;
-            var local = ApplicationHelper.Instance.Database;
+            var local = WpSingleton.Instance;
             try
             {
-                using (var conn = new WpSoftDatabase(local.ConnectionString))
+                using (var conn = new WpSoftDatabase(local.BuildCurrentConnectionString()))
                 {
                     conn.Attach(targetDocument);
                     if (!copiedDocumentIds.Contains(targetDocument.Id))
@@ -46,8 +47,14 @@ namespace GarlaLio.DataTransfer
                         var dbTargetValue = conn.WpDocumentValues.FirstOrDefault(i => i.WpDocumentId == targetDocument.Id && i.PersistenceId == _targetPersistenceId && i.ContextId == _targetContextId);
                         if (dbTargetValue == null)
                         {
-                            dbTargetValue = new WpDocumentValue();
+                            dbTargetValue = new WpDocumentValue { EntityState = EntityState.New };
                             dbTargetValue.WpDocumentId = targetDocument.Id;
+                            conn.Attach(dbTargetValue);
+                        }
+                        else
+                        {
+                            // A loaded value is written back as an update; the connection tracks no loaded entity.
+                            dbTargetValue.EntityState = EntityState.Modified;
                             conn.Attach(dbTargetValue);
                         }
 
@@ -60,7 +67,7 @@ namespace GarlaLio.DataTransfer
                             {
                                 if (!string.IsNullOrEmpty(_value))
                                 {
-                                    dbTargetValue.LongValue = _value;
+                                    dbTargetValue.SetTextAsBlob(_value);
                                     dbTargetValue.IsValid = true;
                                 }
                                 else
@@ -71,29 +78,29 @@ namespace GarlaLio.DataTransfer
                             }
                             else
                             {
-                                var sTargetValue = dbTargetValue.LongValue ?? string.Empty;
+                                var sTargetValue = dbTargetValue.GetControlValueBlobAsString() ?? string.Empty;
                                 var sValue = _value;
 
                                 if (sTargetValue.Length > 31000 && sTargetValue != sValue) sTargetValue = sTargetValue + "\r\n";
 
                                 if (sTargetValue != sValue)
                                 {
-                                    dbTargetValue.LongValue = sTargetValue + sValue;
+                                    dbTargetValue.SetTextAsBlob(sTargetValue + sValue);
                                     dbTargetValue.IsValid = true;
                                 }
                             }
-                            dbTargetValue.Value = WpKonstanten.TracingTreiberViewModels.TREIBER_OHNE_AUSWAHL;
+                            dbTargetValue.ControlValue = WpKonstanten.TracingTreiberViewModels.TREIBER_OHNE_AUSWAHL;
                         }
                         else
                         {
                             if (!string.IsNullOrEmpty(_value) && _value.Equals("Erika Muster"))
                             {
-                                if (!string.IsNullOrEmpty(dbTargetValue.Value))
+                                if (!string.IsNullOrEmpty(dbTargetValue.ControlValue))
                                 {
-                                    if (dbTargetValue.Value.Equals(WpKonstanten.PersistenceIds.CATALOGS) || dbTargetValue.Value.Equals(WpKonstanten.ContextIds.TREIBER_SAMMLUNG_LIST))
+                                    if (dbTargetValue.ControlValue.Equals(WpKonstanten.PersistenceIds.CATALOGS) || dbTargetValue.ControlValue.Equals(WpKonstanten.ContextIds.TREIBER_SAMMLUNG_LIST))
                                     {
-                                        var message = "Für das Dokument \"" + targetDocument.Name + "\" ist im Zielmandanten bereits der Wert \"" + dbTargetValue.Value + "\" hinterlegt. Neuer Wert: \"" + _value + "\". Möchten Sie den Eintrag für den Zielmandanten erstellen?";
-                                        if (MinoTia.SynMessageBox.Show(message, WpKonstanten.HINWEIS, WpKonstanten.DialogButtons.YES_NO, WpKonstanten.DialogIcon.QUESTION) == MinoTia.SynMessageBoxResult.NO)
+                                        var message = "Für das Dokument \"" + targetDocument.Name + "\" ist im Zielmandanten bereits der Wert \"" + dbTargetValue.ControlValue + "\" hinterlegt. Neuer Wert: \"" + _value + "\". Möchten Sie den Eintrag für den Zielmandanten erstellen?";
+                                        if (MinoTia.SynMessageBox.Show(message, WpKonstanten.HINWEIS, MessageBoxButton.YesNo, MinoTia.SynMessageBoxIcons.Question) == MinoTia.SynMessageBoxResult.No)
                                         {
                                             result = false;
                                             copiedDocumentIds.Add(targetDocument.Id);
@@ -102,7 +109,7 @@ namespace GarlaLio.DataTransfer
                                 }
                             }
 
-                            dbTargetValue.Value = _value;
+                            dbTargetValue.ControlValue = _value;
                             dbTargetValue.InvalidReason = WpKonstanten.InvalidReasons.TREIBERSYSTEM_GEAENDERT;
                         }
 

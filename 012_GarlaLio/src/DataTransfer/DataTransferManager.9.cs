@@ -9,6 +9,7 @@ using GarlaLio.Helpers.Query;
 using GarlaLio.Interface;
 using GarlaLio.Interface.Constants;
 using System.Windows.Documents;
+using LinqToDB;
 
 namespace GarlaLio.DataTransfer
 {
@@ -18,45 +19,25 @@ namespace GarlaLio.DataTransfer
         /// Replaces the document data entries for the given keys on the target document with copies
         /// of the source document's entries. It does nothing unless a dossier import is active.
         /// </summary>
-        private void AddColumnsForKeys(DbTransferInfo dbTransferInfo, QueryBuilder queryBuilder, params string[] columns)
+        private void AddColumnsForKeys(DbTransferInfo dbTransferInfo, GarlaLio.Models.WpSoftDatabase queryBuilder, params string[] columns)
         {
             if (dbTransferInfo.IsDbInUse(GarlaLioDbType.Xml_Importe_Dossier) == false) return;
             // All old target entries are deleted first, in a separate pass before the inserts, so
             // keys listed twice do not wipe rows inserted earlier in the same call.
             foreach (string column in columns)
             {
-                QueryBuilder queryBuilderRep = queryBuilder;
-                string table = VATDocumentData.Table;
-                string[] where = new string[]
-                {
-                    VATDocumentData.FLD_KEY + " = '",
-                    column?.Replace("'", "''"),
-                    "' AND " + VATDocumentData.FLD_DOCUMENT_GUID + " = '",
-                    dbTransferInfo.TargetDocument.Guid.ToString(),
-                    "'"
-                };
-                queryBuilderRep.Delete(table, string.Concat(where));
+                using (GarlaLio.Models.WpSoftDatabase queryBuilderRep = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+                    queryBuilderRep.WpDocumentValues.Delete(v => v.PersistenceId == column && v.WpDocumentId == dbTransferInfo.CurrentWpDocument.Id);
             }
             foreach (string column in columns)
             {
-                Dictionary<string, IValue> values = new Dictionary<string, IValue>();
-                values.Add(VATDocumentData.FLD_GUID, Constant.Column(QueryConstants.SqlNewGuid));
-                values.Add(VATDocumentData.FLD_KEY, Constant.Column(VATDocumentData.FLD_KEY));
-                values.Add(VATDocumentData.FLD_VALUE, Constant.Column(VATDocumentData.FLD_VALUE));
-                values.Add(VATDocumentData.FLD_TYPE, Constant.Column(VATDocumentData.FLD_TYPE));
-                values.Add(VATDocumentData.FLD_SORT, Constant.Column(VATDocumentData.FLD_SORT));
-                values.Add(VATDocumentData.FLD_DOCUMENT_GUID, Constant.Value(dbTransferInfo.TargetDocument.Guid));
-                // The creator and editor are set to the current database user, not copied from the
-                // source rows.
-                values.Add(base_UserField.FLD_ERSTELLER, Constant.Column(QueryConstants.SqlCurrentUser));
-                values.Add(base_UserField.FLD_BEARBEITER, Constant.Column(QueryConstants.SqlCurrentUser));
-                ColumnValues columnValues = new ColumnValues(values);
-                ColumnValues whereValues = new ColumnValues();
+                // Each copy gets a new id and the target document; key, value, context and detail
+                // link come from the source entry.
                 // The key and source document filter picks which source rows are copied; a key
                 // with no source row leaves the target without that entry after the delete.
-                whereValues.Add(VATDocumentData.FLD_KEY, Constant.Value(column));
-                whereValues.Add(VATDocumentData.FLD_DOCUMENT_GUID, Constant.Value(dbTransferInfo.SourceDocument.Guid));
-                queryBuilder.InsertInto(VATDocumentData.Table, columnValues, dbTransferInfo.Quelle + docsm.Table, whereValues);
+                using (GarlaLio.Models.WpSoftDatabase target = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+                    foreach (GarlaLio.Models.Entities.WpDocumentValue value in queryBuilder.WpDocumentValues.Where(v => v.PersistenceId == column && v.WpDocumentId == dbTransferInfo.CurrentTarget.Id).ToList())
+                        target.Insert(new GarlaLio.Models.Entities.WpDocumentValue(value) { WpDocumentId = dbTransferInfo.CurrentWpDocument.Id });
             }
         }
     }

@@ -1427,5 +1427,337 @@ namespace GarlaLio.DataTransfer
                 }
 
         }
+    
+
+        // From CloneJap (DataTransferManager.2.cs): the engagement-row statements of the other layout (an engagement
+        // table with CompanyId, IsDeleted, IsInEditMode, IsProtected, ReferenceNumber, LastDate, IsCopyOf columns, the
+        // CloneHelpers/QueryBuilder.Var/ToDbValue statement builders). The live year-end row is Jahresabschluss, which
+        // the transfer window saves before it calls CloneJap; moved verbatim, in their order.
+        private void CloneJapEngagementRows(DbTransferInfo transfer, WpSoftDatabase db, QueryBuilder builder, Guid prevCompanyId, WpDocument clonedWpDocument, Guid newWpDocumentId)
+        {
+            // existing target (after existingWpDocuments is loaded)
+              var currentDbValues = new Dictionary<string, IValue>();
+              currentDbValues.Add(nameof(AWpDocument.IsDeleted), QueryBuilder.Var(nameof(AWpDocument.IsDeleted)));
+              currentDbValues.Add(nameof(AWpDocument.IsInEditMode), QueryBuilder.Var(nameof(AWpDocument.IsInEditMode)));
+              currentDbValues.Add(nameof(WpDocument.IsProtected), transfer.NewApp.IsProtected.ToDbValue());
+              ColumnValues cv = new ColumnValues(currentDbValues);
+              if (IsTemplateTransfer)
+              {
+                ColumnValues overridableFn = cv;
+                CollectionManager.AddRange(overridableFn, new string[]
+                {
+                  nameof(SubjectTableAssignmentWpDocument.Optional),
+                  nameof(SubjectTableAssignmentWpDocument.RecordNumberUnique)
+                });
+              }
+              ColumnValues ifilter = new ColumnValues();
+              ifilter.Add(nameof(AWpDocument.CompanyId), transfer.Selected.Id.ToDbValue());
+              ColumnValues ofilter = new ColumnValues();
+              ofilter.Add(nameof(AWpDocument.Name), transfer.NewApp.Id.ToDbValue());
+              builder.Update(db.WpDocuments.TableName, cv, CloneHelpers.GetCloneWhere(transfer.Subject, DatabaseTables.WpDocuments), ifilter, ofilter);
+            // new target (after prevCompanyId = Guid.NewGuid())
+              var values = new Dictionary<string, IValue>();
+              values.Add(nameof(AWpDocument.CompanyId), prevCompanyId.ToDbValue());
+              values.Add(nameof(AWpDocument.IsDeleted), QueryBuilder.Var(nameof(AWpDocument.IsDeleted)));
+              values.Add(nameof(WpDocument.ReferenceNumber), transfer.NewApp.ReferenceNumber.ToString().ToDbValue());
+              values.Add(nameof(AWpDocument.IsInEditMode), false.ToDbValue());
+              values.Add(nameof(WpDocument.IsProtected), transfer.NewApp.IsProtected.ToDbValue());
+              ColumnValues cv = new ColumnValues(values);
+              ColumnValues ifilter = new ColumnValues();
+              ifilter.Add(nameof(AWpDocument.CompanyId), transfer.Selected.Id.ToDbValue());
+              builder.InsertInto(db.WpDocuments.TableName, cv, CloneHelpers.GetCloneWhere(transfer.Subject, DatabaseTables.WpDocuments), ifilter);
+                  // The next link is set to the clone's own id, not to a successor.
+                  clonedWpDocument.NextWpDocumentId = newWpDocumentId;
+            // This runs in both modes, after any cloning, and writes the source engagement's rows
+            // again under the target company id with LastDate set.
+            Dictionary<string, IValue> values2 = new Dictionary<string, IValue>();
+            values2.Add("LastDate", true.ToDbValue());
+            values2.Add(nameof(WpDocument.IsCopyOf), QueryBuilder.Var(nameof(WpDocument.IsCopyOf)));
+            values2.Add(nameof(AWpDocument.CompanyId), prevCompanyId.ToDbValue());
+            values2.Add(nameof(AWpDocument.Name), QueryBuilder.Var(nameof(AWpDocument.Name)));
+            values2.Add(nameof(WpDocument.ReferenceNumber), QueryBuilder.Var(nameof(WpDocument.ReferenceNumber)));
+            ColumnValues firstChange = new ColumnValues(values2);
+            ColumnValues brief = new ColumnValues();
+            brief.Add(nameof(AWpDocument.CompanyId), transfer.Selected.Id.ToDbValue());
+            builder.InsertInto($"update {db.WpDocuments.TableName}", firstChange, CloneHelpers.GetCloneWhere(transfer.Subject, DatabaseTables.WpDocuments), brief);
+        }
+
+        // From CopyDocuments (DataTransferManager.3.cs): the steps of the other layout that move its per-year-end
+        // document tables and document types, and its stand-alone mode (caption columns of its per-database object
+        // table, CdeNames/SettingTypes/WpQuery); the live documents are rows of WpDocument. Moved verbatim, in order,
+        // with SaveYearEndStatus, which only the stand-alone block called.
+        private void CopyDocumentsOtherLayout(DbTransferInfo transfer)
+        {
+					DataAccess.MoveDocumentTables(transfer.Documents, transfer.DocumentFolder);
+					DataAccess.CopyDocumentType(transfer.Documents);
+					if (base.IsStandAlone)
+					{
+						QueryBuilder query = WpQuery.Execute(SettingTypes.TasksDocument.Jahresabschluss);
+						try
+						{
+							List<string> cols = new List<string>();
+							cols.Add(CdeNames.WpCaption + "2");
+							cols.Add(CdeNames.WpCaption + "3");
+							cols.Add(CdeNames.WpCaption + "4");
+							cols.Add(CdeNames.WpCaption + "5");
+							// Master databases get two extra default doc root columns besides the
+							// four caption columns.
+							if (transfer.HasFlag(WpSoftDbType.SwMaster))
+							{
+								cols.Add(CdeNames.WpDefaultDocRoot + "3");
+								cols.Add(CdeNames.WpDefaultDocRoot + "4");
+							}
+
+							var cols2 = ColumnValues.Create(cols.ToArray());
+							ColumnValues jahrCol = ColumnValues.Create().Add(CdeNames.WpDocType, Convert.ToString(transfer.OldDatabase.Id));
+							ColumnValues col = ColumnValues.Create().Add(CdeNames.WpDocType, Convert.ToString(transfer.NewDatabase.Id));
+							query.Set(CdeNames.WpDefaultCaption, cols2, string.Concat(transfer.NewCompanyName, CdeNames.WpCaption), jahrCol, col);
+						}
+						finally
+						{
+							query?.Dispose();
+						}
+						// Runs only in stand-alone mode, after the caption update, and always
+						// passes true, so useDocInfo is set to false.
+						SaveYearEndStatus(transfer.NewDatabase, true);
+					}
+        }
+
+		private void SaveYearEndStatus(Jahresabschluss oNew, bool jahrNew)
+		{
+			WpSettingsManager mngrOld = SettingsFactory.GetManager();
+
+			mngrOld.Jahresabschluss = oNew;
+
+			if (jahrNew)
+			{
+				WpSetting useDocInfo = mngrOld.GetSetting("useDocInfo", SettingScope.AnnualReport);
+				bool bUseDocInfo = false;
+				useDocInfo.WpValue = bUseDocInfo.ToString();
+			}
+			else if (mngrOld.HasSetting("useDocInfo", SettingScope.AnnualReport))
+			{
+				// Reached only when jahrNew is false and the setting already exists.
+				mngrOld.SetSetting(DomainType.Int, "useDocInfo", oNew.Id);
+			}
+
+			mngrOld.SaveSettings();
+		}
+
+    // From DataTransferManager.10.cs and .11.cs: the fixed-asset statement transfer of the other product (tables
+    // FIXASSET_STATEMENT, ASSETS_SCHEDULE, FIXASSET_STATEMENT_LINES, SP_CONTAINER, SchemeItem/SchemeItemGroup; OwnStatic,
+    // Columns, Tablenames, Translations, CommonGenerator, BytesToGuid, Queries), which exist nowhere here. The body of
+    // TransferAnlagenspiegel, moved verbatim:
+    private void TransferAnlagenspiegelOtherProduct(DbTransferInfo transfer)
+    {
+      if (!CheckIfCompatibleProduct(transfer, WpSoftDbType.Zahlenmodul)) return;
+      var builder = OwnStatic.DbHelper.CreateQueryBuilder(OwnStatic.Settings.GetConnectionInfo(WpSoftDbType.Wirtschaftsplan));
+      try
+      {
+        StatusChanged(CommonGenerator.CreateTransferEmpty(string.Empty, Translations.StartedTranferFixAssetStatement, TransferStatus.Progressing));
+
+        // Both lookups use the same document Guid and the destination year. They differ only in
+        // the table.
+        var flistWirtschaftsplan = builder.SelectData(OwnStatic.SettingsInterface.GetAssistentColumnName(transfer, Columns.GUID), Tablenames.FIXASSET_STATEMENT, new ColumnValues(Columns.DOCUMENT_GUID, WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel, Columns.DOCUMENT_YEAR, transfer.Destination.Year));
+        var flistAnlagenspiegel = builder.SelectData(OwnStatic.SettingsInterface.GetAssistentColumnName(transfer, Columns.GUID), Tablenames.ASSETS_SCHEDULE, new ColumnValues(Columns.DOCUMENT_GUID, WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel, Columns.DOCUMENT_YEAR, transfer.Destination.Year));
+
+        if (flistWirtschaftsplan.Count == 0 || flistAnlagenspiegel.Count == 0)
+        {
+          if (flistWirtschaftsplan.Count == 0)
+            log.WarnFormat(Translations.NoRecordsWiPlan, WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel);
+          if (flistAnlagenspiegel.Count == 0)
+            log.WarnFormat(Translations.NoRecordsAssetSchedule, WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel);
+
+          StatusChanged(CommonGenerator.CreateTransferEmpty(string.Empty, Translations.FinishedTransferFixAssetStatement, TransferStatus.Error));
+          return;
+        }
+
+        // Only the first row of each result is used, even when more rows match.
+        var flistGuidWirtschaftsplan = BytesToGuid.GetValue(flistWirtschaftsplan.First()[Columns.GUID]);
+        var flistGuidAnlagenspiegel = BytesToGuid.GetValue(flistAnlagenspiegel.First()[Columns.GUID]);
+
+        // Returns without sending a finished status, unlike the empty-result branch above.
+        if (!flistGuidWirtschaftsplan.HasValue || !flistGuidAnlagenspiegel.HasValue) return;
+
+        var flistPlan = builder.SelectData(OwnStatic.SettingsInterface.GetAssistentColumnName(transfer, Columns.PURCHASE_VALUE_GUID), Tablenames.FIXASSET_STATEMENT_LINES, new ColumnValues(Columns.FIXASSET_STATEMENT_GUIDS, flistGuidWirtschaftsplan));
+        var flistPreviousIst = builder.SelectData(Columns.GUID, Tablenames.FIXASSET_STATEMENT_LINES, new ColumnValues(Columns.FIXASSET_STATEMENT_GUIDS, flistGuidAnlagenspiegel));
+
+        if (flistPlan.Count == 0)
+        {
+          StatusChanged(CommonGenerator.CreateTransferEmpty(string.Empty, Translations.FinishedTransferFixAssetStatement, TransferStatus.Error));
+          return;
+        }
+
+        // A null purchase-value Guid ends the transfer without a status update.
+        var flistPlanGuid = BytesToGuid.GetValue(flistPlan.First()[Columns.PURCHASE_VALUE_GUID]);
+        if (!flistPlanGuid.HasValue) return;
+
+        Guid? flistPreviousGuid = null;
+        // A missing or empty result leaves the id null, so UpsertRecordId creates a new line.
+        if (flistPreviousIst != null)
+        {
+          if (flistPreviousIst.Count > 0)
+            flistPreviousGuid = BytesToGuid.GetValue(flistPreviousIst.First()[Columns.GUID]);
+        }
+        // After this call the id has a value whenever the source statement id is set, which was
+        // checked above.
+        flistPreviousGuid = UpsertRecordId(builder, flistPreviousGuid, flistGuidAnlagenspiegel);
+
+        ColumnValues flistColumnValuesForGuidPlanIst = new ColumnValues();
+        // The primary key and the statement Guid are both set to the plan Guid. The row is matched
+        // by the purchase-value column holding that same Guid.
+        flistColumnValuesForGuidPlanIst.Add(Columns.PRIMARY_KEY, OwnStatic.DbHelper.CreateGuid(flistPlanGuid));
+        flistColumnValuesForGuidPlanIst.Add(Columns.FIXASSET_STATEMENT_GUIDS,
+          OwnStatic.DbHelper.CreateGuid(flistPlanGuid));
+        flistColumnValuesForGuidPlanIst.Add(Columns.PREVIOUS_YEAR_VALUE_GUID,
+          OwnStatic.DbHelper.CreateGuid(flistPreviousGuid));
+        builder.UpdateData(Tablenames.SP_CONTAINER, Columns.PRIMARY_KEY, flistColumnValuesForGuidPlanIst, OwnStatic.SettingsInterface.GetAssistentColumnName(transfer, Columns.PURCHASE_VALUE_GUID), OwnStatic.DbHelper.CreateGuid(flistPlanGuid));
+
+        // Runs after the container row has been updated, so the line records are moved under the
+        // previous-year id that was just stored.
+        TransferRecords(transfer, builder, flistPlanGuid, flistPreviousGuid);
+
+        UpdateLinkedRecords(transfer, builder, flistPreviousGuid);
+
+        // Reports the finish with the same status as the error paths.
+        StatusChanged(CommonGenerator.CreateTransferEmpty(string.Empty, Translations.FinishedTransferFixAssetStatement, TransferStatus.Error));
+      }
+      finally
+      {
+        // Disposes the builder on every exit, including the early returns.
+        builder?.Dispose();
+      }
     }
+
+    private void UpdateLinkedRecords(DbTransferInfo transfer, QueryBuilder builder, Guid? recordId)
+    {
+      if (transfer.WpDbTypeEnum.HasFlag(WpSoftDbType.Zahlenmodul))
+      {
+        // Runs once per level 1, 2 and 3, in that order, each with the same record id. The id is
+        // formatted into the SQL text, not passed as a parameter. If the id is null, it is
+        // formatted as an empty string.
+        string sql = string.Format(Queries.UPDATE_LINKED_RECORDS_BY_LEVEL, recordId, 1);
+        builder.ExecuteNonQuery(sql);
+        sql = string.Format(Queries.UPDATE_LINKED_RECORDS_BY_LEVEL, recordId, 2);
+        builder.ExecuteNonQuery(sql);
+        sql = string.Format(Queries.UPDATE_LINKED_RECORDS_BY_LEVEL, recordId, 3);
+        builder.ExecuteNonQuery(sql);
+      }
+    }
+
+    /// <summary>
+    /// Returns the id of the previous-year line for the source statement. An existing id is kept. A
+    /// new line is inserted only when no id is given. If sourceId is null, recordId comes back
+    /// unchanged.
+    /// </summary>
+    private static Guid? UpsertRecordId(QueryBuilder builder, Guid? recordId, Guid? sourceId)
+    {
+      if (!sourceId.HasValue) return recordId;
+
+      if (recordId.HasValue)
+      {
+        ColumnValues data = new ColumnValues();
+        data.Add(Columns.PREVIOUS_YEAR_VALUE_GUID, OwnStatic.DbHelper.CreateGuid(recordId.Value));
+        builder.UpdateData(Tablenames.SP_CONTAINER, data);
+      }
+      else
+      {
+        // A new line gets a fresh Guid at level 1, linked to the source statement.
+        recordId = Guid.NewGuid();
+        ColumnValues data = new ColumnValues();
+        data.Add(Columns.GUID, OwnStatic.DbHelper.CreateGuid(recordId));
+        data.Add(Columns.DESCRIPTION, DefaultValues.PREVIOUS_YEAR_DESCRIPTION);
+        data.Add(Columns.FIXASSET_STATEMENT_GUIDS, OwnStatic.DbHelper.CreateGuid(sourceId.Value));
+        data.Add(Columns.APPROPRIATIONMASTER_LEVEL, 1);
+        builder.InsertData(Tablenames.FIXASSET_STATEMENT_LINES, data);
+      }
+
+      return recordId;
+    }
+
+		private static void TransferRecords(DbTransferInfo transferInfo, QueryBuilder querySelect,
+			Guid? targetSchemeId, Guid? sourceTradingPartnerId)
+		{
+			// Without a scheme id there is nothing to select, so nothing is copied.
+			if (!targetSchemeId.HasValue)
+				return;
+
+			string[] columnNames = new string[4]
+			{
+				"SchemeItemGroupId",
+				"SchemeItemId",
+				"ActionId",
+				EO.TransferOutcomeId
+			};
+			var columnValues = ColumnValues.Create(columnNames);
+			var values = querySelect.Select(transferInfo.SourceDatabase + ".dbo.SchemeItem", columnValues,
+				string.Format("SchemeId = '{0}'", targetSchemeId.Value));
+
+			var parentIds = new StringBuilder();
+
+			// Only rows whose outcome is not NotTransferred add parent ids to the lookup, but the
+			// insert loop below still copies every row returned.
+			var builder = values.Where(x => !x[EO.TransferOutcomeId].Equals(DataTransferOutcome.NotTransferred.ToString())).ToList();
+			builder.ForEach(value =>
+			{
+				parentIds.AppendFormat("'{0}',", Convert.ToString(value["SchemeItemGroupId"]).Replace("'", "''"));
+			});
+
+			// Drops the trailing comma, so "'a','b'," becomes "'a','b'".
+			if (parentIds.Length > 0)
+				parentIds.Remove(parentIds.Length - 1, 1);
+
+			// With no parent group ids, the loop below is skipped, so no rows are inserted at all,
+			// including rows whose outcome is NotTransferred.
+			if (parentIds.Length > 0)
+			{
+				var sourceParents = querySelect.Select(transferInfo.SourceDatabase + ".dbo.SchemeItemGroup",
+					ColumnValues.Create(new string[2] { "Id", "Name" }),
+					string.Format("Id in ({0})", parentIds));
+
+				var parentNames = new StringBuilder();
+				sourceParents.ForEach(parent =>
+				{
+					parentNames.AppendFormat("'{0}',", Convert.ToString(parent["Name"]).Replace("'", "''"));
+				});
+
+				if (parentNames.Length > 0)
+					parentNames.Remove(parentNames.Length - 1, 1);
+
+				var targetParents = querySelect.Select("dbo.SchemeItemGroup",
+					ColumnValues.Create(new string[2] { "Id", "Name" }),
+					string.Format("Name in ({0}) and SchemeId = '{1}'", parentNames, transferInfo.Target.Id));
+
+				// A parent is matched to the target by group name within the target scheme. If no
+				// group of that name exists there, the row keeps its source group id.
+				foreach (var row in values)
+				{
+					var insertValues = ColumnValues.Create();
+					insertValues.Set("Id", Convert.ToString(Guid.NewGuid()));
+					insertValues.Set("TradingPartnerId", Convert.ToString(sourceTradingPartnerId));
+					insertValues.Set("SchemeItemId", Convert.ToString(row["SchemeItemId"]));
+					insertValues.Set("ActionId", Convert.ToString(row["ActionId"]));
+					insertValues.Set(EO.TransferOutcomeId, Convert.ToString(row[EO.TransferOutcomeId]));
+
+					Dictionary<string, object> sourceParent = null;
+					Dictionary<string, object> targetParent = null;
+					// A group id that is not held as a string becomes null here, so that row keeps
+					// its source group id.
+					var parentId = row["SchemeItemGroupId"] as string;
+					if (!string.IsNullOrEmpty(parentId))
+						sourceParent = sourceParents.FirstOrDefault(parent => string.Equals(Convert.ToString(parent["Id"]), parentId, StringComparison.OrdinalIgnoreCase));
+
+					if (sourceParent != null)
+						targetParent = targetParents.FirstOrDefault(parent => Equals(parent["Name"], sourceParent["Name"]));
+
+					if (targetParent != null)
+						insertValues.Set("SchemeItemGroupId", Convert.ToString(targetParent["Id"]));
+					else
+						insertValues.Set("SchemeItemGroupId", Convert.ToString(row["SchemeItemGroupId"]));
+
+					querySelect.Insert("dbo.SchemeItem", insertValues);
+				}
+			}
+		}
+}
 }

@@ -88,19 +88,19 @@ namespace GarlaLio.DataTransfer
         /// <param name="wpPresetGuid">Id des WorkProject_Presets.</param>
         private void FillDocumentMaps(WpSoftDbType cbType, Guid wpPresetGuid, Dictionary<string, Guid> transferObjectKeyToProgrammId, Dictionary<Guid, string> transferObjectProgrammIdToKey)
         {
-            QueryBuilder query = new QueryBuilder();
+            GarlaLio.Models.WpSoftDatabase query = WpSingleton.CreateDbContext(cbType.ToString());
             try
             {
                 // The key-to-id map and the id-to-key map are filled in the same loop, so for
                 // every document in the preset both directions stay the inverse of each other.
-                List<WpDocument> wpDocuments = GarlaLio.Helpers.Workflow.GetParticipatingDocuments(query, cbType, wpPresetGuid);
+                List<WpDocument> wpDocuments = query.WpDocuments.Where(d => d.JahresabschlussId == wpPresetGuid).ToList();
                 foreach (WpDocument wpDocument in wpDocuments)
                 {
                     // Add throws ArgumentException on a duplicate document key or id, so each map
                     // must start empty for a preset; a second call with the same dictionaries
                     // fails on the first repeated entry.
-                    transferObjectKeyToProgrammId.Add(wpDocument.documentKeyG, wpDocument.id_segs_id);
-                    transferObjectProgrammIdToKey.Add(wpDocument.id_segs_id, wpDocument.documentKeyG);
+                    transferObjectKeyToProgrammId.Add(wpDocument.Name, wpDocument.Id);
+                    transferObjectProgrammIdToKey.Add(wpDocument.Id, wpDocument.Name);
                 }
             }
             finally
@@ -119,43 +119,32 @@ namespace GarlaLio.DataTransfer
         public void TransferLogo(DbTransferInfo transfer)
         {
             // With no source database the method does nothing and logs nothing.
-            if (!IsWpSoftDbSourceNull(transfer.WpSoftDbSource))
+            if (!string.IsNullOrEmpty(transfer.SourceDbName))
             {
-                Log(LogSeverity.Information, $"Logo: Transfer...");
+                log.Info($"Logo: Transfer...");
 
                 // Daten DocumentLogo auslesen.
-                QueryBuilder query = new QueryBuilder();
+                GarlaLio.Models.WpSoftDatabase query = WpSingleton.CreateDbContext(transfer.SourceDbName);
                 try
                 {
-                    query.SetFrom(GarlaLio.Interface.Constants.Tables.WP_DOCUMENT);
-                    // Only the source record whose ID_CDS_ID equals the logo preset guid is read.
-                    query.AddWhereClause(GarlaLio.Interface.Constants.CommonDbColumns.ID_CDS_ID, GarlaLio.Interface.Constants.WpPresetGuid.WpDocument.Logo);
+                    // Only the source print logo (the resource with the fixed logo id) is read.
+                    RessourceItem sourceLogo = RessourceItem.GetPrintLogo(query);
 
-                    Dictionary<string, IValue> columns = new Dictionary<string, IValue>();
-                    // The id is the fixed logo preset guid rather than a column from the source
-                    // row, so the target logo record always gets the same id regardless of the
-                    // source id.
-                    columns.Add(GarlaLio.Interface.Constants.CommonDbColumns.ID, new DirectValue<Guid>(GarlaLio.Interface.Constants.WpPresetGuid.WpDocument.Logo));
-                    columns.Add(GarlaLio.Interface.Constants.WpDocumentDbColumns.DOCUMENT_DATA, new ColumnReference(GarlaLio.Interface.Constants.WpDocumentDbColumns.DOCUMENT_DATA));
-                    columns.Add(GarlaLio.Interface.Constants.CommonDbColumns.LOG_DATE_ADDED, new ColumnReference(GarlaLio.Interface.Constants.CommonDbColumns.LOG_DATE_ADDED));
-                    columns.Add(GarlaLio.Interface.Constants.CommonDbColumns.LOG_DATE_MODIFIED, new ColumnReference(GarlaLio.Interface.Constants.CommonDbColumns.LOG_DATE_MODIFIED));
-
-                    ColumnValues insert = new ColumnValues(columns);
-                    ColumnValues update = new ColumnValues();
-                    // The string is passed as a direct value, so whether it becomes the SQL
-                    // function or a literal text depends on how InsertUpdateDataQuery renders
-                    // DirectValue<string>.
-                    update.Add(GarlaLio.Interface.Constants.CommonDbColumns.LOG_DATE_MODIFIED, new DirectValue<string>("CURRENT_TIMESTAMP"));
-
+                    // The id is the fixed logo id rather than a new one, so the target logo record
+                    // always gets the same id regardless of the source. A target that has the record
+                    // already keeps its data (the update wrote only a modified date, which this table
+                    // does not hold).
                     // Speichere Logo
-                    InsertUpdateDataQuery(query, GarlaLio.Interface.Constants.Tables.WP_DOCUMENT, insert, new UpdatedDatabaseValueExtractor(transfer.WpSoftDbSource, "Logo"), update);
+                    using (GarlaLio.Models.WpSoftDatabase target = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+                        if (sourceLogo != null && !target.RessourceItems.Any(r => r.Id == sourceLogo.Id))
+                            target.Insert(new RessourceItem { Id = sourceLogo.Id, Name = sourceLogo.Name, Content = sourceLogo.Content, RessourceType = sourceLogo.RessourceType });
                 }
                 finally
                 {
                     if (query != null) { query.Dispose(); query = null; }
                 }
 
-                Log(LogSeverity.Information, $"Logo: ...Transfer OK");
+                log.Info($"Logo: ...Transfer OK");
             }
         }
         #endregion
@@ -168,38 +157,24 @@ namespace GarlaLio.DataTransfer
         public void TransferGrundsatzfragenAllg(DbTransferInfo transfer)
         {
             // With no source database neither the start nor the end status is sent.
-            if (!IsWpSoftDbSourceNull(transfer.WpSoftDbSource))
+            if (!string.IsNullOrEmpty(transfer.SourceDbName))
             {
-                UpdateTransferStatus(new TransferStatusInfo(null, GarlaLio.Interface.Constants.WpText.START_TRANSFER_GRUNDSATZFRAGEN_ALLG, TransferStatus.CommonImportTransfers));
+                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, "Grundsatzfragen Allg: Transfer...", TransferStatus.Information, null));
 
                 // Daten Grundsatzfragen auslesen.
-                QueryBuilder query = new QueryBuilder();
+                GarlaLio.Models.WpSoftDatabase query = WpSingleton.CreateDbContext(transfer.SourceDbName);
                 try
                 {
-                    query.SetFrom(GarlaLio.Interface.Constants.Tables.WP_DOCUMENT);
-                    query.AddWhereClause(GarlaLio.Interface.Constants.CommonDbColumns.ID_CDS_ID, GarlaLio.Interface.Constants.WpPresetGuid.WpDocument.Grundsatzfragen);
+                    WpDocument source = query.WpDocuments.FirstOrDefault(d => d.Id == GarlaLio.Interface.Constants.WpPresetGuid.WpDocument.Grundsatzfragen);
 
-                    Dictionary<string, IValue> columns = new Dictionary<string, IValue>();
-                    // Unlike the logo transfer, the target id is taken from the source ID_CDS_ID
-                    // column, so the inserted record keeps the preset guid of the source row.
-                    columns.Add(GarlaLio.Interface.Constants.CommonDbColumns.ID, new ColumnReference(GarlaLio.Interface.Constants.CommonDbColumns.ID_CDS_ID));
-                    columns.Add(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPCARDTYPE_ID, new ColumnReference(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPCARDTYPE_ID));
-                    columns.Add(GarlaLio.Interface.Constants.WpDocumentDbColumns.APP_SORT, new ColumnReference(GarlaLio.Interface.Constants.WpDocumentDbColumns.APP_SORT));
-                    columns.Add(GarlaLio.Interface.Constants.WpDocumentDbColumns.APP_TEMPLATE, new ColumnReference(GarlaLio.Interface.Constants.WpDocumentDbColumns.APP_TEMPLATE));
-                    // APPFORMCSID is filled from the APPCODETEMPLATE column, so the source and
-                    // target column names differ here.
-                    columns.Add(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPFORMCSID, new ColumnReference(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPCODETEMPLATE));
-                    columns.Add(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPSYSTEMID, new ColumnReference(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPSYSTEMID));
-
-                    ColumnValues insert = new ColumnValues(columns);
-                    ColumnValues update = new ColumnValues();
-                    // On update only APPSYSTEMID is overwritten, with APPSYSTEMID_FORMAT applied
-                    // to the Grundsatzfragen preset guid; the other mapped columns stay as they
-                    // are in the target.
-                    update.Add(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPSYSTEMID, new DirectValue<string>(string.Format(GarlaLio.Interface.Constants.WpDocumentDbColumns.APPSYSTEMID_FORMAT, GarlaLio.Interface.Constants.WpPresetGuid.WpDocument.Grundsatzfragen)));
-
+                    // Unlike the logo transfer, the record keeps the preset guid of the source row,
+                    // with the source's settings, year-end, parent and position. A target that has
+                    // the record already keeps it (the update wrote only a system id column, which
+                    // this table does not hold).
                     // Speichere Grundsatzfragen Allg
-                    InsertUpdateDataQuery(query, GarlaLio.Interface.Constants.Tables.WP_DOCUMENT, insert, new UpdatedDatabaseValueExtractor(transfer.WpSoftDbSource, "Grundsatzfragen Allg"), update);
+                    using (GarlaLio.Models.WpSoftDatabase target = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+                        if (source != null && !target.WpDocuments.Any(d => d.Id == source.Id))
+                            target.Insert(new WpDocument(source, false) { JahresabschlussId = source.JahresabschlussId, ParentWpDocumentId = source.ParentWpDocumentId, Position = source.Position });
 
                     // Runs with the same query after the insert/update and with an empty key list.
                     AddColumnsForKeys(transfer, query, Array.Empty<string>());
@@ -211,7 +186,7 @@ namespace GarlaLio.DataTransfer
 
                 // The end status is reported only after the query is disposed; if the transfer
                 // throws, no end status is sent.
-                UpdateTransferStatus(new TransferStatusInfo(null, GarlaLio.Interface.Constants.WpText.END_TRANSFER_GRUNDSATZFRAGEN_ALLG, TransferStatus.CommonImportTransfersFinished5));
+                RaiseTransferStatusChanged(new TransferStatusEventArgs(null, "Grundsatzfragen Allg: ...Transfer OK", TransferStatus.Success, null));
             }
         }
         #endregion
@@ -240,6 +215,8 @@ namespace GarlaLio.DataTransfer
                         if (japEntity != null)
                         {
                             japEntity.PreviousJahresabschlussId = previousJahresabschlussId;
+                            // A loaded year-end is untracked; it is saved as an update.
+                            japEntity.EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.Modified;
                             wpSoftDbLocal.Attach(japEntity);
                         }
 

@@ -64,10 +64,10 @@ namespace GarlaLio.DataTransfer
             this.TargetJAP = targetJAP;
             this.WpDocs = allWpDocs;
             this.Mode = mode;
-            // HasHideAccounts is true only when the source system property "PrognoseErfolgt" is
-            // exactly "1"; a missing property falls back to "0" and so yields false. It is read
+            // HasHideAccounts is true only when the global setting "PrognoseErfolgt" is
+            // exactly "1"; a missing setting falls back to "0" and so yields false. It is read
             // once here, so later changes to the property are not seen.
-            this.HasHideAccounts = string.Equals("1", sourceDbType.GetSystemProperty("PrognoseErfolgt", "0"));
+            this.HasHideAccounts = string.Equals("1", GarlaLio.WpSettings.WpSettingsManager.Instance.GetGlobalSetting("PrognoseErfolgt", "0").Value);
             // Only compact-licence engagements of type CA get the firm reference filled in; all
             // other targets keep IdKanzlei as passed, even when it is empty.
             if (this.TargetJAP.LizenzName == Jahresabschluss.JAP_LIZENZNAME_ZWP_COMPACT && this.TargetJAP.JahresabschlussTyp == JahresabschlussTypen.CA)
@@ -110,6 +110,11 @@ namespace GarlaLio.DataTransfer
             int vgl = this.SourceDbType.CompareTo(compareWith);
             return vgl >= 0;
         }
+
+        /// <summary>
+        /// Gibt an, ob die Quelldatenbank die Datenbank der angegebenen Art ist (ihr Name ist der Name der Art).
+        /// </summary>
+        public bool IsDbInUse(GarlaLio.GarlaLioDbType dbType) => string.Equals(this.SourceDbName, dbType.ToString());
 
         /// <summary>
         /// Typ der Quelldatenbank.

@@ -24,9 +24,41 @@ namespace GarlaLio.Documents
             this.SetNotSvPruefungBeachtenVisibility(Visibility.Visible);
         }
 
+        // The page's XAML holds no element for the "not an expert's audit" note: there is nothing
+        // to show or hide.
+        private void SetNotSvPruefungBeachtenVisibility(Visibility visibility)
+        {
+        }
+
+        // The answer of the group for the auditor's experts (SV Abschlussprüfer).
+        private bool IsSvAbschlussPruefung()
+        {
+            return AuditorYesRadio.IsChecked;
+        }
+
+        // The group for the auditor's experts is folded.
+        private bool IsSvAbschlussprüfungEingeklappt()
+        {
+            return !AuditorGroupBox.IsUnfolded;
+        }
+
+        // The answer a default document holds on this statement: whether its document is
+        // job-relevant (null when the statement has no such document). SavePage writes it through
+        // Jahresabschluss.SetJobRelevant.
+        private static bool? IsNutzungTaetigkeit(WpSoftDatabase db, Guid defaultDocumentGuid)
+        {
+            return db.WpDocuments.FirstOrDefault(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
+                && d.WpDefaultDocumentId == Jahresabschluss.GetKonzernIdOrDefault(defaultDocumentGuid))?.IsJobRelevant;
+        }
+
+        // The program keeps no PDF overview of the pages: there is nothing to rebuild.
+        private void PdfUebersicht()
+        {
+        }
+
         public override void InitPage()
         {
-            // Handlers are attached before LoadData, so radio values set while loading already
+            // Handlers are attached before LoadPage, so radio values set while loading already
             // trigger RefreshView.
             base.InitPage();
             //Alle Beauftragung RadioButtons mit Event ausstatten
@@ -34,22 +66,22 @@ namespace GarlaLio.Documents
                 .ForEach(rb => rb.ValueChanged += BeauftragungRCB_ValueChanged);
 
             //Felder laden
-            LoadData();
+            LoadPage();
 
-            var settings1 = singleton.SettingsManager;
+            var settings1 = WpSettingsManager.Instance;
 
             //Layout der Informationen anpassen
             AnpassungLayoutInformation(settings1);
 
             RefreshResult();
 
-            // This runs after LoadData and the document-driven layout, so a stored internal audit
+            // This runs after LoadPage and the document-driven layout, so a stored internal audit
             // setting overrides both. The value is written as bool.ToString() on save. Any value
             // other than "True", including a differently cased one, selects No.
-            if (settings1.HasSetting(StringPool.ReadPackedString(168599), DomainType.AnnualReport))
+            if (settings1.ExistsJapSetting(StringPool.ReadPackedString(168599)))
             {
                 var interneRevision = settings1
-                    .GetSetting(StringPool.ReadPackedString(168599), DomainType.AnnualReport).Value;
+                    .GetJapSetting(StringPool.ReadPackedString(168599)).Value;
 
                 if (interneRevision == true.ToString())
                 {
@@ -66,29 +98,29 @@ namespace GarlaLio.Documents
 
         private void AnpassungLayoutInformation(WpSettingsManager manager)
         {
-            using (var dbContext = new WpSoftDatabase())
+            using (var dbContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // While this setting exists, the four answers follow the stored default documents
                 // and cannot be edited. SavePage skips writing them under the same setting, so
                 // both paths must test the same key.
-                if (manager.HasSetting(StringPool.ReadPackedString(230722), DomainType.AnnualReport))
+                if (manager.ExistsJapSetting(StringPool.ReadPackedString(230722)))
                 {
                     var docSvAbschlusspruefer =
-                        dbContext.GetDefaultDocument(WpDefaultDocumentGuid
+                        IsNutzungTaetigkeit(dbContext, WpDefaultDocumentGuid
                             .NutzungTaetigkeitSvAbschlusspruefer);
-                    BeauftragungGB_ValueChanged(AuditorGroupBox, docSvAbschlusspruefer.IsNutzungTaetigkeit(),
+                    BeauftragungGB_ValueChanged(AuditorGroupBox, docSvAbschlusspruefer,
                         BorderGoA_PreviewMouseDown);
                     var docSvManagement =
-                        dbContext.GetDefaultDocument(WpDefaultDocumentGuid.NutzungTaetigkeitSvManagement);
-                    BeauftragungGB_ValueChanged(ManagementGroupBox, docSvManagement.IsNutzungTaetigkeit(),
+                        IsNutzungTaetigkeit(dbContext, WpDefaultDocumentGuid.NutzungTaetigkeitSvManagement);
+                    BeauftragungGB_ValueChanged(ManagementGroupBox, docSvManagement,
                         BorderGoA_PreviewMouseDown);
-                    var docDienstleister = dbContext.GetDefaultDocument(WpDefaultDocumentGuid
+                    var docDienstleister = IsNutzungTaetigkeit(dbContext, WpDefaultDocumentGuid
                         .NutzungTaetigkeitDienstleister);
-                    BeauftragungGB_ValueChanged(ServiceProviderGroupBox, docDienstleister.IsNutzungTaetigkeit(),
+                    BeauftragungGB_ValueChanged(ServiceProviderGroupBox, docDienstleister,
                         BorderGoA_PreviewMouseDown);
                     var docInterneRevision =
-                        dbContext.GetDefaultDocument(WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision);
-                    BeauftragungGB_ValueChanged(InternalAuditGroupBox, docInterneRevision.IsNutzungTaetigkeit(),
+                        IsNutzungTaetigkeit(dbContext, WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision);
+                    BeauftragungGB_ValueChanged(InternalAuditGroupBox, docInterneRevision,
                         BorderGoA_PreviewMouseDown);
                 }
             }
@@ -98,7 +130,7 @@ namespace GarlaLio.Documents
         {
             RefreshView();
 
-            RefreshResultData(this);
+            base.RefreshResult();
         }
 
         public override bool CheckCanBeFinished()
@@ -129,7 +161,7 @@ namespace GarlaLio.Documents
 
             // Page errors were collected into DocumentSignature above. The final decision is made
             // by ValidateSignedPage.
-            return this.ValidateSignedPage(DocumentSignature, true);
+            return !DocumentSignature.HasOpenTasks;
         }
 
         private void ResetResultVisibility()
@@ -150,12 +182,12 @@ namespace GarlaLio.Documents
             // group for the summary, and each refresh starts from the same baseline.
             ResetResultVisibility();
 
-            var showReview = singleton.Projekt.IsFolgepruefung == false;
+            var showReview = WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId == null;
             ReviewRichTextBox.Visibility = showReview ? Visibility.Visible : Visibility.Collapsed;
 
             // On a first audit the review option is forced on and disabled. On a follow-up audit
             // it is re-enabled but keeps whatever value it had.
-            if (singleton.Projekt.IsFolgepruefung == false)
+            if (WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId == null)
             {
                 ReviewCheckBox.IsChecked = true;
                 ReviewCheckBox.IsEnabled = false;
@@ -178,64 +210,20 @@ namespace GarlaLio.Documents
             DocumentSignature.IsEnabled = IsSvAbschlussPruefung();
         }
 
-        /// <summary>
-        /// Builds the result text from whichever result part is visible. From the summary, only the
-        /// first visible group box is used. From the result group, all rich text is concatenated,
-        /// followed by the checked radio's content on a new line. For example, "Text" plus checked
-        /// "Yes" gives "Text\r\nYes". With nothing visible the result is an empty string.
-        /// </summary>
-        protected string ExtractErgebnisSection()
-        {
-            var ergebnisText = "";
-
-            if (ResultSummary.Visibility == Visibility.Visible)
-            {
-                var groupBox = UIHelper.FindLogicalChildren<SynGroupBox>(ResultSummary)
-                    .FirstOrDefault(x => x.Visibility == Visibility.Visible);
-                if (groupBox != null)
-                {
-                    foreach (var richTextBox in UIHelper.FindLogicalChildren<RichTextBox>(groupBox))
-                    {
-                        ergebnisText += richTextBox.ToText();
-                    }
-                }
-            }
-
-            if (ResultBorderGroup.Visibility == Visibility.Visible)
-            {
-                var documentErgebnies = UIHelper.FindLogicalChildren<RichTextBox>(ResultBorderGroup);
-                foreach (var richTextBox in documentErgebnies)
-                {
-                    ergebnisText += richTextBox.ToText();
-                }
-
-                var border = UIHelper.FindLogicalChildren<Border>(ResultBorderGroup).FirstOrDefault();
-                if (border != null)
-                {
-                    var rcb = UIHelper.FindLogicalChildren<SynRadioCheckBox>(border)
-                        .FirstOrDefault(x => x.IsChecked);
-                    if (rcb != null)
-                        ergebnisText += (Environment.NewLine + Convert.ToString(rcb.Content)).TrimEnd();
-                }
-            }
-
-            return ergebnisText;
-        }
-
         public override void SavePage()
         {
-            SavePageData();
+            base.SavePage();
 
-            using (var wpDb = new WpSoftDatabase())
+            using (var wpDb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                var settings = singleton.SettingsManager;
-                if (!settings.HasSetting(StringPool.ReadPackedString(230722), DomainType.AnnualReport))
+                var settings = WpSettingsManager.Instance;
+                if (!settings.ExistsJapSetting(StringPool.ReadPackedString(230722)))
                 {
-                    wpDb.SetAndSaveNutzungsTaetigkeiten(WpDefaultDocumentGuid.NutzungTaetigkeitSvAbschlusspruefer,
+                    Jahresabschluss.SetJobRelevant(wpDb, WpDefaultDocumentGuid.NutzungTaetigkeitSvAbschlusspruefer,
                         AuditorYesRadio.IsChecked, false);
-                    wpDb.SetAndSaveNutzungsTaetigkeiten(WpDefaultDocumentGuid.NutzungTaetigkeitSvManagement,
+                    Jahresabschluss.SetJobRelevant(wpDb, WpDefaultDocumentGuid.NutzungTaetigkeitSvManagement,
                         ManagementYesRadio.IsChecked, false);
-                    wpDb.SetAndSaveNutzungsTaetigkeiten(WpDefaultDocumentGuid.NutzungTaetigkeitDienstleister,
+                    Jahresabschluss.SetJobRelevant(wpDb, WpDefaultDocumentGuid.NutzungTaetigkeitDienstleister,
                         ServiceProviderYesRadio.IsChecked, false);
 
                     // A saved answer needs the control enabled and one of the two radios checked.
@@ -244,18 +232,17 @@ namespace GarlaLio.Documents
                     if (InternalAuditYesRadio.IsEnabled &&
                         (InternalAuditYesRadio.IsChecked || InternalAuditNoRadio.IsChecked))
                     {
-                        wpDb.SetAndSaveNutzungsTaetigkeiten(WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision,
+                        Jahresabschluss.SetJobRelevant(wpDb, WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision,
                             InternalAuditYesRadio.IsChecked, false);
-                        var setting = settings.GetSetting(StringPool.ReadPackedString(168599),
-                            DomainType.AnnualReport);
+                        var setting = settings.GetJapSetting(StringPool.ReadPackedString(168599));
                         setting.Value = InternalAuditYesRadio.IsChecked.ToString();
                     }
                     else if (InternalAuditYesRadio.IsEnabled)
                     {
-                        wpDb.SetAndSaveNutzungsTaetigkeiten(WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision,
+                        Jahresabschluss.SetJobRelevant(wpDb, WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision,
                             false, false);
-                        settings.DeleteSetting(DomainType.AnnualReport, StringPool.ReadPackedString(168599),
-                            singleton.Projekt.ID);
+                        settings.RemoveSetting(DomainType.Jahresabschluss, StringPool.ReadPackedString(168599),
+                            WpSingleton.Instance.CurrentJahresabschluss.Id);
                     }
 
                     // All four document changes are committed together in one SaveChanges call.
@@ -265,7 +252,7 @@ namespace GarlaLio.Documents
 
             // The overview is rebuilt only after the page and the document answers have been
             // saved.
-            singleton.CommandService.PdfUebersicht();
+            PdfUebersicht();
         }
 
         private void ResultReson_KeyUp(object sender, KeyEventArgs e)

@@ -23,6 +23,31 @@ namespace GarlaLio.Documents
         /// </summary>
         private bool? verbindlichkeitenLulRelevant;
 
+        // A list nothing in the program fills: it keeps its default, and the checks that read
+        // it take their "no list" branch.
+        private List<object> jsonObjectList;
+
+        private List<object> GetJsonObjectList()
+        {
+            return this.jsonObjectList;
+        }
+
+        // The program holds no object behind this list: the step has nothing to check.
+        private void CheckJsonObject()
+        {
+        }
+
+        // A default document counts as active when the current statement's document made from
+        // it is job-relevant (the flag the job planning sets).
+        private bool IsDefaultDocumentActive(Guid defaultDocumentGuid)
+        {
+            using (var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+            {
+                return db.WpDocuments.Any(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
+                    && d.WpDefaultDocumentId == defaultDocumentGuid && d.IsJobRelevant);
+            }
+        }
+
         public BestaetigungenDritterPage()
         {
             InitializeComponent();
@@ -464,7 +489,7 @@ namespace GarlaLio.Documents
                     if (Holders.SingletonHolder0432.AreStringsEqual(Holders.SingletonHolder0402.Invoke(currentRadioChkBox),
                             Holders.StringPool.ReadPackedString(237933)))
                     {
-                        Holders.SingletonHolder136.Invoke(currentRadioChkBox, Holders.StringPool.ReadPackedString(93881));
+                        currentRadioChkBox.Text = Holders.StringPool.ReadPackedString(93881);
                     }
                 }
             }

@@ -45,7 +45,7 @@ namespace GarlaLio.Documents
         {   
             InitializeComponent();
 
-            UIHelper.EnableAllControls(this, UIHelper.DevFunktionEnabled(GarlaLio.Models.Constants.DlgModulName.Pruefungsbericht, (int)GarlaLio.Models.Constants.DlgPruefungsberichtCategory.Functionname.Aktuell));
+            this.IsEnabled = Common.DEBUG_MODE;
             
         }
 
@@ -59,8 +59,8 @@ namespace GarlaLio.Documents
 
             if (string.Equals(this.gesellschafterstellung, string.Empty) || string.Equals(this.preuform, string.Empty))
             {
-                MessageBoxHelper.ShowMessage( "Achtung", "Bitte in den Stammdatenfenster den Prüfungsorganismus sowie die Prüferart angeben." + Environment.NewLine +
-                                                        "Bitte abschließend das Stammdatenfenster mit OK verlassen.", MessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Warning);
+                SynMessageBox.Show("Bitte in den Stammdatenfenster den Prüfungsorganismus sowie die Prüferart angeben." + Environment.NewLine +
+                                                        "Bitte abschließend das Stammdatenfenster mit OK verlassen.", "Achtung", SynMessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Warning);
                 return false;
             }
 
@@ -102,7 +102,7 @@ namespace GarlaLio.Documents
                         }
                         if (visibility == Visibility.Visible)
                         {
-                            string finishTag = cntrl.FinishTag;
+                            string finishTag = cntrl.GetFinishTag();
                             if (!String.IsNullOrEmpty(finishTag))
                             {
                                 visibility = this.GetVisibilityForControlFinish(cntrl, finishTag);
@@ -126,7 +126,7 @@ namespace GarlaLio.Documents
                 }
             }
 
-            this.Deactivate();
+            this.RaiseResultChangedEvent();
 
             //Insepcts
             IEnumerable<TextBlock> insepcts = UIHelper.FindLogicalChildren<TextBlock>(this).Where(tb => !String.IsNullOrEmpty(tb.Tag as string));
@@ -197,9 +197,9 @@ namespace GarlaLio.Documents
             {
                 if (this.currentWpDocuments == null)
                 {
-                    using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DatabaseSettings.ConnectionString))
+                    using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                     {
-                        db.Open();
+                        db.OpenDbConnection();
                         this.currentWpDocuments = db.WpDocuments
                             .LoadWith(d => d.WpDefaultDocument)
                             .Where(d => d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)
@@ -221,7 +221,7 @@ namespace GarlaLio.Documents
             bool isActive = false;
             if (document != null)
             {
-                List<WpDocument> childDocuments = this.CurrentWpDocuments.Where(d => d.ParentDocumentId == document.Id).ToList();
+                List<WpDocument> childDocuments = this.CurrentWpDocuments.Where(d => d.ParentWpDocumentId == document.Id).ToList();
                 if (childDocuments.Any(d => d.WpDefaultDocument.IsActive))
                 {
                     if (childDocuments.Any(d => this.IsDocumentActive(d)))
@@ -231,7 +231,7 @@ namespace GarlaLio.Documents
                 }
                 else if (document.IsVisible)
                 {
-                    if (document.IsIncluded)
+                    if (document.IsJobRelevant)
                     {
                         if (document.WpDefaultDocument.IsActive)
                         {
@@ -329,9 +329,9 @@ namespace GarlaLio.Documents
         public override bool CheckCanBeFinished()
         {
             this.SignatureControl.ClearOpenTasks();
-            if (!this.IsDocumentEditable())
+            if (!Holders.NotificationPump.IsDocumentEditable(this))
             {
-                this.SignatureControl.AddOpenTask(WpDocumentSignature.GetMissingSignatureText());
+                this.SignatureControl.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
             }
 
             if (this.ResultGroupBox.Visibility == Visibility.Visible)
@@ -345,7 +345,7 @@ namespace GarlaLio.Documents
             // same condition that makes the comment box visible.
             if (this.ResultSecondRadio.IsChecked == true || this.ResultThirdRadio.IsChecked == true)
             {
-                if (this.ResultCommentBox.IsEmpty)
+                if (this.ResultCommentBox.IsEmpty())
                 {
                     this.SignatureControl.AddOpenTask("Bitte geben Sie das Datum des Feststellungsbeschlusses an.");
                 }
@@ -356,17 +356,17 @@ namespace GarlaLio.Documents
             }
             if (this.FolgeNoRadio.IsChecked == true)
             {
-                if (this.FolgeCommentBox.IsEmpty)
+                if (this.FolgeCommentBox.IsEmpty())
                 {
                     this.SignatureControl.AddOpenTask("Bitte geben Sie an, ob der Abschluss nach den Verlautbarungen des IDW geprüft worden ist.");
                 }
             }
-            return this.ValidateSignedPage(this.SignatureControl, true);
+            return !this.SignatureControl.HasOpenTasks;
         }
 
         private void Folge_ValueChanged(object sender, RoutedEventArgs e)
         {
-            this.SignatureControl.SetSignatureValue(this.GetPageValue());
+            this.SignatureControl.CanBeFinished = this.CheckCanBeFinished();
         }
 
         private void PruefungAnhangRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -376,7 +376,7 @@ namespace GarlaLio.Documents
 
         private void PruefungAnhangDependency_ValueChanged(object sender, RoutedEventArgs e)
         {
-            this.Activate();
+            this.RaiseResultChangedEvent();
             this.SetResultControls();
         }
 
@@ -409,9 +409,9 @@ namespace GarlaLio.Documents
             string preuform = string.Empty;
             string prueferform2 = string.Empty;
 
-            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DatabaseSettings.ConnectionString))
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                db.Refresh(WpSingleton.Instance.CurrentJahresabschluss);
+                WpSingleton.Instance.CurrentJahresabschluss = db.Jahresabschlusses.Find(WpSingleton.Instance.CurrentJahresabschluss.Id);
 
                 preuform = WpSingleton.Instance.CurrentJahresabschluss.Prueferform;
                 prueferform2 = WpSingleton.Instance.CurrentJahresabschluss.PruefOrg;
@@ -434,16 +434,16 @@ namespace GarlaLio.Documents
         private string findRechtsform()
         {
             string gesellstellung = string.Empty;
-            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DatabaseSettings.ConnectionString))
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                db.Refresh(WpSingleton.Instance.CurrentMandant);
+                WpSingleton.Instance.CurrentMandant = db.Mandants.Find(WpSingleton.Instance.CurrentMandant.Id);
                 Mandant currentMandant = WpSingleton.Instance.CurrentMandant;
 
-                if (currentMandant.RechtsformAg == true || currentMandant.RechtsformKgaA == true)
+                if (currentMandant.RechtsformAg == true || currentMandant.RechtsformKmoAg == true)
                 {
                     gesellstellung = ag;
                 }
-                else if (currentMandant.RechtsformGmbh == true)
+                else if (currentMandant.RechtsformGmbH == true)
                 {
                     gesellstellung = gmbh;
                 }
@@ -451,12 +451,12 @@ namespace GarlaLio.Documents
                 {
                     gesellstellung = gmbhcokg;
                 }
-                else if (currentMandant.RechtsformSonstiges == true)
+                else if (currentMandant.RechtsformSonstige == true)
                 {
                     gesellstellung = sonstiges;
-                    if (!string.Equals(currentMandant.RechtsformSonstigesText, string.Empty))
+                    if (!string.Equals(currentMandant.RechtsformSonstigeName, string.Empty))
                     {
-                        this.sonstigeRechtsform = currentMandant.RechtsformSonstigesText;
+                        this.sonstigeRechtsform = currentMandant.RechtsformSonstigeName;
                     }
                 }
             }
@@ -521,6 +521,14 @@ namespace GarlaLio.Documents
             }
         }
 
+        // The page's two result-control steps (the result box in place of the dummy result, the comment boxes
+        // for the chosen result); RefreshResult and the option handlers end with them.
+        private void SetResultControls()
+        {
+            this.ShowResultGroupBox();
+            this.UpdateResultCommentVisibility();
+        }
+
         private void ShowResultGroupBox()
         {
             this.ResultGroupBox.Visibility = Visibility.Visible;
@@ -550,7 +558,7 @@ namespace GarlaLio.Documents
 
         private void ResultFeststellungen_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            this.GetPageValue();
+            this.CheckCanBeFinished();
         }
 
         private void AttachRcbValueChanged(SynRadioCheckBox checkBox)

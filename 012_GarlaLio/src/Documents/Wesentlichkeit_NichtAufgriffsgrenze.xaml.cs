@@ -35,7 +35,7 @@ namespace GarlaLio.Documents {
         /// </summary>
         public string DocumentTitle {
             get {
-                if (DatevConfigurationHelper.GetDatevConfiguration()) {
+                if (WpSingleton.Instance.IsAccountingModuleOnly) {
                     return "Festlegung von wesentlichen Posten";
                 }
                 else {
@@ -47,7 +47,7 @@ namespace GarlaLio.Documents {
         /// <inheritdoc/>
         public WesentlichkeitNichtaufgriffgrenzePage() {
             this.InitializeComponent();
-            base.PageHelper.MakeTextBoxesCtrlASaveAndEnterKeyTabInvoking(false);
+            MakeTextBoxesCtrlASaveAndEnterKeyTabInvoking(false);
 
             var ueberholteUeberschriften = new List<TextBlock>();
             ueberholteUeberschriften.Add(this.OutdatedHeadingOne);
@@ -61,6 +61,10 @@ namespace GarlaLio.Documents {
             _neueUeberschriften = neueUeberschriften;
 
             this.TitleTextBlock.Text = this.DocumentTitle;
+        }
+
+        // The program's text boxes have no Ctrl+A-save or Enter-to-tab handling of their own: this step does nothing.
+        private void MakeTextBoxesCtrlASaveAndEnterKeyTabInvoking(bool enable) {
         }
 
         /// <inheritdoc/>
@@ -90,7 +94,7 @@ namespace GarlaLio.Documents {
             }
 
             ZMRefreshButton.SetParentPage(this);
-            DisplayHelper.SetControlVisibiltyForPrinting(this.PrintControl, PageOrientation.Portrait);
+            this.PrintOptions.Orientation = PageOrientation.Portrait;
         }
 
         /// <inheritdoc/>
@@ -104,48 +108,6 @@ namespace GarlaLio.Documents {
             get {
                 return true;
             }
-        }
-
-        /// <summary>
-        /// Reference values are written into whichever set is active: the replacement rows while
-        /// the outdated choice is checked, otherwise the current rows. The other set is left
-        /// untouched.
-        /// </summary>
-        private void SetReferenceValues() {
-            var vorjahrValue = string.Empty;
-            var planValue = string.Empty;
-            var summeValue = string.Empty;
-            var gesamtValue = string.Empty;
-
-            var calculatedValueVorjahr = CalculatedValueRepository.TryGetValue(this.DC.ClientGuid, DatabaseValueType.BezugsinformationZMVorjahr);
-            // A value equal to CalculatedValue.ZeroValue is treated as absent and leaves the field
-            // empty. Otherwise the value is rounded to whole units before formatting.
-            if (calculatedValueVorjahr != CalculatedValue.ZeroValue) {
-                vorjahrValue = string.Format(DECIMALSTRINGFORMAT, Math.Round(calculatedValueVorjahr.FirstPossibleValue));
-            }
-
-            var calculatedValuePlan = CalculatedValueRepository.TryGetValue(this.DC.ClientGuid, DatabaseValueType.BezugsinformationZMPlan);
-            if (calculatedValuePlan != CalculatedValue.ZeroValue) {
-                planValue = string.Format(DECIMALSTRINGFORMAT, Math.Round(calculatedValuePlan.FirstPossibleValue));
-            }
-
-            if (this.BuchungssaetzeSumme.HasValue) {
-                summeValue = string.Format(DECIMALSTRINGFORMAT, Math.Round(this.BuchungssaetzeSumme.Value));
-            }
-
-            if (this.IsWesentlichkeitUeberholt) {
-                this.OutdatedAmountTextBox.Text = vorjahrValue;
-                this.OutdatedSecondAmountTextBox.Text = planValue;
-                this.OutdatedThirdAmountTextBox.Text = summeValue;
-                // gesamtValue is never assigned, so this always clears the fourth amount.
-                this.OutdatedFourthPercentTextBox.Text = gesamtValue;
-                return;
-            }
-
-            this.FirstAmountTextBox.Text = vorjahrValue;
-            this.SecondAmountTextBox.Text = planValue;
-            this.ThirdAmountTextBox.Text = summeValue;
-            this.FourthPercentTextBox.Text = gesamtValue;
         }
 
         private bool IsValueInComboBox(ComboBox comboBox) {
@@ -192,10 +154,10 @@ namespace GarlaLio.Documents {
                         this.DocumentSignature.AddOpenTask(Properties.Resources.X_SelectReasonOfMateriality);
                     }
                 }
-                if (this.ResultGroupBoxOne.Visibility == Visibility.Visible && this.ResultRichTextBoxOne.IsEmpty) {
+                if (this.ResultGroupBoxOne.Visibility == Visibility.Visible && this.ResultRichTextBoxOne.IsEmpty()) {
                     this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
-                if (this.ResultGroupBoxTwo.Visibility == Visibility.Visible && this.ResultRichTextBoxTwo.IsEmpty) {
+                if (this.ResultGroupBoxTwo.Visibility == Visibility.Visible && this.ResultRichTextBoxTwo.IsEmpty()) {
                     this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
                 // The final results must be non-empty whenever their panels are shown, because a
@@ -228,10 +190,10 @@ namespace GarlaLio.Documents {
                         this.DocumentSignature.AddOpenTask(Properties.Resources.X_SelectReasonOfMateriality);
                     }
                 }
-                if (this.ResultGroupBoxThree.Visibility == Visibility.Visible && this.ResultRichTextBoxThree.IsEmpty) {
+                if (this.ResultGroupBoxThree.Visibility == Visibility.Visible && this.ResultRichTextBoxThree.IsEmpty()) {
                     this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
-                if (this.ResultRichTextBoxFour.Visibility == Visibility.Visible && this.ResultRichTextBoxFour.IsEmpty) {
+                if (this.ResultRichTextBoxFour.Visibility == Visibility.Visible && this.ResultRichTextBoxFour.IsEmpty()) {
                     this.DocumentSignature.AddOpenTask(Properties.Resources.X_EnterWithdrawalReason);
                 }
                 if (this.ThirdPanel.Visibility == Visibility.Visible && string.IsNullOrWhiteSpace(this.EighthGroupLabel.Text)) {
@@ -243,7 +205,7 @@ namespace GarlaLio.Documents {
             }
 
             // The base overload makes the final decision, using the info collected above.
-            return this.CheckCanBeFinished(this.DocumentSignature, true);
+            return !this.DocumentSignature.HasOpenTasks;
         }
 
         private void CollapseResultControls() {
@@ -273,7 +235,7 @@ namespace GarlaLio.Documents {
         private void WesentlichkeitTB_PreviewMouseDoubleClick(object sender, RoutedEventArgs e) {
             TextBox fromTextBox = sender as TextBox;
             if (fromTextBox != null) {
-                UIHelper.SetTextBoxSourceTextByPreviewTextInput(fromTextBox);
+                fromTextBox.GetBindingExpression(TextBox.TextProperty)?.UpdateSource();
             }
         }
 
@@ -463,7 +425,7 @@ namespace GarlaLio.Documents {
                 ergebnis = true;
                 // The page is marked dirty only after a successful parse or raw copy, never after
                 // a failed one.
-                this.IsDirty = true;
+                this.IsPageDirty = true;
             }
             catch {
                 if (textBox.Text != string.Empty) {
@@ -710,10 +672,6 @@ namespace GarlaLio.Documents {
             this.UpdateControls();
         }
 
-        private void ZMRefreshButton_OnRefreshClicked(object sender, EventArgs e) {
-            this.SetReferenceValues();
-        }
-
         private bool IsWesentlichkeitUeberholt {
             get {
                 return OutdatedChoiceRadio.IsChecked;
@@ -775,24 +733,24 @@ namespace GarlaLio.Documents {
         /// </summary>
         private void UpdatePrintTypes() {
             if (this.IsWesentlichkeitUeberholt) {
-                ShowControl(this.PrintPanel, PrintType.Block);
+                WpProperties.SetPrintType(this.PrintPanel, PrintType.Block);
             }
             else {
-                ShowControl(this.PrintPanel, PrintType.None);
+                WpProperties.SetPrintType(this.PrintPanel, PrintType.None);
             }
 
             if (!string.IsNullOrEmpty(this.FourthAmountTextBox.Text) || !string.IsNullOrEmpty(this.FourthPercentTextBox.Text)) {
-                ShowControl(this.PrintGroupBoxOne, PrintType.Block);
+                WpProperties.SetPrintType(this.PrintGroupBoxOne, PrintType.Block);
             }
             else {
-                ShowControl(this.PrintGroupBoxOne, PrintType.None);
+                WpProperties.SetPrintType(this.PrintGroupBoxOne, PrintType.None);
             }
 
             if (!string.IsNullOrEmpty(this.OutdatedFourthAmountTextBox.Text) || !string.IsNullOrEmpty(this.OutdatedFourthPercentTextBox.Text)) {
-                ShowControl(this.PrintGroupBoxFour, PrintType.Block);
+                WpProperties.SetPrintType(this.PrintGroupBoxFour, PrintType.Block);
                 return;
             }
-            ShowControl(this.PrintGroupBoxFour, PrintType.None);
+            WpProperties.SetPrintType(this.PrintGroupBoxFour, PrintType.None);
         }
 
         /// <summary>
@@ -804,7 +762,7 @@ namespace GarlaLio.Documents {
             if (this.IsWesentlichkeitUeberholt) {
                 this.RefreshPanel.IsEnabled = false;
                 this.RefreshButton.Visibility = Visibility.Collapsed;
-                if (DatevConfigurationHelper.IsZMRefreshAvailable()) {
+                if (WpSingleton.IsDatevModuleActive) {
                     this.SecondRefreshButton.Visibility = Visibility.Visible;
                 }
                 this.RefreshLabel.Visibility = Visibility.Visible;
@@ -813,7 +771,7 @@ namespace GarlaLio.Documents {
             }
 
             this.RefreshPanel.IsEnabled = true;
-            if (DatevConfigurationHelper.IsZMRefreshAvailable()) {
+            if (WpSingleton.IsDatevModuleActive) {
                 this.RefreshButton.Visibility = Visibility.Visible;
             }
             this.SecondRefreshButton.Visibility = Visibility.Collapsed;

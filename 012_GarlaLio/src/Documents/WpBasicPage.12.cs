@@ -113,7 +113,7 @@ namespace GarlaLio.Documents.GesamtU
 	/// Base of the overall-assessment pages (GesamtU); pages show or hide their parts in
 	/// UpdateVisibility.
 	/// </summary>
-	public class WpGesamtUBasicPage : WpBasicPage
+	public partial class WpGesamtUBasicPage : WpBasicPage
 	{
 		protected virtual void UpdateVisibility()
 		{

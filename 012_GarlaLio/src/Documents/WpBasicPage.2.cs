@@ -136,6 +136,9 @@ namespace GarlaLio.Documents
 						if (wpFormalfeld.IsRedundant != value)
 						{
 							wpFormalfeld.IsRedundant = value;
+							// A row read from the database is not tracked, so Save writes it only
+							// when it is marked as changed.
+							wpFormalfeld.EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.Modified;
 
 							dataBase.Save(wpFormalfeld);
 						}

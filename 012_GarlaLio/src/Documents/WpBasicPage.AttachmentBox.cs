@@ -20,6 +20,8 @@ namespace GarlaLio.Documents
 
             if (attachmentBox != null)
             {
+                FillAttachmentBox(attachmentBox);
+
                 if (WpSingleton.Instance.IsMandantReadonly)
                 {
                     // In read-only mode the box is left with its existing visibility instead of
@@ -58,6 +60,7 @@ namespace GarlaLio.Documents
                 return;
             }
 
+            FillAttachmentBox(attachmentBox);
             SetAttachmentBoxAttachmentsReadOnly(attachmentBox, null, true);
             attachmentBox.ShowAddAttachmentButton = false;
 
@@ -75,6 +78,18 @@ namespace GarlaLio.Documents
             // moves and removals made while it is open reach them.
             bool? result = attachmentWindow.ShowDialog();
             attachmentBox.AttachmentListBox.SelectedItem = null;
+        }
+
+        /// <summary>
+        /// Lists the document's attachments in the box, in their stored order: the order
+        /// MoveAttachment's indexes refer to.
+        /// </summary>
+        private void FillAttachmentBox(SynAttachmentBox attachmentBox)
+        {
+            foreach (var attachment in WpDocument?.Attachments ?? Enumerable.Empty<Models.Entities.Attachment>())
+            {
+                attachmentBox.AttachmentList.Items.Add(attachment);
+            }
         }
 
         /// <summary>

@@ -59,12 +59,12 @@ namespace GarlaLio.Documents
 
             if (logger.IsDebugEnabled) logger.Debug(StringPool.ReadPackedString(293455));
             InitializeComponent();
-            this.PageCommands.Clear();
+            this.CommandBindings.Clear();
             // Printing and orientation are set after InitializeComponent so the base page's
             // settings object already exists.
-            this.IsPrintable = EmbeddedData.ReadInt32(67416) != 0;
+            this.PrintOptions.IsPrintEnabled = EmbeddedData.ReadInt32(67416) != 0;
             if (logger.IsDebugEnabled) logger.Debug(StringPool.ReadPackedString(293566));
-            this.PrintSettings.Orientation = (PageOrientation)EmbeddedData.ReadInt32(67420);
+            this.PrintOptions.Orientation = (PageOrientation)EmbeddedData.ReadInt32(67420);
         }
 
         protected override bool HasAttachmentBox => false;
@@ -110,6 +110,13 @@ namespace GarlaLio.Documents
             return false;
         }
 
+        // Empties the two panels the page fills.
+        private void ClearPage()
+        {
+            this.summaryPanel.Children.Clear();
+            this.mainPanel.Children.Clear();
+        }
+
         public override void InitPage()
         {
             if (logger.IsDebugEnabled) logger.Debug(StringPool.ReadPackedString(292482));
@@ -122,7 +129,7 @@ namespace GarlaLio.Documents
             // The connection lives only for this block. Confirmations and assessments are
             // materialised with ToList, so CreateDocumentRow can still read them while the tree is
             // rendered and after the database is disposed.
-            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.CurrentDatabase.ConnectionString))
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // Confirmations are limited to the current year-end closing. Assessments below are
                 // not filtered by closing, only by persistence id. They are matched per document
@@ -131,11 +138,11 @@ namespace GarlaLio.Documents
                 PruefungsvorgehenBestaetigungen = (from p in db.WpFormalfelders where p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id select p).ToList();
                 string persistenceKey = StringPool.ReadPackedString(228012);
                 Bewertungen = (from p in db.WpDocumentValues where p.PersistenceId != persistenceKey select p).ToList();
-                WpDocument.BuildWpDocumentsTree(_WpDocumentsTree, db, EmbeddedData.ReadInt32(66328) != 0);
-                List<WpDocument> alleRelevantenDocs = _WpDocumentsTree.GetRootDocuments();
+                _WpDocumentsTree.Load(db, EmbeddedData.ReadInt32(66328) != 0);
+                List<WpDocument> alleRelevantenDocs = _WpDocumentsTree.GetRoots();
                 // The bar is sized by root documents only. AdvanceProgressBar is also called for
                 // nested documents, so the step count and the calls need not match.
-                _ProgressInfoWindow.InitProgressBar(alleRelevantenDocs.Count(), EmbeddedData.ReadDouble(66332));
+                _ProgressInfoWindow.SetProgressValues(alleRelevantenDocs.Count(), EmbeddedData.ReadDouble(66332));
                 this.summaryPanel.Children.Clear();
                 this.mainPanel.Children.Clear();
                 // The column header is built once into summaryPanel before any rows. Rows built
@@ -167,12 +174,12 @@ namespace GarlaLio.Documents
                     closure.Document = doc;
                     // The children query is lazy and stays bound to this document through the
                     // closure. It is evaluated only when the recursive call enumerates it.
-                    IOrderedEnumerable<WpDocument> children = _WpDocumentsTree.Documents.Where(closure.IsChildDocument).OrderBy(d => d.SortIndex);
+                    IOrderedEnumerable<WpDocument> children = _WpDocumentsTree.Documents.Where(closure.IsChildDocument).OrderBy(d => d.Position);
                     SynGroupBox box;
-                    string title = WpDocument.Documentdescription(_WpDocumentsTree, doc);
+                    string title = _WpDocumentsTree.GetPreHeader(doc);
                     if (!string.IsNullOrEmpty(title))
                     {
-                        if (doc != null && doc.IsRelevant)
+                        if (doc != null && doc.IsJobRelevant)
                         {
                             string[] header = new string[EmbeddedData.ReadInt32(66348)];
                             header[EmbeddedData.ReadInt32(66352)] = title;
@@ -189,9 +196,9 @@ namespace GarlaLio.Documents
                         this.mainPanel.Children.Add(box);
                         if (doc != null)
                         {
-                            if (!string.IsNullOrEmpty(doc.Title))
+                            if (!string.IsNullOrEmpty(doc.UserdefinedNameOrDefault))
                             {
-                                _ProgressInfoWindow.AdvanceProgressBar(doc.Title + StringPool.ReadPackedString(292895), EmbeddedData.ReadInt32(66360) != 0);
+                                _ProgressInfoWindow.AddMessage(doc.UserdefinedNameOrDefault + StringPool.ReadPackedString(292895), EmbeddedData.ReadInt32(66360) != 0);
                             }
                         }
                     }
@@ -456,9 +463,9 @@ namespace GarlaLio.Documents
             SynGroupBox box = new SynGroupBox();
             Thickness margin = new Thickness(EmbeddedData.ReadDouble(66840), EmbeddedData.ReadDouble(66848), EmbeddedData.ReadDouble(66856), EmbeddedData.ReadDouble(66864));
             box.Margin = margin;
-            if (doc.Definition.IsInSummary)
+            if (doc.WpDefaultDocument.IsInSummary)
             {
-                List<WpDocument> children = _WpDocumentsTree.GetChildren(doc);
+                List<WpDocument> children = _WpDocumentsTree.GetTreeNodes(doc);
                 if (!children.Any())
                 {
                     UIElement row = CreateDocumentRow(doc);
@@ -472,10 +479,10 @@ namespace GarlaLio.Documents
                         return null;
                     }
                 }
-                else if (children.Any(d => d.IsRelevant))
+                else if (children.Any(d => d.IsJobRelevant))
                 {
                     string[] header = new string[EmbeddedData.ReadInt32(66872)];
-                    header[EmbeddedData.ReadInt32(66876)] = doc.Title;
+                    header[EmbeddedData.ReadInt32(66876)] = doc.UserdefinedNameOrDefault;
                     // A relevant parent becomes a title bar. This replaces the margin box created
                     // above, so that margin is dropped.
                     box = CreateColumnHeader(header);
@@ -517,7 +524,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private UIElement CreateDocumentRow(WpDocument doc)
         {
-            if (!doc.IsRelevant || !doc.Definition.HasRating || string.IsNullOrEmpty(doc.Title))
+            if (!doc.IsJobRelevant || !doc.WpDefaultDocument.HasRating || string.IsNullOrEmpty(doc.UserdefinedNameOrDefault))
             {
                 return null;
             }
@@ -527,7 +534,7 @@ namespace GarlaLio.Documents
             titleBorder.VerticalAlignment = (VerticalAlignment)EmbeddedData.ReadInt32(66924);
             border = titleBorder;
             TextBlock title = new TextBlock();
-            title.Text = doc.Title;
+            title.Text = doc.UserdefinedNameOrDefault;
             title.TextWrapping = (TextWrapping)EmbeddedData.ReadInt32(66928);
             title.Style = this.DescriptionStyle;
             title.VerticalAlignment = (VerticalAlignment)EmbeddedData.ReadInt32(66932);
@@ -540,14 +547,14 @@ namespace GarlaLio.Documents
             double? statistischeSicherheit = null;
             if (doc.IsBestaetigt(PruefungsvorgehenBestaetigungen))
             {
-                WpDocumentValue bewertung = Bewertungen.FirstOrDefault(b => b.DocumentId == doc.Id);
+                WpDocumentValue bewertung = Bewertungen.FirstOrDefault(b => b.WpDocumentId == doc.Id);
                 string[] values = null;
                 string[] cells = null;
                 // With no stored assessment, or one without data, the row shows only its title and
                 // no value cells.
-                if (bewertung != null && bewertung.Data != null)
+                if (bewertung != null && bewertung.ControlValueBlob != null)
                 {
-                    using (MemoryStream stream = new MemoryStream(bewertung.Data))
+                    using (MemoryStream stream = new MemoryStream(bewertung.ControlValueBlob))
                     {
                         // The binder restricts deserialisation to the two string types. The cast
                         // that follows assumes the payload's root is a string[]; any other root
@@ -585,7 +592,7 @@ namespace GarlaLio.Documents
                             worksize = doc.worksize;
                             if (worksize.HasValue)
                             {
-                                WpBasicPage page = doc.CreatePage();
+                                WpBasicPage page = GarlaLio.Helpers.Reflection.ActivatorHelper.CreateInstance<WpBasicPage>(doc.WpDefaultDocument.FullClassName);
                                 page.InitPage();
                                 statistischeSicherheit = page.StatistischeSicherheit;
                             }
@@ -656,6 +663,9 @@ namespace GarlaLio.Documents
         private sealed partial class DocumentClosure
         {
             public WpDocument Document;
+
+            // A document directly under this one.
+            public bool IsChildDocument(WpDocument document) => document.ParentWpDocumentId == Document.Id;
         }
 
         /// <summary>

@@ -29,13 +29,13 @@ namespace GarlaLio.Accounting.Documents
 
         private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-        private static readonly GenericAttachmentManager manager = GenericAttachmentManager.GetInstance();
         private static int position = 81;
 
         private readonly List<RowTag> rowTags;
         private readonly List<Guid> positionedDocumentIds;
         private bool selectDraft;
         private bool selectAttachments;
+        private bool uiBlocked;
 
         #endregion fields
 
@@ -99,46 +99,9 @@ namespace GarlaLio.Accounting.Documents
 
         protected virtual bool MergeToOnePdf => false;
 
-        /// <summary>
-        /// True only when the setting exists for the current product and is true. A missing setting
-        /// counts as off.
-        /// </summary>
-        private bool IsErlaeuterungsbericht => WpSettingsManager.GetInstance().containsSetting("Wp.Zahlenmodul.Chapters.Erlaeuterungsbericht", LicenseManager.ProdGuid)
-            && WpSettingsManager.GetInstance().getSetting<bool>("Wp.Zahlenmodul.Chapters.Erlaeuterungsbericht", LicenseManager.ProdGuid) == true;
-
         #endregion properties
 
         #region methods
-
-        protected virtual void SetCheckBoxText()
-        {
-            DraftLabel.Text = Service.TranslationManager.Text("SELECT_DRAFT");
-            AttachmentsLabel.Text = Service.TranslationManager.Text("SELECT_ALL_ATTACHMENTS");
-        }
-
-        /// <summary>
-        /// When the setting is absent, the document is placed in the next free slot and the
-        /// advanced counter is returned. When the setting is present, its stored value replaces the
-        /// row's position and the counter is returned unchanged, so later documents are not shifted
-        /// by it.
-        /// </summary>
-        private int CalculatePosition(WpSettingsManager settings, string settingName, Guid document, int position)
-        {
-            if (!settings.containsSetting(settingName))
-            {
-                return getPosition(document, position);
-            }
-            int? setting = settings.getSetting<int>(settingName);
-            if (setting.HasValue)
-            {
-                RowTag rowTag = rowTags.FirstOrDefault(_ => _.WpDefaultDocumentId == document);
-                if (rowTag != null)
-                {
-                    rowTag.Position = setting.Value;
-                }
-            }
-            return position;
-        }
 
         /// <summary>
         /// Records the document as positioned even if it has no row. The counter only advances by 4
@@ -156,90 +119,7 @@ namespace GarlaLio.Accounting.Documents
             return position;
         }
 
-        private void loadAttachments(WpSettingsManager settings)
-        {
-            if (IsErlaeuterungsbericht)
-            {
-                RowTag parent = null;
-                // Only visible group boxes are searched, so a hidden cover-page row never receives
-                // the explanatory chapters.
-                foreach (SynGroupBox item in from x in CheckBoxContainer.FindLogicalChildren<SynGroupBox>() where x.Visibility == Visibility.Visible select x)
-                {
-                    SynRadioCheckBox synRadioCheckBox = item.FindLogicalChildren<SynRadioCheckBox>().FirstOrDefault();
-                    // The row holding the explanatory cover page becomes the parent. The chapters
-                    // loaded below are appended to its Documents, so they print together with that
-                    // row.
-                    if (synRadioCheckBox?.Tag is RowTag rowTag && rowTag.Documents.Any((WpDocument x) => x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilDeckblatt))
-                    {
-                        parent = rowTag;
-                        break;
-                    }
-                }
-                // Without a visible cover-page row there is nowhere to attach the chapters, so
-                // nothing is loaded.
-                if (parent == null)
-                {
-                    return;
-                }
-                using (WpSoftDatabase db = Service.DbService.GetDb())
-                {
-                    Expression<Func<WpDocument, object>> loadWith = (WpDocument x) => x.WpDefaultDocument;
-                    // Ordering by the stored Position keeps the chapters in document order once
-                    // they are appended after the cover page.
-                    List<WpDocument> list = (from x in db.WpDocuments.LoadWith(loadWith)
-                                             where x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && (x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAnlagen
-                                                         || x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAbkuerzungsverzeichnis
-                                                         || x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAktiva
-                                                         || x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilPassiva
-                                                         || x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilGuV)
-                                             orderby x.Position
-                                             select x).ToList();
-                    // The abbreviation chapter is kept only when the license-dependent flag exists
-                    // and is true. If the flag is missing, it is treated as false.
-                    if (!(settings.containsSetting("Wp:Lizenzabhaengig", LicenseManager.ProdGuid)
-                        && settings.getSetting<bool>("Wp:Lizenzabhaengig", LicenseManager.ProdGuid) == true))
-                    {
-                        list.RemoveAll((WpDocument x) => x.WpDefaultDocumentId == WpDefaultDocumentGuid.ZahlenmodulErläuterungsteilAbkuerzungsverzeichnis);
-                    }
-                    // An empty result leaves the parent's document list untouched.
-                    if (list.Any())
-                    {
-                        parent.Documents.AddRange(list);
-                    }
-                }
-            }
-        }
 
-        /// <summary>
-        /// Levels 0 and 1 only set the header of an existing group box. Any other level also binds
-        /// the tag to that box's first checkbox. A disabled row is collapsed, so the bulk handlers
-        /// skip it.
-        /// </summary>
-        public void AddRow(object tag, string name, int level, bool isEnabled)
-        {
-            SynGroupBox node;
-            if (level == 0)
-            {
-                node = (SynGroupBox)this.FindLogicalChildByTag(Service.TranslationManager.Text(29897));
-            }
-            else if (level == 1)
-            {
-                node = (SynGroupBox)this.FindLogicalChildByTag(Service.TranslationManager.Text(29927));
-            }
-            else
-            {
-                node = (SynGroupBox)this.FindLogicalChildByTag(Service.TranslationManager.Text("rbDefaultDocument"));
-                // First() throws if the group box holds no checkbox.
-                SynRadioCheckBox synRadioCheckBox = node.FindLogicalChildren<SynRadioCheckBox>().First();
-                synRadioCheckBox.Tag = tag;
-                if (!isEnabled)
-                {
-                    synRadioCheckBox.IsEnabled = isEnabled;
-                    synRadioCheckBox.Visibility = Visibility.Collapsed;
-                }
-            }
-            node.SetValue(HeaderedContentControl.HeaderProperty, name);
-        }
 
         private void selectAllCheckBox_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
@@ -311,9 +191,9 @@ namespace GarlaLio.Accounting.Documents
             {
                 Logger.Debug("PrintPage");
             }
-            if (pageIsLocked())
+            if (WpSingleton.Instance.CurrentJahresabschluss.IsLocked)
             {
-                SynMessageBox.Show("Druck", LanguageResource.PageLocked, this.Container, SynMessageBoxIcons.Hand);
+                SynMessageBox.Show(Res.Documents_PageLocked, "Druck", Window.GetWindow(this), SynMessageBoxIcons.Hand);
             }
             else
             {
@@ -323,7 +203,7 @@ namespace GarlaLio.Accounting.Documents
                 List<RowTag> list = (from x in CheckBoxContainer.FindLogicalChildren<SynRadioCheckBox>()
                                     where x.IsChecked && x.Tag is RowTag
                                     select (x.Tag as RowTag)).ToList();
-                WpPrinter printer = WpPrinter.GetInstance();
+                WpPrinter printer = GarlaLio.Documents.Helpers.PrintSignatures.GetSelectedPrinter();
                 // The printer is a shared instance, so both flags are set on every print and no
                 // earlier page's choice carries over.
                 printer.MaterializeMergedFipuChanges = selectDraft;
@@ -332,7 +212,7 @@ namespace GarlaLio.Accounting.Documents
                 // PrintDirectly. Otherwise the documents are saved straight to a file.
                 if (!uiBlocked)
                 {
-                    WindowDialogDrucken windowDialogDrucken = WindowDialogDrucken.Get(printer, this.PrintDirectly, list, list.Count);
+                    WindowDialogDrucken windowDialogDrucken = new WindowDialogDrucken(printer, (p, context, index) => PrintDirectly(p), list, 1);
 
                     windowDialogDrucken.ShowDialog();
                     return;
@@ -343,7 +223,7 @@ namespace GarlaLio.Accounting.Documents
 
         public override void PrintDirectly(WpPrinter printer)
         {
-            Task();
+            PrintDocuments(printer);
         }
 
         /// <summary>
@@ -364,8 +244,8 @@ namespace GarlaLio.Accounting.Documents
             if (list.Any())
             {
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
-                saveFileDialog.Title = LanguageResource.DMSSaveDialogTitle;
-                saveFileDialog.Filter = LanguageResource.DMSSaveDialogFilter;
+                saveFileDialog.Title = Res.Documents_SaveAsPdf_Title;
+                saveFileDialog.Filter = Res.Documents_SaveAsPdf_Filename_Filter;
                 SaveFileDialog saveFileDialog2 = saveFileDialog;
                 bool? dialogResult = saveFileDialog2.ShowDialog();
                 // A cancelled or closed dialog returns null or false. Both end without printing.
@@ -378,9 +258,9 @@ namespace GarlaLio.Accounting.Documents
                 {
                     // A null printer falls back to the shared instance. The draft flag is applied
                     // again, since this path may be entered without PrintPage.
-                    WpPrinter printer1 = printer ?? WpPrinter.GetInstance();
+                    WpPrinter printer1 = printer ?? GarlaLio.Documents.Helpers.PrintSignatures.GetSelectedPrinter();
                     printer1.MaterializeMergedFipuChanges = selectDraft;
-                    printer1.print(fileName, list, null);
+                    printer1.PagesToPdf(fileName, list, null);
 
                     // Opens the saved file with the application associated with its extension. An
                     // error here is reported the same way as a print failure.
@@ -392,11 +272,11 @@ namespace GarlaLio.Accounting.Documents
                 {
                     Logger.Error(ex);
 
-                    SynMessageBox.Show(Service.TranslationManager.Text(0x12B51), Service.TranslationManager.Text(26102), this.Container, SynMessageBoxIcons.Hand);
+                    SynMessageBox.Show(Holders.StringPool.ReadPackedString(0x12B51), Holders.StringPool.ReadPackedString(26102), Window.GetWindow(this), SynMessageBoxIcons.Hand);
                     return;
                 }
             }
-            SynMessageBox.Show(Service.TranslationManager.Text(0x12B66), Service.TranslationManager.Text(26102), this.Container, SynMessageBoxIcons.Exclamation);
+            SynMessageBox.Show(Holders.StringPool.ReadPackedString(0x12B66), Holders.StringPool.ReadPackedString(26102), Window.GetWindow(this), SynMessageBoxIcons.Exclamation);
         }
 
         #endregion methods

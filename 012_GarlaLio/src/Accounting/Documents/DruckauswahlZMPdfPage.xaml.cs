@@ -7,7 +7,7 @@ using MinoTia;
 
 namespace GarlaLio.Accounting.Documents
 {
-    public class DruckauswahlZMPdfPage : DruckauswahlZMPage
+    public partial class DruckauswahlZMPdfPage : DruckauswahlZMPage
     {
         public DruckauswahlZMPdfPage() : base()
         {
@@ -32,13 +32,6 @@ namespace GarlaLio.Accounting.Documents
                 // Any nonzero stored value makes the output merge into a single PDF.
                 return Holders.EmbeddedData.ReadInt32(112348) != 0;
             }
-        }
-
-        /// <inheritdoc />
-        protected override void SetCheckBoxText()
-        {
-            DraftLabel.Text = Holders.StringPool.ReadPackedString(491248);
-            AttachmentsLabel.Text = Holders.StringPool.ReadPackedString(491311);
         }
 
     }

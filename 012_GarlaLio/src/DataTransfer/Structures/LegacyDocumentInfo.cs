@@ -34,6 +34,13 @@ namespace GarlaLio.DataTransfer.Structures
         public Guid? TargetWpDocNewId;
 
         public LegacyDocumentParentInfo Parent { get; private set; }
+
+        /// <summary>
+        /// Task and virtual documents of the old layout, which CopyDocuments keeps in its list; nothing sets
+        /// them in this build.
+        /// </summary>
+        public bool IsTaskDocument { get; set; }
+        public bool IsVirtual { get; set; }
         #endregion
         #region Methods
 

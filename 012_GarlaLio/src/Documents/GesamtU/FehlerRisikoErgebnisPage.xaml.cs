@@ -42,7 +42,7 @@ namespace GarlaLio.Documents.GesamtU
             // The sentence start is compared to the block's full inline text, so this matches only
             // blocks whose text equals it exactly.
             var seltFehlerLodNumTextBlocks = UIHelper.FindLogicalChildren<TextBlock>(this)
-                .Where(textBlock => string.Equals(UIHelper.GetFullTextFromInlineElement(textBlock), sentenceStart));
+                .Where(textBlock => string.Equals(textBlock.Text, sentenceStart));
 
 
             double fehlerrisiko = 0;
@@ -68,7 +68,7 @@ namespace GarlaLio.Documents.GesamtU
 
             // A zero risk shows a text instead of a number, and RiskValueTextBlock then no longer
             // holds a numeric value for DeterminTrueRiskValues to read back.
-            if (fehlerrisiko.IsZero())
+            if (fehlerrisiko == 0)
             {
                 RiskValueTextBlock.Text = "vernachlässigbares Fehlerrisiko";
                 ResultLabelTextBlock.Text = this.DecodeZahlRischAnteil(fehlerrisiko);
@@ -98,13 +98,13 @@ namespace GarlaLio.Documents.GesamtU
 
         public override bool CheckCanBeFinished()
         {
-            var wpDocumentSignature = GetWpDocumentSignature();
+            var wpDocumentSignature = GetDocumentSignature();
             System.Diagnostics.Debug.Assert(wpDocumentSignature != null);
             // A non-empty value in either block text means the risk is not accepted, so the
             // signature gets a fixed note instead of the usual one.
-            if (FirstValueTextBlock.Text.NotEquals( "") || SecondValueTextBlock.Text.NotEquals( ""))
+            if (FirstValueTextBlock.Text != "" || SecondValueTextBlock.Text != "")
             {
-                wpDocumentSignature.GebrauchsVermerkText = "Das Fehlerrisiko ist so nicht akzeptiert und muss neu bestimmt werden";
+                wpDocumentSignature.AddOpenTask("Das Fehlerrisiko ist so nicht akzeptiert und muss neu bestimmt werden");
             }
             else
             {
@@ -124,13 +124,13 @@ namespace GarlaLio.Documents.GesamtU
             string fehlerrisikoText;
             // The stored attribute is read before it is overwritten below, so the later category
             // comparison sets the previous rating against the new one.
-            string attributText = wpGesamtU_BasicDataService.Le_TherapieplanPruefqualitaet.FehlerrisikoAttribut;
-            double? failQuote = wpGesamtU_BasicDataService.Le_TherapieplanPruefqualitaet.Fehlerrisiko;
+            string attributText = WpSingleton.Instance.CurrentJahresabschluss.FehlerRisikoKlasseGesamtU;
+            double? failQuote = WpSingleton.Instance.CurrentJahresabschluss.FehlerRisikoGesamtU;
 
-            WpSoftDatabase db = wpGesamtU_BasicDataService.Services.den_GarlaLioModelContextProvider.GetModelContext();
+            WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
-                SaveKontrollDatum(db, wpGesamtU_BasicDataService.Le_TherapieplanPruefqualitaet);
+                SaveKontrollDatum(db, WpSingleton.Instance.CurrentJahresabschluss);
 
 
                 if (string.IsNullOrEmpty(attributText))
@@ -148,7 +148,7 @@ namespace GarlaLio.Documents.GesamtU
                     fehlerrisikoText = string.Empty;
                 }
 
-                wpGesamtU_BasicDataService.Le_TherapieplanPruefqualitaet.FehlerrisikoAttribut = fehlerrisikoText;
+                WpSingleton.Instance.CurrentJahresabschluss.FehlerRisikoKlasseGesamtU = fehlerrisikoText;
 
                 db.SaveChanges();
             }
@@ -160,8 +160,8 @@ namespace GarlaLio.Documents.GesamtU
                 }
             }
 
-            this.SaveResultComment();
-            wpGesamtU_BasicDataService.RefreshMainPageBindings();
+            base.SavePage();
+            RaiseResultChangedEvent();
 
 
             // The question is asked only when the rating category is unchanged and a quota is
@@ -173,7 +173,7 @@ namespace GarlaLio.Documents.GesamtU
                     var message = "Wollen Sie den \"Attestierter Fehlerrisikoanteil\"-Wert übernehmen?";
                     char separator = '\n';
 
-                    SynMessageBox.Show(message + separator + "Auswählen mit Ja für den Vorschlag, mit Nein für den errechneten Wert", SynWindow.MessageBoxCaptionStandard, MessageBoxButton.YesNo, MinoTia.SynMessageBoxIcons.Information);
+                    SynMessageBox.Show(message + separator + "Auswählen mit Ja für den Vorschlag, mit Nein für den errechneten Wert", "Information", MessageBoxButton.YesNo, MinoTia.SynMessageBoxIcons.Information);
                 }
             }
         }
@@ -228,14 +228,14 @@ namespace GarlaLio.Documents.GesamtU
 
             // The result text blocks are disabled first and only re-enabled when a checked option
             // supplies the value, so a cleared option also disables them again.
-            if (ExceptionCheckBox.IsChecked.IsTrue())
+            if (ExceptionCheckBox.IsChecked == true)
             {
-                var rcbChecked = UIHelper.FindLogicalChildren<SynRadioCheckBox>(OptionsStackPanel).FirstOrDefault(rcb => rcb.IsChecked.IsTrue());
+                var rcbChecked = UIHelper.FindLogicalChildren<SynRadioCheckBox>(OptionsStackPanel).FirstOrDefault(rcb => rcb.IsChecked == true);
 
                 if (rcbChecked != null)
                 {
                     SetCbPrueferEinverstandenEnabled(true);
-                    string rcbKey = rcbChecked.TagS();
+                    string rcbKey = rcbChecked.Tag as string;
 
                     // An option tag matching none of these keys keeps the starting value
                     // 0.0833333.

@@ -37,17 +37,17 @@ namespace GarlaLio.Documents.GesamtU
         }
         public override bool CheckCanBeFinished()
         {
-            var sigSettings = getActSignature();
+            var sigSettings = GetDocumentSignature();
             // The previous result is cleared so that a stale not-OK state cannot survive a later
             // check.
-            sigSettings.ResetSignatureResult();
+            sigSettings.ClearOpenTasks();
             // The page is signed off as not OK as soon as any of the three overall results differs
             // from the OK key; only when all three match does the page-specific result apply.
             if (FirstValueText.Text != DocKeyConstManager.RisikoErgebnisOk
                 || SecondValueText.Text != DocKeyConstManager.RisikoErgebnisOk
                 || ThirdValueText.Text != DocKeyConstManager.RisikoErgebnisOk)
             {
-                sigSettings.SetSignatureResultNOk(DocKeyConstManager.RisikoErgebnisNOkText);
+                sigSettings.AddOpenTask(DocKeyConstManager.RisikoErgebnisNOkText);
             }
             else
             {

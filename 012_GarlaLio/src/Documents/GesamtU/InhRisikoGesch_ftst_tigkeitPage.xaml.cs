@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using MinoTia;
 using UserControl = System.Windows.Controls.UserControl;
 
 namespace GarlaLio.Documents.GesamtU
@@ -25,7 +26,7 @@ namespace GarlaLio.Documents.GesamtU
 
             RefreshResult();
 
-            Helpers.UsedHoursInput.SetOnPageBase(ResultGrid, this);
+            base.InitPage();
         }
 
         private void InitVisibility()

@@ -18,26 +18,26 @@ namespace GarlaLio.Documents.GesamtU
         public InhRisikoRechungslegungspolitikPage()
         {
             InitializeComponent();
-            UIHelper.SetTranslations(this, LocalizedResources.Instance, "GarlaLio.Documents/GesamtU/InhRisikoRechnungslegungspolitikPage.xaml");
+            SetTranslations(this, LocalizedResources.Instance, "GarlaLio.Documents/GesamtU/InhRisikoRechnungslegungspolitikPage.xaml");
         }
 
         public override void InitPage()
         {
             SetPageTitle();
             SetDefaultPageActions();
-            LoadPageProperties();
+            LoadFieldsFromResult();
             // Every SynRadioCheckBox on the page gets this handler, including the reviewer
             // checkbox and the four selector boxes, so any value change also reaches
             // RiscCheckBox_ValueChanged alongside any handler wired in XAML.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(RiscCheckBox => RiscCheckBox.ValueChanged += RiscCheckBox_ValueChanged);
-            UIHelper.EnableControl(this);
+            EnableControl(this);
             // The notes area at the top is hidden, not collapsed, for English settings, so it
             // still reserves its layout space.
             ContentGrid.Visibility = SettingsHelper.CurrentSettings.IsEnglish ? Visibility.Hidden : Visibility.Visible;
 
             // The group-audit hint is set only for Konzern; otherwise HintTextBlock keeps whatever
             // the translations gave it.
-            if (WpDocument.DefaultResults.Instance.IsKonzern)
+            if (IstKonzern)
                 HintTextBlock.SetTranslateValue(LocalizedResources.Instance.Global.InhRisikoRechungslegungspolitikGesamtUPage56);
         }
 
@@ -48,10 +48,10 @@ namespace GarlaLio.Documents.GesamtU
             {
                 // Group audits bind the default actions to a Konzern document GUID; all other
                 // audits use the overall-audit result GUID.
-                if (WpDocument.DefaultResults.Instance.IsKonzern)
-                    actionsUC.SetDefaultPageActions(WpDefaultDocumentKonzernGuid.KontrollRisikoKontrollumfeld);
+                if (IstKonzern)
+                    actionsUC.NextPage = WpDefaultDocumentKonzernGuid.KontrollRisikoKontrollumfeld;
                 else
-                    actionsUC.SetDefaultPageActions(WpDefaultDocumentGuid.InhRisikoErgebnisGesamtU);
+                    actionsUC.NextPage = WpDefaultDocumentGuid.InhRisikoErgebnisGesamtU;
             }
         }
 
@@ -59,9 +59,9 @@ namespace GarlaLio.Documents.GesamtU
         {
             // Konzern takes precedence over Vollkonsolidierung; when neither applies, the warning
             // text is left unset.
-            if (WpDocument.DefaultResults.Instance.IsKonzern)
+            if (IstKonzern)
                 WarningTextBlock.SetTranslateValue(LocalizedResources.Instance.Global.InhRisikoRechungslegungspolitikGesamtUPage27);
-            else if (WpDocument.DefaultResults.Instance.IsVollkonsolidierung)
+            else if (IsVollkonsolidierung)
                 WarningTextBlock.SetTranslateValue(LocalizedResources.Instance.Global.InhRisikoRechungslegungspolitikGesamtUPage28);
         }
 
@@ -69,14 +69,14 @@ namespace GarlaLio.Documents.GesamtU
         {
             // The page is disabled first, then the disagree state, signature lock and used time
             // are recomputed.
-            UIHelper.DisableControl(this);
+            DisableControl(this);
             DoStuffAfterRiskCheckboxValueChanged();
             UIHelperFaelligeFristen.SetUsedTime(this);
         }
 
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            UIHelper.DisableControl(this);
+            DisableControl(this);
         }
 
         private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
@@ -101,10 +101,10 @@ namespace GarlaLio.Documents.GesamtU
                 }
             }
 
-            SignatureField.ReadOnlyByFaelligeFrist = UIHelperFaelligeFristen.IsAnyChildDocSignatureDisabled(this);
+            SignatureField.IsEnabled = !UIHelperFaelligeFristen.IsAnyChildDocSignatureDisabled(this);
             // Hours and signature are shown only for a plain overall audit, never for Konzern or
             // Vollkonsolidierung.
-            SectionGroupBox.Visibility = WpDocument.DefaultResults.Instance.IsKonzern == false && WpDocument.DefaultResults.Instance.IsVollkonsolidierung == false ? Visibility.Visible : Visibility.Collapsed;
+            SectionGroupBox.Visibility = IstKonzern == false && IsVollkonsolidierung == false ? Visibility.Visible : Visibility.Collapsed;
 
             void SetUiControlsForDisagreesCheckbox(bool disagree)
             {
@@ -117,13 +117,13 @@ namespace GarlaLio.Documents.GesamtU
         {
             // Used hours are pushed to the default results before the page properties are saved.
             Update_UsedHours_DefaultResult(LocalizedResources.Instance.Global.DefaultResultFeldname_InhRisikoProzessrisiken_UsedHours);
-            Save_PageProperties();
+            base.SavePage();
         }
 
         private void ResultReason_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Editing the justification re-evaluates whether a due deadline locks the signature.
-            SignatureField.ReadOnlyByFaelligeFrist = UIHelperFaelligeFristen.IsAnyChildDocSignatureDisabled(this);
+            SignatureField.IsEnabled = !UIHelperFaelligeFristen.IsAnyChildDocSignatureDisabled(this);
         }
 
         private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -131,7 +131,7 @@ namespace GarlaLio.Documents.GesamtU
             var currentRiskCheckbox = sender as SynRadioCheckBox;
             // Only in group audits does checking a box mark the first SimpleSelector's view model
             // as selected; unchecking never clears it.
-            if (WpDocument.DefaultResults.Instance.IsKonzern && currentRiskCheckbox != null)
+            if (IstKonzern && currentRiskCheckbox != null)
             {
                 if (currentRiskCheckbox.IsChecked == true)
                 {

@@ -45,7 +45,7 @@ namespace GarlaLio.Documents.GesamtU
                     StatusTextBlock.Text = StaticMethods.ReplaceKontrollRisikoKontrollumfeldTitle(StatusTextBlock.Text);
                     }
 
-            StaticMethodsHelper.FillDataEntities(this);
+            LoadFieldsFromResult();
 
             // Disabling the grid makes the whole page read-only when it is not editable, while
             // values stay filled in.
@@ -59,11 +59,11 @@ namespace GarlaLio.Documents.GesamtU
             {
                 if (IstKonzern)
                 {
-                    defaultPageActionsUserControl.DefaultDocumentKonzernGuid = WpDefaultDocumentKonzernGuid.KontrollRisikoKontrollenImRechnungswesen;
+                    defaultPageActionsUserControl.NextPage = WpDefaultDocumentKonzernGuid.KontrollRisikoKontrollenImRechnungswesen;
                 }
                 else
                 {
-                    defaultPageActionsUserControl.DefaultDocumentGuid        = WpDefaultDocumentGuid.KontrollRisikoRisikobeurteilungMandant;
+                    defaultPageActionsUserControl.NextPage        = WpDefaultDocumentGuid.KontrollRisikoRisikobeurteilungMandant;
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace GarlaLio.Documents.GesamtU
             // Called without event arguments so a result refresh reapplies the reason visibility
             // and signature binding after the reset.
             cbPrueferEinverstanden_ValueChanged();
-            StaticMethodsHelper.FillDataEntities(this);
+            LoadFieldsFromResult();
         }
 
         void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
@@ -103,7 +103,7 @@ namespace GarlaLio.Documents.GesamtU
                 }
             }
 
-            MandantenInformation.UpdateDataBinding(DocumentSignature, DataContext);
+            DocumentSignature.DataContext = DataContext;
             // The signature area is left out of preview printing and shown for every other print
             // type.
             SignatureGroupBox.Visibility      = Factory.Printing.PrintType == PrintType.Preview ? Visibility.Collapsed : Visibility.Visible;
@@ -118,17 +118,17 @@ namespace GarlaLio.Documents.GesamtU
         {
             // The summary entry is written before the entities are saved.
             StaticMethods.SetValueToSummary(this, WpDocumentIndex.KontrollRisikoKontrollumfeld);
-            StaticMethodsHelper.SaveDataEntities(this);
+            base.SavePage();
         }
 
         void ResultReason_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e)
         {
-            MandantenInformation.UpdateDataBinding(DocumentSignature, DataContext);
+            DocumentSignature.DataContext = DataContext;
         }
 
         public override void PrePrint()
         {
-            StaticMethods.SetPrintType(PrintGroupBox, IstKonzern ? PrintType.Konzern : PrintType.Mandant);
+            WpProperties.SetPrintType(PrintGroupBox, IstKonzern ? PrintType.Konzern : PrintType.Mandant);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace GarlaLio.Documents.GesamtU
         public KontrolleImRechungswesenPage()
         {
             InitializeComponent();
-            UIHelper.ApplyCompanyReferenceVisibility(PageHost, true);
+            ApplyCompanyReferenceVisibility(this, true);
         }
 
         private void SetVisibilityBereichsleiterUnterschrift()
@@ -36,9 +36,9 @@ namespace GarlaLio.Documents.GesamtU
             if (!WpSettingsManager.Instance.IsNormeraGroupCompany)
             {
                 var settings = WpSettings.WpSettingsManager.Instance;
-                if (settings.IsSetting(WpSettingKeys.KONTROLLEN_IM_ITBEREICH_SHOW_BEREICHSLEITER_UNTERSCHRIFT, Holders.StaticHolder015.AnnualReport))
+                if (settings.ExistsJapSetting(WpSettingKeys.KONTROLLEN_IM_ITBEREICH_SHOW_BEREICHSLEITER_UNTERSCHRIFT))
                 {
-                    var showBereichsleiterUnterschrift = settings.GetValue(WpSettingKeys.KONTROLLEN_IM_ITBEREICH_SHOW_BEREICHSLEITER_UNTERSCHRIFT, Holders.StaticHolder015.AnnualReport).AsBool();
+                    var showBereichsleiterUnterschrift = settings.GetJapSetting(WpSettingKeys.KONTROLLEN_IM_ITBEREICH_SHOW_BEREICHSLEITER_UNTERSCHRIFT).GetBoolValue();
                     if (showBereichsleiterUnterschrift.GetValueOrDefault())
                     {
                         isVisible = true;
@@ -60,7 +60,7 @@ namespace GarlaLio.Documents.GesamtU
 
             ApplyDefaultBelegSection();
 
-            UIHelper.SetRichTextBoxDocumentForOtsuservice(this);
+            SetRichTextBoxDocumentForOtsuservice(this);
             SetVisibilityBereichsleiterUnterschrift();
 
             // Every radio box on the page, including the consent and risk boxes, copies the page's
@@ -69,7 +69,7 @@ namespace GarlaLio.Documents.GesamtU
 
             allReservationRadioBoxes.ForEach(AddValueChangeToggled);
 
-            UIHelper.ApplyArchivedOrPrintedVis(this);
+            ApplyArchivedOrPrintedVis(this);
 
             // Group companies also get Cb_ValueChanged on every radio box, on top of the handler
             // added above.
@@ -82,7 +82,7 @@ namespace GarlaLio.Documents.GesamtU
             }
 
             // The data context is set last, after handlers and visibility are in place.
-            ContentGrid.DataContext = DataObj;
+            ContentGrid.DataContext = WpDocument;
         }
 
         private void ApplyDefaultBelegSection()
@@ -94,25 +94,25 @@ namespace GarlaLio.Documents.GesamtU
                 // other companies use the standard one.
                 if (WpSettingsManager.Instance.IsNormeraGroupCompany)
                 {
-                    defaultPage.BelegContentType = WpDefaultDocumentKonzernGuid.KontrollenImITBereich;
+                    defaultPage.NextPage = WpDefaultDocumentKonzernGuid.KontrollenImITBereich;
                 }
                 else
                 {
-                    defaultPage.BelegContentType = WpDefaultDocumentGuid.KontrollenImITBereich;
+                    defaultPage.NextPage = WpDefaultDocumentGuid.KontrollenImITBereich;
                 }
             }
         }
 
         public override void RefreshResult()
         {
-            UIHelper.CopyWpElementDataObj(this);
+            CopyWpElementDataObj(this);
             RefreshResultDefaultPage();
-            UIHelper.ApplyCompanyReferenceVisibility(this);
+            ApplyCompanyReferenceVisibility(this);
         }
 
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            UIHelper.CopyWpElementDataObj(this);
+            CopyWpElementDataObj(this);
         }
 
         private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
@@ -138,7 +138,7 @@ namespace GarlaLio.Documents.GesamtU
             }
             // This runs after the approval state is set, so the signature's ability to sign
             // reflects the current choices.
-            DocumentSignature.CanSign = CheckCanBeFinished();
+            DocumentSignature.CanBeFinished = CheckCanBeFinished();
             VisibilityGroupBox.Visibility = IsArchivedOrPrinted ? Visibility.Collapsed : Visibility.Visible;
         }
 
@@ -150,8 +150,8 @@ namespace GarlaLio.Documents.GesamtU
 
         public override void SavePage()
         {
-            WpElementManager.SaveResultWithDataObj(this, StringTable.WpDocument_OhneBezeichnung);
-            WpElementManager.SaveWpElementsWithDataObj(this);
+            Holders.InstanceHolder118.Invoke(this, StringTable.WpDocument_OhneBezeichnung);
+            base.SavePage();
         }
 
 
@@ -159,7 +159,7 @@ namespace GarlaLio.Documents.GesamtU
         private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
         {
             // The return value is dropped here, so typing a reason only updates the signature's
-            // error text and never updates CanSign.
+            // open tasks and never updates CanBeFinished.
             CheckCanBeFinished();
         }
 
@@ -178,18 +178,18 @@ namespace GarlaLio.Documents.GesamtU
                     // examiner or review consent, and either one is enough.
                     if (WpSettingsManager.Instance.IsNormeraGroupCompany && AcceptedRadioCheckBox.IsChecked != true && RejectedRadioCheckBox.IsChecked != true)
                     {
-                        DocumentSignature.ErrorText = StringTable.WpDocument_EntscheidungFehlt;
+                        DocumentSignature.AddOpenTask(StringTable.WpDocument_EntscheidungFehlt);
                     }
                     else if (!WpSettingsManager.Instance.IsNormeraGroupCompany && ExaminerConsentCheckBox.IsChecked != true && ReviewConsentCheckBox.IsChecked != true)
                     {
-                        DocumentSignature.ErrorText = StringTable.WpDocument_EntscheidungFehlt;
+                        DocumentSignature.AddOpenTask(StringTable.WpDocument_EntscheidungFehlt);
                     }
                 }
             }
 
             // The result comes from the signature's error state, not from canBeFinished. An error
             // that was set earlier therefore also blocks sign-off.
-            return !DocumentSignature.HasError;
+            return !DocumentSignature.HasOpenTasks;
         }
 
         public override void PrePrint()
@@ -197,11 +197,11 @@ namespace GarlaLio.Documents.GesamtU
             // Group companies print with their own layout, and all others use the standard layout.
             if (WpSettingsManager.Instance.IsNormeraGroupCompany)
             {
-                PrintTypeGroupBox.SetPrintType(PrintType.KontrolleImRechnungswesenII);
+                WpProperties.SetPrintType(PrintTypeGroupBox, PrintType.KontrolleImRechnungswesenII);
                 return;
             }
 
-            PrintTypeGroupBox.SetPrintType(PrintType.KontrollenImItBereich);
+            WpProperties.SetPrintType(PrintTypeGroupBox, PrintType.KontrollenImItBereich);
         }
 
         private void AddValueChangeToggled(SynRadioCheckBox checkBox)

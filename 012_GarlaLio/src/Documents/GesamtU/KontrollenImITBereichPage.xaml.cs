@@ -104,15 +104,15 @@ namespace GarlaLio.Documents.GesamtU {
       }
       // Initial refresh so visibility matches the stored answers before the user touches anything.
       RiscCheckBox_ValueChanged(this, new RoutedEventArgs());
-      UIHelper.SetPageWidth(MainGrid, PageWidth);
+      SetPageWidth(MainGrid, PageWidth);
     }
     private void SetDefaultAgentsChecked() {
       DefaultPageActionsUserControl defpauc = UIHelper.FindLogicalChildren<DefaultPageActionsUserControl>(this).FirstOrDefault();
       if (defpauc != null) {
         if (WpSoftContext.Instance.IsKonzernOrIdwStandardOrFall2) {
-          defpauc.SetDefaultBemerkung(WpDefaultDocumentKonzernGuid.KontrollenImKonsolidierungsprozess);
+          defpauc.NextPage = WpDefaultDocumentKonzernGuid.KontrollenImKonsolidierungsprozess;
         } else {
-          defpauc.SetDefaultBemerkung(WpDefaultDocumentGuid.KontrollRisikoInformationUndKommumikation);
+          defpauc.NextPage = WpDefaultDocumentGuid.KontrollRisikoInformationUndKommumikation;
         }
       }
     }
@@ -120,7 +120,7 @@ namespace GarlaLio.Documents.GesamtU {
       if (WpSoftContext.Instance.IsKmuStandardOrFall2) {
         WpSettingsManager ws = WpSettingsManager.Instance;
         int partTimeEmployees = 0;
-        if (int.TryParse(ws.GetSetting(BoolSettingsGuids.ITEmployeesPartTime, WpSettingEntityType.AnnualReport).SettingValueString, out int value)) {
+        if (int.TryParse(ws.GetJapSetting(BoolSettingsGuids.ITEmployeesPartTime).Value, out int value)) {
           partTimeEmployees = value;
         }
         if (WpSoftContext.Instance.Document.IsNotKmuStandard) {
@@ -138,7 +138,7 @@ namespace GarlaLio.Documents.GesamtU {
     public override void RefreshResult() {
       RefreshSectionVisibility();
       RefreshChoicePanels();
-      RefreshPageState();
+      RefreshPageState(this);
       ProceedExaminerConfirmation();
       Holders.TokenHolder.Deactivate(this);
       // Print group box visibility is only managed for Konzern/IDW/Fall2; in other contexts it
@@ -156,14 +156,14 @@ namespace GarlaLio.Documents.GesamtU {
       try {
         // A missing or empty setting leaves the default (no full-time employees, 0 part-time); a
         // value that fails to parse is swallowed and also keeps the default.
-        if (!string.IsNullOrEmpty(_settings.GetSetting(BoolSettingsGuids.FullTimeEmployees, WpSettingEntityType.AnnualReport).SettingValueString)) {
-          hasFullTimeEmployees = bool.Parse(_settings.GetSetting(BoolSettingsGuids.FullTimeEmployees, WpSettingEntityType.AnnualReport).SettingValueString);
+        if (!string.IsNullOrEmpty(_settings.GetJapSetting(BoolSettingsGuids.FullTimeEmployees).Value)) {
+          hasFullTimeEmployees = bool.Parse(_settings.GetJapSetting(BoolSettingsGuids.FullTimeEmployees).Value);
         }
       } catch (FormatException) { }
       int partTimeEmployees = 0;
       try {
-        if (!string.IsNullOrEmpty(_settings.GetSetting(BoolSettingsGuids.ITEmployeesPartTime, WpSettingEntityType.AnnualReport).SettingValueString)) {
-          partTimeEmployees = int.Parse(_settings.GetSetting(BoolSettingsGuids.ITEmployeesPartTime, WpSettingEntityType.AnnualReport).SettingValueString);
+        if (!string.IsNullOrEmpty(_settings.GetJapSetting(BoolSettingsGuids.ITEmployeesPartTime).Value)) {
+          partTimeEmployees = int.Parse(_settings.GetJapSetting(BoolSettingsGuids.ITEmployeesPartTime).Value);
         }
       } catch (FormatException) { }
       // The KMU/Fall2 check wins over the employee counts. Example: full-time true and 0 part-time
@@ -343,7 +343,7 @@ namespace GarlaLio.Documents.GesamtU {
       }
     }
     private void SetAgButtonCollapsed(bool collapsed) {
-      UIHelper.SetCoherentControlsVisibility(this, collapsed, ChoiceHintText, ChoiceLabelText);
+      SetCoherentControlsVisibility(this, collapsed, ChoiceHintText, ChoiceLabelText);
     }
     private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e) {
       // Disabled radios count as unset, so an answer on a disabled radio does not show the auditor
@@ -356,9 +356,9 @@ namespace GarlaLio.Documents.GesamtU {
     }
     public override void PrePrint() {
       if (WpSoftContext.Instance.IsKonzernOrIdwStandardOrFall2) {
-        PrintGroupBox.SetParameterPrintType(PrintType.PortraitFirstPageLandscape);
+        WpProperties.SetPrintType(PrintGroupBox, PrintType.PortraitFirstPageLandscape);
       } else {
-        PrintGroupBox.SetParameterPrintType(PrintType.Portrait);
+        WpProperties.SetPrintType(PrintGroupBox, PrintType.Portrait);
       }
     }
     #endregion

@@ -337,7 +337,9 @@ namespace GarlaLio.Konzern.Documents
 
             // The subsidiary generators and selectors get their lists before visibility is updated,
             // which is updated before the consolidation impacts are loaded. Derived pages can
-            // turn the loading off through ShowConsolidationImpacts.
+            // turn the loading off through ShowConsolidationImpacts. The selectors' stored choices
+            // come first: LoadSelections offers only the stored ones, LoadAllSubsidiaries then offers all.
+            LoadSelections();
             LoadAllSubsidiaries();
             UpdateVisibility();
 
@@ -350,7 +352,8 @@ namespace GarlaLio.Konzern.Documents
         public override void SavePage()
         {
             // Runs before base.SavePage so the subsidiary info is written to Document before the
-            // base save.
+            // base save; the selectors' choices likewise.
+            SaveSubsidiarySelections();
             SavePageWithCommentsOnly();
             base.SavePage();
 

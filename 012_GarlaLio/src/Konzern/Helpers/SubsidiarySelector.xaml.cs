@@ -44,9 +44,10 @@ namespace GarlaLio.Konzern.Helpers
         public string PageName { get; set; }
 
         /// <summary>
-        /// Group of subsidiaries the selector offers (read by the base page).
+        /// Group of subsidiaries the selector offers: the key its choice is stored under (the base
+        /// page writes the choice under Tag and reads it back under Group, so both are one value).
         /// </summary>
-        public string Group { get; set; }
+        public string Group { get => Tag as string; set => Tag = value; }
 
         /// <summary>
         /// Kind of group company the selector is for (read by the base page's finish check).

@@ -8,7 +8,7 @@ using GarlaLio.DataAccess.DataModels.Utils;
 namespace GarlaLio.Models.Entities
 {
 	[Table(Schema = "dbo", Name = "AccountingRecordTargets")]
-	public class AccountingRecordTarget : Entity
+	public partial class AccountingRecordTarget : Entity
 	{
 		private int m_Position;
 		private double m_BookingValue;

@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Entities
     /// change raises notification.
     /// </summary>
     [Table(Schema = "dbo", Name = "WpDefaultDocuments")]
-    public class WpDefaultDocument : Entity
+    public partial class WpDefaultDocument : Entity
     {
         private string _name;
         private string _shortName;

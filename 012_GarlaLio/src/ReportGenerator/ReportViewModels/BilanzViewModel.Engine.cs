@@ -109,6 +109,8 @@ namespace ReportGenerator.ReportViewModels
                 Level = level,
                 SumLevel = sumLevel,
                 IsSum = true,
+                // A level-0 sum row is a side's balance total (Bilanzsumme Aktiv/Passiv), which the Excel export draws as SumType 3.
+                SumType = level == 0 ? 3 : 0,
                 IsVisible = true,
                 CurrentYearValue = sums[0],
                 PreviousYearValue = sums[1]

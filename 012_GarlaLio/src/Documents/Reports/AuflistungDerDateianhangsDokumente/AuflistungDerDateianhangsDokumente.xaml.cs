@@ -8,8 +8,8 @@ namespace GarlaLio.Documents.Reports.AuflistungDerDateianhangsDokumente
 {
     public partial class AuflistungDerDateianhangsDokumente : WpBasicPageWrapper
     {
-        private readonly AttachmentsViewModel _viewModel =
-            new AttachmentsViewModel();
+        private readonly AuflistungDerDateianhangsDokumenteViewModel _viewModel =
+            new AuflistungDerDateianhangsDokumenteViewModel();
 
         public AuflistungDerDateianhangsDokumente()
         {
@@ -18,7 +18,7 @@ namespace GarlaLio.Documents.Reports.AuflistungDerDateianhangsDokumente
 
         public override void InitPage()
         {
-            _viewModel.LoadDocuments();
+            _viewModel.Init();
             DataContext = _viewModel;
         }
     }

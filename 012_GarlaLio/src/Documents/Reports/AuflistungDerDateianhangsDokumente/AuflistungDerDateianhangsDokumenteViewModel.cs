@@ -49,6 +49,16 @@ internal class AuflistungDerDateianhangsDokumenteViewModel : DruckauswahlDmsView
     public ICommand DeleteAttachmentCommand { get; private set; }
     public ICommand PrintAttachmentCommand { get; private set; }
 
+    /// <summary>
+    /// The rows the page lists: the three areas Init fills, one after the other.
+    /// </summary>
+    public System.Windows.Data.CompositeCollection ItemsView => new System.Windows.Data.CompositeCollection
+    {
+        new System.Windows.Data.CollectionContainer { Collection = GmDocuments },
+        new System.Windows.Data.CollectionContainer { Collection = ZmDocuments },
+        new System.Windows.Data.CollectionContainer { Collection = OiDocuments }
+    };
+
     private void RegisterEvents()
     {
         // Subscriptions keep the lists in sync with changes made elsewhere, such as in other

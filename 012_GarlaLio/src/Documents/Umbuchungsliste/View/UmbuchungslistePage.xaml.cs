@@ -25,6 +25,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         private UmbuchungslisteViewModel _viewModel;
         private List<Account> _accounts;
         private bool _isPageDirty;
+        private bool IsBuchpruefung { get; set; }
         private WpDocumentRepositoryBase _documentRepository = new WpDocumentRepositoryBase();
         #endregion
 
@@ -33,13 +34,13 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         public UmbuchungslistePage()
         {
             InitializeComponent();
-            this.SetPageOrientation(this, PageOrientation.Portrait);
+            this.PrintOptions.Orientation = PageOrientation.Portrait;
         }
         #endregion
 
 
         #region Public properties
-        protected override bool HasAttachmentBox => UIHelper.FindLogicalChild<SynAttachmentBox>(this) != null;
+        protected override bool HasAttachmentBox => UIHelper.FindLogicalChildren<SynAttachmentBox>(this).Any();
 
         protected override string AttachmentWindowPageDescriptionText => Properties.Resources.STR_AttachmentWindowPageDescriptionText15;
 
@@ -59,7 +60,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         public override bool CanPageBeOpened()
         {
             bool entryExists = false;
-            using (var db = SingletonDbConnection.Instance.CreateWpDb())
+            using (var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // The page opens only when the current annual accounts have at least one
                 // account-to-document assignment. Otherwise an error is shown and opening is
@@ -78,7 +79,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
 
         private void OnAttachmentsChanged(object sender, string contextId)
         {
-            var hasAttachments = HasAttachments(contextId);
+            var hasAttachments = AreThereAttachmentsForContextId2(contextId);
             // Any change to attachments marks the page dirty, even when the DataContext is not the
             // expected view model.
             IsPageDirty = true;
@@ -87,7 +88,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             {
                 return;
             }
-            viewModel.UpdateAttachmentState(contextId, hasAttachments);
+            viewModel.SetHasAttachments(contextId, hasAttachments);
         }
 
         private void OnFilesDropped(object sender, List<string> files, string contextId)
@@ -98,7 +99,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             {
                 return;
             }
-            attachmentActionManager.AddAttachments(page, attachmentBox, files, contextId);
+            attachmentActionManager.OnNewAttachmentCandidatesReceived(page, attachmentBox, files, contextId);
         }
 
         protected override void CheckForRemovedAttachment(Guid attachment, string contextId)
@@ -110,10 +111,10 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             {
                 return;
             }
-            var accountingRecordItemViewModel = viewModel.AccountingRecordItemViewModels.FirstOrDefault(ca => string.Equals(contextId, ca.AccountingRecord.Id.ToString(), StringComparison.OrdinalIgnoreCase));
+            var accountingRecordItemViewModel = viewModel.AccountingRecordItems.FirstOrDefault(ca => string.Equals(contextId, ca.AccountingRecord.Id.ToString(), StringComparison.OrdinalIgnoreCase));
             if (accountingRecordItemViewModel != null)
             {
-                accountingRecordItemViewModel.HasAttachments = HasAttachments(contextId, attachment);
+                accountingRecordItemViewModel.HasAttachments = AreThereAttachmentsForContextId2(contextId, attachment);
             }
         }
 
@@ -126,7 +127,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             }
             // Finishing also needs every record to have its targets attached and in balance. An
             // empty record list passes this check.
-            foreach (var items in _viewModel.AccountingRecordItemViewModels)
+            foreach (var items in _viewModel.AccountingRecordItems)
             {
                 if (!items.HasTargetAccountsAttached || !items.HasTargetAccountsEqual)
                 {
@@ -139,9 +140,9 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         public void OnCanBeFinishedChanged()
         {
             var finished = CheckCanBeFinished();
-            if (PageWrapper.IsPageFinished != finished)
+            if (PageWrapper.CanBeFinished != finished)
             {
-                PageWrapper.IsPageFinished = finished;
+                PageWrapper.CanBeFinished = finished;
             }
         }
 
@@ -150,9 +151,9 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             // Every record that is not Ok is collected. The message shown is chosen by the status
             // of the first one, while details lists the indexes of all of them.
             var finishedInformation = new Dictionary<AccountingRecordItemViewModel, FinishedStatus>();
-            foreach (var items in _viewModel.AccountingRecordItemViewModels)
+            foreach (var items in _viewModel.AccountingRecordItems)
             {
-                var finished = items.Finished;
+                var finished = items.GetIsFinishedStatus();
                 if (finished != FinishedStatus.Ok)
                 {
                     finishedInformation.Add(items, finished);
@@ -161,7 +162,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
 
             if (finishedInformation.Any() && showUiMessages)
             {
-                var details = string.Join(Environment.NewLine, finishedInformation.Select(kvp => Properties.Resources.STR_AppliesTo5 + kvp.Key.Index.ToString()).ToArray());
+                var details = string.Join(Environment.NewLine, finishedInformation.Select(kvp => Properties.Resources.STR_AppliesTo5 + kvp.Key.LineNumber_tab.ToString()).ToArray());
                 switch (finishedInformation.First().Value)
                 {
                     case FinishedStatus.AccountingsNotEqual:
@@ -188,7 +189,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             // A page that is not finished is always allowed to save on close. A finished page may
             // do so only when no record reports a problem.
             var cancel = true;
-            if (PageWrapper.IsPageFinished)
+            if (IsPageFinished)
             {
                 cancel = ShowWarningsOnPageFinish(true);
             }
@@ -207,33 +208,33 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                 var result = SaveOutcome.None;
                 var existingDocuments = new List<WpDocument>();
                 string warningText;
-                using (var db = SingletonDbConnection.Instance.CreateWpDb())
+                using (var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                 {
                     var sortOrder = 0;
-                    foreach (var accountingRecordItemViewModel in _viewModel.AccountingRecordItemViewModels)
+                    foreach (var accountingRecordItemViewModel in _viewModel.AccountingRecordItems)
                     {
                         // This is the 1-based position shown to the user in the warning list.
-                        var recordNumber = _viewModel.AccountingRecordItemViewModels.IndexOf(accountingRecordItemViewModel) + 1;
+                        var recordNumber = _viewModel.AccountingRecordItems.IndexOf(accountingRecordItemViewModel) + 1;
                         var accountingRecord = accountingRecordItemViewModel.AccountingRecord;
-                        var myAccounts = accountingRecordItemViewModel.MyAccounts;
+                        var myAccounts = accountingRecordItemViewModel.TargetAccounts;
                         // Only targets with a chosen account are kept. A row with an empty
                         // TargetAccountId makes the counts differ, and the check below then
                         // catches it.
-                        var targets = myAccounts.Where(a => a.TargetAccountId != Guid.Empty).Select(x => x.WpTarget).ToList();
+                        var targets = myAccounts.Where(a => a.Connection.TargetAccountId != Guid.Empty).Select(x => x.Connection).ToList();
 
                         // sum1 collects the debit side and sum2 the credit side. The record's own
                         // amount counts on the side opposite its IsCredit flag, so a credit record
                         // of 100 needs 100 of debit targets for the two sums to match.
-                        double sum1 = !accountingRecord.IsCredit ? accountingRecord.Amount : 0d, sum2 = accountingRecord.IsCredit ? accountingRecord.Amount : 0d;
+                        double sum1 = accountingRecord.IsDebit ? accountingRecord.BookingValue : 0d, sum2 = !accountingRecord.IsDebit ? accountingRecord.BookingValue : 0d;
                         foreach (var account in targets)
                         {
                             if (account.IsDebit)
                             {
-                                sum1 += account.AmountTotal;
+                                sum1 += account.BookingValue;
                             }
                             else
                             {
-                                sum2 += account.AmountTotal;
+                                sum2 += account.BookingValue;
                             }
                         }
 
@@ -279,12 +280,12 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                                 {
                                     // Each target is linked to its record before it is written, so
                                     // new records and new targets stay connected.
-                                    acc.AccountingRecordId = accountingRecord.Id;
-                                    if (acc.Type == AccountingRecordTarget.AccountingRecordTargetType.Original)
+                                    acc.SourceAccountingRecordId = accountingRecord.Id;
+                                    if (acc.TargetType == AccountingRecordTarget.AccountingRecordTargetType.Original)
                                     {
                                         // Original targets mirror the record's own account, so
                                         // OriginalAccountId is refreshed from it on every save.
-                                        acc.OriginalAccountId = accountingRecord.AccountId;
+                                        acc.OriginalAccountId = accountingRecord.SourceAccountId;
                                         db.InsertOrReplace(acc);
                                     }
                                     else
@@ -301,9 +302,9 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                             // SortOrder is set after the record has already been written above.
                             // Only records that pass every check take a number, and the numbers
                             // follow list order.
-                            accountingRecord.SortOrder = sortOrder++;
+                            accountingRecord.Position = sortOrder++;
 
-                            foreach (var target in accountingRecordItemViewModel.DeletedTargets)
+                            foreach (var target in accountingRecordItemViewModel.DeletedRecordTargets)
                             {
                                 try
                                 {
@@ -316,7 +317,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                             }
                             // The pending deletions are cleared even if a delete failed and was
                             // only logged, so a failed delete is not retried on the next save.
-                            accountingRecordItemViewModel.DeletedTargets.Clear();
+                            accountingRecordItemViewModel.DeletedRecordTargets.Clear();
                         }
 
                         // Documents tied to the source and target accounts are collected only for
@@ -339,7 +340,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                         {
                             if (IsBuchpruefung)
                             {
-                                foreach (var attachment in Jahresabschluss.Attachments)
+                                foreach (var attachment in WpDocument.Attachments)
                                 {
                                     // Attachments are matched to a record by its Id string without
                                     // regard to case, in the same way as
@@ -380,7 +381,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
 
                 if (IsBuchpruefung)
                 {
-                    attachmentUpdatingService.OnPageSaved(this);
+                    attachmentUpdatingService.UpdateAttachments(this);
                 }
 
                 // Only a save with no problems at all sets HandleOpenPage.

@@ -49,7 +49,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                     // A target whose account guid is not in the global list still gets a row, with
                     // a null account, which then fails the account check until an account is
                     // chosen.
-                    var z = AllAccountsGlobal.FirstOrDefault( account => account.myGuid == x.FromToAccountGuid );
+                    var z = AllAccountsGlobal.FirstOrDefault( account => account.Id == x.TargetAccountId );
 
                     _targetAccounts.Add( new MyAccount( this
                                                       , x
@@ -62,7 +62,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             // An entry always shows at least one target row, even when it has none stored.
             if ( !_targetAccounts.Any( ) )
             {
-                _targetAccounts.Add( new MyAccount( this ) );
+                _targetAccounts.Add( new MyAccount( this, new AccountingRecordTarget( ), null ) );
             }
 
             // Any add or remove in the target list can change the available accounts, the finish
@@ -92,7 +92,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                 {
                     _addAccount = new DelegateCommand( ( ) =>
                     {
-                        _targetAccounts.Add( new MyAccount( this ) );
+                        _targetAccounts.Add( new MyAccount( this, new AccountingRecordTarget( ), null ) );
                         DeleteAccount.RaiseCanExecuteChanged( );
                         _addAccount.RaiseCanExecuteChanged( );
                     }
@@ -124,7 +124,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                                                                              // that the caller can remove it from storage later.
                                                                              var result = _targetAccounts.Remove( myAccount );
 
-                                                                             _deletedRecordTargets.Add( myAccount.AccountingRecordTarget );
+                                                                             _deletedRecordTargets.Add( myAccount.Connection );
 
                                                                              _deleteAccount.RaiseCanExecuteChanged( );
                                                                              AddAccount.RaiseCanExecuteChanged( );
@@ -166,8 +166,8 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             get
             {
                 // die für Ziele verwendeten Konten finden
-                var sourceList = _targetAccounts.Where( myAccount => myAccount.Account != null && myAccount.Account.MyBookedAccountNumber != null && myAccount.Account.ParentGuid == null )
-                                                .Select( myAccount => myAccount.Account )
+                var sourceList = _targetAccounts.Where( myAccount => myAccount.Target != null && myAccount.Target.FullNumber != null && myAccount.Target.RootAccountId == null )
+                                                .Select( myAccount => myAccount.Target )
                                                 .ToList( );
 
                 // die Konten, die für Ziele verwendet wurden, aus dem globalen Kontenfundus entfernen
@@ -177,9 +177,9 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                 {
                     temp = ( from account in AllAccountsGlobal
                              where !sourceList.Contains( account )
-                                   && account.MyBookedAccountNumber != null
-                                   && account.ParentGuid == null
-                             orderby account.ExternalNumber
+                                   && account.FullNumber != null
+                                   && account.RootAccountId == null
+                             orderby account.Number
                                    , account.Name
                              select account
                            ).ToList( );
@@ -194,7 +194,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             get
             {
                 var result = ( from account in AllAccountsGlobal
-                               where account.myGuid == _accountingRecord.FromToAccountGuid
+                               where account.Id == _accountingRecord.SourceAccountId
                                select account
                              ).FirstOrDefault( );
 
@@ -208,8 +208,8 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             {
                 if ( value != SourceAccount )
                 {
-                    _accountingRecord.FromToAccountGuid = value != null
-                                                              ? value.myGuid
+                    _accountingRecord.SourceAccountId = value != null
+                                                              ? value.Id
                                                               : Guid.Empty;
                     OnPropertyChanged( nameof( SourceAccount ) );
                     OnPropertyChanged( nameof( SourceAccountName ) );
@@ -283,7 +283,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             }
         }
 
-        public bool IsDirty => _accountingRecord.ModifiedState != 0;
+        public bool IsDirty => _accountingRecord.EntityState != 0;
 
         public int Position
         {
@@ -416,7 +416,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             OnPropertyChanged( nameof( IsDebit ) );
             OnPropertyChanged( nameof( FromBookingValue ) );
             OnPropertyChanged( nameof( BookingValue ) );
-            OnPropertyChanged( nameof( PositionEffect ) );
+            OnPropertyChanged( nameof( AccountingRecord.PositionEffect ) );
             OnPropertyChanged( nameof( IsFromEnabled ) );
             OnPropertyChanged( nameof( MyAccount.IsEditEnabled ) );
             OnPropertyChanged( nameof( IsFinished ) );
@@ -470,7 +470,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 
                 if ( temp != SourceCheckResult.Valid )
                 {
-                    p.SetResult( true );
+                    p.TrySetEventHandled( true );
                     switch ( temp )
                     {
                         case SourceCheckResult.Conflict:
@@ -541,39 +541,6 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 
         #region IsFrom/IsTo
 
-        /// <summary>
-        /// A value is returned only for annual-surplus entries whose source is used more than once;
-        /// otherwise it is null. When the record has no effect key, the key of the first global
-        /// account that has one is used instead.
-        /// </summary>
-        public double? PositionEffect
-        {
-            get
-            {
-                if ( IsAnnualSurplus
-                  && IsSourceAccountMultiple
-                   )
-                {
-                    var effectKey = _accountingRecord.EffectKey;
-
-                    if ( string.IsNullOrEmpty( effectKey ) )
-                    {
-                        var account = AllAccountsGlobal.FirstOrDefault( x => !string.IsNullOrEmpty( x.EffectKey ) );
-
-                        if ( account != null )
-                        {
-                            effectKey = account.EffectKey;
-                        }
-                    }
-
-                    return _accountingRecord.GetPositionEffect( effectKey );
-                }
-
-                var tt = default( double? );
-
-                return tt;
-            }
-        }
 
         #endregion
 
@@ -636,7 +603,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 
             if ( result != FinishedStatus.Ok )
             {
-                var revertValue = parameter.SetResult( false );
+                var revertValue = parameter.TrySetEventHandled( true );
                 switch ( result )
                 {
                     case FinishedStatus.SourceTarget:
@@ -703,8 +670,8 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
         {
             var status = FinishedStatus.Ok;
 
-            var targetList = _targetAccounts.Where( myAccount => myAccount.Account != null )
-                                            .Select( myAccount => myAccount.AccountingRecordTarget )
+            var targetList = _targetAccounts.Where( myAccount => myAccount.Target != null )
+                                            .Select( myAccount => myAccount.Connection )
                                             .ToList( );
 
             var user1Value = !_accountingRecord.IsDebit
@@ -716,13 +683,13 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 
             targetList.ForEach( target =>
                                 {
-                                    if ( target.IsPlus )
+                                    if ( !target.IsDebit )
                                     {
-                                        user1Value += target.UserValue;
+                                        user1Value += target.BookingValue;
                                     }
                                     else
                                     {
-                                        user2Value += target.UserValue;
+                                        user2Value += target.BookingValue;
                                     }
                                 }
                               );
@@ -731,11 +698,11 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                                  {
                                  };
 
-            uniqueAccounts.Add( _accountingRecord.FromToAccountGuid );
+            uniqueAccounts.Add( _accountingRecord.SourceAccountId );
 
-            uniqueAccounts.UnionWith( targetList.Select( target => target.FromToAccountGuid ) );
+            uniqueAccounts.UnionWith( targetList.Select( target => target.TargetAccountId ) );
 
-            var guid = _accountingRecord.FromToAccountGuid;
+            var guid = _accountingRecord.SourceAccountId;
 
             // Fails when any target row still has no account, when no source is set, when there is
             // no target, or when an account appears twice. The set holds the source plus every

@@ -10,7 +10,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
     /// change is reported back to the parent item view model so totals and the dirty state can
     /// follow.
     /// </summary>
-    public class MyAccount : ViewModelBase {
+    public partial class MyAccount : ViewModelBase {
         private readonly AccountingRecordItemViewModel myAccRecordItemViewModel;
         private Account target;
         private AccountingRecordTarget connection;
@@ -34,12 +34,12 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
 
                     // With no account chosen, the stored id becomes Guid.Empty rather than keeping
                     // the previous account's id.
-                    Connection.AccountId = (value == null) ? Guid.Empty : value.Id;
+                    Connection.TargetAccountId = (value == null) ? Guid.Empty : value.Id;
 
                     Connection.TargetAccount = value;
 
                     RaisePropertyChanged(nameof(Connection));
-                    RaisePropertyChanged(nameof(PositionEffect));
+                    RaisePropertyChanged(nameof(Connection.PositionEffect));
                     RaisePropertyChanged(nameof(IsFromEnabled));
                     RaisePropertyChanged(nameof(IsToEnabled));
                     myAccRecordItemViewModel.RaiseTargetFestwertzuschlagChanged();
@@ -54,7 +54,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
             get {
                 // Accounts already chosen by the other rows, plus the source account, are removed,
                 // so each account can be picked by at most one row.
-                var res = myAccRecordItemViewModel.AllMyAccounts.Where(t => t != this).Select(t => t.Target).ToList();
+                var res = myAccRecordItemViewModel.TargetAccounts.Where(t => t != this).Select(t => t.Target).ToList();
                 if (myAccRecordItemViewModel.SourceAccount != null) {
                     res.Add(myAccRecordItemViewModel.SourceAccount);
                 }
@@ -71,25 +71,15 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
             }
         }
 
-        public double? PositionEffect {
-            get {
-                if (myAccRecordItemViewModel.AccountingRecord != null && Connection != null) {
-                    var targetconto = myAccRecordItemViewModel.AccountingRecord.Konto;
-                    if (string.IsNullOrEmpty(targetconto)) {
-                        // Falls back to this row's own account number when the record has no
-                        // Konto; this needs Target to be set.
-                        targetconto = target.AccountNumber;
-                    }
-                    return AssetMap.GetKontoEffect(Connection, targetconto);
-                }
-                return default;
-            }
-        }
+        /// <summary>
+        /// Editing a target row is possible while its record is not finished.
+        /// </summary>
+        public bool IsEditEnabled => !myAccRecordItemViewModel.IsFinished;
 
         public string TargetFullNumber {
             get {
                 if (Target != null) {
-                    return Target.AccountNumber;
+                    return Target.FullNumber;
                 }
                 return string.Empty;
             }
@@ -111,13 +101,13 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
         /// The "from" (credit) amount is editable only while the row is credit, and always editable
         /// when TargetType is Festwertzuschlag or higher.
         /// </summary>
-        public bool IsFromEnabled => Connection.TargetType < AccountingRecordTargetType.Festwertzuschlag ? (IsDebit ? true : false) == false : true;
+        public bool IsFromEnabled => Connection.TargetType < AccountingRecordTarget.AccountingRecordTargetType.Festwertzuschlag ? (IsDebit ? true : false) == false : true;
 
         /// <summary>
         /// The "to" (debit) amount is editable only for a debit row whose TargetType is below
         /// Festwertzuschlag; otherwise it is never editable.
         /// </summary>
-        public bool IsToEnabled => Connection.TargetType < AccountingRecordTargetType.Festwertzuschlag ? IsDebit : false;
+        public bool IsToEnabled => Connection.TargetType < AccountingRecordTarget.AccountingRecordTargetType.Festwertzuschlag ? IsDebit : false;
 
         /// <summary>
         /// Shows the amount only for a credit row and 0 for a debit row, so just one of the two
@@ -129,13 +119,13 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
                 if (IsDebit) {
                     return 0;
                 }
-                return Connection.RecordValue;
+                return Connection.BookingValue;
             }
             set {
                 // Writing a credit amount also flips a debit row to credit, so the call goes
                 // through even when the value is unchanged but IsDebit is true.
-                if (Connection.RecordValue != value || IsDebit) {
-                    Connection.RecordValue = value;
+                if (Connection.BookingValue != value || IsDebit) {
+                    Connection.BookingValue = value;
                     Connection.IsDebit = false;
                     RaiseRecordValueChangedEvent();
                 }
@@ -145,15 +135,15 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
 
             get {
                 if (IsDebit) {
-                    return Connection.RecordValue;
+                    return Connection.BookingValue;
                 }
                 return 0;
             }
             set {
                 // Mirror of FromBookingValue: writing here forces the row to debit, so equal
                 // values still apply while the row is credit.
-                if (Connection.RecordValue != value || !IsDebit) {
-                    Connection.RecordValue = value;
+                if (Connection.BookingValue != value || !IsDebit) {
+                    Connection.BookingValue = value;
                     Connection.IsDebit = true;
                     RaiseRecordValueChangedEvent();
                 }
@@ -174,8 +164,8 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel {
         }
 
         private void RaiseSummeBuchungswertChangedEvent() {
-            var addieren = myAccRecordItemViewModel.AccountingRecord.BetragHaben;
-            var collection = myAccRecordItemViewModel.AllMyAccounts;
+            var addieren = myAccRecordItemViewModel.FromBookingValue;
+            var collection = myAccRecordItemViewModel.TargetAccounts;
             var pos = collection.IndexOf(this);
             var alleMengen = collection.Sum(t => t.BookingValue);
         }

@@ -40,7 +40,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             // Without a calculated value the opening result stays 0.
             if (initialAnnualSurplus != null)
             {
-                _initialAnnualSurplus = (double) initialAnnualSurplus;
+                _initialAnnualSurplus = initialAnnualSurplus.Value;
             }
 
             if (allAccounts != null)
@@ -136,15 +136,15 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                     if (wpDocumentsUmbuchungslisteItem.IsEmptyItem == false)
                     {
                         // Init des Ergebnisses aus der Ausgangsbilanz
-                        if (wpDocumentsUmbuchungslisteItem.IstAhK_f is { } dbl)
+                        if (wpDocumentsUmbuchungslisteItem.AccountingRecord.PositionEffect is { } dbl)
                         {
                             result += dbl;
                         }
 
                         // Aufaddieren der Soll/Haben Konten
-                        foreach (MyAccount wpDocumentsUmbuchungslisteItemSollHabenKonto in wpDocumentsUmbuchungslisteItem.SollHabenKonten)
+                        foreach (MyAccount wpDocumentsUmbuchungslisteItemSollHabenKonto in wpDocumentsUmbuchungslisteItem.TargetAccounts)
                         {
-                            if (wpDocumentsUmbuchungslisteItemSollHabenKonto.Wert is { } d)
+                            if (wpDocumentsUmbuchungslisteItemSollHabenKonto.Connection.PositionEffect is { } d)
                             {
                                 result += d;
                             }
@@ -171,15 +171,15 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                     if (wpDocumentsUmbuchungslisteItem.IsEmptyItem == false)
                     {
                         // Init des Ergebnisses aus der Ausgangsbilanz
-                        if (wpDocumentsUmbuchungslisteItem.IstAhK_f is { } dbl)
+                        if (wpDocumentsUmbuchungslisteItem.AccountingRecord.PositionEffect is { } dbl)
                         {
                             result += dbl;
                         }
 
                         // Aufaddieren der Soll/Haben Konten
-                        foreach (MyAccount wpDocumentsUmbuchungslisteItemSollHabenKonto in wpDocumentsUmbuchungslisteItem.SollHabenKonten)
+                        foreach (MyAccount wpDocumentsUmbuchungslisteItemSollHabenKonto in wpDocumentsUmbuchungslisteItem.TargetAccounts)
                         {
-                            if (wpDocumentsUmbuchungslisteItemSollHabenKonto.Wert is { } d)
+                            if (wpDocumentsUmbuchungslisteItemSollHabenKonto.Connection.PositionEffect is { } d)
                             {
                                 result += d;
                             }
@@ -232,9 +232,9 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                         // AccountingRecordItems enthält nur leeren Record
                         if (ReferenceEquals(this.AccountingRecordItems[0], this._tECHNICALemptyItem))
                         {
-                            if (this._tECHNICALemptyItem.NumberValue > 0)
+                            if (this._tECHNICALemptyItem.AccountingRecord.BookingValue > 0)
                             {
-                                if (this._tECHNICALemptyItem.SollHabenKonten.All(wpDocumentsUmbuchungslisteItem => wpDocumentsUmbuchungslisteItem.SelectedAccount == null))
+                                if (this._tECHNICALemptyItem.TargetAccounts.All(wpDocumentsUmbuchungslisteItem => wpDocumentsUmbuchungslisteItem.Target == null))
                                 {
                                     return true;
                                 }
@@ -296,16 +296,29 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             new DelegateCommand<AccountingRecordItemViewModel>(
                 (AccountingRecordItemViewModel accountingRecordItem) =>
                 {
-                    SynMessageBoxResult result = SynMessageBox.Show("Zeile löschen", "Bitte bestätigen Sie das Löschen der aktuellen Zeile! Das Vorhandene Excel - Dokuement wir dabei entfernt.", Buttons.YesNo, SynMessageBoxIcons.Question);
+                    SynMessageBoxResult result = SynMessageBox.Show("Bitte bestätigen Sie das Löschen der aktuellen Zeile! Das Vorhandene Excel - Dokuement wir dabei entfernt.", "Zeile löschen", SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Question);
                     if (result == SynMessageBoxResult.Yes)
                     {
                         // The record is queued for deletion only after the user confirms; IsDirty
                         // then stays true.
                         this.AccountingRecordItems.Remove(accountingRecordItem);
 
-                        this.DeletedRecords.Add(accountingRecordItem.CurrentRecord);
+                        this.DeletedRecords.Add(accountingRecordItem.AccountingRecord);
                     }
                 }));
+
+        /// <summary>
+        /// Set by the page after saving: true when the save found no problem.
+        /// </summary>
+        public bool HandleOpenPage { get; set; }
+
+        /// <summary>
+        /// Lets the commands of the list and its lines query their CanExecute again.
+        /// </summary>
+        internal void RefreshCommandManager()
+        {
+            System.Windows.Input.CommandManager.InvalidateRequerySuggested();
+        }
 
         internal void RaiseResultPropertiesChanged()
         {
@@ -351,14 +364,14 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             var contextId = Guid.Empty;
             // A record whose Id is Guid.Empty has no context to attach files to, so the request is
             // dropped without raising AttachmentsAdded or setting HasAttachments.
-            if (contextId.Equals(itemVm.CurrentRecord.Id))
+            if (contextId.Equals(itemVm.AccountingRecord.Id))
                 return;
 
             // reset error (or info) message
             if (!string.IsNullOrEmpty(_attachmentsIndicatorText))
-                itemVm.AttachmentsText = _attachmentsIndicatorText;
+                itemVm.AttachmentsIndicatorText = _attachmentsIndicatorText;
 
-            contextId = itemVm.CurrentRecord.Id;
+            contextId = itemVm.AccountingRecord.Id;
             OnAttachmentsAdded(files, contextId.ToString());
             itemVm.HasAttachments = true;
         }
@@ -371,10 +384,10 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             var contextId = Guid.Empty;
             // Same guard as in AddAttachments: a record with an empty Id has no context, so
             // nothing is displayed.
-            if (contextId.Equals(itemVm.CurrentRecord.Id))
+            if (contextId.Equals(itemVm.AccountingRecord.Id))
                 return;
 
-            contextId = itemVm.CurrentRecord.Id;
+            contextId = itemVm.AccountingRecord.Id;
             OnAttachmentsDisplay(contextId.ToString());
         }
 
@@ -383,7 +396,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             // Matches by the string form of the record Id, so contextId must use the same format
             // that Guid.ToString() produced when the event was raised; no match leaves every item
             // unchanged.
-            var item = this.AccountingRecordItems.FirstOrDefault(itemVm => contextId == itemVm.CurrentRecord.Id.ToString());
+            var item = this.AccountingRecordItems.FirstOrDefault(itemVm => contextId == itemVm.AccountingRecord.Id.ToString());
             if(item == null)
                 return;
 
@@ -395,7 +408,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
         {
             _attachmentsIndicatorText = text;
             foreach(var item in AccountingRecordItems)
-                item.AttachmentsText = text;
+                item.AttachmentsIndicatorText = text;
         }
         #endregion
     }
