@@ -499,7 +499,7 @@ namespace GarlaLio.Documents
 					GroupBox.Style = this.RowStyle;
 
 					// editierbare Überschrift (PrueffeldUserdefined)
-					if (item.ClassNameSpace == "GarlaLio.Documents.PrueffeldUserdefined" || string.IsNullOrEmpty(item.Name))
+					if (GarlaLio.Helpers.Reflection.ActivatorHelper.ToCodeName(item.ClassNameSpace) == "GarlaLio.Documents.PrueffeldUserdefined" || string.IsNullOrEmpty(item.Name))
 					{
 						WpProperties.SetPrintType(GroupBox, PrintType.FreiFrage);
 					}
@@ -1096,7 +1096,7 @@ namespace GarlaLio.Documents
 				Guid PURCH_NOT_INV = new Guid("e503b1f1-c2a8-4002-9996-8b547d482f8e");
 				Guid LIABILITIES = new Guid("a1628fa4-0157-4176-9917-14567d643577");
 
-				String classNameSpace = wpDocument.WpDefaultDocument.ClassNameSpace;
+				String classNameSpace = GarlaLio.Helpers.Reflection.ActivatorHelper.ToCodeName(wpDocument.WpDefaultDocument.ClassNameSpace);
 
 				var menuvMemberIds = this.currentWpDefaultDocuments.Where(wpd => wpd.ParentDefaultDocumentId.Equals(MENU_V)).Select(wpd => wpd.Id).ToList();
 				Attachment att = null;

@@ -142,6 +142,8 @@ namespace GarlaLio.Documents
                 IsPageDirty = false;
             }
 
+            // The page counts as initialised once loaded; the main pages' handlers wait for this.
+            IsPageInitialized = true;
             Logger.Debug("Leaving LoadPage for Page " + this?.GetType().Name);
         }
 

@@ -105,7 +105,7 @@ namespace Holders
     internal sealed class DialogResultReader2
     {
         internal static bool? ShowDialog(System.Windows.Window window) { return window.ShowDialog(); }
-        internal static bool? Get(System.Windows.Window window) { return window.ShowDialog(); }
+        internal static bool? Get(System.Windows.Window window) { return window.DialogResult; }
         internal static bool? Invoke(System.Windows.Window window) { return window.ShowDialog(); }
     }
 

@@ -39,6 +39,26 @@ namespace GarlaLio.Models
         public WpSoftDatabase(string connectionString)
             : base(GetDataProvider(), connectionString)
         {
+            AddInterceptor(LoadedEntityTracker.Instance);
+        }
+
+        /// <summary>
+        /// A row read from the database is Unchanged and tracked, as a saved one is (see Save), so
+        /// its edits mark it Modified and an attached entity's changes are written by SaveChanges.
+        /// </summary>
+        private sealed class LoadedEntityTracker : LinqToDB.Interceptors.EntityServiceInterceptor
+        {
+            public static readonly LoadedEntityTracker Instance = new LoadedEntityTracker();
+
+            public override object EntityCreated(LinqToDB.Interceptors.EntityCreatedEventData eventData, object entity)
+            {
+                if (entity is IEntity tracked)
+                {
+                    tracked.EntityState = EntityState.Unchanged;
+                    tracked.IsTrackingEnabled = true;
+                }
+                return entity;
+            }
         }
 
         /// <summary>

@@ -7,15 +7,21 @@ namespace GarlaLio.Helpers.Reflection
     /// </summary>
     public class ActivatorHelper
     {
+        /// <summary>
+        /// Stored page names (WpDefaultDocument rows) also read WpSoft.*, the same classes under
+        /// GarlaLio.*; this gives the name the code uses.
+        /// </summary>
+        public static string ToCodeName(string storedName)
+        {
+            return storedName != null && storedName.StartsWith("WpSoft.") ? "GarlaLio." + storedName.Substring("WpSoft.".Length) : storedName;
+        }
+
         public static object CreateInstance(string fullClassName)
         {
             var result = default(object);
             if (string.IsNullOrWhiteSpace(fullClassName) == false)
             {
-                // Stored page names (WpDefaultDocument rows) also read WpSoft.*, the same classes
-                // under GarlaLio.*.
-                if (fullClassName.StartsWith("WpSoft."))
-                    fullClassName = "GarlaLio." + fullClassName.Substring("WpSoft.".Length);
+                fullClassName = ToCodeName(fullClassName);
                 // Passing true makes GetType throw when the type cannot be found, so the null
                 // check below does not cover an unknown name; a null or blank name skips this and
                 // yields null.
