@@ -9,6 +9,6 @@ namespace GarlaLio
     {
         internal static Jahresabschluss CurrentGeschaeftsjahr => WpSingleton.Instance.CurrentJahresabschluss;
 
-        internal static Jahresabschluss CurrentJahresabschluss { get; set; }
+        internal static Jahresabschluss CurrentJahresabschluss { get => WpSingleton.Instance.JahresabschlussForAccounting; set => WpSingleton.Instance.JahresabschlussForAccounting = value; }
     }
 }

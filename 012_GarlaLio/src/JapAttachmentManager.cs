@@ -75,6 +75,8 @@ namespace GarlaLio
                     {
                         var entity = new JapAttachment(filename, type);
                         entity.JahresabschlussId = CurrentJAP.Id;
+                        // A new row is inserted by the save only when marked New.
+                        entity.EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.New;
                         japAttachment = entity;
                     }
                     else

@@ -254,8 +254,8 @@ namespace GarlaLio
 			}
 			foreach (var entry in entries)
 			{
-				var menuItem = new MenuItem { Header = entry.LastAccess.ToString(), Tag = entry.JahresabschlussId };
-				menuItem.Click += (sender, e) => OpenJahresabschluss((Guid)((MenuItem)sender).Tag);
+				// Through the command, so an open client is closed first as from the open dialog.
+				var menuItem = new MenuItem { Header = entry.LastAccess.ToString(), Tag = entry.JahresabschlussId, Command = GarlaLio.Commands.WpCommands.OpenJahresabschluss, CommandParameter = entry.JahresabschlussId };
 				RootMenuItem.Items.Insert(RootMenuItem.Items.IndexOf(ClearHistoryMenuItem), menuItem);
 			}
 			HasLastOpened = entries.Count > 0;
@@ -343,6 +343,9 @@ namespace GarlaLio
 			page.InitPage();
 			page.LoadPage();
 			WpPageLoader.CreateTab(wpCustomerDocuments, page);
+			// The new (last) tab asks to save the page before it closes; a saved page refreshes the window.
+			((AvalonDock.DocumentContent)wpCustomerDocuments.Items[wpCustomerDocuments.Items.Count - 1]).Closing += DockManagerDocumentClosing;
+			page.PageSaved += PagePageSaved;
 		}
 
 		#endregion

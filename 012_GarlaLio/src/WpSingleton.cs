@@ -543,7 +543,11 @@ namespace GarlaLio
         {
             get
             { 
-                return new WpSoftDatabase(this.BuildConnectionStringFor(Enums.ConnectionType.Server));
+                // Like DbContext, it hands out its connection string: callers open their own connections with it.
+                var connectionString = this.BuildConnectionStringFor(Enums.ConnectionType.Server);
+                var db = new WpSoftDatabase(connectionString);
+                db.SetConnectionString(connectionString);
+                return db;
             }
         }
 
@@ -551,7 +555,11 @@ namespace GarlaLio
         {
             get
             {
-                return new WpSoftDatabase(this.BuildConnectionStringFor(Enums.ConnectionType.Client));
+                // Like DbContext, it hands out its connection string: callers open their own connections with it.
+                var connectionString = this.BuildConnectionStringFor(Enums.ConnectionType.Client);
+                var db = new WpSoftDatabase(connectionString);
+                db.SetConnectionString(connectionString);
+                return db;
             }
         }
 

@@ -105,7 +105,7 @@ namespace GarlaLio.Documents
                     // never applied here.
                     var risikos = risikoPage.WpDocument.WpDocumentValues
                         .Where(c => (c.PersistenceId.StartsWith(StringPool.ReadPackedString(239682)) &&
-                            c.ContextId == risikoPage.ContextId));
+                            c.ContextId == risikoPage.ValueContextId));
 
                     foreach (var risik in risikos)
                     {

@@ -91,7 +91,7 @@ namespace GarlaLio.Documents
                     var groups = UIHelper.FindLogicalChildren<SynGroupBox>(this);
 
                     var riskValues = risikoPage.WpDocument.WpDocumentValues
-                                            .Where(v => v.PersistenceId.Contains("RiskProcessKey") && v.ContextId == risikoPage.ContextId);
+                                            .Where(v => v.PersistenceId.Contains("RiskProcessKey") && v.ContextId == risikoPage.ValueContextId);
                     // Each risk-process value of the linked risk page maps to one section. Its
                     // group name is the value path with "RiskProcessKey" replaced by
                     // "tbBewertungsliste". Values without a matching group, or with a null

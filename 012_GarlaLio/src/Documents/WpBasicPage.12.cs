@@ -27,7 +27,9 @@ namespace GarlaLio.Documents
 			NoAnswer,
 			Save,
 			DontSave,
-			Cancel
+			Cancel,
+			/// <summary>Set by the main window's closing handler once it has dealt with the page.</summary>
+			Closed
 		}
 
 		#endregion

@@ -18,7 +18,7 @@ namespace GarlaLio.Documents
     /// <summary>
     /// The page values: the controls of a page that carry a DocumentPersistenceManager.PersistenceId
     /// show and edit the WpDocumentValues of the page's document stored under that id and the
-    /// page's ContextId. A rich text box keeps its text in ControlValueBlob, a text box its text
+    /// page's ValueContextId. A rich text box keeps its text in ControlValueBlob, a text box its text
     /// in ControlValue, an option box "True"/"False" in ControlValue, and any other element with
     /// an id (a border or group around option boxes) the persistence value of the chosen box.
     /// </summary>
@@ -32,7 +32,7 @@ namespace GarlaLio.Documents
         #region Result
 
         /// <summary>
-        /// The stored values of this page: those of its document under its ContextId, and the
+        /// The stored values of this page: those of its document under its ValueContextId, and the
         /// state the user means to give the page.
         /// </summary>
         public class MainResult
@@ -58,7 +58,7 @@ namespace GarlaLio.Documents
             /// <summary>The value stored under the persistence id for this page's context, or null.</summary>
             public WpDocumentValue Find(string persistenceId)
             {
-                return page.WpDocument.WpDocumentValues.FirstOrDefault(v => v.PersistenceId == persistenceId && IsSameContext(v.ContextId, page.ContextId));
+                return page.WpDocument.WpDocumentValues.FirstOrDefault(v => v.PersistenceId == persistenceId && IsSameContext(v.ContextId, page.ValueContextId));
             }
 
             /// <summary>The value under the persistence id; a new one is added to the document's values when none exists.</summary>
@@ -67,7 +67,7 @@ namespace GarlaLio.Documents
                 var value = Find(persistenceId);
                 if (value == null)
                 {
-                    value = new WpDocumentValue(page.WpDocument, persistenceId, page.ContextId)
+                    value = new WpDocumentValue(page.WpDocument, persistenceId, page.ValueContextId)
                     {
                         Id = Guid.NewGuid(),
                         WpDocumentId = page.WpDocument.Id,
@@ -114,8 +114,14 @@ namespace GarlaLio.Documents
 
         static bool IsSameContext(string a, string b)
         {
-            return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : a == b;
+            return string.IsNullOrEmpty(a) ? string.IsNullOrEmpty(b) : GarlaLio.Helpers.Reflection.ActivatorHelper.ToCodeName(a) == GarlaLio.Helpers.Reflection.ActivatorHelper.ToCodeName(b);
         }
+
+        /// <summary>
+        /// The context a page's values are stored under: the page's class name in its stored
+        /// WpSoft.* form, as the legacy import writes it and the letters and the position search read it.
+        /// </summary>
+        public string ValueContextId => "WpSoft." + GetType().FullName.Substring("GarlaLio.".Length);
 
         protected MainResult Result => GetResult();
 

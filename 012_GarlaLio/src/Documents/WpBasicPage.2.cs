@@ -242,7 +242,7 @@ namespace GarlaLio.Documents
 				{
 					// Matches notes on values of this document that belong to this page's context.
 					var documentId = this.WpDocument?.Id;
-					var contextId = this.ContextId;
+					var contextId = this.ValueContextId;
 					hasNote
 						= builder.Notes.Any(uh => uh.WpDocumentValue.WpDocumentId == documentId && uh.WpDocumentValue.ContextId == contextId);
 				}

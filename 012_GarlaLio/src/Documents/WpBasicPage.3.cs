@@ -340,9 +340,9 @@ namespace GarlaLio.Documents
                 _editNoteWindow.Close();
             }
 
-            // The note belongs to the value of the text box; the window loads it, or starts a new
-            // one, for that value.
-            var documentValue = WpDocument.GetWpDocumentValue(this.WpDocument, DocumentPersistenceManager.GetPersistenceId(editNote.SynRichTextBox), true);
+            // The note belongs to the value of the text box in this page's context (as the page
+            // stores it); the window loads the note, or starts a new one, for that value.
+            var documentValue = GetResult().GetOrCreate(DocumentPersistenceManager.GetPersistenceId(editNote.SynRichTextBox));
          
             var _editNoteWindow2 = new EditNoteWindow();
             _editNoteWindow2.Visibility = Visibility.Visible;

@@ -98,7 +98,7 @@ namespace GarlaLio.Documents
                         // An empty selection is still serialized as an empty list and replaces any
                         // earlier stored value.
                         var choosenSubs = ucac.AllSelections.Where(x => x.IsChecked);
-                        SubsidiariesToHiddenUiElement(choosenSubs, tagString);
+                        SubsidiariesToHiddenUiElement(choosenSubs, tagString, saveImmediately: true);
                     }
                     else
                     {
@@ -106,7 +106,7 @@ namespace GarlaLio.Documents
                         if (ucssvm != null)
                         {
                             var choosenSubs = ucssvm.AllSelections.Where(x => x.IsChecked);
-                            SubsidiariesToHiddenUiElement(choosenSubs, tagString);
+                            SubsidiariesToHiddenUiElement(choosenSubs, tagString, saveImmediately: true);
                         }
                     }
                 }
@@ -118,9 +118,9 @@ namespace GarlaLio.Documents
             if (string.IsNullOrWhiteSpace(persistenceId)) return;
             // Find the hidden input element
             bool changes = false;
-            // Values are stored only into an existing tracked field whose PropertyName matches the
-            // key; if no such field exists, nothing is saved.
-            var hiddenElement = PageChanges.fields.documentValues.FirstOrDefault(x => x.PersistenceId == persistenceId);
+            // Values are stored only into a value of the page's document already stored under the
+            // key (the list the page's result and the selectors read); if none exists, nothing is saved.
+            var hiddenElement = WpDocument?.WpDocumentValues.FirstOrDefault(x => x.PersistenceId == persistenceId);
             if (hiddenElement != null)
             {
                 

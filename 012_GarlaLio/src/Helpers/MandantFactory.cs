@@ -63,7 +63,7 @@ namespace GarlaLio.Helpers
                         // transaction.
                         db.BeginTransaction();
                         jahresabschluss.Mandant = mandant;
-                        if (mandant.Id == Guid.Empty)
+                        if (mandant.EntityState == EntityState.Detached)
                         {
                             mandant.Id = Guid.NewGuid();
                             mandant.EntityState = EntityState.New;

@@ -8,6 +8,6 @@ namespace Holders
         /// <summary>
         /// Null until assigned; every caller shares this one static list.
         /// </summary>
-        internal static List<DataTransferTarget> Targets;
+        internal static List<GarlaLio.DataTransferTarget> Targets;
     }
 }

@@ -116,6 +116,147 @@ namespace GarlaLio
 		}
 
 		/// <summary>
+		/// Raised by a document tab before it closes (subscribed in LoadDocument): asks to save the
+		/// page's changes, or takes the answer CloseWpDocuments stored, then releases the page.
+		/// </summary>
+		private void DockManagerDocumentClosing(object sender, CancelEventArgs e)
+		{
+			WpBasicPage currentOpenedPage = null;
+
+			try
+			{
+				KeyboardHooks.StopLoggingKeyEvents();
+				RunScheduledCleanup();
+
+				if (sender is DocumentContent document)
+				{
+					currentOpenedPage = document.Content as WpBasicPage;
+
+					if (currentOpenedPage != null)
+					{
+						currentOpenedPage.IsPageClosing = true;
+
+						if (currentOpenedPage.BeforeClosing == WpBasicPage.BeforeClosingAnswer.Closed)
+						{
+							e.Cancel = false;
+						}
+						else
+						{
+							e.Cancel = false;
+
+							if (currentOpenedPage.HasSaveAttachmentMethodAndShouldPerform)
+							{
+								if (currentOpenedPage.ShouldAskForSave)
+								{
+									SynMessageBoxResult result = SynMessageBoxResult.Yes;
+
+									// With no earlier answer recorded, the user is asked now.
+									// Otherwise the stored answer is mapped to the equivalent
+									// message box result so the same switch handles both paths.
+									if (currentOpenedPage.BeforeClosing == WpBasicPage.BeforeClosingAnswer.NoAnswer)
+									{
+										result = currentOpenedPage.AskSaveChanges();
+									}
+									else
+									{
+										switch (currentOpenedPage.BeforeClosing)
+										{
+											case WpBasicPage.BeforeClosingAnswer.Cancel:
+												result = SynMessageBoxResult.Cancel;
+												break;
+											case WpBasicPage.BeforeClosingAnswer.Save:
+												result = SynMessageBoxResult.Yes;
+												break;
+											case WpBasicPage.BeforeClosingAnswer.DontSave:
+												result = SynMessageBoxResult.No;
+												break;
+										}
+									}
+
+									switch (result)
+									{
+										case SynMessageBoxResult.Cancel:
+											e.Cancel = true;
+											return;
+										case SynMessageBoxResult.Yes:
+											// If the page refuses to be saved on close, the close is
+											// cancelled so unsaved changes stay open and locked.
+											if (currentOpenedPage.CanSaveOnClose())
+											{
+												currentOpenedPage.SaveAll();
+												e.Cancel = false;
+											}
+											else
+											{
+												e.Cancel = true;
+											}
+											break;
+										case SynMessageBoxResult.No:
+											e.Cancel = false;
+											break;
+										// Any other result, including a state with no mapping,
+										// cancels the close.
+										default:
+											e.Cancel = true;
+											break;
+									}
+								}
+							}
+						}
+					}
+
+					if (currentOpenedPage != null)
+					{
+						// The page is marked Closed even when the close is cancelled, so the next
+						// closing attempt is not cancelled again.
+						currentOpenedPage.BeforeClosing = WpBasicPage.BeforeClosingAnswer.Closed;
+
+						if (!e.Cancel)
+						{
+							// Detach this handler before calling Close so that closing the
+							// document here does not raise this handler again for the same page.
+							document.Closing -= DockManagerDocumentClosing;
+							document.Close();
+
+							wpCustomerDocuments.Items.Remove(document);
+							document.Content = null;
+
+							Frame frame = document.Tag as Frame;
+							document.DataContext = null;
+
+							if (frame != null)
+							{
+								frame.DataContext = null;
+								frame = null;
+							}
+
+							// Locks are released only after the document has left the pane, so the
+							// page is never shown while unlocked.
+							currentOpenedPage.ClosePage();
+							currentOpenedPage.PageSaved -= PagePageSaved;
+
+							DocumentSessionHelper.CloseDocumentSession(currentOpenedPage.WpDocument.Id);
+
+							RunScheduledCleanup();
+							InitializeWindow();
+						}
+					}
+				}
+			}
+			finally
+			{
+				// IsPageClosing is reset even after an early return or an exception, so the page is
+				// not left marked as closing when it stays open.
+				if (currentOpenedPage != null)
+				{
+					currentOpenedPage.IsPageClosing = false;
+				}
+
+				KeyboardHooks.ResumeIntercepting();
+			}
+		}
+
+		/// <summary>
 		/// CloseWpDocumentExecuted
 		/// </summary>
 		public void CloseWpDocumentExecuted(object sender, ExecutedRoutedEventArgs e)

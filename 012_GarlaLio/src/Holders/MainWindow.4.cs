@@ -64,9 +64,9 @@ namespace GarlaLio
             return docs.Where(x => x.WpDocument != null).Select(y => y.WpDocument).ToList();
         }
         /// <summary>
-        /// notCurrent set to true leaves the active document out. This method does not close
-        /// anything itself. It only asks once and stores the answer on every affected page, so
-        /// their own close handling can use it without prompting again.
+        /// notCurrent set to true leaves the active document out. It asks once and stores the
+        /// answer on every affected page, so their own close handling (DockManagerDocumentClosing)
+        /// uses it without prompting again, then closes the documents.
         /// </summary>
         private void CloseWpDocuments(bool notCurrent)
         {
@@ -123,6 +123,7 @@ namespace GarlaLio
                     }
                 }
             }
+            documents.ForEach(document => document.Close());
         }
         public void CloseAllWpDocumentsButThisExecuted(object sender, ExecutedRoutedEventArgs e)
         {

@@ -57,6 +57,12 @@ namespace GarlaLio.Reports
 
             _progressInfoWindow.AddMessage("Creating WpBasicPage...");
             WpBasicPage page = WpPageLoader.CreateAndLoad(wpDocument.WpDefaultDocument.FullClassName, false) as WpBasicPage;
+            if (page != null)
+            {
+                // The page loads and exports the values of the document it is given.
+                page.WpDocument = wpDocument;
+                page.WpDefaultDocument = wpDocument.WpDefaultDocument;
+            }
             page?.LoadPage();
 
             _progressInfoWindow.ProgressValue = 1;

@@ -17,7 +17,7 @@ namespace GarlaLio.Reports
     public partial class WpPrinter
     {
         /// <summary>
-        /// Where the print scripts are sent; Printer sends the PDF to the printer itself.
+        /// Which print script PrintPdfFile calls; with Printer none is called and cmd gets only the paths.
         /// </summary>
         public enum PrintTarget
         {
@@ -28,7 +28,8 @@ namespace GarlaLio.Reports
 
         public static class ApplicationSettings
         {
-            public static PrintTarget SelectedPrinter { get; set; }
+            // Nothing selects another target: a PDF file goes to the PDF print script (cmd /C).
+            public static PrintTarget SelectedPrinter { get; set; } = PrintTarget.Pdf;
         }
 
         /// <summary>

@@ -150,6 +150,10 @@ namespace GarlaLio.Reports {
 					var page = WpPageLoader.CreateAndLoad(doc.WpDefaultDocument.FullClassName, false) as WpBasicPage;
 
 					if (page != null) {
+						// The page loads and prints the values of the document it is given.
+						page.WpDocument = doc;
+						page.WpDefaultDocument = doc.WpDefaultDocument;
+						page.LoadPage();
 						pages.Add(page);
 					}
 

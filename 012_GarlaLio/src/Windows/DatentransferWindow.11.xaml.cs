@@ -112,15 +112,15 @@ namespace GarlaLio.Windows
                             var document = new WpDocument
                             {
                                 Id = legacyDoc.Id,
-                                Name = legacyDoc.Title,
-                                DocumentType = legacyDoc.DocumentType,
+                                Name = legacyDoc.Name,
+                                Mapping = legacyDoc.Mapping,
                             };
 
                             if (legacyDoc.Parent != null)
                             {
                                 // The parent's linked document id wins over the parent's own id.
-                                Guid? legacyDocParentId = legacyDoc.Parent.Document != null
-                                    ? legacyDoc.Parent.Document.Id
+                                Guid? legacyDocParentId = legacyDoc.Parent.TargetWpDoc != null
+                                    ? legacyDoc.Parent.TargetWpDoc.Id
                                     : legacyDoc.Parent.Id;
 
                                 if (legacyDocParentId.HasValue)
@@ -129,20 +129,21 @@ namespace GarlaLio.Windows
                                     document.ParentWpDocument = new WpDocument
                                     {
                                         Id = legacyDocParentId.Value,
-                                        Name = legacyDoc.Parent.Title,
-                                        DocumentType = legacyDoc.Parent.DocumentType
+                                        Name = legacyDoc.Parent.Name,
+                                        // A parent without a counterpart has no document kind.
+                                        Mapping = legacyDoc.Parent.TargetWpDoc?.Mapping ?? 0
                                     };
                                 }
                             }
 
-                            if (legacyDoc.WpDefaultDocumentId.HasValue)
+                            if (legacyDoc.DefaultDocumentId != Guid.Empty)
                             {
-                                document.WpDefaultDocumentId = legacyDoc.WpDefaultDocumentId;
+                                document.WpDefaultDocumentId = legacyDoc.DefaultDocumentId;
                                 // Only the id matters here, so a stub default document with an
                                 // empty name is attached.
                                 document.WpDefaultDocument = new WpDefaultDocument
                                 {
-                                    Id = legacyDoc.WpDefaultDocumentId.Value,
+                                    Id = legacyDoc.DefaultDocumentId,
                                     Name = ""
                                 };
                             }

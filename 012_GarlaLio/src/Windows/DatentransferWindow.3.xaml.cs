@@ -27,13 +27,13 @@ namespace GarlaLio.Windows
             {
                 // This format has no annual statement selection, so the year list keeps whatever
                 // it held before.
-                if (database.DbType == WpSoftDbType.WPSOFTDB_613)
+                if (IsSourceWpSoft613)
                 {
                     Logger.Info("Quelldatenbanktyp ohne Jahresabschlussauswahl.");
                 }
-                else if (database.DbType == WpSoftDbType.WPSOFTDB_614_1
-                    || database.DbType == WpSoftDbType.WPSOFTDB_614_2
-                    || database.DbType == WpSoftDbType.WPSOFTDB_614_3)
+                else if (IsSourceWpSoft614_1
+                    || IsSourceWpSoft614_2
+                    || IsSourceWpSoft614_3)
                 {
                     using (QueryBuilder builder = new QueryBuilder())
                     {
@@ -42,26 +42,26 @@ namespace GarlaLio.Windows
                         using (WpSoftLegacyHelper wpsoftLegacyHelper = new WpSoftLegacyHelper("userTable4.IniFile"))
                         {
                             Mandant _mand = (Mandant)mandantComboBox.SelectedItem;
-                            List<Jahresabschluss> listFL_jahresabschluss = wpsoftLegacyHelper.FL_GetJahresabschluesse(_mand.Mand_Kurz);
+                            List<Jahresabschluss> listFL_jahresabschluss = wpsoftLegacyHelper.GetJahresabschluesse(_mand.OriginalMandantId);
                             SourceYearCombo.ItemsSource = listFL_jahresabschluss;
                         }
                     }
                 }
-                else if (database.DbType == WpSoftDbType.WPSOFTDB_658_BETA)
+                else if (IsSourceWpSoft658Beta)
                 {
                     using (WpSoftLegacyHelper wpsoftLegacyHelper = new WpSoftLegacyHelper("userTable5.IniFile"))
                     {
                         Mandant _mand = (Mandant)mandantComboBox.SelectedItem;
-                        List<Jahresabschluss> listFL_jahresabschluss = wpsoftLegacyHelper.FL_GetJahresabschluesse(_mand.Mand_Kurz);
+                        List<Jahresabschluss> listFL_jahresabschluss = wpsoftLegacyHelper.GetJahresabschluesse(_mand.OriginalMandantId);
                         SourceYearCombo.ItemsSource = listFL_jahresabschluss;
                     }
                 }
-                else if (database.DbType == WpSoftDbType.WPSOFTDB_670)
+                else if (IsSourceWpSoft670)
                 {
                     using (WpSoftLegacyHelper wpsoftLegacyHelper = new WpSoftLegacyHelper("userTable6.IniFile"))
                     {
                         Mandant _mand = (Mandant)mandantComboBox.SelectedItem;
-                        List<Jahresabschluss> listFL_jahresabschluss = wpsoftLegacyHelper.FL_GetJahresabschluesse(_mand.Mand_Kurz);
+                        List<Jahresabschluss> listFL_jahresabschluss = wpsoftLegacyHelper.GetJahresabschluesse(_mand.OriginalMandantId);
                         SourceYearCombo.ItemsSource = listFL_jahresabschluss;
                     }
                 }
@@ -71,13 +71,13 @@ namespace GarlaLio.Windows
                     List<Jahresabschluss> listJahresabschluss = null;
                     // Format 655 offers only completed annual statements as source; all other
                     // formats filter with IsYearMissing instead.
-                    if (database.DbType == WpSoftDbType.WPSOFTDB_655)
+                    if (IsSourceWpSoft655)
                     {
                         listJahresabschluss = _mand.Jahresabschluesse.Where(IsAnnualStatementComplete).ToList();
                     }
                     else
                     {
-                        listJahresabschluss = _mand.Jahresabschluesse.Where(IsYearMissing).ToList();
+                        listJahresabschluss = _mand.Jahresabschluesse.Where(Jahresabschluss.IsJapVisible).ToList();
                     }
                     SourceYearCombo.ItemsSource = listJahresabschluss;
                 }

@@ -33,9 +33,9 @@ namespace GarlaLio.Windows
 
             if (CurrentAnnualStatement != null)
             {
-                // An empty Id on the current statement falls back to its KonzernabschlussId, so
+                // An empty Id on the current statement falls back to its OriginalJahresabschlussId, so
                 // that older documents can still be read for it.
-                legacyDocuments = CopyLegacyData.GetKonzernabschlussDetailsFile(CurrentAnnualStatement.Id == Guid.Empty ? CurrentAnnualStatement.KonzernabschlussId : CurrentAnnualStatement.Id, database.ConnectionSettings.DbName, null);
+                legacyDocuments = CopyLegacyData.GetKonzernabschlussDetailsFile(CurrentAnnualStatement.Id == Guid.Empty ? CurrentAnnualStatement.OriginalJahresabschlussId : CurrentAnnualStatement.Id, database.DbName, null);
 
                 // The previous statement's documents come from a second database connection, which
                 // is disposed once the legacy documents are collected.
@@ -135,30 +135,6 @@ namespace GarlaLio.Windows
             workCompleted(null, null);
         }
 
-        private void AddDocumentNode(
-            WpDocument wpdocument,
-            int dockPanelIndex,
-            int lastIndex,
-            bool calledFromTimer)
-        {
-            // Names are recorded only once the window is loaded. Adding the same document Id twice
-            // to the dictionary would throw.
-            if (IsLoaded)
-            {
-                DocumentNames.Add(wpdocument.Id, wpdocument.Name);
-            }
-
-            SynGroupBox panel = CreateDocumentGroup(
-                                   sourceDocuments,
-                                   wpdocument,
-                                   dockPanelIndex,
-                                   lastIndex,
-                                   calledFromTimer);
-
-            // A null group is skipped rather than added to the first tab.
-            if (panel != null) _ = FirstTabPanel.Children.Add(panel);
-        }
-
         private UIElement CreateCheckBox(string text)
         {
             CheckBox box = new CheckBox();
@@ -175,48 +151,6 @@ namespace GarlaLio.Windows
             box.Checked += CheckBox_Checked;
 
             return box;
-        }
-
-        private SynGroupBox CreateDocumentGroup(
-            WpDocumentsTree documentsTree,
-            WpDocument wpdocument,
-            int dockPanelIndex,
-            int lastIndex,
-            bool disabled)
-        {
-            SynGroupBox mandantenWpSynGroupBox = new SynGroupBox();
-
-            mandantenWpSynGroupBox.Margin = new Thickness(2, 2, 2, 0);
-
-            // Content is enabled only when the call did not come from the timer.
-            mandantenWpSynGroupBox.Content = CreateGroupContent(documentsTree, wpdocument, dockPanelIndex, !disabled);
-
-            mandantenWpSynGroupBox.Style = ItemStyle;
-
-            if (!string.IsNullOrEmpty(wpdocument.WpDefaultDocument.LegacyRtfAddDate))
-            {
-                // Only documents whose legacy add date matches the pattern are pre-checked. The
-                // last such match becomes the selected group.
-                if (regexWpSoft2Versions.IsMatch(wpdocument.WpDefaultDocument.LegacyRtfAddDate))
-                {
-                    mandantenWpSynGroupBox.IsChecked = IsActive;
-
-                    selectedGroupBox = mandantenWpSynGroupBox;
-                }
-            }
-
-            Visibility visibilityStatus = GetVisibility(wpdocument);
-
-            // Hidden still reserves layout space, so a zero height keeps the hidden group from
-            // leaving a gap.
-            if (visibilityStatus == Visibility.Hidden)
-            {
-                mandantenWpSynGroupBox.Height = 0;
-            }
-
-            mandantenWpSynGroupBox.Visibility = visibilityStatus;
-
-            return mandantenWpSynGroupBox;
         }
     }
 }

@@ -7,6 +7,7 @@ using GarlaLio.DataTransfer;
 using GarlaLio.Helpers.Query;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using LinqToDB;
 
 namespace GarlaLio.Windows
 {
@@ -43,7 +44,7 @@ namespace GarlaLio.Windows
                 {
                     switch (database.DbType)
                     {
-                        case WpSoftDbType.WpSoft:
+                        case WpSoftDbType.WpSoft6:
                             using (
                                 var mDb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                             {
@@ -62,16 +63,17 @@ namespace GarlaLio.Windows
                             }
 
                             break;
-                        // Legacy and other database types list only clients whose BackupStatus
-                        // equals the Backup value.
-                        case WpSoftDbType.WpSoftLegacy:
+                        // Legacy and other database types list only clients with a year-end whose
+                        // backup has completed.
+                        case WpSoftDbType.WpSoft4:
+                        case WpSoftDbType.WpSoft5:
                             using (var legacyHelper = new WpSoftLegacyHelper(database.DbName))
                             {
                                 mandantComboBox.ItemsSource =
-                                    legacyHelper.GetMandantData().Where(
+                                    legacyHelper.GetMandanten().Where(
                                         bP =>
-                                        bP.BackupStatus ==
-                                        (int)BackupStatus.Backup).OrderBy(
+                                        legacyHelper.GetJahresabschluesse(bP.OriginalMandantId).Any(j => j.BackupStatus ==
+                                        (int)BackupStatus.BackupCompleted)).OrderBy(
                                             sO => sO.MandantName);
                             }
 
@@ -86,11 +88,11 @@ namespace GarlaLio.Windows
                             using (var qB = new QueryBuilder())
                             {
                                 IEnumerable<Mandant> mandantenQuery =
-                                    qB.CloneAndGetAllMandantsQuery(database.DbType);
+                                    WpSingleton.CreateDbContext(database.DbName).Mandants.LoadWith(m => m.Jahresabschluesse).ToList();
 
                                 mandantenQuery =
                                     mandantenQuery.Where(
-                                        bP => bP.BackupStatus == (int)BackupStatus.Backup);
+                                        bP => bP.Jahresabschluesse.Any(j => j.BackupStatus == (int)BackupStatus.BackupCompleted));
 
                                 // ToList runs the query while the QueryBuilder is still in scope,
                                 // before it is disposed.

@@ -44,11 +44,11 @@ namespace GarlaLio.Windows
                 bool mandantenFehlen = false;
                 StringBuilder mandanten = new StringBuilder("Mit der aktuellen Version des Deutschen Steuerberaterprogramms ist keine Verbindung zur jeweiligen Mandanten-Datenbank möglich, daher werden die folgenden Mandanten nicht in der DST-DE-Datenbank angelegt!");
                 var jahresabschlüsse = Jahresabschlußservice.GetAllDSTJahresabschlüsse();
-                // Statements without a JahresAbschlussId are skipped; only those with a non-empty
+                // Sessions without a document are skipped; only those whose document has a non-empty
                 // name in DocumentNames are listed as missing.
                 foreach (DocumentSession jahresabschluss in jahresabschlüsse)
                 {
-                    var jahresabschlußId = jahresabschluss.JahresAbschlussId;
+                    var jahresabschlußId = jahresabschluss.WpDocumentId;
                     if (jahresabschlußId == null) continue;
                     string mandantenName;
                     DocumentNames.TryGetValue(jahresabschlußId, out mandantenName);
@@ -294,10 +294,21 @@ namespace GarlaLio.Windows
         }
 
         /// <summary>
-        /// Stores a year-end in the opened database.
+        /// Reads the document sessions and stores a year-end in the opened database.
         /// </summary>
         private static class Jahresabschlußservice
         {
+            /// <summary>
+            /// The document sessions of the opened database (a document opened in Word, with the id of its document).
+            /// </summary>
+            internal static List<DocumentSession> GetAllDSTJahresabschlüsse()
+            {
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+                {
+                    return db.DocumentSessions.ToList();
+                }
+            }
+
             internal static void Save(Jahresabschluss jahresabschluss, Guid id)
             {
                 using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))

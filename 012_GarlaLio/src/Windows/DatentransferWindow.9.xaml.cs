@@ -52,6 +52,16 @@ namespace GarlaLio.Windows
         private static bool IsLogoTransferOffered { get; set; }
         private static bool IsExistingYearCheckActive { get; set; }
 
+        // The old 6.x database formats (6.13, 6.14, 6.55, 6.58 beta, 6.70): the database list offers only
+        // WpSoftDbType members, so no source is one of them and the flags keep their defaults.
+        private static bool IsSourceWpSoft613 { get; set; }
+        private static bool IsSourceWpSoft614_1 { get; set; }
+        private static bool IsSourceWpSoft614_2 { get; set; }
+        private static bool IsSourceWpSoft614_3 { get; set; }
+        private static bool IsSourceWpSoft655 { get; set; }
+        private static bool IsSourceWpSoft658Beta { get; set; }
+        private static bool IsSourceWpSoft670 { get; set; }
+
         /// <summary>
         /// A page that hands in its transfer targets takes the values into the current year.
         /// </summary>
@@ -73,6 +83,16 @@ namespace GarlaLio.Windows
             internal bool IsAdditionalPlanningDocument(WpDocument document) { return document.IsJobRelevant; }
             internal bool IsExtraTabDocument(WpDocument document) { return document.IsVisible; }
             internal bool IsStandardDocument(WpDocument document) { return document.IsVisible; }
+            // A target names the value it writes.
+            internal bool IsTransferTargetAllowed(DataTransferTarget target) { return !string.IsNullOrEmpty(target.PersistenceId); }
+            // A legacy document whose counterpart among the year-end's documents was found (DocumentCollector).
+            internal bool IsLegacyDocumentSupported(LegacyDocumentInfo document) { return document.TargetWpDoc != null; }
+            // The document kinds of Mapping: 1 normal, 2 list, 3 user-defined documents.
+            internal bool HasDocumentCategoryOne(WpDocument document) { return document.Mapping == 1; }
+            internal bool HasDocumentCategoryTwo(WpDocument document) { return document.Mapping == 2; }
+            internal bool HasDocumentCategoryThree(WpDocument document) { return document.Mapping == 3; }
+            // A listed database other than the client database.
+            internal bool IsDatabaseType(WpSoftDb database) { return database.DbType != WpSingleton.Instance.ClientDbType; }
         }
 
         private class DocumentItem
@@ -121,6 +141,101 @@ namespace GarlaLio.Windows
         private bool IsSameClosingDate(Jahresabschluss jahresabschluss)
         {
             return jahresabschluss.Stichtag == WpSingleton.Instance.CurrentJahresabschluss.Stichtag;
+        }
+
+        /// <summary>
+        /// A new source choice starts the progress window afresh: the messages and the bar of an earlier transfer go.
+        /// </summary>
+        private void setDataTransferProgress(bool inProgress)
+        {
+            if (!inProgress)
+            {
+                progressWindow.Reset(0, 0);
+            }
+            progressWindow.IsProgressbar = inProgress;
+        }
+
+        /// <summary>
+        /// A finished year-end: it is frozen.
+        /// </summary>
+        private static bool IsAnnualStatementComplete(Jahresabschluss jahresabschluss)
+        {
+            return jahresabschluss.IsFreezed;
+        }
+
+        /// <summary>
+        /// The documents of an old document layout (a paragraph table per year-end). The database of this program
+        /// keeps the documents of every year-end as rows of one table, which the transfer reads itself
+        /// (DataTransferManager.CloneJap), so an old-layout list has no entries here.
+        /// </summary>
+        private static class CopyLegacyData
+        {
+            internal static List<LegacyDocumentInfo> GetKonzernabschlussDetailsFile(Guid jahresabschlussId, string dbName, string additionalConditions)
+            {
+                return new List<LegacyDocumentInfo>();
+            }
+        }
+
+        private sealed partial class ImportWorker
+        {
+            /// <summary>
+            /// Lists the loaded documents on the worker's tab: one check box each, in the order RunImport left
+            /// them. The box holds its document (DataContext) and the hash code of the document's id (Tag), which
+            /// is how the window finds the boxes and reads the selection (FindCheckBoxes, GetCheckBoxDocumentInfo).
+            /// Then the caller's step runs.
+            /// </summary>
+            internal void OnLoadCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+            {
+                if (Documents != null)
+                {
+                    foreach (var document in Documents)
+                    {
+                        var box = (CheckBox)Owner.CreateCheckBox(document.Name);
+                        box.Tag = document.Id.GetHashCode();
+                        box.DataContext = new DocumentItem { Document = document };
+                        ButtonPanel.Children.Add(box);
+                    }
+                }
+                OnCompleted?.Invoke();
+            }
+
+            /// <summary>
+            /// A document of the year-end the tree was loaded for.
+            /// </summary>
+            private bool IsPriorPeriodDocument(WpDocument document)
+            {
+                return document.JahresabschlussId == Owner.PreviousAnnualStatement.Id;
+            }
+
+            private int GetDocumentOrder(WpDocument document)
+            {
+                return document.Position;
+            }
+
+            /// <summary>
+            /// The contents folder, which leads the list (as on a later load).
+            /// </summary>
+            private bool IsPinnedDocument(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.OrdnerInhalte;
+            }
+
+            /// <summary>
+            /// The report of the number module.
+            /// </summary>
+            private bool IsNumberModuleReport(WpDocument document)
+            {
+                return document.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.Zahlenmodul;
+            }
+
+            /// <summary>
+            /// A legacy document without a counterpart among the year-end's documents is listed as a document of
+            /// its own.
+            /// </summary>
+            private bool IsLegacyDocumentValid(LegacyDocumentInfo document)
+            {
+                return document.TargetWpDoc == null;
+            }
         }
     }
 }

@@ -18,7 +18,7 @@ namespace GarlaLio.Windows
     {
         /// <summary>
         /// Loaded in the Loaded handler: the stored note for WpDocumentValue, or a new unsaved one
-        /// whose Id stays Guid.Empty until saved.
+        /// that stays Detached until saved.
         /// </summary>
         private Note _note;
         public WpDocumentValue WpDocumentValue { get; set; }
@@ -54,7 +54,13 @@ namespace GarlaLio.Windows
             {
                 // The note comes from a context disposed after loading, so it must be attached to
                 // this new context before changes are tracked and saved.
+                // The value is written first when the page has not stored it yet (New), so the note has its row.
+                db.Attach(WpDocumentValue);
                 db.Attach(_note);
+                // A note never stored is inserted, a stored one updated (its members are plain
+                // properties, so setting them marks nothing).
+                if (_note.EntityState == EntityState.Detached) _note.EntityState = EntityState.New;
+                else if (_note.EntityState == EntityState.Unchanged) _note.EntityState = EntityState.Modified;
                 _note.Description = SynRichTextBoxText.GetText(descriptionBox);
                 _note.FromPerson = primaryComboBox.Text;
                 _note.ToPerson = secondaryComboBox.Text;
@@ -91,9 +97,9 @@ namespace GarlaLio.Windows
 
         private void Cancel_OnClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            // An Id of Guid.Empty means the note was never saved, so cancelling also removes it
-            // from the page.
-            if (_note.Id == Guid.Empty)
+            // A note that was never stored (Detached, or New after a failed save) also leaves the
+            // page when the window is cancelled.
+            if (_note.EntityState == EntityState.Detached || _note.EntityState == EntityState.New)
             {
                 Page.Note_Remove(true);
             }

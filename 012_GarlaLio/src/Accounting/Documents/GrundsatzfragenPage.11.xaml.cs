@@ -21,20 +21,20 @@ namespace GarlaLio.Accounting.Documents
         {
             if (rcb != null)
             {
-                if (Mandant != null)
+                if (WpSingleton.Instance.CurrentMandant != null)
                 {
-                    Guid? foerderung = Mandant.ServiceMandant;
+                    Guid? foerderung = WpSingleton.Instance.CurrentMandant.ServiceMandant;
                     if (foerderung.HasValue)
                     {
                         // A client that is already linked gets no prompt and no transfer.
                         return;
                     }
                     bool flag = false;
-                    if (Mandant.Jahresabschlüsse != null)
+                    if (WpSingleton.Instance.CurrentMandant.Jahresabschluesse != null)
                     {
                         // Linking is offered only when a statement exists for the current calendar
                         // year. Otherwise the transfer dialog opens directly.
-                        if (Mandant.Jahresabschlüsse.Any((Jahresabschluss ja) => ja.AbschlussJahr == DateTime.Now.Year))
+                        if (WpSingleton.Instance.CurrentMandant.Jahresabschluesse.Any((Jahresabschluss ja) => ja.Stichtag?.Year == DateTime.Now.Year))
                         {
                             SynMessageBoxResult synMessageBoxResult = SynMessageBox.ShowDialog("Datenrücklauf", "Mandantendaten automatisch laden oder einen anderen Mandanten auswählen?", base.Owner, SynMessageBoxIcons.Question);
                             // Only answer Three opens client selection. Any other answer, or
@@ -44,14 +44,14 @@ namespace GarlaLio.Accounting.Documents
                             {
                                 OpenMandantWindow openMandantWindow = new OpenMandantWindow(OpenMandantWindow.OpenMandantMode.Mandantenauswahl);
                                 bool? result = openMandantWindow.ShowDialog();
-                                if (result.HasValue && result.GetValueOrDefault() && openMandantWindow.SelectedItem != null)
+                                if (result.HasValue && result.GetValueOrDefault() && openMandantWindow.SelectedMandant != null)
                                 {
-                                    using (WpSoftDatabase garlaLioDB = new WpSoftDatabase(delayInit: true))
+                                    using (WpSoftDatabase garlaLioDB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                                     {
                                         // Attach before assigning so the context tracks the change
                                         // to the existing client and SaveChanges writes it.
-                                        garlaLioDB.Attach(Mandant);
-                                        Mandant.ServiceMandant = openMandantWindow.SelectedItem.Id;
+                                        garlaLioDB.Attach(WpSingleton.Instance.CurrentMandant);
+                                        WpSingleton.Instance.CurrentMandant.ServiceMandant = openMandantWindow.SelectedMandant.Id;
                                         flag = true;
                                         garlaLioDB.SaveChanges();
                                     }
@@ -61,7 +61,7 @@ namespace GarlaLio.Accounting.Documents
                     }
                     if (!flag)
                     {
-                        DatentransferWindow datentransferWindow = new DatentransferWindow(DatentransferWindow.TransferSource.Betriebsdaten, null, isFilterInput: false, isTransferIntoAbschlussNeeded: true);
+                        DatentransferWindow datentransferWindow = new DatentransferWindow(DatentransferWindow.TransferSource.Betriebsdaten, null, false, true);
                         bool? flag2 = datentransferWindow.ShowDialog();
                         // Only an explicit false result re-checks the box. A null dialog result
                         // leaves it as it is.
@@ -74,14 +74,5 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
-        private void CbFormat_OnValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
-        {
-            // Checking 74 clears 75 and 76. Unchecking 74 changes neither of them.
-            if (CheckBox74.IsChecked)
-            {
-                CheckBox75.IsChecked = false;
-                CheckBox76.IsChecked = false;
-            }
-        }
     }
 }

@@ -9,7 +9,6 @@ using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
 using GarlaLio.Models;
 using MinoTia;
-using Helper.WpMemoTextControl;
 
 namespace GarlaLio.Accounting.Documents {
     public partial class GrundsatzfragenPage : FirmaBasicPage {
@@ -18,7 +17,8 @@ namespace GarlaLio.Accounting.Documents {
         /// because later steps read state set by earlier ones.
         /// </summary>
         public override void InitPage() {
-            var wpSetting = WpSettingsManager.Load();
+            var wpSetting = WpSettingsManager.GetWpSettingsManager();
+            wpSetting.LoadJAPSettings(WpSingleton.Instance.CurrentJahresabschluss);
 
             LoadDetailTexts();
             InitErstpruefungControls();
@@ -60,8 +60,8 @@ namespace GarlaLio.Accounting.Documents {
 
             // A missing Firma is treated like a follow-up audit, so RichText2 is shown in both of
             // those cases and the first-audit controls stay hidden.
-            if (this.Firma != null) {
-                if (this.Firma.IsErstpruefung) {
+            if (WpSingleton.Instance.CurrentJahresabschluss != null) {
+                if (WpSingleton.Instance.CurrentJahresabschluss.IsInitialImport == true) {
                     ErstpruefungTextBox.Visibility = Visibility.Visible;
                     GroupBox1.Visibility = Visibility.Visible;
                 } else {
@@ -83,7 +83,7 @@ namespace GarlaLio.Accounting.Documents {
 
             // The connection is only needed for the document-number lookups; it is disposed before
             // the default texts and checkbox hooks run.
-            using (var db = new WpSoftDatabase(WpSoftDataProvider.Current.Database.ConnectionString)) {
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString)) {
                 var teamMitglied = WpSoftDataProvider.Current.CurrentUser.TeamMitglied;
                 if (teamMitglied != null) {
                     this.TextInput1.Text = teamMitglied.Init;
@@ -144,7 +144,7 @@ namespace GarlaLio.Accounting.Documents {
 
             // An empty or missing stored text leaves TextInput3 as it is; the page is marked dirty
             // only when the value actually differs.
-            this.firstPageValue = wpSetting.CustomText("Doc_RP06b", WpSettingsLevel.AnnualReport).Value;
+            this.firstPageValue = wpSetting.GetJapSetting("Doc_RP06b").Value;
             if (!String.IsNullOrEmpty(this.firstPageValue)) {
                 if (this.TextInput3.Text != this.firstPageValue) {
                     this.TextInput3.Text = this.firstPageValue;
@@ -152,7 +152,7 @@ namespace GarlaLio.Accounting.Documents {
                 }
             }
 
-            this.secondPageValue = wpSetting.CustomText("Doc_RP05", WpSettingsLevel.AnnualReport).Value;
+            this.secondPageValue = wpSetting.GetJapSetting("Doc_RP05").Value;
             if (!String.IsNullOrEmpty(this.secondPageValue)) {
                 if (this.AmountTextBox.Text != this.secondPageValue) {
                     this.AmountTextBox.Text = this.secondPageValue;
@@ -162,9 +162,9 @@ namespace GarlaLio.Accounting.Documents {
 
             // Read-only pages never get the default selection, so opening them cannot change their
             // data.
-            if (!this.IsReadOnly) {
-                if (wpSetting.HasCustomText("Doc_RP07", WpSettingsLevel.AnnualReport)) {
-                    String selection = wpSetting.CustomText("Doc_RP07", WpSettingsLevel.AnnualReport).Value;
+            if (this.CanPageBeSaved) {
+                if (wpSetting.ExistsJapSetting("Doc_RP07")) {
+                    String selection = wpSetting.GetJapSetting("Doc_RP07").Value;
                     if (!String.IsNullOrEmpty(selection)) {
                         // Only "IDW" and "other" are recognized, in any letter case; any other
                         // stored value selects nothing.
@@ -193,7 +193,7 @@ namespace GarlaLio.Accounting.Documents {
 
             // SaveState runs after all defaults and handlers are in place, so the saved state
             // includes the values filled in during start-up.
-            SaveState();
+            GetFieldsChanges();
             UpdateRadioSelection(null);
             UpdateGroupBoxVisibility();
             this.GroupBox58.Visibility = this.PageOptions.ExtraSectionVisibility;

@@ -30,14 +30,14 @@ namespace GarlaLio.Accounting.Documents
             {
                 if (!WpSingleton.Instance.IsDSQualityAssuranceAppAssignedToClient())
                 {
-                    new SynMessageBoxService().Show(ExceptionMessages.AssistantNoteFound, ExceptionMessages.AssistantNoteFoundTitle, MessageBoxButton.YesNo, SynMessageBoxIcons.Question);
+                    SynMessageBox.Show(ExceptionMessages.AssistantNoteFound, ExceptionMessages.AssistantNoteFoundTitle, MessageBoxButton.YesNo, SynMessageBoxIcons.Question);
 
                     return false;
                 }
 
                 // The connection is disposed before the base check runs; it is only used for the
                 // size-class lookup.
-                using (WpSoftDatabase _db = DataConnection.CreateWpSoftDB())
+                using (WpSoftDatabase _db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
                 {
                     // Looks up the size-class document of the current annual report; without one,
                     // dokument stays null and opening is refused below.
@@ -46,7 +46,7 @@ namespace GarlaLio.Accounting.Documents
 
                     if (wpDocument is not null)
                     {
-                        dokument = _db.Formalfeld.FirstOrDefault(field => field.WpDocumentId == wpDocument.Id);
+                        dokument = _db.WpFormalfelders.FirstOrDefault(field => field.WpDocumentId == wpDocument.Id);
                     }
 
                     // Both a missing size-class field and one with no selected value block
@@ -54,7 +54,7 @@ namespace GarlaLio.Accounting.Documents
                     // existing one.
                     if (dokument is null || dokument.ValueId is null)
                     {
-                        new SynMessageBoxService().Show(ExceptionMessages.DocumentCheckigungspflichtNotFound, ExceptionMessages.DocumentCheckigungspflichtNotFoundTitle, MessageBoxButton.YesNo, SynMessageBoxIcons.Question);
+                        SynMessageBox.Show(ExceptionMessages.DocumentCheckigungspflichtNotFound, ExceptionMessages.DocumentCheckigungspflichtNotFoundTitle, MessageBoxButton.YesNo, SynMessageBoxIcons.Question);
 
                         return false;
                     }
@@ -97,7 +97,7 @@ namespace GarlaLio.Accounting.Documents
             // Marking the event handled stops the click from reaching the disabled controls
             // beneath the border.
             e.Handled = true;
-            new SynMessageBoxService().Show(ExceptionMessages.Condition, ExceptionMessages.TitleWarning, MessageBoxButton.YesNo,
+            SynMessageBox.Show(ExceptionMessages.Condition, ExceptionMessages.TitleWarning, MessageBoxButton.YesNo,
                 SynMessageBoxIcons.Warning);
         }
 

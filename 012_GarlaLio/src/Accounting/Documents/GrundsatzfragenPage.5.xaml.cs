@@ -15,13 +15,13 @@ namespace GarlaLio.Accounting.Documents
         {
             // Matches the default question only within the current financial statement; if several
             // documents match, FirstOrDefault takes the first the query returns.
-            var question = db.Documents.FirstOrDefault(d => d.WpDefaultDocumentId == questionId && d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
+            var question = db.WpDocuments.FirstOrDefault(d => d.WpDefaultDocumentId == questionId && d.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
             if (question != null)
             {
                 // A missing or empty text leaves the box's existing content unchanged.
-                if (!string.IsNullOrEmpty(question.TextData))
+                if (!string.IsNullOrEmpty(question.Name))
                 {
-                    tb.Text = question.TextData;
+                    tb.Text = question.Name;
                 }
             }
         }

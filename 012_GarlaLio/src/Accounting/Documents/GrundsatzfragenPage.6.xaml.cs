@@ -61,29 +61,29 @@ namespace GarlaLio.Accounting.Documents
             var reportMargins = settings.GetSetting(StringPool.ReadPackedString(46500), null);
             // Detached so that loading the stored margins does not fire the change handler.
             MarginEditor.PrintMarginChanged -= printMarginInput_PrintMarginChanged;
-            MarginEditor.PrintMargin = WpPrintMargin.FromSetting(reportMargins);
+            MarginEditor.PrintMargin = reportMargins.GetPrintMargin();
             MarginEditor.PrintMarginChanged += printMarginInput_PrintMarginChanged;
 
             var headingSetting = settings.GetSetting(StringPool.ReadPackedString(205336), null);
             // A style counts as stored only if the setting has a non-empty Id and a non-empty
             // Value. Otherwise the editor gets the built-in default and is marked as not custom.
             var hasHeadingStyle = !Guid.Empty.Equals(headingSetting.Id) && !string.IsNullOrEmpty(headingSetting.Value);
-            HeadingStyleEditor.PrintStyle = hasHeadingStyle ? WpPrintStyle.FromSetting(headingSetting) : WpPrintStyle.DefaultHeadingStyle;
+            HeadingStyleEditor.SetStyle(hasHeadingStyle ? headingSetting.GetPrintStyle() : WpPrintStyle.DefaultHeading1Style);
             HeadingStyleEditor.IsCustomStyle = hasHeadingStyle;
 
             var subheadingSetting = settings.GetSetting(StringPool.ReadPackedString(205524), null);
             var hasSubheadingStyle = !Guid.Empty.Equals(subheadingSetting.Id) && !string.IsNullOrEmpty(subheadingSetting.Value);
-            SubheadingStyleEditor.PrintStyle = hasSubheadingStyle ? WpPrintStyle.FromSetting(subheadingSetting) : WpPrintStyle.DefaultSubheadingStyle;
+            SubheadingStyleEditor.SetStyle(hasSubheadingStyle ? subheadingSetting.GetPrintStyle() : WpPrintStyle.DefaultHeading2Style);
             SubheadingStyleEditor.IsCustomStyle = hasSubheadingStyle;
 
             var paragraphSetting = settings.GetSetting(StringPool.ReadPackedString(205712), null);
             var hasParagraphStyle = !Guid.Empty.Equals(paragraphSetting.Id) && !string.IsNullOrEmpty(paragraphSetting.Value);
-            ParagraphStyleEditor.PrintStyle = hasParagraphStyle ? WpPrintStyle.FromSetting(paragraphSetting) : WpPrintStyle.DefaultParagraphStyle;
+            ParagraphStyleEditor.SetStyle(hasParagraphStyle ? paragraphSetting.GetPrintStyle() : WpPrintStyle.DefaultParagraphStyle);
             ParagraphStyleEditor.IsCustomStyle = hasParagraphStyle;
 
             var quoteSetting = settings.GetSetting(StringPool.ReadPackedString(205900), null);
             var hasQuoteStyle = !Guid.Empty.Equals(quoteSetting.Id) && !string.IsNullOrEmpty(quoteSetting.Value);
-            QuoteStyleEditor.PrintStyle = hasQuoteStyle ? WpPrintStyle.FromSetting(quoteSetting) : WpPrintStyle.DefaultQuoteStyle;
+            QuoteStyleEditor.SetStyle(hasQuoteStyle ? quoteSetting.GetPrintStyle() : WpPrintStyle.DefaultQuoteStyle);
             QuoteStyleEditor.IsCustomStyle = hasQuoteStyle;
 
             // Detached before the items are replaced, because changing ItemsSource can itself
@@ -100,34 +100,15 @@ namespace GarlaLio.Accounting.Documents
 
             var footnoteSetting = settings.GetSetting(StringPool.ReadPackedString(206108), null);
             var hasFootnoteStyle = !Guid.Empty.Equals(footnoteSetting.Id) && !string.IsNullOrEmpty(footnoteSetting.Value);
-            FootnoteStyleEditor.PrintStyle = hasFootnoteStyle ? WpPrintStyle.FromSetting(footnoteSetting) : WpPrintStyle.DefaultFootnoteStyle;
+            FootnoteStyleEditor.SetStyle(hasFootnoteStyle ? footnoteSetting.GetPrintStyle() : WpPrintStyle.DefaultFootnoteStyle);
             FootnoteStyleEditor.IsCustomStyle = hasFootnoteStyle;
 
             var pageNumberStartSetting = settings.GetSetting(StringPool.ReadPackedString(85901), null);
             // The raw stored text goes to the editor unchanged. A missing setting gives null.
-            PageNumberStartPositionEditor.OptionsJson = pageNumberStartSetting?.Value;
+            PageNumberStartPositionEditor.PagenumberPosition = pageNumberStartSetting?.Value;
             var pageNumberEndSetting = settings.GetSetting(StringPool.ReadPackedString(85962), null);
-            PageNumberEndPositionEditor.OptionsJson = pageNumberEndSetting?.Value;
+            PageNumberEndPositionEditor.PagenumberPosition = pageNumberEndSetting?.Value;
         }
 
-        /// <summary>
-        /// If no glyph typeface can be read, this returns true. Otherwise it returns the typeface's
-        /// Symbol flag.
-        /// </summary>
-        private static bool IsFontUsable(FontFamily family)
-        {
-            GlyphTypeface face = GetGlyphTypeface(family);
-            return face != null ? face.Symbol : true;
-        }
-
-        private static GlyphTypeface GetGlyphTypeface(FontFamily family)
-        {
-            GlyphTypeface gtf = null;
-            // Only the first typeface of the family is inspected. A family with no typefaces
-            // yields null.
-            Typeface tf = family.GetTypefaces()?.FirstOrDefault();
-            if (tf != null) tf.TryGetGlyphTypeface(out gtf);
-            return gtf;
-        }
     }
 }

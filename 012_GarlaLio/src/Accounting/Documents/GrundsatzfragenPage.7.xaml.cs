@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using MinoTia;
@@ -20,7 +21,7 @@ namespace GarlaLio.Accounting.Documents
             {
                 // Which boxes trigger a reset depends on design mode. Outside design mode only the
                 // seizability "Ja" box does; in design mode only the two "Nein" boxes do.
-                if ((chkBox.Name == "JaPfändbarkeitVorhanden" && !DesignMode) || (DesignMode && (chkBox.Name == "NeinGepflegtenBetriebseinrichtung" || chkBox.Name == "NeinGesondertePrüfung")))
+                if ((chkBox.Name == "JaPfändbarkeitVorhanden" && !DesignerProperties.GetIsInDesignMode(this)) || (DesignerProperties.GetIsInDesignMode(this) && (chkBox.Name == "NeinGepflegtenBetriebseinrichtung" || chkBox.Name == "NeinGesondertePrüfung")))
                 {
                     // The box is reset before the page is prepared for document generation.
                     ResetCheckBox(chkBox);
@@ -82,11 +83,6 @@ namespace GarlaLio.Accounting.Documents
             RearrangeGrundsatzfragenTextCom();
         }
 
-        private void SynRadioCheckBox_MouseDown(object sender, MouseButtonEventArgs e)
-        {
-            RearrangeGrundsatzfragenTextCom();
-        }
-
         private void MicroBilGAnhang_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             var mbgQ = this.PdfCreationHelpData.IsMicroBilGAnhangMandatory();
@@ -100,32 +96,9 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
-        private bool PercentageDeviationVisible
-        {
-            get
-            {
-                // Every condition must hold in this order; any single failed condition hides the
-                // deviation. Design mode always hides it.
-                if (DesignMode || CheckBox158.IsChecked != true)
-                    return false;
-                if (CheckBox160.IsChecked == true)
-                    return false;
-                if (CheckBox161.IsChecked != true)
-                    return false;
-                // Checking 166 together with 168 or 169 suppresses the deviation even when all the
-                // other conditions are met.
-                if (CheckBox166.IsChecked == true && (CheckBox168.IsChecked == true || CheckBox169.IsChecked == true))
-                    return false;
-                if (CheckBox170.IsChecked != true)
-                    return false;
-                // Either 172 or 173 is enough to show it.
-                return CheckBox172.IsChecked == true || CheckBox173.IsChecked == true;
-            }
-        }
-
         private void UpdateGroupBoxVisibility()
         {
-            if (!DesignMode)
+            if (!DesignerProperties.GetIsInDesignMode(this))
             {
                 // Groups whose names start with "Bewertung" are revealed in order: each group
                 // takes the visibility computed from the groups before it, so the first one is
@@ -141,7 +114,7 @@ namespace GarlaLio.Accounting.Documents
                     // A group that is shown is cleared each time this runs, so its earlier answers
                     // are reset.
                     if (visibility == Visibility.Visible)
-                        element.Clear();
+                        element.UncheckAll();
                     var rads = UIHelper.FindLogicalChildren<SynRadioCheckBox>(element).Where(x => x.Name != null && x.Name.Contains("_")).ToList();
 
                     // A group counts as answered when it has no boxes with "_" in the name, or
@@ -160,7 +133,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput5 != null)
             {
-                return (bool)TextInput5.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput5.Text) ? true : false;
             }
             return false;
         }
@@ -169,7 +142,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput6 != null)
             {
-                return (bool)TextInput6.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput6.Text) ? true : false;
             }
             return false;
         }
@@ -178,7 +151,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput7 != null)
             {
-                return (bool)TextInput7.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput7.Text) ? true : false;
             }
             return false;
         }
@@ -187,7 +160,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput8 != null)
             {
-                return (bool)TextInput8.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput8.Text) ? true : false;
             }
             return false;
         }
@@ -196,7 +169,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput9 != null)
             {
-                return (bool)TextInput9.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput9.Text) ? true : false;
             }
             return false;
         }
@@ -205,7 +178,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput10 != null)
             {
-                return (bool)TextInput10.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput10.Text) ? true : false;
             }
             return false;
         }
@@ -214,7 +187,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput11 != null)
             {
-                return (bool)TextInput11.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput11.Text) ? true : false;
             }
             return false;
         }
@@ -223,7 +196,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput12 != null)
             {
-                return (bool)TextInput12.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput12.Text) ? true : false;
             }
             return false;
         }
@@ -232,7 +205,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput13 != null)
             {
-                return (bool)TextInput13.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput13.Text) ? true : false;
             }
             return false;
         }
@@ -241,7 +214,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput14 != null)
             {
-                return (bool)TextInput14.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput14.Text) ? true : false;
             }
             return false;
         }
@@ -250,7 +223,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput15 != null)
             {
-                return (bool)TextInput15.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput15.Text) ? true : false;
             }
             return false;
         }
@@ -259,7 +232,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput16 != null)
             {
-                return (bool)TextInput16.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput16.Text) ? true : false;
             }
             return false;
         }
@@ -268,7 +241,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput17 != null)
             {
-                return (bool)TextInput17.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput17.Text) ? true : false;
             }
             return false;
         }
@@ -277,7 +250,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput18 != null)
             {
-                return (bool)TextInput18.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput18.Text) ? true : false;
             }
             return false;
         }
@@ -286,7 +259,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput19 != null)
             {
-                return (bool)TextInput19.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput19.Text) ? true : false;
             }
             return false;
         }
@@ -295,7 +268,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput20 != null)
             {
-                return (bool)TextInput20.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput20.Text) ? true : false;
             }
             return false;
         }
@@ -304,7 +277,7 @@ namespace GarlaLio.Accounting.Documents
         {
             if (TextInput21 != null)
             {
-                return (bool)TextInput21.IsChecked ? true : false;
+                return !string.IsNullOrWhiteSpace(TextInput21.Text) ? true : false;
             }
             return false;
         }

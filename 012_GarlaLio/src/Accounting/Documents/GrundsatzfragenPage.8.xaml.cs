@@ -118,7 +118,7 @@ namespace GarlaLio.Accounting.Documents
         {
             // Only runs once data is loaded and the call carries no source box; with no box
             // ticked, CheckBox11 becomes the default and is then handled as the chosen one.
-            if (DataLoaded && (cb == null))
+            if (IsPageInitialized && (cb == null))
             {
                 // Ohne Auswahl wird NG gewählt
                 if (!CheckBox11.IsChecked && (cb == null))
@@ -155,7 +155,7 @@ namespace GarlaLio.Accounting.Documents
             // four sides are all strictly positive.
             if (MarginEditor.IsEnabled)
             {
-                WpPrintMargin uMargin = MarginEditor.MMargin;
+                WpPrintMargin uMargin = MarginEditor.PrintMargin;
                 if (uMargin != null)
                 {
                     // Zero counts as invalid, so a margin of 10/10/0/10 fails because of the left

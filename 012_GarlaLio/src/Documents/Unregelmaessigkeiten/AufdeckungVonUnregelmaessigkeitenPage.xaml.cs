@@ -71,7 +71,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         public AufdeckungVonUnregelmaessigkeitenPage()
         {
             InitializeComponent();
-            this.SetDocumentDataBinding(this, this.spRootContainer);
+            this.SetDocumentDataBinding(this, this.RootDockPanel);
             CheckedDocumentsForTransferNames = new ObservableCollection<String>();
         }
 
@@ -99,7 +99,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             }
             RefreshResult();
             // Documents zur Übernahme:
-            this.TransferStatusItemsSource = CheckedDocumentsForTransferNames;
+            this.CheckedDocumentsListBox.ItemsSource = CheckedDocumentsForTransferNames;
         }
 
         /// <summary>
@@ -190,8 +190,8 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                     IEnumerable<SynRadioCheckBox> seOrItems = UIHelper.FindLogicalChildren<SynRadioCheckBox>(cbGroup).Where(rb => rb.IsVisible);
 
                     // die gleichzeitig checkbaren Belege ..
-                    IEnumerable<SynRadioCheckBox> simultaneousCbs = seOrItems.Where(cb => cb.GroupIndex == 1);
-                    IEnumerable<SynRadioCheckBox> grp1Cbs = seOrItems.Where(cb => cb.GroupIndex > 1);
+                    IEnumerable<SynRadioCheckBox> simultaneousCbs = seOrItems.Where(cb => GroupIndexOf(cb) == 1);
+                    IEnumerable<SynRadioCheckBox> grp1Cbs = seOrItems.Where(cb => GroupIndexOf(cb) > 1);
                     IEnumerable<SynRadioCheckBox> units;
                     // When disclosure applies and a checked GroupIndex 1 box has a GroupName
                     // starting with the resource text, the GroupIndex > 1 boxes are counted
@@ -228,7 +228,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                                     // Units here have GroupIndex 1 or greater, so in the
                                     // disclosure case any group with a checked unit sets
                                     // wouldBeHidden.
-                                    wouldBeHidden = units.Any((cb) => cb.IsChecked == true && cb.GroupIndex >= 1);
+                                    wouldBeHidden = units.Any((cb) => cb.IsChecked == true && GroupIndexOf(cb) >= 1);
                                 }
                             }
                             else
@@ -265,18 +265,18 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         public override bool CheckCanBeFinished()
         {
             // Messages are collected anew on each check, so earlier ones must be cleared first.
-            SignatureControl.Clear();
+            SignatureControl.ClearOpenTasks();
             CheckState checkState = CalcShowUnregelmaessigkeitenhinweis();
             // An unavailable page is reported with the same message as a page with nothing to
             // transfer.
             if (!this.IsPageAvailable() || checkState == CheckState.None)
             {
-                SignatureControl.AddText(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0014);
+                SignatureControl.AddOpenTask(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0014);
             }
 
             if (this.KonzernDocument.IstOffenlegungspflichtig && !IsIFRS() && checkState == CheckState.Complete)
             {
-                SignatureControl.AddText(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0010);
+                SignatureControl.AddOpenTask(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0010);
             }
 
             if (IsIFRS())
@@ -285,7 +285,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 // since && binds before ||.
                 if (this.KonzernDocument.IstNichtOffenlegungspflichtig && TransferSelectedCheckBox.IsChecked == true || this.KonzernDocument.IstOffenlegungspflichtig && checkState == CheckState.Complete)
                 {
-                    SignatureControl.AddText(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0011);
+                    SignatureControl.AddOpenTask(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0011);
                 }
             }
 
@@ -297,14 +297,14 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 {
                     if (DocumentOptionTwoCheckBox.IsChecked != true)
                     {
-                        SignatureControl.AddText(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0015);
+                        SignatureControl.AddOpenTask(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0015);
                     }
                 }
                 if (DocumentOptionTwoCheckBox.IsChecked == true)
                 {
                     if (ResultReasonTextBox.IsEmpty())
                     {
-                        SignatureControl.AddText(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0013);
+                        SignatureControl.AddOpenTask(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0013);
                     }
                 }
             }
@@ -316,7 +316,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 || Group06OtherCheckBox.IsChecked == true && Group06TextBox.IsVisible && Group06TextBox.IsEmpty()
                 || (Group07CheckBox.IsChecked == true || TransferSelectedCheckBox.IsChecked == true) && Group07TextBox.IsVisible && Group07TextBox.IsEmpty())
             {
-                SignatureControl.AddText(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0012);
+                SignatureControl.AddOpenTask(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0012);
             }
             // Because && binds tighter than ||, the IstIdwPs480 test covers only the
             // SecondIsaCheckBox clause. The Group06CheckBox clause is checked for every engagement
@@ -324,11 +324,11 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             if (this.KonzernDocument.IstIdwPs480 && SecondIsaCheckBox.IsChecked == true && Group04TextBox.IsVisible && Group04TextBox.IsEmpty()
                 || Group06CheckBox.IsChecked == true && Group06TextBox.IsVisible && Group06TextBox.IsEmpty())
             {
-                SignatureControl.AddText(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0012);
+                SignatureControl.AddOpenTask(Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0012);
             }
             // The result is derived from the page state together with the messages collected
             // above.
-            return this.IsPageAvailable(SignatureControl, false);
+            return this.IsPageAvailable() && !SignatureControl.HasOpenTasks;
         }
 
         private void AufdeckungRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -430,7 +430,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                     var rbItems = UIHelper.FindLogicalChildren<SynRadioCheckBox>(cbGroup).Where((cb) => cb.IsVisible);
                     // Boxes inside a collapsed group report IsVisible false, so such groups add no
                     // text.
-                    if (rbItems.Any((cb) => cb.IsChecked == true && cb.GroupIndex >= 1))
+                    if (rbItems.Any((cb) => cb.IsChecked == true && GroupIndexOf(cb) >= 1))
                     {
                         isChecked = true;
                     }
@@ -480,18 +480,18 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 targets.Add((new WpDocumentDataTransferTarget(Properties.strings.WpDocument_6, Properties.strings.WpDocument_291, this.KonzernDocument.IstOffenlegungspflichtig ? Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0002 : Properties.strings.AufdeckungVonUnregelmaessigkeitenPage_Text_0004) { DataTransferType = DataTransferType.ResultText, DataTransferTargetText = detailText.ToString() }));
                 DatentransferWindow datentransferWindow = new DatentransferWindow(DatentransferWindow.TransferSource.Dokumentation, targets);
                 datentransferWindow.Closing += window_Closing;
-                datentransferWindow.SelectedPage = this;
+                datentransferWindow.FirstPage = this;
                 // Passes the previous selection to the window so it starts with the same targets
                 // checked.
-                datentransferWindow.CheckedTargetsGuids = this.checkedDocumentGuidsForTransfer;
+                datentransferWindow.SelectedDocumentIds = this.checkedDocumentGuidsForTransfer;
                 bool? result = datentransferWindow.ShowDialog();
                 // Runs after the modal dialog has returned. A cancelled or closed dialog is
                 // handled in window_Closing instead.
                 if ((datentransferWindow.LastCopyAnswer != MinoTia.SynMessageBoxResult.Cancel) && (datentransferWindow.LastCopyAnswer != MinoTia.SynMessageBoxResult.Closed))
                 {
-                    this.checkedDocumentGuidsForTransfer = datentransferWindow.GetCheckedTargetsGuids();
+                    this.checkedDocumentGuidsForTransfer = datentransferWindow.GetCheckedIds();
 
-                    WpDocumentValue documentValue = this.KonzernDocument.documentValues.FirstOrDefault((dv) => dv.TargetPath == Properties.strings.DatentransferWindow_Text_0007);
+                    WpDocumentValue documentValue = Result.Find(Properties.strings.DatentransferWindow_Text_0007);
                     if (this.KonzernDocument.StateEditable(documentValue))
                     {
                         using (MemoryStream outFile = new MemoryStream())
@@ -500,7 +500,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                             // The payload must stay a List<Guid>. LoadPage reads it back through
                             // GuidListSerializationBinder, which rejects any other type.
                             formatter.Serialize(outFile, this.checkedDocumentGuidsForTransfer);
-                            documentValue.Payload = outFile.ToArray();
+                            documentValue.ControlValue = Convert.ToBase64String(outFile.ToArray());
                         }
                     }
                 }
@@ -531,14 +531,14 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                         checkedDocumentGuidsForTransfer = new List<Guid>();
                     }
 
-                    WpDocumentValue documentValue = this.KonzernDocument.documentValues.FirstOrDefault((dv) => dv.TargetPath == Properties.strings.DatentransferWindow_Text_0007);
+                    WpDocumentValue documentValue = Result.Find(Properties.strings.DatentransferWindow_Text_0007);
                     if (this.KonzernDocument.StateEditable(documentValue))
                     {
                         using (MemoryStream outFile = new MemoryStream())
                         {
                             IFormatter formatter = new BinaryFormatter();
                             formatter.Serialize(outFile, this.checkedDocumentGuidsForTransfer);
-                            documentValue.Payload = outFile.ToArray();
+                            documentValue.ControlValue = Convert.ToBase64String(outFile.ToArray());
                         }
                     }
                 }
@@ -561,14 +561,14 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
             // Liste übergebener Belege
             CheckedDocumentsForTransferNames.Clear();
-            WpDocumentValue documentValue = this.KonzernDocument.documentValues.FirstOrDefault(
-                (dv) => dv.TargetPath == Properties.strings.DatentransferWindow_Text_0007);
+            WpDocumentValue documentValue = Result.Find(
+                Properties.strings.DatentransferWindow_Text_0007);
             if (this.KonzernDocument.StateEditable(documentValue))
             {
-                // default(byte[]) is null, so this only skips a value that was never written.
-                if (documentValue.Payload != default(byte[]))
+                // An empty text is a value that was never written, and it is skipped.
+                if (!string.IsNullOrEmpty(documentValue.ControlValue))
                 {
-                    using (MemoryStream inFile = new MemoryStream(documentValue.Payload))
+                    using (MemoryStream inFile = new MemoryStream(Convert.FromBase64String(documentValue.ControlValue)))
                     {
                         // Replaces the field with the stored list, which CopyValue_Click later
                         // hands to the transfer window.
@@ -576,7 +576,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                         this.checkedDocumentGuidsForTransfer = (List<Guid>)formatter.Deserialize(inFile);
                     }
 
-                    foreach (String name in this.checkedDocumentGuidsForTransfer.GetDocumentNamesForGuid())
+                    foreach (String name in DatentransferWindow.GetDocumentNames(this.checkedDocumentGuidsForTransfer))
                     {
                         CheckedDocumentsForTransferNames.Add(name);
                     }
@@ -601,13 +601,13 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             }
 
             CheckedDocumentsForTransferNames.Clear();
-            this.checkedDocumentGuidsForTransfer = window.GetCheckedTargetsGuids();
-            foreach (String name in this.checkedDocumentGuidsForTransfer.GetDocumentNamesForGuid())
+            this.checkedDocumentGuidsForTransfer = window.GetCheckedIds();
+            foreach (String name in DatentransferWindow.GetDocumentNames(this.checkedDocumentGuidsForTransfer))
             {
                 CheckedDocumentsForTransferNames.Add(name);
             }
 
-            this.SaveData();
+            this.SavePage();
             // Detached on both paths so the handler does not stay on the window.
             window.Closing -= window_Closing;
         }
@@ -647,7 +647,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         /// </summary>
         private sealed class GuidListSerializationBinder : SerializationBinder
         {
-            public override Type BindToType(string assemblyName, string typeName)
+            public override System.Type BindToType(string assemblyName, string typeName)
             {
                 if (typeName == typeof(List<Guid>).FullName)
                 {

@@ -38,7 +38,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         /// <summary>
         /// The instance is created lazily on first access and cached from then on.
         /// </summary>
-        private WpSettingsManager SettingsManager => settingsManager ?? (settingsManager = WpSettingsManager.GetIntance());
+        private WpSettingsManager SettingsManager => settingsManager ?? (settingsManager = WpSettingsManager.Instance);
 
         /// <summary>
         /// Bereich wird vom Wirtschaftsprüfer selbst geprüfts
@@ -49,7 +49,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             // same applies to the other Has/Is properties below.
             get
             {
-                if (CurrentSettingsManager.IsModusAudit)
+                if (IsModusAudit)
                     return SelbstgeprueftAuditIsTrue();
                 else
                     return false;
@@ -63,7 +63,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         {
             get
             {
-                if (CurrentSettingsManager.IsModusAudit)
+                if (IsModusAudit)
                     return TeilbereichAuditIsTrue();
                 else
                     return false;
@@ -77,7 +77,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         {
             get
             {
-                if (CurrentSettingsManager.IsModusAudit)
+                if (IsModusAudit)
                     return GemeinschaftsunternehmenAuditIsTrue();
                 else
                     return false;
@@ -91,7 +91,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         {
             get
             {
-                if (CurrentSettingsManager.IsModusAudit)
+                if (IsModusAudit)
                     return AssoziierteUnternehmenIsTrue();
                 else
                     return false;
@@ -117,7 +117,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
         private void InitTexts()
         {
-            bool isModusAudit = CurrentSettingsManager.IsModusAudit;
+            bool isModusAudit = IsModusAudit;
             string answerRisk = isModusAudit ? Properties.Resources.Page65AnswerRisiko : Properties.Resources.Page21AnswerRisiko;
             string answerNoRisk = isModusAudit ? Properties.Resources.Page65AnswerKeinRiskiko : Properties.Resources.Page21AnswerKeinRiskiko;
 
@@ -145,25 +145,25 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
         private bool SelbstgeprueftAuditIsTrue()
         {
-            WpSetting wpSetting = Planmandant.Settings.GetByKey(WpSetting.SETTING_KEY_BEREICH_SELBSTGEPRUEFT);
+            WpSetting wpSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.IsSelbstGeprueft, null);
             return SettingIsTrue(wpSetting);
         }
 
         private bool TeilbereichAuditIsTrue()
         {
-            WpSetting wpSetting = Planmandant.Settings.GetByKey(WpSetting.SETTING_KEY_IST_TEILBEREICH);
+            WpSetting wpSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.HasTeilbereichspruefer, null);
             return SettingIsTrue(wpSetting);
         }
 
         private bool GemeinschaftsunternehmenAuditIsTrue()
         {
-            WpSetting wpSetting = Planmandant.Settings.GetByKey(WpSetting.SETTING_KEY_GEMEINSCHAFTSUNTERNEHMEN);
+            WpSetting wpSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen, null);
             return SettingIsTrue(wpSetting);
         }
 
         private bool AssoziierteUnternehmenIsTrue()
         {
-            WpSetting wpSetting = Planmandant.Settings.GetByKey(WpSetting.SETTING_KEY_ASSOZIIERTE_UNTERNEHMEN);
+            WpSetting wpSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.AssoziiertesUnternehmen, null);
             return SettingIsTrue(wpSetting);
         }
 
@@ -183,11 +183,11 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
         public override void InitPage()
         {
-            WpSettingsManager manager = WpSettingsManager.GetIntance();
+            WpSettingsManager manager = WpSettingsManager.Instance;
             // When this setting exists, it alone decides the first answer, and the group becomes
             // read-only. The click handler then explains the lock instead of letting the user
             // change it. Any value other than the text of true selects No.
-            if (manager.HasSetting(StringPool.ReadPackedString(168599), null))
+            if (manager.HasSetting(StringPool.ReadPackedString(168599)))
             {
                 string value = manager.GetSetting(StringPool.ReadPackedString(168599), null).Value;
                 bool expected = true;
@@ -204,11 +204,11 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             }
             InitRiskSelection();
             AdjustTextsForTeilbereich();
-            LoadValues();
-            // The handlers are attached only after LoadValues, so restoring saved answers does not
+            base.InitPage();
+            // The handlers are attached only after the base initialisation, so restoring saved answers does not
             // trigger a refresh of the result for every box it sets.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(rcb => rcb.ValueChanged += EinschaetzungRCB_ValueChanged);
-            SetPageInitialized();
+            IsPageInitialized = true;
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         /// </summary>
         private void AdjustTextsForTeilbereich()
         {
-            if (CurrentSettingsManager.IsKonzernTeilbereich)
+            if (HasKonzernTeilbereichspruefer)
             {
                 // The Page21 heading is replaced with the Page65 one only where it appears in the
                 // current text. In audit mode the label already holds Page65, so nothing changes.
@@ -261,7 +261,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
         private void InitRiskSelection()
         {
-            if (CurrentSettingsManager.IsKonzernSelbstgeprueft)
+            if (IsKonzernSelbstGeprueft)
             {
                 // The default is set only when neither option is chosen, so a saved answer is
                 // never overwritten. In that case the group is also locked, and it is not locked
@@ -276,14 +276,14 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
         private void Risk_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (CurrentSettingsManager.IsKonzernSelbstgeprueft)
+            if (IsKonzernSelbstGeprueft)
             {
                 // While the primary option is checked for a selbstgeprueft section, every click is
                 // swallowed and an information message is shown, so the user cannot switch away
                 // from it.
                 if (riskPrimaryCheckBox.IsChecked)
                 {
-                    SynMessageBox.ShowInformation(Properties.Resources.ShowZuordnungVonPlankostenarten, StringPool.ReadPackedString(173545), MESSAGE_CONTROL_ID, SynMessageBoxIcons.Infos);
+                    SynMessageBox.Show(Properties.Resources.ShowZuordnungVonPlankostenarten, StringPool.ReadPackedString(173545), MessageBoxButton.OK, SynMessageBoxIcons.Infos);
                     e.Handled = true;
                 }
             }
@@ -294,7 +294,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             CheckColumnAndGroupBoxVisibilityAndFillText();
             // Visibility must be refreshed before the result is calculated, because the result
             // reads which groups are visible.
-            CalculateResult();
+            ApplyResult();
         }
 
         private void HideResultControls()
@@ -317,7 +317,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             {
                 // This returns false until the page is completed, even if the detail area is
                 // already visible.
-                if (IsCompleted)
+                if (IsPageFinished)
                     return detailGroupBox.Visibility == Visibility.Visible;
                 return false;
             }
@@ -327,12 +327,12 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         {
             // Errors are cleared first so that each check starts fresh and messages from an
             // earlier attempt do not pile up.
-            signature.ResetErrors();
-            if (!IsAllAnswered)
+            signature.ClearOpenTasks();
+            if (!AllRatingsEvaluated(this))
             {
-                signature.AddError(Properties.Resources.NotAllQuestionsAnswered);
+                signature.AddOpenTask(Properties.Resources.NotAllQuestionsAnswered);
             }
-            if (CurrentSettingsManager.IsKonzernTeilbereich)
+            if (HasKonzernTeilbereichspruefer)
             {
                 if (visibilityGroupBox.Visibility.Equals(Visibility.Visible))
                 {
@@ -341,11 +341,11 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                     // selection block signing.
                     if (dataTransferGridData == null || dataTransferGridData.Count <= 0)
                     {
-                        signature.AddError(StringPool.ReadPackedString(238325));
+                        signature.AddOpenTask(StringPool.ReadPackedString(238325));
                     }
                 }
             }
-            return ValidateSignature(signature, true);
+            return !signature.HasOpenTasks;
         }
 
         private void EinschaetzungRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -417,7 +417,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
             // Only an explicit false locks the partial-check answer to checked and read-only. Null
             // (not set) falls through to the else branch and leaves the box editable.
-            if (CurrentSettingsManager.Planmandant.MitDarstellungGeldwaescheMitConsolidation.HasValue && !CurrentSettingsManager.Planmandant.MitDarstellungGeldwaescheMitConsolidation.Value)
+            if (MitDarstellungGeldwaescheMitConsolidation.HasValue && !MitDarstellungGeldwaescheMitConsolidation.Value)
             {
                 yesNoCheckBox.IsChecked = true;
                 yesNoCheckBox.IsEnabled = false;
@@ -430,13 +430,13 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
 
             RefreshGroupBoxStates();
 
-            if (IsAllAnswered)
+            if (AllRatingsEvaluated(this))
             {
                 bool oneYesChecked = OneYesChecked;
                 bool riskQuestionHasYes = OneOfFourRiskQuestionHasYes;
                 // Teilbereich is checked before Selbstgeprueft, so a section flagged as both gets
                 // the Teilbereich texts.
-                if (CurrentSettingsManager.IsKonzernTeilbereich)
+                if (HasKonzernTeilbereichspruefer)
                 {
                     resultGroupBox.Visibility = Visibility.Visible;
                     detailGroupBox.Visibility = Visibility.Visible;
@@ -452,7 +452,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                         detailTextBlock.Text = StringPool.ReadPackedString(300432);
                     }
                 }
-                else if (CurrentSettingsManager.IsKonzernSelbstgeprueft)
+                else if (IsKonzernSelbstGeprueft)
                 {
                     resultGroupBox.Visibility = Visibility.Visible;
                     detailGroupBox.Visibility = Visibility.Visible;
@@ -480,7 +480,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 // was there before.
                 HasAdditionalText = !string.IsNullOrEmpty(statusTextBlock.Text) && !string.IsNullOrEmpty(detailTextBlock.Text);
             }
-            signature.ChangeUnter(CurrentPruefer);
+            signature.RefreshMembers();
         }
 
         private void CopyValue_Click(object sender, RoutedEventArgs e)
@@ -494,7 +494,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 targets.Add(new DataTransferTarget(StringPool.ReadPackedString(260611), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(238822)));
                 // The second target's last text depends on the Teilbereich mode, so the same
                 // button writes to a different place for a Teilbereich.
-                targets.Add(new DataTransferTarget(StringPool.ReadPackedString(298234), StringPool.ReadPackedString(238745), CurrentSettingsManager.IsKonzernTeilbereich ? StringPool.ReadPackedString(298655) : Properties.Resources.Page2Risiken));
+                targets.Add(new DataTransferTarget(StringPool.ReadPackedString(298234), StringPool.ReadPackedString(238745), HasKonzernTeilbereichspruefer ? StringPool.ReadPackedString(298655) : Properties.Resources.Page2Risiken));
                 GarlaLio.Windows.DatentransferWindow wnd = DatentransferWindow.GetInstance(DatentransferWindow.TransferSource.Einschätzung, targets, true);
 
                 // Only an explicit Yes or YesChoosen goes on to save. Any other answer closes the
@@ -510,36 +510,36 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 // selection below, so the service sees both the old state and the window's current
                 // choice.
                 DataTransferService.WriteDataTransferToDatabse(wnd, dataTransferGridData);
-                dataTransferGridData = wnd.GetSelectedDataTransferId();
+                dataTransferGridData = wnd.SelectedDocumentIds;
                 // The ids are written back only if a document value with this key already exists
                 // for this document. If none exists, the new selection lives only in the field and
                 // is lost when the page is reloaded.
-                WpDocumentValue wpDocumentValue = CurrentBereich.documentValues.FirstOrDefault(docVal => string.Equals(docVal.Key, StringPool.ReadPackedString(239909)) && string.Equals(docVal.DocumentName, DocumentName));
+                WpDocumentValue wpDocumentValue = Result.Find(StringPool.ReadPackedString(239909));
                 if (wpDocumentValue != null)
                 {
                     using (MemoryStream memStream = new MemoryStream())
                     {
                         IFormatter binForm = new BinaryFormatter();
                         binForm.Serialize(memStream, dataTransferGridData);
-                        wpDocumentValue.Value = memStream.ToArray();
+                        wpDocumentValue.ControlValue = Convert.ToBase64String(memStream.ToArray());
                     }
                 }
                 wnd.Close();
             }
-            signature.ChangeUnter(CurrentPruefer);
+            signature.RefreshMembers();
         }
 
         public override void LoadPage()
         {
-            ChangeVisibility();
+            CheckColumnAndGroupBoxVisibilityAndFillText();
 
-            WpDocumentValue wpDocumentValue = CurrentBereich.documentValues.FirstOrDefault(docVal => string.Equals(docVal.Key, StringPool.ReadPackedString(239909)) && string.Equals(docVal.DocumentName, DocumentName));
+            WpDocumentValue wpDocumentValue = Result.Find(StringPool.ReadPackedString(239909));
             // A missing document value or a null byte array leaves dataTransferGridData as it was,
             // which is null on a fresh page. CheckCanBeFinished then treats it as "nothing
             // transferred yet".
-            if (wpDocumentValue != null && wpDocumentValue.Value != null)
+            if (wpDocumentValue != null && !string.IsNullOrEmpty(wpDocumentValue.ControlValue))
             {
-                using (MemoryStream memStream = new MemoryStream(wpDocumentValue.Value))
+                using (MemoryStream memStream = new MemoryStream(Convert.FromBase64String(wpDocumentValue.ControlValue)))
                 {
                     // The binder has to be set before Deserialize runs, because it decides each
                     // type as the stream is read. Without it, any serializable type named in the
@@ -557,19 +557,19 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             // The event is marked handled so the click does not reach the controls underneath.
             // Only the message is shown.
             e.Handled = true;
-            SynMessageBox.ShowInformation(Properties.Resources.ShowZuordnungVonPlankostenarten, StringPool.ReadPackedString(302224), MESSAGE_CONTROL_ID, SynMessageBoxIcons.Infos);
+            SynMessageBox.Show(Properties.Resources.ShowZuordnungVonPlankostenarten, StringPool.ReadPackedString(302224), MessageBoxButton.OK, SynMessageBoxIcons.Infos);
         }
 
         private void InterneRevision_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
-            if (CurrentSettingsManager.IsModusAudit)
+            if (IsModusAudit)
             {
-                SynMessageBox.ShowInformation(Properties.Resources.InformationPage65, Properties.Resources.Informationen, MESSAGE_CONTROL_ID, SynMessageBoxIcons.Infos);
+                SynMessageBox.Show(Properties.Resources.InformationPage65, Properties.Resources.Informationen, MessageBoxButton.OK, SynMessageBoxIcons.Infos);
             }
             else
             {
-                SynMessageBox.ShowInformation(Properties.Resources.InformationPage21, Properties.Resources.Informationen, MESSAGE_CONTROL_ID, SynMessageBoxIcons.Infos);
+                SynMessageBox.Show(Properties.Resources.InformationPage21, Properties.Resources.Informationen, MessageBoxButton.OK, SynMessageBoxIcons.Infos);
             }
         }
 
@@ -585,9 +585,9 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             /// carrying the rejected type name, so nothing else gets instantiated from the saved
             /// bytes.
             /// </summary>
-            public override Type BindToType(string assemblyName, string typeName)
+            public override System.Type BindToType(string assemblyName, string typeName)
             {
-                Type type = Type.GetType($"{typeName}, {assemblyName}");
+                System.Type type = System.Type.GetType($"{typeName}, {assemblyName}");
                 if (type == typeof(List<Guid>) || type == typeof(Guid))
                     return type;
                 throw new SerializationException(typeName);

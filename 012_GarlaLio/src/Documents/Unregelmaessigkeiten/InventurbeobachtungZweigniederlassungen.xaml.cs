@@ -1,7 +1,9 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using MinoTia;
 
 namespace GarlaLio.Documents.Unregelmaessigkeiten
 {
@@ -37,8 +39,8 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             base.InitPage();
             // Only the judgement tab gets a result handler; the uncovering tab just follows its
             // outcome.
-            InitTabPage(EinschaetzungTab, typeof(EinschaetzungUnregelmaessigkeitenPage), new RoutedEventHandler(EinschaetzungUnregelmaessigkeitenPage_ResultChanged));
-            InitTabPage(AufdeckungTab, typeof(AufdeckungVonUnregelmaessigkeitenPage));
+            CreatePageForTabsheet(EinschaetzungTab, typeof(EinschaetzungUnregelmaessigkeitenPage), new RoutedEventHandler(EinschaetzungUnregelmaessigkeitenPage_ResultChanged));
+            CreatePageForTabsheet(AufdeckungTab, typeof(AufdeckungVonUnregelmaessigkeitenPage));
 
             // Wir versehen die übergeordneten Tabpages auch gleich mit einem Text.
             EinschaetzungTab.Header = Texts.texte.TXT_002951_UNR_001_3_A__UMGANG_MIT_GESCHAEFTSPARTNERN__ARBEITSTEIL_MANDANT;
@@ -70,13 +72,12 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                         // before each further attempt.
                         while (myControl == null)
                         {
-                            myControl = (AufdeckungVonUnregelmaessigkeitenPage)GetTabPage(AufdeckungTab);
+                            myControl = (AufdeckungVonUnregelmaessigkeitenPage)GetPageOfTabItem(AufdeckungTab);
                             Thread.Sleep(85);
                         }
-                        // Version 1 opens the uncovering tab for input and marks it incomplete;
-                        // null counts as 0, so any other value marks it complete and switches it
-                        // off.
-                        if (Eval.Nvl(einschaetzungPage.DokVersion, 0) == 1)
+                        // A judgement that needs the uncovering opens its tab for input and marks
+                        // it incomplete; otherwise the tab is marked complete and switched off.
+                        if (einschaetzungPage.IsAufdeckungNeeded)
                             {
                                 AufdeckungTab.SetBasicComplete(false);
                                 myControl.HUC_Available = true;
@@ -107,7 +108,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         {
             // Die untergeordneten Pages des Tabs sollen sich selbständig speichern.
 
-            WpBasicPage page = GetDescendantOfType<WpBasicPage>();
+            WpBasicPage page = UIHelper.FindLogicalChildren<WpBasicPage>(this).FirstOrDefault();
 
             // Without a child page there is nothing to save.
             if (page == null)
@@ -122,13 +123,13 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
         {
             // The cast leaves null when the found descendant is another page, and then nothing
             // happens.
-            AufdeckungVonUnregelmaessigkeitenPage myPage = GetDescendantOfType<WpBasicPage>() as AufdeckungVonUnregelmaessigkeitenPage;
+            AufdeckungVonUnregelmaessigkeitenPage myPage = UIHelper.FindLogicalChildren<WpBasicPage>(this).FirstOrDefault() as AufdeckungVonUnregelmaessigkeitenPage;
 
             if (myPage != null)
             {
                 // A changed human list takes precedence; the inactivation call runs only when that
                 // list is unchanged.
-                if (Mandant.Current.HumanListChanged)
+                if (HumanListChanged)
                 {
                     myPage.AktualisiereAufgrundHumanListChange();
                 }

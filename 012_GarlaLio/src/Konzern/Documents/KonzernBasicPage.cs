@@ -351,8 +351,8 @@ namespace GarlaLio.Konzern.Documents
 
         public override void SavePage()
         {
-            // Runs before base.SavePage so the subsidiary info is written to Document before the
-            // base save; the selectors' choices likewise.
+            // Runs before base.SavePage: the subsidiary info and the selectors' choices are stored
+            // values no page field saves, so each is written to the database right away.
             SaveSubsidiarySelections();
             SavePageWithCommentsOnly();
             base.SavePage();
@@ -392,7 +392,7 @@ namespace GarlaLio.Konzern.Documents
 
                             }
 
-                        SubsidiariesToHiddenUiElement(selectedSubsidiaries, DocumentPersistenceManager.GetPersistenceId(wpElement));
+                        SubsidiariesToHiddenUiElement(selectedSubsidiaries, DocumentPersistenceManager.GetPersistenceId(wpElement), saveImmediately: true);
 
                         }
                     }

@@ -15,6 +15,13 @@ namespace GarlaLio.Models.Entities
         private Guid _jahresabschlussId;
         private string _userName;
 
+        public Logging()
+        {
+            // A new row is not yet stored, so saving inserts it (as DocumentVersion); rows read from
+            // the database are set Unchanged when they are loaded.
+            EntityState = EntityState.New;
+        }
+
         [PrimaryKey]
         [NotNull]
         public override Guid Id { get =>_id; set => SetProperty(ref _id, value);}

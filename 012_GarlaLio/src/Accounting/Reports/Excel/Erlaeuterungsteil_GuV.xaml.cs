@@ -1,11 +1,10 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Accounting_BusinessLogic.Reports;
-using Logging;
 using System.Windows.Threading;
 using Holders;
 using MinoTia;
+using GarlaLio.Documents;
 
 namespace GarlaLio.Accounting.Reports.Excel
 {
@@ -24,14 +23,14 @@ namespace GarlaLio.Accounting.Reports.Excel
 
     public override void InitPage()
     {
-      UIHelper.DeleteQuerFormat(this);
+      this.PrintOptions.Orientation = PageOrientation.Portrait;
       // Only the first group box found is adjusted; any others keep their default collapse state.
       var groupBox = UIHelper.FindLogicalChildren<SynGroupBox>(this).FirstOrDefault();
       // A layout without any group box is allowed and simply skips this step.
       if (groupBox != null)
       {
         // The stored integer is cast directly to a Visibility value.
-        SynGroupBoxManager.SetCollapseVisibilityState(groupBox, (Visibility)EmbeddedData.ReadInt32(102616));
+        groupBox.IsUnfolded = (Visibility)EmbeddedData.ReadInt32(102616) == Visibility.Visible;
       }
     }
 

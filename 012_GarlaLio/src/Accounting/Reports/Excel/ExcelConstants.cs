@@ -11,5 +11,7 @@ namespace GarlaLio.Accounting.Reports.Excel
         /// </summary>
         public static readonly double InvalidDoubleValue = -123456789.0;
         public static readonly string InvalidSum = "";
+        /// <summary>Suffix of the text-template resource with the merged user-defined texts.</summary>
+        public static readonly string MergedUserDefinedTextsPostfix = "_Merged";
     }
 }

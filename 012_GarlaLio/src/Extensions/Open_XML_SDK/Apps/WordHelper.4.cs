@@ -111,7 +111,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 			StyleDefinitionsPart stylePart = mainPart.StyleDefinitionsPart ?? mainPart.AddNewPart<StyleDefinitionsPart>();
 			string styleId = stylePart.Styles.Descendants<StyleName>()
 											 .Where(x => x.Val.Value.Equals(styleName))
-											 .Select(x => x.Val)
+											 .Select(x => ((Style)x.Parent).StyleId)
 											 .FirstOrDefault();
 
 			return styleId;

@@ -66,7 +66,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 .Where(textBox => textBox.Name.StartsWith(StringPool.ReadPackedString(428354)))
                 .ToList().ForEach(textBox => textBox.PreviewMouseDoubleClick += WesentlichkeitTB_PreviewMouseDoubleClick);
             TokenHolder.Activate(this);
-            Current.SetPageOrientation(DocumentContext, PageOrientation.Portrait);
+            this.PrintOptions.Orientation = PageOrientation.Portrait;
         }
         public override void RefreshResult()
         {
@@ -77,46 +77,6 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         #endregion
 
         #region Private methods
-        /// <summary>
-        /// Pulls the carried-over totals and writes them, rounded to whole numbers, into the
-        /// outdated boxes when that mode is active, or into the current boxes otherwise. The
-        /// secondary materiality box is always set to empty.
-        /// </summary>
-        private void RefreshTransferredValues()
-        {
-            var gesamt = string.Empty;
-            var teilbereich = string.Empty;
-            var element = string.Empty;
-            var sonstige = string.Empty;
-            var brutto = Helpers.WpControlHelper.GetValueFromCalcValues(this.DocumentContext.CalculatedValues, CalculatedValuesNames.TeilbereichsrichtlinieBruttoB);
-            if (brutto != null)
-            {
-                gesamt = string.Format(DECIMALSTRINGFORMAT, Math.Round(brutto.Value));
-            }
-            var materiality = Helpers.WpControlHelper.GetValueFromCalcValues(this.DocumentContext.CalculatedValues, CalculatedValuesNames.TeilbereichsrichtlinieMaterialityB);
-            if (materiality != null)
-            {
-                teilbereich = string.Format(DECIMALSTRINGFORMAT, Math.Round(materiality.Value));
-            }
-            double? wesentlichkeit = this.GetWesentlichkeit1();
-            if (wesentlichkeit.HasValue)
-            {
-                wesentlichkeit = this.GetWesentlichkeit1();
-                element = string.Format(DECIMALSTRINGFORMAT, Math.Round(wesentlichkeit.GetValueOrDefault()));
-            }
-            if (this.IsWesentlichkeitUeberholt)
-            {
-                PrimaryDisplayBox.Text = gesamt;
-                PrimaryResultPercentBox.Text = teilbereich;
-                PrimaryResultOutcomeBox.Text = element;
-                SecondaryResultMaterialityBox.Text = sonstige;
-                return;
-            }
-            PrimaryAmountBox.Text = gesamt;
-            PrimaryPercentBox.Text = teilbereich;
-            PrimaryOutcomeBox.Text = element;
-            SecondaryMaterialityBox.Text = sonstige;
-        }
         /// <summary>
         /// True only when the combo has a selection whose text is non-empty; used to require a unit
         /// for each checked method.
@@ -136,7 +96,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            SignatureControl.Clear();
+            SignatureControl.ClearOpenTasks();
             bool wesent1Ueberholt = OutdatedCheckBox.IsChecked == true;
             if (!wesent1Ueberholt)
             {
@@ -151,12 +111,12 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                         || (SecondaryAmountBox.Text.IsNullOrEmpty()
                         || SecondaryMaterialityBox.Text.IsNullOrEmpty()))
                     {
-                        SignatureControl.AddError("Die obere und untere Wesentlichkeit des Teilbereichs müssen erfasst werden.");
+                        SignatureControl.AddOpenTask("Die obere und untere Wesentlichkeit des Teilbereichs müssen erfasst werden.");
                     }
                 }
                 if (ResultGroupBox.Visibility == Visibility.Visible && InstanceHolder13112.HasText(ResultReasonRichTextBox))
                 {
-                    SignatureControl.AddError("Einen der beiden Textfelder müssen Sie mit einem Begründungstext belegen.");
+                    SignatureControl.AddOpenTask("Einen der beiden Textfelder müssen Sie mit einem Begründungstext belegen.");
                 }
             }
             else
@@ -169,7 +129,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                         || (SecondaryResultAmountBox.Text.IsNullOrEmpty()
                         || SecondaryResultMaterialityBox.Text.IsNullOrEmpty()))
                     {
-                        SignatureControl.AddError("Die obere und untere Wesentlichkeit des Teilbereichs müssen erfasst werden.");
+                        SignatureControl.AddOpenTask("Die obere und untere Wesentlichkeit des Teilbereichs müssen erfasst werden.");
                     }
                 }
 
@@ -177,7 +137,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 {
                     if (InstanceHolder13112.HasText(SecondaryResultReasonBoxB))
                     {
-                        SignatureControl.AddError("Einen der beiden Textfelder müssen Sie mit einem Begründungstext belegen.");
+                        SignatureControl.AddOpenTask("Einen der beiden Textfelder müssen Sie mit einem Begründungstext belegen.");
                     }
                 }
             }
@@ -191,7 +151,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                     || PrimaryResultOptionThreeRadio.IsChecked == true && PrimaryResultPercentBox.Text.IsNullOrEmpty()
                     || PrimaryResultOptionFiveRadio.IsChecked == true && PrimaryResultOutcomeBox.Text.IsNullOrEmpty()))
             {
-                SignatureControl.AddError("Die Gesamtwesentlichkeit, die Spielraum der Wesentlichkeit oder die Wesentlichkeiten müssen in den Teilbereichen für mindestens eine Variante erhoben werden.");
+                SignatureControl.AddOpenTask("Die Gesamtwesentlichkeit, die Spielraum der Wesentlichkeit oder die Wesentlichkeiten müssen in den Teilbereichen für mindestens eine Variante erhoben werden.");
             }
 
             // Einheiten
@@ -204,26 +164,26 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                     || PrimaryResultOptionFiveRadio.IsChecked == true && !CBCheckBoxActivated(PrimaryResultOutcomeComboBox)
                     || SecondaryResultOptionOneRadio.IsChecked == true && !CBCheckBoxActivated(SecondaryResultRateComboBox)))
             {
-                SignatureControl.AddError("Die Einheit fehlt.");
+                SignatureControl.AddOpenTask("Die Einheit fehlt.");
             }
 
             if (ResultGroupBoxB.Visibility == Visibility.Visible && InstanceHolder13112.HasText(ResultReasonRichTextBoxB)
                 || ResultGroupBoxE.Visibility == Visibility.Visible && InstanceHolder13112.HasText(SecondaryResultReasonBox))
             {
-                SignatureControl.AddError("Einen der beiden Textfelder muss leer sein.");
+                SignatureControl.AddOpenTask("Einen der beiden Textfelder muss leer sein.");
             }
 
             // Wertefelder
             if (SecondaryStackPanel.Visibility == Visibility.Visible && SecondaryOutcomeHint.Text.IsNullOrEmpty()
                 || SecondaryResultStackPanel.Visibility == Visibility.Visible && SecondaryResultOutcomeLabel.Text.IsNullOrEmpty())
             {
-                SignatureControl.AddError("Eine der beiden Wesentlichkeiten hat mehr als 15 Ziffern, so dass eine Berechnung nicht durchgeführt werden kann.");
+                SignatureControl.AddOpenTask("Eine der beiden Wesentlichkeiten hat mehr als 15 Ziffern, so dass eine Berechnung nicht durchgeführt werden kann.");
             }
 
             if (ResultStackPanelA.Visibility == Visibility.Visible && SecondaryOutcomeCaption.Text.IsNullOrEmpty()
                 || ResultStackPanelB.Visibility == Visibility.Visible && SecondaryResultPercentCaption.Text.IsNullOrEmpty())
             {
-                SignatureControl.AddError("Die Wesentlichkeit hat mehr als 15 Ziffern, so dass eine Berechnung nicht durchgeführt werden kann.");
+                SignatureControl.AddOpenTask("Die Wesentlichkeit hat mehr als 15 Ziffern, so dass eine Berechnung nicht durchgeführt werden kann.");
             }
 
             return InstanceHolder0779.ValidateSignedPage(this, SignatureControl, false);
@@ -429,7 +389,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                     }
                 }
                 isValid = true;
-                IsDirty = true;
+                IsPageDirty = true;
             }
             catch
             {
@@ -684,11 +644,6 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             RefreshResults();
         }
 
-        private void ZMRefreshButton_OnRefreshClicked(object sender, EventArgs e)
-        {
-            RefreshTransferredValues();
-        }
-
         private bool IsWesentlichkeitUeberholt => OutdatedCheckBox.IsChecked == true;
 
         /// <summary>
@@ -733,28 +688,28 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             base.PrePrint();
             if (IsWesentlichkeitUeberholt)
             {
-                PrintStackPanel.AddPrintAttribute(PrintType.old);
+                WpProperties.SetPrintType(PrintStackPanel, PrintType.old);
             }
             else
             {
-                PrintStackPanel.AddPrintAttribute(PrintType.ignore);
+                WpProperties.SetPrintType(PrintStackPanel, PrintType.ignore);
             }
             if (!string.IsNullOrEmpty(SecondaryAmountBox.Text)
                 || !string.IsNullOrEmpty(SecondaryMaterialityBox.Text))
             {
-                PrimaryGroupBox.AddPrintAttribute(PrintType.ignore);
+                WpProperties.SetPrintType(PrimaryGroupBox, PrintType.ignore);
             }
             else
             {
-                PrimaryGroupBox.AddPrintAttribute(PrintType.all);
+                WpProperties.SetPrintType(PrimaryGroupBox, PrintType.all);
             }
             if (!string.IsNullOrEmpty(SecondaryResultAmountBox.Text)
                 || !string.IsNullOrEmpty(SecondaryResultMaterialityBox.Text))
             {
-                ResultGroupBoxD.AddPrintAttribute(PrintType.ignore);
+                WpProperties.SetPrintType(ResultGroupBoxD, PrintType.ignore);
                 return;
             }
-            ResultGroupBoxD.AddPrintAttribute(PrintType.all);
+            WpProperties.SetPrintType(ResultGroupBoxD, PrintType.all);
         }
 
         /// <summary>

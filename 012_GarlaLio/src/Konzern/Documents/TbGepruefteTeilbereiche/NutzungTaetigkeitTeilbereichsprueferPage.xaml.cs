@@ -34,35 +34,6 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             UserControl_LoadedForOnlyAuditorPages(this, true);
         }
         
-        public override void SetTitle()
-        {
-            base.SetTitle();
-            
-            // Revisionsmitarbeiter Titel initialisieren
-            var wpContext = WpDBContext.CreateWpSoft();
-            try
-            {
-                teamMitglied = wpContext.PruefungsTeamMitglied
-                                          .FirstOrDefault(p => p.Datei_ID == DocProps.DateiThisVersionId && p.Aktiv && p.Benutzer_ID == WpContext.Current.Benutzer.ID);
-                
-                if (teamMitglied != null)
-                {
-                    if (!String.IsNullOrEmpty(this.nameTextBlock.Text))
-                    {
-                        // The EndsWith check keeps repeated SetTitle calls from appending the name
-                        // a second time.
-                        if (!this.nameTextBlock.Text.EndsWith(teamMitglied.Name))
-                            this.nameTextBlock.Text = String.Concat(this.nameTextBlock.Text, "", teamMitglied.Name);
-                    }
-                }
-            }
-            finally
-            {
-                if (wpContext != null)
-                    wpContext.Dispose();
-            }
-        }
-        
         public override void InitPage()
         {
             base.InitPage();
@@ -84,8 +55,8 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         {
             // Guarded by Contains so a heading that already holds the name is left unchanged on
             // repeated calls.
-            if (!tb.Text.Contains(teamMitglied.Name))
-                tb.Text = tb.Text.Replace("", String.Concat("", teamMitglied.Name, ""));
+            if (!tb.Text.Contains(teamMitglied.VornameNachname))
+                tb.Text = tb.Text.Replace("", String.Concat("", teamMitglied.VornameNachname, ""));
         }
         
         // Wird beim init aufgerufen, damit sichtbar wird, was schon angekreuzt wurde
@@ -111,7 +82,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 updateCheckAnswer(this.sectionTitleTextBlock3);
             }
     
-            var eigenschaften = ParentDocument.Pages.OfType<EigenschaftenTeilbereichsprueferPage>().FirstOrDefault();
+            var eigenschaften = ParentPage.Pages.OfType<EigenschaftenTeilbereichsprueferPage>().FirstOrDefault();
             if (eigenschaften != null && eigenschaften.HatBesondereBemerkungen == true)
             {
                 firstNoCheckBox.IsChecked = true;
@@ -126,9 +97,9 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 firstQuestionBorder.PreviewMouseDown -= new MouseButtonEventHandler(Border_PreviewMouseDownQuestion1);
             }
     
-            UIHelper.SetElementVisible(this.firstQuestionGroupBox);
+            this.firstQuestionGroupBox.SetVisibility(Visibility.Visible);
     
-            var anleitung = ParentDocument.Pages.OfType<AnleitungTeilbereichsprueferPage>().FirstOrDefault();
+            var anleitung = ParentPage.Pages.OfType<AnleitungTeilbereichsprueferPage>().FirstOrDefault();
             if (anleitung != null && anleitung.Zugriff.HasValue)
             {
                 if (anleitung.Zugriff == true)
@@ -145,14 +116,14 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 secondQuestionBorder.PreviewMouseDown -= new MouseButtonEventHandler(Border_PreviewMouseDownQuestion2);
             }
     
-            UIHelper.SetElementVisible(this.secondQuestionGroupBox);
+            this.secondQuestionGroupBox.SetVisibility(Visibility.Visible);
         }
         
         public override void SavePage()
         {
             base.SavePage();
             
-            GarlaLio.WpSettings.WpSettingsManager wpSettings = new GarlaLio.WpSettings.WpSettingsManager();
+            GarlaLio.WpSettings.WpSettingsManager wpSettings = GarlaLio.WpSettings.WpSettingsManager.Instance;
             
             // bereich bemerkungen
             if (Answer21CheckBox.IsChecked || Answer22CheckBox.IsChecked)
@@ -172,7 +143,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             }
     
             // Json Speichern
-            wpSettings.SaveSettings();
+            wpSettings.SaveAll();
         }
         
         private void Dependencies_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -205,27 +176,27 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
     
             // Runs after the visibility changes above, because CheckCanBeFinished reads the
             // Visibility of the detail group and text panels.
-            signature.UpdateVisibility(CheckCanBeFinished());
+            signature.CanBeFinished = CheckCanBeFinished();
         }
     
         public override bool CheckCanBeFinished()
         {
             // Clears the previous error first so at most one message from the chain below is
             // shown.
-            signature.ResetError();
+            signature.ClearOpenTasks();
     
             if (!AssignedFunctionUser)
-                signature.ErrorText = RevisionsDataStrings.SetYellow;
+                signature.AddOpenTask(RevisionsDataStrings.SetYellow);
     
             else if (WpContext.Current.ReglementsAvailable && dependencyDetailsGroupBox.Visibility == Visibility.Visible
                      && !exemptionCheckBox.IsChecked && !exemptionOtherCheckBox.IsChecked)
-                signature.ErrorText = "";
+                signature.AddOpenTask("");
     
-            else if ((statementStackPanel.Visibility == Visibility.Visible && statementTextBox.IsEmpty)
-                     || (resultStackPanel.Visibility == Visibility.Visible && resultTextBox.IsEmpty))
-                signature.ErrorText = "";
+            else if ((statementStackPanel.Visibility == Visibility.Visible && statementTextBox.IsEmpty())
+                     || (resultStackPanel.Visibility == Visibility.Visible && resultTextBox.IsEmpty()))
+                signature.AddOpenTask("");
     
-            return CheckCanBeFinishedResult(signature, true);
+            return !signature.HasOpenTasks;
         }
         
         private void Border_PreviewMouseDownQuestion1(object sender, MouseButtonEventArgs e)
@@ -233,7 +204,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             // Marking the event handled stops the click from reaching the check boxes, which keeps
             // the preset answer.
             e.Handled = true;
-            UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.Name, ""),
+            UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.VornameNachname, ""),
                                         "", UIHelper.GetCurrentLoggedInUserFirmaNameLipa(),
                                         SynMessageBoxIcons.Warning);
         }
@@ -241,7 +212,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         private void Border_PreviewMouseDownQuestion2(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
-            SynMessageBoxResult result = UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.Name, ""),
+            SynMessageBoxResult result = UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.VornameNachname, ""),
                                                                       "", UIHelper.GetCurrentLoggedInUserFirmaNameLipa(),
                                                                       SynMessageBoxIcons.Warning);
         }

@@ -18,17 +18,17 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             if (logger.IsDebugEnabled) { logger.Debug("TbGepruefteTeilbereicheMainPage - ctor..."); }
 
             // Orientation is set before InitializeComponent, ahead of building the page content.
-            this.SetPageOrientation(PageOrientation.Landscape_Vertical_Horizontal);
+            this.PrintOptions.Orientation = PageOrientation.Landscape_Vertical_Horizontal;
 
             InitializeComponent();
 
             // These setup calls use SubPagesContainer2, so they must stay after
             // InitializeComponent.
-            this.AutoSubPageTitleVisibility(this);
+            this.ForceSubTabHeadersAreVisible = false;
 
             // hier wird der Text angezeigt, wenn wir im MultiPage-Mode
             // sind
-            this.InitMultipageChilds(SubPagesContainer2);
+            this.SubPagesContainer = SubPagesContainer2;
 
             // init subpages, die mit einem Default-Wert beginnen
             // können.
@@ -50,31 +50,32 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             // and selected.
             this.SetRelevanzErgebnis();
 
-            this.SetSubPageInfo(RelevanzTabItem, typeof(RelevanzTeilbereichPage), OnRelevanzResultChanged);
+            this.CreatePageForTabsheet(RelevanzTabItem, typeof(RelevanzTeilbereichPage), OnRelevanzResultChanged);
 
             // The relevance tab starts selected.
             RelevanzTabItem.IsSelected = true;
 
-            this.SetSubPageInfo(SubPageTabItem1, typeof(KonzernpruefungsteamTeilbereichsprueferPage), OnSubPageResultChanged);
+            // No page class KonzernpruefungsteamTeilbereichsprueferPage exists in the program, so this tab stays empty:
+            // this.SetSubPageInfo(SubPageTabItem1, typeof(KonzernpruefungsteamTeilbereichsprueferPage), OnSubPageResultChanged);
 
-            this.SetSubPageInfo(SubPageTabItem2, typeof(EigenschaftenTeilbereichsprueferPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabItem2, typeof(EigenschaftenTeilbereichsprueferPage), OnSubPageResultChanged);
 
-            this.SetSubPageInfo(SubPageTabItem3, typeof(AnleitungTeilbereichsprueferPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabItem3, typeof(AnleitungTeilbereichsprueferPage), OnSubPageResultChanged);
 
-            this.SetSubPageInfo(SubPageTabItem4, typeof(TeilbereichsWesentlichkeitenPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabItem4, typeof(TeilbereichsWesentlichkeitenPage), OnSubPageResultChanged);
 
             // SubPageTabItem5 and SubPageTabItem7 get subpage info only with the revision module;
             // without it they carry no page.
             if (AppModules.ModRevision)
             {
-                this.SetSubPageInfo(SubPageTabItem5, typeof(TeilbereichsprueferPage), OnSubPageResultChanged);
+                this.CreatePageForTabsheet(SubPageTabItem5, typeof(TeilbereichsprueferPage), OnSubPageResultChanged);
             }
 
-            this.SetSubPageInfo(SubPageTabItem6, typeof(NutzungTaetigkeitTeilbereichsprueferPage), OnSubPageResultChanged);
+            this.CreatePageForTabsheet(SubPageTabItem6, typeof(NutzungTaetigkeitTeilbereichsprueferPage), OnSubPageResultChanged);
 
             if (AppModules.ModRevision)
             {
-                this.SetSubPageInfo(SubPageTabItem7, typeof(WeitereAnforderungenPage), OnSubPageResultChanged);
+                this.CreatePageForTabsheet(SubPageTabItem7, typeof(WeitereAnforderungenRelevanteTeilbereichePage), OnSubPageResultChanged);
             }
 
             if (logger.IsDebugEnabled) { logger.Debug("...TbGepruefteTeilbereicheMainPage - InitPage"); }
@@ -88,30 +89,30 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         {
             this.SaveRelevanzErgebnis();
 
-            // GetChildPage returns the current child, so the audit-team page is force-saved only
-            // when it is that child.
-            KonzernpruefungsteamTeilbereichsprueferPage kgPage =
-                this.GetChildPage() as KonzernpruefungsteamTeilbereichsprueferPage;
-
-            if (kgPage != null)
-            {
-                kgPage.ForceSave();
-            }
+            // The audit-team page (KonzernpruefungsteamTeilbereichsprueferPage) exists nowhere in the
+            // program and its tab stays empty, so there is no such child to force-save:
+            // KonzernpruefungsteamTeilbereichsprueferPage kgPage =
+            //     this.GetChildPage() as KonzernpruefungsteamTeilbereichsprueferPage;
+            //
+            // if (kgPage != null)
+            // {
+            //     kgPage.ForceSave();
+            // }
         }
 
         /// <summary>
-        /// Selection also fires when the tab control first selects a tab, so the grid is rebuilt
-        /// whenever the usage subpage becomes the current child; any other current child is left
-        /// untouched.
+        /// Selection also fires when the tab control first selects a tab, so the usage subpage's
+        /// preset answers are read again from the other tabs whenever it becomes the current child;
+        /// any other current child is left untouched.
         /// </summary>
         private void tcSubPagesContainer_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             NutzungTaetigkeitTeilbereichsprueferPage nutzungTaetigkeitTeilbereichsprueferPage =
-                this.GetChildPage() as NutzungTaetigkeitTeilbereichsprueferPage;
+                this.GetActivePage() as NutzungTaetigkeitTeilbereichsprueferPage;
 
             if (nutzungTaetigkeitTeilbereichsprueferPage != null)
             {
-                nutzungTaetigkeitTeilbereichsprueferPage.InitBereichsprueferDataGrid();
+                nutzungTaetigkeitTeilbereichsprueferPage.UpdateChecks();
             }
         }
     }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MinoTia;
+using GarlaLio.Models;
 
 namespace GarlaLio.Accounting.Reports.Excel.ViewModels
 {
@@ -16,5 +17,13 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         public List<BrimeZoRowViewModel> HeaderRows { get; } = new List<BrimeZoRowViewModel>();
 
         public List<BrimeZoRowViewModel> FooterRows { get; } = new List<BrimeZoRowViewModel>();
+
+        /// <summary>Set when the user edits a cell; no table of this build is editable, so nothing sets it.</summary>
+        public bool IsDirty { get; set; }
+
+        /// <summary>Writes the user's cells; no table of this build is editable or has a column for them, so it writes nothing.</summary>
+        public virtual void SaveToDB(WpSoftDatabase db)
+        {
+        }
     }
 }

@@ -1,0 +1,13 @@
+using System.Threading;
+
+namespace Holders
+{
+    /// <summary>
+    /// A pause of the given milliseconds before the progress window shows a failed transfer, as
+    /// ProgressInfoWindow.Close(int) pauses before it closes.
+    /// </summary>
+    internal sealed class DepartmentTable
+    {
+        internal static void Invoke(int milliseconds) { Thread.Sleep(milliseconds); }
+    }
+}
