@@ -18,8 +18,8 @@ namespace GarlaLio.DataTransfer
   public partial class DataTransferManager : DataTransferBase
   {
     /// <summary>
-    /// Returns the target company id: NewApp.Id when an existing engagement is updated, or a
-    /// freshly generated id when a new one is created. When transfer.Selected is null nothing is
+    /// Returns the target company id: TargetJAP.Id when an existing engagement is updated, or a
+    /// freshly generated id when a new one is created. When transfer.SourceJAP is null nothing is
     /// touched and Guid.Empty is returned.
     /// </summary>
     public Guid CloneJap(DbTransferInfo transfer, bool transferJapOnly)
@@ -35,7 +35,7 @@ namespace GarlaLio.DataTransfer
           {
             Guid prevCompanyId = Guid.Empty;
             List<WpDocument> existingWpDocuments = new List<WpDocument>();
-            // A non-empty NewApp.Id means the target engagement already exists, so its rows are
+            // A non-empty TargetJAP.Id means the target engagement already exists, so its rows are
             // updated instead of inserted.
             if (transfer.TargetJAP.Id != Guid.Empty)
             {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
-using ApplicationContext = WpSoft.Core.ApplicationContext;
 using GarlaLio.Documents.Helpers;
 using System.Windows.Input;
 using log4net;
@@ -155,16 +154,16 @@ namespace GarlaLio.Documents
         }
 
         /// <summary>
-        /// A missing setting, a null Value0, or text that bool.TryParse rejects all yield false.
+        /// A missing setting, a null Value, or text that bool.TryParse rejects all yield false.
         /// For example, "True" or " false " parse, but "1" or "yes" give false.
         /// </summary>
         private bool _isVerstaendnisErlangt()
         {
-            WpSetting setting = this.SettingsManager.Get(this._template.LogId, PropertyName.JAP.Abschlussmemo.IsVerstaedniss);
+            WpSetting setting = this.SettingsManager.GetJapSetting(AbschlussmemoIsVerstaedniss);
 
-            if (setting != null && setting.Value0 != null)
+            if (setting != null && setting.Value != null)
             {
-                string svalue = setting.Value0;
+                string svalue = setting.Value;
                 bool value = false;
                 if (bool.TryParse(svalue, out value))
                 {
@@ -184,11 +183,11 @@ namespace GarlaLio.Documents
         {
             // This follows the same rule as the other setting readers: anything unparseable means
             // the section stays hidden.
-            WpSetting setting = this.SettingsManager.Get(this._template.LogId, PropertyName.JAP.Konzern.ZeitnaherAbschluss60TageRegel);
+            WpSetting setting = this.SettingsManager.GetJapSetting(PropertyName.JAP.Konzern.ZeitnaherAbschluss60TageRegel);
 
-            if (setting != null && setting.Value0 != null)
+            if (setting != null && setting.Value != null)
             {
-                string svalue = setting.Value0;
+                string svalue = setting.Value;
                 bool value = false;
                 if (bool.TryParse(svalue, out value))
                 {
@@ -200,11 +199,11 @@ namespace GarlaLio.Documents
 
         private bool _hasJointVentures()
         {
-            WpSetting setting = this.SettingsManager.Get(this._template.LogId, PropertyName.JAP.Konzern.HasJointVentures);
+            WpSetting setting = this.SettingsManager.GetJapSetting(PropertyName.JAP.Konzern.HasJointVentures);
 
-            if (setting != null && setting.Value0 != null)
+            if (setting != null && setting.Value != null)
             {
-                string svalue = setting.Value0;
+                string svalue = setting.Value;
                 bool value = false;
                 if (bool.TryParse(svalue, out value))
                 {
@@ -217,11 +216,11 @@ namespace GarlaLio.Documents
 
         private bool _hasAssociations()
         {
-            WpSetting setting = this.SettingsManager.Get(this._template.LogId, PropertyName.JAP.Konzern.HasAssociations);
+            WpSetting setting = this.SettingsManager.GetJapSetting(PropertyName.JAP.Konzern.HasAssociations);
 
-            if (setting != null && setting.Value0 != null)
+            if (setting != null && setting.Value != null)
             {
-                string svalue = setting.Value0;
+                string svalue = setting.Value;
                 bool value = false;
                 if (bool.TryParse(svalue, out value))
                 {
@@ -234,11 +233,11 @@ namespace GarlaLio.Documents
 
         private bool _isAuftragsplanung()
         {
-            WpSetting setting = this.SettingsManager.Get(this._template.LogId, PropertyName.JAP.Konzern.HasAnleitungDesKonzernpruefungsteams);
+            WpSetting setting = this.SettingsManager.GetJapSetting(PropertyName.JAP.Konzern.HasAnleitungDesKonzernpruefungsteams);
 
-            if (setting != null && setting.Value0 != null)
+            if (setting != null && setting.Value != null)
             {
-                string svalue = setting.Value0;
+                string svalue = setting.Value;
                 bool value = false;
                 if (bool.TryParse(svalue, out value))
                 {
@@ -251,11 +250,11 @@ namespace GarlaLio.Documents
 
         private bool _isErstpruefungBeachtet()
         {
-            WpSetting setting = this.SettingsManager.Get(this._template.LogId, PropertyName.JAP.Konzern.HasBesonderheitenErstpruefung);
+            WpSetting setting = this.SettingsManager.GetJapSetting(PropertyName.JAP.Konzern.HasBesonderheitenErstpruefung);
 
-            if (setting != null && setting.Value0 != null)
+            if (setting != null && setting.Value != null)
             {
-                string svalue = setting.Value0;
+                string svalue = setting.Value;
                 bool value = false;
                 if (bool.TryParse(svalue, out value))
                 {
@@ -311,9 +310,9 @@ namespace GarlaLio.Documents
             }
             #endregion
 
-            // An opinion is required only when the first entry of the optional group box is
-            // selected. With any other selection, neither checkbox needs to be ticked.
-            if (this.OptionalGroupBox.SelectedIndex == 0)
+            // An opinion is required only when the optional group box is ticked. Otherwise
+            // neither checkbox needs to be ticked.
+            if (this.OptionalGroupBox.IsChecked)
             {
                 if (this.FirstRadioCheckBox.IsChecked == false
                     && this.SecondRadioCheckBox.IsChecked == false)
@@ -324,7 +323,7 @@ namespace GarlaLio.Documents
 
             // When the second opinion is chosen, the restriction must be explained in the result
             // text. Null or empty text blocks finishing.
-            if (this.OptionalGroupBox.SelectedIndex == 0
+            if (this.OptionalGroupBox.IsChecked
                 && this.SecondRadioCheckBox.IsChecked == true)
             {
                 if (string.IsNullOrEmpty(this.ResultRichTextBox.Text))
@@ -335,7 +334,17 @@ namespace GarlaLio.Documents
 
             // The outcome depends on the collected messages. Any message added above is shown in
             // the summary.
-            return this.DisplayValidationSummary(this.DocumentSignature, IsEnabled);
+            return !this.DocumentSignature.HasOpenTasks;
+        }
+
+        /// <summary>
+        /// Regenerates the page's result from its current answers: the signature shows whether the
+        /// page can now be finished, and the result change is announced.
+        /// </summary>
+        private void Build()
+        {
+            this.DocumentSignature.CanBeFinished = this.CheckCanBeFinished();
+            this.RaiseResultChangedEvent();
         }
     }
 }

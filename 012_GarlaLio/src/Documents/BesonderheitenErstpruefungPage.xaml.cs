@@ -18,7 +18,7 @@ namespace GarlaLio.Documents
         /// <summary>
         /// Created on first access and then reused for the lifetime of the page.
         /// </summary>
-        WpSettingsManager SettingsManager => _SettingsManager ?? (_SettingsManager = new WpSettingsManager());
+        WpSettingsManager SettingsManager => _SettingsManager ?? (_SettingsManager = WpSettingsManager.Instance);
         private WpSettingsManager _SettingsManager;
 
         public BesonderheitenErstpruefungPage()
@@ -36,7 +36,7 @@ namespace GarlaLio.Documents
         {
             get
             {
-                if (CEOPRO.HasKonzern)
+                if (WpSingleton.Instance.IsKonzernModusActive)
                 {
                     if (IsDocumentTypeSettingFalse())
                         return IsEntschaedigungSettingFalse();
@@ -55,7 +55,7 @@ namespace GarlaLio.Documents
         {
             get
             {
-                if (CEOPRO.HasKonzern)
+                if (WpSingleton.Instance.IsKonzernModusActive)
                 {
                     if (!IsDocumentTypeSettingTrue())
                         return IsEntschaedigungSettingTrue();
@@ -70,7 +70,7 @@ namespace GarlaLio.Documents
         {
             get
             {
-                if (CEOPRO.HasKonzern)
+                if (WpSingleton.Instance.IsKonzernModusActive)
                 {
                     return IsKonzernUngeprueft || IsOldStandard;
                 }
@@ -85,7 +85,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private bool IsDocumentTypeSettingTrue()
         {
-            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungDocumentType);
+            var setting = SettingsManager.GetJapSetting(Setting.PlanungDocumentType);
             if (setting != null)
             {
                 string value = setting.Value;
@@ -102,7 +102,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private bool IsDocumentTypeSettingFalse()
         {
-            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungDocumentType);
+            var setting = SettingsManager.GetJapSetting(Setting.PlanungDocumentType);
             if (setting != null)
             {
                 string value = setting.Value;
@@ -115,7 +115,7 @@ namespace GarlaLio.Documents
         }
         private bool IsEntschaedigungSettingTrue()
         {
-            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungMussEntschaedigung);
+            var setting = SettingsManager.GetJapSetting(Setting.PlanungMussEntschaedigung);
             if (setting != null)
             {
                 string value = setting.Value;
@@ -128,7 +128,7 @@ namespace GarlaLio.Documents
         }
         private bool IsEntschaedigungSettingFalse()
         {
-            var setting = ceopro.GetProjektSetting(ProjectID, Setting.PlanungMussEntschaedigung);
+            var setting = SettingsManager.GetJapSetting(Setting.PlanungMussEntschaedigung);
             if (setting != null)
             {
                 string value = setting.Value;
@@ -146,7 +146,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private void InitActionsSelectedPage()
         {
-            if (!CEOPRO.HasKonzern)
+            if (!WpSingleton.Instance.IsKonzernModusActive)
                 return;
 
             firstBesonderheitCheckBox.SetSpecialCheckBox(Problem112);
@@ -159,20 +159,20 @@ namespace GarlaLio.Documents
         }
 
         /// <summary>
-        /// Handlers are attached before Load so that value changes made while loading already
+        /// Handlers are attached before LoadPage so that value changes made while loading already
         /// refresh the completion state.
         /// </summary>
         public override void InitPage()
         {
-            InitPage(this);
+            base.InitPage();
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(checkBox => checkBox.ValueChanged += BesonderheitenRCB_ValueChanged);
-            Load();
+            LoadPage();
         }
 
         public override void RefreshResult()
         {
             RefreshComplete();
-            RefreshResult(this);
+            base.RefreshResult();
         }
 
         private void DisableNoSelection()
@@ -205,16 +205,16 @@ namespace GarlaLio.Documents
             // Choosing the significant-findings option requires a written reason in the reason
             // box.
             if (selectionGroupBox.Visibility == Visibility.Visible)
-                if (wesentlicheFeststellungenCheckBox.IsChecked && reasonEditRichTextBox.IsEmpty)
+                if (wesentlicheFeststellungenCheckBox.IsChecked && reasonEditRichTextBox.IsEmpty())
                     documentSignature.AddOpenTask(Problem172);
 
             // For a group marked unaudited, the group answer must not be selected.
-            if (CEOPRO.IsKonzernUngeprueft)
+            if (IsKonzernUngeprueft)
                 if (konzernCheckBox.IsChecked)
                     documentSignature.AddOpenTask(Problem155);
 
 
-            return this.CheckControls(documentSignature, false);
+            return !documentSignature.HasOpenTasks;
         }
 
         void BesonderheitenRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -228,7 +228,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
         {
-            var refreshed = RefreshComplete(this);
+            var refreshed = RefreshComplete();
         }
 
         private void ResultFrageWesentlicheFeststellungen_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -237,7 +237,7 @@ namespace GarlaLio.Documents
 
             // Only the first SimpleSelector on the page has its text refreshed, and only when the
             // box becomes checked.
-            if (CEOPRO.HasKonzern && check != null)
+            if (WpSingleton.Instance.IsKonzernModusActive && check != null)
             {
                 if (check.IsChecked)
                 {
@@ -252,6 +252,15 @@ namespace GarlaLio.Documents
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The signature shows whether the page can be finished with the current answers.
+        /// </summary>
+        private bool RefreshComplete()
+        {
+            documentSignature.CanBeFinished = CheckCanBeFinished();
+            return documentSignature.CanBeFinished;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace GarlaLio.Documents
 		{
 			InitializeComponent();
 			Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), false);
-			_ownedSubsidiaries = KonzernDokumenteManager.GetSubsidiaries();
+			_ownedSubsidiaries = new MainResult(this).GetAvailableSubsidiariesOnWpBasicPage("KonzernrechnungslegungspflichtPage", this, GarlaLio.Interface.Constants.WpPersistenceId.Subsidiaries).ToList();
 
 			SetupTextBlocks();
 			SetupGBs();
@@ -78,12 +78,12 @@ namespace GarlaLio.Documents
 		{
 			// Titles and radio labels depend on IsJapKonzern. CreatePositivLists may later
 			// overwrite the RelatedPersons labels for associated companies.
-			TitleTextBlock.Text = !CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? Res.DocumentUIKonzernHinweis : Res.DocumentUIKonzernAssoziiertesUnternehmen;
-			StatusTextBlock.Text = CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? string.Empty : Res.DocumentUIKonzernInformationsvermerk;
+			TitleTextBlock.Text = !WpSingleton.Instance.IsKonzernModusActive ? Res.DocumentUIKonzernHinweis : Res.DocumentUIKonzernAssoziiertesUnternehmen;
+			StatusTextBlock.Text = WpSingleton.Instance.IsKonzernModusActive ? string.Empty : Res.DocumentUIKonzernInformationsvermerk;
 
 			// Radiocheckboxen Textfelder initialisieren
-			RelatedPersonsYesRadio.Text = JointAuditorYesRadio.Text = ThirdAuditorYesRadio.Text = CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? Res.DocumentUIKonzernRadiobuttonJa : Res.DocumentUIKonzernRadiobuttonAssoziiertesUnternehmen;
-			RelatedPersonsNoRadio.Text = JointAuditorNoRadio.Text = ThirdAuditorNoRadio.Text = CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? Res.DocumentUIKonzernRadiobuttonNein : Res.DocumentUIKonzernRadiobuttonKeinAssoziiertesUnternehmen;
+			RelatedPersonsYesRadio.Text = JointAuditorYesRadio.Text = ThirdAuditorYesRadio.Text = WpSingleton.Instance.IsKonzernModusActive ? Res.DocumentUIKonzernRadiobuttonJa : Res.DocumentUIKonzernRadiobuttonAssoziiertesUnternehmen;
+			RelatedPersonsNoRadio.Text = JointAuditorNoRadio.Text = ThirdAuditorNoRadio.Text = WpSingleton.Instance.IsKonzernModusActive ? Res.DocumentUIKonzernRadiobuttonNein : Res.DocumentUIKonzernRadiobuttonKeinAssoziiertesUnternehmen;
 		}
 
 		#endregion constructor, helpers
@@ -93,31 +93,31 @@ namespace GarlaLio.Documents
 		/// <summary>
 		/// Every Has/Is flag is false outside the JapKonzern case, whatever the settings say.
 		/// </summary>
-		public bool HasKonzernFremdpruefer => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernFremdpruefer() : false;
+		public bool HasKonzernFremdpruefer => WpSingleton.Instance.IsKonzernModusActive ? KonzernFremdpruefer() : false;
 
-		public bool HasKonzernMitunterzeichner => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernMitunterzeichner() : false;
+		public bool HasKonzernMitunterzeichner => WpSingleton.Instance.IsKonzernModusActive ? KonzernMitunterzeichner() : false;
 
-		public bool HasKonzernDefinitionEinerWesentlichenPosition => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernDefinitionEinerWesentlichenPosition() : false;
+		public bool HasKonzernDefinitionEinerWesentlichenPosition => WpSingleton.Instance.IsKonzernModusActive ? KonzernDefinitionEinerWesentlichenPosition() : false;
 
-		public bool HasKonzernGemeinschaftsunternehmen => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernGemeinschaftsunternehmen() : false;
+		public bool HasKonzernGemeinschaftsunternehmen => WpSingleton.Instance.IsKonzernModusActive ? KonzernGemeinschaftsunternehmen() : false;
 
-		public bool IsKonzernAssoziiertesUnternehmen => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernAssoziiertesUnternehmen() : false;
+		public bool IsKonzernAssoziiertesUnternehmen => WpSingleton.Instance.IsKonzernModusActive ? KonzernAssoziiertesUnternehmen() : false;
 
-		public bool IsKonzernSelbstgeprueft => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernisteSelbstgeprueft() : false;
+		public bool IsKonzernSelbstgeprueft => WpSingleton.Instance.IsKonzernModusActive ? KonzernisteSelbstgeprueft() : false;
 
-		public bool IsKonzernGemeinschaftunternehmen => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernGemeinschaftunternehmen() : false;
+		public bool IsKonzernGemeinschaftunternehmen => WpSingleton.Instance.IsKonzernModusActive ? KonzernGemeinschaftunternehmen() : false;
 
 
-		public bool HasKonzernTeilbereichspruefer => CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? KonzernTeilbereichspruefer() : false;
+		public bool HasKonzernTeilbereichspruefer => WpSingleton.Instance.IsKonzernModusActive ? KonzernTeilbereichspruefer() : false;
 
 		/// <summary>
 		/// A missing setting, or one whose value cannot be read as a bool, counts as false.
 		/// </summary>
 		private bool KonzernTeilbereichspruefer()
 		{
-			var teilbereichSetting = CurrentDocument<DocumentsManager>().GetSetting(PropertyName.JAP.Konzern.TeilbereichsPruefer);
+			var teilbereichSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.HasTeilbereichspruefer, null);
 			if (teilbereichSetting == null) return false;
-			return teilbereichSetting.GetBoolValueFromSetting("?", out var answer) && answer;
+			return teilbereichSetting.GetBoolValue() == true;
 		}
 
 		public string HeaderTitle { get; set; }
@@ -126,50 +126,50 @@ namespace GarlaLio.Documents
 
 		private bool KonzernFremdpruefer()
 		{
-			var fpSetting = CurrentDocument<DocumentsManager>().GetSetting(PropertyName.JAP.Konzern.Fremdpruefer);
+			var fpSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Fremdpruefer, null);
 			if (fpSetting == null) return false;
-			return fpSetting.GetBoolValueFromSetting("?", out var answer) && answer;
+			return fpSetting.GetBoolValue() == true;
 		}
 
 		private bool KonzernMitunterzeichner()
 		{
-			return CurrentDocument<DocumentsManager>().GetDokument().HasMitunterzeichner;
+			return SettingsManager.GetSetting(PropertyName.JAP.IsMitunterzeichnerInTeam, null)?.GetBoolValue() == true;
 		}
 
 		private bool KonzernDefinitionEinerWesentlichenPosition()
 		{
-			var defPosSetting = CurrentDocument<DocumentsManager>().GetSetting(PropertyName.JAP.Konzern.DefinitionEinerWesentlichenPosition);
+			var defPosSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.DefinitionEinerWesentlichenPosition, null);
 			if (defPosSetting == null) return false;
 
-			return defPosSetting.GetBoolValueFromSetting("?", out var answer) && answer;
+			return defPosSetting.GetBoolValue() == true;
 		}
 
 		private bool KonzernGemeinschaftsunternehmen()
 		{
-			var gemeinschaftsunternehmenSetting = CurrentDocument<DocumentsManager>().GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen);
+			var gemeinschaftsunternehmenSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen, null);
 			if (gemeinschaftsunternehmenSetting == null) return false;
-			return gemeinschaftsunternehmenSetting.GetBoolValueFromSetting("?", out var answer) && answer;
+			return gemeinschaftsunternehmenSetting.GetBoolValue() == true;
 		}
 
 		private bool KonzernAssoziiertesUnternehmen()
 		{
-			var assoziiertesUnternehmenSetting = CurrentDocument<DocumentsManager>().GetSetting(PropertyName.JAP.Konzern.AssoziiertesUnternehmen);
+			var assoziiertesUnternehmenSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.AssoziiertesUnternehmen, null);
 			if (assoziiertesUnternehmenSetting == null) return false;
-			return assoziiertesUnternehmenSetting.GetBoolValueFromSetting("?", out var answer) && answer;
+			return assoziiertesUnternehmenSetting.GetBoolValue() == true;
 		}
 
 		private bool KonzernisteSelbstgeprueft()
 		{
-			var konzernisteSelbstgeprueftSetting = CurrentDocument<DocumentsManager>().GetSetting(PropertyName.JAP.Konzern.KonzernisteSelbstgeprueft);
+			var konzernisteSelbstgeprueftSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.IsSelbstGeprueft, null);
 			if (konzernisteSelbstgeprueftSetting == null) return false;
-			return konzernisteSelbstgeprueftSetting.GetBoolValueFromSetting("?", out var answer) && answer;
+			return konzernisteSelbstgeprueftSetting.GetBoolValue() == true;
 		}
 
 		private bool KonzernGemeinschaftunternehmen()
 		{
-			var gemeinschaftsunternehmenSetting = CurrentDocument<DocumentsManager>().GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen);
+			var gemeinschaftsunternehmenSetting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen, null);
 			if (gemeinschaftsunternehmenSetting == null) return false;
-			return gemeinschaftsunternehmenSetting.GetBoolValueFromSetting("?", out var answer) && answer;
+			return gemeinschaftsunternehmenSetting.GetBoolValue() == true;
 		}
 
 		#endregion properties
@@ -178,7 +178,7 @@ namespace GarlaLio.Documents
 
 		public override void InitPage()
 		{
-			Holders.SingletonHolder1033.Initialize(this);
+			base.InitPage();
 			// Every radio checkbox on the page triggers a refresh, so any answer change
 			// re-evaluates which transfer boxes are shown.
 			UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(radioCheckBox => radioCheckBox.ValueChanged += BeziehungenRCB_ValueChanged);
@@ -209,7 +209,7 @@ namespace GarlaLio.Documents
 		public override bool CheckCanBeFinished()
 		{
 			DocumentSignature.ClearOpenTasks();
-			if (!CurrentDocument<DocumentsManager>().TeilbereichAlsHauptbereich())
+			if (!IsMainPage)
 			{
 				DocumentSignature.AddOpenTask(Res.DocumentUIFehlerPositivListenBeziehungenAsSubarea);
 			}
@@ -236,7 +236,7 @@ namespace GarlaLio.Documents
 				}
 			}
 
-			return CanBeFinished(DocumentSignature, true);
+			return !DocumentSignature.HasOpenTasks;
 		}
 
 		public bool IsPruefungNeeded => HasKonzernTeilbereichspruefer && (PruefungGroupBox.Visibility == Visibility.Visible);
@@ -251,12 +251,12 @@ namespace GarlaLio.Documents
 			ShowPositivListsIfInvolvedToAll();
 			// Result boxes appear only when the subarea is treated as the main area. Otherwise
 			// they stay collapsed, and CheckCanBeFinished reports an error.
-			if (CurrentDocument<DocumentsManager>().TeilbereichAlsHauptbereich())
+			if (IsMainPage)
 			{
 				// Only visible group boxes tagged "PositivListe" count. Sections hidden by
 				// SetupGBs are therefore ignored.
 				var allPositivLists = UIHelper.FindLogicalChildren<SynGroupBox>(OptionsPanel).Where(groupBox => (groupBox.Visibility == Visibility.Visible) && Equals("PositivListe", groupBox.Tag));
-				if (CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern)
+				if (WpSingleton.Instance.IsKonzernModusActive)
 				{
 					ShowPositivListsForAssociate(allPositivLists);
 				}
@@ -266,7 +266,7 @@ namespace GarlaLio.Documents
 				}
 				ResultGroupBox.Visibility = Visibility.Visible;
 			}
-			SetDocumentComplete(DocumentSignature, CurrentDocument<DocumentsManager>().GetCheckBoxValues());
+			DocumentSignature.CanBeFinished = CheckCanBeFinished();
 		}
 
 		private void ShowPositivListsForSubsidiaries(IEnumerable<SynGroupBox> allPositivLists)
@@ -325,14 +325,14 @@ namespace GarlaLio.Documents
 					// KonzernDokumenteManager become the selection.
 					_selectedDocumentIdsForTransfer = KonzernDokumenteManager.GetAllDocumentIds();
 				}
-				var docValue = CurrentDocument<DocumentsManager>().GetDokument().documentValues.FirstOrDefault(documentValue => Equals(documentValue.DocumentName, PropertyName.Document.DokumentJapKonzernPositivListenZusatzInformation.Name) && Equals(documentValue.DocumentId, CurrentDocument<DocumentsManager>().GetDocumentId()));
+				var docValue = Result.Find(PositivListenZusatzInformation);
 				if (docValue != null)
 				{
 					using (var memStream = new MemoryStream())
 					{
 						var binForm = new BinaryFormatter();
 						binForm.Serialize(memStream, _selectedDocumentIdsForTransfer);
-						docValue.Value = Convert.ToBase64String(memStream.ToArray());
+						docValue.ControlValue = Convert.ToBase64String(memStream.ToArray());
 					}
 				}
 
@@ -369,8 +369,8 @@ namespace GarlaLio.Documents
 							var searchText = checkedRadioCheckBoxes.ElementAt(count).Name;
 							searchText = searchText.Replace("Ja", "");
 							searchText = string.Concat("Beschreibung", searchText);
-							var beschreibung = descriptions.FirstOrDefault(description => string.Equals(TagValueHelper.ReplaceSpecialParagraphTags(description), searchText));
-							if ((beschreibung != null) && (!(beschreibung.Document.IsEmptyDocument())))
+							var beschreibung = descriptions.FirstOrDefault(description => string.Equals(description.Name, searchText));
+							if ((beschreibung != null) && (!(beschreibung.Document.IsEmpty())))
 							{
 								// The line break after the heading is added only when the first
 								// checked box has a description.
@@ -384,7 +384,7 @@ namespace GarlaLio.Documents
 								// plain text for the summary.
 								var reqText = new TextRange(sourceText.ContentStart, sourceText.ContentEnd);
 								string interText;
-								using (var str = beschreibung.GetText().ToStream())
+								using (var str = new MemoryStream(beschreibung.DocumentAsByte))
 								{
 									reqText.Load(str, DataFormats.Xaml);
 								}
@@ -424,20 +424,20 @@ namespace GarlaLio.Documents
 						// BinaryFormatter data. LoadPage reads them back in this form. If no
 						// matching document value exists, nothing is stored.
 						_selectedDocumentIdsForTransfer = positivListsFromNetworkedCompanies.SelectedDocumentIds;
-						var docValue = CurrentDocument<DocumentsManager>().GetDokument().documentValues.FirstOrDefault(documentValue => Equals(documentValue.DocumentName, PropertyName.Document.DokumentJapKonzernPositivListenZusatzInformation.Name) && Equals(documentValue.DocumentId, CurrentDocument<DocumentsManager>().GetDocumentId()));
+						var docValue = Result.Find(PositivListenZusatzInformation);
 						if (docValue != null)
 						{
 							using (var memStream = new MemoryStream())
 							{
 								var binForm = new BinaryFormatter();
 								binForm.Serialize(memStream, _selectedDocumentIdsForTransfer);
-								docValue.Value = Convert.ToBase64String(memStream.ToArray());
+								docValue.ControlValue = Convert.ToBase64String(memStream.ToArray());
 							}
 						}
 					}
 				}
 			}
-			SetDocumentComplete(DocumentSignature, CurrentDocument<DocumentsManager>().GetCheckBoxValues());
+			DocumentSignature.CanBeFinished = CheckCanBeFinished();
 		}
 
 		/// <summary>
@@ -466,7 +466,7 @@ namespace GarlaLio.Documents
 			{
 				CheckedDocumentsForTransferNames.Add(name);
 			}
-			CurrentDocument<DocumentsManager>().UpdatePositivListsNames(this);
+			UpdatePositivListsNames();
 			win.Closing -= window_Closing;
 		}
 
@@ -475,15 +475,15 @@ namespace GarlaLio.Documents
 			DocumentNameTranslator.Translate(this);
 			KonzernFunktionUebergabeManager.DocumentNames(KonzernDokumenteManager.GetAllDocumentIds());
 			CheckedDocumentsForTransferNames.Clear();
-			var docValue = CurrentDocument<DocumentsManager>().GetDokument().documentValues.FirstOrDefault(documentValue => Equals(documentValue.DocumentName, PropertyName.Document.DokumentJapKonzernPositivListenZusatzInformation.Name) && Equals(documentValue.DocumentId, CurrentDocument<DocumentsManager>().GetDocumentId()));
+			var docValue = Result.Find(PositivListenZusatzInformation);
 			if (docValue != null)
 			{
-				if (docValue.Value != null)
+				if (docValue.ControlValue != null)
 				{
 					// The stored value is the Base64 text of a BinaryFormatter-serialized
 					// List<Guid>, as written by CopyValue_Click. A null Value means nothing was
 					// saved yet, and the transfer selection stays as it was.
-					var memStream = new MemoryStream(Convert.FromBase64String(docValue.Value));
+					var memStream = new MemoryStream(Convert.FromBase64String(docValue.ControlValue));
 					try
 					{
 						// The binder must be set before Deserialize, or type names in the stream
@@ -515,7 +515,7 @@ namespace GarlaLio.Documents
 		{
 			if (IsKonzernAssoziiertesUnternehmen)
 			{
-				RelatedPersonsYesRadio.Text = CurrentDocument<DocumentsManager>().GetDokument().IsJapKonzern ? Res.DocumentUIKonzernRadiobuttonJa : "Übernommenes Unternehmen";
+				RelatedPersonsYesRadio.Text = WpSingleton.Instance.IsKonzernModusActive ? Res.DocumentUIKonzernRadiobuttonJa : "Übernommenes Unternehmen";
 				RelatedPersonsNoRadio.Text = Res.DocumentUIKonzernRadiobuttonNein;
 			}
 		}
@@ -529,7 +529,7 @@ namespace GarlaLio.Documents
 		/// </summary>
 		private sealed class GuidListBinder : SerializationBinder
 		{
-			public override Type BindToType(string assemblyName, string typeName)
+			public override System.Type BindToType(string assemblyName, string typeName)
 			{
 				if (typeName == typeof(Guid).FullName)
 				{

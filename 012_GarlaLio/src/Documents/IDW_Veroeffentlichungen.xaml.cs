@@ -25,7 +25,7 @@ namespace GarlaLio.Documents
         public IDWVeroeffentlichungenPage()
         {
             InitializeComponent();
-            Page.IsTabStop = ClientSettings.CustomizationVariables.GetPropertyAsBool(nameof(ClientSettings.CustomizationVariables.UseKeyboard));
+            KeyboardNavigation.SetIsTabStop(this, UseKeyboard);
         }
 
         public bool IsPersonengesellschaft
@@ -35,10 +35,10 @@ namespace GarlaLio.Documents
                 // Computed once per page instance, so a later change of the selected client is not
                 // picked up. With no client selected the result is false.
                 return isPersonengesellschaft ?? (isPersonengesellschaft =
-                    (MandantProvider.SelectedMandant?.IsPersonengesellschaft == true
-                     || MandantProvider.SelectedMandant?.IsHancICPC == true
-                     || MandantProvider.SelectedMandant?.IsSTJ == true
-                     || MandantProvider.SelectedMandant?.IsPersonenhandelsgesellschaft(DataAccessHelper.SQLServerIDWConnectString) == 1)).Value;
+                    (WpSingleton.Instance.CurrentMandant?.RechtsformGmbhCoKg == true
+                     || WpSingleton.Instance.CurrentMandant?.IsHancICPC == true
+                     || WpSingleton.Instance.CurrentMandant?.IsSTJ == true
+                     || WpSingleton.Instance.CurrentMandant?.RechtsformGmbhCoKg == true)).Value;
             }
         }
 
@@ -46,7 +46,7 @@ namespace GarlaLio.Documents
         {
             get
             {
-                return isKmo ?? (isKmo = MandantProvider.SelectedMandant?.IsKMO == true).Value;
+                return isKmo ?? (isKmo = WpSingleton.Instance.CurrentMandant?.RechtsformKmoAg == true).Value;
             }
         }
 
@@ -54,7 +54,7 @@ namespace GarlaLio.Documents
         {
             get
             {
-                return isAg ?? (isAg = MandantProvider.SelectedMandant?.IsAG == true).Value;
+                return isAg ?? (isAg = WpSingleton.Instance.CurrentMandant?.RechtsformAg == true).Value;
             }
         }
 
@@ -62,11 +62,11 @@ namespace GarlaLio.Documents
         {
             get
             {
-                // Unlike the other flags this reads SelectedMandant and MandantPK.Value directly,
-                // so it needs a selected client with a key.
+                // Unlike the other flags this reads CurrentMandant and its Id directly,
+                // so it needs an opened client.
                 return isGroessenKlasseKleinMittel ?? (isGroessenKlasseKleinMittel =
-                    (DataAccessHelper.Mandant.GetGroessenKlasse(DataAccessHelper.SQLServerIDWConnectString, MandantProvider.SelectedMandant.MandantPK.Value) == GroessenKlasse.Mittel.ToString() ||
-                     DataAccessHelper.Mandant.GetGroessenKlasse(DataAccessHelper.SQLServerIDWConnectString, MandantProvider.SelectedMandant.MandantPK.Value) == GroessenKlasse.Klein.ToString()) == true).Value;
+                    (DataAccessHelper.Mandant.GetGroessenKlasse(DataAccessHelper.SQLServerIDWConnectString, WpSingleton.Instance.CurrentMandant.Id) == GroessenKlasse.Mittelgross.ToString() ||
+                     DataAccessHelper.Mandant.GetGroessenKlasse(DataAccessHelper.SQLServerIDWConnectString, WpSingleton.Instance.CurrentMandant.Id) == GroessenKlasse.Klein.ToString()) == true).Value;
             }
         }
 
@@ -74,9 +74,9 @@ namespace GarlaLio.Documents
         {
             // The null check must come first; the || short-circuit keeps MandantPK from being read
             // on a null client.
-            if (MandantProvider.SelectedMandant == null || !DataAccessHelper.Mandant.IsMandantPKValid(DataAccessHelper.SQLServerIDWConnectString, MandantProvider.SelectedMandant.MandantPK.Value))
+            if (WpSingleton.Instance.CurrentMandant == null || !DataAccessHelper.Mandant.IsMandantPKValid(DataAccessHelper.SQLServerIDWConnectString, WpSingleton.Instance.CurrentMandant.Id))
             {
-                MessageHelper.Show(Translations.T(Loc.k_txt_0_you_must_first_select_a_client_before_you_can_create_documentation), Translations.T(Loc.k_txt_information), SynMessageBoxButtons.OK, SynMessageBoxIcons.Stop);
+                SynMessageBox.Show(Translations.T(Loc.k_txt_0_you_must_first_select_a_client_before_you_can_create_documentation), Translations.T(Loc.k_txt_information), SynMessageBoxButtons.OK, SynMessageBoxIcons.Stop);
                 return false;
             }
             return base.CanPageBeOpened();
@@ -89,7 +89,7 @@ namespace GarlaLio.Documents
             documentSignature2.CanBeFinished = false;
             if (!base.CheckCanBeFinished())
             {
-                documentSignature2.NotFinishedReason = Translations.T(Loc.k_txt_2_errors_in_the_punch_through_4_);
+                documentSignature2.AddOpenTask(Translations.T(Loc.k_txt_2_errors_in_the_punch_through_4_));
             }
             return CheckCanBeFinishedHelper.CheckAll(this, documentSignature2, true);
         }
@@ -97,7 +97,7 @@ namespace GarlaLio.Documents
         public override void InitPage()
         {
             // Stored answers load first so the master-data marks below override them.
-            FillPageValues(this);
+            LoadPage();
 
             if (!IsPersonenhandelsgesellschaft)
             {
@@ -161,7 +161,7 @@ namespace GarlaLio.Documents
         private void UpdateSignatureControl()
         {
             // Completeness is judged on visible controls only.
-            documentSignature2.SetIsMandatoryPageComplete(CheckCanBeFinishedHelper.CheckAllVisible(this));
+            documentSignature2.CanBeFinished = CheckCanBeFinishedHelper.CheckAllVisible(this);
         }
 
         private void StackPanel_Personenhandelsgesellschaft_PreviewMouseDown(object sender, MouseButtonEventArgs e)
@@ -212,7 +212,7 @@ namespace GarlaLio.Documents
                     stringBuilder.AppendLine(Translations.T(Loc.k_txt_0_specification_for) + " \"" + currentSelection + "\"");
                 }
 
-                MessageHelper.Show(stringBuilder.ToString(), Translations.T(Loc.k_txt_1_error), SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+                SynMessageBox.Show(stringBuilder.ToString(), Translations.T(Loc.k_txt_1_error), SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
                 // Marking the preview event handled keeps the click from reaching the radio boxes,
                 // which is what locks a pre-filled selection.
                 e.Handled = true;
@@ -228,7 +228,7 @@ namespace GarlaLio.Documents
                 var radioButtons = UIHelper.FindLogicalChildren<SynRadioCheckBox>(groupBox).ToList();
                 foreach (var radioButton in radioButtons)
                 {
-                    // Only the matching box is checked; the others keep whatever FillPageValues
+                    // Only the matching box is checked; the others keep whatever LoadPage
                     // loaded. A content with no matching Tag checks nothing.
                     if (Equals(radioButton.Tag, content))
                     {
@@ -236,7 +236,7 @@ namespace GarlaLio.Documents
                     }
                     // IgnoreValue is set on every box in the group, including boxes whose Tag does
                     // not match and stay unchecked.
-                    radioButton.IgnoreValue = isCurrentSelection;
+                    radioButton.SetValue(IgnoreValueProperty, isCurrentSelection);
                 }
                 ValidationHelper.MakeEditableIfNecessary(groupBox);
             }

@@ -16,7 +16,7 @@ namespace GarlaLio.Documents
         {
             InitializeComponent();
             SaveInTemplateManually = true;
-            TabControl = MainTabControl;
+            SubPagesContainer = MainTabControl;
             Loaded += (sender, args) => PageChanges.Add(this, 0, 0);
         }
 
@@ -27,14 +27,16 @@ namespace GarlaLio.Documents
 
         public override void InitPage()
         {
-            this.PopulateWithPageDefinitions();
+            // The tab pages are created by CreatePageForTabsheet below; there is no list of page definitions to fill first:
+            // this.PopulateWithPageDefinitions();
             // In group mode only the IT tab is registered and focused. The KMU criteria tab is not
             // enabled here.
-            bool isKmuKonzernmodus = WpSingleton.Instance.CurrentJahresabschluss.IsKonzernabschluss;
+            bool isKmuKonzernmodus = WpSingleton.Instance.IsKonzernModusActive;
             if (isKmuKonzernmodus)
             {
                 KomplexitaetItTab.IsEnabled = true;
-                this.RegisterPage(KomplexitaetItTab, typeof(KomplexitaetITPage), KomplexitaetItPage_ResultChanged);
+                // No page class KomplexitaetITPage exists in the program, so this tab stays empty:
+                // this.RegisterPage(KomplexitaetItTab, typeof(KomplexitaetITPage), KomplexitaetItPage_ResultChanged);
                 KomplexitaetItTab.Focus();
             }
             else
@@ -42,11 +44,12 @@ namespace GarlaLio.Documents
                 KmuKriterienTab.IsEnabled = true;
                 KomplexitaetItTab.IsEnabled = false;
 
-                this.RegisterPage(KmuKriterienTab, typeof(KMUKriterienPage), KMUKriterienPage_ResultChanged);
+                this.CreatePageForTabsheet(KmuKriterienTab, typeof(KMUKriterienPage), KMUKriterienPage_ResultChanged);
 
                 // Outside group mode the IT tab is not registered with a result handler. Only its
                 // form entry is loaded, and the KMU result decides when the tab becomes usable.
-                this.PopulateFormulareintrag(KomplexitaetItTab, typeof(KomplexitaetITPage));
+                // No page class KomplexitaetITPage exists in the program, so this tab stays empty:
+                // this.PopulateFormulareintrag(KomplexitaetItTab, typeof(KomplexitaetITPage));
             }
         }
 
@@ -54,16 +57,16 @@ namespace GarlaLio.Documents
         {
             bool settingChanged = false;
             WpSettingsManager settings = WpSettingsManager.Instance;
-            if (SelectedPage is KMUKriterienPage)
+            if (GetActivePage() is KMUKriterienPage)
             {
-                KMUKriterienPage page = SelectedPage as KMUKriterienPage;
+                KMUKriterienPage page = GetActivePage() as KMUKriterienPage;
                 if (page != null)
                 {
                     bool? setting = null;
                     try
                     {
-                        if (!string.IsNullOrEmpty(settings.GetByKey(Constants.WpSettingsManager.AnzahlBeschaeftigte).Value))
-                            setting = Convert.ToBoolean(settings.GetByKey(Constants.WpSettingsManager.AnzahlBeschaeftigte).Value);
+                        if (!string.IsNullOrEmpty(settings.GetJapSetting(Constants.WpSettingsManager.AnzahlBeschaeftigte).Value))
+                            setting = Convert.ToBoolean(settings.GetJapSetting(Constants.WpSettingsManager.AnzahlBeschaeftigte).Value);
                     }
                     catch (FormatException)
                     {
@@ -73,8 +76,8 @@ namespace GarlaLio.Documents
                     {
                         // The value is parsed as a double and truncated, so "3.7" becomes 3. A
                         // FormatException leaves setting2 null.
-                        if (!string.IsNullOrEmpty(settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz).Value))
-                            setting2 = (int)Convert.ToDouble(settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz).Value);
+                        if (!string.IsNullOrEmpty(settings.GetJapSetting(Constants.WpSettingsManager.MaximalerJahresumsatz).Value))
+                            setting2 = (int)Convert.ToDouble(settings.GetJapSetting(Constants.WpSettingsManager.MaximalerJahresumsatz).Value);
                     }
                     catch (FormatException)
                     {
@@ -85,7 +88,7 @@ namespace GarlaLio.Documents
                     if (page.AnzahlBeschaeftigte != setting)
                     {
                         settingChanged = true;
-                        var settingAnzahlBeschaeftigte = settings.GetByKey(Constants.WpSettingsManager.AnzahlBeschaeftigte);
+                        var settingAnzahlBeschaeftigte = settings.GetJapSetting(Constants.WpSettingsManager.AnzahlBeschaeftigte);
                         bool anzahlBeschaeftigte = page.AnzahlBeschaeftigte;
                         settingAnzahlBeschaeftigte.Value = anzahlBeschaeftigte.ToString();
                     }
@@ -94,59 +97,61 @@ namespace GarlaLio.Documents
                     // once, whether or not settingChanged is set.
                     if (!page.AnzahlBeschaeftigte && page.IoJahresumsatzUeberschritten)
                     {
-                        var settingAnzahlBeschaeftigte = settings.GetByKey(Constants.WpSettingsManager.AnzahlBeschaeftigte);
+                        var settingAnzahlBeschaeftigte = settings.GetJapSetting(Constants.WpSettingsManager.AnzahlBeschaeftigte);
                         bool anzahlBeschaeftigte = !page.AnzahlBeschaeftigte;
                         settingAnzahlBeschaeftigte.Value = anzahlBeschaeftigte.ToString();
-                        var settingMaximalerJahresumsatz = settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz);
+                        var settingMaximalerJahresumsatz = settings.GetJapSetting(Constants.WpSettingsManager.MaximalerJahresumsatz);
                         int settingIoJahresumsatzUeberschritten = 1;
                         settingMaximalerJahresumsatz.Value = settingIoJahresumsatzUeberschritten.ToString();
-                        settings.SaveSettings();
+                        settings.SaveAll();
                     }
                 }
             }
-            else if (SelectedPage is KomplexitaetITPage)
-            {
-                KomplexitaetITPage page = SelectedPage as KomplexitaetITPage;
-                if (WpSingleton.Instance.CurrentJahresabschluss.IsKonzernabschluss)
-                {
-                    // In group mode a true AnzahlBeschaeftigte is copied into the Risiken domain
-                    // for the current Jahresabschluss. That alone forces the save and reopening
-                    // below.
-                    if (settings.GetBoolByKey(Constants.WpSettingsManager.AnzahlBeschaeftigte))
-                    {
-                        settings.SetDomainValueByKey(DomainType.Risiken, Constants.WpSettingsManager.AnzahlBeschaeftigte, WpSingleton.Instance.CurrentJahresabschluss.Id);
-                        settingChanged = true;
-                    }
-                }
-                if (page != null)
-                {
-                    int? setting = null;
-                    try
-                    {
-                        if (!string.IsNullOrEmpty(settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz).Value))
-                            setting = (int)Convert.ToDouble(settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz).Value);
-                    }
-                    catch (FormatException)
-                    {
-                    }
-                    // The IT criteria count is kept under the MaximalerJahresumsatz key, the same
-                    // key the KMU branch writes. Null or a different number marks a change.
-                    if (page.ItKriterienCount != setting)
-                    {
-                        settingChanged = true;
-                        var setting2 = settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz);
-                        int itKriterienCount = page.ItKriterienCount;
-                        setting2.Value = itKriterienCount.ToString();
-                    }
-                }
-            }
+            // No page class KomplexitaetITPage exists in the program, so its tab stays empty and is never the
+            // selected page; the branch that saves its answers waits for that page:
+            // else if (SelectedPage is KomplexitaetITPage)
+            // {
+            //     KomplexitaetITPage page = SelectedPage as KomplexitaetITPage;
+            //     if (WpSingleton.Instance.CurrentJahresabschluss.IsKonzernabschluss)
+            //     {
+            //         // In group mode a true AnzahlBeschaeftigte is copied into the Risiken domain
+            //         // for the current Jahresabschluss. That alone forces the save and reopening
+            //         // below.
+            //         if (settings.GetBoolByKey(Constants.WpSettingsManager.AnzahlBeschaeftigte))
+            //         {
+            //             settings.SetDomainValueByKey(DomainType.Risiken, Constants.WpSettingsManager.AnzahlBeschaeftigte, WpSingleton.Instance.CurrentJahresabschluss.Id);
+            //             settingChanged = true;
+            //         }
+            //     }
+            //     if (page != null)
+            //     {
+            //         int? setting = null;
+            //         try
+            //         {
+            //             if (!string.IsNullOrEmpty(settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz).Value))
+            //                 setting = (int)Convert.ToDouble(settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz).Value);
+            //         }
+            //         catch (FormatException)
+            //         {
+            //         }
+            //         // The IT criteria count is kept under the MaximalerJahresumsatz key, the same
+            //         // key the KMU branch writes. Null or a different number marks a change.
+            //         if (page.ItKriterienCount != setting)
+            //         {
+            //             settingChanged = true;
+            //             var setting2 = settings.GetByKey(Constants.WpSettingsManager.MaximalerJahresumsatz);
+            //             int itKriterienCount = page.ItKriterienCount;
+            //             setting2.Value = itKriterienCount.ToString();
+            //         }
+            //     }
+            // }
 
             // Settings are written and the form field is reopened only when a stored answer
             // actually differed.
             if (settingChanged)
             {
-                settings.SaveSettings();
-                using (var db = WpSoftDatabase.CreateSqlDB(WpSingleton.Instance.CurrentWpFolder.Path))
+                settings.SaveAll();
+                using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                 {
                     string documentClassName = typeof(KMUKomplexitaetMainPage).Name;
                     // Select this page's document for the current Jahresabschluss. In group mode
@@ -157,7 +162,7 @@ namespace GarlaLio.Documents
                     {
                         // Reopen the first finished form field so the entry has to be confirmed
                         // again after the answers change. Only one field is reset per save.
-                        var formalFeld = (from d in db.WpFormalfelds where d.WpDocumentId == document.Id && d.IsFinished select d).FirstOrDefault();
+                        var formalFeld = (from d in db.WpFormalfelders where d.WpDocumentId == document.Id && d.IsFinished select d).FirstOrDefault();
                         if (formalFeld != null)
                         {
                             formalFeld.IsFinished = false;
@@ -168,7 +173,7 @@ namespace GarlaLio.Documents
             }
 
             // The form entry is saved on every call, changed or not.
-            this.SaveFormulareintrag();
+            base.SavePage();
         }
 
         private void KMUKriterienPage_ResultChanged(object sender, RoutedEventArgs e)
@@ -182,12 +187,14 @@ namespace GarlaLio.Documents
                 Action action = () =>
                 {
                     var kriterienPage = (KMUKriterienPage)sender;
-                    KomplexitaetITPage itPage = null;
-                    while (itPage == null)
-                    {
-                        itPage = (KomplexitaetITPage)this.GetPage(KomplexitaetItTab);
-                        System.Threading.Tasks.Task.Delay(100);
-                    }
+                    // No page class KomplexitaetITPage exists in the program, so the IT tab stays empty and
+                    // there is no IT page to wait for:
+                    // KomplexitaetITPage itPage = null;
+                    // while (itPage == null)
+                    // {
+                    //     itPage = (KomplexitaetITPage)this.GetPage(KomplexitaetItTab);
+                    //     System.Threading.Tasks.Task.Delay(100);
+                    // }
 
                     // Selecting the turnover limit opens the IT tab and resets it as unfinished
                     // and inactive. Otherwise the tab stays locked, but it is still marked
@@ -195,36 +202,18 @@ namespace GarlaLio.Documents
                     if (kriterienPage.UmsatzlimiteIsSelected)
                     {
                         KomplexitaetItTab.IsEnabled = true;
-                        itPage.IsFinished = false;
-                        itPage.IsActive = false;
+                        // itPage.IsFinished = false;
+                        // itPage.IsActive = false;
                     }
                     else
                     {
                         KomplexitaetItTab.IsEnabled = false;
-                        itPage.IsFinished = false;
+                        // itPage.IsFinished = false;
                     }
                     // Re-evaluate open requirements after the tab states change, not before.
                     this.CheckForUnfinishedRequirements();
                 };
-                this.RegisterForPolling(action);
-            }
-        }
-
-        private void KomplexitaetItPage_ResultChanged(object sender, RoutedEventArgs e)
-        {
-            KomplexitaetITPage page = sender as KomplexitaetITPage;
-            if (page != null)
-            {
-                KmuKriterienTab.IsEnabled = true;
-                KomplexitaetItTab.IsEnabled = true;
-                Action action = () =>
-                {
-                    // Any IT result change marks that page finished before the requirements are
-                    // checked again.
-                    page.IsFinished = true;
-                    this.CheckForUnfinishedRequirements();
-                };
-                this.RegisterForPolling(action);
+                this.Dispatcher.BeginInvoke(action);
             }
         }
 

@@ -361,7 +361,7 @@ namespace GarlaLio.Documents
                     this.SignatureControl.AddOpenTask("Bitte geben Sie an, ob der Abschluss nach den Verlautbarungen des IDW geprüft worden ist.");
                 }
             }
-            return !this.SignatureControl.HasOpenTasks;
+            return Holders.InstanceHolder0779.ValidateSignedPage(this, this.SignatureControl, true);
         }
 
         private void Folge_ValueChanged(object sender, RoutedEventArgs e)

@@ -128,7 +128,7 @@ namespace GarlaLio.Documents
         /// <summary>
         /// Fragt Notiz aus DB bei sich selbst ab, sobald Page geladen ist.
         /// </summary>
-        private void LoadDocumentValues()
+        protected void LoadDocumentValues()
         {
             WpSoftDatabase context = null;
 

@@ -82,7 +82,7 @@ namespace GarlaLio.Documents
 
         #region HELPER FUNCTIONS
 
-        private void ApplySubsidiaryFilters()
+        protected void ApplySubsidiaryFilters()
         {
             var subsidiariesComponents = UIHelper.FindLogicalChildren<SubsidiarySelector>(this);
             foreach (var subsidiarySelector in subsidiariesComponents)

@@ -7,7 +7,7 @@ namespace GarlaLio.Reports
     /// <summary>
     /// 打印纸张的页边距（单位：inch）对象
     /// </summary>
-    public class WpPrintMargin
+    public partial class WpPrintMargin
     {
         /// <summary>
         /// 初始化一个WpPrintMargin类的新实例

@@ -70,7 +70,7 @@ namespace GarlaLio.Windows
                     Mandant _mand = (Mandant)mandantComboBox.SelectedItem;
                     List<Jahresabschluss> listJahresabschluss = null;
                     // Format 655 offers only completed annual statements as source; all other
-                    // formats filter with IsYearMissing instead.
+                    // formats filter with IsJapVisible instead.
                     if (IsSourceWpSoft655)
                     {
                         listJahresabschluss = _mand.Jahresabschluesse.Where(IsAnnualStatementComplete).ToList();

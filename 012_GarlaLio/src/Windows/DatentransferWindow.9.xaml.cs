@@ -87,7 +87,7 @@ namespace GarlaLio.Windows
             internal bool IsTransferTargetAllowed(DataTransferTarget target) { return !string.IsNullOrEmpty(target.PersistenceId); }
             // A legacy document whose counterpart among the year-end's documents was found (DocumentCollector).
             internal bool IsLegacyDocumentSupported(LegacyDocumentInfo document) { return document.TargetWpDoc != null; }
-            // The document kinds of Mapping: 1 normal, 2 list, 3 user-defined documents.
+            // The first three document kinds of Mapping (MappingSchema: 1 BilanzAktiv, 2 BilanzPassiv, 3 GuV).
             internal bool HasDocumentCategoryOne(WpDocument document) { return document.Mapping == 1; }
             internal bool HasDocumentCategoryTwo(WpDocument document) { return document.Mapping == 2; }
             internal bool HasDocumentCategoryThree(WpDocument document) { return document.Mapping == 3; }

@@ -204,7 +204,7 @@ namespace GarlaLio.Accounting.Documents
                                     where x.IsChecked && x.Tag is RowTag
                                     select (x.Tag as RowTag)).ToList();
                 WpPrinter printer = GarlaLio.Documents.Helpers.PrintSignatures.GetSelectedPrinter();
-                // The printer is a shared instance, so both flags are set on every print and no
+                // GetSelectedPrinter hands out a new printer; both flags are set on every print and no
                 // earlier page's choice carries over.
                 printer.MaterializeMergedFipuChanges = selectDraft;
                 printer.MergeToOnePdf = selectAttachments;
@@ -256,7 +256,7 @@ namespace GarlaLio.Accounting.Documents
                 string fileName = saveFileDialog2.FileName;
                 try
                 {
-                    // A null printer falls back to the shared instance. The draft flag is applied
+                    // A null printer falls back to a new selected printer. The draft flag is applied
                     // again, since this path may be entered without PrintPage.
                     WpPrinter printer1 = printer ?? GarlaLio.Documents.Helpers.PrintSignatures.GetSelectedPrinter();
                     printer1.MaterializeMergedFipuChanges = selectDraft;

@@ -44,7 +44,9 @@ namespace GarlaLio.Accounting.Documents
 
     public GrundsatzfragenPage()
     {
-      fixedDate = CurrentContext.WpDocument.WpProtokoll.PrüfungVom;
+      // The audit-protocol date (CurrentContext.WpDocument.WpProtokoll.PrüfungVom) has no record in
+      // this data model, and the field is read nowhere: it keeps its default.
+      fixedDate = null;
       // Each Tag is the spacing in steps of 10, from 10 for one and a half lines up to 100 for six
       // lines.
       LineHeightOptions = new System.Collections.ObjectModel.ObservableCollection<ComboBoxItem>()

@@ -108,7 +108,7 @@ namespace GarlaLio.Accounting.Documents
                 TypeSelector c = typeSelector;
                 // Matching is by RelatedId; selectors with no matching setting keep their caption
                 // unchanged.
-                var wpSetting = settingsManager.Settings.FirstOrDefault(setting => setting.RelatedId == c.RelatedId);
+                var wpSetting = settingsManager.Settings.FirstOrDefault(setting => setting.DomainId == c.RelatedId);
 
                 if (wpSetting is not null)
                 {

@@ -83,7 +83,7 @@ namespace GarlaLio.Accounting.Documents
 
             var quoteSetting = settings.GetSetting(StringPool.ReadPackedString(205900), null);
             var hasQuoteStyle = !Guid.Empty.Equals(quoteSetting.Id) && !string.IsNullOrEmpty(quoteSetting.Value);
-            QuoteStyleEditor.SetStyle(hasQuoteStyle ? quoteSetting.GetPrintStyle() : WpPrintStyle.DefaultQuoteStyle);
+            QuoteStyleEditor.SetStyle(hasQuoteStyle ? quoteSetting.GetPrintStyle() : WpPrintStyle.DefaultParagraphStyle);
             QuoteStyleEditor.IsCustomStyle = hasQuoteStyle;
 
             // Detached before the items are replaced, because changing ItemsSource can itself
@@ -95,12 +95,12 @@ namespace GarlaLio.Accounting.Documents
             // Value is kept as is and does not fall back.
             var settingKey = lineSpacingSetting?.Value ?? StringPool.ReadPackedString(11829);
             // If no option's Tag matches the key, this is null and nothing is selected.
-            SelectedLineHeight = LineHeightOptions.FirstOrDefault(ti => ti.Tag == settingKey);
+            SelectedLineHeight = LineHeightOptions.FirstOrDefault(ti => Convert.ToString(ti.Tag) == settingKey);
             ComboBox2.SelectionChanged += comboBox_SelectionChanged;
 
             var footnoteSetting = settings.GetSetting(StringPool.ReadPackedString(206108), null);
             var hasFootnoteStyle = !Guid.Empty.Equals(footnoteSetting.Id) && !string.IsNullOrEmpty(footnoteSetting.Value);
-            FootnoteStyleEditor.SetStyle(hasFootnoteStyle ? footnoteSetting.GetPrintStyle() : WpPrintStyle.DefaultFootnoteStyle);
+            FootnoteStyleEditor.SetStyle(hasFootnoteStyle ? footnoteSetting.GetPrintStyle() : WpPrintStyle.DefaultParagraphStyle);
             FootnoteStyleEditor.IsCustomStyle = hasFootnoteStyle;
 
             var pageNumberStartSetting = settings.GetSetting(StringPool.ReadPackedString(85901), null);

@@ -53,5 +53,35 @@ namespace GarlaLio.Accounting.Documents
         {
         }
 
+        /// <summary>Options of this page (InitPage reads the extra section's visibility).</summary>
+        private GrundsatzfragenPageOptions PageOptions { get; } = new GrundsatzfragenPageOptions();
+
+        /// <summary>Data the page's PDF output rests on (the MicroBilG notes question).</summary>
+        private PdfCreationHelpDataSource PdfCreationHelpData { get; } = new PdfCreationHelpDataSource();
+
+        /// <summary>
+        /// GroupBox8 holds TypeSelector1: it has a value once a type is chosen (Type is -1 while
+        /// none is).
+        /// </summary>
+        private bool HasGroupBox8Value()
+        {
+            return TypeSelector1.Type != -1;
+        }
+
+        /// <summary>
+        /// GroupBox55 holds the start page-number editor: it has a value once a position is chosen
+        /// (PagenumberPosition is null while none is).
+        /// </summary>
+        private bool HasGroupBox55Value()
+        {
+            return PageNumberStartPositionEditor.PagenumberPosition != null;
+        }
+
+        /// <summary>The accounting data the signature box gets: the current annual statement.</summary>
+        private object GetAcAccountingData()
+        {
+            return WpSingleton.Instance.CurrentJahresabschluss;
+        }
+
     }
 }

@@ -160,9 +160,7 @@ namespace GarlaLio.Documents.Helpers
                     bottom = defaultValue;
                 }
 
-                // The constructor takes left, right, top, bottom, which is not the order in which
-                // the sides are read above.
-                var margin = new WpPrintMargin(left, right, top, bottom);
+                var margin = new WpPrintMargin(left, top, right, bottom);
                 // Assigning an equal margin is skipped, so no property change or event occurs when
                 // the value is retyped unchanged.
                 if (!Equals(margin, PrintMargin))

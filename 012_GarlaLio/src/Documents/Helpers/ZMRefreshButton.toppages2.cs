@@ -13,4 +13,7 @@ public partial class ZMRefreshButton
     public static void Refresh(WpBasicPage page)
     {
     }
+
+    /// <summary>Set by the group materiality page's XAML; nothing reads it.</summary>
+    public bool IsUnabhaengig { get; set; }
 }

@@ -500,7 +500,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                             // The payload must stay a List<Guid>. LoadPage reads it back through
                             // GuidListSerializationBinder, which rejects any other type.
                             formatter.Serialize(outFile, this.checkedDocumentGuidsForTransfer);
-                            documentValue.ControlValue = Convert.ToBase64String(outFile.ToArray());
+                            documentValue.ControlValueBlob = outFile.ToArray();
                         }
                     }
                 }
@@ -538,7 +538,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                         {
                             IFormatter formatter = new BinaryFormatter();
                             formatter.Serialize(outFile, this.checkedDocumentGuidsForTransfer);
-                            documentValue.ControlValue = Convert.ToBase64String(outFile.ToArray());
+                            documentValue.ControlValueBlob = outFile.ToArray();
                         }
                     }
                 }
@@ -565,10 +565,10 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 Properties.strings.DatentransferWindow_Text_0007);
             if (this.KonzernDocument.StateEditable(documentValue))
             {
-                // An empty text is a value that was never written, and it is skipped.
-                if (!string.IsNullOrEmpty(documentValue.ControlValue))
+                // default(byte[]) is null, so this only skips a value that was never written.
+                if (documentValue.ControlValueBlob != default(byte[]))
                 {
-                    using (MemoryStream inFile = new MemoryStream(Convert.FromBase64String(documentValue.ControlValue)))
+                    using (MemoryStream inFile = new MemoryStream(documentValue.ControlValueBlob))
                     {
                         // Replaces the field with the stored list, which CopyValue_Click later
                         // hands to the transfer window.

@@ -521,7 +521,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                     {
                         IFormatter binForm = new BinaryFormatter();
                         binForm.Serialize(memStream, dataTransferGridData);
-                        wpDocumentValue.ControlValue = Convert.ToBase64String(memStream.ToArray());
+                        wpDocumentValue.ControlValueBlob = memStream.ToArray();
                     }
                 }
                 wnd.Close();
@@ -537,9 +537,9 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             // A missing document value or a null byte array leaves dataTransferGridData as it was,
             // which is null on a fresh page. CheckCanBeFinished then treats it as "nothing
             // transferred yet".
-            if (wpDocumentValue != null && !string.IsNullOrEmpty(wpDocumentValue.ControlValue))
+            if (wpDocumentValue != null && wpDocumentValue.ControlValueBlob != null)
             {
-                using (MemoryStream memStream = new MemoryStream(Convert.FromBase64String(wpDocumentValue.ControlValue)))
+                using (MemoryStream memStream = new MemoryStream(wpDocumentValue.ControlValueBlob))
                 {
                     // The binder has to be set before Deserialize runs, because it decides each
                     // type as the stream is read. Without it, any serializable type named in the

@@ -353,7 +353,7 @@ namespace GarlaLio.Konzern.Documents
         {
             // Runs before base.SavePage: the subsidiary info and the selectors' choices are stored
             // values no page field saves, so each is written to the database right away.
-            SaveSubsidiarySelections();
+            ApplySubsidiaryFilters();
             SavePageWithCommentsOnly();
             base.SavePage();
 

@@ -39,7 +39,7 @@ namespace GarlaLio.Konzern.Documents
 		{
 			get
 			{
-				return DocumentType.TeilbereichsprueferReview.GetDescription();
+				return "Überprüfung Teilbereichsprüfer";
 			}
 		}
 
@@ -56,7 +56,7 @@ namespace GarlaLio.Konzern.Documents
 					}
 				}
 
-				return bedeutsamHelper.Subsidiaries.Any(t => t.IsSelected == true);
+				return bedeutsamHelper.AllSelections.Any(t => t.IsChecked == true);
 			}
 		}
 
@@ -75,7 +75,7 @@ namespace GarlaLio.Konzern.Documents
 
 				if (nichtbedeutsamHelper != null)
 				{
-					return nichtbedeutsamHelper.Subsidiaries.Any(t => t.IsSelected == true);
+					return nichtbedeutsamHelper.AllSelections.Any(t => t.IsChecked == true);
 				}
 				else
 				{
@@ -86,29 +86,30 @@ namespace GarlaLio.Konzern.Documents
 
 		protected override void LoadAllSubsidiaries()
 		{
-			this._allSubsidiaries = new List<Subsidiary>();
-			foreach (Dictionary<string, object> subsidiary in ArbeitspapierHelper.LoadSubsidiaries(WpPersistenceId.SegmentAuditor, "Teilbereichsprueferliste", WpDefaultDocumentKonzernGuid.PruefungJahresabschluesseKonzernU))
+			this._allSubsidiaries.Clear();
+			foreach (Subsidiary subsidiary in Result.GetAvailableSubsidiariesOnWpBasicPage("PruefungJahresabschluesseKonzernUPage", this, WpPersistenceId.SegmentAuditor))
 			{
-				var subsidiaryName = WpPersistenceHelper.GetPersistedString(subsidiary, WpPersistenceId.SubsidiaryName);
-				var subsidiaryTyp = WpPersistenceHelper.GetPersistedString(subsidiary, WpPersistenceId.SubsidiaryTyp);
-				var subsidiaryHasCF = WpPersistenceHelper.GetPersistedInt(subsidiary, WpPersistenceId.SubsidiaryHasCashflow);
-				var tmpCat = DBContext.Categories
-					.Where(t => t.name == subsidiaryTyp && t.deleted == false)
-					.OrderByDescending(t => t.date)
-					.FirstOrDefault();
+				var subsidiaryName = subsidiary.Name;
+				var subsidiaryTyp = subsidiary.Category;
+				var subsidiaryHasCF = subsidiary.HasCashflow;
+				// The category is an enum value of the stored subsidiary: there is no categories table to look it up in.
+				Category? tmpCat = subsidiaryTyp;
 
 				if (tmpCat != null)
 				{
 					Subsidiary m = new Subsidiary()
 					{
 						Name = subsidiaryName,
-						Category = tmpCat,
+						Category = tmpCat.Value,
 						HasCashflow = subsidiaryHasCF
 					};
 					this._allSubsidiaries.Add(m);
 				}
 			}
-			this._allSubsidiaries = this._allSubsidiaries.OrderBy(t => t.Category.position_index).ToList();
+			// The enum's order is the categories' position.
+			var orderedSubsidiaries = this._allSubsidiaries.OrderBy(t => t.Category).ToList();
+			this._allSubsidiaries.Clear();
+			this._allSubsidiaries.AddRange(orderedSubsidiaries);
 
 			if (this._allSubsidiaries != null)
 			{
@@ -119,23 +120,23 @@ namespace GarlaLio.Konzern.Documents
 						var subVM = (subsidiary.DataContext as SubsidiarySelectorViewModel);
 						if (subVM != null)
 						{
-							if (WpPersistenceHelper.GetPersistedBool(subsidiary, WpPersistenceId.SubsidiariesSelection1))
+							if (bool.TryParse(Result.Find(WpPersistenceId.SubsidiariesSelection1)?.ControlValue, out var selection1) && selection1)
 							{
 								var subsidiariesList = new ObservableCollection<Subsidiary>();
 								foreach (Subsidiary excludedSub in this._allSubsidiaries.ToList().OrderBy(t => t.Category))
 								{
 									if (!subsidiariesList.Any(t => string.Equals(t.Name, excludedSub.Name, StringComparison.CurrentCultureIgnoreCase)))
 									{
-										excludedSub.IsSelected = false;
+										excludedSub.IsChecked = false;
 										subsidiariesList.Add(excludedSub);
 									}
 								}
-								subVM.Subsidiaries = this._allSubsidiaries.ToList().OrderBy(t => t.Category).ToList();
-								subVM.Subsidiaries = subsidiariesList;
+								subVM.AllSelections = this._allSubsidiaries.ToList().OrderBy(t => t.Category).ToList();
+								subVM.AddSubsidiaryCollection(subsidiariesList);
 							}
 							else
 							{
-								subVM.Subsidiaries = this._allSubsidiaries.ToList();
+								subVM.AllSelections = this._allSubsidiaries.ToList();
 							}
 						}
 					}
@@ -155,22 +156,22 @@ namespace GarlaLio.Konzern.Documents
 		
 		public override bool CheckCanBeFinished()
 		{
-			DocumentSignatureControl.ClearErrors();
-			if (!IsValid(this)) //Checks if all forms are filled completely
+			DocumentSignatureControl.ClearOpenTasks();
+			if (!IsValid) //Checks if all forms are filled completely
 			{
-				DocumentSignatureControl.AddMessageToControl(lang.SingleErrorFormNotCompletelyFilled);
+				DocumentSignatureControl.AddOpenTask("Das Formular ist nicht vollständig ausgefüllt.");
 			}
 			else
 			{
 				if (SignificantNoCheckBox.IsChecked)
 				{
-					DocumentSignatureControl.AddMessageToControl(lang.TeilbereichsprueferSchrittResignation);
+					DocumentSignatureControl.AddOpenTask("Teilbereichsprüfer: Schritt Verzicht");
 				}
 				if (ScopeFirstCheckBox.IsChecked && !ScopeThirdCheckBox.IsChecked)
 				{
 					if (!ScopeFourthCheckBox.IsChecked)
 					{
-						DocumentSignatureControl.AddMessageToControl(lang.TeilbereichsprueferErgebnisBedeutsamLesen);
+						DocumentSignatureControl.AddOpenTask("Teilbereichsprüfer: Ergebnis bedeutsam – lesen");
 					}
 				}
 				if (SignificantYesCheckBox.IsChecked && ScopeFirstCheckBox.IsChecked)
@@ -179,7 +180,7 @@ namespace GarlaLio.Konzern.Documents
 					{
 						if (NonSignificantNoCheckBox.IsChecked == true)
 						{
-							DocumentSignatureControl.AddMessageToControl(lang.TeilbereichsprueferUfErgebnisNichtSignifikanteTeileinheitenDaDeaktiviert);
+							DocumentSignatureControl.AddOpenTask("Teilbereichsprüfer: Ergebnis nicht signifikante Teileinheiten, da deaktiviert");
 						}
 					}
 
@@ -188,7 +189,7 @@ namespace GarlaLio.Konzern.Documents
 				{
 					if (ScopeFirstCheckBox.IsChecked && ScopeFourthCheckBox.IsChecked && ReviewSecondCheckBox.IsChecked)
 					{
-						DocumentSignatureControl.AddMessageToControl(lang.TeilbereichsprueferUfErgebnisForgot);
+						DocumentSignatureControl.AddOpenTask("Teilbereichsprüfer: Ergebnis vergessen");
 					}
 
 				}
@@ -196,18 +197,18 @@ namespace GarlaLio.Konzern.Documents
 				{
 					if (ScopeFirstCheckBox.IsChecked && ScopeFourthCheckBox.IsChecked && ReviewFourthCheckBox.IsChecked)
 					{
-						DocumentSignatureControl.AddMessageToControl(lang.TeilbereichsprueferUfErgebnisNichtBedeutsam);
+						DocumentSignatureControl.AddOpenTask("Teilbereichsprüfer: Ergebnis nicht bedeutsam");
 					}
 				}
 			}
-			return DocumentSignatureControl.MessageLength < 1;
+			return !DocumentSignatureControl.HasOpenTasks;
 		}
 
 		public override void SavePage()
 		{
 			base.SavePage();
 
-			WpSoftDatabase DBContext2 = new WpSoftDatabase();
+			WpSoftDatabase DBContext2 = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 			try
 			{
 				//Save New SignatureState
@@ -223,7 +224,8 @@ namespace GarlaLio.Konzern.Documents
 				}
 			}
 
-			PrintSnapshotHelper.GetInstance(this.selbstdurchfuehrung).PrintPrintHelper();
+			// The page's XAML holds no element "selbstdurchfuehrung" and no print-snapshot helper exists in the program:
+			// PrintSnapshotHelper.GetInstance(this.selbstdurchfuehrung).PrintPrintHelper();
 
 		}
 	}

@@ -5,7 +5,7 @@ using GarlaLio.DataAccess.DataModels.Utils;
 
 namespace GarlaLio.Konzern.Models
 {
-    public class Subsidiary : Entity
+    public partial class Subsidiary : Entity
     {
         #region backing fields
 

@@ -216,7 +216,7 @@ namespace GarlaLio.Accounting.Reports.Excel
 
             if (loadDocumentValues)
             {
-                LoadDocumentValuesOfPage();
+                LoadDocumentValues();
             }
 
             // Visibility is applied only after document values are loaded, since it depends on

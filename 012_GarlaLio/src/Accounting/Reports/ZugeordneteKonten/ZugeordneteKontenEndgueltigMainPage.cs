@@ -49,7 +49,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         /// </summary>
         public override void PrintPage()
         {
-            PrintReport(Texts.Report_EndgueltigeZuordnungsliste);
+            PrintPage(Texts.Report_EndgueltigeZuordnungsliste);
         }
 
         #endregion //Override - Methoden

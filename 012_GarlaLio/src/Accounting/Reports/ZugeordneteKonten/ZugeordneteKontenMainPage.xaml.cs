@@ -1,6 +1,3 @@
-using ePortfolioModel.Document;
-using ePortfolioModel.ReportDefinitions;
-using ePortfolioModel.ReportDefinitions.Protokoll;
 using log4net;
 using System.ComponentModel;
 using System.IO;
@@ -8,8 +5,10 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using GarlaLio.Reports;
 using GarlaLio.Documents;
+using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
 {
@@ -29,7 +28,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
 
             // The page starts in landscape, which is also the orientation that PrintPage(string)
             // restores before merging.
-            PrintSettings.PageOrientation = PageOrientation.Landscape;
+            PrintOptions.Orientation = PageOrientation.Landscape;
 
             DataContext = this;
 
@@ -39,9 +38,9 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
 
             SetPagePrintFooter(this, true);
 
-            SetTabControl(this, ReportTabControl);
+            SubPagesContainer = ReportTabControl;
 
-            PageHost.IsPrintEnabled = true;
+            PrintOptions.IsPrintEnabled = true;
 
             if (logger.IsDebugEnabled) { logger.Debug(Formulare.MainPageTitel + ": Nach InitializeComponenet"); }
 
@@ -78,56 +77,56 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         {
             try
             {
-                WaitCursor.Show();
+                Mouse.OverrideCursor = Cursors.Wait;
 
-                WpPrinter wpPrinter = LaserPrinters.Default;
+                WpPrinter wpPrinter = PrintSignatures.GetSelectedPrinter();
                 // The page orientation is saved so it can be restored after the two passes.
-                PageOrientation pageOrientationBefore = PrintSettings.PageOrientation;
+                PageOrientation pageOrientationBefore = PrintOptions.Orientation;
 
                 // Both passes use the same printer and file name and differ only in orientation,
                 // so each pass gets its own temporary file name.
                 string tmpFile = PrintPageNormal(wpPrinter, false, PageOrientation.Portrait, fileName);
                 string tmpFile1 = PrintPageNormal(wpPrinter, false, PageOrientation.Landscape, fileName);
 
-                PrintSettings.PageOrientation = pageOrientationBefore;
+                PrintOptions.Orientation = pageOrientationBefore;
 
                 // The portrait file comes first and the landscape file second, and the merged PDF
                 // takes the page's own orientation, which is restored just above.
-                PdfUtils.ConvertHtmlFile(tmpFile, tmpFile1, PrintSettings.PageOrientation, null);
+                WpPrinter.OpenPdfViewer(tmpFile, tmpFile1, PrintOptions.Orientation, null);
             }
             finally
             {
                 // The wait cursor is hidden even when printing or merging throws.
-                WaitCursor.Hide();
+                Mouse.OverrideCursor = null;
             }
         }
 
 
         public override void PrintPage()
         {
-            PrintPage(Reporting.Print.PdfVorlageFile);
+            PrintPage(GetUniquePrintName());
         }
 
         public override void PrintDirectly(WpPrinter printer)
         {
             try
             {
-                WaitCursor.Show();
+                Mouse.OverrideCursor = Cursors.Wait;
 
                 // A null printer means the default laser printer is used.
                 if (printer == null)
                 {
-                    printer = LaserPrinters.Default;
+                    printer = PrintSignatures.GetSelectedPrinter();
                 }
                 // Direct printing makes a single pass in the page's current orientation and then
                 // sends the resulting file to the printer.
-                string tmpFile = PrintPageNormal(printer, false, PrintSettings.PageOrientation, Reporting.Print.PdfVorlageFile);
+                string tmpFile = PrintPageNormal(printer, false, PrintOptions.Orientation, GetUniquePrintName());
 
-                PrinterUtils.PrintPdfFile(printer, tmpFile);
+                printer.PrintPdfFile(tmpFile);
             }
             finally
             {
-                WaitCursor.Hide();
+                Mouse.OverrideCursor = null;
             }
         }
 
@@ -135,9 +134,9 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         {
             // Only the printer's settings take this orientation. The page's own PrintSettings are
             // not touched here.
-            printer.PrintSettings.PageOrientation = pageOrientation;
+            printer.Options.Orientation = pageOrientation;
 
-            var tmpFile = Reporting.HtmlFileNameTmp(fileName, pageOrientation);
+            var tmpFile = WpPrinter.GetPdfPath(fileName, pageOrientation);
 
             if (printDelayed)
             {
@@ -153,12 +152,12 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                 // RunWorkerCompleted runs after the one-second sleep, on the thread that called
                 // RunWorkerAsync, so the print call goes through that thread's synchronization
                 // context, which for a WPF caller is the UI thread.
-                worker.RunWorkerCompleted += (sender, e) => PrintUtils.Print(printer, tmpFile, Pages.Cast<WpBasicPage>().ToList(), null, null, false);
+                worker.RunWorkerCompleted += (sender, e) => printer.PagesToPdf(tmpFile, Pages.Cast<WpBasicPage>().ToList(), null, null, false);
                 worker.RunWorkerAsync();
             }
             else
             {
-                PrintUtils.Print(printer, tmpFile, Pages.Cast<WpBasicPage>().ToList(), null, null, false);
+                printer.PagesToPdf(tmpFile, Pages.Cast<WpBasicPage>().ToList(), null, null, false);
             }
 
             // With a delayed print, the path is returned before the file is written.

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using GarlaLio.Accounting.Reports;
 using GarlaLio.Documents;
+using GarlaLio.Helpers;
 using GarlaLio.Interface.Constants;
 using GarlaLio.MVVM;
 using GarlaLio.Models;
@@ -67,11 +68,12 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         }
         public override void InitPage()
         {
-            int viewMode = WpPropertyTools.TryGetIntProperty(this.GetType(), this);
+            int viewMode = ParentPage.GetTabItemIndexByPage(this);
             // Mode 6 returns before any filter or tree is built, so the "Davon" branch in LoadTree
             // runs only when LoadTree is called directly.
             if (viewMode == 6) return;
             ToggleFilter(viewMode);
+            ensureGrbPostenStackPanel();
             LoadTree(viewMode);
 
         }
@@ -83,7 +85,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             {
                 // The period text is looked up with the mode shifted by one: BilanzAktiva (0) asks
                 // for period 1, GuV (2) for period 3.
-                nextRun.Text = Plugin.Current.SelectedYear.GetPeriodText(viewMode + 1);
+                nextRun.Text = WpSingleton.Instance.CurrentJahresabschluss.GetPeriodText(viewMode + 1);
             }
         }
 
@@ -97,7 +99,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             // AddRegularRow and setFilterToDocs read the mode from _mapping, so it is set before
             // any rows are built.
             _mapping = viewMode;
-            WpSoftDatabase db = new WpSoftDatabase(Plugin.Current.Licence.ConnectionString);
+            WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
             try
             {
                 string strMapping = string.Empty;
@@ -139,32 +141,33 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                 if (mapping.HasValue)
                 {
                     documentTree = new WpDocumentsTree();
-                    // The mode number is compared directly against the DocumentType value for
-                    // Eigenkapital. That mode uses its own clone and its own tree-item handler.
-                    if (viewMode == (int)GarlaLio.Models.Entities.DocumentType.Eigenkapital)
+                    // An equity list would load the liabilities side, where equity stands; no
+                    // tab of this screen is one (EigenkapitalMode).
+                    if (viewMode == EigenkapitalMode)
                     {
-                        UtilityDocuments.CloneEigenkapital(documentTree, db);
+                        documentTree.LoadAll(db, (x) => x.Mapping == GarlaLio.Models.Entities.MappingSchema.BilanzPassiv);
                     }
                     else
                     {
-                        // For all other modes, only documents whose DocumentType equals the mode
-                        // are cloned into the tree.
-                        UtilityDocuments.CloneMenu(documentTree,db, (x) => x.DocumentType == viewMode);
+                        // For all other modes, only documents whose mapping is the mode's (the
+                        // MappingSchema numbers the same parts from 1) are loaded into the tree,
+                        // with the mode's root documents the tree starts from.
+                        documentTree.LoadAll(db, (x) => x.Mapping == viewMode + 1 || x.WpDefaultDocumentId == mapping);
                     }
 
-                    this.ConstructView();
+                    this.ensureGrbPostenStackPanel();
 
                     // Only documents with the mode's ID are used as tree roots, in their Order
                     // sequence.
                     var list =
                     documentTree.Documents
-                        .Where(y => y.DocumentID == mapping)
-                        .OrderBy(x => x.Order)
+                        .Where(y => y.WpDefaultDocumentId == mapping)
+                        .OrderBy(x => x.Position)
                         .ToList();
 
                     // The title override applies to the first root by Order, and only for modes
                     // that set a resource text.
-                    if (!strMapping.IsNullOrWhiteSpace())
+                    if (!string.IsNullOrWhiteSpace(strMapping))
                     {
 
                         if (list.Count > 0)
@@ -172,28 +175,28 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                             var p = list.FirstOrDefault();
                             if (p != null)
                             {
-                                p.Title = strMapping;
+                                p.Name = strMapping;
                             }
                         }
                     }
-                    if (viewMode == (int)GarlaLio.Models.Entities.DocumentType.Eigenkapital)
+                    if (viewMode == EigenkapitalMode)
                     {
-                        documentTree.ConstructTree(new WpDocumentsTree.ConstructTreeItemHandler(ConstructEigenkapitalTreeItem), list);
+                        documentTree.PopulateTree(new WpDocumentsTree.ConstructTreeItemHandler(ConstructTreeItem), list);
                     }
                     else
                     {
-                        documentTree.ConstructTree(new WpDocumentsTree.ConstructTreeItemHandler(ConstructTreeItem), list);
+                        documentTree.PopulateTree(new WpDocumentsTree.ConstructTreeItemHandler(ConstructTreeItem), list);
                     }
 
                     if (viewMode == 0)
                     {
-                        var p = documentTree.Documents.FirstOrDefault(x => x.DocumentID == WpDefaultDocumentGuid.IngangsetzungsAufwand);
+                        var p = documentTree.Documents.FirstOrDefault(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.IngangsetzungsAufwand);
                         var gr = this.createGroupBoxRowItem(p, 1);
                         if (gr != null)
                         {
                             if (p != null)
                             {
-                                if (p.AccountAssignments.Any())
+                                if (p.Assignments.Any())
                                 {
                                     // The Ingangsetzungsaufwand row goes to the very top, but only
                                     // when it has assigned accounts.
@@ -204,11 +207,11 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                     }
                     else if (viewMode == 1)
                     {
-                        var p = documentTree.Documents.FirstOrDefault(x => x.DocumentID == WpDefaultDocumentGuid.SonderpostenRuecklageanteil);
+                        var p = documentTree.Documents.FirstOrDefault(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.SonderpostenRuecklageanteil);
                         var gr = this.createGroupBoxRowItem(p, 1);
                         if (gr != null && p != null)
                         {
-                            if (p.AccountAssignments.Any())
+                            if (p.Assignments.Any())
                             {
                                 // The Sonderposten row is placed before the preferred target, or
                                 // failing that before Eigenkapital. If neither header exists, it
@@ -216,7 +219,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                                 var target = headerList.FirstOrDefault(IsSonderpostenInsertionTarget);
                                 if (target == null)
                                 {
-                                    target = headerList.FirstOrDefault(x => x.Document.DocumentID == WpDefaultDocumentGuid.Eigenkapital);
+                                    target = headerList.FirstOrDefault(x => x.WpDocument.WpDefaultDocumentId == WpDefaultDocumentGuid.Eigenkapital);
                                 }
                                 int? index = null;
                                 if (target != null)
@@ -234,28 +237,28 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                     }
                     foreach (var item in headerList)
                     {
-                        var doc = item.Document;
+                        var doc = item.WpDocument;
                         if (doc != null)
                         {
-                            var accnts = doc.GetAccountAssignmentsAccount(false);
+                            var accnts = doc.GetAccounts(false);
                             List<Account> allSubAccounts = null;
                             if (this.WithPreviousAccounts)
                             {
                                 // With WithPreviousAccounts, the parent's account assignments are
                                 // passed along so that GetRealAccountsForRow can take them into
                                 // account.
-                                var parentDoc = item.Document.Parent;
+                                var parentDoc = item.WpDocument.ParentWpDocument;
                                 if (parentDoc != null)
                                 {
-                                    allSubAccounts = parentDoc.GetAccountAssignmentsAccount(false);
+                                    allSubAccounts = parentDoc.GetAccounts(false);
                                 }
                             }
                             List<Account> realAccounts = UtilityReports.GetRealAccountsForRow(accnts, allSubAccounts, this.WithAccountingRecords, false);
                             // In the GuV view, rows whose document is not of type GuV keep their
                             // header but get no account rows and no subtotal.
-                            if (realAccounts.Any() && viewMode == (int)GarlaLio.Models.Entities.DocumentType.GuV)
+                            if (realAccounts.Any() && viewMode == (int)ViewMode.GuV)
                             {
-                                if (doc.DocumentType != (int)GarlaLio.Models.Entities.DocumentType.GuV)
+                                if (doc.Mapping != GarlaLio.Models.Entities.MappingSchema.GuV)
                                 {
                                     realAccounts.Clear();
                                 }
@@ -267,9 +270,9 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                                 // example, 0.004 rounds to 0.00 and is dropped, while 0.005 rounds
                                 // away from zero to 0.01 and is kept. If either value is null, the
                                 // account is always kept.
-                                realAccounts.RemoveAll(x => x.BalanceWithRecords.HasValue && x.BalanceCreditAmount.HasValue
-                                    && Math.Abs(Math.Round(x.BalanceWithRecords.Value, 2, MidpointRounding.AwayFromZero)) < 0.01
-                                    && Math.Abs(Math.Round(x.BalanceCreditAmount.Value, 2, MidpointRounding.AwayFromZero)) < 0.01);
+                                realAccounts.RemoveAll(x => x.CurrentAccountSum.HasValue && x.PreviousValue.HasValue
+                                    && Math.Abs(Math.Round(x.CurrentAccountSum.Value, 2, MidpointRounding.AwayFromZero)) < 0.01
+                                    && Math.Abs(Math.Round(x.PreviousValue.Value, 2, MidpointRounding.AwayFromZero)) < 0.01);
                             }
                             this.createReportRow(item, realAccounts);
                         }
@@ -298,9 +301,9 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             if (doc != null)
             {
                 ret = new ReportItem();
-                ret.Document = doc;
+                ret.WpDocument = doc;
                 ret.Multiplier = multiplier;
-                ret.AccountName = doc.Title;
+                ret.Name = doc.UserdefinedNameOrDefault;
             }
             return ret;
         }
@@ -310,32 +313,32 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             {
                 // Items whose document ID is null or empty are skipped entirely, together with
                 // their accounts.
-                if (!item.Document.DocumentID.IsNullOrEmpty())
+                if (item.WpDocument.WpDefaultDocumentId.GetValueOrDefault() != Guid.Empty)
                 {
                     SynGroupBox _groupbox = null;
                     if (item.Level == 0)
                     {
-                        _groupbox = this.GetNewGroupBoxControl("HeaderLevel0");
-                        _groupbox.SetValue("Title", item.Title);
+                        _groupbox = this.CreateRowTemplate("HeaderLevel0");
+                        TemplateHelpers.SetTemplateContent(_groupbox, "Title", item.Name);
                         grbPosten.Children.Add(_groupbox);
                     }
                     else if (item.Level == 1)
                     {
-                        _groupbox = this.GetNewGroupBoxControl("HeaderLevel1");
-                        _groupbox.SetValue("Title", item.Title);
+                        _groupbox = this.CreateRowTemplate("HeaderLevel1");
+                        TemplateHelpers.SetTemplateContent(_groupbox, "Title", item.Name);
                         grbPosten.Children.Add(_groupbox);
                     }
                     else if (item.Level == 2)
                     {
-                        _groupbox = this.GetNewGroupBoxControl("HeaderLevel2");
-                        _groupbox.SetValue("Title", item.Title);
+                        _groupbox = this.CreateRowTemplate("HeaderLevel2");
+                        TemplateHelpers.SetTemplateContent(_groupbox, "Title", item.Name);
                         grbPosten.Children.Add(_groupbox);
                     }
                     else if (item.Level == 3)
                     {
                         // Level 3 reuses the level-2 header template.
-                        _groupbox = this.GetNewGroupBoxControl("HeaderLevel2");
-                        _groupbox.SetValue("Title", item.Title);
+                        _groupbox = this.CreateRowTemplate("HeaderLevel2");
+                        TemplateHelpers.SetTemplateContent(_groupbox, "Title", item.Name);
                         grbPosten.Children.Add(_groupbox);
                     }
                     else if (logger.IsWarnEnabled)
@@ -375,33 +378,33 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             SynGroupBox _groupbox = default(SynGroupBox);
             if (account != null)
             {
-                _groupbox = this.GetNewGroupBoxControl("UsedAccount");
-                _groupbox.SetValue("AccountName", account.AccountName);
-                _groupbox.SetValue("AccountNumber", account.AccountNumber);
-                double? balCreditDebit = account.BalanceWithRecords;
+                _groupbox = this.CreateRowTemplate("UsedAccount");
+                TemplateHelpers.SetTemplateContent(_groupbox, "AccountName", account.Name);
+                TemplateHelpers.SetTemplateContent(_groupbox, "AccountNumber", account.FullNumber);
+                double? balCreditDebit = account.CurrentAccountSum;
                 if (balCreditDebit.HasValue)
                 {
-                    // Whether a balance is shown depends on BalanceWithRecords having a value. The
-                    // figure shown is BalanceWithRecords only when WithAccountingRecords is set,
-                    // and otherwise it is Balance. Either way it is multiplied by the row sign.
-                    balCreditDebit = this.WithAccountingRecords ? (double)balCreditDebit * multiplier : account.Balance * multiplier;
-                    _groupbox.SetValue("BalanceAmount", this.GetFormatedValue((double)balCreditDebit));
+                    // Whether a balance is shown depends on CurrentAccountSum having a value. The
+                    // figure shown is CurrentAccountSum only when WithAccountingRecords is set,
+                    // and otherwise it is Value. Either way it is multiplied by the row sign.
+                    balCreditDebit = this.WithAccountingRecords ? (double)balCreditDebit * multiplier : account.Value * multiplier;
+                    TemplateHelpers.SetTemplateContent(_groupbox, "BalanceAmount", this.GetFormatedValue((double)balCreditDebit));
                 }
 
-                double? __creditAmount = account.BalanceCreditAmount;
+                double? __creditAmount = account.PreviousValue;
                 if (__creditAmount.HasValue)
                 {
-                    __creditAmount = account.BalanceCreditAmount;
-                    _groupbox.SetValue("CreditAmount", this.GetFormatedValue((double)__creditAmount * multiplier));
+                    __creditAmount = account.PreviousValue;
+                    TemplateHelpers.SetTemplateContent(_groupbox, "CreditAmount", this.GetFormatedValue((double)__creditAmount * multiplier));
                 }
                 var list = this.AllReportItems;
                 ReportItem ri = new ReportItem();
-                ri.AccountName = account.AccountNumber;
-                ri.Account = account.AccountName;
+                ri.Name = account.FullNumber;
+                ri.Account = account.Name;
                 // The export row holds the signed balance shown above, or null when the account
-                // has no BalanceWithRecords. Its own Multiplier is 1 because the sign is already
+                // has no CurrentAccountSum. Its own Multiplier is 1 because the sign is already
                 // applied.
-                ri.Value = balCreditDebit;
+                ri.CurrentYearValue = balCreditDebit;
                 ri.Multiplier = 1;
                 list.Add(ri);
             }
@@ -416,7 +419,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                 // GuV and Eigenkapital views show amounts with the opposite sign. Sums are
                 // collected unsigned and the sign is applied once at display, so a sum of 150.00
                 // shows as -150.00.
-                if (_mapping == (int)DocumentType.GuV || _mapping == (int)DocumentType.Eigenkapital)
+                if (_mapping == (int)ViewMode.GuV || _mapping == EigenkapitalMode)
                 {
                     multiplier = -1;
                 }
@@ -432,16 +435,16 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                         // list produces no "ZumUeU" row.
                         balCreditDebit = balCreditDebit ?? 0;
 
-                        double __value = this.WithAccountingRecords ? (double)account.BalanceWithRecords : account.Balance;
+                        double __value = this.WithAccountingRecords ? (double)account.CurrentAccountSum : account.Value;
                         balCreditDebit = balCreditDebit + __value;
 
-                        if (account.BalanceCreditAmount.HasValue)
+                        if (account.PreviousValue.HasValue)
                         {
                             // The credit subtotal starts only when some account has a credit
                             // amount. Accounts without one add nothing and do not turn it into
                             // zero.
                             balCredit = balCredit ?? 0;
-                            __value = (double)account.BalanceCreditAmount;
+                            __value = (double)account.PreviousValue;
                             balCredit = balCredit + __value;
                         }
 
@@ -452,14 +455,14 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                 // last in the block.
                 if (balCreditDebit != null || balCredit != null)
                 {
-                    _groupbox = this.GetNewGroupBoxControl("ZumUeU");
+                    _groupbox = this.CreateRowTemplate("ZumUeU");
                     if (balCreditDebit != null)
                     {
-                        _groupbox.SetValue("BalanceAmount", this.GetFormatedValue((double)balCreditDebit * multiplier));
+                        TemplateHelpers.SetTemplateContent(_groupbox, "BalanceAmount", this.GetFormatedValue((double)balCreditDebit * multiplier));
                     }
                     if (balCredit != null)
                     {
-                        _groupbox.SetValue("CreditAmount", this.GetFormatedValue((double)balCredit * multiplier));
+                        TemplateHelpers.SetTemplateContent(_groupbox, "CreditAmount", this.GetFormatedValue((double)balCredit * multiplier));
                     }
                     grbPosten.Children.Add(_groupbox);
                 }
@@ -467,7 +470,8 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         }
         private bool setFilterToDocs(GarlaLio.Models.Entities.WpDocument d)
         {
-            return d.DocumentType == _mapping;
+            // MappingSchema numbers the parts from 1, the view modes from 0.
+            return d.Mapping == _mapping + 1;
         }
     }
 }

@@ -54,7 +54,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         private WpSettingsManager _settingsManager;
         private WpSettingsManager SettingsManager
         {
-            get { return _settingsManager ?? (_settingsManager = new WpSettingsManager()); }
+            get { return _settingsManager ?? (_settingsManager = WpSettingsManager.Instance); }
         }
 
         private string _heading;
@@ -99,7 +99,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                 : Visibility.Collapsed;
         }
         private void setTexts() {
-            if (RapidAccess.IsGroupMaster)
+            if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
             {
                 titleTextBlock.Text = TitleGroupMaster;
             }
@@ -107,13 +107,13 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
             {
                 titleTextBlock.Text = TitleSubsidiary;
             }
-            statusTextBlock.Text = RapidAccess.IsGroupMaster ? StatusGroupMaster : string.Empty;
-            consolidatedAuditorCheckBox.Text = RapidAccess.IsGroupMaster ? YesOption : YesOptionSubsidiary;
-            consolidatedAuditorOtherCheckBox.Text = RapidAccess.IsGroupMaster ? NoOption : NoOptionSubsidiary;
-            consolidatedCoSignerCheckBox.Text = RapidAccess.IsGroupMaster ? YesOption : YesOptionSubsidiary;
-            consolidatedCoSignerOtherCheckBox.Text = RapidAccess.IsGroupMaster ? NoOption : NoOptionSubsidiary;
-            consolidatedSegmentCheckBox.Text = RapidAccess.IsGroupMaster ? YesOption : YesOptionSubsidiary;
-            consolidatedSegmentOtherCheckBox.Text = RapidAccess.IsGroupMaster ? NoOption : NoOptionSubsidiary;
+            statusTextBlock.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? StatusGroupMaster : string.Empty;
+            consolidatedAuditorCheckBox.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? YesOption : YesOptionSubsidiary;
+            consolidatedAuditorOtherCheckBox.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? NoOption : NoOptionSubsidiary;
+            consolidatedCoSignerCheckBox.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? YesOption : YesOptionSubsidiary;
+            consolidatedCoSignerOtherCheckBox.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? NoOption : NoOptionSubsidiary;
+            consolidatedSegmentCheckBox.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? YesOption : YesOptionSubsidiary;
+            consolidatedSegmentOtherCheckBox.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? NoOption : NoOptionSubsidiary;
         }
 
         public bool HasKonzernFremdpruefer
@@ -122,7 +122,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
             {
                 // These role properties query the group master's settings on every read and return
                 // false for any non-master document.
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasFremdprueferSetting();
                 }
@@ -133,7 +133,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         {
             get
             {
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasMitunterzeichnerBeziehung();
                 }
@@ -145,7 +145,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         {
             get
             {
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasDefinitionEinerWesentlichenPositionSetting();
                 }
@@ -156,7 +156,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         {
             get
             {
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasGemeinschaftsunternehmenSetting();
                 }
@@ -167,7 +167,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         {
             get
             {
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasAssoziiertesUnternehmenSetting();
                 }
@@ -178,7 +178,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         {
             get
             {
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasSelbstgeprueftSetting();
                 }
@@ -189,7 +189,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         {
             get
             {
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasGemeinschaftunternehmenSetting();
                 }
@@ -200,7 +200,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         {
             get
             {
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     return HasTeilbereichsprueferSetting();
                 }
@@ -227,7 +227,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         /// </summary>
         private bool HasTeilbereichsprueferSetting()
         {
-            var setting = MainWindow.wpSettingRepository.GetSetting(RapidAccess.GroupMaster.PrId, PropertyName.JAP.Konzern.Teilbereichspruefer);
+            var setting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.HasTeilbereichspruefer, null);
             if (setting != null)
             {
                 var settingValue = setting.Value;
@@ -240,7 +240,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         }
         private bool HasFremdprueferSetting()
         {
-            var setting = MainWindow.wpSettingRepository.GetSetting(RapidAccess.GroupMaster.PrId, PropertyName.JAP.Konzern.Fremdpruefer);
+            var setting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Fremdpruefer, null);
             if (setting != null)
             {
                 var settingValue = setting.Value;
@@ -253,7 +253,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         }
         private bool HasGemeinschaftunternehmenSetting()
         {
-            var setting = MainWindow.wpSettingRepository.GetSetting(RapidAccess.GroupMaster.PrId, PropertyName.JAP.Konzern.Gemeinschaftsunternehmen);
+            var setting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen, null);
             if (setting != null)
             {
                 var settingValue = setting.Value;
@@ -266,7 +266,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         }
         private bool HasAssoziiertesUnternehmenSetting()
         {
-            var setting = MainWindow.wpSettingRepository.GetSetting(RapidAccess.GroupMaster.PrId, PropertyName.JAP.Konzern.AssoziiertesUnternehmen);
+            var setting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.AssoziiertesUnternehmen, null);
             if (setting != null)
             {
                 var settingValue = setting.Value;
@@ -279,11 +279,11 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         }
         private bool HasMitunterzeichnerBeziehung()
         {
-            return RapidAccess.GroupMaster.HasMitunterzeichner;
+            return SettingsManager.GetSetting(PropertyName.JAP.IsMitunterzeichnerInTeam, null)?.GetBoolValue() == true;
         }
         private bool HasSelbstgeprueftSetting()
         {
-            var setting = MainWindow.wpSettingRepository.GetSetting(RapidAccess.GroupMaster.PrId, PropertyName.JAP.Konzern.Selbstgeprueft);
+            var setting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.IsSelbstGeprueft, null);
             if (setting != null)
             {
                 var settingValue = setting.Value;
@@ -296,7 +296,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         }
         private bool HasDefinitionEinerWesentlichenPositionSetting()
         {
-            var setting = MainWindow.wpSettingRepository.GetSetting(RapidAccess.GroupMaster.PrId, PropertyName.JAP.Konzern.DefinitionEinerWesentlichenPosition);
+            var setting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.DefinitionEinerWesentlichenPosition, null);
             if (setting != null)
             {
                 var settingValue = setting.Value;
@@ -309,7 +309,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         }
         private bool HasGemeinschaftsunternehmenSetting()
         {
-            var setting = MainWindow.wpSettingRepository.GetSetting(RapidAccess.GroupMaster.PrId, PropertyName.JAP.Konzern.Gemeinschaftsunternehmen);
+            var setting = SettingsManager.GetSetting(PropertyName.JAP.Konzern.Gemeinschaftsunternehmen, null);
             if (setting != null)
             {
                 var settingValue = setting.Value;
@@ -323,7 +323,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
 
         public override void InitPage()
         {
-            Initialize();
+            base.InitPage();
             // Every radio on the page, not only those in the option groups, re-runs the evaluation
             // when its value changes.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList()
@@ -331,7 +331,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
             fixOptions();
             // Runs before isKonzernData so the transfer list is set up before the radio texts are
             // overwritten for sub or group documents.
-            InitTransferList(CheckedDocumentsForTransferNames);
+            DataContext = CheckedDocumentsForTransferNames;
             isKonzernData();
         }
 
@@ -342,7 +342,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         public override void RefreshResult()
         {
             fillByTransferedValues();
-            RefreshOptions();
+            applyGroupVisibility();
         }
 
         private void applyVisibilityTo_questionAreas() {
@@ -354,20 +354,20 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         }
         public override bool CheckCanBeFinished()
         {
-            documentSignature.ClearMessages();
+            documentSignature.ClearOpenTasks();
             // DontShowAnyway also gates the whole answer evaluation in fillByTransferedValues, so
             // when it is false the hint is added here and no question area is ever shown.
-            if (!DontShowAnyway)
+            if (!MainWindow.DontShowAnywayToTransfer)
             {
-                documentSignature.AddMessage(Standard.DarstellungenADHAuftragsuebernahmeHinweislink);
+                documentSignature.AddOpenTask(Res.DarstellungenADHAuftragsuebernahmeHinweislink);
             }
-            if (RapidAccess.IsSubOrGroup)
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
                 if (noteGroupBox.Visibility == Visibility.Visible || summaryOtherGroupBox.Visibility == Visibility.Visible)
                 {
                     if (!NoBeziehung)
                     {
-                        documentSignature.AddMessage("Alternative Fragen wurde nicht beantwortet.");
+                        documentSignature.AddOpenTask("Alternative Fragen wurde nicht beantwortet.");
                     }
                 }
 
@@ -378,17 +378,17 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
             {
                 if (_copyList == null || _copyList.Count == 0)
                 {
-                    documentSignature.AddMessage("Alternativen Fragen wurden nicht bearbeitet.");
+                    documentSignature.AddOpenTask("Alternativen Fragen wurden nicht bearbeitet.");
                 }
             }
             if (justificationTextBox != null && justificationTextBox.IsEnabled)
             {
-                if (justificationTextBox.IsEmpty)
+                if (justificationTextBox.IsEmpty())
                 {
-                    documentSignature.AddMessage(Standard.GeringeUmfaengePositivesVotum);
+                    documentSignature.AddOpenTask(Res.GeringeUmfaengePositivesVotum);
                 }
             }
-            return MainWindow.Instance.TryFinishPage(this, documentSignature, false);
+            return !documentSignature.HasOpenTasks;
         }
         public bool IsPruefungNeeded
         {
@@ -415,11 +415,11 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         private void fillByTransferedValues()
         {
             applyVisibilityTo_questionAreas();
-            if (DontShowAnyway)
+            if (MainWindow.DontShowAnywayToTransfer)
             {
                 var groups = UIHelper.FindLogicalChildren<SynGroupBox>(optionsStackPanel)
                     .Where(g => g.Visibility == Visibility.Visible && object.Equals(OptionGroupTag, g.Tag));
-                if (RapidAccess.IsGroupMaster)
+                if (WpSingleton.Instance.CurrentMandant?.IsKonzern == true)
                 {
                     applyExistenceWith(groups);
                 }
@@ -496,18 +496,18 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                 {
                     _copyList = new List<Guid>();
                 }
-                var dv = Document.documentValues.FirstOrDefault(v => v.Name == TransferListValueName && v.PageName == PageName);
+                var dv = Result.Find(TransferListValueName);
                 if (dv != null)
                 {
                     using (var serializerMemoryStraem = new MemoryStream())
                     {
                         IFormatter serializer = CreateFormatter();
                         serializer.Serialize(serializerMemoryStraem, _copyList);
-                        dv.Pie = serializerMemoryStraem.ToArray();
+                        dv.ControlValueBlob = serializerMemoryStraem.ToArray();
                     }
 
                 }
-                _copyList = transferWindow.Indh();
+                _copyList = transferWindow.SelectedDocumentIds;
             }
             else if (justificationGroupBox.Visibility == Visibility.Visible || noteOtherGroupBox.Visibility == Visibility.Visible)
             {
@@ -544,10 +544,10 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                         // otherwise that answer contributes no text.
                         source = source.Replace(NamePartToRemove, "");
                         source = string.Concat(KeyPrefix, source);
-                        var target = textBoxes.FirstOrDefault(t => t.SourceTargetKey == source);
+                        var target = textBoxes.FirstOrDefault(t => DocumentPersistenceManager.GetPersistenceId(t) == source);
                         if (target != null)
                         {
-                            if (!target.IsEmpty)
+                            if (!target.IsEmpty())
                             {
                                 if (i == 0)
                                 {
@@ -556,7 +556,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                                 var copyVal = target.Document;
                                 var textRange = new TextRange(copyVal.ContentStart, copyVal.ContentEnd);
 
-                                using (var ms = new MemoryStream(target.RTFText))
+                                using (var ms = new MemoryStream(target.DocumentAsByte))
                                 {
                                     // The stored RTFText bytes are loaded as XAML into the
                                     // target's own document before reading, so the plain text
@@ -584,10 +584,10 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                     // Closing is attached before ShowDialog because the dialog blocks; the handler
                     // must already be registered when the user closes it.
                     transferWindow.Closing += window_Closing;
-                    transferWindow.SourcePage = this;
+                    transferWindow.FirstPage = this;
                     // Passes the previous selection so the dialog can preselect it; this may be
                     // null if nothing was ever chosen or loaded.
-                    transferWindow.CheckedGuids = _copyList;
+                    transferWindow.SelectedDocumentIds = _copyList;
                     transferWindow.ShowDialog();
                     if (transferWindow.LastCopyAnswer != SynMessageBoxResult.Yes && transferWindow.LastCopyAnswer != SynMessageBoxResult.OK)
                     {
@@ -597,15 +597,15 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                     // The selection is read again after the dialog and written into the
                     // TransferList value; window_Closing has already saved the page, so this
                     // serialization updates the in-memory value after that save.
-                    _copyList = transferWindow.Indh();
-                    var dv = Document.documentValues.FirstOrDefault(v => v.Name == TransferListValueName && v.PageName == PageName);
+                    _copyList = transferWindow.SelectedDocumentIds;
+                    var dv = Result.Find(TransferListValueName);
                     if (dv != null)
                     {
                         using (var serializerMemoryStraem = new MemoryStream())
                         {
                             IFormatter serializer = CreateFormatter();
                             serializer.Serialize(serializerMemoryStraem, _copyList);
-                            dv.Pie = serializerMemoryStraem.ToArray();
+                            dv.ControlValueBlob = serializerMemoryStraem.ToArray();
                         }
 
                     }
@@ -630,7 +630,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                 return;
             }
             CheckedDocumentsForTransferNames.Clear();
-            _copyList = transferWindow.Indh();
+            _copyList = transferWindow.SelectedDocumentIds;
             // The names collection mirrors _copyList one to one as GUID strings, e.g. three chosen
             // documents give three entries.
             foreach (var item in _copyList)
@@ -639,24 +639,24 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
             }
             // Saving happens inside Closing so that the chosen documents are persisted together
             // with the page as soon as the dialog confirms.
-            MainWindow.Instance.SavePageDocument(this);
+            SavePage();
             transferWindow.Closing -= window_Closing;
         }
         public override void LoadPage()
         {
-            LoadDocument();
+            base.LoadPage();
 
             // Cleared before reading so that a reload never appends GUIDs to names from an earlier
             // load.
             CheckedDocumentsForTransferNames.Clear();
-            var dv = Document.documentValues.FirstOrDefault(v => v.Name == TransferListValueName && v.PageName == PageName);
+            var dv = Result.Find(TransferListValueName);
             if (dv != null)
             {
                 // A record with no bytes leaves _copyList as it was, which is null on a freshly
                 // constructed page, so later checks must treat null as "nothing chosen".
-                if (dv.Pie != null)
+                if (dv.ControlValueBlob != null)
                 {
-                    using (var serializerMemoryStraem = new MemoryStream(dv.Pie))
+                    using (var serializerMemoryStraem = new MemoryStream(dv.ControlValueBlob))
                     {
                         IFormatter serializer = CreateFormatter();
                         // The cast assumes the stored root object is a List<Guid>; the binder also
@@ -674,11 +674,11 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
 
         private void isKonzernData()
         {
-            if (RapidAccess.IsSubOrGroup)
+            if (WpSingleton.Instance.IsKonzernModusActive)
             {
                 // Overrides the labels chosen in setTexts for sub or group documents, so this must
                 // run after setTexts, which the constructor already ensures.
-                consolidatedAuditorCheckBox.Text = RapidAccess.IsGroupMaster ? YesOption : YesOptionSubGroup;
+                consolidatedAuditorCheckBox.Text = WpSingleton.Instance.CurrentMandant?.IsKonzern == true ? YesOption : YesOptionSubGroup;
                 consolidatedAuditorOtherCheckBox.Text = NoOption;
             }
         }

@@ -15,7 +15,7 @@ using GarlaLio.MVVM.Helpers.View;
 using GarlaLio.MVVM.View;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using WpSoftBase;
+using GarlaLio.DataAccess.DataModels.Utils;
 using MinoTia;
 using log4net;
 using System.Reflection;
@@ -29,11 +29,34 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         public NichtNachvollzogeneBuchungenPage()
         {
             InitializeComponent();
-            this.DoInitializeHotkeyCatcherPage(PageOrientation.Landscape);
+            this.PrintOptions.Orientation = PageOrientation.Landscape;
         }
 
         private UmbuchungslisteViewModel m_viewModel;
         private List<Account> m_accounts;
+        // Set by nothing (as UmbuchungslistePage.IsBuchpruefung): the attachment context of deleted records is kept.
+        private bool IsAttachmentSyncEnabled { get; set; }
+
+        // The list's view model is built as on UmbuchungslistePage, which shows the same records.
+        public override void InitPage()
+        {
+            base.InitPage();
+            var jahresabschluss = WpSingleton.Instance.CurrentJahresabschluss;
+            var documentId = WpDocument.Id;
+            List<AccountingRecord> accountingRecords;
+            WpFormalfeld formalfeld;
+            using (var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+            {
+                m_accounts = db.Accounts.Where(a => a.JahresabschlussId == jahresabschluss.Id).ToList();
+                accountingRecords = db.AccountingRecords.LoadWith(r => r.AccountingRecordTargets).Where(r => r.SourceAccount.JahresabschlussId == jahresabschluss.Id).OrderBy(r => r.Position).ToList();
+                formalfeld = db.WpFormalfelders.FirstOrDefault(f => f.WpDocumentId == documentId && f.ContextId == ContextId);
+            }
+            m_viewModel = new UmbuchungslisteViewModel(WpDocument, formalfeld, accountingRecords, m_accounts, jahresabschluss.GetCalculatedValue(GarlaLio.Interface.Constants.CalculatedValues.InitialAnnualSurplus));
+            m_viewModel.AttachmentsAdded += GetSourceItem_IncludeChanged;
+            m_viewModel.CanBeFinishedChanged += Page_IsFinishedChanged;
+            ContentWindow = m_viewModel;
+            DataContext = m_viewModel;
+        }
 
         protected override bool HasAttachmentBox => true;
         protected override string AttachmentWindowPageDescriptionText => "Wozu sind folgende Dokumente?";
@@ -48,7 +71,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         {
             bool ret = false;
 
-            var db = LocalDBRepository.Instance.GetLocalDBSettings();
+            var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
                 ret = db.AccountToWpDocumentAssignments.Any(x => x.WpDocument.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
@@ -68,30 +91,15 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             return base.CanPageBeOpened();
         }
 
-        //handling für Include / Exclude aller Dokumente in der Liste
-        private void Item_IncludeChanged(object sender, string propertyName)
-        {
-            var recursiveTest = sender as ICanBeFinished<GarlaLio.Documents.Umbuchungsliste.ViewModel.MyAccount>;
-            bool include = recursiveTest?.CanBeFinished ?? false; ;
-
-            this.RaiseActivatedTab();
-
-            var vm = DataContext as UmbuchungslisteViewModel;
-            if (vm == null)
-                return;
-
-            vm.IncludeOrExcludeAll(propertyName, include);
-        }
-
         private void GetSourceItem_IncludeChanged(object sender, List<string> propertyNames, string propertyName)
         {
-            var root = LogicalPageChildren.GetLogicalParentVM(this) ?? this;
-            var abi = root.FindLogicalChildren<SynAttachmentBox>().FirstOrDefault();
+            WpBasicPage root = ParentPage ?? this;
+            var abi = UIHelper.FindLogicalChildren<SynAttachmentBox>(root).FirstOrDefault();
 
             if (abi == null)
                 return;
 
-            attachmentActionManager.Add(root, abi, propertyNames, propertyName);
+            attachmentActionManager.OnNewAttachmentCandidatesReceived(root, abi, propertyNames, propertyName);
         }
 
         protected override void CheckForRemovedAttachment(Guid attachment, string contextId)
@@ -103,11 +111,11 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
             if (vm == null)
                 return;
 
-            var item = vm.Accounts.FirstOrDefault(x => string.Equals(contextId, x.CurrentRecordItem.Id.ToString(), StringComparison.OrdinalIgnoreCase));
+            var item = vm.AccountingRecordItems.FirstOrDefault(x => string.Equals(contextId, x.AccountingRecord.Id.ToString(), StringComparison.OrdinalIgnoreCase));
             if (item == null)
                 return;
 
-            item.AttachmentChanged(this.attachmentActionManager.CheckForRemovedAttachment(this, contextId, attachment));
+            item.HasAttachments = AreThereAttachmentsForContextId2(contextId, attachment);
         }
 
         public override bool CheckCanBeFinished()
@@ -116,9 +124,9 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
 
             if (ret)
             {
-                foreach (var rec in this.m_viewModel.Accounts)
+                foreach (var rec in this.m_viewModel.AccountingRecordItems)
                 {
-                    if(rec.IsIncluded == false || rec.CanBeDeleted == false) return false;
+                    if(rec.HasTargetAccountsAttached == false || rec.HasTargetAccountsEqual == false) return false;
                 }
             }
 
@@ -128,25 +136,25 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         //Bindet den aktuellen CanBeFinished Status an die Dokumentsignatur
         public void OnCanBeFinishedChanged()
         {
-            bool test = CanBeFinished;
-            if (this.documentSignature.IsFinished != test)
-                this.documentSignature.IsFinished = test;
+            bool test = CheckCanBeFinished();
+            if (this.documentSignature.CanBeFinished != test)
+                this.documentSignature.CanBeFinished = test;
         }
 
         private bool CheckConsolidationData(bool evenIfViewModelNotDirty)
         {
             Dictionary<AccountingRecordItemViewModel, FinishedStatus> list = new();
-            foreach (var rec in m_viewModel.Accounts)
+            foreach (var rec in m_viewModel.AccountingRecordItems)
             {
-                FinishedStatus fs = rec.GetFinishedStatus();
-                if (fs != FinishedStatus.None)
+                FinishedStatus fs = rec.GetIsFinishedStatus();
+                if (fs != FinishedStatus.Ok)
                     list.Add(rec, fs);
             }
 
 
             if (list.Any() && evenIfViewModelNotDirty)
             {
-                String s = string.Join("\n", list.Select(x => "Zeile " + x.Key.RowNumber.ToString()).ToArray());
+                String s = string.Join("\n", list.Select(x => "Zeile " + x.Key.LineNumber_tab.ToString()).ToArray());
                 var ret = list.First().Value;
                 switch (ret)
                 {
@@ -190,45 +198,45 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                 List<int> list = new();
                 FinishOutcome state = FinishOutcome.Unchanged;
 
-                m_viewModel.BusyVisibility(true);
+                System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-                foreach (var rec in m_viewModel.Accounts)
+                foreach (var rec in m_viewModel.AccountingRecordItems)
                 {
                     rec.Save(true);
                 }
 
                 List<WpDocument> docsToDelete = new();
 
-                var db = LocalDBRepository.Instance.GetLocalDBSettings();
+                var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
                 
                 try
                 {
                     var position = 1;
 
-                    foreach (var vm in m_viewModel.Accounts)
+                    foreach (var vm in m_viewModel.AccountingRecordItems)
                     {
-                        int row = m_viewModel.Accounts.IndexOf(vm) + 1;
-                        AccountingRecord rec = vm.CurrentRecordItem;
-                        List<AccountingRecordTarget> accounts = vm.Accounts.Where(x => x.TargetAccount != null).Select(x => x.RecordTarget).ToList();
+                        int row = m_viewModel.AccountingRecordItems.IndexOf(vm) + 1;
+                        AccountingRecord rec = vm.AccountingRecord;
+                        List<AccountingRecordTarget> accounts = vm.TargetAccounts.Where(x => x.Target != null).Select(x => x.Connection).ToList();
 
-                        double debitAmount = !rec.IsDebit ? rec.GrossAmount : 0.0;
-                        double creditAmount = rec.IsDebit ? rec.GrossAmount : 0.0;
+                        double debitAmount = !rec.IsDebit ? rec.BookingValue : 0.0;
+                        double creditAmount = rec.IsDebit ? rec.BookingValue : 0.0;
                         accounts.ForEach(x =>
                         {
                             if (x.IsDebit)
-                                debitAmount += x.GrossAmount;
+                                debitAmount += x.BookingValue;
                             else
-                                creditAmount += x.GrossAmount;
+                                creditAmount += x.BookingValue;
                         });
 
-                        bool isNew = rec.State == EntityState.New;
+                        bool isNew = rec.EntityState == EntityState.New;
 
-                        if (vm.Accounts.Count != accounts.Count || rec.SourceAccountId == Guid.Empty || accounts.Any() == false)
+                        if (vm.TargetAccounts.Count != accounts.Count || rec.SourceAccountId == Guid.Empty || accounts.Any() == false)
                         {
                             state = FinishOutcome.Incomplete;
                             list.Add(row);
                         }
-                        else if (string.IsNullOrEmpty(rec.BookingText))
+                        else if (string.IsNullOrEmpty(rec.Description))
                         {
                             state = FinishOutcome.Pending;
                         }
@@ -242,17 +250,17 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                             db.Save(rec);
                             accounts.ForEach(x =>
                             {
-                                x.AccountingRecordId = rec.Id;
+                                x.SourceAccountingRecordId = rec.Id;
                                 db.Save(x);
                             });
                             rec.Position = position++;
 
-                            foreach (var removed in vm.RemovedTargets)
+                            foreach (var removed in vm.DeletedRecordTargets)
                                 db.Delete(removed);
-                            vm.RemovedTargets.Clear();
+                            vm.DeletedRecordTargets.Clear();
                         }
 
-                        if (vm.IsMarkedForDelete && vm.CanBeDeleted)
+                        if (vm.IsMarkedForDelete && vm.HasTargetAccountsEqual)
                         {
                             if (rec.SourceAccountId != Guid.Empty)
                             {
@@ -268,20 +276,20 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                                 .Select(x => x.WpDocument)));
                         }
 
-                        if (ApplicationGlobalsBase.IsAttachmentSyncEnabled && state == FinishOutcome.Unchanged && isNew)
+                        if (IsAttachmentSyncEnabled && state == FinishOutcome.Unchanged && isNew)
                             vm.IsSaved = true;
                     }
 
                     foreach (var deleted in m_viewModel.DeletedRecords)
                     {
-                        if (ApplicationGlobalsBase.IsAttachmentSyncEnabled)
+                        if (IsAttachmentSyncEnabled)
                         {
-                            foreach (var attachment in this.PageAttachments.AttachmentList)
+                            foreach (var attachment in this.WpDocument.Attachments)
                             {
-                                if (string.Equals(deleted.Id.ToString(), attachment.Context, StringComparison.OrdinalIgnoreCase))
+                                if (string.Equals(deleted.Id.ToString(), attachment.ContextId, StringComparison.OrdinalIgnoreCase))
                                 {
                                     db.Save(attachment);
-                                    attachment.Context = string.Empty;
+                                    attachment.ContextId = string.Empty;
                                 }
                             }
                         }
@@ -302,12 +310,12 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                         db.Dispose();
                 }
 
-                if (ApplicationGlobalsBase.IsAttachmentSyncEnabled)
+                if (IsAttachmentSyncEnabled)
                 {
                     Task task = attachmentUpdatingService.UpdateAttachments(this);
                 }
 
-                m_viewModel.IsDirty = state == FinishOutcome.Incomplete;
+                IsPageDirty = state == FinishOutcome.Incomplete;
 
                 string _s = string.Join("\n", list.Select(x => "Zeile " + x.ToString()).ToArray());
                 switch (state)
@@ -331,11 +339,11 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                         break;
                 }
 
-                this.OnRequestClose("Umbuchung");
+                m_viewModel.Close.Execute();
             }
             finally
             {
-                m_viewModel.BusyVisibility(false);
+                System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             }            
         }
 
@@ -350,7 +358,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         public override void ClosePage()
         {
             WpSingleton.Instance.SyncAccountAllocations();
-            LogicalPageChildren.RemovePage(this);
+            base.ClosePage();
         }
 
 
@@ -369,6 +377,6 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         }
 
 
-        void Page_IsFinishedChanged(object sender, EventArgs e) => this.OnIsFinishedChanged();
+        void Page_IsFinishedChanged(object sender, EventArgs e) => this.OnCanBeFinishedChanged();
     }
 }

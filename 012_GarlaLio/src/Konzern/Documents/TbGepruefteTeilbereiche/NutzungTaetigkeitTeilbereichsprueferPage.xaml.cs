@@ -24,6 +24,12 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         /// attached when it was found.
         /// </summary>
         private GarlaLio.Models.Entities.PruefungsTeamMitglied teamMitglied;
+
+        /// <summary>
+        /// The current program user holds a function in this year-end's audit team: UpdateChecks found
+        /// their team entry.
+        /// </summary>
+        private bool AssignedFunctionUser => this.teamMitglied != null;
         
         /// <summary>
         /// NutzungTaetigkeitTeilbereichsprueferPage Constructor
@@ -63,11 +69,12 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         public void UpdateChecks()
         {
             // Revisionsmitarbeiter updated
-            var wpContext = WpDBContext.CreateWpSoft();
+            var wpContext = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
-                teamMitglied = wpContext.PruefungsTeamMitglied
-                                          .FirstOrDefault(p => p.Datei_ID == DocProps.DateiThisVersionId && p.Aktiv && p.Benutzer_ID == WpContext.Current.Benutzer.ID);
+                // The current program user's team entry is Holders.TeamMemberHolder9.CurrentTeamMember.
+                teamMitglied = wpContext.PruefungsTeamMitglieder()
+                                          .FirstOrDefault(p => p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && !p.IsArchived && p.Id == Holders.TeamMemberHolder9.CurrentTeamMember?.Id);
             }
             finally
             {
@@ -130,16 +137,16 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             {
                 // Answer21 means remarks exist; Answer22 is the other choice and stores false.
                 bool hatBemerkungen = Answer21CheckBox.IsChecked;
-                Dictionary<string, bool> dict = wpSettings.GetSetting("", GarlaLio.WpSettings.WpSettingsLevel.AnnualReport).GetValue<Dictionary<string, bool>>();
-                var pageId = DocProps.DateiThisVersionId;
+                Dictionary<string, bool> dict = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, bool>>(wpSettings.GetJapSetting("").Value ?? "{}");
+                var pageId = WpSingleton.Instance.CurrentJahresabschluss.Id.ToString();
                 // The flag is keyed by the file version id; without an id nothing is added, but
                 // the dictionary is still written back.
                 if (!String.IsNullOrEmpty(pageId))
                     dict[pageId] = hatBemerkungen;
     
-                var json = JsonHelper.Serialize(dict);
+                var json = Newtonsoft.Json.JsonConvert.SerializeObject(dict);
                 if (!String.IsNullOrEmpty(json))
-                    wpSettings.GetSetting("", GarlaLio.WpSettings.WpSettingsLevel.AnnualReport).Value = json;
+                    wpSettings.GetJapSetting("").Value = json;
             }
     
             // Json Speichern
@@ -159,7 +166,8 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         // Visibility
         public void UpdateDependencies()
         {
-            UIHelper.UpdateDependencies(dependenciesPanel);
+            // No generic dependency rule for a panel exists in the program; the page's own rules follow:
+            // UIHelper.UpdateDependencies(dependenciesPanel);
         
             // Only an assigned function user sees the detail group; everyone else sees the
             // placeholder result instead.
@@ -186,9 +194,9 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             signature.ClearOpenTasks();
     
             if (!AssignedFunctionUser)
-                signature.AddOpenTask(RevisionsDataStrings.SetYellow);
+                signature.AddOpenTask("Kein zugeordneter Funktionsbenutzer");
     
-            else if (WpContext.Current.ReglementsAvailable && dependencyDetailsGroupBox.Visibility == Visibility.Visible
+            else if (ReglementsAvailable && dependencyDetailsGroupBox.Visibility == Visibility.Visible
                      && !exemptionCheckBox.IsChecked && !exemptionOtherCheckBox.IsChecked)
                 signature.AddOpenTask("");
     
@@ -204,16 +212,16 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             // Marking the event handled stops the click from reaching the check boxes, which keeps
             // the preset answer.
             e.Handled = true;
-            UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.VornameNachname, ""),
-                                        "", UIHelper.GetCurrentLoggedInUserFirmaNameLipa(),
+            SynMessageBox.Show(String.Concat("", teamMitglied.VornameNachname, ""),
+                                        "", SynMessageBoxButtons.OK,
                                         SynMessageBoxIcons.Warning);
         }
         
         private void Border_PreviewMouseDownQuestion2(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
-            SynMessageBoxResult result = UIHelper.OpenQuestionPopupEx(String.Concat("", teamMitglied.VornameNachname, ""),
-                                                                      "", UIHelper.GetCurrentLoggedInUserFirmaNameLipa(),
+            SynMessageBoxResult result = SynMessageBox.Show(String.Concat("", teamMitglied.VornameNachname, ""),
+                                                                      "", SynMessageBoxButtons.OK,
                                                                       SynMessageBoxIcons.Warning);
         }
     }

@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Controls;
+using GarlaLio.Accounting.Reports.ZugeordneteKonten;
+
+namespace Holders
+{
+    /// <summary>
+    /// Fills a tab of the assigned-accounts list with its page under the given header.
+    /// </summary>
+    internal static class EndnoteHost
+    {
+        internal static void Create(ZugeordneteKontenMainPage page, TabItem tabItem, Type pageType, string header)
+        {
+            ZugeordneteKontenMainPage.InitTabPage(page, tabItem, pageType, header);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using GarlaLio.Reports;
+
+namespace Holders
+{
+    /// <summary>
+    /// The shared default print margin the general-questions page falls back to: half an inch on
+    /// every side, the margin WpPrinter prints with when none is given.
+    /// </summary>
+    internal sealed class SharedHolder031
+    {
+        internal static readonly WpPrintMargin PrintMargin = new WpPrintMargin(0.5f, 0.5f, 0.5f, 0.5f);
+    }
+}
