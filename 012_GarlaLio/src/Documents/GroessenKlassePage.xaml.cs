@@ -47,62 +47,62 @@ namespace GarlaLio.Documents {
 		private readonly List<SynRadioCheckBox> WidthCheckBoxes = new();
 
 		/// <summary>
-		/// Rate tables are keyed by size class. Each table lists Hsprt, Standard, Duo and Xl, so an
+		/// Rate tables are keyed by size class. Each table lists Untergrenze, Kleinst, Klein and Mittelgross, so an
 		/// indexer lookup for any other GroessenKlasse value throws KeyNotFoundException. A new
 		/// class must be added to all six tables.
 		/// </summary>
 		private readonly Dictionary<GroessenKlasse, double> ExtendedRates = new() {
-			{ GroessenKlasse.Hsprt, 5.1 },
-			{ GroessenKlasse.Standard, 7.1 },
-			{ GroessenKlasse.Duo, 4.8 },
-			{ GroessenKlasse.Xl, 8.7 },
+			{ GroessenKlasse.Untergrenze, 5.1 },
+			{ GroessenKlasse.Klein, 7.1 },
+			{ GroessenKlasse.Kleinst, 4.8 },
+			{ GroessenKlasse.Mittelgross, 8.7 },
 		};
 
 		/// <summary>
 		/// For every class, the secondary extended rate is at least the extended rate. For example,
-		/// Standard is 9.1 against 7.1.
+		/// Klein is 9.1 against 7.1.
 		/// </summary>
 		private readonly Dictionary<GroessenKlasse, double> SecondaryExtendedRates = new() {
-			{ GroessenKlasse.Hsprt, 5.3 },
-			{ GroessenKlasse.Standard, 9.1 },
-			{ GroessenKlasse.Duo, 5.7 },
-			{ GroessenKlasse.Xl, 11.7 },
+			{ GroessenKlasse.Untergrenze, 5.3 },
+			{ GroessenKlasse.Klein, 9.1 },
+			{ GroessenKlasse.Kleinst, 5.7 },
+			{ GroessenKlasse.Mittelgross, 11.7 },
 		};
 
 		private readonly Dictionary<GroessenKlasse, double> TertiaryExtendedRates = new() {
-			{ GroessenKlasse.Hsprt, 1.0 },
-			{ GroessenKlasse.Standard, 1.4 },
-			{ GroessenKlasse.Duo, 1.2 },
-			{ GroessenKlasse.Xl, 1.5 },
+			{ GroessenKlasse.Untergrenze, 1.0 },
+			{ GroessenKlasse.Klein, 1.4 },
+			{ GroessenKlasse.Kleinst, 1.2 },
+			{ GroessenKlasse.Mittelgross, 1.5 },
 		};
 
 		/// <summary>
-		/// The base rates rise in the order Hsprt, Duo, Standard, Xl. The extended and tertiary
+		/// The base rates rise in the order Untergrenze, Kleinst, Klein, Mittelgross. The extended and tertiary
 		/// tables follow the same order.
 		/// </summary>
 		private readonly Dictionary<GroessenKlasse, double> BaseRates = new() {
-			{ GroessenKlasse.Hsprt, 1.8 },
-			{ GroessenKlasse.Standard, 2.5 },
-			{ GroessenKlasse.Duo, 2.1 },
-			{ GroessenKlasse.Xl, 2.8 },
+			{ GroessenKlasse.Untergrenze, 1.8 },
+			{ GroessenKlasse.Klein, 2.5 },
+			{ GroessenKlasse.Kleinst, 2.1 },
+			{ GroessenKlasse.Mittelgross, 2.8 },
 		};
 
 		private readonly Dictionary<GroessenKlasse, double> SecondaryBaseRates = new() {
-			{ GroessenKlasse.Hsprt, 2.4 },
-			{ GroessenKlasse.Standard, 3.6 },
-			{ GroessenKlasse.Duo, 2.7 },
-			{ GroessenKlasse.Xl, 4.0 },
+			{ GroessenKlasse.Untergrenze, 2.4 },
+			{ GroessenKlasse.Klein, 3.6 },
+			{ GroessenKlasse.Kleinst, 2.7 },
+			{ GroessenKlasse.Mittelgross, 4.0 },
 		};
 
 		/// <summary>
 		/// The tertiary base rates are the smallest values in each class, for example 0.5 for
-		/// Standard against 2.5 base.
+		/// Klein against 2.5 base.
 		/// </summary>
 		private readonly Dictionary<GroessenKlasse, double> TertiaryBaseRates = new() {
-			{ GroessenKlasse.Hsprt, 0.3 },
-			{ GroessenKlasse.Standard, 0.5 },
-			{ GroessenKlasse.Duo, 0.4 },
-			{ GroessenKlasse.Xl, 0.6 },
+			{ GroessenKlasse.Untergrenze, 0.3 },
+			{ GroessenKlasse.Klein, 0.5 },
+			{ GroessenKlasse.Kleinst, 0.4 },
+			{ GroessenKlasse.Mittelgross, 0.6 },
 		};
 
 		public GroessenKlassePage() {
@@ -114,6 +114,9 @@ namespace GarlaLio.Documents {
 		/// hides it.
 		/// </summary>
 		protected override bool HasAttachmentBox => HasAnlage == 1;
+
+		/// <summary>Attachment flag of the page; nothing sets it, so the box stays hidden.</summary>
+		private int HasAnlage { get; set; }
 
 		public override bool CanPageBeOpened() {
 			// Opening is refused when no server-side time can be read. The message tells the user
@@ -129,7 +132,7 @@ namespace GarlaLio.Documents {
 
 			// Page validation runs only after the time check passes. A page with a failed clock
 			// check is never validated.
-			return ValidatePage();
+			return base.CanPageBeOpened();
 		}
 
 

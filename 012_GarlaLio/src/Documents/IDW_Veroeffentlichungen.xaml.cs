@@ -38,7 +38,7 @@ namespace GarlaLio.Documents
                     (WpSingleton.Instance.CurrentMandant?.RechtsformGmbhCoKg == true
                      || WpSingleton.Instance.CurrentMandant?.IsHancICPC == true
                      || WpSingleton.Instance.CurrentMandant?.IsSTJ == true
-                     || WpSingleton.Instance.CurrentMandant?.RechtsformGmbhCoKg == true)).Value;
+                     || IsPersonenhandelsgesellschaft)).Value;
             }
         }
 

@@ -128,20 +128,20 @@ namespace GarlaLio.Documents
         {
             // The euro amounts use the N2 format, so a rate of 1234.5 shows as "1,234.50 €" under
             // an English culture. The groupings follow the current culture.
-            FillTextBlock(DetailLabelOne, "{0:N2} €", GetRate(GroessenKlasse.GroBoxPanelL, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(DetailLabelTwo, "{0:N2} €", GetRate(GroessenKlasse.GroBoxPanelK, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(DetailLabelThree, "{0:N2} €", GetRate(GroessenKlasse.GroBoxPanelJ, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(FourthNoteLabel, "{0:N2} €", GetRate(GroessenKlasse.GroBoxPanelJapar, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(DetailLabelOne, "{0:N2} €", GetRate(GroessenKlasse.Untergrenze, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(DetailLabelTwo, "{0:N2} €", GetRate(GroessenKlasse.Kleinst, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(DetailLabelThree, "{0:N2} €", GetRate(GroessenKlasse.Klein, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(FourthNoteLabel, "{0:N2} €", GetRate(GroessenKlasse.Mittelgross, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
 
-            FillTextBlock(ThirdLabelTwo, "{0:N2} €", GetSecondaryRate(GroessenKlasse.GroBoxPanelL, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(ThirdLabelThree, "{0:N2} €", GetSecondaryRate(GroessenKlasse.GroBoxPanelK, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(ThirdLabelFour, "{0:N2} €", GetSecondaryRate(GroessenKlasse.GroBoxPanelJ, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(FourthTitleLabel, "{0:N2} €", GetSecondaryRate(GroessenKlasse.GroBoxPanelJapar, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(ThirdLabelTwo, "{0:N2} €", GetSecondaryRate(GroessenKlasse.Untergrenze, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(ThirdLabelThree, "{0:N2} €", GetSecondaryRate(GroessenKlasse.Kleinst, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(ThirdLabelFour, "{0:N2} €", GetSecondaryRate(GroessenKlasse.Klein, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(FourthTitleLabel, "{0:N2} €", GetSecondaryRate(GroessenKlasse.Mittelgross, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
 
-            FillTextBlock(FourthLabelTwo, "{0:N2} %", GetTertiaryRate(GroessenKlasse.GroBoxPanelL, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(FourthLabelThree, "{0:N2} %", GetTertiaryRate(GroessenKlasse.GroBoxPanelK, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(FourthLabelFour, "{0:N2} %", GetTertiaryRate(GroessenKlasse.GroBoxPanelJ, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
-            FillTextBlock(FourthSubtitleLabel, "{0:N2} %", GetTertiaryRate(GroessenKlasse.GroBoxPanelJapar, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(FourthLabelTwo, "{0:N2} %", GetTertiaryRate(GroessenKlasse.Untergrenze, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(FourthLabelThree, "{0:N2} %", GetTertiaryRate(GroessenKlasse.Kleinst, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(FourthLabelFour, "{0:N2} %", GetTertiaryRate(GroessenKlasse.Klein, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
+            FillTextBlock(FourthSubtitleLabel, "{0:N2} %", GetTertiaryRate(GroessenKlasse.Mittelgross, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
 
 
             OptionsStackPanel.Visibility = Holders.CartSession.ToVisibility(DevSettingsHelper.HasGroessenKlasseOptionen(this));

@@ -170,17 +170,11 @@ namespace GarlaLio.Accounting.Documents
         internal sealed class PdfCreationHelpDataSource
         {
             /// <summary>
-            /// Whether the notes are mandatory under MicroBilG, read from the document setting of that
-            /// name as the other MicroBilG switches are (WpSingleton.IsMicroBilGSchema); null when none
-            /// is stored.
+            /// Whether the notes are mandatory under MicroBilG. No code or setting of this build
+            /// records it, so it is unknown (null).
             /// </summary>
             public bool? IsMicroBilGAnhangMandatory()
             {
-                if (WpSettingsManager.Instance.ExistsWpDocumentSetting("IsMicroBilGAnhangMandatory"))
-                {
-                    return WpSettingsManager.Instance.GetSetting("IsMicroBilGAnhangMandatory", null).GetBoolValue();
-                }
-
                 return null;
             }
         }

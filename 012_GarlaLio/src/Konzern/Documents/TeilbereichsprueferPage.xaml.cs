@@ -39,7 +39,9 @@ namespace GarlaLio.Konzern.Documents
 		{
 			get
 			{
-				return "Überprüfung Teilbereichsprüfer";
+				// The description of the document type TeilbereichsprueferReview exists nowhere in the
+				// program, so, as in the base, no step is named.
+				return null;
 			}
 		}
 
