@@ -30,6 +30,7 @@ namespace GarlaLio.Windows.FreezingWindow
 			IsUnFreezeMode = _window.WindowMode == WindowMode.UnFreeze;
 			IsSetPasswordMode = _window.WindowMode == WindowMode.SetPassword;
 			IsAuthenticateMode = _window.WindowMode == WindowMode.Authenticate;
+			IsLocationMode = _window.WindowMode == WindowMode.Location;
 
 			switch (_window.WindowMode)
 			{
@@ -52,6 +53,9 @@ namespace GarlaLio.Windows.FreezingWindow
 				case WindowMode.Authenticate:
 					_window.contentHost.Template = _window.Resources["AuthenticateTemplate"] as ControlTemplate;
 					break;
+				case WindowMode.Location:
+					_window.contentHost.Template = _window.Resources["LocationTemplate"] as ControlTemplate;
+					break;
 				default:
 					throw new ArgumentOutOfRangeException("Unbekannter freeze mode bei Freieze Window");
 			}
@@ -63,9 +67,22 @@ namespace GarlaLio.Windows.FreezingWindow
 			PasswordSetting = passwordSetting;
 			AuthenticatedAction = action;
 		}
+
+		public FreezingWindowViewModel(FreezingWindow freezingWindow, string locationCode, string location, string closingWords)
+			: this(freezingWindow, (Jahresabschluss)null)
+		{
+			LocationCode = locationCode;
+			Location = location;
+			ClosingWords = closingWords;
+		}
 		#endregion CCTOR
 
 		#region properties
+
+		public bool IsLocationMode { get; }
+		public string LocationCode { get; }
+		public string Location { get; }
+		public string ClosingWords { get; }
 
 		public string MandantName
 		{
@@ -308,6 +325,11 @@ namespace GarlaLio.Windows.FreezingWindow
 					return MessageBoxStrings.StrSetPasswordWindowTitle;
 				}
 
+				if (IsLocationMode)
+				{
+					return Location;
+				}
+
 				if (IsAuthenticateMode)
 				{
 					if (!string.IsNullOrWhiteSpace(AuthenticatedAction))
@@ -374,7 +396,7 @@ namespace GarlaLio.Windows.FreezingWindow
 						}
 					}
 				}
-				else if (!IsOpenMode)
+				else if (!IsOpenMode && !IsLocationMode)
 				{
 					if (IsFreezeMode)
 					{
@@ -498,7 +520,7 @@ namespace GarlaLio.Windows.FreezingWindow
 				}
 			}
 
-			if (IsSetPasswordMode || IsAuthenticateMode)
+			if (IsSetPasswordMode || IsAuthenticateMode || IsLocationMode)
 			{
 				return string.Empty;
 			}
@@ -513,7 +535,7 @@ namespace GarlaLio.Windows.FreezingWindow
 
 		private string GetPasswordLengthError()
 		{
-			if (IsOpenMode || IsReadonlyMode)
+			if (IsOpenMode || IsReadonlyMode || IsLocationMode)
 			{
 				return string.Empty;
 			}

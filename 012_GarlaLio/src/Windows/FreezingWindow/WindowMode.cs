@@ -10,6 +10,7 @@ namespace GarlaLio.Windows.FreezingWindow
         Open,
         OpenSecured,
         SetPassword,
-        Authenticate
+        Authenticate,
+        Location
     }
 }
