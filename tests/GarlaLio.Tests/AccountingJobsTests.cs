@@ -3,6 +3,7 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;
+using GarlaLio.Models.Entities;
 using Xunit;
 
 namespace GarlaLio.Tests
@@ -28,6 +29,23 @@ namespace GarlaLio.Tests
                 Assert.Equal("Heading3", styleId);
                 Assert.True(WordHelper.ChangeStyleFont(main, styleId, "28", true, false, false));
             }
+        }
+
+        // J28 previous year: the menu hands the dialog its year through GlobalFilterData, and the
+        // dialog, its import and the reports read JahresabschlussForAccounting.
+        [Fact]
+        public void ThePreviousYearDialogWorksOnTheYearTheMenuHandsIt()
+        {
+            var assembly = typeof(Jahresabschluss).Assembly;
+            var singleton = assembly.GetType("GarlaLio.WpSingleton", true);
+            var instance = singleton.GetProperty("Instance").GetValue(null);
+            var previousYear = new Jahresabschluss();
+
+            assembly.GetType("GarlaLio.GlobalFilterData", true)
+                .GetProperty("CurrentJahresabschluss", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(null, previousYear);
+
+            Assert.Same(previousYear, singleton.GetProperty("JahresabschlussForAccounting").GetValue(instance));
         }
     }
 }
