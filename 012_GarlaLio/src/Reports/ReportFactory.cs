@@ -44,6 +44,8 @@ namespace GarlaLio.Reports
                     return new ZugeordneteKontenEntwicklungExcelReport { ReportViewModel = new ZugeordneteKontenEntwicklungViewModel(Jahresabschluss) };
                 case ReportName.AnalyseEntwicklung:
                     return new AnalyseEntwicklungExcelReport { ReportViewModel = new AnalyseEntwicklungViewModel(Jahresabschluss) };
+                case global::ReportGenerator.ReportName.Musterbericht:
+                    return new WordReports.MusterberichtWordReport { ReportViewModel = new MusterberichtViewModel(Jahresabschluss) };
             }
             return null;
         }
