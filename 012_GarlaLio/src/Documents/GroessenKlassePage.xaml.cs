@@ -130,8 +130,8 @@ namespace GarlaLio.Documents {
 				return false;
 			}
 
-			// Page validation runs only after the time check passes. A page with a failed clock
-			// check is never validated.
+			// The base page's check runs only after the time check passes. A page with a failed
+			// clock check never reaches it.
 			return base.CanPageBeOpened();
 		}
 

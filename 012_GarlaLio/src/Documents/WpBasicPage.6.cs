@@ -105,7 +105,9 @@ namespace GarlaLio.Documents
                         var ucssvm = subsidiarySelector.DataContext as SimpleSelectorViewModel;
                         if (ucssvm != null)
                         {
-                            var choosenSubs = ucssvm.AllSelections.Where(x => x.IsChecked);
+                            // The selector's choice: after a reload AllSelections holds new, unchecked
+                            // entries while SelectedEntities keeps the stored choice.
+                            var choosenSubs = ucssvm.SelectedEntities;
                             SubsidiariesToHiddenUiElement(choosenSubs, tagString, saveImmediately: true);
                         }
                     }
@@ -118,9 +120,9 @@ namespace GarlaLio.Documents
             if (string.IsNullOrWhiteSpace(persistenceId)) return;
             // Find the hidden input element
             bool changes = false;
-            // Values are stored only into a value of the page's document already stored under the
-            // key (the list the page's result and the selectors read); if none exists, nothing is saved.
-            var hiddenElement = WpDocument?.WpDocumentValues.FirstOrDefault(x => x.PersistenceId == persistenceId);
+            // Values are stored into the value of the page's document stored under the key (the list
+            // the page's result and the selectors read); if none exists yet, the page's result adds it.
+            var hiddenElement = WpDocument == null ? null : WpDocument.WpDocumentValues.FirstOrDefault(x => x.PersistenceId == persistenceId) ?? Result.GetOrCreate(persistenceId);
             if (hiddenElement != null)
             {
                 

@@ -66,7 +66,7 @@ namespace GarlaLio.Documents
             // while the signature holds an open task, so this task is what blocks finishing.
             if (kannNichtFertiggestellt)
             {
-                DocumentSignatureControl.AddOpenTask(Messages.Signatures_AngabenFehlen);
+                DocumentSignatureControl.AddOpenTask(Res.MsgFehlendeAngaben);
             }
 
 
