@@ -102,7 +102,8 @@ namespace GarlaLio.Reports
             try
             {
                 var page = WpPageLoader.CreateAndLoad(doc.WpDefaultDocument.FullClassName, false) as WpBasicPage;
-                if (page != null)
+                // A page that may not be opened (its licence or module check refuses) is not printed either.
+                if (page != null && page.CanPageBeOpened())
                 {
                     // The page loads and prints the values of the document it is given.
                     page.WpDocument = doc;

@@ -149,7 +149,8 @@ namespace GarlaLio.Reports {
 					garlalioDB.Update(doc);
 					var page = WpPageLoader.CreateAndLoad(doc.WpDefaultDocument.FullClassName, false) as WpBasicPage;
 
-					if (page != null) {
+					// A page that may not be opened (its licence or module check refuses) is left out too.
+					if (page != null && page.CanPageBeOpened()) {
 						// The page loads and prints the values of the document it is given.
 						page.WpDocument = doc;
 						page.WpDefaultDocument = doc.WpDefaultDocument;
