@@ -41,17 +41,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         public override void InitPage()
         {
             base.InitPage();
-            var jahresabschluss = WpSingleton.Instance.CurrentJahresabschluss;
-            var documentId = WpDocument.Id;
-            List<AccountingRecord> accountingRecords;
-            WpFormalfeld formalfeld;
-            using (var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
-            {
-                m_accounts = db.Accounts.Where(a => a.JahresabschlussId == jahresabschluss.Id).ToList();
-                accountingRecords = db.AccountingRecords.LoadWith(r => r.AccountingRecordTargets).Where(r => r.SourceAccount.JahresabschlussId == jahresabschluss.Id).OrderBy(r => r.Position).ToList();
-                formalfeld = db.WpFormalfelders.FirstOrDefault(f => f.WpDocumentId == documentId && f.ContextId == ContextId);
-            }
-            m_viewModel = new UmbuchungslisteViewModel(WpDocument, formalfeld, accountingRecords, m_accounts, jahresabschluss.GetCalculatedValue(GarlaLio.Interface.Constants.CalculatedValues.InitialAnnualSurplus));
+            m_viewModel = UmbuchungslisteViewModel.Load(WpDocument, ContextId, out m_accounts);
             m_viewModel.AttachmentsAdded += GetSourceItem_IncludeChanged;
             m_viewModel.CanBeFinishedChanged += Page_IsFinishedChanged;
             ContentWindow = m_viewModel;

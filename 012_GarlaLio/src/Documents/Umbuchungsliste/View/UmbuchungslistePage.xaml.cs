@@ -60,18 +60,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
         public override void InitPage()
         {
             base.InitPage();
-            var jahresabschluss = WpSingleton.Instance.CurrentJahresabschluss;
-            var documentId = WpDocument.Id;
-            List<GarlaLio.Models.Entities.AccountingRecord> accountingRecords;
-            WpFormalfeld formalfeld;
-            using (var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
-            {
-                // The accounts of the open year-end, the records booked on them with their targets, and the page's signature row.
-                _accounts = db.Accounts.Where(a => a.JahresabschlussId == jahresabschluss.Id).ToList();
-                accountingRecords = db.AccountingRecords.LoadWith(r => r.AccountingRecordTargets).Where(r => r.SourceAccount.JahresabschlussId == jahresabschluss.Id).OrderBy(r => r.Position).ToList();
-                formalfeld = db.WpFormalfelders.FirstOrDefault(f => f.WpDocumentId == documentId && f.ContextId == ContextId);
-            }
-            _viewModel = new UmbuchungslisteViewModel(WpDocument, formalfeld, accountingRecords, _accounts, jahresabschluss.GetCalculatedValue(GarlaLio.Interface.Constants.CalculatedValues.InitialAnnualSurplus));
+            _viewModel = UmbuchungslisteViewModel.Load(WpDocument, ContextId, out _accounts);
             _viewModel.AttachmentsAdded += OnFilesDropped;
             _viewModel.CanBeFinishedChanged += OnIsFinishedChanged;
             ContentWindow = _viewModel;

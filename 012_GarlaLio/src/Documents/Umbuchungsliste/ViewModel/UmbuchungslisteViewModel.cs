@@ -34,6 +34,24 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
 
         #region "CTor"
 
+        /// <summary>
+        /// The list of the open year-end as a page of the given document and context shows it: the year's accounts, the
+        /// records booked on them with their targets, the page's signature row and the opening annual surplus.
+        /// </summary>
+        public static UmbuchungslisteViewModel Load(WpDocument document, string contextId, out List<Account> accounts)
+        {
+            var jahresabschluss = WpSingleton.Instance.CurrentJahresabschluss;
+            List<AccountingRecord> accountingRecords;
+            WpFormalfeld formalfeld;
+            using (var db = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+            {
+                accounts = db.Accounts.Where(a => a.JahresabschlussId == jahresabschluss.Id).ToList();
+                accountingRecords = LinqToDB.LinqExtensions.LoadWith(db.AccountingRecords, r => r.AccountingRecordTargets).Where(r => r.SourceAccount.JahresabschlussId == jahresabschluss.Id).OrderBy(r => r.Position).ToList();
+                formalfeld = db.WpFormalfelders.FirstOrDefault(f => f.WpDocumentId == document.Id && f.ContextId == contextId);
+            }
+            return new UmbuchungslisteViewModel(document, formalfeld, accountingRecords, accounts, jahresabschluss.GetCalculatedValue(GarlaLio.Interface.Constants.CalculatedValues.InitialAnnualSurplus));
+        }
+
         public UmbuchungslisteViewModel(WpDocument document, WpFormalfeld formalFeld, List<AccountingRecord> accountingRecords, List<Account> allAccounts, CalculatedValue initialAnnualSurplus)
             : base(document, formalFeld)
         {
