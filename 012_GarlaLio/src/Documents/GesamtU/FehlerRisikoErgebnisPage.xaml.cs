@@ -113,7 +113,7 @@ namespace GarlaLio.Documents.GesamtU
             }
 
 
-            return base.PerformCheckCanBeFinished(wpDocumentSignature, false);
+            return base.CheckCanBeFinished(wpDocumentSignature, false);
         }
 
 

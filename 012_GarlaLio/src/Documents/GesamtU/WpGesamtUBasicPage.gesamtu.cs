@@ -41,14 +41,6 @@ namespace GarlaLio.Documents.GesamtU
         }
 
         /// <summary>
-        /// The same final check, under the name some pages call it by.
-        /// </summary>
-        protected bool PerformCheckCanBeFinished(WpDocumentSignature signature, bool option)
-        {
-            return CheckCanBeFinished(signature, option);
-        }
-
-        /// <summary>
         /// Runs the page's checks and tells its signature whether the page can be finished.
         /// </summary>
         protected void RefreshPageState(WpBasicPage page)
