@@ -587,11 +587,12 @@ namespace GarlaLio
                 WpSingleton.Instance.CurrentMode = (Mode)mmi.CommandParameter;
             }
 
-            // The title and the menu permissions depend on the current mode, so they are refreshed
-            // after every switch.
+            // The title, the menu permissions and the recent list's name depend on the current mode,
+            // so they are refreshed after every switch.
             SetMainWindowTitle();
             EnableMainMenuItemsByPermissions();
             RefreshMenu();
+            UpdateMenuHeader();
         }
     }
 }

@@ -405,11 +405,7 @@ namespace GarlaLio
         {
             get
             {
-                if (this.CurrentJahresabschluss != null)
-                {
-                    return this.CurrentMode == Constants.Mode.Konzern;
-                }
-                return false;
+                return this.CurrentMode == Constants.Mode.Konzern;
             }
         }
 

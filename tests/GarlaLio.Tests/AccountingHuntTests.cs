@@ -4,6 +4,10 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using DocumentFormat.OpenXml.Wordprocessing;
+using GarlaLio.Extensions.Open_XML_SDK;
+using GarlaLio.Extensions.Open_XML_SDK.Apps;
+using GarlaLio.Extensions.Open_XML_SDK.Helpers;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports.ExcelReports;
 using GarlaLio.Reports.ReportViewModels;
@@ -114,6 +118,52 @@ namespace GarlaLio.Tests
                 Assert.True(sheet.Cells[row, 3].Merge);
                 Assert.Equal(100.0, Convert.ToDouble(sheet.Cells[row, 7].Value));
             }
+        }
+
+        private static Word NewWord()
+        {
+            var sdk = new Open_XML_SDK();
+            sdk.Init(new AppConfig(null, null, OpenXmlSdkType.Word));
+            sdk.Create();
+            return sdk.WordObj();
+        }
+
+        // The Word export's section break restarts the page numbers of a section it hands a page
+        // number (the callers pass their section index); the number used to stop one call short.
+        [Fact]
+        public void AWordSectionBreakGivenAPageNumberRestartsItsPageNumbers()
+        {
+            var word = NewWord();
+            word.AddSectionBreak(2, 2, 2, 2, 11906, 16838, 720, 720, 1);
+
+            var numbering = word.Body.Descendants<PageNumberType>().Single();
+            Assert.Equal(1, numbering.Start.Value);
+        }
+
+        // The export's tables carry Word's default look 04A0: header row and first column, rows
+        // banded, columns not (0x0200 means no row banding, 0x0400 no column banding).
+        [Fact]
+        public void AnExportedTableHasWordsDefaultLook()
+        {
+            var look = WordHelper.CreateTable(5000, 2).GetFirstChild<TableProperties>().GetFirstChild<TableLook>();
+
+            Assert.True(look.FirstRow.Value && look.FirstColumn.Value);
+            Assert.False(look.NoHorizontalBand.Value);
+            Assert.True(look.NoVerticalBand.Value);
+        }
+
+        // The export's decimal list and its bullet list get numbering instances of their own,
+        // also when the template's numbering part is empty.
+        [Fact]
+        public void EachWordListGetsANumberingInstanceOfItsOwn()
+        {
+            var word = NewWord();
+            var numbering = new Numbering();
+
+            var decimals = word.AddNumberingList(numbering, 1);
+            var bullets = word.AddNumberingBullet(numbering);
+
+            Assert.NotEqual(decimals.NumberID.Value, bullets.NumberID.Value);
         }
     }
 }

@@ -932,6 +932,7 @@ namespace GarlaLio.Documents
 					// Adds the matching templates to every modified document, whether or not it is
 					// relevant.
 					this.InsertDocument(doc);
+					doc.Attachments.Where(a => a.EntityState == EntityState.New).ToList().ForEach(uow.Attach);
 				}
 
 				IEnumerable<TimeManagementItem> timeManagementItems1 = this.currentTimeManagementItems.Where(d => d.EntityState == EntityState.Modified);
@@ -1244,6 +1245,7 @@ namespace GarlaLio.Documents
 					tempAttachment.TempFilename = (WpSingleton.RootDirectory + @"\Vorlagen\BilMoG\" + _tempFileName);
 					tempAttachment.IsReadOnly = true;
 					tempAttachment.FilePath = "?ROOTDIR?\\Vorlagen\\BilMoG\\" + _tempFileName;
+					tempAttachment.EntityState = EntityState.New;
 				}
 			}
 			return tempAttachment;

@@ -105,6 +105,8 @@ namespace GarlaLio.Windows
             // Set immediately before persisting, this overwrites any value a passed-in Mandant
             // already carried.
             _tmMandant.MandantNo = "0";
+            // A client belongs to the mode it is created in; the client lists show only those of the active mode.
+            _tmMandant.IsKonzern = WpSingleton.Instance.IsKonzernModusActive;
 
             // The date's Value is safe to read here because the null case returned above.
             Jahresabschluss jahresabschluss = MandantFactory.CreateJahresabschluss(_tmMandant, yearEndDatePicker.SelectedDate.Value, false, false);

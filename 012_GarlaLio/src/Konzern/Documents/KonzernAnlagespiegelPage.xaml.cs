@@ -54,7 +54,7 @@ namespace GarlaLio.Konzern.Documents
             // run would otherwise pile up.
             PageSignature.ToolTip = null;
 
-            if(!WpSingleton.Instance.IsMandantReadonly) { PageSignature.ToolTip = "Testbescheinigung schon erstellt.\r"; }
+            if(WpSingleton.Instance.IsMandantReadonly) { PageSignature.ToolTip = "Testbescheinigung schon erstellt.\r"; }
 
             if (ExemptGroupBox.Visibility == Visibility.Visible)
             {

@@ -157,7 +157,7 @@ namespace GarlaLio.Konzern.Documents
                 this.ReportingNoCheckBox.IsEnabled = false;
                 this.WorkflowDetailsGroupBox.Visibility = Visibility.Hidden;
 
-                SynMessageBoxResult res = SynMessageBox.Show("Hinweis", "Sie haben sich für eine Gestaltung der Konzernberichterstattung entschieden. Die Erzeugung der Konzernreportingpakete erfordert eine entsprechende Auswahl in KanzleiDokumente beim Mandanten.", Application.Current.MainWindow, SynMessageBoxIcons.Info);
+                SynMessageBoxResult res = SynMessageBox.Show("Sie haben sich für eine Gestaltung der Konzernberichterstattung entschieden. Die Erzeugung der Konzernreportingpakete erfordert eine entsprechende Auswahl in KanzleiDokumente beim Mandanten.", "Hinweis", Application.Current.MainWindow, SynMessageBoxIcons.Info);
                 // Marking the event handled stops the mouse-up from reaching the checkbox after
                 // the notice is shown.
                 e.Handled = true;

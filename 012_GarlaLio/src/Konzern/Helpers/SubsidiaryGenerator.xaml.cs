@@ -57,10 +57,10 @@ namespace GarlaLio.Konzern.Helpers
                 {
                     if (WpSingleton.Instance.IsMandantReadonly)
                     {
-                        var msgResult = SynMessageBox.Show("Löschung unmöglich", "Die Kategorie kann nicht gelöscht werden, da sie in Stammdaten verwendet wird.", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning, SynMessageBoxResult.OK);
-                        // In read-only mode the warning must be confirmed with OK before removal
-                        // goes on.
-                        if (msgResult != SynMessageBoxResult.OK)
+                        var msgResult = SynMessageBox.Show("Die Kategorie kann nicht gelöscht werden, da sie in Stammdaten verwendet wird.", "Löschung unmöglich", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning, SynMessageBoxResult.OK);
+                        // In read-only mode the entry cannot be deleted: once the warning is
+                        // confirmed, nothing is removed.
+                        if (msgResult == SynMessageBoxResult.OK)
                             return;
                     }
                     var item = circleButton.DataContext;

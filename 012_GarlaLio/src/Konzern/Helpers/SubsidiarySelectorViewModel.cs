@@ -47,10 +47,10 @@ namespace GarlaLio.Konzern.Helpers
             {
                 // Die alten Subsidiaries, die nicht mehr ausgewählt sind aus den Referrals entfernen
                 var oldSubNames = SelectedEntities.Select(entity => entity.Name).ToList();
-                // A subsidiary only counts as kept if it is checked now and was checked before, so an
-                // unchecked or inactive one lands in the removal list.
+                // A subsidiary counts as kept if it is checked in the dialog, so only an unchecked one
+                // lands in the removal list.
                 var newSubNames = checkableEntities.Where(entity => entity.IsChecked)
-                    .Select(entity => (Subsidiary) entity.Entity).Where(entity => entity.IsChecked)
+                    .Select(entity => (Subsidiary) entity.Entity)
                     .Select(entity => entity.Name).ToList();
                 // Except also removes duplicate names, so a name appears only once in the warning
                 // even if several entries share it.

@@ -406,9 +406,9 @@ namespace GarlaLio.Reports.ExcelReports
             var processes = Process.GetProcessesByName("EXCEL");
             if (processes != null)
             {
-                // The warning is shown only when more than one EXCEL process is running, and
-                // export goes on whatever the user answers.
-                if (processes.Count() > 1)
+                // The warning is shown whenever an EXCEL process is running, and export goes on
+                // whatever the user answers.
+                if (processes.Count() > 0)
                 {
                     var fileName = Path.GetFileName(filename);
                     SynMessageBox.Show("Datei " + fileName + " ist momentan leider belegt. Bitte schließen Sie Excel und versuchen Sie es erneut.", "Dateizugriff Excel", SynMessageBoxButtons.OK, MinoTia.SynMessageBoxIcons.Question);

@@ -40,6 +40,12 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
         private WpBasicPage _tabbedParentPage;
 
+        public WpDocumentSignature()
+        {
+            InitializeComponent();
+            DataContextChanged += WpDocumentSignature_DataContextChanged;
+        }
+
         /// <summary>
         /// Used hours of the page, kept in step by the page from its hours input.
         /// </summary>

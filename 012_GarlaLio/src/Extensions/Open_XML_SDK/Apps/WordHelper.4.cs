@@ -82,9 +82,8 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 		{
 			var numberingInstances = numbering.Elements<NumberingInstance>();
 
-			// Same rule as for abstract entries: null unless at least two numbering instances
-			// exist.
-			return numberingInstances?.Count() > 1 ? numberingInstances.Last() : null;
+			// Null when there is no numbering instance yet.
+			return numberingInstances?.Count() > 0 ? numberingInstances.Last() : null;
 		}
 
 		public static AbstractNum CreateAbstract(int abstractId)

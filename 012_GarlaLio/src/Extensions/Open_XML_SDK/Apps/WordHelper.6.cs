@@ -39,7 +39,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         public static Paragraph CreateParagraphSection(double marginTop, double marginRight, double marginBottom, double marginLeft,
             double pageWidth, double pageHeight, double header, double footer, int pageNumber = -1)
         {
-            var sp = CreateSectionProperties(marginTop, marginRight, marginBottom, marginLeft, pageWidth, pageHeight, header, footer);
+            var sp = CreateSectionProperties(marginTop, marginRight, marginBottom, marginLeft, pageWidth, pageHeight, header, footer, pageNumber);
             var pp = new ParagraphProperties();
             pp.SectionProperties = sp;
 

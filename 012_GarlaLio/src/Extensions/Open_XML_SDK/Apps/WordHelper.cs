@@ -91,17 +91,16 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             var returnThis = new TableProperties();
             var tableStyle = new TableStyle { Val = new StringValue(style) };
 
-            // Each flag is read from one bit of Look. The two band flags are inverted: a set bit
-            // turns banding on. With Look = 0x04A0, FirstRow and FirstColumn are on,
-            // NoHorizontalBand is true and NoVerticalBand is false.
+            // Each flag is read from one bit of Look. With Look = 0x04A0, FirstRow, FirstColumn and
+            // NoVerticalBand are on and NoHorizontalBand is off.
             var tableLook = new TableLook
                             {
                                 FirstColumn = new OnOffValue((Look & 0x0080) != 0),
                                 FirstRow = new OnOffValue((Look & 0x0020) != 0),
                                 LastColumn = new OnOffValue((Look & 0x0100) != 0),
                                 LastRow = new OnOffValue((Look & 0x0040) != 0),
-                                NoHorizontalBand = new OnOffValue((Look & 0x0200) == 0),
-                                NoVerticalBand = new OnOffValue((Look & 0x0400) == 0)
+                                NoHorizontalBand = new OnOffValue((Look & 0x0200) != 0),
+                                NoVerticalBand = new OnOffValue((Look & 0x0400) != 0)
                             };
 
             // In the Pct unit Word reads the width as fiftieths of a percent, so 5000 is the full

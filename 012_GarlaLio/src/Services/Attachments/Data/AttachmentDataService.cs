@@ -19,6 +19,8 @@ namespace GarlaLio.Services.Attachments.Data
 
         public Task AddAttachment(WpDocument document, Attachment attachment, string filePath)
         {
+            // The document lists it at once (on the caller's thread), as the page's duplicate check, limit and moves read it.
+            document.Attachments.Add(attachment);
             return Task.Run(() =>
             {
                 using (var db = OpenDb())

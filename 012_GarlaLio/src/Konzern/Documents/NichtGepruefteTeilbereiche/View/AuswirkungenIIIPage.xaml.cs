@@ -16,7 +16,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
         public AuswirkungenIIIPage()
         {
             InitializeComponent();
-            InitializeComponents();
+            InitializeScrollArea("TreeScrollViewer");
         }
 
         #region VirtualPageMembers
@@ -26,24 +26,24 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
             InitializePage();
             // A new view model is built on every load from the active sub-area, so a reload drops
             // any unsaved state of the previous one.
-            _vMAuswirkungenPage = new AuswirkungenViewModel<AuswirkungenIIIItemViewModel>(_currentDocuments.GetActiveTeilbereich(), this, _currentDocuments);
-            _vMAuswirkungenPage.InitializeDocumentList();
+            _vMAuswirkungenPage = new AuswirkungenViewModel<AuswirkungenIIIItemViewModel>(WpDocument.ContextId, WpDocument, _currentDocuments);
+            _vMAuswirkungenPage.LoadTrees();
 
             DataContext = _vMAuswirkungenPage;
         }
 
         public override void SavePage()
         {
-            // Documents are saved before the saved dates are refreshed, so the dates follow the
-            // completed save.
-            _vMAuswirkungenPage.SaveDocuments();
-            UpdateSavedDates();
+            // Documents are saved before the base save tells the relevance pages
+            // (AuswirkungenChangedEvent), so they follow the completed save.
+            _vMAuswirkungenPage.SavePage();
+            base.SavePage();
         }
 
         /// <summary>
         /// Valid only after LoadPage, since the view model is created there.
         /// </summary>
-        public override bool IsPageDirty => _vMAuswirkungenPage.IsDirty();
+        public override bool IsPageDirty => _vMAuswirkungenPage.IsDirty;
 
         #endregion
     }

@@ -20,7 +20,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
         public AuswirkungenIPage()
         {
             InitializeComponent();
-            InitializeComboBox();
+            InitializeScrollArea("scrollViewer");
         }
 		
 		#endregion
@@ -40,20 +40,20 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
 
         public override void LoadPage()
         {
-            ResetPage();
+            InitializePage();
             // A fresh view model on every load drops any unsaved edits from the previous one;
             // reset must come first so the trees start empty.
-            viewModel = new AuswirkungenViewModel<AuswirkungenIItemViewModel>(DocumentContext.Settings, DocumentContext, _currentDocuments);
-            viewModel.Initialize();
-            // DataContext is set only after Initialize so bindings see loaded data, not an empty
+            viewModel = new AuswirkungenViewModel<AuswirkungenIItemViewModel>(WpDocument.ContextId, WpDocument, _currentDocuments);
+            viewModel.LoadTrees();
+            // DataContext is set only after LoadTrees so bindings see loaded data, not an empty
             // model.
             this.DataContext = viewModel;
         }
 
         public override void SavePage()
         {
-            viewModel.SetDocumentDirty();
-            UpdateDocumentPane();
+            viewModel.SavePage();
+            base.SavePage();
         }
         
         #endregion

@@ -146,6 +146,20 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
         {
             _currentDocuments.RemoveAll(x => x == null);
         }
+
+        /// <summary>
+        /// Loads the documents of the page's annual report, which the view model builds its trees
+        /// from (the balance-sheet and profit-and-loss documents and the positions below them).
+        /// </summary>
+        protected void InitializePage()
+        {
+            using var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
+            _currentDocuments = db.WpDocuments
+                .LoadWith(x => x.WpDefaultDocument)
+                .Where(x => x.JahresabschlussId == WpDocument.JahresabschlussId)
+                .ToList();
+            EnsureDocuments();
+        }
         #endregion
 
         #region SAVE

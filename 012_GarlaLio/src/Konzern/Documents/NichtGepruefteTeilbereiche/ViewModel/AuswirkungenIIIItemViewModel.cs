@@ -9,7 +9,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 {
     /// <summary>
     /// Row view model for one group part; each property reads lazily from the document on first
-    /// access and writes back through DocumentCreator.Current.
+    /// access and writes back to the entry's document values.
     /// </summary>
     public class AuswirkungenIIIItemViewModel : AuswirkungenItemViewModel
     {
@@ -18,10 +18,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             // Keys are the column captions and values their help texts, both taken from document
             // metadata; Dictionary.Add throws if two captions resolve to the same text.
             var printableColumns = new Dictionary<string, string>();
-            printableColumns.Add(Document.DocumentCreator.Current.GetMeta(MetaDocument.PositionKurzTextMeta), Document.DocumentCreator.Current.GetMeta(MetaDocument.PositionKurzTextMetaHelp));
-            printableColumns.Add(Document.DocumentCreator.Current.GetMeta(MetaDocument.KonzernWertIII), Document.DocumentCreator.Current.GetMeta(MetaDocument.KonzernWertIIIHelp));
-            printableColumns.Add(Document.DocumentCreator.Current.GetMeta(MetaDocument.BedeutsamePositionen), Document.DocumentCreator.Current.GetMeta(MetaDocument.BedeutsamePositionenHelp));
-            printableColumns.Add(Document.DocumentCreator.Current.GetMeta(MetaDocument.AnteilTeilbereich), Document.DocumentCreator.Current.GetMeta(MetaDocument.AnteilTeilbereichHelp));
+            printableColumns.Add(MetaDocument.PositionKurzTextMeta, MetaDocument.PositionKurzTextMetaHelp);
+            printableColumns.Add(MetaDocument.KonzernWertIII, MetaDocument.KonzernWertIIIHelp);
+            printableColumns.Add(MetaDocument.BedeutsamePositionen, MetaDocument.BedeutsamePositionenHelp);
+            printableColumns.Add(MetaDocument.AnteilTeilbereich, MetaDocument.AnteilTeilbereichHelp);
             PrintableColumns = printableColumns; 
         }
         public override Dictionary<string, string> PrintableColumns { get; set; }
@@ -34,10 +34,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (m_KonzernWertIII == null)
                 {
-                    var values = Document.DocumentCreator.Current.GetValues(this, MetaDocument.KonzernWertIII);
+                    var values = WpDocument.WpDocumentValues.Where(v => v.PersistenceId == MetaDocument.KonzernWertIII).ToList();
                     if (values?.Any() == true)
                     {
-                        m_KonzernWertIII = values?.First().Value;
+                        m_KonzernWertIII = values?.First().ControlValue;
                     }
                 }
                 return m_KonzernWertIII;
@@ -48,14 +48,14 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 {
                     // Values that do not parse as double are not stored and leave the cached value
                     // as it was, but a change notification is still raised.
-                    var values = Document.DocumentCreator.Current.GetValues(this, MetaDocument.KonzernWertIII, 0);
+                    var values = WpDocument.GetValue(MetaDocument.KonzernWertIII);
                     if (double.TryParse(value, out double wert))
                     {
                         // "N0" rounds to a whole number with group separators in the current
                         // culture, so 1234.6 is stored as "1,235" in en-US, and the cache takes
                         // the document's stored text.
-                        Document.DocumentCreator.Current.SetValue(values, wert.ToString("N0"));
-                        m_KonzernWertIII = values.Value;
+                        values.ControlValue = wert.ToString("N0");
+                        m_KonzernWertIII = values.ControlValue;
                     }
 
                     this.RaisePropertyChanged(() => KonzernWertIII);
@@ -73,10 +73,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // document is read again on the next get and false is returned meanwhile.
                 if (m_BedeutsamePositionen == null)
                 {
-                    var values = Document.DocumentCreator.Current.GetValues(this, MetaDocument.BedeutsamePositionen);
+                    var values = WpDocument.WpDocumentValues.Where(v => v.PersistenceId == MetaDocument.BedeutsamePositionen).ToList();
                     if (values?.Any() == true)
                     {
-                        if (bool.TryParse(values.First().Value, out bool field))
+                        if (bool.TryParse(values.First().ControlValue, out bool field))
                         {
                             m_BedeutsamePositionen = field;
                         }
@@ -90,8 +90,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // explicit set always reaches the document.
                 if (m_BedeutsamePositionen != value || m_BedeutsamePositionen == null)
                 {
-                    var metaValues = Document.DocumentCreator.Current.GetValues(this, MetaDocument.BedeutsamePositionen, 4);
-                    Document.DocumentCreator.Current.SetValue(metaValues, value.ToString());
+                    var metaValues = WpDocument.GetValue(MetaDocument.BedeutsamePositionen);
+                    metaValues.ControlValue = value.ToString();
                     m_BedeutsamePositionen = value;
                     this.RaisePropertyChanged(() => BedeutsamePositionen);
                 }
@@ -106,10 +106,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (m_AnteilTeilbereich == null)
                 {
-                    var values = Document.DocumentCreator.Current.GetValues(this, MetaDocument.AnteilTeilbereich);
+                    var values = WpDocument.WpDocumentValues.Where(v => v.PersistenceId == MetaDocument.AnteilTeilbereich).ToList();
                     if (values?.Any() == true)
                     {
-                        m_AnteilTeilbereich = values?.First().Value;
+                        m_AnteilTeilbereich = values?.First().ControlValue;
                     }
                 }
                 return m_AnteilTeilbereich;
@@ -118,7 +118,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != m_AnteilTeilbereich)
                 {
-                    var metaValues = Document.DocumentCreator.Current.GetValues(this, MetaDocument.AnteilTeilbereich, 4);
+                    var metaValues = WpDocument.GetValue(MetaDocument.AnteilTeilbereich);
                     var anteilTeilbereich = value;
                     // A percent sign is appended only when none is present anywhere in the text:
                     // "12" becomes "12%", "12%" stays. Null or empty is stored unchanged.
@@ -129,7 +129,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                             anteilTeilbereich = string.Format("{0}%", anteilTeilbereich);
                         }
                     }
-                    Document.DocumentCreator.Current.SetValue(metaValues, anteilTeilbereich);
+                    metaValues.ControlValue = anteilTeilbereich;
                     // Caching the suffixed text means a later set of "12%" after "12" counts as no
                     // change.
                     m_AnteilTeilbereich = anteilTeilbereich;

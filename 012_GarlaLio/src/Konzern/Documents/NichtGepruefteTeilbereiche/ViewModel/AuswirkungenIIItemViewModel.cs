@@ -8,7 +8,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
     /// <summary>
     /// View model for the second effects section of group areas that were not audited. It holds the
     /// group value, the fixed yes/no risk criteria and three optional free criteria. All values are
-    /// loaded lazily from the Parent document through DataModel and written straight back on
+    /// loaded lazily from the entry's document values and written straight back on
     /// change.
     /// </summary>
     public class AuswirkungenIIItemViewModel : AuswirkungenItemViewModel
@@ -54,27 +54,30 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 
         public override Dictionary<string, string> PrintableColumns { set; get; }
 
+        /// <summary>Set while the document is read-only; nothing sets it, so it keeps its default.</summary>
+        public bool ReadOnly { get; set; }
+
         #region TGEW020a 2025
         public string KonzernWertII
         {
             get
             {
-                // The cache counts as empty whenever Fl.IsVoid holds, not just when it is null. A
+                // The cache counts as empty whenever string.IsNullOrEmpty holds, not just when it is null. A
                 // blank stored value is therefore looked up again on every get.
-                if (Fl.IsVoid(_konzernWert))
+                if (string.IsNullOrEmpty(_konzernWert))
                 {
-                    // Reads pass FlagReadOnly > 0 to GetDocumentValue, while the setters call it
+                    // Reads pass false to GetValue, so they create no value, while the setters call it
                     // without that argument. Keep this split if the lookup is refactored.
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_WERT_II, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_WERT_II, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        _konzernWert = thisWpDocumentValue.StringValue;
+                        _konzernWert = thisWpDocumentValue.ControlValue;
                     }
                 }
                 return _konzernWert;
             }
             // Only numeric input is stored. The value is parsed to a double and written back
-            // through Conv.ToStr, limited to CRead.DATAACCESS_MAX_INTEGER_LENGTH, and the cache
+            // through double.ToString(), and the cache
             // takes the written string rather than the raw input. Non-numeric input changes
             // neither the document nor the field. The notification still fires, so a bound control
             // reads the getter again and shows the last accepted value.
@@ -86,12 +89,12 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 if (!Equals(value, _konzernWert))
                 {
                     double thisValue;
-                    thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_WERT_II);
+                    thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_WERT_II);
 
-                    if (Fl.IsNumeric(value, out thisValue))
+                    if (double.TryParse(value, out thisValue))
                     {
-                        thisWpDocumentValue.StringValue = Conv.ToStr(thisValue, CRead.DATAACCESS_MAX_INTEGER_LENGTH);
-                        _konzernWert = thisWpDocumentValue.StringValue;
+                        thisWpDocumentValue.ControlValue = thisValue.ToString();
+                        _konzernWert = thisWpDocumentValue.ControlValue;
                     }
 
                     RaisePropertyChanged(() => KonzernWertII);
@@ -111,10 +114,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_freeCriteria1 == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_FK_II_1, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_FK_II_1, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _freeCriteria1 = thisResult;
                         }
@@ -131,11 +134,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // without an entry. The same rule holds for every criterion below.
                 if (value != (_freeCriteria1 == true) || _freeCriteria1 == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_FK_II_1);
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_FK_II_1);
                     // The document stores the flag as text from bool.ToString(), so "True" or
-                    // "False". The getter's Fl.IsChecked has to accept that form for a stored
+                    // "False". The getter's bool.TryParse has to accept that form for a stored
                     // value to come back as set.
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     // The cache is updated after the document write, so the next get returns this
                     // value without reading it again.
                     _freeCriteria1 = value;
@@ -180,10 +183,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_freeCriteria2 == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_FK_II_2, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_FK_II_2, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _freeCriteria2 = thisResult;
                         }
@@ -195,8 +198,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_freeCriteria2 == true) || _freeCriteria2 == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_FK_II_2);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_FK_II_2);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _freeCriteria2 = value;
 
                     RaisePropertyChanged(() => FreeCriteriaII2);
@@ -236,10 +239,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_freeCriteria3 == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_FK_II_3, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_FK_II_3, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _freeCriteria3 = thisResult;
                         }
@@ -251,8 +254,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_freeCriteria3 == true) || _freeCriteria3 == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_FK_II_3);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_FK_II_3);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _freeCriteria3 = value;
 
                     RaisePropertyChanged(() => FreeCriteriaII3);
@@ -271,10 +274,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_komplexeGeschaeftsvorfaelle == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_KOMPLEXE_GESCHAEFTSVORFAELLE, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_KOMPLEXE_GESCHAEFTSVORFAELLE, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _komplexeGeschaeftsvorfaelle = thisResult;
                         }
@@ -286,8 +289,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_komplexeGeschaeftsvorfaelle == true) || _komplexeGeschaeftsvorfaelle == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_KOMPLEXE_GESCHAEFTSVORFAELLE);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_KOMPLEXE_GESCHAEFTSVORFAELLE);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _komplexeGeschaeftsvorfaelle = value;
 
                     RaisePropertyChanged(() => KomplexeGeschaeftsvorfaelle);
@@ -301,10 +304,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_unterschiedlicheRechnungslegungsMethoden == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_UNTERSCHIEDLICHE_RECHNUNGSLEGUNGSMETHODEN, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_UNTERSCHIEDLICHE_RECHNUNGSLEGUNGSMETHODEN, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _unterschiedlicheRechnungslegungsMethoden = thisResult;
                         }
@@ -316,8 +319,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_unterschiedlicheRechnungslegungsMethoden == true) || _unterschiedlicheRechnungslegungsMethoden == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_UNTERSCHIEDLICHE_RECHNUNGSLEGUNGSMETHODEN);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_UNTERSCHIEDLICHE_RECHNUNGSLEGUNGSMETHODEN);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _unterschiedlicheRechnungslegungsMethoden = value;
 
                     RaisePropertyChanged(() => UnterschiedlicheRechnungslegungsMethoden);
@@ -331,10 +334,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_abweichendeRegulierungen == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_ABWEICHENDE_REGULIERUNGEN, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_ABWEICHENDE_REGULIERUNGEN, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _abweichendeRegulierungen = thisResult;
                         }
@@ -346,8 +349,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_abweichendeRegulierungen == true) || _abweichendeRegulierungen == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_ABWEICHENDE_REGULIERUNGEN);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_ABWEICHENDE_REGULIERUNGEN);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _abweichendeRegulierungen = value;
 
                     RaisePropertyChanged(() => AbweichendeRegulierungen);
@@ -361,10 +364,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_auslaendischeRechtsraeume == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_AUSLAENDISCHE_RECHTSRAEUME, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_AUSLAENDISCHE_RECHTSRAEUME, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _auslaendischeRechtsraeume = thisResult;
                         }
@@ -376,8 +379,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_auslaendischeRechtsraeume == true) || _auslaendischeRechtsraeume == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_AUSLAENDISCHE_RECHTSRAEUME);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_AUSLAENDISCHE_RECHTSRAEUME);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _auslaendischeRechtsraeume = value;
 
                     RaisePropertyChanged(() => AuslaendischeRechtsraeume);
@@ -391,10 +394,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_unterschiedlichesGjEnde == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_UNTERSCHIEDLICHES_GJ_ENDE, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_UNTERSCHIEDLICHES_GJ_ENDE, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _unterschiedlichesGjEnde = thisResult;
                         }
@@ -406,8 +409,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_unterschiedlichesGjEnde == true) || _unterschiedlichesGjEnde == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_UNTERSCHIEDLICHES_GJ_ENDE);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_UNTERSCHIEDLICHES_GJ_ENDE);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _unterschiedlichesGjEnde = value;
 
                     RaisePropertyChanged(() => UnterschiedlichesGjEnde);
@@ -421,10 +424,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_taetigInSteueroase == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_TAETIG_IN_STEUEROASE, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_TAETIG_IN_STEUEROASE, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _taetigInSteueroase = thisResult;
                         }
@@ -436,8 +439,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_taetigInSteueroase == true) || _taetigInSteueroase == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_TAETIG_IN_STEUEROASE);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_TAETIG_IN_STEUEROASE);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _taetigInSteueroase = value;
 
                     RaisePropertyChanged(() => TaetigInSteueroase);
@@ -451,10 +454,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_nichtAusgeglicheneKontensalden == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_NICHT_AUSGEGLICHENE_KONTENSALDEN, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_NICHT_AUSGEGLICHENE_KONTENSALDEN, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _nichtAusgeglicheneKontensalden = thisResult;
                         }
@@ -466,8 +469,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_nichtAusgeglicheneKontensalden == true) || _nichtAusgeglicheneKontensalden == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_NICHT_AUSGEGLICHENE_KONTENSALDEN);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_NICHT_AUSGEGLICHENE_KONTENSALDEN);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _nichtAusgeglicheneKontensalden = value;
 
                     RaisePropertyChanged(() => NichtAusgeglicheneKontensalden);
@@ -481,10 +484,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_hoheBartransaktionen == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_HOHE_BARTRANSAKTIONEN, FlagReadOnly > 0);
-                    if (DM.IsValueNotNull(thisWpDocumentValue))
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_HOHE_BARTRANSAKTIONEN, false);
+                    if (thisWpDocumentValue != null)
                     {
-                        if (Fl.IsChecked(thisWpDocumentValue.StringValue, out var thisResult))
+                        if (bool.TryParse(thisWpDocumentValue.ControlValue, out var thisResult))
                         {
                             _hoheBartransaktionen = thisResult;
                         }
@@ -496,8 +499,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != (_hoheBartransaktionen == true) || _hoheBartransaktionen == null)
                 {
-                    var thisWpDocumentValue = DataModel.GetDocumentValue(Parent, WpType.AKN_KONZERN_HOHE_BARTRANSAKTIONEN);
-                    thisWpDocumentValue.StringValue = value.ToString();
+                    var thisWpDocumentValue = WpDocument.GetValue(WpType.AKN_KONZERN_HOHE_BARTRANSAKTIONEN);
+                    thisWpDocumentValue.ControlValue = value.ToString();
                     _hoheBartransaktionen = value;
 
                     RaisePropertyChanged(() => HoheBartransaktionen);

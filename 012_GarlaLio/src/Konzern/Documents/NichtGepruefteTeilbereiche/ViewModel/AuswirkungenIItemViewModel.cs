@@ -61,6 +61,12 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 
         #region Properties
 
+        /// <summary>Set for the print of all sub-areas; nothing sets it, so it keeps its default.</summary>
+        public bool IsPrintForAlleTb { get; set; }
+
+        /// <summary>The shared entry whose column flags the print of all sub-areas follows; nothing sets it.</summary>
+        public AuswirkungenIItemViewModel Setting { get; set; }
+
  		public override Dictionary<string,string> PrintableColumns
         {
 			get => _printableColumns;
@@ -76,10 +82,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // lookup until one is found or a value is set.
                 if (_konzernWertI.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189725, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189725, false);
                     if (wpDocumentValue.IsNotNull())
                     {
-                        _konzernWertI = wpDocumentValue.Value;
+                        _konzernWertI = wpDocumentValue.ControlValue;
                     }
                 }
 
@@ -89,10 +95,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _konzernWertI)
                 {
-                    // The stored value is fetched without a null check here, unlike in the getter,
-                    // so the entry must already hold a value under C189725 whenever the setter
-                    // runs with changed text.
-                    WpDocumentValue wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189725, Is.Print);
+                    // The setter fetches the stored value creating it when missing, unlike the
+                    // getter, which only reads.
+                    WpDocumentValue wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189725);
 
                     // Input that does not convert to a double is dropped: neither the stored value
                     // nor the cache changes, yet the change notification still fires so the bound
@@ -102,8 +107,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                         // The number is stored in the format given by C192074, and the cache takes
                         // the stored string instead of the raw input, so the getter and the
                         // document always show the same formatted text.
-                        wpDocumentValue.Value = val.ToString(WpDocumentHardcodeHelper.C192074);
-                        _konzernWertI = wpDocumentValue.Value;
+                        wpDocumentValue.ControlValue = val.ToString(WpDocumentHardcodeHelper.C192074);
+                        _konzernWertI = wpDocumentValue.ControlValue;
                     }
                     RaisePropertyChanged(() => KonzernWertI);
                 }
@@ -116,10 +121,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_freeCriteriaI1.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189983, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189983, false);
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _freeCriteriaI1 = res; ;
                         }
@@ -137,10 +142,10 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // false value counts as a change and gets written to the stored value.
                 if (value != _freeCriteriaI1)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189983, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189983);
                     // The bool is stored as its text form, the same form TryToConvert reads back
                     // in the getter.
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _freeCriteriaI1 = value;
 
                     RaisePropertyChanged(() => FreeCriteriaI1);
@@ -194,11 +199,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_freeCriteriaI2.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C190012, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C190012, false);
 
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _freeCriteriaI2 = res;
                         }
@@ -211,9 +216,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _freeCriteriaI2)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C190012, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C190012);
 
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _freeCriteriaI2 = value;
 
                     RaisePropertyChanged(() => FreeCriteriaI2);
@@ -264,11 +269,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_freeCriteriaI3.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C190041, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C190041, false);
 
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _freeCriteriaI3 = res;
                         }
@@ -281,9 +286,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _freeCriteriaI3)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C190041, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C190041);
 
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _freeCriteriaI3 = value;
 
                     RaisePropertyChanged(() => FreeCriteriaI3);
@@ -300,11 +305,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_neuerTb.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189750, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189750, false);
 
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _neuerTb = res;
                         }
@@ -317,9 +322,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _neuerTb)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189750, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189750);
 
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _neuerTb = value;
 
                     RaisePropertyChanged(() => NeuerTb);
@@ -336,11 +341,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_bedeutsameAenderungen.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189765, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189765, false);
 
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _bedeutsameAenderungen = res;
                         }
@@ -353,9 +358,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _bedeutsameAenderungen)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189765, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189765);
 
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _bedeutsameAenderungen = value;
 
                     RaisePropertyChanged(() => BedeutsameAenderungen);
@@ -372,11 +377,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_naheStehendePersonen.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189808, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189808, false);
 
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _naheStehendePersonen = res;
                         }
@@ -389,9 +394,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _naheStehendePersonen)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189808, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189808);
 
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _naheStehendePersonen = value;
 
                     RaisePropertyChanged(() => NaheStehendePersonen);
@@ -408,11 +413,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_ausserhalbGewoehnlicherGeschaeftsverlauf.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189849, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189849, false);
 
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _ausserhalbGewoehnlicherGeschaeftsverlauf = res;
                         }
@@ -425,9 +430,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _ausserhalbGewoehnlicherGeschaeftsverlauf)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189849, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189849);
 
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _ausserhalbGewoehnlicherGeschaeftsverlauf = value;
 
                     RaisePropertyChanged(() => AusserhalbGewoehnlicherGeschaeftsverlauf);
@@ -444,11 +449,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (_ungewoehnlicheSchwankungen.IsNull())
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189930, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189930, false);
 
                     if (wpDocumentValue.IsNotNull())
                     {
-                        if (wpDocumentValue.Value.TryToConvert(out bool res))
+                        if (wpDocumentValue.ControlValue.TryToConvert(out bool res))
                         {
                             _ungewoehnlicheSchwankungen = res;
                         }
@@ -461,9 +466,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _ungewoehnlicheSchwankungen)
                 {
-                    var wpDocumentValue = Entry.GetWpDocumentValue(WpDocumentHardcodeHelper.C189930, Is.Print);
+                    var wpDocumentValue = WpDocument.GetValue(WpDocumentHardcodeHelper.C189930);
 
-                    wpDocumentValue.Value = value.ToString();
+                    wpDocumentValue.ControlValue = value.ToString();
                     _ungewoehnlicheSchwankungen = value;
 
                     RaisePropertyChanged(() => UngewoehnlicheSchwankungen);

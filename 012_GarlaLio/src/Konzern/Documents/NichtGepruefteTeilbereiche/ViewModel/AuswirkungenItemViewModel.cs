@@ -73,6 +73,9 @@ public abstract class AuswirkungenItemViewModel : ViewModelBase
 
     public int Level { get => _level; set => _level = value; }
 
+    /// <summary>The header shown for the item (set on the balance-sheet root and by editing); a plain value.</summary>
+    public string Header { get; set; }
+
     public override string ToString()
     {
         return Name;

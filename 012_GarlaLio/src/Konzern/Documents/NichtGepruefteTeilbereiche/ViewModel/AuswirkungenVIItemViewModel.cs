@@ -5,7 +5,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 {
     /// <summary>
     /// Item for non-audited subareas that holds the group value and whether group-wide controls
-    /// were missing, both read lazily from the parent row's document context.
+    /// were missing, both read lazily from the entry's document values.
     /// </summary>
     public class AuswirkungenVIItemViewModel : AuswirkungenItemViewModel
     {
@@ -23,9 +23,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // The value is fetched only while the cache is null or empty, so an empty stored
                 // value is looked up again on every read.
                 if (_KonzernWertVI.IsNullOrEmpty()) {
-                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( KonzernWertVI ), ( Parent as NGIZeile ).IstGrossConcern );
-                    if(Value.IsValid(WpDocumentValueType.Labels)) {
-                        _KonzernWertVI = Value.AsString;
+                    var Value = WpDocument.GetValue( nameof( KonzernWertVI ), false );
+                    if(Value != null) {
+                        _KonzernWertVI = Value.ControlValue;
                     }
                 }
                 return _KonzernWertVI;
@@ -33,11 +33,11 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             set
             {
                 if (value != _KonzernWertVI) {
-                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( KonzernWertVI ), ( Parent as NGIZeile ).IstGrossConcern );
+                    var Value = WpDocument.GetValue( nameof( KonzernWertVI ) );
                     // The cache takes the document's string form, and only when the value parses;
                     // the change notification is raised either way.
                     if (Value.ValueFromString( value )) {
-                        _KonzernWertVI = Value.AsString;
+                        _KonzernWertVI = Value.ControlValue;
                     }
                     RaisePropertyChanged( () => KonzernWertVI );
                 }
@@ -52,9 +52,9 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // A nullable cache tells "not loaded yet" apart from false, so the lookup runs
                 // until a valid stored value has been read once.
                 if (!_FehlendeKonzernweiteKontrollen.HasValue) {
-                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( FehlendeKonzernweiteKontrollen ), ( Parent as NGIZeile ).IstGrossConcern );
-                    if (Value.IsValid(WpDocumentValueType.Labels)) {
-                        if(Value.AsInt.TryToBool(out var Result)) {
+                    var Value = WpDocument.GetValue( nameof( FehlendeKonzernweiteKontrollen ), false );
+                    if (Value != null) {
+                        if(bool.TryParse(Value.ControlValue, out var Result)) {
                             _FehlendeKonzernweiteKontrollen = Result;
                         }
                     }
@@ -65,7 +65,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             set
             {
                 if ( value != _FehlendeKonzernweiteKontrollen) {
-                    var Value = ( Parent as NGIZeile ).DocContext.GetDocumentValue( nameof( FehlendeKonzernweiteKontrollen ), ( Parent as NGIZeile ).IstGrossConcern );
+                    var Value = WpDocument.GetValue( nameof( FehlendeKonzernweiteKontrollen ) );
                     // Unlike the string property, the cache is set even if the document value
                     // rejects the string.
                     Value.ValueFromString( value.ToString() );

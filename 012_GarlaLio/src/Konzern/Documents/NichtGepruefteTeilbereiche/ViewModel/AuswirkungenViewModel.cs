@@ -12,14 +12,11 @@ using GarlaLio.MVVM.ViewModel;
 
 namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 {
-    public class AuswirkungenViewModel<T> : ViewModelBase where T : AuswirkungenItemViewModel, new()
+    public partial class AuswirkungenViewModel<T> : ViewModelBase where T : AuswirkungenItemViewModel, new()
     {
         private RelayCommand _editFreeCriteria1HeaderCommand;
         private RelayCommand _editFreeCriteria2HeaderCommand;
         private RelayCommand _editFreeCriteria3HeaderCommand;
-        private RelayCommand<T> _addMainPositionCommand;
-        private RelayCommand<T> _addMainPositionWoCommand;
-        private RelayCommand<T> _addPositionCommand;
         private RelayCommand<T> _editCommand;
         private RelayCommand<T> _deleteCommand;
         private readonly WpDocument _wpDocument;
@@ -80,30 +77,6 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 FreeCriteria3Header = header;
             }));
 
-        public RelayCommand<T> AddMainPositionCommand => _addMainPositionCommand ?? (_addMainPositionCommand = new RelayCommand<T>(
-            x =>
-            {
-                var viewModel = CreateAuswirkungenViewModel(x, AuswirkungenConstants.DefaultNewMainPositionHeader,
-                    AuswirkungenConstants.DefaultNewMainpositionId);
-                x.Items.Add(viewModel);
-            }));
-
-        public RelayCommand<T> AddMainPositionWoCommand => _addMainPositionWoCommand ?? (_addMainPositionWoCommand = new RelayCommand<T>(
-            x =>
-            {
-                var viewModel = CreateAuswirkungenViewModel(x, AuswirkungenConstants.DefaultNewMainPositionWoHeader,
-                    null);
-                x.Items.Add(viewModel);
-            }));
-
-        public RelayCommand<T> AddPositionCommand => _addPositionCommand ?? (_addPositionCommand = new RelayCommand<T>(
-            x =>
-            {
-                var viewModel = CreateAuswirkungenViewModel(x, AuswirkungenConstants.DefaultNewPositionHeader,
-                    null);
-                x.Items.Add(viewModel);
-            }));
-
         public RelayCommand<T> EditCommand => _editCommand ?? (_editCommand = new RelayCommand<T>(x =>
         {
             var header = x.Header;
@@ -120,7 +93,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 
         public RelayCommand<T> DeleteCommand => _deleteCommand ?? (_deleteCommand = new RelayCommand<T>(x =>
         {
-            using var wpc = WpSoftDatabase.Create(EvtaraContextProvider.Current);
+            using var wpc = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             var wpd = x.WpDocument;
 
             if (wpd == null)
@@ -147,7 +120,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             }
         }));
 
-        public string ReportTitle => _wpDocument.Title;
+        public string ReportTitle => _wpDocument.Name;
 
         private void DeleteWpDocumentRecursive(WpSoftDatabase wpc, WpDocument wpDocument)
         {
@@ -166,19 +139,20 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                     }
                 }
 
-                wpc.Delete<WpDocument>(wpDocument.Id, false, WpDbDeleteFinallyMode.MarkAsDeleted);
+                wpDocument.EntityState = EntityState.Deleted;
+                wpc.Attach(wpDocument);
             }
         }
 
         private void RemoveItemRecursive(AuswirkungenItemViewModel parent, T item)
         {
-            if (parent.Items.Contains(item))
+            if (parent.Children.Contains(item))
             {
-                parent.Items.Remove(item);
+                parent.Children.Remove(item);
             }
             else
             {
-                var enumerator = parent.Items.GetEnumerator();
+                var enumerator = parent.Children.GetEnumerator();
 
                 while (enumerator.MoveNext())
                 {
@@ -197,8 +171,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 
             if (aiivm != null)
             {
-                aiivm.FreeCriteria2HeaderIsVisible = FreeCriteria2HeaderIsVisible;
-                aiivm.FreeCriteria3HeaderIsVisible = FreeCriteria3HeaderIsVisible;
+                aiivm.ShowCriteria2 = FreeCriteria2HeaderIsVisible;
+                aiivm.ShowCriteria3 = FreeCriteria3HeaderIsVisible;
             }
             else
             {
@@ -206,63 +180,18 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 
                 if (aiiivm != null)
                 {
-                    aiiivm.FreeCriteria2HeaderIsVisible = FreeCriteria2HeaderIsVisible;
-                    aiiivm.FreeCriteria3HeaderIsVisible = FreeCriteria3HeaderIsVisible;
+                    aiiivm.ShowCriteria2 = FreeCriteria2HeaderIsVisible;
+                    aiiivm.ShowCriteria3 = FreeCriteria3HeaderIsVisible;
                 }
             }
 
-            var enumerator = parent.Items.GetEnumerator();
+            var enumerator = parent.Children.GetEnumerator();
 
             while (enumerator.MoveNext())
             {
                 var item = enumerator.Current;
                 CreateCustomText(item);
             }
-        }
-
-        private T CreateAuswirkungenViewModel(T parent, string generalInfoHeader, string customInfoHeader = null)
-        {
-            // Level 0 only occurs on the tree roots built in LoadTrees, so a position added
-            // directly under a root is stored at level Zwo.
-            var level = (int) parent.WpDocument.Level;
-            if (level == 0)
-            {
-                level = (int) Document2Level.Zwo;
-            }
-
-            var awWpDocument = new WpDocument();
-            awWpDocument.SetPropertyValue(generalInfoHeader);
-            awWpDocument.DefinitionId = WpDefaultDocumentGuid.UserDefined;
-            awWpDocument.ParentId = parent.WpDocument.Id;
-            awWpDocument.BookmarkName = parent.WpDocument.BookmarkName;
-            awWpDocument.Level = level;
-            // DefaultIfEmpty makes an empty child list yield 0, so the first new position gets
-            // SortOrder 1; with children at 1, 2 and 5 the next gets 6. Positions that were
-            // deleted but are still held elsewhere do not count.
-            awWpDocument.SortOrder = parent.Items.Select(x => x.WpDocument.SortOrder).DefaultIfEmpty().Max() + 1;
-            awWpDocument.LinkId = parent.WpDocument.LinkId;
-
-            var awMainVm = new T {WpDocument = awWpDocument, Level = parent.Level + 1};
-
-            if (!string.IsNullOrEmpty(customInfoHeader))
-            {
-                var awDetailWpDocument = new WpDocument();
-                awDetailWpDocument.SetPropertyValue(customInfoHeader);
-                awDetailWpDocument.DefinitionId = WpDefaultDocumentGuid.UserDefined;
-                // ParentId comes from the new, still unsaved main document, so the detail row must
-                // be saved with it; SavePage reaches both because the detail view model sits in
-                // the main item's Items.
-                awDetailWpDocument.ParentId = awWpDocument.Id;
-                awDetailWpDocument.BookmarkName = parent.WpDocument.BookmarkName;
-                awDetailWpDocument.Level = level;
-                awDetailWpDocument.SortOrder = 1;
-                awDetailWpDocument.LinkId = parent.WpDocument.LinkId;
-
-                var awDetailVm = new T {WpDocument = awDetailWpDocument, Level = parent.Level + 2};
-                awMainVm.Items = new ObservableCollection<AuswirkungenItemViewModel> {awDetailVm};
-            }
-
-            return awMainVm;
         }
 
         private void CreateDocument(List<WpDocument> allDocuments, T parentViewModel,
@@ -281,16 +210,16 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 
                 if (childWpViewModel != null)
                 {
-                    childWpViewModel.FreeCriteria2HeaderIsVisible = FreeCriteria2HeaderIsVisible;
-                    childWpViewModel.FreeCriteria3HeaderIsVisible = FreeCriteria3HeaderIsVisible;
+                    childWpViewModel.ShowCriteria2 = FreeCriteria2HeaderIsVisible;
+                    childWpViewModel.ShowCriteria3 = FreeCriteria3HeaderIsVisible;
                 }
                 else
                 {
                     var childWpViewModelIII = newViewModelItem as AuswirkungenIIItemViewModel;
                     if (childWpViewModelIII != null)
                     {
-                        childWpViewModelIII.FreeCriteria2HeaderIsVisible = FreeCriteria2HeaderIsVisible;
-                        childWpViewModelIII.FreeCriteria3HeaderIsVisible = FreeCriteria3HeaderIsVisible;
+                        childWpViewModelIII.ShowCriteria2 = FreeCriteria2HeaderIsVisible;
+                        childWpViewModelIII.ShowCriteria3 = FreeCriteria3HeaderIsVisible;
                     }
                 }
 
@@ -298,7 +227,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // Children are built before the parent is added, so each subtree is complete when
                 // it appears in the bound collection.
                 CreateDocument(allDocuments, newViewModelItem, linkedDocuments);
-                parentViewModel.Items.Add(newViewModelItem);
+                parentViewModel.Children.Add(newViewModelItem);
             }
         }
 
@@ -313,32 +242,32 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 // A document counts as changed if it is new, modified or deleted itself, or if any
                 // of its values is; a value change alone must still save the owning document.
                 if (next.WpDocument.EntityState != EntityState.Unchanged ||
-                    next.WpDocument.GetValues().Any(v => v.EntityState > EntityState.Unchanged))
+                    next.WpDocument.WpDocumentValues.Any(v => v.EntityState > EntityState.Unchanged))
                 {
                     yield return next.WpDocument;
                 }
 
-                foreach (var subItem in next.Items)
+                foreach (var subItem in next.Children)
                     stack.Push(subItem);
             }
         }
 
         public void SavePage()
         {
-            using var wpc = WpSoftDatabase.Create(EvtaraContextProvider.Current);
+            using var wpc = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             var linkedDocuments = new List<WpDocument>(GetDocumentsRecursive(BilanzTreeRoot.First())
                 .Concat(GetDocumentsRecursive(GuvTreeRoot.First())));
             
             // The report document itself is added to the save set so that changed free criteria
             // headers, which live on its values, are written too.
-            linkedDocuments.MarkAsDirty(_wpDocument);
+            linkedDocuments.Add(_wpDocument);
             
             foreach (var doc in linkedDocuments)
             {
                 // The document is saved before its values so that values of new documents can
                 // refer to an existing row.
                 wpc.Save(doc);
-                var values = doc.GetValues();
+                var values = doc.WpDocumentValues;
 
                 var valuesList = values.Where(x => x.EntityState > EntityState.Unchanged);
 
@@ -374,7 +303,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                     var wpDdv = _wpDocument.GetValue(DocumentDefinitionConstants.FreeCriteria1Header, false);
                     if (wpDdv != null)
                     {
-                        _freeCriteria1HeaderCache = wpDdv.PropertyValue;
+                        _freeCriteria1HeaderCache = wpDdv.ControlValue;
                     }
                     else
                     {
@@ -391,7 +320,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                     // Without the false flag GetValue is expected to return a value to write to,
                     // unlike the getter above, which passes false and handles null.
                     var wpDdv = _wpDocument.GetValue(DocumentDefinitionConstants.FreeCriteria1Header);
-                    wpDdv.SetPropertyValue(value);
+                    wpDdv.ControlValue = value;
                     _freeCriteria1HeaderCache = value;
 
                     // Both visibility flags depend on this header, so they are raised and pushed
@@ -423,7 +352,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                     var wpDdv = _wpDocument.GetValue(DocumentDefinitionConstants.FreeCriteria2Header, false);
                     if (wpDdv != null)
                     {
-                        _freeCriteria2HeaderCache = wpDdv.PropertyValue;
+                        _freeCriteria2HeaderCache = wpDdv.ControlValue;
                     }
                     else
                     {
@@ -438,7 +367,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 if (value != _freeCriteria2HeaderCache)
                 {
                     var wpDdv = _wpDocument.GetValue(DocumentDefinitionConstants.FreeCriteria2Header);
-                    wpDdv.SetPropertyValue(value);
+                    wpDdv.ControlValue = value;
                     _freeCriteria2HeaderCache = value;
 
                     RaisePropertyChanged(() => FreeCriteria2Header);
@@ -470,7 +399,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                     var wpDdv = _wpDocument.GetValue(DocumentDefinitionConstants.FreeCriteria3Header, false);
                     if (wpDdv != null)
                     {
-                        _freeCriteria3HeaderCache = wpDdv.PropertyValue;
+                        _freeCriteria3HeaderCache = wpDdv.ControlValue;
                     }
                     else
                     {
@@ -485,7 +414,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
                 if (value != _freeCriteria3HeaderCache)
                 {
                     var wpDdv = _wpDocument.GetValue(DocumentDefinitionConstants.FreeCriteria3Header);
-                    wpDdv.SetPropertyValue(value);
+                    wpDdv.ControlValue = value;
                     _freeCriteria3HeaderCache = value;
                     // Header 3 affects no visibility, so only its own change is raised and the
                     // trees are not updated.
@@ -496,7 +425,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
 
         public void LoadTrees()
         {
-            var docBilanz = _currentDocuments.FirstOrDefault(x => x.DefinitionId == WpDefaultDocumentGuid.MenuV);
+            var docBilanz = _currentDocuments.FirstOrDefault(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.MenuV);
             var treeDoc = new T();
             treeDoc.WpDocument = docBilanz;
             treeDoc.Level = 0;
@@ -505,19 +434,19 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             // CreateDocument adds children in list order.
             var docs = _currentDocuments
                 .Where(x => x.Level >= (int) Document2Level.Eins && x.Level <= (int) Document2Level.Zwo)
-                .OrderBy(x => x.Level).ThenBy(x => x.SortOrder).ToList();
+                .OrderBy(x => x.Level).ThenBy(x => x.Position).ToList();
             // Throws if no document with the MenuV definition was loaded, since its Id is read
             // without a check.
             CreateDocument(docs, treeDoc, docs.Where(x => x.ParentId == docBilanz.Id).ToList());
             BilanzTreeRoot = new ObservableCollection<T> {treeDoc};
 
-            var docGuv = _currentDocuments.FirstOrDefault(x => x.DefinitionId == WpDefaultDocumentGuid.GuV);
+            var docGuv = _currentDocuments.FirstOrDefault(x => x.WpDefaultDocumentId == WpDefaultDocumentGuid.GuV);
             treeDoc = new T();
             treeDoc.WpDocument = docGuv;
             treeDoc.Level = 0;
             // The GuV tree holds only level Drei, which is also why DeleteCommand uses that level
             // to find the tree.
-            docs = _currentDocuments.Where(x => x.Level == (int) Document2Level.Drei).OrderBy(x => x.SortOrder)
+            docs = _currentDocuments.Where(x => x.Level == (int) Document2Level.Drei).OrderBy(x => x.Position)
                 .ToList();
             CreateDocument(docs, treeDoc, docs.Where(x => x.ParentId == docGuv.Id).ToList());
             GuvTreeRoot = new ObservableCollection<T> {treeDoc};
