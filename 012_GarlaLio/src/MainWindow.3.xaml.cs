@@ -337,6 +337,7 @@ namespace GarlaLio
 			}
 			page.WpDocument = wpDocument;
 			page.WpDefaultDocument = wpDocument.WpDefaultDocument;
+			page.LoadWpFormalfeld();
 			// The tab shows the document's name (Page.Title, see WpProperty); InitPage puts the
 			// stored values into the fields and follows their changes, LoadPage loads the page.
 			page.Title = wpDocument.Name;

@@ -226,7 +226,7 @@ namespace GarlaLio.Documents
 					}
 				}
 			}
-			if ((TeilbereichGroupBox.Visibility == Visibility.Visible) || (TeilbereichGroupBox.Visibility == Visibility.Visible))
+			if ((TeilbereichGroupBox.Visibility == Visibility.Visible) || (PruefungGroupBox.Visibility == Visibility.Visible))
 			{
 				// A visible subarea box requires at least one transferred document ID. Both null
 				// and an empty list count as missing.

@@ -90,6 +90,10 @@ namespace GarlaLio.Documents
             {
                 page.ContextId = contextId;
             }
+            if (page.WpDocument != null)
+            {
+                page.LoadWpFormalfeld();
+            }
             if (resultChangedHandler != null)
             {
                 page.ResultChanged += resultChangedHandler;
@@ -102,6 +106,9 @@ namespace GarlaLio.Documents
             var page = CreateSubPage(pageType, contextId, resultChangedHandler);
             page.ParentPage = this;
             SetTabItemContent(tabItem, page);
+            // A tab's page is initialised and loaded as a page opened as a document is (MainWindow.LoadDocument).
+            page.InitPage();
+            page.LoadPage();
         }
 
         private void tabItem_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)

@@ -28,6 +28,7 @@ namespace GarlaLio.Documents
         UsedHoursValues usedHoursResult;
         bool isLoadingFields;
         Task lastSave = Task.FromResult(true);
+        bool isFormalfeldEdited;
 
         #region Result
 
@@ -299,9 +300,10 @@ namespace GarlaLio.Documents
 
         /// <summary>
         /// Writes the fields whose value differs from the stored one (all fields with
-        /// <paramref name="saveAll"/>) to the document's values in the database. A page that may
-        /// not be saved, and a page whose fields are being loaded, writes nothing. Writes run one
-        /// after the other, so edits made during a write are collected by the next one.
+        /// <paramref name="saveAll"/>) to the document's values in the database, with the page's
+        /// edited sign-off row (WpFormalfeld). A page that may not be saved, and a page
+        /// whose fields are being loaded, writes nothing. Writes run one after the other, so edits
+        /// made during a write are collected by the next one.
         /// </summary>
         protected virtual async Task InitializeAsync(bool saveAll)
         {
@@ -352,8 +354,13 @@ namespace GarlaLio.Documents
             }
 
             var documentChanged = WpDocument.EntityState == EntityState.Modified;
+            // The sign-off row once edited: a new one is inserted, a stored one updated (also when
+            // the edit came while the last write ran, which leaves the row Unchanged).
+            var formalfeld = WpFormalfeld;
+            var formalfeldChanged = formalfeld != null && isFormalfeldEdited;
+            isFormalfeldEdited = false;
             isPageDirty = false;
-            if (changed.Count > 0 || documentChanged)
+            if (changed.Count > 0 || documentChanged || formalfeldChanged)
             {
                 var now = DateTime.Now;
                 foreach (var value in changed)
@@ -362,6 +369,8 @@ namespace GarlaLio.Documents
                     if (value.EntityState != EntityState.New)
                         value.EntityState = EntityState.Modified;
                 }
+                if (formalfeldChanged && formalfeld.EntityState != EntityState.New)
+                    formalfeld.EntityState = EntityState.Modified;
                 var document = WpDocument;
                 var connectionString = WpSingleton.Instance.BuildCurrentConnectionString();
                 lastSave = Task.Run(() =>
@@ -370,6 +379,8 @@ namespace GarlaLio.Documents
                     db.Save(changed);
                     if (documentChanged)
                         db.Save(document);
+                    if (formalfeldChanged)
+                        db.Save(formalfeld);
                 });
                 await lastSave;
                 RaiseResultChangedEvent();

@@ -45,6 +45,46 @@ namespace GarlaLio.Documents
             Logger.Info("END");
         }
 
+        /// <summary>
+        /// The page's sign-off: the stored WpFormalfeld of its document and context, or a new one
+        /// that the page's save inserts once it is edited. The page's signature acts on it through
+        /// the page (unless the page gives its signature a data context of its own); its edits mark
+        /// the page dirty, which saves it.
+        /// </summary>
+        public void LoadWpFormalfeld()
+        {
+            WpDocument document = this.WpDocument;
+            using (WpSoftDatabase context = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+            {
+                WpFormalfeld = context.WpFormalfelders.FirstOrDefault(x => x.WpDocumentId == document.Id && x.ContextId == ContextId);
+            }
+
+            if (WpFormalfeld == null)
+            {
+                WpFormalfeld = WpFormalfeld.CreateInstance();
+                WpFormalfeld.Id = Guid.NewGuid();
+                WpFormalfeld.WpDocumentId = document.Id;
+                WpFormalfeld.ContextId = ContextId;
+                WpFormalfeld.JahresabschlussId = document.JahresabschlussId;
+                WpFormalfeld.EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.New;
+                WpFormalfeld.IsTrackingEnabled = true;
+            }
+
+            WpDocumentSignature wpDocumentSignature = this.FindLogicalChildren<WpDocumentSignature>().FirstOrDefault();
+            if (wpDocumentSignature != null && wpDocumentSignature.ReadLocalValue(DataContextProperty) == DependencyProperty.UnsetValue)
+            {
+                wpDocumentSignature.DataContext = this;
+            }
+
+            WpFormalfeld.PropertyChanged += WpFormalfeld_PropertyChanged;
+        }
+
+        private void WpFormalfeld_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            isFormalfeldEdited = true;
+            IsPageDirty = true;
+        }
+
         private void wpDocumentSignature_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Only CanBeFinished (the one property the signature control announces) affects the

@@ -37,7 +37,7 @@ namespace GarlaLio.Documents
 	using GarlaLio.Windows;
 	using GarlaLio.Windows.ChangesWindow;
 
-	public partial class WpBasicPage : Page, IDisposable, INotifyPropertyChanged, IHasEventAggregator
+	public partial class WpBasicPage : Page, IDisposable, INotifyPropertyChanged, IHasEventAggregator, IWpDataObject
 	{
 		#region fields
 

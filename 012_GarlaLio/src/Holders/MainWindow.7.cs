@@ -246,7 +246,7 @@ namespace Holders
     // that they come in with it).
     internal sealed class MusterberichtMainPageTypeHelper
     {
-        internal static System.RuntimeTypeHandle GetTypeHandle() { return typeof(GarlaLio.Documents.Musterbericht.MusterberichtMainPage).TypeHandle; }
+        internal static System.RuntimeTypeHandle GetTypeHandle() { return typeof(GarlaLio.Accounting.Reports.Musterbericht.MusterberichtMainPage).TypeHandle; }
     }
 
     /// <summary>

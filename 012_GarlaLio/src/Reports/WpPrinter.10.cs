@@ -3,7 +3,6 @@ using Holders;
 using System.Collections.Generic;
 using System.Linq;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using MusterberichtMainPage = GarlaLio.Documents.Musterbericht.MusterberichtMainPage;
 using GarlaLio.Documents;
 using GarlaLio.Models.Entities;
 

@@ -144,9 +144,9 @@ namespace GarlaLio.Windows
             WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
             try
             {
-                // The team members of the open year-end are read through this context.
+                // The team members of the open year-end are listed.
 
-                List<PruefungsTeamMitglied> all = db.PruefungsTeamMitglieder().ToList();
+                List<PruefungsTeamMitglied> all = WpSingleton.Instance.CurrentJahresabschluss.PruefungsTeamMitglieder.ToList();
                 // Distinct relies on the equality of PruefungsTeamMitglied, then the list is
                 // ordered by display text; both combo boxes share the same list.
                 IEnumerable<PruefungsTeamMitglied> distinct = all.Distinct();

@@ -36,7 +36,7 @@ namespace GarlaLio.Accounting.Documents
                         // year. Otherwise the transfer dialog opens directly.
                         if (WpSingleton.Instance.CurrentMandant.Jahresabschluesse.Any((Jahresabschluss ja) => ja.Stichtag?.Year == DateTime.Now.Year))
                         {
-                            SynMessageBoxResult synMessageBoxResult = SynMessageBox.Show("Datenrücklauf", "Mandantendaten automatisch laden oder einen anderen Mandanten auswählen?", Window.GetWindow(this), SynMessageBoxIcons.Question);
+                            SynMessageBoxResult synMessageBoxResult = SynMessageBox.Show("Mandantendaten automatisch laden oder einen anderen Mandanten auswählen?", "Datenrücklauf", Window.GetWindow(this), SynMessageBoxIcons.Question);
                             // Only answer Three opens client selection. Any other answer, or
                             // cancelling selection, leaves flag false and falls through to the
                             // transfer dialog.

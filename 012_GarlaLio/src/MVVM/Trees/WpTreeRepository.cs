@@ -245,7 +245,7 @@ namespace GarlaLio.MVVM.Trees
 
             // For each document still present, its chain of ancestors in Documents is collected.
             // Popping off the stack gives root first, so a parent is saved before its child. A
-            // document is saved only if db.All<IEntity>() has no entity with its id.
+            // document is saved (by its EntityState) only if the entities attached to db have none with its id.
             foreach (var document in Documents.Except(DeletedDocuments))
             {
                 var tree = (document, document.ParentWpDocumentId);
@@ -260,7 +260,7 @@ namespace GarlaLio.MVVM.Trees
                 foreach (var doc in stack)
                 {
                     var item = (doc, doc.ParentWpDocumentId);
-                    if (db.WpDocuments.All(a => a.Id != item.doc.Id))
+                    if (db.AttachedEntities.All(a => a.Id != item.doc.Id))
                     {
                         db.Save(item.doc);
                     }

@@ -198,12 +198,12 @@ namespace GarlaLio.Models.Entities
 				{
 					double? tempValue = null;
 					tempValue = this.Value;
-					// Records where this account is credited add their value when positive and
-					// subtract it otherwise.
+					// Records where this account is credited add their amount when positive and
+					// subtract it otherwise (the amount is signed, so its magnitude is taken).
 					var creditAccountingRecordsList = this.AccountingRecords.Where(arec => !arec.IsDebit).ToList();
 					foreach (var creditAccountingRecord in creditAccountingRecordsList)
 					{
-						var value = creditAccountingRecord.BookingValue;
+						var value = Math.Abs(creditAccountingRecord.BookingValue);
 						if (creditAccountingRecord.BookingValue >= 0)
 						{
 							tempValue = tempValue != null ? tempValue + value : null;
@@ -219,7 +219,7 @@ namespace GarlaLio.Models.Entities
 					var debitAccountingRecordsList = this.AccountingRecordTargets.Where(arec => arec.IsDebit).ToList();
 					foreach (var debitAccountingRecord in debitAccountingRecordsList)
 					{
-						var value = debitAccountingRecord.BookingValue;
+						var value = Math.Abs(debitAccountingRecord.BookingValue);
 						if (debitAccountingRecord.BookingValue >= 0)
 						{
 							tempValue = tempValue != null ? tempValue - value : null;

@@ -30,6 +30,8 @@ namespace GarlaLio.Models.Entities
         /// </summary>
         public AccountingRecord(bool initId) : base()
         {
+            // Not yet stored, so saving inserts it (as DocumentVersion and Logging).
+            EntityState = EntityState.New;
         }
 
 
@@ -50,6 +52,15 @@ namespace GarlaLio.Models.Entities
         #endregion
 
         #region Properties
+        // Set through SetProperty, as in the other entities, so an edit of a loaded (tracked) record marks it Modified and Save writes it.
+        private string _description;
+        private double _bookingValue;
+        private bool _isActiveForResult;
+        private bool _isDebit;
+        private Guid _sourceAccountId;
+        private int _position;
+        private bool _isFinished;
+        private bool _isUnrelated;
 
         [PrimaryKey]
         [NotNull]
@@ -66,21 +77,21 @@ namespace GarlaLio.Models.Entities
         [Column]
         public string Description
         {
-            get; set;
+            get => _description; set => SetProperty(ref _description, value);
         }
 
         [NotNull]
         [Column]
         public double BookingValue
         {
-            get; set;
+            get => _bookingValue; set => SetProperty(ref _bookingValue, value);
         }
 
         [Column]
         [NotNull]
         public bool IsActiveForResult
         {
-            get;set;
+            get => _isActiveForResult; set => SetProperty(ref _isActiveForResult, value);
         }
 
 
@@ -88,35 +99,35 @@ namespace GarlaLio.Models.Entities
         [Column]
         public bool IsDebit
         {
-            get;set;
+            get => _isDebit; set => SetProperty(ref _isDebit, value);
         }
 
         [Column]
         [NotNull]
         public Guid SourceAccountId
         {
-            get; set;
+            get => _sourceAccountId; set => SetProperty(ref _sourceAccountId, value);
         }
 
         [Column]
         [NotNull]
         public int Position
         {
-            get; set;
+            get => _position; set => SetProperty(ref _position, value);
         }
 
         [Column]
         [NotNull]
         public bool IsFinished
         {
-            get; set;
+            get => _isFinished; set => SetProperty(ref _isFinished, value);
         }
 
         [NotNull]
         [Column]
         public bool IsUnrelated
         {
-            get; set;
+            get => _isUnrelated; set => SetProperty(ref _isUnrelated, value);
         }
         #endregion
         #region Associations

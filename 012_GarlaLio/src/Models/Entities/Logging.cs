@@ -52,11 +52,11 @@ namespace GarlaLio.Models.Entities
 
 
         /// <summary>
-        /// Joins this row's JahresabschlussId to the property of the same name on Jahresabschluss.
+        /// Joins this row's JahresabschlussId to the year-end's key (Id, column JahresabschlussId).
         /// The property is not a column, so it is only filled when a query asks for the
         /// association.
         /// </summary>
-        [Association(ThisKey = "JahresabschlussId", OtherKey = "JahresabschlussId")]
+        [Association(ThisKey = "JahresabschlussId", OtherKey = "Id")]
         public Jahresabschluss Jahresabschluss { get; set; }
     }
 }

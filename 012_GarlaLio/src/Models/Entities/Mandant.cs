@@ -23,6 +23,9 @@ namespace GarlaLio.Models.Entities
         /// <summary/>
         public Mandant()
         {
+            // The columns are plain properties (their setters raise PropertyChanged), so an edit of a loaded client
+            // marks it Modified here, as SetProperty does in the other entities; otherwise Save skipped the edit.
+            PropertyChanged += (sender, e) => { if (IsTrackingEnabled && EntityState != EntityState.New) EntityState = EntityState.Modified; };
         }
 
         #endregion

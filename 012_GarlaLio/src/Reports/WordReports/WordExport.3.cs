@@ -24,7 +24,6 @@ using TableRow = DocumentFormat.OpenXml.Wordprocessing.TableRow;
 using TableRowProperties = DocumentFormat.OpenXml.Wordprocessing.TableRowProperties;
 using GarlaLio.Extensions.Open_XML_SDK.Helpers;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using GarlaLio.Documents.Musterbericht;
 
 namespace GarlaLio.Reports.WordReports
 {

@@ -10,7 +10,6 @@ using MinoTia;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using GarlaLio.Documents.Musterbericht;
 using GarlaLio.Documents.Helpers.Freifragen;
 using GarlaLio.Extensions;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;

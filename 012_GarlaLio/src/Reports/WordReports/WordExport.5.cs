@@ -9,7 +9,6 @@ using Holders;
 using GarlaLio.Converters;
 using GarlaLio.Documents;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using GarlaLio.Documents.Musterbericht;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;
 using GarlaLio.Extensions.Open_XML_SDK.Helpers;
 

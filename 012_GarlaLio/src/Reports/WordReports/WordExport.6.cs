@@ -11,7 +11,6 @@ using log4net.Core;
 using DocumentFormat.OpenXml;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using GarlaLio.Documents.Musterbericht;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 using A = DocumentFormat.OpenXml.Drawing;
 using DC = DocumentFormat.OpenXml.Drawing.Charts;

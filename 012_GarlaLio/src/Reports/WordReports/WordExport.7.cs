@@ -13,7 +13,6 @@ using System.Windows.Controls;
 using GarlaLio.Extensions.Open_XML_SDK;
 using GarlaLio.Extensions.Open_XML_SDK.Apps;
 using GarlaLio.Accounting.Reports.Musterbericht;
-using GarlaLio.Documents.Musterbericht;
 using DocumentFormat.OpenXml.Wordprocessing;
 using System.Windows.Media;
 using GarlaLio.Documents;

@@ -13,5 +13,13 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     /// </summary>
     public partial class AnlagenverzeichnisPage : GarlaLio.Documents.MusterberichtSubBasicPage
     {
+        /// <summary>
+        /// Builds the list of annexes from its XAML (the first-commit LoadPage did so; it is in
+        /// AnlagenverzeichnisPage.Uncalled.cs).
+        /// </summary>
+        public AnlagenverzeichnisPage()
+        {
+            InitializeComponent();
+        }
     }
 }

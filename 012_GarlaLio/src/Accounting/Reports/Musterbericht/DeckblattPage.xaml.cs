@@ -14,6 +14,14 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private Attachment _externalDocument;
 
         /// <summary>
+        /// Builds the cover from its XAML; the main page sets the rest when it hosts the page.
+        /// </summary>
+        public DeckblattPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
         /// Berichtstyp 0: Musterbericht, 1: bezuschusster Report. Nothing sets it (the report
         /// control that held it is not part of this product), so it stays 0.
         /// </summary>
@@ -53,6 +61,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// Ermittelt, ob ein externes Deckblatt als Basis verwendet werden soll
         /// </summary>
         public bool UsesExternalDocument => UseExternalDeckblatt;
+
+        /// <summary>
+        /// The description text box of the cover (its first text box), which the main page hides for
+        /// printing and shows again afterwards.
+        /// </summary>
+        public TextBox DescriptionEditor => FirstTextBox;
 
         /// <summary>
         /// Ermittelt den Berichtstyp 0: für Musterberichte, 1: für bezuschusste Reports

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using GarlaLio.Documents;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht {
 	/// <summary>
@@ -37,7 +38,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
 
 		private void UndCheckBoxes() {
 			this.UpdateGrp12Dependencies();
-			if (this.CurrentReport != null) {
+			if (this.ReportViewModel != null) {
 				if (this.Grp12CheckBox.IsChecked) {
 					this.Grp29NoCheckBox.IsChecked = true;
 				}
@@ -103,16 +104,16 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
 		}
 
 		public override void LoadPage() {
-			Helpers.ClearOutCheckBoxes(this);
+			this.ClearOutCheckBoxes();
 
-			Document.LoadGroupBoxesWithFirstDependentToggleButton(this, new Action(this.EditTitle), this.ExportCallBack);
+			this.AddEditTitle(new Action(this.EditTitle), this.Title);
 
 			this.SubFrage_Loaded();
 		}
 
 		public override void PrePrint() {
 
-			Helpers.SetPageVisibility(this);
+			base.PrePrint();
 
 			string[] audit = new string[2];
 			audit[0] = Sprachhilfe.Get(260402);
@@ -147,10 +148,10 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
 					}
 				}
 
-				MoveableRegion basicInsert = this.FindLogicalChildren<MoveableRegion>().FirstOrDefault(filter => regionName.Equals(filter.DocumentId, StringComparison.OrdinalIgnoreCase));
+				MoveableRegion basicInsert = this.FindLogicalChildren<MoveableRegion>().FirstOrDefault(filter => regionName.Equals(filter.RegionName, StringComparison.OrdinalIgnoreCase));
 				if (basicInsert != null) {
 					if (isLimited) {
-						List<Documents.Helpers.Freifragen.MusterberichtJaNeinQT> command = basicInsert.FindLogicalChildren<MusterberichtJaNeinQT>().Where(model => model.IsPrintRelated).ToList();
+						List<MusterberichtJaNeinQT> command = basicInsert.FindLogicalChildren<MusterberichtJaNeinQT>().Where(model => model.Visibility == Visibility.Visible).ToList();
 						foreach (MusterberichtJaNeinQT ja in command) {
 							if (ja.FindLogicalChildren<SynRadioCheckBox>().FirstOrDefault(check => string.Equals("Ja", check.Caption, StringComparison.OrdinalIgnoreCase) && check.IsChecked) != null) {
 								isLimited = false;
@@ -161,11 +162,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
 						if (!isLimited) {
 							IEnumerable<SynMoveableGroupBox> logicalChild = basicInsert.FindLogicalChildren<SynMoveableGroupBox>();
 							foreach (SynMoveableGroupBox controlValueattempt in logicalChild) {
-								if (controlValueattempt.PrintType != PrintType._2_Direkt_drucken) {
+								if (WpProperties.GetPrintType(controlValueattempt) != PrintType._2_Direkt_drucken) {
 									IEnumerable<SynRadioCheckBox> updated = controlValueattempt.FindLogicalChildren<SynRadioCheckBox>();
 									if (updated.Any(check => check.DependentGroupNames != null && check.DependentGroupNames.Any()) &&
 									   updated.Any(check => string.Equals("Nein", check.Caption, StringComparison.OrdinalIgnoreCase) && check.IsChecked)) {
-										Documents.Helpers.Freifragen.AdditionalQuestionsQT.TestPrintable(controlValueattempt, PrintType._0_Individuell_aufgreifen);
+										WpProperties.SetPrintType(controlValueattempt, PrintType._0_Individuell_aufgreifen);
 									}
 								}
 							}
@@ -173,9 +174,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
 					}
 
 					if (isLimited) {
-						Documents.Helpers.Freifragen.AdditionalQuestionsQT.TestPrintable(basicInsert, PrintType._1_Individuell);
+						WpProperties.SetPrintType(basicInsert, PrintType._1_Individuell);
 					} else {
-						Documents.Helpers.Freifragen.AdditionalQuestionsQT.TestPrintable(basicInsert, PrintType._2_Direkt_drucken);
+						WpProperties.SetPrintType(basicInsert, PrintType._2_Direkt_drucken);
 					}
 
 				}
@@ -202,7 +203,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
 
 		private void cbGrpNo_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e) {
 			this.FragenStatusBericht(this, sender, e);
-			if (this.CurrentReport != null) {
+			if (this.ReportViewModel != null) {
 				if (this.GrpNoCheckBox.IsChecked) {
 					if (this.GrpNoCheckBox2.IsChecked) {
 						this.RadioCheckBox4.IsChecked = true;
@@ -233,5 +234,44 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
 				SynMessageBox.ShowDialog(Sprachhilfe.Get(440275), Sprachhilfe.Get(440497), SynMessageBoxButton.OK, SynMessageBoxIcons.Information);
 			}
 		}
+
+		#region Called members this product holds under no name (plain, see the README)
+
+		/// <summary>
+		/// The check boxes keep the answers the page loaded; this product clears none of them here.
+		/// </summary>
+		private void ClearOutCheckBoxes() {
+		}
+
+		/// <summary>
+		/// The dependencies of question 12 are kept by its handlers (grp29_PreviewMouseDown, cbGrp12No_MouseDown).
+		/// </summary>
+		private void UpdateGrp12Dependencies() {
+		}
+
+		/// <summary>
+		/// Shows the sub-questions as their answers stand, as the answer handlers do.
+		/// </summary>
+		private void SubFrage_Loaded() {
+			this.cbGrpVisibility();
+			this.cbDebitorenVisibility();
+		}
+
+		/// <summary>
+		/// The question status report belongs to another product; nothing here records a status.
+		/// </summary>
+		private void FragenStatusBericht(WpBasicPage page, object sender, RoutedPropertyChangedEventArgs<bool> e) {
+		}
+
+		/// <summary>Same as FragenStatusBericht, with the print transfer kind.</summary>
+		private void FragenStatusBericht(WpBasicPage page, object sender, GesamtDruckTypUebernahme uebernahme) {
+		}
+
+		#endregion
+	}
+
+	/// <summary>How a question's print type is taken over into the whole report.</summary>
+	internal enum GesamtDruckTypUebernahme {
+		NichtPruefungsrelevant
 	}
 }

@@ -39,7 +39,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private void border_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
-            SynMessageBox.Show(GarlaLio.Resources.Messages.messageInfoNotPossibleText, GarlaLio.Resources.Messages.messageInfoNotPossibleTitle, MinoTia.SynMessageBoxButtons.Ok, MinoTia.SynMessageBoxIcons.Information);
+            SynMessageBox.Show(Resource.messageInfoNotPossibleText, Resource.messageInfoNotPossibleTitle, MinoTia.SynMessageBoxButtons.Ok, MinoTia.SynMessageBoxIcons.Information);
         }
 
         protected override void CheckBoxValueChanged(object sender, RoutedEventArgs e)

@@ -25,7 +25,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         // Group: 0 = 2.2.3  _  1 = 2  _  2 = .2  _  3 = .3
         protected static string SectionNumberExpandedMatchPattern = @"(\d+)(\.\d+)?(\.\d+)?";
 
-        public GrundsaetzlicheFeststellungenPage() : base("Grundsätzliche Feststellungen", appendix: 24)
+        public GrundsaetzlicheFeststellungenPage() : base("Grundsätzliche Feststellungen", defaultNumber: 24)
         {
             InitializeComponent();
             DataContext = this;
@@ -39,16 +39,16 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             UpdateSectionPrinting();
 
-            AddHintIcon(PrintTypeGroupBox, "Hinweis", border_PreviewMouseDown);
+            MakeMoveableElementResetable(PrintTypeGroupBox, "Hinweis", border_PreviewMouseDown);
         }
 
 
         public override void SetHeaderNumbers()
         {
-            UIHelper.SetHeaderNumbers(this);
+            base.SetHeaderNumbers();
 
             // Replacement for header number control
-            Dictionary<string, string> headerNumberDictionary = UIHelper.GetHeaderNumberDictionary();
+            Dictionary<string, string> headerNumberDictionary = new Dictionary<string, string>();
             headerNumberDictionary.Add("SP_2.1.5", "2.4.1.5");
             headerNumberDictionary.Add("SP_2.1.5.1", "2.4.1.5.1");
 
@@ -107,7 +107,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
                         if (richText != null)
                         {
-                            MakeEditableHelper.SetMarkupRichTextBoxMakeEditable(this, richText, true);
+                            richText.IsReadOnly = false;
                             richText.BringIntoView();
                         }
                     }
@@ -124,39 +124,39 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private void UpdateSectionPrinting()
         {
             if (SectionTenCheckBox.IsChecked)
-                SectionTenGroupBox.Print = PrintType.None;
+                WpProperties.SetPrintType(SectionTenGroupBox, PrintType.None);
             else
-                SectionTenGroupBox.Print = PrintType.Both;
+                WpProperties.SetPrintType(SectionTenGroupBox, PrintType.Both);
 
             if (SectionElevenCheckBox.IsChecked)
-                SectionElevenGroupBox.Print = PrintType.None;
+                WpProperties.SetPrintType(SectionElevenGroupBox, PrintType.None);
             else
-                SectionElevenGroupBox.Print = PrintType.Both;
+                WpProperties.SetPrintType(SectionElevenGroupBox, PrintType.Both);
 
             if (SectionTwelveCheckBox.IsChecked)
-                SectionTwelveGroupBox.Print = PrintType.None;
+                WpProperties.SetPrintType(SectionTwelveGroupBox, PrintType.None);
             else
-                SectionTwelveGroupBox.Print = PrintType.Both;
+                WpProperties.SetPrintType(SectionTwelveGroupBox, PrintType.Both);
 
             if (SectionFifteenCheckBox.IsChecked)
-                SectionFifteenGroupBox.Print = PrintType.None;
+                WpProperties.SetPrintType(SectionFifteenGroupBox, PrintType.None);
             else
-                SectionFifteenGroupBox.Print = PrintType.Both;
+                WpProperties.SetPrintType(SectionFifteenGroupBox, PrintType.Both);
 
             if (SectionSixteenCheckBox.IsChecked)
-                SectionSixteenGroupBox.Print = PrintType.None;
+                WpProperties.SetPrintType(SectionSixteenGroupBox, PrintType.None);
             else
-                SectionSixteenGroupBox.Print = PrintType.Both;
+                WpProperties.SetPrintType(SectionSixteenGroupBox, PrintType.Both);
 
             if (SectionFourteenCheckBox.IsChecked)
-                SectionFourteenGroupBox.Print = PrintType.None;
+                WpProperties.SetPrintType(SectionFourteenGroupBox, PrintType.None);
             else
-                SectionFourteenGroupBox.Print = PrintType.Both;
+                WpProperties.SetPrintType(SectionFourteenGroupBox, PrintType.Both);
 
             if (SectionThirteenCheckBox.IsChecked)
-                SectionThirteenGroupBox.Print = PrintType.None;
+                WpProperties.SetPrintType(SectionThirteenGroupBox, PrintType.None);
             else
-                SectionThirteenGroupBox.Print = PrintType.Both;
+                WpProperties.SetPrintType(SectionThirteenGroupBox, PrintType.Both);
         }
 
         private void PrintType_OnValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -168,8 +168,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public override void LoadPage()
         {
             SetHeaderNumbers();
-            RegisterTitleEditing(new DelegateCommand(EditTitle), GetTitleElement());
-            UpdatePageEditedState();
+            RegisterTitleEditing(new DelegateCommand(EditTitle), TitleLabel);
+            DelayedNotifyPropertyChanged(() => IsPageDirty);
         }
         #endregion
     }

@@ -13,6 +13,15 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     public partial class InhaltsverzeichnisPage : MusterberichtSubBasicPage
     {
         /// <summary>
+        /// The table of contents: default texts under the prefix the older copy (Documents/Musterbericht) uses, no chapter number.
+        /// </summary>
+        public InhaltsverzeichnisPage()
+            : base("InhaltsverzeichnisPage", null)
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
         /// This page carries no page number of its own.
         /// </summary>
         public override bool HasPageNumber => false;
@@ -44,7 +53,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     if (pageNumber is not null)
                     {
                         // Replaces the "#" placeholder set when the entry was built.
-                        pageNumber.Text = pdfElement.PageNumber.ToString("0");
+                        pageNumber.Text = pdfElement.Page.ToString("0");
                     }
                 }
             }
@@ -82,7 +91,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
         private UIElement GetTitleTextBlock(MusterberichtSubBasicPage currentPage)
         {
-            return GetStackPanel(currentPage.GetTitle(), PrintDraft);
+            return GetStackPanel(currentPage.Title, PrintDraft);
         }
 
         /// <summary>

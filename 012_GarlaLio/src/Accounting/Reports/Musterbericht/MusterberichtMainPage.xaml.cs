@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -19,6 +20,7 @@ using log4net;
 using MinoTia;
 using GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage;
 using GarlaLio.Controls;
+using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
 using GarlaLio.Models;
@@ -26,7 +28,7 @@ using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
 using GarlaLio.Windows;
 using GarlaLio.WpSettings;
-using Settings = GarlaLio.WpSettings.Settings;
+using Settings = GarlaLio.Accounting.Reports.Musterbericht.MusterberichtSettings;
 using Timer = System.Windows.Forms.Timer;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
@@ -36,7 +38,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     /// </summary>
     public partial class MusterberichtMainPage : WpBasicPage
     {
-        private static readonly ILog Logger = LoggingHelper.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         private const double MaxTabsCount = 17d;
 
@@ -44,7 +46,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
         private ProgressInfoWindow _progressWindow;
 
-        internal WpSettingsManager settingsManager;
+        // Set at construction: the document opens with InitPage before LoadPage (MainWindow.3
+        // LoadDocument), and InitPage already reads the tab order from it.
+        internal WpSettingsManager settingsManager = Settings.Instance.WpSettingsManager;
 
         private MenuItem _menuTabItems;
         private bool _menuTabItemsItemsGenerated;
@@ -63,9 +67,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public MusterberichtMainPage()
         {
             InitializeComponent();
-            HasSubPages = true;
+            SubPagesContainer = tabControl;
             RegisterTabControl(tabControl);
-            PageHost.IsScrollable = false;
+            ScrollViewer.SetVerticalScrollBarVisibility(this, ScrollBarVisibility.Disabled);
             timer = new Timer { Enabled = false, Interval = 1000 };
             timer.Tick += Timer_Tick;
         }
@@ -100,12 +104,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     OnMenuTabItemsItemContainerGeneratorStatusChanged;
             }
 
-            WpSetting parentSetting = settingsManager.GetOrAddSetting(WpSoftDatabase.TAB_PAGE_HEADER_NUMBER_KEY, null);
+            WpSetting parentSetting = settingsManager.GetJapSetting(TAB_PAGE_HEADER_NUMBER_KEY, null);
             // Only child settings with Order > 0 count. The cover's stored "0" is filtered out, so
             // the list normally has one entry fewer than the tab control, and the merge below
             // runs.
-            List<PageSetting> tabHeaderNumbers = settingsManager.WpSettings
-                .Where(k => k.WpSetting_ParentGuid.HasValue && k.WpSetting_ParentGuid.Value == parentSetting.Guid)
+            List<PageSetting> tabHeaderNumbers = settingsManager.Settings
+                .Where(k => IsTabHeaderNumberSetting(k, parentSetting))
                 .Select(k => new PageSetting(k))
                 .Where(k => k.Order > 0)
                 .OrderBy(k => k.Order)
@@ -122,9 +126,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                         TabItem tabItem = item as TabItem;
                         if (tabItem != null)
                         {
-                            if (!tabHeaderNumbers.Any(k => string.Equals(k.Name, tabItem.Name, StringComparison.Ordinal)))
+                            if (!tabHeaderNumbers.Any(k => string.Equals(k.TabName, tabItem.Name, StringComparison.Ordinal)))
                             {
-                                tabHeaderNumbers.Add(new PageSetting { Order = num, Name = tabItem.Name });
+                                tabHeaderNumbers.Add(new PageSetting { Order = num, TabName = tabItem.Name });
                             }
                             // num counts every TabItem, not just the ones added, so an appended
                             // entry's Order equals its position in the XAML order.
@@ -148,7 +152,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 // move to correct position
                 foreach (PageSetting pageSetting in tabHeaderNumbers.Where(k => k.Order > 0))
                 {
-                    TabItem tabItem = sortedPages.FirstOrDefault(k => string.Equals(k.Name, pageSetting.Name, StringComparison.Ordinal));
+                    TabItem tabItem = sortedPages.FirstOrDefault(k => string.Equals(k.Name, pageSetting.TabName, StringComparison.Ordinal));
                     if (tabItem != null)
                     {
                         tabControl.Items.Add(tabItem);
@@ -167,11 +171,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 Dispatcher.BeginInvoke(new Action(() =>
                     {
                         var progressWindow = new ProgressInfoWindow();
-                        progressWindow.IsIndeterminate = true;
+                        progressWindow.IsProgressbar = false;
                         progressWindow.Minimum = 0;
                         progressWindow.Maximum = 100;
                         _progressWindow = progressWindow;
-                        _progressWindow.SetCurrentPositionAndLog(Properties.Resources.ModuleConst);
+                        _progressWindow.AddMessage(Properties.Resources.ModuleConst);
                         _progressWindow.Show();
                     }),
                     DispatcherPriority.Render);
@@ -182,13 +186,13 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             SetContentForTabView(coverTab, typeof(DeckblattPage), OnPageResultChanged);
             SetContentForTabView(reportTab04, typeof(AnlagenverzeichnisPage), OnPageResultChanged);
             SetContentForTabView(reportTab05, typeof(AbkuerzungsVerzeichnisPage), OnPageResultChanged);
-            SetContentForTabView(reportTab06, typeof(MusterberichtPruefungsauftragPage), OnPageResultChanged);
+            SetContentForTabView(reportTab06, typeof(PruefungsauftragPage), OnPageResultChanged);
             SetContentForTabView(reportTab07, typeof(GrundsaetzlicheFeststellungenPage), OnPageResultChanged);
-            SetContentForTabView(reportTab08, typeof(RechtlicheVerhaeltnissePage), OnPageResultChanged);
+            SetContentForTabView(reportTab08, typeof(RechtlicheWirtschaftlicheVerhaeltnissePage), OnPageResultChanged);
             SetContentForTabView(reportTab09, typeof(DurchfuehrungPruefungPage), OnPageResultChanged);
             SetContentForTabView(reportTab10, typeof(OrdnungsmaessigkeitRechnungslegungPage), OnPageResultChanged);
             SetContentForTabView(reportTab11, typeof(WesentlichesJahresabschlussPage), OnPageResultChanged);
-            SetContentForTabView(reportTab12, typeof(AnalyseVermoegensPage), OnPageResultChanged);
+            SetContentForTabView(reportTab12, typeof(GarlaLio.Documents.Musterbericht.AnalyseVermoegensErtragsFinanzlagePage), OnPageResultChanged);
             SetContentForTabView(reportTab13, typeof(FeststellungenErweiterungenPage), OnPageResultChanged);
             SetContentForTabView(reportTab14, typeof(WiedergabeBestaetigungsvermerkPage), OnPageResultChanged);
             SetContentForTabView(reportTab15, typeof(SchlussbemerkungPage), OnPageResultChanged);
@@ -197,7 +201,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             SetContentForTabView(reportTab18, typeof(UserdefinedPage3), OnPageResultChanged);
             SetContentForTabView(tableOfContentsTab, typeof(InhaltsverzeichnisPage), OnPageResultChanged);
 
-            InitialiereInhaltsverzeichnis(GetSubPage(tableOfContentsTab) as InhaltsverzeichnisPage);
+            InitialiereInhaltsverzeichnis(GetPageOfTabItem(tableOfContentsTab) as InhaltsverzeichnisPage);
 
             InitialiereAnlagenverzeichnis();
 
@@ -208,19 +212,19 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             if (_progressWindow != null)
             {
-                _progressWindow.IsIndeterminate = false;
-                _progressWindow.SetCurrentPosition(4);
+                _progressWindow.IsProgressbar = true;
+                _progressWindow.ProgressValue = 4;
             }
             _isInitialized = true;
         }
 
 
-        private void SetContentForTabView(TabItem tabItem, Type pageType, RoutedEventHandler onPageResultChangedAction, string additionalInfo = null)
+        private void SetContentForTabView(TabItem tabItem, System.Type pageType, RoutedEventHandler onPageResultChangedAction, string additionalInfo = null)
         {
-            Logger.Info(Log.CreateDebugMessage(Properties.Resources.StartingToInitializeModule, tabItem.Name));
+            Logger.Info(string.Format(Properties.Resources.StartingToInitializeModule, tabItem.Name));
 
-            WpBasicPage subPage = WpBasicPage.CreateSubPage(Document, Savefile, additionalInfo, pageType, Owner, this, IsReadOnly);
-            CreateContentForTabView(tabItem, subPage);
+            WpBasicPage subPage = CreateTabSubPage(pageType, additionalInfo);
+            SetTabItemContent(tabItem, subPage);
             if (onPageResultChangedAction != null)
             {
                 // The sub-page's ResultChanged is routed to the given handler. Every tab passes
@@ -237,7 +241,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             this.DelayedNotifyPropertyChanged(() => IsMainPageApproved);
             tabItem.IsEnabled = true;
             tabItem.UpdateLayout();
-            Logger.Info(Log.CreateDebugMessage(Properties.Resources.ModuleDeckblattWasInitialized, tabItem.Name));
+            Logger.Info(string.Format(Properties.Resources.ModuleDeckblattWasInitialized, tabItem.Name));
         }
 
         private bool MenuTabItemsItemsGenerated
@@ -251,7 +255,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             // Container events raised while the page is loading are ignored, so the click handlers
             // get attached only on a status change after loading.
-            if (IsLoading)
+            if (!IsPageInitialized)
             {
                 return;
             }
@@ -351,24 +355,24 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </remarks>
         public override void SavePage()
         {
-            AnlagenverzeichnisPage anlPage = SelectedTab as AnlagenverzeichnisPage;
+            AnlagenverzeichnisPage anlPage = GetActivePage() as AnlagenverzeichnisPage;
             anlPage?.SavePage();
 
             if (Settings.Instance.Options.UseBestaetigungsvermerk)
             {
-                WiedergabeBestaetigungsvermerkPage wiedergabePage = SelectedTab as WiedergabeBestaetigungsvermerkPage;
+                WiedergabeBestaetigungsvermerkPage wiedergabePage = GetActivePage() as WiedergabeBestaetigungsvermerkPage;
                 wiedergabePage?.SavePage();
             }
 
             if (settingsManager != null)
             {
                 int num = 0;
-                WpSetting tabHeaderNumbers = settingsManager.GetOrAddSetting(WpSoftDatabase.TAB_PAGE_HEADER_NUMBER_KEY, null);
+                WpSetting tabHeaderNumbers = settingsManager.GetJapSetting(TAB_PAGE_HEADER_NUMBER_KEY, null);
                 // A WpSetting_ID of 0 means the parent setting is not yet in the database. It is
                 // saved first, so the child order settings below have a persisted parent.
-                if (tabHeaderNumbers.WpSetting_ID == 0)
+                if (tabHeaderNumbers.EntityState == EntityState.New)
                 {
-                    using (WpSoftDatabase db = WpSoftDatabase.GetInstance(Settings.Instance.CurrentGarlaLioDbSettings))
+                    using (WpSoftDatabase db = new WpSoftDatabase(Settings.Instance.CurrentGarlaLioDbSettings))
                     {
                         db.Save(tabHeaderNumbers);
                     }
@@ -379,19 +383,19 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 // the cover first.
                 foreach (TabItem tabItem in tabControl.Items)
                 {
-                    WpBasicPage subPage = GetSubPage(tabItem);
-                    settingsManager.SaveWpPage(subPage);
-                    WpSetting oldNumberSetting = settingsManager.GetOrAddChildSetting(tabHeaderNumbers, tabItem.Name);
-                    oldNumberSetting.WpSetting_Str = (num++).ToString();
+                    WpBasicPage subPage = GetPageOfTabItem(tabItem);
+                    settingsManager.ReadNewValues(subPage);
+                    WpSetting oldNumberSetting = settingsManager.GetJapSetting(tabItem.Name);
+                    oldNumberSetting.Value = (num++).ToString();
                 }
 
-                settingsManager.SaveChanges();
+                settingsManager.SaveAll();
             }
 
-            // SelectedTab is the selected sub-page. The message box appears only when
+            // GetActivePage() is the selected sub-page. The message box appears only when
             // MusterberichtPageSavedCorrectly finds a visible group box that still holds the
             // placeholder element.
-            MusterberichtSubBasicPage selectedPage = SelectedTab as MusterberichtSubBasicPage;
+            MusterberichtSubBasicPage selectedPage = GetActivePage() as MusterberichtSubBasicPage;
             if (selectedPage != null)
             {
                 if (MusterberichtPageSavedCorrectly(selectedPage))
@@ -399,13 +403,13 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     SynMessageBoxResult result = SynMessageBox.Show(
                         UserMessages.MusterBerichtCanBePrinted,
                         UserMessages.AccountingReportCanNowBePrinted,
-                        Windows.MainWindow.Instance,
+                        GarlaLio.MainWindow.Instance,
                         SynMessageBoxIcons.Information);
                 }
                 // PrintingDone is recorded only when the selected page reports unsaved changes.
-                if (selectedPage.HasChanges)
+                if (selectedPage.IsPageDirty)
                 {
-                    Settings.Instance.PrintingDone(selectedPage.Document);
+                    Settings.Instance.PrintingDone(selectedPage.WpDocument);
                 }
             }
 
@@ -420,7 +424,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private bool MusterberichtPageSavedCorrectly(MusterberichtSubBasicPage mpage)
         {
             foreach (SynGroupBox item in UIHelper.FindLogicalChildren<SynGroupBox>(mpage).Where(k => k.Visibility == Visibility.Visible &&
-                                                                                                    mpage.IsGroupBoxRelevant(k)))
+                                                                                                    mpage.IsQuestionPrinted(k)))
             {
                 bool isInControl = false;
                 UIElement element = item.Parent as UIElement;
@@ -463,7 +467,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             // The sub-page's index in SubPages is used as its tab index, which assumes both lists
             // share the same order.
-            int index = SubPages.IndexOf(subPage);
+            int index = Pages.IndexOf(subPage);
             if (index == -1)
             {
                 return;
@@ -476,12 +480,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
 
             selectedTab.IsEnabled = subPage.IsEnabled;
-            InitialiereInhaltsverzeichnis(GetSubPage(tableOfContentsTab) as InhaltsverzeichnisPage);
+            InitialiereInhaltsverzeichnis(GetPageOfTabItem(tableOfContentsTab) as InhaltsverzeichnisPage);
         }
 
         private void InitialiereAnlagenverzeichnis()
         {
-            DeckblattPage deckBlatt = GetSubPage(coverTab) as DeckblattPage;
+            DeckblattPage deckBlatt = GetPageOfTabItem(coverTab) as DeckblattPage;
             if (deckBlatt != null)
             {
                 deckBlatt.DescriptionEditor.Visibility = Visibility.Visible;
@@ -499,20 +503,20 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
             // The table of contents is rebuilt from scratch in the current tab order. Pages that
             // are not used by it, or not printable, get no entry.
-            inhaltsSeite.TocEntries.Items.Clear();
+            inhaltsSeite.TocEntries.Children.Clear();
 
             for (int i = 0; i < tabControl.Items.Count; i++)
             {
                 TabItem item = tabControl.Items[i] as TabItem;
-                MusterberichtSubBasicPage subPage = GetSubPage(item) as MusterberichtSubBasicPage;
+                MusterberichtSubBasicPage subPage = GetPageOfTabItem(item) as MusterberichtSubBasicPage;
                 if (subPage != null)
                 {
-                    if (subPage.IsUsedByInhaltsverzeichnis)
+                    if (subPage.HasPageNumber)
                     {
                         subPage.SetTitleNumber();
-                        if (subPage.IsPrintable)
+                        if (subPage.CanBePrinted())
                         {
-                            inhaltsSeite.AddEntry(subPage);
+                            inhaltsSeite.ErstelleTabelle(subPage);
                         }
                     }
                 }
@@ -531,18 +535,18 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             for (int i = 0; i < tabControl.Items.Count; i++)
             {
                 TabItem item = tabControl.Items[i] as TabItem;
-                var subPage = GetSubPage(item) as MusterberichtSubBasicPage;
+                var subPage = GetPageOfTabItem(item) as MusterberichtSubBasicPage;
                 if (subPage != null)
                 {
-                    if (subPage.IsUsedByInhaltsverzeichnis)
+                    if (subPage.HasPageNumber)
                     {
-                        if (subPage.IsUsedForTitleNumberingIncrementing == false)
+                        if (subPage.HasPageNumber == false)
                         {
-                            subPage.TitleNumber = null;
+                            subPage.KapitelNummer = null;
                         }
                         else
                         {
-                            subPage.TitleNumber = num;
+                            subPage.KapitelNummer = num;
                             num++;
                         }
                     }
@@ -556,12 +560,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         private void calculateNumTables(List<WpPdfElementInfo> tablesOrImagesAsPdf)
         {
-            InhaltsverzeichnisPage page = GetSubPage(tableOfContentsTab) as InhaltsverzeichnisPage;
+            InhaltsverzeichnisPage page = GetPageOfTabItem(tableOfContentsTab) as InhaltsverzeichnisPage;
             if (page == null)
             {
                 return;
             }
-            page.SetNumber(tablesOrImagesAsPdf);
+            page.UpdateTableOfContent(tablesOrImagesAsPdf);
         }
 
         private string GeneratePdfInternal(WpPrinter printer, bool generateInBackground, PageOrientation pageOrientation)
@@ -569,15 +573,15 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // Numbers are refreshed before each PDF, so the output matches the current tab order
             // even if the last drop did not renumber.
             SetTitleNumbers();
-            printer.PageSetup.Orientation = pageOrientation;
+            printer.Options.Orientation = pageOrientation;
 
             List<WpBasicPage> subPages = new List<WpBasicPage>();
             for (int i = 0; i < tabControl.Items.Count; i++)
             {
-                var subPage = GetSubPage(tabControl.Items[i] as TabItem) as MusterberichtSubBasicPage;
+                var subPage = GetPageOfTabItem(tabControl.Items[i] as TabItem) as MusterberichtSubBasicPage;
                 if (subPage != null)
                 {
-                    if (subPage.IsPrintable)
+                    if (subPage.CanBePrinted())
                     {
                         subPages.Add(subPage);
                     }
@@ -588,17 +592,17 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // remaining printable pages, such as the cover, are passed to ResultDocument
             // separately.
             List<WpBasicPage> printedPages = subPages.OfType<MusterberichtSubBasicPage>()
-                .Where(k => k.IsUsedByInhaltsverzeichnis)
+                .Where(k => k.HasPageNumber)
                 .OfType<WpBasicPage>()
                 .ToList();
 
             ShowProgressHelper progressHelper = new ShowProgressHelper();
             // One progress step per printable page, plus one for putting the result together.
-            progressHelper.Maximum = subPages.Count + 1;
-            progressHelper.Show();
-            progressHelper.Title = GetType().Name;
+            progressHelper.Steps = subPages.Count + 1;
+            progressHelper.StartProgress();
+            progressHelper.ShowMessage(GetType().Name);
 
-            string retVal = WpPrintHelper.GetTempPdfFileName(Properties.Resources.Vorschau, pageOrientation);
+            string retVal = WpPrinter.GetPdfPath(Properties.Resources.Vorschau, pageOrientation);
             List<PdfDocument> usedDocumentsAndImages = null;
             List<WpPdfElementInfo> tablesOrImagesAsPdf = null;
 
@@ -619,15 +623,15 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 worker.RunWorkerCompleted += (sender, e) =>
                 {
                     // progressHelper.Close() below can run before this completion handler does.
-                    tablesOrImagesAsPdf = WpPrintHelper.SimpleListPrinting(printer, printedPages, out usedDocumentsAndImages, progressHelper);
+                    tablesOrImagesAsPdf = printer.GenerateTableOfContent(printedPages, out usedDocumentsAndImages, progressHelper);
                     calculateNumTables(tablesOrImagesAsPdf);
-                    WpPrintHelper.ResultDocument(printer, retVal, subPages.Except(printedPages).ToList(), usedDocumentsAndImages, progressHelper, false);
+                    printer.PagesToPdf(retVal, subPages.Except(printedPages).ToList(), usedDocumentsAndImages, progressHelper, false);
                 };
                 worker.RunWorkerAsync();
             }
             else
             {
-                InitialiereInhaltsverzeichnis(GetSubPage(tableOfContentsTab) as InhaltsverzeichnisPage);
+                InitialiereInhaltsverzeichnis(GetPageOfTabItem(tableOfContentsTab) as InhaltsverzeichnisPage);
 
                 WpBasicPage deckblattSource = subPages.FirstOrDefault(k => k.GetType() == typeof(DeckblattPage));
                 if (deckblattSource != null)
@@ -654,12 +658,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     }
                 }
 
-                tablesOrImagesAsPdf = WpPrintHelper.SimpleListPrinting(printer, printedPages, out usedDocumentsAndImages, progressHelper);
+                tablesOrImagesAsPdf = printer.GenerateTableOfContent(printedPages, out usedDocumentsAndImages, progressHelper);
                 calculateNumTables(tablesOrImagesAsPdf);
-                WpPrintHelper.ResultDocument(printer, retVal, subPages.Except(printedPages).ToList(), usedDocumentsAndImages, Document.Attachments.ToList(), progressHelper, true);
+                printer.PagesToPdf(retVal, subPages.Except(printedPages).ToList(), usedDocumentsAndImages, WpDocument.Attachments.ToList(), progressHelper, true);
             }
 
-            progressHelper.Close();
+            ShowProgressHelper.Close();
             return retVal;
         }
 
@@ -668,10 +672,10 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // Print numbers count every tab, including the cover and contents, starting at 1. They
             // are independent of the chapter TitleNumber.
             int xcount = 1;
-            foreach (object tabItem in TabControl.Items)
+            foreach (object tabItem in tabControl.Items)
             {
                 var item = tabItem as TabItem;
-                var subPage = GetSubPage(item);
+                var subPage = GetPageOfTabItem(item);
                 subPage.TitleNumberForPrint = xcount;
                 xcount++;
             }
@@ -682,18 +686,18 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             try
             {
-                MusterberichtSubBasicPage mainPage = SelectedTab as MusterberichtSubBasicPage;
+                MusterberichtSubBasicPage mainPage = GetActivePage() as MusterberichtSubBasicPage;
                 if (mainPage != null)
                 {
                     // A selected page that is not printable ends the preview after the warning,
                     // with no PDF generated.
-                    if (!mainPage.IsPrintable)
+                    if (!mainPage.CanBePrinted())
                     {
-                        SynMessageBox.Show("Beim Zusammenfassen von PDF aus anderen Seiten ist ein Fehler aufgetreten. Möchten Sie ein unvollständiges Dokument zur Ansicht erhalten?", "Druckvoransicht", Windows.MainWindow.Instance, SynMessageBoxIcons.Warning);
+                        SynMessageBox.Show("Beim Zusammenfassen von PDF aus anderen Seiten ist ein Fehler aufgetreten. Möchten Sie ein unvollständiges Dokument zur Ansicht erhalten?", "Druckvoransicht", GarlaLio.MainWindow.Instance, SynMessageBoxIcons.Warning);
                         return;
                     }
 
-                    ShowProgressHelper.BeginWait();
+                    Mouse.OverrideCursor = Cursors.Wait;
                     WpPrinter printer = Settings.Instance.PdfPrinter;
 
                     // The page orientation is saved and then restored, because GeneratePdfInternal
@@ -722,14 +726,14 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                         }
                         if (File.Exists(filename))
                         {
-                            WpPrintHelper.ShowPreview(filename, previewFilename, PageSetup.Orientation, startPage);
+                            WpPrinter.OpenPdfViewer(filename, previewFilename, PageSetup.Orientation, startPage);
                         }
                     }
                 }
             }
             finally
             {
-                ShowProgressHelper.EndWait();
+                Mouse.OverrideCursor = null;
             }
         }
 
@@ -737,24 +741,24 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             try
             {
-                ShowProgressHelper.BeginWait();
+                Mouse.OverrideCursor = Cursors.Wait;
                 if (printer == null)
                 {
                     printer = Settings.Instance.PdfPrinter;
                 }
                 var pageOrientation = PageSetup.Orientation;
                 // The printer's own orientation overrides the page's unless it is Undefined.
-                if (printer.PageSetup.Orientation != PageOrientation.Undefined)
+                if (printer.Options.Orientation != PageOrientation.Undefined)
                 {
-                    pageOrientation = printer.PageSetup.Orientation;
+                    pageOrientation = printer.Options.Orientation;
                 }
 
                 string filename = GeneratePdfInternal(printer, false, pageOrientation);
-                bool retVal = printer.PrintWithoutPageNumbers(filename);
+                bool retVal = printer.PrintPdfFile(filename);
             }
             finally
             {
-                ShowProgressHelper.EndWait();
+                Mouse.OverrideCursor = null;
             }
         }
 
@@ -763,22 +767,22 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             string filename;
             try
             {
-                ShowProgressHelper.BeginWait();
+                Mouse.OverrideCursor = Cursors.Wait;
                 if (printer == null)
                 {
                     printer = Settings.Instance.PdfPrinter;
                 }
                 var pageOrientation = PageSetup.Orientation;
-                if (printer.PageSetup.Orientation != PageOrientation.Undefined)
+                if (printer.Options.Orientation != PageOrientation.Undefined)
                 {
-                    pageOrientation = printer.PageSetup.Orientation;
+                    pageOrientation = printer.Options.Orientation;
                 }
 
                 filename = GeneratePdfInternal(printer, false, pageOrientation);
             }
             finally
             {
-                ShowProgressHelper.EndWait();
+                Mouse.OverrideCursor = null;
             }
             return filename;
         }
@@ -810,9 +814,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             bool retVal = false;
             foreach (string item in PruefungsBerichtAttachments)
             {
-                if (attachment.filename != null)
+                if (attachment.Filename != null)
                 {
-                    if (attachment.filename.EndsWith(item))
+                    if (attachment.Filename.EndsWith(item))
                     {
                         retVal = true;
                     }
@@ -830,9 +834,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             if (attachmentBox != null)
             {
                 var deletedAttachments = new List<Attachment>();
-                if (e.CheckAttachments != null)
+                if (e.Attachments != null)
                 {
-                    foreach (Attachment item in e.CheckAttachments.OfType<Attachment>())
+                    foreach (Attachment item in e.Attachments.OfType<Attachment>())
                     {
                         if (AttachmentBelongsToPruefungsbericht(item))
                         {
@@ -845,29 +849,29 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 // skipped and the user is warned.
                 if (deletedAttachments.Any())
                 {
-                    if (e.Action == Actions.ActionAttachmentRemove)
+                    if (e.AttachmentAction == AttachmentAction.Remove)
                     {
                         // These attachments are always needed, hence the user gets a warning first
                         bAddAttachment = false;
                         SynMessageBoxResult dr = SynMessageBox.Show(UserMessages.UserMustAddStandardAttachmentsToHaveCompleteMusterbericht,
-                            UserMessages.CompleteMusterbericht, Windows.MainWindow.Instance, SynMessageBoxIcons.Warning);
+                            UserMessages.CompleteMusterbericht, GarlaLio.MainWindow.Instance, SynMessageBoxIcons.Warning);
                     }
-                    else if (e.Action == Actions.ActionSave || e.Action == Actions.ActionPrintPreview)
+                    else if (e.AttachmentAction == AttachmentAction.SaveAs || e.AttachmentAction == AttachmentAction.Print)
                     {
-                        WpSoftDatabase msDb = WpSoftDatabase.GetInstance(Settings.Instance.CurrentGarlaLioDbSettings);
+                        WpSoftDatabase msDb = new WpSoftDatabase(Settings.Instance.CurrentGarlaLioDbSettings);
                         try
                         {
                             foreach (Attachment attachment in deletedAttachments)
                             {
-                                Attachment databaseAttachment = msDb.Attachments.GetByGuid(attachment.Guid);
+                                Attachment databaseAttachment = msDb.Attachments.Find(attachment.Id);
                                 msDb.Delete(attachment);
 
                                 if (databaseAttachment != null)
                                 {
-                                    if (!databaseAttachment.ByteArrayAttachment.SequenceEqual(attachment.ByteArrayAttachment))
+                                    if (!databaseAttachment.FileContent.SequenceEqual(attachment.FileContent))
                                     {
-                                        attachment.IsModified = true;
-                                        attachment.ByteArrayAttachment = databaseAttachment.ByteArrayAttachment;
+                                        attachment.EntityState = EntityState.Modified;
+                                        attachment.FileContent = databaseAttachment.FileContent;
                                     }
                                 }
                             }
@@ -888,7 +892,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             // The full-text index is marked dirty after every save or preview, even when the base
             // handler was skipped.
-            if (e.Action == Actions.ActionSave || e.Action == Actions.ActionPrintPreview)
+            if (e.AttachmentAction == AttachmentAction.SaveAs || e.AttachmentAction == AttachmentAction.Print)
             {
                 Settings.Instance.CurrentSavefile.SetFullTextSearchIndexDirty();
             }
@@ -906,8 +910,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             try
             {
-                ShowProgressHelper.BeginWait();
-                WpBasicPage currentPage = SelectedTab;
+                Mouse.OverrideCursor = Cursors.Wait;
+                WpBasicPage currentPage = GetActivePage();
 
                 MusterberichtSubBasicPage selectedPage = currentPage as MusterberichtSubBasicPage;
                 if (selectedPage != null)
@@ -917,7 +921,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
                 // Every sub-page refreshes its linked values on each tab switch, so edits made on
                 // one tab show up on the others.
-                ObservableCollection<WpBasicPage> effectedPages = SubPages;
+                ObservableCollection<WpBasicPage> effectedPages = Pages;
                 foreach (WpBasicPage page in effectedPages)
                 {
                     MusterberichtSubBasicPage effectedPage = page as MusterberichtSubBasicPage;
@@ -927,7 +931,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     }
                 }
 
-                ScrollableTabPanel panel = UIHelper.FindChildren<ScrollableTabPanel>(tabControl).FirstOrDefault();
+                ScrollContentPresenter panel = UIHelper.FindChildren<ScrollContentPresenter>(tabControl).FirstOrDefault();
                 if (panel != null && subPagesContainer != null)
                 {
                     var subPageItem = subPagesContainer.SelectedItem as TabItem;
@@ -941,7 +945,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
             finally
             {
-                ShowProgressHelper.EndWait();
+                Mouse.OverrideCursor = null;
             }
         }
 
@@ -965,7 +969,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             if (e.ChangedButton == MouseButton.Left)
             {
-                WpBasicPage document = GetSubPage(tabItem);
+                WpBasicPage document = GetPageOfTabItem(tabItem);
                 var elem = document as UserdefinedPage;
                 // A pending rich-text section on a user-defined page is committed before a
                 // possible drag moves the tab.
@@ -1235,6 +1239,130 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             {
                 _dragAdornerNext.RefreshLayout();
                 _dragAdornerNext = null;
+            }
+        }
+
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// Name of the year-end setting under which the tab order is kept; each tab's position is
+        /// a setting of the same year-end named after the tab item.
+        /// </summary>
+        private const string TAB_PAGE_HEADER_NUMBER_KEY = "MusterberichtTabPageHeaderNumber";
+
+        /// <summary>
+        /// Whether the page is opened by the user's double click; nothing in this product tells, so no
+        /// progress window is shown while the chapters are built.
+        /// </summary>
+        private bool ConsiderUserDoubleClicked { get; set; }
+
+        /// <summary>
+        /// The text of the title exported as HTML; the chapters clear it before they number their titles.
+        /// </summary>
+        public string TitleHtmExport { get; set; }
+
+        /// <summary>
+        /// The page's own print setup; its orientation is the one the preview and the PDF start from.
+        /// </summary>
+        private WpPrintOptions PageSetup { get; } = new WpPrintOptions();
+
+        /// <summary>
+        /// A tab position setting: one of this year-end's settings named after a tab item.
+        /// </summary>
+        private bool IsTabHeaderNumberSetting(WpSetting setting, WpSetting parentSetting)
+        {
+            return setting.DomainType == parentSetting.DomainType
+                && setting.DomainId == parentSetting.DomainId
+                && tabControl.Items.OfType<TabItem>().Any(k => string.Equals(k.Name, setting.Name, StringComparison.Ordinal));
+        }
+
+        /// <summary>
+        /// The chapter page of the given type for a tab, on this page's document (as WpBasicPage
+        /// creates the pages of its tabs).
+        /// </summary>
+        private WpBasicPage CreateTabSubPage(System.Type pageType, string contextId)
+        {
+            var page = (WpBasicPage)Activator.CreateInstance(pageType);
+            page.WpDocument = WpDocument;
+            if (!string.IsNullOrEmpty(contextId))
+            {
+                page.ContextId = contextId;
+            }
+            return page;
+        }
+
+        /// <summary>
+        /// Attaches the drag and drop handlers of the tab items, which ClosePage removes again.
+        /// </summary>
+        private void RegisterTabControl(TabControl tabs)
+        {
+            foreach (var tabItem in tabs.Items)
+            {
+                if (tabItem is TabItem item)
+                {
+                    item.AllowDrop = true;
+                    item.PreviewMouseDown += TabItem_PreviewMouseDown;
+                    item.PreviewMouseUp += TabItem_PreviewMouseUp;
+                    item.PreviewMouseMove += TabItem_PreviewMouseMove;
+                    item.Drop += TabItem_Drop;
+                    item.PreviewDragOver += TabItem_PreviewDragOver;
+                    item.DragEnter += TabItem_DragEnter;
+                    item.DragLeave += TabItem_DragLeave;
+                }
+            }
+        }
+
+        /// <summary>
+        /// No tab of this product sits in a scrollable tab panel of its own.
+        /// </summary>
+        private WpBasicPage GetScrollableTabPanelItemWpBasicPage(TabItem tabItem)
+        {
+            return null;
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The program settings the model audit report main page reads, under the names it uses.
+    /// </summary>
+    internal sealed class MusterberichtSettings
+    {
+        public static MusterberichtSettings Instance { get; } = new MusterberichtSettings();
+
+        public WpSettingsManager WpSettingsManager => WpSettingsManager.Instance;
+
+        public MusterberichtOptions Options { get; } = new MusterberichtOptions();
+
+        public string CurrentGarlaLioDbSettings => WpSingleton.Instance.BuildCurrentConnectionString();
+
+        public WpPrinter PdfPrinter => GarlaLio.Documents.Helpers.PrintSignatures.GetSelectedPrinter();
+
+        public MusterberichtSavefile CurrentSavefile { get; } = new MusterberichtSavefile();
+
+        /// <summary>
+        /// Nothing in this product records that a document was printed.
+        /// </summary>
+        public void PrintingDone(WpDocument document)
+        {
+        }
+
+        internal sealed class MusterberichtOptions
+        {
+            /// <summary>
+            /// Whether the audit opinion page takes part in saving and printing; nothing in this
+            /// product sets it.
+            /// </summary>
+            public bool UseBestaetigungsvermerk { get; set; }
+        }
+
+        internal sealed class MusterberichtSavefile
+        {
+            /// <summary>
+            /// This product keeps no full-text search index.
+            /// </summary>
+            public void SetFullTextSearchIndexDirty()
+            {
             }
         }
     }

@@ -15,45 +15,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     public partial class MusterberichtSubBasicPage : WpBasicPage
     {
         /// <summary>
-        /// Reports the stored user title for Title2Label of this document, year and context. It
-        /// returns false with an empty title when the label is missing, no document or value
-        /// exists, or the stored value is empty.
-        /// </summary>
-        public void PageTitleChangedByUser(out bool changedByUser, out string pageTitle)
-        {
-            pageTitle = string.Empty;
-            changedByUser = false;
-
-            var titleBlock = Title2Label;
-            if (titleBlock != null)
-            {
-                var DocumentPersistenceId = string.Empty;
-                using (var db = new WpSoftDatabase(WpSingleton.Instance.CurrentJahresabschluss))
-                {
-                    var defWpDoc = db.WpDocuments
-                        .FirstOrDefault(x =>
-                            x.WpDefaultDocumentId == WpDefaultDocument.Id &&
-                            x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
-                    if (defWpDoc != null)
-                    {
-                        var documentValue = db.WpDocumentValues
-                            .FirstOrDefault(x =>
-                                x.WpDocumentId == defWpDoc.Id &&
-                                x.PersistenceId == DocumentPersistenceManager.GetPersistenceId(titleBlock) &&
-                                x.ContextId == ContextId);
-                        if (documentValue != null)
-                            DocumentPersistenceId = documentValue.InputValue;
-                    }
-                }
-                if (!DocumentPersistenceId.IsNullOrEmpty())
-                {
-                    pageTitle = DocumentPersistenceId;
-                    changedByUser = true;
-                }
-            }
-        }
-
-        /// <summary>
         /// PageTitle Editieren
         /// </summary>
         public void EditTitle()
@@ -86,7 +47,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 tb2.Text = newString;
             // Only TitleLabel is passed, so persistence tracks the change under that block, not
             // under Title2Label or the header.
-            DocumentPersistenceManager.MarkDocumentDirty(this, tb);
+            IsPageDirty = true;
         }
 
         /// <summary>
@@ -128,7 +89,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             {
                 tb.Text = newString;
             }
-            DocumentPersistenceManager.MarkDocumentDirty(this, tb);
+            IsPageDirty = true;
         }
 
         protected virtual void EditRefresh(TextBlock tb)

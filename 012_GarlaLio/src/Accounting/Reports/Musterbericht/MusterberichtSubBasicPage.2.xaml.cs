@@ -11,6 +11,7 @@ using GarlaLio.Accounting.Reports.Excel;
 using GarlaLio.Documents;
 using GarlaLio.Helpers;
 using GarlaLio.Reports.ReportViewModels;
+using GarlaLio.WpSettings;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {
@@ -37,7 +38,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             string stichtagText = FormatPeriodLabel(stichtag);
             kopfString = kopfString.Replace("<<STICHTAG_TEXT>>", stichtagText);
-            kopfString = kopfString.Replace("<<BESCHEIDDATUM>>", DateHelper.FormatDate(stichtag, Member.MembershipData.CurrentPage.Culture));
+            kopfString = kopfString.Replace("<<BESCHEIDDATUM>>", stichtag.ToString(ExcelConstants.DateFormat));
             // Each blank line placeholder becomes a line break marker that is resolved later in
             // this method.
             kopfString = kopfString.Replace("<<LEERZEILE>>", GetDefaultLabel());
@@ -67,9 +68,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             DateTime? nextStichtagJahr;
 
             // Prevent Exception from thrown when Current Page does not inherit <IPageUserControl>
-            if (Member.MembershipData.CurrentPage is IPageUserControl)
+            if (WpSingleton.Instance.CurrentJahresabschluss?.Stichtag != null)
             {
-                nextStichtagJahr = Member.MembershipData.CurrentPage.StichTagJahr;
+                nextStichtagJahr = WpSingleton.Instance.CurrentJahresabschluss.Stichtag;
                 // Value throws if the page returns no StichTagJahr, so this path requires the page
                 // to supply one.
                 periodeVon = nextStichtagJahr.Value;
@@ -96,15 +97,31 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             return "<<ZEILENUMBRUCH>>";
         }
 
+        /// <summary>
+        /// No paragraph mark of this product's texts is known, so the text stays as it is.
+        /// </summary>
+        private static string AbsatzErstellen(string text)
+        {
+            return text;
+        }
+
+        /// <summary>
+        /// Turns the line break marks (GetDefaultLabel) into line breaks.
+        /// </summary>
+        private static string Zeilenumbruch(string text)
+        {
+            return text.Replace(GetDefaultLabel(), "\r\n");
+        }
+
         private static string BuildReportText(MusterberichtViewModel musterberichtViewModel)
         {
             // A non-empty annual report setting for this report replaces the generated text
             // completely.
-            if (ReportSettings.GetSettings().Contains("Musterbericht", ReportType.AnnualReport))
+            if (WpSettingsManager.Instance.GetJapSetting("Musterbericht") != null)
             {
-                if (!string.IsNullOrEmpty(ReportSettings.GetSettings().Get("Musterbericht", ReportType.AnnualReport).GetSettingValue()))
+                if (!string.IsNullOrEmpty(WpSettingsManager.Instance.GetJapSetting("Musterbericht").Value))
                 {
-                    return ReportSettings.GetSettings().Get("Musterbericht", ReportType.AnnualReport).GetSettingValue();
+                    return WpSettingsManager.Instance.GetJapSetting("Musterbericht").Value;
                 }
             }
 
@@ -118,32 +135,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
 
             return sb.ToString();
-        }
-
-        protected void InitEnabledRTB()
-        {
-            if (DataContext is InvoicePages.InvoiceModelData)
-            {
-                // Prevent Exception from being thrown when Group boxes have been generically created (e.g. Mahnstimulierung)
-                foreach (SynGroupBox synGroupBox in UIHelper.FindLogicalChildren<SynGroupBox>(this).Where(sgb => sgb.Tag != null))
-                {
-                    // A group counts as controllable only if one of its options carries a bool
-                    // Tag; groups without one get all their text fields disabled.
-                    SynRadioCheckBox srcbActive = UIHelper.FindLogicalChildren<SynRadioCheckBox>(synGroupBox).FirstOrDefault(rcb => rcb.Tag is bool);
-                    if (srcbActive == null)
-                    {
-                        IEnumerable<SynRichTextBoxResetable> synRichTextBoxResetable =
-                            UIHelper.FindLogicalChildren<SynRichTextBoxResetable>(synGroupBox);
-                        if (synRichTextBoxResetable != null)
-                        {
-                            foreach (SynRichTextBoxResetable synRtb in synRichTextBoxResetable)
-                            {
-                                synRtb.IsEnabled = false;
-                            }
-                        }
-                    }
-                }
-            }
         }
 
         /// <summary>
@@ -162,19 +153,19 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             // Only a checked box whose dirty flag is set spreads its choice, so clearing or
             // resetting a box changes no dependent fields.
-            if (!srcb.IsChecked())
+            if (!srcb.IsOn())
             {
                 return;
             }
 
-            if (!srcb.IsDirtyChecked)
+            if (!srcb.IsDirty)
             {
                 return;
             }
 
-            string checkedValue = srcb.CheckedValue;
+            string checkedValue = srcb.Text;
             List<SynRadioCheckBox> dependentRadioCheckBoxes = new List<SynRadioCheckBox>();
-            foreach (string tag in srcb.DependentTags)
+            foreach (string tag in srcb.DependsOn)
             {
                 // Tags are matched by substring, so one dependent tag can pick up several boxes
                 // and the same box can be added more than once.
@@ -197,10 +188,10 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             {
                 // Only dependent options with the same value as the source are processed, so "ja"
                 // enables and "nein" disables the text field of each matching group.
-                foreach (SynRadioCheckBox dependent in dependentRadioCheckBoxes.Where(rcb => rcb.CheckedValue == checkedValue))
+                foreach (SynRadioCheckBox dependent in dependentRadioCheckBoxes.Where(rcb => rcb.Text == checkedValue))
                 {
                     string groupName = dependent.GroupName;
-                    string dependentValue = dependent.CheckedValue;
+                    string dependentValue = dependent.Text;
                     SynGroupBox synGroupBox = UIHelper.FindLogicalChildren<SynGroupBox>(this).FirstOrDefault(sgb => sgb.Tag != null && sgb.Tag.ToString() == groupName);
                     if (synGroupBox == null)
                     {
@@ -209,7 +200,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
                     // Marking the dependent box dirty lets it spread the choice further when its
                     // own change handler runs.
-                    dependent.IsDirtyChecked = srcb.IsChecked();
+                    dependent.IsDirty = srcb.IsOn();
                     if (!string.IsNullOrEmpty(dependentValue))
                     {
                         SynRichTextBoxResetable synRtb = UIHelper.FindLogicalChildren<SynRichTextBoxResetable>(synGroupBox).FirstOrDefault();

@@ -52,8 +52,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 {
                     // Removing and then adding the row places it at the end of the region's
                     // moveable list; it is then hidden.
-                    regionToSearch.MoveableChildrenContainer.moveableRegions.Remove(lastElement);
-                    int index = regionToSearch.MoveableChildrenContainer.moveableRegions.Add(lastElement);
+                    regionToSearch.Children.Remove(lastElement);
+                    int index = regionToSearch.Children.Add(lastElement);
                     lastElement.Visibility = Visibility.Collapsed;
                 }
 
@@ -81,7 +81,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 {
                     foreach (var textFeld in textFelder)
                     {
-                        textFeld.IsTextBoxEditable = true;
+                        textFeld.IsReadOnly = false;
                     }
                 }
             }
@@ -92,8 +92,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             // Region visibility is refreshed before the page numbers are updated, so the numbering
             // covers the new layout.
-            this.RefreshVisibilityOfInterneMusterFrageRegions();
-            base.UpdatePageNumberFields(this, true);
+            this.RegisterMoveableRegions();
+            UpdatePageNumberFields(this, true);
         }
 
         private void InitializeRadioCheckBoxes()
@@ -103,7 +103,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             var checkBoxes = this.FindLogicalChildren<SynRadioCheckBox>().Where(c => (c.Name.Contains("ja") || c.Name.Contains("nein")) && c.Visibility == Visibility.Visible);
             foreach (var checkBox in checkBoxes)
             {
-                SetCheckBoxValues(checkBox, MoveableService.MoveableInfoService.Answers);
+                SetCheckBoxValues(checkBox, MoveableItemInfoService);
             }
         }
 

@@ -26,20 +26,20 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             // Without a template name there is nothing to look up, so the box keeps whatever
             // document it has.
-            if (string.IsNullOrWhiteSpace(sRTB.TextFileNameWithoutExtension))
+            if (string.IsNullOrWhiteSpace(sRTB.Name))
                 return;
             // When a suffix is set, only the two template names checked here go on to load; every
             // other name returns without touching the document.
-            if (!string.Equals(sRTB.TextFileNameWithoutExtension, StringPool.ReadPackedString(443540)) && sRTB.AdditionalSuffix != null)
+            if (!string.Equals(sRTB.Name, StringPool.ReadPackedString(443540)) && sRTB.AdditionalSuffix != null)
             {
-                if (!string.Equals(sRTB.TextFileNameWithoutExtension, StringPool.ReadPackedString(443557)))
+                if (!string.Equals(sRTB.Name, StringPool.ReadPackedString(443557)))
                     return;
             }
 
             // Drops everything up to and including the first underscore, e.g. "Abc_Intro" becomes
             // "Intro". With no underscore IndexOf gives -1, so the whole name is kept.
-            var basicNameWithoutPrefix = sRTB.TextFileNameWithoutExtension.Substring(
-                sRTB.TextFileNameWithoutExtension.IndexOf('_') + 1);
+            var basicNameWithoutPrefix = sRTB.Name.Substring(
+                sRTB.Name.IndexOf('_') + 1);
             
             // An empty suffix leaves the plain template name with no suffix part.
             var currSuffix = "";
@@ -53,7 +53,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             else
             {
                 // With no suffix value, the name of the bound path decides the suffix. Only the
-                // one path compared below maps to ViewModel.TextSuffix; any other path adds no
+                // one path compared below maps to ReportViewModel.TextSuffix; any other path adds no
                 // suffix.
                 var additionalSuffixBinding = BindingOperations.GetBinding(sRTB, SynRichTextBoxResetable.AdditionalSuffixProperty);
                 if (additionalSuffixBinding != null)
@@ -66,7 +66,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                             var newSuffix = string.Empty;
                             if (string.Equals(bindingSuffix, StringPool.ReadPackedString(443574)))
                             {
-                                newSuffix = ViewModel.TextSuffix;
+                                newSuffix = ReportViewModel.TextSuffix;
                             }
                             if (!string.IsNullOrEmpty(newSuffix))
                             {
@@ -136,9 +136,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // neither 0 nor the value compared here.
             if (sRTB.AdditionalSuffix != null)
             {
-                if ((int)ViewModel.ReportType != EmbeddedData.ReadInt32(97352))
+                if ((int)ReportViewModel.ReportType != EmbeddedData.ReadInt32(97352))
                 {
-                    if ((int)ViewModel.ReportType != 0)
+                    if ((int)ReportViewModel.ReportType != 0)
                     {
                         var syncColSection = sRTB.Document as SynFlowDocument;
                         if (syncColSection != null)
@@ -147,7 +147,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                             // The event is raised after all sections are updated, so listeners see
                             // the final visibility.
                             syncColSection.RaiseEvent(new RoutedEventArgs(SynCollapsibleSection.VisibilityChangedEvent));
-                            IsModified = EmbeddedData.ReadInt32(97356) != 0;
+                            IsPageDirty = EmbeddedData.ReadInt32(97356) != 0;
                         }
                     }
                 }
@@ -173,7 +173,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                         {
                             if (!(tagValue is GarlaLio.Constants.AuditReportType)) continue;
                             var dataType = (GarlaLio.Constants.AuditReportType)tagValue;
-                            var shouldShow = AuditReportTypeExtensions.IncludesFlag(ViewModel.ReportType, dataType);
+                            var shouldShow = AuditReportTypeExtensions.IncludesFlag(ReportViewModel.ReportType, dataType);
 
                             if (shouldShow)
                             {
@@ -205,7 +205,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         
         private string ResolveVariables(RichTextBox mRtb, string variables)
         {
-            return MusterberichtSubBasicPage.ReplaceVariablesStatic(ViewModel, mRtb, variables);
+            return MusterberichtSubBasicPage.ReplaceVariablesStatic(ReportViewModel, mRtb, variables);
         }
 
         /// <summary>
@@ -220,13 +220,13 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             variables = string.Concat(StringPool.ReadPackedString(206566), variables, StringPool.ReadPackedString(206571));
             variables = WspFileAndDirHelpers.ReplaceDirPlaceholders(variables);
             variables = WspFileAndDirHelpers.ReplaceFilePlaceholders(variables);
-            variables = variables.ReplaceMusterberichtAddressVariables(reportViewModel.ReportingData);
-            variables = variables.ReplaceMusterberichtDateAndTimeVariables(reportViewModel.ReportingData);
-            variables = variables.ReplaceMusterberichtRechnungsstellerVariables(reportViewModel.ReportingData);
+            variables = variables.ReplaceMusterberichtAddressVariables(reportViewModel);
+            variables = variables.ReplaceMusterberichtDateAndTimeVariables(reportViewModel);
+            variables = variables.ReplaceMusterberichtRechnungsstellerVariables(reportViewModel);
             variables = variables.ReplaceMusterberichtAkteVariables();
             variables = variables.ReplaceMusterberichtDateVariables();
             variables = variables.ReplaceMusterberichtSignatureImageToVariables();
-            variables = variables.ReplaceMusterberichtSignatureFileNameVariables(reportViewModel.ReportingData);
+            variables = variables.ReplaceMusterberichtSignatureFileNameVariables(reportViewModel);
             variables = variables.ReplaceMusterberichtPasswordVariables();
             variables = variables.ReplaceMusterberichtKostenstelleneintraegeEmptyLinesVariables();
             variables = variables.ReplaceMusterberichtCustomRepeatedString();
@@ -238,5 +238,54 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             return variables;
         }
+    }
+
+    /// <summary>
+    /// The variable replacements ReplaceVariablesStatic runs, under the names it calls. The
+    /// variables of this product are those the older report pages (Documents/MusterberichtSubBasicPage,
+    /// ErsetzeDocVariables) replace: {MandantName}, {Ort}, {Stichtag}, {Jahr}. The other sets
+    /// (invoice issuer, file, signature, password, cost centre, client level variables) belong to
+    /// another product; no text of this one holds them, so those steps leave the text as it is.
+    /// </summary>
+    internal static class MusterberichtVariableExtensions
+    {
+        public static string ReplaceMusterberichtAddressVariables(this string text, MusterberichtViewModel reportViewModel)
+        {
+            return text.Replace("{MandantName}", reportViewModel.MandantNameMitRechtsform).Replace("{Ort}", reportViewModel.Ort);
+        }
+
+        public static string ReplaceMusterberichtDateAndTimeVariables(this string text, MusterberichtViewModel reportViewModel)
+        {
+            return text.Replace("{Stichtag}", reportViewModel.StichtagLong).Replace("{Jahr}", reportViewModel.Jahr);
+        }
+
+        public static string ReplaceMusterberichtRechnungsstellerVariables(this string text, MusterberichtViewModel reportViewModel) => text;
+        public static string ReplaceMusterberichtAkteVariables(this string text) => text;
+        public static string ReplaceMusterberichtDateVariables(this string text) => text;
+        public static string ReplaceMusterberichtSignatureImageToVariables(this string text) => text;
+        public static string ReplaceMusterberichtSignatureFileNameVariables(this string text, MusterberichtViewModel reportViewModel) => text;
+        public static string ReplaceMusterberichtPasswordVariables(this string text) => text;
+        public static string ReplaceMusterberichtKostenstelleneintraegeEmptyLinesVariables(this string text) => text;
+        public static string ReplaceMusterberichtCustomRepeatedString(this string text) => text;
+        public static string ReplaceMusterberichtReportTypeVariables(this string text, GarlaLio.Constants.AuditReportType reportType) => text;
+
+        /// <summary>The stored text is a whole FlowDocument (as the older copy's default texts are).</summary>
+        public static string WrapWText(this SynRichTextBoxResetable richTextBox, string text) => text;
+
+        /// <summary>Writes the new document back as the box's stored value.</summary>
+        public static void RtfChanged(this SynRichTextBoxResetable richTextBox) => SynRichTextBox.UpdateDocumentAsByte(richTextBox);
+    }
+
+    /// <summary>Directory and file placeholders of another product; no text of this one holds them.</summary>
+    internal static class WspFileAndDirHelpers
+    {
+        public static string ReplaceDirPlaceholders(string text) => text;
+        public static string ReplaceFilePlaceholders(string text) => text;
+    }
+
+    /// <summary>Client level variables of another product; no text of this one holds them.</summary>
+    internal static class InterfaceMandantLevelExtension
+    {
+        public static string ReplaceMusterberichtMandVariablesToRebuildVariables(string text) => text;
     }
 }

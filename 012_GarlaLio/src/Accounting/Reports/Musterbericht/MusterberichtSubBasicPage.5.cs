@@ -73,12 +73,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             SetHeaderAndTitleNumbers();
         }
 
-        private IEnumerable<SynGroupBox> EnumerateGroupBoxes() => UIHelper.FindLogicalChildren<SynGroupBox>(this).WhereNotNull();
-        /// <summary>
-        /// False when the page has no group boxes or none of them print.
-        /// </summary>
-        public virtual bool GetHasTitleNumber() => EnumerateGroupBoxes().Any(IsQuestionPrinted);
-
         // vor dem tatsächlichen Ausdrucken die Titelnr. und Kopfnr. setzen bzw. jene Kopfnr. entfernen, die nicht gedruckt werden      
         public void SetHeaderAndTitleNumbers() { SetHeaderNumbers(); SetTitleNumber(); }
 
@@ -100,7 +94,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             foreach (SynGroupBox sgb in sgbToHandle)
             {
-                List<string> regions = sgb.UsedRegions;
+                List<string> regions = sgb.DependsOn;
                 bool printed = false;
                 if (regions != null)
                 {
@@ -125,9 +119,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 if (!printed)
                 {
                     SynMoveableGroupBox sgbMGB = sgb as SynMoveableGroupBox;
-                    if (sgbMGB != null && !string.IsNullOrEmpty(sgbMGB.FileToShow))
+                    if (sgbMGB != null && !string.IsNullOrEmpty(sgbMGB.IsRegionHeaderOf))
                     {
-                        MoveableRegion movRegVA = UIHelper.FindLogicalChildren<MoveableRegion>(this).FirstOrDefault(m => m.Tag.ToString().Equals(sgbMGB.FileToShow));
+                        MoveableRegion movRegVA = UIHelper.FindLogicalChildren<MoveableRegion>(this).FirstOrDefault(m => m.Tag.ToString().Equals(sgbMGB.IsRegionHeaderOf));
                         if (movRegVA != null)
                         {
                             IEnumerable<MusterberichtJaNeinQT> qtVA = UIHelper.FindLogicalChildren<MusterberichtJaNeinQT>(movRegVA);
@@ -166,13 +160,13 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             foreach (TextBlock tb in printedHeaders)
             {
                 // The last flag is true only when more than one printed header exists.
-                tb.Text = FormatPageRangeHeader(tb.Text, PrintType, startWertLevel1, printedHeaders.Count > 1);
+                tb.Text = FormatPageRangeHeader(tb.Text, PagePrintType, startWertLevel1, printedHeaders.Count > 1);
                 startWertLevel1 += 1;
             }
 
             foreach (SynGroupBox sgb in printedGroupBoxes)
             {
-                sgb.ExportNumber(GarlaLio.Converters.PrintType.Printed);
+                sgb.ExportNumber(GarlaLio.Converters.PrintType.FullPrinted);
             }
 
             foreach (TextBlock tb in nonPrintedHeaders)
@@ -194,7 +188,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         public void SetTitleNumber()
         {
-            MusterberichtMainPage musterberichtMainPage = WpTools.GetParentOfType<MusterberichtMainPage>(this);
+            MusterberichtMainPage musterberichtMainPage = ParentPage as MusterberichtMainPage;
             if (musterberichtMainPage != null)
             {
                 // The exported title is cleared before the title number is rebuilt.
@@ -206,7 +200,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             {
                 // PrintType is passed as the start value, and GetNumbering supplies no print type
                 // of its own.
-                string test = GetNumbering(qtTitle.Text, PrintType);
+                string test = GetNumbering(qtTitle.Text, PagePrintType);
                 qtTitle.Text = test;
                 OPChanged(test);
             }
@@ -215,7 +209,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // current text.
             if (PrintedTitleNumber != null)
             {
-                PrintedTitleNumber.Text = GetNumbering(WpEntry.GetEntryFromTreeViewTag(PrintedTitleNumber.Tag).Text, PrintType);
+                PrintedTitleNumber.Text = GetNumbering(Convert.ToString(PrintedTitleNumber.Tag), PagePrintType);
             }
         }
 
@@ -228,9 +222,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             SynRadioCheckBox cbNumbered = UIHelper.FindLogicalChildren<SynRadioCheckBox>(sgb).FirstOrDefault(cb => cb.Name.Contains("RadioEinAus"));
             if (cbNumbered != null)
             {
-                if (!CyterixUIHelper.GetIsDesignMode(cbNumbered))
+                if (!System.ComponentModel.DesignerProperties.GetIsInDesignMode(cbNumbered))
                 {
-                    if (Setup.EqualsOic(SpecialFormSetup.GetGroup(cbNumbered), "Subc_OP") || cbNumbered.Name.EqualsOic("RadioEinAus0"))
+                    if (cbNumbered.GroupName.EqualsOic("Subc_OP") || cbNumbered.Name.EqualsOic("RadioEinAus0"))
                     {
                         // Only boxes in the Subc_OP group or named RadioEinAus0 follow their check
                         // state. Design mode, a missing box or any other box counts as printed.
@@ -247,9 +241,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// wird z. B. zum Davorsetzen des Identtexts verwendet, falls eine Kopfnr ausgeblendet wird
         /// </summary>
         public static bool IsNumberedHeader(SynGroupBox sgb) { return sgb != null && UIHelper.FindLogicalChildren<TextBlock>(sgb).Any(tb => tb.Name.ContainsIgnoreCase("tbNumHead")); }
-
-        // Falsch sind jene OPs deren Frames noch nicht geladen sind (muss auf true gesetzt werden)
-        public virtual bool IsValidFrame(Frame frame) => frame != null && (frame.FindOPParent() != null);
 
         // Für den normalen Druck muss die Hauptnr. leer sein!
         protected static string GetNumbering(string oldText, int? startWertLevel1)

@@ -19,7 +19,7 @@ using GarlaLio.Documents;
 using GarlaLio.Events;
 using GarlaLio.Interface;
 using GarlaLio.Models.Entities;
-using Mix = MinoTia.MixHelper;
+using Mix = GarlaLio.Accounting.Reports.Musterbericht.MixHelper;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {
@@ -120,33 +120,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             this.SetPrintTypesOfTexte();
         }
 
-        /// <summary>
-        /// sets the freifragen to the printtype full if the checkbox is filled
-        /// and sets the printtype not printed if the checkbox isn't filled.
-        /// </summary>
-        public void SetPrintTypesOfFreifragen()
-        {
-            var allSynGroupBoxesOfFreifragen = this.FindLogicalChildren<SynGroupBox>().Where(sgb => sgb.Tag != null && sgb.Tag.ToString().StartsWith(Mix.Constants.IsFreifrage, StringComparison.Ordinal));
-            foreach (var synGroupBox in allSynGroupBoxesOfFreifragen)
-            {
-                var borderToSetPrintType = synGroupBox.FindLogicalChildren<Border>().FirstOrDefault(b => b.Tag != null && b.Tag.ToString().IsEqualTo(Mix.Constants.IsFreifrageBorder));
-                if (borderToSetPrintType != null)
-                {
-                    var synRadioCheckBoxTextForPrintTypeSelector = synGroupBox.FindLogicalChildren<SynRadioCheckBox>().FirstOrDefault(scb => scb.Name != null && scb.Name.IsEqualTo("SynRadioCheckBoxTextForPrintTypeSelector"));
-                    // Free questions have only two outcomes: full print when the selector text
-                    // contains Value11, otherwise not printed, including when no selector exists.
-                    if ((synRadioCheckBoxTextForPrintTypeSelector == null) || !(synRadioCheckBoxTextForPrintTypeSelector.Content.ToString().Contains(Mix.Constants.Value11, StringComparison.Ordinal)))
-                    {
-                        borderToSetPrintType.Tag = PrintType.NotPrinted;
-                    }
-                    else
-                    {
-                        borderToSetPrintType.Tag = PrintType.FullPrinted;
-                    }
-                }
-            }
-        }
-
         internal void ApplyRichTextBoxDefaults(SynRichTextBoxResetable richTextBox)
         {
             richTextBox.AcceptsReturn = true;
@@ -155,139 +128,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 richTextBox.DocWp();
             }
         }
-        internal void ApplyRichTextBoxState(SynRichTextBoxResetable richTextBox, bool acceptsReturn)
-        {
-            richTextBox.AcceptsReturn = acceptsReturn;
-            // Only the state that accepts returns resets the document; turning returns off keeps
-            // the current content.
-            if (richTextBox.IsResettable() && acceptsReturn)
-            {
-                richTextBox.DocWp();
-            }
-        }
-
-        public void SaveWpSettingFromSynGroupBox(SynGroupBox synGroupBox, string wpSetting)
-        {
-            // Only borders holding exactly two radio boxes are treated as a yes/no pair; other
-            // borders are skipped.
-            foreach (var border in synGroupBox.FindLogicalChildren<Border>())
-            {
-                var synRadioCheckBoxs = MinoTia.UIHelper.FindChildren<SynRadioCheckBox>(border).ToList();
-                if (synRadioCheckBoxs.Count == 2)
-                {
-                    // The box whose name ends with Char91 stands for yes and the bold box for no;
-                    // checking yes first means yes wins if both appear checked.
-                    var recordedSetting = synRadioCheckBoxs.FirstOrDefault(srcb => srcb.Name.EndsWith(Mix.Constants.Char91));
-                    var checkedSetting = synRadioCheckBoxs.FirstOrDefault(srcb => srcb.FontWeight == FontWeights.Bold);
-                    if (recordedSetting != null && checkedSetting != null)
-                    {
-                        if (recordedSetting.IsChecked())
-                        {
-                            this.Dox().WpSetting(wpSetting, true);
-                        }
-                        else if (checkedSetting.IsChecked())
-                        {
-                            this.Dox().WpSetting(wpSetting, false);
-                        }
-                        else
-                        {
-                            // With neither box checked the stored value is replaced by an empty
-                            // JSON object, so the setting reads as unset rather than false.
-                            this.Dox().FindKeyValuePair(DomainType.FbKeyValuePair, wpSetting, string.Empty).ValueAsJObject(new JObject());
-                        }
-                    }
-                }
-            }
-        }
-
-        public void ApplyWpSettingToSynGroupBox(SynGroupBox synGroupBox, string wpSetting)
-        {
-            this.ApplyWpSettingToSynGroupBox(synGroupBox, wpSetting, null);
-        }
-
-        /// <summary>
-        /// Applies the bool to the given synGroupBox.
-        /// </summary>
-        /// <param name="synGroupBox">The synGroupBox.</param>
-        /// <param name="checkBoxValue">Value of the checkbox.</param>
-        /// <param name="borderPreviewMouseDown">The border preview mouse down.</param>
-        public void ApplyBoolToSynGroupBox(SynGroupBox synGroupBox, bool? checkBoxValue, MouseButtonEventHandler borderPreviewMouseDown)
-        {
-            if (synGroupBox != null)
-            {
-                // A null value leaves the group box untouched, so an unset setting shows no
-                // selection.
-                if (checkBoxValue.HasValue)
-                {
-                    // Save on the group box runs at most once, after all pairs are processed, and
-                    // only if some box was actually changed.
-                    var onSave = false;
-                    foreach (var border in synGroupBox.FindLogicalChildren<Border>())
-                    {
-                        var srcbs = MinoTia.UIHelper.FindChildren<SynRadioCheckBox>(border).ToList();
-                        if (srcbs.Count == 2)
-                        {
-                            var srcbSetting = srcbs.FirstOrDefault(srcbI => srcbI.Name.EndsWith(Mix.Constants.Char91));
-                            var srcbValue = srcbs.FirstOrDefault(srcbI => srcbI.FontWeight == FontWeights.Bold);
-                            if ((srcbSetting != null) && (srcbValue != null))
-                            {
-                                if (borderPreviewMouseDown != null)
-                                {
-                                    // The handler is attached each time this runs, so repeated
-                                    // calls with the same handler add it again.
-                                    border.PreviewMouseDown += borderPreviewMouseDown;
-                                }
-                                // A box is only forced when it is not already checked, which
-                                // avoids needless saves on unchanged values.
-                                if ((bool)checkBoxValue && !srcbSetting.IsChecked())
-                                {
-                                    srcbSetting.ForceSetIsChecked(true);
-                                    // The box name is passed as the setting key, so the stored
-                                    // setting is named after the checked box, not after any
-                                    // outside key.
-                                    this.SaveWpSettingFromSynGroupBox(synGroupBox, srcbSetting.Name);
-                                    onSave = true;
-                                }
-                                else if (!(bool)checkBoxValue && !srcbValue.IsChecked())
-                                {
-                                    srcbValue.ForceSetIsChecked(true);
-                                    this.SaveWpSettingFromSynGroupBox(synGroupBox, srcbValue.Name);
-                                    onSave = true;
-                                }
-                            }
-                        }
-                    }
-                    if (onSave)
-                    {
-                        synGroupBox.Save();
-                    }
-                }
-            }
-        }
-
-        public void ApplyWpSettingToSynGroupBox(SynGroupBox synGroupBox, string wpSetting, MouseButtonEventHandler borderPreviewMouseDown)
-        {
-            if (synGroupBox != null)
-            {
-                // A null or empty setting name, or a missing document, leaves the group box
-                // unchanged.
-                if (!wpSetting.IsNullOrEmpty())
-                {
-                    if (this.Dox() != null)
-                    {
-                        var isWpSetting = this.Dox().IsWpSetting(wpSetting);
-                        this.ApplyBoolToSynGroupBox(synGroupBox, isWpSetting, borderPreviewMouseDown);
-                    }
-                }
-            }
-        }
-
         internal void InitializeRichTextBox(SynRichTextBox richTextBox)
         {
             richTextBox.AcceptsReturn = true;
             // Lines are cleared before DocWp so the box always starts empty, unlike
             // ApplyRichTextBoxDefaults, which resets only resettable boxes.
-            richTextBox.CurrentDocumentP.Zeiles.Clear();
+            richTextBox.Document.Blocks.Clear();
             richTextBox.DocWp();
         }
         #endregion
@@ -297,8 +143,122 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public MoveableItemInfoService MoveableItemInfoService
         {
             // The service is created on first access and reused afterwards.
-            get { return moveableItemInfoService ?? (moveableItemInfoService = this.GetMoveableItemInfoService()); }
+            get { return moveableItemInfoService ?? (moveableItemInfoService = new MoveableItemInfoService(this)); }
         }
         #endregion        
+
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// The report document of another product the page would print by; no document of this
+        /// product is one, so the page prints by default.
+        /// </summary>
+        private Musterbericht16300 Dox()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The print marks PrePrint sets live on the borders' Tag and are all set again there.
+        /// </summary>
+        private void ResetOptimizedPrinting()
+        {
+        }
+
+        /// <summary>
+        /// No text block of this product's pages carries a print type of its own.
+        /// </summary>
+        private void SetPrintTypesOfTexte()
+        {
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// A report document of another product (see Dox); no document of this product is one.
+    /// </summary>
+    internal sealed class Musterbericht16300
+    {
+        public bool IsBricht()
+        {
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// Text and tag values the print marks of the model audit report use.
+    /// </summary>
+    internal static class MixHelper
+    {
+        internal static class Constants
+        {
+            public const string LineBreak = "\r\n";
+            public const string DoubleSpace = "  ";
+            public const string IsFrage = "IsFrage";
+            public const string IsFrageBorder = "IsFrageBorder";
+            public const string FullPrintedFrage = "FullPrintedFrage";
+            public const string Value11 = "11";
+        }
+    }
+
+    /// <summary>
+    /// Calls of the model audit report pages on text boxes and strings, under the names they use.
+    /// </summary>
+    internal static class MusterberichtExtensions
+    {
+        /// <summary>Every SynRichTextBoxResetable can be reset (LoadOriginalText).</summary>
+        public static bool IsResettable(this SynRichTextBoxResetable richTextBox) => true;
+
+        /// <summary>Writes the shown document back as the stored value (SynRichTextBox.UpdateDocumentAsByte).</summary>
+        public static void DocWp(this SynRichTextBox richTextBox) => SynRichTextBox.UpdateDocumentAsByte(richTextBox);
+
+        public static bool IsNullOrEmpty(this string text) => string.IsNullOrEmpty(text);
+
+        public static string RegExReplace(this string text, string pattern, string replacement, RegexOptions options) => Regex.Replace(text, pattern, replacement, options);
+
+        public static bool IsEqualTo(this string text, string other) => string.Equals(text, other);
+
+        public static bool ContainsIgnoreCase(this string text, string part) => text != null && text.IndexOf(part, StringComparison.OrdinalIgnoreCase) >= 0;
+
+        public static bool EqualsOic(this string text, string other) => string.Equals(text, other, StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>Marks the group box with the print type for the export (WpProperties.PrintType).</summary>
+        public static void ExportNumber(this SynGroupBox groupBox, PrintType printType) => WpProperties.SetPrintType(groupBox, printType);
+
+        /// <summary>Sets the element's print type (WpProperties.PrintType).</summary>
+        public static void SetPrintTypeByBool(this DependencyObject element, PrintType printType) => WpProperties.SetPrintType(element, printType);
+
+        /// <summary>The field mark of a text block: its Tag, when it is of the type asked for.</summary>
+        public static T GetFieldValue<T>(this Block block) => block.Tag is T value ? value : default(T);
+
+        /// <summary>Null for a null, empty or blank text, else the text.</summary>
+        public static string ReplaceEmptyByNull(this string text) => string.IsNullOrWhiteSpace(text) ? null : text;
+
+        /// <summary>An encoded text of the program; the encoded table is not part of this build (StringPool).</summary>
+        public static string Tx(this System.Windows.Markup.XmlLanguage language, int index) => Holders.StringPool.ReadPackedString(index);
+
+        /// <summary>Folds a checked group box in.</summary>
+        public static void CollapseCheckedGroupBox(this SynGroupBox groupBox)
+        {
+            if (groupBox.IsChecked)
+                groupBox.IsUnfolded = false;
+        }
+
+        /// <summary>Whether both are the same radio box.</summary>
+        public static bool IsEqual(this SynRadioCheckBox radioCheckBox, SynRadioCheckBox other) => ReferenceEquals(radioCheckBox, other);
+
+        /// <summary>Sets the element's print type (WpProperties.PrintType).</summary>
+        public static void SetPrintType(this DependencyObject element, PrintType printType) => WpProperties.SetPrintType(element, printType);
+
+        /// <summary>Same as SetPrintTypeByBool.</summary>
+        public static void SetBindingPrintType(this DependencyObject element, PrintType printType) => WpProperties.SetPrintType(element, printType);
+    }
+
+    /// <summary>Tag values of the print type radio boxes.</summary>
+    internal static class PrintTypeHelper
+    {
+        /// <summary>The tag of a radio box whose choice makes the print type invalid.</summary>
+        public const string InvalidTag = "Invalid";
     }
 }

@@ -125,7 +125,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             // Only a text box with a chapter number above zero is passed as a chapter; others are
             // still handed to AddTopic with false.
-            AddTopic(this, richTextBox, richTextBox.ChapterNumber > 0);
+            AddTopic(this, richTextBox, KapitelNummer > 0);
         }
 
         private void ApplyRegionSettings(MoveableRegion moveableRegion)
@@ -142,166 +142,88 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
         #endregion
 
-        [Serializable]
-        internal sealed partial class DelegateCache
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// The rules of the text modules; no rule is stored anywhere in this product, so it is empty.
+        /// </summary>
+        protected string TextBausteineRulesString { get; set; } = string.Empty;
+
+        /// <summary>
+        /// Whether the rules name the text module; empty rules name none.
+        /// </summary>
+        protected bool IsPageInUseToEvaluete(string rules, string textBaustein, Constants.Status status)
         {
-            public static Func<Grid, bool> GridVisibilityCheck;
-            public static Func<TextBlock, bool> TextBlockEnabledCheck;
-            public static Func<TextBlock, bool> TextBlockLabelCheck;
-            public static Func<SynRadioCheckBox, bool> RadioCheckedCheck;
-            public static Func<MoveableRegion, bool> RegionActiveCheck;
-            public static Func<MoveableRegion, bool> RegionEnabledCheck;
-            public static Func<SynGroupBox, bool> GroupBoxVisibleCheck;
-            public static Func<SynRichTextBox, bool> RichTextFilledCheck;
-            public static Func<Border, bool> BorderVisibleCheck;
-            public static Func<SynRichTextBoxResetable, bool> ResetableTextFilledCheck;
-            public static Func<MusterberichtJaNeinQT, MoveableRegion> AnswerRegionSelector;
-            public static Func<MusterberichtJaNeinQT, bool> AnswerIsYesCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionOneCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionTwoCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionThreeCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionFourCheck;
-            public static Func<SynGroupBox, bool> GroupBoxSelectedCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionFiveCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionSixCheck;
-            public static Func<SynGroupBox, bool> GroupBoxMarkedCheck;
-            public static Func<SynGroupBox, bool> GroupBoxEnabledCheck;
-            public static Func<TextBlock, bool> TextBlockTextCheck;
-            public static Func<TextBlock, bool> TextBlockHeaderCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionSevenCheck;
-            public static Func<TextBlock, bool> TextBlockNoteCheck;
-            public static Func<SynGroupBox, bool> GroupBoxRequiredCheck;
-            public static Func<Border, bool> BorderActiveCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionEightCheck;
-            public static Func<SynGroupBox, bool> GroupBoxCheckedCheck;
-            public static Func<Border, bool> BorderSelectedCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionNineCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionTenCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionElevenCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionTwelveCheck;
-            public static Func<SynRadioCheckBox, bool> RadioOptionThirteenCheck;
+            return !string.IsNullOrEmpty(rules) && rules.Contains(textBaustein);
+        }
 
-            public static readonly DelegateCache SharedInstance = new DelegateCache();
+        /// <summary>
+        /// The rules that name the text module, keyed by it.
+        /// </summary>
+        protected KeyValuePair<string, string> GetPageToEvaluete(string rules, string textBaustein, Constants.Status status)
+        {
+            return new KeyValuePair<string, string>(textBaustein, rules);
+        }
 
-            internal bool IsGridTagged(Grid grid)
-            {
-                return grid.Name == "GridTag";
-            }
+        /// <summary>
+        /// The XPath of the text nodes that carry the given passage mark.
+        /// </summary>
+        protected static string GetPath(string mark)
+        {
+            return "//*[text()[contains(., '" + mark + "')]]";
+        }
 
-            internal bool IsTextBlockTagged(TextBlock textBlock)
-            {
-                return textBlock.Name == "TextBlockTag";
-            }
+        /// <summary>
+        /// The box's reset (InitPage makes this its reset action): no list of topics exists in this
+        /// product, so the box gets its default text again (SetTextRTB).
+        /// </summary>
+        private static void AddTopic(MusterberichtSubBasicPage page, SynRichTextBoxResetable richTextBox, bool isChapter)
+        {
+            page.SetTextRTB(richTextBox, false);
+        }
 
-            internal bool IsTextBlockMarked(TextBlock textBlock)
-            {
-                return textBlock.Name == "TextBlockMark";
-            }
+        /// <summary>
+        /// No topic list removes a frame here, so a frame is shown while it is visible.
+        /// </summary>
+        private static bool SynRichTextBox_Topic_Remove(MusterberichtSubBasicPage page, Frame frame)
+        {
+            return frame.Visibility == Visibility.Visible;
+        }
 
-            internal bool IsRadioOptionValid(SynRadioCheckBox radioCheckBox)
-            {
-                // A box with no group name never matches, even if the current group name is also
-                // empty.
-                return !string.IsNullOrEmpty(radioCheckBox.GroupName)
-                    && string.Equals(radioCheckBox.GroupName, MbCommon.CurrentGroupName, StringComparison.OrdinalIgnoreCase);
-            }
+        #endregion
+    }
 
-            internal bool IsRegionTagged(MoveableRegion region)
-            {
-                return region.Name == "RegionTag";
-            }
+    /// <summary>
+    /// Print XML helpers of the model audit report.
+    /// </summary>
+    internal static class XmlHelper
+    {
+        /// <summary>
+        /// The text nodes always cleaned of their markers; this product names none.
+        /// </summary>
+        public static List<string> GetListOfStringNodesToCheckInsteadOf0()
+        {
+            return new List<string>();
+        }
+    }
 
-            internal bool IsRegionVisible(MoveableRegion region)
-            {
-                return region.IsVisible;
-            }
+    /// <summary>
+    /// The text module names and rule statuses OnPrintingXmlCreated looks up.
+    /// </summary>
+    public static class Constants
+    {
+        /// <summary>The text modules of the model audit report.</summary>
+        public enum TextBausteine
+        {
+            MB_26,
+            MB_23,
+            MB_23EU
+        }
 
-            internal bool HasGroupBoxContent(SynGroupBox groupBox)
-            {
-                return groupBox.Title != null && groupBox.Title.Length > 0;
-            }
-
-            internal bool IsRichTextTagged(SynRichTextBox richTextBox)
-            {
-                return richTextBox.Name == "RichTextTag";
-            }
-
-            internal bool IsBorderTagged(Border border)
-            {
-                return border.Name == "BorderTag";
-            }
-
-            internal bool IsResetableTextTagged(SynRichTextBoxResetable richTextBox)
-            {
-                return richTextBox.Name == "ResetableTextTag";
-            }
-
-            internal MoveableRegion GetAnswerRegion(MusterberichtJaNeinQT question)
-            {
-                return question.Region;
-            }
-
-            internal bool IsAnswerYes(MusterberichtJaNeinQT question)
-            {
-                return JaNeinHelper.GetAnswer(question) == JaNeinAnswer.Ja;
-            }
-
-            internal bool IsRadioOptionSelected(SynRadioCheckBox radioCheckBox)
-            {
-                // Here the group is compared with the fixed text "GroupName", not with the current
-                // group.
-                return radioCheckBox.IsChecked
-                    && !string.IsNullOrEmpty(radioCheckBox.GroupName)
-                    && string.Equals(radioCheckBox.GroupName, "GroupName", StringComparison.OrdinalIgnoreCase);
-            }
-
-            internal bool IsRadioEnabled(SynRadioCheckBox radioCheckBox)
-            {
-                return radioCheckBox.IsChecked;
-            }
-
-            internal bool IsRadioNamedOption(SynRadioCheckBox radioCheckBox)
-            {
-                return string.Equals(radioCheckBox.GroupName, MbCommon.CurrentGroupName, StringComparison.OrdinalIgnoreCase);
-            }
-
-            internal bool IsGroupBoxSelected(SynGroupBox groupBox)
-            {
-                // The match is case-sensitive, and Name must not be null.
-                return groupBox.Name.StartsWith("GroupBoxPrefix")
-                    && !groupBox.Name.Contains("GroupBoxExclude");
-            }
-
-            internal bool IsRadioOptionActive(SynRadioCheckBox radioCheckBox)
-            {
-                // The box must be checked and belong either to the fixed group "GroupName" or to
-                // the current group.
-                return radioCheckBox.IsChecked
-                    && (string.Equals(radioCheckBox.GroupName, "GroupName", StringComparison.OrdinalIgnoreCase)
-                        || string.Equals(radioCheckBox.GroupName, MbCommon.CurrentGroupName, StringComparison.OrdinalIgnoreCase));
-            }
-
-            internal bool IsRadioOptionVisible(SynRadioCheckBox radioCheckBox)
-            {
-                return radioCheckBox.IsChecked;
-            }
-
-            internal bool IsGroupBoxYes(SynGroupBox groupBox)
-            {
-                return JaNeinHelper.GetAnswer(groupBox) == JaNeinAnswer.Ja;
-            }
-
-            internal bool IsGroupBoxFlagged(SynGroupBox groupBox)
-            {
-                // Both conditions must hold: a checked but disabled box does not count.
-                return groupBox.IsEnabled && groupBox.IsChecked;
-            }
-
-            internal bool IsTextBlockYes(TextBlock textBlock)
-            {
-                return textBlock.Name.StartsWith("TextBlockPrefix")
-                    && JaNeinHelper.GetAnswer(textBlock) == JaNeinAnswer.Ja;
-            }
+        /// <summary>The status of a text module rule.</summary>
+        public enum Status
+        {
+            Use
         }
     }
 }

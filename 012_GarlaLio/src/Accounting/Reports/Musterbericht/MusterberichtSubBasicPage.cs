@@ -35,7 +35,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 // Get Frange Group
                 SynGroupBox synGroupBoxFrage = frageStellerBasicSubPage.FindLogicalChildren<SynGroupBox>().FirstOrDefault(x => x.Uid == "Frage");
                 string regionName = frageStellerBasicSubPage.Name;
-                var lfdNr = frageStellerBasicSubPage.IsUserDefinedRowNr;
+                var lfdNr = frageStellerBasicSubPage.MaxUserdefinedRows;
 
                 // A null slot count adds no rows for this region; a count of zero or less also
                 // adds none because the loop starts at 1.
@@ -83,7 +83,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                             var buttons = MinoTia.UIHelper.FindChildren<SynRadioCheckBox>(borderAntwort1);
                             foreach (var button in buttons)
                             {
-                                button.IdGroup = idGroup;
+                                button.GroupName = idGroup;
                             }
                         }
 
@@ -115,49 +115,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
 
             itemInfoChangeHandled = true;
-        }
-
-        public void InitPageTitle(ICommand contextMenuCommand, string defaultTitle)
-        {
-            var title = (TextBlock)this.FindByName("ApplicationHelpLabel");
-
-            bool fragenmusterbericht;
-            string titleFromStackerFrage;
-            // When the page counts as a tab page, its title comes from the question stack and is
-            // shown in the window, the label and the meta info.
-            isTabPage(out fragenmusterbericht, out titleFromStackerFrage);
-
-            if (fragenmusterbericht)
-            {
-                if (this.UIParentWindow() != null)
-                    this.UIParentWindow().Title = titleFromStackerFrage;
-
-                title.Text = titleFromStackerFrage;
-                FreifragenMusterberichtMetaInfo = titleFromStackerFrage;
-            }
-
-            // A non-empty label text overrides the meta info, including text that was already
-            // there before this call.
-            if (!String.IsNullOrEmpty(title.Text))
-                FreifragenMusterberichtMetaInfo = title.Text;
-
-            // The window title is set again here, so the printable title replaces the one set
-            // above.
-            if (this.UIParentWindow() != null)
-                this.UIParentWindow().Title = this.PrintableTitle();
-
-            if (string.IsNullOrEmpty(title.Text))
-                title.Text = defaultTitle;
-
-            var printableGrid = this.FindByName("ToPrint") as Grid;
-            // A new menu replaces any context menu the printable area already had.
-            printableGrid.ContextMenu = new ContextMenu();
-
-            // Bemerkungen hinzufuegen
-            var menuItemFragen = new MenuItem();
-            menuItemFragen.Header = "AddBemerkungen";
-            menuItemFragen.Command = contextMenuCommand;
-            printableGrid.ContextMenu.Items.Add(menuItemFragen);
         }
     }
 }

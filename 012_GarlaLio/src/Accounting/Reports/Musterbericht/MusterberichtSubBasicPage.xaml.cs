@@ -5,7 +5,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     using System.Linq;
     using System.Reflection;
     using System.Text.RegularExpressions;
+    using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Input;
     using log4net;
     using CommonServiceLocator;
     using MinoTia;
@@ -28,7 +30,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         public MusterberichtSubBasicPage(string defaultTextFilePrefix, int? defaultNumber)
         {
-            reportViewModel = new MusterberichtViewModel(ServiceLocator.Current.GetInstance<IReportDataContext>());
+            reportViewModel = new MusterberichtViewModel(WpSingleton.Instance.JahresabschlussForAccounting);
             DefaultTextFilePrefix = defaultTextFilePrefix;
             KapitelNummer = defaultNumber;
             DefaultChapterNumber = defaultNumber;
@@ -37,7 +39,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             LoadPageInfosFromDb();
             // Both settings must hold; RumpfGjCurrent is nullable, so a null value counts as false
             // here.
-            IsTransferedRumpfGjCurrent = ServiceLocator.Current.GetInstance<Settings>().IsTransfered && ServiceLocator.Current.GetInstance<Settings>().RumpfGjCurrent == true;
+            IsTransferedRumpfGjCurrent = IsTransfered && WpSingleton.Instance.CurrentJahresabschluss?.IsRumpfGjCurrent == true;
             _titleNumberExp = new Regex(TitleNumberMatchPattern, RegexOptions.IgnoreCase);
             _sectionNumberExp = new Regex(SectionNumberMatchPattern, RegexOptions.IgnoreCase);
         }
@@ -64,13 +66,20 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         private static readonly log4net.ILog Logger = log4net.LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
-        public static readonly string MusterberichteResourcePath = System.IO.Path.Combine(Reports.Helpers.VorlagenPfadHelper.Vorlagenpfad, "Musterberichte");
+        public static readonly string MusterberichteResourcePath = Assembly.GetExecutingAssembly().GetName().Name + ".Resources.MusterberichtTexte.";
 
         /// <summary>
-        /// Shares the same dictionary instance as the Erlaeuterungsteil pages, so both offer the
-        /// same variables for insertion.
+        /// The variables offered for insertion: those ReplaceVariablesStatic replaces (the older
+        /// copy's {MandantName}, {Ort}, {Stichtag}, {Jahr}). The Erlaeuterungsteil pages' list
+        /// (ErlaeuterungsteilBasicPage.variablesToInsert) is kept out of the build.
         /// </summary>
-        private static readonly Dictionary<string, string> variablesToInsert= ErlaeuterungsteilBasicPage.variablesToInsert;
+        private static readonly Dictionary<string, string> variablesToInsert= new Dictionary<string, string>
+        {
+            { "{MandantName}", "Mandant" },
+            { "{Ort}", "Ort" },
+            { "{Stichtag}", "Stichtag" },
+            { "{Jahr}", "Jahr" }
+        };
         /// <summary>
         /// Matches a part heading such as "Teil 3.", ignoring case.
         /// </summary>
@@ -86,12 +95,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public Grid GetPageHeader()
         {
             return UIHelper.FindLogicalChildren<Grid>(this).Where(c => c.Tag?.ToString() == "HeaderRegion").FirstOrDefault();
-        }
-        public TextBlock GetSubPageTitle()
-        {
-            // The trailing "?? null" has no effect; the result is null when no header TextBlock
-            // carries the tag.
-            return UIHelper.FindLogicalChildren<TextBlock>(GetPageHeader()).Where(r => r.Tag?.ToString() == UnterzeichneterTag)?.FirstOrDefault() ?? null;
         }
 
         public TextBlock GetSubPageTitleChangedByUser()
@@ -203,17 +206,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
         }
 
-        public TabItem ParentTabItem
-        {
-            // Null unless the main page is a MusterberichtMainPage.
-            get { return (MainPage as MusterberichtMainPage)?.GetTabItem(this); }
-        }
-
         protected WpSettingsManager SettingsManager
         {
             // Null until the page belongs to a MusterberichtMainPage, in which case LoadPage skips
             // restoring settings.
-            get { return (MainPage as MusterberichtMainPage)?.settingsManager; }
+            get { return (ParentPage as MusterberichtMainPage)?.settingsManager; }
         }
         #endregion
 
@@ -225,7 +222,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         public override void SavePage()
         {
-            (MainPage as MusterberichtMainPage)?.SavePage();
+            (ParentPage as MusterberichtMainPage)?.SavePage();
             base.SavePage();
         }
 
@@ -237,7 +234,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             if (SettingsManager != null)
             {
-                SettingsManager.LoadSettings(this);
+                SettingsManager.LoadValues(this);
                 ReportViewModel.SettingsManager = SettingsManager;
             }
             LoadUserDefinedRows();
@@ -265,18 +262,18 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
                 foreach (var tb in txtbx)
                 {
-                    tb.ResetAction = ApplyResetableTextSettings;
-                    tb.AttachmentForRichTextBox = ResolveVariables;
-                    tb.RtbInsertVariables = variablesToInsert;
+                    tb.SetOriginalText(ApplyResetableTextSettings);
+                    tb.SetVariableReplace(ResolveVariables);
+                    tb.VariablesToInsert = variablesToInsert;
                     if (editableElement)
                         FormatSubLabels(tb, true);
-                    tb.SaveResetState();
+                    tb.SetOriginalText(new System.Windows.Documents.TextRange(tb.Document.ContentStart, tb.Document.ContentEnd).Text);
                 }
             }
             AddOnKeyUp();
             InitializeRadioCheckBoxes();
             WireRadioMouseHandlers();
-            UpdateUserDefinedFreifragen();
+            LoadUserDefinedRows();
             RegisterMoveableRegions();
 
             // This guard blocks repeated wiring of the handlers on later calls. It is only set
@@ -287,7 +284,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 foreach (SynRadioCheckBox checkBox in UIHelper.FindLogicalChildren<SynRadioCheckBox>(this))
                 {
                     checkBox.IsCheckedChanged += CheckBoxValueChanged;
-                    if (checkBox.HasDependentControls)
+                    if (checkBox.IsDependent)
                         checkBox.IsCheckedChanged += CheckBoxValueChangedDependent;
                 }
 
@@ -302,11 +299,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 {
                     moveableRegionFound = true;
 
-                    ItemInfoService.Register(sampleRegion);
+                    MoveableItemInfoService.Add(sampleRegion);
 
                     // This subscription is removed in Dispose; otherwise the service would keep
                     // the page alive.
-                    ItemInfoService.MoveableItemInfoChanged += MoveableItemInfoService_MoveableItemInfoChanged;
+                    MoveableItemInfoService.MoveableItemInfoChanged += MoveableItemInfoService_MoveableItemInfoChanged;
 
                     GlueWaltHaftEtc();
 
@@ -317,7 +314,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
         public override void Dispose()
         {
-            ItemInfoService.MoveableItemInfoChanged -= MoveableItemInfoService_MoveableItemInfoChanged;
+            MoveableItemInfoService.MoveableItemInfoChanged -= MoveableItemInfoService_MoveableItemInfoChanged;
             base.Dispose();
         }
 
@@ -326,6 +323,177 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// it.
         /// </summary>
         public override bool HasRichtextboxAttachments => true;
+
+        #endregion
+
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// Whether the year-end came by data transfer. Nothing in this product sets it, so it stays false.
+        /// </summary>
+        public bool IsTransfered { get; set; }
+
+        /// <summary>
+        /// Tag of the region with the sample sentences. No page of this product tags a region so,
+        /// so InitPage finds none.
+        /// </summary>
+        protected const string SampleSentenceMoveableRegionTag = "SampleSentence";
+
+        /// <summary>
+        /// The page's stored values are read by LoadDocumentValues when the main page hosts it
+        /// (SetTabItemContent); there is nothing else to read here.
+        /// </summary>
+        private void LoadPageInfosFromDb()
+        {
+        }
+
+        /// <summary>
+        /// No default choices for the radio boxes are stored anywhere in this product.
+        /// </summary>
+        private void RadioChecBoxesDefaultSettings()
+        {
+        }
+
+        /// <summary>
+        /// The text boxes of a "SubTitle" panel are the editable ones.
+        /// </summary>
+        private void FormatSubLabels(SynRichTextBoxResetable textBox, bool editable)
+        {
+            textBox.IsReadOnly = !editable;
+        }
+
+        /// <summary>
+        /// No key handler of the page exists in this product.
+        /// </summary>
+        private void AddOnKeyUp()
+        {
+        }
+
+        /// <summary>
+        /// No rule of this product joins the sample-sentence region to other regions.
+        /// </summary>
+        private void GlueWaltHaftEtc()
+        {
+        }
+
+        /// <summary>
+        /// The title of the page: its first text block.
+        /// </summary>
+        protected TextBlock TitleLabel => UIHelper.FindLogicalChildren<TextBlock>(this).FirstOrDefault();
+
+        /// <summary>
+        /// The second title: the header text block tagged for user changes (GetSubPageTitleChangedByUser).
+        /// </summary>
+        protected TextBlock Title2Label => GetSubPageTitleChangedByUser();
+
+        /// <summary>
+        /// The first text block of the page header (GetPageHeader); null without a header.
+        /// </summary>
+        protected TextBlock PageHeaderLabel => UIHelper.FindLogicalChildren<TextBlock>(GetPageHeader()).FirstOrDefault();
+
+        /// <summary>
+        /// Text EditTitle puts after the title; no page of this product sets one.
+        /// </summary>
+        protected virtual string TitleSuffix => string.Empty;
+
+        /// <summary>
+        /// No page number fields exist on the pages of this product.
+        /// </summary>
+        private static void UpdatePageNumberFields(WpBasicPage page, bool refresh)
+        {
+        }
+
+        /// <summary>
+        /// The stored answers of the radio boxes are restored by the page's own value loading
+        /// (LoadDocumentValues), so nothing is left to set here.
+        /// </summary>
+        private static void SetCheckBoxValues(SynRadioCheckBox checkBox, MoveableItemInfoService answers)
+        {
+        }
+
+        /// <summary>
+        /// The print type of the page (WpProperties.PrintType) as its number.
+        /// </summary>
+        protected int? PagePrintType => (int)WpProperties.GetPrintType(this);
+
+        /// <summary>
+        /// The text block named "PrintedTitleNumber" of the page; no page of this product has one.
+        /// </summary>
+        protected TextBlock PrintedTitleNumber => System.Windows.LogicalTreeHelper.FindLogicalNode(this, "PrintedTitleNumber") as TextBlock;
+
+        /// <summary>
+        /// Shows or hides the moveable regions of the group box with the box's check state.
+        /// </summary>
+        private void SetMoveableRegionsVisibility(SynRadioCheckBox checkBox, SynGroupBox groupBox)
+        {
+            foreach (MoveableRegion region in UIHelper.FindLogicalChildren<MoveableRegion>(groupBox))
+                region.Visibility = checkBox.IsChecked ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// No page of this product follows the title number elsewhere.
+        /// </summary>
+        private void OPChanged(string titleNumber)
+        {
+        }
+
+        /// <summary>
+        /// Refreshes the variable values shown in the page's text boxes, so values edited on
+        /// another chapter show up here.
+        /// </summary>
+        public void UpdateAllInformationFromLinkedFietures()
+        {
+            foreach (SynRichTextBoxResetable richTextBox in UIHelper.FindLogicalChildren<SynRichTextBoxResetable>(this))
+                richTextBox.RefreshVariableValues();
+        }
+
+        /// <summary>
+        /// The text of a "yes" answer box.
+        /// </summary>
+        protected const string _yesValue = "ja";
+
+        /// <summary>
+        /// Puts the title edit command into the page's context menu once, under the header the
+        /// page uses for text changes (as the page title menu of this class does).
+        /// </summary>
+        protected void AddTitleEditCommand(ICommand command)
+        {
+            if (ContextMenu == null)
+                ContextMenu = new ContextMenu();
+            if (!ContextMenu.Items.OfType<MenuItem>().Any(k => Equals(k.Header, _subtitleTextChange)))
+                ContextMenu.Items.Add(new MenuItem { Header = _subtitleTextChange, Command = command });
+        }
+
+        // The chapters register their title editing under these names; each is AddTitleEditCommand.
+        protected void BenutzerdefinierteTitelTextbox(ICommand command, string title) => AddTitleEditCommand(command);
+        protected void AddEditTitle(Action editTitle, string title) => AddTitleEditCommand(new GalaSoft.MvvmLight.Command.RelayCommand(editTitle));
+        protected void InitTitle(ICommand command, string title) => AddTitleEditCommand(command);
+        protected void RegisterTitleEditing(ICommand command, object titleElement) => AddTitleEditCommand(command);
+        protected void AfterRefresh(Action editTitle, WpBasicPage page) => AddTitleEditCommand(new GalaSoft.MvvmLight.Command.RelayCommand(editTitle));
+        protected void AddEditTitleContextMenu(ICommand command, object titlePanel) => AddTitleEditCommand(command);
+
+        /// <summary>
+        /// The group box takes the given mouse-down handler, which keeps its content from being
+        /// changed, and shows the text as its tool tip.
+        /// </summary>
+        protected void MakeMoveableElementResetable(SynMoveableGroupBox groupBox, string text, MouseButtonEventHandler previewMouseDown)
+        {
+            groupBox.ToolTip = text;
+            groupBox.PreviewMouseDown += previewMouseDown;
+        }
+
+        /// <summary>
+        /// The element takes the given mouse-down handler.
+        /// </summary>
+        protected void MouseDownMover(UIElement element, MouseButtonEventHandler previewMouseDown)
+        {
+            element.PreviewMouseDown += previewMouseDown;
+        }
+
+        /// <summary>
+        /// Whether the pages are printed as a draft; nothing in this product sets it.
+        /// </summary>
+        protected bool PrintDraft { get; set; }
 
         #endregion
     }

@@ -15,7 +15,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     public partial class PruefungsauftragPage : MusterberichtSubBasicPage, IComponentConnector
     {
         public PruefungsauftragPage()
-            : base("Export Pünktlichkeitsbescheinigung", (int?)ReportTypeProfession.PruefungsauftragAWZ)
+            : base("Export Pünktlichkeitsbescheinigung", 1)
         {
             // required to initiate before components
             this.DataContext = this;
@@ -24,7 +24,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             #region default values
 
-            var mandant = session.Get<Mandant>().First();
+            var mandant = WpSingleton.Instance.CurrentMandant;
             if (mandant.Berufsbild_Auftragsbestaetigung == true || mandant.Berufssitz_Auftragsbestaetigung == true)
                 FourthGroupBox.Visibility = Visibility.Collapsed;
 
@@ -45,7 +45,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             if(this.FirstRichTextBox.Document != null)
             {
-                bool beh = SecondRadioCheckBox.IsChecked == true && this.ReportTypes.Id == (int)ReportType.PlanrechnungBehoerdeNachtrag;
+                bool beh = SecondRadioCheckBox.IsChecked == true && IsPlanrechnungBehoerdeNachtrag;
 
                 var text1Element = this.FirstRichTextBox.Document.Blocks.FirstOrDefault(x => x.GetFieldValue<string>() == BausummenFieldTypes.PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_PRUEFUNGSKOSTEN);
                 var text2Element = this.FirstRichTextBox.Document.Blocks.FirstOrDefault(x => x.GetFieldValue<string>() == BausummenFieldTypes.PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_EMPFANGSBESTAETIGUNG);
@@ -85,5 +85,48 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
             LoadBsEditor();
         }
+
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// Whether the report is the supplement to a plan calculation for an authority, a report type
+        /// of another product; nothing in this product sets it.
+        /// </summary>
+        private bool IsPlanrechnungBehoerdeNachtrag { get; set; }
+
+        /// <summary>
+        /// No control of this page depends on a licence module of its own; the page's licence is
+        /// checked when it is opened.
+        /// </summary>
+        private void loadLicensedControlVisibility()
+        {
+        }
+
+        /// <summary>
+        /// The group box takes the handler that keeps it from being changed, with the text as its
+        /// tool tip (MakeMoveableElementResetable).
+        /// </summary>
+        private void loadPruefungsart(SynMoveableGroupBox groupBox, string text, MouseButtonEventHandler previewMouseDown)
+        {
+            MakeMoveableElementResetable(groupBox, text, previewMouseDown);
+        }
+
+        /// <summary>
+        /// The construction sum editor belongs to another product; this page has none.
+        /// </summary>
+        private void LoadBsEditor()
+        {
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The field marks the construction sum texts carry in their blocks' Tag.
+    /// </summary>
+    internal static class BausummenFieldTypes
+    {
+        public const string PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_PRUEFUNGSKOSTEN = "PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_PRUEFUNGSKOSTEN";
+        public const string PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_EMPFANGSBESTAETIGUNG = "PRUEFUNGSAUFTRAG_BSE_KREDIT_PROZENT_EMPFANGSBESTAETIGUNG";
     }
 }

@@ -1,10 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using GarlaLio.WpSettings;
 using MinoTia;
 using GarlaLio.Converters;
+using GarlaLio.Documents;
+using GarlaLio.Models;
+using GarlaLio.Models.Entities;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {
@@ -14,7 +19,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     public partial class RechtlicheWirtschaftlicheVerhaeltnissePage : MusterberichtSubBasicPage
     {
         public RechtlicheWirtschaftlicheVerhaeltnissePage()
-            : base(wpBenutzerbericht_Lang.StringRechtlicheWirtschaftlicheVerhaeltnisse, wpBenutzerbericht_Lang.IndexRechtlicheWirtschaftlicheVerhaeltnisse)
+            : base("RechtlicheWirtschaftlicheVerhaeltnisse", 3)
         {
             InitializeComponent();
             DataContext = this;
@@ -41,7 +46,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         public override void InitPage()
         {
-            InitSubPage();
+            base.InitPage();
             GesetzlicheVertreterZahlBestimmenUpdate();
             VorjahrUpdate();
             BedingungUpdate();
@@ -50,7 +55,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
         public override void LoadPage()
         {
-            LoadSubPage();
+            base.LoadPage();
             InitTitle(new DelegateCommand(EditTitle), Title);
             TabellarischeUebersichtUpdate();
         }
@@ -58,12 +63,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private void TabellarischeUebersichtUpdate()
         {
             string name = WpIds.RechtlicheWirtschaftlicheVerhaeltnisse;
-            WpSettingsManager settingsManager = SecurityManager.CurrentUserSettings;
+            WpSettingsManager settingsManager = WpSettingsManager.Instance;
             bool bUpdate = false;
             // The attachment's existence decides the tabular overview choice. Yes, the PrintTitle
             // setting and the attachment are brought back into line here, and settings are saved
             // only when something actually changed.
-            if (MainWindow.FindAttachment(name, false) != null)
+            if (MainWindow.FindAttachment(name) != null)
             {
                 // Already consistent only when Yes is checked and PrintTitle exists with an id.
                 // Any other state is rewritten to Yes.
@@ -73,7 +78,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 {
                     TabularOverviewYesCheckBox.IsChecked = true;
                     settingsManager.GetOrCreateSetting(WpIds.PrintTitle);
-                    WpSettingsManager.UpdateOrCreateSettingInList(null, settingsManager, WpIds.PrintTitle, true.ToString(), string.Empty);
+                    settingsManager.GetJapSetting(WpIds.PrintTitle).Value = true.ToString();
                     CheckListGroupBox.UpdateLayout();
                     bUpdate = true;
                 }
@@ -99,13 +104,13 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private void TabellarischeUebersicht_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
             string strSettingName = WpIds.RechtlicheWirtschaftlicheVerhaeltnisse;
-            WpSettingsManager settingsManager = SecurityManager.CurrentUserSettings;
+            WpSettingsManager settingsManager = WpSettingsManager.Instance;
             if (TabularOverviewYesCheckBox.IsChecked)
             {
-                // Passing true lets FindAttachment create the attachment when it is absent.
-                MainWindow.FindAttachment(strSettingName, true);
+                // The attachment is only looked up; no attachment is created here.
+                MainWindow.FindAttachment(strSettingName);
                 settingsManager.GetOrCreateSetting(WpIds.PrintTitle);
-                WpSettingsManager.UpdateOrCreateSettingInList(null, settingsManager, WpIds.PrintTitle, true.ToString(), string.Empty);
+                settingsManager.GetJapSetting(WpIds.PrintTitle).Value = true.ToString();
             }
             else
             {
@@ -117,8 +122,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             settingsManager.Save();
             // Menus depend on the attachment and setting just changed, so they are refreshed after
             // saving.
-            MainWindow.Instance.RefreshMenuVisibility();
-            FormatPageView.FormatTextBox(TabularOverviewTextBox);
+            MainWindow.Instance.RefreshMenu();
+            SetTextRTB(TabularOverviewTextBox, true);
         }
 
         private void cbAenderungenImBerichtsjahrJa_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -135,7 +140,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             if (synCheckBox.IsChecked)
             {
-                FormatPageView.FormatTextBox(textBox);
+                SetTextRTB(textBox, true);
             }
         }
 
@@ -176,7 +181,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private void cbAuflistung_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
             cbPanelDaten_ValueChanged(sender);
-            WpSettingsManager settingsManager = SecurityManager.CurrentUserSettings;
+            WpSettingsManager settingsManager = WpSettingsManager.Instance;
             bool bAVersionTitelListViewUsed = settingsManager.ContainsSetting(WpIds.AVersionTitelListViewUsed);
             bool bUpdate = false;
             if (bAVersionTitelListViewUsed)
@@ -189,19 +194,19 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
             else if (ListingNoCheckBox.IsChecked)
             {
-                MainWindow.FindAttachment(WpIds.BerichtArtGeleichesGliederungsschema, true);
+                MainWindow.FindAttachment(WpIds.BerichtArtGeleichesGliederungsschema);
                 settingsManager.GetOrCreateSetting(WpIds.AVersionTitelListViewUsed);
                 bUpdate = true;
             }
             if (bUpdate)
             {
                 settingsManager.Save();
-                MainWindow.Instance.RefreshMenuVisibility();
-                FormatPageView.FormatTextBox(ListingFirstTextBox);
-                FormatPageView.FormatTextBox(ListingSecondTextBox);
+                MainWindow.Instance.RefreshMenu();
+                SetTextRTB(ListingFirstTextBox, true);
+                SetTextRTB(ListingSecondTextBox, true);
             }
             PortionsUpdate();
-            PourPage();
+            UpdateLayout();
             // Marked handled so the change does not bubble further up the tree.
             e.Handled = true;
         }
@@ -214,11 +219,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             if (ListingNotApplicableCheckBox.IsChecked || !ListingNoCheckBox.IsChecked && !ListingYesCheckBox.IsChecked && !ListingNotApplicableCheckBox.IsChecked)
             {
-                FormatPageView.InitPortion(PrintTypeRegion, PrintType.SelectPortion);
+                WpProperties.SetPrintType(PrintTypeRegion, PrintType.SelectPortion);
             }
             else
             {
-                FormatPageView.InitPortion(PrintTypeRegion, PrintType.Portion);
+                WpProperties.SetPrintType(PrintTypeRegion, PrintType.Portion);
             }
         }
 
@@ -328,7 +333,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 TextboxUpdate(cb, PriorYearReviewedCheckBox, PriorYearReviewedTextBox);
                 TextboxUpdate(cb, FollowUpCheckBox, FollowUpTextBox);
             }
-            PourPage();
+            UpdateLayout();
         }
 
         /// <summary>
@@ -340,9 +345,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             if (synRadioCheckBox.IsEqual(synRadioCheckBoxGroup))
             {
-                if (synRichTextBox.IsRichTextBoxEmpty())
+                if (synRichTextBox.IsEmpty())
                 {
-                    FormatPageView.FormatTextBox(synRichTextBox);
+                    SetTextRTB(synRichTextBox, true);
                 }
             }
         }
@@ -364,7 +369,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private void BedingungUpdate()
         {
             // Any value other than true hides the condition header and value.
-            if (MainWindow.Instance.PageState.ShowCondition == true)
+            if (ShowCondition == true)
             {
                 ConditionHeaderTextBlock.Visibility = Visibility.Visible;
                 ConditionValueTextBlock.Visibility = Visibility.Visible;
@@ -372,6 +377,99 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
             ConditionHeaderTextBlock.Visibility = Visibility.Collapsed;
             ConditionValueTextBlock.Visibility = Visibility.Collapsed;
+        }
+
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// Whether the report shows the condition of the engagement; nothing in this product sets it.
+        /// </summary>
+        private bool? ShowCondition { get; set; }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The print language of the report, which picks the listing text box; nothing in this
+    /// product sets a language, so none of the three is shown.
+    /// </summary>
+    internal static class WpScriptManager
+    {
+        public const string ENGLISH = "en";
+        public const string FRENCH = "fr";
+        public const string ITALIAN = "it";
+
+        public static string PrintLanguage { get; set; }
+    }
+
+    /// <summary>
+    /// Names of the settings and attachments the chapter keeps.
+    /// </summary>
+    internal static class WpIds
+    {
+        public const string RechtlicheWirtschaftlicheVerhaeltnisse = "RechtlicheWirtschaftlicheVerhaeltnisse";
+        public const string PrintTitle = "PrintTitle";
+        public const string AVersionTitelListViewUsed = "AVersionTitelListViewUsed";
+        public const string BerichtArtGeleichesGliederungsschema = "BerichtArtGeleichesGliederungsschema";
+    }
+
+    /// <summary>
+    /// The year-end settings under the calls the chapter makes.
+    /// </summary>
+    internal static class MusterberichtSettingsExtensions
+    {
+        public static bool ContainsSetting(this WpSettingsManager settingsManager, string name)
+        {
+            return settingsManager.Settings.Any(k => k.DomainType == DomainType.Jahresabschluss && k.DomainId == settingsManager.CurrentJahresabschluss?.Id && k.Name == name);
+        }
+
+        public static Guid? GetSettingId(this WpSettingsManager settingsManager, string name)
+        {
+            return settingsManager.Settings.FirstOrDefault(k => k.DomainType == DomainType.Jahresabschluss && k.DomainId == settingsManager.CurrentJahresabschluss?.Id && k.Name == name)?.Id;
+        }
+
+        public static WpSetting GetOrCreateSetting(this WpSettingsManager settingsManager, string name)
+        {
+            return settingsManager.GetJapSetting(name);
+        }
+
+        public static void RemoveSetting(this WpSettingsManager settingsManager, string name)
+        {
+            settingsManager.RemoveSetting(DomainType.Jahresabschluss, name, settingsManager.CurrentJahresabschluss.Id);
+        }
+
+        /// <summary>
+        /// The changed settings are already in the manager's list, which Save writes.
+        /// </summary>
+        public static void Update(this WpSettingsManager settingsManager)
+        {
+        }
+
+        public static void Save(this WpSettingsManager settingsManager)
+        {
+            settingsManager.SaveAll();
+        }
+    }
+
+    internal static class AttachmentDialogHelper
+    {
+        public static GenericAttachmentManager GenericAttachmentManager { get; } = new GenericAttachmentManager();
+    }
+
+    /// <summary>
+    /// Removes attachments of the open year-end by file name.
+    /// </summary>
+    internal sealed class GenericAttachmentManager
+    {
+        public void RemoveAttachment(string name)
+        {
+            Attachment attachment = MainWindow.FindAttachment(name);
+            if (attachment == null)
+                return;
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+            {
+                db.Delete(attachment);
+            }
         }
     }
 }

@@ -17,14 +17,14 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         }
         
         public override void InitPage() {
-            Holders.SingletonHolder0554.Prepare(this);
+            base.InitPage();
             // The runs are searched in the parent of the remarks box, so when it has no parent no
             // segment is marked for print.
-            if (Holders.Holder1403.ParentOf(RemarksTextBox) != null) {
-                IEnumerable<Run> runs = UIHelper.FindLogicalChildren<Run>(Holders.Holder1403.ParentOf(RemarksTextBox))
-                    .Where(candidate => Holders.StaticHolder056.Matches(Holders.SingletonSlot124.GetText(candidate), Holders.StringPool.ReadPackedString(95653)));
+            if (RemarksTextBox.Parent != null) {
+                IEnumerable<Run> runs = MinoTia.UIHelper.FindLogicalChildren<Run>(RemarksTextBox.Parent)
+                    .Where(candidate => Holders.StaticHolder056.Matches(candidate.Text, Holders.StringPool.ReadPackedString(95653)));
                 foreach (Run run in runs) {
-                    Holders.Slot76.Apply(run, (GarlaLio.Converters.PrintType)Holders.EmbeddedData.ReadInt32(98000));
+                    WpProperties.SetPrintType(run, (GarlaLio.Converters.PrintType)Holders.EmbeddedData.ReadInt32(98000));
                 }
             }
             // Runs after the print marking so the default option is also applied when the remarks
@@ -33,8 +33,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         }
         
         public override void LoadPage() {
-            Holders.Holder019.Prepare(this);
-            Holders.OutlineToken.Register(this, Holders.SelfHolder1202.Wrap(new Action(EditTitle)), Holders.InstanceHolder05012.Get(this));
+            base.LoadPage();
+            AddEditTitle(new Action(EditTitle), Title);
         }
         
         /// <summary>

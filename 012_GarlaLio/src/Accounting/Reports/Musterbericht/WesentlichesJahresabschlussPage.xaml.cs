@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using GalaSoft.MvvmLight.Command;
+using MinoTia;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {
@@ -16,7 +17,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     {
         readonly List<MinoTia.SynGroupBox> moveableGroupBoxes;
 
-        public WesentlichesJahresabschlussPage() : base("Wesentliches", (int?)JahresabschlussPageType.Jahresabschluss1)
+        public WesentlichesJahresabschlussPage() : base("Wesentliches", 6)
         {
             InitializeComponent();
             DataContext = this;

@@ -13,6 +13,7 @@ using GalaSoft.MvvmLight.Command;
 
 using GarlaLio.Constants;
 using GarlaLio.Converters;
+using GarlaLio.Documents;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports.ReportViewModels;
@@ -33,6 +34,17 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private AuditReportType _auditReportType;
         private readonly bool _keepExpiryMarkers;
         private readonly MusterberichtViewModel _viewModel;
+
+        /// <summary>
+        /// The audit opinion chapter: default texts under the prefix and the chapter number the older
+        /// copy (Documents/Musterbericht) gives it; the view model is the page's report view model.
+        /// </summary>
+        public WiedergabeBestaetigungsvermerkPage()
+            : base("WiedergabeBestaetigungsvermerk", 9)
+        {
+            InitializeComponent();
+            _viewModel = ReportViewModel;
+        }
 
         /// <summary>
         /// Outside an audit only the micro-entity case allows disabling the rich text boxes; in an
@@ -93,27 +105,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         }
 
         /// <summary>
-        /// Blendet die Bereiche aus, die im Bestätigungsvermerk nicht dargestellt werden, und entfernt die Platzhalter-Markierungen.
-        /// </summary>
-        public void UpdateIfBestaetigungsvermerk ()
-        {
-            // Header, hint and title-editing areas belong only to the editing view, so they are
-            // collapsed before the opinion is reproduced.
-            hintGroupBox.Visibility = Visibility.Collapsed;
-            headerGrid.Visibility = Visibility.Collapsed;
-            editHeaderGroupBox.Visibility = Visibility.Collapsed;
-            // Only the first and last run of these three boxes are checked, so markers inside the
-            // text stay untouched.
-            RemovePlaceholderMarkers (detailsRichText);
-            RemovePlaceholderMarkers (conclusionRichText);
-            RemovePlaceholderMarkers (supplementRichText);
-            // The signature and date boxes are refreshed here so their current content is what
-            // gets shown.
-            signatureRichText.UpdateRTB();
-            dateRichText.UpdateRTB();
-        }
-
-        /// <summary>
         /// Fügt den Hinweistext und die Datumswerte in die Textblöcke der besonderen Leistungserbringung ein.
         /// </summary>
         private void CheckRTB_BesondereLeistungserbringung ()
@@ -123,55 +114,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // in.
             InsertHintText (UIHelper.FindLogicalChildren<InlineUIContainer> (specialServicesRichText));
             ReplaceDatePlaceholders (UIHelper.FindLogicalChildren<InlineUIContainer> (specialServicesRichText));
-        }
-
-        /// <summary>
-        /// Entfernt die Platzhalter-Markierung am Anfang des ersten und am Ende des letzten Absatzes.
-        /// </summary>
-        /// <param name="sRTB"></param>
-        private void RemovePlaceholderMarkers (SynRichTextBoxResetable sRTB)
-        {
-            // Only a leading Paragraph and a Run at its edges are examined. A document that starts
-            // with another block type, or a paragraph that starts with a non-Run inline, is left
-            // as it is.
-            var firstParagraph = sRTB.Document.Blocks.FirstBlock as Paragraph;
-            if (firstParagraph != null)
-            {
-                var firstRun = firstParagraph.Inlines.FirstInline as Run;
-                if (firstRun != null)
-                {
-                    if (!string.IsNullOrEmpty (firstRun.Text))
-                    {
-                        // The test uses the trimmed text so leading blanks do not hide the marker.
-                        // The Replace then removes every occurrence of the prefix in that run, not
-                        // only the first.
-                        if (firstRun.Text.Trim ().StartsWith (RegExPaceHolder.ReplacePrefix))
-                        {
-                            firstRun.Text = firstRun.Text.Replace (RegExPaceHolder.ReplacePrefix, "");
-                        }
-                    }
-                }
-
-                // The last paragraph is only checked when the first block is a Paragraph, because
-                // this lookup sits inside that branch.
-                var lastParagraph = sRTB.Document.Blocks.LastBlock as Paragraph;
-                if (lastParagraph != null)
-                {
-                    var lastRun = lastParagraph.Inlines.LastInline as Run;
-                    if (lastRun != null)
-                    {
-                        if (!string.IsNullOrEmpty (lastRun.Text))
-                        {
-                            // As with the prefix, every occurrence of the postfix in the last run
-                            // is removed once the trimmed text ends with it.
-                            if (lastRun.Text.Trim ().EndsWith (RegExPaceHolder.ReplacePostfix))
-                            {
-                                lastRun.Text = lastRun.Text.Replace (RegExPaceHolder.ReplacePostfix, "");
-                            }
-                        }
-                    }
-                }
-            }
         }
 
         /// <summary>
@@ -331,12 +273,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         private void CheckVoa ()
         {
-            var settingsManager = WpSettingsManager.Manager;
+            var settingsManager = WpSettingsManager.Instance;
             // A missing setting, or a value that is not an integer, leaves _auditReportType
             // unchanged, so it keeps the value it had before.
             if (settingsManager.HasSetting (SettingKeys.HandelsrechtDetailgrad, null))
             {
-                if (int.TryParse(WpSettingsManager.Manager
+                if (int.TryParse(WpSettingsManager.Instance
                                                   .GetSetting(SettingKeys.HandelsrechtDetailgrad, WpSingleton.Instance.CurrentJahresabschluss)
                                                   .Value, out int context))
                 {
@@ -361,7 +303,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 if (_auditReportType != AuditReportType.Unknown
                     && _auditReportType != AuditReportType.Unset)
                 {
-                    var settingsManager = WpSettingsManager.Manager;
+                    var settingsManager = WpSettingsManager.Instance;
                     // This default is only a starting value. When the prorogation setting exists
                     // it is replaced by the resource text, and only in that branch can enable
                     // become true.
@@ -395,7 +337,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
 
             // The title context menu is added on every load, whatever the statement type.
-            AddEditTitleContextMenu (new RelayCommand (EditTitle), TitlePanel);
+            AddEditTitleContextMenu (new RelayCommand (EditTitle), chapterTitleTextBlock);
         }
 
         /// <summary>
@@ -462,7 +404,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 // Only enabled regions get their move menu; disabled regions stay fixed.
                 foreach (var item in UIHelper.FindLogicalChildren<MoveableRegion> (this).Where (region => region.IsEnabled))
                 {
-                    item.MenuEnable = true;
+                    item.IsMoveable = true;
                 }
 
                 // The null check ensures the menu item is added once, even when InitPage runs
@@ -501,7 +443,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
                 foreach (var item in UIHelper.FindLogicalChildren<MoveableRegion> (this).Where (region => region.IsEnabled))
                 {
-                    item.MenuEnable = true;
+                    item.IsMoveable = true;
                 }
 
                 // The texts and visibilities below depend on _auditReportType, which CheckVoa sets
@@ -546,7 +488,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     {
                         managementReportRegion.Visibility = Visibility.Collapsed;
                     }
-                    var wpSettingsManager = WpSettingsManager.Manager;
+                    var wpSettingsManager = WpSettingsManager.Instance;
                     if (_auditReportType.HasFlag (AuditReportType.PartialReportWithAppendix))
                     {
                         engagementRegion.Visibility = Visibility.Collapsed;
@@ -570,18 +512,18 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 {
                     // A new connection is opened on every call and released by the using
                     // declaration when the block ends.
-                    using var context = new WpSoftDatabase(WpSingleton.Instance.CurrentDatabase.ConnectionString);
+                    using var context = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
                     var wpDocumentValue = context
-                                         .WpDocumentValue
+                                         .WpDocumentValues
                                          .FirstOrDefault(i => i.WpDocument.WpDefaultDocumentId ==
                                                               WpDefaultDocumentGuid.ZahlenmodulHauptteil
                                                            && i.WpDocument.JahresabschlussId ==
                                                               WpSingleton.Instance.CurrentJahresabschluss.Id
                                                            && i.PersistenceId == WiedergabeBestaetigungsvermerkConstants.PersistenceId
                                                            && i.ContextId == "AuditReportTypes");
-                    if (wpDocumentValue != null && !string.IsNullOrEmpty (wpDocumentValue.Value))
+                    if (wpDocumentValue != null && !string.IsNullOrEmpty (wpDocumentValue.ControlValue))
                     {
-                        return wpDocumentValue.Value;
+                        return wpDocumentValue.ControlValue;
                     }
                 }
             }
@@ -804,7 +746,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // is measured.
             signatureRichText.UpdateRTB();
             dateRichText.UpdateRTB();
-            PrePrintWithPagebreakCheck(this);
+            base.PrePrint();
             SetOverlayForDeactivatedElements (this);
             // The hint and dates are filled in again before printing, because the texts may have
             // changed since the page was initialised.
@@ -856,22 +798,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             {
                 // For audits this setting is always written as true, whatever is shown on the
                 // page, and then saved at once.
-                var settings = WpSettingsManager.Manager.GetSetting (SettingKeys.NichtRelevanteVorgaenge, null);
+                var settings = WpSettingsManager.Instance.GetSetting (SettingKeys.NichtRelevanteVorgaenge, null);
                 bool nichtRelevanteVorgaenge = true;
                 settings.Value = nichtRelevanteVorgaenge.ToString ();
-                WpSettingsManager.Manager.Save ();
+                WpSettingsManager.Instance.Save ();
             }
-        }
-
-        public string ReplaceVariableFunction (RichTextBox rtb, string variable)
-        {
-            // The settings manager is assigned only when missing, so one the view model already
-            // has is kept.
-            if (_viewModel.SettingsManager == null)
-            {
-                _viewModel.SettingsManager = WpSettingsManager.Manager;
-            }
-            return _viewModel.ReplaceVariableFunction (rtb, variable);
         }
 
         /// <inheritdoc />
@@ -898,7 +829,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private void EditTitleText (TextBlock textBlock)
         {
             var currentTitle = textBlock.Text;
-            var newTitle = TitleEditDialog.Show (currentTitle);
+            var newTitle = UserDefinedPage.EditFreeTextWindow.ShowWindow (currentTitle);
             // A cancelled dialog or an empty entry keeps the old title and leaves IsHintVisible
             // unchanged.
             if (string.IsNullOrEmpty (newTitle))
@@ -922,5 +853,140 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     SynMessageBoxIcons.Warning);
             }
         }
+
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// Whether the given report type carries the flag of the specification.
+        /// </summary>
+        private static bool IsSpecification(AuditReportType auditReportType, AuditReportType specification)
+        {
+            return auditReportType.HasFlag(specification);
+        }
+
+        /// <summary>
+        /// The page breaks of this product are set when the printer lays out the pages.
+        /// </summary>
+        private static void CheckSpaceAvailableForNextElements(WpBasicPage page)
+        {
+        }
+
+        /// <summary>
+        /// This product draws no overlay over disabled elements.
+        /// </summary>
+        private static void SetOverlayForDeactivatedElements(WpBasicPage page)
+        {
+        }
+
+        /// <summary>
+        /// The combo boxes keep the font size their style gives them.
+        /// </summary>
+        private static void UpdateFontSizeOnAllComboBox(WpBasicPage page)
+        {
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The start and end marks of a placeholder passage (the marks the print XML strips, see
+    /// MusterberichtSubBasicPage.OnPrintingXmlCreated).
+    /// </summary>
+    internal static class RegExPaceHolder
+    {
+        public const string ReplacePrefix = "FF0000";
+        public const string ReplacePostfix = "FF0FFF";
+    }
+
+    /// <summary>
+    /// Keywords of the audit opinion texts and names of its text boxes.
+    /// </summary>
+    internal static class KeywordsKey
+    {
+        public const string MBILG_RICHTEXTBOX = "MBILG_RICHTEXTBOX";
+        public const string HINWEIS_EINFUEGEN = "HINWEIS_EINFUEGEN";
+        public const string STICHTAG = "STICHTAG";
+        public const string STICHTAG_FORMAT = "STICHTAG_FORMAT";
+        public const string VORJAHRESSTICHTAG = "VORJAHRESSTICHTAG";
+        public const string GESCHAEFTSJAHR = "GESCHAEFTSJAHR";
+        public const string GESCHAEFTSJAHR_FORMAT = "GESCHAEFTSJAHR_FORMAT";
+        public const string PROROGATION = "PROROGATION";
+        public const string NUR_DRUCK_A = "NUR_DRUCK_A";
+        public const string POSSIBLY_EXPIRY = "POSSIBLY_EXPIRY";
+        public const string DOUBTFUL_POSSIBLY_EXIPRY = "DOUBTFUL_POSSIBLY_EXIPRY";
+    }
+
+    /// <summary>
+    /// Names of the year-end settings the audit opinion chapter reads and writes.
+    /// </summary>
+    internal static class SettingKeys
+    {
+        public const string HandelsrechtDetailgrad = "HandelsrechtDetailgrad";
+        public const string DoubtfulPossiblyExpiry = "DoubtfulPossiblyExpiry";
+        public const string PreProrogation = "PreProrogation";
+        public const string NichtRelevanteVorgaenge = "NichtRelevanteVorgaenge";
+    }
+
+    /// <summary>
+    /// The day counts the audit opinion page compares the stored prorogation setting with.
+    /// </summary>
+    internal static class PappFruehsteGeschaeftsvorfaelle
+    {
+        /// <summary>No day count of this product is known for it; nothing here stores the setting.</summary>
+        public const int PRE_PROGORATION = 0;
+    }
+
+    /// <summary>
+    /// The year-end settings under the calls the audit opinion page makes.
+    /// </summary>
+    internal static class WiedergabeSettingsExtensions
+    {
+        public static bool HasSetting(this WpSettingsManager settingsManager, string name, Jahresabschluss jahresabschluss)
+        {
+            var jap = jahresabschluss ?? settingsManager.CurrentJahresabschluss;
+            return settingsManager.Settings.Any(k => k.DomainType == DomainType.Jahresabschluss && k.DomainId == jap?.Id && k.Name == name);
+        }
+
+        public static WpSetting GetSetting(this WpSettingsManager settingsManager, string name, Jahresabschluss jahresabschluss)
+        {
+            return settingsManager.GetJapSetting(name, jahresabschluss);
+        }
+    }
+
+    /// <summary>
+    /// The texts of the audit opinion by keyword; they are not part of this build.
+    /// </summary>
+    internal static class TextResources
+    {
+        public static string GetText(string keyword)
+        {
+            throw new NotSupportedException("The audit opinion texts are not part of this build.");
+        }
+    }
+
+    /// <summary>
+    /// The audit opinion wording (titles, introduction and reference passages); it is not part
+    /// of this build, so each text fails when read.
+    /// </summary>
+    internal static class WiedergabeBestaetigungsvermerkConstants
+    {
+        private static string Missing()
+        {
+            throw new NotSupportedException("The audit opinion texts are not part of this build.");
+        }
+
+        public static string PersistenceId => Missing();
+        public static string WithAppendix => Missing();
+        public static string WithoutAppendix => Missing();
+        public static string OpinionIntroduction => Missing();
+        public static string ReferenceOpening => Missing();
+        public static string OpinionReferenceWithAppendix => Missing();
+        public static string OpinionReferenceRelated => Missing();
+        public static string ReferenceWithoutAppendix => Missing();
+        public static string ReferenceClosing => Missing();
+        public static string HintReferenceWithoutAppendix => Missing();
+        public static string OpinionHeader => Missing();
+        public static string LegalRequirementsHeader => Missing();
+        public static string ChapterTitlePrefix => Missing();
     }
 }

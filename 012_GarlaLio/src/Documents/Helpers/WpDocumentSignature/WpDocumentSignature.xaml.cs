@@ -307,7 +307,9 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
         /// <summary>
         /// Hooks the rule handler into the WpFormalfeld. The data context is either the
-        /// WpFormalfeld itself or an IWpDataObject that holds one.
+        /// WpFormalfeld itself or an IWpDataObject that holds one; the boxes, lists, dates and the
+        /// folder field are bound to that WpFormalfeld. The member lists are built first, so the
+        /// stored names find their entries.
         /// </summary>
         private void WpDocumentSignature_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
@@ -323,8 +325,11 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
 
             if (wpFormalfeld != null)
             {
+                RefreshMembers();
                 wpFormalfeld.PropertyChanged += WpFormalfeld_PropertyChanged;
             }
+
+            reviewRowGrid.DataContext = wpFormalfeld;
         }
 
         /// <summary>
@@ -689,6 +694,8 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                     SynMessageBoxIcons.Error);
                 isFinishedCheckBox.IsChecked = false;
                 isApprovedCheckBox.IsChecked = false;
+                // Handled keeps the box's own click from ticking it after all.
+                e.Handled = true;
             }
             else
             {
@@ -752,6 +759,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                     MessageBoxResources.SynMessageBoxTitleError, SynMessageBoxButtons.Ok,
                     SynMessageBoxIcons.Error);
                 isApprovedCheckBox.IsChecked = false;
+                e.Handled = true;
                 return ;
             }
             else

@@ -25,11 +25,12 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
         }
 
         /// <summary>
-        /// Set by the list on a line it added empty; such lines stay out of the sums.
+        /// Set by the list on a line it added empty; such a line stays out of the sums and the dirty check
+        /// until a source, an amount or a target account is entered in it.
         /// </summary>
         public bool IsEmptyItem
         {
-            get { return _isEmptyItem; }
+            get { return _isEmptyItem && _accountingRecord.SourceAccountId == Guid.Empty && _accountingRecord.BookingValue == 0d && _targetAccounts.All( myAccount => myAccount.Target == null ); }
             set
             {
                 _isEmptyItem = value;
@@ -43,9 +44,12 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
         public bool HasTargetAccountsAttached => _targetAccounts.Count > 0 && _targetAccounts.All( myAccount => myAccount.Target != null );
 
         /// <summary>
-        /// Debit and credit of the record and its targets are equal (the balance check of GetIsFinishedStatus).
+        /// Debit and credit of the record and its targets with an account are equal (the balance check of
+        /// GetIsFinishedStatus, also where an earlier check of it fails).
         /// </summary>
-        public bool HasTargetAccountsEqual => GetIsFinishedStatus( ) != FinishedStatus.BookingValueSum;
+        public bool HasTargetAccountsEqual => Math.Abs( Math.Round( ( _accountingRecord.IsDebit ? -_accountingRecord.BookingValue : _accountingRecord.BookingValue )
+                                                                   + _targetAccounts.Where( myAccount => myAccount.Target != null ).Sum( myAccount => myAccount.IsDebit ? -myAccount.Connection.BookingValue : myAccount.Connection.BookingValue )
+                                                                   , 2, MidpointRounding.ToEven ) ) < 0.005d;
 
         /// <summary>
         /// The first credit target row (the first row when all are debit).

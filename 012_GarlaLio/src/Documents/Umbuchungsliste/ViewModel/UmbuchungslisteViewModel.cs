@@ -302,7 +302,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                         AccountingRecordItemViewModel newItem = new AccountingRecordItemViewModel(this);
 
                         // New lines start flagged empty, so they are left out of the sums and of
-                        // IsDirty until the flag changes elsewhere.
+                        // IsDirty until something is entered in them.
                         newItem.IsEmptyItem = true;
 
                         list.Add(newItem);

@@ -3,12 +3,12 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using lib.WpSoft.Accounting;
 using log4net;
 using CommonServiceLocator;
 using Unity;
 using MinoTia.Moveable;
 using GarlaLio.DataAccess;
+using GarlaLio.Documents;
 using GarlaLio.Documents.Helpers.Freifragen;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
@@ -21,6 +21,23 @@ namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
         private readonly ICommand _editSection3TitleCommand;
         private readonly ICommand _editSection4TitleCommand;
         private readonly ICommand _editSection5TitleCommand;
+
+        /// <summary>
+        /// A free chapter of the report: default texts under the page's name, no chapter number.
+        /// The title and section commands are the page's own edits, in its context menus.
+        /// </summary>
+        public UserdefinedPage()
+            : base("UserdefinedPage", null)
+        {
+            InitializeComponent();
+            _editTitleCommand = new GalaSoft.MvvmLight.Command.RelayCommand(EditTitle);
+            _editSection1TitleCommand = new GalaSoft.MvvmLight.Command.RelayCommand(EditSection1Title);
+            _editSection2TitleCommand = new GalaSoft.MvvmLight.Command.RelayCommand(EditSection2Title);
+            _editSection3TitleCommand = new GalaSoft.MvvmLight.Command.RelayCommand(EditSection3Title);
+            _editSection4TitleCommand = new GalaSoft.MvvmLight.Command.RelayCommand(EditSection4Title);
+            _editSection5TitleCommand = new GalaSoft.MvvmLight.Command.RelayCommand(EditSection5Title);
+            SetEditTitleContextMenu();
+        }
 
         public override bool HasPageNumber => true;
 
@@ -157,27 +174,27 @@ namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
         /// </summary>
         private void EditSection1Title()
         {
-            EditMoveableGroupBoxTitle(Section1Title);
+            EditSectionTitle(Section1Title);
         }
 
         private void EditSection2Title()
         {
-            EditMoveableGroupBoxTitle(Section2Title);
+            EditSectionTitle(Section2Title);
         }
 
         private void EditSection3Title()
         {
-            EditMoveableGroupBoxTitle(Section3Title);
+            EditSectionTitle(Section3Title);
         }
 
         private void EditSection4Title()
         {
-            EditMoveableGroupBoxTitle(Section4Title);
+            EditSectionTitle(Section4Title);
         }
 
         private void EditSection5Title()
         {
-            EditMoveableGroupBoxTitle(Section5Title);
+            EditSectionTitle(Section5Title);
         }
 
         protected override void AfterHandleVisibilityOfUserdefinedRows()
@@ -196,6 +213,75 @@ namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
             Section2Region.Visibility = anzahl > 0 ? Visibility.Visible : Visibility.Collapsed;
             anzahl = _userdefinedRows.Where(x => x.Parent.Equals(ExtraRegion)).Count(x => x.IsVisible);
             Section3Region.Visibility = anzahl > 0 ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        #region Called members this product holds under no name (plain, see the README)
+
+        /// <summary>
+        /// Writes the shown documents of the page's text boxes back as their stored values.
+        /// </summary>
+        public void ForceAddRtfRichTextSection()
+        {
+            foreach (MinoTia.SynRichTextBox richTextBox in MinoTia.UIHelper.FindLogicalChildren<MinoTia.SynRichTextBox>(this))
+                MinoTia.SynRichTextBox.UpdateDocumentAsByte(richTextBox);
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// Program switches the free chapter reads; nothing in this product sets them.
+    /// </summary>
+    internal static class AppGlobal
+    {
+        public static bool AlleMusterberichtPagesAnzeigen { get; set; }
+    }
+
+    /// <summary>
+    /// The tab and default values of a free chapter page.
+    /// </summary>
+    internal static class MusterberichtBasicPage
+    {
+        /// <summary>
+        /// The free chapters have no default values beyond the texts their LoadPage fills in.
+        /// </summary>
+        public static void SetDefaultValue(WpBasicPage page)
+        {
+        }
+
+        /// <summary>
+        /// The tab of the main page that holds the page (null outside a main page).
+        /// </summary>
+        public static TabItem GetTabItem(WpBasicPage page)
+        {
+            return page.ParentPage?.SubPagesContainer?.Items.OfType<TabItem>().FirstOrDefault(k => ReferenceEquals(k.Tag, page));
+        }
+    }
+
+    /// <summary>
+    /// The stores the free chapter pages use.
+    /// </summary>
+    internal static class AppData
+    {
+        public static UserdefinedPageTitleRepository MusterberichtRepository { get; } = new UserdefinedPageTitleRepository();
+    }
+
+    /// <summary>
+    /// The titles of the free chapters, by page type, for the tab headers of the running program.
+    /// </summary>
+    internal sealed class UserdefinedPageTitleRepository
+    {
+        private readonly System.Collections.Generic.Dictionary<string, string> titles = new System.Collections.Generic.Dictionary<string, string>();
+
+        public void SaveUserdefinedPageTitle(WpBasicPage page, string title)
+        {
+            titles[page.GetType().FullName] = title;
+        }
+
+        public string UserdefinedPageTitle(WpBasicPage page)
+        {
+            string title;
+            return titles.TryGetValue(page.GetType().FullName, out title) ? title : null;
         }
     }
 }

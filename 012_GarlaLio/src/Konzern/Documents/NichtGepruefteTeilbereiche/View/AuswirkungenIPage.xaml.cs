@@ -42,7 +42,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.View
         {
             InitializePage();
             // A fresh view model on every load drops any unsaved edits from the previous one;
-            // reset must come first so the trees start empty.
+            // the documents are reloaded first so the trees follow the stored state.
             viewModel = new AuswirkungenViewModel<AuswirkungenIItemViewModel>(WpDocument.ContextId, WpDocument, _currentDocuments);
             viewModel.LoadTrees();
             // DataContext is set only after LoadTrees so bindings see loaded data, not an empty

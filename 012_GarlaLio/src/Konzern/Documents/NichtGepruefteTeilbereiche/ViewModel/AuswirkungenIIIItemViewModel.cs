@@ -15,8 +15,8 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
     {
         public AuswirkungenIIIItemViewModel()
         {
-            // Keys are the column captions and values their help texts, both taken from document
-            // metadata; Dictionary.Add throws if two captions resolve to the same text.
+            // Keys are the column captions and values their help texts, both the metadata keys (no
+            // metadata text is in this build); Dictionary.Add throws if two captions are the same.
             var printableColumns = new Dictionary<string, string>();
             printableColumns.Add(MetaDocument.PositionKurzTextMeta, MetaDocument.PositionKurzTextMetaHelp);
             printableColumns.Add(MetaDocument.KonzernWertIII, MetaDocument.KonzernWertIIIHelp);

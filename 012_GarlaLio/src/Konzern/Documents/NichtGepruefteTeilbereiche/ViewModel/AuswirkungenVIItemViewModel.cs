@@ -34,7 +34,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche.ViewModel
             {
                 if (value != _KonzernWertVI) {
                     var Value = WpDocument.GetValue( nameof( KonzernWertVI ) );
-                    // The cache takes the document's string form, and only when the value parses;
+                    // The cache takes the document's string form, when ValueFromString takes it (every text);
                     // the change notification is raised either way.
                     if (Value.ValueFromString( value )) {
                         _KonzernWertVI = Value.ControlValue;
