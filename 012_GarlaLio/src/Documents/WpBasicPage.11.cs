@@ -82,7 +82,7 @@ namespace GarlaLio.Documents
         /// Creates the page of the given type for a tab of this page: same document, the given
         /// context, and the result handler attached.
         /// </summary>
-        private WpBasicPage CreateSubPage(Type pageType, string contextId, RoutedEventHandler resultChangedHandler)
+        protected WpBasicPage CreateSubPage(Type pageType, string contextId, RoutedEventHandler resultChangedHandler)
         {
             var page = (WpBasicPage)Activator.CreateInstance(pageType);
             page.WpDocument = this.WpDocument;

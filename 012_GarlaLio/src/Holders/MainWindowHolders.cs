@@ -100,7 +100,7 @@ namespace Holders
     }
 
     /// <summary>
-    /// Group mode: the open year-end is a group year-end (WpSingleton.IsKonzernModusActive).
+    /// Group mode is on (WpSingleton.IsKonzernModusActive).
     /// </summary>
     internal sealed class SingletonHolder493
     {

@@ -1,10 +1,10 @@
-// Members of AnlagenverzeichnisPage that nothing calls on the live base page: nothing in the build creates this
-// page (only the kept-out Accounting MusterberichtMainPage did), and nothing subscribes the MoveableItemInfoChanged
-// handler. HasPageNumber overrides a member of the repeat Accounting/Reports/Musterbericht/MusterberichtSubBasicPage
-// (kept out; the built base is Documents/MusterberichtSubBasicPage, which has none); the others need NumberAttachments,
-// UpdateAttachmentsVisibility, AnlagenverzeichnisItem, SynMoveableGroupBox.Item, WpSetting.SettingId, DBCurrent,
-// CurSubPage, MusterberichtSubService and EditTitle - names of that repeat base or existing nowhere.
-// Moved verbatim; kept out of the build.
+// Members of AnlagenverzeichnisPage that stay out of the build, each needing names that exist nowhere:
+// HasPageNumber needs NumberAttachments (the base's HasPageNumber, true, stands in the meantime); the
+// MoveableItemInfoChanged handler (nothing subscribes it) needs it and UpdateAttachmentsVisibility;
+// ReNumberAttachments needs AnlagenverzeichnisItem; UpdateDataContext and SavePage need SynMoveableGroupBox.Item,
+// WpSetting.SettingId, DBCurrent and CurSubPage (the live SavePage in AnlagenverzeichnisPage.xaml.cs keeps only
+// its not handing the save back to the main page); LoadPage needs MusterberichtSubService (the base's LoadPage
+// stands in the meantime, the constructor builds the XAML). Moved verbatim; kept out of the build.
 using GarlaLio.Models.Entities;
 using MinoTia.Moveable;
 using System;

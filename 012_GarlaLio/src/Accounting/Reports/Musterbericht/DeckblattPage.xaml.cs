@@ -9,14 +9,18 @@ using WpSoft.Properties;
 
 namespace GarlaLio.Accounting.Reports.Musterbericht
 {
-    public partial class DeckblattPage : GarlaLio.Documents.MusterberichtSubBasicPage
+    public partial class DeckblattPage : MusterberichtSubBasicPage
     {
         private Attachment _externalDocument;
 
+        public override bool HasPageNumber => Settings.Default.MusterberichtControlDeckblattMitSeitenzahl;
+
         /// <summary>
-        /// Builds the cover from its XAML; the main page sets the rest when it hosts the page.
+        /// Builds the cover from its XAML; the main page sets the rest when it hosts the page. The
+        /// cover is no chapter, so it has no default chapter number.
         /// </summary>
         public DeckblattPage()
+            : base("DeckblattPage", null)
         {
             InitializeComponent();
         }
@@ -63,10 +67,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public bool UsesExternalDocument => UseExternalDeckblatt;
 
         /// <summary>
-        /// The description text box of the cover (its first text box), which the main page hides for
-        /// printing and shows again afterwards.
+        /// The description editor of the cover (the rich text box in ContentBorder; the border's own
+        /// name scope lets the XAML give it no name), which the main page hides for printing and
+        /// shows again afterwards.
         /// </summary>
-        public TextBox DescriptionEditor => FirstTextBox;
+        public MinoTia.SynRichTextBoxResetable DescriptionEditor => (MinoTia.SynRichTextBoxResetable)ContentBorder.Content;
 
         /// <summary>
         /// Ermittelt den Berichtstyp 0: für Musterberichte, 1: für bezuschusste Reports

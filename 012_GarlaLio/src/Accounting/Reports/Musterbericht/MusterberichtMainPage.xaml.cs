@@ -223,7 +223,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             Logger.Info(string.Format(Properties.Resources.StartingToInitializeModule, tabItem.Name));
 
-            WpBasicPage subPage = CreateTabSubPage(pageType, additionalInfo);
+            WpBasicPage subPage = CreateSubPage(pageType, additionalInfo, null);
             SetTabItemContent(tabItem, subPage);
             if (onPageResultChangedAction != null)
             {
@@ -233,6 +233,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             }
 
             subPage.ParentPage = this;
+            // The chapter is initialised and loaded as a page opened as a document is (MainWindow.LoadDocument).
+            subPage.InitPage();
             subPage.LoadPage();
 
             // IsMainPageFinished and IsMainPageApproved depend on the sub-pages, so they are
@@ -1262,9 +1264,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public string TitleHtmExport { get; set; }
 
         /// <summary>
-        /// The page's own print setup; its orientation is the one the preview and the PDF start from.
+        /// The page's own print setup (WpBasicPage.PrintOptions); its orientation is the one the preview and the PDF start from.
         /// </summary>
-        private WpPrintOptions PageSetup { get; } = new WpPrintOptions();
+        private WpPrintOptions PageSetup => PrintOptions;
 
         /// <summary>
         /// A tab position setting: one of this year-end's settings named after a tab item.
@@ -1274,21 +1276,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             return setting.DomainType == parentSetting.DomainType
                 && setting.DomainId == parentSetting.DomainId
                 && tabControl.Items.OfType<TabItem>().Any(k => string.Equals(k.Name, setting.Name, StringComparison.Ordinal));
-        }
-
-        /// <summary>
-        /// The chapter page of the given type for a tab, on this page's document (as WpBasicPage
-        /// creates the pages of its tabs).
-        /// </summary>
-        private WpBasicPage CreateTabSubPage(System.Type pageType, string contextId)
-        {
-            var page = (WpBasicPage)Activator.CreateInstance(pageType);
-            page.WpDocument = WpDocument;
-            if (!string.IsNullOrEmpty(contextId))
-            {
-                page.ContextId = contextId;
-            }
-            return page;
         }
 
         /// <summary>

@@ -62,17 +62,15 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             // The day is clamped to the length of the month in the previous year, so a creation
             // date of 29 Feb 2024 gives 28 Feb 2023 instead of throwing.
             DateTime stichtagDezember = new DateTime(year, month, Math.Min(day, DateTime.DaysInMonth(year, month)));
-            // Without a page year the period starts the day after that date, e.g. 31 Dec 2023 for
+            // Without a year-end key date the period starts the day after that date, e.g. 31 Dec 2023 for
             // a creation date of 30 Dec 2024.
             DateTime periodeVon = stichtagDezember.AddDays(1);
             DateTime? nextStichtagJahr;
 
-            // Prevent Exception from thrown when Current Page does not inherit <IPageUserControl>
+            // Without a key date of the open year-end the period start computed above is kept.
             if (WpSingleton.Instance.CurrentJahresabschluss?.Stichtag != null)
             {
                 nextStichtagJahr = WpSingleton.Instance.CurrentJahresabschluss.Stichtag;
-                // Value throws if the page returns no StichTagJahr, so this path requires the page
-                // to supply one.
                 periodeVon = nextStichtagJahr.Value;
             }
 
@@ -117,7 +115,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             // A non-empty annual report setting for this report replaces the generated text
             // completely.
-            if (WpSettingsManager.Instance.GetJapSetting("Musterbericht") != null)
+            if (WpSettingsManager.Instance.ExistsJapSetting("Musterbericht"))
             {
                 if (!string.IsNullOrEmpty(WpSettingsManager.Instance.GetJapSetting("Musterbericht").Value))
                 {

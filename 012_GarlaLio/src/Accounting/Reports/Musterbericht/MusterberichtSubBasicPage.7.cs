@@ -123,8 +123,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// </summary>
         private void ApplyResetableTextSettings(SynRichTextBoxResetable richTextBox)
         {
-            // Only a text box with a chapter number above zero is passed as a chapter; others are
-            // still handed to AddTopic with false.
+            // The box is passed as a chapter only when the page has a chapter number above zero;
+            // others are still handed to AddTopic with false.
             AddTopic(this, richTextBox, KapitelNummer > 0);
         }
 

@@ -491,9 +491,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         }
 
         /// <summary>
-        /// Whether the pages are printed as a draft; nothing in this product sets it.
+        /// Whether the page is printed as a draft (its print options, WpBasicPage.PrintOptions).
         /// </summary>
-        protected bool PrintDraft { get; set; }
+        protected bool PrintDraft => PrintOptions.IsDraft;
 
         #endregion
     }

@@ -95,8 +95,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         private bool IsPlanrechnungBehoerdeNachtrag { get; set; }
 
         /// <summary>
-        /// No control of this page depends on a licence module of its own; the page's licence is
-        /// checked when it is opened.
+        /// No code of this product names the controls of this page that a licence module shows, so
+        /// this step changes no visibility.
         /// </summary>
         private void loadLicensedControlVisibility()
         {

@@ -73,11 +73,11 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 // Already consistent only when Yes is checked and PrintTitle exists with an id.
                 // Any other state is rewritten to Yes.
                 if (!(TabularOverviewYesCheckBox.IsChecked
-                    && settingsManager.ContainsSetting(WpIds.PrintTitle)
+                    && settingsManager.ExistsJapSetting(WpIds.PrintTitle)
                     && settingsManager.GetSettingId(WpIds.PrintTitle).HasValue))
                 {
                     TabularOverviewYesCheckBox.IsChecked = true;
-                    settingsManager.GetOrCreateSetting(WpIds.PrintTitle);
+                    settingsManager.GetJapSetting(WpIds.PrintTitle);
                     settingsManager.GetJapSetting(WpIds.PrintTitle).Value = true.ToString();
                     CheckListGroupBox.UpdateLayout();
                     bUpdate = true;
@@ -93,7 +93,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             if (bUpdate)
             {
                 settingsManager.Update();
-                settingsManager.Save();
+                settingsManager.SaveAll();
             }
         }
 
@@ -109,7 +109,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             {
                 // The attachment is only looked up; no attachment is created here.
                 MainWindow.FindAttachment(strSettingName);
-                settingsManager.GetOrCreateSetting(WpIds.PrintTitle);
+                settingsManager.GetJapSetting(WpIds.PrintTitle);
                 settingsManager.GetJapSetting(WpIds.PrintTitle).Value = true.ToString();
             }
             else
@@ -119,7 +119,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 settingsManager.RemoveSetting(WpIds.PrintTitle);
             }
             settingsManager.Update();
-            settingsManager.Save();
+            settingsManager.SaveAll();
             // Menus depend on the attachment and setting just changed, so they are refreshed after
             // saving.
             MainWindow.Instance.RefreshMenu();
@@ -182,7 +182,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         {
             cbPanelDaten_ValueChanged(sender);
             WpSettingsManager settingsManager = WpSettingsManager.Instance;
-            bool bAVersionTitelListViewUsed = settingsManager.ContainsSetting(WpIds.AVersionTitelListViewUsed);
+            bool bAVersionTitelListViewUsed = settingsManager.ExistsJapSetting(WpIds.AVersionTitelListViewUsed);
             bool bUpdate = false;
             if (bAVersionTitelListViewUsed)
             {
@@ -195,12 +195,12 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             else if (ListingNoCheckBox.IsChecked)
             {
                 MainWindow.FindAttachment(WpIds.BerichtArtGeleichesGliederungsschema);
-                settingsManager.GetOrCreateSetting(WpIds.AVersionTitelListViewUsed);
+                settingsManager.GetJapSetting(WpIds.AVersionTitelListViewUsed);
                 bUpdate = true;
             }
             if (bUpdate)
             {
-                settingsManager.Save();
+                settingsManager.SaveAll();
                 MainWindow.Instance.RefreshMenu();
                 SetTextRTB(ListingFirstTextBox, true);
                 SetTextRTB(ListingSecondTextBox, true);
@@ -418,19 +418,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     /// </summary>
     internal static class MusterberichtSettingsExtensions
     {
-        public static bool ContainsSetting(this WpSettingsManager settingsManager, string name)
-        {
-            return settingsManager.Settings.Any(k => k.DomainType == DomainType.Jahresabschluss && k.DomainId == settingsManager.CurrentJahresabschluss?.Id && k.Name == name);
-        }
-
         public static Guid? GetSettingId(this WpSettingsManager settingsManager, string name)
         {
             return settingsManager.Settings.FirstOrDefault(k => k.DomainType == DomainType.Jahresabschluss && k.DomainId == settingsManager.CurrentJahresabschluss?.Id && k.Name == name)?.Id;
-        }
-
-        public static WpSetting GetOrCreateSetting(this WpSettingsManager settingsManager, string name)
-        {
-            return settingsManager.GetJapSetting(name);
         }
 
         public static void RemoveSetting(this WpSettingsManager settingsManager, string name)
@@ -439,15 +429,10 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         }
 
         /// <summary>
-        /// The changed settings are already in the manager's list, which Save writes.
+        /// The changed settings are already in the manager's list, which SaveAll writes.
         /// </summary>
         public static void Update(this WpSettingsManager settingsManager)
         {
-        }
-
-        public static void Save(this WpSettingsManager settingsManager)
-        {
-            settingsManager.SaveAll();
         }
     }
 

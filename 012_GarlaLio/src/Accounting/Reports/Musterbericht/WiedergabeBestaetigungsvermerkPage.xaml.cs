@@ -276,10 +276,10 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
             var settingsManager = WpSettingsManager.Instance;
             // A missing setting, or a value that is not an integer, leaves _auditReportType
             // unchanged, so it keeps the value it had before.
-            if (settingsManager.HasSetting (SettingKeys.HandelsrechtDetailgrad, null))
+            if (settingsManager.ExistsJapSetting (SettingKeys.HandelsrechtDetailgrad, null))
             {
                 if (int.TryParse(WpSettingsManager.Instance
-                                                  .GetSetting(SettingKeys.HandelsrechtDetailgrad, WpSingleton.Instance.CurrentJahresabschluss)
+                                                  .GetJapSetting(SettingKeys.HandelsrechtDetailgrad, WpSingleton.Instance.CurrentJahresabschluss)
                                                   .Value, out int context))
                 {
                     // The integer is cast without a range check, so a stored number outside the
@@ -309,14 +309,14 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     // become true.
                     var value           = SettingKeys.DoubtfulPossiblyExpiry;
                     var enable          = false;
-                    if (settingsManager.HasSetting (SettingKeys.PreProrogation, null))
+                    if (settingsManager.ExistsJapSetting (SettingKeys.PreProrogation, null))
                     {
                         value = TextResources.GetText (KeywordsKey.PROROGATION);
                         prorogationGroupBox.Visibility = Visibility.Visible;
                         // The title is rebuilt only when the stored day count equals the constant
                         // exactly; any other number, or text that is not a number, leaves it as it
                         // is.
-                        if (int.TryParse (settingsManager.GetSetting (SettingKeys.PreProrogation,
+                        if (int.TryParse (settingsManager.GetJapSetting (SettingKeys.PreProrogation,
                                                                       WpSingleton.Instance.CurrentJahresabschluss).Value, out var preProrogatonDays)
                             && preProrogatonDays == PappFruehsteGeschaeftsvorfaelle.PRE_PROGORATION)
                         {
@@ -801,7 +801,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                 var settings = WpSettingsManager.Instance.GetSetting (SettingKeys.NichtRelevanteVorgaenge, null);
                 bool nichtRelevanteVorgaenge = true;
                 settings.Value = nichtRelevanteVorgaenge.ToString ();
-                WpSettingsManager.Instance.Save ();
+                WpSettingsManager.Instance.SaveAll ();
             }
         }
 
@@ -934,23 +934,6 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     {
         /// <summary>No day count of this product is known for it; nothing here stores the setting.</summary>
         public const int PRE_PROGORATION = 0;
-    }
-
-    /// <summary>
-    /// The year-end settings under the calls the audit opinion page makes.
-    /// </summary>
-    internal static class WiedergabeSettingsExtensions
-    {
-        public static bool HasSetting(this WpSettingsManager settingsManager, string name, Jahresabschluss jahresabschluss)
-        {
-            var jap = jahresabschluss ?? settingsManager.CurrentJahresabschluss;
-            return settingsManager.Settings.Any(k => k.DomainType == DomainType.Jahresabschluss && k.DomainId == jap?.Id && k.Name == name);
-        }
-
-        public static WpSetting GetSetting(this WpSettingsManager settingsManager, string name, Jahresabschluss jahresabschluss)
-        {
-            return settingsManager.GetJapSetting(name, jahresabschluss);
-        }
     }
 
     /// <summary>

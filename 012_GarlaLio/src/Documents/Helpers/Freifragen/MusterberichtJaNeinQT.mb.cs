@@ -17,9 +17,6 @@ namespace GarlaLio.Documents.Helpers.Freifragen
         /// </summary>
         public MoveableRegion MoveableRegion => ParentRegion ?? Parent as MoveableRegion;
 
-        /// <summary>Same as MoveableRegion.</summary>
-        public MoveableRegion Region => MoveableRegion;
-
         /// <summary>The RegionName of the row's region (empty without one).</summary>
         public string regionName => MoveableRegion?.RegionName ?? string.Empty;
 

@@ -39,6 +39,7 @@ namespace GarlaLio.Services.Attachments.Data
         public async Task ReplaceAttachment(WpDocument document, Attachment newAttachment, Attachment existingAttachment, string filePath)
         {
             await DeleteAttachment(existingAttachment);
+            document.Attachments.Remove(existingAttachment);
             await AddAttachment(document, newAttachment, filePath);
         }
 

@@ -254,7 +254,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht.UserDefinedPage
         /// </summary>
         public static TabItem GetTabItem(WpBasicPage page)
         {
-            return page.ParentPage?.SubPagesContainer?.Items.OfType<TabItem>().FirstOrDefault(k => ReferenceEquals(k.Tag, page));
+            return page.ParentPage?.GetTabItemByPage(page);
         }
     }
 
