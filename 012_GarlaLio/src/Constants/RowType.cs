@@ -56,6 +56,8 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         TBL_ROW_ROW_INDENTED = 1L << 42,
         TBL_COLUMH_HEADRT = 1L << 43,
         TBL_COLUMN_FOOTR = 1L << 44,
+        BalancesAssetsTotal = 1L << 45,
+        DataSubTotal = 1L << 46,
     }
 
     /// <summary>

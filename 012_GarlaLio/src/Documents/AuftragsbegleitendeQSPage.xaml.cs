@@ -22,7 +22,7 @@ namespace GarlaLio.Documents
         {
             // The settings manager is loaded lazily on first access and then reused for the life
             // of the page.
-            get { return _settingsManager ?? (_settingsManager = WpSettings.WpSettingsManager.LoadInstance()); }
+            get { return _settingsManager ?? (_settingsManager = WpSettings.WpSettingsManager.Instance); }
         }
 
         public AuftragsbegleitendeQSPage()
@@ -30,7 +30,7 @@ namespace GarlaLio.Documents
             InitializeComponent();
 
             // Prüfung auf Sample notwendig?
-            ShowSampleWarning(UIHelper.IsSampleApp());
+            AttachBackground(IsDemoPage);
 
             HeaderTextBlock.Text = ResourceHelper.FindResource<string>(Constants.Tools.EVALUATED_EVENTS);
         }
@@ -82,7 +82,7 @@ namespace GarlaLio.Documents
 
         private bool HasEinschraenkungenSegmentberichterstattungBasicAndSecurity()
         {
-            var executedFaktor = SettingsManager.GetWpSetting(this.GetWpDocumentContext(),
+            var executedFaktor = SettingsManager.GetJapSetting(
                 PropertyName.JAP.Konzern.Segmentberichterstattung);
 
             // A missing setting or an empty value counts as no segment review.
@@ -98,7 +98,7 @@ namespace GarlaLio.Documents
 
         private bool HasEinschraenkungenConsolidation()
 		{
-            var ePruefungsbericht = SettingsManager.GetWpSetting<bool?>(this.GetWpDocumentContext(), PropertyName.JAP.Allgemein.Pruefungsbericht.BNYesNo);
+            var ePruefungsbericht = SettingsManager.GetJapSetting(PruefungsberichtBNYesNo).GetBoolValue();
 
             // An unset value (null) is treated like false.
             return ePruefungsbericht.HasValue && ePruefungsbericht.Value;
@@ -234,6 +234,93 @@ namespace GarlaLio.Documents
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
             var result = ValidateResultReason();
+        }
+    }
+}
+
+namespace GarlaLio.Documents
+{
+    public partial class AuftragsbegleitendeQSPage
+    {
+        private static NotSupportedException NotInThisBuild(string name) =>
+            new NotSupportedException(name + " is not part of this build");
+
+        /// <summary>
+        /// The page's document; the settings and rules below are asked about it.
+        /// </summary>
+        private GarlaLio.Models.Entities.WpDocument GetWpDocumentContext() => WpDocument;
+
+        /// <summary>
+        /// A page that is not applicable is a redundant page.
+        /// </summary>
+        private bool IsApplicable() => !IsPageRedundant;
+
+        /// <summary>
+        /// The reason is only required for Yes (the rule CheckCanBeFinished gives).
+        /// </summary>
+        private bool ValidateResultReason() => !YesRadioCheckBox.IsChecked || !string.IsNullOrEmpty(ResultReasonTextBox.Text);
+
+        /// <summary>
+        /// The page's messages are the open tasks of its signature; it can be finished when none is
+        /// open (as the other pages return it).
+        /// </summary>
+        private bool CheckCanBeFinished(PageMessages messages) => !DocumentSignatureControl.HasOpenTasks;
+
+        private PageMessages Messages => new PageMessages(DocumentSignatureControl);
+
+        // The settings key of the audit report's Yes/No question exists nowhere in the code.
+        private static string PruefungsberichtBNYesNo => throw NotInThisBuild("The settings key of the audit report's Yes/No question");
+
+        private sealed class PageMessages
+        {
+            private readonly Helpers.WpDocumentSignature.WpDocumentSignature _signature;
+
+            internal PageMessages(Helpers.WpDocumentSignature.WpDocumentSignature signature) { _signature = signature; }
+
+            internal void Clear() => _signature.ClearOpenTasks();
+
+            internal void AddError(string message) => _signature.AddOpenTask(message);
+
+            // The message texts exist nowhere in the code; none is invented here, each read throws.
+            internal string IS_NOT_APPLICABLE => throw NotInThisBuild("The message text IS_NOT_APPLICABLE");
+            internal string DIFFERING_ACCOUNTING => throw NotInThisBuild("The message text DIFFERING_ACCOUNTING");
+            internal string RESULT_REASON_EMPTY => throw NotInThisBuild("The message text RESULT_REASON_EMPTY");
+            internal string SPECIFY_ENGAGEMENT => throw NotInThisBuild("The message text SPECIFY_ENGAGEMENT");
+        }
+
+        /// <summary>
+        /// No code gives the rule of the applicable version; it stays false, so the extra sections
+        /// stay collapsed as the XAML declares them.
+        /// </summary>
+        private static class APSelectionHelper
+        {
+            internal static bool IsApplicable() => false;
+        }
+
+        private static class AttributeHelper
+        {
+            internal static bool ContainsAAPC(string availabilitiesInfo, out string match) =>
+                throw NotInThisBuild("The rule ContainsAAPC");
+        }
+
+        private static class EnumHelper
+        {
+            internal static bool HasKonzernDataEinzelabschlussFormAndIsWPKAE(GarlaLio.Models.Entities.WpDocument document) =>
+                throw NotInThisBuild("The rule HasKonzernDataEinzelabschlussFormAndIsWPKAE");
+        }
+
+        private static class ResourceHelper
+        {
+            internal static T FindResource<T>(string key) => (T)System.Windows.Application.Current.FindResource(key);
+        }
+
+        private static class Constants
+        {
+            internal static class Tools
+            {
+                // The resource key of the page header exists nowhere in the code.
+                internal static string EVALUATED_EVENTS => throw NotInThisBuild("The resource key EVALUATED_EVENTS");
+            }
         }
     }
 }

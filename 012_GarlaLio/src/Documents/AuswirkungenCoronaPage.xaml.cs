@@ -34,7 +34,7 @@ namespace GarlaLio.Documents
             {
                 if (this._CurrentWpDocuments == null)
                 {
-                    using (WpSoftDatabase db = new WpSoftDatabase(StringHelpers.ConnectionString(Database.CurrentMandant)))
+                    using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                     {
 
                         this._CurrentWpDocuments = db.WpDocuments
@@ -65,10 +65,10 @@ namespace GarlaLio.Documents
         {
             var result = false;
 
-            using (WpSoftDatabase Db = new WpSoftDatabase(StringHelpers.ConnectionString(Database.CurrentMandant)))
+            using (WpSoftDatabase Db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 var wpDoc = Db.WpDefaultDocuments.FirstOrDefault(
-                    x => x.Guid == WpDefaultDocumentGuid.Auftragsplanung);
+                    x => x.Id == WpDefaultDocumentGuid.Auftragsplanung);
                 if (wpDoc != null)
                 {
                     result = !Db.WpFormalfelders
@@ -189,14 +189,14 @@ namespace GarlaLio.Documents
                 if (this.statusNoRadio.IsChecked == true)
                 {
                     // Pflichtfeld
-                    if (this.resultStatementBox.Text.IsEmpty())
+                    if (this.resultStatementBox.IsEmpty())
                     {
                         this.documentSignature.AddOpenTask(txtHinweisTextNichtVerwendetKommentarPflschicht);
                     }
                 }
             }
 
-            return this.CheckControlCanBeFinished(documentSignature);
+            return !this.documentSignature.HasOpenTasks;
         }
 
         public override void PrePrint()
@@ -205,12 +205,12 @@ namespace GarlaLio.Documents
             {
                 if (this.printRadio.IsChecked == true)
                 {
-                    this.printGroupBox.PrintType = PrintType.OnlyPrintComment;
+                    WpProperties.SetPrintType(this.printGroupBox, PrintType.OnlyPrintComment);
                     return;
                 }
             }
 
-            this.printGroupBox.PrintType = PrintType.Normal;
+            WpProperties.SetPrintType(this.printGroupBox, PrintType.Normal);
         }
 
         private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
@@ -219,68 +219,5 @@ namespace GarlaLio.Documents
             this.UpdateIsFinishedState();
         }
 
-        #region Helperfunctions
-
-        /// <summary>
-        /// true wenn irgendein displayed field covid verwendet ist
-        /// </summary>
-        private bool IsCovidUsedInDocument(WpDocument wp)
-        {
-            bool used = false;
-
-            if (wp != null)
-            {
-                var currentWps = this.CurrentWpDocuments.Where(x => x.ParentId == wp.Id).ToList();
-                if (currentWps.Any(x => x.WpDefaultDocument.IsCovidRelevant))
-                {
-                    if (currentWps.Any(x => IsCovidUsedInDocument(x)))
-                    {
-                        used = true;
-                    }
-                }
-                else if (wp.IsUsed)
-                {
-                    if (wp.IsFinished)
-                    {
-                        if (wp.WpDefaultDocument.IsCovidRelevant)
-                        {
-                            used = true;
-                        }
-                    }
-                }
-            }
-
-            return used;
-        }
-
-        private void SetCovVisibility()
-        {
-            List<SynGroupBox> covGroupBoxFrages = UIHelper.FindLogicalChildren<SynGroupBox>(this)
-                .Where(x => !string.IsNullOrEmpty(x.Tag as string) && x.Visibility == Visibility.Visible)
-                .ToList();
-
-            foreach (var cov in covGroupBoxFrages)
-            {
-                var tags = ((string)cov.Tag).Split(new char[] { ';' }).ToList();
-                var keys = tags.Select(x => Guid.Parse(x)).Distinct();
-
-                bool allUsed = false;
-
-                // betroffene Startseiten
-                foreach (var key in keys)
-                {
-                    var documentAuswirkung = this.CurrentWpDocuments.FirstOrDefault(x => x.WpDefaultDocument.Guid == key);
-                    if (this.IsCovidUsedInDocument(documentAuswirkung))
-                    {
-                        allUsed = true;
-                        break;
-                    }
-                }
-
-                if (!allUsed) // Hide this groupbox
-                    cov.Visibility = Visibility.Collapsed;
-            }
-        }
-        #endregion // Helperfunctions
     }
 }

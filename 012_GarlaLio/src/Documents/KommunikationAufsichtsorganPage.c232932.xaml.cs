@@ -39,7 +39,7 @@ namespace GarlaLio.Documents
 
         private bool CheckJahresabschlussInterneRevisionYes()
         {
-            WpSetting setting = WpSettingsManager.Instance.UebernommenerJahresabschluss.GetSetting("WP_SETTING_NUTZUNG_TAETIGKEIT_INTERNE_REVISION");
+            WpSetting setting = WpSettingsManager.Instance.GetJapSetting("WP_SETTING_NUTZUNG_TAETIGKEIT_INTERNE_REVISION", WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschluss);
             if (setting == null)
             {
                 return false;
@@ -75,7 +75,7 @@ namespace GarlaLio.Documents
             if (Helper.XuxConfig.AktuelleAngebotsversionLaden is true || this.IsKopieFunktionJahresabschluss)
             {
                 this.RevisionBorder.IsEnabled = false;
-                using (WpSoftDatabase db = WpSoftDatabase.OpenConnection(Helper.CurrentDatabase.ConnectionString))
+                using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                 {
                     WpDocument doc = db.WpDocuments.FirstOrDefault(document => document.WpDefaultDocumentId == WpDefaultDocumentGuid.NutzungTaetigkeitInterneRevision && document.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
                     if (doc != null)
@@ -93,14 +93,14 @@ namespace GarlaLio.Documents
         }
         public override void InitPage()
         {
-            this.CheckInitForPageChange();
+            base.InitPage();
             this.InitializeInterneRevision();
 
             // ResultGroupBox is shown either for an offer version whose year-end setting is true,
             // or whenever takeover from a year-end closing is active.
             if ((Helper.isAngebotsversion
-                    && WpSettingsManager.Instance.ContainsSetting("Nutzung_Taetigkeit_Interne_Revision", SettingScope.Jahresabschluss)
-                    && WpSettingsManager.Instance.GetSetting("Nutzung_Taetigkeit_Interne_Revision", SettingScope.Jahresabschluss).BoolValue == true)
+                    && WpSettingsManager.Instance.ExistsJapSetting("Nutzung_Taetigkeit_Interne_Revision")
+                    && WpSettingsManager.Instance.GetJapSetting("Nutzung_Taetigkeit_Interne_Revision").GetBoolValue() == true)
                 || Helper.isUebernahmeVonJA)
             {
                 this.ResultGroupBox.Visibility = Visibility.Visible;
@@ -147,7 +147,7 @@ namespace GarlaLio.Documents
             this.ResultReasonGroupBox.Visibility = this.canBeFinished.ToVisibility();
             // The signature control's ready state comes from the full check, which also refreshes
             // its error list.
-            this.DocumentSignatureControl.IsReadyToSign = this.CheckCanBeFinished();
+            this.DocumentSignatureControl.CanBeFinished = this.CheckCanBeFinished();
         }
 
         private bool canBeFinished
@@ -230,7 +230,7 @@ namespace GarlaLio.Documents
 
             // The final verdict comes from WpPageHelper, which receives the signature control
             // holding the errors gathered above.
-            return WpPageHelper.CheckCanBeFinished(this, this.DocumentSignatureControl, true);
+            return !this.DocumentSignatureControl.HasOpenTasks;
         }
 
 
@@ -239,7 +239,7 @@ namespace GarlaLio.Documents
         {
             // Page data is written before the generic page save runs.
             this.savePageData();
-            WpPageHelper.SavePage(this);
+            base.SavePage();
         }
 
         private void setInternerRevisionValues(bool siteLocked)
@@ -247,14 +247,14 @@ namespace GarlaLio.Documents
             var config = WpSettingsManager.Instance;
 
             // The flag is stored as bool.ToString text ("True" or "False") and saved at once.
-            config.GetSetting("Nutzung_Taetigkeit_Interne_Revision_Released", SettingScope.Jahresabschluss).Value = siteLocked.ToString();
-            config.Save();
+            config.GetJapSetting("Nutzung_Taetigkeit_Interne_Revision_Released").Value = siteLocked.ToString();
+            config.SaveAll();
         }
         private void savePageData()
         {
-            using (WpSoftDatabase db = WpSoftDatabase.OpenConnection(Helper.CurrentDatabase.ConnectionString))
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                WpDocument doc = db.GetWpDocumentById(WpDefaultDocumentGuid.TeilnahmeAufsichtsratssitzung);
+                WpDocument doc = db.WpDocuments.FirstOrDefault(document => document.WpDefaultDocumentId == WpDefaultDocumentGuid.TeilnahmeAufsichtsratssitzung && document.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
 
                 if (Helper.XuxConfig.AktuelleAngebotsversionLaden && Helper.KopieFunktion.NeuesJahr != true)
                 {
@@ -301,7 +301,7 @@ namespace GarlaLio.Documents
 
                     this.setInternerRevisionValues(ReasonOptionOneRadio.IsChecked is true);
                 }
-                db.Save(doc);
+                db.Update(doc);
             }
         }
 
@@ -312,5 +312,80 @@ namespace GarlaLio.Documents
         private void ResultReason_KeyUp(object sender, KeyEventArgs e) { this.CheckCanBeFinished(); }
 
         private void srtbGrp04_KeyUp(object sender, RoutedEventArgs e) { this.CheckCanBeFinished(); }
+    }
+}
+
+namespace GarlaLio.Documents
+{
+    public partial class KommunikationAufsichtsorganPage
+    {
+        /// <summary>
+        /// Whether the page runs in a year-end copy; nothing sets it, so it keeps its default (false).
+        /// </summary>
+        public bool IsKopieFunktionJahresabschluss { get; set; }
+
+        /// <summary>
+        /// The document can be edited unless the client is read-only (as the GesamtU base page
+        /// decides it).
+        /// </summary>
+        private bool IsDocumentEditable => !WpSingleton.Instance.IsMandantReadonly;
+
+        /// <summary>
+        /// No code shows the single document view this page creates; creating it does nothing.
+        /// </summary>
+        private SingleDocumentView singleView { get; } = new SingleDocumentView();
+
+        private sealed class SingleDocumentView
+        {
+            internal void CreateDocument(bool create)
+            {
+            }
+        }
+
+        /// <summary>
+        /// The offer-version, takeover and copy modes of the page; nothing sets them, so they keep
+        /// their default (false).
+        /// </summary>
+        private static class Helper
+        {
+            internal static bool isAngebotsversion => false;
+            internal static bool isUebernahmeVonJA => false;
+            internal static bool isKopieFunktionNeuesJahr => false;
+
+            internal static class XuxConfig
+            {
+                internal static bool AktuelleAngebotsversionLaden => false;
+                internal static bool AngebotsversionImport => false;
+            }
+
+            internal static class KopieFunktion
+            {
+                internal static bool Jahresabschluss => false;
+                internal static bool NeuesJahr => false;
+            }
+        }
+
+        /// <summary>
+        /// Numbered texts are an encoded table: none is decoded here, each read throws.
+        /// </summary>
+        private static class StringConverter
+        {
+            internal static string ToString(int number) =>
+                throw new NotSupportedException("the encoded table is not part of this build");
+        }
+    }
+
+    internal static class KommunikationAufsichtsorganTextExtensions
+    {
+        /// <summary>
+        /// Numbered texts are an encoded table: none is decoded here, each read throws.
+        /// </summary>
+        internal static string GetText(this System.Windows.Markup.XmlLanguage language, int number) =>
+            throw new NotSupportedException("the encoded table is not part of this build");
+
+        /// <summary>
+        /// Only reached with a decoded text, which this build has not.
+        /// </summary>
+        internal static string Expand(this string text) => text;
     }
 }

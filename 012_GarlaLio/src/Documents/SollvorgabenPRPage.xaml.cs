@@ -30,11 +30,11 @@ namespace GarlaLio.Documents
             base.InitPage();
             // Each load and save uses its own short-lived context. The annual audit entity is
             // attached so that changes to it are tracked and saved.
-            var dbContext = WpSoftDatabase.Create(DbHelper.CreateWpSoft2EntityConnection());
+            var dbContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
-                dbContext.Attach(Module.CallContext.Jahresabschluss);
-                GesamtUnternehmenFehlerRisiko = Module.CallContext.Jahresabschluss.GesamtUnternehmenFehlerRisiko;
+                dbContext.Attach(WpSingleton.Instance.CurrentJahresabschluss);
+                GesamtUnternehmenFehlerRisiko = WpSingleton.Instance.CurrentJahresabschluss.FehlerRisikoKlasseGesamtU;
                 bool useUnternehmensRisiko = IsUnternehmensRisikoAnwendbar();
 
                 if (GesamtUnternehmenFehlerRisiko == null)
@@ -49,7 +49,7 @@ namespace GarlaLio.Documents
                     RiskMessagePanel.Visibility = System.Windows.Visibility.Visible;
                     ValuePanel.Visibility = System.Windows.Visibility.Collapsed;
 
-                    double? prR = Module.CallContext.Jahresabschluss.PR_Risk;
+                    double? prR = WpSingleton.Instance.CurrentJahresabschluss.PR_Risk;
                     if (prR.HasValue)
                     {
                         // The stored risk is matched by exact double equality against the Q4 and
@@ -97,7 +97,7 @@ namespace GarlaLio.Documents
 
             if (!IsUnternehmensRisikoAnwendbar())
             {
-                double? prR = Module.CallContext.Jahresabschluss.PR_Risk;
+                double? prR = WpSingleton.Instance.CurrentJahresabschluss.PR_Risk;
 
                 // A null PR_Risk also counts as below the Q3 threshold, because the lifted
                 // comparison with null is false and the negation makes it true. So a missing risk
@@ -137,7 +137,7 @@ namespace GarlaLio.Documents
                     {
                         DocumentSignature.AddOpenTask("Bitte geben Sie eine Begründung warum ein hohes Risiko bestehen darf an.");
                     }
-                    else if (ReasonRichText.IsEmpty)
+                    else if (ReasonRichText.IsEmpty())
                     {
                         DocumentSignature.AddOpenTask("Bitte geben Sie die gewählten Begründungen an");
                     }
@@ -149,31 +149,31 @@ namespace GarlaLio.Documents
 
         public override void SavePage()
         {
-            var dbContext = WpSoftDatabase.Create(DbHelper.CreateWpSoft2EntityConnection());
+            var dbContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
-                dbContext.Attach(Module.CallContext.Jahresabschluss);
+                dbContext.Attach(WpSingleton.Instance.CurrentJahresabschluss);
 
                 // Which panel is visible decides where the saved risk comes from. The derived path
                 // recomputes it from the controls; the manual path maps the chosen option to Q4 or
                 // Q5, or null when neither is chosen.
                 if (ValuePanel.Visibility == System.Windows.Visibility.Visible)
                 {
-                    Module.CallContext.Jahresabschluss.PR_Risk = CalcPRForElement();
+                    WpSingleton.Instance.CurrentJahresabschluss.PR_Risk = CalcPRForElement();
                 }
                 else
                 {
                     if (AmountRadio.IsChecked == true)
                     {
-                        Module.CallContext.Jahresabschluss.PR_Risk = (double) Module.Constants.SchwellenwertGesamtUrteilungsrisikoQ4;
+                        WpSingleton.Instance.CurrentJahresabschluss.PR_Risk = (double) Module.Constants.SchwellenwertGesamtUrteilungsrisikoQ4;
                     }
                     else if (PercentRadio.IsChecked == true)
                     {
-                        Module.CallContext.Jahresabschluss.PR_Risk = (double) Module.Constants.SchwellenwertGesamtUrteilungsrisikoQ5;
+                        WpSingleton.Instance.CurrentJahresabschluss.PR_Risk = (double) Module.Constants.SchwellenwertGesamtUrteilungsrisikoQ5;
                     }
                     else
                     {
-                        Module.CallContext.Jahresabschluss.PR_Risk = null;
+                        WpSingleton.Instance.CurrentJahresabschluss.PR_Risk = null;
                     }
                 }
 
@@ -207,7 +207,7 @@ namespace GarlaLio.Documents
                 // Text that does not parse falls back to 0.9.
                 string prRstr = StatusText.Text.Trim(trimChars);
 
-                if (prRstr.StringToDouble(out prR))
+                if (double.TryParse(prRstr, out prR))
                     prR /= 100;
                 else
                     prR = 0.9;

@@ -28,10 +28,10 @@ namespace GarlaLio.Documents
         public override void InitPage()
         {
             // Must stay the first call; the page's base setup runs before any data is loaded.
-            UserControl_InitPage(); //auf erster Zeile
+            base.InitPage(); //auf erster Zeile
 
             this._wpDocumentsTree = new MVVM.WpDocumentsTree();
-            var db = new WpSoftDatabase(this.GetDbOptions());
+            var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
                 // Materialised with ToList before the context is disposed, so later status lookups
@@ -39,7 +39,7 @@ namespace GarlaLio.Documents
                 this._formalfeldList = db.WpFormalfelders.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).ToList();
                 // Only documents whose category is flagged for this page are taken, across all
                 // advisers.
-                _wpDocumentsTree.CreateTreeFromDocuments(db, forAllBerater: true,
+                _wpDocumentsTree.LoadAll(db,
                     wpDocument => wpDocument.Kategorie.ShowInStandDerArbeiten);
             }
             finally
@@ -50,14 +50,14 @@ namespace GarlaLio.Documents
                     db.Dispose();
             }
             this.InitRightTopSection();
-            this._wpDocumentsTree.ConstructTree(new MVVM.WpDocumentsTree.ConstructTreeItemHandler(this.ConstructTreeItem));
+            this._wpDocumentsTree.PopulateTree(new MVVM.WpDocumentsTree.ConstructTreeItemHandler(this.ConstructTreeItem));
             this.UserControl_InitPage_End();
         }
 
         private void ConstructTreeItem(Models.Entities.WpDocument wpDocument, int columnSets, int columnSetNumber, bool noContentStructure)
         {
             // Documents hidden in the hierarchy add no box at all.
-            if (this._wpDocumentsTree.ShowInHierarchy(wpDocument))
+            if (this._wpDocumentsTree.IsDocumentVisible(wpDocument))
             {
                 SynGroupBox groupBox;
                 if (noContentStructure)
@@ -79,7 +79,7 @@ namespace GarlaLio.Documents
                 {
                     groupBox = (SynGroupBox)this.FindResource("WpGroupBoxContainerFlexible");
                 }
-                groupBox.SetValue(GroupBox.HeaderProperty, wpDocument.Titel);
+                groupBox.SetValue(GroupBox.HeaderProperty, wpDocument.Name);
                 this.FooterStackPanel.Children.Add(groupBox);
             }
         }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows;
+using MinoTia;
 using GarlaLio.Documents.Helpers;
 using GarlaLio.Models.Entities;
 
@@ -49,7 +50,7 @@ namespace GarlaLio.Documents
             // Create Digsign
             HelperFunctions.SetDigsignAndLockDoc(SignatureField);
             // Save Digital Signature
-            if(FindVisualChildren<MinoTia.SynRadioCheckBox>(this).Any(r => r.IsChecked == true))
+            if(UIHelper.FindLogicalChildren<MinoTia.SynRadioCheckBox>(this).Any(r => r.IsChecked == true))
             {
                 SaveDigitalSignature(SignatureField);
             }
@@ -86,7 +87,7 @@ namespace GarlaLio.Documents
                     var handlungsbedarf = DataContext as PruefungsTeamMitglied;
                     if(handlungsbedarf != null)
                     {
-                        Helper.SetUnabhaengig(handlungsbedarf, true);
+                        handlungsbedarf.IsBefangen = false;
                     }
                 }
                 else
@@ -95,7 +96,7 @@ namespace GarlaLio.Documents
                     var handlungsbedarf = DataContext as PruefungsTeamMitglied;
                     if (handlungsbedarf != null)
                     {
-                        Helper.SetUnabhaengig(handlungsbedarf, false);
+                        handlungsbedarf.IsBefangen = true;
                     }
                 }
             }
@@ -126,12 +127,73 @@ namespace GarlaLio.Documents
             if (handelndePerson != null)
             {
                 // The member's full name is appended straight to the page name, with no separator.
-                return $"{this.PageName}{handelndePerson.sGetTotalName()}";
+                return $"{base.GetUniquePrintName()}{handelndePerson.VornameNachname}";
             }
             else
             {
-                return this.PageName;
+                return base.GetUniquePrintName();
             }
+        }
+    }
+}
+
+namespace GarlaLio.Documents
+{
+    public partial class UnabhaengigkeitsPruefungSubPage
+    {
+        /// <summary>
+        /// The page's inputs are loaded and saved by WpBasicPage's page-value layer (LoadPage,
+        /// SavePage); nothing more is to do here.
+        /// </summary>
+        private static void LoadUserInput(WpBasicPage page)
+        {
+        }
+
+        private static void SaveUserInput(WpBasicPage page)
+        {
+        }
+
+        /// <summary>
+        /// The document can be edited unless the client is read-only (as the GesamtU base page
+        /// decides it).
+        /// </summary>
+        private bool IsDocumentEditable() => !WpSingleton.Instance.IsMandantReadonly;
+
+        /// <summary>
+        /// No code shows a digital signature or a lock of the document beyond the signature
+        /// control's own sign-off: these steps do nothing, and nothing is signed yet.
+        /// </summary>
+        private static class HelperFunctions
+        {
+            internal static void SetDigsignAndLockDoc(Helpers.WpDocumentSignature.WpDocumentSignature signature)
+            {
+            }
+        }
+
+        private static void SaveDigitalSignature(Helpers.WpDocumentSignature.WpDocumentSignature signature)
+        {
+        }
+
+        private static bool AlreadySigned() => false;
+
+        /// <summary>
+        /// The page can be finished when its signature holds no open task (as the other pages
+        /// return it).
+        /// </summary>
+        private static bool CheckFinishAbort(WpBasicPage page, Helpers.WpDocumentSignature.WpDocumentSignature signature, bool showTasks) => !signature.HasOpenTasks;
+    }
+}
+
+namespace GarlaLio.Documents
+{
+    internal static class UnabhaengigkeitsSignatureExtensions
+    {
+        /// <summary>
+        /// No code shows a sign-off beyond the signature control's own: there is no sign to reset,
+        /// so this does nothing.
+        /// </summary>
+        internal static void ResetSign(this Helpers.WpDocumentSignature.WpDocumentSignature signature, bool alreadySigned)
+        {
         }
     }
 }

@@ -4,9 +4,8 @@ namespace Holders
 {
     /// <summary>
     /// The two values ChooseDBDialog compares with an encoded constant to decide whether the
-    /// database choice is needed. Nothing in this build shows what they stand for (the sibling
-    /// ChooseDB counts the database settings of another settings API), so they pass the context on
-    /// and give the neutral count; the comparison reads the encoded table and fails first anyway.
+    /// database choice is needed. Nothing in this build shows what they stand for, so they pass the
+    /// context on and give the neutral count; the comparison reads the encoded table and fails first anyway.
     /// </summary>
     internal sealed class ServiceHolder094
     {

@@ -1,4 +1,5 @@
 using Microsoft.Practices.Prism.Events;
+using CommonServiceLocator;
 using MinoTia;
 using System;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ using GarlaLio.Windows;
 
 namespace Holders
 {
-    internal partial class DocumentNoteViewModel : AttachmentsViewModel
+    internal partial class DocumentNoteViewModel : GarlaLio.Documents.Reports.AuflistungDerDateianhangsDokumente.AuflistungDerDateianhangsDokumenteViewModel
     {
         private ICommand openNoteCommand;
         /// <summary>
@@ -19,6 +20,8 @@ namespace Holders
         /// window that is open, which a new open closes and replaces.
         /// </summary>
         private static EditNoteWindow currentNoteWindow;
+
+        private readonly IEventAggregator eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
 
         public DocumentNoteViewModel()
         {
@@ -28,14 +31,13 @@ namespace Holders
         public ICommand OpenNoteCommand
         {
             get { return openNoteCommand; }
-            private set { openNoteCommand = value; }
+            internal set { openNoteCommand = value; }
         }
 
 
-        protected override void RegisterPrintHandler()
+        // The base registration (InitializeCommands) has already run in the base constructor.
+        private void RegisterPrintHandler()
         {
-            base.RegisterPrintHandler();
-
             // Sets up the open-note command as part of print-handler registration, after the base
             // registration has run.
             StaticHolder1210.SetOpenNoteCommand(this, InstanceHolder0494.CreateCommand(new Action<NoteViewModel>(OpenNote)));
@@ -100,7 +102,7 @@ namespace Holders
             {
                 if (EventHub.GetHeight(ref size) > EmbeddedData.ToDoubleValue(72132))
                 {
-                    InstanceHolder09210.SetWidth(currentNoteWindow, StaticHolder0613.GetWidth(ref size));
+                    currentNoteWindow.Width = StaticHolder0613.GetWidth(ref size);
                     TitleBinder.SetHeight(currentNoteWindow, EventHub.GetHeight(ref size));
                 }
             }
@@ -249,10 +251,39 @@ namespace Holders
             return found;
         }
 
+        /// <summary>
+        /// Loads the current year's documents and their notes and fills the general and
+        /// numbering-module lists with the documents that carry notes, as the attachment list's
+        /// Init does with attachments.
+        /// </summary>
+        public void LoadDocuments()
+        {
+            GmDocuments.Clear();
+            ZmDocuments.Clear();
+            using (var db = new GarlaLio.Models.WpSoftDatabase(GarlaLio.WpSingleton.Instance.DbContext.ConnectionString))
+            {
+                Guid jahresabschlussId = GarlaLio.WpSingleton.Instance.CurrentJahresabschluss.Id;
+                var documents = LinqToDB.LinqExtensions.LoadWith(db.WpDocuments, wp => wp.WpDefaultDocument).Where(wp => wp.JahresabschlussId == jahresabschlussId && wp.Mapping != 7).ToList();
+                var notes = LinqToDB.LinqExtensions.LoadWith(db.Notes, n => n.WpDocumentValue).Where(n => n.WpDocumentValue.WpDocument.JahresabschlussId == jahresabschlussId).ToList();
+                var gmRoot = documents.Where(wd => !wd.ParentWpDocumentId.HasValue && wd.WpDefaultDocumentId != GarlaLio.Interface.Constants.WpDefaultDocumentGuid.Zahlenmodul).OrderBy(wd => wd.Position).ToList();
+                FillDocumentCollection(GmDocuments, gmRoot, documents, notes, true);
+                if (GarlaLio.WpSingleton.Instance.IsKonzernModusInactive)
+                {
+                    var zmRoot = documents.Where(wd => !wd.ParentWpDocumentId.HasValue && wd.WpDefaultDocumentId == GarlaLio.Interface.Constants.WpDefaultDocumentGuid.Zahlenmodul).OrderBy(wd => wd.Position).ToList();
+                    FillDocumentCollection(ZmDocuments, zmRoot, documents, notes, false);
+                }
+            }
+        }
+
         private NoteViewModel CreateNoteViewModel(Note note)
         {
             var avm = new NoteViewModel(note);
             return avm;
         }
+    }
+
+    internal sealed class StaticHolder1210
+    {
+        internal static void SetOpenNoteCommand(DocumentNoteViewModel viewModel, System.Windows.Input.ICommand command) { viewModel.OpenNoteCommand = command; }
     }
 }

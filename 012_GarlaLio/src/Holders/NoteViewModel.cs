@@ -16,12 +16,12 @@ namespace Holders
 
         public Guid Id => Note.Id;
 
-        public string From => Note.From;
+        public string From => Note.FromPerson;
 
-        public string To => Note.To;
+        public string To => Note.ToPerson;
 
-        public bool IsFinished => Note.IsFinished;
+        public bool IsFinished => Note.FinishedAt.HasValue;
 
-        public DateTime Created => Note.Created;
+        public DateTime Created => Note.CreatedOn;
     }
 }

@@ -21,17 +21,17 @@ namespace GarlaLio.Windows
         {
             this.InitializeComponent();
             // With more than one setting the last one is preselected; this runs before the handler
-            // is attached, so the preselection enqueues no connection.
-            if (Utils.DataAccess.Instance.DBSettings.Count > 1)
-                this.dbSettingsComboBox.SelectedIndex = Utils.DataAccess.Instance.DBSettings.Count - 1;
+            // is attached, so the preselection stores no choice.
+            if (this.dbSettingsComboBox.Items.Count > 1)
+                this.dbSettingsComboBox.SelectedIndex = this.dbSettingsComboBox.Items.Count - 1;
             this.dbSettingsComboBox.SelectionChanged += this.DBSettings_SelectionChanged;
 
         }
 
         private void DBSettings_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The enqueued number is one-based: combo index 0 enqueues connection 1.
-            Utils.DataAccess.Instance.DBSettings.EnqueueConnection(dbSettingsComboBox.SelectedIndex + 1);
+            // The stored number is one-based: combo index 0 stores database 1 as the template config's UsedDatabase.
+            WpSingleton.Instance.CurrentTemplateConfig.UsedDatabase = dbSettingsComboBox.SelectedIndex + 1;
             // The property name passed is the translated main database label, so listeners must
             // match that text rather than a property name.
             NotifyPropertyChanged(Translate.Globals.MainDbLabel);

@@ -54,7 +54,7 @@ namespace GarlaLio.Windows
             // background fix run only when the password check passes.
             var password = new PasswordWindow();
             password.ShowDialog();
-            if (password.DBPassword())
+            if (password.HasPermission)
             {
                 Window_Initialized(null, null);
                 WindowHelper.FixBackgroundColor(this);
@@ -65,15 +65,15 @@ namespace GarlaLio.Windows
         {
             // CompanyID 0 or 1 falls through to the configured message. Any value above 1 disables
             // choosing and returns before that fallback.
-            if (DBSettings.MainDBConfig.CompanyID != 0)
+            if (WpSingleton.Instance.CurrentTemplateConfig.UsedDatabase != 0)
             {
-                if (DBSettings.MainDBConfig.CompanyID > 1)
+                if (WpSingleton.Instance.CurrentTemplateConfig.UsedDatabase > 1)
                 {
                     StatusText.Text = qvCoWorkerMessage;
                     QvChooseButton.IsEnabled = false;
                     // A non-null path switches the text to the missing message and also disables
                     // opening and syncing.
-                    if (DBSettings.MainDBConfig.QVReferenzPath != null)
+                    if (WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory != null)
                     {
                         StatusText.Text = qvMissingMessage;
                         QvOpenButton.IsEnabled = false;
@@ -85,31 +85,53 @@ namespace GarlaLio.Windows
             StatusText.Text = qvConfiguredMessage;
         }
 
+        /// <summary>
+        /// Shows the state of the template settings once the window is set up.
+        /// </summary>
+        private void Window_Initialized(object sender, EventArgs e)
+        {
+            DBSettings_PropertyChanged(sender, null);
+        }
+
+        /// <summary>
+        /// Lets the user pick the template source folder; a cancelled choice leaves it as it was.
+        /// </summary>
+        private void QvChoose_Click(object sender, RoutedEventArgs e)
+        {
+            using (var folderDialog = new System.Windows.Forms.FolderBrowserDialog())
+            {
+                if (folderDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory = folderDialog.SelectedPath;
+                }
+            }
+        }
+
         private void QvOpen_Click(object sender, RoutedEventArgs e)
         {
             // An empty or nonexistent path offers the chooser first. The path is read again
             // afterwards because the chooser may have set it.
-            if (string.IsNullOrEmpty(DBSettings.MainDBConfig.QVReferenzPath) || !Directory.Exists(DBSettings.MainDBConfig.QVReferenzPath)) { QvChoose_Click(null, null); }
+            if (string.IsNullOrEmpty(WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory) || !Directory.Exists(WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory)) { QvChoose_Click(null, null); }
 
             // Only emptiness is checked here, so a chosen path that does not exist is still passed
             // on.
-            if (!string.IsNullOrEmpty(DBSettings.MainDBConfig.QVReferenzPath))
+            if (!string.IsNullOrEmpty(WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory))
             {
-                System.Diagnostics.Process.Start(DBSettings.MainDBConfig.QVReferenzPath);
+                System.Diagnostics.Process.Start(WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory);
             }
         }
 
         private void Sync_Click(object sender, RoutedEventArgs e)
         {
-            if (string.IsNullOrEmpty(DBSettings.MainDBConfig.QVReferenzPath) || !Directory.Exists(DBSettings.MainDBConfig.QVReferenzPath)) { QvChoose_Click(null, null); }
+            if (string.IsNullOrEmpty(WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory) || !Directory.Exists(WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory)) { QvChoose_Click(null, null); }
 
-            if (!string.IsNullOrEmpty(DBSettings.MainDBConfig.QVReferenzPath))
+            if (!string.IsNullOrEmpty(WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory))
             {
-                var templateConfig = DBSettings.MainDBConfig;
+                var templateConfig = WpSingleton.Instance.CurrentTemplateConfig;
 
                 // CompanyID 1 opens the current connection. Every other value opens the main
                 // connection.
-                var dbConfig = DBSettings.MainDBConfig.CompanyID == 1 ? WpSoftDatabase.GetNewDB(DBSettings.CurrentDBConnection.Name) : WpSoftDatabase.GetNewDB(DBSettings.MainDBConnection.Name);
+                var dbConfig = WpSingleton.Instance.CurrentTemplateConfig.UsedDatabase == 1 ? new WpSoftDatabase(WpSingleton.Instance.DbServerContext.ConnectionString) : new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
                 using (dbConfig)
                 {
                     try
@@ -117,7 +139,7 @@ namespace GarlaLio.Windows
                         // The schema script runs in its own transaction. A failure is logged and
                         // rolled back, and the sync still continues.
                         var wpsoftTx = dbConfig.BeginTransaction();
-                        DataAccess.DBTools.ExecuteSqlScripFromString(dbConfig, Properties.DataResources.SQL_Create_WpSoftDb);
+                        dbConfig.ExecuteSqlCommand(Properties.DataResources.SQL_Create_WpSoftDb);
                         dbConfig.CommitTransaction();
                     }
                     catch (Exception ex)
@@ -126,10 +148,10 @@ namespace GarlaLio.Windows
                         dbConfig.RollbackTransaction();
                     }
 
-                    ScanMyDocuments(templateConfig.QVReferenzPath, dbConfig);
+                    ScanMyDocuments(templateConfig.SourceDirectory, dbConfig);
 
                     // update config timestamp
-                    templateConfig.LastImported = DateTime.Now;
+                    templateConfig.VersionDate = DateTime.Now;
                     dbConfig.CommitTransaction();
                     // save updateTime 
                     dbConfig.Save(templateConfig);
@@ -163,7 +185,7 @@ namespace GarlaLio.Windows
                     {
                         // This always passes the configured root, not myDocPath, so every file
                         // found by the recursion gets the same root.
-                        var templateData = TemplateData.Create(fileInfo, DBSettings.MainDBConfig.QVReferenzPath);
+                        var templateData = new TemplateData(fileInfo, WpSingleton.Instance.CurrentTemplateConfig.SourceDirectory);
                         db.Save(templateData);
                     }
                     else

@@ -3,7 +3,8 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using GarlaLio.Models;
-using StringResources = GarlaLio.Interface.Resources.StringResources;
+using GarlaLio.Models.Entities;
+using StringResources = GarlaLio.Windows.RemoveWindowResources;
 using MinoTia;
 
 namespace GarlaLio.Windows
@@ -19,12 +20,21 @@ namespace GarlaLio.Windows
 
             // The unit of work only lives while the client list is loaded; later reads go through
             // the selected client.
-            using (var unitOfWork = WpModelUnitOfWork.GetUnitOfWork(LocalSettings.Settings.ConnectString))
-                MandantJapSelector.UpdateMandantenCollection(ClientNavigator.Get(unitOfWork));
+            using (var unitOfWork = new WpSoftDatabase(LocalSettings.Settings.ConnectString))
+                MandantJapSelector.MandantItems = unitOfWork.Mandants.OrderBy(m => m.MandantNo).ToList();
 
             // Subscribed after the initial fill, so loading the client list does not trigger a
             // closing refresh before the handler exists.
-            MandantJapSelector.CurrentyMandantChanged += (sender, args) => UpdateJahresabschlussCollection(args.Value);
+            MandantJapSelector.MandantChangedEventHandler += (sender, args) => UpdateJahresabschlussCollection(args.Value);
+        }
+
+        /// <summary>
+        /// The client's year-ends, read from the database the window lists the clients from.
+        /// </summary>
+        private static System.Collections.Generic.List<Jahresabschluss> GetJahresabschluesse(Mandant ma)
+        {
+            using (var db = new WpSoftDatabase(LocalSettings.Settings.ConnectString))
+                return db.Jahresabschlusses.Where(j => j.MandantId == ma.Id).ToList();
         }
 
         private void UpdateJahresabschlussCollection(Mandant ma)
@@ -33,25 +43,25 @@ namespace GarlaLio.Windows
             // client stays selectable.
             if (ma == null)
             {
-                MandantJapSelector.UpdateJapCollection(null);
+                MandantJapSelector.JahresabschlussItems = null;
                 return;
             }
 
             // Only closed, archived or backed-up closings are listed, newest backup first;
             // archived ones still appear but are refused on removal.
-            var allJaps = ma.GetJahresabschlossen();
-            MandantJapSelector.UpdateJapCollection(
+            var allJaps = GetJahresabschluesse(ma);
+            MandantJapSelector.JahresabschlussItems = (
             from j in allJaps
-            where (j.IsClosed() || j.IsArchivedOnSynServer() || j.GetCurrentBackupStatus()
-                            == BackupStatus.HasOriginalJapFile)
+            where (j.IsLocked || j.IsArchivedOnSynServer || j.BackupStatus
+                            == (int)BackupStatus.Original)
             orderby j.DatumBackupBeendet descending
-            select j);
+            select j).ToList();
         }
 
         private void RemoveClick(object sender, RoutedEventArgs e)
         {
-            var selectedMandant = MandantJapSelector.GetCurrentMandant();
-            var selectedJap = MandantJapSelector.GetCurrentJahresabschluss();
+            var selectedMandant = MandantJapSelector.SelectedMandant;
+            var selectedJap = MandantJapSelector.SelectedJahresabschluss;
             // The client is checked before the closing because the closing list depends on the
             // chosen client.
             if (selectedMandant == null)
@@ -71,7 +81,7 @@ namespace GarlaLio.Windows
 
             // The checks run in order active, archived, creating; each shows its own message and
             // stops before anything is deleted.
-            if (selectedJap.IsActive())
+            if (selectedJap.Id == WpSingleton.Instance.CurrentJahresabschluss?.Id)
             {
                 SynMessageBoxResult result = SynMessageBox.ShowError(StringResources.remove_IsActive,
                     StringResources.remove_Error, this,
@@ -79,7 +89,7 @@ namespace GarlaLio.Windows
                 return;
             }
 
-            if (selectedJap.IsArchivedOnSynServer())
+            if (selectedJap.IsArchivedOnSynServer)
             {
                 SynMessageBoxResult result = SynMessageBox.ShowError(StringResources.remove_IsArchived,
                     StringResources.remove_Error, this,
@@ -87,7 +97,7 @@ namespace GarlaLio.Windows
                 return;
             }
 
-            if (selectedJap.IsCreating())
+            if (selectedJap.IsCreating)
             {
                 SynMessageBoxResult result = SynMessageBox.ShowError(StringResources.remove_IsCreating,
                     StringResources.remove_Error, this,
@@ -96,7 +106,7 @@ namespace GarlaLio.Windows
             }
 
             // Finished closings get an extra warning before removal.
-            if (selectedJap.IsClosed())
+            if (selectedJap.IsLocked)
             {
                 var messageText = string.Format(
                     "Achtung! Der Jahresabschluss ist fertig gestellt." +
@@ -106,15 +116,14 @@ namespace GarlaLio.Windows
                     SynMessageBoxCheckBoxOptions.NoCheckBox);
             }
 
-            var conStr = WpModelUnitOfWork.GetUnitOfWork(LocalSettings.Settings.ConnectString);
-            var jap = selectedJap.Id;
+            var conStr = LocalSettings.Settings.ConnectString;
+            var jap = selectedJap;
 
-            // Deletion works by closing Id through a fresh unit of work; on success the
-            // administration view is refreshed before this window closes.
-            bool delete = WpJapUnitOfWork.DeleteJapComplete(conStr, jap);
+            // Deletion goes through JahresabschlussHelper on the local connection; on success
+            // this window closes.
+            bool delete = Helpers.JahresabschlussHelper.Delete(conStr, jap, false, null);
             if (delete)
             {
-                RadNavigationManager.ShowAllAdministration();
                 this.Close();
             }
             else

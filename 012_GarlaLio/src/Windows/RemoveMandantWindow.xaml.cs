@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
 using GarlaLio.Models;
-using StringResources = GarlaLio.Interface.Resources.StringResources;
+using GarlaLio.Models.Entities;
+using StringResources = GarlaLio.Windows.RemoveWindowResources;
 
 namespace GarlaLio.Windows
 {
@@ -17,8 +19,8 @@ namespace GarlaLio.Windows
 		{
 			InitializeComponent();
 
-			using (var contextUnit = WpModelUnitOfWork.GetUnitOfWork(LocalSettings.Settings.ConnectString))
-				ClientNavigator.LoadAllMandantsIntoComboBox(Mandant_ComboBox, ClientNavigator.Get(contextUnit));
+			using (var contextUnit = new WpSoftDatabase(LocalSettings.Settings.ConnectString))
+				Mandant_ComboBox.ItemsSource = contextUnit.Mandants.OrderBy(m => m.MandantNo).ToList();
 		}
 
 		private void Remove_Click(object sender, RoutedEventArgs e)
@@ -35,14 +37,13 @@ namespace GarlaLio.Windows
 
 			var selectedMandant = ((Mandant)Mandant_ComboBox.SelectedItem);
 
-			// Navigation and cache are updated only after Remove reports success; on failure the
+			// The current client and year-end are cleared only after the deletion reports success; on failure the
 			// window stays open.
-			var x = selectedMandant.Remove();
+			var x = CommonServiceLocator.ServiceLocator.Current.GetInstance<GarlaLio.Services.Mandants.Deleting.IMandantDeletionService>().DeleteMandant(selectedMandant, false);
 			if (x)
 			{
-				RadNavigationManager.ShowAllAdministration();
-				ClientNavigator.RemoveMandant(selectedMandant);
-				FormNavigationCache.CloseCurrentWindow(this, true);
+				WpSingleton.Instance.CurrentMandant = null;
+				WpSingleton.Instance.CurrentJahresabschluss = null;
 
 				this.Close();
 			}

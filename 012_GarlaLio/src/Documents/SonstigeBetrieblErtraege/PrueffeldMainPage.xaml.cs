@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using GarlaLio.Documents.Helpers;
 
 namespace GarlaLio.Documents.SonstigeBetrieblErtraege
 {
@@ -21,8 +22,19 @@ namespace GarlaLio.Documents.SonstigeBetrieblErtraege
             SetHasPreviousData(this, HasPreviousData);
             // MainTabControl is created by InitializeComponent, so the sub-page host can only be
             // set after that call.
-            SetCurrentSubPage(MainTabControl);
+            SubPagesContainer = MainTabControl;
         }
+
+        /// <summary>
+        /// Whether the page shows data carried over from the previous year; nothing sets it yet,
+        /// so it stays false.
+        /// </summary>
+        public bool HasPreviousData { get; set; }
+
+        public static readonly DependencyProperty HasPreviousDataProperty =
+            DependencyProperty.RegisterAttached("HasPreviousData", typeof(bool), typeof(PrueffeldMainPage), new PropertyMetadata(false));
+
+        public static void SetHasPreviousData(DependencyObject element, bool value) => element.SetValue(HasPreviousDataProperty, value);
 
         #endregion
         #region public methods
@@ -36,12 +48,12 @@ namespace GarlaLio.Documents.SonstigeBetrieblErtraege
             base.InitPage();
             // The inherent risk tab alone gets its own change handler; every other tab reports
             // through OnSubPageResultChanged.
-            InjectUserControlIntoTab(InherentRiskTabItem, InhaerentesRisikoResult, OnInhaerentesRisikoResultChanged);
-            InjectUserControlIntoTab(ControlRiskTabItem, KontrollRisikoResult, OnSubPageResultChanged);
-            InjectUserControlIntoTab(MeasuresTabItem, AbschlusspruefungRisikoverringerungResult, OnSubPageResultChanged);
-            InjectUserControlIntoTab(SummaryTabItem, AbschlusspruefungAnhaltspunkteResult, OnSubPageResultChanged);
-            InjectUserControlIntoTab(ReviewTabItem, AnkuendigungPruefungResult, OnSubPageResultChanged);
-            InjectUserControlIntoTab(SignatureTabItem, PruefungsplanungResult, OnSubPageResultChanged);
+            CreatePageForTabsheet(InherentRiskTabItem, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
+            CreatePageForTabsheet(ControlRiskTabItem, typeof(InhaerentesRisikoZielePageGuV), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
+            CreatePageForTabsheet(MeasuresTabItem, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(SummaryTabItem, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
+            CreatePageForTabsheet(ReviewTabItem, typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
+            CreatePageForTabsheet(SignatureTabItem, typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");
         }
 
         /// <summary>
@@ -52,7 +64,7 @@ namespace GarlaLio.Documents.SonstigeBetrieblErtraege
         {
             // The name string selects which sub-page is created; it must match the name registered
             // for this page.
-            return CreateSubPageByName("SonstBetrErtraege_InhaerenteRisiken_Ziel");
+            return CreateSubPage(typeof(InhaerentesRisikoZielePage), "SonstBetrErtraege_InhaerenteRisiken_Ziel", null);
         }
         #endregion
     }

@@ -10,7 +10,7 @@ using GarlaLio.Interface;
 namespace GarlaLio.Models.Entities
 {
 	[Table(Schema = "dbo", Name = "Accounts")]
-	public class Account : Entity, IUpdatedOn, ICreatedOn
+	public partial class Account : Entity, IUpdatedOn, ICreatedOn
 	{
 
 		private string _name;

@@ -11,7 +11,7 @@ using LinqToDB.Data;
 namespace GarlaLio.Models.Entities
 {
     [Table(Schema = "dbo", Name = "AccountingRecords")]
-    public sealed class AccountingRecord : Entity
+    public sealed partial class AccountingRecord : Entity
     {
 
         #region Ctor

@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Entities
     /// Tag eines Jahresabschlusses.
     /// </summary>
     [Table(Schema ="dbo", Name = "Tags")]
-    public class Tag : Entity
+    public partial class Tag : Entity
     {
 
         #region fields

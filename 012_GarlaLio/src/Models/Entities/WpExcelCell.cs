@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Entities
   /// grid given by WpExcelGridId.
   /// </summary>
   [Table(Schema = "dbo", Name = "WpExcelCells")]
-  public class WpExcelCell : Entity
+  public partial class WpExcelCell : Entity
   {
     private string _Content;
     private Guid _WpExcelGridId;

@@ -24,7 +24,7 @@ namespace GarlaLio.Accounting.Reports.Excel
         private MoveableItemInfoService _moveableItemInfoService;
         public ErlaeuterungsteilAbkuerzungsverzeichnisPage()
         {
-            settings = WpSettingsManager.PlMain;
+            settings = WpSettingsManager.GetWpSettingsManager();
             _userdefinedRows = new List<MusterberichtJaNeinQT>();
             InitializeComponent();
 
@@ -32,7 +32,7 @@ namespace GarlaLio.Accounting.Reports.Excel
             MoveableItemInfoService.UpdateMoveableItems();
         }
 
-        public MoveableItemInfoService MoveableItemInfoService => _moveableItemInfoService ?? (_moveableItemInfoService = MoveableItemInfoService.Instance(this));
+        public MoveableItemInfoService MoveableItemInfoService => _moveableItemInfoService ?? (_moveableItemInfoService = new MoveableItemInfoService(this));
 
 
         public override void LoadPage()
@@ -48,19 +48,19 @@ namespace GarlaLio.Accounting.Reports.Excel
 
         /// <summary>
         /// Builds one MusterberichtJaNeinQT per repeat slot of each repeatable MoveableRegion.
-        /// Slots run from 0 to RepeatIndex inclusive, so a region with no RepeatIndex still gets
+        /// Slots run from 0 to MaxUserdefinedRows inclusive, so a region with no MaxUserdefinedRows still gets
         /// one row (j = 0).
         /// </summary>
         private void createUserdefinedRows()
         {
             var regions = this.FindLogicalChildren<MoveableRegion>()
-                .Where(c => c.IsRepeatable).ToList();
+                .Where(c => c.HasUserdefinedRows).ToList();
             if (!regions.Any()) return;
 
             foreach (var region in regions)
             {
                 var name = region.Name;
-                var index = region.RepeatIndex ?? 0;
+                var index = region.MaxUserdefinedRows ?? 0;
                 for (int j = 0; j <= index; j += 1)
                 {
                     var userdefinedRow = new MusterberichtJaNeinQT(PrintType.Both);
@@ -105,11 +105,11 @@ namespace GarlaLio.Accounting.Reports.Excel
                         innerKeineInformationsTextbausteinRTBR.SetValue(DocumentPersistenceManager.PersistenceIdProperty,
                             $"InnerKeineInformationsTextbausteinPropertyName_{name}_{j}");
 
-                    userdefinedRow.Region = region;
-                    // The handler uses the row's Region property, read when the event fires. On
+                    userdefinedRow.ParentRegion = region;
+                    // The handler uses the row's ParentRegion property, read when the event fires. On
                     // any text change it re-evaluates only that region, with this row passed as
                     // the one being edited.
-                    userdefinedRow.TextChanged += (sender, e) => updateUserdefinedRows(userdefinedRow.Region, userdefinedRow);
+                    userdefinedRow.QuestionHasTextChanged += (sender, e) => updateUserdefinedRows(userdefinedRow.ParentRegion, userdefinedRow);
 
                     region.Children.Add(userdefinedRow);
                     _userdefinedRows.Add(userdefinedRow);
@@ -124,15 +124,15 @@ namespace GarlaLio.Accounting.Reports.Excel
             var mi = this.FindLogicalChildren<MoveableRegion>().FirstOrDefault(c => c.Name == "MoveableItemInfo");
             if (mi != null)
             {
-                MoveableItemInfoService.Instance(this).RegisterMoveableItem(mi);
-                MoveableItemInfoService.Instance(this).MoveableItemInfoChanged += MoveableItemInfoService_MoveableItemInfoChanged;
+                MoveableItemInfoService.Add(mi);
+                MoveableItemInfoService.MoveableItemInfoChanged += MoveableItemInfoService_MoveableItemInfoChanged;
             }
             foreach (var crb in this.FindLogicalChildren<SynRadioCheckBox>())
             {
                 crb.ValueChanged += CheckBoxValueChanged;
             }
 
-            abbreviationTextBox.VariablesToInsert = ErlaeuterungsteilBasicPage.variablesToInsert;
+            abbreviationTextBox.VariablesToInsert = Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList;
             abbreviationTextBox.convert = this.VariableToText;
 
             // Applies the initial enable state once, before any ValueChanged event fires.
@@ -188,7 +188,7 @@ namespace GarlaLio.Accounting.Reports.Excel
             if (_userdefinedRows == null) return;
 
             // Distinct lets each region be processed once, even though it holds many rows.
-            var regions = _userdefinedRows.Select(c => c.Region).Distinct().ToList();
+            var regions = _userdefinedRows.Select(c => c.ParentRegion).Distinct().ToList();
 
             regions.ForEach(region => updateUserdefinedRows(region));
         }
@@ -200,7 +200,7 @@ namespace GarlaLio.Accounting.Reports.Excel
         private void updateUserdefinedRows(MoveableRegion region, MusterberichtJaNeinQT except = null)
         {
             var r = region;
-            var li = _userdefinedRows.Where(c => c.Region == r).ToList();
+            var li = _userdefinedRows.Where(c => c.ParentRegion == r).ToList();
 
             var test = except != null && !except.IsEmpty;
             foreach (var userdefinedRow in li)
@@ -257,7 +257,7 @@ namespace GarlaLio.Accounting.Reports.Excel
 
         public override void SavePage()
         {
-            MoveableItemInfoService.Instance(this).Save();
+            MoveableItemInfoService.SaveMoveablePositions();
             // Runs after the service has saved, so region contents are written after the item
             // layout.
             PersistAllMoveableRegions();
@@ -265,13 +265,13 @@ namespace GarlaLio.Accounting.Reports.Excel
 
         public override void Dispose()
         {
-            MoveableItemInfoService.Instance(this).MoveableItemInfoChanged -= MoveableItemInfoService_MoveableItemInfoChanged;
+            MoveableItemInfoService.MoveableItemInfoChanged -= MoveableItemInfoService_MoveableItemInfoChanged;
             base.Dispose();
         }
 
         private string VariableToText(System.Windows.Controls.RichTextBox richTextBox, string text)
         {
-            return TextConverter.ReplaceVariables(TextConverter.SkriptOeffentlichenAnlEbs, richTextBox, text);
+            return Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList.TryGetValue(text, out var value) ? value : text;
         }
 
         public override void PrePrint()
@@ -280,12 +280,44 @@ namespace GarlaLio.Accounting.Reports.Excel
             // then chooses the public or non-public print variant.
             PersistAllMoveableRegions();
             if (printOptionCheckBox.Value)
-                moveableGroupBox.PrintType = PrintType.AnlweisungOeffentlich;
+                WpProperties.SetPrintType(moveableGroupBox, PrintType.AnlweisungOeffentlich);
             else
-                moveableGroupBox.PrintType = PrintType.AnlweisungNichtOeffentlich;
+                WpProperties.SetPrintType(moveableGroupBox, PrintType.AnlweisungNichtOeffentlich);
         }
 
         
     }
 
+}
+
+namespace GarlaLio.Accounting.Reports.Excel
+{
+    public partial class ErlaeuterungsteilAbkuerzungsverzeichnisPage
+    {
+        /// <summary>Whether the page shows its print margin; set by the constructor, read by nothing else.</summary>
+        private bool ShowMargin { get; set; }
+
+        /// <summary>Whether the page may be printed; a change of the moveable layout clears it, nothing else reads it.</summary>
+        private bool CanPrint { get; set; }
+
+        /// <summary>
+        /// Writes the contents of the page's regions: the page's stored values, as the base page
+        /// saves them.
+        /// </summary>
+        private void PersistAllMoveableRegions()
+        {
+            base.SavePage();
+        }
+    }
+
+    internal static class ErlaeuterungsteilMoveableItems
+    {
+        /// <summary>
+        /// The service orders a region's boxes as stored when the region is added (Add), so there
+        /// is nothing more to update for the regions added so far.
+        /// </summary>
+        internal static void UpdateMoveableItems(this MoveableItemInfoService service)
+        {
+        }
+    }
 }

@@ -19,16 +19,15 @@ namespace GarlaLio.Accounting.Reports.Excel
         private MoveableItemInfoService _MoveableItemInfoService;
         public MoveableItemInfoService MoveableItemInfoService
         {
-            // The service is taken from MainWindow on first access and cached, so later
-            // replacement there is not seen.
-            get { return this._MoveableItemInfoService ?? (this._MoveableItemInfoService = MainWindow.MoveableItemInfoService); }
+            // The page's service is created on first access and cached.
+            get { return this._MoveableItemInfoService ?? (this._MoveableItemInfoService = new MoveableItemInfoService(this)); }
         }
 
         public ErlaeuterungsteilAnlagenPage()
         {
             this.InitializeComponent();
-            // The MRU list is rebuilt as ready only when the service has finished initializing.
-            this.ReCreateMRU(this.MoveableItemInfoService.Initializing == false);
+            // The service has no initialising phase (it is made for this page), so the MRU list is rebuilt as ready.
+            this.ReCreateMRU(true);
             // Keeps colors, heights and status in step whenever moveable item info changes.
             this.MoveableItemInfoService.MoveableItemInfoChanged += this.MoveableItemInfoService_MoveableItemInfoChanged;
         }
@@ -36,7 +35,7 @@ namespace GarlaLio.Accounting.Reports.Excel
         public override void InitPage()
         {
             this.InitVariableControls();
-            this.richTextBox.SetSelectionMenuItemRange(ErlaeuterungsteilBasicPage.variablesToInsert);
+            this.richTextBox.SetSelectionMenuItemRange(Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList);
             this.richTextBox.SelectionMenuItemFunc = this.TbSelectable_SelectionChanged;
 
             // Sets the sentence blocks from the stored option state before any change handler is
@@ -50,9 +49,7 @@ namespace GarlaLio.Accounting.Reports.Excel
 
         private string TbSelectable_SelectionChanged(RichTextBox s, string strHeaderName)
         {
-            return Substitute(MainWindow.CurrentDocument,
-              s,
-              strHeaderName);
+            return Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList.TryGetValue(strHeaderName, out var text) ? text : strHeaderName;
         }
 
         void CheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -123,27 +120,6 @@ namespace GarlaLio.Accounting.Reports.Excel
             this.StatusChanged();
         }
 
-        public void ReNumberAttachments()
-        {
-            // Numbers only sections with a checked option, in the order of the region's children.
-            // For example, sections checked, unchecked, checked get 1, empty, 2.
-            int intAttachmentNumber = 0;
-
-            foreach (var sgb in this.moveableRegion.Children.OfType<SynMoveableGroupBox>())
-            {
-                var anyChecked = UIHelper.FindLogicalChildren<SynRadioCheckBox>(sgb).Any(x => x.IsChecked == true);
-                if (anyChecked)
-                {
-                    intAttachmentNumber += 1;
-                    sgb?.SetValue(EFLetter.AttachmentNrPropertyKey, intAttachmentNumber);
-                }
-                else
-                {
-                    sgb?.SetValue(EFLetter.AttachmentNrPropertyKey, string.Empty);
-                }
-            }
-        }
-
         public override void PrePrint()
         {
             // A section with any checked option is marked Printable, every other one Nonprintable.
@@ -153,27 +129,74 @@ namespace GarlaLio.Accounting.Reports.Excel
                 {
                     if (UIHelper.FindLogicalChildren<SynRadioCheckBox>(sgb).Any(x => x.IsChecked == true))
                     {
-                        PrintHelper.SetPrintType(sgb, PrintType.Printable);
+                        WpProperties.SetPrintType(sgb, PrintType.Printable);
                         continue;
                     }
                 }
 
-                PrintHelper.SetPrintType(sgb, PrintType.Nonprintable);
+                WpProperties.SetPrintType(sgb, PrintType.Nonprintable);
             }
 
             // Runs after the loop, so this section's mark depends on radioCheckBox alone and
             // overrides any mark the loop gave it.
             if (this.radioCheckBox.IsChecked == true)
             {
-                PrintHelper.SetPrintType(this.moveableGroupBox, PrintType.Printable);
+                WpProperties.SetPrintType(this.moveableGroupBox, PrintType.Printable);
             }
             else
             {
-                PrintHelper.SetPrintType(this.moveableGroupBox, PrintType.Nonprintable);
+                WpProperties.SetPrintType(this.moveableGroupBox, PrintType.Nonprintable);
             }
 
             // Base printing runs after all print marks are set.
             base.PrePrint();
+        }
+    }
+}
+
+namespace GarlaLio.Accounting.Reports.Excel
+{
+    public partial class ErlaeuterungsteilAnlagenPage
+    {
+        /// <summary>
+        /// Rebuilds the most-recently-used list of another page framework; this product keeps no
+        /// such list for the page, so there is nothing to rebuild.
+        /// </summary>
+        private void ReCreateMRU(bool ready)
+        {
+        }
+
+        /// <summary>
+        /// The variable controls are the rich text box's variables, which InitPage sets right after
+        /// this call (SetSelectionMenuItemRange, SelectionMenuItemFunc); nothing else to set up.
+        /// </summary>
+        private void InitVariableControls()
+        {
+        }
+
+        /// <summary>
+        /// No colour or height rule is known for this page's boxes (the Erlaeuterungsteil base page's
+        /// handler of the same event does nothing either).
+        /// </summary>
+        private void SetControlColorsAndHeights()
+        {
+        }
+
+        /// <summary>No status is kept for this page beyond its stored values; nothing to update.</summary>
+        private void StatusChanged()
+        {
+        }
+    }
+
+    internal static class ErlaeuterungsteilSentenceBlocks
+    {
+        /// <summary>
+        /// Switches a sentence block on or off with the options of its group, as the
+        /// Abkuerzungsverzeichnis page does with the same radio logic (IsEnabled).
+        /// </summary>
+        internal static void SetAnyChecked(this SynRichTextBoxResetable rtb, bool anyChecked)
+        {
+            rtb.IsEnabled = anyChecked;
         }
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Markup;
 using GarlaLio.Documents;
 using GarlaLio.WpSettings;
+using MinoTia;
 
 namespace GarlaLio.Accounting.Reports.Excel
 {
@@ -15,11 +16,13 @@ namespace GarlaLio.Accounting.Reports.Excel
     {
         private const string DeckblattXamlResourceName = "DeckblattXamlResource";
 
+        private static readonly log4net.ILog Logger = log4net.LogManager.GetLogger(typeof(ErlaeuterungsteilDeckblattPage));
+
         private WpSettingsManager _settings;
 
         public ErlaeuterungsteilDeckblattPage()
         {
-            _settings = WpSettingsManager.GetInstance();
+            _settings = WpSettingsManager.GetWpSettingsManager();
             InitializeComponent();
             MainStackContent.LateInit(this, ShowUserRight);
         }
@@ -34,21 +37,21 @@ namespace GarlaLio.Accounting.Reports.Excel
             if (_settings != null)
             {
                 // With no settings manager, loading is skipped and the page keeps its defaults.
-                _settings.LoadSettings(this);
+                _settings.LoadValues(this);
             }
 
-            Tools.Logger.LogInfo("ErlaeuterungsBasicPage.LoadPage");
+            Logger.Info("ErlaeuterungsBasicPage.LoadPage");
         }
 
         public override void InitPage()
         {
             SetupRichTextBoxes();
-            Tools.Logger.LogInfo("ErlaeuterungsBasicPage.InitPage");
+            Logger.Info("ErlaeuterungsBasicPage.InitPage");
         }
 
         private string ExportRichTextBoxToRtf(RichTextBox rtb, string variablenList)
         {
-            return XamlTools.UrlToPath(XamlTools.UrlToPath(ErlaeuterungsteilBasicPage.variablesToInsert, rtb), variablenList);
+            return Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList.TryGetValue(variablenList, out var text) ? text : variablenList;
         }
 
         private void SetupRichTextBoxes()
@@ -57,7 +60,7 @@ namespace GarlaLio.Accounting.Reports.Excel
             // before the main editor loads its template.
             richTextEditor.FillFoldedRtbList(rtb => SetupXamlFile(rtb, false));
             richTextEditor.FillVariablenList(ExportRichTextBoxToRtf);
-            richTextEditor.InitVariablenInDropDownList(ErlaeuterungsteilBasicPage.variablesToInsert);
+            richTextEditor.InitVariablenInDropDownList(Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList);
             SetupXamlFile(richTextEditor, false);
             richTextEditor.UpdateVariablenSettings();
         }
@@ -71,22 +74,22 @@ namespace GarlaLio.Accounting.Reports.Excel
                 return;
             // Every caller here passes false, so the template file is always read whenever the
             // guard above lets the call through.
-            if (!UseRtbFromFile || rtb.IsNullOrWhiteSpace()) // read from file
+            if (!UseRtbFromFile || string.IsNullOrWhiteSpace(rtb.Text)) // read from file
             {
                 string resource = System.IO.Path.Combine(ErlaeuterungsteilResourcePath, DeckblattXamlResourceName);
-                Stream stream = Tools.ResourceManager.GetStreamFromResources(Assembly.GetExecutingAssembly(), resource);
+                Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource);
 
                 if (stream != null)
                 {
                     StreamReader tr = new StreamReader(stream);
                     string strXAML = tr.ReadToEnd();
-                    strXAML = XamlTools.AdaptResourcePathForCurrentDirectory(strXAML);
+                    strXAML = AdaptResourcePathForCurrentDirectory(strXAML);
 
                     ParserContext context = new ParserContext();
 
                     // The template text is passed through CreateLegalXaml before parsing, so
                     // XamlReader.Load sees the adapted markup rather than the raw resource.
-                    string finalXAML = Tools.RichTextBoxExtensions.CreateLegalXaml(rtb, strXAML);
+                    string finalXAML = CreateLegalXaml(rtb, strXAML);
                     MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(finalXAML));
                     try
                     {
@@ -111,25 +114,72 @@ namespace GarlaLio.Accounting.Reports.Excel
             if (_settings != null)
             {
                 // Page settings are saved before the user settings are written out.
-                _settings.SaveSettings(this);
-                _settings.SaveUserSettings();
+                _settings.ReadNewValues(this);
+                _settings.SaveAll();
             }
-            Tools.Logger.LogInfo("ErlaeuterungsBasicPage.SavePage");
+            Logger.Info("ErlaeuterungsBasicPage.SavePage");
         }
 
         public override void PrePrint()
         {
-            Tools.Logger.LogInfo("ErlaeuterungsBasicPage.PrePrint()");
+            Logger.Info("ErlaeuterungsBasicPage.PrePrint()");
             // Each border value is rounded to two decimals, midpoint away from zero, then divided
-            // by ten, e.g. X = 123.455 becomes 123.46, then 12.346.
-            ExcelContent.WriteMetaFileAsObject(new XamlTools.Margin(
-                (float)Math.Round(Convert.ToDouble(sumBorder.X), 2, MidpointRounding.AwayFromZero) / 10f,
-                (float)Math.Round(Convert.ToDouble(sumBorder.Y), 2, MidpointRounding.AwayFromZero) / 10f,
-                (float)Math.Round(Convert.ToDouble(sumBorder.BorderWidth), 2, MidpointRounding.AwayFromZero) / 10f,
-                (float)Math.Round(Convert.ToDouble(sumBorder.BorderHeight), 2, MidpointRounding.AwayFromZero) / 10f));
+            // by ten, e.g. BorderLeft = 123.455 becomes 123.46, then 12.346.
+            dockPanel.Margin = new Thickness(
+                (float)Math.Round(Convert.ToDouble(sumBorder.BorderLeft), 2, MidpointRounding.AwayFromZero) / 10f,
+                (float)Math.Round(Convert.ToDouble(sumBorder.BorderTop), 2, MidpointRounding.AwayFromZero) / 10f,
+                (float)Math.Round(Convert.ToDouble(sumBorder.BorderRight), 2, MidpointRounding.AwayFromZero) / 10f,
+                (float)Math.Round(Convert.ToDouble(sumBorder.BorderBottom), 2, MidpointRounding.AwayFromZero) / 10f);
             // The frame is hidden only after its bounds are written, so the framed area itself
             // does not appear in the printed output.
             sumBorder.Visibility = Visibility.Hidden;
+        }
+    }
+}
+
+namespace GarlaLio.Accounting.Reports.Excel
+{
+    public partial class ErlaeuterungsteilDeckblattPage
+    {
+        /// <summary>
+        /// The cover's rich text box (the content of sumBorder; the border's own name scope lets
+        /// the XAML give it no name, as on the model audit report's DeckblattPage).
+        /// </summary>
+        private SynRichTextBoxResetable richTextEditor => (SynRichTextBoxResetable)sumBorder.Content;
+
+        /// <summary>Whether the user right is shown on the page; nothing sets it, so it stays false.</summary>
+        private bool ShowUserRight { get; set; }
+
+        /// <summary>
+        /// The late initialisation of the page content of another page framework; this product's
+        /// pages are initialised by InitPage/LoadPage (MainWindow LoadDocument), so it does nothing.
+        /// </summary>
+        private static class MainStackContent
+        {
+            internal static void LateInit(WpBasicPage page, bool showUserRight)
+            {
+            }
+        }
+
+        /// <summary>No resource path placeholders are known in this product: the text stays as it is.</summary>
+        private static string AdaptResourcePathForCurrentDirectory(string xaml) => xaml;
+
+        /// <summary>No rule for adapting the template is known in this product: the text stays as it is.</summary>
+        private static string CreateLegalXaml(RichTextBox rtb, string xaml) => xaml;
+    }
+
+    /// <summary>
+    /// Folding of the rich text boxes of another page framework: the boxes of this product hold no
+    /// folded parts, so there is no folded box to visit and no folding to restore.
+    /// </summary>
+    internal static class ErlaeuterungsteilRichTextBoxFolding
+    {
+        internal static void FillFoldedRtbList(this SynRichTextBoxResetable rtb, Action<SynRichTextBoxResetable> setup)
+        {
+        }
+
+        internal static void LoadFolding(this SynRichTextBoxResetable rtb)
+        {
         }
     }
 }

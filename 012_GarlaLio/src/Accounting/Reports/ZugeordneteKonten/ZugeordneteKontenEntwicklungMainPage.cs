@@ -47,7 +47,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         /// </summary>
         public override void PrintPage()
         {
-            PrintReport(Texts.Report_EntwicklungZuordnungsliste);
+            PrintPage(Texts.Report_EntwicklungZuordnungsliste);
         }
 
         #endregion //Override - Methoden

@@ -39,7 +39,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         public override void LoadPage()
         {
             base.LoadPage();
-            using var db = new WpSoftDatabase(WpSoftDatabase.GetConnectionString());
+            using var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             accounts = db.Accounts
                          .LoadWith(acc => acc.AccountingRecords)
                          .Where(acc => acc.JahresabschlussId == WpSingleton.Instance.JahresabschlussForAccounting.Id)
@@ -64,16 +64,16 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             {
                 template = (SynGroupBox)FindResource("SynGroupBoxResents");
                 template.Set(UISynBase.SynClientDataProperty, account.Number);
-                template.Set(SynGroupBox.TitleTextProperty, account.Text);
-                int id = GarlaLioInstallationModelsConst.MarkerId;
+                template.Set(SynGroupBox.TitleTextProperty, account.Name);
+                int? id = GarlaLioInstallationModelsConst.MarkerId;
                 previousAccount = accounts.FirstOrDefault(acc => acc.Number == account.Number);
                 // The && binds tighter than ||, so the second operand runs on its own and relies
                 // on ?. to skip a null previousAccount.
                 if (previousAccount != null && previousAccount.AccountingRecords?.Any() == true ||
-                    previousAccount?.AccountingRecordsTarget?.Any() == true)
+                    previousAccount?.AccountingRecordTargets?.Any() == true)
                 {
-                    amount = account.Amount * multiplier;
-                    template.Set(UISynBase.InitialValueProperty, AmountToString(amount.Value));
+                    amount = account.Value * multiplier;
+                    template.Set(UISynBase.InitialValueProperty, GetFormatedValue(amount.Value));
                 }
                 else
                 {
@@ -82,8 +82,8 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                     {
                         // Revenue lines show EnitAmount, other lines show Amount; both are scaled
                         // by multiplier, e.g. EnitAmount 250 with multiplier -1 shows -250.
-                        amount = IsRevenueLine ? enit.Value * multiplier : account.Amount * multiplier;
-                        template.Set(UISynBase.InitialValueProperty, AmountToString(amount.Value));
+                        amount = IsRevenueLine ? enit.Value * multiplier : account.Value * multiplier;
+                        template.Set(UISynBase.InitialValueProperty, GetFormatedValue(amount.Value));
                         id = GarlaLioMonitoringIncomeConst;
                     }
                     preenit = account.IncomeTaxAmount;
@@ -91,15 +91,15 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                     {
                         // This reuses amount from the EnitAmount branch; if EnitAmount was null,
                         // amount is still null here.
-                        template.Set(UISynBase.InitialValueProperty, AmountToString(amount.Value));
+                        template.Set(UISynBase.InitialValueProperty, GetFormatedValue(amount.Value));
                         id = GarlaLioMonitoringEntwicklungConst;
                     }
                 }
-                IList<ReportItem> reportItems = GetReportItems();
+                IList<ReportItem> reportItems = AllReportItems;
                 ReportItem reportItem = new();
-                reportItem.AccountText = account.Text;
-                reportItem.Position = account.Position;
-                reportItem.AccountAmount = amount;
+                reportItem.Account = account.Name;
+                reportItem.Position = account.Number;
+                reportItem.CurrentYearValue = amount;
                 reportItem.Type = ReportItemType.Result;
                 reportItem.Id = id;
                 reportItems.Add(reportItem);
@@ -139,7 +139,7 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                 // bookings uses the account's values.
                 var enit = account.EnitAmount;
                 var preenit = account.IncomeTaxAmount;
-                template = SetupTemplateByOptions(multiplier, account);
+                template = GetAccountTemplate(multiplier, account);
                 if (template == null)
                 {
                     continue;
@@ -151,13 +151,13 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                 if (previousAccount != null)
                 {
                     if (previousAccount.AccountingRecords?.Any() == true ||
-                        previousAccount.AccountingRecordsTarget?.Any() == true)
+                        previousAccount.AccountingRecordTargets?.Any() == true)
                     {
                         // The target bookings come from the current account, while the check above
                         // tested the matching account in accounts. Both loops sort by
                         // JahresabschlussId so the rows appear in a stable order.
-                        var list = account.AccountingRecordsTarget;
-                        var as1 = list!.OrderBy(art => art.AccountingRecord.JahresabschlussId);
+                        var list = account.AccountingRecordTargets;
+                        var as1 = list!.OrderBy(art => art.SourceAccountingRecord.JahresabschlussId);
                         foreach (var aer in as1)
                         {
                             var erit = aer.IncomeTaxAmount;
@@ -167,15 +167,15 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                                 template = (SynGroupBox)FindResource("SynGroupBoxResents");
                                 // SynClientData and Position carry the booking's
                                 // JahresabschlussId, not an account number.
-                                template.Set(UISynBase.SynClientDataProperty, aer.AccountingRecord.JahresabschlussId);
-                                template.Set(SynGroupBox.TitleTextProperty, aer.AccountingRecord.Text);
-                                template.Set(UISynBase.InitialValueProperty, AmountToString(erit.Value));
+                                template.Set(UISynBase.SynClientDataProperty, aer.SourceAccountingRecord.JahresabschlussId);
+                                template.Set(SynGroupBox.TitleTextProperty, aer.SourceAccountingRecord.Description);
+                                template.Set(UISynBase.InitialValueProperty, GetFormatedValue(erit.Value));
                                 index = grbPosten.Children.Add(template);
-                                IList<ReportItem> reportItems = GetReportItems();
+                                IList<ReportItem> reportItems = AllReportItems;
                                 ReportItem reportItem = new();
-                                reportItem.AccountText = aer.AccountingRecord.Text;
-                                reportItem.Position = aer.AccountingRecord.JahresabschlussId;
-                                reportItem.AccountAmount = erit;
+                                reportItem.Account = aer.SourceAccountingRecord.Description;
+                                reportItem.Position = aer.SourceAccountingRecord.JahresabschlussId;
+                                reportItem.CurrentYearValue = erit;
                                 reportItem.Type = ReportItemType.Entwicklung;
                                 reportItems.Add(reportItem);
                             }
@@ -188,14 +188,14 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                             {
                                 template = (SynGroupBox)FindResource("SynGroupBoxResents");
                                 template.Set(UISynBase.SynClientDataProperty, aer.JahresabschlussId);
-                                template.Set(SynGroupBox.TitleTextProperty, aer.Text);
-                                template.Set(UISynBase.InitialValueProperty, AmountToString(erit.Value));
+                                template.Set(SynGroupBox.TitleTextProperty, aer.Description);
+                                template.Set(UISynBase.InitialValueProperty, GetFormatedValue(erit.Value));
                                 index = grbPosten.Children.Add(template);
-                                IList<ReportItem> reportItems = GetReportItems();
+                                IList<ReportItem> reportItems = AllReportItems;
                                 ReportItem reportItem = new();
-                                reportItem.AccountText = aer.Text;
+                                reportItem.Account = aer.Description;
                                 reportItem.Position = aer.JahresabschlussId;
-                                reportItem.AccountAmount = erit;
+                                reportItem.CurrentYearValue = erit;
                                 reportItem.Type = ReportItemType.Entwicklung;
                                 reportItems.Add(reportItem);
                             }
@@ -207,18 +207,18 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                     template = (SynGroupBox)FindResource("SynGroupBoxResents");
                     // A missing EnitAmount is shown as 0 when only IncomeTaxAmount is set, e.g.
                     // null and 40 with multiplier -1 give amount 0 and tax -40.
-                    template.Set(UISynBase.InitialValueProperty, AmountToString((enit ?? 0) * multiplier));
+                    template.Set(UISynBase.InitialValueProperty, GetFormatedValue((enit ?? 0) * multiplier));
                     index = grbPosten.Children.Add(template);
                     if (preenit != null)
                     {
                         preenit = preenit.Value * multiplier;
                     }
-                    IList<ReportItem> reportItems = GetReportItems();
+                    IList<ReportItem> reportItems = AllReportItems;
                     ReportItem reportItem = new();
                     // The details item is hidden in the report unless FramesChecked is set; the
                     // row on the page is added regardless.
                     reportItem.IsVisible = FramesChecked;
-                    reportItem.AccountAmount = (enit ?? 0) * multiplier;
+                    reportItem.CurrentYearValue = (enit ?? 0) * multiplier;
                     reportItem.AccountIncomeTax = preenit;
                     reportItem.Type = ReportItemType.Details;
                     reportItems.Add(reportItem);
@@ -226,5 +226,47 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             }
         }
         #endregion
+    }
+
+    public partial class ZugeordneteKontenEntwicklungSubPage
+    {
+        /// <summary>
+        /// Mode numbers of the development and quarterly lists and the marks of their rows. ViewMode
+        /// has no such mode and no code of this build gives them a number (as EigenkapitalMode), so
+        /// no mode equals them and the rows carry no mark.
+        /// </summary>
+        private static readonly int? GarlaLioMonitoringEntwicklungConst = null;
+        private static readonly int? GarlaLioMonitoringQuartalConst = null;
+        private static readonly int? GarlaLioMonitoringIncomeConst = null;
+
+        private static class GarlaLioInstallationModelsConst
+        {
+            internal static readonly int? MarkerId = null;
+        }
+
+        /// <summary>Whether the list shows a revenue line; nothing sets it, so it stays false.</summary>
+        private bool IsRevenueLine { get; set; }
+
+        /// <summary>Whether the details rows are shown in the report; nothing sets it, so it stays false.</summary>
+        private bool FramesChecked { get; set; }
+
+        /// <summary>The values a row template of the list carries: the account (or booking) it stands for and the amount it shows.</summary>
+        private static class UISynBase
+        {
+            internal static readonly System.Windows.DependencyProperty SynClientDataProperty =
+                System.Windows.DependencyProperty.RegisterAttached("SynClientData", typeof(object), typeof(UISynBase));
+
+            internal static readonly System.Windows.DependencyProperty InitialValueProperty =
+                System.Windows.DependencyProperty.RegisterAttached("InitialValue", typeof(object), typeof(UISynBase));
+        }
+    }
+
+    internal static class ZugeordneteKontenEntwicklungTemplateExtensions
+    {
+        /// <summary>Sets a value of a row template (DependencyObject.SetValue).</summary>
+        internal static void Set(this System.Windows.DependencyObject template, System.Windows.DependencyProperty property, object value)
+        {
+            template.SetValue(property, value);
+        }
     }
 }

@@ -83,6 +83,12 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             /// <summary>The name of the final list as its default document names it (migration AddZugeordneteKontenEndgueltigPage).</summary>
             internal const string Report_EndgueltigeZuordnungsliste = "endgültige Liste zugeordneter Konten";
 
+            /// <summary>
+            /// The name of the development list as its default document names it: migration
+            /// AddZugeordneteKontenEntwicklungPage stores the numbered text "134959", an encoded read.
+            /// </summary>
+            internal static string Report_EntwicklungZuordnungsliste => Holders.StringPool.ReadPackedString(134959);
+
             internal static string InitPageWithContext(string context)
             {
                 return "InitPage: " + context;

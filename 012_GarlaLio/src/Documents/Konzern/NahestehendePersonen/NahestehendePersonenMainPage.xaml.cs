@@ -25,8 +25,8 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
         public override void InitPage()
         {
             base.InitPage();
-            AddPageToControl(RelatedPersonsTab, typeof(BeziehungenNahestehendenPersonenKonzernPage), BeziehungenNahestehendenPersonenPage_ResultChanged);
-            AddPageToControl(ReviewTab, typeof(GarlaLio.Konzern.Documents.NahestehendePersonen.PruefungNahestehendePersonenPage));
+            CreatePageForTabsheet(RelatedPersonsTab, typeof(BeziehungenNahestehendenPersonenKonzernPage), BeziehungenNahestehendenPersonenPage_ResultChanged);
+            CreatePageForTabsheet(ReviewTab, typeof(GarlaLio.Konzern.Documents.NahestehendePersonen.PruefungNahestehendePersonenPage));
         }
 
         private void BeziehungenNahestehendenPersonenPage_ResultChanged(object sender, RoutedEventArgs e)
@@ -48,7 +48,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
                     Thread.Sleep(100);
                 }
 
-                if (page.Result && !CiaSupport.Instance.ShowNurNormaleChecklistenPruefung())
+                if (page.IsPruefungNeeded && !CiaSupport.Instance.ShowNurNormaleChecklistenPruefung())
                 {
                     WpXamlTools.SetIsCollapsible(ReviewTab, false);
                     zusammenfassungPage.PossiblyCollapseTiZusammenfassung = false;
@@ -66,7 +66,7 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
 
         public override void SavePage()
         {
-            Document.Save();
+            base.SavePage();
         }
     }
 }

@@ -9,8 +9,6 @@ using System.Runtime.InteropServices;
 
 using Microsoft.Win32;
 
-using TreeListView;
-
 using Holders;
 
 using GarlaLio;
@@ -48,8 +46,13 @@ namespace GarlaLio.Documents.Reports.AuflistungSchlagworte
 
 namespace Holders
 {
-    internal class DocumentLoader : AttachmentsViewModel
+    internal class DocumentLoader : GarlaLio.Documents.Reports.AuflistungDerDateianhangsDokumente.AuflistungDerDateianhangsDokumenteViewModel
     {
+        // The rows the page lists: keywords, their documents and attachments.
+        public System.Collections.ObjectModel.ObservableCollection<object> Results { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public System.Collections.ObjectModel.ObservableCollection<object> DocumentResults { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public System.Collections.ObjectModel.ObservableCollection<object> MissingResults { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+
         public void LoadDocuments()
         {
             // All three collections are emptied first, so calling this again rebuilds the list
@@ -58,8 +61,8 @@ namespace Holders
             DocumentResults.Clear();
             MissingResults.Clear();
 
-            using WpSoftDatabase db = WpSoftDataProvider.CreateDB();
-            List<Tag> tags = db.Tags.Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).OrderBy(x => x.Title).ToList();
+            using WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
+            List<Tag> tags = db.Tags.LoadWith(x => x.Attachments).Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id).OrderBy(x => x.Title).ToList();
             List<WpDocument> defaultDocuments = db.WpDocuments
                                                   .LoadWith(x => x.WpDefaultDocument)
                                                   .Where(x => x.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)
@@ -74,7 +77,7 @@ namespace Holders
                 Results.Add(
                             new LeafNodeViewModel
                             {
-                                Caption = tag.Title
+                                Title = tag.Title
                             });
 
                 foreach (Attachment attachment in tag.Attachments)
@@ -93,8 +96,8 @@ namespace Holders
                             Results.Add(
                                         new DocumentNodeViewModel
                                         {
-                                            Caption = wpDocument.Title,
-                                            Tag     = wpDocument,
+                                            Title = wpDocument.UserdefinedNameOrDefault,
+                                            WpDocument = wpDocument,
                                         });
                         }
 
@@ -103,7 +106,7 @@ namespace Holders
                         handledTags.Add(attachment.WpDocumentId.Value);
                     }
 
-                    Results.Add(CreateAttachmentItem(attachment));
+                    Results.Add(GetAttachmentViewModel(attachment));
                 }
             }
 
@@ -114,7 +117,7 @@ namespace Holders
                 Results.Add(
                             new DocumentNodeViewModel
                             {
-                                Caption = "Alle vorhandene Schlagworte sind jeweils einem Dokument zugeordnet"
+                                Title = "Alle vorhandene Schlagworte sind jeweils einem Dokument zugeordnet"
                             });
             }
         }

@@ -16,6 +16,7 @@ using System.Windows.Input;
 using System.Windows.Media.Effects;
 using Syncfusion.DocIO;
 using Syncfusion.DocIO.DLS;
+using Border = System.Windows.Controls.Border;
 using GarlaLio.Controls;
 using GarlaLio.Converters;
 using GarlaLio.DataTransfer;
@@ -32,12 +33,12 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
     public partial class AuftragsdateiPage : WpBasicPage
     {
         #region Feldvariablen
-        private readonly ObservableCollection<MandantSummaryViewModel> _auftraege = new ObservableCollection<MandantSummaryViewModel>();
+        private readonly ObservableCollection<AuftragViewModel> _auftraege = new ObservableCollection<AuftragViewModel>();
         protected static readonly log4net.ILog logger = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         #endregion
 
         #region Eigenschaften
-        private ObservableCollection<MandantSummaryViewModel> Auftraege
+        private ObservableCollection<AuftragViewModel> Auftraege
         {
             get { return this._auftraege; }
         }
@@ -48,7 +49,7 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
         {
             WpBasicDocument.AddDefaultBindings(this, false);
             InitializeComponent();
-            WpBasicDocument.GetPageSettings(this).PageOrientation = PageOrientation.Portrait;
+            WpBasicDocument.GetPageSettings(this).Orientation = PageOrientation.Portrait;
         }
         #endregion
         #region Interne Methoden
@@ -59,7 +60,7 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
         private void Border_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true;
-            SynMessageBox.Show("Dieser Bereich wird automatisch aus den Aufträgen erstellt.", "Auftragsdatei", UIHelper.GetActiveWindow(), SynMessageBoxIcons.Information);
+            SynMessageBox.Show("Dieser Bereich wird automatisch aus den Aufträgen erstellt.", "Auftragsdatei", Application.Current.GetActiveWindow(), SynMessageBoxIcons.Information);
         }
         #endregion
         #region Überschriebene Methoden der Basisklasse
@@ -70,14 +71,14 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
 
         public override void LoadPage()
         {
-            this.ReloadDataFromDocument();
+            base.LoadPage();
             WpXmlHelpers.CopyXmlDataToWpDocumentProperties(this);
         }
 
         public override void InitPage()
         {
-            WpSoftDb db = ProgrammConfiguration.GetProgrammConfiguration().DataProgrammDatenbankZugriff;
-            this.HeaderTextBlock.Text = string.Format("Auftragsdatei {0}", db.DatenbankKennung);
+            WpSoftDb db = new WpSoftDb(WpSingleton.Instance.ClientDbType);
+            this.HeaderTextBlock.Text = string.Format("Auftragsdatei {0}", db.DbName);
 
             // The page's XML data is built from the document properties here. LoadPage copies it
             // back the other way.
@@ -85,42 +86,6 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
         }
         #endregion
         #region UI-Handling Methoden
-        private SynGroupBox Create_Auftrag_GroupBox(MandantSummaryViewModel auftrag)
-        {
-            SynGroupBox result = null;
-            if (auftrag != null)
-            {
-                result = UIHelper.CreateGroupBox(this, "AuftragGroupBoxTemplate");
-                UIHelper.SetChildValue(result, "Gesellschaft", auftrag.Gesellschaft);
-                UIHelper.SetChildValue(result, "ZusammengesetzterName", auftrag.ZusammengesetzterName);
-                UIHelper.SetChildValue(result, "WPJahr", auftrag.WPJahr);
-                UIHelper.SetChildValue(result, "TeamLeiter", auftrag.TeamLeiter);
-                UIHelper.SetChildValue(result, "Stichtag", this.GetFormatedValue(auftrag.Stichtag));
-                UIHelper.SetChildValue(result, "Auftragsnummer", auftrag.Auftragsnummer);
-                UIHelper.SetChildValue(result, "StatusType", auftrag.StatusType);
-                UIHelper.SetChildValue(result, "AuftragsType", auftrag.AuftragsType);
-                UIHelper.SetChildValue(result, "Honorar", this.GetFormatedValue(auftrag.Honorar));
-                UIHelper.SetChildValue(result, "Stunden", auftrag.Stunden);
-                UIHelper.SetChildValue(result, "Fortschritt", auftrag.Fortschritt);
-                System.Collections.Generic.IEnumerable<SynRadioCheckBox> radioChecks = UIHelper.FindLogicalChildren<SynRadioCheckBox>(result);
-                SynRadioCheckBox radioCheck = radioChecks.FirstOrDefault(y => y.Name == "AuftragsType");
-                if (radioCheck != null)
-                {
-                    // The mode-change value travels in the radio box Tag as a string.
-                    radioCheck.Tag = auftrag.AktivModusChange.ToString();
-                }
-            }
-            return result;
-        }
-
-        private SynGroupBox Create_Summe_GroupBox(decimal honorar, double stunden)
-        {
-            SynGroupBox result = null;
-            result = UIHelper.CreateGroupBox(this, "SummeGroupBoxTemplate");
-            UIHelper.SetChildValue(result, "Honorar", this.GetFormatedValue(honorar));
-            UIHelper.SetChildValue(result, "Stunden", stunden);
-            return result;
-        }
         #endregion
         #region Sonstige Methoden
         /// <summary>
@@ -157,33 +122,6 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
             return result;
         }
 
-        /// <summary>
-        /// For a group client, this is true only for the year "Bestätigungsvermerke" and only when
-        /// its basic-settings document is flagged as coming from a confirmation. If no such
-        /// document exists, the result is false. For a single client, the years "Aufträge" and
-        /// "Mehr Jahre" count as true. The comparison ignores case.
-        /// </summary>
-        private static bool Is_Jahresabschluss_From_Bestaetigung(WpSoftDatabase localWpSoft, Jahresabschluss intern_Jahresabschluss)
-        {
-            if (intern_Jahresabschluss.Mandant.IsKonzern)
-            {
-                if (string.Compare(intern_Jahresabschluss.WPJahr, "Bestätigungsvermerke", StringComparison.InvariantCultureIgnoreCase) == 0)
-                {
-                    IQueryable<WpDocument> qDocument = localWpSoft.WpDocuments;
-                    WpDocument wpDocument = qDocument.FirstOrDefault(y => y.WpDefaultDocumentId == WpDefaultDocumentKonzernGuid.GrundlegendeFestlegungen && y.JahresabschlussId == intern_Jahresabschluss.Id);
-                    return wpDocument?.IsFromBestätigung == true;
-                }
-            }
-            if (!intern_Jahresabschluss.Mandant.IsKonzern)
-            {
-                if (string.Compare(intern_Jahresabschluss.WPJahr, "Aufträge", StringComparison.InvariantCultureIgnoreCase) == 0)
-                {
-                    return true;
-                }
-                return string.Compare(intern_Jahresabschluss.WPJahr, "Mehr Jahre", StringComparison.InvariantCultureIgnoreCase) == 0;
-            }
-            return false;
-        }
         #endregion
         /// <summary>
         /// Before printing, sets each block's Tag to AuftragsBlockShow or AuftragsBlockHide from
@@ -291,9 +229,10 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
         public override void SavePage()
         {
             AuftragsdateiPage page = this;
-            // The dirty flag is cleared only when the copy reports success, so a failed save is
-            // retried later.
-            if (WpXmlHelpers.CopyDocumentPropertiesToXmlData(page))
+            // WpBasicPage's save writes the page's values; the dirty flag is cleared only when no
+            // page change is left unsaved, so a failed save is retried later.
+            base.SavePage();
+            if (!page.PageChanges.IsDirty())
             {
                 page.isPageDirty = false;
             }

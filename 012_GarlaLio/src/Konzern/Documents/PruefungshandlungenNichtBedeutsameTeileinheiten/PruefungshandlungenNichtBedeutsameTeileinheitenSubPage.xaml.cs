@@ -13,6 +13,7 @@ using GarlaLio.Interface.Constants;
 using GarlaLio.Konzern.Models;
 using GarlaLio.WpSettings;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using GarlaLio.Extensions;
 
 namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinheiten
 {
@@ -36,7 +37,7 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
         private void SelectedEntities_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             UpdateVisibility();
-            CanBeFinishedChanged(sender, e);
+            SignatureBlock.CanBeFinished = CheckCanBeFinished();
         }
 
         protected override void DisabledSynGroupBoxBorder_PreviewMouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
@@ -44,19 +45,19 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
             e.Handled = true;
             // The page only shows a notice here, and because e.Handled is set the click never
             // reaches the disabled group box.
-            SynMessageBoxResult messageBoxResult = SynMessageBox.Show(GarlaLio.Konzern.Documents.Shared.Constants.MessageBox_WritingNotAlloved, Helpers.Shared.HelperStringConstants.Notice, SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
+            SynMessageBoxResult messageBoxResult = SynMessageBox.Show(Constants.MessageBox_WritingNotAlloved, Constants.Notice, SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning);
         }
 
         /// <summary>
         /// Both lists are cleared before refilling, so loading again never duplicates units. They
-        /// are sorted by EGListNumber to keep the order stable.
+        /// are sorted by Position to keep the order stable.
         /// </summary>
         protected override void LoadAllSubsidiaries()
         {
             _allSubsidiaries.Clear();
-            _allSubsidiaries.AddRange(WpDocumentManager.WpDocumentManagerManager.Instance.GetWpRelatedKonzernDocuments(WpPersistenceId.ComponentAuditorCreation, Constants.ProjectErstellung, WpDefaultDocumentKonzernGuid.EigenschaftenTeilbereichspruefer).OrderBy(c => c.EGListNumber));
+            _allSubsidiaries.AddRange(Result.GetAvailableSubsidiariesOnWpBasicPage("EigenschaftenTeilbereichsprueferPage", this, WpPersistenceId.ComponentAuditorCreation).OrderBy(c => c.Position));
             _trueAllSubsidiares.Clear();
-            _trueAllSubsidiares.AddRange(WpDocumentManager.WpDocumentManagerManager.Instance.GetWpRelatedKonzernDocuments(WpPersistenceId.ComponentAuditor, Constants.ProjectErstellung, WpDefaultDocumentKonzernGuid.EigenschaftenTeilbereichspruefer).OrderBy(c => c.EGListNumber));
+            _trueAllSubsidiares.AddRange(Result.GetAvailableSubsidiariesOnWpBasicPage("EigenschaftenTeilbereichsprueferPage", this, WpPersistenceId.ComponentAuditor).OrderBy(c => c.Position));
 
             if (_allSubsidiaries != null)
             {
@@ -68,9 +69,9 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
                     Subsidiary sub = SelectedWpLibraryDocument as Subsidiary;
                     if (sub != null)
                     {
-                        if (!String.IsNullOrEmpty(sub.EGListName))
+                        if (!String.IsNullOrEmpty(sub.Name))
                         {
-                            teileinheitPruefer = Constants.ConstantsTSKorrukturen.EntityAuditorKap131_132.Replace(Constants.Konzern, sub.EGListName);
+                            teileinheitPruefer = Constants.ConstantsTSKorrukturen.EntityAuditorKap131_132.Replace(Constants.Konzern, sub.Name);
                         }
                     }
                 }
@@ -89,14 +90,14 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
                         {
                             textBlockContent.Text = teileinheitPruefer;
                         }
-                        // SelectableEntities is not cleared here, so running this method again on
+                        // AllSelections is not cleared here, so running this method again on
                         // the same selector adds the units a second time.
-                        vm.SelectableEntities.AddRange(_allSubsidiaries.ToList());
-                        var selectionAuditorKey = componentAuditorSelector.AuditorSelectionKey;
-                        // The saved selection is stored per selector under its AuditorSelectionKey
+                        vm.AllSelections.AddRange(_allSubsidiaries.ToList());
+                        var selectionAuditorKey = componentAuditorSelector.Group;
+                        // The saved selection is stored per selector under its Group
                         // for the current working document. Anything other than a non-empty
                         // List<Subsidiary> leaves the selection empty.
-                        var selectedModelStrings = WpDatenKonzernManager.Instance.GetWpKonzernDocumentWithDataMemento(SelectedWpLibraryDocument, selectionAuditorKey, Masters.CurrentWorkingWpLibraryDocument.WpLibraryDocumentGuid) as List<Subsidiary>;
+                        var selectedModelStrings = Result.GetAvailableSubsidiariesOnWpBasicPage(null, this, selectionAuditorKey).ToList();
                         if(selectedModelStrings != null && selectedModelStrings.Any())
                         {
                             vm.SelectedEntities.AddRange(selectedModelStrings);
@@ -112,22 +113,22 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
 
         public override void InitPage()
         {
-            InitializePage();
+            base.InitPage();
             if (SelectedWpLibraryDocument != null)
             {
                 Subsidiary sub = SelectedWpLibraryDocument as Subsidiary;
                 if (sub != null)
                 {
-                    if (!String.IsNullOrEmpty(sub.EGListName))
+                    if (!String.IsNullOrEmpty(sub.Name))
                     {
                         // The name is put in only while the label still differs from it. Replace
                         // does nothing once Constants.Konzern is gone, so calling InitPage again
                         // keeps the same text.
                         if (!String.IsNullOrEmpty(SubsidiaryNameLabel?.Text))
                         {
-                            if (!SubsidiaryNameLabel.Text.Equals(sub.EGListName))
+                            if (!SubsidiaryNameLabel.Text.Equals(sub.Name))
                             {
-                                SubsidiaryNameLabel.Text = SubsidiaryNameLabel.Text.Replace(Constants.Konzern, sub.EGListName);
+                                SubsidiaryNameLabel.Text = SubsidiaryNameLabel.Text.Replace(Constants.Konzern, sub.Name);
                             }
                         }
                     }
@@ -143,15 +144,15 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
 
         protected override void UpdateVisibility()
         {
-            WpSettingsManager settings = WpSoftManager.Instance.WpSoftSettingsManager;
+            WpSettingsManager settings = WpSettingsManager.Instance;
             // An empty or missing setting leaves both options as they are. Any other value goes to
             // Convert.ToBoolean, which throws unless the text is "true" or "false" (case ignored).
-            if (settings.GetStringValueWithFallback("WPSOFTNOPFLICHT_05", "") != "")
+            if (settings.GetSetting("WPSOFTNOPFLICHT_05", "").Value != "")
             {
-                bool? optional = Convert.ToBoolean(settings.GetStringValueWithFallback("WPSOFTNOPFLICHT_05", ""));
+                bool? optional = Convert.ToBoolean(settings.GetSetting("WPSOFTNOPFLICHT_05", "").Value);
                 // When the setting is true, DefaultOption is always preset. When it is false and
                 // there are ComponentAuditor units, the preset depends on whether a selected
-                // unit's EGListName is in that list.
+                // unit's Name is in that list.
                 if (optional == true)
                 {
                     DefaultOption.IsChecked = true;
@@ -165,8 +166,8 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
                         var vm = componentAuditorSelector.DataContext as ComponentAuditorSelectorViewModel;
                         if (vm != null)
                         {
-                            var selectableEntitiesAsStrings = vm.SelectedEntities.Select(c => c.EGListName);
-                            if (_trueAllSubsidiares.Any(c => selectableEntitiesAsStrings.Contains(c.EGListName)))
+                            var selectableEntitiesAsStrings = vm.SelectedEntities.Select(c => c.Name);
+                            if (_trueAllSubsidiares.Any(c => selectableEntitiesAsStrings.Contains(c.Name)))
                             {
                                 SubsidiarySelectedOption.IsChecked = true;
                             }
@@ -191,7 +192,7 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
             }
             // This runs on every visibility update, so the signature roles follow the current user
             // roles.
-            SignatureBlock.UpdateRoleVisibility(UserRolesAsStrings);
+            SignatureBlock.RefreshMembers();
         }
 
         public override bool CheckCanBeFinished()
@@ -199,7 +200,7 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
             bool result = true;
             // Only the signatures decide whether the page can be finished; the radio answers and
             // text fields are not checked.
-            result = SignatureBlock.CheckSignatureFilled(this, result);
+            result = result && !SignatureBlock.HasOpenTasks;
             return result;
         }
 

@@ -32,13 +32,13 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
             {
                 if (teilbereiche == null)
                 {
-                    teilbereiche = KonzernHelper.GetAllSubsidiaries();
+                    teilbereiche = Result.GetAvailableSubsidiariesOnWpBasicPage("KonzernrechnungslegungspflichtPage", this, WpPersistenceId.Subsidiaries).ToList();
 
                     // This assignment replaces the list from the line above, so the components
-                    // shown are the stored ones, sorted by SegmentId so tab order and the
+                    // shown are the stored ones, sorted by Position so tab order and the
                     // first-tab rule below stay stable.
-                    teilbereiche = KonzernHelper.GetSubsidiaries(PersistenceHelper.GetPersistence(WpPersistenceId.SegmentAuditor, "Teilbereiche", WpDefaultDocumentKonzernGuid.PruefungJahresabschluesseKonzernU))
-                        .OrderBy((Subsidiary c) => c.SegmentId).ToList();
+                    teilbereiche = Result.GetAvailableSubsidiariesOnWpBasicPage("PruefungJahresabschluesseKonzernUPage", this, WpPersistenceId.SegmentAuditor)
+                        .OrderBy((Subsidiary c) => c.Position).ToList();
                 }
 
                 return teilbereiche;
@@ -50,17 +50,16 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
         public TeilbereichsWesentlichkeitenMainPage()
         {
             InitializeComponent();
-            UIHelper.HandleMainPageButtons(this, true);
-            UIHelper.SetTemplateWwwLinkButtons(this, SubPageTabs);
+            SubPagesContainer = SubPageTabs;
         }
 
         public override bool CanPageBeOpened()
         {
             // Also true when the list is empty, so the page stays closed when no component exists
             // at all.
-            if (Teilbereiche.All((Subsidiary c) => c.Bezeichnung.IsNullOrEmpty()))
+            if (Teilbereiche.All((Subsidiary c) => c.Name.IsNullOrEmpty()))
             {
-                SynMessageBox.ShowDialog(title: Konstanten.FrageAnwenderSicher, messageBoxText: WpMessages.AlleTeilbereichsWesentlichkeitenDeaktiviert, button: SynMessageBoxButtons.YesNo, messageBoxIcon: SynMessageBoxIcons.Question);
+                SynMessageBox.ShowDialog(title: Konstanten.FrageAnwenderSicher, text: Konstanten.AlleTeilbereichsWesentlichkeitenDeaktiviert, buttons: SynMessageBoxButtons.YesNo, icon: SynMessageBoxIcons.Question);
                 // The page is refused whatever the user answers in the dialog.
                 return false;
             }
@@ -71,14 +70,14 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
         public override void InitPage()
         {
             base.InitPage();
-            using (WpSoftDatabase wpSoftDB = WPS.CreateWpSoftDBConnection())
+            using (WpSoftDatabase wpSoftDB = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                wpSoftDB.DeleteForSegmentAuditor(WPS);
-                foreach (WpFormalfeld item in wpSoftDB.ReadForSegmentAuditor(WPS))
+                wpSoftDB.DeleteForSegmentAuditor(this);
+                foreach (WpFormalfeld item in wpSoftDB.ReadForSegmentAuditor(this))
                 {
                     // A stored field whose component Guid matches no known component is deleted,
                     // restricted to the current Jahresabschluss.
-                    if (Teilbereiche.All((Subsidiary c) => c.Guid != item.TeilbereichGuid))
+                    if (Teilbereiche.All((Subsidiary c) => c.Id.ToString() != item.ContextId))
                     {
                         wpSoftDB.WpFormalfelders.Where((WpFormalfeld c) => 
                             c.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id 
@@ -93,13 +92,13 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
                 Subsidiary subsidiary = Teilbereiche[i];
                 // Deactivated or unnamed components get no tab, but they still count for the index
                 // check below.
-                if (!subsidiary.IsDeactivated && !subsidiary.Bezeichnung.IsNullOrEmpty())
+                if (!subsidiary.IsDeactivated && !subsidiary.Name.IsNullOrEmpty())
                 {
                     TabItem tabItem = new TabItem();
                     tabItem.IsTabStop = false;
-                    tabItem.Header = subsidiary.Bezeichnung;
+                    tabItem.Header = subsidiary.Name;
                     TabItem tabItem2 = tabItem;
-                    TeilbereichsWesentlichkeitenSubPage teilbereichsWesentlichkeitenSubPage = RegisteredPages.CreatePageLayout(WPS, Document, subsidiary.Guid, typeof(TeilbereichsWesentlichkeitenSubPage), base.WPSWindow, this, false) as TeilbereichsWesentlichkeitenSubPage;
+                    TeilbereichsWesentlichkeitenSubPage teilbereichsWesentlichkeitenSubPage = CreateSubPage(typeof(TeilbereichsWesentlichkeitenSubPage), subsidiary.Id.ToString(), null) as TeilbereichsWesentlichkeitenSubPage;
                     // If no sub page is created, the tab is dropped and the component is skipped.
                     if (!(teilbereichsWesentlichkeitenSubPage != null))
                     {
@@ -107,9 +106,13 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
                     }
 
                     teilbereichsWesentlichkeitenSubPage.Subsidiary = subsidiary;
+                    teilbereichsWesentlichkeitenSubPage.ParentPage = this;
                     Pages.Add(teilbereichsWesentlichkeitenSubPage);
-                    tabItem2.Content = teilbereichsWesentlichkeitenSubPage.Layout;
+                    tabItem2.Content = new Frame { Content = teilbereichsWesentlichkeitenSubPage };
                     tabItem2.Tag = teilbereichsWesentlichkeitenSubPage;
+                    // A tab's page is initialised and loaded as WpBasicPage.CreatePageForTabsheet does it.
+                    teilbereichsWesentlichkeitenSubPage.InitPage();
+                    teilbereichsWesentlichkeitenSubPage.LoadPage();
                     UsedHoursInput obj = teilbereichsWesentlichkeitenSubPage.FindLogicalChildren<UsedHoursInput>().FirstOrDefault();
                     if (obj != null)
                     {

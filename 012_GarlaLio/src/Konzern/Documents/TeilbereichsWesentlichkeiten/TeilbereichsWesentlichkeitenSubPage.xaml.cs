@@ -37,7 +37,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
         {
             InitializeComponent();
 
-            PageInfo.IsSubPage = true;
+            // A sub page is one with a ParentPage (WpBasicPage.IsMainPage); the main page sets it.
 
             // Headers Three are not in these lists; they carry the computed proposal as text and
             // are shown or hidden in UpdateVisibility instead.
@@ -64,7 +64,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
         public override void InitPage()
         {
-            LoadData();
+            LoadDocumentValues();
 
             // SynRadioCheckboxen ValueChanged-Event zuordnen
             IEnumerable<SynRadioCheckBox> rcbs = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this);
@@ -85,16 +85,16 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
             RefreshResult();
 
-            PrintSettings.Orientation = PageOrientation.Portrait;
+            PrintOptions.Orientation = PageOrientation.Portrait;
         }
 
         public override void RefreshResult()
         {
-            // Recalculation and visibility must be done before SaveData, so the stored state
+            // Recalculation and visibility must be done before SavePage, so the stored state
             // matches the visible results.
             ResultBlock_TextChanged();
 
-            SaveData();
+            SavePage();
         }
 
         public override bool HasRichtextboxAttachments
@@ -112,12 +112,12 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
             CalculatedValue abslRes = Documents.Kundenpruefer.Params.AbslResult;
 
             if (abslRes != null)
-                rb1 = String.Format(DECIMALSTRINGFORMAT, Math.Round(abslRes.Wert));
+                rb1 = String.Format(DECIMALSTRINGFORMAT, Math.Round(abslRes.Value));
 
             CalculatedValue jeRes = Documents.Kundenpruefer.Params.JeResult;
 
             if (jeRes != null)
-                rb2 = String.Format(DECIMALSTRINGFORMAT, Math.Round(jeRes.Wert));
+                rb2 = String.Format(DECIMALSTRINGFORMAT, Math.Round(jeRes.Value));
 
             double? fswUnternehmen = FswUnternehmen;
 
@@ -156,7 +156,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
         public override bool CheckCanBeFinished()
         {
-            DocumentSignature.ClearErrors();
+            DocumentSignature.ClearOpenTasks();
 
             // The checked "overridden" box decides which set of controls must be complete: the
             // planning rows or the closing-meeting rows.
@@ -167,13 +167,13 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
                 if (FirstRadioOne.ValueRadioCheckBox && String.IsNullOrWhiteSpace(FirstAmountTextBox.Text) ||
                     FirstRadioThree.ValueRadioCheckBox && String.IsNullOrWhiteSpace(FirstDetailTextBox.Text) ||
                     FirstRadioFive.ValueRadioCheckBox && String.IsNullOrWhiteSpace(FirstThirdTextBox.Text))
-                    DocumentSignature.AddError("Bitte geben Sie für jede gewählte Bezugsgröße einen Betrag ein.");
+                    DocumentSignature.AddOpenTask("Bitte geben Sie für jede gewählte Bezugsgröße einen Betrag ein.");
 
                 if (FirstRadioOne.ValueRadioCheckBox && !HasSelectedValue(FirstPercentComboBox) ||
                     FirstRadioThree.ValueRadioCheckBox && !HasSelectedValue(FirstDetailComboBox) ||
                     FirstRadioFive.ValueRadioCheckBox && !HasSelectedValue(FirstThirdComboBox) ||
                     FirstRadioSeven.ValueRadioCheckBox && !HasSelectedValue(FirstFourthComboBox))
-                    DocumentSignature.AddError("Bitte wählen Sie für jede gewählte Bezugsgröße einen Prozentsatz aus.");
+                    DocumentSignature.AddOpenTask("Bitte wählen Sie für jede gewählte Bezugsgröße einen Prozentsatz aus.");
 
                 // The further-reference error is skipped when that row is answered "no" and both
                 // of its boxes are empty or both filled; otherwise it is raised unless the row is
@@ -183,58 +183,58 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
                     (String.IsNullOrEmpty(FirstFourthTextBox.Text) || String.IsNullOrEmpty(FirstFourthSecondTextBox.Text)))
                 {
                     if (!FirstRadioSeven.ValueRadioCheckBox || String.IsNullOrEmpty(FirstFourthTextBox.Text) || String.IsNullOrEmpty(FirstFourthSecondTextBox.Text))
-                        DocumentSignature.AddError("Bitte vervollständigen Sie die Angaben zur weiteren Bezugsgröße.");
+                        DocumentSignature.AddOpenTask("Bitte vervollständigen Sie die Angaben zur weiteren Bezugsgröße.");
                 }
 
-                if (SecondGroupBox.Visibility == Visibility.Visible && SecondRichTextBox.IsEmpty)
-                    DocumentSignature.AddError("Bitte geben Sie eine Begründung zur Auswahl der Bezugsgröße ein.");
+                if (SecondGroupBox.Visibility == Visibility.Visible && SecondRichTextBox.IsEmpty())
+                    DocumentSignature.AddOpenTask("Bitte geben Sie eine Begründung zur Auswahl der Bezugsgröße ein.");
 
-                if (ThirdGroupBox.Visibility == Visibility.Visible && ThirdRichTextBox.IsEmpty)
-                    DocumentSignature.AddError("Bitte geben Sie eine Begründung zur festgelegten Wesentlichkeit ein.");
+                if (ThirdGroupBox.Visibility == Visibility.Visible && ThirdRichTextBox.IsEmpty())
+                    DocumentSignature.AddOpenTask("Bitte geben Sie eine Begründung zur festgelegten Wesentlichkeit ein.");
 
                 if (ReasonSectionStackPanel.Visibility == Visibility.Visible && String.IsNullOrEmpty(SecondResultTextBlock.Text))
-                    DocumentSignature.AddError("Das Ergebnis der zweiten Berechnung fehlt.");
+                    DocumentSignature.AddOpenTask("Das Ergebnis der zweiten Berechnung fehlt.");
 
                 if (SecondStackPanel.Visibility == Visibility.Visible && String.IsNullOrEmpty(ThirdFormulaTextBlock.Text))
-                    DocumentSignature.AddError("Das Ergebnis der dritten Berechnung fehlt.");
+                    DocumentSignature.AddOpenTask("Das Ergebnis der dritten Berechnung fehlt.");
             }
             else
             {
                 if (ThirdGroupRadioOne.ValueRadioCheckBox && String.IsNullOrWhiteSpace(ThirdGroupAmountTextBox.Text) ||
                     ThirdGroupRadioThree.ValueRadioCheckBox && String.IsNullOrWhiteSpace(ThirdGroupSecondTextBox.Text) ||
                     ThirdGroupRadioFive.ValueRadioCheckBox && String.IsNullOrWhiteSpace(ThirdGroupThirdTextBox.Text))
-                    DocumentSignature.AddError("Bitte geben Sie für jede gewählte Bezugsgröße einen Betrag ein.");
+                    DocumentSignature.AddOpenTask("Bitte geben Sie für jede gewählte Bezugsgröße einen Betrag ein.");
 
                 if (ThirdGroupRadioOne.ValueRadioCheckBox && !HasSelectedValue(ThirdGroupPercentComboBox) ||
                     ThirdGroupRadioThree.ValueRadioCheckBox && !HasSelectedValue(ThirdGroupSecondComboBox) ||
                     ThirdGroupRadioFive.ValueRadioCheckBox && !HasSelectedValue(ThirdGroupThirdComboBox) ||
                     FourthGroupRadioOne.ValueRadioCheckBox && !HasSelectedValue(FourthGroupComboBox))
-                    DocumentSignature.AddError("Bitte wählen Sie für jede gewählte Bezugsgröße einen Prozentsatz aus.");
+                    DocumentSignature.AddOpenTask("Bitte wählen Sie für jede gewählte Bezugsgröße einen Prozentsatz aus.");
 
                 if (!FourthGroupRadioTwo.ValueRadioCheckBox ||
                     (!String.IsNullOrEmpty(FourthGroupAmountTextBox.Text) || !String.IsNullOrEmpty(FourthGroupSecondTextBox.Text)) &&
                     (String.IsNullOrEmpty(FourthGroupAmountTextBox.Text) || String.IsNullOrEmpty(FourthGroupSecondTextBox.Text)))
                 {
                     if (!FourthGroupRadioOne.ValueRadioCheckBox || String.IsNullOrEmpty(FourthGroupAmountTextBox.Text) || String.IsNullOrEmpty(FourthGroupSecondTextBox.Text))
-                        DocumentSignature.AddError("Bitte vervollständigen Sie die Angaben zur weiteren Bezugsgröße.");
+                        DocumentSignature.AddOpenTask("Bitte vervollständigen Sie die Angaben zur weiteren Bezugsgröße.");
                 }
 
-                if (FourthGroupBox.Visibility == Visibility.Visible && FourthRichTextBox.IsEmpty)
-                    DocumentSignature.AddError("Bitte geben Sie eine Begründung zur festgelegten Wesentlichkeit ein.");
+                if (FourthGroupBox.Visibility == Visibility.Visible && FourthRichTextBox.IsEmpty())
+                    DocumentSignature.AddOpenTask("Bitte geben Sie eine Begründung zur festgelegten Wesentlichkeit ein.");
 
-                if (FifthRichTextBox.Visibility == Visibility.Visible && FifthRichTextBox.IsEmpty)
-                    DocumentSignature.AddError("Bitte geben Sie eine Begründung zur Anpassung der Wesentlichkeit ein.");
+                if (FifthRichTextBox.Visibility == Visibility.Visible && FifthRichTextBox.IsEmpty())
+                    DocumentSignature.AddOpenTask("Bitte geben Sie eine Begründung zur Anpassung der Wesentlichkeit ein.");
 
                 if (FourthStackPanel.Visibility == Visibility.Visible && String.IsNullOrEmpty(FifthReasonTextBlock.Text))
-                    DocumentSignature.AddError("Das Ergebnis der zweiten Berechnung fehlt.");
+                    DocumentSignature.AddOpenTask("Das Ergebnis der zweiten Berechnung fehlt.");
 
                 if (FifthStackPanel.Visibility == Visibility.Visible && String.IsNullOrEmpty(SixthFormulaTextBlock.Text))
-                    DocumentSignature.AddError("Das Ergebnis der dritten Berechnung fehlt.");
+                    DocumentSignature.AddOpenTask("Das Ergebnis der dritten Berechnung fehlt.");
             }
 
             // DocumentSignature collects all messages first, so the user sees every missing entry
             // at once instead of one per attempt.
-            return CheckDocumentSignature(DocumentSignature, true);
+            return !DocumentSignature.HasOpenTasks;
         }
 
         private void ResetVisibility()
@@ -452,7 +452,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
                 result = true;
 
-                SetAdditionalChanngedInformations(true);
+                IsPageDirty = true;
             }
             catch
             {
@@ -760,24 +760,24 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
         private void SetPrintType()
         {
             if (IsKonzernSchlussbesprechung())
-                PrintHelper.SetPrintType(PrintStackPanel, PrintType.Optional);
+                WpProperties.SetPrintType(PrintStackPanel, PrintType.Optional);
             else
-                PrintHelper.SetPrintType(PrintStackPanel, PrintType.Zwingend);
+                WpProperties.SetPrintType(PrintStackPanel, PrintType.Zwingend);
 
             // The further-reference box must be printed as soon as either of its amount boxes
             // holds text.
             if (!String.IsNullOrWhiteSpace(FirstFourthTextBox.Text) || !String.IsNullOrWhiteSpace(FirstFourthSecondTextBox.Text))
-                PrintHelper.SetPrintType(FirstGroupBox, PrintType.Zwingend);
+                WpProperties.SetPrintType(FirstGroupBox, PrintType.Zwingend);
             else
-                PrintHelper.SetPrintType(FirstGroupBox, PrintType.Optional);
+                WpProperties.SetPrintType(FirstGroupBox, PrintType.Optional);
 
             if (!String.IsNullOrWhiteSpace(FourthGroupAmountTextBox.Text) || !String.IsNullOrWhiteSpace(FourthGroupSecondTextBox.Text))
             {
-                PrintHelper.SetPrintType(FormulaGroupBox, PrintType.Zwingend);
+                WpProperties.SetPrintType(FormulaGroupBox, PrintType.Zwingend);
                 return;
             }
 
-            PrintHelper.SetPrintType(FormulaGroupBox, PrintType.Optional);
+            WpProperties.SetPrintType(FormulaGroupBox, PrintType.Optional);
         }
 
         private void SetSchlussbesprechungControls()
@@ -789,7 +789,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
                 // The refresh button is shown only in editable mode; in the closing meeting the
                 // planning rows are disabled so that only the closing-meeting values can change.
-                if (AppStart.Current.IsEditable)
+                if (Holders.NotificationPump.IsDocumentEditable(this))
                     SecondRefreshButton.Visibility = Visibility.Visible;
 
                 RefreshHintTextBlock.Visibility = Visibility.Visible;
@@ -800,7 +800,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
             ResultStackPanel.IsEnabled = true;
 
-            if (AppStart.Current.IsEditable)
+            if (Holders.NotificationPump.IsDocumentEditable(this))
                 RefreshButton.Visibility = Visibility.Visible;
 
             SecondRefreshButton.Visibility = Visibility.Collapsed;

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using GarlaLio.Accounting.Reports.Excel.ViewModels.Tables;
 using GarlaLio.Commands;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
@@ -19,17 +20,17 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
     /// </summary>
     public partial class AnlagenspiegelPage : CustomizableReport
     {
-        private readonly List<AssetScheduleTable> _controls;
+        private readonly List<AnlagenspiegelTable> _controls;
 
         public DelegateCommand ShiftToPreviousYearCommand;
 
         public AnlagenspiegelPage()
         {
-            _controls = new List<AssetScheduleTable>();
+            _controls = new List<AnlagenspiegelTable>();
             InitializeComponent();
             DefaultTemplate = ExceledGarlaLio.MinoTia.Properties.Resources.RLA;
-            AddDocumentGUID(WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel);
-            AddToPrintQueue(this, PageOrientation.Landscape);
+            CombinedDefaultDocumentId = WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel;
+            PrintOptions.Orientation = PageOrientation.Landscape;
 
             ShiftToPreviousYearCommand = new DelegateCommand(ShiftToPreviousYear);
         }
@@ -40,7 +41,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             var panels = GetWpDialogOptionPanels();
             SetWpDialogOptions(panels, ButtonPanel);
 
-            InitOnceTyped<AssetScheduleTable>(panels, ExceledGarlaLio.MinoTia.Properties.Resources.Kontenplan, _controls);
+            InitOnceTyped<AnlagenspiegelTable>(panels, ExceledGarlaLio.MinoTia.Properties.Resources.Kontenplan, _controls);
 
             // Formulas are computed for the first grid only; an empty list leaves the page without
             // a grid.
@@ -61,7 +62,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
 
             // The warning box and shift button are shown only while the current statement is not
             // final; a null IsFinal counts as not final.
-            var saveEnabled = WpSingleton.Instance.CurrentJahresabschluss.IsFinal != true;
+            var saveEnabled = WpSingleton.Instance.CurrentJahresabschluss.IsLocked != true;
             WarningGroupBox.Visibility = saveEnabled ? Visibility.Visible : Visibility.Collapsed;
         }
 
@@ -77,7 +78,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             if (control == null)
                 return;
 
-            var db = WpSoftDatabase.Instance(WpSingleton.Instance.CurrentJahresabschluss);
+            var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
             try
             {
@@ -87,7 +88,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
                 UpdateExcelGridMappings(control, db);
                 AdditionalProcessingOfExcelGrid(control, db);
 
-                control.SaveData(db);
+                control.SaveToDB(db);
 
                 db.UpdateJahresabschlussId();
             }
@@ -100,13 +101,13 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             // Cell values are reapplied only after the UI refresh, so rows show what was just
             // saved.
             UIHelper.RefreshUI(this);
-            control.Rows.ToList().ForEach(r => (r as ReportRowCell)?.ApplyCellValue());
+            control.Rows.ToList().ForEach(r => (r as AnlagenspiegelRow)?.DisplayOriginalText());
         }
 
         private static void AdditionalProcessingOfExcelGrid(BrimeZoGridViewModel grid, WpSoftDatabase db)
         {
-            var excGrid = grid as AssetScheduleTable;
-            var finanzanlagenDoc = db.WPDocument.LoadWith((WpDocument d) => d.WpDefaultDocument).FirstOrDefault(a => a.WpDefaultDocumentId.Equals(WpDefaultDocumentGuid.AbschreibungenImmaterielleVermoegensgegenstaende) && a.JahresabschlussId.Equals(WpSingleton.Instance.CurrentJahresabschluss.Id));
+            var excGrid = grid as AnlagenspiegelTable;
+            var finanzanlagenDoc = db.WpDocuments.LoadWith((WpDocument d) => d.WpDefaultDocument).FirstOrDefault(a => a.WpDefaultDocumentId.Equals(WpDefaultDocumentGuid.AbschreibungenImmaterielleVermoegensgegenstaende) && a.JahresabschlussId.Equals(WpSingleton.Instance.CurrentJahresabschluss.Id));
 
             // Without the intangible-assets document for the current year there is nothing to
             // compare against, so the check is skipped silently.
@@ -120,17 +121,17 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
 
             var sum = 0.0;
 
-            var feDoc = db.WPDocument.Where(a => a.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && (int)a.Mapping > 9999 && (int)a.VirtualMapping > 22000 && a.WpDefaultDocumentId != WpDefaultDocumentGuid.Finanzanlagen).ToList();
+            var feDoc = db.WpDocuments.Where(a => a.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && (int)a.Mapping > 9999 && (int)a.VirtualMapping > 22000 && a.WpDefaultDocumentId != WpDefaultDocumentGuid.Finanzanlagen).ToList();
             // Expands the matched documents to include their sub-documents, so rows bound to a
             // child document are also summed.
             var feDocIDs = db.GetWithSubDocuments(feDoc).Select(x => x.Id).ToList();
 
-            var fromDoc = grid.Rows.OfType<ReportRowCell>().Where(r => r.BoundExcelDocumentGUID.HasValue);
-            foreach (ReportRowCell r in fromDoc)
+            var fromDoc = grid.Rows.OfType<AnlagenspiegelRow>().Where(r => r.WpDocumentId.HasValue);
+            foreach (AnlagenspiegelRow r in fromDoc)
             {
-                if (feDocIDs.Contains(r.BoundExcelDocumentGUID.Value))
+                if (feDocIDs.Contains(r.WpDocumentId.Value))
                 {
-                    var valueFE = r[7];
+                    var valueFE = r.GetCell(7);
                     // Only numeric cells are added; empty or text cells in column 7 are skipped
                     // and do not count toward the sum.
                     if (valueFE is double)
@@ -162,22 +163,22 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             if (_controls.Count() <= 0)
                 return;
 
-            AssetScheduleTable control = _controls[0];
+            AnlagenspiegelTable control = _controls[0];
 
             // The first row is the balance row; clearing it after printing drops the values
             // prepared for the printout.
-            ReportRowCell saldoRow = control.Rows.ElementAtOrDefault(0) as ReportRowCell;
+            AnlagenspiegelRow saldoRow = control.Rows.ElementAtOrDefault(0) as AnlagenspiegelRow;
 
-            saldoRow?.ClearColumnValues();
+            saldoRow?.ClearColspanForPrint();
         }
 
-        private ReportRowCell GetCurrentANTSRow()
+        private AnlagenspiegelRow GetCurrentANTSRow()
         {
             if (_controls.Count() <= 0)
                 return null;
 
             var control = _controls[0];
-            ReportRowCell row = control.Rows.ElementAtOrDefault(0) as ReportRowCell;
+            AnlagenspiegelRow row = control.Rows.ElementAtOrDefault(0) as AnlagenspiegelRow;
 
             // Refreshes the additions and disposals formulas on the balance row so the printout
             // reflects current data.
@@ -192,7 +193,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
                 return;
 
             var current = _controls[0];
-            current?.RefreshItemRows();
+            current?.ShiftToPreviousYear();
         }
     }
 }

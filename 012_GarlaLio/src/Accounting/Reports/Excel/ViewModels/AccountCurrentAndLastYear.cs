@@ -18,8 +18,8 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
 			: base(RowType.TBL_ROW_BODY)
 		{
 			AccountName = account.Name;
-			CurrentYear = account.ValueCurrentYear;
-			LastYear = account.ValueLastYear;
+			CurrentYear = account.DisplayCurrentAccountSum;
+			LastYear = account.DisplayPreviousValue;
 			if (indented)
 			{
 				// Indentation is OR-ed onto the body type, so the row keeps its body type.

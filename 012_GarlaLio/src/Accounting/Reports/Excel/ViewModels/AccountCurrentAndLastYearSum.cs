@@ -19,15 +19,15 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         /// </summary>
         public override object GetCellContent(BrimeZoGridCellArgs args)
         {
-            if (args.grid_control_column_index == (int)(ExcelBillColumn.AccountNameAndCodeName))
+            if (args.ColumnIndex == (int)(ExcelBillColumn.AccountNameAndCodeName))
             {
                 return this.AccountName;
             }
-            else if (args.grid_control_column_index == (int)ExcelBillColumn.CurrentYearSum)
+            else if (args.ColumnIndex == (int)ExcelBillColumn.CurrentYearSum)
             {
                 return this.CurrentYear;
             }
-            else if (args.grid_control_column_index == (int)ExcelBillColumn.LastYearSum)
+            else if (args.ColumnIndex == (int)ExcelBillColumn.LastYearSum)
             {
                 return this.LastYear;
             }

@@ -27,7 +27,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 		/// <param name="rowCells"></param>
 		/// <exception cref="ArgumentException">rowType is invalid, or the rowCells is either null or does not contain any elements</exception>
 		public BaseEditableRow(RowType rowType, List<GarlaLio.Models.Entities.WpExcelCell> rowCells)
-			: this(rowType, rowCells, TableSettings.MaxReportColumnCount) {
+			: this(rowType, rowCells, TableSettings.MaxColumnCount) {
 
 		}
 
@@ -109,6 +109,9 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 		/// thread at a time.
 		/// </summary>
 		private static string _lastColumnName = string.Empty;
+
+		/// <summary>Style a new row's settings start with (RowSettings); none: the row's own GetCellStyle decides.</summary>
+		public static RowStyle DefaultStyle;
 		private static int _lastColumnIndex = -1;
 
 

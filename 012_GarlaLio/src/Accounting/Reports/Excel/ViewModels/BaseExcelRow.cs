@@ -22,6 +22,11 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         {
 
         }
+
+        /// <summary>Rows filled through their properties (AccountCurrentAndLastYearText) start without a kind.</summary>
+        public BaseExcelRow() : this(null, RowType.None)
+        {
+        }
         
         public bool Has(RowType type)
         {
@@ -31,6 +36,28 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         public bool IsOnly(RowType type)
         {
             return rowType == type;
+        }
+
+        /// <summary>The row's kind flags (RowStyles read them).</summary>
+        public RowType RowType => rowType;
+
+        /// <summary>Ids a copied row takes over from its source (BaseEditableRow copy constructor).</summary>
+        public Guid ID { get; set; }
+        public Guid FinancialYearID { get; set; }
+        public Guid ReportID { get; set; }
+
+        /// <summary>
+        /// The row's Style decides; without one (or for a column it leaves open) the label columns 0
+        /// and 1 are read-only text and the value columns numbers, editable on editable rows.
+        /// </summary>
+        public override BrimeZoCellStyle GetCellStyle(BrimeZoGridCellArgs args)
+        {
+            var style = Style?.GetCellStyle(args);
+            if (style != null)
+                return style;
+            if (args.ColumnIndex < 2)
+                return BrimeZoCellStyles.ReadonlyLeftText;
+            return Has(RowType.EditableRow) ? BrimeZoCellStyles.EditableNumber : BrimeZoCellStyles.ReadonlyNumber;
         }
 
         public object Tag { get; set; }

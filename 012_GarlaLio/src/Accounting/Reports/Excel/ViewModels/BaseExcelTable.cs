@@ -8,17 +8,21 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
     /// Grid view model of a report table: the rows shown (Rows) plus the header and footer rows the
     /// page puts before the first and after the last item (BilanzBasicPage.FillRowsTyped).
     /// </summary>
-    public abstract class BaseExcelTable : BrimeZoGridViewModel
+    public abstract partial class BaseExcelTable : BrimeZoGridViewModel
     {
         protected BaseExcelTable(int columns)
         {
+            InitEngine(columns);
         }
+
+        /// <summary>Settings and grid events of the editable tables (Tables/BaseExcelTable.Engine.cs).</summary>
+        partial void InitEngine(int columns);
 
         public List<BrimeZoRowViewModel> HeaderRows { get; } = new List<BrimeZoRowViewModel>();
 
         public List<BrimeZoRowViewModel> FooterRows { get; } = new List<BrimeZoRowViewModel>();
 
-        /// <summary>Set when the user edits a cell; no table of this build is editable, so nothing sets it.</summary>
+        /// <summary>Set when the user edits a cell (BaseExcelTable_EditCell in Tables/BaseExcelTable.Engine.cs).</summary>
         public bool IsDirty { get; set; }
 
         /// <summary>Writes the user's cells; no table of this build is editable or has a column for them, so it writes nothing.</summary>

@@ -17,7 +17,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
                 this.rowType = this.rowType & (~RowType.Other);
 
             // Make static
-            rowCells.ForEach(cell => cell.Flags = WpCellFlags.Static);
+            rowCells.ForEach(cell => cell.CellFlags = WpCellFlags.Static);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
             ColumnCount = columns;
             ColumnEditMode = (ColumnEditMode)Holders.EmbeddedData.ReadInt32(106400);
             Holders.NullableBoolResetter.ResetNullableBool(ref HasBorders);
-            Holders.SharedHolder044.ApplyColumns(this, columns);
+            OriginalColumnCount = columns;
         }
 
         /// <summary>
@@ -44,4 +44,10 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
     }
 
     #endregion
+
+    /// <summary>How the columns of a table may be edited (Editable5ColumnsTable sets EditableColumns).</summary>
+    public enum ColumnEditMode
+    {
+        EditableColumns
+    }
 }

@@ -6,6 +6,7 @@ using GarlaLio.Accounting.Reports.Excel.Anlagenspiegel;
 using GarlaLio.Accounting.Reports.Excel.Helpers;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using WpCellFlags = GarlaLio.Models.Entities.WpCellFlags;
 
 namespace GarlaLio.Accounting.Reports.Excel.ViewModels.Tables
 {
