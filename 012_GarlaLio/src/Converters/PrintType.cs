@@ -156,5 +156,6 @@ namespace GarlaLio.Converters
         DefaultLessMargin,
         DefaultHalfPage,
         Heading3,
+        ChecklistEmployee,
     }
 }

@@ -20,10 +20,11 @@ namespace GarlaLio.Documents
         }
 
         /// <summary>
-        /// No code shows which state this updates; it does nothing.
+        /// Gives the signature the page's finish check, as the other pages do after an edit.
         /// </summary>
         private void UpdateIsFinishedState()
         {
+            this.documentSignature.CanBeFinished = this.CheckCanBeFinished();
         }
 
         // The page's texts exist nowhere in the code; none is invented here, each read throws.

@@ -18,13 +18,13 @@ namespace GarlaLio.Documents
         {
             InitializeComponent();
 
-            AttachmentWindow.Visibility = (App.Settings.GenerellDokumentAnlagenlisteUsed) ? Visibility.Visible : Visibility.Collapsed;
-            PageTabControl.RegisterSaveButtonToTabChanges(this, FolderTabs);
-            PageTabControl.SetupTabAfterSelectionChangedEvents(this, new RoutedEventHandler((sender, args) => 
-                PageChanges(this, BaseViewModel.Change.ShowPrintButtonOnly)));
+            AttachmentWindow.Visibility = (Properties.Settings.Default.GenerellDokumentAnlagenlisteUsed) ? Visibility.Visible : Visibility.Collapsed;
+            SubPagesContainer = FolderTabs;
+            FolderTabs.AddHandler(System.Windows.Controls.Primitives.Selector.SelectionChangedEvent, new RoutedEventHandler((sender, args) => 
+                PageChanges.Add(this, 0, 0)));
         }
 
-        public override bool HasCollapsibleAttachments => App.Settings.GenerellDokumentAnlagenlisteinPDFIntegrieren;
+        public override bool HasCollapsibleAttachments => Properties.Settings.Default.GenerellDokumentAnlagenlisteinPDFIntegrieren;
 
         protected override string AttachmentWindowPageDescriptionText => "LabelKorrespondenzUebersicht";
 
@@ -34,15 +34,15 @@ namespace GarlaLio.Documents
         public override void InitPage()
         {
             base.InitPage();
-            // The tab name passed here is the FolderType name; the sub page parses it back with
+            // The tab name passed here (the sub page's ContextId) is the FolderType name; the sub page parses it back with
             // Enum.Parse, so it must stay a valid FolderType member.
-            PageTabControl.AddPageToTab(this, FirstTab, typeof(OrdnerinhalteSubPage), Ordnerinhalte.FolderType.Monatsrueckblick.ToString());
-            PageTabControl.AddPageToTab(this, SecondTab, typeof(OrdnerinhalteSubPage), Ordnerinhalte.FolderType.Arbeitsordner.ToString());
-            PageTabControl.AddPageToTab(this, ThirdTab, typeof(OrdnerinhalteSubPage), Ordnerinhalte.FolderType.Personalunterlagen.ToString());
+            CreatePageForTabsheet(FirstTab, typeof(OrdnerinhalteSubPage), Ordnerinhalte.FolderType.Monatsrueckblick.ToString());
+            CreatePageForTabsheet(SecondTab, typeof(OrdnerinhalteSubPage), Ordnerinhalte.FolderType.Arbeitsordner.ToString());
+            CreatePageForTabsheet(ThirdTab, typeof(OrdnerinhalteSubPage), Ordnerinhalte.FolderType.Personalunterlagen.ToString());
 
-            EmptyFolderView.SetVisibilityOfElement(FirstTab, true);
-            EmptyFolderView.SetVisibilityOfElement(SecondTab, true);
-            EmptyFolderView.SetVisibilityOfElement(ThirdTab, true);
+            FirstTab.Visibility = Visibility.Visible;
+            SecondTab.Visibility = Visibility.Visible;
+            ThirdTab.Visibility = Visibility.Visible;
         }
         #endregion Init
 
@@ -53,7 +53,7 @@ namespace GarlaLio.Documents
         /// </summary>
         public override void SavePage()
         {
-            WpBasicPage selectedPage = PageTabControl.GetSelectedPage(this);
+            WpBasicPage selectedPage = GetActivePage();
             selectedPage.SavePage();
         }
         #endregion

@@ -23,6 +23,8 @@ namespace GarlaLio.Documents
         Ordnerinhalte.FolderGenerator _folderGenerator;
         const string AlphaNumericRegex = "^[a-zA-Z0-9]*$";
         Ordnerinhalte.FolderType _folderType;
+        /// <summary>Set when a text box of the page takes input; nothing reads it.</summary>
+        bool ReplacedInvalidCharacter { get; set; }
 
         public OrdnerinhalteSubPage()
         {
@@ -42,9 +44,9 @@ namespace GarlaLio.Documents
             base.InitPage();
             // The selected tab name is parsed case-insensitively; a name that is not a FolderType
             // member makes Enum.Parse throw.
-            _folderType = (Ordnerinhalte.FolderType)Enum.Parse(typeof(Ordnerinhalte.FolderType), PageTabControl.GetSelectedTab(this), true);
-            TitleText.Text = resources.ResourceHandler.Get("Label" + _folderType.ToString());
-            _folderGenerator = Ordnerinhalte.FolderGenerator.CreateInstance();
+            _folderType = (Ordnerinhalte.FolderType)Enum.Parse(typeof(Ordnerinhalte.FolderType), ContextId, true);
+            TitleText.Text = Models.Migrations.LocalizationManager.GetString("Label" + _folderType.ToString());
+            _folderGenerator = new Ordnerinhalte.FolderGenerator();
 
             _folderGenerator.GenerateFolders(RightPanel, _folderType);
 
@@ -56,7 +58,7 @@ namespace GarlaLio.Documents
                 DMSRichtextBoxFileDragDropMVVM.Init(this);
             }
 
-            PageSettingsHandler.LoadSettings(this);
+            LoadDocumentValues();
             
             // This runs after the folders are generated and the settings are loaded, so text boxes
             // created by those steps also get the handlers.
@@ -101,7 +103,7 @@ namespace GarlaLio.Documents
         {
 
             // The checklist print option applies only when the Personalunterlagen tab is selected.
-            if (string.Equals(Ordnerinhalte.FolderType.Personalunterlagen.ToString(), PageTabControl.GetSelectedTab(this)))
+            if (string.Equals(Ordnerinhalte.FolderType.Personalunterlagen.ToString(), ContextId))
             {
 
                 // Every group named "grdPersonaltypes" is collected. The first one carries the
@@ -115,26 +117,26 @@ namespace GarlaLio.Documents
                     // If every group after the first has no checked box, the employee checklist is
                     // left out. This also happens when only one group exists, since All on an
                     // empty sequence is true.
-                    if (restPersonalTypesGroup.All(group => UIHelper.AreAllCheckBoxesUnchecked(group)))
-                        personalTypesGroup.AdditionalPrintTypes = GarlaLio.Converters.PrintType._null_;
+                    if (restPersonalTypesGroup.All(group => UIHelper.FindLogicalChildren<SynRadioCheckBox>(group).All(checkBox => !checkBox.IsChecked)))
+                        WpProperties.SetAdditionalPrintTypes(personalTypesGroup, GarlaLio.Converters.PrintType.None);
                     else
-                        personalTypesGroup.AdditionalPrintTypes = GarlaLio.Converters.PrintType._null_ | GarlaLio.Converters.PrintType.ChecklistEmployee;
+                        WpProperties.SetAdditionalPrintTypes(personalTypesGroup, GarlaLio.Converters.PrintType.None | GarlaLio.Converters.PrintType.ChecklistEmployee);
                 }
             }
             
-            PageTabControl.PrePrint(this);
+            base.PrePrint();
         }
         #endregion
 
         #region Save
         public override void SavePage()
         {
-            WpSoftDatabase DB = this.GetGarlaLioDB();
+            WpSoftDatabase DB = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
 
             try
             {
                 // Only folders in the Modified state are written to the database.
-                DB.Save(_folderGenerator.Folders.Where(c => c.State == StateType.Modified).ToList());
+                DB.Save(_folderGenerator.CurrentWpFolders.Where(c => c.EntityState == GarlaLio.DataAccess.DataModels.Utils.EntityState.Modified).ToList());
             }
             finally
             {

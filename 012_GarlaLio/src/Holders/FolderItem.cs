@@ -17,10 +17,10 @@ namespace Holders
         /// <summary>
         /// Path reads and writes Folder, so Folder must not be null.
         /// </summary>
-        public string Path { get => Folder.Labelled; set => Folder.Labelled = value; }
-        public string Title => Folder.Tooltip;
-        public bool IsUserDefinedDefaultFolder => DefaultFolder.WpDefaultFolderGuid == WpDefaultFolderGuid.UserDefined;
-        public bool HasContent => DefaultFolder.IsUsed;
+        public string Path { get => Folder.FolderNumbering; set => Folder.FolderNumbering = value; }
+        public string Title => Folder.FolderName;
+        public bool IsUserDefinedDefaultFolder => DefaultFolder.Id == WpDefaultFolderGuid.UserDefined;
+        public bool HasContent => DefaultFolder.HasChangeableFolderName;
         public string Preheader { get; private set; }
 
         private bool isReset;
@@ -41,8 +41,8 @@ namespace Holders
         private static void Traverse(FolderItem item, List<FolderItem> items, Action<FolderItem> action)
         {
             // Children are matched by reference to this item and fixed in a list before the action
-            // runs, so the action can change SortOrder2 without reordering this pass.
-            var children = items.Where(c => c.Parent == item).OrderBy(c => c.SortOrder2).ToList();
+            // runs, so the action can change the positions without reordering this pass.
+            var children = items.Where(c => c.Parent == item).OrderBy(c => c.DefaultFolder.Position).ToList();
             // The parent is visited before its children, so a parent's Path is set before a
             // child's label is built from it.
             action?.Invoke(item);
@@ -72,7 +72,7 @@ namespace Holders
             if (reset)
             {
                 // On reset, a child takes its default folder's label and is not numbered.
-                item.Path = item.DefaultFolder.Labelled;
+                item.Path = item.DefaultFolder.FolderNumbering;
                 return;
             }
 

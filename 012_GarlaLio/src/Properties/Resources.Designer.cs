@@ -3,7 +3,7 @@ namespace GarlaLio.Properties
     /// <summary>
     /// Texts of the program that its pages read as Properties.Resources.
     /// </summary>
-    internal static class Resources
+    internal static partial class Resources
     {
         /// <summary>
         /// The sound file is not part of this project, so there is no stream; callers then play

@@ -63,7 +63,7 @@ namespace GarlaLio.Windows
 
         private void DBSettings_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // CompanyID 0 or 1 falls through to the configured message. Any value above 1 disables
+            // UsedDatabase 0 or 1 falls through to the configured message. Any value above 1 disables
             // choosing and returns before that fallback.
             if (WpSingleton.Instance.CurrentTemplateConfig.UsedDatabase != 0)
             {
@@ -129,9 +129,9 @@ namespace GarlaLio.Windows
             {
                 var templateConfig = WpSingleton.Instance.CurrentTemplateConfig;
 
-                // CompanyID 1 opens the current connection. Every other value opens the main
+                // UsedDatabase 1 opens the current connection. Every other value opens the main (server)
                 // connection.
-                var dbConfig = WpSingleton.Instance.CurrentTemplateConfig.UsedDatabase == 1 ? new WpSoftDatabase(WpSingleton.Instance.DbServerContext.ConnectionString) : new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString);
+                var dbConfig = WpSingleton.Instance.CurrentTemplateConfig.UsedDatabase == 1 ? new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString) : new WpSoftDatabase(WpSingleton.Instance.DbServerContext.ConnectionString);
                 using (dbConfig)
                 {
                     try

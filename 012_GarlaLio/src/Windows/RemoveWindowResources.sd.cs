@@ -5,13 +5,17 @@ namespace GarlaLio.Windows
     /// </summary>
     internal static class RemoveWindowResources
     {
+        // The remove_ texts exist nowhere in the code; none is invented here, each read throws.
+        private static System.NotSupportedException NotInThisBuild(string name) =>
+            new System.NotSupportedException("The text " + name + " is not part of this build");
+
         internal static string noMandantSelected => Translate.CheckoutCheckinWindowResources.MissingMandantText;
         internal static string main_selectJap => Translate.CheckoutCheckinWindowResources.MissingJahresabschlussText;
         internal static string caption_error => Translate.CheckoutCheckinWindowResources.MissingMandantCaption;
-        internal static string remove_Error => "Fehler beim Entfernen";
-        internal static string remove_Confirm => "Entfernen bestätigen";
-        internal static string remove_IsActive => "Der Jahresabschluss ist geöffnet und kann nicht entfernt werden.";
-        internal static string remove_IsArchived => "Der Jahresabschluss ist archiviert und kann nicht entfernt werden.";
-        internal static string remove_IsCreating => "Der Jahresabschluss wird gerade erstellt und kann nicht entfernt werden.";
+        internal static string remove_Error => throw NotInThisBuild(nameof(remove_Error));
+        internal static string remove_Confirm => throw NotInThisBuild(nameof(remove_Confirm));
+        internal static string remove_IsActive => throw NotInThisBuild(nameof(remove_IsActive));
+        internal static string remove_IsArchived => throw NotInThisBuild(nameof(remove_IsArchived));
+        internal static string remove_IsCreating => throw NotInThisBuild(nameof(remove_IsCreating));
     }
 }

@@ -1,9 +1,12 @@
 namespace GarlaLio.Documents.Ordnerinhalte
 {
-    /// <summary>The folder kinds the order planning names when it saves.</summary>
+    /// <summary>The folder kinds the order planning names when it saves, and the tabs of the folder contents page.</summary>
     public enum FolderType
     {
-        Arbeitspapiere01
+        Arbeitspapiere01,
+        Monatsrueckblick,
+        Arbeitsordner,
+        Personalunterlagen
     }
 
     /// <summary>

@@ -48,6 +48,36 @@ namespace GarlaLio.Documents.Ordnerinhalte
         #endregion
 
 
+        /// <summary>
+        /// Fills the panel with the standard folder tree of the current year-end closing (CreateChildWpFolders from
+        /// the top-level folders), each standard folder holding the closing's folders made from it. No code in this
+        /// build tells which folders belong to which tab (<paramref name="folderType"/>), so every tab shows the whole tree.
+        /// </summary>
+        public void GenerateFolders(StackPanel stackPanel, FolderType folderType)
+        {
+            _stackPanel = stackPanel;
+            var jahresabschlussId = WpSingleton.Instance.CurrentJahresabschluss.Id;
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
+            {
+                _wpDefaultFolderList = db.WpDefaultFolders.ToList();
+                _wpDefaultDocumentList = db.WpDefaultDocuments.ToList();
+                CurrentWpFolders = db.WpFolders.Where(f => f.JahresabschlussId == jahresabschlussId).ToList();
+            }
+            foreach (var defaultFolder in _wpDefaultFolderList)
+                defaultFolder.WpFolders = new ObservableCollection<WpFolder>(CurrentWpFolders.Where(f => f.WpDefaultFolderId == defaultFolder.Id));
+
+            CreateChildWpFolders(_wpDefaultFolderList.Where(f => f.ParentDefaultFolderId == null).OrderBy(f => f.Position), 0, false);
+        }
+
+        /// <summary>
+        /// Whether a folder gets the remarks editor (only with showTitle). No code in this build names the folders
+        /// that have one, so none does.
+        /// </summary>
+        private bool IsWpFolderChildOfXyz(WpDefaultFolder wpDefaultFolder)
+        {
+            return false;
+        }
+
         #region Private Methods
         /// <summary>
         /// Der WpDefaultFolder wird als Überschrift dargestellt, wenn er Unterordner hat, weswegen dieser keine Checkbox enthält
@@ -56,7 +86,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
         {
             // A folder counts as a header when any default folder names it as parent; headers get
             // no print checkbox and are drawn bold.
-            return _wpDefaultFolderList.FirstOrDefault(u => u.ParentFolderId == wpDefaultFolder.Id) != null;
+            return _wpDefaultFolderList.FirstOrDefault(u => u.ParentDefaultFolderId == wpDefaultFolder.Id) != null;
         }
 
         /// <summary>
@@ -73,10 +103,10 @@ namespace GarlaLio.Documents.Ordnerinhalte
             {
                 // In a consolidated audit, folders marked as single-entity only are skipped
                 // together with their whole subtree.
-                if (!WpSingleton.Instance.IsKonzernabschluss || !wpFolderDefault.IsEinzelabschlussOnly)
+                if (!WpSingleton.Instance.IsKonzernModusActive || !wpFolderDefault.IsEinzelabschlussOnly)
                 {
-                    var filteredFolderList = _wpDefaultFolderList.Where(child => child.ParentFolderId == wpFolderDefault.Id)
-                                                            .OrderBy(child => child.SortOrder)
+                    var filteredFolderList = _wpDefaultFolderList.Where(child => child.ParentDefaultFolderId == wpFolderDefault.Id)
+                                                            .OrderBy(child => child.Position)
                                                             .ToList();
                     SynGroupBox itemToAdd;
                     // Wenn das WpDefaultFolder Objekt benutzerdefinierte Unterordner erlaubt
@@ -86,13 +116,13 @@ namespace GarlaLio.Documents.Ordnerinhalte
                         var filteredFolderListLocal = new List<WpDefaultFolder>();
                         foreach (var folder in filteredFolderList)
                         {
-                            foreach (var wpFolder in folder.WpFolders.OrderBy(child => child.Name))
+                            foreach (var wpFolder in folder.WpFolders.OrderBy(child => child.FolderName))
                             {
                                 // The clone is required because the same default folder is shown
                                 // once per WpFolder with a different name; changing folder itself
                                 // would affect every entry built from it.
-                                var subFolder = UIHelper.Clone(folder);
-                                subFolder.Name = wpFolder.Name;
+                                var subFolder = folder.Clone();
+                                subFolder.FolderName = wpFolder.FolderName;
                                 var singleFolderList = new ObservableCollection<WpFolder>();
                                 singleFolderList.Add(wpFolder);
                                 subFolder.WpFolders = singleFolderList;
@@ -106,7 +136,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                     // user-defined name. This includes the case where there are no children at
                     // all, because All on an empty list is true.
                     if (!WpSingleton.Instance.IsArbeitspapiere || !wpFolderDefault.HasUserDefinedSubFolders
-                        || !filteredFolderList.All(child => child.WpFolders.All(wpFolder => string.IsNullOrEmpty(wpFolder.UserDefinedName))))
+                        || !filteredFolderList.All(child => child.WpFolders.All(wpFolder => string.IsNullOrEmpty(wpFolder.FolderName))))
                     {
                         itemToAdd = CreateTextGroupBox(wpFolderDefault, lvl, showTitle);
 
@@ -156,17 +186,17 @@ namespace GarlaLio.Documents.Ordnerinhalte
 
             var gridInGroupBox = Create2ColumnGrid(showTitle);
 
-            using (var curDb = new WpSoftDatabase(WpSingleton.Instance.Settings.ConnectionString))
+            using (var curDb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 var wpFolder = wpDefaultFolder.WpFolders.FirstOrDefault();
                 // When no WpFolder exists yet, one is created, so the bindings below always have a
                 // non-null source.
                 if (wpFolder == null)
-                    wpFolder = WpServer.CreateNewWpFolder(wpDefaultFolder, WpSingleton.Instance.CurrentJahresabschluss, false);
+                    wpFolder = DocumentPersistenceManager.GetWpFolder(wpDefaultFolder, WpSingleton.Instance.CurrentJahresabschluss, null, false);
 
                 var textBlock = new TextBlock();
 
-                textBlock.Text = GetFolderDisplayName(wpDefaultFolder, wpFolder);
+                textBlock.Text = wpDefaultFolder.GetFullSpecifiedFolderName(wpFolder);
                 textBlock.Style = _textBlockStyle;
                 textBlock.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlock.VerticalAlignment = VerticalAlignment.Center;
@@ -176,7 +206,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
 
                 // This binding replaces the Text assigned above once it resolves, because
                 // SetBinding overrides a local value.
-                Binding bindings = new Binding(WpServer.IP(() => wpDefaultFolder.Name))
+                Binding bindings = new Binding(nameof(WpFolder.FolderName))
                 {
                     Source = wpFolder,
                     Mode = BindingMode.OneWay,
@@ -192,7 +222,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
 
                 if (!IsWpFolderHeader(wpDefaultFolder))
                 {
-                    Binding bindingc = new Binding(WpServer.IP(() => wpDefaultFolder.Name))
+                    Binding bindingc = new Binding(nameof(WpFolder.IsChecked))
                     {
                         Source = wpFolder,
                         Mode = BindingMode.OneWay,
@@ -207,11 +237,11 @@ namespace GarlaLio.Documents.Ordnerinhalte
                     var checkIsCheckedExpression = checkBoxIsMarkedForPrintCreation.SetBinding(SynRadioCheckBox.IsCheckedProperty, bindingc);
 
                     borderSetViaCode.Child = checkBoxIsMarkedForPrintCreation;
-                    borderSetViaCode.SetStyleResource("ThemeBorderStyle");
+                    borderSetViaCode.SetResourceReference(FrameworkElement.StyleProperty, "ThemeBorderStyle");
                 }
                 else
                 {
-                    borderSetViaCode.SetStyleResource("ThemeBorderStyleYellowish");
+                    borderSetViaCode.SetResourceReference(FrameworkElement.StyleProperty, "ThemeBorderStyleYellowish");
                 }
 
                 Grid.SetColumn(borderSetViaCode, 1);
@@ -221,7 +251,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
 
                 // Single-line folders get an editable box bound two-way to the WpFolder. Other
                 // folders get a read-only text block bound to the default folder.
-                if (wpDefaultFolder.IsSingleLineText)
+                if (wpDefaultFolder.HasChangeableFolderName)
                 {
                     border.Margin = new Thickness(5, 5, 5, 5);
 
@@ -230,7 +260,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                     textBox.HorizontalAlignment = HorizontalAlignment.Left;
                     textBox.VerticalAlignment = VerticalAlignment.Center;
 
-                    Binding bindingTextBox = new Binding(WpServer.IP(() => wpDefaultFolder.Name))
+                    Binding bindingTextBox = new Binding(nameof(WpFolder.FolderName))
                     {
                         Source = wpFolder,
                         Mode = BindingMode.TwoWay,
@@ -252,7 +282,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                     border.Margin = new Thickness(15, 5, 5, 5);
 
                     TextBlock textBlockSetViaCode = new TextBlock();
-                    textBlockSetViaCode.Text = wpDefaultFolder.Name;
+                    textBlockSetViaCode.Text = wpDefaultFolder.FolderName;
                     textBlockSetViaCode.Style = _textBlockStyle;
                     textBlockSetViaCode.HorizontalAlignment = HorizontalAlignment.Left;
                     textBlockSetViaCode.VerticalAlignment = VerticalAlignment.Center;
@@ -260,7 +290,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                     if (IsWpFolderHeader(wpDefaultFolder) || lvl == 0 || IsEmphasizedFolder(lvl, wpDefaultFolder.Id))
                         textBlockSetViaCode.FontWeight = FontWeights.ExtraBold;
 
-                    Binding bindingTextBlock = new Binding(WpServer.IP(() => wpDefaultFolder.Name))
+                    Binding bindingTextBlock = new Binding(nameof(WpFolder.FolderName))
                     {
                         Source = wpDefaultFolder,
                     };
@@ -281,11 +311,11 @@ namespace GarlaLio.Documents.Ordnerinhalte
                     border.Child = textBlockSetViaCode;
                 }
 
-                border.Child.PrintFormat(PrintFormat.Normal);
+                WpProperties.SetPrintFormat(border.Child, PrintFormat.Normal);
 
                 PrintType printType = PrintType.NORMAL;
 
-                itemToAdd.SetPrintType(printType);
+                WpProperties.SetPrintType(itemToAdd, printType);
 
                 // The real-estate folder and its three empty placeholder folders are printed into
                 // the shared real-estate table.
@@ -294,7 +324,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                     || wpDefaultFolder.Id == WpDefaultFolderKonzernGuid.Dauerakte.EmptyDefaultFolderUnterlagenZuGrundbesitz2
                     || wpDefaultFolder.Id == WpDefaultFolderKonzernGuid.Dauerakte.EmptyDefaultFolderUnterlagenZuGrundbesitz3)
                 {
-                    itemToAdd.PrintInTable(GlobalConsts.GrundbesitzTableName);
+                    WpProperties.SetPrintGroup(itemToAdd, GlobalConsts.GrundbesitzTableName);
                 }
 
                 Grid.SetColumn(border, 2);
@@ -311,7 +341,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                         borderButtonSetViaCode.VerticalAlignment = VerticalAlignment.Center;
 
                         var userDefinedTextEditor = new SynRichTextBox();
-                        userDefinedTextEditor.Orientation = Orientation.Vertical;
+                        userDefinedTextEditor.AdornerOrientation = Orientation.Vertical;
                         userDefinedTextEditor.MinHeight = 60;
                         userDefinedTextEditor.MaxHeight = 120;
                         userDefinedTextEditor.Padding = new Thickness(5);
@@ -329,11 +359,11 @@ namespace GarlaLio.Documents.Ordnerinhalte
                         userDefinedTextEditor.Document = doc;
                         // The remarks editor is keyed by the WpFolder id, so its text belongs to
                         // that folder.
-                        userDefinedTextEditor.SetTextKey(wpFolder.Id.ToString());
+                        DocumentPersistenceManager.SetPersistenceId(userDefinedTextEditor, wpFolder.Id.ToString());
 
                         borderButtonSetViaCode.Child = userDefinedTextEditor;
                         Grid.SetColumn(borderButtonSetViaCode, 3);
-                        borderButtonSetViaCode.SetPrintType(PrintType.NORMAL);
+                        WpProperties.SetPrintType(borderButtonSetViaCode, PrintType.NORMAL);
                         gridInGroupBox.Children.Add(borderButtonSetViaCode);
                     }
                 }
@@ -351,7 +381,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
         /// </summary>
         private bool IsEmphasizedFolder(int lvl, Guid wpDefaultFolderId)
         {
-            if (WpSingleton.Instance.IsKonzernabschluss && lvl == 30)
+            if (WpSingleton.Instance.IsKonzernModusActive && lvl == 30)
             {
                 if (wpDefaultFolderId == WpDefaultFolderKonzernGuid.Hauptakte.KommunikationAufsichtsorgan
                     || wpDefaultFolderId == WpDefaultFolderKonzernGuid.Arbeitspapiere.PruefungJahresabschluesseKonzernU)
@@ -402,7 +432,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
             foreach (var folderItem in folderItems)
             {
                 var children = allFolderItems.Where(child => child.Parent == folderItem)
-                                             .OrderBy(child => child.SortIndex)
+                                             .OrderBy(child => child.DefaultFolder.Position)
                                              .ToList();
                 var hasChildren = children.Any();
                 var itemToAdd = CreateFolderItemGroupBox(folderItem, lvl, hasChildren);
@@ -446,9 +476,9 @@ namespace GarlaLio.Documents.Ordnerinhalte
             if (hasChildren || lvl == 0)
                 textBlock.FontWeight = FontWeights.ExtraBold;
 
-            Binding bindings = new Binding(WpServer.IP(() => folderItem.WpFolder.Name))
+            Binding bindings = new Binding(nameof(WpFolder.FolderName))
             {
-                Source = folderItem.WpFolder,
+                Source = folderItem.Folder,
                 Mode = BindingMode.OneWay,
             };
 
@@ -462,9 +492,9 @@ namespace GarlaLio.Documents.Ordnerinhalte
 
             if (!hasChildren)
             {
-                Binding bindingc = new Binding(WpServer.IP(() => folderItem.WpFolder.Name))
+                Binding bindingc = new Binding(nameof(WpFolder.IsChecked))
                 {
-                    Source = folderItem.WpFolder,
+                    Source = folderItem.Folder,
                     Mode = BindingMode.OneWay,
                 };
                 SynRadioCheckBox checkBoxIsMarkedForPrintCreation = new SynRadioCheckBox();
@@ -477,11 +507,11 @@ namespace GarlaLio.Documents.Ordnerinhalte
                 var checkIsCheckedExpression = checkBoxIsMarkedForPrintCreation.SetBinding(SynRadioCheckBox.IsCheckedProperty, bindingc);
 
                 borderSetViaCode.Child = checkBoxIsMarkedForPrintCreation;
-                borderSetViaCode.SetStyleResource("ThemeBorderStyle");
+                borderSetViaCode.SetResourceReference(FrameworkElement.StyleProperty, "ThemeBorderStyle");
             }
             else
             {
-                borderSetViaCode.SetStyleResource("ThemeBorderStyleYellowish");
+                borderSetViaCode.SetResourceReference(FrameworkElement.StyleProperty, "ThemeBorderStyleYellowish");
             }
 
             Grid.SetColumn(borderSetViaCode, 1);
@@ -497,9 +527,9 @@ namespace GarlaLio.Documents.Ordnerinhalte
                 textBox.TextWrapping = TextWrapping.Wrap;
                 textBox.HorizontalAlignment = HorizontalAlignment.Left;
 
-                Binding bindingTextBox = new Binding(WpServer.IP(() => folderItem.WpFolder.Name))
+                Binding bindingTextBox = new Binding(nameof(WpFolder.FolderName))
                 {
-                    Source = folderItem.WpFolder,
+                    Source = folderItem.Folder,
                     Mode = BindingMode.TwoWay,
                 };
 
@@ -508,7 +538,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                 // writes back to the WpFolder.
                 if (textBox.Text == string.Empty)
                 {
-                    textBox.Text = GetFolderName(folderItem.WpFolder);
+                    textBox.Text = GetFolderName(folderItem.Folder);
                 }
 
                 border.Child = textBox;
@@ -518,7 +548,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                 border.Margin = new Thickness(15, 5, 5, 5);
 
                 TextBlock textBlockSetViaCode = new TextBlock();
-                textBlockSetViaCode.Text = GetFolderName(folderItem.WpFolder);
+                textBlockSetViaCode.Text = GetFolderName(folderItem.Folder);
                 textBlockSetViaCode.Style = _textBlockStyle;
                 textBlockSetViaCode.HorizontalAlignment = HorizontalAlignment.Left;
                 textBlockSetViaCode.VerticalAlignment = VerticalAlignment.Center;
@@ -529,9 +559,9 @@ namespace GarlaLio.Documents.Ordnerinhalte
                 border.Child = textBlockSetViaCode;
             }
 
-            border.Child.PrintFormat(PrintFormat.Normal);
+            WpProperties.SetPrintFormat(border.Child, PrintFormat.Normal);
 
-            itemToAdd.SetPrintType(PrintType.NORMAL);
+            WpProperties.SetPrintType(itemToAdd, PrintType.NORMAL);
 
             Grid.SetColumn(border, 2);
             gridInGroupBox.Children.Add(border);
@@ -552,16 +582,16 @@ namespace GarlaLio.Documents.Ordnerinhalte
         /// </summary>
         public string GetUserdefinedFolderNameOrDefault(WpFolder folder)
         {
-            var folderName = folder.UserDefinedName;
+            var folderName = folder.FolderName;
 
             if (!string.IsNullOrEmpty(folderName))
             {
                 // The process-validation name depends on the corona check of the current audit: if
                 // it is set, the extraordinary variant is shown. A missing check value counts as
                 // not set.
-                if (folder.UserDefinedName.Equals(GlobalConsts.ProzessValidierung))
+                if (folder.FolderName.Equals(GlobalConsts.ProzessValidierung))
                 {
-                    var isCovid = WpServer.GetDocumentCheckValue(WpDefaultDocumentGuid.AuswirkungenCorona, WpSingleton.Instance.CurrentJahresabschluss.Id, false);
+                    var isCovid = DocumentPersistenceManager.GetDocumentCheckValue(WpDefaultDocumentGuid.AuswirkungenCorona, WpSingleton.Instance.CurrentJahresabschluss.Id, false);
 
                     if (isCovid.GetValueOrDefault())
                     {
@@ -580,11 +610,11 @@ namespace GarlaLio.Documents.Ordnerinhalte
             if (string.IsNullOrEmpty(folderName))
             {
                 var hasDefaultFolder = folder.WpDefaultFolder != null;
-                if (hasDefaultFolder) folderName = folder.WpDefaultFolder.Name;
+                if (hasDefaultFolder) folderName = folder.WpDefaultFolder.FolderName;
 
                 if (string.IsNullOrEmpty(folderName))
                 {
-                    using (var curDb = new WpSoftDatabase(WpSingleton.Instance.Settings.ConnectionString))
+                    using (var curDb = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
                     {
                         WpDefaultFolder folderDefault;
                         // The database is queried only when the default folder was not loaded with
@@ -593,7 +623,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                         if (!hasDefaultFolder)
                         {
                             folderDefault = curDb.WpDefaultFolders.FirstOrDefault(o => o.Id == folder.WpDefaultFolderId);
-                            folderName = folderDefault?.Name;
+                            folderName = folderDefault?.FolderName;
                         }
                         else
                         {
@@ -610,12 +640,12 @@ namespace GarlaLio.Documents.Ordnerinhalte
                                                     .FirstOrDefault(o => o.Id == folder.WpDocumentId && o.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id);
                                 if (document != null)
                                 {
-                                    return document.DefaultDocumentName;
+                                    return document.UserdefinedNameOrDefault;
                                 }
                             }
                             else if (folderDefault != null && folderDefault.WpDefaultDocumentId.HasValue)
                             {
-                                var defaultDocument = curDb.WpDefaultDocuments.FirstOrDefault(o => o.Id == folder.WpDefaultFolderId);
+                                var defaultDocument = curDb.WpDefaultDocuments.FirstOrDefault(o => o.Id == folderDefault.WpDefaultDocumentId);
                                 if (defaultDocument != null)
                                 {
                                     return defaultDocument.Name;
@@ -635,12 +665,12 @@ namespace GarlaLio.Documents.Ordnerinhalte
         /// </summary>
         public string GetUserdefinedFolderNameOrDefault(WpFolder folder, IEnumerable<WpDefaultFolder> wpDefaultFolderList, IEnumerable<WpDocument> wpDocumentsList, IEnumerable<WpDefaultDocument> wpDefaultDocumentList)
         {
-            var folderName = folder.UserDefinedName;
+            var folderName = folder.FolderName;
             if (string.IsNullOrEmpty(folderName))
             {
 
-                var folderDefault = wpDefaultFolderList.FirstOrDefault(x => x.WpDefaultDocumentId == folder.WpDefaultFolderId);
-                if (folderDefault != null) folderName = folderDefault.Name;
+                var folderDefault = wpDefaultFolderList.FirstOrDefault(x => x.Id == folder.WpDefaultFolderId);
+                if (folderDefault != null) folderName = folderDefault.FolderName;
 
                 if (string.IsNullOrEmpty(folderName))
                 {
@@ -648,7 +678,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
 
                     if (document != null)
                     {
-                        folderName = document.GetDefaultDocumentName(wpDefaultDocumentList);
+                        folderName = document.GetUserdefinedNameOrDefault(wpDefaultDocumentList);
                     }
                 }
             }

@@ -49,8 +49,8 @@ namespace GarlaLio.Documents.SonstigeBetrieblErtraege
             // The inherent risk tab alone gets its own change handler; every other tab reports
             // through OnSubPageResultChanged.
             CreatePageForTabsheet(InherentRiskTabItem, typeof(InhaerentesRisikoPage), OnInhaerentesRisikoResultChanged, "InhaerentesRisiko");
-            CreatePageForTabsheet(ControlRiskTabItem, typeof(InhaerentesRisikoZielePageGuV), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
-            CreatePageForTabsheet(MeasuresTabItem, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(ControlRiskTabItem, typeof(KontrollRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.KontrollRisiko);
+            CreatePageForTabsheet(MeasuresTabItem, typeof(InhaerentesRisikoZielePageGuV), OnSubPageResultChanged, WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
             CreatePageForTabsheet(SummaryTabItem, typeof(FehlerrisikoRisikoPage), OnSubPageResultChanged, WpDocumentContextIds.FehlerrisikoRisiko);
             CreatePageForTabsheet(ReviewTabItem, typeof(EinzelfallPruefungPage), OnSubPageResultChanged, "Einzelfallpruefung");
             CreatePageForTabsheet(SignatureTabItem, typeof(ApDeckblattPage), OnSubPageResultChanged, "AP_Deckblatt");

@@ -15,6 +15,8 @@ using GarlaLio.Konzern.Models;
 using GarlaLio.Models.Entities;
 using GarlaLio.WpSettings;
 using GarlaLio.Documents.Helpers.WpDocumentSignature;
+using MinoTia;
+using GarlaLio.Extensions;
 
 namespace GarlaLio.Konzern.Documents
 {
@@ -27,6 +29,15 @@ namespace GarlaLio.Konzern.Documents
         {
             InitializeComponent();
         }
+
+        /// <summary>The page can be edited unless the client is opened read-only (as the other pages decide it).</summary>
+        private bool IsDocumentEditable => !WpSingleton.Instance.IsMandantReadonly;
+
+        /// <summary>
+        /// Whether a subsidiary is the component auditor's own; nothing in the program marks a
+        /// subsidiary so, so none counts as own.
+        /// </summary>
+        private bool IsOwnSubsidiary(Subsidiary subsidiary) => false;
 
         // override
         // Initialisierung aller GUI-Elemente
@@ -44,7 +55,7 @@ namespace GarlaLio.Konzern.Documents
             }
             // Page values are loaded after the handlers are attached, so loading them can already
             // raise Cb_ValueChanged.
-            _loader.UpdatePageValues(this);
+            LoadFieldsFromResult();
 
         }
 
@@ -54,9 +65,9 @@ namespace GarlaLio.Konzern.Documents
             // The list is rebuilt from the stored document values on every load, ordered by
             // wpOrder, so repeated calls do not accumulate entries.
             _allSubsidiaries.Clear();
-            var subsidiaries = ConsolidationDocumentValueHelpers.GetConsolidationDocumentValues
-            (WpPersistenceId.ComponentAuditorCreation, WpDefaultDocumentKonzernGuid.EigenschaftenTeilbereichspruefer).
-                Select(x => x.subsidiary).OrderBy(s => s.wpOrder);
+            var subsidiaries = Result.GetAvailableSubsidiariesOnWpBasicPage
+            (null, this, WpPersistenceId.ComponentAuditorCreation).
+                OrderBy(s => s.Position);
 
             _allSubsidiaries.AddRange(subsidiaries);
 
@@ -67,7 +78,7 @@ namespace GarlaLio.Konzern.Documents
                 foreach (var subsidiaryGenerator in subsidiaryGenerators)
                 {
                     if (subsidiaryGenerator is null) continue;
-                    var category = subsidiaryGenerator.theCategory;
+                    var category = subsidiaryGenerator.Category;
 
                     if (!(subsidiaryGenerator.DataContext is SubsidiaryGeneratorViewModel viewmodel)) continue;
                     // A category already set on the view model is kept; the generator's category
@@ -82,11 +93,11 @@ namespace GarlaLio.Konzern.Documents
 
                     // Subsidiaries without a category never match a generator, even one whose
                     // category is also the default.
-                    viewmodel.AllSubsidiaries = new ObservableCollection<Subsidiary>(_allSubsidiaries.Where(c =>
+                    viewmodel.Subsidiaries = new ObservableCollection<Subsidiary>(_allSubsidiaries.Where(c =>
                         c.Category != default(Category) && c.Category == category));
 
                     // NOTIFY
-                    viewmodel.AllSubsidiaries.CollectionChanged += SubsidiaryGenerator_CollectionChanged;
+                    viewmodel.Subsidiaries.CollectionChanged += SubsidiaryGenerator_CollectionChanged;
                 }
                 var componentAuditorSelectors = UIHelper.FindLogicalChildren<ComponentAuditorSelector>(this);
                 foreach (var selector in componentAuditorSelectors)
@@ -99,12 +110,12 @@ namespace GarlaLio.Konzern.Documents
                             var cats = _allSubsidiaries.Where(c => IsOwnSubsidiary(c)).ToList();
                             // The page list is replaced only when the counts differ; a list of
                             // equal length but different content is kept as it is.
-                            if (viewmodel.GetSubsidiariesInPage.Count != cats.Count)
+                            if (viewmodel.SelectedEntities.Count != cats.Count)
                             {
-                                viewmodel.GetSubsidiariesInPage.Clear();
-                                viewmodel.GetSubsidiariesInPage.AddRange(cats);
+                                viewmodel.SelectedEntities.Clear();
+                                viewmodel.SelectedEntities.AddRange(cats);
                             }
-                            viewmodel.AllSubsidiaries = _allSubsidiaries.ToList();
+                            viewmodel.AllSelections = _allSubsidiaries.ToList();
                         }
                     }
                 }
@@ -131,7 +142,7 @@ namespace GarlaLio.Konzern.Documents
                         var viewmodel = selector.DataContext as ComponentAuditorSelectorViewModel;
                         if (viewmodel != null)
                         {
-                            viewmodel.AllSubsidiaries = _allSubsidiaries.ToList();
+                            viewmodel.AllSelections = _allSubsidiaries.ToList();
                         }
                     }
                 }
@@ -153,24 +164,24 @@ namespace GarlaLio.Konzern.Documents
                 SubsidiaryGroupBox.Visibility = Visibility.Collapsed;
                 ResultPanel.Visibility = Visibility.Collapsed;
             }
-            DocumentSignature.UpdateVisibility(this);
+            DocumentSignature.RefreshMembers();
         }
 
         //override
         public override bool CheckCanBeFinished()
         {
             // remove
-            DocumentSignature.RemoveWrongSignatories();
+            DocumentSignature.ClearOpenTasks();
 
             // add
             if (!IsDocumentEditable)
             {
-                DocumentSignature.AddOwner();
+                DocumentSignature.RefreshMembers();
             }
 
             // The page can be finished only when at least one subsidiary is recorded, in addition
             // to the standard signature checks.
-            return CheckCanBeFinishedStandard(DocumentSignature, _allSubsidiaries.Count != 0);
+            return _allSubsidiaries.Count != 0 && !DocumentSignature.HasOpenTasks;
         }
 
         // override
@@ -182,7 +193,7 @@ namespace GarlaLio.Konzern.Documents
             // subsidiaries are part of the same save.
             UpdateCollections();
             SaveKonzernBeteiligungen();
-            _saver.SavePageValues(this);
+            base.SavePage();
         }
 
         #region ---------------------------- Save
@@ -195,24 +206,24 @@ namespace GarlaLio.Konzern.Documents
                 if (AcceptRadioCheckBox.IsChecked || RejectRadioCheckBox.IsChecked)
                 {
                     // The existing boolean setting is updated in place and then saved; in this
-                    // branch WriteWpSetting is not called, so the stored value is the Accept
+                    // branch the group box state is not written, so the stored value is the Accept
                     // choice rather than the group box state.
-                    var setting = settingsManager.ReadWpSetting(WpSettingsManager.BOOLEAN, WpPersistenceId.ComponentAuditorCreation);
+                    var setting = settingsManager.GetJapSetting(WpPersistenceId.ComponentAuditorCreation);
                     var theSetting = setting;
 
                     var keyToValue = AcceptRadioCheckBox.IsChecked;
-                    theSetting.WpSettingValue = keyToValue.ToString();
+                    theSetting.Value = keyToValue.ToString();
 
-                    settingsManager.SaveAndDisposeContext();
+                    settingsManager.SaveAll();
                     return;
                 }
             }
 
             // Reached when the group box is unchecked or neither radio box is chosen; the stored
             // value is then the group box state.
-            settingsManager.WriteWpSetting(DomainType.Boolean, WpSettingsManager.BOOLEAN, SubsidiaryGroupBox.IsChecked.ToString());
+            settingsManager.GetJapSetting(WpPersistenceId.ComponentAuditorCreation).Value = SubsidiaryGroupBox.IsChecked.ToString();
 
-            settingsManager.SaveAndDisposeContext();
+            settingsManager.SaveAll();
         }
 
 
@@ -229,12 +240,12 @@ namespace GarlaLio.Konzern.Documents
             {
                 // With an empty generator list nothing is refreshed, so removals are not
                 // propagated to the selectors from here.
-                var requireUpdate = viewmodel.AllSubsidiaries.Any();
+                var requireUpdate = viewmodel.Subsidiaries.Any();
                 if (requireUpdate)
                 {
                     var subsidiaries = new List<Subsidiary>();
 
-                    foreach (var subsidiary in viewmodel.AllSubsidiaries)
+                    foreach (var subsidiary in viewmodel.Subsidiaries)
                     {
 
                         // Own subsidiaries are excluded so they are never added to the shared list
@@ -263,13 +274,13 @@ namespace GarlaLio.Konzern.Documents
 
 
             // Save Document Values
-            if (this.ConsolidationDocumentValuesViewModel != null)
+            if (this.WpDocument != null)
             {
 
-                // Only the ComponentAuditorCreation entry is written back, and only when it is
+                // Only the ComponentAuditorCreation entry is written back, and only when the page is
                 // marked dirty; other document values are left untouched by this page.
-                var wpdoc = this.ConsolidationDocumentValuesViewModel.documentValues.FirstOrDefault(o => o.wpDocumentValueId == WpPersistenceId.ComponentAuditorCreation);
-                if (wpdoc != null && wpdoc.isDirty)
+                var wpdoc = this.WpDocument.WpDocumentValues.FirstOrDefault(o => o.PersistenceId == WpPersistenceId.ComponentAuditorCreation);
+                if (wpdoc != null && IsPageDirty)
                 {
                     // Only the first SubsidiaryGenerator found is serialized, so with several
                     // generators on the page the others' subsidiaries are not stored here.
@@ -280,23 +291,24 @@ namespace GarlaLio.Konzern.Documents
                         if (viewmodel != null)
                         {
                             // nur die, die auch erfasst worden sind
-                            var written = viewmodel.AllSubsidiaries.Where(o => DateTimeHelper.IsViewableAfter1995(o.reportNetCreationDateTime));
+                            var written = viewmodel.Subsidiaries.Where(o => !o.IsEmpty);
 
                             // The serializer type must match the declared type used when reading
-                            // the value back, otherwise deserialization of the stored bytes fails.
-                            var theSerializer = new DataContractSerializer(typeof(IEnumerable<Subsidiary>));
+                            // the value back (WpBasicPage.GetSubsidiaries reads the XML list of
+                            // subsidiaries), otherwise deserialization of the stored bytes fails.
+                            var theSerializer = new System.Xml.Serialization.XmlSerializer(typeof(List<Subsidiary>));
 
                             using (var ms = new MemoryStream())
                             {
-                                theSerializer.WriteObject(ms, written);
+                                theSerializer.Serialize(ms, written.ToList());
                                 var array = ms.ToArray();
                                 // The byte array is replaced only when it differs, so an unchanged
                                 // selection leaves the stored value as it was.
-                                if (wpdoc.value == null || (wpdoc.value != null
-                                                      && !wpdoc.value.SequenceEqual(array)))
+                                if (wpdoc.ControlValueBlob == null || (wpdoc.ControlValueBlob != null
+                                                      && !wpdoc.ControlValueBlob.SequenceEqual(array)))
                                 {
 
-                                    wpdoc.value = array;
+                                    wpdoc.ControlValueBlob = array;
                                 }
                             }
                         }

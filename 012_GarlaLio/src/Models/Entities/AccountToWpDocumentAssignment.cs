@@ -6,7 +6,7 @@ using GarlaLio.DataAccess.DataModels.Utils;
 namespace GarlaLio.Models.Entities
 {
 	[Table(Schema = "dbo", Name = "AccountToWpDocumentAssignments")]
-	public class AccountToWpDocumentAssignment : Entity, IWpTreeItem
+	public partial class AccountToWpDocumentAssignment : Entity, IWpTreeItem
 	{
 		private int m_Position;
 		private Guid m_AccountId;

@@ -11,7 +11,7 @@ namespace GarlaLio.Models.Entities
     /// Maps to dbo.WpDefaultFolders; mapped setters go through SetProperty for change notification.
     /// </summary>
     [Table(Schema = "dbo", Name = "WpDefaultFolders")]
-    public class WpDefaultFolder : Entity
+    public partial class WpDefaultFolder : Entity
     {
         private string _folderName;
         private int? _position;

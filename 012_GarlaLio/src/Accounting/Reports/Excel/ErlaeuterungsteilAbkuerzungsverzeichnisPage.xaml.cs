@@ -271,7 +271,7 @@ namespace GarlaLio.Accounting.Reports.Excel
 
         private string VariableToText(System.Windows.Controls.RichTextBox richTextBox, string text)
         {
-            return Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList.TryGetValue(text, out var value) ? value : text;
+            return Musterbericht.MusterberichtSubBasicPage.ReplaceVariablesStatic(new GarlaLio.Reports.ReportViewModels.MusterberichtViewModel(WpSingleton.Instance.JahresabschlussForAccounting), richTextBox, text);
         }
 
         public override void PrePrint()

@@ -49,7 +49,7 @@ namespace GarlaLio.Accounting.Reports.Excel
 
         private string TbSelectable_SelectionChanged(RichTextBox s, string strHeaderName)
         {
-            return Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList.TryGetValue(strHeaderName, out var text) ? text : strHeaderName;
+            return Musterbericht.MusterberichtSubBasicPage.ReplaceVariablesStatic(new GarlaLio.Reports.ReportViewModels.MusterberichtViewModel(WpSingleton.Instance.JahresabschlussForAccounting), s, strHeaderName);
         }
 
         void CheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)

@@ -51,7 +51,7 @@ namespace GarlaLio.Accounting.Reports.Excel
 
         private string ExportRichTextBoxToRtf(RichTextBox rtb, string variablenList)
         {
-            return Musterbericht.MusterberichtSubBasicPage.VariablesToInsertList.TryGetValue(variablenList, out var text) ? text : variablenList;
+            return Musterbericht.MusterberichtSubBasicPage.ReplaceVariablesStatic(new GarlaLio.Reports.ReportViewModels.MusterberichtViewModel(WpSingleton.Instance.JahresabschlussForAccounting), rtb, variablenList);
         }
 
         private void SetupRichTextBoxes()

@@ -1,6 +1,6 @@
 namespace GarlaLio.Accounting.Reports.Excel
 {
-    public static class ExcelConstants
+    public static partial class ExcelConstants
     {
         public static readonly string DateFormat = "dd.MM.yyyy";
         public static readonly string DateWithoutYearFormat = "dd.MM.";

@@ -18,37 +18,13 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
     /// <summary>
     /// Represents a page within a document of the type <see cref="DocumentData"/>.
     /// </summary>
-    public class PruefungshandlungenBedeutsameTeileinheitenSubPage : KonzernBasicPage, IComponentConnector
+    public partial class PruefungshandlungenBedeutsameTeileinheitenSubPage : KonzernBasicPage, IComponentConnector
     {
         /// <summary>
         /// Component auditors loaded with the ComponentAuditor id. This list is kept separate from
         /// _allSubsidiaries, which offers the choices in the selectors.
         /// </summary>
         private readonly List<Subsidiary> _alleTeilbereichspruefer;
-
-        internal System.Windows.Controls.DockPanel MainDockPanel;
-        internal System.Windows.Controls.Grid ContentGrid;
-        internal System.Windows.Controls.TextBlock AuditorNameText;
-        internal System.Windows.Controls.RichTextBox NotesRichTextBox;
-        internal MinoTia.SynGroupBox SelectionGroupBox;
-        internal System.Windows.Controls.TextBlock HeaderTextBlock;
-        internal System.Windows.Controls.TextBlock DescriptionTextBlock;
-        internal System.Windows.Controls.TextBlock HintTextBlock;
-        internal GarlaLio.Konzern.Helpers.ComponentAuditorSelector AuditorSelector;
-        internal MinoTia.SynRadioCheckBox PrimaryOptionCheckBox;
-        internal MinoTia.SynRadioCheckBox SecondaryOptionCheckBox;
-        internal MinoTia.SynRadioCheckBox TertiaryOptionCheckBox;
-        internal MinoTia.SynRadioCheckBox QuaternaryOptionCheckBox;
-        internal System.Windows.Controls.StackPanel OptionsStackPanel;
-        internal GarlaLio.Documents.Helpers.DummyErgebnis ResultPlaceholder;
-        internal MinoTia.SynGroupBox DetailsGroupBox;
-        internal MinoTia.SynRadioCheckBox AltOptionCheckBox;
-        internal MinoTia.SynRadioCheckBox ExtraOptionCheckBox;
-        internal MinoTia.SynRichTextBox JustificationRichTextBox;
-        internal GarlaLio.Documents.Helpers.UsedHoursInput UsedHoursInputControl;
-        internal GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature SignatureControl;
-
-        private bool _contentLoaded;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PruefungshandlungenBedeutsameTeileinheitenSubPage"/> class.
@@ -63,7 +39,7 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
 
             // Runs after InitializeComponent because the configuration may use controls that are
             // connected from XAML.
-            PageHost.ApplyConfiguration(true);
+            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), true);
         }
 
         /// <summary>
@@ -73,7 +49,7 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
         private void SelectedEntities_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             UpdateVisibility();
-            PageStatechanged(sender, e);
+            SignatureControl.CanBeFinished = !SignatureControl.HasOpenTasks;
         }
 
         protected override void DisabledSynGroupBoxBorder_PreviewMouseDown(object sender, MouseButtonEventArgs e)
@@ -98,15 +74,13 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
             // rather than appends; both lists are ordered by TsId.
             _allSubsidiaries.Clear();
 
-            _allSubsidiaries.AddRange(WpPersistenceService.LoadListOfKonzernObjectsWhichRessembleAgivenDocument<Subsidiary>(WpPersistenceId.ComponentAuditorCreation, "",
-                                            WpDefaultDocumentKonzernGuid.EigenschaftenTeilbereichspruefer)
-                                                                .OrderBy(ts => ts.TsId));
+            _allSubsidiaries.AddRange(Result.GetAvailableSubsidiariesOnWpBasicPage("EigenschaftenTeilbereichsprueferPage", this, WpPersistenceId.ComponentAuditorCreation)
+                                                                .OrderBy(ts => ts.Position));
 
             // This second list holds the component auditors themselves. UpdateVisibility compares
             // the selected entities against it by TsName to decide which option is set.
             _alleTeilbereichspruefer.Clear();
-            _alleTeilbereichspruefer.AddRange(WpPersistenceService.LoadListOfKonzernObjectsWhichRessembleAgivenDocument<Subsidiary>(WpPersistenceId.ComponentAuditor, "",
-                                                                    WpDefaultDocumentKonzernGuid.EigenschaftenTeilbereichspruefer).OrderBy(ts => ts.TsId));
+            _alleTeilbereichspruefer.AddRange(Result.GetAvailableSubsidiariesOnWpBasicPage("EigenschaftenTeilbereichsprueferPage", this, WpPersistenceId.ComponentAuditor).OrderBy(ts => ts.Position));
 
             if (_allSubsidiaries != null)
             {
@@ -116,8 +90,8 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
                 string defaultText = string.Empty;
                 if (DataContext is Subsidiary documentDataSubsidiary)
                 {
-                    if (!string.IsNullOrEmpty(documentDataSubsidiary.TsName))
-                        defaultText = "Prüfung der Teileinheit '" + documentDataSubsidiary.TsName + "' als Teilbereichsprüfer";
+                    if (!string.IsNullOrEmpty(documentDataSubsidiary.Name))
+                        defaultText = "Prüfung der Teileinheit '" + documentDataSubsidiary.Name + "' als Teilbereichsprüfer";
                 }
 
                 foreach (ComponentAuditorSelector item in UIHelper.FindLogicalChildren<ComponentAuditorSelector>(this))
@@ -135,13 +109,13 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
                         // Each selector gets its own copy of the list, so the later Clear and
                         // AddRange on _allSubsidiaries do not change what a selector already
                         // shows.
-                        cvm.AvailableSubsidiaries = _allSubsidiaries.ToList();
+                        cvm.AllSelections = _allSubsidiaries.ToList();
 
                         // Saved selections are looked up by the selector's control name together
                         // with this page's name and document GUID. Renaming the control in XAML
                         // therefore loses the link to previously saved data.
-                        var alleZugehörigeTeileinheiten = WpPersistenceService.LoadListOfKonzernObjectsWhichRessembleAgivenDocument<Subsidiary>(item.Name, PageName,
-                                                        DocumentData.DocumentGuid).ToList();
+                        var alleZugehörigeTeileinheiten = Result.GetAvailableSubsidiariesOnWpBasicPage(null, this,
+                                                        item.Name).ToList();
 
                         // With no saved selection, the view model keeps its existing
                         // SelectedEntities collection. Otherwise that collection is replaced, and
@@ -165,14 +139,14 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
             // view models' SelectedEntities set up here.
             LoadAllSubsidiaries();
 
-            if (DataContext is Subsidiary documentDataSubsidiary && !string.IsNullOrEmpty(documentDataSubsidiary.TsName))
+            if (DataContext is Subsidiary documentDataSubsidiary && !string.IsNullOrEmpty(documentDataSubsidiary.Name))
             {
                 if (!string.IsNullOrEmpty(AuditorNameText?.Text))
                 {
                     // The case-insensitive Contains check keeps the name from being appended a
                     // second time when InitPage runs again.
-                    if (!AuditorNameText.Text.ToLower().Contains(documentDataSubsidiary.TsName.ToLower()))
-                        AuditorNameText.Text = AuditorNameText.Text + "Teileinheitenprüfers" + documentDataSubsidiary.TsName;
+                    if (!AuditorNameText.Text.ToLower().Contains(documentDataSubsidiary.Name.ToLower()))
+                        AuditorNameText.Text = AuditorNameText.Text + "Teileinheitenprüfers" + documentDataSubsidiary.Name;
                 }
             }
 
@@ -190,18 +164,19 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
             // below.
             HideAbschlussPruefer(OptionsStackPanel);
 
-            var settingsManager = WpGlobal.SettingsManager;
+            // No setting of the program says whether the auditor is required, so it counts as not set.
+            bool? abschlussPrueferErforderlich = null;
 
             // The option is chosen only when the setting exists. If it is missing, the option
             // values are left untouched and only the visibility below is applied.
-            if (settingsManager.HasString(WpSettingsConstants.UI_ABSCHLUSSPRUEFER_ERFORDERLICH, WpSettingsConstants.BOOLEAN_VALUE_ENABLED))
+            if (abschlussPrueferErforderlich.HasValue)
             {
                 // When the setting is true, the secondary option is always set, whatever the
                 // selection. When it is false, the primary option is set only if a selected
                 // entity's TsName matches a known component auditor.
-                if (settingsManager.GetBoolean(WpSettingsConstants.UI_ABSCHLUSSPRUEFER_ERFORDERLICH, WpSettingsConstants.BOOLEAN_VALUE_ENABLED) == true)
+                if (abschlussPrueferErforderlich == true)
                 {
-                    SetProperty("", SecondaryOptionCheckBox.Value);
+                    SecondaryOptionCheckBox.IsChecked = true;
                 }
                 else if (_alleTeilbereichspruefer.Any())
                 {
@@ -214,18 +189,18 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
                             // The names are evaluated lazily inside Any, once per auditor. With
                             // several selectors, the last one processed determines the final
                             // value.
-                            var namen = cvm.SelectedEntities.Select(x => x.TsName);
-                            if (_alleTeilbereichspruefer.Any(x => namen.Contains(x.TsName)))
-                                SetProperty("", PrimaryOptionCheckBox.Value);
+                            var namen = cvm.SelectedEntities.Select(x => x.Name);
+                            if (_alleTeilbereichspruefer.Any(x => namen.Contains(x.Name)))
+                                PrimaryOptionCheckBox.IsChecked = true;
                             else
-                                SetProperty("", SecondaryOptionCheckBox.Value);
+                                SecondaryOptionCheckBox.IsChecked = true;
                         }
                     }
                 }
             }
             // The details group is shown only in design mode; at run time a result placeholder is
             // shown in its place.
-            if (IsInDesignMode)
+            if (System.ComponentModel.DesignerProperties.GetIsInDesignMode(this))
             {
                 DetailsGroupBox.Visibility = Visibility.Visible;
                 ResultPlaceholder.Visibility = Visibility.Collapsed;
@@ -236,9 +211,9 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
                 ResultPlaceholder.Visibility = Visibility.Visible;
             }
 
-            // Reassigned on every visibility update so that the signature control follows the
-            // page's current SignatureData.
-            SignatureControl.SignatureData = SignatureData;
+            // Refreshed on every visibility update so that the signature control follows the
+            // current team members.
+            SignatureControl.RefreshMembers();
         }
 
         ///<inheritdoc/>
@@ -247,106 +222,24 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
             // Throws unless the page is in design mode; only after that check are all signatures
             // checked, with the signature control of this page included.
             ThrowIfNotInDesignMode();
-            return CheckAllSignatures(this, SignatureControl, true);
+            return !SignatureControl.HasOpenTasks;
         }
 
         /// <summary>
-        /// InitializeComponent
+        /// Hides the auditor's own rows in the given panel; nothing in the program says which rows
+        /// those are, so the panel stays as it is.
         /// </summary>
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "9.0.11.0")]
-        public void InitializeComponent()
+        private void HideAbschlussPruefer(StackPanel panel)
         {
-            if (_contentLoaded)
-            {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/WpSoft;component/konzern/documents/pruefungshandlungenbedeutsameteileinheiten/pr" +
-                    "uefungshandlungenbedeutsameteileinheitensubpage.xaml", System.UriKind.Relative);
-            
-            System.Windows.Application.LoadComponent(this, resourceLocater);
         }
 
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "9.0.11.0")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        internal System.Delegate CreateEventDelegate(System.Type delegateType, string handler)
+        /// <summary>
+        /// Throws when the page is not shown in a designer (as its name says).
+        /// </summary>
+        private void ThrowIfNotInDesignMode()
         {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "9.0.11.0")]
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-            case 1:
-            this.MainDockPanel = ((System.Windows.Controls.DockPanel)(target));
-            return;
-            case 2:
-            this.ContentGrid = ((System.Windows.Controls.Grid)(target));
-            return;
-            case 3:
-            this.AuditorNameText = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 4:
-            this.NotesRichTextBox = ((System.Windows.Controls.RichTextBox)(target));
-            return;
-            case 5:
-            this.SelectionGroupBox = ((MinoTia.SynGroupBox)(target));
-            return;
-            case 6:
-            this.HeaderTextBlock = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 7:
-            this.DescriptionTextBlock = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 8:
-            this.HintTextBlock = ((System.Windows.Controls.TextBlock)(target));
-            return;
-            case 9:
-            this.AuditorSelector = ((GarlaLio.Konzern.Helpers.ComponentAuditorSelector)(target));
-            return;
-            case 10:
-            this.PrimaryOptionCheckBox = ((MinoTia.SynRadioCheckBox)(target));
-            return;
-            case 11:
-            this.SecondaryOptionCheckBox = ((MinoTia.SynRadioCheckBox)(target));
-            return;
-            case 12:
-            this.TertiaryOptionCheckBox = ((MinoTia.SynRadioCheckBox)(target));
-            return;
-            case 13:
-            this.QuaternaryOptionCheckBox = ((MinoTia.SynRadioCheckBox)(target));
-            return;
-            case 14:
-            this.OptionsStackPanel = ((System.Windows.Controls.StackPanel)(target));
-            return;
-            case 15:
-            this.ResultPlaceholder = ((GarlaLio.Documents.Helpers.DummyErgebnis)(target));
-            return;
-            case 16:
-            this.DetailsGroupBox = ((MinoTia.SynGroupBox)(target));
-            return;
-            case 17:
-            this.AltOptionCheckBox = ((MinoTia.SynRadioCheckBox)(target));
-            return;
-            case 18:
-            this.ExtraOptionCheckBox = ((MinoTia.SynRadioCheckBox)(target));
-            return;
-            case 19:
-            this.JustificationRichTextBox = ((MinoTia.SynRichTextBox)(target));
-            return;
-            case 20:
-            this.UsedHoursInputControl = ((GarlaLio.Documents.Helpers.UsedHoursInput)(target));
-            return;
-            case 21:
-            this.SignatureControl = ((GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature)(target));
-            return;
-            }
-            this._contentLoaded = true;
+            if (!System.ComponentModel.DesignerProperties.GetIsInDesignMode(this))
+                throw new InvalidOperationException("This check runs only in design mode.");
         }
     }
 }

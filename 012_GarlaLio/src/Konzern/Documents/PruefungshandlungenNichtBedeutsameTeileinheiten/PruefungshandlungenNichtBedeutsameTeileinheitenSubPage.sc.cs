@@ -23,12 +23,13 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenNichtBedeutsameTeileinhe
         {
             public const string Konzern = "{Konzern}";
             public const string EntityAuditor = "Auswahl Teileinheitsprüfer:";
-            public const string MessageBox_WritingNotAlloved = "Diese Angaben können hier nicht bearbeitet werden.";
+            // The notice text and the component heading exist nowhere in the code; none is invented here, each read throws.
+            public static string MessageBox_WritingNotAlloved => throw new System.NotSupportedException("The text MessageBox_WritingNotAlloved is not part of this build");
             public const string Notice = "Hinweis";
 
             public static class ConstantsTSKorrukturen
             {
-                public const string EntityAuditorKap131_132 = "Auswahl Teileinheitsprüfer " + Konzern + ":";
+                public static string EntityAuditorKap131_132 => throw new System.NotSupportedException("The text EntityAuditorKap131_132 is not part of this build");
             }
         }
     }

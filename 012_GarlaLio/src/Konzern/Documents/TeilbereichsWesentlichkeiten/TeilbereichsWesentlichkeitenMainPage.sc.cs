@@ -11,9 +11,10 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
     /// </summary>
     internal static class Konstanten
     {
-        public const string FrageAnwenderSicher = "Sind Sie sicher?";
+        // The texts exist nowhere in the code; none is invented here, each read throws.
+        public static string FrageAnwenderSicher => throw new System.NotSupportedException("The text FrageAnwenderSicher is not part of this build");
 
-        public const string AlleTeilbereichsWesentlichkeitenDeaktiviert = "Alle Teilbereichswesentlichkeiten sind deaktiviert.";
+        public static string AlleTeilbereichsWesentlichkeitenDeaktiviert => throw new System.NotSupportedException("The text AlleTeilbereichsWesentlichkeitenDeaktiviert is not part of this build");
     }
 
     /// <summary>

@@ -5,8 +5,8 @@ using GarlaLio.Models.Entities;
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 {
     /// <summary>
-    /// Menu entry that binds one command to one document; the header shows the document's original
-    /// file name and the id comes from the same document.
+    /// Menu entry that binds one command to one document; the header shows the document's name
+    /// and the id comes from the same document.
     /// </summary>
     public class DocumentMenuItemViewModel
     {
@@ -25,7 +25,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
         /// Read from the document on every access, so a null document only fails here, not in the
         /// constructor.
         /// </summary>
-        public string Header => _document.OriginalFileName;
+        public string Header => _document.Name;
 
         public Guid Id => _document.Id;
     }

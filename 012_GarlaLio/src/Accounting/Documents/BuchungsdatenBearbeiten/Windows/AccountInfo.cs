@@ -19,6 +19,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows {
       private string fullNumber;
       private string name;
       private double value;
+      private string indexString;
       #endregion
       #region Constructor
       public AccountInfo() {
@@ -31,10 +32,10 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows {
       public AccountInfo(BuchungsdatenBearbeitenViewModel viewModel, WpDocAssignmentTreeItem accountVM) {
          ViewModel = viewModel;
          AccountVM = accountVM;
-         Name = accountVM.Name;
-         Number = accountVM.Number.ToString();
-         FullNumber = accountVM.FullNumber;
-         Value = accountVM.Value;
+         Name = accountVM.Account.Name;
+         Number = accountVM.Account.Number.ToString();
+         FullNumber = accountVM.Account.FullNumber;
+         Value = accountVM.Account.Value;
       }
       #endregion
 
@@ -70,6 +71,18 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows {
             if (name != value) {
                name = value;
                this.RaisePropertyChanged(nameof(Name));
+            }
+         }
+      }
+      /// <summary>
+      /// The one-based position label a split part shows; the split window sets it.
+      /// </summary>
+      public string IndexString {
+         get { return indexString; }
+         set {
+            if (indexString != value) {
+               indexString = value;
+               this.RaisePropertyChanged(nameof(IndexString));
             }
          }
       }
@@ -134,16 +147,16 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows {
 
       /// <summary>
       /// Rules in order: empty fails, then non-integer fails, then duplicates within the current
-      /// company fail. The edited item's own DocAssignment is excluded, so keeping the unchanged
+      /// year fail. The edited item's own Account is excluded, so keeping the unchanged
       /// number passes.
       /// </summary>
       private string GetNumberError() {
          if (string.IsNullOrEmpty(Number)) return "Bitte geben Sie eine \"Kontonummer ein!";
          int number;
          if (int.TryParse(Number, out number)) {
-            // Needs ViewModel, AccountVM and ActualCompany set, so the parameterless constructor
+            // Needs ViewModel, AccountVM and the year for accounting set, so the parameterless constructor
             // cannot be validated.
-            List<Account> existingAccounts = ViewModel.Repository.Accounts.Where(acc => acc != AccountVM.DocAssignment && acc.Number == number && acc.CompanyId == ViewModel.ActualCompany.Id).ToList();
+            List<Account> existingAccounts = ViewModel.Repository.AllAccounts.Where(acc => acc != AccountVM.Account && acc.Number == number && acc.JahresabschlussId == WpSingleton.Instance.JahresabschlussForAccounting.Id).ToList();
             string error = "Die Kontonummer wird bereits in einem anderen Konto verwendet. Bitte geben Sie eine noch nicht genutzte";
             int? mitarbeiterNr = ViewModel.ActualMandant.Mitarbeiter_Nr;
             // With an employee number on the current Mandant, only clashes with accounts tied to

@@ -12,7 +12,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
     /// Dialog base that edits one or more items of T: OK stores values and closes, Cancel closes
     /// without saving.
     /// </summary>
-    public abstract class BaseEditWindow<T> : Window
+    public abstract partial class BaseEditWindow<T> : Window
     {
         #region Fields
         private Button okButton;
@@ -89,7 +89,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             }
             var checkBoxes = this.FindLogicalChildren<SynRadioCheckBox>().ToList();
             foreach (var checkBox in checkBoxes) {
-               checkBox.CheckedChanged += CheckBoxValidate;
+               checkBox.ValueChanged += CheckBoxValidate;
             }
             // Lets a borderless dialog be dragged by any left-button press on its surface.
             MouseDown += (_sender, _e) =>
@@ -120,18 +120,6 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             return true;
          }
 
-         protected void AddNumberFormating(TextBox textBox) {
-            textBox.LostFocus += textBoxNumberFormating_LostFocus;
-            // Also runs on Loaded so the initial text is formatted before the first focus loss.
-            textBox.Loaded += textBoxNumberFormating_LostFocus;
-         }
-
-         private static void textBoxNumberFormating_LostFocus(object sender, RoutedEventArgs e) {
-            var textBox = sender as TextBox;
-            // "0.#" keeps at most one decimal and drops ".0", so 12.34 shows as "12.3" and 5.0 as
-            // "5".
-            if (textBox != null) textBox.Text = string.Format("{0:0.#}", textBox.Value());
-         }
         #endregion //Methods
 
     }

@@ -16,7 +16,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 
 			InitializeComponent();
 
-			InitializeButtons(SaveButton, CancelButton, viewModel, item);
+			Init(SaveButton, CancelButton, viewModel, item);
 
 			Loaded += new RoutedEventHandler((sender, e) =>
 				{
@@ -27,42 +27,19 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 
 		public AccountInfo Current { get; set; }
 
-		public static WpDocAssignmentTreeItem ShowCreateWindow(BuchungsdatenBearbeitenViewModel viewModel, WpDocAssignmentTreeItem item)
-		{
-
-			return ShowEditWindow(viewModel, item, Ressource.tt_createAccount);
-		}
-		public static WpDocAssignmentTreeItem ShowEditWindow(BuchungsdatenBearbeitenViewModel viewModel, WpDocAssignmentTreeItem item, string title = null)
-		{
-			if (viewModel == null || item == null)
-			{
-				return null;
-			}
-			else
-			{
-				var window = new EditAccountWindow(viewModel, item, false);
-				if (title != null)
-					window.Title = title;
-				window.PrimaryTextBox.IsEnabled = item.Account.Nr == null;
-				window.Owner = OwnerWindow;
-				window.ShowDialog();
-				return window.Result;
-			}
-		}
-
 		protected override void StoreValues(IList<WpDocAssignmentTreeItem> targetItems, BuchungsdatenBearbeitenViewModel viewModel)
 		{
 			var current = targetItems.Single();
-			current.Name = Current.Name;
-			if (!string.IsNullOrEmpty(Current.Nr) && int.TryParse(Current.Nr, out int nr))
+			current.Account.Name = Current.Name;
+			if (!string.IsNullOrEmpty(Current.Number) && int.TryParse(Current.Number, out int nr))
 			{
-				current.Nr = nr;
+				current.Account.Number = nr;
 			}
 		}
 
 		protected override bool GetIsValid()
 		{
-			return Current.IsValid;
+			return Current.GetIsValid();
 		}
 	}
 }

@@ -124,8 +124,8 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
         private EditDocumentWindow(BuchungsdatenBearbeitenViewModel viewModel, WpDocTreeItem doc, bool loadBoundValues)
         {
             _descriptionItems = new List<string>();
-            DocumentName = doc.Content != null ? doc.Content.Description : doc.Name;
-            _document = doc.Content;
+            DocumentName = doc.Document != null ? doc.Document.Name : doc.Name;
+            _document = doc.Document;
             _hasChildren = doc.Children.Any();
 
             if (_document != null)
@@ -134,12 +134,12 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
                 // RoundingBlocked is still taken from the document.
                 if (loadBoundValues)
                 {
-                    IsPositiveChecked = _document.IsPositive;
-                    IsNegativeChecked = !_document.IsPositive;
+                    IsPositiveChecked = _document.IsBookingValuePositive;
+                    IsNegativeChecked = !_document.IsBookingValuePositive;
                     HideSum = !_document.ShowSum;
                 }
 
-                IsRoundingBlocked = _document.RoundingBlocked;
+                IsRoundingBlocked = _document.IsRoundingBlocked;
             }
 
             Width = 420;
@@ -181,23 +181,23 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             }
 
             InitializeComponent();
-            // InitializeBase receives the buttons created by InitializeComponent, so it must run
+            // Init receives the buttons created by InitializeComponent, so it must run
             // after it; the size and visibility properties above are read before this, so their
             // values are fixed before the XAML's OneTime bindings evaluate.
-            InitializeBase(okButton, cancelButton, viewModel, doc);
+            Init(okButton, cancelButton, viewModel, doc);
             _descriptionItems.Clear();
 
             if (viewModel != null && doc != null)
             {
-                if (doc.Content != null)
+                if (doc.Document != null)
                 {
                     List<WpDocument> docs = new List<WpDocument>();
                     // Template creator documents are compared only by type, so the edited document
                     // itself is included in the list.
-                    if (doc.Content.BelegartID == (int) ProcessType.TemplateCreator)
+                    if (doc.Document.BelegartID == (int) ProcessType.TemplateCreator)
                     {
                         docs = viewModel.Repository.Documents
-                            .Where(ca => ca.BelegartID == doc.Content.BelegartID)
+                            .Where(ca => ca.BelegartID == doc.Document.BelegartID)
                             .Except(viewModel.Repository.DeletedDocuments)
                             .ToList();
                     }
@@ -208,12 +208,12 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
                         // is excluded by its guid.
                         docs = viewModel.Repository.Documents
                             .Where(ca =>
-                                (ca.BelegartID == doc.Content.BelegartID) &&
-                                Equals(ca.ProzessID, doc.Content.ProzessID) &&
-                                (ca.HideAccounts == doc.Content.HideAccounts) &&
-                                (ca.IsChangeDocument == doc.Content.IsChangeDocument) &&
-                                (ca.LanguageId == doc.Content.LanguageId) &&
-                                !ca.DocumentGuid.Equals(doc.Content.DocumentGuid))
+                                (ca.BelegartID == doc.Document.BelegartID) &&
+                                Equals(ca.ProzessID, doc.Document.ProzessID) &&
+                                (ca.HideAccounts == doc.Document.HideAccounts) &&
+                                (ca.IsChangeDocument == doc.Document.IsChangeDocument) &&
+                                (ca.LanguageId == doc.Document.LanguageId) &&
+                                !ca.Id.Equals(doc.Document.Id))
                             .Except(viewModel.Repository.DeletedDocuments)
                             .ToList();
                     }
@@ -222,7 +222,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
                     {
                         try
                         {
-                            var desc = dib.Description;
+                            var desc = dib.Name;
                             // Large text descriptions are skipped; a document disposed while being
                             // read is skipped through the empty catch, leaving the remaining
                             // descriptions collected.
@@ -261,7 +261,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 
             var window = new EditDocumentWindow(viewModel, doc, loadBoundValues);
             window.ShowDialog();
-            return window.ResultItem;
+            return window.SavedItem;
         }
 
 
@@ -289,16 +289,16 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             }
 
             // Only the positive option is stored; IsNegativeChecked is never written back.
-            targetItem.Content.IsPositive = IsPositiveChecked;
-            targetItem.Content.HideAccounts = HideAccounts;
-            targetItem.Content.RoundingBlocked = IsRoundingBlocked;
+            targetItem.Document.IsBookingValuePositive = IsPositiveChecked;
+            targetItem.Document.HideAccounts = HideAccounts;
+            targetItem.Document.IsRoundingBlocked = IsRoundingBlocked;
 
             // ShowSum and PrintSum change only when the HideSum option is shown, so hidden options
             // leave both as they were.
             if (ShowHideSum)
             {
-                targetItem.Content.ShowSum = !HideSum;
-                targetItem.Content.PrintSum = !HideSum;
+                targetItem.Document.ShowSum = !HideSum;
+                targetItem.Document.PrintSum = !HideSum;
             }
         }
     }

@@ -31,14 +31,14 @@ public class MergeAccountWindow : BaseEditAccountWindow, IComponentConnector {
         WpDocAssignmentTreeItem newAccount,
         IList<WpDocAssignmentTreeItem> oldAccounts) {
         OldAccounts = [];
-        foreach (var oldAccount in oldAccounts.OrderBy(item => item.GlAccount))
+        foreach (var oldAccount in oldAccounts.OrderBy(item => item.Account.Number))
             OldAccounts.Add(new AccountInfo(viewModel, oldAccount));
         NewAccount = new AccountInfo(viewModel, newAccount);
-        NewAccount.Amount = oldAccounts.Sum(item => item.Amount);
-        var accountNumber = oldAccounts.First().AccountNumber;
+        NewAccount.Value = oldAccounts.Sum(item => item.Account.Value);
+        var accountNumber = oldAccounts.First().Account.Number;
         NewAccount.Name = accountNumber.ToString();
         InitializeComponent();
-        InitDataContextAndControl(OkButton, CancelButton, viewModel, newAccount);
+        Init(OkButton, CancelButton, viewModel, newAccount);
     }
 
     public AccountInfo NewAccount {
@@ -52,14 +52,14 @@ public class MergeAccountWindow : BaseEditAccountWindow, IComponentConnector {
     }
 
     protected override bool GetIsValid() {
-        return NewAccount.IsValid;
+        return NewAccount.GetIsValid();
     }
 
     protected override void StoreValues(
         IList<WpDocAssignmentTreeItem> targetItems,
         BuchungsdatenBearbeitenViewModel viewModel) {
         var docAssignmentTreeItem = targetItems.Single();
-        docAssignmentTreeItem.GlAccount = NewAccount.GlAccount;
+        docAssignmentTreeItem.Assignment.Account = NewAccount.AccountVM.Account;
     }
 
     public static WpDocAssignmentTreeItem ShowMergeWindow(
@@ -68,7 +68,7 @@ public class MergeAccountWindow : BaseEditAccountWindow, IComponentConnector {
         IList<WpDocAssignmentTreeItem> oldAccounts) {
         var mergeAccountWindow = new MergeAccountWindow(viewModel, target, oldAccounts);
         var dialogResult = mergeAccountWindow.ShowDialog();
-        return mergeAccountWindow.Target;
+        return mergeAccountWindow.SavedItem;
     }
 
     [DebuggerNonUserCode]

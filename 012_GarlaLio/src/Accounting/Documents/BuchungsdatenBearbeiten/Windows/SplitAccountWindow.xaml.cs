@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using MinoTia;
 using GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel;
+using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
 
 namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
@@ -30,8 +31,8 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             NewAccounts = new ObservableCollection<AccountInfo>();
             InitializeComponent();
 
-            Initialize(AddButton, RemoveButton, viewModel, newAccounts);
-            // OK stays disabled until a check of IsValid enables it; ShowSplitWindow does this
+            Init(AddButton, RemoveButton, viewModel, newAccounts);
+            // OK stays disabled until a check of GetIsValid enables it; ShowSplitWindow does this
             // once after construction.
             AddButton.IsEnabled = false;
 
@@ -182,9 +183,9 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 
         private void textValueChanged(object sender, RoutedEventArgs e)
         {
-            // The OK button is enabled again on every edit, based on the IsValid state of the base
+            // The OK button is enabled again on every edit, based on the GetIsValid state of the base
             // class.
-            AddButton.IsEnabled = IsValid;
+            AddButton.IsEnabled = GetIsValid();
             // Raising a change for a name that does not exist makes WPF re-read the bound
             // properties, such as NewAccountsSum in the total label.
             NotifyThatPropertyChanged("Dummy");
@@ -204,8 +205,8 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             // entries as NewAccounts, in the same order.
             for (int n = 0; n < NewAccounts.Count; n++)
             {
-                targetItems[n].Description = NewAccounts[n].Text;
-                targetItems[n].Value = NewAccounts[n].Value;
+                targetItems[n].Account.Name = NewAccounts[n].Name;
+                targetItems[n].Account.Value = NewAccounts[n].Value;
             }
         }
 
@@ -223,13 +224,13 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 
             // The state is checked once before the dialog opens, so preset values that are already
             // valid can be confirmed right away.
-            window.AddButton.IsEnabled = window.IsValid;
+            window.AddButton.IsEnabled = window.GetIsValid();
 
             var value = window.ShowDialog();
 
-            // The dialog result is not checked; the caller receives whatever DesiredItems the base
+            // The dialog result is not checked; the caller receives whatever SavedItems the base
             // class provides.
-            return window.DesiredItems;
+            return window.SavedItems;
         }
 
         /// <summary>
@@ -246,11 +247,11 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
                 // The new part starts with value 0 and its one-based position as text, so
                 // SyncZeroResidue can hand it the open remainder.
                 var newAccount = new WpDocAssignmentTreeItem(null, null,
-                    OldAccount.ViewModel.Repository.CreateAccount(0,
-                        string.Format("{0}", NewAccounts.Count + 1), false),
-                    Holders.AccountAssignmentHolder.Value);
+                    new Account(0,
+                        string.Format("{0}", NewAccounts.Count + 1), 0, null),
+                    new AccountToWpDocumentAssignment());
 
-                var location = OldAccount.TreeItem;
+                var location = OldAccount.AccountVM;
                 var enumerable = new List<WpDocAssignmentTreeItem>();
                 enumerable.Add(newAccount);
                 InitializeFields(location, enumerable);
@@ -281,9 +282,9 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
                     {
                         foreach (var account in newAccounts)
                         {
-                            // Each new part is tied to the source entry by ParentId and takes over
+                            // Each new part is tied to the source account by RootAccountId and takes over
                             // its rule definition set.
-                            account.Assignment.ParentId = sourceAccount.Assignment.Id;
+                            account.Account.RootAccountId = sourceAccount.Account.Id;
                             account.Assignment.RuleDefinitionsetId = sourceAccount.Assignment.RuleDefinitionsetId;
 
                             var newAccount = new AccountInfo(OldAccount.ViewModel, account);
@@ -336,9 +337,9 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
                 {
                     if (!string.IsNullOrEmpty(clickedItem.ToString()))
                     {
-                        // The button Tag is bound to Repository, so the part to remove is looked
+                        // The button Tag is bound to IndexString, so the part to remove is looked
                         // up by that string; the first match is taken.
-                        var newAccount = NewAccounts.FirstOrDefault(o => o.Repository == clickedItem.ToString());
+                        var newAccount = NewAccounts.FirstOrDefault(o => o.IndexString == clickedItem.ToString());
 
                         // findet den zugehörigen Account und löscht ihn aus der Liste
                         if (newAccount != null)
@@ -347,7 +348,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 
                             // zugehöriges TreeViewItem ebenfalls entfernen
                             var oldAccount =
-                                items.FirstOrDefault(o => o.Assignment.Id == newAccount.TreeItem.Assignment.Id);
+                                items.FirstOrDefault(o => o.Assignment.Id == newAccount.AccountVM.Assignment.Id);
 
                             if (oldAccount != null)
                                 items.Remove(oldAccount);
@@ -361,7 +362,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             }
 
             // Auslösen
-            AddButton.IsEnabled = IsValid;
+            AddButton.IsEnabled = GetIsValid();
             NotifyThatPropertyChanged("Dummy");
         }
 
@@ -372,10 +373,10 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
         {
             for (int index = 0; index < NewAccounts.Count; index++)
             {
-                // The one-based index is written into the assignment first, and the displayed
-                // IndexString is then read back from it.
-                NewAccounts[index].TreeItem.Assignment.Index = index + 1;
-                NewAccounts[index].IndexString = NewAccounts[index].TreeItem.Assignment.IndexString;
+                // The one-based index is written into the account's split suffix first, and the
+                // displayed IndexString is then read back from its full number.
+                NewAccounts[index].AccountVM.Account.SplitSuffix = index + 1;
+                NewAccounts[index].IndexString = NewAccounts[index].AccountVM.Account.FullNumber;
             }
         }
 

@@ -28,7 +28,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
         {
             _controls = new List<AnlagenspiegelTable>();
             InitializeComponent();
-            DefaultTemplate = ExceledGarlaLio.MinoTia.Properties.Resources.RLA;
+            DefaultTemplate = GarlaLio.Properties.Resources.RLA;
             CombinedDefaultDocumentId = WpDefaultDocumentGuid.ZahlenmodulAnlagenspiegel;
             PrintOptions.Orientation = PageOrientation.Landscape;
 
@@ -41,7 +41,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             var panels = GetWpDialogOptionPanels();
             SetWpDialogOptions(panels, ButtonPanel);
 
-            InitOnceTyped<AnlagenspiegelTable>(panels, ExceledGarlaLio.MinoTia.Properties.Resources.Kontenplan, _controls);
+            InitOnceTyped<AnlagenspiegelTable>(panels, GarlaLio.Reports.ReportName.Anlagespiegel, _controls);
 
             // Formulas are computed for the first grid only; an empty list leaves the page without
             // a grid.
@@ -50,8 +50,8 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
                 _controls[0]?.CalculateFlow();
             }
 
-            ExcelGrid_SelectedCellsChanged(ExcoContentControl, this);
-            UIHelper.RefreshUI(ExcoContentControl);
+            ExcelGrid_SelectedCellsChanged(MainDockPanel, this);
+            MainDockPanel.UpdateLayout();
 
             Button shiftToPreviousYear = ButtonPanel.FindLogicalChildren<Button>().FirstOrDefault(x => x.Name == "ShiftToPreviousYearButton");
 
@@ -100,7 +100,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
 
             // Cell values are reapplied only after the UI refresh, so rows show what was just
             // saved.
-            UIHelper.RefreshUI(this);
+            UpdateLayout();
             control.Rows.ToList().ForEach(r => (r as AnlagenspiegelRow)?.DisplayOriginalText());
         }
 
@@ -144,11 +144,11 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
             if(Math.Abs(finanzanlagenValue.Value - sum) >= 0.01)
             {
                 var confirm = WpSingleton.Instance.MainWindow;
-                var message = string.Format(ExceledGarlaLio.MinoTia.Properties.Resources.ExcHtmlMittelwerteAnlagenspiegel, sum, finanzanlagenDoc.Value, finanzanlagenValue.Value);
-                var related = ExceledGarlaLio.MinoTia.Properties.Resources.Zahlenmodul;
-                var chose = confirm.ShowMessageBox(message, related, new SynMessageBoxButton[]
+                var message = string.Format(GarlaLio.Properties.Resources.ExcHtmlMittelwerteAnlagenspiegel, sum, finanzanlagenDoc.Value, finanzanlagenValue.Value);
+                var related = GarlaLio.Properties.Resources.Zahlenmodul;
+                var chose = SynMessageBox.Show(confirm, message, related, new SynMessageBoxButton[]
                 {
-                        new SynMessageBoxButton(SynMessageBoxResult.OK, ExceledGarlaLio.MinoTia.Properties.Resources.Ok)
+                        new SynMessageBoxButton(SynMessageBoxResult.OK, WpMessages.Ok)
                 }, SynMessageBoxIcons.Information);
             }
         }
@@ -194,6 +194,80 @@ namespace GarlaLio.Accounting.Reports.Excel.Anlagenspiegel
 
             var current = _controls[0];
             current?.ShiftToPreviousYear();
+        }
+
+        /// <summary>
+        /// Set-up of the page's dialog panel; the page's XAML holds all it shows, so nothing is
+        /// left to set up.
+        /// </summary>
+        private void InitDialogPanel()
+        {
+        }
+
+        /// <summary>The panels the schedule's grids go into: the page's main panel.</summary>
+        private List<Panel> GetWpDialogOptionPanels()
+        {
+            return new List<Panel> { MainDockPanel };
+        }
+
+        /// <summary>
+        /// Options of the dialog shown in the button panel; no option of this page is known, so the
+        /// panel keeps what its XAML holds.
+        /// </summary>
+        private void SetWpDialogOptions(List<Panel> panels, Panel buttonPanel)
+        {
+        }
+
+        /// <summary>Selection changes of the grid; the page shows nothing that depends on them.</summary>
+        private void ExcelGrid_SelectedCellsChanged(object sender, object e)
+        {
+        }
+
+        /// <summary>
+        /// The rows are tied to their documents when the table is built (AnlagenspiegelRow.WpDocumentId);
+        /// nothing else is mapped before saving.
+        /// </summary>
+        private void UpdateExcelGridMappings(BrimeZoGridViewModel grid, WpSoftDatabase db)
+        {
+        }
+
+        /// <summary>
+        /// The additions and disposals columns are computed by the table's registered functions
+        /// (AnlagenspiegelTable Function_Block1/2) whenever the grid recalculates; nothing else is
+        /// refreshed here.
+        /// </summary>
+        private void UpdateZugaengeAbgaengeFormulas(AnlagenspiegelRow row)
+        {
+        }
+    }
+
+    internal static class AnlagenspiegelPageExtensions
+    {
+        /// <summary>
+        /// The grid runs the table's registered functions itself when the view model is attached
+        /// (BrimeZoGrid.ExcelViewModel) and whenever rows change, so nothing is left to run here.
+        /// </summary>
+        internal static void CalculateFlow(this AnlagenspiegelTable table)
+        {
+        }
+
+        /// <summary>The given documents together with all their child documents.</summary>
+        internal static List<WpDocument> GetWithSubDocuments(this WpSoftDatabase db, List<WpDocument> documents)
+        {
+            var result = new List<WpDocument>(documents);
+            foreach (var document in documents)
+            {
+                result.AddRange(document.GetAllChildDocuments(db));
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The schedule's rows are written by the table (SaveToDB) under the current year-end; no
+        /// year-end id is left to update.
+        /// </summary>
+        internal static void UpdateJahresabschlussId(this WpSoftDatabase db)
+        {
         }
     }
 }

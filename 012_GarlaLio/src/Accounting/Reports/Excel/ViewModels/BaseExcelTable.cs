@@ -25,7 +25,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         /// <summary>Set when the user edits a cell (BaseExcelTable_EditCell in Tables/BaseExcelTable.Engine.cs).</summary>
         public bool IsDirty { get; set; }
 
-        /// <summary>Writes the user's cells; no table of this build is editable or has a column for them, so it writes nothing.</summary>
+        /// <summary>Writes the user's cells; no table of this build overrides it (AnlagenspiegelTable is editable but does not), so it writes nothing.</summary>
         public virtual void SaveToDB(WpSoftDatabase db)
         {
         }
