@@ -1,8 +1,10 @@
+using System;
 using System.Linq;
 using System.Windows;
 using GarlaLio.Accounting.Documents;
 using GarlaLio.Models;
 using GarlaLio.Documents.Helpers;
+using MinoTia;
 
 namespace GarlaLio.Accounting.Documents
 {
@@ -26,12 +28,35 @@ namespace GarlaLio.Accounting.Documents
         {
             base.LoadPage();
             // The connection lives only for this load and is disposed when the block ends.
-            using (var db = new WpSoftDatabase(DatabaseInfo.Instance.ConnectionString))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
-                DataSetter.LoadData(db, Document);
-                // The document ID is remembered only after its data loads; an exception in
-                // LoadData skips this.
-                AppSettings.Instance.RememberDocument(Document.ID);
+                RefreshResult(true);
+                // The document ID is remembered only after its data loads; an exception while
+                // loading skips this.
+                AppSettings.Instance.RememberDocument(WpDocument.Id);
+            }
+        }
+
+        /// <summary>
+        /// Called by the constructor with false; no code of this build shows what it does, so it
+        /// does nothing.
+        /// </summary>
+        private void PoolF26nalMaterialAndSC(bool value)
+        {
+        }
+
+        /// <summary>
+        /// Where LoadPage remembers the document it loaded; nothing reads the remembered id.
+        /// </summary>
+        private sealed class AppSettings
+        {
+            public static readonly AppSettings Instance = new AppSettings();
+
+            public Guid? RememberedDocumentId { get; private set; }
+
+            public void RememberDocument(Guid documentId)
+            {
+                RememberedDocumentId = documentId;
             }
         }
     }

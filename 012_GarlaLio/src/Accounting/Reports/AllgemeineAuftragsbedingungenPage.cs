@@ -1,28 +1,33 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using GarlaLio.Documents;
 using GarlaLio.Interface.Constants;
+using GarlaLio.WpSettings;
 using MinoTia;
 
 namespace GarlaLio.Accounting.Reports
 {
     public class AllgemeineAuftragsbedingungenPage : CustomizableReport
     {
+        /// <summary>Whether the report opens for editing (setting "ZahlenmodulReportEdit"); nothing else reads it.</summary>
+        private bool startEditOnOpening;
+
         public AllgemeineAuftragsbedingungenPage()
-            : base(WpDefaultDocumentGuid.ZahlenmodulAllgemeineAuftragsbedingungen)
         {
+            InitializeCustomizableReport(WpDefaultDocumentGuid.ZahlenmodulAllgemeineAuftragsbedingungen, guidIsRegelGuid: false);
             // false is passed as the default for the edit-on-opening setting.
-            startEditOnOpening = SynSettings.GetInstance().getApplicationSetting("ZahlenmodulReportEdit", false);
+            startEditOnOpening = WpSettingsManager.Instance.GetGlobalSetting("ZahlenmodulReportEdit", bool.FalseString).GetBoolValue() ?? false;
         }
 
         private Boolean checkIfReportCanBeOpened(Boolean onOpen)
         {
-            var usLaCu = SynSettings.GetInstance().getUserlocalSetting(usersettingstext.USER_LANGUAGE);
+            var usLaCu = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
             // For a Japanese user language, the report is refused for both opening and printing
             // when the English-for-Japanese setting is true, which is also its default.
-            if (SynCompare.Contains(usLaCu, wpConstants.LANGUAGE_JAPANESE))
+            if (usLaCu == "ja")
             {
-                var startWithEN = SynSettings.GetInstance().getApplicationSetting(wpConstants.USE_ENGLISH_TO_JAPANESE_REPORTS, true);
+                var startWithEN = WpSettingsManager.Instance.GetGlobalSetting("USE_ENGLISH_TO_JAPANESE_REPORTS", bool.TrueString).GetBoolValue();
                 if (startWithEN != null)
                 {
                     if ((bool)startWithEN)
@@ -32,7 +37,7 @@ namespace GarlaLio.Accounting.Reports
             // Only the printing path shows the warning; true is returned whichever way the box is
             // closed.
             if (onOpen == false)
-                if (SynMessageBox.Show(SynGlobals.Instance.Text("Przycisk \"wpisz tekst przypominajacy o opcjach wystepujacych przy otwieraniu, to jest,,A4-właczone/pionowo, WIDOK - wylaczone/pionowo\","), SynGlobals.Instance.Text("zabronione - wpisz treść komunikatu"), SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning) == SynMessageBoxResult.OK)
+                if (SynMessageBox.Show("Przycisk \"wpisz tekst przypominajacy o opcjach wystepujacych przy otwieraniu, to jest,,A4-właczone/pionowo, WIDOK - wylaczone/pionowo\",", "zabronione - wpisz treść komunikatu", SynMessageBoxButtons.OK, SynMessageBoxIcons.Warning) == SynMessageBoxResult.OK)
                     return true;
             return true;
         }

@@ -96,7 +96,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
 
         public void Save()
         {
-            using (var db = GetDb())
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 controls.ForEach(control => Save(control, db));
                 db.Close();
@@ -132,10 +132,10 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
                 var pair2 = pair;
                 // MoveableItemInfos is filled by Load, so Load must run before Save.
                 var existing = MoveableItemInfos.FirstOrDefault(info =>
-                    info.UniqueId == pair2.Key);
+                    info.ItemId == pair2.Key);
                 if (existing != null)
                 {
-                    existing.DisplayOrder = pair.Value;
+                    existing.Position = pair.Value;
                     db.Update(existing);
                 }
                 else
@@ -144,8 +144,8 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
                     {
                         WpDocumentId = currentPage.WpDocument.Id,
                         ContextId = currentPage.ContextId,
-                        UniqueId = pair.Key,
-                        DisplayOrder = pair.Value
+                        ItemId = pair.Key,
+                        Position = pair.Value
                     };
                     // The new row is also added to the in-memory list, so a later Save in the same
                     // session updates it instead of inserting it again.
@@ -159,7 +159,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
         {
             var documentid = currentPage.WpDocument.Id;
             var contextid = currentPage.ContextId;
-            using (var db = GetDb())
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 // Only rows for this document and page context are read. They are shared by all
                 // controls and filtered per control by key below.
@@ -182,9 +182,9 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
             foreach (var item in MoveableItemInfos) // Get the dictionary loaded here
             {
                 // Stored positions for keys that are not in this list are ignored.
-                if (!uniqueIds.Contains(item.UniqueId)) continue;
-                if (!Positions[cId].ContainsKey(item.UniqueId))
-                    Positions[cId].Add(item.UniqueId, item.DisplayOrder);
+                if (!uniqueIds.Contains(item.ItemId)) continue;
+                if (!Positions[cId].ContainsKey(item.ItemId))
+                    Positions[cId].Add(item.ItemId, item.Position);
             }
 
             // Entries are placed in order of ascending stored position.
@@ -194,11 +194,12 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
                 {
                     var p = ienumerator.Current;
                     var k = dataSource.TakeWhile(entry => entry.Key != p.Key).Count();
-                    if (cId < dataSource.Count && k != p.Value - 1000)
+                    // A stored position n * 1000 stands for index n - 1 (Save counts in steps of 1000).
+                    if (cId < dataSource.Count && k != p.Value / 1000 - 1)
                     {
                         var item = dataSource[k];
                         dataSource.RemoveAt(k);
-                        dataSource.Insert(p.Value - 1, item);
+                        dataSource.Insert(p.Value / 1000 - 1, item);
                     }
                 }
         }
@@ -212,7 +213,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
             if (itemsControl < 0)
                 return;
             // Placeholder entries are never highlighted or marked.
-            if (item.IsPlaceholder)
+            if (IsPlaceholder(item))
                 return;
             // The first hover after a load or move takes a snapshot of the control's current
             // items.
@@ -226,17 +227,17 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
             var fitem = items.FirstOrDefault();
             if (fitem != null)
             {
-                item.IsFirst = fitem.Key == item.Key;
+                item.CanMoveUp = fitem.Key != item.Key;
             }
 
             var litem = items.LastOrDefault();
             if (litem != null)
             {
-                item.IsLast = litem.Key == item.Key;
+                item.CanMoveDown = litem.Key != item.Key;
             }
 
             // Every cached entry is cleared first, so only the hovered entry shows as hovered.
-            items.ForEach(entry => entry.Reset());
+            items.ForEach(entry => entry.Clear());
             item.IsMouseOver = true;
         }
 
@@ -273,20 +274,34 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
         {
             // The owning ItemsControl is found by walking up from the clicked element. Move
             // ignores it if it is not one of the registered controls.
-            Move(element, UIHelper.TryFindParent<ItemsControl>(element),
+            Move(element, MinoTia.UIHelper.TryFindParent<ItemsControl>(element),
                 Direction.Up);
         }
 
         private void OnMoveDown(FrameworkElement element)
         {
-            Move(element, UIHelper.TryFindParent<ItemsControl>(element),
+            Move(element, MinoTia.UIHelper.TryFindParent<ItemsControl>(element),
                 Direction.Down);
         }
 
         private void OnMouseEnter(FrameworkElement element)
         {
             HandleMouseEnter(element,
-                UIHelper.TryFindParent<ItemsControl>(element));
+                MinoTia.UIHelper.TryFindParent<ItemsControl>(element));
+        }
+
+        // IMoveableItem holds no placeholder flag and no moveable item in this build is a
+        // placeholder, so the flag keeps its default.
+        private static bool IsPlaceholder(IMoveableItem item)
+        {
+            return false;
+        }
+
+        // The page turns drag and drop on after wiring the move event; no code here defines a drag
+        // and drop rule for the lists (moves go through MoveUpCommand/MoveDownCommand), so this
+        // does nothing.
+        public void EnableDragDrop()
+        {
         }
     }
 }

@@ -215,7 +215,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 }
                 else
                 {
-                    if (SelectedSignItem.IsCurrentPositive)
+                    if (SelectedSignItem.IsCurrentValuePositive)
                     {
                         return CurrentYearValue;
                     }
@@ -295,7 +295,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 }
                 else
                 {
-                    if (SelectedSignItem.IsPreviousPositive)
+                    if (SelectedSignItem.IsPreviousValuePositive)
                     {
                         return PreviousYearValue;
                     }
@@ -388,8 +388,8 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         /// </summary>
         private string GetSignName()
         {
-            var v1 = SignItems.FirstOrDefault(c => c.IsCurrentPositive == SelectedSignItem.IsCurrentPositive
-                                                   && c.IsPreviousPositive == SelectedSignItem.IsPreviousPositive);
+            var v1 = SignItems.FirstOrDefault(c => c.IsCurrentValuePositive == SelectedSignItem.IsCurrentValuePositive
+                                                   && c.IsPreviousValuePositive == SelectedSignItem.IsPreviousValuePositive);
             if (v1 != null)
             {
                 if (v1.NameIndex < NameVariants.Count)
@@ -505,7 +505,8 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         public Visibility ArrowDownVisibility => (IsMouseOver && CanMoveDown)
             ? Visibility.Visible
             : Visibility.Collapsed;
-        public string Key => WpPersistor.GetDefaultKey(this);
+        // The default-key rule (WpPersistor) is not part of this build.
+        public string Key => throw new NotSupportedException("the default key rule is not part of this build");
         public bool NextEventSilent => false;
 
         public bool PrintRow
@@ -529,6 +530,57 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 }
                 return !string.IsNullOrEmpty(Name);
             }
+        }
+        // Names the view model's row builders use for members this class holds under another name.
+        public bool AverageMode { get => RoundValues; set => RoundValues = value; }
+        public Action RefreshMethod { get => RefreshSumsAction; set => RefreshSumsAction = value; }
+        public Action RefreshAction { get => RefreshSumsAction; set => RefreshSumsAction = value; }
+        public Action HighlightText { get => RefreshSumsAction; set => RefreshSumsAction = value; }
+        public string WetSigningPostProcess { get => PersistenceId; set => PersistenceId = value; }
+        public string AccountPersistentId { get => PersistenceId; set => PersistenceId = value; }
+        public string Schluessel => PersistenceId;
+        public string NamePrefix => PersistenceId;
+        public Guid FinancialStatementGuid { get => WpDefaultDocumentId; set => WpDefaultDocumentId = value; }
+        public double? CurrentValue { get => CurrentYearValue; set => CurrentYearValue = value; }
+        public double? BerichtsjahrWert { get => CurrentYearValue; set => CurrentYearValue = value; }
+        public double? Betrag { get => CurrentYearValue; set => CurrentYearValue = value; }
+        public double? PositionValue => CurrentYearValue;
+        public double? PreviousValue { get => PreviousYearValue; set => PreviousYearValue = value; }
+        public double? VorjahrWert { get => PreviousYearValue; set => PreviousYearValue = value; }
+        public double? BetragVorjahr { get => PreviousYearValue; set => PreviousYearValue = value; }
+        public SignItem SignSelItem { get => SelectedSignItem; set => SelectedSignItem = value; }
+        public List<SignItem> SelItems => SignItems;
+        public List<WpDocumentValue> Werte { get => WpDocumentValues; set => WpDocumentValues = value; }
+        public string Bemerkung { get => UserText; set => UserText = value; }
+        public string Titel => Name;
+        public bool HasText => !string.IsNullOrEmpty(UserText);
+
+        // Plain members the row builders set; no code here reads a rule from them.
+        public bool ToBeDisplayed { get; set; }
+        public List<string> VisualProperties { get; set; } = new List<string>();
+        public List<string> GroupSubItemNames { get; set; } = new List<string>();
+        public List<string> Captions { get; set; } = new List<string>();
+        public string Header { get; set; }
+        public string PositionTitle { get; set; }
+        public bool HideIfZero { get; set; }
+        public bool IsEnabled { get; set; } = true;
+        public bool IsEditable { get; set; } = true;
+        public bool IsCalculated { get; set; }
+        public System.Windows.Input.ICommand EditCommand { get; set; }
+        public object TransactionTable { get; set; }
+        public object SumProvider { get; set; }
+        public int RowIndex { get; set; }
+        public int CashFlowPart1StackPanelPositionIndex { get; set; }
+        public int CashFlowPart1SignIndex { get; set; }
+        public Guid ZeilenId => WpDefaultDocumentId;
+        public List<object> Verbindlichkeiten { get; set; } = new List<object>();
+        public bool IstSummenprotokoll { get; set; }
+        public bool WpDokumenteActive { get; set; }
+        public string Summenprotokoll { get; set; }
+
+        public bool IsSelFirstOffsetExist()
+        {
+            throw new NotSupportedException("the sign offset rule is not part of this build");
         }
     }
 }

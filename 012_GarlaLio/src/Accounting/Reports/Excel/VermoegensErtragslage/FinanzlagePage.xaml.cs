@@ -32,7 +32,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         {
             InitializeComponent();
 
-            GuidWpDefaultDocument = GarlaLio.Interface.Constants.WpDefaultDocumentGuid.ZahlenmodulHauptteil;
+            CombinedDefaultDocumentId = GarlaLio.Interface.Constants.WpDefaultDocumentGuid.ZahlenmodulHauptteil;
             HideFirstColumn = true;
         }
 
@@ -83,7 +83,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         {
             base.LoadPage();
 
-            using (var db = new WpSoftDatabase(WpDatabaseContext.Default.ConfiguratorDbConnectionString()))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 db.Update(WpDocument);
 
@@ -111,7 +111,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             _viewModel = new FinanzlageViewModel(_wpDocumentValues, _wpDocuments, RoundValues);
             DataContext = _viewModel;
 
-            var listviews = UIHelper.FindLogicalChildren<ListView>(this).Where(ce => ce != null).ToList();
+            var listviews = MinoTia.UIHelper.FindLogicalChildren<ListView>(this).Where(ce => ce != null).ToList();
             // The collections are listed in the same order as their ListViews appear in the XAML
             // (Assets, Debts, Expenditure, Income), and the move service pairs them in this order.
             // If you reorder one side, reorder the other to match.
@@ -152,7 +152,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         public override void SavePage()
         {
             // Save values
-            using (var db = new WpSoftDatabase(WpDatabaseContext.Default.ConfiguratorDbConnectionString()))
+            using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 db.Update(WpDocument);
 
@@ -168,7 +168,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 {
                     // The item's edited figures are copied into its WpDocumentValues first.
                     // Without this step, the EntityState check below would see only stale values.
-                    _viewModel.UpdateDocumentValues(item);
+                    _viewModel.RefreshWpDocumentValues(item);
 
                     foreach (var documentValue in item.WpDocumentValues)
                     {
@@ -220,22 +220,22 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 
         private void ValidationButton_OnClick(object sender, RoutedEventArgs e)
         {
-            var validationResult = _viewModel.Validate();
+            var validationResult = _viewModel.ValidatePositions();
             // The sums for assets, debts and equity are shown only when validation passes.
             if (validationResult == FinanzlageViewModel.ValidationResult.Ok)
             {
-                MinoTia.SynMessageBox.Show(string.Format(Translation.CheckOk, _viewModel.SumAssets, _viewModel.SumDebts, _viewModel.SumEquity), Translation.ZahlenmodulCheck, TranslationHelper.ButtonText540, MinoTia.SynMessageBoxIcons.Information);
+                MinoTia.SynMessageBox.Show(string.Format(Translation.CheckOk, _viewModel.SumAssets, _viewModel.SumDebts, _viewModel.SumEquity), Translation.ZahlenmodulCheck, new[] { new MinoTia.SynMessageBoxButton(MinoTia.SynMessageBoxResult.OK, TranslationHelper.ButtonText540) }, MinoTia.SynMessageBoxIcons.Information);
             }
             else
             {
-                MinoTia.SynMessageBox.Show(Translation.CheckNotOk, Translation.Confirm, TranslationHelper.ButtonText470, TranslationHelper.ButtonText471, MinoTia.SynMessageBoxIcons.Question, 1);
+                MinoTia.SynMessageBox.Show(Translation.CheckNotOk, Translation.Confirm, new[] { new MinoTia.SynMessageBoxButton(MinoTia.SynMessageBoxResult.Yes, TranslationHelper.ButtonText470), new MinoTia.SynMessageBoxButton(MinoTia.SynMessageBoxResult.No, TranslationHelper.ButtonText471, true) }, MinoTia.SynMessageBoxIcons.Question);
             }
         }
 
         public override void PrePrint()
         {
             // Sould never be visible on the results document:
-            TotalsPanel.Collapse();
+            TotalsPanel.Visibility = Visibility.Collapsed;
 
             // Sets the print type of the print labels based on the presence of specific values in the ViewModel
             SetPrintTextLabelVisibility(DiffPanel, _viewModel.Assets.Any(o => string.IsNullOrEmpty(o.Titel) && !string.IsNullOrEmpty(o.Bemerkung)));
@@ -255,12 +255,53 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             // the print.
             if (condition)
             {
-                CustomPrintFactory.SetPrintType(panel, PrintType.Auto);
+                WpProperties.SetPrintType(panel, PrintType.Auto);
             }
             else
             {
-                CustomPrintFactory.SetPrintType(panel, PrintType.ManualOff);
+                WpProperties.SetPrintType(panel, PrintType.ManualOff);
             }
+        }
+
+        // The page holds no dirty flags besides the view model's (IsPageDirty reads the view model).
+        private void SetAllDirtyFlagsToFalse()
+        {
+        }
+
+        // The report settings store the rounding choice is read from is not part of this build.
+        private enum SettingValueName { Rundung }
+
+        private static class StaticHolder015
+        {
+            internal static object AnnualReport => throw new NotSupportedException("the report settings store is not part of this build");
+        }
+
+        private sealed class SettingDataAccess
+        {
+            internal static SettingDataAccess Instance => throw new NotSupportedException("the report settings store is not part of this build");
+            internal bool ValueExists(SettingValueName name, object scope) => throw new NotSupportedException("the report settings store is not part of this build");
+            internal SettingValue GetValue(SettingValueName name, object scope) => throw new NotSupportedException("the report settings store is not part of this build");
+        }
+
+        private sealed class SettingValue
+        {
+            internal bool? Einstellungswert { get; set; }
+        }
+
+        // Message and button texts of the check; the texts are not part of this build.
+        private static class Translation
+        {
+            internal static string CheckOk => throw new NotSupportedException("the text table is not part of this build");
+            internal static string CheckNotOk => throw new NotSupportedException("the text table is not part of this build");
+            internal static string ZahlenmodulCheck => throw new NotSupportedException("the text table is not part of this build");
+            internal static string Confirm => throw new NotSupportedException("the text table is not part of this build");
+        }
+
+        private static class TranslationHelper
+        {
+            internal static string ButtonText540 => throw new NotSupportedException("the text table is not part of this build");
+            internal static string ButtonText470 => throw new NotSupportedException("the text table is not part of this build");
+            internal static string ButtonText471 => throw new NotSupportedException("the text table is not part of this build");
         }
     }
 }

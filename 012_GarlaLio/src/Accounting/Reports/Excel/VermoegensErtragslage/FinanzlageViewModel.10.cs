@@ -6,7 +6,8 @@ using System.Text;
 using Holders;
 using GarlaLio.MVVM.ViewModel;
 using WpDefaultDocumentGuid = GarlaLio.Interface.Constants.WpDefaultDocumentGuid;
-using WpResource = GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage.Resources.Resource;
+using WpResource = GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage.FinanzlageViewModel.FinanzlageResource;
+using GarlaLio.Konzern;
 using WpDocument = GarlaLio.Models.Entities.WpDocument;
 
 #endregion
@@ -36,14 +37,14 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             // Only the first document with a matching subgroup is used, so any duplicates are
             // ignored.
             var wpDocument = Documents.FirstOrDefault(item =>
-                item.WpDocumentSubGroup.WpDocumentSubGroupGuid == wpDocumentSubGroupGuid);
+                item.WpDefaultDocumentId == wpDocumentSubGroupGuid);
 
-            if (wpDocument.Is() is false)
+            if (wpDocument is null)
             {
                 return result;
             }
 
-            double? cY = wpDocument!.CurrentYearAmount;
+            double? cY = wpDocument!.CurrentYearValue;
 
             //Aufwendungen für immaterielle Vermögensgegenstände des Anlagevermögens und
             //Sachanlagen
@@ -58,7 +59,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 // income-tax rows pass the current-year amount through unchanged.
                 if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.JahresueberschussFehlbetragGuV)
                 {
-                    cY = wpDocument.CurrentYearAmount;
+                    cY = wpDocument.CurrentYearValue;
 
                     double amount = EmbeddedData.GetInt(108532);
 
@@ -66,7 +67,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 }
                 else
                 {
-                    result = wpDocument.CurrentYearAmount;
+                    result = wpDocument.CurrentYearValue;
                 }
             }
             else if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ZinsAufwand ||
@@ -90,20 +91,20 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 if (result0.HasValue)
                 {
                     var wpDocumentItem = Documents.FirstOrDefault(item =>
-                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid == result0);
+                        item.WpDefaultDocumentId == result0);
 
-                    var cYHelper = wpDocument.CurrentYearAmount;
+                    var cYHelper = wpDocument.CurrentYearValue;
 
                     // A row with no current-year amount is still reported when its paired income
                     // document has one. It returns null only when neither amount exists.
                     if (cYHelper.HasValue is false)
                     {
-                        if (wpDocumentItem.Is() is false)
+                        if (wpDocumentItem is null)
                         {
                             return result;
                         }
 
-                        cYHelper = wpDocumentItem!.CurrentYearAmount;
+                        cYHelper = wpDocumentItem!.CurrentYearValue;
 
                         if (cYHelper.HasValue is false)
                         {
@@ -113,11 +114,11 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 
                     // If the paired income document is missing or has no amount, the embedded
                     // fallback value is used instead.
-                    double aMS = wpDocumentItem.Is() && wpDocumentItem!.CurrentYearAmount.HasValue
-                        ? wpDocumentItem!.CurrentYearAmount.Value
+                    double aMS = wpDocumentItem is not null && wpDocumentItem!.CurrentYearValue.HasValue
+                        ? wpDocumentItem!.CurrentYearValue.Value
                         : EmbeddedData.ToDoubleValue(108536);
 
-                    cY = wpDocument.CurrentYearAmount;
+                    cY = wpDocument.CurrentYearValue;
                     // A missing current-year amount counts as 0 here. This lets the row equal the
                     // income amount alone.
                     double cYValuePLUS = cY.GetValueOrDefault();
@@ -137,7 +138,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 
                 if (cY.HasValue is false)
                 {
-                    cY = wpDocument.CurrentYearAmount;
+                    cY = wpDocument.CurrentYearValue;
 
                     if (cY.HasValue is false)
                     {
@@ -156,7 +157,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 }
 
                 double pYValue = wpDocument.PreviousYearAmount.GetValueOrDefault() * sign;
-                double cYValue = wpDocument.CurrentYearAmount.GetValueOrDefault() * sign;
+                double cYValue = wpDocument.CurrentYearValue.GetValueOrDefault() * sign;
 
                 // The change is the current-year value minus the previous-year value. For example,
                 // with previous 100, current 150 and sign 1, the result is 50.
@@ -169,19 +170,19 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.ForderungenSonstigeVgg)
                 {
                     pYDocument = Documents.FirstOrDefault(item =>
-                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid ==
+                        item.WpDefaultDocumentId ==
                         WpDefaultDocumentGuid.ForderungenLieferungenLeistungen);
                 }
                 else if (wpDocumentSubGroupGuid == WpDefaultDocumentGuid.Rueckstellungen)
                 {
                     pYDocument = Documents.FirstOrDefault(item =>
-                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid ==
+                        item.WpDefaultDocumentId ==
                         WpDefaultDocumentGuid.VerbindlichkeitenLieferungenLeistungen);
                 }
 
-                if (pYDocument.Is())
+                if (pYDocument is not null)
                 {
-                    cY = pYDocument!.CurrentYearAmount;
+                    cY = pYDocument!.CurrentYearValue;
 
                     if (cY.HasValue is false)
                     {
@@ -197,7 +198,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 
                     double p = pYDocument.PreviousYearAmount.GetValueOrDefault() * sign;
 
-                    double c = pYDocument.CurrentYearAmount.GetValueOrDefault() * sign;
+                    double c = pYDocument.CurrentYearValue.GetValueOrDefault() * sign;
 
                     // The result is this row's change minus the related document's change. For
                     // example, with row 100 to 150 and related 40 to 70, the result is 50 - 30 =
@@ -207,7 +208,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             }
             else
             {
-                result = wpDocument.CurrentYearAmount;
+                result = wpDocument.CurrentYearValue;
             }
 
             return result;
@@ -239,10 +240,10 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                     }
 
                     var wpDocument = Documents.FirstOrDefault(item =>
-                        item.WpDocumentSubGroup.WpDocumentSubGroupGuid ==
-                        WpDefaultDocumentGuid.JahresabschlussGuV);
+                        item.WpDefaultDocumentId ==
+                        WpDefaultDocumentGuid.GuV);
 
-                    if (wpDocument.Is() && wpDocument!.Notiz.IsNullOrEmpty() is false)
+                    if (wpDocument is not null && wpDocument!.Notiz.IsNullOrEmpty() is false)
                     {
                         stringBuilder.Append(StringPool.GetString2(6678));
 
@@ -256,98 +257,20 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             }
         }
 
-        public string CurrentYearHeader
+        // The export title reads the lab-service configuration and a resource text that are not
+        // part of this build.
+        static class Config
         {
-            get
+            internal static class ConfigHelper
             {
-                var stringBuilder = new StringBuilder(
-                    Accounting.GetDateFormatFromCurrentAccountingYear(Accounting.CurrentAccountingYear));
-
-                stringBuilder.Append(StringPool.GetString2(6678));
-
-                // The running-year label is added only when the pivot result has columns. The
-                // null-conditional stops this from throwing when there is no final result.
-                if (Accounting.PivotViewDocumentsFilteredFinalResult?.Columns is not null)
-                {
-                    stringBuilder.Append(WpResource.LfdJahr).Append(StringPool.GetString2(6678));
-                }
-
-                stringBuilder.Append(
-                    WpCompany.DefaultCurrencySymbol(Settings.CurrentCurrencyType, true));
-
-                return stringBuilder.ToString();
+                internal static string LabService => throw new NotSupportedException("the lab-service configuration is not part of this build");
+                internal static string AzpArztpraxis => throw new NotSupportedException("the lab-service configuration is not part of this build");
             }
         }
 
-        public string CurrentYearCurrency
+        public static class FinanzlageResource
         {
-            get
-            {
-                var stringBuilder = new StringBuilder();
-
-                // The extra label is added only when the selected period contains the no-number
-                // marker and that column is visible. A null visibility result counts as not
-                // visible.
-                if (Accounting.PivotViewDocumentsFilteredSelectedPeriod.Contains(WpResource.DOC_WITHOUT_NUMBER,
-                        StringComparison.Ordinal))
-                {
-                    bool? isPreviousYearColumnVisible = Accounting.ColumnIsVisible(
-                        Accounting.PivotViewDocumentsFilteredSelectedPeriod,
-                        WpResource.DOC_WITHOUT_NUMBER,
-                        Accounting.PivotViewDocumentsFilteredFinalResult.Columns);
-
-                    if (isPreviousYearColumnVisible.GetValueOrDefault())
-                    {
-                        stringBuilder.Append(WpResource.OHNE_BEZIFFERUNG);
-                    }
-                }
-
-                stringBuilder.Append(
-                    WpCompany.DefaultCurrencySymbol(Settings.CurrentCurrencyType, true));
-
-                return stringBuilder.ToString();
-            }
-        }
-
-        /// <summary>
-        /// This mirrors CurrentYearHeader but passes false for the previous-year date format. It
-        /// also adds the no-number label under the same rule as CurrentYearCurrency.
-        /// </summary>
-        public string PreviousYearHeader
-        {
-            get
-            {
-                var stringBuilder = new StringBuilder(
-                    Accounting.GetDateFormatFromCurrentAccountingYear(
-                        Accounting.CurrentAccountingYear, false));
-                stringBuilder.Append(StringPool.GetString2(6678));
-
-                // Unlike CurrentYearHeader, this reads Columns without a null-conditional, so it
-                // needs a final result to be present.
-                if (Accounting.PivotViewDocumentsFilteredFinalResult.Columns is not null)
-                {
-                    stringBuilder.Append(WpResource.LfdJahr).Append(StringPool.GetString2(6678));
-                }
-
-                if (Accounting.PivotViewDocumentsFilteredSelectedPeriod.Contains(WpResource.DOC_WITHOUT_NUMBER,
-                        StringComparison.Ordinal))
-                {
-                    bool? isPreviousYearColumnVisible = Accounting.ColumnIsVisible(
-                        Accounting.PivotViewDocumentsFilteredSelectedPeriod,
-                        WpResource.DOC_WITHOUT_NUMBER,
-                        Accounting.PivotViewDocumentsFilteredFinalResult.Columns);
-
-                    if (isPreviousYearColumnVisible.GetValueOrDefault())
-                    {
-                        stringBuilder.Append(WpResource.OHNE_BEZIFFERUNG);
-                    }
-                }
-
-                stringBuilder.Append(
-                    WpCompany.DefaultCurrencySymbol(Settings.CurrentCurrencyType, true));
-
-                return stringBuilder.ToString();
-            }
+            public static string EXPORT_DATA_TO_EXCEL_INSTITUTION_IS_NOT_SPECIFIED => throw new NotSupportedException("the resource text is not part of this build");
         }
 
         #endregion

@@ -79,7 +79,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                     {
                         // In averageMode the value is divided by 1000, e.g. 25000 becomes 25,
                         // before rounding.
-                        this.cachedSourceDifference = Round((averageMode ? (calculatedValue.KumulierteJahreswerteLastIndex / 1000) : calculatedValue.KumulierteJahreswerteLastIndex), GarlaLio.Accounting.Utility.Model.RoundCountDefaultForMaxNumberOfDecimals80);
+                        this.cachedSourceDifference = Round((averageMode ? (calculatedValue.KumulierteJahreswerteLastIndex / 1000) : calculatedValue.KumulierteJahreswerteLastIndex), Utility.Model.RoundCountDefaultForMaxNumberOfDecimals80);
                     }
                 }
 
@@ -103,10 +103,10 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             // A difference exactly equal to the tolerance already counts as a mismatch.
             if (Math.Abs(diff) >= Utility.Reports.CalculationHelper.ExcelMaxRoundingDifferenceB137)
             {
-                return ValidationResult.DifferenceB137;
+                return ValidationResult.Difference;
             }
 
-            return ValidationResult.ValidationOk;
+            return ValidationResult.Ok;
         }
 
         public double CurrentValidationSum
@@ -133,5 +133,55 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 return FormatRoundedAmount(Math.Abs(this.CurrentValidationSum));
             }
         }
+
+        // The position titles the validation collects, the report calculation it compares with, its
+        // rounding digits and its tolerance are not part of this build.
+        static class QualifiedPositionTitle
+        {
+            internal static string AbschreibungenAnlagevermoegen => throw NotInBuild();
+            internal static string ZuschreibungenAnlagevermoegen => throw NotInBuild();
+            internal static string GewinnVerlustAnlagenabgang => throw NotInBuild();
+            internal static string EinzahlungenImmaterielleVermoegensgegenstaende => throw NotInBuild();
+            internal static string AuszahlungenImmaterielleVermoegensgegenstaende => throw NotInBuild();
+            internal static string EinzahlungenSachanlagevermoegen => throw NotInBuild();
+            internal static string AuszahlungenSachanlagevermoegen => throw NotInBuild();
+            internal static string EinzahlungenFinanzanlagevermoegen => throw NotInBuild();
+            internal static string AuszahlungenFinanzanlagevermoegen => throw NotInBuild();
+        }
+
+        static class Reports
+        {
+            internal static class Year
+            {
+                internal enum WpDocumentViewType { Jahrescode }
+            }
+        }
+
+        sealed class ReportHelper
+        {
+            internal static ReportHelper Instance => throw NotInBuild();
+            internal ReportHelper CalculatedValues => this;
+            internal CalculatedValue GetValue(Reports.Year.WpDocumentViewType viewType) => throw NotInBuild();
+        }
+
+        static class Utility
+        {
+            internal static class Model
+            {
+                internal static int RoundCountDefaultForMaxNumberOfDecimals80 => throw NotInBuild();
+            }
+
+            internal static class Reports
+            {
+                internal static class CalculationHelper
+                {
+                    internal static double ExcelMaxRoundingDifferenceB137 => throw NotInBuild();
+                }
+            }
+        }
+
+        static NotSupportedException NotInBuild() => new NotSupportedException("the cash-flow validation source is not part of this build");
+
+        static double Round(double value, int digits) => Math.Round(value, digits);
     }
 }

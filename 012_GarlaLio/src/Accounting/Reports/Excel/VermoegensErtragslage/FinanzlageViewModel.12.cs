@@ -17,7 +17,21 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             IsPreviousValuePositive = isPreviousValuePositive;
         }
 
+        public SignItem(string displayName, int id, bool isCurrentValuePositive, bool isPreviousValuePositive)
+            : this(id, displayName, isCurrentValuePositive, isPreviousValuePositive)
+        {
+        }
+
         public int Id { get; set; }
+        public int NameIndex { get; set; }
+        public bool Value { get => IsCurrentValuePositive; set => IsCurrentValuePositive = value; }
+        public bool PreviousValue { get => IsPreviousValuePositive; set => IsPreviousValuePositive = value; }
+
+        // The rule that matches a pair of sums to a sign entry is not part of this build.
+        public bool CompareSums(double? currentValue, double? previousValue)
+        {
+            throw new System.NotSupportedException("the sign comparison rule is not part of this build");
+        }
         public string DisplayName { get; set; }
         public bool IsCurrentValuePositive { get; set; }
         public bool IsPreviousValuePositive { get; set; }

@@ -26,36 +26,46 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
       var finanzlage03Name = string.Concat(item.NamePrefix, C.SPALTE_3_NAME);
       var finanzlage04Name = string.Concat(item.NamePrefix, C.SPALTE_4_NAME);
 
-      var wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.Name == finanzlage02Name);
+      var wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.PersistenceId == finanzlage02Name);
       if (wpDocumentValue != null)
       {
         // An absent amount clears the field instead of keeping the previous value; present amounts
         // are formatted with the current culture.
-        wpDocumentValue.Value = !item.Betrag.HasValue ? string.Empty : item.Betrag.Value.ToString(CultureInfo.CurrentCulture);
+        wpDocumentValue.ControlValue = !item.Betrag.HasValue ? string.Empty : item.Betrag.Value.ToString(CultureInfo.CurrentCulture);
       }
-      wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.Name == finanzlage03Name);
+      wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.PersistenceId == finanzlage03Name);
       if (wpDocumentValue != null)
       {
-        wpDocumentValue.Value = !item.BetragVorjahr.HasValue ? string.Empty : item.BetragVorjahr.Value.ToString(CultureInfo.CurrentCulture);
+        wpDocumentValue.ControlValue = !item.BetragVorjahr.HasValue ? string.Empty : item.BetragVorjahr.Value.ToString(CultureInfo.CurrentCulture);
       }
-      wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.Name == finanzlage04Name);
+      wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.PersistenceId == finanzlage04Name);
       if (wpDocumentValue != null)
       {
         var anzahlVerbindlichkeiten = item.Verbindlichkeiten.Count;
         // The count column is written with ToString() and no explicit culture.
-        wpDocumentValue.Value = anzahlVerbindlichkeiten.ToString();
+        wpDocumentValue.ControlValue = anzahlVerbindlichkeiten.ToString();
       }
 
       // Only summary lines fill the summary text column; on other lines that field is not changed.
       if (item.IstSummenprotokoll)
       {
         var finanzlage05Name = string.Concat(item.NamePrefix, C.SPALTE_5_NAME);
-        wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.Name == finanzlage05Name);
+        wpDocumentValue = item.WpDocumentValues.FirstOrDefault(r => r.PersistenceId == finanzlage05Name);
         if (wpDocumentValue != null)
         {
-          wpDocumentValue.Value = item.Summenprotokoll;
+          wpDocumentValue.ControlValue = item.Summenprotokoll;
         }
       }
+    }
+
+    // Field-name suffixes of the report columns: column 2 holds the current, column 3 the previous
+    // year's value (CvSuffix/PvSuffix); the names of columns 4 and 5 are not part of this build.
+    static class C
+    {
+      internal const string SPALTE_2_NAME = CvSuffix;
+      internal const string SPALTE_3_NAME = PvSuffix;
+      internal static string SPALTE_4_NAME => throw new System.NotSupportedException("the column name is not part of this build");
+      internal static string SPALTE_5_NAME => throw new System.NotSupportedException("the column name is not part of this build");
     }
   }
 }

@@ -70,9 +70,9 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             var value = documentValues.FirstOrDefault(filter.IsNameValueMatch);
             if (value == null)
             {
-                var newValue = WpDocumentValue.CreateNew();
-                newValue.Schluessel = filter.NameMatch;
-                newValue.Wert = string.Empty;
+                var newValue = new WpDocumentValue();
+                newValue.PersistenceId = filter.NameMatch;
+                newValue.ControlValue = string.Empty;
                 value = newValue;
                 this.documentValues.Add(value);
             }
@@ -97,10 +97,10 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                         : Math.Round(Math.Abs(rowValue.Value), 2);
                 }
             }
-            else if (value.Wert != null)
+            else if (value.ControlValue != null)
             {
                 double parsed;
-                if (double.TryParse(value.Wert, NumberStyles.Any, CultureInfo.CurrentCulture, out parsed))
+                if (double.TryParse(value.ControlValue, NumberStyles.Any, CultureInfo.CurrentCulture, out parsed))
                 {
                     filter.ExpectedCurrentSign = parsed >= 0.0;
                     // A stored amount is shown unrounded, unlike a calculated one. Zero counts as
@@ -115,8 +115,8 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             value = documentValues.FirstOrDefault(filter.IsCodeValueMatch);
             if (value == null)
             {
-                var newValue = WpDocumentValue.CreateNew();
-                newValue.Schluessel = filter.CodeMatch;
+                var newValue = new WpDocumentValue();
+                newValue.PersistenceId = filter.CodeMatch;
                 value = newValue;
                 if (viewModel.IsSelFirstOffsetExist())
                 {
@@ -128,11 +128,11 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 }
                 if (viewModel.SignSelItem != null)
                 {
-                    value.Wert = viewModel.SignSelItem.Id.ToString();
+                    value.ControlValue = viewModel.SignSelItem.Id.ToString();
                 }
                 else
                 {
-                    value.Wert = "Wert";
+                    value.ControlValue = "Wert";
                 }
                 this.documentValues.Add(value);
             }
@@ -140,7 +140,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             {
                 var idFilter = new SignIdFilter();
                 idFilter.ValueFilter = filter;
-                if (int.TryParse(value.Wert, out idFilter.ExpectedId))
+                if (int.TryParse(value.ControlValue, out idFilter.ExpectedId))
                 {
                     var storedItem = viewModel.SelItems.FirstOrDefault(idFilter.IsIdMatch);
                     if (storedItem != null)
@@ -159,7 +159,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                         var matchingItem = viewModel.SelItems.FirstOrDefault(assignment.IsSignFlagMatch);
                         if (matchingItem != null && matchingItem.Id != assignment.IdFilter.ExpectedId)
                         {
-                            value.Wert = matchingItem.Id.ToString();
+                            value.ControlValue = matchingItem.Id.ToString();
                         }
                     }
                 }
@@ -169,7 +169,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             // A stored value that is not an integer id marks the row dirty, so the corrected entry
             // gets saved. The search below then matches on the ExpectedId that TryParse wrote,
             // which is zero after a failed parse.
-            if (!int.TryParse(value.Wert, out filter.ExpectedId))
+            if (!int.TryParse(value.ControlValue, out filter.ExpectedId))
             {
                 viewModel.IsDirty = true;
             }
@@ -190,16 +190,16 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             value = documentValues.FirstOrDefault(filter.IsLabelValueMatch);
             if (value == null)
             {
-                var newValue = WpDocumentValue.CreateNew();
-                newValue.Schluessel = filter.LabelMatchValue;
-                newValue.Wert = string.Empty;
+                var newValue = new WpDocumentValue();
+                newValue.PersistenceId = filter.LabelMatchValue;
+                newValue.ControlValue = string.Empty;
                 value = newValue;
                 this.documentValues.Add(value);
             }
             viewModel.Werte.Add(value);
 
             double result;
-            if (double.TryParse(value.Wert, NumberStyles.Any, CultureInfo.CurrentCulture, out result))
+            if (double.TryParse(value.ControlValue, NumberStyles.Any, CultureInfo.CurrentCulture, out result))
             {
                 viewModel.VorjahrWert = result;
             }
@@ -209,14 +209,14 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 value = documentValues.FirstOrDefault(filter.IsTextValueMatch);
                 if (value == null)
                 {
-                    var newValue = WpDocumentValue.CreateNew();
-                    newValue.Schluessel = filter.TextMatchValue;
-                    newValue.Wert = string.Empty;
+                    var newValue = new WpDocumentValue();
+                    newValue.PersistenceId = filter.TextMatchValue;
+                    newValue.ControlValue = string.Empty;
                     value = newValue;
                     this.documentValues.Add(value);
                 }
                 viewModel.Werte.Add(value);
-                viewModel.Bemerkung = value.Wert;
+                viewModel.Bemerkung = value.ControlValue;
             }
 
             // The sign choice is chosen by previous-sign flag only when the row holds a current or
@@ -229,6 +229,43 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             {
                 viewModel.SignSelItem = viewModel.SelItems.FirstOrDefault();
             }
+        }
+
+        // Predicates PopulateItem looks its stored values and sign entries up with: each compares
+        // the member its name gives with the expected value set on it.
+        sealed class SignValueFilter
+        {
+            public string NameMatch;
+            public string LabelMatchValue;
+            public string CodeMatch;
+            public string TextMatchValue;
+            public bool ExpectedCurrentSign;
+            public bool ExpectedPreviousSign;
+            public int ExpectedId;
+
+            public bool IsNameValueMatch(WpDocumentValue v) => v.PersistenceId == NameMatch;
+            public bool IsLabelValueMatch(WpDocumentValue v) => v.PersistenceId == LabelMatchValue;
+            public bool IsCodeValueMatch(WpDocumentValue v) => v.PersistenceId == CodeMatch;
+            public bool IsTextValueMatch(WpDocumentValue v) => v.PersistenceId == TextMatchValue;
+            public bool HasExpectedCurrentSign(SignItem s) => s.Value == ExpectedCurrentSign;
+            public bool HasExpectedId(SignItem s) => s.Id == ExpectedId;
+            public bool IsPreviousSignMatch(SignItem s) => s.Value == ExpectedCurrentSign && s.PreviousValue == ExpectedPreviousSign;
+        }
+
+        sealed class SignIdFilter
+        {
+            public SignValueFilter ValueFilter;
+            public int ExpectedId;
+
+            public bool IsIdMatch(SignItem s) => s.Id == ExpectedId;
+        }
+
+        sealed class SignAssignment
+        {
+            public SignIdFilter IdFilter;
+            public bool ExpectedPreviousSignFlag;
+
+            public bool IsSignFlagMatch(SignItem s) => s.Value == IdFilter.ValueFilter.ExpectedCurrentSign && s.PreviousValue == ExpectedPreviousSignFlag;
         }
     }
 }

@@ -248,5 +248,29 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             return Liste;
         }
 
+        // Row-setup proxies of the builders above: each sets the row member that BuildItems sets by
+        // name, in the same order (AverageMode, SignItems, ToBeDisplayed, VisualProperties,
+        // RefreshMethod, EditCommand, WetSigningPostProcess, IsEnabled).
+        static class StaticHolder0083 { internal static void Invoke(FinanzlageItemViewModel item, bool value) => item.AverageMode = value; }
+        static class Oriel { internal static void Invoke(FinanzlageItemViewModel item, List<SignItem> value) => item.SignItems = value; }
+        static class InstanceHolder00610 { internal static void Invoke(FinanzlageItemViewModel item, bool value) => item.ToBeDisplayed = value; }
+        static class StaticHolder0894 { internal static void Invoke(FinanzlageItemViewModel item, List<string> value) => item.VisualProperties = value; }
+        static class InstanceHolder13711 { internal static void Invoke(FinanzlageItemViewModel item, Action value) => item.RefreshMethod = value; }
+        static class InstanceHolder155 { internal static void Invoke(FinanzlageItemViewModel item, System.Windows.Input.ICommand value) => item.EditCommand = value; }
+        static class InstanceHolder14110 { internal static void Invoke(FinanzlageItemViewModel item, string value) => item.WetSigningPostProcess = value; }
+        static class ItemEnabledBinder { internal static void Invoke(FinanzlageItemViewModel item, bool value) => item.IsEnabled = value; }
+
+        // The row edit commands and the rows' own sign-item lists are built by code that is not
+        // part of this build.
+        static class Holder0492 { internal static System.Windows.Input.ICommand Create(FinanzlageViewModel owner) => throw new NotSupportedException("the row edit command is not part of this build"); }
+        static class EditCommandFactory { internal static System.Windows.Input.ICommand Create(FinanzlageViewModel owner) => throw new NotSupportedException("the row edit command is not part of this build"); }
+        static class SharedHolder0513 { internal static List<SignItem> Create(FinanzlageViewModel owner) => throw new NotSupportedException("the row sign items are not part of this build"); }
+        static class DefaultHolder39 { internal static List<SignItem> Create(FinanzlageViewModel owner) => throw new NotSupportedException("the row sign items are not part of this build"); }
+
+        // Sign items and transaction tables of the inflow/outflow rows (BuildFinanceItems).
+        List<SignItem> InflowSignItems { get; } = new List<SignItem>();
+        List<SignItem> OutflowSignItems { get; } = new List<SignItem>();
+        object InflowTransactionTable { get; set; }
+        object OutflowTransactionTable { get; set; }
     }
 }

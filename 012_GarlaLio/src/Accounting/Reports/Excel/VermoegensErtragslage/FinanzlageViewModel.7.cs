@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Holders;
@@ -139,5 +141,46 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 cashFlowSummaryItems = value;
             }
         }
+
+        // The page's lists (Assets, Debts, Expenditure, Income, in the order of its ListViews) are
+        // the four cash-flow parts; part 1 is the operating, part 2 the investing activity.
+        public ObservableCollection<FinanzlageItemViewModel> Assets => cashFlowPart1Items;
+        public ObservableCollection<FinanzlageItemViewModel> Debts => cashFlowPart2Items;
+        public ObservableCollection<FinanzlageItemViewModel> Expenditure => cashFlowPart3Items;
+        public ObservableCollection<FinanzlageItemViewModel> Income => cashFlowSummaryItems;
+        ObservableCollection<FinanzlageItemViewModel> CashflowLaufendeGeschaeftstaetigkeit => cashFlowPart1Items;
+        ObservableCollection<FinanzlageItemViewModel> CashflowInvestitionstaetigkeit => cashFlowPart2Items;
+
+        // The one row BuildCashFlowItems creates.
+        FinanzlageItemViewModel CashFlowPartTotal => cashFlowSummaryItems.First();
+        double? CurrentCashFlowPartTotalAmount => CashFlowPartTotal.CurrentValue;
+        double? PreviousCashFlowPartTotalAmount => CashFlowPartTotal.PreviousValue;
+
+        public void RecalculateIfDirtyItemIsPresent()
+        {
+            if (IsDirty)
+            {
+                RefreshSums();
+            }
+        }
+
+        public void OnAnyTextBoxLostFocus()
+        {
+        }
+
+        public void SetAllDirtyFlagsToFalse()
+        {
+            foreach (var item in cashFlowPart1Items.Concat(cashFlowPart2Items).Concat(cashFlowPart3Items).Concat(cashFlowSummaryItems))
+            {
+                item.IsDirty = false;
+            }
+        }
+
+        // The sum provider of the summary row and the balance-sheet sums the check message shows
+        // are computed by code that is not part of this build.
+        object CreateSumProvider() => throw new NotSupportedException("the sum provider is not part of this build");
+        public double SumAssets => throw new NotSupportedException("the asset sum is not part of this build");
+        public double SumDebts => throw new NotSupportedException("the debt sum is not part of this build");
+        public double SumEquity => throw new NotSupportedException("the equity sum is not part of this build");
     }
 }

@@ -60,7 +60,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                 // Part 1 is added without a fallback, so when the part 1 amount is null the whole
                 // sum is null and FormatRoundedAmount returns null, leaving the cell empty; parts
                 // 2, 3 and the total fall back to a stored value instead.
-                var value = CurrentCashFlowPart1Amount + (CurrentCashFlowPart2Amount ?? EmbeddedData.ReadDouble(108452)) + (CurrentCashFlowPart3Amount ?? EmbeddedData.ReadDouble(108460)) + (CurrentCashFlowPartTotalAmount ?? EmbeddedData.ReadDouble(108468));
+                var value = CurrentCashFlowPart1 + (CurrentCashFlowPart2 ?? EmbeddedData.ReadDouble(108452)) + (CurrentCashFlowPart3 ?? EmbeddedData.ReadDouble(108460)) + (CurrentCashFlowPartTotalAmount ?? EmbeddedData.ReadDouble(108468));
                 return FormatRoundedAmount(value);
             }
         }
@@ -69,7 +69,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         {
             get
             {
-                var value = PreviousCashFlowPart1Amount + (PreviousCashFlowPart2Amount ?? EmbeddedData.ReadDouble(108476)) + (PreviousCashFlowPart3Amount ?? EmbeddedData.ReadDouble(108484)) + (PreviousCashFlowPartTotalAmount ?? EmbeddedData.ReadDouble(108492));
+                var value = PreviousCashFlowPart1 + (PreviousCashFlowPart2 ?? EmbeddedData.ReadDouble(108476)) + (PreviousCashFlowPart3 ?? EmbeddedData.ReadDouble(108484)) + (PreviousCashFlowPartTotalAmount ?? EmbeddedData.ReadDouble(108492));
                 return FormatRoundedAmount(value);
             }
         }

@@ -338,6 +338,9 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         /// Read on every access instead of being stored in the view model.
         /// </summary>
         public int CashFlowPart3SignIndex { get => Holders.EmbeddedData.ReadInt32(108512); }
+
+        // Layout position of the part-1 start row; nothing sets it.
+        public int CashFlowPart1StackPanelPositionIndex { get; set; }
         #endregion
 
         #endregion

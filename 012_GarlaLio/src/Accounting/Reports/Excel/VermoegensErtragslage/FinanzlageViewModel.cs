@@ -10,6 +10,7 @@ using GarlaLio.Interface.Constants;
 using LinqToDB;
 using MinoTia;
 using GarlaLio.Properties;
+using GalaSoft.MvvmLight.CommandWpf;
 
 namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage {
   public partial class FinanzlageViewModel : ViewModelBase {
@@ -68,6 +69,15 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage {
     ObservableCollection<FinanzlageItemViewModel> extraItems;
     double? cachedSourceDifference;
 
+    // Ids of the four sign entries; their values are not part of this build.
+    static class DocumentValue
+    {
+      internal static int IGS_IST_Vorzeichen_PositivOderNegativ => throw new NotSupportedException("the sign ids are not part of this build");
+      internal static int IGS_IST_Vorzeichen_PositiveEinkuenfte => throw new NotSupportedException("the sign ids are not part of this build");
+      internal static int IGS_IST_Vorzeichen_VeraenderungEK => throw new NotSupportedException("the sign ids are not part of this build");
+      internal static int IGS_IST_Vorzeichen_Bilanzergebnis => throw new NotSupportedException("the sign ids are not part of this build");
+    }
+
     /// <summary>
     /// roundValues is stored as averageMode; the document lists are kept by reference, not copied.
     /// </summary>
@@ -90,26 +100,6 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage {
       cashFlowPart2Items = new ObservableCollection<FinanzlageItemViewModel>(BuildFinanceItems());
       cashFlowPart3Items = new ObservableCollection<FinanzlageItemViewModel>(BuildItemList());
       cashFlowSummaryItems = new ObservableCollection<FinanzlageItemViewModel>(BuildCashFlowItems());
-    }
-
-    public ICommand EditCommand {
-      get {
-        // The command is created once and reused for the lifetime of the view model.
-        return editCommand ??= new RelayCommand(() => {
-          string currentType = ReadTitleFromDocuments();
-          string subType = DocumentLayoutChoiceViewmodel.Dialog(currentType);
-          // An empty or null result means the dialog was cancelled, so the stored layout stays as
-          // it is.
-          if (string.IsNullOrEmpty(subType)) {
-            return;
-          }
-
-          SaveTitle(subType);
-          // The title is re-read by bindings after saving, which also covers the case where
-          // nothing was written.
-          RaisePropertyChanged(() => ReportTitle);
-        });
-      }
     }
 
     public ICommand ResetCommand {
@@ -136,7 +126,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage {
 
     void SaveTitle(string reportSubType) {
 
-      WpSoftDatabase db = new(ConnectionHelper.GetDataProvider(ConnectionHelper.DbKind.Current));
+      WpSoftDatabase db = new(WpSingleton.Instance.BuildCurrentConnectionString());
       try {
         ITable<WpDocument> table = db.WpDocuments;
         // Only the first row for this default document and the current annual accounts is read;
@@ -150,7 +140,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage {
         // documents.
         if (preRow is not null && preRow.ReportType != reportSubType) {
           preRow.ReportType = reportSubType;
-          WpDocumentCombine.ApplyChanges(preRow);
+          db.Update(preRow);
           // The loaded document is updated only after the database row was written, so it stays in
           // step with the stored value; if no row exists for the current accounts, both stay
           // unchanged.
