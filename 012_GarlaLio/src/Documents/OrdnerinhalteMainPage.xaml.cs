@@ -21,7 +21,7 @@ namespace GarlaLio.Documents
             AttachmentWindow.Visibility = (Properties.Settings.Default.GenerellDokumentAnlagenlisteUsed) ? Visibility.Visible : Visibility.Collapsed;
             SubPagesContainer = FolderTabs;
             FolderTabs.AddHandler(System.Windows.Controls.Primitives.Selector.SelectionChangedEvent, new RoutedEventHandler((sender, args) => 
-                PageChanges.Add(this, 0, 0)));
+                { /* the page-change notice (print button only) is no member of this build: nothing to do */ }));
         }
 
         public override bool HasCollapsibleAttachments => Properties.Settings.Default.GenerellDokumentAnlagenlisteinPDFIntegrieren;

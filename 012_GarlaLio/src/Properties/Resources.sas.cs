@@ -8,9 +8,10 @@ namespace GarlaLio.Properties
             get { return "RLA"; }
         }
 
+        /// <summary>The text of this message exists nowhere in the code; none is invented here, the read throws.</summary>
         internal static string ExcHtmlMittelwerteAnlagenspiegel
         {
-            get { return "Die Summe der Abschreibungen im Anlagenspiegel ({0:N2}) weicht vom Wert des Dokuments ({1:N2}) ab."; }
+            get { throw new global::System.NotSupportedException("The text ExcHtmlMittelwerteAnlagenspiegel is not part of this build"); }
         }
 
         internal static string Zahlenmodul

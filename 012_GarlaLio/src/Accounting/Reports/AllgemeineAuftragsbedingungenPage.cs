@@ -24,10 +24,11 @@ namespace GarlaLio.Accounting.Reports
         {
             var usLaCu = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
             // For a Japanese user language, the report is refused for both opening and printing
-            // when the English-for-Japanese setting is true, which is also its default.
+            // when the English-for-Japanese setting is true, its default.
             if (usLaCu == "ja")
             {
-                var startWithEN = WpSettingsManager.Instance.GetGlobalSetting("USE_ENGLISH_TO_JAPANESE_REPORTS", bool.TrueString).GetBoolValue();
+                // The setting's key (wpConstants.USE_ENGLISH_TO_JAPANESE_REPORTS) is not part of this build, so its default applies.
+                bool? startWithEN = true;
                 if (startWithEN != null)
                 {
                     if ((bool)startWithEN)
