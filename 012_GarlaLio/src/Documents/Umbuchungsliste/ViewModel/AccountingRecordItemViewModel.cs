@@ -674,25 +674,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
                                             .Select( myAccount => myAccount.Connection )
                                             .ToList( );
 
-            var user1Value = !_accountingRecord.IsDebit
-                                 ? _accountingRecord.BookingValue
-                                 : 0.0d;
-            var user2Value = _accountingRecord.IsDebit
-                                 ? _accountingRecord.BookingValue
-                                 : 0.0d;
-
-            targetList.ForEach( target =>
-                                {
-                                    if ( !target.IsDebit )
-                                    {
-                                        user1Value += target.BookingValue;
-                                    }
-                                    else
-                                    {
-                                        user2Value += target.BookingValue;
-                                    }
-                                }
-                              );
+            var ( user1Value, user2Value ) = GetBookingValueSums( targetList );
 
             var uniqueAccounts = new HashSet<Guid>
                                  {
@@ -739,6 +721,34 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             }
 
             return status;
+        }
+
+        /// <summary>
+        /// The credit (user1Value) and debit (user2Value) sums of the record and the given targets.
+        /// </summary>
+        private ( double, double ) GetBookingValueSums( List<AccountingRecordTarget> targetList )
+        {
+            var user1Value = !_accountingRecord.IsDebit
+                                 ? _accountingRecord.BookingValue
+                                 : 0.0d;
+            var user2Value = _accountingRecord.IsDebit
+                                 ? _accountingRecord.BookingValue
+                                 : 0.0d;
+
+            targetList.ForEach( target =>
+                                {
+                                    if ( !target.IsDebit )
+                                    {
+                                        user1Value += target.BookingValue;
+                                    }
+                                    else
+                                    {
+                                        user2Value += target.BookingValue;
+                                    }
+                                }
+                              );
+
+            return ( user1Value, user2Value );
         }
 
         #endregion

@@ -47,9 +47,14 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
         /// Debit and credit of the record and its targets with an account are equal (the balance check of
         /// GetIsFinishedStatus, also where an earlier check of it fails).
         /// </summary>
-        public bool HasTargetAccountsEqual => Math.Abs( Math.Round( ( _accountingRecord.IsDebit ? -_accountingRecord.BookingValue : _accountingRecord.BookingValue )
-                                                                   + _targetAccounts.Where( myAccount => myAccount.Target != null ).Sum( myAccount => myAccount.IsDebit ? -myAccount.Connection.BookingValue : myAccount.Connection.BookingValue )
-                                                                   , 2, MidpointRounding.ToEven ) ) < 0.005d;
+        public bool HasTargetAccountsEqual
+        {
+            get
+            {
+                var ( credit, debit ) = GetBookingValueSums( _targetAccounts.Where( myAccount => myAccount.Target != null ).Select( myAccount => myAccount.Connection ).ToList( ) );
+                return Math.Abs( Math.Round( credit - debit, 2, MidpointRounding.ToEven ) ) < 0.005d;
+            }
+        }
 
         /// <summary>
         /// The first credit target row (the first row when all are debit).
