@@ -299,6 +299,7 @@ namespace RunUpdate
                                 {
                                     log.Add("Vorbereitung des Updates der Datei: " + theEntry.Name + " gestartet");
                                     Console.WriteLine("Vorbereitung des Update der Datei: " + theEntry.Name + " gestartet");
+                                    Directory.CreateDirectory(tempDir);
                                     ExtractSingleFile(s, tempDir + theEntry.Name);
                                     needSelfUpdate = true;
                                     log.Add("Vorbereitung des Update der Datei: " + theEntry.Name + " abgeschlossen");

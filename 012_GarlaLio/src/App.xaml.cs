@@ -83,6 +83,9 @@ namespace GarlaLio
         private void App_Startup(object sender, StartupEventArgs e)
         {
             SetCultureInformation();
+            // Creating the program's state registers its event aggregator; the pages' option boxes find it
+            // under this key (WpBasicPage.3).
+            Resources.Add("appEventAggregator", CurrentContext != null ? Container.GetInstance<Microsoft.Practices.Prism.Events.IEventAggregator>() : null);
         }
         
         private static void SetCultureInformation()

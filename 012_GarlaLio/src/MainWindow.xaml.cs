@@ -423,10 +423,6 @@ namespace GarlaLio
 
             // Dokumentsessions bereinigen
             DocumentSessionHelper.CleanDocumentSessions();
-
-
-            // Globale Einstellungen laden
-            WpSettingsManager.GetWpSettingsManager().LoadGlobalSettings();
         }
 
         private void FocusToFixMenu(object sender, RoutedEventArgs e)

@@ -77,6 +77,17 @@ namespace RunUpdate.Tests
         }
 
         [Fact]
+        public void FileArgument_StagesSelfUpdateWhenTheUpdateFolderIsAbsent()
+        {
+            var zip = Path.Combine(root, "incoming", "update.zip");
+            MakeZip(zip, "RunUpdate.exe");
+
+            Run("/file=" + zip);
+
+            Assert.Equal("content of RunUpdate.exe", File.ReadAllText(Path.Combine(StagingFolder, "RunUpdate.exe")));
+        }
+
+        [Fact]
         public void EntryOutsideProgramFolder_IsSkipped()
         {
             var zip = Path.Combine(root, "incoming", "update.zip");

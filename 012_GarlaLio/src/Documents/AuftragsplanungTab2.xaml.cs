@@ -36,7 +36,7 @@ namespace GarlaLio.Documents
         private Style RowStyle = (Style)App.Current.FindResource("TableRow");
         private Brush WpLight = (Brush)App.Current.FindResource("WpLight");
         private Brush WpMiddle = (Brush)App.Current.FindResource("WpMiddle");
-        private BitmapImage undo = new BitmapImage(new Uri("pack://application:,,,/WpSoft;component/Resources/editundo.png"));
+        private BitmapImage undo = new BitmapImage(new Uri("pack://application:,,,/GarlaLio;component/Resources/editundo.png"));
 
         private const int subPageColCount = 8;
         private enum subPageCols

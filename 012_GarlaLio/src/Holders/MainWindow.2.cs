@@ -32,6 +32,8 @@ namespace GarlaLio
             this.RefreshStatus();
             if (succeeded)
             {
+                // Globale Einstellungen laden: only once the connection check has a database.
+                GarlaLio.WpSettings.WpSettingsManager.GetWpSettingsManager().LoadGlobalSettings();
                 this.InitializeMenus();
                 return;
             }
