@@ -30,10 +30,10 @@ namespace GarlaLio.Interface.Constants
 
         public static readonly Guid ErstellungKonzernpruefungsbericht = new Guid("57720299-95cf-4362-8cec-9dc2b49ec717");
         /// <summary>
-        /// The string is read while the type initializer runs. If it is not a valid Guid format,
-        /// the Guid constructor throws and the whole class becomes unusable, not just this field.
+        /// Read from the embedded string table on each access, so a failing read fails only this
+        /// member.
         /// </summary>
-        public static readonly Guid MitunterzeichnerPruefungsbericht = new Guid(EmbeddedStringTable.ReadString(31247));
+        public static Guid MitunterzeichnerPruefungsbericht => new Guid(EmbeddedStringTable.ReadString(31247));
 
         public static readonly Guid AnsprechPartner = new Guid("1D2F28FD-A555-46F6-91E9-690B9C9D7802");
         public static readonly Guid Firma = new Guid("6411B435-BE88-499C-8F24-28CFD8EEC543");
@@ -56,10 +56,9 @@ namespace GarlaLio.Interface.Constants
 
         public static readonly Guid GrundlegendeFragen = new Guid("f98f272b-64eb-455c-9a27-e700a0dd9da9");
         /// <summary>
-        /// Read from the embedded string table at type initialization. A malformed value fails
-        /// every member of this class.
+        /// Read from the embedded string table on each access.
         /// </summary>
-        public static readonly Guid GrundlegendeFestlegungen = new Guid(EmbeddedStringTable.ReadString(28911));
+        public static Guid GrundlegendeFestlegungen => new Guid(EmbeddedStringTable.ReadString(28911));
 
         public static readonly Guid GrundsaetzeOrdnungsmaessigerAbschlusspruefung = new Guid("19ee7930-3ad4-4bde-8db5-f803f79f9485");
         public static readonly Guid Wesentlichkeit = new Guid("594821da-1afe-44d6-bb14-59c98bbc62a6");
@@ -67,7 +66,7 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid Organisationsstruktur = new Guid("E42DBB4B-1518-4C3D-A3A5-2E72833D62B8");
         public static readonly Guid VorabeinschätzungIks = new Guid("ce557779-ea6f-47cf-8e93-74c2811320f5");
         public static readonly Guid InhRisikoRechnungslegungspolitik = new Guid("ca9d9008-27d6-4cdb-9c37-03b786bfc170");
-        public static readonly Guid AnalyseFinanzwirtschaftlicherInformationen = new Guid(EmbeddedStringTable.ReadString(27232));
+        public static Guid AnalyseFinanzwirtschaftlicherInformationen => new Guid(EmbeddedStringTable.ReadString(27232));
 
         public static readonly Guid KontrollRisikoKontrollenImRechnungswesen = new Guid("a3da82d3-fe4c-43ab-8630-30006c15cd1a");
 
@@ -95,22 +94,21 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid AnleitungPruefungsteam = new Guid("689b25c1-f204-4bf1-82a9-7794f13af8b7");
         public static readonly Guid KommunikationAufsichtsorgan = new Guid("90873d63-9534-473a-bb68-a35fffa2e2fd");
         /// <summary>
-        /// Same rule as the other table-read fields: an invalid string breaks type initialization.
+        /// Same rule as the other table-read members: read on each access.
         /// </summary>
-        public static readonly Guid TeilnahmeAufsichtsratssitzung = new Guid(EmbeddedStringTable.ReadString(32561));
+        public static Guid TeilnahmeAufsichtsratssitzung => new Guid(EmbeddedStringTable.ReadString(32561));
 
 
         public static readonly Guid GoingConcern = new Guid("40181a66-eaf2-454f-9d2b-912197c7d588");
 
         /// <summary>
-        /// These five values come from consecutive table reads. Each one must parse as a Guid, or
-        /// the type initializer throws.
+        /// These five values come from consecutive table reads, each on access of its own member.
         /// </summary>
-        public static readonly Guid AuswirkungenI = new Guid(EmbeddedStringTable.ReadString(27670));
-        public static readonly Guid AuswirkungenII = new Guid(EmbeddedStringTable.ReadString(27743));
-        public static readonly Guid AuswirkungenIII = new Guid(EmbeddedStringTable.ReadString(27816));
-        public static readonly Guid AuswirkungenVI = new Guid(EmbeddedStringTable.ReadString(27889));
-        public static readonly Guid AuswirkungenCorona = new Guid(EmbeddedStringTable.ReadString(27962));
+        public static Guid AuswirkungenI => new Guid(EmbeddedStringTable.ReadString(27670));
+        public static Guid AuswirkungenII => new Guid(EmbeddedStringTable.ReadString(27743));
+        public static Guid AuswirkungenIII => new Guid(EmbeddedStringTable.ReadString(27816));
+        public static Guid AuswirkungenVI => new Guid(EmbeddedStringTable.ReadString(27889));
+        public static Guid AuswirkungenCorona => new Guid(EmbeddedStringTable.ReadString(27962));
 
 
         public static readonly Guid NachtraeglicheEreignisse = new Guid("7f5b8ac0-66db-40a4-8168-d99faebcdacb");
@@ -171,10 +169,9 @@ namespace GarlaLio.Interface.Constants
         public static readonly Guid PruefungshandlungenNichtBedeutsameTeileinheiten = new Guid("eefb8f31-aa7f-48f8-9f4e-8b6ba17b69b8");
 
         /// <summary>
-        /// Read from the embedded table like the other non-literal fields, with the same failure
-        /// rule at type initialization.
+        /// Read from the embedded table like the other non-literal members, on each access.
         /// </summary>
-        public static readonly Guid EigenschaftenTeilbereichsprueferObsolete = new Guid(EmbeddedStringTable.ReadString(28254));
+        public static Guid EigenschaftenTeilbereichsprueferObsolete => new Guid(EmbeddedStringTable.ReadString(28254));
         public static readonly Guid EigenschaftenTeilbereichspruefer = new Guid("fa047b6a-6ceb-44c8-acf0-2c3720f238d4");
         /// <summary>
         /// This field has the same value as EigenschaftenTeilbereichspruefer. AllGuids keeps that

@@ -10,63 +10,61 @@ namespace GarlaLio.Interface.Constants
     public class WpDefaultFolderGuid
     {
         /// <summary>
-        /// Fields initialize in textual order when the class is first touched. A bad table entry
-        /// makes new Guid throw FormatException, which surfaces as TypeInitializationException and
-        /// leaves every field of this class unusable, not just that one.
+        /// The members read from the embedded table are properties read on each access, so a
+        /// failing read fails only that member, not the plain fields of this class.
         /// </summary>
-        public static readonly Guid AllgemeinerTeil = new Guid(EmbeddedStringTable.ReadString(33802));
-        public static readonly Guid AndereEigenleistungen = new Guid(EmbeddedStringTable.ReadString(33875));
-        public static readonly Guid Auftragsplanung = new Guid(EmbeddedStringTable.ReadString(33948));
-        public static readonly Guid AusserordentlicherAufwand = new Guid(EmbeddedStringTable.ReadString(34021));
-        public static readonly Guid AusserordentlicherErtrag = new Guid(EmbeddedStringTable.ReadString(34094));
-        public static readonly Guid BasisDaten = new Guid(EmbeddedStringTable.ReadString(34167));
+        public static Guid AllgemeinerTeil => new Guid(EmbeddedStringTable.ReadString(33802));
+        public static Guid AndereEigenleistungen => new Guid(EmbeddedStringTable.ReadString(33875));
+        public static Guid Auftragsplanung => new Guid(EmbeddedStringTable.ReadString(33948));
+        public static Guid AusserordentlicherAufwand => new Guid(EmbeddedStringTable.ReadString(34021));
+        public static Guid AusserordentlicherErtrag => new Guid(EmbeddedStringTable.ReadString(34094));
+        public static Guid BasisDaten => new Guid(EmbeddedStringTable.ReadString(34167));
         public static readonly Guid BezugInReNewDesk = new Guid("06bdf5fb-4f49-4343-ad5f-0aa3a212c1e7");
         public static readonly Guid CheckFormulare = new Guid("d0b4ccb3-9b90-48a6-82cb-f4e203bb978b");
         /// <summary>
         /// This is a separate field and is not part of the EmptyDefaultFolders list below. Code
         /// checking the list alone will not match it.
         /// </summary>
-        public static readonly Guid EmptyDefaultFolderBasisDaten = new Guid(EmbeddedStringTable.ReadString(34240));
-        public static readonly Guid BeachtungWichtigerZiele = new Guid(EmbeddedStringTable.ReadString(34313));
-        public static readonly Guid Bestandsveraenderung = new Guid(EmbeddedStringTable.ReadString(34386));
-        public static readonly Guid EinkommensSteuern = new Guid(EmbeddedStringTable.ReadString(34459));
-        public static readonly Guid ErweiterungJahresabschlusspruefung = new Guid(EmbeddedStringTable.ReadString(34532));
-        public static readonly Guid GrundsaetzeOrdnungsmaessigerAbschlusspruefung = new Guid(EmbeddedStringTable.ReadString(34605));
-        public static readonly Guid GrundsatzfragenBestaetigungsvermerk = new Guid(EmbeddedStringTable.ReadString(34678));
-        public static readonly Guid GuV = new Guid(EmbeddedStringTable.ReadString(34751));
-        public static readonly Guid IDWVeroeffentlichung = new Guid(EmbeddedStringTable.ReadString(34824));
-        public static readonly Guid IngangsetzungsAufwand = new Guid(EmbeddedStringTable.ReadString(34897));
-        public static readonly Guid Investitionszuschuesse = new Guid(EmbeddedStringTable.ReadString(34970));
-        public static readonly Guid KmuKriterien = new Guid(EmbeddedStringTable.ReadString(35043));
-        public static readonly Guid KommunikationAufsichtsorgan = new Guid(EmbeddedStringTable.ReadString(35116));
-        public static readonly Guid Lagebericht = new Guid(EmbeddedStringTable.ReadString(35189));
+        public static Guid EmptyDefaultFolderBasisDaten => new Guid(EmbeddedStringTable.ReadString(34240));
+        public static Guid BeachtungWichtigerZiele => new Guid(EmbeddedStringTable.ReadString(34313));
+        public static Guid Bestandsveraenderung => new Guid(EmbeddedStringTable.ReadString(34386));
+        public static Guid EinkommensSteuern => new Guid(EmbeddedStringTable.ReadString(34459));
+        public static Guid ErweiterungJahresabschlusspruefung => new Guid(EmbeddedStringTable.ReadString(34532));
+        public static Guid GrundsaetzeOrdnungsmaessigerAbschlusspruefung => new Guid(EmbeddedStringTable.ReadString(34605));
+        public static Guid GrundsatzfragenBestaetigungsvermerk => new Guid(EmbeddedStringTable.ReadString(34678));
+        public static Guid GuV => new Guid(EmbeddedStringTable.ReadString(34751));
+        public static Guid IDWVeroeffentlichung => new Guid(EmbeddedStringTable.ReadString(34824));
+        public static Guid IngangsetzungsAufwand => new Guid(EmbeddedStringTable.ReadString(34897));
+        public static Guid Investitionszuschuesse => new Guid(EmbeddedStringTable.ReadString(34970));
+        public static Guid KmuKriterien => new Guid(EmbeddedStringTable.ReadString(35043));
+        public static Guid KommunikationAufsichtsorgan => new Guid(EmbeddedStringTable.ReadString(35116));
+        public static Guid Lagebericht => new Guid(EmbeddedStringTable.ReadString(35189));
         public static readonly Guid Mitunterzeichner = new Guid("c1dba9c3-48c5-4a21-ba91-fba8d3ac3df9");
         public static readonly string NebenkostenInIntelliDok = "02546e72-9225-4d30-8997-01b591ba60c2";
-        public static readonly Guid NutzungTaetigkeitDienstleister = new Guid(EmbeddedStringTable.ReadString(35262));
-        public static readonly Guid NutzungTaetigkeitSvAbschlusspruefer = new Guid(EmbeddedStringTable.ReadString(35335));
-        public static readonly Guid NutzungTaetigkeitSvManagement = new Guid(EmbeddedStringTable.ReadString(35408));
-        public static readonly Guid NutzungTaetigkeitInterneRevision = new Guid(EmbeddedStringTable.ReadString(35481));
+        public static Guid NutzungTaetigkeitDienstleister => new Guid(EmbeddedStringTable.ReadString(35262));
+        public static Guid NutzungTaetigkeitSvAbschlusspruefer => new Guid(EmbeddedStringTable.ReadString(35335));
+        public static Guid NutzungTaetigkeitSvManagement => new Guid(EmbeddedStringTable.ReadString(35408));
+        public static Guid NutzungTaetigkeitInterneRevision => new Guid(EmbeddedStringTable.ReadString(35481));
         public static readonly Guid Prüfungsbericht = new Guid("a4026f69-1330-4166-a929-c7cd56d46246");
-        public static readonly Guid SonderpostenBilanz = new Guid(EmbeddedStringTable.ReadString(35554));
-        public static readonly Guid SonderpostenRuecklageanteil = new Guid(EmbeddedStringTable.ReadString(35627));
-        public static readonly Guid SonstigeZinsen = new Guid(EmbeddedStringTable.ReadString(35700));
+        public static Guid SonderpostenBilanz => new Guid(EmbeddedStringTable.ReadString(35554));
+        public static Guid SonderpostenRuecklageanteil => new Guid(EmbeddedStringTable.ReadString(35627));
+        public static Guid SonstigeZinsen => new Guid(EmbeddedStringTable.ReadString(35700));
         /// <summary>
         /// This value is read from the table like the others; nothing here makes it differ in kind
         /// from the fixed folders.
         /// </summary>
-        public static readonly Guid UserDefined = new Guid(EmbeddedStringTable.ReadString(35773));
-        public static readonly Guid VerlustuebernahmeAufwand = new Guid(EmbeddedStringTable.ReadString(35846));
-        public static readonly Guid VorabdurchfuehrungMindestpruefung = new Guid(EmbeddedStringTable.ReadString(35919));
-        public static readonly Guid WertpapierAbschreibungen = new Guid(EmbeddedStringTable.ReadString(35992));
-        public static readonly Guid WertpapierErtraege = new Guid(EmbeddedStringTable.ReadString(36065));
-        public static readonly Guid Zahlenmodul = new Guid(EmbeddedStringTable.ReadString(36138));
+        public static Guid UserDefined => new Guid(EmbeddedStringTable.ReadString(35773));
+        public static Guid VerlustuebernahmeAufwand => new Guid(EmbeddedStringTable.ReadString(35846));
+        public static Guid VorabdurchfuehrungMindestpruefung => new Guid(EmbeddedStringTable.ReadString(35919));
+        public static Guid WertpapierAbschreibungen => new Guid(EmbeddedStringTable.ReadString(35992));
+        public static Guid WertpapierErtraege => new Guid(EmbeddedStringTable.ReadString(36065));
+        public static Guid Zahlenmodul => new Guid(EmbeddedStringTable.ReadString(36138));
         public static readonly Guid ZahlenmodulAllgemeineAuftragsbedingungen = new Guid("ca75ef7a-81ab-4c70-8c7e-e628dcdc2c23");
         public static readonly Guid ZahlenmodulGesellschaftsrechtlicheVerhaeltnisse = new Guid("bc184402-52ce-4ecc-aea0-0d0af12d02f7");
         /// <summary>
-        /// This is a mutable public list, so callers can add or remove entries at runtime for the
-        /// whole process. Its offsets continue the same 73-byte stride from 36138.
+        /// A new list on each access. Its offsets continue the same 73-byte stride from 36138.
         /// </summary>
-        public static readonly List<Guid> EmptyDefaultFolders = new List<Guid>
+        public static List<Guid> EmptyDefaultFolders => new List<Guid>
         {
             new Guid(EmbeddedStringTable.ReadString(36211)),
             new Guid(EmbeddedStringTable.ReadString(36284)),

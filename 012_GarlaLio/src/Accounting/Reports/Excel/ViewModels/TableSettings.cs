@@ -30,11 +30,10 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         }
 
         /// <summary>
-        /// Both limits are read once, when the type is first used, and are not checked against
-        /// ColumnCount here.
+        /// Both limits are read on each access and are not checked against ColumnCount here.
         /// </summary>
-        public static readonly int MaxColumnCount = Holders.EmbeddedData.ReadInt32(106404);
-        public static readonly int MaxRowCount = Holders.EmbeddedData.ReadInt32(106408);
+        public static int MaxColumnCount => Holders.EmbeddedData.ReadInt32(106404);
+        public static int MaxRowCount => Holders.EmbeddedData.ReadInt32(106408);
 
         public int OriginalColumnCount
         {
