@@ -17,7 +17,7 @@ namespace GarlaLio.Konzern.Helpers
         public ComponentAuditorSelector()
         {
             this.InitializeComponent();
-            this.iconImage.Source = (ImageSource)new ImageSourceConverter().ConvertFromString("/WpSoft.Konzern;component/icon/22x22/Subsidiary.png");
+            this.iconImage.Source = (ImageSource)new ImageSourceConverter().ConvertFromString("/GarlaLio;component/icon/22x22/Subsidiary.png");
             vm.Header = "CA_Pm";
             vm.DescriptionBlock = string.Empty;
             Description = "CA_Desc";

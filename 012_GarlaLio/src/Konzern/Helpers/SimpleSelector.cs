@@ -27,10 +27,9 @@ namespace GarlaLio.Konzern.Helpers
         {
             InitializeComponent();
 
-            // The pack URI resolves the logo from the ProcessDesigner assembly's resources, so
-            // that assembly must be loaded at runtime; the "as" cast leaves the icon empty if
-            // conversion yields no ImageSource.
-            iconImage.Source = new ImageSourceConverter().ConvertFromString("pack://application:,,,/ProcessDesigner;component/Assets/Logo_32x32.png") as ImageSource;
+            // The pack URI resolves the logo from this assembly's resources (a blank placeholder);
+            // the "as" cast leaves the icon empty if conversion yields no ImageSource.
+            iconImage.Source = new ImageSourceConverter().ConvertFromString("pack://application:,,,/GarlaLio;component/Assets/Logo_32x32.png") as ImageSource;
 
             // ViewModel instances
             this.viewModel.WindowHeader = "Projekte auswählen";
