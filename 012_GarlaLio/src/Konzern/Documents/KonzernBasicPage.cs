@@ -362,39 +362,35 @@ namespace GarlaLio.Konzern.Documents
 
         private void SavePageWithCommentsOnly()
         {
-            // Subsidiary info is saved only when the page has a final result box.
-            if (FinalResultBox != null)
+            var subsidiaryGenerators = UIHelper.FindLogicalChildren<SubsidiaryGenerator>(this);
+
+            if (subsidiaryGenerators != null)
             {
-                var subsidiaryGenerators = UIHelper.FindLogicalChildren<SubsidiaryGenerator>(this);
-
-                if (subsidiaryGenerators != null)
+                foreach (var wpElement in subsidiaryGenerators)
                 {
-                    foreach (var wpElement in subsidiaryGenerators)
+                    if (wpElement == null)
                     {
-                        if (wpElement == null)
+                        continue;
+                    }
+
+                    var controlCategory = wpElement.Category;
+                    var selectedElement = wpElement.DataContext as SubsidiaryGeneratorViewModel;
+
+                    if (selectedElement != null)
+                    {
+                        // The generator's named rows are stored (its trailing blank row is none).
+                        // Generators marked ForBilanzpruefer narrow the list to their
+                        // credit-institution entries.
+                        var selectedSubsidiaries = selectedElement.Subsidiaries.Where(a => !a.IsEmpty).ToList();
+
+                        if (wpElement.ForBilanzpruefer)
                         {
-                            continue;
+                            selectedSubsidiaries = selectedElement.Subsidiaries.Where(a => a.Category == Category.Kreditinstitut || a.Category == Category.KreditinstitutConz).ToList();
+
                         }
 
-                        var controlCategory = wpElement.Category;
-                        var selectedElement = wpElement.DataContext as SubsidiaryGeneratorViewModel;
+                    SubsidiariesToHiddenUiElement(selectedSubsidiaries, DocumentPersistenceManager.GetPersistenceId(wpElement), saveImmediately: true);
 
-                        if (selectedElement != null)
-                        {
-                            // By default every loaded subsidiary is stored, whatever the generator
-                            // has selected. Only generators marked ForBilanzpruefer narrow the
-                            // list to their selected credit-institution entries.
-                            var selectedSubsidiaries = _allSubsidiaries.ToList();
-
-                            if (wpElement.ForBilanzpruefer)
-                            {
-                                selectedSubsidiaries = selectedElement.Subsidiaries.Where(a => a.Category == Category.Kreditinstitut || a.Category == Category.KreditinstitutConz).ToList();
-
-                            }
-
-                        SubsidiariesToHiddenUiElement(selectedSubsidiaries, DocumentPersistenceManager.GetPersistenceId(wpElement), saveImmediately: true);
-
-                        }
                     }
                 }
             }
