@@ -30,6 +30,12 @@ namespace MinoTia
             InitializeComponent();
             // The mark is created by InitializeComponent, so this subscription must come after it.
             CheckedMark.IsVisibleChanged += new DependencyPropertyChangedEventHandler(Checked_IsVisibleChanged);
+            // The change callbacks do not run for default values, so the box's defaults are applied here.
+            Box.BorderBrush = OuterBorderColor;
+            BoxContent.BorderBrush = InnerBorderColor;
+            CheckedMark.Stroke = CheckedColor;
+            Box.MinHeight = Box.MinWidth = BoxMinSize;
+            Box.MaxHeight = Box.MaxWidth = BoxMaxSize;
         }
 
         #endregion
@@ -140,8 +146,8 @@ namespace MinoTia
 
 
         /// <summary>
-        /// Brushes given to the parts are applied only when changed. Until then the parts keep
-        /// their XAML look, not the Blue or LightBlue defaults.
+        /// Brushes given to the parts are applied when changed; the constructor applies the Blue and
+        /// LightBlue defaults.
         /// </summary>
         private static void OuterBorderColorChanged(DependencyObject property, DependencyPropertyChangedEventArgs args)
         {
@@ -563,7 +569,7 @@ namespace MinoTia
 
         /// <summary>
         /// Max width and height are always equal, so the box stays square. With min and max both at
-        /// the default 16, the box is pinned at 16 by 16 once both are set. If this is set below
+        /// the default 16, the box is pinned at 16 by 16. If this is set below
         /// BoxMinSize, the min wins in WPF layout.
         /// </summary>
         private static void OnBoxMaxSizeChanged(
