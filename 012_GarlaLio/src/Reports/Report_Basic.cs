@@ -320,9 +320,9 @@ namespace GarlaLio.Reports
         /// </summary>
         protected void SetzeMandantStichtag()
         {
-            // The unit of work exists only to attach the current Jahresabschluss while its data is
+            // The connection exists only to attach the current Jahresabschluss while its data is
             // read; it is disposed at the end of this method.
-            using (var dbContext = (WpModelUnitOfWork)WpSingleton.Instance.DbContext.CreateUnitOfWork())
+            using (var dbContext = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 dbContext.Attach(WpSingleton.Instance.CurrentJahresabschluss);
                 {
