@@ -47,14 +47,14 @@ namespace GarlaLio.DataBackup
         private List<BackupJap> _backupJaps;
 
         /// <summary>
-        /// The list of tables that are copied for a Jahresabschluss.
+        /// The list of tables that are copied for a Jahresabschluss: the client, the year-end, the tables keyed by
+        /// the year-end (those the check-out copies) and the values of its documents, parents first.
         /// </summary>
         private readonly string[] _tableCopyList =
             {
-                "dok", "dok_struct", "jajahr", "jahr", "ja_r", "bilanz_rl", "ja_r_beteiligung", "bilanz_vtl",
-                "pl_u", "ja_r_ergverw", "pl_ra", "ja_r_ofp", "jachaftkapital", "ja_r_sonst",
-                "jakapitalkonto", "jakapitalverlust", "plraDynamik", "plraDynamikzeile2",
-                "filee", "filer", "filez", "Mandant", "mahnvorschlag", "kpr"
+                "Mandant", "Jahresabschluss", "PruefungsTeamMitglieder", "AnsprechpartnerMitglieder", "WpDocuments",
+                "WpDocumentValues", "WpFormalfelder", "JapAttachments", "WpFolders", "Accounts", "CalculatedValues",
+                "DocumentVersions", "AuditStrategyItems", "Loggings", "Tags"
             };
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace GarlaLio.DataBackup
         /// </summary>
         private readonly string[] _tableToArchiveImportList =
             {
-                "dok", "dok_struct", "Mandant", "jajahr"
+                "Mandant"
             };
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace GarlaLio.DataBackup
         /// </summary>
         private static readonly string[] MandantTables = new string[]
             {
-                "dok", "dok_struct", "Mandant", "jajahr"
+                "Mandant"
             };
 
         /// <summary>
@@ -489,59 +489,6 @@ namespace GarlaLio.DataBackup
         }
 
         /// <summary>
-        /// Read through the current database and find all
-        /// valid "Jahresabschluss:" that are saved in the table "jahr"
-        /// </summary>
-        private void PopulateBackupDatabase()
-        {
-            using (BackupQueryHelper importer = new BackupQueryHelper(false))
-            {
-                string query = "SELECT MandantId, Name FROM jajahr";
-                DataTable mandants = importer.ExecuteGenericSelect(query, "jajahr", DatabaseType.LocalDB);
-                query = "SELECT Id, MandantId, Jahredatum FROM jahr";
-                DataTable jahr = importer.ExecuteGenericSelect(query, "jahr", DatabaseType.LocalDB);
-
-                // The list is rebuilt from scratch each time, so it never holds entries from an
-                // earlier read.
-                BackupJAPs.Clear();
-
-                Dictionary<Guid, string> tempGuids = new Dictionary<Guid, string>();
-
-                foreach (DataRow r in mandants.Rows)
-                {
-                    Guid guid = (Guid)r["MandantId"];
-                    string name = r["Name"].ToString();
-                    // Add throws if jajahr contains the same MandantId twice.
-                    tempGuids.Add(guid, name);
-                }
-
-                foreach (DataRow r in jahr.Rows)
-                {
-                    // Years without a Jahredatum are not listed.
-                    if (!r.IsNull("Jahredatum"))
-                    {
-                        Guid japId = (Guid)r["Id"];
-                        DateTime? date = (DateTime?)r["Jahredatum"];
-                        Guid mandant = (Guid)r["MandantId"];
-
-                        // Years whose client has no jajahr row are left out.
-                        if (tempGuids.ContainsKey(mandant))
-                        {
-                            BackupJap j = new BackupJap();
-
-                            j.MandantName = tempGuids[mandant];
-                            j.StichTag = date;
-                            j.MandantId = mandant;
-                            j.JapId = japId;
-
-                            BackupJAPs.Add(j);
-                        }
-                    }
-                }
-            }
-        }
-
-        /// <summary>
         /// Copy the data of a Jahresabschluss between the current database and the temporary database.
         /// </summary>
         /// <param name="mandantApplicationIds">The Id of the mandant.</param>
@@ -567,7 +514,6 @@ namespace GarlaLio.DataBackup
 
                 List<TableAction> to = new List<TableAction>();
                 Dictionary<string, TableAction> haveList = new Dictionary<string, TableAction>();
-                StringBuilder japIds;
 
                 // Every TableAction shares the same list, id map and importer, so the tables can
                 // resolve each other's rows during extraction.
@@ -589,34 +535,26 @@ namespace GarlaLio.DataBackup
                 {
                     // The client and year filters apply only when reading from the current
                     // database. Reading from the archive takes every row it contains.
-                    haveList["jajahr"].WhereCondition = "MandantId = '" + mandantApplicationIds + "'";
-                    haveList["jahr"].WhereCondition = "Id = '" + japApplicationIds + "'";
+                    haveList["Mandant"].WhereCondition = "MandantId = '" + mandantApplicationIds + "'";
+                    haveList["Jahresabschluss"].WhereCondition = "JahresabschlussId = '" + japApplicationIds + "'";
                 }
 
                 // Each child table is keyed to its parent through the named column, so only rows
-                // belonging to the selected jahr rows, and through ja_r, jachaftkapital and
-                // plraDynamik to their children, get copied.
-                haveList["ja_r"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["bilanz_rl"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["bilanz_vtl"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["ja_r_beteiligung"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["ja_r_ofp"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["pl_ra"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["pl_u"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["ja_r_ergverw"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["jachaftkapital"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["ja_r_sonst"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["jakapitalkonto"].InActions = new Dictionary<string, TableAction> { { "jachaftkapital_ID", haveList["jachaftkapital"] } };
-                haveList["jakapitalverlust"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyHaftkapital", haveList["jachaftkapital"] } };
-                haveList["plraDynamik"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJar", haveList["ja_r"] } };
-                haveList["plraDynamikzeile2"].InActions = new Dictionary<string, TableAction> { { "plraDynamikID", haveList["plraDynamik"] } };
-                haveList["filee"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["filer"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["filez"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["mahnvorschlag"].InActions = new Dictionary<string, TableAction> { { "Id", haveList["jahr"] } };
-                haveList["kpr"].InActions = new Dictionary<string, TableAction> { { "ForeignKeyJahr", haveList["jahr"] } };
-
-                japIds = new StringBuilder();
+                // belonging to the selected year-end, and through WpDocuments to its documents' values,
+                // get copied.
+                haveList["PruefungsTeamMitglieder"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["AnsprechpartnerMitglieder"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["WpDocuments"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["WpDocumentValues"].InActions = new Dictionary<string, TableAction> { { "WpDocumentId", haveList["WpDocuments"] } };
+                haveList["WpFormalfelder"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["JapAttachments"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["WpFolders"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["Accounts"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["CalculatedValues"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["DocumentVersions"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["AuditStrategyItems"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["Loggings"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                haveList["Tags"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
 
                 if (target == DatabaseType.LocalDB)
                 {
@@ -625,10 +563,10 @@ namespace GarlaLio.DataBackup
                     foreach (KeyValuePair<string, TableAction> kvPair in haveList)
                     {
                         // Iterates in the insertion order of _tableCopyList, so parent tables such
-                        // as jahr and ja_r come before their children.
+                        // as Jahresabschluss and WpDocuments come before their children.
                         DataTable imported = kvPair.Value.ExecuteSelect(type, false);
 
-                        if (imported.TableName == "jahr")
+                        if (imported.TableName == "Jahresabschluss")
                         {
                             foreach (DataRow row in imported.Rows)
                             {
@@ -638,22 +576,15 @@ namespace GarlaLio.DataBackup
                                 row["BackupStatus"] = (int)BackupStatus.BackupCompleted;
                                 row["MandantId"] = mandantApplicationIds ?? newMandantId;
 
-                                if (row["Anlagedatum"] != null)
-                                {
-                                    if (japIds.Length > 0)
-                                    {
-                                        japIds.Append(", ");
-                                    }
-
-                                    japIds.Append("'").Append(row.Field<Guid>("Id").ToString()).Append("'");
-                                }
+                                // The other schema's id collection for its jahr delete is in
+                                // DataBackupManager.Uncalled.cs.
                             }
                         }
 
-                        if (imported.TableName == "jajahr")
+                        if (imported.TableName == "Mandant")
                         {
-                            // Deletes every row except the one at index 0, so only one jajahr row
-                            // remains. If jajahr returned no rows, the Rows[0] access below throws
+                            // Deletes every row except the one at index 0, so only one Mandant row
+                            // remains. If Mandant returned no rows, the Rows[0] access below throws
                             // and the whole copy fails.
                             for (int i = imported.Rows.Count - 1; i > 0; i--)
                             {
@@ -664,19 +595,16 @@ namespace GarlaLio.DataBackup
                             mandantRow["MandantId"] = mandantApplicationIds ?? newMandantId;
                         }
 
-                        // dok, dok_struct, Mandant and jajahr are read but not written. The one
-                        // exception is jajahr when no mandant id was given, so a new client row
-                        // with the generated id is created.
+                        // Mandant is read but not written. The one exception is when no mandant id
+                        // was given, so a new client row with the generated id is created.
                         if (!_tableToArchiveImportList.Contains(imported.TableName) ||
-                            !mandantApplicationIds.HasValue && imported.TableName == "jajahr")
+                            !mandantApplicationIds.HasValue && imported.TableName == "Mandant")
                         {
                             tempStringMandant.Insert(imported, target);
                         }
                     }
 
-                    // The ids collected above are deleted only after the commit.
                     tempStringMandant.LocalDbCommit();
-                    tempStringMandant.ExecuteGenericUpdate(string.Format("DELETE FROM jahr WHERE Id IN ({0})", japIds), target);
                 }
                 else if (target == DatabaseType.BackupDB)
                 {

@@ -112,7 +112,8 @@ namespace GarlaLio.DataTransfer
         }
 
         /// <summary>
-        /// Löscht den angegebenen Jahresabschluss aus der lokalen Datenbank <see cref="localDB"/>
+        /// Löscht den angegebenen Jahresabschluss aus der lokalen Datenbank <see cref="localDB"/>: the target's copy of
+        /// the year-end goes before the copy, with the rows the copy brings (<see cref="DeleteJahresabschlussSql"/>).
         /// </summary>
         /// <param name="localDB"></param>
         /// <param name="jahresabschlussId"></param>
@@ -124,7 +125,7 @@ namespace GarlaLio.DataTransfer
                 var cmd = connection.CreateCommand();
                 // Uses the shared transfer timeout instead of the ADO.NET default.
                 cmd.CommandTimeout = WpSingleton.DatabaseConnectionTimeout;
-                cmd.CommandText = String.Concat("", "@JahresabschlussId", "");
+                cmd.CommandText = DeleteJahresabschlussSql;
                 // A null Id is sent as an empty string, so the parameter always has a value.
                 cmd.Parameters.Add(new SqlParameter("@JahresabschlussId", jahresabschlussId ?? String.Empty));
                 var rows = cmd.ExecuteNonQuery();
@@ -216,8 +217,18 @@ namespace GarlaLio.DataTransfer
         /// </summary>
         private static readonly string[] YearTables =
         {
-            "PruefungsTeamMitglieder", "AnsprechpartnerMitglieder", "WpDocuments", "WpFormalfelder", "JapAttachments", "WpFolders"
+            "PruefungsTeamMitglieder", "AnsprechpartnerMitglieder", "WpDocuments", "WpFormalfelder", "JapAttachments", "WpFolders",
+            "Accounts", "CalculatedValues", "DocumentVersions", "AuditStrategyItems", "Loggings", "Tags"
         };
+
+        /// <summary>
+        /// Deletes a year-end (parameter @JahresabschlussId) with the rows a copy brings, in an order its keys allow:
+        /// the values of its documents, the year tables in reverse order, then the year-end.
+        /// </summary>
+        internal static string DeleteJahresabschlussSql =>
+            "delete from WpDocumentValues where WpDocumentId in (select d.Id from WpDocuments d where d.JahresabschlussId = @JahresabschlussId); " +
+            string.Concat(YearTables.Reverse().Select(table => "delete from " + table + " where JahresabschlussId = @JahresabschlussId; ")) +
+            "delete from Jahresabschluss where JahresabschlussId = @JahresabschlussId";
 
         /// <summary>
         /// Copies a year-end between the central server database and the local SQL Express database through a linked

@@ -1544,6 +1544,68 @@ namespace GarlaLio.DataTransfer
 			mngrOld.SaveSettings();
 		}
 
+        // From CopyDocuments and CorrectOrderOfPositions (DataTransferManager.3.cs): the two statements on the other
+        // layout's per-database object table tbPerDatabaseObjects (ClientId, WpDocType, WpDocRow, WpKeyGuid, WpCaption2-4,
+        // WpPosition), which the live schema lacks; moved verbatim.
+        private void AttachDocumentsOtherLayout(DbTransferInfo transfer)
+        {
+					//Attach Documents to Jahr.
+					QueryBuilder update = new QueryBuilder();
+					try
+					{
+						// Placeholder {0} is the user-defined doc type and {1} the new database
+						// id.
+						string sql = string.Format("UPDATE tbPerDatabaseObjects SET ClientId='{1}' WHERE WpDocType='{0}'", WpDefaultDocumentGuid.UserDefined, transfer.TargetJAP.Id);
+						int x = update.ExecuteNonQuery(sql);
+					}
+					finally
+					{
+						update?.Dispose();
+					}
+        }
+
+		public bool CorrectOrderOfPositionsOtherLayout(DbTransferInfo transfer)
+		{
+			bool copy = false;
+
+			string[] arr = new string[16];
+			// Shifts positions up by one for user-defined rows of the new database whose key also
+			// exists under the old database, whose captions 2 to 4 are empty and whose position is
+			// above 0; for example 1, 2 become 2, 3.
+			arr[0] = "UPDATE tbPerDatabaseObjects SET WpPosition=WpPosition+1 WHERE WpDocRow='";
+			arr[1] = transfer.TargetJAP.Id.ToString();
+			arr[2] = "' AND WpKeyGuid IN (SELECT WpKeyGuid FROM tbPerDatabaseObjects WHERE WpDocRow='";
+			arr[3] = transfer.SourceJAP.Id.ToString();
+			arr[4] = "' AND WpDocType='";
+			arr[5] = WpDefaultDocumentGuid.UserDefined.ToString();
+			arr[6] = "') AND WpDocType='";
+			arr[7] = WpDefaultDocumentGuid.UserDefined.ToString();
+			arr[8] = "' AND WpCaption";
+			arr[9] = 2.ToString();
+			arr[10] = " IS NULL AND WpCaption";
+			arr[11] = 3.ToString();
+			arr[12] = " IS NULL AND WpCaption";
+			arr[13] = 4.ToString();
+			arr[14] = " IS NULL AND WpPosition>";
+			arr[15] = 0.ToString();
+
+			string sql = string.Concat(arr);
+
+			QueryBuilder update = new QueryBuilder();
+			try
+			{
+				update.ExecuteNonQuery(sql);
+				// True only when the statement runs without throwing.
+				copy = true;
+			}
+			finally
+			{
+				update?.Dispose();
+			}
+
+			return copy;
+		}
+
     // From DataTransferManager.10.cs and .11.cs: the fixed-asset statement transfer of the other product (tables
     // FIXASSET_STATEMENT, ASSETS_SCHEDULE, FIXASSET_STATEMENT_LINES, SP_CONTAINER, SchemeItem/SchemeItemGroup; OwnStatic,
     // Columns, Tablenames, Translations, CommonGenerator, BytesToGuid, Queries), which exist nowhere here. The body of

@@ -210,8 +210,8 @@ namespace GarlaLio
             var dResult     = cMandWindow.ShowDialog();
 
             // Only an explicit true dialog result continues; both false and null (window closed)
-            // return.
-            if (dResult != true || dResult == false) return;
+            // return, and so does a client the factory refused (no year-end was created).
+            if (dResult != true || dResult == false || cMandWindow.SelectedJahresabschluss == null) return;
 
             // Opening the new year-end also opens its client.
             this.OpenJahresabschluss(cMandWindow.SelectedJahresabschluss.Id);

@@ -43,6 +43,9 @@ namespace GarlaLio
                 }
 
                 last_opened.LastAccess = DateTime.Now;
+                // The entry names the year-end's client and balance-sheet date (MandantName is a required column).
+                last_opened.MandantName = item.Mandant.MandantName;
+                last_opened.Stichtag = item.Stichtag;
                 // The same call handles both a found row and the one built just above.
                 db.InsertOrReplace(last_opened);
                 db.Close();

@@ -139,7 +139,8 @@ namespace GarlaLio
 
             var window = new CreateJahresabschlussWindow();
             var result = window.ShowDialog();
-            if (result == true)
+            // The window answers true even when the factory refused the year-end; then nothing was saved.
+            if (result == true && window.SelectedJahresabschluss != null)
             {
                 var context = Holder0103.GetCurrentContext();
                 // The selection is stored in the shared context before menus, the statement view

@@ -75,7 +75,8 @@ namespace GarlaLio.Windows {
           previousMandants.AddRange(dbContext.Mandants.LoadWith(m => m.Jahresabschluesse).Where(m => m.Id == WpSingleton.Instance.CurrentMandant.Id));
           allMandants = previousMandants;
         } else {
-          allMandants = dbContext.Mandants.LoadWith(m => m.Jahresabschluesse).Where(m => !m.IsDeleted);
+          // The active clients of the current mode, without the preset client.
+          allMandants = dbContext.AllMandants(true);
         }
         mandantSelector.MandantItems = allMandants.ToList();
         // In Buchungsdaten mode the client combo box is hidden, while the list still comes from

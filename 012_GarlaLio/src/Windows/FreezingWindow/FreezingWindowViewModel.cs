@@ -116,6 +116,8 @@ namespace GarlaLio.Windows.FreezingWindow
 					OnPropertyChanged(nameof(FreezedPassword));
 					OnPropertyChanged(nameof(IsValid));
 				}
+
+				RaiseCommandCanExecute();
 			}
 		}
 

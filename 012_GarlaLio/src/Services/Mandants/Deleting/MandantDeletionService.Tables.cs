@@ -22,6 +22,19 @@ public partial class MandantDeletionService
         }
     }
 
+    /// <summary>
+    /// Deletes one closing with the rows that hang on it, in the order their keys allow (the statement the
+    /// check-out uses on its target), inside the deletion's transaction.
+    /// </summary>
+    private void DeleteJahresabschluss(SqlTransaction transaction, Guid jahresabschlussId)
+    {
+        using (var command = new SqlCommand(GarlaLio.DataTransfer.CheckInOut.DeleteJahresabschlussSql, transaction.Connection, transaction))
+        {
+            command.Parameters.AddWithValue("@JahresabschlussId", jahresabschlussId);
+            command.ExecuteNonQuery();
+        }
+    }
+
     private static class LockHelper
     {
         /// <summary>

@@ -19,7 +19,8 @@ public partial class MandantDeletionService : IMandantDeletionService
 
     public MandantDeletionService()
     {
-        _tableNames = new[] { "Jahresabschluss" };
+        // The client row goes after its year-ends, which reference it.
+        _tableNames = new[] { "Mandant" };
     }
 
     public int StepsToDeleteCount => _tableNames.Length;
@@ -64,10 +65,6 @@ public partial class MandantDeletionService : IMandantDeletionService
             // The step matches the locking; the message tells the user of it.
             helper.Step();
             helper.ShowMessage($"{mandant.MandantName} wurde gesperrt");
-
-            // Runs before the confirmation below, outside the later transaction, so declining the
-            // prompt does not undo it.
-            db.Delete(mandant);
         }
         finally
         {
@@ -84,20 +81,12 @@ public partial class MandantDeletionService : IMandantDeletionService
 
                 try
                 {
+                    // Each closing goes with its rows inside the transaction, in the order built above;
+                    // a failing statement throws, so nothing is committed.
                     foreach (var jahresabschluss in lockedJahresabschluesse)
                     {
-                        var deletionSuccessful = JahresabschlussHelper.Delete(
-                            WpSingleton.Instance.BuildCurrentConnectionString(),
-                            jahresabschluss,
-                            false,
-                            helper);
-
-                        // Keeps the first failure; later successes cannot reset it, but the
-                        // remaining closings are still processed.
-                        if (success)
-                        {
-                            success = deletionSuccessful;
-                        }
+                        this.DeleteJahresabschluss(sqlTransaction, jahresabschluss.Id);
+                        helper.Step();
                     }
 
                     // On failure no commit happens, so disposing the transaction rolls back the
