@@ -232,8 +232,8 @@ namespace GarlaLio
 			}
 			foreach (var file in Directory.GetFiles(folder).Where(f => AllowedTemplateExtensions.Contains(Path.GetExtension(f))))
 			{
-				var menuItem = new MenuItem { Header = FileNameRegex.Replace(Path.GetFileNameWithoutExtension(file), string.Empty), Tag = file, Foreground = SubMenuItemForeground };
-				menuItem.Click += (sender, e) => System.Diagnostics.Process.Start((string)((MenuItem)sender).Tag);
+				var menuItem = new MenuItem { Header = FileNameRegex.Replace(Path.GetFileNameWithoutExtension(file), string.Empty), Tag = new FileInfo(file), Foreground = SubMenuItemForeground };
+				menuItem.Click += OpenExternalDocumentMenuItem_Click;
 				parentMenuItem.Items.Add(menuItem);
 			}
 		}

@@ -1,6 +1,6 @@
-// Members of MainWindow that nothing calls (no code or XAML reads PrintAllPagesEnabled) and that name 15 accounting
-// report page types which do not compile in this build (written against another product); moved verbatim from
-// MainWindow.3.xaml.cs together with the using lines only they need.
+// Members of MainWindow that nothing calls (no code or XAML reads PrintAllPagesEnabled); they compile (the 15
+// accounting report page types they name are in the build); moved verbatim from MainWindow.3.xaml.cs together with
+// the using lines only they need.
 using System.Collections.Generic;
 using GarlaLio.Accounting.Documents;
 using GarlaLio.Accounting.Reports;

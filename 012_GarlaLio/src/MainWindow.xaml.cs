@@ -416,6 +416,9 @@ namespace GarlaLio
             {
                 _isForcedClosing = true;
             }
+            // The numbers module's menu (Buchungsdaten, Vorjahr, ...) is open only with its licence,
+            // from the start and not only after a client was opened.
+            EnableMainMenuItemsByPermissions();
 
             // Prüft ob ein lizensiertes Ablaufdatum in Bälde bevorsteht
             LicenseManager.ShowMessageIfLicenseExpiresSoon();

@@ -221,8 +221,8 @@ namespace GarlaLio
         {
             get
             {
-                return !string.IsNullOrEmpty(Settings.Default.DatabaseDefaultName)
-                    ? Settings.Default.DatabaseDefaultName
+                return !string.IsNullOrEmpty(GarlaLio.Properties.Settings.Default.DatabaseName)
+                    ? GarlaLio.Properties.Settings.Default.DatabaseName
                     : "db_SampleClient_Prod";
             }
 
@@ -691,19 +691,23 @@ namespace GarlaLio
             {
                 connectionType = Enums.ConnectionType.Local;
             }
-            else if (string.Equals(Settings.Default.DbType, Enums.ConnectionType.Server.ToString()))
+            else if (string.Equals(GarlaLio.Properties.Settings.Default.ConnectionType, Enums.ConnectionType.Server.ToString()))
             {
                 connectionType = Enums.ConnectionType.Server;
             }
-            else if (string.Equals(Settings.Default.DbType, Enums.ConnectionType.Client.ToString()))
+            else if (string.Equals(GarlaLio.Properties.Settings.Default.ConnectionType, Enums.ConnectionType.Client.ToString()))
             {
                 connectionType = Enums.ConnectionType.Client;
+            }
+            else if (string.Equals(GarlaLio.Properties.Settings.Default.ConnectionType, Enums.ConnectionType.File.ToString()))
+            {
+                connectionType = Enums.ConnectionType.File;
             }
             else
             {
                 connectionType = Enums.ConnectionType.Server;
-                Settings.Default.DbType = Enums.ConnectionType.Server.ToString();
-                Settings.Default.Save();
+                GarlaLio.Properties.Settings.Default.ConnectionType = Enums.ConnectionType.Server.ToString();
+                GarlaLio.Properties.Settings.Default.Save();
             }
 
             return this.BuildConnectionStringFor(connectionType);
@@ -714,7 +718,8 @@ namespace GarlaLio
             var result = string.Empty;
             string dataSource;
 
-            if (parameter1 == Enums.ConnectionType.Local || Settings.Default.UseLocalInstance)
+            // The database file (ChangeSettingsWindow's file mode) is attached to the local instance.
+            if (parameter1 == Enums.ConnectionType.Local || parameter1 == Enums.ConnectionType.File || Settings.Default.UseLocalInstance)
             {
                 if (!string.IsNullOrEmpty(Settings.Default.LocalInstanceDefaultUser))
                 {
@@ -734,7 +739,7 @@ namespace GarlaLio
             }
             else
             {
-                dataSource = Settings.Default.ActiveInstanceDefaultName;
+                dataSource = GarlaLio.Properties.Settings.Default.ServerInstance;
                 if (string.Equals(dataSource, WpSingleton.Instance2DefaultName))
                 {
                     WpSingleton.DatabaseDefaultName = WpSingleton.Database2DefaultName;

@@ -1,3 +1,4 @@
+using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models.Entities;
 using GarlaLio.Reports;
 using GarlaLio.WpSettings;
@@ -18,6 +19,46 @@ namespace GarlaLio.Tests
             var margin = setting.GetPrintMargin();
 
             Assert.Equal(new[] { 1f, 2f, 3f, 4f }, new[] { margin.Left, margin.Top, margin.Right, margin.Bottom });
+        }
+
+        // Einstellungen: a global setting with no row yet (sound, print logo, access management) is created by
+        // GetGlobalSetting; SaveAll's ProcessSave inserts only what is marked new and skips a detached one.
+        [Fact]
+        public void ACreatedGlobalSettingIsMarkedNewSoSaveAllInsertsIt()
+        {
+            var setting = WpSettingsManager.Instance.GetGlobalSetting("NotStoredYet", bool.FalseString);
+
+            Assert.Equal(EntityState.New, setting.EntityState);
+        }
+
+        // Datenbankeinstellungen: the dialog stores its choice in the user settings ConnectionType, ServerInstance
+        // and DatabaseName; the program's connection is built from the same settings, and file mode (a database
+        // file attached to the local instance) takes the local instance, not the server.
+        [Fact]
+        public void TheConnectionIsBuiltFromTheChoiceTheDatabaseDialogStores()
+        {
+            var assembly = typeof(WpSetting).Assembly;
+            var settings = assembly.GetType("GarlaLio.Properties.Settings", true).GetProperty("Default").GetValue(null);
+            var singleton = assembly.GetType("GarlaLio.WpSingleton", true);
+            var instance = singleton.GetProperty("Instance").GetValue(null);
+            string Build() => (string)singleton.GetMethod("BuildCurrentConnectionString").Invoke(instance, null);
+            void Set(string name, string value) => settings.GetType().GetProperty(name).SetValue(settings, value);
+            var names = new[] { "ConnectionType", "ServerInstance", "DatabaseName" };
+            var saved = System.Array.ConvertAll(names, name => (string)settings.GetType().GetProperty(name).GetValue(settings));
+            try
+            {
+                Set("ConnectionType", "Server");
+                Set("ServerInstance", @"chosen\SQLEXPRESS");
+                Set("DatabaseName", "db_Chosen");
+                Assert.StartsWith(@"Data Source=chosen\SQLEXPRESS;Initial Catalog=db_Chosen;", Build());
+
+                Set("ConnectionType", "File");
+                Assert.StartsWith(@"Data Source=(local)\SQLEXPRESS;Initial Catalog=db_Chosen;", Build());
+            }
+            finally
+            {
+                for (var i = 0; i < names.Length; i++) Set(names[i], saved[i]);
+            }
         }
     }
 }

@@ -288,5 +288,16 @@ namespace GarlaLio
         #endregion
 
         #endregion
+
+        #region Vorlagenübersicht
+
+        private void CreateOwnTemplateClick(object             sender, RoutedEventArgs e)
+        {
+            var eVorlWindow = new EigeneVorlagenWindow();
+
+            eVorlWindow.ShowDialog();
+        }
+
+        #endregion
     }
 }

@@ -92,6 +92,20 @@ namespace GarlaLio
         }
 
         /// <summary>
+        /// "Verlauf löschen": deletes the current user's recent entries and rebuilds the menus.
+        /// </summary>
+        private void ClearHistoryMenuItem_Click(object sender, RoutedEventArgs e)
+        {
+            using (WpSoftDatabase db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
+            {
+                foreach (var entry in LoadRecentEntries(db))
+                    db.Delete(entry);
+            }
+
+            InitializeMenus();
+        }
+
+        /// <summary>
         /// rebuilds the menus
         /// </summary>
         public void InitializeMenus()

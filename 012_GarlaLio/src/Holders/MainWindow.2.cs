@@ -247,5 +247,41 @@ namespace GarlaLio
                 InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29916), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10300));
             }
         }
+        /// <summary>
+        /// The menu item's Tag holds the help file name, resolved against a folder next to the
+        /// executing assembly. When the context flag is enabled, one specific file name is swapped
+        /// for an alternative.
+        /// </summary>
+        private void HelpFilesClick(object sender, RoutedEventArgs e)
+        {
+            MenuItem menuItem = MenuItemCast.CastToMenuItem(SelfHolder0552.GetSource(e));
+            if (menuItem != null)
+            {
+                string text = SharedHolder0192.ToText(StaticHolder0624.GetTag(menuItem));
+                // The Tag text is checked first. A flagged Tag leaves the click without any
+                // effect.
+                if (!LabelSlotToken.ParseFlag(text))
+                {
+                    if (SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) && SingletonHolder0432.AreStringsEqual(text, StringPool.ReadPackedString(30009)))
+                    {
+                        text = StringPool.ReadPackedString(30056);
+                    }
+                    try
+                    {
+                        string text2 = SharedHolder0012.GetDirectoryName(Singleton38.GetLocation(InstanceHolder02012.GetExecutingAssembly()));
+                        text2 = InstanceHolder0797.Combine(text2, StringPool.ReadPackedString(30129), text);
+                        Process process = StaticHolder0635.Start(text2);
+                    }
+                    catch (Exception ex)
+                    {
+                        if (InstanceHolder03811.IsErrorEnabled(Logger))
+                        {
+                            Holder0294.LogError(Logger, ex);
+                        }
+                        SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10304));
+                    }
+                }
+            }
+        }
     }
 }

@@ -151,6 +151,37 @@ namespace GarlaLio
             // FindLogicalChildren would also return.
             return UIHelper.FindLogicalChildren<SynRichTextBox>(ActivePage).Where(x => x.GetType() == typeof(SynRichTextBox)).ToList();
         }
+        private void InfoClick(object sender, RoutedEventArgs e)
+        {
+            // The dialog fills in the version, the database version and the data folder itself.
+            AboutDialog aboutDialog = new AboutDialog();
+            aboutDialog.ShowDialog();
+        }
+        private void ConfirmCurrentClick(object sender, RoutedEventArgs e)
+        {
+            if(CheckEditMode() == false) return;
+            // Only the confirmable under the mouse pointer is toggled; if the pointer is over none
+            // of them, nothing changes.
+            IConfirmable confirmable = FindConfirmables().FirstOrDefault(x => ((Control)x).IsMouseOver);
+            if (confirmable != null)
+            {
+                // NeedsConfirmation is converted to an int, so a value of 0 becomes true and any
+                // other value becomes false.
+                confirmable.NeedsConfirmation = Convert.ToInt32(confirmable.NeedsConfirmation) == 0 ? true : false;
+                ActivePage.UpdateLayout();
+            }
+        }
+
+        private void ConfirmAnyClick(object sender, RoutedEventArgs e)
+        {
+            if (CheckEditMode())
+            {
+                // Each field is flipped on its own and not set to one shared value, so fields that
+                // were mixed before stay mixed after.
+                FindConfirmables().ForEach(x => x.NeedsConfirmation = Convert.ToInt32(x.NeedsConfirmation) == 0);
+                ActivePage.UpdateLayout();
+            }
+        }
         #endregion toolBarFile
         private void StartLicenseCheckMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {

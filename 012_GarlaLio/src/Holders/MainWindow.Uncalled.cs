@@ -172,42 +172,6 @@ namespace GarlaLio
             return flag;
         }
         /// <summary>
-        /// The menu item's Tag holds the help file name, resolved against a folder next to the
-        /// executing assembly. When the context flag is enabled, one specific file name is swapped
-        /// for an alternative.
-        /// </summary>
-        private void HelpFilesClick(object sender, RoutedEventArgs e)
-        {
-            MenuItem menuItem = MenuItemCast.CastToMenuItem(SelfHolder0552.GetSource(e));
-            if (menuItem != null)
-            {
-                string text = SharedHolder0192.ToText(StaticHolder0624.GetTag(menuItem));
-                // The Tag text is checked first. A flagged Tag leaves the click without any
-                // effect.
-                if (!LabelSlotToken.ParseFlag(text))
-                {
-                    if (SingletonHolder493.IsEnabled(Holder0103.GetCurrentContext()) && SingletonHolder0432.AreStringsEqual(text, StringPool.ReadPackedString(30009)))
-                    {
-                        text = StringPool.ReadPackedString(30056);
-                    }
-                    try
-                    {
-                        string text2 = SharedHolder0012.GetDirectoryName(Singleton38.GetLocation(InstanceHolder02012.GetExecutingAssembly()));
-                        text2 = InstanceHolder0797.Combine(text2, StringPool.ReadPackedString(30129), text);
-                        Process process = StaticHolder0635.Start(text2);
-                    }
-                    catch (Exception ex)
-                    {
-                        if (InstanceHolder03811.IsErrorEnabled(Logger))
-                        {
-                            Holder0294.LogError(Logger, ex);
-                        }
-                        SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10304));
-                    }
-                }
-            }
-        }
-        /// <summary>
         /// A fresh database connection is opened on every CanExecute query. WPF re-queries
         /// CanExecute often, so each evaluation costs one count query.
         /// </summary>
@@ -342,40 +306,6 @@ namespace GarlaLio
                 // Resets the wait cursor even when an exception is thrown, so the cursor is never
                 // left as Wait.
                 Mouse.OverrideCursor = null;
-            }
-        }
-        private void InfoClick(object sender, RoutedEventArgs e)
-        {
-            AboutDialog aboutDialog = new AboutDialog();
-            aboutDialog.VersionLaufendeEntwicklung = _wpFrameWindow.VersionLaufendeEntwicklung;
-            if (_wpFrameWindow.UpdateTimestampRemindedMinorVersion != null)
-                aboutDialog.UpdateTimestampRemindedMinorVersion = _wpFrameWindow.UpdateTimestampRemindedMinorVersion.Value;
-
-            aboutDialog.ShowDialog();
-        }
-        private void ConfirmCurrentClick(object sender, RoutedEventArgs e)
-        {
-            if(CheckEditMode() == false) return;
-            // Only the confirmable under the mouse pointer is toggled; if the pointer is over none
-            // of them, nothing changes.
-            IConfirmable confirmable = FindConfirmables().FirstOrDefault(x => x.IsMouseOver);
-            if (confirmable != null)
-            {
-                // Confirmed is converted to an int, so a value of 0 becomes true and any other
-                // value becomes false.
-                confirmable.Confirmed = Convert.ToInt32(confirmable.Confirmed) == 0 ? true : false;
-                ActivePage.UpdateLayout();
-            }
-        }
-
-        private void ConfirmAnyClick(object sender, RoutedEventArgs e)
-        {
-            if (CheckEditMode())
-            {
-                // Each field is flipped on its own and not set to one shared value, so fields that
-                // were mixed before stay mixed after.
-                FindConfirmables().ForEach(x => x.Confirmed = Convert.ToInt32(x.Confirmed) == 0);
-                ActivePage.UpdateLayout();
             }
         }
         // ---- from Holders/MainWindow.4.xaml.cs ----

@@ -11,6 +11,7 @@ using System.Windows.Documents;
 using GarlaLio.Interface;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using GarlaLio.DataAccess.DataModels.Utils;
 
 namespace GarlaLio.WpSettings
 {
@@ -69,15 +70,15 @@ namespace GarlaLio.WpSettings
         }
 
         /// <summary>
-        /// The global setting of this name; a missing one is created in memory with the default
-        /// value, so the next lookup returns the same instance.
+        /// The global setting of this name; a missing one is created with the default value and
+        /// marked new, so the next lookup returns the same instance and SaveAll inserts it.
         /// </summary>
         public WpSetting GetGlobalSetting(string propertyName, string defaultValue)
         {
             var result = settings.FirstOrDefault(wps => wps.DomainType == DomainType.Global && wps.Name == propertyName);
             if (result == null)
             {
-                result = new WpSetting { Name = propertyName, DomainType = DomainType.Global, Value = defaultValue };
+                result = new WpSetting { Name = propertyName, DomainType = DomainType.Global, Value = defaultValue, EntityState = EntityState.New };
                 settings.Add(result);
                 OnSettingsChanged();
             }

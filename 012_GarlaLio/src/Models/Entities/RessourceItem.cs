@@ -105,6 +105,8 @@ namespace GarlaLio.Models.Entities
             if (result == null)
             {
                 var newResult = new RessourceItem();
+                // Under the id this lookup and GetPrintLogo search for, so the row is found again.
+                newResult.Id = new Guid("bd69296f-9fc0-454b-a79f-832945845b80");
                 newResult.Name = "Default";
                 result = newResult;
                 db.Insert(result);

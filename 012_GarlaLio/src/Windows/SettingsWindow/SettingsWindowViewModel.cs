@@ -9,7 +9,7 @@ using MinoTia;
 using GarlaLio.Commands;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
-using GarlaLio.Models.ModuleMigration;
+using MigrationManager.ModuleMigration;
 using GarlaLio.WpSettings;
 using GarlaLio.Windows.FreezingWindow;
 
@@ -630,7 +630,8 @@ namespace GarlaLio.Windows.SettingsWindow
         {
             using (var wpsoftDB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                var res = WpSingleton.Instance.GetRessourceItem(true);
+                // The print logo's row, inserted first when there is none yet.
+                var res = RessourceItem.GetPrintLogoOrDefault(wpsoftDB);
                 if (CompanyLogo == null)
                 {
                     // Clearing the logo deletes the whole resource record rather than nulling its
@@ -640,7 +641,8 @@ namespace GarlaLio.Windows.SettingsWindow
                 else
                 {
                     res.SetContent(CompanyLogo);
-                    wpsoftDB.Save(res);
+                    // The row exists now, found or just inserted (an inserted one is not tracked).
+                    wpsoftDB.Update(res);
                 }
             }
             // The cached resource is reloaded so that the rest of the application sees the logo

@@ -14,18 +14,6 @@ namespace WpSoft.Properties {
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Server")]
-        public string DbType {
-            get {
-                return ((string)(this["DbType"]));
-            }
-            set {
-                this["DbType"] = value;
-            }
-        }
-
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("")]
         public string LastAttachedDatabaseFile {
             get {
@@ -42,15 +30,6 @@ namespace WpSoft.Properties {
         public bool UseLocalInstance {
             get {
                 return ((bool)(this["UseLocalInstance"]));
-            }
-        }
-
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("(local)\\SQLEXPRESS")]
-        public string ActiveInstanceDefaultName {
-            get {
-                return ((string)(this["ActiveInstanceDefaultName"]));
             }
         }
 
@@ -87,15 +66,6 @@ namespace WpSoft.Properties {
         public string LocalInstanceDefaultPassword {
             get {
                 return ((string)(this["LocalInstanceDefaultPassword"]));
-            }
-        }
-
-        [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("db_SampleClient_Prod")]
-        public string DatabaseDefaultName {
-            get {
-                return ((string)(this["DatabaseDefaultName"]));
             }
         }
 
