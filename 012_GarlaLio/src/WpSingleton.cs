@@ -223,7 +223,7 @@ namespace GarlaLio
             {
                 return !string.IsNullOrEmpty(GarlaLio.Properties.Settings.Default.DatabaseName)
                     ? GarlaLio.Properties.Settings.Default.DatabaseName
-                    : "db_SampleClient_Prod";
+                    : "db_SampleClient_Prod1";
             }
 
             set { }
@@ -288,7 +288,7 @@ namespace GarlaLio
             {
                 return !string.IsNullOrEmpty(Settings.Default.DatabaseAlt2DefaultName)
                     ? Settings.Default.DatabaseAlt2DefaultName
-                    : "db_SampleClient_Prod";
+                    : "db_SampleClient_Prod1";
             }
         }
 

@@ -50,7 +50,7 @@ namespace GarlaLio.Properties {
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("db_SampleClient_Prod")]
+        [global::System.Configuration.DefaultSettingValueAttribute("db_SampleClient_Prod1")]
         public string DatabaseName {
             get {
                 return ((string)(this["DatabaseName"]));
@@ -83,7 +83,7 @@ namespace GarlaLio.Properties {
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("db_SampleClient_Prod")]
+        [global::System.Configuration.DefaultSettingValueAttribute("db_SampleClient_Prod1")]
         public string ServerDatabaseName {
             get {
                 return ((string)(this["ServerDatabaseName"]));
@@ -92,7 +92,7 @@ namespace GarlaLio.Properties {
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=(local)\\SQLEXPRESS;Initial Catalog=db_SampleClient_Prod;Integrated Security=True")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=(local)\\SQLEXPRESS;Initial Catalog=db_SampleClient_Prod1;Integrated Security=True")]
         public string DBConnectionString {
             get {
                 return ((string)(this["DBConnectionString"]));
