@@ -14,7 +14,7 @@ namespace EO.Pdf
 {
     public class PdfDocument
     {
-        internal readonly SharpDocument Document;
+        internal SharpDocument Document;
 
         public PdfDocument()
         {
@@ -38,9 +38,7 @@ namespace EO.Pdf
             foreach (var doc in docs)
             {
                 // PDFsharp copies pages only out of a document opened for import.
-                var stream = new MemoryStream();
-                doc.Document.Save(stream, false);
-                var source = PdfReader.Open(stream, PdfDocumentOpenMode.Import);
+                var source = PdfReader.Open(doc.Written(), PdfDocumentOpenMode.Import);
                 foreach (SharpPage page in source.Pages)
                 {
                     result.Document.AddPage(page);
@@ -52,7 +50,20 @@ namespace EO.Pdf
 
         public void Save(string fileName)
         {
-            Document.Save(fileName);
+            File.WriteAllBytes(fileName, Written().ToArray());
+        }
+
+        /// <summary>
+        /// The document as PDF bytes. PDFsharp writes a document once and then refuses any change or
+        /// read; an EO.Pdf document stays usable after a save or merge, so the bytes are read back in.
+        /// </summary>
+        private MemoryStream Written()
+        {
+            var stream = new MemoryStream();
+            Document.Save(stream, false);
+            Document = PdfReader.Open(new MemoryStream(stream.ToArray()), PdfDocumentOpenMode.Modify);
+            stream.Position = 0;
+            return stream;
         }
     }
 

@@ -33,6 +33,39 @@ namespace GarlaLio.Tests
             public void BottomLine(ExcelWorksheet worksheet) => DrawHorizantalLine(worksheet, 5, 3, false);
         }
 
+        private class ErlaeuterungsteilSheet : ErlaeuterungsteilExcelReport
+        {
+            public void Write(ExcelPackage package)
+            {
+                var worksheet = package.Workbook.Worksheets.Add(ReportName);
+                InitDefaultSettings(worksheet);
+                InitColumnWidths(worksheet);
+                AddPageHeader(worksheet);
+                CreateExcelReport(worksheet);
+                AddDocumentProperties(package);
+            }
+        }
+
+        // The Erlaeuterungsteil export names its sheet after the report; a report without a title item of that name
+        // (the engine stand-in adds none) gives a sheet without rows, as the assigned-accounts export does. It threw
+        // on the missing start and then on the empty sheet's missing Dimension, so no file was written.
+        [Fact]
+        public void ErlaeuterungsteilExportWithoutItsTitleItemWritesAnEmptySheet()
+        {
+            var report = new Report { MandantName = "Muster GmbH", Stichtag = new DateTime(2025, 12, 31) };
+            report.ReportItems.Add(new ReportItem { Level = 0, Name = "Anderes Blatt" });
+            using (var package = new ExcelPackage())
+            {
+                var export = new ErlaeuterungsteilSheet { ReportViewModel = new Statement { Report = report } };
+                export.Write(package);
+                package.SaveAs(new MemoryStream());
+
+                var sheet = package.Workbook.Worksheets[export.ReportName];
+                Assert.Null(sheet.Dimension);
+                Assert.Equal(50, sheet.Column(1).Width);
+            }
+        }
+
         // The Vermoegenslage report closes its last total with a bottom line: a thin line under
         // the row, not a medium line above it as well.
         [Fact]

@@ -53,6 +53,18 @@ namespace GarlaLio.Tests
             Assert.Equal(versions.Count, versions.Distinct().Count());
         }
 
+        // PruefungsTeamMitglied maps IsBefangen [NotNull]: its column comes from AddPfruefungsTeamMitgliedIsBefangen. While
+        // that migration was kept out, the start brought databases up to 20260506111600, and Perform runs only migrations
+        // above a database's stored version, so the column's migration must be numbered above that.
+        [Fact]
+        public void IsBefangenColumnIsAddedOnADatabaseTheStartHasMigrated()
+        {
+            var type = typeof(Migration).Assembly.GetType("GarlaLio.Models.Migrations.AddPfruefungsTeamMitgliedIsBefangen", true);
+            var version = typeof(Migration).GetProperty("Version", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            Assert.True((long)version.GetValue(Activator.CreateInstance(type)) > 20260506111600);
+        }
+
         // The page migrations run this statement as it is: it must name the preset year-end its
         // defaults are copied for, not leave a placeholder that SQL Server refuses.
         [Fact]

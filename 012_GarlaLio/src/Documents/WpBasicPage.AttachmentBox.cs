@@ -36,6 +36,10 @@ namespace GarlaLio.Documents
                 attachmentBox.OpenTagWindowClicked += AttachmentBox_OpenTagWindowClicked;
                 attachmentBox.OpenAttachmentWindowClicked += AttachmentBox_OpenAttachmentWindowClicked;
                 attachmentBox.OpenAttachmentReportClicked += AttachmentBox_OpenAttachmentReportClicked;
+                attachmentBox.AttachmentActionChanged += AttachmentBox_AttachmentActionChanged;
+                attachmentBox.FilesDropped += AddDroppedFiles;
+                attachmentBox.AttachmentMoved += MoveAttachment;
+                attachmentBox.AttachmentsRemoved += RemoveAttachments;
             }
 
             Logger.Info("END");

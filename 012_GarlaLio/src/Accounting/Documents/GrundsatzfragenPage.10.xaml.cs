@@ -20,6 +20,60 @@ namespace GarlaLio.Accounting.Documents
     {
 		#region Xaml handlers
 
+		private void tbKurz_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            // TextChanged also fires while XAML values load; the IsLoaded check keeps
+            // initialisation from marking the page dirty or rebuilding the signature.
+            if (IsLoaded)
+            {
+                DocumentSignature.SetDataCollection(GetAcAccountingData());
+
+                IsPageDirty = true;
+
+                // Only the amount box affects GroupBox12, so other text boxes skip its refresh.
+                if (sender == AmountTextBox)
+                {
+                    GroupBox12.Refresh();
+                }
+            }
+        }
+
+        void mitunterzeichner_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            // Any co-signer edit sets the flag; nothing here clears it again.
+            HasCoSigner = true;
+        }
+
+        void mitunterzeichner_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            HasCoSigner = true;
+            DocumentSignature.SetDataCollection(GetAcAccountingData());
+        }
+
+        private void CbPruefungsbericht_OnValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            // set to false when pruefbericht is selected
+            if (CheckBox160.IsChecked == true)
+            {
+                // Sibling options find their group by holding the group's checkbox in Tag; every
+                // checkbox on the page whose Tag is that same parent gets cleared.
+                SynRadioCheckBox parent = (sender as SynRadioCheckBox).Tag as SynRadioCheckBox;
+                var cbs = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).Where(x => x.Tag as SynRadioCheckBox == parent);
+
+                foreach (SynRadioCheckBox item in cbs)
+                {
+                    item.IsChecked = false;
+                }
+            }
+        }
+
+        private void TbUserAttachment_OnTextChanged(object sender, TextChangedEventArgs e)
+        {
+            IsPageDirty = true;
+
+            DocumentSignature.SetDataCollection(GetAcAccountingData());
+        }
+
         #endregion Xaml handlers
 
 

@@ -74,5 +74,14 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
+        private void CbFormat_OnValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            // Checking 74 clears 75 and 76. Unchecking 74 changes neither of them.
+            if (CheckBox74.IsChecked)
+            {
+                CheckBox75.IsChecked = false;
+                CheckBox76.IsChecked = false;
+            }
+        }
     }
 }

@@ -139,5 +139,16 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
+        private void cbAttachment_ValueChanged (object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            ApplyRadioSelection (sender);
+        }
+
+        private void CbNeugruendung_OnMouseDown (object sender, MouseButtonEventArgs e)
+        {
+            SynRadioCheckBox? checkbox = sender as SynRadioCheckBox;
+
+            UpdateRadioSelection(checkbox);
+        }
     }
 }

@@ -36,34 +36,18 @@ using log4net;
 
 namespace GarlaLio.Accounting.Documents
 {
-    // Members of GrundsatzfragenPage that nothing calls (the page's XAML wires none of these
-    // handlers and no live code reads these members), moved here verbatim from the file named
-    // above each block. They need names that exist nowhere: NotariatEnum, WpGrundsatzString,
-    // SaveHuDateTime, ViewModelContext, Setting/SettingScope, ShareHolderDataGrid, L, GeneralHelper,
-    // PageDimensions, Environment.GetXaml, GetAcAccountingData, UpdateAmountForShareHolders,
+    // Members of GrundsatzfragenPage kept out of the build, moved here verbatim from the file named
+    // above each block. Four are handlers that the first commit's saved generated code
+    // (GrundsatzfragenPage.g.cs, kept out) hooks to the page's elements (WatchAttachments_OnValueChanged,
+    // CheckFileName_OnPreviewMouseDown, Rumpfgeschaeft_OnSelectedDateChanged, CbRumpfgeschaeft_OnMouseDown);
+    // nothing live calls the others. They need names that exist nowhere: NotariatEnum, WpGrundsatzString,
+    // SaveHuDateTime, ViewModelContext, Setting/SettingScope, ShareHolderDataGrid, texts of L,
+    // UIHelper.Right, FindObjectByName, MakeDirty, UpdateAmountForShareHolders,
     // TextRes, WpDocumentsTypes, GrundsatzfragenBlatt_Update, EmailHelper, WpApplication,
     // _DocumentModel, SynRadioCheckBox.CustomValue, TypeSelector.Key and others.
     public partial class GrundsatzfragenPage
     {
         // from GrundsatzfragenPage.10.xaml.cs
-		private void tbKurz_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            // TextChanged also fires while XAML values load; the IsLoaded check keeps
-            // initialisation from marking the page dirty or rebuilding the signature.
-            if (IsLoaded)
-            {
-                DocumentSignature.SetDataCollection(GetAcAccountingData());
-
-                MakeDirty();
-
-                // Only the amount box affects GroupBox12, so other text boxes skip its refresh.
-                if (sender == AmountTextBox)
-                {
-                    GroupBox12.Refresh();
-                }
-            }
-        }
-
         void AddShareHolder(bool first)
         {
             // Percentage starts null rather than 0 so the amount update treats the new holder as
@@ -148,18 +132,6 @@ namespace GarlaLio.Accounting.Documents
             DocumentSignature.SetDataCollection(GetAcAccountingData());
         }
 
-        void mitunterzeichner_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
-        {
-            // Any co-signer edit sets the flag; nothing here clears it again.
-            HasCoSigner = true;
-        }
-
-        void mitunterzeichner_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            HasCoSigner = true;
-            DocumentSignature.SetDataCollection(GetAcAccountingData());
-        }
-
         private void WatchAttachments_OnValueChanged(object sender, MouseButtonEventArgs e)
         {
             SynRadioCheckBox cb = sender as SynRadioCheckBox;
@@ -231,23 +203,6 @@ namespace GarlaLio.Accounting.Documents
             return affirmative;
         }
 
-        private void CbPruefungsbericht_OnValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
-        {
-            // set to false when pruefbericht is selected
-            if (CheckBox160.IsChecked == true)
-            {
-                // Sibling options find their group by holding the group's checkbox in Tag; every
-                // checkbox on the page whose Tag is that same parent gets cleared.
-                SynRadioCheckBox parent = (sender as SynRadioCheckBox).Tag as SynRadioCheckBox;
-                var cbs = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).Where(x => x.Tag as SynRadioCheckBox == parent);
-
-                foreach (SynRadioCheckBox item in cbs)
-                {
-                    item.IsChecked = false;
-                }
-            }
-        }
-
         private void CheckFileName_OnPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             SynRadioCheckBox s = sender as SynRadioCheckBox;
@@ -271,24 +226,6 @@ namespace GarlaLio.Accounting.Documents
                         }
                     }
                 }
-            }
-        }
-
-        private void TbUserAttachment_OnTextChanged(object sender, TextChangedEventArgs e)
-        {
-            MakeDirty();
-
-            DocumentSignature.SetDataCollection(GetAcAccountingData());
-        }
-
-        // from GrundsatzfragenPage.11.xaml.cs
-        private void CbFormat_OnValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
-        {
-            // Checking 74 clears 75 and 76. Unchecking 74 changes neither of them.
-            if (CheckBox74.IsChecked)
-            {
-                CheckBox75.IsChecked = false;
-                CheckBox76.IsChecked = false;
             }
         }
 
@@ -546,18 +483,6 @@ namespace GarlaLio.Accounting.Documents
 
             // Runs on every path except the early return, which has already refreshed the sheet.
             GrundsatzfragenBlatt_Update();
-        }
-
-        private void cbAttachment_ValueChanged (object sender, RoutedPropertyChangedEventArgs<bool> e)
-        {
-            ApplyRadioSelection (sender);
-        }
-
-        private void CbNeugruendung_OnMouseDown (object sender, MouseButtonEventArgs e)
-        {
-            SynRadioCheckBox? checkbox = sender as SynRadioCheckBox;
-
-            UpdateRadioSelection(checkbox);
         }
 
         private void cbNeueGrundsaetze_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)

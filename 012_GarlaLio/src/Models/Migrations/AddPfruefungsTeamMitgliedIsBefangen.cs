@@ -1,10 +1,16 @@
 using GarlaLio.Interface.Constants;
+using GarlaLio.Models.Entities;
 using GarlaLio.Models.MigrationManagement;
 
 namespace GarlaLio.Models.Migrations
 {
-    [MigrationAttribute(20230427085500)]
-    public class AddPfruefungsTeamMitgliedIsBefangen : Migration
+    /// <summary>
+    /// Numbered after the newest migration the start applied while this one was kept out of the build
+    /// (20260506111600; it was 20230427085500): Perform runs only migrations above a database's stored
+    /// version, so a lower number would never reach a database the start has already migrated.
+    /// </summary>
+    [MigrationAttribute(20261214120000)]
+    public partial class AddPfruefungsTeamMitgliedIsBefangen : Migration
     {
         public AddPfruefungsTeamMitgliedIsBefangen() : base()
         {
@@ -14,9 +20,8 @@ namespace GarlaLio.Models.Migrations
         public override void Migrate(WpSoftDatabase db)
         {
             // NOT NULL with DEFAULT 0 fills every existing row with 0, so old team members count
-            // as not biased.
-            AddColumn(db, nameof(WpPruefungsTeamMitglied), $"{nameof(WpPruefungsTeamMitglied.IstBefangen)}", "bit", string.Empty, "0");
-            UpdateExistingPruefer(db);
+            // as not biased. The column goes to the table PruefungsTeamMitglied maps.
+            AddColumn(db, "PruefungsTeamMitglieder", $"{nameof(PruefungsTeamMitglied.IsBefangen)}", "bit", string.Empty, "0");
         }
 
         /// <summary>
@@ -37,15 +42,6 @@ namespace GarlaLio.Models.Migrations
             query[8] = "NOT NULL DEFAULT ";
             query[9] = defaultValue;
             var result = db.Execute(string.Format(string.Concat(query)));
-        }
-
-        /// <summary>
-        /// Sets the flag explicitly to 0 for members of the independence-check document, on top of
-        /// the column default.
-        /// </summary>
-        public void UpdateExistingPruefer(WpSoftDatabase db)
-        {
-            var result = db.Execute($"UPDATE {nameof(WpPruefungsTeamMitglied)} SET {nameof(WpPruefungsTeamMitglied.IstBefangen)} = 0 WHERE {nameof(WpPruefungsTeamMitglied.WpDefaultDocumentGuid)} = '{WpDefaultDocumentGuid.UnabhaengigkeitsPruefung}'");
         }
     }
 }

@@ -191,7 +191,12 @@ namespace GarlaLio.Reports.ExcelReports
             CellValuesRow = 6;
             // The sheet's items run from its own title item up to, but not including, the next
             // title item, or to the end of the list when there is none.
+            // A sheet without its title item stays without rows.
             var startIndex = Report.ReportItems.FindIndex(x => x.IsRoot && x.Name == worksheet.Name);
+            if (startIndex < 0)
+            {
+                return;
+            }
             var reportItems = Report.ReportItems;
             var endIndex = reportItems.FindIndex(startIndex + 1, x => x.IsRoot);
             if (endIndex < 0)
@@ -258,8 +263,12 @@ namespace GarlaLio.Reports.ExcelReports
             foreach (var sheet in package.Workbook.Worksheets)
             {
                 // Column 1 is set to a fixed width after AutoFitColumns. Otherwise auto-fit would
-                // size it to the longest wrapped label and undo the wrapping.
-                sheet.Cells[sheet.Dimension.Address].AutoFitColumns();
+                // size it to the longest wrapped label and undo the wrapping. A sheet with no cells
+                // has no Dimension and nothing to fit.
+                if (sheet.Dimension != null)
+                {
+                    sheet.Cells[sheet.Dimension.Address].AutoFitColumns();
+                }
                 sheet.Column(1).Width = 50;
             }
         }

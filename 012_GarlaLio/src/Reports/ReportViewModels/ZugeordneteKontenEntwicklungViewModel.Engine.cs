@@ -4,16 +4,12 @@ namespace GarlaLio.Reports.ReportViewModels
     public partial class ZugeordneteKontenEntwicklungViewModel
     {
         /// <summary>
-        /// The report's rows; nothing generates this report (the constructor only sets the root), and the rows come from
-        /// pages kept out of this build (see ZugeordneteKontenEntwicklungViewModel.Uncalled.cs), so it adds none.
+        /// The report's rows; nothing generates this report (the constructor only sets the root). The rows would come from
+        /// the development sub-pages (Accounting/Reports/ZugeordneteKonten, in the build) through the kept-out body in
+        /// ZugeordneteKontenEntwicklungViewModel.Uncalled.cs, which needs members that exist nowhere, so it adds none.
         /// </summary>
         protected override void GenerateReport()
         {
         }
     }
-}
-
-namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
-{
-    // The namespace of the kept-out sub-pages (Accounting/Reports/ZugeordneteKonten), named so the view model's using directive resolves while they are out.
 }

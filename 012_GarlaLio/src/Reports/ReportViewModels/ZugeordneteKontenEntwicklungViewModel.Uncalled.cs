@@ -1,4 +1,4 @@
-// Kept out of the build (*.Uncalled.cs): nothing calls this member (the constructor never generates the report); it needs WpBasicPage(document, title, addHeader) and ZugeordneteKontenSubBasicPage (kept out) and RootItem, ReportItem(page), WpDocument.GetSegmentTitle, which exist nowhere.
+// Kept out of the build (*.Uncalled.cs): nothing calls this member (the constructor never generates the report); it needs WpBasicPage(document, title, addHeader), RootItem, ReportItem(page), WpDocument.GetSegmentTitle, which exist nowhere.
 using System.Linq;
 using LinqToDB;
 using ReportGenerator.ReportModels;

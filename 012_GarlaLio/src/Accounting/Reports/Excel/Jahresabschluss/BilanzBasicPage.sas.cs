@@ -67,7 +67,12 @@ namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
 				#endregion
 
 				tableList.Add(bTable);
-				panel.Children.Add(CreateGenericTemplate(DefaultTemplate, bTable as BrimeZoGridViewModel));
+				// A template key that no resource dictionary holds gives no group box, and the panel stays empty.
+				var template = CreateGenericTemplate(DefaultTemplate, bTable as BrimeZoGridViewModel);
+				if (template != null)
+				{
+					panel.Children.Add(template);
+				}
 
 				index += 1;
 			}
