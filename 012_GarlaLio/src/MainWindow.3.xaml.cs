@@ -255,7 +255,7 @@ namespace GarlaLio
 			foreach (var entry in entries)
 			{
 				// Through the command, so an open client is closed first as from the open dialog.
-				var menuItem = new MenuItem { Header = entry.LastAccess.ToString(), Tag = entry.JahresabschlussId, Command = GarlaLio.Commands.WpCommands.OpenJahresabschluss, CommandParameter = entry.JahresabschlussId };
+				var menuItem = new MenuItem { Header = entry.MandantName + " (" + entry.Stichtag?.ToShortDateString() + ")", Tag = entry.JahresabschlussId, Command = GarlaLio.Commands.WpCommands.OpenJahresabschluss, CommandParameter = entry.JahresabschlussId };
 				RootMenuItem.Items.Insert(RootMenuItem.Items.IndexOf(ClearHistoryMenuItem), menuItem);
 			}
 			HasLastOpened = entries.Count > 0;

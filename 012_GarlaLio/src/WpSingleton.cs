@@ -1695,14 +1695,14 @@ namespace GarlaLio
     public static class JahresabschlussBalanceExtensions
     {
         /// <summary>
-        /// The accounts imported for the annual statement: all of them for the current year, those
-        /// with a previous-year value for the previous year; null when there are none.
+        /// The accounts imported for the annual statement, with their bookings (CurrentAccountSum reads them): all of
+        /// them for the current year, those with a previous-year value for the previous year; null when there are none.
         /// </summary>
         public static List<Account> GetBalance(this Jahresabschluss jahresabschluss, BalanceType balanceType)
         {
             using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                var accounts = db.Accounts.Where(x => x.JahresabschlussId == jahresabschluss.Id);
+                var accounts = LinqToDB.LinqExtensions.LoadWith(db.Accounts, x => x.AccountingRecords).Where(x => x.JahresabschlussId == jahresabschluss.Id);
                 if (balanceType == BalanceType.Previous)
                 {
                     accounts = accounts.Where(x => x.PreviousValue != null);

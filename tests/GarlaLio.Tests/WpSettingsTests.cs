@@ -21,14 +21,25 @@ namespace GarlaLio.Tests
             Assert.Equal(new[] { 1f, 2f, 3f, 4f }, new[] { margin.Left, margin.Top, margin.Right, margin.Bottom });
         }
 
-        // Einstellungen: a global setting with no row yet (sound, print logo, access management) is created by
-        // GetGlobalSetting; SaveAll's ProcessSave inserts only what is marked new and skips a detached one.
+        // Einstellungen: a setting with no row yet is created by GetGlobalSetting (sound, print logo, access
+        // management), GetJapSetting (the pages' year-end values) or GetWpDocumentSetting; SaveAll's ProcessSave
+        // inserts only what is marked new and skips a detached one.
         [Fact]
-        public void ACreatedGlobalSettingIsMarkedNewSoSaveAllInsertsIt()
+        public void ACreatedSettingIsMarkedNewSoSaveAllInsertsIt()
         {
-            var setting = WpSettingsManager.Instance.GetGlobalSetting("NotStoredYet", bool.FalseString);
-
-            Assert.Equal(EntityState.New, setting.EntityState);
+            var manager = WpSettingsManager.Instance;
+            var current = manager.CurrentJahresabschluss;
+            manager.CurrentJahresabschluss = new Jahresabschluss();
+            try
+            {
+                Assert.Equal(EntityState.New, manager.GetGlobalSetting("NotStoredYet", bool.FalseString).EntityState);
+                Assert.Equal(EntityState.New, manager.GetJapSetting("NotStoredYet").EntityState);
+                Assert.Equal(EntityState.New, manager.GetWpDocumentSetting("NotStoredYet", new WpDocument(), false).EntityState);
+            }
+            finally
+            {
+                manager.CurrentJahresabschluss = current;
+            }
         }
 
         // Datenbankeinstellungen: the dialog stores its choice in the user settings ConnectionType, ServerInstance

@@ -41,15 +41,16 @@ public partial class WpSettingsManager
         var result = settings.FirstOrDefault(wps => wps.DomainType == DomainType.Jahresabschluss &&
                                                     wps.DomainId == jap.Id && wps.Name == propertyName);
 
-        // A missing setting is created only in memory and added to the cache, so the next lookup
-        // with the same name and statement returns this same instance.
+        // A missing setting is created marked new (SaveAll inserts it) and added to the cache, so the
+        // next lookup with the same name and statement returns this same instance.
         if (result == null)
         {
             result = new WpSetting
             {
                 Name = propertyName,
                 DomainType = DomainType.Jahresabschluss,
-                DomainId = jap.Id
+                DomainId = jap.Id,
+                EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.New
             };
             settings.Add(result);
         }
@@ -101,7 +102,8 @@ public partial class WpSettingsManager
             {
                 Name = propertyName,
                 DomainType = DomainType.WpDocument,
-                DomainId = correspondingDocument.Id
+                DomainId = correspondingDocument.Id,
+                EntityState = GarlaLio.DataAccess.DataModels.Utils.EntityState.New
             };
             result = wpSetting;
             settings.Add(result);

@@ -9,7 +9,6 @@ namespace GarlaLio.Konzern.Models
     {
         #region backing fields
 
-        private Guid _id;
         private string _name = string.Empty;
 
         private Category _category;
