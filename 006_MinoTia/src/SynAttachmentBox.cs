@@ -161,6 +161,8 @@ namespace MinoTia
                 AttachmentSelectionChanged(this, removed);
             else
                 AttachmentsRemoved?.Invoke(this, removed);
+            foreach (var attachment in removed)
+                listBox.Items.Remove(attachment);
             OnAttachmentAction(AttachmentAction.Remove, removed);
         }
 
@@ -206,7 +208,13 @@ namespace MinoTia
                 var target = UIHelper.TryFindParent<ListBoxItem>(e.OriginalSource as DependencyObject);
                 var newIndex = target != null ? listBox.ItemContainerGenerator.IndexFromContainer(target) : listBox.Items.Count - 1;
                 if (newIndex >= 0 && newIndex != oldIndex)
+                {
+                    // Raised before the list is reordered: the page reads both items by these indexes.
                     AttachmentMoved?.Invoke(this, oldIndex, newIndex);
+                    var moved = listBox.Items[oldIndex];
+                    listBox.Items.RemoveAt(oldIndex);
+                    listBox.Items.Insert(newIndex, moved);
+                }
             }
             e.Handled = true;
         }
