@@ -26,35 +26,52 @@ namespace GarlaLio.Tests
             }
         }
 
-        // The entity tables whose rows a year-end owns by a JahresabschlussId column (the per-user recent list aside);
-        // withColumn narrows them to those that also map the given column. The program's WPF types do not load here.
-        private static List<string> YearEndTables(string withColumn = "JahresabschlussId")
+        // The entity tables (the year-end's own aside) with their entity's name and their mapped columns. The program's
+        // WPF types do not load here.
+        private static List<(string Entity, string Table, string[] Columns)> EntityTables()
         {
             Type[] types;
             try { types = typeof(Jahresabschluss).Assembly.GetTypes(); }
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-            Func<Type, string, bool> maps = (t, column) => t.GetProperty(column)?.GetCustomAttribute<LinqToDB.Mapping.ColumnAttribute>()?.IsColumn == true;
-            return types.Where(t => t.Namespace == typeof(Jahresabschluss).Namespace && t != typeof(Jahresabschluss) && t != typeof(LastOpenedJahresabschluss))
-                .Where(t => maps(t, "JahresabschlussId") && maps(t, withColumn))
-                .Select(t => t.GetCustomAttribute<LinqToDB.Mapping.TableAttribute>()?.Name)
-                .Where(name => name != null)
+            return types.Where(t => t.Namespace == typeof(Jahresabschluss).Namespace && t != typeof(Jahresabschluss))
+                .Select(t => (t.Name, t.GetCustomAttribute<LinqToDB.Mapping.TableAttribute>()?.Name, t.GetProperties()
+                    .SelectMany(p => p.GetCustomAttributes<LinqToDB.Mapping.ColumnAttribute>().Where(c => c.IsColumn).Select(c => c.Name ?? p.Name)).ToArray()))
+                .Where(t => t.Item2 != null)
                 .ToList();
         }
 
         // J16: the target's copy of a year-end (and a deleted client's year-ends) go with every table the entities key
-        // by year-end, the rows on its documents before the documents, the year-end last; the id is a parameter.
+        // by year-end, the recent list included, and with every row that refers to those rows by a column named after
+        // their entity (WpDocumentId, TargetAccountId, PruefungsTeamMitgliedArchivId, ...), taken by that column, each
+        // before the rows it refers to, the year-end last; every alternative of every statement is bound to the year-end
+        // by the one parameter.
         [Fact]
         public void YearEndDeleteTakesItsTablesInKeyOrder()
         {
             var sql = (string)typeof(CheckInOut).GetProperty("DeleteJahresabschlussSql", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             var statements = sql.Split(';').Select(s => s.Trim()).ToList();
             var order = statements.Select(s => s.Split(' ')[2]).ToList();
+            var tables = EntityTables();
+            // A column ending in Id refers to the entity whose name it holds, the longest such name (SourceAccountingRecordId
+            // to AccountingRecord, not Account).
+            var references = tables.SelectMany(child => child.Columns.Where(c => c.EndsWith("Id")).Select(c => (Child: child.Table, Column: c,
+                    Parent: tables.Where(p => c.Contains(p.Entity)).OrderByDescending(p => p.Entity.Length).Select(p => p.Table).FirstOrDefault())))
+                .Where(r => r.Parent != null && r.Parent != r.Child)
+                .ToList();
+            var yearKeyed = tables.Where(t => t.Columns.Contains("JahresabschlussId")).Select(t => t.Table).ToList();
+            var owned = new HashSet<string>(yearKeyed);
+            for (int i = 0; i < tables.Count; i++)
+                owned.UnionWith(references.Where(r => owned.Contains(r.Parent)).Select(r => r.Child));
 
             Assert.Equal("Jahresabschluss", order.Last());
-            Assert.Empty(YearEndTables().Except(order));
-            foreach (var onDocument in YearEndTables("WpDocumentId").Where(t => t != "WpDocuments").Concat(new[] { "WpDocumentValues" }))
-                Assert.True(order.IndexOf(onDocument) < order.IndexOf("WpDocuments"), onDocument);
-            Assert.All(statements, s => Assert.Contains("JahresabschlussId = @JahresabschlussId", s));
+            Assert.Empty(owned.Except(order));
+            foreach (var r in references.Where(r => owned.Contains(r.Parent)))
+            {
+                Assert.True(order.IndexOf(r.Child) < order.IndexOf(r.Parent), r.Child + " before " + r.Parent);
+                if (!yearKeyed.Contains(r.Child))
+                    Assert.Contains(r.Column, statements[order.IndexOf(r.Child)]);
+            }
+            Assert.All(statements, s => Assert.All(s.Split(new[] { " or " }, StringSplitOptions.None), alternative => Assert.Contains("JahresabschlussId = @JahresabschlussId", alternative)));
         }
     }
 }

@@ -113,7 +113,7 @@ namespace GarlaLio.DataTransfer
 
         /// <summary>
         /// Löscht den angegebenen Jahresabschluss aus der lokalen Datenbank <see cref="localDB"/>: the target's copy of
-        /// the year-end goes before the copy, with the rows the copy brings (<see cref="DeleteJahresabschlussSql"/>).
+        /// the year-end goes before the copy, with the rows that hang on it (<see cref="DeleteJahresabschlussSql"/>).
         /// </summary>
         /// <param name="localDB"></param>
         /// <param name="jahresabschlussId"></param>
@@ -221,12 +221,40 @@ namespace GarlaLio.DataTransfer
             "Accounts", "CalculatedValues", "DocumentVersions", "AuditStrategyItems", "Loggings", "Tags"
         };
 
+        private const string YearDocuments = "(select d.Id from WpDocuments d where d.JahresabschlussId = @JahresabschlussId)";
+        private const string YearAccounts = "(select a.Id from Accounts a where a.JahresabschlussId = @JahresabschlussId)";
+        private const string YearMembers = "(select m.PruefungsTeamMitgliedId from PruefungsTeamMitglieder m where m.JahresabschlussId = @JahresabschlussId)";
+        private const string YearAttachments = "(select a.Id from Attachments a where a.WpDocumentId in " + YearDocuments + ")";
+
         /// <summary>
-        /// Deletes a year-end (parameter @JahresabschlussId) with the rows a copy brings, in an order its keys allow:
-        /// the values of its documents, the year tables in reverse order, then the year-end.
+        /// The rows that hang on a year-end's documents (also as detail document), values, accounts, team members, tags and
+        /// attachments, children before parents, and its entries in the recent list: table and where-clause.
+        /// </summary>
+        private static readonly string[] YearDependentRows =
+        {
+            "Notes where WpDocumentValueId in (select v.Id from WpDocumentValues v where v.WpDocumentId in " + YearDocuments + " or v.DetailWpDocumentId in " + YearDocuments + ")",
+            "WpDocumentValues where WpDocumentId in " + YearDocuments + " or DetailWpDocumentId in " + YearDocuments,
+            "WpExcelCells where WpExcelGridId in (select g.Id from WpExcelGrids g where g.WpDocumentId in " + YearDocuments + ")",
+            "WpExcelGrids where WpDocumentId in " + YearDocuments,
+            "AttachmentsData where AttachmentId in " + YearAttachments,
+            "Tag2Attachments where AttachmentId in " + YearAttachments + " or TagId in (select t.Id from Tags t where t.JahresabschlussId = @JahresabschlussId)",
+            "Attachments where WpDocumentId in " + YearDocuments,
+            "AccountToWpDocumentAssignments where WpDocumentId in " + YearDocuments + " or AccountId in " + YearAccounts,
+            "AccountingRecordTargets where TargetAccountId in " + YearAccounts + " or SourceAccountingRecordId in (select r.Id from AccountingRecords r where r.SourceAccountId in " + YearAccounts + ")",
+            "AccountingRecords where SourceAccountId in " + YearAccounts,
+            "MoveableItemInfos where WpDocumentId in " + YearDocuments,
+            "DocumentSessions where WpDocumentId in " + YearDocuments,
+            "TimeManagementItems where WpDocumentId in " + YearDocuments + " or PruefungsTeamMitgliedId in " + YearMembers + " or PruefungsTeamMitgliedArchivId in " + YearMembers,
+            "LastOpenedJahresabschlusses where JahresabschlussId = @JahresabschlussId"
+        };
+
+        /// <summary>
+        /// Deletes a year-end (parameter @JahresabschlussId) with all its rows, in an order its keys allow: the rows that
+        /// hang on its documents, accounts, team members and tags (<see cref="YearDependentRows"/>), the year tables in
+        /// reverse order, then the year-end.
         /// </summary>
         internal static string DeleteJahresabschlussSql =>
-            "delete from WpDocumentValues where WpDocumentId in (select d.Id from WpDocuments d where d.JahresabschlussId = @JahresabschlussId); " +
+            string.Concat(YearDependentRows.Select(rows => "delete from " + rows + "; ")) +
             string.Concat(YearTables.Reverse().Select(table => "delete from " + table + " where JahresabschlussId = @JahresabschlussId; ")) +
             "delete from Jahresabschluss where JahresabschlussId = @JahresabschlussId";
 
