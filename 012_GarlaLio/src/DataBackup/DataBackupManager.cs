@@ -51,11 +51,7 @@ namespace GarlaLio.DataBackup
         /// the year-end (those the check-out copies) and the values of its documents, parents first.
         /// </summary>
         private readonly string[] _tableCopyList =
-            {
-                "Mandant", "Jahresabschluss", "PruefungsTeamMitglieder", "AnsprechpartnerMitglieder", "WpDocuments",
-                "WpDocumentValues", "WpFormalfelder", "JapAttachments", "WpFolders", "Accounts", "CalculatedValues",
-                "DocumentVersions", "AuditStrategyItems", "Loggings", "Tags"
-            };
+            new[] { "Mandant", "Jahresabschluss" }.Concat(GarlaLio.DataTransfer.CheckInOut.YearTables).Concat(new[] { "WpDocumentValues" }).ToArray();
 
         /// <summary>
         /// The tables which are kept out of an import from the archive into the current database.
@@ -542,19 +538,9 @@ namespace GarlaLio.DataBackup
                 // Each child table is keyed to its parent through the named column, so only rows
                 // belonging to the selected year-end, and through WpDocuments to its documents' values,
                 // get copied.
-                haveList["PruefungsTeamMitglieder"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["AnsprechpartnerMitglieder"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["WpDocuments"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
+                foreach (string yearTable in GarlaLio.DataTransfer.CheckInOut.YearTables)
+                    haveList[yearTable].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
                 haveList["WpDocumentValues"].InActions = new Dictionary<string, TableAction> { { "WpDocumentId", haveList["WpDocuments"] } };
-                haveList["WpFormalfelder"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["JapAttachments"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["WpFolders"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["Accounts"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["CalculatedValues"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["DocumentVersions"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["AuditStrategyItems"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["Loggings"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["Tags"].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
 
                 if (target == DatabaseType.LocalDB)
                 {

@@ -215,7 +215,7 @@ namespace GarlaLio.DataTransfer
         /// <summary>
         /// Tables copied with a year-end, in this order; each row belongs to the year through its JahresabschlussId.
         /// </summary>
-        private static readonly string[] YearTables =
+        internal static readonly string[] YearTables =
         {
             "PruefungsTeamMitglieder", "AnsprechpartnerMitglieder", "WpDocuments", "WpFormalfelder", "JapAttachments", "WpFolders",
             "Accounts", "CalculatedValues", "DocumentVersions", "AuditStrategyItems", "Loggings", "Tags"
