@@ -73,5 +73,41 @@ namespace GarlaLio.Tests
             }
             Assert.All(statements, s => Assert.All(s.Split(new[] { " or " }, StringSplitOptions.None), alternative => Assert.Contains("JahresabschlussId = @JahresabschlussId", alternative)));
         }
+
+        // J16: a check-out or check-in carries every row that the deletion of the target's copy takes (who has a document
+        // open there and the recent list aside), parents first, the deletion's order reversed, each read on the source by
+        // the deletion's where-clause; the client archive carries the same tables, each keyed by a column of that clause
+        // to the table it selects from, carried before it.
+        [Fact]
+        public void CheckInOutAndArchiveCarryWhatTheDeletionTakesParentsFirst()
+        {
+            var sql = (string)typeof(CheckInOut).GetProperty("DeleteJahresabschlussSql", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var deleted = sql.Split(';').Select(s => s.Trim().Substring("delete from ".Length))
+                .Where(rows => !rows.StartsWith("DocumentSessions ") && !rows.StartsWith("LastOpenedJahresabschlusses ") && !rows.StartsWith("Jahresabschluss "))
+                .Reverse().ToList();
+            var copied = (string[])typeof(CheckInOut).GetField("YearCopiedRows", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var copy = typeof(CheckInOut).GetMethod("CopyRowsSql", BindingFlags.NonPublic | BindingFlags.Static);
+            var statements = copied.Select(rows => (string)copy.Invoke(null, new object[] { rows, "[src].", "[dst]." })).ToList();
+
+            Assert.Equal(deleted.Count, statements.Count);
+            for (int i = 0; i < deleted.Count; i++)
+            {
+                Assert.StartsWith("insert into [dst]." + deleted[i].Split(' ')[0] + " select * from [src].", statements[i]);
+                Assert.Equal(deleted[i], statements[i].Replace("[src].", "").Substring(statements[i].IndexOf(" from ") + " from ".Length));
+                Assert.Equal(statements[i].Split(new[] { " from " }, StringSplitOptions.None).Length, statements[i].Split(new[] { " from [src]." }, StringSplitOptions.None).Length);
+            }
+
+            var carried = copied.Select(rows => rows.Split(' ')[0]).ToList();
+            var keys = (System.Collections.IDictionary)typeof(CheckInOut).GetField("YearRowKeys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            foreach (var rows in copied.Where(rows => !rows.EndsWith(" where JahresabschlussId = @JahresabschlussId")))
+            {
+                var table = rows.Split(' ')[0];
+                var (column, parent) = ((string, string))keys[table];
+                Assert.Contains(" " + column + " in (select ", rows);
+                var select = rows.Substring(rows.IndexOf(" " + column + " in (select ") + 1);
+                Assert.StartsWith(parent + " ", select.Substring(select.IndexOf(" from {0}") + " from {0}".Length));
+                Assert.True(carried.IndexOf(parent) < carried.IndexOf(table), parent + " before " + table);
+            }
+        }
     }
 }

@@ -47,11 +47,11 @@ namespace GarlaLio.DataBackup
         private List<BackupJap> _backupJaps;
 
         /// <summary>
-        /// The list of tables that are copied for a Jahresabschluss: the client, the year-end, the tables keyed by
-        /// the year-end (those the check-out copies) and the values of its documents, parents first.
+        /// The list of tables that are copied for a Jahresabschluss: the client, the year-end and the tables the check-out
+        /// copies with it, parents first.
         /// </summary>
         private readonly string[] _tableCopyList =
-            new[] { "Mandant", "Jahresabschluss" }.Concat(GarlaLio.DataTransfer.CheckInOut.YearTables).Concat(new[] { "WpDocumentValues" }).ToArray();
+            new[] { "Mandant", "Jahresabschluss" }.Concat(GarlaLio.DataTransfer.CheckInOut.YearCopiedRows.Select(rows => rows.Split(' ')[0])).ToArray();
 
         /// <summary>
         /// The tables which are kept out of an import from the archive into the current database.
@@ -536,11 +536,13 @@ namespace GarlaLio.DataBackup
                 }
 
                 // Each child table is keyed to its parent through the named column, so only rows
-                // belonging to the selected year-end, and through WpDocuments to its documents' values,
-                // get copied.
-                foreach (string yearTable in GarlaLio.DataTransfer.CheckInOut.YearTables)
-                    haveList[yearTable].InActions = new Dictionary<string, TableAction> { { "JahresabschlussId", haveList["Jahresabschluss"] } };
-                haveList["WpDocumentValues"].InActions = new Dictionary<string, TableAction> { { "WpDocumentId", haveList["WpDocuments"] } };
+                // belonging to the selected year-end, directly or through its documents, accounts,
+                // team members and attachments, get copied.
+                foreach (string table in _tableCopyList.Skip(2))
+                {
+                    var key = GarlaLio.DataTransfer.CheckInOut.YearTables.Contains(table) ? (Column: "JahresabschlussId", Parent: "Jahresabschluss") : GarlaLio.DataTransfer.CheckInOut.YearRowKeys[table];
+                    haveList[table].InActions = new Dictionary<string, TableAction> { { key.Column, haveList[key.Parent] } };
+                }
 
                 if (target == DatabaseType.LocalDB)
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
@@ -221,41 +222,81 @@ namespace GarlaLio.DataTransfer
             "Accounts", "CalculatedValues", "DocumentVersions", "AuditStrategyItems", "Loggings", "Tags"
         };
 
-        private const string YearDocuments = "(select d.Id from WpDocuments d where d.JahresabschlussId = @JahresabschlussId)";
-        private const string YearAccounts = "(select a.Id from Accounts a where a.JahresabschlussId = @JahresabschlussId)";
-        private const string YearMembers = "(select m.PruefungsTeamMitgliedId from PruefungsTeamMitglieder m where m.JahresabschlussId = @JahresabschlussId)";
-        private const string YearAttachments = "(select a.Id from Attachments a where a.WpDocumentId in " + YearDocuments + ")";
+        private const string YearDocuments = "(select d.Id from {0}WpDocuments d where d.JahresabschlussId = @JahresabschlussId)";
+        private const string YearAccounts = "(select a.Id from {0}Accounts a where a.JahresabschlussId = @JahresabschlussId)";
+        private const string YearMembers = "(select m.PruefungsTeamMitgliedId from {0}PruefungsTeamMitglieder m where m.JahresabschlussId = @JahresabschlussId)";
+        private const string YearAttachments = "(select a.Id from {0}Attachments a where a.WpDocumentId in " + YearDocuments + ")";
 
         /// <summary>
         /// The rows that hang on a year-end's documents (also as detail document), values, accounts, team members, tags and
-        /// attachments, children before parents, and its entries in the recent list: table and where-clause.
+        /// attachments, children before parents: table and where-clause, {0} the prefix of the database the rows are read on.
         /// </summary>
         private static readonly string[] YearDependentRows =
         {
-            "Notes where WpDocumentValueId in (select v.Id from WpDocumentValues v where v.WpDocumentId in " + YearDocuments + " or v.DetailWpDocumentId in " + YearDocuments + ")",
+            "Notes where WpDocumentValueId in (select v.Id from {0}WpDocumentValues v where v.WpDocumentId in " + YearDocuments + " or v.DetailWpDocumentId in " + YearDocuments + ")",
             "WpDocumentValues where WpDocumentId in " + YearDocuments + " or DetailWpDocumentId in " + YearDocuments,
-            "WpExcelCells where WpExcelGridId in (select g.Id from WpExcelGrids g where g.WpDocumentId in " + YearDocuments + ")",
+            "WpExcelCells where WpExcelGridId in (select g.Id from {0}WpExcelGrids g where g.WpDocumentId in " + YearDocuments + ")",
             "WpExcelGrids where WpDocumentId in " + YearDocuments,
             "AttachmentsData where AttachmentId in " + YearAttachments,
-            "Tag2Attachments where AttachmentId in " + YearAttachments + " or TagId in (select t.Id from Tags t where t.JahresabschlussId = @JahresabschlussId)",
+            "Tag2Attachments where AttachmentId in " + YearAttachments + " or TagId in (select t.Id from {0}Tags t where t.JahresabschlussId = @JahresabschlussId)",
             "Attachments where WpDocumentId in " + YearDocuments,
             "AccountToWpDocumentAssignments where WpDocumentId in " + YearDocuments + " or AccountId in " + YearAccounts,
-            "AccountingRecordTargets where TargetAccountId in " + YearAccounts + " or SourceAccountingRecordId in (select r.Id from AccountingRecords r where r.SourceAccountId in " + YearAccounts + ")",
+            "AccountingRecordTargets where TargetAccountId in " + YearAccounts + " or SourceAccountingRecordId in (select r.Id from {0}AccountingRecords r where r.SourceAccountId in " + YearAccounts + ")",
             "AccountingRecords where SourceAccountId in " + YearAccounts,
             "MoveableItemInfos where WpDocumentId in " + YearDocuments,
+            "TimeManagementItems where WpDocumentId in " + YearDocuments + " or PruefungsTeamMitgliedId in " + YearMembers + " or PruefungsTeamMitgliedArchivId in " + YearMembers
+        };
+
+        /// <summary>
+        /// The column and parent table through which each of the <see cref="YearDependentRows"/> hangs on the year-end; the
+        /// client archive reads the rows with their year-end by them.
+        /// </summary>
+        internal static readonly Dictionary<string, (string Column, string Parent)> YearRowKeys = new Dictionary<string, (string Column, string Parent)>
+        {
+            { "WpDocumentValues", ("WpDocumentId", "WpDocuments") },
+            { "Notes", ("WpDocumentValueId", "WpDocumentValues") },
+            { "WpExcelGrids", ("WpDocumentId", "WpDocuments") },
+            { "WpExcelCells", ("WpExcelGridId", "WpExcelGrids") },
+            { "Attachments", ("WpDocumentId", "WpDocuments") },
+            { "AttachmentsData", ("AttachmentId", "Attachments") },
+            { "Tag2Attachments", ("AttachmentId", "Attachments") },
+            { "AccountToWpDocumentAssignments", ("AccountId", "Accounts") },
+            { "AccountingRecords", ("SourceAccountId", "Accounts") },
+            { "AccountingRecordTargets", ("SourceAccountingRecordId", "AccountingRecords") },
+            { "MoveableItemInfos", ("WpDocumentId", "WpDocuments") },
+            { "TimeManagementItems", ("PruefungsTeamMitgliedId", "PruefungsTeamMitglieder") }
+        };
+
+        /// <summary>
+        /// The rows of a year-end that stay on their database, deleted with it but not copied: who has one of its documents
+        /// open there, and its entries in the recent list.
+        /// </summary>
+        private static readonly string[] YearLocalRows =
+        {
             "DocumentSessions where WpDocumentId in " + YearDocuments,
-            "TimeManagementItems where WpDocumentId in " + YearDocuments + " or PruefungsTeamMitgliedId in " + YearMembers + " or PruefungsTeamMitgliedArchivId in " + YearMembers,
             "LastOpenedJahresabschlusses where JahresabschlussId = @JahresabschlussId"
         };
 
         /// <summary>
+        /// The rows copied with a year-end after the year-end itself, parents first: the year tables, then the rows that hang
+        /// on them in the deletion's order reversed, each selected on the source as the deletion selects it on the target.
+        /// </summary>
+        internal static readonly string[] YearCopiedRows =
+            YearTables.Select(table => table + " where JahresabschlussId = @JahresabschlussId").Concat(YearDependentRows.Reverse()).ToArray();
+
+        /// <summary>
+        /// Copies the rows <paramref name="rows"/> (an entry of <see cref="YearCopiedRows"/>) of the year-end (parameter
+        /// @JahresabschlussId) from the source to the target database.
+        /// </summary>
+        internal static string CopyRowsSql(string rows, string sourcePrefix, string targetPrefix) =>
+            "insert into " + targetPrefix + rows.Split(' ')[0] + " select * from " + sourcePrefix + string.Format(rows, sourcePrefix);
+
+        /// <summary>
         /// Deletes a year-end (parameter @JahresabschlussId) with all its rows, in an order its keys allow: the rows that
-        /// hang on its documents, accounts, team members and tags (<see cref="YearDependentRows"/>), the year tables in
-        /// reverse order, then the year-end.
+        /// stay on their database (<see cref="YearLocalRows"/>), the copied rows in reverse order, then the year-end.
         /// </summary>
         internal static string DeleteJahresabschlussSql =>
-            string.Concat(YearDependentRows.Select(rows => "delete from " + rows + "; ")) +
-            string.Concat(YearTables.Reverse().Select(table => "delete from " + table + " where JahresabschlussId = @JahresabschlussId; ")) +
+            string.Concat(YearLocalRows.Concat(YearCopiedRows.Reverse()).Select(rows => "delete from " + string.Format(rows, "") + "; ")) +
             "delete from Jahresabschluss where JahresabschlussId = @JahresabschlussId";
 
         /// <summary>
@@ -331,17 +372,11 @@ namespace GarlaLio.DataTransfer
                     cmd.ExecuteNonQuery();
                     RaiseTransferStatusChanged("Jahresabschluss kopieren ... ENDE", 10);
 
-                    for (int i = 0; i < YearTables.Length; i++)
+                    for (int i = 0; i < YearCopiedRows.Length; i++)
                     {
-                        cmd.CommandText = "insert into " + targetPrefix + YearTables[i] + " select * from " + sourcePrefix + YearTables[i] + " where JahresabschlussId = @JahresabschlussId";
+                        cmd.CommandText = CopyRowsSql(YearCopiedRows[i], sourcePrefix, targetPrefix);
                         cmd.ExecuteNonQuery();
-                        if (YearTables[i] == "WpDocuments")
-                        {
-                            cmd.CommandText = "insert into " + targetPrefix + "WpDocumentValues select v.* from " + sourcePrefix + "WpDocumentValues v" +
-                                              " where v.WpDocumentId in (select d.Id from " + sourcePrefix + "WpDocuments d where d.JahresabschlussId = @JahresabschlussId)";
-                            cmd.ExecuteNonQuery();
-                        }
-                        RaiseTransferStatusChanged(YearTables[i] + " kopiert.", 10 + 80 * (i + 1) / YearTables.Length);
+                        RaiseTransferStatusChanged(YearCopiedRows[i].Split(' ')[0] + " kopiert.", 10 + 80 * (i + 1) / YearCopiedRows.Length);
                     }
 
                     cmd.Parameters.Clear();
