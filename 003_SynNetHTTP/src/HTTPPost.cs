@@ -18,9 +18,10 @@ namespace SynNet.HTTP
             WebRequest = HttpWebRequest.Create(this.Uri);
             WebRequest.Proxy = HttpWebRequest.DefaultWebProxy;
             WebRequest.Proxy.Credentials = CredentialCache.DefaultCredentials;
-            if (IgnoreCertificateErrors)
+            var httpRequest = WebRequest as HttpWebRequest;
+            if (IgnoreCertificateErrors && httpRequest != null)
             {
-                ServicePointManager.ServerCertificateValidationCallback += delegate(object s, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
+                httpRequest.ServerCertificateValidationCallback = delegate(object s, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
                 {
                     return true;
                 };

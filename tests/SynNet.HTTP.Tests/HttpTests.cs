@@ -110,6 +110,23 @@ namespace SynNet.HTTP.Tests
             Assert.Equal("name=M%c3%bcller+%26+S%c3%b6hne&id=7", body);
         }
 
+        [Fact]
+        public async Task DoPost_IgnoringCertificateErrors_LeavesOtherRequestsChecked()
+        {
+            Serve(200, "ok");
+            var post = new HTTPPost { Uri = new Uri(url), IgnoreCertificateErrors = true };
+            try
+            {
+                Assert.True(post.DoPost(new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("a", "b") }));
+                await Task.WhenAny(served, Task.Delay(10000));
+                Assert.Null(ServicePointManager.ServerCertificateValidationCallback);
+            }
+            finally
+            {
+                ServicePointManager.ServerCertificateValidationCallback = null;
+            }
+        }
+
         [Theory]
         [InlineData(202)]
         [InlineData(500)]
