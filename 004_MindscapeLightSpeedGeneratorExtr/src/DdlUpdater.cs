@@ -441,12 +441,16 @@ namespace Mindscape.LightSpeed.Generator.Extraction {
         }
 
         /// <summary>
-        /// Requires BeginTransaction to have run first, otherwise _transaction is null.
+        /// The transaction and connection are released only if BeginTransaction created them.
         /// </summary>
         protected override void Dispose(bool disposing) {
             if(disposing) {
-                _transaction.Dispose();
-                Connection.Close();
+                if (_transaction != null) {
+                    _transaction.Dispose();
+                }
+                if (_connection != null) {
+                    _connection.Close();
+                }
             }
             base.Dispose(disposing);
         }
