@@ -297,10 +297,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
         {
             foreach (var association in _runtime.ConceptualModels.Schema.Association)
             {
-                // The match is by suffix, so "Ns.FK_Order_Customer" finds "FK_Order_Customer". A
-                // shorter association name that is also a suffix can match first, depending on
-                // declaration order.
-                if (associationName.EndsWith(association.Name, StringComparison.OrdinalIgnoreCase))
+                // The match is by suffix, so "Ns.FK_Order_Customer" finds "FK_Order_Customer". The
+                // suffix must follow a '.' or be the whole name.
+                if (associationName.Equals(association.Name, StringComparison.OrdinalIgnoreCase)
+                    || associationName.EndsWith("." + association.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     return association;
                 }

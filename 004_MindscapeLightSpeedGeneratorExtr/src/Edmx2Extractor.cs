@@ -254,10 +254,9 @@ namespace Mindscape.LightSpeed.Generator.Extraction
             foreach (TAssociation1 association in _runtime.ConceptualModels.Schema.Association)
             {
                 // Matching is by suffix, so a namespace-qualified relationship name finds its
-                // unqualified association. Because it is a suffix test, the first association
-                // whose name ends the given name wins. For example, "Model.FK_Order_Customer"
-                // would also match an association named "Customer".
-                if (associationName.EndsWith(association.Name, StringComparison.OrdinalIgnoreCase))
+                // unqualified association. The suffix must follow a '.' or be the whole name.
+                if (associationName.Equals(association.Name, StringComparison.OrdinalIgnoreCase)
+                    || associationName.EndsWith("." + association.Name, StringComparison.OrdinalIgnoreCase))
                     return association;
             }
 

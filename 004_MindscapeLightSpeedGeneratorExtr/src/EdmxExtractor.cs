@@ -264,9 +264,9 @@ namespace Mindscape.LightSpeed.Generator.Extraction
             foreach (var association in _runtime.ConceptualModels.Schema.Association)
             {
                 // Uses a suffix match, so a relationship name qualified with the namespace finds
-                // its association. A shorter association name that is a suffix of another can
-                // match first.
-                if (associationName.EndsWith(association.Name, StringComparison.OrdinalIgnoreCase))
+                // its association. The suffix must follow a '.' or be the whole name.
+                if (associationName.Equals(association.Name, StringComparison.OrdinalIgnoreCase)
+                    || associationName.EndsWith("." + association.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     return association;
                 }
