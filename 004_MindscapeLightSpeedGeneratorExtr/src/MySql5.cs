@@ -142,7 +142,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
         /// <summary>
         /// The CLR type used for the MySql geometry data types.
         /// </summary>
-        public static readonly ClrCustomDataType MySqlGeometryTypeInfo = new ClrCustomDataType("MySql.Data.Types.MySqlGeography", false, false);
+        public static readonly ClrCustomDataType MySqlGeometryTypeInfo = new ClrCustomDataType("MySql.Data.Types.MySqlGeometry", false, false);
 
         /// <summary>
         /// A set of custom types that are supported by the provider.
@@ -297,9 +297,9 @@ namespace Mindscape.LightSpeed.Generator.Extraction
         /// <returns>A list of the column information describing the foreign keys on tables in the database</returns>
         protected override IEnumerable<ForeignKeyInfo> GetForeignKeys(MySqlConnection connection)
         {
-            // No restrictions are passed, so foreign keys from every database visible to the
-            // connection are returned, not only the selected one.
-            DataTable foreignKeyTableInfo = connection.GetSchema("Foreign Keys");
+            // The schema restriction is the selected database, so only its foreign keys are
+            // returned.
+            DataTable foreignKeyTableInfo = connection.GetSchema("Foreign Keys", new string[] { null, this.Database });
             foreach (DataRow row in foreignKeyTableInfo.Rows)
             {
                 ForeignKeyInfo fk = new ForeignKeyInfo();
