@@ -182,12 +182,16 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 					return "BIGINT";
 
 				default:
-					// Only Geometry and Point get a column type here; other custom spatial types
-					// still fall through to the exception.
+					// Geometry, LineString, Point and Polygon get a column type here; other custom
+					// types still fall through to the exception.
 					if (field.DataType.IsCustomClrType && field.DataType.Name == MySql5.MySqlGeometry.Name)
 						return "GEOMETRY";
+					else if (field.DataType.IsCustomClrType && field.DataType.Name == MySql5.MySqlLineString.Name)
+						return "LINESTRING";
 					else if (field.DataType.IsCustomClrType && field.DataType.Name == MySql5.MySqlPoint.Name)
 						return "POINT";
+					else if (field.DataType.IsCustomClrType && field.DataType.Name == MySql5.MySqlPolygon.Name)
+						return "POLYGON";
 					string message = StringUtils.FormatCurrentCulture("Can't translate data type '{0}' into MySQL data type", field.DataType);
 					throw new GenerationException(message);
 			}
