@@ -637,14 +637,18 @@ ORDER BY ordinal_position";
 
                 using (var reader = cmd.ExecuteReader())
                 {
+                    var position = 0;
                     while (reader.Read())
                     {
+                        position++;
                         var dataType = new ColumnInfo();
                         dataType.TypeName = reader.GetString(2);
                         var argument = new ProcedureArgumentModel();
-                        // GetString fails on an unnamed parameter, whose name is null;
+                        // An unnamed parameter, whose name is null, is given a positional name;
                         // parameter_mode is selected but never read.
-                        argument.ParameterName = reader.GetString(1);
+                        argument.ParameterName = reader.IsDBNull(1)
+                            ? "arg" + position.ToString(CultureInfo.InvariantCulture)
+                            : reader.GetString(1);
                         argument.Name = argument.ParameterName;
                         if (NamingStrategy.UseClrNamingConventions)
                         {
@@ -736,6 +740,7 @@ ORDER BY ordinal_position";
                     return ModelDataType.DateTime;
 
                 // Boolean
+                case "boolean":
                 case "bool":
                     return ModelDataType.Boolean;
 
