@@ -22,7 +22,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
       foreach (string pair in pairs)
       {
-        string[] parts = pair.Split('=');
+        string[] parts = pair.Split(new[] { '=' }, 2);
         switch (parts[0])
         {
           case "Access Key":

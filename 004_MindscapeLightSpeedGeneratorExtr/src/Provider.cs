@@ -228,7 +228,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
             {
                 if (part.IndexOf('=') != -1)
                 {
-                    string[] bits = part.Trim().Split('=');
+                    string[] bits = part.Trim().Split(new[] { '=' }, 2);
                     // Unrecognised keys stay lowercased, so "Port=5432" is stored as "port"; the
                     // dictionary itself compares keys ignoring case, so lookups still work either
                     // way.
@@ -260,8 +260,8 @@ namespace Mindscape.LightSpeed.Generator.Extraction
                             break;
                     }
                     // A key seen twice, such as both "server" and "data source", makes
-                    // Dictionary.Add throw ArgumentException. Only the text between the first and
-                    // second '=' is kept, so "Password=a=b" stores "a".
+                    // Dictionary.Add throw ArgumentException. Everything after the first '=' is
+                    // kept, so "Password=a=b" stores "a=b".
                     parts.Add(partName, bits[1]);
                 }
             }
