@@ -40,10 +40,10 @@ namespace Mindscape.LightSpeed.Generator.Extraction
                 command.CommandText = @"SELECT  s.name AS TABLE_SCHEMA, t.name AS TABLE_NAME, c.name AS PK_COLUMN_NAME
                                 FROM    sys.tables AS t INNER JOIN
                                         sys.schemas AS s ON s.schema_id = t.schema_id LEFT OUTER JOIN
-                                        sys.key_constraints AS k ON t.object_id = k.parent_object_id LEFT OUTER JOIN
+                                        sys.key_constraints AS k ON t.object_id = k.parent_object_id AND k.type = 'PK' LEFT OUTER JOIN
                                         sys.index_columns AS ic ON ic.object_id = t.object_id AND ic.index_id = k.unique_index_id LEFT OUTER JOIN
                                         sys.columns AS c ON c.object_id = t.object_id AND c.column_id = ic.column_id
-                                WHERE   t.type = 'U' and (k.object_id is null or k.type = 'PK')
+                                WHERE   t.type = 'U'
 ";
                 command.CommandType = CommandType.Text;
                 var tableWithKeysAdapter = new SqlDataAdapter(command);
@@ -73,9 +73,9 @@ namespace Mindscape.LightSpeed.Generator.Extraction
         {
             foreach (DataRow row in _tableInfoCache.Rows)
             {
-                // Matching is by table name only, ignoring case and schema, so same-named tables
-                // in different schemas share their key columns.
-                if (row["TABLE_NAME"].ToString().Equals(tableName.Name, StringComparison.OrdinalIgnoreCase))
+                // Matching is by table name, ignoring case, and by schema.
+                if (row["TABLE_NAME"].ToString().Equals(tableName.Name, StringComparison.OrdinalIgnoreCase)
+                    && new TableName(tableName.Name, GetSchemaName(row["TABLE_SCHEMA"])).Equals(tableName))
                 {
                     // Tables with no primary key come back from the LEFT JOIN with a null column,
                     // which is skipped, so they yield no keys.
