@@ -510,7 +510,7 @@ WHERE sys.all_objects.type_desc = 'USER_TABLE'";
                             // Every parameter is passed as null so the procedure can be called
                             // with SchemaOnly and report result columns without running its body's
                             // effects.
-                            cmd.Parameters.AddWithValue("@" + argument.ParameterName, null);
+                            cmd.Parameters.AddWithValue("@" + argument.ParameterName, DBNull.Value);
                         }
 
                         // SchemaOnly returns the shape of the first result set, which decides
