@@ -118,8 +118,9 @@ namespace PrisaBex
 							File.Delete(move);
 						File.Move(tmp, Directory.GetCurrentDirectory() + "\\" + move);
 					}
-					catch (IOException)
+					catch (IOException ex)
 					{
+						MessageBox.Show(ex.Message);
 					}
 				}
 			}
@@ -129,7 +130,7 @@ namespace PrisaBex
 			finally
 			{
 				if (Directory.Exists(tempFolder))
-					Directory.Delete(tempFolder);
+					Directory.Delete(tempFolder, true);
 			}
 
 		}
