@@ -72,5 +72,18 @@ namespace MinoTia.Tests
             Assert.Equal(new[] { "b", "a2" }, tree.FindAllTreeItems<Node>().Select(n => n.Name));
             Assert.False(tree.RemoveTreeItem(a));
         }
+
+        [Fact]
+        public void ReorderingRootsKeepsThemInTheTree()
+        {
+            var tree = Build(out var a, out var a1, out var a2, out var b);
+
+            tree.Roots.Move(0, 1);
+
+            Assert.Equal(new[] { "b", "a" }, tree.Roots.Cast<Node>().Select(n => n.Name));
+            Assert.Same(tree, a.Tree);
+            Assert.Same(tree, a1.Tree);
+            Assert.True(a.IsAttached);
+        }
     }
 }

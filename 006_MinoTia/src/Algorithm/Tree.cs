@@ -38,8 +38,9 @@ namespace MinoTia.Algorithm
         private void Roots_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Reset raises no NewItems or OldItems, so on Clear the removed roots keep their tree
-            // reference; only Add, Remove, Replace and Move are handled here.
-            if (e.Action != NotifyCollectionChangedAction.Reset)
+            // reference; a Move keeps the same roots, so only Add, Remove and Replace are handled here.
+            if (e.Action != NotifyCollectionChangedAction.Reset
+                && e.Action != NotifyCollectionChangedAction.Move)
             {
                 if (e.NewItems != null)
                 {
