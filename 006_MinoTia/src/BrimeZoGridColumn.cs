@@ -43,9 +43,9 @@ namespace MinoTia
     /// </summary>
     public bool CanEditColumns
     {
-      // The assigned value is ignored: any assignment, true or false, builds a header with the
-      // buttons enabled by the EditColumns flags.
-      set { CreateHeaderTemplate(BrimeZoCommandType.EditColumns); }
+      // Assigning true builds a header with the buttons enabled by the EditColumns flags;
+      // assigning false builds no header buttons.
+      set { if (value) CreateHeaderTemplate(BrimeZoCommandType.EditColumns); }
     }
 
     #region BindingText
