@@ -37,18 +37,18 @@ namespace MinoTia.BrimeZoGridInternal
             }
             else if (command == BrimeZoCommandType.AddColumn)
             {
-                // The column commands reuse the same wording as the row commands.
+                // The column commands follow the same pattern as the row commands, with column wording.
                 if (source == BrimeZoCommandSourceType.ColumnHeader)
-                    result = "Tabelle um Zeile(n) ergänzen";
+                    result = "Tabelle um Spalte(n) ergänzen";
                 else
-                    result = "Zeile(n) ergänzen";
+                    result = "Spalte(n) ergänzen";
             }
             else if (command == BrimeZoCommandType.RemoveColumn)
             {
                 if (source == BrimeZoCommandSourceType.ColumnHeader)
-                    result = "Tabelle um Zeile(n) reduzieren";
+                    result = "Tabelle um Spalte(n) reduzieren";
                 else
-                    result = "Zeile(n) reduzieren";
+                    result = "Spalte(n) reduzieren";
             }
             else if (command == BrimeZoCommandType.UndoAll)
             {
