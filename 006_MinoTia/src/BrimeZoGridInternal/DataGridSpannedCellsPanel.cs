@@ -67,6 +67,8 @@ namespace MinoTia.BrimeZoGridInternal
                             if (colSpans != null)
                                 colSpans[k] = new KeyValuePair<DataGridColumn, int>(grid.Columns[k], cs.ColSpan);
                         }
+                        else if (colSpans != null)
+                            colSpans[k] = new KeyValuePair<DataGridColumn, int>(grid.Columns[k], 1);
                     }
 
                 }
