@@ -565,6 +565,10 @@ namespace MinoTia
 			}
 			
 			var count = ExcelGrid.Columns.Count;
+			if (count < 3)
+			{
+				return;
+			}
 			// With 10 columns and no command column, column 8 is checked and column 7 is toggled.
 			// If the last column is a command column, column 7 is checked and column 6 is toggled.
 			var lastColumnRow = 1;
@@ -578,7 +582,7 @@ namespace MinoTia
 			}
 			// The sum column is only changed while the column after it is visible, so a hidden
 			// neighbour leaves it as it is.
-			if (ExcelGrid.Columns[count - 1 - lastColumnRow].Visibility == System.Windows.Visibility.Visible)
+			if ((count - 2) - lastColumnRow >= 0 && ExcelGrid.Columns[count - 1 - lastColumnRow].Visibility == System.Windows.Visibility.Visible)
 			{
 				if (visible)
 				{
