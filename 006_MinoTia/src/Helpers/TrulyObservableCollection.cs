@@ -28,9 +28,16 @@ namespace MinoTia.Helpers
             foreach (T item in items)
                 this.Add(item);
         }
+        protected override void ClearItems()
+        {
+            foreach (T item in this)
+                if (item != null)
+                    item.PropertyChanged -= Item_PropertyChanged;
+            base.ClearItems();
+        }
         /// <summary>
         /// Items must be hooked on add and unhooked on remove, or removed items keep raising
-        /// Resets. Clear raises Reset with no OldItems, so items cleared this way stay subscribed.
+        /// Resets. Clear raises Reset with no OldItems, so ClearItems unhooks the items itself.
         /// </summary>
         private void TrulyObservableCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
