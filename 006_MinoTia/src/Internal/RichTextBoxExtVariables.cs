@@ -146,7 +146,7 @@ namespace MinoTia.Internal
             var rtb = sender as RichTextBox;
             if (rtb == null) return;
             if (string.IsNullOrEmpty(_selectionWithPlaceholders)) return;
-            if (Clipboard.GetText() == _oldClipBoardText) {
+            if (Clipboard.GetText() != _oldClipBoardText) {
                 _selectionWithPlaceholders = null;
                 return;
             }
