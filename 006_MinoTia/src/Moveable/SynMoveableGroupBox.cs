@@ -158,9 +158,8 @@ namespace MinoTia.Moveable
 
             if (direction == Direction.Up)
             {
-                // Steps by two, so only children at 0, 2, 4... are examined; with five children,
-                // indexes 1 and 3 are never read.
-                for (int index = 0; index < parentChildCount; index += 2)
+                // Examines every child in order; the first region met decides.
+                for (int index = 0; index < parentChildCount; index++)
                 {
                     DependencyObject child = VisualTreeHelper.GetChild(parent, index);
                     if (child == null)
@@ -180,12 +179,13 @@ namespace MinoTia.Moveable
                     }
                     else
                     { // This is a region.
-                        // Both branches return Collapsed, so meeting any non-group-box child at an
-                        // even index hides the arrow.
+                        // The first region met is this one (nothing above) or another region above
+                        // it; any other non-group-box child hides the arrow.
                         if (child is MoveableRegion)
                         {
                             if (((MoveableRegion)child).RegionName.Equals(region.RegionName))
                                 return Visibility.Collapsed;
+                            return Visibility.Visible;
                         }
                         return Visibility.Collapsed;
                     }
@@ -205,7 +205,7 @@ namespace MinoTia.Moveable
                 else
                     return Visibility.Visible;
             }
-            // Reached when the up loop finds only matching header rows at even indexes.
+            // Reached when the up loop finds only matching header rows.
             return Visibility.Collapsed;
         }
 
