@@ -78,6 +78,7 @@ namespace MinoTia
                 System.Windows.Media.Imaging.BitmapImage bi = new System.Windows.Media.Imaging.BitmapImage();
                 // The stream is closed below, so the bitmap has to be built here.
                 bi.BeginInit();
+                bi.CacheOption = System.Windows.Media.Imaging.BitmapCacheOption.OnLoad;
                 bi.StreamSource = sri.Stream;
                 bi.EndInit();
 
