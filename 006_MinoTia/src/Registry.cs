@@ -64,7 +64,7 @@ namespace MinoTia{
       /// </summary>
       private void readOriginalEntries()
       {
-         string[] valueNames = openedKey.GetValueNames();
+         string[] valueNames = openedKey != null ? openedKey.GetValueNames() : null;
          
          if (valueNames != null && valueNames.Length > 0){
          	foreach (string valueName in valueNames){
