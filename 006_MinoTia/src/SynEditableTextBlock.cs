@@ -17,10 +17,10 @@ namespace MinoTia
         }
 
         /// <summary>
-        /// Defaults to true, but the change callback does not run for a default value, so no
-        /// adorner is shown until the value actually changes.
+        /// Defaults to false, matching the state shown, since the change callback does not run
+        /// for a default value.
         /// </summary>
-        public static readonly DependencyProperty IsInEditModeProperty = DependencyProperty.Register("IsInEditMode", typeof(bool), typeof(SynEditableTextBlock), new UIPropertyMetadata(true, IsInEditModeUpdate));
+        public static readonly DependencyProperty IsInEditModeProperty = DependencyProperty.Register("IsInEditMode", typeof(bool), typeof(SynEditableTextBlock), new UIPropertyMetadata(false, IsInEditModeUpdate));
         public bool IsInEditMode
         {
             get
@@ -38,9 +38,12 @@ namespace MinoTia
             var tb = obj as SynEditableTextBlock;
             if (tb != null)
             {
-                // Null when no adorner layer is above the block, for example before it is loaded;
-                // both branches would then throw.
+                // Null when no adorner layer is above the block, for example before it is loaded.
                 var layer = AdornerLayer.GetAdornerLayer(tb);
+                if (layer == null)
+                {
+                    return;
+                }
                 if (tb.IsInEditMode)
                 {
                     if (tb._adorner == null)
