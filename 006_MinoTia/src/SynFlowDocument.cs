@@ -221,6 +221,8 @@ namespace MinoTia
                                         var insertionSection = Blocks.OfType<SynCollapsibleSection>().FirstOrDefault(pre => pre.SectionName == "Inhaltsverzeichnis");
                                         if (insertionSection != null)
                                         {
+                                            if (insertedSection)
+                                                Blocks.Remove(collapsibleSection);
                                             insertedSection = true;
                                             Blocks.InsertAfter(insertionSection, collapsibleSection);
                                             continue;
