@@ -83,9 +83,8 @@ namespace MinoTia
         StringBuilder headerBuilder = new StringBuilder();
         object header;
         /// <summary>
-        /// Hides MenuItem.Header: setting it only stores the caption text and does not refresh, so
-        /// the displayed header changes only when ImmutableName, NumberingScheme, IsEnabled or
-        /// Numbering is next set.
+        /// Hides MenuItem.Header: setting it stores the caption text and rebuilds the displayed
+        /// header, as setting ImmutableName, NumberingScheme, IsEnabled or Numbering also does.
         /// </summary>
         public new object Header
         {
@@ -96,6 +95,7 @@ namespace MinoTia
             set
             {
                 this.header = value;
+                RefreshNumbering();
             }
         }
 
