@@ -484,10 +484,7 @@ namespace MinoTia
 		{
 			this.result = result;
 
-			if (this.oldGlobalCursor != null)
-			{
-				Mouse.OverrideCursor = this.oldGlobalCursor;
-			}
+			Mouse.OverrideCursor = this.oldGlobalCursor;
 
 			this.Close();
 
