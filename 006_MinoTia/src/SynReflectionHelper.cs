@@ -22,6 +22,10 @@ namespace MinoTia
 
             if (expression != null && dataItem != null)
             {
+                if (expression.Path == null)
+                {
+                    return dataItem;
+                }
                 string path = expression.Path.Path;
                 char[] charSeparators = new char[] { '.' };
                 // Indexers and attached-property segments such as "[0]" or "(Grid.Row)" are not
@@ -62,6 +66,10 @@ namespace MinoTia
 
             if (expression != null && dataItem != null)
             {
+                if (expression.Path == null)
+                {
+                    return null;
+                }
                 string path = expression.Path.Path;
                 char[] charSeparators = new char[] { '.' };
                 string[] properties = path.Split(charSeparators);
@@ -97,6 +105,10 @@ namespace MinoTia
         {
             if (expression != null && dataItem != null)
             {
+                if (expression.Path == null)
+                {
+                    return false;
+                }
                 string path = expression.Path.Path;
                 char[] charSeparators = new char[] { '.' };
                 string[] properties = path.Split(charSeparators);
@@ -317,8 +329,8 @@ namespace MinoTia
                 if (!string.IsNullOrEmpty(methodName))
                 {
                     var type = objectToCheck.GetType();
-                    // GetMethod throws AmbiguousMatchException when the name is overloaded.
-                    result = type.GetMethod(methodName) != null;
+                    // Overloaded names count as a match.
+                    result = type.GetMember(methodName, MemberTypes.Method, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Length > 0;
                 }
             }
 

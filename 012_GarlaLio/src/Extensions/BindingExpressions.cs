@@ -16,6 +16,10 @@ namespace GarlaLio.Extensions
 				return default(T);
 			}
 
+			if (expression.ParentBinding.Path == null)
+			{
+				return (T)(object)dataItem;
+			}
 			string path = expression.ParentBinding.Path.Path;
 			string[] properties = path.Split('.');
 			object currentValue = dataItem;

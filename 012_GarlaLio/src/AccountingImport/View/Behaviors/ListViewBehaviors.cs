@@ -123,7 +123,7 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
 
             //	use the binding path if possible instead of the column header
 			Binding binding = column.DisplayMemberBinding as Binding;
-			if(binding != null) {
+			if(binding != null && binding.Path != null) {
 				sortBy = binding.Path.Path;
 			}
 
