@@ -49,8 +49,8 @@ namespace MinoTia
                 new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.AffectsRender, OnHasNoteChanged));
             DocumentAsByteProperty = DependencyProperty.Register("DocumentAsByte", typeof(byte[]), typeof(SynRichTextBox),
                 new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnBoundDocumentAsByteChanged));
-            AllowFileDropProperty = DependencyProperty.Register("AllowFileDrop", typeof(bool), typeof(SynRichTextBox), new FrameworkPropertyMetadata(false));
-            ShowOpenAttachmentsButtonProperty = DependencyProperty.Register("ShowOpenAttachmentsButton", typeof(bool), typeof(SynRichTextBox), new FrameworkPropertyMetadata(false));
+            AllowFileDropProperty = DependencyProperty.Register("AllowFileDrop", typeof(bool), typeof(SynRichTextBox), new FrameworkPropertyMetadata(false, OnAllowFileDropChanged));
+            ShowOpenAttachmentsButtonProperty = DependencyProperty.Register("ShowOpenAttachmentsButton", typeof(bool), typeof(SynRichTextBox), new FrameworkPropertyMetadata(false, OnShowOpenAttachmentsButtonChanged));
             AttachmentsIndicatorTextProperty = DependencyProperty.Register("AttachmentsIndicatorText", typeof(string), typeof(SynRichTextBox), new FrameworkPropertyMetadata(null, OnAttachmentIndicatorTextChanged));
             AdornerOrientationProperty = DependencyProperty.Register("AdornerOrientation", typeof(Orientation), typeof(SynRichTextBox), new FrameworkPropertyMetadata(Orientation.Vertical));
             NeedsConfirmationProperty = DependencyProperty.Register("NeedsConfirmation", typeof(bool), typeof(SynRichTextBox),
@@ -199,7 +199,7 @@ namespace MinoTia
             var newValue = (bool)e.NewValue;
             var oldValue = (bool)e.OldValue;
             // A note change on a hidden box is ignored here. The marker is brought in line later,
-            // when SynRichTextBoxLazyLoadedOnce calls UpdateNoteAdorner.
+            // when the box is shown again or SynRichTextBoxLazyLoadedOnce calls UpdateNoteAdorner.
             if (box.IsVisible)
             {
                 if (newValue != oldValue)
@@ -223,9 +223,19 @@ namespace MinoTia
             {
                 // The handlers are updated before the DP changes, because EnableFileDrop reads the
                 // current value to decide whether to attach or detach. Setting the DP from a
-                // binding or style skips this setter, and then no handlers are attached.
+                // binding or style skips this setter, and then the change callback attaches them.
                 EnableFileDrop(value);
                 SetValue(AllowFileDropProperty, value);
+            }
+        }
+
+        private static void OnAllowFileDropChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var box = d as SynRichTextBox;
+            var value = (bool)e.NewValue;
+            if (box != null && (box._dropEventHandler != null) != value)
+            {
+                box.EnableFileDrop(value, true);
             }
         }
 
@@ -330,11 +340,21 @@ namespace MinoTia
         public bool ShowOpenAttachmentsButton
         {
             get { return (bool)GetValue(ShowOpenAttachmentsButtonProperty); }
-            // The attachment adorner is added or removed only through this CLR setter. A binding
-            // that sets the DP directly never shows the button.
+            // The attachment adorner is added or removed by the change callback, so a binding
+            // that sets the DP directly also shows the button.
             set
             {
-                var oldValue = (bool)GetValue(ShowOpenAttachmentsButtonProperty);
+                SetValue(ShowOpenAttachmentsButtonProperty, value);
+            }
+        }
+
+        private static void OnShowOpenAttachmentsButtonChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            (d as SynRichTextBox)?.UpdateAttachmentsAdorner((bool)e.OldValue, (bool)e.NewValue);
+        }
+
+        private void UpdateAttachmentsAdorner(bool oldValue, bool value)
+        {
                 if (oldValue != value)
                 {
                     if (oldValue)
@@ -367,9 +387,6 @@ namespace MinoTia
                         _attachmentsArdorner.ExpandButtonClicked += AttachmentsArdorner_ExpandButtonClicked;
                     }
                 }
-
-                SetValue(ShowOpenAttachmentsButtonProperty, value);
-            }
         }
 
         private static void OnAttachmentIndicatorTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -421,6 +438,10 @@ namespace MinoTia
 
         private void OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if ((bool) e.NewValue)
+            {
+                UpdateNoteAdorner();
+            }
             if (ShowOpenAttachmentsButton)
             {
                 if (_attachmentsArdorner != null)
@@ -450,6 +471,14 @@ namespace MinoTia
         /// </summary>
         protected static SynRichTextBox DragSource { get; set; }
         private static MouseButtonState RightMouseButtonState { get; set; }
+        private static bool DragFromBox { get; set; }
+
+        private static void ClearDragState()
+        {
+            DragSource = null;
+            DragFromBox = false;
+            RightMouseButtonState = MouseButtonState.Released;
+        }
 
         private void StartDnD()
         {
@@ -465,9 +494,13 @@ namespace MinoTia
             }
 
             e.Handled = true;
+            // This event is raised only on the element that started the drag.
+            DragSource = this;
+            DragFromBox = true;
             if (qcdea.EscapePressed)
             {
                 qcdea.Action = DragAction.Cancel;
+                Dispatcher.BeginInvoke(new Action(ClearDragState), new object[0]);
                 return;
             }
 
@@ -488,6 +521,7 @@ namespace MinoTia
 
             // The drag drops once no mouse button is held, and Escape cancels it.
             qcdea.Action = DragAction.Drop;
+            Dispatcher.BeginInvoke(new Action(ClearDragState), new object[0]);
         }
 
         private void OnDragOver(object sender, DragEventArgs e)
@@ -509,12 +543,13 @@ namespace MinoTia
             }
 
             // Only the box under the drag can become the drag source, and only when no drag is
-            // already recorded.
+            // already recorded. A drag from outside the boxes records none, so it leaves no stale
+            // source behind when it is dropped elsewhere or cancelled.
             if (sender != this)
             {
                 return;
             }
-            if (DragSource != null)
+            if (DragSource != null || !DragFromBox)
             {
                 return;
             }
@@ -542,6 +577,14 @@ namespace MinoTia
             // only once.
             var lastMouseButtonState = RightMouseButtonState;
             RightMouseButtonState = MouseButtonState.Released;
+            // Data dragged in from outside the boxes is inserted as it is, and no selection is
+            // removed.
+            if (!DragFromBox)
+            {
+                newPointer.InsertTextInRun(e.Data.GetData(DataFormats.UnicodeText) as string ?? String.Empty);
+                DragSource = null;
+                return;
+            }
             var selection = DragSource.Selection;
             var dragSource = DragSource;
             if (lastMouseButtonState == MouseButtonState.Pressed) // Rigth Button was pressed = show context Menu
@@ -1033,9 +1076,11 @@ namespace MinoTia
                     foreach (var srtb in UIHelper.FindLogicalChildren<SynRichTextBox>(page).Where(box => box.Name.EndsWith(CaptionSuffix) == false).ToList())
                     {
                         // EnableSpellCheckForPage is null on a box whose context menu has not been
-                        // built yet. This line assumes every non-caption box on the page has built
-                        // one.
-                        srtb.EnableSpellCheckForPage.IsChecked = false;
+                        // built yet. Such boxes are skipped.
+                        if (srtb.EnableSpellCheckForPage != null)
+                        {
+                            srtb.EnableSpellCheckForPage.IsChecked = false;
+                        }
                     }
                 }
             }
