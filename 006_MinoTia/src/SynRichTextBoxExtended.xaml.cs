@@ -120,8 +120,12 @@ namespace MinoTia
             // than inserting at the caret. The bytes must be XAML in the form that WriteBytes
             // produces.
             var textRange = new TextRange(FormatAbleRTB.Document.ContentStart, FormatAbleRTB.Document.ContentEnd);
-            // A null value is passed straight to the MemoryStream constructor, which throws
-            // ArgumentNullException. Callers should not clear the document by setting null.
+            // A null value clears the content, since there are no bytes to load.
+            if (value == null)
+            {
+                textRange.Text = String.Empty;
+                return;
+            }
             using (var ms = new MemoryStream(value))
             {
                 textRange.Load(ms, DataFormats.Xaml);
