@@ -14,7 +14,7 @@ namespace MinoTia
     public partial class SynRichTextBoxResetable : SynRichTextBox
     {
         internal readonly RichTextBoxExtVariables Ext;
-        private static string _textSelection;
+        private string _textSelection;
         private TextPointer _selStart;
         private TextPointer _selEnd;
         private static MouseButtonState _dragRightMouseButton;
@@ -114,8 +114,14 @@ namespace MinoTia
 
         protected override void OnDrop(DragEventArgs e)
         {
-            var textSel = _textSelection;
             var dragSource = DragSource;
+            var sourceBox = dragSource as SynRichTextBoxResetable;
+            var textSel = sourceBox != null ? sourceBox._textSelection : dragSource?.Selection.Text;
+            if (dragSource == null)
+            {
+                _textSelection = null;
+                return;
+            }
             // The source range is captured before the drag source is cleared so that a move can
             // still delete the original text.
             var rangeSource = new TextRange(dragSource.Selection.Start, dragSource.Selection.End);
@@ -123,6 +129,10 @@ namespace MinoTia
             // Drag state is cleared before any early return, so a cancelled or invalid drop never
             // leaves a stale source behind.
             _textSelection = null;
+            if (sourceBox != null)
+            {
+                sourceBox._textSelection = null;
+            }
             DragSource = null;
 
             if (e == null)
