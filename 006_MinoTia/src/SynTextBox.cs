@@ -29,6 +29,10 @@ namespace MinoTia
         #endregion DependencyPropertys
         public SynTextBox()
         {
+            _dragOverEventHandler = new DragEventHandler(TextBox_DragOver);
+            AddHandler(TextBox.DragOverEvent, _dragOverEventHandler, true);
+            _dropEventHandler = new DragEventHandler(TextBox_PreviewDrop);
+            AddHandler(TextBox.DropEvent, _dropEventHandler, true);
         }
 
         public delegate void FilesDroppedHandler(object sender, List<string> filesList);
