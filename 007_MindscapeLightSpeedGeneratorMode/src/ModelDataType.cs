@@ -256,9 +256,10 @@ namespace Mindscape.LightSpeed.Generator.Model
 
 		public static void EnsureTypeDescriptionProvider()
 		{
-			if (_typeDescriptionProvider != null)
+			if (_typeDescriptionProvider == null)
 			{
 				_typeDescriptionProvider = new MdtTypeDescriptionProvider();
+				TypeDescriptor.AddProvider(_typeDescriptionProvider, typeof(ModelDataType));
 			}
 		}
 
@@ -532,6 +533,19 @@ namespace Mindscape.LightSpeed.Generator.Model
 			else
 			{
 				return base.GetClrType();
+			}
+		}
+
+		public override Type GetAttributeSafeClrType()
+		{
+			var dataType = _standardDataType.DataType;
+			if (dataType == StandardModelDataType.Time)
+			{
+				return typeof(System.String);
+			}
+			else
+			{
+				return base.GetAttributeSafeClrType();
 			}
 		}
 
