@@ -22,5 +22,14 @@ namespace GarlaLio.Interface.Tests
         {
             Assert.Equal(new Guid("c1dba9c3-48c5-4a21-ba91-fba8d3ac3df9"), WpDefaultFolderGuid.Mitunterzeichner);
         }
+
+        [Fact]
+        public void SubscribedCapitalOfAKmoAgIsTheShareCapitalOfAStockCorporation()
+        {
+            var kapital = WpDefaultDocumentGuid.GezeichnetesKapitalKapitalanteile;
+
+            Assert.Equal("Gezeichnetes Kapital (Grundkapital)", LegalForms.GetDocumentNameLegalFormSpecific(kapital, LegalForms.KmoAg, false));
+            Assert.Equal("Gezeichnetes Kapital (Grundkapital)", LegalForms.GetDocumentNameLegalFormSpecific(kapital, LegalForms.AG, false));
+        }
     }
 }

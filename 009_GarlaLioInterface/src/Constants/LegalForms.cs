@@ -58,24 +58,23 @@ namespace GarlaLio.Interface.Constants
         /// </summary>
         public static string? GetDocumentNameLegalFormSpecific(Guid _wpDefaultDocumentId, int _legalForm, bool _isMicroBilGSchema)
         {
-            // This is the only branch with a result for every legal form. NotDefined, KmoAg and
+            // This is the only branch with a result for every legal form. NotDefined and
             // any unknown value take the final else branch.
             if (_wpDefaultDocumentId.Equals(WpDefaultDocumentGuid.GezeichnetesKapitalKapitalanteile))
             {
-                // AG is excluded from this group and KmoAg falls to the else branch, so adding a
+                // AG and KmoAg are excluded from this group, so adding a
                 // legal form changes this choice implicitly.
                 if (_legalForm == GmbH || _legalForm == GmbHCoKg || _legalForm == Sonstige)
                 {
                     return Resources.Laenderdaten.item(WpDefaultDocumentGuid.GeneratedDocumentName(WpDefaultDocumentGuid.GezeichnetesKapitalKapitalanteile));
                 }
-                else if (_legalForm == AG)
+                else if (_legalForm == AG || _legalForm == KmoAg)
                 {
                     return Resources.Laenderdaten.item(WpDefaultDocumentGuid.GeneratedDocumentName(WpDefaultDocumentGuid.GezeichnetesKapitalGrundkapital));
                 }
                 else
                 {
-                    // Any legal form not matched above lands here, including 0 (NotDefined) and 5
-                    // (KmoAg).
+                    // Any legal form not matched above lands here, including 0 (NotDefined).
                     return Resources.Laenderdaten.item(WpDefaultDocumentGuid.GeneratedDocumentName(WpDefaultDocumentGuid.GezeichnetesKapitalKommandit));
                 }
             }
