@@ -230,7 +230,8 @@ namespace Cyterix.Wpf.Controls.Containers.InteractiveBorderControl
         {
             base.OnApplyTemplate();
             Container = Template.FindName("CONTAINER" , this) as InteractiveContainer;
-            SetSnapDistance(SnapDistance);
+            if (Container != null)
+                SetSnapDistance(SnapDistance);
             Canvas = Template.FindName("CANVAS" , this) as Canvas;
             SetContainerBounds();
         }
@@ -296,17 +297,17 @@ namespace Cyterix.Wpf.Controls.Containers.InteractiveBorderControl
             // matching page edge.
             lock (_Sync)
             {
-                // Must be set before the first SetValue. Each margin change raises
+                // Must be set before the first SetCurrentValue. Each margin change raises
                 // BorderSizeChanged, which would otherwise push the container back to the old
                 // bounds part way through.
                 _IsBackgroundUpdate = true;
                 var left = Canvas.GetLeft(Container);
                 var top = Canvas.GetTop(Container);
-                SetValue(BorderLeftProperty , left);
-                SetValue(BorderTopProperty , top);
+                SetCurrentValue(BorderLeftProperty , left);
+                SetCurrentValue(BorderTopProperty , top);
                 // Example: on a 200-wide page, a 170-wide container at left 10 gives a right
                 // margin of 20.
-                SetValue(BorderRightProperty , ActualWidth - Container.ActualWidth - left);
+                SetCurrentValue(BorderRightProperty , ActualWidth - Container.ActualWidth - left);
                 SetCurrentValue(BorderBottomProperty , ActualHeight - Container.ActualHeight - top);
                 _IsBackgroundUpdate = false;
             }
