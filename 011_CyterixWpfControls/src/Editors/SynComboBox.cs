@@ -68,11 +68,11 @@ namespace Cyterix.Wpf.Controls.Editors
                     // from the previous source, so Text matching and the popup handlers still
                     // search those old names.
                     if (e.NewValue == null)
-                        b.FilteredItems = null;
+                        b.FilteredItems = new ObservableCollection<SynAutoCompleteItem>();
                     else if (b.DisplayMemberPath != null)
                         b.AutoCompleteItems = ((IEnumerable)e.NewValue).Cast<object>().Select(x => x.GetType().GetProperties().FirstOrDefault(z => z.Name == b.DisplayMemberPath).GetValue(x)).Select(item => new SynAutoCompleteItem()
                         {
-                            Name = item.ToString()
+                            Name = Convert.ToString(item)
                         }).OrderBy(x => x.Name).ToList();
                     else
                         b.AutoCompleteItems = ((IEnumerable)e.NewValue).Cast<object>().Select(x => new SynAutoCompleteItem()
@@ -258,7 +258,7 @@ namespace Cyterix.Wpf.Controls.Editors
                     var single = box.AutoCompleteItems?.FirstOrDefault(x => x.Name.ToLowerInvariant() == text.ToLowerInvariant().Trim());
                     // Text that matches nothing leaves SelectedItem unchanged, so a half-typed
                     // word keeps the last selection until focus leaves the editor.
-                    if (single == null) return;
+                    if (single == null || box.ItemsSource == null) return;
                     if (box.DisplayMemberPath == null)
                     {
                         var item = box.ItemsSource.Cast<object>().FirstOrDefault(x => x.ToString() == single.Name);
@@ -266,7 +266,7 @@ namespace Cyterix.Wpf.Controls.Editors
                     }
                     else
                     {
-                        var item = box.ItemsSource.Cast<object>().FirstOrDefault(x => x.GetType().GetProperty(box.DisplayMemberPath).GetValue(x).ToString() == single.Name);
+                        var item = box.ItemsSource.Cast<object>().FirstOrDefault(x => Convert.ToString(x.GetType().GetProperty(box.DisplayMemberPath).GetValue(x)) == single.Name);
                         d.SetValue(SelectedItemProperty, item);
                     }
                 })));
@@ -760,7 +760,7 @@ namespace Cyterix.Wpf.Controls.Editors
                 if (DisplayMemberPath == null)
                     PART_ListBox.SelectedItem = ((IEnumerable)ItemsSource).Cast<object>().FirstOrDefault(x => x.ToString() == single.Name);
                 else
-                    PART_ListBox.SelectedItem = ((IEnumerable)ItemsSource).Cast<object>().FirstOrDefault(x => x.GetType().GetProperty(DisplayMemberPath).GetValue(x).ToString() == single.Name);
+                    PART_ListBox.SelectedItem = ((IEnumerable)ItemsSource).Cast<object>().FirstOrDefault(x => Convert.ToString(x.GetType().GetProperty(DisplayMemberPath).GetValue(x)) == single.Name);
             }
             else
             {
@@ -780,7 +780,7 @@ namespace Cyterix.Wpf.Controls.Editors
                 if (DisplayMemberPath == null)
                     this.Text = PART_ListBox.SelectedItem.ToString();
                 else
-                    this.Text = PART_ListBox.SelectedItem.GetType().GetProperty(DisplayMemberPath).GetValue(PART_ListBox.SelectedItem).ToString();
+                    this.Text = PART_ListBox.SelectedItem.GetType().GetProperty(DisplayMemberPath).GetValue(PART_ListBox.SelectedItem)?.ToString();
             }
 
             PART_ListBox.IsSynchronizedWithCurrentItem = false;
@@ -805,7 +805,7 @@ namespace Cyterix.Wpf.Controls.Editors
 
                     if (DisplayMemberPath != null)
                         PART_ListBox.SelectedItem = ((IEnumerable)ItemsSource).Cast<object>()
-                            .FirstOrDefault(x => x.GetType().GetProperty(DisplayMemberPath).GetValue(x).ToString() == this.Text);
+                            .FirstOrDefault(x => Convert.ToString(x.GetType().GetProperty(DisplayMemberPath).GetValue(x)) == this.Text);
                     else
                         PART_ListBox.SelectedItem = ((IEnumerable)ItemsSource).Cast<object>()
                             .FirstOrDefault(x => x.ToString() == this.Text);
@@ -816,8 +816,8 @@ namespace Cyterix.Wpf.Controls.Editors
         }
 
         /// <summary>
-        /// With DisplayMemberPath set, a display value that is not a string gives null text, which
-        /// clears the selection when autocomplete is on.
+        /// With DisplayMemberPath set, the display value is written as text; a null display value
+        /// gives null text, which clears the selection when autocomplete is on.
         /// </summary>
         public ICommand SelectionChangedCommand
         {
@@ -830,7 +830,7 @@ namespace Cyterix.Wpf.Controls.Editors
                     if (changedItem != null)
                     {
                         if (DisplayMemberPath != null)
-                            text = changedItem.GetType().GetProperty(DisplayMemberPath).GetValue(changedItem) as string;
+                            text = changedItem.GetType().GetProperty(DisplayMemberPath).GetValue(changedItem)?.ToString();
                         else
                             text = changedItem.ToString();
                     }
