@@ -276,6 +276,7 @@ namespace Cyterix.Wpf.Controls.MessageBox
             // Reset before showing so a failed show does not leave the previous box's answer.
             IsCheckedStatic = false;
             MessageResponse result = MessageResponse.None;
+            bool isChecked = false;
             Application.Current.Dispatcher.Invoke(() =>
             {
                 // The active SynWindow becomes owner and is marked as background while the box is
@@ -286,6 +287,7 @@ namespace Cyterix.Wpf.Controls.MessageBox
                     if(parent != null)
                         parent.IsBackground = true;
                     result = ShowCore(parent, message, title, type, buttons, checkDefault, checkTitle);
+                    isChecked = IsCheckedStatic;
                 }
                 finally
                 {
@@ -296,6 +298,7 @@ namespace Cyterix.Wpf.Controls.MessageBox
                 }
                     
             });
+            IsCheckedStatic = isChecked;
             return result;
         }
         #endregion
