@@ -66,7 +66,7 @@ namespace Cyterix.Wpf.Controls.Preloaders
                 });
             }
             else
-                Close();
+                Dispatcher.Invoke(Close);
         }
     }
 }
