@@ -86,9 +86,9 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 Repository.AccountingRecords = allAccountingRecordsInDb;
 
                 // Document values of modified documents are added here. A document that also has a
-                // DocumentAssignment gets its values added again in the next loop, so
-                // DocumentValues can hold duplicates.
-                foreach (var doc in dokumenteInDb.Where(doc => doc.DocumentModified != null))
+                // DocumentAssignment gets its values added in the next loop instead, so
+                // DocumentValues holds them once.
+                foreach (var doc in dokumenteInDb.Where(doc => doc.DocumentModified != null && doc.DocumentAssignment == null))
                 {
 	                var documentValues = db.DocumentValues.Where(val => val.WpDocumentId == doc.Id).ToList();
 
