@@ -152,7 +152,8 @@ namespace Holders
 
     internal sealed class InstanceHolder12614
     {
-        internal static bool HasNoValue<T>(ref T? value) where T : struct { return !value.HasValue; }
+        // Every caller reads the answer as "the value is set" (it unwraps the value on true).
+        internal static bool HasNoValue<T>(ref T? value) where T : struct { return value.HasValue; }
     }
 
     internal sealed class DefaultHolder137
