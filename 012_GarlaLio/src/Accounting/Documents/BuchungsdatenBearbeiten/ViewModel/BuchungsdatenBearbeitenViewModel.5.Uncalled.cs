@@ -156,12 +156,11 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                     // Reorders by the SortOrder values just written, so the rebuilt SubItems list
                     // follows the chosen ascending or descending order.
                     var sortedAccounts = orderedItems.OrderBy(x => x.SortOrder).ToList();
-                    // The children are cleared and added back in sorted order. Only the sortable
-                    // items collected above are re-added, so any other child of this node is not
-                    // put back.
-                    treeViewSelectedTreeItem.SubItems.Clear();
+                    // The sortable items collected above are moved to the end in sorted order.
+                    // Any other child of this node stays in place.
                     foreach (var account in sortedAccounts)
                     {
+                        treeViewSelectedTreeItem.SubItems.Remove(account);
                         treeViewSelectedTreeItem.SubItems.Add(account);
                     }
                 }
