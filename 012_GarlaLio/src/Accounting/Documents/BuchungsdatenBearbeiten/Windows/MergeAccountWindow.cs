@@ -78,7 +78,7 @@ public class MergeAccountWindow : BaseEditAccountWindow, IComponentConnector {
             return;
         _contentLoaded = true;
         var resourceLocater = new Uri(
-            "/WpSoft;component/accounting/documents/buchnt" +
+            "/WpSoft;component/accounting/documents/buchun" +
             "gsdatenbearbeiten/windows/mergeaccountwindow.xam" +
             "l",
             UriKind.Relative);
