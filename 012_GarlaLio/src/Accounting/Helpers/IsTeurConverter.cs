@@ -43,7 +43,7 @@ namespace GarlaLio.Accounting.Helpers
 				if (!string.IsNullOrEmpty(graph))
 					{
 					bool isTeur;
-					if (bool.TryParse(values[1].ToString(), out isTeur))
+					if (bool.TryParse(System.Convert.ToString(values[1]), out isTeur))
 						{
 						double teur;
 						// A numeric text is only reformatted, using the resource string as the
