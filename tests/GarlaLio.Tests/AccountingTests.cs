@@ -190,6 +190,30 @@ namespace GarlaLio.Tests
             }
         }
 
+        // The xlsx reader's readAll gives every row below the header with all its columns.
+        [Fact]
+        public void XlsxReaderReadAllGivesEveryRowBelowTheHeader()
+        {
+            using (var package = new ExcelPackage())
+            using (var stream = new MemoryStream())
+            {
+                var sheet = package.Workbook.Worksheets.Add("Konten");
+                sheet.Cells[1, 1].Value = "Kontonummer";
+                sheet.Cells[1, 2].Value = "Kontenbeschriftung";
+                sheet.Cells[2, 1].Value = "1200";
+                sheet.Cells[2, 2].Value = "Bank";
+                sheet.Cells[3, 1].Value = "1000";
+                sheet.Cells[3, 2].Value = "Kasse";
+                package.SaveAs(stream);
+                stream.Position = 0;
+
+                var reader = Activator.CreateInstance(typeof(Account).Assembly.GetType("GarlaLio.Accounting.Readers.XlsxReader", true), stream);
+                var rows = (List<string[]>)Call(reader, "readAll");
+
+                Assert.Equal(new[] { "1200|Bank", "1000|Kasse" }, rows.Select(r => string.Join("|", r)));
+            }
+        }
+
         [Fact]
         public void WordDocumentSavesAndReadsBackWithOpenXml()
         {

@@ -157,8 +157,7 @@ namespace GarlaLio.Accounting.Readers
                             int rowCount = curWorkSheet.Dimension.End.Row;
                             int colCount = curWorkSheet.Dimension.End.Column;
                             
-                            // With no selected columns nothing is returned, so readAll always
-                            // yields an empty list.
+                            // With no selected columns nothing is returned.
                             if (lcCount > 0 && rowCount > 0 && colCount > 0) {
                                 // row is zero-based, so the rows read are startReadingAt + 1
                                 // through Dimension.End.Row (which is 1-based).
@@ -202,6 +201,14 @@ namespace GarlaLio.Accounting.Readers
         public List<string[]> readAll()
         {
             fillHeadLine2Column();
+            limitedColumns.Clear();
+            if (EndIndex != null)
+            {
+                for (int col = 0; col < EndIndex.Column; col++)
+                {
+                    limitedColumns.Add(col);
+                }
+            }
             return readContent();
         }
 
