@@ -86,7 +86,7 @@ namespace GarlaLio.Accounting.Reports.Excel
             {
                 foreach (var tb in tbsentences)
                 {
-                    tb.SetAnyChecked(true);
+                    tb.SetAnyChecked(e.NewValue);
                 }
             }
         }
