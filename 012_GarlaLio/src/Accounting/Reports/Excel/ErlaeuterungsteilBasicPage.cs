@@ -388,10 +388,10 @@ namespace GarlaLio.Accounting.Reports.Excel
                         _bilanzDocumentsTree = new WpDocumentsTree();
                         _bilanzDocumentsTree.Load(_db, true);
                         // jahresabschlussDocument may be null when no MenuV document exists for
-                        // the current Jahresabschluss; the Where clause then throws. Only direct
+                        // the current Jahresabschluss; no documents are then laid out. Only direct
                         // children of that document are laid out, ordered by their Index.
                         List<WpDocument> allDocs = _bilanzDocumentsTree.Documents
-                            .Where(doc => doc.ParentId == jahresabschlussDocument.Id)
+                            .Where(doc => jahresabschlussDocument != null && doc.ParentId == jahresabschlussDocument.Id)
                             .OrderBy(doc => doc.Position)
                             .ToList();
                         // OnDocsNotEmptyFunc runs before the counters below are reset and before
