@@ -169,6 +169,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
             // ungrouped account (or none), so its own row can act as the total instead of adding a
             // separate sum row.
             bool isSingleRow = excelVM.Count <= 1;
+            bool hasNoRows = excelVM.Count == 0;
 
             int rowNumber = 0;
             // The column header rows go in front of the accounts in fixed order: the year
@@ -190,9 +191,9 @@ namespace GarlaLio.Accounting.Reports.Excel.Helpers
                 WpPageHelper.GetGuJahrFormatForExcelLastTwoYears, !isSingleRow));
 
             // The sum row is appended when there are several rows, or when nothing but the headers
-            // exists. The second test is only reached for a single account row, and since the
-            // header rows were inserted above, the count is at least two by then.
-            if (!isSingleRow || excelVM.Count == 1)
+            // exists. The second test uses the count taken before the header rows were inserted
+            // above.
+            if (!isSingleRow || hasNoRows)
             {
                 // if there are excel rows available then insert an empty row
                 if (excelVM.Count > 0 && isGrouped)
