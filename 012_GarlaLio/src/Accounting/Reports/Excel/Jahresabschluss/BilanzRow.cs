@@ -44,7 +44,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
             _values = new object?[] { sum1, sum2, sum3, sum4 };
             // Each entry lines up with _values by position: sum N gets the extra borders below
             // only if the flag at position N is set on this row.
-            _extraBold = new bool[] { Has(BilanzRowType.EigenkapitalSaldo), Has(BilanzRowType.SummenZeile), Has(BilanzRowType.SummenZeileAnfang), Has(BilanzRowType.SummenZeileEnde) };
+            _extraBold = new bool[] { Has(BilanzRowType.EigenkapitalSaldo), Has(BilanzRowType.NurWert), Has(BilanzRowType.NurWert2), Has(BilanzRowType.AnzahlundSaldoZeile) };
             // One span per grid column, defaulting to 1. GetCellStyle indexes this array by
             // column, so column must be below NumberOfColumns.
             _rowSpan = Enumerable.Repeat(1, table.NumberOfColumns).ToArray();
@@ -199,7 +199,7 @@ namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
                     {
                         borders |= BrimeZoCellBorderType.Right;
                     }
-                    if (index == 0 && Has(BilanzRowType.SummenZeileEnde) || index == BilanzTable.BilanzNumberColumn && Has(BilanzRowType.NurWert) || index == BilanzTable.BilanzTextColumn && Has(BilanzRowType.NurWert2))
+                    if (index == 0 && Has(BilanzRowType.AnzahlundSaldoZeile) || index == BilanzTable.BilanzNumberColumn && Has(BilanzRowType.NurWert) || index == BilanzTable.BilanzTextColumn && Has(BilanzRowType.NurWert2))
                     {
                         borders |= BrimeZoCellBorderType.Left;
                     }
