@@ -46,14 +46,14 @@ namespace GarlaLio.Accounting.Reports.Excel.Jahresabschluss
                             if (index < reportViewModel.ReportDefinition.ReportItems.Count)
                             {
                                 ReportItem parentRow = null;
-                                // Walks upward past siblings on the same level and stops at the
-                                // first row with a different level or at index 0; at index 0 that
-                                // row is taken even if it is on the same level.
+                                // Walks upward past rows on the same or a deeper level and stops at
+                                // the first row with a lower level or at index 0; at index 0 that
+                                // row is taken even if it is not on a lower level.
                                 do // nach oben zum Parent-Row Wurzel wandern
                                 {
                                     index -= 1;
                                     parentRow = reportViewModel.ReportDefinition.ReportItems[index];
-                                } while (parentRow.VisualLevel == reportItem.VisualLevel && index > 0);
+                                } while (parentRow.VisualLevel >= reportItem.VisualLevel && index > 0);
 
                                 // Only document nodes count as parents here; their WpDocumentId
                                 // must then have a value.
