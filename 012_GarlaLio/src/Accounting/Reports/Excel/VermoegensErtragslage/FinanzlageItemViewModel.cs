@@ -131,7 +131,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                     {
                         string cultureString = "N0";
                         dblRounded = CurrentYearValue;
-                        return string.Format(cultureString, dblRounded.Value);
+                        return dblRounded.Value.ToString(cultureString);
                     }
                     else
                     {
@@ -245,7 +245,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                     {
                         string cultureString = "N0";
                         dblRounded = PreviousYearValue;
-                        return string.Format(cultureString, dblRounded.Value);
+                        return dblRounded.Value.ToString(cultureString);
                     }
                     else
                     {
