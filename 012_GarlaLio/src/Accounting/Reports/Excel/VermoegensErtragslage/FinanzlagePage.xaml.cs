@@ -164,6 +164,8 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
 
                 // Only items flagged WpDokumenteActive are saved. The flag is cleared afterwards,
                 // so a second save without further edits writes nothing for that item.
+                db.BeginTransaction();
+
                 foreach (var item in items.Where(i => i.WpDokumenteActive))
                 {
                     // The item's edited figures are copied into its WpDocumentValues first.
@@ -181,12 +183,12 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
                             documentValue.ContextId = ContextId;
                             db.Update(documentValue);
                         }
-
-                        db.CommitTransaction();
                     }
 
                     item.WpDokumenteActive = false;
                 }
+
+                db.CommitTransaction();
             }
 
             // The view model's dirty state has to be read before the flags are reset below,
