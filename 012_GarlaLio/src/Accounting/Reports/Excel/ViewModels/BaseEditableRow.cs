@@ -461,14 +461,14 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels {
 
 
 		/// <summary>
-		/// Shifts values left from columnIndex; the last column keeps its old value because nothing
-		/// moves into it.
+		/// Shifts values left from columnIndex, then clears the last column.
 		/// </summary>
 		public void DeleteColumn(int columnIndex) {
 			for(var i = columnIndex; i < TableSettings.MaxColumnCount - 1; i += 1) {
 				var o = GetCell(i + 1);
 				SetCell(i, o);
 			}
+			SetCell(TableSettings.MaxColumnCount - 1, null);
 
 			if(_rowCells != null) {
 				if(_rowCells.Count > GarlaLio.Models.Entities.ReportDefinition.DefaultFirstDynamicColumnIndex) {   // First dynamic column = 2
