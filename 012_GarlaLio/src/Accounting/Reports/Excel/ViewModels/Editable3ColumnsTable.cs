@@ -105,10 +105,11 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
                 {
                     if (curRow.Has(RowType.PartialSum))
                     {
-                        // Each partial-sum row shows the running partial sum and also adds it to
+                        // Each partial-sum row shows the partial sum of its section and also adds it to
                         // the total.
                         curRow.SetCell(2, curPartialSum);
                         curSum += curPartialSum;
+                        curPartialSum = 0;
                     }
                     else if (curRow.Has(RowType.FinalSum))
                     {
