@@ -8,7 +8,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         public Editable4ColumnsTableUrsprung2(List<string> columnNames, string currency) : base(4)
         {
             NewRow = new RowSettings(1, 3);
-            HeaderRows.Add(ExcelRowViewModel(RowType.Header, CreateExcelCells("", columnNames[0], columnNames[0], columnNames[0])));
+            HeaderRows.Add(ExcelRowViewModel(RowType.Header, CreateExcelCells("", columnNames[0], columnNames[1], columnNames[2])));
             HeaderRows.Add(ExcelRowViewModel(RowType.Header, CreateExcelCells("", currency, currency, currency)));
             BaseStaticRow footerRow = ExcelRowViewModel(RowType.Total, CreateExcelCells("", "", "", ""));
             footerRow.RowStyle = new RowStyle(new Dictionary<int, BrimeZoCellStyle>
