@@ -134,7 +134,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
                         // every cell receives at least one append.
                         for (var j = longestContentLen - nbCount; j >= 0; j--)
                         {
-                            value += "Â ";
+                            value += "\u00A0";
                         }
 
                         firstRow[i] = value;
