@@ -9,7 +9,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
 		private const int ColumnCount = 5;
 
 		/// <summary>
-		/// When editableColumns is true, columnNames must hold at least five entries. The first
+		/// When editableColumns is true, columnNames must hold at least four entries. The first
 		/// cell of every row stays as the row label.
 		/// </summary>
 		public Editable5ColumnsTable(bool editableColumns, List<string> columnNames, string currency, DateTime? standAmDatum)
@@ -25,9 +25,9 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
 
 			if (editableColumns)
 			{
-				// The array has one slot more than ColumnCount because index 0 is the label
-				// column. For example, the five names fill slots 1 to 5.
-				var headerNames = new string[ColumnCount + 1];
+				// The array has ColumnCount slots and index 0 is the label
+				// column. For example, the four names fill slots 1 to 4.
+				var headerNames = new string[ColumnCount];
 				headerNames[0] = "";
 				for (var c = 1; c < headerNames.Length; c += 1)
 				{
@@ -40,7 +40,7 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
 				});
 
 				// Every value column shows the same currency.
-				var currencyRow = new string[ColumnCount + 1];
+				var currencyRow = new string[ColumnCount];
 				currencyRow[0] = "";
 				for (int c = 1; c < currencyRow.Length; c += 1)
 				{
