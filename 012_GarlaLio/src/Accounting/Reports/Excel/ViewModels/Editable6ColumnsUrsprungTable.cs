@@ -52,9 +52,9 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
         {
             if (sourceRow == null || ((sourceRow as BaseEditableRow) != null && (sourceRow as BaseEditableRow).IsRowType(RowType.Bound) && (sourceRow as BaseEditableRow).ContainsColumn(columnName)))
             {
-                // Totals start at column 4, so columns 0 to 3 are never summed. With a column
-                // count of six, columns 4 and 5 are totalled.
-                var firstRow = 3;
+                // Totals start at column 3, so columns 0 to 2 are never summed. With a column
+                // count of six, columns 3 to 5 are totalled.
+                var firstRow = 2;
                 var lastRow = Settings.ColumnCount - 1;
                 allRows.UpdateColumnTotals(firstRow + 1, lastRow, lastRow, firstRow + 1, lastRow);
             }
