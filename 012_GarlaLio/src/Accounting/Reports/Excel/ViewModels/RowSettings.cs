@@ -81,10 +81,10 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels
                 if (count > 0)
                 {
                     // Appends the next index after the current last one, e.g. {3,4,5} becomes
-                    // {3,4,5,6}. An empty DbCols has no last element, so this indexing fails.
+                    // {3,4,5,6}. An empty DbCols has no last element, so index 0 is added.
                     int[] newArray = new int[(oldLength = DbCols.Length) + 1];
                     Array.Copy(DbCols, newArray, DbCols.Length);
-                    newArray[newArray.Length - 1] = DbCols[oldLength - 1] + 1;
+                    newArray[newArray.Length - 1] = oldLength > 0 ? DbCols[oldLength - 1] + 1 : 0;
                     DbCols = newArray;
                 }
                 else if (count < 0)
