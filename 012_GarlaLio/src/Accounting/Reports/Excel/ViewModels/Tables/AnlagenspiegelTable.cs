@@ -520,6 +520,8 @@ namespace GarlaLio.Accounting.Reports.Excel.ViewModels.Tables
                 Function_Block2(null, Rows, row, 0, String.Empty);
                 Function_Buchwert(null, Rows, row, 0, String.Empty);
             }
+
+            ColumnSums(Rows, (int)ColumnIdx.VortragAhk, (int)ColumnIdx.StandVorjahr);
         }
     }
 }
