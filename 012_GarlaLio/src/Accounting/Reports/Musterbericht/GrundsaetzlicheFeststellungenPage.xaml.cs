@@ -82,7 +82,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     }
 
                     var newTag = prefix + section + suffix;
-                    richText.SetValue(FrameworkContentElement.TagProperty, $"SP_{newTag}");
+                    richText.SetValue(FrameworkContentElement.TagProperty, newTag);
                     richText.UpdateLayout();
                 }
             }
