@@ -295,8 +295,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
 
                 if (bShowSame)
                 {
-                    PriorYearReviewedTextBox.Visibility = Visibility.Visible;
-                    FollowUpTextBox.Visibility = Visibility.Visible;
+                    PriorYearReviewedTextBox.Visibility = PriorYearReviewedCheckBox.IsChecked ? Visibility.Visible : Visibility.Collapsed;
+                    FollowUpTextBox.Visibility = FollowUpCheckBox.IsChecked ? Visibility.Visible : Visibility.Collapsed;
                 }
             }
         }
