@@ -85,7 +85,7 @@ namespace GarlaLio.Accounting.Readers
                             }
                             catch (System.FormatException)
                             {
-                                Console.WriteLine("soll: {0} haben: {1}", JvzWertSoll, JvzWertHaben);
+                                Console.WriteLine("soll: {0} haben: {1} sollB: {2} habenB: {3}", EbWertSoll, EbWertHaben, JvzWertSoll, JvzWertHaben);
                             }
                         }
                     }

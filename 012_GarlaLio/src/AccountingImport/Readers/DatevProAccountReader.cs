@@ -65,7 +65,7 @@ namespace GarlaLio.AccountingImport.Readers
                             }
                             catch (FormatException)
                             {
-                                Console.WriteLine("soll: {0} haben: {1}", sollB, habenB);
+                                Console.WriteLine("soll: {0} haben: {1} sollB: {2} habenB: {3}", soll, haben, sollB, habenB);
                             }
 
                         }
