@@ -313,6 +313,10 @@ namespace GarlaLio.AccountingImport
 			{
 				UnitOfWork.Attach(account);
 			}
+			foreach (CalculatedValue value in CalculatedValues)
+			{
+				UnitOfWork.Attach(value);
+			}
 			// An assignment that was removed and then added back with the same Id is still in the
 			// list. Taking it out of the removed set here keeps the next loop from deleting a row
 			// that is still wanted.
