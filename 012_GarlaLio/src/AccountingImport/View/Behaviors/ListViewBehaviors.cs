@@ -21,6 +21,12 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
 					new PropertyChangedCallback(ListImplementOrderingChanged))
 			 );
 
+		private static readonly DependencyProperty SortClickHandlerProperty =
+				DependencyProperty.RegisterAttached("SortClickHandler", typeof(RoutedEventHandler), typeof(ListViewBehaviors));
+
+		private static readonly DependencyProperty SortLoadedHandlerProperty =
+				DependencyProperty.RegisterAttached("SortLoadedHandler", typeof(RoutedEventHandler), typeof(ListViewBehaviors));
+
 		public static void SetListImplementOrdering(ListView target, bool value) {
 			target.SetValue(ListImplementOrderingProperty, value);
 		}
@@ -41,17 +47,30 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
 		/// header, last column and last direction for as long as the handlers are attached.
 		/// </summary>
 		private static void OnImplementOrderingChanged(ListView listView, bool value) {
+			RoutedEventHandler oldClickHandler = listView.GetValue(SortClickHandlerProperty) as RoutedEventHandler;
+			if (oldClickHandler != null) {
+				listView.RemoveHandler(ButtonBase.ClickEvent, oldClickHandler);
+			}
+			RoutedEventHandler oldLoadedHandler = listView.GetValue(SortLoadedHandlerProperty) as RoutedEventHandler;
+			if (oldLoadedHandler != null) {
+				listView.Loaded -= oldLoadedHandler;
+			}
 			GridViewColumnHeader _lastHeaderClicked = null;
 			ListSortDirection _lastDirection = ListSortDirection.Ascending;
 			GridViewColumn _lastColumn = null;
 
 			//	first time, sort by the first column
-			listView.Loaded += delegate(object sender, RoutedEventArgs e) {
+			RoutedEventHandler loadedHandler = delegate(object sender, RoutedEventArgs e) {
 				// On load the first column is sorted ascending and gets the up arrow, so the
-				// GridView needs at least one column. No header has been clicked yet, so only
+				// GridView needs at least one column. Any earlier click is forgotten, so only
 				// _lastColumn is set.
 				GridView gridView = listView.View as GridView;
 				if (gridView != null) {
+					if (_lastColumn != null) {
+						_lastColumn.HeaderTemplate = null;
+					}
+					_lastDirection = ListSortDirection.Ascending;
+					_lastHeaderClicked = null;
 					Sort(gridView.Columns[0], _lastDirection, listView);
 					// Arrow templates are looked up by key in the first merged dictionary of the
 					// application resources. If the key is missing, 'as' yields null and the
@@ -109,9 +128,13 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
 			};
 
 			if (value) {
+				listView.Loaded += loadedHandler;
 				listView.AddHandler(ButtonBase.ClickEvent, simpleSortEventHandler);
+				listView.SetValue(SortLoadedHandlerProperty, loadedHandler);
+				listView.SetValue(SortClickHandlerProperty, simpleSortEventHandler);
 			} else {
-				listView.RemoveHandler(ButtonBase.ClickEvent, simpleSortEventHandler);
+				listView.ClearValue(SortLoadedHandlerProperty);
+				listView.ClearValue(SortClickHandlerProperty);
 			}
 		}
 
@@ -134,6 +157,9 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
 			// This sorts the default view shared by every control bound to the same ItemsSource.
 			// Clearing first keeps a single sort key.
 			ICollectionView dataView = CollectionViewSource.GetDefaultView(lv.ItemsSource);
+			if (dataView == null) {
+				return;
+			}
 			dataView.SortDescriptions.Clear();
 			SortDescription sd = new SortDescription(sortBy, direction);
 			dataView.SortDescriptions.Add(sd);
