@@ -20,25 +20,29 @@ namespace GarlaLio.Accounting.Helpers.Behaviors {
 
 		public static void DelKeyPressedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
 			UIElement uiElement = (UIElement)d;
+			uiElement.KeyDown -= OnDelKeyDown;
 			ICommand command = e.NewValue as ICommand;
 			if(command != null)
 				UpdateCommand(uiElement, command);
 		}
 
 		/// <summary>
-		/// Each non-null assignment adds another handler, and earlier ones are never removed.
-		/// Setting null therefore leaves the old command still running on Delete.
+		/// One shared handler reads the current command on each key press, so a new or null
+		/// value replaces the old command instead of running beside it.
 		/// </summary>
 		private static void UpdateCommand(UIElement uiElement, ICommand command) {
-			uiElement.KeyDown += (sender, args) => {
-				if(args.Key == Key.Delete) {
-					// The command always gets a null parameter. It must read the selection from
-					// elsewhere, for example the selected item manager.
-					if(command.CanExecute(null)) {
-						command.Execute(null);
-					}
+			uiElement.KeyDown += OnDelKeyDown;
+		}
+
+		private static void OnDelKeyDown(object sender, KeyEventArgs args) {
+			if(args.Key == Key.Delete) {
+				ICommand command = GetDelKeyPressed((UIElement)sender);
+				// The command always gets a null parameter. It must read the selection from
+				// elsewhere, for example the selected item manager.
+				if(command != null && command.CanExecute(null)) {
+					command.Execute(null);
 				}
-			};
+			}
 		}
 
 		public static readonly DependencyProperty PostItemSelectedProperty =

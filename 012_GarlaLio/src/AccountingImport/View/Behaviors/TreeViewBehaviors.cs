@@ -25,6 +25,7 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
             // The direct cast means this property may only be set on a UIElement; anything else
             // throws InvalidCastException.
             var element = (UIElement) d;
+            element.KeyDown -= OnDelKeyDown;
             // Only a non-null command attaches a handler; setting null attaches nothing.
             if (e.NewValue is ICommand command) {
                 OnDelKeyPressedChanged(element, command);
@@ -32,13 +33,16 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
         }
 
         static void OnDelKeyPressedChanged(UIElement element, ICommand command) {
-            element.KeyDown += (sender, e) => {
-                // The command receives null as the parameter for both CanExecute and Execute, so
-                // it must not depend on one.
-                if (e.Key == Key.Delete && command.CanExecute(null)) {
-                    command.Execute(null);
-                }
-            };
+            element.KeyDown += OnDelKeyDown;
+        }
+
+        private static void OnDelKeyDown(object sender, KeyEventArgs e) {
+            var command = GetDelKeyPressed((UIElement) sender);
+            // The command receives null as the parameter for both CanExecute and Execute, so
+            // it must not depend on one.
+            if (e.Key == Key.Delete && command != null && command.CanExecute(null)) {
+                command.Execute(null);
+            }
         }
 
 
