@@ -42,7 +42,7 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
             // The handler keeps the command it was created with; each new value adds another
             // handler beside this one.
             KeyEventHandler OnKeyDown = (object sender, KeyEventArgs e) => {
-                if (e.Key == Key.F2 && value.CanExecute(null)) {
+                if (e.Key == Key.F2 && value != null && value.CanExecute(null)) {
                     value.Execute(null);
                 }
             };
@@ -81,7 +81,7 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
             MouseButtonEventHandler MouseDown = (object sender, MouseButtonEventArgs e) => {
                 // ClickCount must be exactly 2, so single clicks and the third click of a triple
                 // click do not run the command.
-                if (value.CanExecute(null) && (e.ClickCount == 2)) {
+                if (value != null && value.CanExecute(null) && (e.ClickCount == 2)) {
                     value.Execute(null);
                 }
             };
@@ -120,7 +120,7 @@ namespace GarlaLio.AccountingImport.View.Behaviors {
 
         static void OnMouseUpChanged(UIElement uiElement, ICommand value) {
             MouseButtonEventHandler MouseUp = (object sender, MouseButtonEventArgs e) => {
-                if (value.CanExecute(null)) {
+                if (value != null && value.CanExecute(null)) {
                     value.Execute(null);
                 }
             };
