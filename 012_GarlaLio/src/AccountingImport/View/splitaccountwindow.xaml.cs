@@ -30,7 +30,10 @@ namespace GarlaLio.AccountingImport.View
             {
                 if (e.Key == Key.Return)
                 {
-                    Button_Ok(this, null);
+                    if (valuesAreValid())
+                    {
+                        Button_Ok(this, null);
+                    }
                 }
                 else if (e.Key == Key.Escape)
                 {
