@@ -93,7 +93,7 @@ namespace GarlaLio.AccountingImport.ViewModels.DragAndDrop {
 
 				// Dropping a position onto one of its siblings targets their common parent, which
 				// makes it a reorder.
-				if (draggedTargetElement != null && sourceTargetElement.Children.Contains(targetTargetElement))
+				if (draggedTargetElement != null && sourceTargetElement != null && sourceTargetElement.Children.Contains(targetTargetElement))
 					targetTargetElement = sourceTargetElement;
 
 				// Accounts dropped directly onto a position go to index 0, shown with a highlight.
@@ -118,10 +118,11 @@ namespace GarlaLio.AccountingImport.ViewModels.DragAndDrop {
 					if (sourceElements == null && sourceTargetElement == targetTargetElement) {
 						if (doDrop) {
 							System.Collections.ObjectModel.ObservableCollection<TreeViewItemViewModel> targetChildren = targetTargetElement.Children;
-							int[] orgPosition = new int[targetChildren.Count];
+							List<int> orgPosition = new List<int>();
 							for (int i = 0; i < targetChildren.Count; i++) {
 								var child = targetChildren[i] as TargetViewModel;
-								orgPosition[i] = child.Position;
+								if (child != null)
+									orgPosition.Add(child.Position);
 							}
 
 							int index = targetChildren.IndexOf(draggedTargetElement);
@@ -134,9 +135,11 @@ namespace GarlaLio.AccountingImport.ViewModels.DragAndDrop {
 
 							targetChildren.Insert(insertIndex, draggedTargetElement);
 
+							int slot = 0;
 							for (int i = 0; i < targetChildren.Count; i++) {
 								var child = targetChildren[i] as TargetViewModel;
-								child.Position = orgPosition[i];
+								if (child != null)
+									child.Position = orgPosition[slot++];
 							}
 						}
 					} else if (sourceElements != null) {
