@@ -475,10 +475,10 @@ namespace GarlaLio.AccountingImport.ViewModels
         {
             var existingNumbers = _repo.Accounts.Where(importItem => importItem != Account && importItem.Number == Account.Number).ToList();
             // Another account with the same number counts as a duplicate only when one is split
-            // and the other is not, or when both are split with the same suffix. Split parts of
+            // and the other is not, when neither is split, or when both are split with the same suffix. Split parts of
             // one number with different suffixes may coexist, e.g. suffixes 1 and 2 under the same
             // number pass.
-            if (existingNumbers.Any(i => (i.SplitSuffix.HasValue != Account.SplitSuffix.HasValue) || (i.SplitSuffix.HasValue && Account.SplitSuffix.HasValue && i.SplitSuffix.Value == Account.SplitSuffix.Value))) return "Kontonummer existiert bereits!";
+            if (existingNumbers.Any(i => (i.SplitSuffix.HasValue != Account.SplitSuffix.HasValue) || (!i.SplitSuffix.HasValue && !Account.SplitSuffix.HasValue) || (i.SplitSuffix.HasValue && Account.SplitSuffix.HasValue && i.SplitSuffix.Value == Account.SplitSuffix.Value))) return "Kontonummer existiert bereits!";
 
             return null;
         }
