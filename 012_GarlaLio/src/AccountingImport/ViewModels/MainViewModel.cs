@@ -604,14 +604,16 @@ namespace GarlaLio.AccountingImport.ViewModels
                             // them.
                             parentResult = _cutItems[0].Parent as TargetViewModel;
                         }
+                        TargetViewModel pasteTarget = GetMoveToTreeTarget();
                         MoveItemsToTree(_cutItems);
-                        if (parentResult != null)
+                        if (parentResult != null && pasteTarget != null)
                         {
-                            // After the move, the cut items are removed from the virtual source
-                            // node and its total is recalculated.
+                            // After the move, the items that reached the target are removed from
+                            // the virtual source node and its total is recalculated.
                             foreach (var item in _cutItems)
                             {
-                                parentResult.Children.Remove(item);
+                                if (pasteTarget.Children.Contains(item))
+                                    parentResult.Children.Remove(item);
                             }
                             parentResult.OnTotalChanged();
                         }
@@ -1249,6 +1251,8 @@ namespace GarlaLio.AccountingImport.ViewModels
                     if (jap != null)
                     {
                         Jahresabschluss previousJap = jap.PreviousJahresabschluss;
+                        if (previousJap == null)
+                            return;
                         IQueryable<AccountToWpDocumentAssignment> queryData =
                             repository.UnitOfWork.AccountToWpDocumentAssignments.Where(
                                 ada => ada.Account.JahresabschlussId == previousJap.Id);
@@ -1299,7 +1303,8 @@ namespace GarlaLio.AccountingImport.ViewModels
                                 // previous mapping-3 assignment gets PreviousValue 0, overwriting
                                 // any earlier value.
                                 double value = dictionaryValues.FirstOrDefault(acc => acc.Key == account.Number).Value;
-                                account.PreviousValue = value;
+                                if (!_isDavon)
+                                    account.PreviousValue = value;
                                 Guid defaultDocumentId =
                                     assignmentDictionary.FirstOrDefault(acc => acc.Key == account.Number).Value;
                                 // Guid.Empty is the default pair's value, meaning the account had
