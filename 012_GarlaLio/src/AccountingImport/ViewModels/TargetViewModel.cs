@@ -165,8 +165,13 @@ namespace GarlaLio.AccountingImport.ViewModels {
             WpDocument newItem = _repo.CreateWpDocument(rootInfo, rootInfo.MappingOrDefault);
             newItem.Name = defaultName;
 
-            if (Children.Any()) {
-                WpDocument lastItem = (Children.Last() as TargetViewModel).GetInnerWpDocument();
+            if (HasDummyChild) {
+                ForceLoadChildren();
+            }
+
+            TargetViewModel lastTarget = Children.LastOrDefault(c => c is TargetViewModel) as TargetViewModel;
+            if (lastTarget != null) {
+                WpDocument lastItem = lastTarget.GetInnerWpDocument();
                 // New positions are numbered 100, then the last one plus 99. Example: last at 199
                 // gives 298.
                 newItem.Position = 99 + lastItem.Position;
