@@ -77,7 +77,7 @@ namespace GarlaLio.Commands
                 var command = GetPreviewMouseLeftButtonDownCommand(element);
                 // CanExecute and Execute get the same wrapper, so either can set Handled on the
                 // live event.
-                var eventArgs = new BindingExtensionCommandParameter(e, null);
+                var eventArgs = new BindingExtensionCommandParameter(e, GetPreviewMouseLeftButtonDownCommandParameter(element));
 
                 if (command != null && command.CanExecute(eventArgs))
                 {
