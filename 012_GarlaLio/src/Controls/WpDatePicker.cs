@@ -85,7 +85,14 @@ namespace GarlaLio.Controls
 
             if (SelectedDateIsValid)
             {
-                Background = defaultBackgroundBrush;
+                if (defaultBackgroundBrush == null)
+                {
+                    ClearValue(BackgroundProperty);
+                }
+                else
+                {
+                    Background = defaultBackgroundBrush;
+                }
             }
             else
             {
