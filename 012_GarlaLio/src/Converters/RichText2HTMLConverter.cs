@@ -376,6 +376,10 @@ namespace GarlaLio.Converters
         {
             string NewHTMLLine = HTMLLine;
 
+            NewHTMLLine = NewHTMLLine.Replace("&", "&amp;");
+            NewHTMLLine = NewHTMLLine.Replace("<", "&lt;");
+            NewHTMLLine = NewHTMLLine.Replace(">", "&gt;");
+
             NewHTMLLine = NewHTMLLine.Replace("“", Globals.TEXT_NoMimeTypeOpeningQuotes + "&nbsp;");
             // This must run after the opening-quote replacement, since that replacement inserts a
             // non-breaking space entity rather than a plain space.
