@@ -251,7 +251,7 @@ namespace GarlaLio.Converters {
                 return "";
             }
 
-            return string.Format("<TextDecoration=Underline>{0}</TextDecoration=Underline>", Text);
+            return string.Format("<u>{0}</u>", Text);
         }
 
         #endregion
