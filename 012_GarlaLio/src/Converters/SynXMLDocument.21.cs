@@ -494,7 +494,8 @@ namespace GarlaLio.Converters
             }
             if (cell != null)
             {                
-                cell.AppendChild(element);
+                if (element != null)
+                    cell.AppendChild(element);
                 return cell;
             }
             return element;
