@@ -20,9 +20,8 @@ namespace GarlaLio.Converters {
         /// </summary>
         private void BuildPageSection(XmlElement parentElement, List<XmlElement> UINodesTree, UIElement mainElement) {
             if (wpBasicPage is KontrollRisikoBasicPage) {
-                // Throws if any SynGroupBox under mainElement has a null Tag, because ToString is
-                // called before the comparison.
-                SynGroupBox GrBoxPE = UIHelper.FindLogicalChildren<SynGroupBox>(mainElement).FirstOrDefault(s => s.Tag.ToString() == StringPool.ReadPackedString(428838));
+                // Any SynGroupBox under mainElement with a null Tag is skipped by the comparison.
+                SynGroupBox GrBoxPE = UIHelper.FindLogicalChildren<SynGroupBox>(mainElement).FirstOrDefault(s => s.Tag != null && s.Tag.ToString() == StringPool.ReadPackedString(428838));
                 if (GrBoxPE != null) {
                     // The first pass exports the group box and puts its wrapped output at the very
                     // top of parentElement. It then records parentElement as currentElement so
