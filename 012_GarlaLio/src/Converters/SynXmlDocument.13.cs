@@ -62,9 +62,10 @@ namespace GarlaLio.Converters
 
                     // IsAssignableFrom is checked this way round, so it only matches
                     // ViewAuftragsPlanungsTable itself or one of its base types. The cast below
-                    // still needs the exact type. SelectedItem is used without a null check, so a
-                    // schedule row must be selected.
-                    if (windowsDataContext.GetParentViewModel().GetType().IsAssignableFrom(typeof(ViewAuftragsPlanungsTable)))
+                    // still needs the exact type. The block is skipped when no schedule row is
+                    // selected.
+                    if (windowsDataContext.GetParentViewModel().GetType().IsAssignableFrom(typeof(ViewAuftragsPlanungsTable))
+                        && (windowsDataContext.GetParentViewModel() as ViewAuftragsPlanungsTable)?.SelectedItem != null)
                     {
                         WorkHoursConverter NullCoalescingConverter = new WorkHoursConverter();
 
