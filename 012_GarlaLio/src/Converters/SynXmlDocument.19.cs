@@ -163,10 +163,10 @@ namespace GarlaLio.Converters
                     row = row ?? this.CreateElement(format);
                 }
 
-                PropertyInfo current = item.GetType().GetProperty(currentColumn);
+                PropertyInfo current = currentColumn != null ? item.GetType().GetProperty(currentColumn) : null;
                 XmlElement cell = null;
 
-                var currentRaw = current.GetValue(item);
+                var currentRaw = current?.GetValue(item);
 
                 // A null property value adds no cell for that column, which leaves a gap in the
                 // row.
