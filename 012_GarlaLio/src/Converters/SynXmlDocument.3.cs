@@ -149,8 +149,8 @@ namespace GarlaLio.Converters
                         vBordering.SetValue(TextBlock.FontSizeProperty, 16);
                         vBordering.SetValue(PrintControls.PrintType, PrintType.TableHeadCell);
                         vBordering.SetValue(PrintControls.PrintConstraint, j);
-                        // Header cells always get PrintOrder 1.
-                        vBordering.SetValue(PrintControls.PrintOrder, 1);
+                        // Header cells always get PrintOrder 0.
+                        vBordering.SetValue(PrintControls.PrintOrder, 0);
 
                         var vBindingText = new TextBlock();
                         vBindingText.Text = vHeadColumn.Header?.ToString() ?? "";
