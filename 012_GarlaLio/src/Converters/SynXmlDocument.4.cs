@@ -198,7 +198,7 @@ namespace GarlaLio.Converters{
             // holds more than one row.
             viewElements.ForEach(delegate (XmlElement xmlElement)
             {
-                var cDataSection = document.CreateCDataSection(xmlElement.Value);
+                var cDataSection = document.CreateCDataSection(xmlElement.InnerText);
                 var node = row.AppendChild(cDataSection);
                 
                 var xmlAttribute = row.Attributes.Append(CreateTypeAttribute(AtributeType.StyleID, FormatType.String));
