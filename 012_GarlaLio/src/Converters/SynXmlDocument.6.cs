@@ -105,6 +105,8 @@ namespace GarlaLio.Converters
         {
             var page = (WpBasicPage)wpBasicPage;
             XmlElement rseGeneral = CreateElement(PrintType.Page);
+            if (page.WpDocument == null)
+                return new List<XmlElement>();
 
             // The database context lives only for this block, so the attachment query must be
             // enumerated inside it.
