@@ -146,9 +146,14 @@ namespace GarlaLio.Converters
             // Nothing is returned unless there is exactly one check box and it produced exactly
             // one element. When a text box is present, its text must also be non-empty, because
             // that text is copied into the element below.
-            if (xmlElements.Count != 1 || checkBoxes.Count != 1 || string.IsNullOrEmpty(textBoxes[0].Text))
+            if (xmlElements.Count != 1 || checkBoxes.Count != 1 || (textBoxes.Count > 0 && string.IsNullOrEmpty(textBoxes[0].Text)))
             {
                 return new List<XmlElement>();
+            }
+
+            if (textBoxes.Count == 0)
+            {
+                return xmlElements;
             }
 
             // In template mode the text box text replaces the inner text. Otherwise it overwrites
@@ -159,7 +164,11 @@ namespace GarlaLio.Converters
             }
             else
             {
-                xmlElements[0].Attributes[AtributeType.Value.ToString()].Value = textBoxes[0].Text;
+                XmlAttribute valueAttribute = xmlElements[0].Attributes[AtributeType.Value.ToString()];
+                if (valueAttribute != null)
+                {
+                    valueAttribute.Value = textBoxes[0].Text;
+                }
             }
                             
             return xmlElements;
