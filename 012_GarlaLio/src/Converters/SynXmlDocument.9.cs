@@ -50,7 +50,7 @@ namespace GarlaLio.Converters
                // Only combo boxes whose Name contains this exact spelling are collected, and only
                // their presence is used here. The paragraph values themselves come from the view
                // model.
-               List<ComboBox> cbSignatures = doc.FindLogicalChildren<ComboBox>().Where(x => x.Name.Contains("Siganture")).ToList();
+               List<ComboBox> cbSignatures = doc.FindLogicalChildren<ComboBox>().Where(x => x.Name.Contains("Signature")).ToList();
                List<XmlAttribute> xmlAttributes = new List<XmlAttribute>();
                xmlAttributes.Add(MakeAttribute(AtributeType.Name, "lbInhaftungshinweis"));
                xmlAttributes.Add(MakeAttribute(AtributeType.Visible, "false"));
@@ -219,7 +219,7 @@ namespace GarlaLio.Converters
                }
             }
 
-            IEnumerable<ComboBox> cbSignatures = doc.FindLogicalChildren<ComboBox>().Where(x => x.Name.Contains("Siganture"));
+            IEnumerable<ComboBox> cbSignatures = doc.FindLogicalChildren<ComboBox>().Where(x => x.Name.Contains("Signature"));
 
             // Output follows the order of the controls in the logical tree, not a fixed I, III, II
             // order. Unmatched names are ignored.
