@@ -69,6 +69,13 @@ namespace GarlaLio.Converters
 				StartDocument(wpBasicPage);
 				isInitialized = true;
 			}
+			else
+			{
+				while (bodyNode.HasChildNodes)
+				{
+					bodyNode.RemoveChild(bodyNode.FirstChild);
+				}
+			}
 
 			#region 1. Заполняем  словарь данных
 
