@@ -110,7 +110,7 @@ namespace GarlaLio.DataTransfer
                 resultEntity.MandGuid = reader.Parse<Guid>(Helpers.Constants.DbMandant.Id);
                 resultEntity.MandNr = reader.Parse<string>(Helpers.Constants.DbMandant.MandNr);
                 resultEntity.MandNrSort = reader.Parse<string>(Helpers.Constants.DbMandant.MandNrSort);
-                resultEntity.Gruppe = reader.Parse<string>(Helpers.Constants.DbMandant.Land);
+                resultEntity.Gruppe = reader.Parse<string>(Helpers.Constants.DbMandant.Gruppe);
                 resultEntity.StPFaNr = reader.Parse<string>(Helpers.Constants.DbMandant.StPFANr);
                 resultEntity.IsObsolete = reader.Parse<bool>(Helpers.Constants.DbMandant.IsObsolete);
                 resultEntity.IsArchived = reader.Parse<bool>(Helpers.Constants.DbMandant.IsArchived);
