@@ -45,9 +45,9 @@ namespace GarlaLio.DataTransfer
                     // identity across the transfer.
                     var jap = EntityFactory.Create<Jahresabschluss>(EntityState.New,
                             (Guid)japReader["ID_DMS_Dokument"]);
-                    // A DBNull in this column makes the cast throw, and the finally block still
+                    // A DBNull in this column yields a null date, and the finally block still
                     // closes the reader.
-                    jap.Geschaeftsjahr = (DateTime?) japReader["JAPSchlüsseldatum"];
+                    jap.Geschaeftsjahr = japReader["JAPSchlüsseldatum"] as DateTime?;
                     jap.Status = (Guid) japReader["FRM_ID_DMS_JAP_Bearbeitungsgrad"];
                     japList.Add(jap);
                 }
@@ -126,8 +126,8 @@ namespace GarlaLio.DataTransfer
                     // the columns read through ConvertToBool below do not have this requirement.
                     pt.PruefungsTeam_Inhab_und_Oesffent_Anteile = (bool)ptReader["OeffentlicheAnteile"];
                     pt.PruefungsTeam_Geschaefte_ber_250_000 = (bool)ptReader["Geschaefte250T"];
-                    pt.PruefungsTeam_Jahreswehert_ber_650_TEURO = (bool)ptReader["AnzahlBeschaeftigte650T"];
-                    pt.PruefungsTeam_250_Mitarbeiter_IWP = (bool)ptReader["JahreswehertBil650T"];
+                    pt.PruefungsTeam_Jahreswehert_ber_650_TEURO = (bool)ptReader["JahreswehertBil650T"];
+                    pt.PruefungsTeam_250_Mitarbeiter_IWP = (bool)ptReader["AnzahlBeschaeftigte650T"];
                     pt.PruefungsTeam_gewerbliche_Verein = (bool)ptReader["Wohngemeinschaft"];
                     pt.PruefungsTeam_Kreditinstitut = (bool)ptReader["Kreditinstitut"];
                     pt.PruefungsTeamMitglied1 = ConvertToBool(ptReader["PhasenOnline"]);
