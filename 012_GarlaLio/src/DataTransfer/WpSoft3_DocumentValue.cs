@@ -43,22 +43,22 @@ namespace GarlaLio.DataTransfer
             {
                 if (reader != null)
                 {
-                    // These casts throw on DBNull, unlike the string columns, which become empty
-                    // strings when null.
-                    this.ControlsId = (Guid)reader["ControlsID"];
+                    // DBNull in these columns becomes the type's default value, just as the string
+                    // columns become empty strings when null.
+                    this.ControlsId = reader["ControlsID"] as Guid? ?? Guid.Empty;
                     this.ControlName = DBNullConversion.ToStringEmptyWhenNull(reader["ControlName"]);
-                    this.IstChk = (bool)reader["IstChk"];
-                    this.IstCbo = (bool)reader["IstCbo"];
-                    this.IstTxt = (bool)reader["IstTxt"];
-                    this.IstMaskedText = (bool)reader["IstMaskedText"];
-                    this.ControlValueCheckBox = (bool)reader["ControlValueCheckBox"];
+                    this.IstChk = reader["IstChk"] as bool? ?? false;
+                    this.IstCbo = reader["IstCbo"] as bool? ?? false;
+                    this.IstTxt = reader["IstTxt"] as bool? ?? false;
+                    this.IstMaskedText = reader["IstMaskedText"] as bool? ?? false;
+                    this.ControlValueCheckBox = reader["ControlValueCheckBox"] as bool? ?? false;
                     this.ControlValueTextBox = DBNullConversion.ToStringEmptyWhenNull(reader["ControlValueTextBox"]);
-                    this.ControlValueCbo = (Guid)reader["ControlValueCbo"];
+                    this.ControlValueCbo = reader["ControlValueCbo"] as Guid? ?? Guid.Empty;
                     this.ControlValueMaskedText = DBNullConversion.ToStringEmptyWhenNull(reader["ControlValueMaskedText"]);
                     // Column names differ from the property names and must match the older schema
                     // exactly.
-                    this.JahresabschlussId = (Guid)reader["JahresabschlusseID"];
-                    this.MandantId = (Guid)reader["MandantenID"];
+                    this.JahresabschlussId = reader["JahresabschlusseID"] as Guid? ?? Guid.Empty;
+                    this.MandantId = reader["MandantenID"] as Guid? ?? Guid.Empty;
                     this.Version = Int64Converter.Convert(reader["ROW_VERSION"]);
                 }
             }
