@@ -960,8 +960,8 @@ namespace GarlaLio
                                         " WHERE WpDocumentId = '" + targetDoc.Id + "'";
                 sqlCmd.ExecuteNonQuery();
 
-                sqlCmd.CommandText = " INSERT INTO Attachments (Id, Filename, FileContent, CreatedOn, UpdatedOn, WpDocumentId)" +
-                                        " SELECT NEWID(), Filename, FileContent, CreatedOn, UpdatedOn, '" + newDocId + "'" +
+                sqlCmd.CommandText = " INSERT INTO Attachments (Id, Filename, FileContent, CreatedOn, UpdatedOn, WpDocumentId, IsReadOnly, FilePath)" +
+                                        " SELECT NEWID(), Filename, FileContent, CreatedOn, UpdatedOn, '" + newDocId + "', IsReadOnly, FilePath" +
                                         " FROM Attachments " +
                                         " WHERE WpDocumentId = '" + targetDoc.Id + "'";
                 sqlCmd.ExecuteNonQuery();
@@ -1172,7 +1172,12 @@ namespace GarlaLio
                             var transferStatus = new TransferStatusEventArgs(null, "Vorbereitung auf lokaler Datenbank konnten nicht abgeschlossen werden!", TransferStatus.Failed);
                             RaiseTransferStatusChanged(transferStatus);
                             // The source side is unlocked again so the year does not stay blocked
-                            // after a failed preparation.
+                            // after a failed preparation, unless it was already locked there before
+                            // a template check-out.
+                            if (checkOutAsTemplate && sourceJahresabschluss.IsLocked)
+                            {
+                                return false;
+                            }
                             UnLockJahresabschluss(sourceJahresabschluss, sourceContext); //Zurücksetzen    
                             RaiseTransferStatusChanged("Jahresabschluss auf externer Datenbank entsperrt.", 100);
                             return false;
@@ -1421,8 +1426,13 @@ namespace GarlaLio
                         RaiseTransferStatusChanged("Fehler aufgetreten (SqlException):\n" + sqlEx.Message, 100);
                         RaiseTransferStatusChanged("----------------------------------------------------------------");
 
-                        // The year is unlocked in the source database, and rows already inserted
+                        // The year is unlocked in the source database unless it was already
+                        // locked there before a template check-out, and rows already inserted
                         // into the target stay where they are.
+                        if (checkOutAsTemplate && sourceJahresabschluss.IsLocked)
+                        {
+                            return false;
+                        }
                         UnLockJahresabschluss(sourceJahresabschluss, sourceContext);
 
                         if (transferDirection == TransferDirection.CheckIn)
