@@ -54,9 +54,10 @@ namespace GarlaLio.Documents.AccountingImport
                     TemplateHelpers.SetTemplateContent(sGrp, "tbAccountNo", account.Number);
                     TemplateHelpers.SetTemplateContent(sGrp, "tbAccountName", account.Name);
                     TemplateHelpers.SetTemplateContent(sGrp, "tbAccountValue", account.Value);
-                    // PreviousValue is read with .Value, so an account without a previous value
-                    // throws here.
-                    TemplateHelpers.SetTemplateContent(sGrp, "tbAccountPreviousValue", account.PreviousValue.Value);
+                    // PreviousValue is only written when present; otherwise the cell keeps its
+                    // template content.
+                    if (account.PreviousValue.HasValue)
+                        TemplateHelpers.SetTemplateContent(sGrp, "tbAccountPreviousValue", account.PreviousValue.Value);
 
                     grbPosten.Children.Add(sGrp);
                 }
