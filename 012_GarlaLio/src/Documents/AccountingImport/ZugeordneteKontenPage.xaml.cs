@@ -119,7 +119,8 @@ namespace GarlaLio.Documents.AccountingImport
           TemplateHelpers.SetTemplateContent(sgb, "tbAccountName", account.Name);
           TemplateHelpers.SetTemplateContent(sgb, "tbAccountValue", account.Value);
           // PreviousValue is nullable, and .Value on an account without a prior-year value throws.
-          TemplateHelpers.SetTemplateContent(sgb, "tbAccountPreviousValue", account.PreviousValue.Value);
+          if (account.PreviousValue.HasValue)
+            TemplateHelpers.SetTemplateContent(sgb, "tbAccountPreviousValue", account.PreviousValue.Value);
           grbPosten.Children.Add(sgb);
         }
       }
