@@ -119,9 +119,8 @@ namespace GarlaLio.Documents
 
         private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
         {
-            // The call is made for its side effect of updating the signature errors; the result is
-            // not used.
-            var test = this.CheckCanBeFinished();
+            // The call updates the signature errors and the can-be-finished state of the signature.
+            this.DocumentSignature.CanBeFinished = this.CheckCanBeFinished();
         }
     }
 }

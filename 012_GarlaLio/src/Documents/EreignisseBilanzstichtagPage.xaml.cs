@@ -118,9 +118,9 @@ namespace GarlaLio.Documents
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            // Re-runs validation on each key release so signature errors follow the reason text as
-            // it is typed; the result is not used here.
-            bool test = this.CheckCanBeFinished();
+            // Re-runs validation on each key release so signature errors and the signature area
+            // follow the reason text as it is typed.
+            this.Signature.SetVisibility(this.CheckCanBeFinished().ToVisibility());
 
         }
 

@@ -673,7 +673,7 @@ namespace GarlaLio.Documents
             if (!(sender is SynRichTextBox richTextBox))
                 return;
 
-            var success = CheckCanBeFinished();
+            DocumentSignature.CanBeFinished = CheckCanBeFinished();
         }
 
         private void SRtbMotivationCaption_OnLostFocus(object sender, RoutedEventArgs e)

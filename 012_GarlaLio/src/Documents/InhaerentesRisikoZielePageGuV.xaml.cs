@@ -28,11 +28,10 @@ namespace GarlaLio.Documents
                 Radio.ValueChanged += CheckBox_ValueChanged;
             });
 
-            // The result is discarded. The call is made for its side effect of refreshing the
-            // signature error list while typing.
+            // Refreshes the signature error list and its can-be-finished state while typing.
             UIHelper.FindLogicalChildren<SynRichTextBox>(this).Where(r => r.Name.Contains("SynRich")).ForEach((rtb) => {
                 rtb.KeyDown += (_, __) => {
-                    var valid = CheckCanBeFinished();
+                    Signature.CanBeFinished = CheckCanBeFinished();
                 };
             });
 

@@ -188,7 +188,7 @@ this.DummyResultControl.Visibility = Visibility.Visible;
         /// </summary>
         private void ResultReason_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            var saveState = this.CheckCanBeFinished();
+            this.SignatureControl.CanBeFinished = this.CheckCanBeFinished();
         }
     }
 }

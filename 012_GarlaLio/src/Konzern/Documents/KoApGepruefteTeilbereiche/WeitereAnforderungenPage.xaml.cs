@@ -39,7 +39,7 @@ namespace GarlaLio.Konzern.Documents.KoApGepruefteTeilbereiche
 		/// </summary>
 		private void ResultStatement_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
 		{
-			var b = this.CheckCanBeFinished();
+			this.Signature.CanBeFinished = this.CheckCanBeFinished();
 		}
 
 		public void UpdateDependencies()

@@ -102,7 +102,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
         private void ResultStatement_KeyUp(object sender, KeyEventArgs e)
         {
-            bool canBeFinished = CheckCanBeFinished();
+            documentSignature.CanBeFinished = CheckCanBeFinished();
         }
 
         /// <summary>

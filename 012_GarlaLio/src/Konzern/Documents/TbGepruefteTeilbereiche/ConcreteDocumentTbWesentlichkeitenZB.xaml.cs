@@ -743,7 +743,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            var a = CheckCanBeFinished();
+            GridStore.SetSignatureValue(SignatureControl, CheckCanBeFinished());
         }
         #endregion
     }

@@ -810,7 +810,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            bool result = CheckCanBeFinished();
+            DocumentSignature.CanBeFinished = CheckCanBeFinished();
         }
 
         #endregion
