@@ -73,6 +73,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
       catch (Exception ex)
       {
         Logger.Fatal(ex);
+        MessageBox.Show(ex.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
       }
       finally
       {
