@@ -88,23 +88,23 @@ namespace GarlaLio.Documents.AuftragsPlanung.View
         }
 
         /// <summary>
-        /// The signature is enabled from the hours validity only on the second call (counter equal
-        /// to 1) and only once the hours input is loaded; all other calls just advance the counter
-        /// and refresh the done image.
+        /// The signature is enabled from the hours validity on every call from the second onward
+        /// (counter at least 1) and only once the hours input is loaded; the first call just
+        /// advances the counter and refreshes the done image.
         /// </summary>
         private void CheckSwedishSugningDone()
         {
             var vm = this.DataContext as AuftragsPlanungTab1ViewModel;
             if (vm != null)
             {
-                if (this._TextBlockLostFocusCount == 1)
+                if (this._TextBlockLostFocusCount >= 1)
                 {
                     if (this.HoursInput.IsLoaded)
                         vm.Signature.CanBeFinished = this.HoursInput.CheckCanBeFinished();
                 }
 
-                // The counter is incremented on every call with a view model, so after the second
-                // call the enable step never runs again.
+                // The counter is incremented on every call with a view model, so from the second
+                // call on the enable step runs each time.
                 this._TextBlockLostFocusCount += 1;
 
                 this.CheckDonePng(true);
