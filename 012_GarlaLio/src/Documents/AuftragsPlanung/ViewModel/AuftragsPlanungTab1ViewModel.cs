@@ -184,7 +184,7 @@ namespace GarlaLio.Documents.AuftragsPlanung.ViewModel {
       }
     }
     bool hasTotalUsedHours = false; public bool HasTotalUsedHours { get { return hasTotalUsedHours; } protected set { hasTotalUsedHours = value; } }
-    private IList<TeamMemberViewModel> teamMembers; public IList<TeamMemberViewModel> TeamMembers { get { return teamMembers; } protected set { teamMembers = value; } }
+    private IList<TeamMemberViewModel> teamMembers = new List<TeamMemberViewModel>(); public IList<TeamMemberViewModel> TeamMembers { get { return teamMembers; } protected set { teamMembers = value; } }
     public ObservableCollection<ITreeItem> RootItems {
       get {
         return Tab1Tree.Roots;
