@@ -234,6 +234,7 @@ namespace GarlaLio.Documents
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
             var result = ValidateResultReason();
+            Holders.GridStore.SetSignatureValue(DocumentSignatureControl, result);
         }
     }
 }
