@@ -856,8 +856,7 @@ namespace GarlaLio.Documents
 		}
 
 		/// <summary>
-		/// Runs for both Ja and Nein. Only the box whose text is "Ja" decides whether the row is
-		/// enabled.
+		/// Runs for both Ja and Nein. The row is enabled when Ja is checked or Nein is unchecked.
 		/// </summary>
 		private void cbIsRelevant_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
 		{
@@ -867,7 +866,7 @@ namespace GarlaLio.Documents
 				if (cb.Tag != null && cb.Tag is Grid)
 				{
 					Grid rowGrid = cb.Tag as Grid;
-					bool isChecked = cb.Text == "Ja";
+					bool isChecked = cb.Text == "Ja" ? e.NewValue : !e.NewValue;
 					// Columns from 2 onward are the member cells and, when shown, the actual-hours
 					// cell as the last border.
 					List<Border> childBorders = (from Border border in UIHelper.FindLogicalChildren<Border>(rowGrid) where (int)border.GetValue(Grid.ColumnProperty) >= 2 select border).ToList();
