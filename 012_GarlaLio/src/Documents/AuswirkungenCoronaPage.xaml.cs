@@ -158,7 +158,7 @@ namespace GarlaLio.Documents
                 }
             }
 
-            if (this.IsInSchlussbesprechung == false ||
+            if (this.IsInSchlussbesprechung == true &&
                 (this.radioPanel.IsEnabled == true &&
                 UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.radioPanel).Any(x => x.IsChecked == true) == false))
                 this.documentSignature.AddOpenTask(txtUnvollstaendigVerwendetAuswirkungenCoronaRueberleitung);
