@@ -437,7 +437,7 @@ namespace GarlaLio.Documents
                 // Both the check state and the visibility must hold: rows whose box was collapsed
                 // because the document isn't used in the review are still in _selectables, and
                 // select-all sets them checked too, so checking IsChecked alone would print them.
-                if (kvp.Key.IsChecked && kvp.Key.IsVisible)
+                if (kvp.Key.IsChecked && kvp.Key.Visibility == Visibility.Visible)
                 {
                     var doc = kvp.Value;
                     if (doc != null)
@@ -478,7 +478,7 @@ namespace GarlaLio.Documents
             foreach (var kvp in _selectables)
             {
                 // Sets every registered box, including collapsed ones. PrintPage filters on
-                // IsVisible, so hidden documents become checked here but are not printed.
+                // Visibility, so hidden documents become checked here but are not printed.
                 kvp.Key.IsChecked = e.NewValue;
             }
         }
