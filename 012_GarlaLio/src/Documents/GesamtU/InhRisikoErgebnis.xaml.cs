@@ -116,12 +116,14 @@ namespace GarlaLio.Documents.GesamtU
                 }
                 else
                 {
-                    hei = Convert.ToDouble(StatusText.Text);
+                    if (!double.TryParse(StatusText.Text, out hei))
+                        hei = PreferenceConst.RowHeightKapitalGesellschafterSMALL;
                 }
             }
             else
             {
-                hei = Convert.ToDouble(StatusText.Text);
+                if (!double.TryParse(StatusText.Text, out hei))
+                    hei = PreferenceConst.RowHeightKapitalGesellschafterSMALL;
             }
             return hei;
         }
