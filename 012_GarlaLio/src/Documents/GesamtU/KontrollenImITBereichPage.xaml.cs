@@ -18,6 +18,7 @@ namespace GarlaLio.Documents.GesamtU {
 
     private WpSettingsManager _settings;
     private readonly List<SynGroupBox> _collapsedGroupBoxes = new List<SynGroupBox>();
+    private bool _collapsedGroupBoxesRecorded;
 
     #region Constructors and Destructors
 
@@ -64,15 +65,18 @@ namespace GarlaLio.Documents.GesamtU {
         SubtitleText.Text = WordTexts.VomIdwAdaptiert;
       }
       SetDefaultAgentsChecked();
-      _collapsedGroupBoxes.Clear();
-      // Snapshot of group boxes already collapsed right after loading, before any visibility logic
-      // runs. SetGroupBoxesVisibility uses it so that making a container visible never reveals a
-      // box that started out hidden. Cleared first because InitPage can run again on the same
-      // instance.
-      var collapsedGroupBoxes = UIHelper.FindLogicalChildren<SynGroupBox>(this).Where(sgb => sgb.Visibility == Visibility.Collapsed).ToList();
-      foreach (var groupBox in collapsedGroupBoxes) {
-        if (groupBox != null) {
-          _collapsedGroupBoxes.Add(groupBox);
+      if (!_collapsedGroupBoxesRecorded) {
+        _collapsedGroupBoxesRecorded = true;
+        _collapsedGroupBoxes.Clear();
+        // Snapshot of group boxes already collapsed right after loading, before any visibility logic
+        // runs. SetGroupBoxesVisibility uses it so that making a container visible never reveals a
+        // box that started out hidden. Taken only on the first run because InitPage can run again
+        // on the same instance after a refresh has collapsed boxes.
+        var collapsedGroupBoxes = UIHelper.FindLogicalChildren<SynGroupBox>(this).Where(sgb => sgb.Visibility == Visibility.Collapsed).ToList();
+        foreach (var groupBox in collapsedGroupBoxes) {
+          if (groupBox != null) {
+            _collapsedGroupBoxes.Add(groupBox);
+          }
         }
       }
       ReOrganizeLayouts();
