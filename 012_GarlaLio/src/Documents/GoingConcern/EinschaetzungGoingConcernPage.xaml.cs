@@ -278,7 +278,7 @@ namespace GarlaLio.Documents.GoingConcern
                 {
                     if (!Holders.Holder0103.GetCurrentContext().IsKonzernModusActive)
                     {
-                        groupConcernResult.Visibility = Visibility;
+                        groupConcernResult.Visibility = Visibility.Collapsed;
                         groupNote.Visibility = Visibility.Collapsed;
                         groupDetail.Visibility = Visibility.Collapsed;
 
