@@ -30,7 +30,7 @@ namespace GarlaLio.Documents
             // same query, so IsWorkflowItem is read from the joined row.
             List<WpDocument> defaultDocuments = aDb.WpDocuments.LoadWith(r => r.WpDefaultDocument).Where(r => r.WpDefaultDocument.IsWorkflowItem
                 && r.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
-                && r.IsEnabled == isDefaultDoc
+                && r.IsEnabled != isDefaultDoc
                 && r.IsJobRelevant
                 && ((WpSingleton.Instance.IsKonzernModusInactive && r.Mapping != 1)
                 || (WpSingleton.Instance.IsKonzernModusActive && r.Mapping == 1))
