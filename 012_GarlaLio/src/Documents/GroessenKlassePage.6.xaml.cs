@@ -164,6 +164,7 @@ namespace GarlaLio.Documents
             BorderFive.Visibility = Visibility.Hidden;
             BorderSix.Visibility = Visibility.Hidden;
             BorderSeven.Visibility = Visibility.Hidden;
+            BorderEight.Visibility = Visibility.Hidden;
 
             // When the fourteenth group box is not visible, no panel is shown, but the class is
             // still stored below.
