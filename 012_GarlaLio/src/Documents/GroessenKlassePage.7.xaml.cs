@@ -26,13 +26,13 @@ namespace GarlaLio.Documents
             {
                 // Both the first checked box and the one after it end up checked.
                 var firstChecked = WidthCheckBoxes.FindIndex(x => x.IsChecked == true);
-                if (firstChecked >= 0 && firstChecked < WidthCheckBoxes.Count)
+                if (firstChecked >= 0 && firstChecked + 1 < WidthCheckBoxes.Count)
                 {
                     WidthCheckBoxes[firstChecked].IsChecked = true;
                     WidthCheckBoxes[firstChecked + 1].IsChecked = true;
                 }
                 var firstChecked2 = HeightCheckBoxes.FindIndex(x => x.IsChecked == true);
-                if (firstChecked2 >= 0 && firstChecked2 < HeightCheckBoxes.Count)
+                if (firstChecked2 >= 0 && firstChecked2 + 1 < HeightCheckBoxes.Count)
                 {
                     HeightCheckBoxes[firstChecked2].IsChecked = true;
                     HeightCheckBoxes[firstChecked2 + 1].IsChecked = true;
