@@ -97,7 +97,7 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
 
             if (ExemptionGroupBox.Visibility == Visibility.Visible)
             {
-                if (ThirdOptionCheckBox.IsChecked && ResultReasonTextBox.HasText)
+                if (ThirdOptionCheckBox.IsChecked && !ResultReasonTextBox.HasText)
                 {
                     Signature.AddOpenTask(Holders.StringPool.ReadPackedString(242707));
                 }
