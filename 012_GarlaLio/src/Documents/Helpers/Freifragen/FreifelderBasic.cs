@@ -181,11 +181,11 @@ namespace GarlaLio.Documents.Helpers.Freifragen
             var visibleGroups = new List<SynGroupBox>();
             var invisibleGroups = new List<SynGroupBox>();
 
-            // Groups whose IsVisible is false are left out of both lists, so their Visibility is
-            // not touched here and they never become the empty slot.
+            // Groups that are not visible for a reason other than being collapsed are left out of
+            // both lists, so their Visibility is not touched here and they never become the empty slot.
             foreach (var elem in groupBoxes)
             {
-                if (elem.IsVisible)
+                if (elem.IsVisible || elem.Visibility == Visibility.Collapsed)
                 {
                     var checkboxes = new List<SynRadioCheckBox>();
                     var rtb = elem.FindName(KeyQuestionTextField) as SynRichTextBox;
