@@ -91,8 +91,8 @@ namespace GarlaLio.Documents.Helpers
         }
 
         /// <summary>
-        /// A ticked box whose parameter is absent from the heading replaces the placeholder text
-        /// with the option's own text. An unticked box removes placeholder plus parameter. Options
+        /// A ticked box whose parameter is absent from the heading inserts its parameter after the
+        /// placeholder text, keeping the placeholder. An unticked box removes its parameter. Options
         /// without a mapped parameter leave the heading untouched.
         /// </summary>
         private void AppendParameterToWording(SynGroupBox synGroupbox, SynRadioCheckBox synCheckbox)
@@ -107,7 +107,7 @@ namespace GarlaLio.Documents.Helpers
                 {
                     if (wording.Contains(parameter) == false)
                     {
-                        wording = wording.Replace(_("CA7025C1", 631), checkboxValue);
+                        wording = wording.Replace(_("CA7025C1", 631), _("CA7025C1", 631) + parameter);
                         synGroupbox.TitleText = wording;
                         // Return so the unticked branch below is not evaluated for a ticked box.
                         return;
@@ -118,7 +118,7 @@ namespace GarlaLio.Documents.Helpers
                 {
                     if (wording.Contains(parameter))
                     {
-                        wording = wording.Replace(_("CA7025C1", 631) + parameter, "");
+                        wording = wording.Replace(parameter, "");
                         synGroupbox.TitleText = wording;
                     }
                 }
