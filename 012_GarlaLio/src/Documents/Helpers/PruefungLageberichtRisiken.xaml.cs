@@ -145,7 +145,16 @@ namespace GarlaLio.Documents.Helpers
             }
             else if (this.Option.Equals("B", StringComparison.OrdinalIgnoreCase))
             {
-                this.detailsPanel.Visibility = Visibility.Collapsed;
+                this.detailsPanel.Visibility = Visibility.Visible;
+
+                foreach (var control in UIHelper.FindLogicalChildren<TextBlock>(this.keinRisikoCheckBox))
+                {
+                    control.ClearValue(TextBlock.ForegroundProperty);
+                }
+                foreach (var control in UIHelper.FindLogicalChildren<TextBlock>(this.wesentlichesRisikoCheckBox))
+                {
+                    control.ClearValue(TextBlock.ForegroundProperty);
+                }
                 this.noteTextBlock.Visibility = Visibility.Collapsed;
                 this.summaryTextBlock.Visibility = Visibility.Collapsed;
             }
