@@ -59,7 +59,7 @@ namespace GarlaLio.Documents.Helpers
             // Empty or whitespace-only content gets no heading, so a blank box stays blank.
             if (!string.IsNullOrEmpty(textRange.Text.Trim()))
             {
-                if (!textRange.Text.Equals(defaultHeader))
+                if (!textRange.Text.Contains(defaultHeader))
                 {
                     BlockCollection blockCollection = this.Document.Blocks;
 
