@@ -109,7 +109,7 @@ namespace GarlaLio.Documents
             }
 
             // A partnership takes precedence over KMO, and KMO over the remaining case. A client
-            // that is an AG and neither of the first two gets no mark and is left to the user.
+            // that is none of partnership, KMO or AG gets no mark and is left to the user.
             if (IsPersonengesellschaft)
             {
                 MarkSelection("StackPanel_Kmo", true, "Nein");
@@ -121,7 +121,7 @@ namespace GarlaLio.Documents
                 MarkSelection("StackPanel_Kmo", true, "Ja");
                 MarkSelection("StackPanel_KmoOrAg", true, "K");
             }
-            else if (!IsAg)
+            else if (IsAg)
             {
                 MarkSelection("StackPanel_Kmo", true, "Ja");
                 MarkSelection("StackPanel_KmoOrAg", true, "A");
