@@ -158,7 +158,9 @@ namespace GarlaLio.Documents
         /// </summary>
         private void RefreshBestimmungBegruendung()
         {
-            var cbs = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).Where(cb => cb.Value && cb.Tag?.ToString() != string.Empty).ToList();
+            var hiddenRadios = UIHelper.FindLogicalChildren<SynGroupBox>(this).Where(g => g.Name.Contains("tbBewertungsliste") && g.Visibility != Visibility.Visible)
+                                       .SelectMany(g => UIHelper.FindLogicalChildren<SynRadioCheckBox>(g)).ToList();
+            var cbs = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).Where(cb => cb.Value && cb.Tag?.ToString() != string.Empty && !hiddenRadios.Contains(cb)).ToList();
 
             FirstRadio.Value = cbs.Any(cb => cb.Tag?.ToString() == "isPrimaereBestimmung" && cb.Visibility == Visibility.Visible);
             SecondRadio.Value = cbs.Any(cb => cb.Tag?.ToString() == "isPrimaereBeherrschung" && cb.Visibility == Visibility.Visible);
