@@ -69,7 +69,7 @@ namespace GarlaLio.Documents
                         resultRichTextBox.Document.Blocks.Add(new Paragraph(new Run(key)));
                     }
 
-                    resultRichTextBox.Visibility = Visibility.Collapsed;
+                    resultRichTextBox.Visibility = Visibility.Visible;
                 }
             }
 
@@ -86,7 +86,7 @@ namespace GarlaLio.Documents
                     if (!Properties.Settings.IsAdmin)
                     {
                         resultRichTextBox.Document.Blocks.Add(new Paragraph(new Run("" + text + "")));
-                        resultRichTextBox.Visibility = Visibility.Collapsed;
+                        resultRichTextBox.Visibility = Visibility.Visible;
                     }
                 }
             }
