@@ -114,7 +114,7 @@ namespace GarlaLio.Documents
                     ErgebnisTextBlock.Text =
                         "Das Unternehmen gehört wegen der Inanspruchnahme entsprechender Fördermittel zum Kreis der KMU.";
                     FoerdermittelGrid.Visibility = Visibility.Visible;
-                    if (NeverlessKMUCheckBox.IsChecked == true)
+                    if (Kriterium2CheckBox.IsChecked == true && Kriterium4CheckBox.IsChecked == true)
                     {
                         BegruendungStackPanel.Visibility = Visibility.Visible;
                         KomplexitaetItGroupBox.Visibility = Visibility.Visible;
