@@ -84,9 +84,13 @@ namespace GarlaLio.Documents
                     }
                 }
             }
+            else
+            {
+                isInterneRevisionYes = this.IsInterneRevisionYes;
+            }
 
-            // Without a matching document the group box stays collapsed, because the flag keeps
-            // its default of false.
+            // In the read-only case, without a matching document the group box stays collapsed,
+            // because the flag keeps its default of false.
             this.InterneRevisionGroupBox.Visibility = isInterneRevisionYes.ToVisibility();
             this.ParticipationGroupBox.Visibility = (Helper.XuxConfig.AngebotsversionImport == false && Helper.KopieFunktion.Jahresabschluss == false).ToVisibility();
             this.ConsentGroupBox.Visibility = (Helper.XuxConfig.AngebotsversionImport == false && Helper.KopieFunktion.Jahresabschluss == false).ToVisibility();
@@ -296,8 +300,8 @@ namespace GarlaLio.Documents
                     }
 
                     doc.IsJa = ReasonOptionOneRadio.IsChecked is true;
-                    doc.IsNotChecked = ReasonOptionOneRadio.IsChecked is true;
-                    doc.IsNein = ReasonOptionOneRadio.IsChecked is true;
+                    doc.IsNotChecked = ReasonOptionOneRadio.IsChecked is false && ReasonOptionTwoRadio.IsChecked is false;
+                    doc.IsNein = ReasonOptionTwoRadio.IsChecked is true;
 
                     this.setInternerRevisionValues(ReasonOptionOneRadio.IsChecked is true);
                 }
