@@ -56,15 +56,15 @@ namespace GarlaLio.Documents.Berichtskritik
                 VerzichtBerichtskritikPage ua = null;
                 DurchfuehrungBerichtskritikPage ub = null;
                 BerichtskritikPage uc = null;
-                // Polls until all three tab pages are found in the visual tree. The loop runs on
-                // the UI thread, and Thread.Sleep blocks that thread between attempts. If any page
-                // never appears, the loop does not end.
-                while (uc == null || ua == null || ub == null)
+                // While one of the three tab pages is not built yet, the handler is posted again,
+                // so the UI thread stays free to build it.
+                uc = GetPageOfTabItem(this.berichtskritikTab) as BerichtskritikPage;
+                ua = GetPageOfTabItem(this.verzichtTab) as VerzichtBerichtskritikPage;
+                ub = GetPageOfTabItem(this.durchfuehrungTab) as DurchfuehrungBerichtskritikPage;
+                if (uc == null || ua == null || ub == null)
                 {
-                    uc = GetPageOfTabItem(this.berichtskritikTab) as BerichtskritikPage;
-                    ua = GetPageOfTabItem(this.verzichtTab) as VerzichtBerichtskritikPage;
-                    ub = GetPageOfTabItem(this.durchfuehrungTab) as DurchfuehrungBerichtskritikPage;
-                    Thread.Sleep(125);
+                    Berichtskritik_ResultChanged(sender, e);
+                    return;
                 }
 
                 // The cast assumes this handler is only wired to a BerichtskritikPage. Any other
@@ -109,12 +109,13 @@ namespace GarlaLio.Documents.Berichtskritik
                 VerzichtBerichtskritikPage ua = null;
                 DurchfuehrungBerichtskritikPage ub = null;
                 BerichtskritikPage uc = null;
-                while (uc == null || ua == null || ub == null)
+                uc = GetPageOfTabItem(this.berichtskritikTab) as BerichtskritikPage;
+                ua = GetPageOfTabItem(this.verzichtTab) as VerzichtBerichtskritikPage;
+                ub = GetPageOfTabItem(this.durchfuehrungTab) as DurchfuehrungBerichtskritikPage;
+                if (uc == null || ua == null || ub == null)
                 {
-                    uc = GetPageOfTabItem(this.berichtskritikTab) as BerichtskritikPage;
-                    ua = GetPageOfTabItem(this.verzichtTab) as VerzichtBerichtskritikPage;
-                    ub = GetPageOfTabItem(this.durchfuehrungTab) as DurchfuehrungBerichtskritikPage;
-                    Thread.Sleep(125);
+                    VerzichtBerichtskritik_ResultChanged(sender, e);
+                    return;
                 }
 
 

@@ -47,12 +47,14 @@ namespace GarlaLio.Documents.GoingConcern
             {
                 var einsch = (EinschaetzungGoingConcernPage)sender;
                 var pruef = GoingConcernPageHolder.GoingConcernPage;
-                // Polls until the audit page can be resolved, pausing between tries; if it never
-                // resolves, this loop never ends.
-                while (pruef == null)
-                {
+                // While the audit page is not built yet, the handler is posted again, so the UI
+                // thread stays free to build it.
+                if (pruef == null)
                     pruef = (PruefungGoingConcernPage)GetPageOfTabItem(PruefungTab);
-                    System.Threading.Thread.Sleep(EmbeddedData.ReadInt32(127016));
+                if (pruef == null)
+                {
+                    EinschaetzungGoingConcern_ResultChanged(sender, e);
+                    return;
                 }
                 // The assessment result decides whether the audit tab and page are switched on or
                 // off.

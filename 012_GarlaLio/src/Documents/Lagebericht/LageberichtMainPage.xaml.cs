@@ -82,13 +82,13 @@ namespace GarlaLio.Documents.Lagebericht
             //
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
-                // The loop runs on the UI thread inside the dispatched action, so Thread.Sleep
-                // blocks the UI while polling; it exits only once the further-check tab's sub-page
-                // is found, which can be never if that page does not load.
-                while (wp == null)
+                // While the further-check tab's sub-page is not built yet, the handler is posted
+                // again, so the UI thread stays free to build it.
+                wp = GetPageOfTabItem(this.FurtherCheckTab) as WeiterePruefungLageberichtPage;
+                if (wp == null)
                 {
-                    wp = GetPageOfTabItem(this.FurtherCheckTab) as WeiterePruefungLageberichtPage;
-                    Thread.Sleep(250);
+                    GrundlegendePruefung_ResultChanged(sender, e);
+                    return;
                 }
 
                 // Properties for the follow-up process are cleared on both pages before the

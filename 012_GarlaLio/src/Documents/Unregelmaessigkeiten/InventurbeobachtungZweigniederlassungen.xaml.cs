@@ -68,12 +68,13 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                         EinschaetzungUnregelmaessigkeitenPage einschaetzungPage = (EinschaetzungUnregelmaessigkeitenPage)sender;
                         AufdeckungVonUnregelmaessigkeitenPage myControl = null;
 
-                        // Repeats until the uncovering tab page can be fetched, pausing 85 ms
-                        // before each further attempt.
-                        while (myControl == null)
+                        // While the uncovering tab page is not built yet, the handler is posted
+                        // again, so the UI thread stays free to build it.
+                        myControl = (AufdeckungVonUnregelmaessigkeitenPage)GetPageOfTabItem(AufdeckungTab);
+                        if (myControl == null)
                         {
-                            myControl = (AufdeckungVonUnregelmaessigkeitenPage)GetPageOfTabItem(AufdeckungTab);
-                            Thread.Sleep(85);
+                            EinschaetzungUnregelmaessigkeitenPage_ResultChanged(sender, e);
+                            return;
                         }
                         // A judgement that needs the uncovering opens its tab for input and marks
                         // it incomplete; otherwise the tab is marked complete and switched off.

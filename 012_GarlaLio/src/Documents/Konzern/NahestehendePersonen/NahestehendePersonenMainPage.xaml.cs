@@ -41,11 +41,11 @@ namespace GarlaLio.Documents.Konzern.NahestehendePersonen
             DocumentTools.BeginInvoke(this, () =>
             {
                 var page = (BeziehungenNahestehendenPersonenKonzernPage)sender;
-                GarlaLio.Konzern.Documents.NahestehendePersonen.PruefungNahestehendePersonenPage zusammenfassungPage = null;
-                while (zusammenfassungPage == null)
+                GarlaLio.Konzern.Documents.NahestehendePersonen.PruefungNahestehendePersonenPage zusammenfassungPage = (GarlaLio.Konzern.Documents.NahestehendePersonen.PruefungNahestehendePersonenPage)DocumentTools.GetPageInControl(this, ReviewTab);
+                if (zusammenfassungPage == null)
                 {
-                    zusammenfassungPage = (GarlaLio.Konzern.Documents.NahestehendePersonen.PruefungNahestehendePersonenPage)DocumentTools.GetPageInControl(this, ReviewTab);
-                    Thread.Sleep(100);
+                    BeziehungenNahestehendenPersonenPage_ResultChanged(sender, e);
+                    return;
                 }
 
                 if (page.IsPruefungNeeded && !CiaSupport.Instance.ShowNurNormaleChecklistenPruefung())
