@@ -204,7 +204,7 @@ namespace GarlaLio.Documents.Lagebericht
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            var value = ControlVisibleHandler.EvaluateControlValue(this);
+            DocumentSignature.IsEnabled = ControlVisibleHandler.EvaluateControlValue(this);
         }
 
         private void Pruefung_AddObserver(SynRadioCheckBox checkBox)
