@@ -72,15 +72,18 @@ namespace GarlaLio.Documents.Musterbericht
                 // because the cast then throws or the result stays null.
                 while (page == null)
                 {
-                    page = (MusterberichtSubBasicPage)GetPageOfTabItem(nextTab);
+                    Dispatcher.Invoke(new Action(() => page = (MusterberichtSubBasicPage)GetPageOfTabItem(nextTab)));
                     Thread.Sleep(100); //WICHTIG: GetPageOfTabItem gibt null zurück, solange die Page noch nicht aufgebaut ist
                 }
-                nextTab.IsEnabled = true;
-                // Clearing IsPageRedundant before RefreshResult lets the unlocked chapter take
-                // part in saving and printing.
-                page.IsPageRedundant = false;
-                page.RefreshResult(true);
-                RaisePageSavedEvent();
+                Dispatcher.Invoke(new Action(() =>
+                {
+                    nextTab.IsEnabled = true;
+                    // Clearing IsPageRedundant before RefreshResult lets the unlocked chapter take
+                    // part in saving and printing.
+                    page.IsPageRedundant = false;
+                    page.RefreshResult(true);
+                    RaisePageSavedEvent();
+                }));
             };
 
             StartThreadedAction(actionEveryOtherWay);
