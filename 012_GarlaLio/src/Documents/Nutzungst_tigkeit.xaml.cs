@@ -39,7 +39,7 @@ namespace GarlaLio.Documents
             else
             {
                 DetailsGroupBox.Visibility = System.Windows.Visibility.Visible;
-                ResultPanel.Visibility = System.Windows.Visibility.Collapsed;
+                ResultPanel.Visibility = System.Windows.Visibility.Visible;
             }
 
             // Runs on every change, handing the signature area the current document each time.
