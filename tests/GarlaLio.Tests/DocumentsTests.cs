@@ -1,4 +1,6 @@
+using System.Reflection;
 using GarlaLio.Helpers.Reflection;
+using GarlaLio.Models.Entities;
 using HTMLConverter;
 using Xunit;
 
@@ -34,6 +36,18 @@ namespace GarlaLio.Tests
                 "<table><tbody><tr><td colspan=\"2\"><p>x</p></td></tr></tbody></table>" +
                 "</body></html>",
                 HtmlFromXamlConverter.ConvertXamlToHtml(xaml));
+        }
+
+        // A folder container whose document has no matching default document still yields a
+        // sort position (the document's own) instead of throwing while containers are numbered.
+        [Fact]
+        public void AContainerWithoutDefaultDocumentHasTheDocumentsPosition()
+        {
+            var type = typeof(WpDocument).Assembly.GetType("GarlaLio.Documents.Ordnerinhalte.FolderDocumentContainer", true);
+            var container = type.GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic)[0].Invoke(
+                new object[] { new WpDefaultFolder(), null, new WpDocument { Position = 5 }, null, null, false });
+
+            Assert.Equal(5, type.GetProperty("Position").GetValue(container));
         }
     }
 }

@@ -36,7 +36,7 @@ namespace GarlaLio.Documents.Ordnerinhalte
                         // Documents under the MenuV parent, user-defined documents and children of
                         // a MenuV document are shifted down by 10000, so they sort ahead of
                         // ordinary siblings on the same level.
-                        if ((DDocument.ParentDefaultDocumentId == WpDefaultDocumentGuid.MenuV) ||
+                        if ((DDocument?.ParentDefaultDocumentId == WpDefaultDocumentGuid.MenuV) ||
                             (Document.WpDefaultDocumentId == WpDefaultDocumentGuid.UserDefined) ||
                             (Parent?.DDocument != null &&
                              (Parent.DDocument.ParentDefaultDocumentId == WpDefaultDocumentGuid.MenuV)))
