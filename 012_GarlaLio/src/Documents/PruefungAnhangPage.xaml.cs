@@ -466,9 +466,8 @@ namespace GarlaLio.Documents
         }
 
         /// <summary>
-        /// The heading text is appended to what the block already holds, not replaced, for the
-        /// "sonstiges" case. For the other legal forms the text is replaced first and the auditor
-        /// part then appended.
+        /// The heading text is replaced for every legal form. For the legal forms other than
+        /// "sonstiges" the auditor part is then appended.
         /// </summary>
         private void GetSpecificText()
         {
@@ -489,12 +488,12 @@ namespace GarlaLio.Documents
                 if (!String.Equals(this.sonstigeRechtsform, string.Empty))
                 {
                     TextBlock intr_bericht = this.ResultTextBlock;
-                    intr_bericht.Text = $"{intr_bericht.Text}" + this.sonstigeRechtsform;
+                    intr_bericht.Text = this.sonstigeRechtsform;
                 }
                 else
                 {
                     TextBlock intr_bericht = this.ResultTextBlock;
-                    intr_bericht.Text = $"{intr_bericht.Text}" + SONSTIGES;
+                    intr_bericht.Text = SONSTIGES;
                 }
             }
             if (!String.Equals(this.gesellschafterstellung, sonstiges))
