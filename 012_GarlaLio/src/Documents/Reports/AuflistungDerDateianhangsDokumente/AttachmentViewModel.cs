@@ -38,5 +38,6 @@ internal class AttachmentViewModel : ViewModelBase
     {
         Entity.Filename = newFilename;
         OnPropertyChanged(nameof(Filename));
+        OnPropertyChanged(nameof(FilenameListItemFormated));
     }
 }
