@@ -152,17 +152,17 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
             }
             int rCounter = routCounter;
             var AuftragsBorders = UIHelper.FindLogicalChildren<SynGroupBox>(this.OrderGroupsPanel).ToList();
-            // Throws when OrderGroupsPanel has no SynGroupBox. The Border count of the first group
+            // Zero when OrderGroupsPanel has no SynGroupBox. The Border count of the first group
             // is used only for the consistency check below.
-            int countAll = UIHelper.FindLogicalChildren<Border>(AuftragsBorders[0]).Count();
+            int countAll = AuftragsBorders.Count > 0 ? UIHelper.FindLogicalChildren<Border>(AuftragsBorders[0]).Count() : 0;
             AuftragsBorders.AddRange(UIHelper.FindLogicalChildren<SynGroupBox>(this.SecondaryGroupsPanel));
             foreach (SynGroupBox auftragGb in AuftragsBorders)
             {
                 var border = UIHelper.FindLogicalChildren<Border>(auftragGb);
 
-                // Block numbering restarts at 4 for every group and steps by 2 (4, 6, 8, ...). So
+                // Block numbering restarts at 3 for every group and steps by 2 (3, 5, 7, ...). So
                 // the n-th show/hide block of every group is matched against the same mode number.
-                rCounter = 4;
+                rCounter = 3;
 
                 foreach (Border b in border)
                 {
@@ -191,7 +191,7 @@ namespace GarlaLio.Documents.Reports.Auftragsdatei
 
                 int countAusgaben = rCounter;
                 // A mismatch is only logged at debug level and does not stop printing. With two
-                // roots, routCounter ends at 7, while a group with two blocks ends at 8.
+                // roots, routCounter ends at 7, as does a group with two blocks.
                 if (countAusgaben != countAll || countAusgaben != routCounter)
                 {
                     logger.Debug(string.Format(@"Count({0:N0}) != count_Ausgaben({1:N0}) || count_Ausgaben({1:N0}) != routCounter({2:N0})", countAll, countAusgaben, routCounter));
