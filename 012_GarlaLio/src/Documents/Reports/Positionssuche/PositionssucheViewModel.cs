@@ -85,12 +85,12 @@ internal class PositionssucheViewModel : ViewModelBase
                             }
 
                             var isCorePosition = false;
-                            // A numeric risk variant above 1 marks a core position. First throws
-                            // when the document has no such value.
+                            // A numeric risk variant above 1 marks a core position. Without such a
+                            // value the risk-level check below decides.
                             if (int.TryParse(
-                                    context.WpDocumentValues.First(dv =>
+                                    context.WpDocumentValues.FirstOrDefault(dv =>
                                         dv.WpDocumentId == positionDocument.Id && dv.PersistenceId == "RisikoVariante" &&
-                                        dv.ContextId.EndsWith("InhaerentesRisikoPage", StringComparison.CurrentCultureIgnoreCase)).ControlValue,
+                                        dv.ContextId.EndsWith("InhaerentesRisikoPage", StringComparison.CurrentCultureIgnoreCase))?.ControlValue,
                                     out var risikoVariante) && risikoVariante > 1)
                             {
                                 isCorePosition = true;
