@@ -64,7 +64,10 @@ namespace GarlaLio.Documents
                 {
                     var categoryName = this._wpDocumentsTree.GetCategoryFullName(wpDocument);
                     if (string.IsNullOrEmpty(categoryName) == false)
+                    {
                         ConstructTreeItem(wpDocument, columnSets, columnSetNumber, false);
+                        return;
+                    }
                     // Each call must yield a fresh instance from the resource, or the same box
                     // would be added twice.
                     groupBox = (SynGroupBox)this.FindResource("WpGroupBoxContainer");
