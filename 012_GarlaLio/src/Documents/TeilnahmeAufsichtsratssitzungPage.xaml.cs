@@ -236,7 +236,7 @@ namespace GarlaLio.Documents
                 SignatureControl.AddOpenTask(Properties.Resources.TeilnahmeAufsichtsratssitzung_AnswerMissing);
             }
             #region CheckReasons
-            if (ResultReasonInput.HasText)
+            if (!ResultReasonInput.HasText)
             {
                 if ((OwnAttendeeNoRadio.IsChecked && OwnAttendanceGroupBox.Visibility == Visibility.Visible)
                     || (GuestNoRadio.IsChecked && GuestGroupBox.Visibility == Visibility.Visible))
