@@ -57,8 +57,10 @@ namespace GarlaLio.Documents.Umbuchungsliste
 													where a.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
 													select a).ToList();
 
-                // All AccountingRecords are loaded with no filter on the current Jahresabschluss.
-                var accountingRecords = lsUW.AccountingRecords.ToList(); 
+                // Only AccountingRecords whose source account belongs to the current Jahresabschluss are loaded.
+                var accountingRecords = (from ar in lsUW.AccountingRecords
+                                         where ar.SourceAccount.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id
+                                         select ar).ToList(); 
                 viewModel = new UmbuchungslisteViewModel(accountingRecords, allAccounts);
                 this.DataContext = viewModel;
             }
