@@ -38,8 +38,8 @@ namespace GarlaLio.Documents.Umbuchungsliste
         public UmbuchungslisteViewModel(List<AccountingRecord> accountingRecords, List<Account> allAccounts) : this()
 
         {
-            // Appends to the static list without clearing it first, so accounts from an earlier
-            // load remain and can occur twice.
+            // Clears the static list first, so only the accounts of this load are kept.
+            AccountingRecordItemViewModel.AllAccounts.Clear();
             allAccounts.ForEach(x => AccountingRecordItemViewModel.AllAccounts.Add(x));
 
             accountingRecords.ForEach(a => this.AccountingRecordItems.Add(new AccountingRecordItemViewModel(a)));
