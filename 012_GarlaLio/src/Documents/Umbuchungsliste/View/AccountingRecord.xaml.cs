@@ -73,7 +73,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                 List<Account> allAccounts = AccountingRecordItemViewModel.AllAccountsGlobal;
                 if (allAccounts == null) return;
                 Account account = allAccounts.FirstOrDefault(candidate => candidate == (autoCompleteBox.SelectedItem as Account));
-                if (account != Account.EmptyAccount)
+                if (account != null && account != Account.EmptyAccount)
                 {
                     autoCompleteBox.Text = account.AccountNumber ?? "";
                     autoCompleteBox.SelectedItem = account;
