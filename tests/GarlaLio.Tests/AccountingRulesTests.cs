@@ -58,5 +58,21 @@ namespace GarlaLio.Tests
             line.TargetAccounts[0].FromBookingValue = 100;
             Assert.True(line.HasTargetAccountsEqual);
         }
+
+        // Turning the amount negative swaps which side is editable, so the view is told that
+        // both the source and the target side changed their enabled state.
+        [Fact]
+        public void ANegativeAmountRefreshesBothSidesEnabledState()
+        {
+            var list = new UmbuchungslisteViewModel(null, null, new List<AccountingRecord>(), new List<Account>(), null);
+            var line = Assert.Single(list.AccountingRecordItems);
+            var changed = new List<string>();
+            line.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            line.BookingValue = -100;
+
+            Assert.Contains("IsFromEnabled", changed);
+            Assert.Contains("IsToEnabled", changed);
+        }
     }
 }

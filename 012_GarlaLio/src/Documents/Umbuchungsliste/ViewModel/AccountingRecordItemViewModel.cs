@@ -418,6 +418,7 @@ namespace GarlaLio.Documents.Umbuchungsliste.ViewModel
             OnPropertyChanged( nameof( BookingValue ) );
             OnPropertyChanged( nameof( AccountingRecord.PositionEffect ) );
             OnPropertyChanged( nameof( IsFromEnabled ) );
+            OnPropertyChanged( nameof( IsToEnabled ) );
             OnPropertyChanged( nameof( MyAccount.IsEditEnabled ) );
             OnPropertyChanged( nameof( IsFinished ) );
             OnPropertyChanged( nameof( CanBeFinished ) );
