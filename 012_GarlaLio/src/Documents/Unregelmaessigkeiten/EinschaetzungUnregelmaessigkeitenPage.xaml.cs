@@ -366,10 +366,9 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
             bool has = false;
             foreach (var grpBox in boxList)
             {
-              // Matching uses the exact Page21AnswerRisiko text. A radio whose text was replaced
-              // with the Page65 wording, as in audit mode or for a Teilbereich, never counts as a
-              // risk answer here.
-              SynRadioCheckBox RCB = UIHelper.FindLogicalChildren<SynRadioCheckBox>(grpBox).Where(rcb => rcb.IsChecked && string.Equals(rcb.Text, Properties.Resources.Page21AnswerRisiko)).FirstOrDefault();
+              // Matching uses the exact Page21AnswerRisiko or Page65AnswerRisiko text, so radios
+              // with the Page65 wording, as in audit mode or for a Teilbereich, also count.
+              SynRadioCheckBox RCB = UIHelper.FindLogicalChildren<SynRadioCheckBox>(grpBox).Where(rcb => rcb.IsChecked && (string.Equals(rcb.Text, Properties.Resources.Page21AnswerRisiko) || string.Equals(rcb.Text, Properties.Resources.Page65AnswerRisiko))).FirstOrDefault();
               if (RCB != default(SynRadioCheckBox))
               {
                 has = true;
@@ -393,7 +392,7 @@ namespace GarlaLio.Documents.Unregelmaessigkeiten
                 for (int i = 0; i < boxList.Count; i++)
                 {
                     SynGroupBox grpBox = boxList[i];
-                    SynRadioCheckBox RCB = UIHelper.FindLogicalChildren<SynRadioCheckBox>(grpBox).Where(rcb => rcb.IsChecked && string.Equals(rcb.Text, Properties.Resources.Page21AnswerRisiko)).FirstOrDefault();
+                    SynRadioCheckBox RCB = UIHelper.FindLogicalChildren<SynRadioCheckBox>(grpBox).Where(rcb => rcb.IsChecked && (string.Equals(rcb.Text, Properties.Resources.Page21AnswerRisiko) || string.Equals(rcb.Text, Properties.Resources.Page65AnswerRisiko))).FirstOrDefault();
                     if (RCB != default(SynRadioCheckBox))
                     {
                         has = true;
