@@ -22,13 +22,13 @@ namespace GarlaLio.Documents {
         /// </summary>
         private const string DECIMALSTRINGFORMAT = "{0:0,0.00}";
         /// <summary>
-        /// These lists are static but filled from each page instance's controls, so the most
-        /// recently constructed page determines which headings get highlighted.
+        /// These lists are filled from each page instance's own controls, so each page
+        /// highlights only its own headings.
         /// </summary>
-        private static List<TextBlock> _ueberholteUeberschriften;
+        private List<TextBlock> _ueberholteUeberschriften;
         private const string UEBERHOLT = "(überholt)";
         private const string NEU = "(Neu)";
-        private static List<TextBlock> _neueUeberschriften;
+        private List<TextBlock> _neueUeberschriften;
 
         /// <summary>
         /// gets the Documenttitle

@@ -23,11 +23,11 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
         private const string NEU = "(Neu)";
 
         /// <summary>
-        /// The heading lists are static and reassigned by every new instance, so all instances
-        /// share the lists of the page created last.
+        /// The heading lists are filled from each instance's own controls, so each page
+        /// highlights only its own headings.
         /// </summary>
-        private static List<TextBlock> _ueberholteUeberschriften;
-        private static List<TextBlock> _neueUeberschriften;
+        private List<TextBlock> _ueberholteUeberschriften;
+        private List<TextBlock> _neueUeberschriften;
 
         #endregion
 
