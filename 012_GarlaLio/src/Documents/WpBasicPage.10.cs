@@ -284,7 +284,7 @@ namespace GarlaLio.Documents
                 // active subpage.
                 if (this.HasSaveAttachmentMethodAndShouldPerform)
                 {
-                    if (page.ShouldAskForSave)
+                    if (page != null && page.ShouldAskForSave)
                     {
                         switch (page.AskSaveChanges())
                         {
