@@ -122,6 +122,8 @@ namespace GarlaLio.Documents
             if (logger.IsDebugEnabled) logger.Debug(StringPool.ReadPackedString(292482));
 
             ClearPage();
+            if (_ProgressInfoWindow == null)
+                _ProgressInfoWindow = new ProgressInfoWindow();
             _ProgressInfoWindow.Visibility = (Visibility)EmbeddedData.ReadInt32(66300);
             _ProgressInfoWindow.DeactivateWindow = EmbeddedData.ReadInt32(66304) != 0;
             _ProgressInfoWindow.InfoText = StringPool.ReadPackedString(292581);
@@ -154,6 +156,7 @@ namespace GarlaLio.Documents
             _ProgressInfoWindow.InfoText = StringPool.ReadPackedString(292674);
             _ProgressInfoWindow.DetailText = "";
             _ProgressInfoWindow.Close();
+            _ProgressInfoWindow = null;
             if (logger.IsDebugEnabled) logger.Debug(StringPool.ReadPackedString(292779));
         }
 
