@@ -165,5 +165,60 @@ namespace GarlaLio.Tests
 
             Assert.NotEqual(decimals.NumberID.Value, bullets.NumberID.Value);
         }
+
+        // A template's numbering part already holds its own list definitions; each list the
+        // export adds to it gets a definition id of its own.
+        [Fact]
+        public void EachWordListAddedToATemplateNumberingGetsItsOwnDefinition()
+        {
+            var word = NewWord();
+            var numbering = new Numbering(new AbstractNum { AbstractNumberId = 3 });
+
+            var first = word.AddNumberingList(numbering, 1);
+            var second = word.AddNumberingList(numbering, 1);
+            var bullets = word.AddNumberingBullet(numbering);
+
+            var ids = numbering.Elements<AbstractNum>().Select(a => a.AbstractNumberId.Value).ToList();
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+            Assert.Equal(3, new[] { first, second, bullets }.Select(n => n.AbstractNumId.Val.Value).Distinct().Count());
+        }
+
+        // A line break is run content: it goes into a run of a new paragraph, not into the body.
+        [Fact]
+        public void AWordLineBreakSitsInARun()
+        {
+            var word = NewWord();
+
+            var lineBreak = word.AddLineBreak();
+
+            Assert.IsType<Run>(lineBreak.Parent);
+            Assert.IsType<Paragraph>(lineBreak.Parent.Parent);
+        }
+
+        // A document made with Create alone (no numbering or styles part) is written to its file
+        // as a complete package that opens again.
+        [Fact]
+        public void AWordDocumentWithoutNumberingOrStylesSavesToAFileThatOpens()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "Bericht-" + Guid.NewGuid() + ".docx");
+            try
+            {
+                var sdk = new Open_XML_SDK();
+                sdk.Init(new AppConfig(null, path, OpenXmlSdkType.Word));
+                sdk.Create();
+                sdk.WordObj().AddText("Keine Hinweise");
+                sdk.Save();
+                sdk.Close();
+
+                using (var doc = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(path, false))
+                {
+                    Assert.Equal("Keine Hinweise", doc.MainDocumentPart.Document.Body.InnerText);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

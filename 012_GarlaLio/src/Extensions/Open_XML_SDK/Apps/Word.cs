@@ -124,9 +124,10 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             AltChunk altChunk = new AltChunk();
             altChunk.Id = id;
 
-            // The chunk is placed directly after the body's last top-level paragraph. Reading
+            // In the body, the chunk is placed directly after the body's last top-level paragraph;
+            // any other parent receives it at its end. Reading
             // LastParagraph may itself append an empty paragraph to the Body when it has none.
-            AltChunk chunkElem = parent.InsertAfter(altChunk, this.LastParagraph);
+            AltChunk chunkElem = parent == this.Body ? parent.InsertAfter(altChunk, this.LastParagraph) : parent.AppendChild(altChunk);
 
             return altChunk;
         }
@@ -332,7 +333,9 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
         public Break AddLineBreak()
         {
-            return this.AddLineBreak(this.Body);
+            Paragraph paragraph = this.AddParagraph();
+            Run currentRun = paragraph.AppendChild(WordHelper.CreateRun());
+            return this.AddLineBreak(currentRun);
         }
 
         /// <summary>
@@ -380,8 +383,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         public NumberingInstance AddNumberingList(Numbering numbering1, int startValue = 1)
         {
 
-            // Only the first AbstractNum is consulted, both for the id and as the insertion
-            // anchor.
+            // The first AbstractNum is the insertion anchor.
             AbstractNum abstractNum1 = numbering1.Descendants<AbstractNum>().FirstOrDefault();
             // This is the new abstract num.
             AbstractNum currentAbstractNum = new AbstractNum();
@@ -391,10 +393,9 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             }
             else
             {
-                // The new id appends the digits 52 to the first existing id. For example, 3
-                // becomes "352" (352) and 52 becomes "5252". Int32.Parse throws OverflowException
-                // once the joined digits exceed Int32.MaxValue.
-                currentAbstractNum = new AbstractNum() { AbstractNumberId = Int32.Parse(abstractNum1.AbstractNumberId + "52") };
+                // The new id is one above the highest existing id. For example, ids 3 and 52
+                // give 53.
+                currentAbstractNum = new AbstractNum() { AbstractNumberId = numbering1.Descendants<AbstractNum>().Max(a => a.AbstractNumberId.Value) + 1 };
             }
             // This is the starting value for our new list
             Level level1 = new Level() { LevelIndex = 0, StartNumberingValue = new StartNumberingValue() { Val = startValue } };
@@ -453,9 +454,9 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             }
             else
             {
-                // This uses the same id scheme as AddNumberingList, so a list and a bullet created
-                // from the same first AbstractNum get the same id.
-                currentAbstractNum = new AbstractNum() { AbstractNumberId = Int32.Parse(abstractNum1.AbstractNumberId + "52") };
+                // This uses the same id scheme as AddNumberingList: one above the highest
+                // existing id.
+                currentAbstractNum = new AbstractNum() { AbstractNumberId = numbering.Descendants<AbstractNum>().Max(a => a.AbstractNumberId.Value) + 1 };
             }
             // This is the starting value for our new list
             Level level1 = new Level() { LevelIndex = 0 };
@@ -710,10 +711,12 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         public void Save()
         {
             // Each root is serialized back into its part. The numbering and styles parts are
-            // expected to exist, or these lines throw NullReferenceException.
+            // saved only when they exist.
             Document.MainDocumentPart.Document.Save();
-            Document.MainDocumentPart.NumberingDefinitionsPart.Numbering.Save();
-            Document.MainDocumentPart.StyleDefinitionsPart.Styles.Save();
+            if (Document.MainDocumentPart.NumberingDefinitionsPart != null)
+                Document.MainDocumentPart.NumberingDefinitionsPart.Numbering.Save();
+            if (Document.MainDocumentPart.StyleDefinitionsPart != null)
+                Document.MainDocumentPart.StyleDefinitionsPart.Styles.Save();
         }
 
         /// <summary>
@@ -726,6 +729,8 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             // The parts are saved first so that the stream holds the current XML before it is
             // copied to the file.
             this.Save();
+            // The package is closed so the stream holds a complete archive.
+            WpDocument.Dispose();
 
             bool result = FileStreamHelper.SaveStreamToFile(fileName, _memoryStream);
         }
