@@ -14,18 +14,18 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
 
         /// <summary>
-        /// Builds properties holding a Justification and then a ParagraphStyleId; justification
+        /// Builds properties holding a ParagraphStyleId and then a Justification; justification
         /// defaults to Left when omitted.
         /// </summary>
         public static ParagraphProperties CreateParagraphProperties(String ParagraphStyleId,
             JustificationValues justification=JustificationValues.Left)
         {
-            // Delegates to the justification overload, so the Justification element is appended
-            // before the ParagraphStyleId.
+            // Delegates to the justification overload, then places the ParagraphStyleId before
+            // the Justification element.
             var paragraphProperties = CreateParagraphProperties(justification);
 
             var paragraphStyleId = new ParagraphStyleId() {Val = ParagraphStyleId};
-            paragraphProperties.AppendChild(paragraphStyleId);
+            paragraphProperties.PrependChild(paragraphStyleId);
             return paragraphProperties;
         }
 
@@ -113,6 +113,8 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
             {
                 Val = OnOffOnlyValues.Off
             };
+            style.Append(styleName2);
+
             // An empty aliases string means no Aliases element is written; only a non-empty value
             // is appended.
             if (aliases != "")
@@ -121,17 +123,16 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
             // Children are appended in this fixed order, after any Aliases element.
             style.Append(
-                autoRedefine1,
                 basedOn1,
-                linkedStyle1,
-                locked1,
-                primaryStyle1,
-                styleHidden1,
-                semiHidden1,
-                styleName2,
                 nextParagraphStyle1,
+                linkedStyle1,
+                autoRedefine1,
+                styleHidden1,
                 uIPriority1,
-                unhideWhenUsed1);
+                semiHidden1,
+                unhideWhenUsed1,
+                primaryStyle1,
+                locked1);
 
 
             StyleRunProperties styleRunProperties1 = new StyleRunProperties();
