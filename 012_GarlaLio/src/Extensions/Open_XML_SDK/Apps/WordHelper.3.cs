@@ -49,7 +49,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
                     {
                         Val = fontsize
                     };
-                    style.StyleRunProperties.AppendChild(fontSize);
+                    style.StyleRunProperties.FontSize = fontSize;
                 }
             }
         }
