@@ -146,12 +146,12 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 			// Descendants finds docDefaults at any depth, but a new one is only ever added
 			// directly under styles.
 			var workDocDefaults = styles.Descendants<DocDefaults>().FirstOrDefault();
-			// Styles.Append puts DocDefaults after any existing styles, though the schema expects
-			// it near the start, so the part can come out out of order.
+			// A new DocDefaults is placed as the first child of styles, where the schema expects
+			// it.
 			if (workDocDefaults == null)
 			{
 				workDocDefaults = new DocDefaults();
-				styles.Append(workDocDefaults);
+				styles.PrependChild(workDocDefaults);
 			}
 
 			var paprDefault = workDocDefaults.Elements<ParagraphPropertiesDefault>().FirstOrDefault();
