@@ -63,8 +63,9 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps {
 
                     FooterReference footerReferenceInFirstPage = sectWithHeader.PrependChild<FooterReference>(footerReference);
                     // PrependChild puts each child at the front, so these end up in reverse of the
-                    // order they were added: TitlePage, footer, header.
-                    TitlePage titlePage1 = (TitlePage)sectWithHeader.PrependChild<TitlePage>(new TitlePage());
+                    // order they were added: footer, header. TitlePage goes in its place among the later settings.
+                    var afterTitlePage = sectWithHeader.ChildElements.FirstOrDefault(e => e is TextDirection || e is BiDi || e is GutterOnRight || e is DocGrid || e is PrinterSettingsReference || e is SectionPropertiesChange);
+                    TitlePage titlePage1 = afterTitlePage != null ? sectWithHeader.InsertBefore(new TitlePage(), afterTitlePage) : sectWithHeader.AppendChild(new TitlePage());
                 }
 
                 SectionProperties sectWithHeaderAndFooter = sect;
