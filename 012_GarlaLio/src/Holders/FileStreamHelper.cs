@@ -15,7 +15,7 @@ namespace Holders
             var errorOccured = false;
             try
             {
-                using (FileStream file = new FileStream(f, FileMode.Open, FileAccess.Read))
+                using (FileStream file = new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     output.SetLength(0);
                     file.CopyTo(output);

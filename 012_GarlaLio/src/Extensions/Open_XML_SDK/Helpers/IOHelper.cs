@@ -43,7 +43,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Helpers
             bool returnValue = false;
             try
             {
-                using (FileStream fsInput = new FileStream(filename, FileMode.Open))
+                using (FileStream fsInput = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     fsInput.Position = 0;
                     fsInput.CopyTo(memory);
