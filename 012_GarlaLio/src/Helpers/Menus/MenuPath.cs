@@ -113,8 +113,8 @@ namespace GarlaLio.Helpers.Menus
     #region private methods
 
     /// <summary>
-    /// Throws ArgumentException when the two contexts are not both WpDocument or both string, so
-    /// menus with other data contexts break Mark.
+    /// Returns false when the two contexts are not both WpDocument or both string, so
+    /// menus with other data contexts are not matched by Mark.
     /// </summary>
     private bool compareContext(object dataContext, object pathContext)
     {
@@ -132,7 +132,7 @@ namespace GarlaLio.Helpers.Menus
           return Equals(dataContext, pathContext);
         }
       }
-      throw new System.ArgumentException();
+      return false;
     }
 
     #endregion
