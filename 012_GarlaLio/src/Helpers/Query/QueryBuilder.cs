@@ -96,7 +96,7 @@ namespace GarlaLio.Helpers.Query
             command.CommandText = string.Format("INSERT INTO {0} ({1}) VALUES({2})", table, cols, iCols);
             if (!string.IsNullOrEmpty(where))
             {
-                command.CommandText = command.CommandText + " " + where;
+                command.CommandText = string.Format("INSERT INTO {0} ({1}) SELECT {2} {3}", table, cols, iCols, where);
             }
             command.ExecuteNonQuery();
         }
@@ -147,8 +147,8 @@ namespace GarlaLio.Helpers.Query
         {
             if (values.Values.Any(x => (x as DbValue)?.IsNull == true))
             {                
-                var cols = string.Join(", ", values.Select(x => $"[{x.Key}] as {x.Key}").ToArray());
-                var updateQuery = string.Format("SELECT {0} FROM {1} {2}", table, cols, whereUpdate);                
+                var cols = string.Join(", ", values.Select(x => $"[{x.Key}] = @{x.Key}").ToArray());
+                var updateQuery = string.Format("UPDATE {0} SET {1} {2}", table, cols, whereUpdate);                
                 var iCols = string.Join(", ", values.Values.Select(x => x.ToSql("@")).ToArray());
                 var selectQuery = string.Format("SELECT {0} FROM {1} {2}", iCols, fromTable, whereSelect);
 
