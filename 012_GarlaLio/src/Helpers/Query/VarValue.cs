@@ -1,11 +1,12 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace GarlaLio.Helpers.Query
 {
     /// <summary>
-    /// Formats one value as an SQL literal. Strings and Guids are quoted, bools become 1 or 0, and
-    /// anything else goes through its own ToString.
+    /// Formats one value as an SQL literal. Strings and Guids are quoted, bools become 1 or 0, dates
+    /// are quoted in ISO form, and anything else goes through its own ToString under the invariant culture.
     /// </summary>
     public class VarValue : IValue
     {
@@ -42,9 +43,13 @@ namespace GarlaLio.Helpers.Query
 					// bool.
 					result = Equals(_value, true) ? "1" : "0";
 				}
+				else if (_value is DateTime dateValue)
+				{
+					result = $"'{dateValue.ToString("yyyy-MM-dd'T'HH:mm:ss.fff", CultureInfo.InvariantCulture)}'";
+				}
 				else
 				{
-					result = _value?.ToString() ?? "";
+					result = _value is IFormattable formattable ? formattable.ToString(null, CultureInfo.InvariantCulture) : _value?.ToString() ?? "";
 				}
 			}
 
