@@ -37,6 +37,8 @@ namespace GarlaLio.Helpers.QueryHelper
 
                     try
                     {
+                    try
+                    {
                         _Connection.Open();
                     }
                     catch (SqlCeInvalidDatabaseFormatException ex)
@@ -58,6 +60,13 @@ namespace GarlaLio.Helpers.QueryHelper
                         }
 
                         _Connection.Open();
+                    }
+                    }
+                    catch
+                    {
+                        _Connection.Dispose();
+                        _Connection = default(AConnection);
+                        throw;
                     }
                 }
 
