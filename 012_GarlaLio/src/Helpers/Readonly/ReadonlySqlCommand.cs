@@ -38,6 +38,7 @@ namespace GarlaLio.Helpers.Readonly
             {
                 if (log.IsErrorEnabled)
                     log.Error(ex);
+                throw;
             }
             return ret;
         }
