@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using GarlaLio.Models.Entities;
@@ -87,7 +88,7 @@ namespace GarlaLio.Helpers
                     }
                     stringBuilder.Append(value);
                     stringBuilder.Append(',');
-                    stringBuilder.Append(shareHolder.Proportion);
+                    stringBuilder.Append(shareHolder.Proportion?.ToString(CultureInfo.InvariantCulture));
                 }
                 if (stringBuilder.Length > 0)
                 {
@@ -123,7 +124,7 @@ namespace GarlaLio.Helpers
                     double? proportion = null;
                     try
                     {
-                        proportion = Convert.ToDouble(array[2]);
+                        proportion = Convert.ToDouble(array[2], CultureInfo.InvariantCulture);
                     }
                     catch (FormatException)
                     {
