@@ -46,7 +46,7 @@ namespace GarlaLio.Helpers
         public const string ForcedPageBreakContent = "...............Seitenumbruch..............";
 
         private static Regex regex = new Regex(
-            @"(?<=\#{)[^\#{}]*(?=}\#)",
+            Regex.Escape(SearchTagAnlageNummer) + @"[^\#{}]*}\#",
             RegexOptions.Compiled);
 
         public static string Unterzeichner
@@ -393,17 +393,17 @@ namespace GarlaLio.Helpers
                     .Where(x => x.Key.StartsWith(SettingKey.Appendix))
                     .ToList();
                 var doneSetting = new List<string>();
-                // The regex captures only the text between "#{" and "}#". ParsePlaceholder still
-                // strips SearchTagStart.Length characters from the front and SearchTagEnd.Length
-                // from the end, so the key and last value come out shorter by those lengths.
+                // The regex captures whole attachment-number tags including "#{" and "}#".
+                // ParsePlaceholder strips SearchTagStart.Length characters from the front and
+                // SearchTagEnd.Length from the end to get the key and values.
                 var matchCollection = regex.Matches(result);
                 foreach (Match match in matchCollection)
                 {
                     var group = match.Value;
                     var placeholder = ParsePlaceholder(group);
-                    // Each key is handled once. Replace swaps every occurrence of the matched text
-                    // in one step, so later matches of the same key are already gone.
-                    if (!doneSetting.Contains(placeholder.Key))
+                    // Each tag is handled once. Replace swaps every occurrence of the matched text
+                    // in one step, so later matches of the same tag are already gone.
+                    if (!doneSetting.Contains(group))
                     {
                         var replaceWith = VariableSearchTags.DefaultAnlageNummer;
                         // An empty first value, a missing setting or an empty setting value all
@@ -424,7 +424,7 @@ namespace GarlaLio.Helpers
                         }
 
                         result = result.Replace(group, replaceWith);
-                        doneSetting.Add(placeholder.Key);
+                        doneSetting.Add(group);
                     }
                 }
             }
