@@ -53,7 +53,7 @@ namespace GarlaLio.Helpers.Xml
         }
 
         /// <summary>
-        /// Returns the outer XML of the first child whose from or to date admits the first day of
+        /// Returns the outer XML of the first child whose from and to dates admit the first day of
         /// the audit period; otherwise the last child reached, or the input unchanged if it is not
         /// a template root or fails to parse.
         /// </summary>
@@ -72,9 +72,10 @@ namespace GarlaLio.Helpers.Xml
                         childList = doc.DocumentElement.ChildNodes;
                         foreach (XmlNode child in childList)
                         {
-                            // Either date test alone is enough to stop the scan, so a child with
-                            // both attributes is chosen when only one of them fits.
+                            // A child stops the scan only when every date it carries admits the
+                            // first day of the audit period.
                             var exitLoop = false;
+                            var outOfRange = false;
                             if (child != null)
                             {
                                 if (child.Attributes != null)
@@ -104,6 +105,10 @@ namespace GarlaLio.Helpers.Xml
                                             {
                                                 exitLoop = true;
                                             }
+                                            else
+                                            {
+                                                outOfRange = true;
+                                            }
                                         }
                                         catch (FormatException ex)
                                         {
@@ -124,6 +129,10 @@ namespace GarlaLio.Helpers.Xml
                                             {
                                                 exitLoop = true;
                                             }
+                                            else
+                                            {
+                                                outOfRange = true;
+                                            }
                                         }
                                         catch (FormatException ex)
                                         {
@@ -136,7 +145,7 @@ namespace GarlaLio.Helpers.Xml
                                 // when none matches.
                                 flowDocument = child.OuterXml;
                             }
-                            if (exitLoop)
+                            if (exitLoop && !outOfRange)
                             {
                                 break;
                             }
