@@ -170,10 +170,9 @@ namespace Holders
 		{
 			var excelDataList = excelData.ToList();
 			var sumRow = excelDataList.OfType<BaseEditableRow>().Where(row => row.IsRowType(RowType.SumRow)).ToList().FirstOrDefault();
-			// Steps by two, so only EndBestandAhk, VortragAfa, ZugaengeAfa and so on up to
-			// EndBestandAfa are totalled; with first equal to last just that single column is
-			// done.
-			for (var x = first; x <= last; x += 2)
+			// Every column from first to last is totalled; with first equal to last just that
+			// single column is done.
+			for (var x = first; x <= last; x++)
 			{
 				var sum = 0.0;
 				var subtotal = 0.0;
