@@ -59,8 +59,8 @@ namespace Holders
             // source row always does.
             if (sourceRow is null || sourceRow is BaseEditableRow editedRow && editedRow.IsRowType(RowType.NormalRow) && (columnName == StringPool.ReadPackedString(470120) || columnName == StringPool.ReadPackedString(470139)))
             {
-                // The sum is never reset, so each sum row shows the column 1 total of every normal
-                // row above it. Example: column 1 values 5 and 3, then a sum row, gives 8. A later
+                // The sum is reset after each sum row, so each sum row shows the column 1 total of
+                // the normal rows since the previous sum row. Example: column 1 values 5 and 3, then a sum row, gives 8. A later
                 // column 2 value of 4 then makes the footer total 8 + 4 = 12.
                 double sum = 0;
                 double total = 0;
@@ -72,6 +72,7 @@ namespace Holders
                         // counted.
                         row.SetValue(2, sum);
                         total += sum;
+                        sum = 0;
                     }
                     else if (row.IsRowType(RowType.FooterRow))
                     {
