@@ -77,13 +77,13 @@ internal class BackupDataAccess : IDisposable
         {
             var cmdDb = SqlHelper.GetCommand();
             cmdDb.CommandText = query;
-            counier = cmdDb.ExecuteNonQuery();
+            counier = Convert.ToInt32(cmdDb.ExecuteScalar());
         }
         else
         {
             var cmdDb = CeHelper.GetCommand();
             cmdDb.CommandText = query;
-            counier = cmdDb.ExecuteNonQuery();
+            counier = Convert.ToInt32(cmdDb.ExecuteScalar());
         }
         return counier;
     }
