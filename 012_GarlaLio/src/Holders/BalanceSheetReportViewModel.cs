@@ -33,10 +33,9 @@ namespace Holders
         {
             using var db = new WpSoftDatabase();
 
-            // The root is looked up under the accounting statement held by the singleton, not
-            // under this view model's statement; the two ids can differ.
+            // The root is looked up under this view model's accounting statement.
             var rootDocument = db.WpDocuments
-               .FirstOrDefault(x => x.JahresabschlussId == GarlaLio.WpSingleton.Instance.JahresabschlussForAccounting.Id
+               .FirstOrDefault(x => x.JahresabschlussId == Jahresabschluss.Id
                     && x.WpDefaultDocumentId == RootGuid);
 
             // With no root document nothing is loaded, so DocumentDictionary stays as it was and

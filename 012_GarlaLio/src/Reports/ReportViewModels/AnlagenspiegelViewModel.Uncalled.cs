@@ -27,10 +27,10 @@ namespace GarlaLio.Reports.ReportViewModels
             using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 List<WpDocument> level1Documents = null;
-                // The menu V root is looked up for the accounting closing; the child documents
-                // below are filtered by this view model's own closing.
+                // The menu V root and the child documents below are looked up under this view
+                // model's own closing.
                 var menu5Doc = db.WpDocuments.FirstOrDefault(wd =>
-                    wd.JahresabschlussId == WpSingleton.Instance.JahresabschlussForAccounting.Id && wd.WpDefaultDocumentId == RootGuid);
+                    wd.JahresabschlussId == Jahresabschluss.Id && wd.WpDefaultDocumentId == RootGuid);
 
                 // Without a menu V root the document dictionary stays as it was, and the report
                 // gets no positions.
