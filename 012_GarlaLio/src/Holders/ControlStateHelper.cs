@@ -42,9 +42,9 @@ namespace Holders
                 // Buttons are matched by their Content against these captions; buttons with any
                 // other caption keep their state.
                 IEnumerable<Button> focusables = from e in UIHelper.FindLogicalChildren<Button>(dependencyObject) where
-                                                     ((object)"Новый" == ((Button)e).Content ||
-                                                     (object)"Сохранить" == ((Button)e).Content ||
-                                                     (object)"Закрыть" == ((Button)e).Content) select e;
+                                                     ("Новый".Equals(((Button)e).Content) ||
+                                                     "Сохранить".Equals(((Button)e).Content) ||
+                                                     "Закрыть".Equals(((Button)e).Content)) select e;
 
                 // Only the first attachment box is checked; buttons in any other box are not
                 // exempted.
