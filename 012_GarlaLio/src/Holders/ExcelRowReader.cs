@@ -224,6 +224,14 @@ internal class ExcelRowReader : System.IDisposable
 		public System.Collections.Generic.List<string[]> ReadAll()
 			{
 			this.ReadHeader();
+			this.columnIndices.Clear();
+			if (this.End != null)
+				{
+				for (int column = 0; column < this.End.Column; column += 1)
+					{
+					this.columnIndices.Add(column);
+					}
+				}
 			return this.ReadRows();
 			}
 		public System.Collections.Generic.List<string[]> ReadColumns(System.Collections.Generic.List<string> columnNames)
