@@ -221,9 +221,9 @@ namespace GarlaLio
         {
             if (this.ConfirmMandantSwitch()) return;
 
-            // The frozen-mode parameter opens the dialog in FrozenMandant mode. Accessing
-            // Parameter throws when the command is sent without a parameter.
-            var oMWindow = e != null && string.Equals(e.Parameter.ToString(), AppText.CANCELLING_FROZEN_MODE)
+            // The frozen-mode parameter opens the dialog in FrozenMandant mode. Without a
+            // parameter the dialog opens with no selection.
+            var oMWindow = e != null && string.Equals(e.Parameter?.ToString(), AppText.CANCELLING_FROZEN_MODE)
                     ? new OpenMandantWindow(OpenMandantWindow.OpenMandantMode.FrozenMandant)
                     : new OpenMandantWindow(OpenMandantWindow.OpenMandantMode.NoSelection);
             var dResult = oMWindow.ShowDialog();
