@@ -81,8 +81,9 @@ namespace GarlaLio
                 if (synMessageBoxResult == (SynMessageBoxResult)EmbeddedData.ReadInt32(10260))
                 {
                     // The settings dialog can be retried recursively. After the retried dialog
-                    // returns, execution still continues to the shutdown below.
+                    // returns, this call ends without reaching the shutdown below.
                     this.ShowDatabaseSettings();
+                    return;
                 }
                 // The close is marked as confirmed so that the shutdown below does not trigger the
                 // exit prompt in WindowClosing.
