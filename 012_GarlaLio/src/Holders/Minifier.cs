@@ -1,4 +1,5 @@
 namespace Holders {
+    using System.Globalization;
     using System.IO;
     using System.Text;
     using System.Xml;
@@ -29,11 +30,13 @@ namespace Holders {
         /// content go inside the inner one.
         /// </summary>
         private static bool ConvertRoot(XmlTextReader reader, XmlTextWriter writer) {
-            if (!ReadNextNode(reader)) {
-                return false;
-            }
-            // Only an element node is accepted as root. A leading comment or text node makes the
-            // whole conversion fail, because ReadNextNode returns those too.
+            do {
+                if (!ReadNextNode(reader)) {
+                    return false;
+                }
+            } while (reader.NodeType == XmlNodeType.Comment);
+            // Only an element node is accepted as root. Leading comments are skipped, but a leading
+            // text node makes the whole conversion fail, because ReadNextNode returns those too.
             if ((reader.NodeType != XmlNodeType.Element) 
                         || (reader.LocalName != StringPool.ReadPackedString(12702))) {
                 return false;
@@ -164,11 +167,11 @@ namespace Holders {
             int index = EmbeddedData.ReadInt32(6044);
             double number = 0;
             while (index < parts.Length) {
-                if (double.TryParse(parts[index], out number)) {
+                if (double.TryParse(parts[index], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out number)) {
                     double converted = StaticHolder64.Invoke(number);
-                    // ToString uses the current culture, so the decimal separator in the output
-                    // can differ between machines.
-                    parts[index] = converted.ToString();
+                    // ToString uses the invariant culture, so the decimal separator in the output
+                    // is the same on every machine.
+                    parts[index] = converted.ToString(CultureInfo.InvariantCulture);
                 }
                 else {
                     parts[index] = StringPool.ReadPackedString(13864);
