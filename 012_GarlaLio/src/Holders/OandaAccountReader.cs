@@ -278,8 +278,7 @@ namespace Holders
                                     string idField = transCF[oReader.GetColumnIndex("Id")];
                                     if (!String.IsNullOrEmpty(idField))
                                     {
-                                        idField = idField.Replace("-", "");
-                                        accountKey = idField;
+                                        accountKey = idField.Replace("-", "");
                                         int midPoint = idField.IndexOf("-");
                                         if (midPoint >= 0)
                                         {
