@@ -212,14 +212,6 @@ namespace GarlaLio.Documents
                 {
                     var workerThread = new System.Threading.ThreadStart(() =>
                                                                         {
-                                                                            // This delegate is run through Dispatcher.Invoke, so
-                                                                            // the wait loop runs on the UI thread and blocks it
-                                                                            // until the flag flips.
-                                                                            while(!IsPageInitialized)
-                                                                            {
-                                                                                System.Threading.Thread.Sleep(100);
-                                                                            }
-
                                                                             if (page != null)
                                                                             {
                                                                                 var focusTabItem = GetTabItemByName("TabItemSchwerpunkt");
@@ -298,7 +290,17 @@ namespace GarlaLio.Documents
                                                                             }
                                                                         });
 
-                    Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, workerThread);
+                    // The wait runs on a worker thread, so the UI thread stays free to finish
+                    // initialising this page; the tab update then runs on the dispatcher.
+                    new System.Threading.Thread(() =>
+                    {
+                        while(!IsPageInitialized)
+                        {
+                            System.Threading.Thread.Sleep(100);
+                        }
+
+                        Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, workerThread);
+                    }) { IsBackground = true }.Start();
                 }
             }
             

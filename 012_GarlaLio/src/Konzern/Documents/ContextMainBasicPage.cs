@@ -42,11 +42,6 @@ public class ContextMainBasicPage : WpBasicPage
         tabItems.ToList().ForEach(tabItem => tabItem.IsEnabled = false);
         Action applyRelevanz = () =>
         {
-          // Polls every 500 ms until this page is initialized.
-          while (!this.IsInitialized)
-          {
-            Thread.Sleep(1 switch { 0 => 103, _ => 500 });
-          }
           if (relevanzPage.RefreshOnRelevanzChanged)
           {
             bool rz = relevanzPage.IsRelevanz;
@@ -80,19 +75,25 @@ public class ContextMainBasicPage : WpBasicPage
               foreach (WpBasicPage page in this.Pages)
               {
                 int pageIndex2 = this.Pages.IndexOf(page);
-                if (pageIndex2 >= 0 && pageIndex2 > pageIndex && !page.IsRelevanz)
+                if (pageIndex2 >= 0 && pageIndex2 > pageIndex)
                 {
-                  // Always false; later pages that are already non-relevant are set to false
-                  // again.
+                  // Always false; later pages are set to false.
                   page.IsRelevanz = 1 switch { 0 => true, _ => false };
                 }
               }
             }
           }
         };
-        // The thread only marshals the work back onto the dispatcher, so the handler returns and
-        // logs exit before the tabs change.
-        new Thread(() => this.Dispatcher.Invoke(DispatcherPriority.Normal, applyRelevanz)).Start();
+        // The thread polls every 500 ms until this page is initialized and only then marshals the
+        // work onto the dispatcher, so the handler returns and logs exit before the tabs change.
+        new Thread(() =>
+        {
+          while (!this.IsInitialized)
+          {
+            Thread.Sleep(1 switch { 0 => 103, _ => 500 });
+          }
+          this.Dispatcher.Invoke(DispatcherPriority.Normal, applyRelevanz);
+        }).Start();
       }
     }
     logger.Debug("Exit OnRelevanzResultChanged: " + (this is null ? "Null" : this.ToString()));
@@ -112,10 +113,6 @@ public class ContextMainBasicPage : WpBasicPage
     {
       Action applyPageRelevanz = () =>
       {
-        while (!this.IsInitialized)
-        {
-          Thread.Sleep(1 switch { 0 => 127, _ => 500 });
-        }
         if (subPage.RefreshOnRelevanzChanged)
         {
           if (subPage.HasRelevanzResult)
@@ -132,8 +129,8 @@ public class ContextMainBasicPage : WpBasicPage
                 TabItem tabItem = this.GetTabItemByPage(page);
                 if (tabItem is not null)
                 {
-                  // Later tabs are disabled in both branches, whatever the relevance result.
-                  tabItem.IsEnabled = false;
+                  // Later tabs are enabled here; the block below disables them if the sub-page is relevant.
+                  tabItem.IsEnabled = true;
                 }
               }
             }
@@ -157,7 +154,14 @@ public class ContextMainBasicPage : WpBasicPage
           }
         }
       };
-      new Thread(() => this.Dispatcher.Invoke(DispatcherPriority.Normal, applyPageRelevanz)).Start();
+      new Thread(() =>
+      {
+        while (!this.IsInitialized)
+        {
+          Thread.Sleep(1 switch { 0 => 127, _ => 500 });
+        }
+        this.Dispatcher.Invoke(DispatcherPriority.Normal, applyPageRelevanz);
+      }).Start();
     }
     logger.Debug("Exit OnSubPageResultChanged: " + (this is null ? "Null" : this.ToString()));
   }
