@@ -43,6 +43,7 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche
 
             var oldIndex = collection.IndexOf(sourceItem);
             var newIndex = dropInfo.UnfilteredInsertIndex;
+            if (oldIndex < newIndex) newIndex--;
 
             // An insert index past the last slot means "append"; Move needs an index below Count,
             // so it is clamped to the last position.
