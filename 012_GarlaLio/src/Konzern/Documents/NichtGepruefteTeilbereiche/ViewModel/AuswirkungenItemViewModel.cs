@@ -63,8 +63,8 @@ public abstract class AuswirkungenItemViewModel : ViewModelBase
 
     public bool HasChildren => Children is not null && Children.Any() == true;
 
-    public bool IsRoot => (Position == 0) || !Position.ToString().Contains(".");
-    public bool IsSubPosition => ((Position.ToString().Length > 2)) || !Position.ToString().Contains(".");
+    public bool IsRoot => (Position == 0) || !IsSubPosition;
+    public bool IsSubPosition => ((Position.ToString().Length > 2)) || Position.ToString().Contains(".");
 
     /// <summary>
     /// Only user-defined entries (default document UserDefined) may be deleted.
