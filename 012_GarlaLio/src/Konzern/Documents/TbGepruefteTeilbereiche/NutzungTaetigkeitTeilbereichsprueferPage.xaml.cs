@@ -95,7 +95,8 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 firstNoCheckBox.IsChecked = true;
                 // Presetting "no" from the properties page locks the first question: the border
                 // swallows clicks and shows a warning popup instead of letting the answer change.
-                firstQuestionBorder.PreviewMouseDown += new MouseButtonEventHandler(Border_PreviewMouseDownQuestion1);
+                if (teamMitglied != null)
+                    firstQuestionBorder.PreviewMouseDown += new MouseButtonEventHandler(Border_PreviewMouseDownQuestion1);
             }
             else
             {
@@ -116,7 +117,8 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 
                 // Any recorded access answer on the instructions page, true or false, locks the
                 // second question; only a null Zugriff leaves it editable.
-                secondQuestionBorder.PreviewMouseDown += new MouseButtonEventHandler(Border_PreviewMouseDownQuestion2);
+                if (teamMitglied != null)
+                    secondQuestionBorder.PreviewMouseDown += new MouseButtonEventHandler(Border_PreviewMouseDownQuestion2);
             }
             else
             {
