@@ -36,8 +36,8 @@ namespace GarlaLio.Konzern.Helpers
         public SelectionMode SelectionMode
         {
             get { return (SelectionMode)GetValue(SelectionModeProperty); }
-            // Only a direct set through this wrapper reaches the view model; values applied by
-            // binding or style call OnSelectionModeChanged but leave vm.SelectionMode as it was.
+            // The view model is also updated from OnSelectionModeChanged, so values applied by
+            // binding or style reach vm.SelectionMode as well.
             set { SetValue(SelectionModeProperty, value); vm.SelectionMode = value; }
         }
 
@@ -47,6 +47,7 @@ namespace GarlaLio.Konzern.Helpers
             if (selector != null)
             {
                 SelectionMode newMode = (SelectionMode)e.NewValue;
+                selector.vm.SelectionMode = newMode;
                 // Single mode sets no Description, so whatever text was shown before is kept.
                 if (newMode == SelectionMode.Single)
                 {
