@@ -43,6 +43,7 @@ namespace GarlaLio.Konzern.Helpers
                 if (value != null && value != _allConsolidationImpacts)
                 {
                     _allConsolidationImpacts = value;
+                    _observations.Blocks.Clear();
                     RaisePropertyChanged(nameof(MenuIIIItems));
                     RaisePropertyChanged(nameof(MenuIVItems));
                     RaisePropertyChanged(nameof(MenuVItems));
