@@ -34,6 +34,7 @@ namespace GarlaLio.Konzern.Helpers
             // ViewModel instances
             this.viewModel.WindowHeader = "Projekte auswählen";
             this.viewModel.Header = "Verfügbare Projekte";
+            this.viewModel.PreSelectAll = this.PreSelectAll;
 
             // Initialize the DataContext
             DataContext = viewModel;
