@@ -25,11 +25,14 @@ namespace GarlaLio.MVVM.View
                 if (e.OldStartingIndex - 1 > -1)
                 {
                     var ti = (TreeViewItemEx)ItemContainerGenerator.ContainerFromIndex(e.OldStartingIndex - 1);
-                    ti.IsSelected = true;
-                    ti.Focus();
+                    if (ti != null)
+                    {
+                        ti.IsSelected = true;
+                        ti.Focus();
+                    }
                     // When the previous entry is selected here, the base handler is skipped for
                     // this change.
-                    isHandled = true;
+                    isHandled = ti != null;
                 }
             }
             if (!isHandled)
