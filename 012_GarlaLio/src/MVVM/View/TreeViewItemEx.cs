@@ -35,9 +35,12 @@ namespace GarlaLio.MVVM.View
                         // Selects and focuses the sibling just before the removed entry; removing
                         // at index 0 is left to the base handler.
                         var ti = (TreeViewItemEx)ItemContainerGenerator.ContainerFromIndex(e.OldStartingIndex - 1);
-                        ti.IsSelected = true;
-                        ti.Focus();
-                        isHandled = true;
+                        if (ti != null)
+                        {
+                            ti.IsSelected = true;
+                            ti.Focus();
+                            isHandled = true;
+                        }
                     }
                 }
             }
