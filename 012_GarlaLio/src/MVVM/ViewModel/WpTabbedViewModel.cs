@@ -88,6 +88,8 @@ namespace GarlaLio.MVVM.ViewModel
 						if (Tabs[value].IsVisible)
 						{
 							_selectedIndex = value;
+							OnPropertyChanged(nameof(SelectedIndex));
+							OnPropertyChanged(nameof(HasNextPage));
 							OnPropertyChanged(nameof(SelectedTab));
 							// Den Tab Changed Event auslösen
 							OnPropertyChanged(nameof(Tabs));
