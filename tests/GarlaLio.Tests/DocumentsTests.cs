@@ -1,6 +1,8 @@
+using System;
 using System.Reflection;
 using GarlaLio.Helpers.Reflection;
 using GarlaLio.Models.Entities;
+using GarlaLio.MVVM.ViewModel;
 using HTMLConverter;
 using Xunit;
 
@@ -48,6 +50,27 @@ namespace GarlaLio.Tests
                 new object[] { new WpDefaultFolder(), null, new WpDocument { Position = 5 }, null, null, false });
 
             Assert.Equal(5, type.GetProperty("Position").GetValue(container));
+        }
+
+        private class FailingPageViewModel : WpViewModel
+        {
+            public FailingPageViewModel() : base(new WpDocument(), new WpFormalfeld())
+            {
+            }
+
+            public override bool IsDirty => true;
+
+            protected override void OnSave(WpViewModel sender) => throw new InvalidOperationException("database unreachable");
+        }
+
+        // A page whose save fails (for example on a database error) must tell its caller, so
+        // closing the page or moving on does not go ahead as if the data were stored.
+        [Fact]
+        public void AFailedPageSaveReachesTheCaller()
+        {
+            var page = new FailingPageViewModel();
+
+            Assert.Throws<InvalidOperationException>(() => page.SavePage());
         }
     }
 }

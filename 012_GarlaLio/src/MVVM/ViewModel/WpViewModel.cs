@@ -223,9 +223,9 @@ namespace GarlaLio.MVVM.ViewModel
             }
             catch (Exception ex)
             {
-                // Save errors are logged and swallowed; the caller gets no exception and no result
-                // showing failure.
+                // Save errors are logged and passed on to the caller.
                 _Logger.Error("Document save failure in SavePage", ex);
+                throw;
             }
             finally
             {
