@@ -123,7 +123,7 @@ namespace GarlaLio.MVVM
                     // A prior-year child is added only when no current child points back to it, so
                     // a position appears once. These rows are built with isEditable true, which
                     // moves the old value into the previous column.
-                    var previousChildDocuments = Documents.Where(x => x.GetParentId() == previousDocument.Id);
+                    var previousChildDocuments = PreviousDocuments.Where(x => x.GetParentId() == previousDocument.Id);
                     foreach (var previousChildDocument in previousChildDocuments)
                     {
                         if (!childDocuments.Any(x => x.PreviousDocument != null && x.PreviousDocument.Id == previousChildDocument.Id))
