@@ -159,7 +159,7 @@ namespace GarlaLio.Models
                 Double? _result = null;
                 if (Number > 0)
                 {
-                    _result = ((Double)Number) * 1;
+                    _result = Value;
 
                     List<AccountingRecord> _filteredSourceAccountGroupingAccounts = (from c in SourceAccountingRecords where DoAccountMatch(c) select c).ToList();
                     foreach (AccountingRecord _record in _filteredSourceAccountGroupingAccounts)
