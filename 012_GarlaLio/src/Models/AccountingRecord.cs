@@ -120,7 +120,7 @@ namespace GarlaLio.Models
                     {
                         // Only the first matching assignment is used; any further matches are
                         // ignored.
-                        var mapping = AccToWpAss.FirstOrDefault(accToWp => accToWp.AccountId.Equals(this.SourceAccountId) && accToWp.WpDocument.Mapping == GarlaLio.Models.WpMapping.Value);
+                        var mapping = AccToWpAss.FirstOrDefault(accToWp => accToWp.AccountId.Equals(this.SourceAccountId));
                         if (mapping != null) {
                             // Defaults to 1 once a mapping is found. Credit mapping replaces it
                             // with BookingValue, Debit or Forecast with its negation. For example,
