@@ -87,7 +87,7 @@ namespace GarlaLio.Models
             get
             {
                 Double? _effectValue = null;
-                using (WpModelUnitOfWork _currentUow = Jahresabschluss.GetCurrentUnitOfWork())
+                WpModelUnitOfWork _currentUow = Jahresabschluss.GetCurrentUnitOfWork();
                 {
                     // Jahresbilanz - alle gespeicherten Bestandsplätze aufgrund der "Mapping" Beziehung zwischen Bilanzform-Seite-Bestandsübersicht und Kontoplan holen:
                     var _accountStatisticsMapping = _currentUow.AccountToWpDocumentAssignmentRepository;
