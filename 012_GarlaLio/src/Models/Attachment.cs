@@ -346,6 +346,7 @@ namespace GarlaLio.Models {
                 return strUri;
             }
 
+            posOfHttpDavUrlScemaPrefix += HttpDavUrlScemaPrefixFormat.Length;
             string uriTarget = strUri.Substring(0, posOfHttpDavUrlScemaPrefix);
             string strUriStem = strUri.Substring(posOfHttpDavUrlScemaPrefix,
                 strUri.Length - posOfHttpDavUrlScemaPrefix);
