@@ -170,9 +170,9 @@ namespace GarlaLio.Models.Entities
                         .FirstOrDefault<AccountToWpDocumentAssignment>();
                     if (assignments != null)
                     {
-                        // Mappings other than 1, 0 and 12 keep this -1, so a found assignment
-                        // never yields null here, only -1 before the sign step.
-                        ret = -1;
+                        // Mappings other than 1, 0 and 12 keep this null, so such an assignment
+                        // yields null and the sign step does not apply.
+                        ret = null;
                         var mapping = (int)(assignments.WpDocument.Mapping);
                         switch (mapping)
                         {
