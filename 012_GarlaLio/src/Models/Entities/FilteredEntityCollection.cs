@@ -40,5 +40,21 @@ namespace GarlaLio.Models.Entities
             _entityCollection.Remove(this[index]);
             base.RemoveItem(index);
         }
+
+        protected override void ClearItems()
+        {
+            foreach (T item in this)
+            {
+                _entityCollection.Remove(item);
+            }
+            base.ClearItems();
+        }
+
+        protected override void SetItem(int index, T item)
+        {
+            _entityCollection.Remove(this[index]);
+            base.SetItem(index, item);
+            _entityCollection.Add(item);
+        }
     }
 }
