@@ -23,7 +23,7 @@ namespace GarlaLio.Models.Entities
             using (var db = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
                 var previousJa = db.Jahresabschlusses
-                    .FirstOrDefault(x => x.Id == WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId);
+                    .FirstOrDefault(x => x.Id == this.PreviousJahresabschlussId);
 
                 if (previousJa != null)
                 {
@@ -39,7 +39,7 @@ namespace GarlaLio.Models.Entities
                         // The DomainId != Guid.Empty check keeps a null or empty previous id from
                         // matching settings that have no domain.
                         var setting = db.WpSettings
-                            .FirstOrDefault(x => (x.Name == "LetzerStichtagDatum") && (x.DomainId == WpSingleton.Instance.CurrentJahresabschluss.PreviousJahresabschlussId && x.DomainId != Guid.Empty));
+                            .FirstOrDefault(x => (x.Name == "LetzerStichtagDatum") && (x.DomainId == this.PreviousJahresabschlussId && x.DomainId != Guid.Empty));
                         if (setting != null)
                         {
                             // An empty stored value leaves markedDate at the previous record's
