@@ -221,10 +221,10 @@ namespace GarlaLio.Models.Entities
         }
 
         /// <summary>
-        /// Compares against the empty string only. A null or whitespace name differs from "", so
-        /// both null names still give true; only two empty strings give false.
+        /// A null or empty name counts as missing; a whitespace name still counts as set.
+        /// Gives false only when both names are missing.
         /// </summary>
-        public bool HasValidName => Nachname != string.Empty || Vorname != string.Empty;
+        public bool HasValidName => !string.IsNullOrEmpty(Nachname) || !string.IsNullOrEmpty(Vorname);
 
         public static string InvalidMessage => "Bitte geben Sie für mindestens eine verantwortliche Rollen einen gültigen Namen ein.";
     }
