@@ -85,6 +85,7 @@ namespace GarlaLio.Models.Entities
 				catch (Exception e)
 				{
 					Console.WriteLine(e);
+					throw;
 				}
 			}
 		}
