@@ -220,6 +220,7 @@ namespace GarlaLio.Models.Entities
     public WpDocumentValue(WpDocument wpDocument, string persistenceId, string contextId) : this()
     {
       WpDocument = wpDocument;
+      WpDocumentId = wpDocument?.Id ?? Guid.Empty;
       PersistenceId = persistenceId;
       ContextId = contextId;
       NeedsConfirmation = false;
