@@ -65,7 +65,8 @@ namespace GarlaLio.Models {
 		public JapAttachment(string filename)
 			: this() {
 			if (filename.HasValue()) {
-				this.TempFilename = filename.GetFileNameShort();
+				this.FileName = filename.GetFileNameShort();
+				this.TempFilename = filename;
 				this.FileContent = filename.GetFileContent();
 			}
 		}
