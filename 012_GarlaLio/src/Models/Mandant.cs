@@ -526,7 +526,7 @@ namespace GarlaLio.Models
             string rechtsform = this.GetRechtsformAsString();
             if ((string.IsNullOrWhiteSpace(rechtsform) == false))
             {
-                if ((this.MandantName.EndsWith(rechtsform) == false))
+                if ((this.MandantName != null) && (this.MandantName.EndsWith(rechtsform) == false))
                 {
                     return (this.MandantName + (" " + rechtsform));
                 }

@@ -211,9 +211,8 @@ namespace GarlaLio.Models.Entities
         public string GetMandantNameWithRechtsform()
         {
             var rechtsformName = GetRechtsformAsString();
-            // Contains is case-sensitive, and this throws if MandantName is null while the form
-            // text is non-empty.
-            if (!string.IsNullOrEmpty(rechtsformName) && !MandantName.Contains(rechtsformName))
+            // Contains is case-sensitive; a null MandantName is returned as it is.
+            if (!string.IsNullOrEmpty(rechtsformName) && MandantName != null && !MandantName.Contains(rechtsformName))
             {
                 return string.Concat(MandantName, " ", rechtsformName);
             }
