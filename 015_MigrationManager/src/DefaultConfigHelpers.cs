@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using GarlaLio.Interface.Constants;
 
@@ -58,7 +59,7 @@ namespace MigrationManager
                 }
                 else if (param is decimal || param is int || param is float)
                 {
-                    retVal = Convert.ToString(param);
+                    retVal = Convert.ToString(param, CultureInfo.InvariantCulture);
                 }
                 else if (param is DateTime)
                 {

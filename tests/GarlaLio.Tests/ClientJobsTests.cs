@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using GarlaLio.Models;
 using GarlaLio.Models.Entities;
+using GarlaLio.Models.MigrationManagement;
 using Xunit;
 
 namespace GarlaLio.Tests
@@ -38,6 +40,27 @@ namespace GarlaLio.Tests
             Assert.StartsWith("Data Source=", server.ConnectionString);
             Assert.Contains(@"\SQLEXPRESS2013;", local.ConnectionString);
             Assert.NotEqual(server.ConnectionString, local.ConnectionString);
+        }
+
+        // A document row written as SQL text for SQL Server: a flag goes in as 1/0 (a bare True is read as a column
+        // name) and the used hours with a point in the German culture too (a comma splits the value in two).
+        [Fact]
+        public void InsertedDocumentRowTakesFlagsAsBitsAndHoursWithAPoint()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var sql = DefaultConfigHelpers.GetSqlInsertDocument(Guid.Empty, "Seite", "S", "", true, true, true, true, Guid.Empty, null, false,
+                    1.5f, "", 3, null, null, null, 0, null, false, true, 0, false);
+
+                Assert.DoesNotContain("True", sql);
+                Assert.Contains(",1.5,", sql);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

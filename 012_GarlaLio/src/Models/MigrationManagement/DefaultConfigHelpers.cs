@@ -2,6 +2,7 @@ namespace GarlaLio.Models.MigrationManagement;
 
 using System;
 using System.Data.SqlTypes;
+using System.Globalization;
 using System.Text;
 using Holders;
 using GarlaLio.Interface.Constants;
@@ -44,15 +45,15 @@ public static class DefaultConfigHelpers
         if (o != null)
         {
             // Guid, decimal and string become N'...' Unicode literals with each single quote
-            // doubled, so a value like O'Brien becomes N'O''Brien'. A decimal's text follows the
-            // current culture, so a comma separator can end up inside the literal.
+            // doubled, so a value like O'Brien becomes N'O''Brien'. A decimal's text uses the
+            // invariant culture, so its separator is always a point.
             if (o as Guid? != null || o as decimal? != null || o as string != null)
             {
-                value = "N'" + o.ToString().Replace("'", "''") + "'";
+                value = "N'" + Convert.ToString(o, CultureInfo.InvariantCulture).Replace("'", "''") + "'";
             }
             else if (o as int? != null || o as bool? != null || o as float? != null || o as double? != null)
             {
-                value = o.ToString();
+                value = o is bool b ? (b ? "1" : "0") : Convert.ToString(o, CultureInfo.InvariantCulture);
             }
             else if (o as DateTime? != null)
             {
