@@ -121,10 +121,9 @@ namespace GarlaLio.Models.MigrationManagement
                             var tr = db.BeginTransaction();
                             migration.Migrate(db);
 
-                            // SetCurrentVersion opens its own connection and transaction, so the
-                            // version row is committed separately from the migration's transaction
-                            // on db.
-                            SetCurrentVersion(migration.Version);
+                            // The version row is written on db inside the migration's transaction,
+                            // so it is committed or rolled back together with the migration.
+                            SetCurrentVersion(db, migration.Version);
                             db.CommitTransaction();
 
                             _logger.Info($"success migrating {migration.TypeName} to version {migration.Version}");
@@ -199,7 +198,7 @@ namespace GarlaLio.Models.MigrationManagement
 
         /// <summary>Sets the current database version</summary>
         /// <param name="version">The version to set</param>
-        private void SetCurrentVersion(long version)
+        private void SetCurrentVersion(WpSoftDatabase db, long version)
         {
             if (!Migration.ValidateVersion(version))
             {
@@ -207,27 +206,10 @@ namespace GarlaLio.Models.MigrationManagement
                 throw new ArgumentOutOfRangeException(nameof(version), "version not valid");
             }
 
-            using (var db = new WpSoftDatabase(_connectionString))
-            {
-                try
-                {
-                    var tr = db.BeginTransaction();
-                    // The table is emptied before the insert so it only ever holds a single row,
-                    // which GetVersion reads with FirstOrDefault.
-                    db.DBVersions.Truncate();
-                    int count = db.Insert(new DBVersion { Version = version });
-                    db.CommitTransaction();
-                    return;
-                }
-                catch (Exception e)
-                {
-                    db.RollbackTransaction();
-                    var sf = new StackTrace(1, false).GetFrame(0);
-                    var msg = $"failed migrating database sf: {sf.GetFileName()}:{sf.GetFileLineNumber()} msg: {e}";
-                    _logger.Error(msg, e);
-                    throw new MigrationException(msg, e);
-                }
-            }
+            // The table is emptied before the insert so it only ever holds a single row,
+            // which GetVersion reads with FirstOrDefault.
+            db.DBVersions.Truncate();
+            int count = db.Insert(new DBVersion { Version = version });
         }
 
         /// <summary>
