@@ -14,8 +14,8 @@ namespace GarlaLio.Models.MigrationManagement
             // With isClustered false, a NONCLUSTERED key or index is built.
             string clusteredString = isClustered == true ? "CLUSTERED" : "NONCLUSTERED";
             string sql="";
-            // When isPrimaryKey is false, the else branch creates an index with DROP_EXISTING
-            // instead of adding a constraint.
+            // When isPrimaryKey is false, the else branch drops any index of that name, if present,
+            // and creates the index instead of adding a constraint.
             if (isPrimaryKey)
                 sql = string.Concat(
                     "ALTER TABLE ",
@@ -32,6 +32,19 @@ namespace GarlaLio.Models.MigrationManagement
                     );
             else
                 sql = string.Concat(
+                        "IF EXISTS (SELECT 1 FROM sys.indexes WHERE name = 'IX_",
+                        EscapeSqlLiteral(tableName),
+                        "_",
+                        EscapeSqlLiteral(indexColumnName),
+                        "' AND object_id = OBJECT_ID('",
+                        EscapeSqlLiteral(tableName),
+                        "')) DROP INDEX IX_",
+                        tableName,
+                        "_",
+                        indexColumnName,
+                        " ON ",
+                        tableName,
+                        " ",
                         "CREATE ",
                         clusteredString,
                         " INDEX IX_",
@@ -42,7 +55,7 @@ namespace GarlaLio.Models.MigrationManagement
                         tableName,
                         "(",
                         indexColumnName,
-                        ") WITH(DROP_EXISTING = ON)");
+                        ")");
                 return sql;
         }
 
