@@ -18,9 +18,9 @@ public class AddKonzernIsaFolders : Migration
 
     public override void Migrate(WpSoftDatabase db)
     {
-        // Removes the BasisDaten folder row before new folders are added beneath it; the same GUID
-        // is still used as the parent of the next folder and in the schema insert below.
-        int id = db.Execute($"DELETE FROM DEFAULTORDNER_TEMPLATE WHERE [Guid] = '{WpDefaultFolderKonzernGuid.Hauptakte.BasisDaten}' ");
+        // Removes any existing row of the folder added next, so the BasisDaten parent stays in place
+        // for the new folder beneath it.
+        int id = db.Execute($"DELETE FROM DEFAULTORDNER_TEMPLATE WHERE [Guid] = '{WpDefaultFolderKonzernGuid.Hauptakte.GrundsaetzeOrdnungsmaessigerAbschlusspruefung}' ");
 
         AddDefaultDokumentOrdnerTemplate(db,
             folderGuid: WpDefaultFolderKonzernGuid.Hauptakte.GrundsaetzeOrdnungsmaessigerAbschlusspruefung,
@@ -35,9 +35,8 @@ public class AddKonzernIsaFolders : Migration
             linkTo: WpDefaultDocumentKonzernGuid.GrundsaetzeOrdnungsmaessigerAbschlusspruefung,
             params1: StringHolder82.Label);
 
-        // Adds a schema link for the BasisDaten GUID whose template row was deleted at the top of
-        // this method.
-        InsertDefaultOrdnerTemplateSchema(db, WpDefaultFolderKonzernGuid.Hauptakte.BasisDaten.ToString());
+        // Adds a schema link for the folder added just above.
+        InsertDefaultOrdnerTemplateSchema(db, WpDefaultFolderKonzernGuid.Hauptakte.GrundsaetzeOrdnungsmaessigerAbschlusspruefung.ToString());
 
         AddDefaultDokumentOrdnerTemplate(db,
             folderGuid: WpDefaultFolderKonzernGuid.Hauptakte.NutzungTaetigkeitSvAbschlusspruefer,
