@@ -47,7 +47,7 @@ namespace GarlaLio.Models.Migrations
         /// </summary>
         private void UpdateMandatContentDefaultFolder(WpSoftDatabase db, string mandatContentFolderGuid)
         {
-            _ = db.Execute($"UPDATE {nameof(WpDefaultFolder)} SET {nameof(WpDefaultFolder.FunctionalArea)}={nameof(WpDefaultFolder.FunctionalArea)}+1,{nameof(WpDefaultFolder.SortingIndex)}={nameof(WpDefaultFolder.SortingIndex)} WHERE {nameof(WpDefaultFolder.WpDefaultFolderGuid1)}='{mandatContentFolderGuid}' AND {nameof(WpDefaultFolder.FunctionalArea)}>'Wirtschaftlichkeit'");
+            _ = db.Execute($"UPDATE {nameof(WpDefaultFolder)} SET {nameof(WpDefaultFolder.SortingIndex)}={nameof(WpDefaultFolder.SortingIndex)}+1 WHERE {nameof(WpDefaultFolder.WpDefaultFolderGuid1)}='{mandatContentFolderGuid}' AND {nameof(WpDefaultFolder.FunctionalArea)}>'Wirtschaftlichkeit'");
             // Raises the sorting index of every folder under that parent by one, e.g. 2 becomes 3.
             _ = db.Execute($"UPDATE {nameof(WpDefaultFolder)} SET {nameof(WpDefaultFolder.SortingIndex)}={nameof(WpDefaultFolder.SortingIndex)}+1 WHERE {nameof(WpDefaultFolder.WpDefaultFolderGuid1)}='{mandatContentFolderGuid}'");
         }
