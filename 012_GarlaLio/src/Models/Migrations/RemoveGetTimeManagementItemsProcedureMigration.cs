@@ -10,7 +10,7 @@ namespace GarlaLio.Models.Migrations {
         public override void Migrate(WpSoftDatabase db) {
             // The procedure is dropped unconditionally, so running this against a database without
             // it makes SQL Server raise an error.
-            var res = db.Database.ExecuteSqlCommand($"DROP PROCEDURE [dbo].[TimeManagementItems]");
+            var res = db.Database.ExecuteSqlCommand($"DROP PROCEDURE [dbo].[GetTimeManagementItems]");
         }
     }
 }
