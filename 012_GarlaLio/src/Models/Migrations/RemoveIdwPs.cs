@@ -41,7 +41,7 @@ namespace GarlaLio.Models.Migrations
 			// Removes the links that other default documents have to this document. The returned
 			// count is not checked, so zero matching rows is not an error.
 			int plDocXDocAffected = db.Execute(Sql.FmtSql($@"
-DELETE FROM [dbo].[WpDefaultDocXDoc] WHERE [LinkedWpDefaultDocumentGuid] = {WpDefaultDocumentKonzernGuid.BeziehungenNahestendePersonen}"));
+DELETE FROM [dbo].[WpDefaultDocXDoc] WHERE [LinkedWpDefaultDocumentGuid] = {WpDefaultDocumentGuid.BeziehungenNahestendePersonen}"));
 
 			// Removes the factory links that point at this document.
 			int plDocXFactAffected = db.Execute(Sql.FmtSql($@"
