@@ -41,9 +41,9 @@ namespace GarlaLio.Models.Migrations
                         "[WpFile].[EditDescription] = replace([WpFile].[EditDescription], '" + affectedPlaceholderWithheadingForderungenBeteiligungsunternehmen + "', '" + newStartForderungenBeteiligungsunternehmen + WpDefaultDocumentGuid.ForderungenBeteiligungsunternehmen + newForderungenBeteiligungsunternehmenPlaceholderPart + oldEndForderungenBeteiligungsunternehmen  + "')");
 
             string oldStartVerbindlichkeitenBeteiligungsunternehmen = "<#BauLists.0.findNestedListElement_p_1: AccountType|Balance|";
-            // Unlike the receivables case, the opening tag also changes, from dotted "BauLists.0."
-            // to "BauList_0_". The closing tag below keeps its dotted form.
-            string newStartVerbindlichkeitenBeteiligungsunternehmen = @"<#BauList_0_findNestedListElement_p_1: AccountType|Balance|";
+            // As in the receivables case, the opening tag keeps its dotted "BauLists.0." form,
+            // matching the closing tag below.
+            string newStartVerbindlichkeitenBeteiligungsunternehmen = @"<#BauLists.0.findNestedListElement_p_1: AccountType|Balance|";
             string affectedPlaceholderPartVerbindlichkeitenBeteiligungsunternehmen = "_Verbindlichkeiten_Unternehmen_Bil";
             string newVerbindlichkeitenBeteiligungsunternehmenPlaceholderPart = "AVerbindlichkeiten_Unternehmen_Bil";
             string oldEndVerbindlichkeitenBeteiligungsunternehmen = @"></#BauLists.0.findNestedListElement_p_1>";
