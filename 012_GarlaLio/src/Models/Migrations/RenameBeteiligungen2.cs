@@ -41,9 +41,8 @@ namespace GarlaLio.Models.Migrations
                         "[WpFile].[EditDescription] = replace([WpFile].[EditDescription], '" + affectedPlaceholderWithheadingForderungenBeteiligungsunternehmen + "', '" + newStartForderungenBeteiligungsunternehmen + WpDefaultDocumentGuid.ForderungenBeteiligungsunternehmen + newForderungenBeteiligungsunternehmenPlaceholderPart + oldEndForderungenBeteiligungsunternehmen + "')");
 
             string oldStartVerbindlichkeitenBeteiligungsunternehmen = "<#BauLists.0.findNestedListElement_p_1: AccountType|Balance|";
-            // The opening tag switches to the underscore form while the closing tag on line 130
-            // stays dotted.
-            string newStartVerbindlichkeitenBeteiligungsunternehmen = @"<#BauList_0_findNestedListElement_p_1: AccountType|Balance|";
+            // Same as the old start, so the opening tag keeps the dotted form of the closing tag.
+            string newStartVerbindlichkeitenBeteiligungsunternehmen = @"<#BauLists.0.findNestedListElement_p_1: AccountType|Balance|";
             string affectedPlaceholderPartVerbindlichkeitenBeteiligungsunternehmen = "_Verbindlichkeiten_Unternehmen_Bil";
             string newVerbindlichkeitenBeteiligungsunternehmenPlaceholderPart = "AVerbindlichkeiten_Unternehmen_Bil";
             string oldEndVerbindlichkeitenBeteiligungsunternehmen = @"></#BauLists.0.findNestedListElement_p_1>";
