@@ -28,7 +28,10 @@ namespace GarlaLio.Models.ModuleMigration.Dms
                 // CURRENT targets the database the connection opened; the file is added to the
                 // filegroup created by the first statement, so their order matters.
                 command.CommandText = @"ALTER DATABASE CURRENT ADD FILEGROUP [" + sqlFilestreamGroupName + @"] CONTAINS FILESTREAM;
-ALTER DATABASE CURRENT ADD FILE (NAME=[AttachmentsData], FILENAME = '') TO FILEGROUP [" + sqlFilestreamGroupName + @"];";
+DECLARE @dataDir nvarchar(260) = (SELECT TOP 1 LEFT(physical_name, LEN(physical_name) - CHARINDEX('\', REVERSE(physical_name)) + 1) FROM sys.database_files WHERE type = 0);
+DECLARE @sql nvarchar(max) = N'ALTER DATABASE CURRENT ADD FILE (NAME=[AttachmentsData], FILENAME = ''' + REPLACE(@dataDir + @fsName, '''', '''''') + N''') TO FILEGROUP [" + sqlFilestreamGroupName.Replace("'", "''") + @"];';
+EXEC (@sql);";
+                command.Parameters.AddWithValue("@fsName", DmsHelper.GetFilestreamName(DbContext.DatabaseName));
 
                 command.ExecuteNonQuery();
             }
