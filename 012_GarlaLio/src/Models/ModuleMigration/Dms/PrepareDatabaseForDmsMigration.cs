@@ -36,12 +36,12 @@ namespace GarlaLio.Models.ModuleMigration.Dms
 
         private void ExecuteDmsDocumentTablesMigration(SqlCommand command, string tableName, string dmsTableName)
         {
-            // Creation is skipped when a dbo table named tableName already exists. The check uses
-            // tableName, not dmsTableName, so rerunning this step is harmless only in that case.
+            // Creation is skipped when a dbo table named dmsTableName already exists. The check uses
+            // the same name as the created table, so rerunning this step is harmless.
             command.CommandText = @"IF NOT EXISTS (SELECT 1
                         FROM information_schema.tables
                         WHERE table_schema = 'dbo'
-                        AND table_name = '" + tableName + @"')
+                        AND table_name = '" + dmsTableName + @"')
                     CREATE TABLE [" + dmsTableName + @"](
                         [ID] [int] IDENTITY(1,1) NOT NULL,
                         [Document] [varbinary](max) NOT NULL,
@@ -64,7 +64,7 @@ namespace GarlaLio.Models.ModuleMigration.Dms
             command.CommandText = @"IF NOT EXISTS (SELECT 1
                         FROM information_schema.tables
                         WHERE table_schema = 'dbo'
-                        AND table_name = '" + tableName + @"')
+                        AND table_name = '" + archiveTableName + @"')
                     CREATE TABLE [" + archiveTableName + "](" + 
                         archiveTableContent  +
                         @"CONSTRAINT [PK_" + dmsTableName + @"Archive] PRIMARY KEY ([ArchiveID] ASC))";
