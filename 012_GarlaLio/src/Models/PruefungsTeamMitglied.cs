@@ -361,7 +361,7 @@ namespace GarlaLio.Models {
         
         public bool HasValidName {
             get {
-                return ((this.Vorname.Trim() != string.Empty) && !string.IsNullOrWhiteSpace(this.Nachname));
+                return (!string.IsNullOrWhiteSpace(this.Vorname) && !string.IsNullOrWhiteSpace(this.Nachname));
             }
         }
         
