@@ -111,7 +111,7 @@ namespace GarlaLio.Models {
 		private string ExtractFilename(System.IO.FileInfo _fileinfo) {
 			var fileName = String.Empty;
 			if(_fileinfo != null) {
-				var file = _fileinfo.FullName;
+				var file = _fileinfo.FullName.Replace("\\", "/");
 				file = file.Replace(System.Windows.Forms.Application.StartupPath.Replace("\\", "/"), "");
 				while(file.IndexOf("/") == 0) {
 					file = file.Substring(1, file.Length - 1);
