@@ -30,5 +30,15 @@ namespace GarlaLio.Tests
             Assert.Equal("GmbH", mandant.GetRechtsformAsString());
             Assert.Equal("Muster GmbH", mandant.GetMandantNameWithRechtsform());
         }
+
+        // The job planning tab and the assigned-accounts pages show a document's UserdefinedNameOrDefault; a
+        // document without a default document (a user-defined one) and with an empty name threw there.
+        [Fact]
+        public void DocumentWithoutDefaultDocumentAndNameShowsEmptyName()
+        {
+            var document = new WpDocument { Id = Guid.NewGuid() };
+
+            Assert.Equal(string.Empty, document.UserdefinedNameOrDefault);
+        }
     }
 }

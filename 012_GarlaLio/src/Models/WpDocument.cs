@@ -646,7 +646,7 @@ namespace GarlaLio.Models {
                 }
             }
             if (this.WpDefaultDocument != null) {
-                if (this.WpDefaultDocument.Mapping == WpDefaultDocumentConstants.MappingKonzernauftrag && this.WpDefaultDocumentId == null) {
+                if (this.WpDefaultDocument.Mapping == WpDefaultDocumentConstants.MappingKonzernauftrag && this.WpDefaultDocumentId != null) {
                     isJobRelevant = true;
                     return isJobRelevant;
                 }
@@ -662,7 +662,7 @@ namespace GarlaLio.Models {
         /// </summary>
         public string UserdefinedNameOrDefault {
             get {
-                return this.Name == string.Empty ? this.WpDefaultDocument.Name : this.Name;
+                return this.Name == string.Empty && this.WpDefaultDocument != null ? this.WpDefaultDocument.Name : this.Name;
             }
         }
 
@@ -746,7 +746,7 @@ namespace GarlaLio.Models {
                         if (curNum.IsNotNullOrEmpty()) {
                             var wpNumberSplitPosition = curNum.IndexOf(WpAppConstants.RefTemplateSeparator);
                             if (wpNumberSplitPosition > 0)
-                                curNum = curNum.Left(wpNumberSplitPosition - 1);
+                                curNum = curNum.Left(wpNumberSplitPosition);
                         }
                     }
                 }
@@ -944,7 +944,7 @@ namespace GarlaLio.Models {
                     jobOptional = this.IsJobOptional;
                     return jobOptional.Value;
                 }
-                return this.WpDefaultDocument.IsJobOptional;
+                return this.WpDefaultDocument != null && this.WpDefaultDocument.IsJobOptional;
             }
         }
 

@@ -13,7 +13,7 @@ namespace GarlaLio.Models.Entities
         {
             get
             {
-                if (Name.Equals(String.Empty))
+                if (Name.Equals(String.Empty) && this.WpDefaultDocument != null)
                 {
                     return this.WpDefaultDocument.Name;
                 }

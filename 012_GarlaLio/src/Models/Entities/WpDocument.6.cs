@@ -150,7 +150,7 @@ namespace GarlaLio.Models.Entities
 				}
 				else
 				{
-					return WpDefaultDocument.IsJobOptional;
+					return WpDefaultDocument != null && WpDefaultDocument.IsJobOptional;
 				}
 			}
 		}
