@@ -395,8 +395,8 @@ public class WpFormalfeld
 		public global::System.String UserdefinedFolderNameOrDefault {
 			get {
 				// An empty FolderName falls back to the name of the linked document. A null
-				// FolderName is not equal to "", so null is returned rather than the fallback.
-				return (FolderName != "") ? (FolderName) : (WpDocument.Name); 
+				// FolderName falls back the same way.
+				return (!global::System.String.IsNullOrEmpty(FolderName)) ? (FolderName) : (WpDocument.Name); 
 			}
 			// The setter writes FolderName directly. Assigning "" therefore switches the getter
 			// back to the document name.
