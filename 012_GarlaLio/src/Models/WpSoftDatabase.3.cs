@@ -55,11 +55,11 @@ namespace GarlaLio.Models
 
                 // attachments
                 var attachments = (from a in this.GetTable<Attachment>() where a.WpDocumentId == doc.Id select a).ToList();
-                // With a contextId, only attachments of that context get their data and tag links
-                // cleared, yet the delete below removes every attachment of the document.
+                // With a contextId, attachments of that context from other documents also get their
+                // data and tag links cleared, since they are deleted below as well.
                 if (!string.IsNullOrEmpty(contextId))
                 {
-                    attachments = (from a in this.GetTable<Attachment>() where a.ContextId == contextId && a.WpDocumentId == doc.Id select a).ToList();
+                    attachments = (from a in this.GetTable<Attachment>() where a.ContextId == contextId || a.WpDocumentId == doc.Id select a).ToList();
                 }
                 // attData
                 try
@@ -98,6 +98,8 @@ namespace GarlaLio.Models
                         formalFelds.Where(t => t.ContextId == contextId).Delete<WpFormalfeld>();
 
                     var dmVals2 = this.GetTable<WpDocumentValue>();
+                    foreach (var ctxVal in dmVals2.Where(t => t.ContextId == contextId && t.WpDocumentId == doc.Id).ToList())
+                        this.GetTable<Note>().Where(n => n.WpDocumentValueId == ctxVal.Id).Delete();
                     int dmValsToRemove = dmVals2.Where(t => t.ContextId == contextId && t.WpDocumentId == doc.Id).Delete<WpDocumentValue>();
                 }
                 //formalFelds
@@ -116,6 +118,8 @@ namespace GarlaLio.Models
                 // Values pointing at this document as detail belong to other documents, but must
                 // go before the document row.
                 var docVals2 = this.GetTable<WpDocumentValue>();
+                foreach (var detVal in docVals2.Where(t => t.DetailWpDocumentId == doc.Id).ToList())
+                    this.GetTable<Note>().Where(n => n.WpDocumentValueId == detVal.Id).Delete();
                 int detDocsToRemove = docVals2.Where(t => t.DetailWpDocumentId == doc.Id).Delete<WpDocumentValue>();
                 var docVals1 = this.GetTable<WpDocumentValue>();
                 var dmVals = docVals1.Where(dv => dv.WpDocumentId == doc.Id);
