@@ -43,11 +43,11 @@ namespace GarlaLio
             string str = splitGestures[0];
 
             string[] gestures = str.Split(new char[] { '+' });
-            ModifierKeys modifiers = (ModifierKeys)_modifierKeysConverter.
-                ConvertFrom(gestures[0]);
+            ModifierKeys modifiers = gestures.Length > 1 ? (ModifierKeys)_modifierKeysConverter.
+                ConvertFrom(string.Join("+", gestures, 0, gestures.Length - 1)) : ModifierKeys.None;
             List<Key> keys = new List<Key>();
 
-            keys.Add((Key)_keyConverter.ConvertFrom(gestures[1]));
+            keys.Add((Key)_keyConverter.ConvertFrom(gestures[gestures.Length - 1]));
 
             for (int i = 1; i < splitGestures.Length; i += 1)
             {
