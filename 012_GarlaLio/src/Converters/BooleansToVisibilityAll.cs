@@ -35,10 +35,9 @@ namespace GarlaLio.Converters
                 bool isVisible = true;
                 // An empty values array keeps isVisible true, so it gives Visible.
                 foreach(object value in values){
-                    // Every value must be a boxed bool. Null or UnsetValue fails the cast and is
-                    // wrapped in the exception below. A false value does not stop the loop, so
-                    // later values are still cast.
-                    bool b = (bool)value;
+                    // A value that is not a boxed bool, such as null or UnsetValue during binding
+                    // setup, counts as false. A false value does not stop the loop.
+                    bool b = value is bool && (bool)value;
                     if (!b) 
                     {
                         isVisible = false;

@@ -30,9 +30,9 @@ namespace GarlaLio.Converters
             System.Windows.Visibility visibility;
 			try {
                 bool isVisible = false;
-                // An empty array gives Collapsed. Cast is lazy, so an item that is not a bool
-                // throws only when it is reached, and it is wrapped below.
-                foreach(bool v in values.Cast<bool>().Where(isTrue => isTrue)) {
+                // An empty array gives Collapsed. OfType skips an item that is not a bool, such
+                // as DependencyProperty.UnsetValue during binding setup.
+                foreach(bool v in values.OfType<bool>().Where(isTrue => isTrue)) {
                     isVisible = true;
                 }
 				visibility = (isVisible)?System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;

@@ -23,9 +23,9 @@ namespace GarlaLio.Presentation.Converters
             try
             {
                 bool visible = false;
-                // Cast<bool> throws for any non-bool element, including
-                // DependencyProperty.UnsetValue during binding setup; that is rewrapped below.
-                foreach (var v in values.Cast<bool>().Where(b => b))
+                // OfType<bool> skips any non-bool element, including
+                // DependencyProperty.UnsetValue during binding setup.
+                foreach (var v in values.OfType<bool>().Where(b => b))
                 {
                     visible = true;
                 }
