@@ -21,9 +21,9 @@ namespace GarlaLio.Presentation.Converters
             string str = value.ToString();
             double doubleValue = 0;
 #pragma warning disable CS0618 // Typ oder Element ist veraltet
-            // AllowCurrencySymbol does not allow decimal or group separators, so formatted text
-            // such as "1.234,56 €" fails and is returned unchanged.
-            if ( Double.TryParse(str, System.Globalization.NumberStyles.AllowCurrencySymbol, culture, out doubleValue) )
+            // Currency style allows the symbol as well as decimal and group separators, so formatted
+            // text such as "1.234,56 €" is parsed.
+            if ( Double.TryParse(str, System.Globalization.NumberStyles.Currency, culture, out doubleValue) )
             {
                 return doubleValue;
             }
