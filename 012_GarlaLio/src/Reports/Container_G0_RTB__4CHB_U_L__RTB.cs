@@ -128,8 +128,8 @@ namespace GarlaLio.Reports
          int lastParagraphIndex = hinweisText.LastIndexOf("</P>");
 
          // The note entry is only added when it has a closing paragraph; the breaks go before its
-         // last "</P>". The same object may be added a second time below with the percentage
-         // lists.
+         // last "</P>". Otherwise the same object is added below once the percentage lists are
+         // filled.
          if (lastParagraphIndex >= 0)
          {
             neuerGrundsaiztAnteil1.Prolog = hinweisText.Insert(lastParagraphIndex, "<BR><BR>");
@@ -168,7 +168,8 @@ namespace GarlaLio.Reports
             neuerGrundsaiztAnteil1.ProzentWerte = "<P style=\"text-align: right\">" + neuerGrundsaiztAnteil1.ProzentWerte + "</P>";
             neuerGrundsaiztAnteil1.ProzentTexte += "</UL>";
 
-            Grundsaetze.Add(neuerGrundsaiztAnteil1);
+            if (lastParagraphIndex < 0)
+               Grundsaetze.Add(neuerGrundsaiztAnteil1);
 
             //WP in der Mitte
             Zeile_Grundsatzeintrag neuerGrundsaiztAnteil2 = new Zeile_Grundsatzeintrag();
