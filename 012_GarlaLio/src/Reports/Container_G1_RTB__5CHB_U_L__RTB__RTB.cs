@@ -107,13 +107,15 @@ namespace GarlaLio.Reports
                     if (brd != null)
                     {
                         var synRtBox0 = brd.FindLogicalChildren<SynRichTextBox>().FirstOrDefault();
-                        Zeile.Aufbaupruefung = synRtBox0.RichText2HTML();
+                        if (synRtBox0 != null)
+                            Zeile.Aufbaupruefung = synRtBox0.RichText2HTML();
                     }
                     brd = grb.FindLogicalChildren<Border>().FirstOrDefault(b => ((int)b.GetValue(Grid.ColumnProperty)) == 3);
                     if (brd != null)
                     {
                         var synRtBox1 = brd.FindLogicalChildren<SynRichTextBox>().FirstOrDefault();
-                        Zeile.Funktionstest = synRtBox1.RichText2HTML();
+                        if (synRtBox1 != null)
+                            Zeile.Funktionstest = synRtBox1.RichText2HTML();
                     }
                     Add(Zeile);
                 }
