@@ -33,6 +33,15 @@ namespace GarlaLio.Tests
             public void BottomLine(ExcelWorksheet worksheet) => DrawHorizantalLine(worksheet, 5, 3, false);
         }
 
+        private class VermoegenslageSheet : VermoegenslageExcelReport
+        {
+            public void Write(ExcelWorksheet worksheet)
+            {
+                AddPageHeader(worksheet);
+                CreateExcelReport(worksheet);
+            }
+        }
+
         private class ErlaeuterungsteilSheet : ErlaeuterungsteilExcelReport
         {
             public void Write(ExcelPackage package)
@@ -63,6 +72,25 @@ namespace GarlaLio.Tests
                 var sheet = package.Workbook.Worksheets[export.ReportName];
                 Assert.Null(sheet.Dimension);
                 Assert.Equal(50, sheet.Column(1).Width);
+            }
+        }
+
+        // The Vermoegenslage export heads its sheet with "Nr." and the year of the report date, and
+        // each group header row shows that year in its first cell.
+        [Fact]
+        public void VermoegenslageExportShowsTheYearOfTheReportDate()
+        {
+            var report = new Report { MandantName = "Muster GmbH", Stichtag = new DateTime(2025, 12, 31) };
+            report.ReportItems.Add(new ReportItem { Level = 0, Name = "Vermögen" });
+            report.ReportItems.Add(new ReportItem { Level = 2, Numbering = "I.", Name = "Anlagen", CurrentYearValue = 100, PreviousYearValue = 80 });
+            using (var package = new ExcelPackage())
+            {
+                var sheet = package.Workbook.Worksheets.Add("V");
+                new VermoegenslageSheet { ReportViewModel = new Statement { Report = report } }.Write(sheet);
+
+                Assert.Equal("Nr.2025", sheet.Cells[1, 1].Text);
+                var groupRow = Enumerable.Range(2, 30).Single(r => sheet.Cells[r, 2].Text == "Vermögen");
+                Assert.Equal("2025", sheet.Cells[groupRow, 1].Text);
             }
         }
 

@@ -33,7 +33,7 @@ namespace GarlaLio.Reports.ExcelReports {
             var rangeNr = worksheet.Cells[1, 1];
             var headerText = "Nr.";
             DateTime when = Report.Stichtag;
-            rangeNr.Value = headerText + when.ToString("Jahr");
+            rangeNr.Value = headerText + when.ToString("yyyy");
         }
         protected override void AddPrintPageHeader(ExcelWorksheet worksheet) {
             // &T is the Excel header code that prints the current time.
@@ -209,11 +209,11 @@ namespace GarlaLio.Reports.ExcelReports {
             DrawHorizantalLine(worksheet, CurrentRow, 9, true);
 
             worksheet.Cells[CurrentRow, 1].Value = Report.Stichtag;
-            worksheet.Cells[CurrentRow, 1].Style.Numberformat.Format = "jjjj";
+            worksheet.Cells[CurrentRow, 1].Style.Numberformat.Format = "yyyy";
             worksheet.Cells[CurrentRow, 1].Style.HorizontalAlignment = ExcelHorizontalAlignment.Left;
             // Excel stores a time of day as a fraction of a day. For example, 12:00 is 0.5.
             worksheet.Cells[CurrentRow, 8].Value = DateTime.Now.TimeOfDay.TotalDays;
-            worksheet.Cells[CurrentRow, 8].Style.Numberformat.Format = "mm";
+            worksheet.Cells[CurrentRow, 8].Style.Numberformat.Format = "hh:mm";
             worksheet.Cells[CurrentRow, 8].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Row(CurrentRow).Style.Font.Bold = true;
             worksheet.Cells[CurrentRow, 9].Value = "Übertrag";
@@ -225,13 +225,13 @@ namespace GarlaLio.Reports.ExcelReports {
             CurrentRow += 1;
 
             worksheet.Cells[CurrentRow, 7].Value = DateTime.Now.Date;
-            worksheet.Cells[CurrentRow, 7].Style.Numberformat.Format = "jjjj";
+            worksheet.Cells[CurrentRow, 7].Style.Numberformat.Format = "yyyy";
             worksheet.Cells[CurrentRow, 7].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Cells[CurrentRow, 8].Value = DateTime.Now.Date;
             worksheet.Cells[CurrentRow, 8].Style.Numberformat.Format = "mm";
             worksheet.Cells[CurrentRow, 8].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Cells[CurrentRow, 9].Value = DateTime.Now.Date;
-            worksheet.Cells[CurrentRow, 9].Style.Numberformat.Format = "jjjj";
+            worksheet.Cells[CurrentRow, 9].Style.Numberformat.Format = "yyyy";
             worksheet.Cells[CurrentRow, 9].Style.HorizontalAlignment = ExcelHorizontalAlignment.Right;
             worksheet.Row(CurrentRow).Style.Font.Bold = true;
 
