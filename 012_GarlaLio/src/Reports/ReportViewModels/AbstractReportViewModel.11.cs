@@ -124,14 +124,14 @@ namespace GarlaLio.Reports.ReportViewModels
                 if (!currentPage.IsWrongOrder && !currentPage.IsUnknownOrder)
                 {
                     // This grows checkPages until OrderIndex is a valid index, and new slots start
-                    // at 1. For example, with Count 2 and OrderIndex 4, three slots are added,
+                    // at 0. For example, with Count 2 and OrderIndex 4, three slots are added,
                     // giving a length of 5.
                     if (currentPage.OrderIndex >= checkPages.Count)
                     {
                         int count = checkPages.Count;
                         while (count <= currentPage.OrderIndex)
                         {
-                            checkPages.Add(1);
+                            checkPages.Add(0);
                             count++;
                         }
                     }
@@ -157,8 +157,8 @@ namespace GarlaLio.Reports.ReportViewModels
                     }
 
                     int elementIdx = currentPage.OrderIndex;
-                    // The counter is increased before use. A slot created just above reads 2 here,
-                    // while a slot cleared to 0 reads 1.
+                    // The counter is increased before use. A slot created just above or cleared
+                    // to 0 reads 1 here.
                     checkPages[elementIdx] = checkPages[elementIdx] + 1;
 
                     currentPage.PageNumber = this.GetPageNumber(currentPage.OrderIndex, checkPages[currentPage.OrderIndex], currentPage);
