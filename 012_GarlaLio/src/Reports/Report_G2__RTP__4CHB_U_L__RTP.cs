@@ -419,7 +419,7 @@ namespace GarlaLio.Reports
             this.panel2.Style.BorderStyle.Bottom = Telerik.Reporting.Drawing.BorderType.Dotted;
             this.checkBox4.CheckAlign = System.Drawing.ContentAlignment.MiddleCenter;
             formattingRule6.Filters.AddRange(new Telerik.Reporting.Data.Filter[] {
-            new Telerik.Reporting.Data.Filter("=Fields.chbText4", Telerik.Reporting.Data.FilterOperator.Equal, "\"\"")});
+            new Telerik.Reporting.Data.Filter("=Fields.chbText4", Telerik.Reporting.Data.FilterOperator.Equal, System.DBNull.Value)});
             formattingRule6.Style.Visible = false;
             this.checkBox4.ConditionalFormatting.AddRange(new Telerik.Reporting.Drawing.FormattingRule[] {
             formattingRule6});
