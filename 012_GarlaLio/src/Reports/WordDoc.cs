@@ -229,7 +229,7 @@ namespace GarlaLio.Reports
         /// </summary>
         private void ClearOldDocBackupFiles(string filepath)
         {
-            var ParentDir = new DirectoryInfo(Path.GetDirectoryName(filepath));
+            var ParentDir = new DirectoryInfo(Path.GetDirectoryName(Path.GetFullPath(filepath)));
             FileInfo[] fileinfo;
             do
             {
@@ -488,9 +488,9 @@ namespace GarlaLio.Reports
 
                     if (index != -1)
                     {
-                        // Searching starts at index itself, so the named field's own paragraph is
-                        // returned here unless it also contains 1HEADER1_.
-                        int nextIndex = FindNextHeader(sec, index);
+                        // Searching starts after index, so the named field's own paragraph is
+                        // never returned here.
+                        int nextIndex = FindNextHeader(sec, index + 1);
 
                         if (nextIndex != -1)
                         {
@@ -536,13 +536,20 @@ namespace GarlaLio.Reports
             else
             {
                 if (logger.IsInfoEnabled) { logger.Info("TemplatedocumentFilename " + TemplatedocumentFilename); }
-                string dir = Path.GetDirectoryName(this.documentFilename) + "\\";
-                // Prefixes the directory on every call, so a second Save on the same instance
-                // prepends it again.
-                this.TemplatedocumentFilename = dir + this.TemplatedocumentFilename;
-                if (File.Exists(this.TemplatedocumentFilename))
+                string dir = Path.GetDirectoryName(Path.GetFullPath(this.documentFilename)) + "\\";
+                // Only the file name is kept before the directory is prefixed, so repeated calls
+                // give the same path.
+                this.TemplatedocumentFilename = dir + Path.GetFileName(this.TemplatedocumentFilename);
+                // A document opened under the temporary name itself is written through its own
+                // ".tmp" file, so it is not deleted before its backup is made.
+                string tempFilename = this.TemplatedocumentFilename;
+                if (string.Equals(tempFilename, Path.GetFullPath(this.documentFilename), StringComparison.OrdinalIgnoreCase))
                 {
-                    File.Delete(this.TemplatedocumentFilename);
+                    tempFilename += ".tmp";
+                }
+                if (File.Exists(tempFilename))
+                {
+                    File.Delete(tempFilename);
                 }
 
                 // The date and time parts are not zero-padded. For example, 2024-01-12 3:04:05 UTC
@@ -558,11 +565,11 @@ namespace GarlaLio.Reports
                 if (logger.IsInfoEnabled) { logger.Info("Move " + this.documentFilename + " to " + documentBackupFilename); }
                 File.Move(this.documentFilename, this.documentBackupFilename);
 
-                if (logger.IsInfoEnabled) { logger.Info("Save " + this.TemplatedocumentFilename); }
-                this.document.Save(this.TemplatedocumentFilename);
+                if (logger.IsInfoEnabled) { logger.Info("Save " + tempFilename); }
+                this.document.Save(tempFilename);
 
-                if (logger.IsInfoEnabled) { logger.Info("Move " + this.TemplatedocumentFilename + " to " + this.documentFilename); }
-                File.Move(this.TemplatedocumentFilename, this.documentFilename);
+                if (logger.IsInfoEnabled) { logger.Info("Move " + tempFilename + " to " + this.documentFilename); }
+                File.Move(tempFilename, this.documentFilename);
 
                 if (logger.IsInfoEnabled) { logger.Info("ClearOldDocBackupFiles"); }
                 this.ClearOldDocBackupFiles(this.documentFilename);
