@@ -246,7 +246,9 @@ namespace GarlaLio.Reports
             TextRange tr1 = new TextRange(from.ContentStart, from.ContentEnd);
             MemoryStream stream = new MemoryStream();
             XamlWriter.Save(tr1, stream);
+            stream.SetLength(0);
             tr1.Save(stream, DataFormats.XamlPackage);
+            stream.Position = 0;
 
             TextRange tr = new TextRange(to.ContentEnd, to.ContentEnd);
             tr.Load(stream, DataFormats.XamlPackage);
