@@ -137,7 +137,7 @@ namespace GarlaLio.Reports.WordReports
                     titleText = doc.MyFrido;
                     titleIsDate = false;
                 }
-                else if (doc.DateCreated > doc.DateModified)
+                else if (doc.DateModified == null || doc.DateCreated > doc.DateModified)
                 {
                     titleText = doc.DateCreated.ToString();
                 }
