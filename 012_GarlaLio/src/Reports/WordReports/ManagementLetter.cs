@@ -197,10 +197,9 @@ namespace GarlaLio.Reports.WordReports
                 // the Env.Current.IsDeutsch check is read only once per instance.
                 if (DocDictionary == null)
                     FillDictionary();
-                // Only keys whose Guid equals this document's DefaultDocumentId take part. Reading
-                // .Value throws when DefaultDocumentId is null, so callers must pass documents
-                // that have one.
-                var list = DocDictionary.Keys.Where(s => s.Item1.Equals(document.DefaultDocumentId.Value)).Select(s => s.Item2).ToList();
+                // Only keys whose Guid equals this document's DefaultDocumentId take part. A
+                // document without a DefaultDocumentId matches no key.
+                var list = DocDictionary.Keys.Where(s => document.DefaultDocumentId.HasValue && s.Item1.Equals(document.DefaultDocumentId.Value)).Select(s => s.Item2).ToList();
                 if (list.Any())
                 {
                     ParameterExpression paramExpr = Expression.Parameter(typeof(WpDocumentValue), "s");
