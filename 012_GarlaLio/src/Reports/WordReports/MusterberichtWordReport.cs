@@ -22,6 +22,8 @@ namespace GarlaLio.Reports.WordReports
     private const string DocVarIsGmbHCoKG = "IsGmbhCoKG";
     private const string DocVarIsPlural = "IsPlural";
 
+    private string importFilename;
+
     #endregion
 
     #region Type
@@ -116,6 +118,7 @@ namespace GarlaLio.Reports.WordReports
     {
       if (File.Exists(filename))
       {
+        importFilename = filename;
         ImportUpdate();
       }
       else
@@ -148,13 +151,13 @@ namespace GarlaLio.Reports.WordReports
     }
 
     /// <summary>
-    /// Opens ReportFilename, a relative path, and not the file name passed to Import.
+    /// Opens the file name passed to Import.
     /// </summary>
     private void ImportUpdate()
     {
       ReportStatus = MusterberichtWordReport.MusterberichtStatus.ImportUpdate;
 
-      if (Open())
+      if (Open(importFilename))
       {
         if (SynMessageBox.Show("Möchten Sie die Entscheidungen aus dem Report '" + ReportName + "' nach WpSoft übernehmen?\n",
           ReportName, SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Question) == SynMessageBoxResult.Yes)
@@ -162,7 +165,7 @@ namespace GarlaLio.Reports.WordReports
           GetDocVars();
         }
         // Saves and shows the success message whether the user answered Yes or No.
-        Save();
+        Save(importFilename);
         Close();
         SynMessageBox.Show("Entscheidungen wurden erfolgreich in WpSoft übernommen.",
           ReportName, SynMessageBoxButtons.OK, SynMessageBoxIcons.OK);
