@@ -129,13 +129,12 @@ namespace GarlaLio.Reports
 
         /// <summary>
         /// The footer is attached to a newly added section, and only its pages carry it.
-        /// middleFooter and rightFooter are never used.
         /// </summary>
         public IWSection AddFooter(string leftFooter, string middleFooter, string rightFooter)
         {
             this.section = this.document.AddSection();
             WParagraph footerParagraph = new WParagraph(document);
-            footerParagraph.AppendText(leftFooter.PadRight(80));
+            footerParagraph.AppendText(leftFooter.PadRight(80) + middleFooter + rightFooter);
 
             footerParagraph.ParagraphFormat.Borders.Top.BorderType = BorderStyle.Single;
             IWField curPageField = footerParagraph.AppendField("CurPage", FieldType.FieldPage);

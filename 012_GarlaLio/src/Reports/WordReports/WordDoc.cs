@@ -99,7 +99,7 @@ namespace GarlaLio.Reports.WordReports
 			section = GetDocument.AddSection();
 			WParagraph wParagraph = GetDocument.LastParagraph;
 
-			wParagraph.AppendText(leftFooter + "\t");
+			wParagraph.AppendText(leftFooter + "\t" + middleFooter + "\t" + rightFooter + "\t");
 			wParagraph.ParagraphFormat.Borders.Bottom.BorderType = Syncfusion.DocIO.DLS.BorderStyle.Double;
 
 			IWField field = wParagraph.AppendField("Page Number", Syncfusion.DocIO.FieldType.FieldPageNumber);
@@ -203,7 +203,7 @@ namespace GarlaLio.Reports.WordReports
 
 		void clearBackupFiles(string filename)
 		{
-			System.IO.DirectoryInfo dinfo = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(filename));
+			System.IO.DirectoryInfo dinfo = new System.IO.DirectoryInfo(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(filename)));
 			FileInfo[] Files;
 			// Deletes the oldest backup by last write time, one per pass, until at most ten
 			// remain; with ten or fewer the loop body deletes nothing and exits.
@@ -373,8 +373,7 @@ namespace GarlaLio.Reports.WordReports
 
 			if (System.IO.File.Exists(DocumentFilename))
 			{
-				// A locked existing file leaves the previous document closed and the result true,
-				// so callers cannot tell the document was not opened.
+				// A locked existing file leaves the previous document closed and the result false.
 				if (!IsFileLocked(DocumentFilename))
 				{
 					DefaultVars();
@@ -386,6 +385,10 @@ namespace GarlaLio.Reports.WordReports
 					// update save therefore goes through the backup path.
 					IsUpdate = System.IO.File.Exists(DocumentFilename);
 					result = true;
+				}
+				else
+				{
+					result = false;
 				}
 			}
 			else
@@ -544,10 +547,14 @@ namespace GarlaLio.Reports.WordReports
 				}
 
 				// The new document is first saved under the template file name in the target
-				// folder, then renamed over the real file, so any file with that name there is
-				// deleted first.
-				string folder = Path.GetDirectoryName(DocumentFilename) + "\\";
+				// folder (with ".tmp" appended when that is the real file), then renamed over the
+				// real file, so any file with that name there is deleted first.
+				string folder = Path.GetDirectoryName(Path.GetFullPath(DocumentFilename)) + "\\";
 				string tempFilename = folder + templateFilename;
+				if (string.Equals(Path.GetFullPath(tempFilename), Path.GetFullPath(DocumentFilename), StringComparison.OrdinalIgnoreCase))
+				{
+					tempFilename = tempFilename + ".tmp";
+				}
 				if (File.Exists(tempFilename))
 				{
 					File.Delete(tempFilename);
