@@ -296,7 +296,7 @@ namespace GarlaLio.Reports.WordReports
                 {
                     // Nested sections are flattened into the same output list in document order.
                     // Null entries from the recursion are skipped.
-                    foreach (var p in ConvertBlocks(section.Blocks, level++))
+                    foreach (var p in ConvertBlocks(section.Blocks, level + 1))
                     {
                         if (p != null)
                         {
