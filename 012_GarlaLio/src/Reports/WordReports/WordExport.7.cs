@@ -111,9 +111,9 @@ namespace GarlaLio.Reports.WordReports
             var iStrikethrough = false;
             var sFontFamilyName = String.Empty; //may want to reset the font
 
-            // Only Heavy maps to bold here. Other weights such as Bold or SemiBold give a non-bold
-            // run unless the text sits inside a Bold inline, which ConvertBold handles.
-            if (rRun.FontWeight.Equals(FontWeights.Heavy))
+            // Bold and heavier weights map to bold here. Lighter weights such as SemiBold give a
+            // non-bold run unless the text sits inside a Bold inline, which ConvertBold handles.
+            if (rRun.FontWeight >= FontWeights.Bold)
                 iBold = true;
             if (rRun.FontStyle.Equals(FontStyles.Italic))
                 iItalic = true;
