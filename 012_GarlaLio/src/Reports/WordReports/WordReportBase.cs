@@ -177,12 +177,16 @@ namespace GarlaLio.Reports.WordReports
     }
 
     /// <summary>
-    /// Protection is written to the document before the open check, so calling this with no
-    /// document open throws instead of returning false.
+    /// Returns false when no document is open; otherwise writes the protection setting and saves.
     /// </summary>
     protected virtual bool Save(string filename)
     {
       bool result = false;
+
+      if (!IsDocumentOpen)
+      {
+        return result;
+      }
 
       document.UpdateFields = true;
       if (IsDocumentProtected)
@@ -282,7 +286,7 @@ namespace GarlaLio.Reports.WordReports
     }
 
     /// <summary>
-    /// The document reference is kept after Close, so IsDocumentOpen still reports true.
+    /// The document reference is cleared after Close, so IsDocumentOpen reports false.
     /// </summary>
     protected virtual bool Close()
     {
@@ -291,6 +295,7 @@ namespace GarlaLio.Reports.WordReports
       if (IsDocumentOpen)
       {
         document.Close();
+        document = null;
         result = true;
       }
 
