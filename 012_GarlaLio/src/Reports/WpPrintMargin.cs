@@ -93,7 +93,7 @@ namespace GarlaLio.Reports
         /// </summary>
         public override string ToString()
         {
-            return this.ToString(System.Globalization.CultureInfo.CurrentCulture);
+            return this.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace GarlaLio.Reports
         /// </summary>
         public static WpPrintMargin Parse(string str)
         {
-            return WpPrintMargin.Parse(str, System.Globalization.CultureInfo.CurrentCulture);
+            return WpPrintMargin.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -158,9 +158,10 @@ namespace GarlaLio.Reports
         /// </summary>
         public WpPrintMargin ToLandscape()
         {
-            // Turning the page a quarter moves each side one place on: the old Right becomes Left,
-            // Bottom becomes Top, Left becomes Right and Top becomes Bottom.
-            return new WpPrintMargin(this.Right, this.Bottom, this.Left, this.Top);
+            // Turning the page a quarter moves each side one place on, the same way as
+            // GetEOPdfOutputArea: the old Bottom becomes Left, Left becomes Top, Top becomes Right
+            // and Right becomes Bottom.
+            return new WpPrintMargin(this.Bottom, this.Left, this.Top, this.Right);
         }
 
         /// <summary>
