@@ -227,7 +227,7 @@ namespace GarlaLio.Reports
                             }
 
                             int retStatus = System.Runtime.InteropServices.Marshal.ReleaseComObject(mailItem);
-                            File.Move(Path.ChangeExtension(tempFile, ".msg"), Path.ChangeExtension(tempFile, ".pdf"));
+                            File.Copy(Path.ChangeExtension(tempFile, ".msg"), Path.ChangeExtension(tempFile, ".pdf"), true);
                             File.Delete(Path.ChangeExtension(tempFile, ".msg"));
 
                             filename = Path.ChangeExtension(tempFile, ".pdf");
@@ -249,7 +249,7 @@ namespace GarlaLio.Reports
 
                     // Cleanup runs after every branch, including failed conversions and
                     // unsupported types. Only the PDF pass-through branch turns it off.
-                    if (deleteTempFile)
+                    if (deleteTempFile && filename != tempFile)
                     {
                         if (File.Exists(tempFile))
                         {
