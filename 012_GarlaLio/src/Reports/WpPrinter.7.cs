@@ -96,6 +96,7 @@ namespace GarlaLio.Reports
                     // Collects the text blocks of every in-document child of the container,
                     // ordered by order key and then by top, highest first. FirstOrDefault below
                     // relies on this order.
+                    if (container != null)
                     foreach (HtmlElement se in container.ChildNodes.Where(CachedCallbacks.PageSelectors.IsInDocument))
                     {
                         pages.AddRange(se.ChildNodes.Where(CachedCallbacks.PageSelectors.IsText).OrderBy(CachedCallbacks.PageSelectors.GetOrderKey).ThenByDescending(CachedCallbacks.PageSelectors.GetSortTop));
