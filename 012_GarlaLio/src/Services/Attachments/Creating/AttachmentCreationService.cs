@@ -207,7 +207,7 @@ namespace GarlaLio.Services.Attachments.Creating
         {
             // With unlimited subdocuments configured, the count is never checked.
             if(!WpSoftConfig.SubdocumentLimitsUnlimited)
-                if (numberOfAttachments >= MaxNumberOfAttachments)
+                if (numberOfAttachments + attachments.Count > MaxNumberOfAttachments)
                 {
                     MessageBox.Show(Translations.CommonTranslations.TheLimitForSubdocuments + " " + MaxNumberOfAttachments, Translations.CommonTranslations.AttachmentLimitExceeded, MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
