@@ -160,9 +160,8 @@ namespace GarlaLio.Services.Attachments.Printing
 
         private static List<Attachment> FilterAttachmentsForPrinting(List<Attachment> attachments)
         {
-            // Keeps only attachments whose ATTA_FILE and LINK are both set, and only on a network
-            // installation; everything else, including every attachment with ATTA_FILE unset, is
-            // left out, so off the network this list is always empty.
+            // Keeps every attachment with ATTA_FILE unset; one with ATTA_FILE set is kept only on a
+            // network installation and only when LINK is also set.
             return attachments.Where(x =>
             {
                 if (x.ATTA_FILE)
@@ -173,7 +172,7 @@ namespace GarlaLio.Services.Attachments.Printing
                         return false;
                 }
                 else
-                    return x.ATTA_FILE;
+                    return !x.ATTA_FILE;
             })
             .ToList();
         }
