@@ -29,6 +29,7 @@ namespace GarlaLio.Windows
 		private string _connectionTypeName;
 		private string _databaseName;
 		private string _savedClientDataFile;
+		private string _savedServerInstance;
 		private bool _okPressed = false;
 		private ConnectionType _selectedConnectionType;
 		private string _serverInstanceName = "";
@@ -75,7 +76,8 @@ namespace GarlaLio.Windows
 			btnRestoreDatabase.Visibility = Settings.IsAdmin ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
 			btnRestoreTempBackup.Visibility = Settings.IsAdmin ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
 
-			// One progress window is created per dialog and reused by every backup and restore.
+			// A closed progress window cannot be shown again, so each backup or restore that closes
+			// it creates the next one.
 			_progressInfoWindow = new ProgressInfoWindow { Topmost = true };
 
 			#endregion Service buttons
@@ -100,6 +102,8 @@ namespace GarlaLio.Windows
 
 			_savedClientDataFile = Settings.Default.ClientDataFile;
 
+			_savedServerInstance = Settings.Default.ServerInstance;
+
 			_databaseName = Settings.Default.DatabaseName;
 		}
 
@@ -112,6 +116,7 @@ namespace GarlaLio.Windows
 			Settings.Default.ConnectionType = _connectionTypeName;
 			Settings.Default.ClientDataFile = _clientDataFile;
 			Settings.Default.ClientDataFile = _savedClientDataFile;
+			Settings.Default.ServerInstance = _savedServerInstance;
 			Settings.Default.DatabaseName = _databaseName;
 
 			_selectedConnectionType = _connectionType;
@@ -195,6 +200,7 @@ namespace GarlaLio.Windows
 		{
 			Settings.Default.ServerInstance = cbxServerInstances.Text;
 			Settings.Default.DatabaseName = cbxDatabases.Text;
+			Settings.Default.ClientDataFile = txtClientDataFile.Text;
 			// The live connection string is switched to the selected type before validation, so
 			// TestDefaultDatabaseConnection below tests the new choice, not the old one.
 			WpSingleton.Instance.DbContext.SetConnectionString(WpSingleton.Instance.BuildConnectionStringFor(_selectedConnectionType));
@@ -590,8 +596,9 @@ namespace GarlaLio.Windows
 		private bool TryBackupDatabase(string sqlServerDatabaseName, string dataBackupFile)
 		{
 			bool result = false;
+			var server = _selectedConnectionType == ConnectionType.Server ? _serverDatabase : _clientDatabase;
 
-			if (string.IsNullOrEmpty(sqlServerDatabaseName) || string.IsNullOrEmpty(dataBackupFile) || _clientDatabase == null)
+			if (string.IsNullOrEmpty(sqlServerDatabaseName) || string.IsNullOrEmpty(dataBackupFile) || server == null)
 			{
 				return false;
 			}
@@ -615,7 +622,7 @@ namespace GarlaLio.Windows
 
 				// The database is shrunk before every backup, so the .bak holds the compacted
 				// data.
-				WpSingleton.ShrinkDatabase(_clientDatabase, sqlServerDatabaseName);
+				WpSingleton.ShrinkDatabase(server, sqlServerDatabaseName);
 
 				var backUp = new Backup();
 				backUp.Database = sqlServerDatabaseName;
@@ -636,7 +643,7 @@ namespace GarlaLio.Windows
 				_progressInfoWindow.Show();
 				// SqlBackup blocks the UI thread. The progress handlers pump messages with
 				// DoEvents so the progress window can repaint.
-				source.SqlBackup(_clientDatabase);
+				source.SqlBackup(server);
 				if (File.Exists(backupFileInfo.FullName))
 				{
 					// An existing file at the destination is deleted, so the new backup replaces
@@ -655,6 +662,7 @@ namespace GarlaLio.Windows
 				}
 				SynMessageBox.Show("Došlo k chybě v procesu: " + ex.Message, "Chyba", MessageBoxButton.OK, SynMessageBoxIcons.Error);
 				_progressInfoWindow.Close();
+				_progressInfoWindow = new ProgressInfoWindow { Topmost = true };
 			}
 
 			return result;
@@ -728,6 +736,7 @@ namespace GarlaLio.Windows
 		private bool TryRestoreDatabase(string sqlServerDatabaseName, string dataBackupFile)
 		{
 			bool result = true;
+			bool detached = false;
 
 			try
 			{
@@ -742,6 +751,7 @@ namespace GarlaLio.Windows
 						// current database.
 						_clientDatabase.KillAllProcesses(sqlServerDatabaseName);
 						_clientDatabase.DetachDatabase(sqlServerDatabaseName, false, false);
+						detached = true;
 					}
 				}
 
@@ -768,6 +778,11 @@ namespace GarlaLio.Windows
 				}
 				SynMessageBox.Show("Došlo k chybě v procesu: " + ex.Message, "Chyba", MessageBoxButton.OK, SynMessageBoxIcons.Error);
 				_progressInfoWindow.Close();
+				_progressInfoWindow = new ProgressInfoWindow { Topmost = true };
+				if (detached && !WpSingleton.DatabaseExists(_clientDatabase, sqlServerDatabaseName))
+				{
+					WpSingleton.AttachDatabase(_clientDatabase, sqlServerDatabaseName, Settings.Default.ClientDataFile);
+				}
 				result = false;
 			}
 
@@ -791,6 +806,7 @@ namespace GarlaLio.Windows
 			{
 				System.Threading.Thread.Sleep(500);
 				_progressInfoWindow.Close();
+				_progressInfoWindow = new ProgressInfoWindow { Topmost = true };
 			}
 		}
 
