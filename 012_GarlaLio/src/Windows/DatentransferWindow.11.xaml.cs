@@ -73,10 +73,10 @@ namespace GarlaLio.Windows
                                 {
                                     this.Documents.Remove(numberModuleReport);
                                     // The index is taken after the removal, so the report ends up
-                                    // with exactly two documents after it. With 10 documents: 9
+                                    // with two documents after it, or first in a shorter list. With 10 documents: 9
                                     // remain, it goes in at index 7, and it becomes third from
                                     // last.
-                                    this.Documents.Insert(this.Documents.Count - 2, numberModuleReport);
+                                    this.Documents.Insert(Math.Max(0, this.Documents.Count - 2), numberModuleReport);
                                 }
 
                                 // The flag is true only when a "DomainId" setting for the current
