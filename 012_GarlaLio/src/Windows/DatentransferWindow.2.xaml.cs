@@ -64,7 +64,7 @@ namespace GarlaLio.Windows
 						var documentName = string.Empty;
 						if (wpDocument.WpDefaultDocumentId != null)
 						{
-							var wpDefaultDocument = wpDocumentsMatch.FirstOrDefault(x => x.Id == wpDocument.WpDefaultDocumentId);
+							var wpDefaultDocument = wpDocument.WpDefaultDocument;
 							if (wpDefaultDocument != null)
 							{
 								// A default document shared by several selected documents is
