@@ -59,7 +59,7 @@ namespace GarlaLio.Windows
                                             bS =>
                                             bS.BackupStatus
                                             == null))
-                                        .OrderBy(sO => sO.MandantName);
+                                        .OrderBy(sO => sO.MandantName).ToList();
                             }
 
                             break;
