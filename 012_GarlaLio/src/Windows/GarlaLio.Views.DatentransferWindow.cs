@@ -198,10 +198,9 @@ namespace GarlaLio.Windows
                                     StaticHolder0543.Add(databases, new WpSoftDb(dbType));
                                     if (dbType.Equals(Holder0103.GetCurrentContext().ClientDbType))
                                     {
-                                        // The remembered index is the position in the name list,
-                                        // not in the filtered database list, so entries skipped
-                                        // before it shift the two apart.
-                                        currentIndex = i;
+                                        // The remembered index is the position in the filtered
+                                        // database list, just after the entry was added.
+                                        currentIndex = Slot083.GetCount(databases) - 1;
                                     }
                                 }
                             }
