@@ -95,10 +95,9 @@ namespace GarlaLio.Windows
             // passed box is empty.
             if (!onlyIfEmpty || synRtb.IsEmpty())
             {
-                // This writes to InformationRtb whatever box was passed, and reloads the unfixed
-                // _informationText, not the indent-fixed text.
-                InformationRtb.SetDocument((FlowDocument)Flow2RtfConvert.RtfStringToDoc(_informationText));
-                InformationRtb.AdjustDocumentWidth();
+                // This writes the indent-fixed text to the box that was passed.
+                synRtb.SetDocument((FlowDocument)Flow2RtfConvert.RtfStringToDoc(documentAsRtfString));
+                synRtb.AdjustDocumentWidth();
             }
         }
 
