@@ -188,6 +188,11 @@ public static partial class WpProperties
 
 	public static string GetCompanyLegalForm(DependencyObject obj) => (string)obj.GetValue(CompanyLegalFormProperty);
 
+	public static void SetCompanyLegalForm(DependencyObject obj, string value)
+	{
+		obj.SetValue(CompanyLegalFormProperty, value);
+	}
+
 	/// <summary>
 	/// The XAML attribute name comes from the registered name "CompanyLegalForm", so it should
 	/// match GetCompanyLegalForm rather than this setter's name.
