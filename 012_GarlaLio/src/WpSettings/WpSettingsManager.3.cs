@@ -30,7 +30,7 @@ namespace GarlaLio.WpSettings
         return;
 
       // Settings with DomainType None are dropped before rebuilding; the other settings stay in
-      // the list and the per-document settings are added again below.
+      // the list and each per-document setting below replaces its copy from an earlier rebuild.
       settings.RemoveAll(item => item.DomainType == DocMergeSettingsKeys.None);
 
       using (var DB = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
@@ -54,6 +54,7 @@ namespace GarlaLio.WpSettings
           if (LatestSetting == null)
             continue;
 
+          settings.RemoveAll(item => item.Id == LatestSetting.Id);
           settings.Add(LatestSetting);
           // The indexer overwrites, so when two documents share a latest setting the last document
           // wins.
