@@ -58,9 +58,8 @@ namespace GarlaLio.WpSettings
                         }
 
                         List<InteractiveBorder> borders2 = border.FindLogicalChildren<InteractiveBorder>().ToList();
-                        // The margins come only from the first InteractiveBorder, and a border
-                        // with just one of them is skipped.
-                        if (borders2.Count > 1)
+                        // The margins come only from the first InteractiveBorder.
+                        if (borders2.Count > 0)
                         {
                             InteractiveBorder intBorder = borders2.First();
                             // Control margins are divided by 10 before storing, so a left margin
