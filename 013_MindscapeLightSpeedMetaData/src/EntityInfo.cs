@@ -295,9 +295,9 @@ namespace Mindscape.LightSpeed.MetaData
                     // The root type comes first, even when this entity is itself a derived type.
                     derivedTypes.Add(new EntityInfo(_typeModel.RootTypeModel));
 
-                    // Only this type's derived models follow; a type between the root and this one
-                    // is not added unless DerivedTypeModels contains it.
-                    foreach (TypeModel child in _typeModel.DerivedTypeModels)
+                    // The root's derived models follow, so the whole hierarchy is listed whichever
+                    // type in it this entity is.
+                    foreach (TypeModel child in _typeModel.RootTypeModel.DerivedTypeModels)
                     {
                         derivedTypes.Add(new EntityInfo(child));
                     }

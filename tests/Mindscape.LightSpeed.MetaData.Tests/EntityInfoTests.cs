@@ -20,6 +20,21 @@ namespace Mindscape.LightSpeed.MetaData.Tests
         private readonly EntityHolder<Customer> _customer = new EntityHolder<Customer>();
     }
 
+    public class Animal : Entity<Guid>
+    {
+        private string _name;
+    }
+
+    public class Dog : Animal
+    {
+        private bool _barks;
+    }
+
+    public class Cat : Animal
+    {
+        private bool _purrs;
+    }
+
     public class EntityInfoTests
     {
         private static FieldInfo Field(Entity entity, string propertyName)
@@ -54,6 +69,15 @@ namespace Mindscape.LightSpeed.MetaData.Tests
             var orders = (ICollection<Order>)Field(customer, "Orders").GetValue(customer);
             orders.Add(order);
             Assert.Same(order, ((ICollection<Order>)Field(customer, "Orders").GetValue(customer)).Single());
+        }
+
+        [Fact]
+        public void InheritanceHierarchyOfADerivedEntityListsTheRootAndEveryType()
+        {
+            IList<EntityInfo> hierarchy = new Dog().EntityInfo().InheritanceHierarchy;
+
+            Assert.Equal(typeof(Animal), hierarchy[0].EntityType);
+            Assert.Equal(new[] { typeof(Animal), typeof(Cat), typeof(Dog) }, hierarchy.Select(e => e.EntityType).OrderBy(t => t.Name));
         }
 
         [Fact]
