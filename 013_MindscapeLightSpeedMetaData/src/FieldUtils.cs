@@ -20,8 +20,7 @@ namespace Mindscape.LightSpeed.MetaData
             // returns the entity itself, not the holder.
             if (holder != null)
             {
-                entity.GetInternal(holder, ((AssociationModel)field).ParentTypeModel.Type);
-                return holder.Value;
+                return entity.GetInternal(holder, ((AssociationModel)field).ParentTypeModel.Type);
             }
 
             IEntityCollection collection = value as IEntityCollection;
