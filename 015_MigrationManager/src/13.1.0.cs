@@ -22,10 +22,10 @@ namespace MigrationManager
         /// </summary>
         public override void Up()
         {
-            // Both unassigned default documents get the same name, so the two rows can no longer
-            // be told apart by name.
+            // Each unassigned default document gets a name that refers to its own section, so the
+            // two rows stay distinguishable by name.
             RenameDocument(@"enthalten in Vermögenslage", WpDefaultDocumentGuid.AccountImportingVermoegenslageNichtZugewiesen);
-            RenameDocument(@"enthalten in Vermögenslage", WpDefaultDocumentGuid.AccountImportingErtragslageNichtZugewiesen);
+            RenameDocument(@"enthalten in Ertragslage", WpDefaultDocumentGuid.AccountImportingErtragslageNichtZugewiesen);
         }
 
         /// <summary>
