@@ -323,12 +323,6 @@ namespace MigrationManager
 
             id = WpDefaultDocumentGuid.BetriebsErgebnis;
             base.ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(id.ToString()));
-
-            // This writes IsSumVlage on WpDocument. It relies on the column already existing, but
-            // the column is only added to PlawaGridColumn in a later migration.
-            base.ExecuteNativeCommand(
-                $@"UPDATE WpDocument SET IsSumVlage = 1
-					WHERE WpDocumentDefaultId = '{WpDefaultDocumentGuid.ErgebnisNachSteuern}'");
         }
 
         /// <summary>
@@ -425,10 +419,9 @@ namespace MigrationManager
         /// </summary>
         public override void Up()
         {
-            // Columns go onto PlawaGridColumn, while the updates below set the same-named flags on
-            // WpDocument.
-            this.AddColumn("PlawaGridColumn", null, "IsSumBilanz", ModelDataType.Boolean, false);
-            this.AddColumn("PlawaGridColumn", null, "IsSumVlage", ModelDataType.Boolean, false);
+            // Columns go onto WpDocument, where the updates below set the flags.
+            this.AddColumn("WpDocument", null, "IsSumBilanz", ModelDataType.Boolean, false);
+            this.AddColumn("WpDocument", null, "IsSumVlage", ModelDataType.Boolean, false);
 
             // BILANZ
             // Aktiver Unterschiedsbetrag
@@ -476,6 +469,11 @@ namespace MigrationManager
             base.ExecuteNativeCommand(
                 $@"UPDATE WpDocument SET IsSumVlage = 1
 					WHERE WpDocumentDefaultId = '{WpDefaultDocumentGuid.BilanzgewinnVerlustGuV}'");
+
+            // Ergebnis nach Steuern
+            base.ExecuteNativeCommand(
+                $@"UPDATE WpDocument SET IsSumVlage = 1
+					WHERE WpDocumentDefaultId = '{WpDefaultDocumentGuid.ErgebnisNachSteuern}'");
         }
 
         /// <summary>
