@@ -29,14 +29,14 @@ namespace MigrationManager
             sqlCommand = string.Format(@"update WpDefaultDocument set Position = Position + 1 where PersistenceId = '{0}'", WpDefaultDocumentGuid.AccountImportingErtragslageNichtZugewiesen);
             ExecuteNativeCommand(sqlCommand);
 
-            // Copies ParentDocumentPersistenceId and Position from the joined parent row onto each
-            // Ertragslage document whose parent is the new GuV document. The result is that the
-            // Ertragslage document takes the GuV document's former place.
-            sqlCommand = UpdateQueryBuilder.Create("WpDocument", new Parameter[] { new Parameter("ParentDocumentPersistenceId", $"sourceValue.ParentDocumentPersistenceId"),
-            new Parameter("Position", $"sourceValue.Position")})
+            // Re-parents each NichtZugewiesen document under the GuV document that shares its
+            // Ertragslage parent, and moves it down by one position. The result is that the
+            // document tree matches the default document tree.
+            sqlCommand = UpdateQueryBuilder.Create("WpDocument", new Parameter[] { new Parameter("ParentDocumentPersistenceId", $"sourceValue.PersistenceId"),
+            new Parameter("Position", $"source.Position + 1")})
                 .Table("WpDocument", "source")
-                .JoinTable("WpDocument", "sourceValue", "source.ParentDocumentPersistenceId=sourceValue.PersistenceId")
-                .Where($"source.DefaultDocumentPersistenceId='{WpDefaultDocumentGuid.AccountImportingErtragslage}' and sourceValue.DefaultDocumentPersistenceId='{WpDefaultDocumentGuid.AccountImportingErtragslageGuV}'")
+                .JoinTable("WpDocument", "sourceValue", "source.ParentDocumentPersistenceId=sourceValue.ParentDocumentPersistenceId")
+                .Where($"source.DefaultDocumentPersistenceId='{WpDefaultDocumentGuid.AccountImportingErtragslageNichtZugewiesen}' and sourceValue.DefaultDocumentPersistenceId='{WpDefaultDocumentGuid.AccountImportingErtragslageGuV}'")
                 .Build();
             ExecuteNativeCommand(sqlCommand);
         }
