@@ -14,7 +14,7 @@ namespace MigrationManager
     {   
         public override void Up()
         {
-            ExecuteNativeCommand(DefaultConfigHelpers.GetSQLCreateNonClusteredIndex("ELS_WPSTATIC_COCKPIT_WP_DOCUMENT_INSTANCE", "IXWpDocumentInstancePersistenceId", "FK_INSTANCE_ID INC (FK_TREEITEM_ID, FK_PROCESSINFORMATION_INSTANCE_ID)"));
+            ExecuteNativeCommand("CREATE NONCLUSTERED INDEX IXWpDocumentInstancePersistenceId ON ELS_WPSTATIC_COCKPIT_WP_DOCUMENT_INSTANCE (FK_INSTANCE_ID) INCLUDE (FK_TREEITEM_ID, FK_PROCESSINFORMATION_INSTANCE_ID)");
         }
         
         /// <summary>
