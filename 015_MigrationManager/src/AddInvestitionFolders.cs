@@ -21,7 +21,7 @@ namespace MigrationManager
             var insertCommand = DefaultConfigHelpers.GetSQLInsertDefaultFolder(WpDefaultFolderGuid.Investitionszuschuesse, Texts.BordereauEN_Investitionszuschuesse_Header, 20, "H.", true, true, true, false, 
                 parentFoldersPresisenceId, WpDefaultDocumentGuid.Investitionszuschuesse, "Investitionszuschuesse");
             ExecuteNativeCommand(insertCommand);
-            var copyTemplates = "EXEC CopyTemplateToolVariantAccount '9236D511-C9F9-485A-917B-096C909C0B47', '9236D511-C9F9-485A-917B-096C909C0B47';";
+            var copyTemplates = string.Format("EXEC CopyTemplateToolVariantAccount '9236D511-C9F9-485A-917B-096C909C0B47', '{0}';", WpDefaultFolderGuid.Investitionszuschuesse);
             ExecuteNativeCommand(copyTemplates);
             // Text is converted to varchar(max) so that REPLACE can work on it. Only rows with the
             // new folder's VariantId change.
