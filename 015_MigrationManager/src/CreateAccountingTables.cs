@@ -39,13 +39,13 @@ namespace MigrationManager
             this.ExecuteNativeCommand(MsSqlHelpers.GetSQLDropPrimaryKeyOfTable("tblDepartmentSalaries"));
             this.ExecuteNativeCommand(MsSqlHelpers.GetSQLCreatePrimaryKey("tblDepartmentSalaries", "ID", false, false));
 
-            // Both of the last two foreign keys point at the ID of tblAccountings.
+            // The last foreign key points at the ID of tblAccountings.
             this.AddTable("tblSalaries", (string)null, new Field("ID", ModelDataType.Guid, false),
                 new Field("StrFirstname", ModelDataType.String, false).WithSize(255),
                 new Field("DblSalary", ModelDataType.Double, false),
                 new Field("BooFreelancer", ModelDataType.Boolean, false),
                 new Field("StrBringForwardInHours", ModelDataType.String, false),
-                new ForeignKeyField("_depsal_md_LgDepartmentSalary", ModelDataType.Guid, false, "tblAccountings", null, "ID"),
+                new ForeignKeyField("_depsal_md_LgDepartmentSalary", ModelDataType.Guid, false, "tblDepartmentSalaries", null, "ID"),
                 new ForeignKeyField("_depsal_md_LgDepartment", ModelDataType.Guid, false, "tblAccountings", null, "ID"));
 
             // As for the two tables above, the key is dropped and then recreated on ID.
