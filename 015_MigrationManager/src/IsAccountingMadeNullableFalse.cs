@@ -10,12 +10,15 @@ namespace MigrationManager
     {
         public override void Up()
         {
-            // The columns are dropped and added again instead of being changed, so all existing
-            // IsAccountingRelevant values are discarded.
-            this.DropColumn("WpDocuments", "IsAccountingRelevant");
-            this.DropColumn("WpDefaultDocuments", "IsAccountingRelevant");
-            this.AddColumn("WpDocuments", null, "IsAccountingRelevant", ModelDataType.Boolean, false);
-            this.AddColumn("WpDefaultDocuments", null, "IsAccountingRelevant", ModelDataType.Boolean, false);
+            // The columns are changed in place, so all existing IsAccountingRelevant values are kept.
+            // Rows without a value get 0 first, and the columns get the DEFAULT 0 that a NOT NULL
+            // AddColumn gives.
+            this.ExecuteNativeCommand("UPDATE WpDocuments SET IsAccountingRelevant = 0 WHERE IsAccountingRelevant IS NULL");
+            this.ExecuteNativeCommand("UPDATE WpDefaultDocuments SET IsAccountingRelevant = 0 WHERE IsAccountingRelevant IS NULL");
+            this.ChangeColumn("WpDocuments", null, "IsAccountingRelevant", ModelDataType.Boolean, false);
+            this.ChangeColumn("WpDefaultDocuments", null, "IsAccountingRelevant", ModelDataType.Boolean, false);
+            this.ExecuteNativeCommand("ALTER TABLE WpDocuments ADD DEFAULT 0 FOR IsAccountingRelevant");
+            this.ExecuteNativeCommand("ALTER TABLE WpDefaultDocuments ADD DEFAULT 0 FOR IsAccountingRelevant");
         }
         public override void Down()
         {
