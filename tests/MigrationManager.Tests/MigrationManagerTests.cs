@@ -62,6 +62,34 @@ namespace MigrationManager.Tests
                                           "FROM information_schema.columns WHERE table_schema = 'migrationmanager'"));
         }
 
+        // Rolling AddColTempFilename back drops only the TempFilename column its Up added; IsOpened stays.
+        [Fact]
+        public void LSMigrateRollsBackAddColTempFilenameKeepingIsOpened()
+        {
+            Execute("DROP SCHEMA IF EXISTS migrationmanager CASCADE; CREATE SCHEMA migrationmanager; " +
+                    "CREATE TABLE Attachments (Id uuid, IsOpened boolean, TempFilename varchar(100)); " +
+                    "CREATE TABLE DBVersion (version bigint NOT NULL); INSERT INTO DBVersion VALUES (20100104084622);");
+
+            var output = new StringWriter();
+            TextWriter original = Console.Out;
+            Console.SetOut(output);
+            int code;
+            try
+            {
+                code = (int)typeof(Program).Assembly.EntryPoint.Invoke(null, new object[] { new[] { "/p:PostgreSql8", "/c:" + PostgreSql, "/s:" + Dll, "/v:20100103150417" } });
+            }
+            finally
+            {
+                Console.SetOut(original);
+            }
+
+            Assert.Equal(0, code);
+            Assert.Contains("20100104084622 Down", output.ToString());
+            Assert.Equal("attachments.id:uuid,attachments.isopened:boolean,dbversion.version:bigint",
+                         Execute("SELECT string_agg(table_name || '.' || column_name || ':' || data_type, ',' ORDER BY table_name, column_name) " +
+                                 "FROM information_schema.columns WHERE table_schema = 'migrationmanager'"));
+        }
+
         // Callers pass the MappingSchema codes (3 GuV in AddGuvPositions, 4 Debitor beside 5 Kreditor, -1 for the individual
         // statements, which GarlaLio leaves out by Mapping != -1); only the 0 of the short overload leaves the column out.
         [Theory]

@@ -21,11 +21,6 @@ namespace MigrationManager.Migrations
 
         public override void Down()
         {
-            // Drops IsOpened too, which Up does not add here.
-            DropColumn("Attachments",
-            null,
-            "IsOpened");
-
             DropColumn("Attachments",
             null,
             "TempFilename");
