@@ -9,21 +9,27 @@ namespace MigrationManager.Migrations
     public class AddLockingColumns : Migration
     {
         /// <summary>
-        /// One try block covers all three columns; if one fails the rest are skipped and the error
-        /// is only printed.
+        /// Each column has a try of its own; if one fails (it exists already, say) the error is
+        /// printed and the other columns are still added.
         /// </summary>
         public override void Up()
         {
-            try
+            foreach (Action addColumn in new Action[]
             {
-                AddColumn("Jahresabschluss", null, "IsLocked", ModelDataType.Boolean);
+                () => AddColumn("Jahresabschluss", null, "IsLocked", ModelDataType.Boolean),
                 // LockDate is nullable, so unlocked rows need no date.
-                AddColumn("Jahresabschluss", null, "LockDate", ModelDataType.DateTime, true);
-                AddColumn("Jahresabschluss", null, "LockComment", ModelDataType.String, false, 250);
-            }
-            catch (Exception e)
+                () => AddColumn("Jahresabschluss", null, "LockDate", ModelDataType.DateTime, true),
+                () => AddColumn("Jahresabschluss", null, "LockComment", ModelDataType.String, false, 250)
+            })
             {
-                Console.WriteLine(e.Message);
+                try
+                {
+                    addColumn();
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine(e.Message);
+                }
             }
 
             
