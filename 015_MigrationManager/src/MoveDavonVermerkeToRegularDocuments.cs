@@ -124,7 +124,7 @@ namespace MigrationManager
 			updateObsoleteDocuments = string.Format(@"
 update p set p.DocId = pp.DocId, p.Sort = pp.Sort, p.ParentId = pp.ParentId, p.Numbering = pp.Numbering
 from " + Resources.MsTableDefaultPosition + @" as p
-join " + Resources.MsTableDefaultPosition + @" as pp on p.DocId = pp.Id and pp.DocId = '{0}'
+join " + Resources.MsTableDefaultPosition + @" as pp on p.DocId = pp.Id and pp.DocId = '{1}'
 
 update " + Resources.MsTableDefaultPosition + @" set ParentId = null
 where ParentId in (SELECT distinct(Id) FROM " + Resources.MsTableDefaultPosition + @" WHERE DocId = '{1}' AND Position = 1)
