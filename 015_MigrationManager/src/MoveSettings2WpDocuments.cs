@@ -132,8 +132,8 @@ namespace MigrationManager
             sql = "UPDATE Attachments SET Filename = 'Gesellschaftsrechtliche Verhältnisse.doc' WHERE Filename = 'Gesellschaftsrechtl. Verhältnisse.doc'";
             ExecuteNativeCommand(sql);
 
-            // This uses the same target as the § 53 HGrG setting on line 285.
-            MoveSetting(WpDefaultDocumentGuid.ZahlenmodulPruefungHGrG53, "ZM_NUMBERED_ITEM_Gesellschaftsrechtliche Verhältnisse");
+            // This targets the Gesellschaftsrechtliche Verhältnisse document created above.
+            MoveSetting(new Guid("192BB352-8D5F-49C2-8976-CCEB751A5B83"), "ZM_NUMBERED_ITEM_Gesellschaftsrechtliche Verhältnisse");
             MoveSetting(WpDefaultDocumentGuid.ZahlenmodulAllgemeineAuftragsbedingungen, "ZM_NUMBERED_ITEM_Allgemeine Auftragsbedingungen");
         }
 
