@@ -21,11 +21,10 @@ namespace MigrationManager
 
                 if (isPrimaryKey)
                 {
-                    // The existence check compares the PK object's name with the table name, while
-                    // the constraint it creates is named PK_<column>. The guard therefore matches
-                    // only when those names coincide.
-                    sql = string.Concat("IF NOT EXISTS (SELECT * FROM sysobjects WHERE type = 'PK' AND NAME = '",
-                                        EscapeLiteral(tableName), "') BEGIN ALTER TABLE ",
+                    // The existence check looks for a primary key on this table; a name such as
+                    // PK_Id is made for several tables.
+                    sql = string.Concat("IF NOT EXISTS (SELECT * FROM sysobjects WHERE type = 'PK' AND parent_obj = OBJECT_ID('",
+                                        EscapeLiteral(tableName), "')) BEGIN ALTER TABLE ",
                                         tableName, " ADD CONSTRAINT PK_", indexColumnName,
                                         " PRIMARY KEY " + clusteredOrNonClusteredString + " (", indexColumnName,
                                         ") ON [PRIMARY] END");
@@ -39,7 +38,7 @@ namespace MigrationManager
                                         clusteredOrNonClusteredString, " INDEX IDK_", tableName,
                                         "_", indexColumnName,
                                         " ON ", tableName, "(", indexColumnName,
-                                        ") WITH DROP_EXISTING ON [PRIMARY] END");
+                                        ") WITH (DROP_EXISTING = OFF) ON [PRIMARY] END");
                 }
 
                 return sql;
@@ -87,13 +86,14 @@ namespace MigrationManager
                     DECLARE @TableName AS VARCHAR(255), @IndexName AS VARCHAR(255), @IndexDropSQL AS VARCHAR(8000)
             
                     DECLARE cur CURSOR FOR
-                    SELECT 	'[' + object_schema_name(i.object_id) + '].[' + object_name(i.object_id) + ']',
+                    SELECT DISTINCT	'[' + object_schema_name(i.object_id) + '].[' + object_name(i.object_id) + ']',
 			                '['+i.name+']'
  
                     FROM sys.indexes i
                     inner join sys.columns ic on ic.object_id = i.object_id 
                     inner join sys.index_columns ico on ico.index_id = i.index_id 
                                                     and ic.column_id = ico.column_id
+                                                    and ico.object_id = i.object_id
                     where i.is_primary_key = '0' and object_name(i.object_id) ='" + EscapeLiteral(tableName) + @"'
 
                     OPEN cur
