@@ -11,9 +11,9 @@ namespace MigrationManager
 
         public override void Up()
         {
-            // Matches only rows whose value is already '0', so running it changes no values.
+            // Resets any non-zero max file size value to '0'.
             ExecuteNativeCommand(@"UPDATE wpsettings SET wpsettings.wpsettingsvalue = '0' WHERE wpsettings.SettingsName = 'MaxAllowedFileSize'
-AND wpsettings.WpSettingsValue = '0';");
+AND wpsettings.WpSettingsValue <> '0';");
         }
 
         public override void Down()
