@@ -13,10 +13,10 @@ namespace MigrationManager
 
         public override void Up()
         {
-            // Title is assigned several times in one statement, and Content is cleared. The
+            // Title is assigned once in this statement, and Content is cleared. The
             // constants are inserted without escaping, so they must hold no single quote.
             var sqlCommand = string.Format(@"UPDATE [WpDefaultDocument]
-SET[Title] = '{1}', [Title] = '{2}', [Title] = '{2}', [Title] = '{3}', [Content] = ''
+SET[Title] = '{2}', [Content] = ''
 WHERE[PersistenceId] = '{0}'", WpDefaultDocumentGuid.AndereAktivierteEigenleistungen,
 ContentTestBlocks.AktivierteEigenleistungenTitle16, ContentTestBlocks.AktivierteEigenleistungenTitle42,
 ContentTestBlocks.AktivierteEigenleistungenParagraph);
