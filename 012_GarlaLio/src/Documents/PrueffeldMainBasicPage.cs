@@ -290,17 +290,12 @@ namespace GarlaLio.Documents
                                                                             }
                                                                         });
 
-                    // The wait runs on a worker thread, so the UI thread stays free to finish
-                    // initialising this page; the tab update then runs on the dispatcher.
-                    new System.Threading.Thread(() =>
-                    {
-                        while(!IsPageInitialized)
-                        {
-                            System.Threading.Thread.Sleep(100);
-                        }
-
-                        Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, workerThread);
-                    }) { IsBackground = true }.Start();
+                    // The wait runs on a worker, as the constructor's does, so the UI thread stays
+                    // free to finish initialising this page; the tab update then runs on the dispatcher.
+                    var waiter = new BackgroundWorker();
+                    waiter.DoWork += BackgroundWorkerDoWork;
+                    waiter.RunWorkerCompleted += (s, a) => Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Render, workerThread);
+                    waiter.RunWorkerAsync();
                 }
             }
             

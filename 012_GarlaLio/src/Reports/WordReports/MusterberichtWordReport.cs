@@ -22,8 +22,6 @@ namespace GarlaLio.Reports.WordReports
     private const string DocVarIsGmbHCoKG = "IsGmbhCoKG";
     private const string DocVarIsPlural = "IsPlural";
 
-    private string importFilename;
-
     #endregion
 
     #region Type
@@ -118,8 +116,7 @@ namespace GarlaLio.Reports.WordReports
     {
       if (File.Exists(filename))
       {
-        importFilename = filename;
-        ImportUpdate();
+        ImportUpdate(filename);
       }
       else
         SynMessageBox.Show("Es wurde kein Report '" + ReportName + "' gefunden.",
@@ -153,11 +150,11 @@ namespace GarlaLio.Reports.WordReports
     /// <summary>
     /// Opens the file name passed to Import.
     /// </summary>
-    private void ImportUpdate()
+    private void ImportUpdate(string filename)
     {
       ReportStatus = MusterberichtWordReport.MusterberichtStatus.ImportUpdate;
 
-      if (Open(importFilename))
+      if (Open(filename))
       {
         if (SynMessageBox.Show("Möchten Sie die Entscheidungen aus dem Report '" + ReportName + "' nach WpSoft übernehmen?\n",
           ReportName, SynMessageBoxButtons.YesNo, SynMessageBoxIcons.Question) == SynMessageBoxResult.Yes)
@@ -165,7 +162,7 @@ namespace GarlaLio.Reports.WordReports
           GetDocVars();
         }
         // Saves and shows the success message whether the user answered Yes or No.
-        Save(importFilename);
+        Save(filename);
         Close();
         SynMessageBox.Show("Entscheidungen wurden erfolgreich in WpSoft übernommen.",
           ReportName, SynMessageBoxButtons.OK, SynMessageBoxIcons.OK);
