@@ -47,7 +47,7 @@ namespace GarlaLio.Accounting.Documents
     // _DocumentModel, SynRadioCheckBox.CustomValue, TypeSelector.Key and others.
     public partial class GrundsatzfragenPage
     {
-        // from GrundsatzfragenPage.10.xaml.cs
+        // from GrundsatzfragenPage.Handlers.xaml.cs
         void AddShareHolder(bool first)
         {
             // Percentage starts null rather than 0 so the amount update treats the new holder as
@@ -419,7 +419,7 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
-        // from GrundsatzfragenPage.13.xaml.cs
+        // from GrundsatzfragenPage.RadioSelection.xaml.cs
         private void Rumpfgeschaeft_OnSelectedDateChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
             GrundsatzfragenBlatt_Update();
@@ -574,7 +574,7 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
-        // from GrundsatzfragenPage.14.xaml.cs
+        // from GrundsatzfragenPage.CheckBoxHelpers.xaml.cs
         [Serializable]
         internal sealed class CharText
         {
@@ -794,7 +794,7 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
-        // from GrundsatzfragenPage.2.cs
+        // from GrundsatzfragenPage.ShareholderAmount.cs
         /// <summary>
         /// Clears all account assignments of the current year's capital-difference document and
         /// tells the user once. It does nothing when the document is missing or has no assignments.
@@ -992,7 +992,7 @@ namespace GarlaLio.Accounting.Documents
             return false;
         }
 
-        // from GrundsatzfragenPage.2.xaml.cs
+        // from GrundsatzfragenPage.Construction.xaml.cs
     public bool IsMusterbericht => CurrentContext.IsMusterbericht;
 
     public bool IsStartup => (_DocumentModel?.IsStartup ?? false);
@@ -1093,7 +1093,7 @@ namespace GarlaLio.Accounting.Documents
     public bool DueDate20181214OrLater => 
       CurrentContext.WillBeRepublished && LogicalDueDate >= new DateTime(2018, 12, 14);
 
-        // from GrundsatzfragenPage.6.xaml.cs
+        // from GrundsatzfragenPage.PageSettings.xaml.cs
         /// <summary>
         /// If no glyph typeface can be read, this returns true. Otherwise it returns the typeface's
         /// Symbol flag.
@@ -1114,7 +1114,7 @@ namespace GarlaLio.Accounting.Documents
             return gtf;
         }
 
-        // from GrundsatzfragenPage.7.xaml.cs
+        // from GrundsatzfragenPage.Answers.xaml.cs
         private void SynRadioCheckBox_MouseDown(object sender, MouseButtonEventArgs e)
         {
             RearrangeGrundsatzfragenTextCom();
