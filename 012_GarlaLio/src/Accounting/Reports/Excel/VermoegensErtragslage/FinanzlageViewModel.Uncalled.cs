@@ -1,6 +1,6 @@
 // Members of FinanzlageViewModel that nothing calls (no binding, no caller); they need Accounting.GetDateFormatFromCurrentAccountingYear,
 // Accounting.PivotViewDocumentsFiltered*, Accounting.ColumnIsVisible, WpCompany, Settings.CurrentCurrencyType and the resource texts
-// LfdJahr/DOC_WITHOUT_NUMBER/OHNE_BEZIFFERUNG, which exist nowhere. Moved verbatim from FinanzlageViewModel.10.cs.
+// LfdJahr/DOC_WITHOUT_NUMBER/OHNE_BEZIFFERUNG, which exist nowhere. Moved verbatim from FinanzlageViewModel.RowValueAndTitle.cs.
 // EditCommand (nothing binds it) needs DocumentLayoutChoiceViewmodel, which exists nowhere; moved verbatim from FinanzlageViewModel.cs.
 using System;
 using System.Windows.Input;
