@@ -72,9 +72,9 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public override bool CanBePrinted()
         {
             var retVal = true;
-            // Without a Musterbericht16300 document the page prints by default; with one, printing
+            // Without a MusterberichtDocument document the page prints by default; with one, printing
             // follows IsBricht.
-            var dox = (Musterbericht16300)this.Dox();
+            var dox = (MusterberichtDocument)this.Dox();
             if (dox != null)
             {
                 var isBricht = dox.IsBricht();
@@ -153,7 +153,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         /// The report document of another product the page would print by; no document of this
         /// product is one, so the page prints by default.
         /// </summary>
-        private Musterbericht16300 Dox()
+        private MusterberichtDocument Dox()
         {
             return null;
         }
@@ -178,7 +178,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
     /// <summary>
     /// A report document of another product (see Dox); no document of this product is one.
     /// </summary>
-    internal sealed class Musterbericht16300
+    internal sealed class MusterberichtDocument
     {
         public bool IsBricht()
         {

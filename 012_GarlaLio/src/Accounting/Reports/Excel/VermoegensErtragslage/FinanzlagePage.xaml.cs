@@ -214,8 +214,8 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
             get
             {
                 // If the setting is missing, or stored without a value, rounding is off.
-                return SettingDataAccess.Instance.ValueExists(SettingValueName.Rundung, StaticHolder015.AnnualReport)
-                    ? SettingDataAccess.Instance.GetValue(SettingValueName.Rundung, StaticHolder015.AnnualReport).Einstellungswert.GetValueOrDefault()
+                return SettingDataAccess.Instance.ValueExists(SettingValueName.Rundung, ReportSettingScope.AnnualReport)
+                    ? SettingDataAccess.Instance.GetValue(SettingValueName.Rundung, ReportSettingScope.AnnualReport).Einstellungswert.GetValueOrDefault()
                     : false;
             }
         }
@@ -273,7 +273,7 @@ namespace GarlaLio.Accounting.Reports.Excel.VermoegensErtragslage
         // The report settings store the rounding choice is read from is not part of this build.
         private enum SettingValueName { Rundung }
 
-        private static class StaticHolder015
+        private static class ReportSettingScope
         {
             internal static object AnnualReport => throw new NotSupportedException("the report settings store is not part of this build");
         }
