@@ -1,5 +1,5 @@
 // Members of MainWindow that nothing calls (no code or XAML reads PrintAllPagesEnabled); they compile (the 15
-// accounting report page types they name are in the build); moved verbatim from MainWindow.3.xaml.cs together with
+// accounting report page types they name are in the build); moved verbatim from MainWindow.StartAndMenus.xaml.cs together with
 // the using lines only they need.
 using System.Collections.Generic;
 using GarlaLio.Accounting.Documents;
