@@ -1,5 +1,5 @@
 // Members of MainWindow that nothing calls (no XAML, command binding or other code names them) and that
-// name classes, members or encoded constants existing nowhere; moved verbatim from the Holders/ pieces named below.
+// name classes, members or encoded constants existing nowhere; moved verbatim from the pieces named below.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -60,7 +60,7 @@ namespace GarlaLio
 {
     internal partial class MainWindow
     {
-        // ---- from Holders/FormViewWP.xaml.cs ----
+        // ---- from FormViewWP.xaml.cs ----
 
         private void MiMustervorlagenPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -103,7 +103,7 @@ namespace GarlaLio
 
             DragDrop.DoDragDrop(item!, dataObject, DragDropEffects.Copy);
         }
-        // ---- from Holders/MainWindow.2.cs ----
+        // ---- from MainWindow.StartupAndPages.cs ----
         /// <summary>
         /// Closing events bubbled from other senders are ignored. Only this window's own close runs
         /// the confirmation and the shutdown cleanup.
@@ -209,7 +209,7 @@ namespace GarlaLio
             }
             MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(10364) != 0);
         }
-        // ---- from Holders/MainWindow.3.cs ----
+        // ---- from MainWindow.TemplatesAndUpdates.cs ----
 
         /// <summary>
         /// The context menu for the position list
@@ -258,7 +258,7 @@ namespace GarlaLio
                 }
             }
         }
-        // ---- from Holders/MainWindow.4.cs ----
+        // ---- from MainWindow.ClosingAndToolbar.cs ----
         /// <summary>
         /// Closes only the listed documents whose state is Unsaved; listed documents in any other
         /// state stay open. Documents are matched by IdDocument, not by reference.
@@ -308,7 +308,7 @@ namespace GarlaLio
                 Mouse.OverrideCursor = null;
             }
         }
-        // ---- from Holders/MainWindow.4.xaml.cs ----
+        // ---- from MainWindow.ConnectionCheck.xaml.cs ----
         /// <summary>
         /// Builds menu entries that all share one Command. Command and Owner must be set before
         /// either Create method is called.
@@ -436,7 +436,7 @@ namespace GarlaLio
                 return EmbeddedData.GetInt(120340) != 0;
             }
         }
-        // ---- from Holders/MainWindow.5.cs ----
+        // ---- from MainWindow.DocumentMenus.cs ----
 		
 		private void CheckForUpdateClick(object sender, RoutedEventArgs e)
 		{
@@ -547,7 +547,7 @@ namespace GarlaLio
 				SingletonHolder1108.Call(this, sender, RoutedEventArgsHolder.RoutedEvent);
 			}
 		}
-        // ---- from Holders/MainWindow.6.cs ----
+        // ---- from MainWindow.CommandStates.cs ----
 
         private void PreviousJap_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
@@ -564,7 +564,7 @@ namespace GarlaLio
           e.Handled = true;
         }
         public bool HasAbkuerzungsverzeichnisErlaeuterungsbericht => CurrentBilanzVersionAbkuerzungsverzeichnis is not null;
-        // ---- from Holders/MainWindow.7.cs ----
+        // ---- from MainWindow.DelegateCache.cs ----
 
         /// <summary>
         /// The window is initialized before the menus, and the shared setup call comes last, after
@@ -586,7 +586,7 @@ namespace GarlaLio
             InitializeMenus();
             SharedHolder0763.Invoke(this, null, SingletonHolder302.Invoke());
         }
-        // ---- from Holders/MainWindow.Click.cs ----
+        // ---- from MainWindow.Click.cs ----
 
         /// <summary>
         /// Prints the report with the given title into the given file.
@@ -665,7 +665,7 @@ namespace GarlaLio
                 }
             }
         }
-        // ---- from Holders/MainWindow.cs ----
+        // ---- from MainWindow.cs ----
 		private void ExpertModeWindowClick(object sender, RoutedEventArgs e)
 		{
 			if (CurrentUser.IsAdministrator)
@@ -700,7 +700,7 @@ namespace GarlaLio
 			bw.RunWorkerCompleted += CheckWpSoftStatus_RunWorkerCompleted;
 			bw.RunWorkerAsync(caller);
 		}
-        // ---- from Holders/MainWindow.xaml.cs ----
+        // ---- from MainWindow.EmptyRegions.xaml.cs ----
 		private void PlayAlertSound(bool error)
 		{
 			var settings = AppSettings.GetSettingsManager();
@@ -773,7 +773,7 @@ namespace GarlaLio
 				InitializeMenus();
 			}
 		}
-        // ---- from Holders/MainWindow.7.cs (members of the nested DelegateCache that nothing calls) ----
+        // ---- from MainWindow.DelegateCache.cs (members of the nested DelegateCache that nothing calls) ----
         internal sealed partial class DelegateCache
         {
             internal bool IsSettingVisible(GarlaLio.Models.Entities.WpSetting setting)
@@ -966,7 +966,7 @@ namespace GarlaLio
             }
 
         }
-        // ---- from Holders/MainWindow.xaml.cs ----
+        // ---- from MainWindow.EmptyRegions.xaml.cs ----
 		public void ShowWarning(string text)
 		{
 			// The warning is shown only while more than 256 MB (268435456 bytes) of working set is
@@ -976,7 +976,7 @@ namespace GarlaLio
 				var result = SynMessageBox.ShowCancel(text);
 			}
 		}
-        // ---- from Holders/MainWindow.cs (RefreshMenuVisibility: its only callers are in Accounting/Reports/Musterbericht/RechtlicheWirtschaftlicheVerhaeltnissePage, a page nothing creates; OpenAccountingReportCommand_Executed: nothing raises WpCommands.OpenAccountingReportCommand) ----
+        // ---- from MainWindow.cs (RefreshMenuVisibility: its only callers are in Accounting/Reports/Musterbericht/RechtlicheWirtschaftlicheVerhaeltnissePage, a page nothing creates; OpenAccountingReportCommand_Executed: nothing raises WpCommands.OpenAccountingReportCommand) ----
 		/// <summary>
 		/// Does nothing until IsClicked is set, which the expert command does, or when no valid
 		/// license is present. Items with a matching "Tool." setting are enabled and shown; the
@@ -1191,12 +1191,12 @@ namespace GarlaLio
 				Logger.Debug(strBld.ToString());
 			}
 		}
-        // ---- from Holders/MainWindow.6.cs (nothing calls MainWindow.IsErlaeuterungsbericht; CurrentBilanzVersion exists nowhere) ----
+        // ---- from MainWindow.CommandStates.cs (nothing calls MainWindow.IsErlaeuterungsbericht; CurrentBilanzVersion exists nowhere) ----
         #region BilanzExport
         public bool IsErlaeuterungsbericht => CurrentBilanzVersion?.BilanzExtern ?? false;
 
         #endregion BilanzExport
-        // ---- from Holders/MainWindow.6.cs (only the moved RefreshMenuVisibility called UpdateMenuStates; IsJapModeActive/IsCurrentJapModeActive exist nowhere) ----
+        // ---- from MainWindow.CommandStates.cs (only the moved RefreshMenuVisibility called UpdateMenuStates; IsJapModeActive/IsCurrentJapModeActive exist nowhere) ----
         private void UpdateMenuStates()
         {
           // Each pair of items is switched by one flag, so exactly one of the accounting entry and

@@ -1,5 +1,5 @@
 // Check-out/check-in (menu "Checkout/Checkin", J16): the handlers and their nested helper classes, moved verbatim
-// from Holders/MainWindow.Uncalled.cs (originally Holders/MainWindow.3.xaml.cs, MainWindow.4.xaml.cs and MainWindow.7.cs).
+// from MainWindow.Handlers.Uncalled.cs (originally MainWindow.MandantAndJahresabschluss.xaml.cs, MainWindow.ConnectionCheck.xaml.cs and MainWindow.DelegateCache.cs).
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -13,7 +13,7 @@ namespace GarlaLio
 {
     internal partial class MainWindow
     {
-        // ---- from Holders/MainWindow.3.xaml.cs ----
+        // ---- from MainWindow.MandantAndJahresabschluss.xaml.cs ----
 
         private void CheckoutClick(object sender, RoutedEventArgs e)
         {
@@ -107,7 +107,7 @@ namespace GarlaLio
                 this.InitializeMenus();
             }
         }
-        // ---- from Holders/MainWindow.4.xaml.cs ----
+        // ---- from MainWindow.ConnectionCheck.xaml.cs ----
         /// <summary>
         /// Holds the state shared by one checkout/checkin run: the owning window and the two flags
         /// that choose how the transfer runs.
@@ -169,7 +169,7 @@ namespace GarlaLio
                 }
             }
         }
-        // ---- from Holders/MainWindow.7.cs ----
+        // ---- from MainWindow.DelegateCache.cs ----
         /// <summary>
         /// Captures the owning window and the event arguments so that a later progress update can
         /// use them. Both fields must be set before UpdateProgress runs.

@@ -1,4 +1,4 @@
-// DatentransferClick, moved verbatim from Holders/MainWindow.Uncalled.cs (first in Holders/MainWindow.4.cs): the Datentransfer menu item calls it.
+// DatentransferClick, moved verbatim from MainWindow.Handlers.Uncalled.cs (first in MainWindow.ClosingAndToolbar.cs): the Datentransfer menu item calls it.
 using System.Windows;
 using MinoTia;
 using GarlaLio.Windows;
