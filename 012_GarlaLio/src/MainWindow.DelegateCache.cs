@@ -186,7 +186,7 @@ namespace GarlaLio
 
             /// <summary>
             /// Pages of the Musterbericht type take the same save route as SaveRequestedPage and
-            /// return early. All other pages go to ComponentHolder74 with the request name and a
+            /// return early. All other pages go to PdfPageSaver with the request name and a
             /// flag read from embedded data.
             /// </summary>
             internal void PrintOrSavePage(MainWindow.PageRequest request)
@@ -195,10 +195,10 @@ namespace GarlaLio
                 string name = request.Name;
                 if (InstanceHolder07810.Invoke(Holder72.Invoke(page), ContentTypeHost.Create(MusterberichtMainPageTypeHelper.GetTypeHandle())))
                 {
-                    SingletonHolder0622.Invoke(page);
+                    PagePreview.PrintPreview(page);
                     return;
                 }
-                ComponentHolder74.Invoke(page, name, EmbeddedData.ReadInt32(120312) != 0);
+                PdfPageSaver.Save(page, name, EmbeddedData.ReadInt32(120312) != 0);
             }
 
             internal bool IsMenuItemEnabled(System.Windows.Controls.MenuItem item)
@@ -252,9 +252,9 @@ namespace Holders
     /// <summary>
     /// Any other page is saved as a PDF file the user picks (WpBasicPage.SaveAsPdf).
     /// </summary>
-    internal sealed class ComponentHolder74
+    internal sealed class PdfPageSaver
     {
-        internal static void Invoke(GarlaLio.Documents.WpBasicPage page, string fileName, bool onlyFinishedDocuments) { page.SaveAsPdf(fileName, onlyFinishedDocuments); }
+        internal static void Save(GarlaLio.Documents.WpBasicPage page, string fileName, bool onlyFinishedDocuments) { page.SaveAsPdf(fileName, onlyFinishedDocuments); }
     }
 
     internal sealed class CoreRing
@@ -270,8 +270,8 @@ namespace Holders
     /// <summary>
     /// A Musterbericht main page is printed its own way: its preview is the PDF it builds.
     /// </summary>
-    internal sealed class SingletonHolder0622
+    internal sealed class PagePreview
     {
-        internal static void Invoke(GarlaLio.Documents.WpBasicPage page) { page.PrintPreview(); }
+        internal static void PrintPreview(GarlaLio.Documents.WpBasicPage page) { page.PrintPreview(); }
     }
 }

@@ -894,7 +894,7 @@ namespace GarlaLio
             {
                 GarlaLio.Documents.WpBasicPage page = request.Page;
                 GarlaLio.Documents.WpBasicPage target = InstanceHolder10013.Invoke(page);
-                SingletonHolder0622.Invoke(target);
+                PagePreview.PrintPreview(target);
             }
 
             /// <summary>

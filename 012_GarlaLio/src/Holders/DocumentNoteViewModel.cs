@@ -40,7 +40,7 @@ namespace Holders
         {
             // Sets up the open-note command as part of print-handler registration, after the base
             // registration has run.
-            StaticHolder1210.SetOpenNoteCommand(this, InstanceHolder0494.CreateCommand(new Action<NoteViewModel>(OpenNote)));
+            NoteCommandSetter.SetOpenNoteCommand(this, InstanceHolder0494.CreateCommand(new Action<NoteViewModel>(OpenNote)));
             var aggregator = eventAggregator;
 
             // The note-changed subscription is made only when an event aggregator is present;
@@ -282,7 +282,7 @@ namespace Holders
         }
     }
 
-    internal sealed class StaticHolder1210
+    internal sealed class NoteCommandSetter
     {
         internal static void SetOpenNoteCommand(DocumentNoteViewModel viewModel, System.Windows.Input.ICommand command) { viewModel.OpenNoteCommand = command; }
     }

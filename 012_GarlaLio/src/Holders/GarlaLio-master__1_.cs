@@ -4,12 +4,12 @@ using GarlaLio.Models.Entities;
 
 namespace Holders
 {
-    internal sealed class InstanceHolder0416
+    internal sealed class DatentransferMandantHolder
     {
         internal static Mandant Tenant;
     }
 
-    internal sealed class InstanceHolder0636
+    internal sealed class JahresabschlussListHolder
     {
         internal static List<Jahresabschluss> AnnualStatements;
     }
@@ -17,7 +17,7 @@ namespace Holders
     /// <summary>
     /// Static field defaults to null until assigned; readers must null-check before focusing.
     /// </summary>
-    internal sealed class InstanceHolder1246
+    internal sealed class InputElementHolder
     {
         internal static IInputElement InputElement;
     }

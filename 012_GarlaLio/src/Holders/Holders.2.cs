@@ -1,6 +1,6 @@
 namespace Holders
 {
-    internal sealed class AccountListHolder004
+    internal sealed class AccountListHolder
     {
         /// <summary>
         /// Static field shared by every caller; it stays null until some code assigns it, so
@@ -8,22 +8,22 @@ namespace Holders
         /// </summary>
         internal static System.Collections.Generic.List<GarlaLio.Models.Entities.Account> Accounts;
     }
-    internal sealed class GridHolder027
+    internal sealed class DataGridHolder
     {
         /// <summary>
         /// Holds a WPF control, so touch it only from the UI thread that created it.
         /// </summary>
         internal static System.Windows.Controls.DataGrid Grid;
     }
-    internal sealed class CharacterFormatHolder033
+    internal sealed class CharacterFormatHolder
     {
         internal static Syncfusion.DocIO.DLS.WCharacterFormat CharacterFormat;
     }
-    internal sealed class XmlSchemaHolder062
+    internal sealed class XmlSchemaHolder
     {
         internal static System.Xml.Schema.XmlSchema Schema;
     }
-    internal sealed class ExcelCellHolder104
+    internal sealed class ExcelCellHolder
     {
         internal static GarlaLio.Models.Entities.WpExcelCell ExcelCell;
     }

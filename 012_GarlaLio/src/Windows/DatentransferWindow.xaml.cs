@@ -133,7 +133,7 @@ namespace GarlaLio.Windows
         UpdateExtraTabVisibility();
       }
 
-      PopulateComboBoxes(MandantComboBox, InstanceHolder0416.Tenant);
+      PopulateComboBoxes(MandantComboBox, DatentransferMandantHolder.Tenant);
       // Created after the combo boxes are populated, so the progress window never exists without
       // the mandant list.
       progressWindow = new ProgressInfoWindow();
@@ -256,7 +256,7 @@ namespace GarlaLio.Windows
     {
       get
       {
-        var result = InstanceHolder0416.Tenant;
+        var result = DatentransferMandantHolder.Tenant;
         var mandantList = MandantListCast.AsMandantList(MandantComboBox.ItemsSource);
         if (mandantList != null)
         {
