@@ -79,7 +79,7 @@ namespace GarlaLio
                             Succeeded = EmbeddedData.GetInt(120376) != 0;
                             if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
                             {
-                                InstanceHolder634.Warn(MainWindow.Logger, StringPool.GetString2(534627));
+                                WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(534627));
                             }
                         }
                     }
@@ -98,7 +98,7 @@ namespace GarlaLio
                             {
                                 if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
                                 {
-                                    InstanceHolder634.Warn(MainWindow.Logger, StringPool.GetString2(534862));
+                                    WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(534862));
                                 }
                                 Relay.SetConnectionString(SingletonHolder0692.GetConnectionSettings(Holder0103.GetCurrentContext()), Holder0103.GetCurrentContext().BuildConnectionStringFor((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120384)));
                                 InstanceHolder06512.SetConnectionType(XylemMarker.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120388)).ToString());
@@ -108,7 +108,7 @@ namespace GarlaLio
                             {
                                 if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
                                 {
-                                    InstanceHolder634.Warn(MainWindow.Logger, StringPool.GetString2(535064));
+                                    WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(535064));
                                 }
                                 Relay.SetConnectionString(SingletonHolder0692.GetConnectionSettings(Holder0103.GetCurrentContext()), Holder0103.GetCurrentContext().BuildConnectionStringFor((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120396)));
                                 InstanceHolder06512.SetConnectionType(XylemMarker.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120400)).ToString());
@@ -120,7 +120,7 @@ namespace GarlaLio
                             {
                                 if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
                                 {
-                                    InstanceHolder634.Warn(MainWindow.Logger, StringPool.GetString2(535266));
+                                    WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(535266));
                                 }
                                 // The settings are rewritten to point at the database file and
                                 // saved before AttachDatabase runs. If the attach fails, the saved
@@ -141,7 +141,7 @@ namespace GarlaLio
                 {
                     if (InstanceHolder03811.IsErrorEnabled(MainWindow.Logger))
                     {
-                        Holder0294.Error(MainWindow.Logger, ex);
+                        ErrorLogWriter.Write(MainWindow.Logger, ex);
                     }
                     Succeeded = EmbeddedData.GetInt(120408) != 0;
                 }

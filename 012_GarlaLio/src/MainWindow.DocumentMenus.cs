@@ -42,7 +42,7 @@ namespace GarlaLio
 						{
 							if (InstanceHolder03811.Invoke(Logger))
 							{
-								Holder0294.Invoke(Logger, ex);
+								ErrorLogWriter.Write(Logger, ex);
 							}
 							InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11320));
 						}
@@ -86,7 +86,7 @@ namespace GarlaLio
 				}
 				catch (IOException ex1)
 				{
-					if (InstanceHolder1122.Invoke(Logger))
+					if (ErrorLogLevel.IsEnabled(Logger))
 					{
 						InstanceHolder0737.Invoke(Logger, ex1);
 					}
@@ -99,7 +99,7 @@ namespace GarlaLio
 			System.Collections.IEnumerator e2 = InstanceHolder752.Invoke(InstanceHolder020.Invoke(parentMenuItem));
 			try
 			{
-				while (InstanceHolder1196.Invoke(e2))
+				while (EnumeratorStep.MoveNext(e2))
 				{
 					object item = Holder0884.Invoke(e2);
 					MenuItem subItem = MenuItemConverter.TryAsMenuItem(item);
@@ -195,7 +195,7 @@ namespace GarlaLio
 			System.Collections.IEnumerator e3 = InstanceHolder752.Invoke(InstanceHolder020.Invoke(MainMenu));
 			try
 			{
-				while (InstanceHolder1196.Invoke(e3))
+				while (EnumeratorStep.MoveNext(e3))
 				{
 					object item = Holder0884.Invoke(e3);
 					// This is a hard cast, so every direct child of MainMenu must be a MenuItem or
@@ -241,7 +241,7 @@ namespace GarlaLio
 			// paired before the dialog is shown.
 			GarlaLio.Windows.SettingsWindow.SettingsWindow _tmpView = new GarlaLio.Windows.SettingsWindow.SettingsWindow();
 			GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel _tmpViewModel = new GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel(_tmpView);
-			SingletonHolder0923.Invoke(_tmpView, _tmpViewModel);
+			ElementDataContext.Set(_tmpView, _tmpViewModel);
 			DialogResultReader2.Invoke(_tmpView);
 		}
 	}

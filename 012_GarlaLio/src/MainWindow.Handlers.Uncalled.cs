@@ -114,7 +114,7 @@ namespace GarlaLio
             {
                 return;
             }
-            if ((byte)SingletonHolder1002.GetShutdownMode(StateHolder39.GetCurrentApplication()) == EmbeddedData.ReadInt32(10268))
+            if ((byte)SingletonHolder1002.GetShutdownMode(CurrentApplication.Get()) == EmbeddedData.ReadInt32(10268))
             {
                 this.closeConfirmed = EmbeddedData.ReadInt32(10272) != 0;
             }
@@ -140,7 +140,7 @@ namespace GarlaLio
                     Jetty.Stop();
                     if (StaticHolder048.IsRunning())
                     {
-                        InstanceHolder634.LogInfo(Logger, StringPool.ReadPackedString(29542));
+                        WarningLogWriter.Write(Logger, StringPool.ReadPackedString(29542));
                     }
                 }
             }
@@ -343,7 +343,7 @@ namespace GarlaLio
                     }
                     else
                     {
-                        headerText = SharedHolder0192.ConvertToString(header);
+                        headerText = ObjectText.Get(header);
                     }
                     // A null or unconvertible header becomes "" so PageRequest never gets a null
                     // title. The menu header itself still shows the raw header object.
@@ -502,7 +502,7 @@ namespace GarlaLio
 							System.Collections.Generic.IEnumerator<System.Windows.Controls.TabItem> e1 = DiscountRules.Invoke(_tmpViewCollection);
 							try
 							{
-								while (InstanceHolder1196.Invoke(e1))
+								while (EnumeratorStep.MoveNext(e1))
 								{
 									System.Windows.Controls.TabItem item = StaticHolder0695.Invoke(e1);
 									MenuItem _tmpDocumentViewMenuItem = InstanceHolder0338.Invoke(addPagesToMenuItemAction, item, _tmpWpDocument);

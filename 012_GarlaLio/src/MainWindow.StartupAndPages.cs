@@ -45,8 +45,8 @@ namespace GarlaLio
                 this.closeConfirmed = EmbeddedData.ReadInt32(10240) != 0;
                 // The shutdown mode is changed before Shutdown is called. WindowClosing reads this
                 // mode and can mark the close as confirmed on its own.
-                ServiceHolder102.SetShutdownMode(StateHolder39.GetCurrentApplication(), (System.Windows.ShutdownMode)(byte)EmbeddedData.ReadInt32(10244));
-                InstanceHolder10317.Shutdown(StateHolder39.GetCurrentApplication());
+                ApplicationShutdownMode.SetShutdownMode(CurrentApplication.Get(), (System.Windows.ShutdownMode)(byte)EmbeddedData.ReadInt32(10244));
+                InstanceHolder10317.Shutdown(CurrentApplication.Get());
                 return;
             }
             this.ShowDatabaseSettings();
@@ -88,7 +88,7 @@ namespace GarlaLio
                 // The close is marked as confirmed so that the shutdown below does not trigger the
                 // exit prompt in WindowClosing.
                 this.closeConfirmed = EmbeddedData.ReadInt32(10264) != 0;
-                InstanceHolder10317.Shutdown(StateHolder39.GetCurrentApplication());
+                InstanceHolder10317.Shutdown(CurrentApplication.Get());
             }
         }
         private void DatenbankeinstellungenClick(object sender, RoutedEventArgs e)
@@ -130,7 +130,7 @@ namespace GarlaLio
             IEnumerator<DocumentContent> enumerator = StaticHolder0964.GetEnumerator(Enumerable.OfType<DocumentContent>(InstanceHolder020.GetItems(this.wpCustomerDocuments)));
             try
             {
-                while (InstanceHolder1196.MoveNext(enumerator))
+                while (EnumeratorStep.MoveNext(enumerator))
                 {
                     DocumentContent current = InstanceHolder86.GetCurrent(enumerator);
                     WpBasicPage wpBasicPage = current.Content as WpBasicPage;
@@ -245,7 +245,7 @@ namespace GarlaLio
             {
                 if (InstanceHolder03811.IsErrorEnabled(Logger))
                 {
-                    Holder0294.LogError(Logger, ex);
+                    ErrorLogWriter.Write(Logger, ex);
                 }
                 InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29916), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10300));
             }
@@ -260,7 +260,7 @@ namespace GarlaLio
             MenuItem menuItem = MenuItemCast.CastToMenuItem(SelfHolder0552.GetSource(e));
             if (menuItem != null)
             {
-                string text = SharedHolder0192.ToText(StaticHolder0624.GetTag(menuItem));
+                string text = ObjectText.Get(StaticHolder0624.GetTag(menuItem));
                 // The Tag text is checked first. A flagged Tag leaves the click without any
                 // effect.
                 if (!LabelSlotToken.ParseFlag(text))
@@ -279,7 +279,7 @@ namespace GarlaLio
                     {
                         if (InstanceHolder03811.IsErrorEnabled(Logger))
                         {
-                            Holder0294.LogError(Logger, ex);
+                            ErrorLogWriter.Write(Logger, ex);
                         }
                         SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10304));
                     }

@@ -107,7 +107,7 @@ namespace GarlaLio
             }
             else
             {
-                Holder0294.Get(Logger, StringPool.ReadPackedString(30914));
+                ErrorLogWriter.Write(Logger, StringPool.ReadPackedString(30914));
             }
 
             // The update check runs even when the database was unreachable, so a connection
@@ -354,7 +354,7 @@ namespace GarlaLio
             {
                 if (InstanceHolder03811.Get(Logger))
                 {
-                    Holder0294.Get(Logger, ex);
+                    ErrorLogWriter.Write(Logger, ex);
                 }
 
                 InstanceHolder0956.Invoke();

@@ -98,7 +98,7 @@ namespace GarlaLio.Converters
             TextBlock xB = ComponentHolder3.Call();
             SharedHolder1223.Invoke(xB, weight);
             SharedHolder1263.Invoke(xB, alignment);
-            SingletonHolder422.Invoke(xB, text);
+            TextBlockText.Set(xB, text);
 
             XmlNode xb = InstanceHolder232.Invoke(xCell, ElementToXmlNode(xB));
             // Only null skips the secondary text. An empty string still produces the smaller block
@@ -111,7 +111,7 @@ namespace GarlaLio.Converters
                 SecretSealer.Invoke(s, EmbeddedData.ReadDouble(92568));
                 SharedHolder1223.Invoke(s, smallWeight);
                 SharedHolder1263.Invoke(s, smallAlignment);
-                SingletonHolder422.Invoke(s, smallText);
+                TextBlockText.Set(s, smallText);
 
                 XmlNode setTb2 = InstanceHolder232.Invoke(xCell, ElementToXmlNode(s));
 

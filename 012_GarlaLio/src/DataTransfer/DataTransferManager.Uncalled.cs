@@ -364,7 +364,7 @@ namespace GarlaLio.DataTransfer
                                     }
                                     catch (Exception innerException)
                                     {
-                                        InstanceHolder634.Call(log, innerException);
+                                        WarningLogWriter.Write(log, innerException);
                                     }
                                     finally
                                     {
@@ -969,7 +969,7 @@ namespace GarlaLio.DataTransfer
             /// </summary>
             internal bool IsMatchingValue(WpDocumentValue value)
             {
-                if (SharedHolder030.Invoke(value) == SingletonHolder0242.GetRequiredGuid(Document2))
+                if (DocumentValueDocumentId.GetDocumentId(value) == SingletonHolder0242.GetRequiredGuid(Document2))
                 {
                     if (SingletonHolder0432.AreStringsEqual(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(107746)))
                     {

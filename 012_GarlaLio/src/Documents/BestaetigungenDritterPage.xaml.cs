@@ -51,7 +51,7 @@ namespace GarlaLio.Documents
         public BestaetigungenDritterPage()
         {
             InitializeComponent();
-            Holders.SingletonHolder0923.Invoke(this, this);
+            Holders.ElementDataContext.Set(this, this);
             Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this),
                 Holders.EmbeddedData.ReadInt32(55632) != 0);
         }
@@ -486,7 +486,7 @@ namespace GarlaLio.Documents
                     UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.PageRoot).ToList();
                 foreach (var currentRadioChkBox in allRadioChkBox)
                 {
-                    if (Holders.SingletonHolder0432.AreStringsEqual(Holders.SingletonHolder0402.Invoke(currentRadioChkBox),
+                    if (Holders.SingletonHolder0432.AreStringsEqual(Holders.FrameworkElementName.Get(currentRadioChkBox),
                             Holders.StringPool.ReadPackedString(237933)))
                     {
                         currentRadioChkBox.Text = Holders.StringPool.ReadPackedString(93881);

@@ -161,7 +161,7 @@ namespace GarlaLio.Documents
                     .OfType<TabItem>()
                     .FirstOrDefault(x =>
                     {
-                        if (InstanceHolder0607.Matches(SharedHolder0192.GetText(Holder16.GetHeader(x)), StringPool.ReadPackedString(542263)))
+                        if (InstanceHolder0607.Matches(ObjectText.Get(Holder16.GetHeader(x)), StringPool.ReadPackedString(542263)))
                         {
                             if (x.Visibility == Visibility.Visible)
                             {

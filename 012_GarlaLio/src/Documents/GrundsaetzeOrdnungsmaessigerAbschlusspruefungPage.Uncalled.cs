@@ -37,11 +37,11 @@ namespace GarlaLio.Documents
           var rRBs1__ = D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(DetailPanel), rb => StaticHolder0014.IsChecked(rb));
           var rGBs2__ = D.Enumerable.ToList<SynGroupBox>(D.Enumerable.Where<SynGroupBox>(UIHelper.FindLogicalChildren<SynGroupBox>(DetailPanel), gb => {
             if (CheckedStateChecker.IsVisible(gb)) {
-              if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543085), InstanceHolder494.GetTag(gb))) {
-                if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543122), InstanceHolder494.GetTag(gb))) {
-                  if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543155), InstanceHolder494.GetTag(gb))) {
-                    if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543188), InstanceHolder494.GetTag(gb))) {
-                      return (InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543229), InstanceHolder494.GetTag(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
+              if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543085), ElementTag.Get(gb))) {
+                if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543122), ElementTag.Get(gb))) {
+                  if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543155), ElementTag.Get(gb))) {
+                    if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543188), ElementTag.Get(gb))) {
+                      return (InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543229), ElementTag.Get(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
                     }
                   }
                 }

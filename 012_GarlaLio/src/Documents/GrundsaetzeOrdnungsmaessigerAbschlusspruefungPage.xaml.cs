@@ -49,7 +49,7 @@ namespace GarlaLio.Documents
         // The context item text is compared against two candidate strings. Each comparison uses
         // its own StringComparison read from embedded data, so the two comparisons may differ in
         // case sensitivity.
-        if (InstanceHolder072.AreEqual(StringPool.ReadPackedString(253831), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60768)) || InstanceHolder072.AreEqual(StringPool.ReadPackedString(244167), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
+        if (string.Equals(StringPool.ReadPackedString(253831), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60768)) || string.Equals(StringPool.ReadPackedString(244167), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
           bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
           if (!Holder0673.GetValueOrDefault(ref bFlag__)) {
             PresetGroup(GroessenklasseBorder, new bool?(EmbeddedData.ReadInt32(60776) != 0), new J.MouseButtonEventHandler(BorderGroessenklasse_PreviewMouseDown));
@@ -98,15 +98,15 @@ namespace GarlaLio.Documents
           var bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60812) != 0;
           var rRadios__ = SingletonHolder593.GetEnumerator(UIHelper.FindLogicalChildren<A.Border>(groupBox));
           try {
-            while (InstanceHolder1196.MoveNext(rRadios__)) {
+            while (EnumeratorStep.MoveNext(rRadios__)) {
               var brGBorder__ = InstanceHolder0234.GetCurrent(rRadios__);
               // Only borders that hold exactly the configured number of tag-filtered radio boxes
               // are treated as yes/no pairs. A and B are picked by tag, and both must exist before
               // anything is locked or checked.
-              var rRRBs__ = D.Enumerable.ToList<SynRadioCheckBox>(D.Enumerable.Where<SynRadioCheckBox>(MinoTia.UIHelper.FindChildren<SynRadioCheckBox>((Y.DependencyObject)brGBorder__), rb => (LabelSlotToken.ParseFlag(SingletonHolder0402.GetTag(rb)) ? 1 : 0) == EmbeddedData.ReadInt32(125600)));
+              var rRRBs__ = D.Enumerable.ToList<SynRadioCheckBox>(D.Enumerable.Where<SynRadioCheckBox>(MinoTia.UIHelper.FindChildren<SynRadioCheckBox>((Y.DependencyObject)brGBorder__), rb => (LabelSlotToken.ParseFlag(FrameworkElementName.Get(rb)) ? 1 : 0) == EmbeddedData.ReadInt32(125600)));
               if (InstanceHolder11310.GetCount(rRRBs__) == EmbeddedData.ReadInt32(60816)) {
-                var A__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(SingletonHolder0402.GetTag(rb)), StringPool.ReadPackedString(299343)));
-                var B__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(SingletonHolder0402.GetTag(rb)), StringPool.ReadPackedString(299476)));
+                var A__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299343)));
+                var B__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299476)));
                 if (A__ != null && B__ != null) {
                   if (mouseDownHandler != null) {
                     StaticHolder1387.AddPreviewMouseDownHandler(brGBorder__, mouseDownHandler);
@@ -200,7 +200,7 @@ namespace GarlaLio.Documents
       if (StaticHolder0014.IsChecked(BestaetigungOptionOne)) {
         SingletonSlot17.Append(sbText__, StringPool.ReadPackedString(257218));
       }
-      return SharedHolder0192.ToText(sbText__);
+      return ObjectText.Get(sbText__);
     }
 
     private void AttachValueChangedHandler(SynRadioCheckBox checkBox) {

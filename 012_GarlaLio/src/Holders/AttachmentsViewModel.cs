@@ -156,7 +156,7 @@ namespace Holders
             attachments.Add(attachmentItem.Attachment);
 
             // The returned task is discarded, so print failures are not observed here.
-            _ = printingService.PrintAttachmentsAsync(attachments, InstanceHolder1418.CurrentWpPrinter);
+            _ = printingService.PrintAttachmentsAsync(attachments, PrinterHolder.CurrentWpPrinter);
         }
 
         private void DeleteSelected()

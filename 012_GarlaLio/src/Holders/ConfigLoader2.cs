@@ -81,18 +81,18 @@ namespace Holders {
             if (next < EmbeddedData.ReadInt32(5720)) {
                 // When no closing marker follows, everything from the opening marker to the end of
                 // the node is dropped.
-                return InstanceHolder11610.Invoke(value, EmbeddedData.ReadInt32(5724), index);
+                return StringSubstring.Get(value, EmbeddedData.ReadInt32(5724), index);
             }
             // Each matched span is replaced and the rest of the text is normalized recursively, so
             // every span in a single node is handled, one call per span.
-            return InstanceHolder0797.Execute(InstanceHolder11610.Invoke(value, EmbeddedData.ReadInt32(5728), index), StringPool.ReadPackedString(12683), NormalizeText(PageFactory.Invoke(value, next + EmbeddedData.ReadInt32(5732))));
+            return InstanceHolder0797.Execute(StringSubstring.Get(value, EmbeddedData.ReadInt32(5728), index), StringPool.ReadPackedString(12683), NormalizeText(PageFactory.Invoke(value, next + EmbeddedData.ReadInt32(5732))));
         }
         public void AddEntries(string key, string value) {
             key = StaticHolder1235.Invoke(StaticHolder1237.Invoke(key));
             value = StaticHolder1235.Invoke(StaticHolder1237.Invoke(value));
             // A rule with an empty key or value after trimming is dropped and does not create the
             // list.
-            if (PairHolder102.Invoke(key) == 0 || PairHolder102.Invoke(value) == 0) {
+            if (StringLength.Get(key) == 0 || StringLength.Get(value) == 0) {
                 return;
             }
             // The list is created lazily, so it stays null until the first valid rule and
@@ -108,7 +108,7 @@ namespace Holders {
             int index = EmbeddedData.ReadInt32(5748);
             while (index < (int)StringArrayLength.GetLength(selectors)) {
                 string selector = StaticHolder1237.Invoke(selectors[index]);
-                if (PairHolder102.Invoke(selector) > EmbeddedData.ReadInt32(5752)) {
+                if (StringLength.Get(selector) > EmbeddedData.ReadInt32(5752)) {
                     entries.Add(new SettingEntry(selector, value));
                 }
                 index += EmbeddedData.ReadInt32(5756);
@@ -137,7 +137,7 @@ namespace Holders {
             return null;
         }
         private bool IsMatch(string selector, XmlElement element) {
-            if (PairHolder102.Invoke(selector) == 0) {
+            if (StringLength.Get(selector) == 0) {
                 return EmbeddedData.ReadInt32(5796) != 0;
             }
             int firstMark = SharedHolder0582.Invoke(selector, (char)EmbeddedData.ReadInt32(5800));
@@ -149,12 +149,12 @@ namespace Holders {
             // selector.
             if (firstMark >= EmbeddedData.ReadInt32(5808)) {
                 if (firstMark > EmbeddedData.ReadInt32(5812)) {
-                    elementName = InstanceHolder11610.Invoke(selector, EmbeddedData.ReadInt32(5816), firstMark);
+                    elementName = StringSubstring.Get(selector, EmbeddedData.ReadInt32(5816), firstMark);
                 }
                 firstValue = PageFactory.Invoke(selector, firstMark + EmbeddedData.ReadInt32(5820));
             } else if (secondMark >= EmbeddedData.ReadInt32(5824)) {
                 if (secondMark > EmbeddedData.ReadInt32(5828)) {
-                    elementName = InstanceHolder11610.Invoke(selector, EmbeddedData.ReadInt32(5832), secondMark);
+                    elementName = StringSubstring.Get(selector, EmbeddedData.ReadInt32(5832), secondMark);
                 }
                 secondValue = PageFactory.Invoke(selector, secondMark + EmbeddedData.ReadInt32(5836));
             } else {

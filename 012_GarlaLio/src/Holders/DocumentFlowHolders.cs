@@ -11,111 +11,95 @@ namespace Holders
     /// <summary>
     /// The top-level blocks of a flow document.
     /// </summary>
-    internal sealed class StaticHolder0087
+    internal sealed class FlowDocumentBlocks
     {
-        internal static BlockCollection Invoke(FlowDocument document) { return document.Blocks; }
+        internal static BlockCollection Get(FlowDocument document) { return document.Blocks; }
     }
 
-    internal sealed class ByteBuffers
+    internal sealed class BlockCount
     {
-        internal static int Invoke(BlockCollection blocks) { return blocks.Count; }
+        internal static int Get(BlockCollection blocks) { return blocks.Count; }
     }
 
-    internal sealed class StaticHolder0496
+    internal sealed class BlockCollectionFirst
     {
-        internal static Block Invoke(BlockCollection blocks) { return blocks.FirstBlock; }
+        internal static Block Get(BlockCollection blocks) { return blocks.FirstBlock; }
     }
 
     /// <summary>
     /// Puts a new block in front of an existing one.
     /// </summary>
-    internal sealed class InstanceHolder02011
+    internal sealed class BlockInserter
     {
-        internal static void Invoke(BlockCollection blocks, Block nextSibling, Block newItem) { blocks.InsertBefore(nextSibling, newItem); }
+        internal static void InsertBefore(BlockCollection blocks, Block nextSibling, Block newItem) { blocks.InsertBefore(nextSibling, newItem); }
     }
 
-    internal sealed class InstanceHolder345
+    internal sealed class BlockAdder
     {
-        internal static void Invoke(BlockCollection blocks, Block block) { blocks.Add(block); }
+        internal static void Add(BlockCollection blocks, Block block) { blocks.Add(block); }
     }
 
-    internal sealed class SingletonHolder0234
+    internal sealed class BlockRangeAdder
     {
-        internal static void Invoke(BlockCollection blocks, IEnumerable<Block> newItems) { blocks.AddRange(newItems); }
+        internal static void AddRange(BlockCollection blocks, IEnumerable<Block> newItems) { blocks.AddRange(newItems); }
     }
 
-    internal sealed class Holder44
+    internal sealed class RunFactory
     {
-        internal static Run Call() { return new Run(); }
+        internal static Run Create() { return new Run(); }
     }
 
-    internal sealed class InstanceHolder107
+    internal sealed class RunTextSetter
     {
-        internal static void Invoke(Run run, string text) { run.Text = text; }
+        internal static void SetText(Run run, string text) { run.Text = text; }
     }
 
-    internal sealed class InstanceHolder074
+    internal sealed class RunFontWeightSetter
     {
-        internal static void Invoke(Run run, FontWeight fontWeight) { run.FontWeight = fontWeight; }
+        internal static void SetFontWeight(Run run, FontWeight fontWeight) { run.FontWeight = fontWeight; }
     }
 
-    internal sealed class StaticHolder0614
+    internal sealed class BoldFontWeight
     {
-        internal static FontWeight Call() { return FontWeights.Bold; }
+        internal static FontWeight Get() { return FontWeights.Bold; }
     }
 
-    internal sealed class SharedHolder0372
+    internal sealed class InlineParagraphFactory
     {
-        internal static Paragraph Call(Inline inline) { return new Paragraph(inline); }
+        internal static Paragraph Create(Inline inline) { return new Paragraph(inline); }
     }
 
-    internal sealed class InstanceHolder1037
+    internal sealed class FlowParagraphFactory
     {
-        internal static Paragraph Call() { return new Paragraph(); }
+        internal static Paragraph Create() { return new Paragraph(); }
     }
 
-    /// <summary>
-    /// String equality under the given comparison rule.
-    /// </summary>
-    internal sealed class InstanceHolder072
+    internal sealed class StringLength
     {
-        internal static bool AreEqual(string left, string right, System.StringComparison comparisonType) { return string.Equals(left, right, comparisonType); }
-        internal static bool Call(string left, string right, System.StringComparison comparisonType) { return string.Equals(left, right, comparisonType); }
+        internal static int Get(string text) { return text.Length; }
     }
 
-    internal sealed class PairHolder102
+    internal sealed class StringSubstring
     {
-        internal static int Length(string text) { return text.Length; }
-        internal static int GetLength(string text) { return text.Length; }
-        internal static int Invoke(string text) { return text.Length; }
+        internal static string Get(string text, int startIndex, int length) { return text.Substring(startIndex, length); }
     }
 
-    internal sealed class InstanceHolder11610
+    internal sealed class TextBlockText
     {
-        internal static string Substring(string text, int startIndex, int length) { return text.Substring(startIndex, length); }
-        internal static string Invoke(string text, int startIndex, int length) { return text.Substring(startIndex, length); }
-    }
-
-    internal sealed class SingletonHolder422
-    {
-        internal static void SetText(TextBlock textBlock, string text) { textBlock.Text = text; }
-        internal static void Invoke(TextBlock textBlock, string text) { textBlock.Text = text; }
+        internal static void Set(TextBlock textBlock, string text) { textBlock.Text = text; }
     }
 
     /// <summary>
     /// The running application object.
     /// </summary>
-    internal sealed class StateHolder39
+    internal sealed class CurrentApplication
     {
-        internal static Application Invoke() { return Application.Current; }
-        internal static Application GetCurrentApplication() { return Application.Current; }
-        internal static Application GetCurrent() { return Application.Current; }
-        internal static Application Call() { return Application.Current; }
+        internal static Application Get() { return Application.Current; }
     }
 
-    internal sealed class SingletonHolder0573
+    internal sealed class ApplicationResourceFinder
     {
-        internal static object Apply(Application application, object resourceKey) { return application.FindResource(resourceKey); }
+        internal static object FindResource(Application application, object resourceKey) { return application.FindResource(resourceKey); }
     }
 
     internal sealed class StyleCast
@@ -123,67 +107,51 @@ namespace Holders
         internal static Style ToStyle(object value) { return (Style)value; }
     }
 
-    internal sealed class ServiceHolder102
+    internal sealed class ApplicationShutdownMode
     {
         internal static void SetShutdownMode(Application application, ShutdownMode shutdownMode) { application.ShutdownMode = shutdownMode; }
     }
 
-    internal sealed class InstanceHolder494
+    internal sealed class ElementTag
     {
-        internal static object GetTag(FrameworkElement element) { return element.Tag; }
-        internal static object Invoke(FrameworkElement element) { return element.Tag; }
+        internal static object Get(FrameworkElement element) { return element.Tag; }
     }
 
     /// <summary>
     /// The element's name (x:Name).
     /// </summary>
-    internal sealed class SingletonHolder0402
+    internal sealed class FrameworkElementName
     {
-        internal static string GetTag(FrameworkElement element) { return element.Name; }
-        internal static string Invoke(FrameworkElement element) { return element.Name; }
-        internal static string GetName(FrameworkElement element) { return element.Name; }
+        internal static string Get(FrameworkElement element) { return element.Name; }
     }
 
-    internal sealed class SharedHolder0192
+    internal sealed class ObjectText
     {
-        internal static string ToText(object value) { return value.ToString(); }
-        internal static string GetText(object value) { return value.ToString(); }
-        internal static string Invoke(object value) { return value.ToString(); }
-        internal static string ConvertToString(object value) { return value.ToString(); }
+        internal static string Get(object value) { return value.ToString(); }
     }
 
-    internal sealed class InstanceHolder1196
+    internal sealed class EnumeratorStep
     {
         internal static bool MoveNext(IEnumerator enumerator) { return enumerator.MoveNext(); }
-        internal static bool Invoke(IEnumerator enumerator) { return enumerator.MoveNext(); }
     }
 
-    internal sealed class SingletonHolder0923
+    internal sealed class ElementDataContext
     {
-        internal static void SetItemsSource(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
-        internal static void Invoke(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
-        internal static void Apply(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
-        internal static void Attach(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
+        internal static void Set(FrameworkElement element, object dataContext) { element.DataContext = dataContext; }
     }
 
-    internal sealed class Holder0294
+    internal sealed class ErrorLogWriter
     {
-        internal static void LogError(ILog logger, object message) { logger.Error(message); }
-        internal static void Get(ILog logger, object message) { logger.Error(message); }
-        internal static void Invoke(ILog logger, object message) { logger.Error(message); }
-        internal static void Error(ILog logger, object message) { logger.Error(message); }
+        internal static void Write(ILog logger, object message) { logger.Error(message); }
     }
 
-    internal sealed class InstanceHolder1122
+    internal sealed class ErrorLogLevel
     {
-        internal static bool IsErrorEnabled(ILog logger) { return logger.IsErrorEnabled; }
-        internal static bool Invoke(ILog logger) { return logger.IsErrorEnabled; }
+        internal static bool IsEnabled(ILog logger) { return logger.IsErrorEnabled; }
     }
 
-    internal sealed class InstanceHolder634
+    internal sealed class WarningLogWriter
     {
-        internal static void Call(ILog logger, object message) { logger.Warn(message); }
-        internal static void LogInfo(ILog logger, object message) { logger.Warn(message); }
-        internal static void Warn(ILog logger, object message) { logger.Warn(message); }
+        internal static void Write(ILog logger, object message) { logger.Warn(message); }
     }
 }

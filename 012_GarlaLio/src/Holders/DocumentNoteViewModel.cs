@@ -40,7 +40,7 @@ namespace Holders
         {
             // Sets up the open-note command as part of print-handler registration, after the base
             // registration has run.
-            NoteCommandSetter.SetOpenNoteCommand(this, InstanceHolder0494.CreateCommand(new Action<NoteViewModel>(OpenNote)));
+            NoteCommandSetter.SetOpenNoteCommand(this, DelegateCommandFactory.CreateCommand(new Action<NoteViewModel>(OpenNote)));
             var aggregator = eventAggregator;
 
             // The note-changed subscription is made only when an event aggregator is present;
@@ -85,12 +85,12 @@ namespace Holders
                 StaticHolder0726.Close(currentNoteWindow);
             }
 
-            EditNoteWindow editNoteWindow = Holder112.Create();
+            EditNoteWindow editNoteWindow = EditNoteWindowFactory.Create();
 
             PairHolder029.SetVisibility(editNoteWindow, (Visibility)EmbeddedData.GetInt(72120));
-            InstanceHolder10418.SetOwner(editNoteWindow, StaticHolder1037.GetMainWindow(StateHolder39.GetCurrent()));
-            StaticHolder0906.Assign(editNoteWindow, StaticHolder0497.Resolve(noteViewModel.Note));
-            Holder1402.SetEventAggregator(editNoteWindow, eventAggregator);
+            InstanceHolder10418.SetOwner(editNoteWindow, StaticHolder1037.GetMainWindow(CurrentApplication.Get()));
+            EditNoteWindowDocumentValue.Assign(editNoteWindow, NoteDocumentValue.Get(noteViewModel.Note));
+            EditNoteWindowEventAggregator.SetEventAggregator(editNoteWindow, eventAggregator);
 
             // The new window is stored before it is sized, so a later open reads its current
             // geometry even if the size below was not applied.
@@ -100,10 +100,10 @@ namespace Holders
             // the window keeps its own defaults rather than taking a half-set size or location.
             if (StaticHolder0613.GetWidth(ref size) > EmbeddedData.ToDoubleValue(72124))
             {
-                if (EventHub.GetHeight(ref size) > EmbeddedData.ToDoubleValue(72132))
+                if (SizeHeight.GetHeight(ref size) > EmbeddedData.ToDoubleValue(72132))
                 {
                     currentNoteWindow.Width = StaticHolder0613.GetWidth(ref size);
-                    TitleBinder.SetHeight(currentNoteWindow, EventHub.GetHeight(ref size));
+                    WindowHeight.SetHeight(currentNoteWindow, SizeHeight.GetHeight(ref size));
                 }
             }
 
@@ -135,14 +135,14 @@ namespace Holders
                     if (includeRoot)
                     {
                         var leaf = new LeafNodeViewModel();
-                        TopicCatalog.SetDocument(leaf, childDoc);
-                        SharedHolder1193.SetCaption(leaf, InstanceHolder1318.GetCaption(childDoc));
-                        BadgeMapper.Add(collection, leaf);
+                        DocumentNodeDocument.SetDocument(leaf, childDoc);
+                        DocumentNodeTitle.SetTitle(leaf, DocumentDisplayName.GetUserdefinedNameOrDefault(childDoc));
+                        ObjectCollectionAdder.Add(collection, leaf);
                     }
 
                     foreach (var o in childList)
                     {
-                        BadgeMapper.Add(collection, o);
+                        ObjectCollectionAdder.Add(collection, o);
                     }
                 }
             }
@@ -153,10 +153,10 @@ namespace Holders
             if (SingletonHolder0186.Count(collection) == 0)
             {
                 var emptyNode = new DocumentNodeViewModel();
-                TopicCatalog.SetDocument(emptyNode, DocumentHolder90.CurrentDocument);
-                SharedHolder1193.SetCaption(emptyNode, StringPool.GetString2(317726));
-                BadgeMapper.Add(collection, emptyNode);
-                BadgeMapper.Add(collection, SharedHolder0422.Payload);
+                DocumentNodeDocument.SetDocument(emptyNode, DocumentHolder90.CurrentDocument);
+                DocumentNodeTitle.SetTitle(emptyNode, StringPool.GetString2(317726));
+                ObjectCollectionAdder.Add(collection, emptyNode);
+                ObjectCollectionAdder.Add(collection, SharedHolder0422.Payload);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Holders
                     // note resolves to.
                     var documentNotes = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(notes, note =>
                     {
-                        return InstanceHolder0885.AreEqual(SharedHolder030.GetGuid(StaticHolder0497.Resolve(note)), SingletonHolder0242.GetRequiredGuid(document));
+                        return InstanceHolder0885.AreEqual(DocumentValueDocumentId.GetDocumentId(NoteDocumentValue.Get(note)), SingletonHolder0242.GetRequiredGuid(document));
                     }));
 
                     // With neither children nor notes there is nothing to show below this
@@ -210,7 +210,7 @@ namespace Holders
 
                         foreach (var item in childDocuments)
                         {
-                            var pos = InstanceHolder11118.Count(items);
+                            var pos = ListCount.Get(items);
                             // Recursion walks the whole parent/child chain below this document, so
                             // each document is visited once per parent that lists it.
                             bool childrenHaveNotes = AddDocumentNotes(item, items, documents, notes);
@@ -234,9 +234,9 @@ namespace Holders
                                 });
 
                                 var node = new DocumentNodeViewModel();
-                                TopicCatalog.SetDocument(node, item);
-                                SharedHolder1193.SetCaption(node, InstanceHolder1318.GetCaption(item));
-                                ComponentHolder11.SetHasChildren(node, hasElements);
+                                DocumentNodeDocument.SetDocument(node, item);
+                                DocumentNodeTitle.SetTitle(node, DocumentDisplayName.GetUserdefinedNameOrDefault(item));
+                                DocumentNodeChildren.SetHasChildren(node, hasElements);
                                 StaticHolder0585.Insert(items, pos, node);
                             }
                         }

@@ -67,7 +67,7 @@ namespace Holders
 		{
 			if (word != null)
 			{
-				int length = PairHolder102.GetLength(word);
+				int length = StringLength.Get(word);
 				char c;
 				// Dispatch is on the word's length minus a stored base length, so each case
 				// handles one word length; a null word skips the dispatch and falls through to the

@@ -115,59 +115,59 @@ namespace Holders {
             GarlaLio.Reports.WordReports.DocumentContent docContent = InternalHolder111.Call(this.HeaderCallback, this.TextCallback, ((GarlaLio.Reports.WordReports.DocumentContentOptions)(EmbeddedData.ReadInt32(63164))), docContent_DocumentContentChanged);
             // When the main body already holds content before the sections are added, a title run
             // is inserted ahead of its first block.
-            if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63168))) {
-                System.Windows.Documents.Run titleRun = Holder44.Call();
-                InstanceHolder107.Invoke(titleRun, StringPool.ReadPackedString(278511));
-                InstanceHolder074.Invoke(titleRun, StaticHolder0614.Call());
-                InstanceHolder02011.Invoke(StaticHolder0087.Invoke(this.Document), StaticHolder0496.Invoke(StaticHolder0087.Invoke(this.Document)), SharedHolder0372.Call(titleRun));
+            if ((BlockCount.Get(FlowDocumentBlocks.Get(this.Document)) > EmbeddedData.ReadInt32(63168))) {
+                System.Windows.Documents.Run titleRun = RunFactory.Create();
+                RunTextSetter.SetText(titleRun, StringPool.ReadPackedString(278511));
+                RunFontWeightSetter.SetFontWeight(titleRun, BoldFontWeight.Get());
+                BlockInserter.InsertBefore(FlowDocumentBlocks.Get(this.Document), BlockCollectionFirst.Get(FlowDocumentBlocks.Get(this.Document)), InlineParagraphFactory.Create(titleRun));
             }
             // Tests the field, not the property, so the section is skipped when no major item was
             // collected.
             if ((this.majorFindingsDocument != null)) {
-                System.Windows.Documents.Run majorTitleRun = Holder44.Call();
-                InstanceHolder107.Invoke(majorTitleRun, StringPool.ReadPackedString(278564));
-                InstanceHolder074.Invoke(majorTitleRun, StaticHolder0614.Call());
+                System.Windows.Documents.Run majorTitleRun = RunFactory.Create();
+                RunTextSetter.SetText(majorTitleRun, StringPool.ReadPackedString(278564));
+                RunFontWeightSetter.SetFontWeight(majorTitleRun, BoldFontWeight.Get());
                 System.Windows.Documents.Run heading = majorTitleRun;
                 // The extra block goes in only when the body already holds content, so the first
                 // heading is not preceded by it.
-                if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63172))) {
-                    InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), InstanceHolder1037.Call());
+                if ((BlockCount.Get(FlowDocumentBlocks.Get(this.Document)) > EmbeddedData.ReadInt32(63172))) {
+                    BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), FlowParagraphFactory.Create());
                 }
-                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(heading));
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), InlineParagraphFactory.Create(heading));
                 // The blocks are snapshotted into a list because a WPF block can belong to only
                 // one document. Moving them changes the source collection, which must not be
                 // enumerated at the same time.
-                System.Collections.Generic.List<System.Windows.Documents.Block> majorBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(this.MajorFindingsDocument));
-                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), majorBlocks);
+                System.Collections.Generic.List<System.Windows.Documents.Block> majorBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(FlowDocumentBlocks.Get(this.MajorFindingsDocument));
+                BlockRangeAdder.AddRange(FlowDocumentBlocks.Get(this.Document), majorBlocks);
             }
             if ((this.minorFindingsDocument != null)) {
-                System.Windows.Documents.Run minorTitleRun = Holder44.Call();
-                InstanceHolder107.Invoke(minorTitleRun, StringPool.ReadPackedString(278621));
-                InstanceHolder074.Invoke(minorTitleRun, StaticHolder0614.Call());
+                System.Windows.Documents.Run minorTitleRun = RunFactory.Create();
+                RunTextSetter.SetText(minorTitleRun, StringPool.ReadPackedString(278621));
+                RunFontWeightSetter.SetFontWeight(minorTitleRun, BoldFontWeight.Get());
                 System.Windows.Documents.Run heading = minorTitleRun;
-                if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63176))) {
-                    InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), InstanceHolder1037.Call());
+                if ((BlockCount.Get(FlowDocumentBlocks.Get(this.Document)) > EmbeddedData.ReadInt32(63176))) {
+                    BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), FlowParagraphFactory.Create());
                 }
-                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(heading));
-                System.Collections.Generic.List<System.Windows.Documents.Block> minorBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(this.MinorFindingsDocument));
-                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), minorBlocks);
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), InlineParagraphFactory.Create(heading));
+                System.Collections.Generic.List<System.Windows.Documents.Block> minorBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(FlowDocumentBlocks.Get(this.MinorFindingsDocument));
+                BlockRangeAdder.AddRange(FlowDocumentBlocks.Get(this.Document), minorBlocks);
             }
             if ((this.objectionsDocument != null)) {
-                System.Windows.Documents.Run objectionsTitleRun = Holder44.Call();
-                InstanceHolder107.Invoke(objectionsTitleRun, StringPool.ReadPackedString(278650));
-                InstanceHolder074.Invoke(objectionsTitleRun, StaticHolder0614.Call());
+                System.Windows.Documents.Run objectionsTitleRun = RunFactory.Create();
+                RunTextSetter.SetText(objectionsTitleRun, StringPool.ReadPackedString(278650));
+                RunFontWeightSetter.SetFontWeight(objectionsTitleRun, BoldFontWeight.Get());
                 System.Windows.Documents.Run heading = objectionsTitleRun;
-                if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) > EmbeddedData.ReadInt32(63180))) {
-                    InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), InstanceHolder1037.Call());
+                if ((BlockCount.Get(FlowDocumentBlocks.Get(this.Document)) > EmbeddedData.ReadInt32(63180))) {
+                    BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), FlowParagraphFactory.Create());
                 }
-                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(heading));
-                System.Collections.Generic.List<System.Windows.Documents.Block> objectionBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(this.ObjectionsDocument));
-                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), objectionBlocks);
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), InlineParagraphFactory.Create(heading));
+                System.Collections.Generic.List<System.Windows.Documents.Block> objectionBlocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(FlowDocumentBlocks.Get(this.ObjectionsDocument));
+                BlockRangeAdder.AddRange(FlowDocumentBlocks.Get(this.Document), objectionBlocks);
             }
             // Runs after all sections are appended. If the body is still empty, nothing was sorted
             // in, and the no-findings note is the only content.
-            if ((ByteBuffers.Invoke(StaticHolder0087.Invoke(this.Document)) == 0)) {
-                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(StaticHolder0503.Call(StringPool.ReadPackedString(278675))));
+            if ((BlockCount.Get(FlowDocumentBlocks.Get(this.Document)) == 0)) {
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), InlineParagraphFactory.Create(StaticHolder0503.Call(StringPool.ReadPackedString(278675))));
             }
             return EmbeddedData.ReadInt32(63184) != 0;
         }
@@ -197,32 +197,32 @@ namespace Holders {
             if ((content == null)) {
                 return;
             }
-            System.Collections.Generic.List<System.Windows.Documents.Block> blocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(StaticHolder0087.Invoke(content));
+            System.Collections.Generic.List<System.Windows.Documents.Block> blocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(FlowDocumentBlocks.Get(content));
             // The format is applied before the blocks move, so they carry it into whichever
             // document receives them.
             StaticHolder1196.Invoke(blocks, new System.Action<System.Windows.Documents.Block>(ManagementLetterReport.ApplyBlockFormat));
-            System.Windows.Documents.Run titleRun = StaticHolder0503.Call(InstanceHolder1318.Invoke(DefaultAnchor.Invoke(entry)));
+            System.Windows.Documents.Run titleRun = StaticHolder0503.Call(DocumentDisplayName.GetUserdefinedNameOrDefault(DefaultAnchor.Invoke(entry)));
             // Kinds are compared as integers against stored values. Renumbering FindingKind
             // changes which section an item lands in.
             if ((((int)kind) == EmbeddedData.ReadInt32(63188))) {
-                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.MajorFindingsDocument), SharedHolder0372.Call(titleRun));
-                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.MajorFindingsDocument), blocks);
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.MajorFindingsDocument), InlineParagraphFactory.Create(titleRun));
+                BlockRangeAdder.AddRange(FlowDocumentBlocks.Get(this.MajorFindingsDocument), blocks);
                 return;
             }
             if ((((int)kind) == EmbeddedData.ReadInt32(63192))) {
-                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.MinorFindingsDocument), SharedHolder0372.Call(titleRun));
-                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.MinorFindingsDocument), blocks);
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.MinorFindingsDocument), InlineParagraphFactory.Create(titleRun));
+                BlockRangeAdder.AddRange(FlowDocumentBlocks.Get(this.MinorFindingsDocument), blocks);
                 return;
             }
             if ((((int)kind) == EmbeddedData.ReadInt32(63196))) {
-                InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.ObjectionsDocument), SharedHolder0372.Call(titleRun));
-                SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.ObjectionsDocument), blocks);
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.ObjectionsDocument), InlineParagraphFactory.Create(titleRun));
+                BlockRangeAdder.AddRange(FlowDocumentBlocks.Get(this.ObjectionsDocument), blocks);
                 return;
             }
             // Any kind not matched above, including kinds added to the enum later, lands in the
             // main body under its own title.
-            InstanceHolder345.Invoke(StaticHolder0087.Invoke(this.Document), SharedHolder0372.Call(titleRun));
-            SingletonHolder0234.Invoke(StaticHolder0087.Invoke(this.Document), blocks);
+            BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), InlineParagraphFactory.Create(titleRun));
+            BlockRangeAdder.AddRange(FlowDocumentBlocks.Get(this.Document), blocks);
         }
         
         /// <summary>
@@ -267,7 +267,7 @@ namespace Holders {
         /// tests also matches. A mismatch on the name returns the stored default.
         /// </summary>
         private static bool IsMajorValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (InstanceHolder072.Call(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125888))))) {
+            if (string.Equals(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125888))))) {
                 if (!InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543390), ((System.StringComparison)(EmbeddedData.ReadInt32(125892))))) {
                     if (!InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543445), ((System.StringComparison)(EmbeddedData.ReadInt32(125896))))) {
                         return InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543502), ((System.StringComparison)(EmbeddedData.ReadInt32(125900))));
@@ -282,15 +282,15 @@ namespace Holders {
         /// Two alternative names qualify. The first match short-circuits to the stored result.
         /// </summary>
         private static bool IsMinorValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (!InstanceHolder072.Call(StringPool.ReadPackedString(91435), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125912))))) {
-                return InstanceHolder072.Call(StringPool.ReadPackedString(227096), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125916))));
+            if (!string.Equals(StringPool.ReadPackedString(91435), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125912))))) {
+                return string.Equals(StringPool.ReadPackedString(227096), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125916))));
             }
             return EmbeddedData.ReadInt32(125920) != 0;
         }
         
         private static bool IsObjectionValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (!InstanceHolder072.Call(StringPool.ReadPackedString(91664), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125924))))) {
-                return InstanceHolder072.Call(StringPool.ReadPackedString(227196), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125928))));
+            if (!string.Equals(StringPool.ReadPackedString(91664), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125924))))) {
+                return string.Equals(StringPool.ReadPackedString(227196), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125928))));
             }
             return EmbeddedData.ReadInt32(125932) != 0;
         }
@@ -300,8 +300,8 @@ namespace Holders {
         /// IsMajorValue tests, so the second field alone separates the two.
         /// </summary>
         private static bool IsConsequenceValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (InstanceHolder072.Call(StringPool.ReadPackedString(244351), InstanceHolder0849.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125936))))) {
-                return InstanceHolder072.Call(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125940))));
+            if (string.Equals(StringPool.ReadPackedString(244351), InstanceHolder0849.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125936))))) {
+                return string.Equals(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125940))));
             }
             return EmbeddedData.ReadInt32(125944) != 0;
         }

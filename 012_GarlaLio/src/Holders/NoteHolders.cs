@@ -11,37 +11,37 @@ namespace Holders
 {
     // One-line proxies the note list (DocumentNoteViewModel) calls, each forwarding to the member
     // its name and call shape name.
-    internal sealed class InstanceHolder0494
+    internal sealed class DelegateCommandFactory
     {
         internal static ICommand CreateCommand<T>(Action<T> action) { return new GarlaLio.Commands.DelegateCommand<T>(action); }
     }
 
-    internal sealed class Holder112
+    internal sealed class EditNoteWindowFactory
     {
         internal static EditNoteWindow Create() { return new EditNoteWindow(); }
     }
 
-    internal sealed class StaticHolder0906
+    internal sealed class EditNoteWindowDocumentValue
     {
         internal static void Assign(EditNoteWindow window, WpDocumentValue value) { window.WpDocumentValue = value; }
     }
 
-    internal sealed class StaticHolder0497
+    internal sealed class NoteDocumentValue
     {
-        internal static WpDocumentValue Resolve(Note note) { return note.WpDocumentValue; }
+        internal static WpDocumentValue Get(Note note) { return note.WpDocumentValue; }
     }
 
-    internal sealed class Holder1402
+    internal sealed class EditNoteWindowEventAggregator
     {
         internal static void SetEventAggregator(EditNoteWindow window, IEventAggregator eventAggregator) { window.EventAggregator = eventAggregator; }
     }
 
-    internal sealed class EventHub
+    internal sealed class SizeHeight
     {
         internal static double GetHeight(ref Size size) { return size.Height; }
     }
 
-    internal sealed class TitleBinder
+    internal sealed class WindowHeight
     {
         internal static void SetHeight(Window window, double height) { window.Height = height; }
     }
@@ -51,37 +51,32 @@ namespace Holders
         internal static List<object> Create() { return new List<object>(); }
     }
 
-    internal sealed class TopicCatalog
+    internal sealed class DocumentNodeDocument
     {
         internal static void SetDocument(DocumentNodeViewModel node, WpDocument document) { node.WpDocument = document; }
     }
 
-    internal sealed class SharedHolder1193
+    internal sealed class DocumentNodeTitle
     {
-        internal static void SetCaption(DocumentNodeViewModel node, string caption) { node.Title = caption; }
+        internal static void SetTitle(DocumentNodeViewModel node, string title) { node.Title = title; }
     }
 
-    internal sealed class InstanceHolder1318
+    internal sealed class DocumentDisplayName
     {
-        internal static string GetCaption(WpDocument document) { return document.UserdefinedNameOrDefault; }
+        internal static string GetUserdefinedNameOrDefault(WpDocument document) { return document.UserdefinedNameOrDefault; }
     }
 
-    internal sealed class BadgeMapper
+    internal sealed class ObjectCollectionAdder
     {
         internal static void Add(ObservableCollection<object> collection, object item) { collection.Add(item); }
     }
 
-    internal sealed class SharedHolder030
+    internal sealed class DocumentValueDocumentId
     {
-        internal static Guid GetGuid(WpDocumentValue value) { return value.WpDocumentId; }
+        internal static Guid GetDocumentId(WpDocumentValue value) { return value.WpDocumentId; }
     }
 
-    internal sealed class InstanceHolder11118
-    {
-        internal static int Count(List<object> items) { return items.Count; }
-    }
-
-    internal sealed class ComponentHolder11
+    internal sealed class DocumentNodeChildren
     {
         internal static void SetHasChildren(DocumentNodeViewModel node, bool hasChildren) { node.HasChildren = hasChildren; }
     }

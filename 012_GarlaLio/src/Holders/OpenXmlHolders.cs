@@ -10,60 +10,60 @@ namespace Holders
     /// </summary>
     internal sealed class DocumentOpener
     {
-        internal static WordprocessingDocument Invoke(string path, bool isEditable) { return WordprocessingDocument.Open(path, isEditable); }
+        internal static WordprocessingDocument Open(string path, bool isEditable) { return WordprocessingDocument.Open(path, isEditable); }
     }
 
-    internal sealed class Slot21
+    internal sealed class WordMainDocumentPart
     {
-        internal static MainDocumentPart Call(WordprocessingDocument document) { return document.MainDocumentPart; }
+        internal static MainDocumentPart Get(WordprocessingDocument document) { return document.MainDocumentPart; }
     }
 
-    internal sealed class StaticHolder1023
+    internal sealed class UpdateFieldsOnOpenFactory
     {
-        internal static UpdateFieldsOnOpen Invoke() { return new UpdateFieldsOnOpen(); }
+        internal static UpdateFieldsOnOpen Create() { return new UpdateFieldsOnOpen(); }
     }
 
-    internal sealed class InstanceHolder0227
+    internal sealed class OnOffValueFactory
     {
-        internal static OnOffValue Invoke(bool value) { return new OnOffValue(value); }
+        internal static OnOffValue Create(bool value) { return new OnOffValue(value); }
     }
 
-    internal sealed class StaticHolder0210
+    internal sealed class UpdateFieldsOnOpenValue
     {
-        internal static void Call(UpdateFieldsOnOpen element, OnOffValue value) { element.Val = value; }
+        internal static void Set(UpdateFieldsOnOpen element, OnOffValue value) { element.Val = value; }
     }
 
-    internal sealed class InstanceHolder12717
+    internal sealed class SettingsPartSettings
     {
-        internal static Settings Call(DocumentSettingsPart part) { return part.Settings; }
+        internal static Settings Get(DocumentSettingsPart part) { return part.Settings; }
     }
 
-    internal sealed class InstanceHolder0933
+    internal sealed class WordSettingsSaver
     {
-        internal static void Call(Settings settings) { settings.Save(); }
+        internal static void Save(Settings settings) { settings.Save(); }
     }
 
-    internal sealed class SharedHolder0054
+    internal sealed class ListCount
     {
-        internal static int Count2<T>(List<T> list) { return list.Count; }
+        internal static int Get<T>(List<T> list) { return list.Count; }
     }
 
-    internal sealed class Holder0652
+    internal sealed class WordParagraphFactory
     {
         internal static Paragraph CreateParagraph() { return new Paragraph(); }
     }
 
-    internal sealed class InstanceHolder0818
+    internal sealed class ListIndexer
     {
         internal static T GetElementAt<T>(List<T> list, int index) { return list[index]; }
     }
 
-    internal sealed class ServiceHolder136
+    internal sealed class OpenXmlTextElements
     {
         internal static IEnumerable<Text> GetTexts(OpenXmlElement element) { return element.Elements<Text>(); }
     }
 
-    internal sealed class ComponentHolder104
+    internal sealed class WordTextValue
     {
         internal static string GetText(Text text) { return text.Text; }
     }
@@ -73,14 +73,13 @@ namespace Holders
         internal static OpenXmlElement[] CreateArray(int length) { return new OpenXmlElement[length]; }
     }
 
-    internal sealed class InstanceHolder0996
+    internal sealed class WordTextFactory
     {
         internal static Text CreateElement(string text) { return new Text(text); }
     }
 
-    internal sealed class StaticHolder0793
+    internal sealed class OpenXmlChildAppender
     {
         internal static void Append(OpenXmlElement element, OpenXmlElement[] newChildren) { element.Append(newChildren); }
-        internal static void Call(OpenXmlElement element, OpenXmlElement[] newChildren) { element.Append(newChildren); }
     }
 }

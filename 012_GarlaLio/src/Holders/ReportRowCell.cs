@@ -169,7 +169,7 @@ namespace Holders
                     }
                     else
                     {
-                        fontWeight = StaticHolder0614.Call();
+                        fontWeight = BoldFontWeight.Get();
                         var column = InstanceHolder1384.ColumnIndex(args) + EmbeddedData.ReadInt32(111492);
                         // The span grows by one step for each following cell that passes the same
                         // check. The walk stops at the column count from Holder0433, so a span
@@ -202,7 +202,7 @@ namespace Holders
 
             // The first column gets its own border and number-format rule. Its border depends on
             // the row type, and one row type also gets a fixed span and the weight from
-            // StaticHolder0614.
+            // BoldFontWeight.
             if (InstanceHolder1384.ColumnIndex(args) == 0)
             {
                 numberFormat = EmbeddedData.ReadInt32(111516) != 0;
@@ -215,7 +215,7 @@ namespace Holders
                 if (DamsonMarker.Call(this) == EmbeddedData.ReadInt32(111528))
                 {
                     colSpan = EmbeddedData.ReadInt32(111532);
-                    fontWeight = StaticHolder0614.Call();
+                    fontWeight = BoldFontWeight.Get();
                     borderType = (MinoTia.BrimeZoCellBorderType)EmbeddedData.ReadInt32(111536);
                 }
             }
@@ -245,7 +245,7 @@ namespace Holders
             {
                 if (InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111560) || InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111564) || InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111568) || InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111572))
                 {
-                    background = BrushCasts.CastToBrush(InstanceHolder0382.Invoke(InstanceHolder715.Invoke(StateHolder39.Call()), StringPool.ReadPackedString(241770)));
+                    background = BrushCasts.CastToBrush(InstanceHolder0382.Invoke(InstanceHolder715.Invoke(CurrentApplication.Get()), StringPool.ReadPackedString(241770)));
                 }
             }
 

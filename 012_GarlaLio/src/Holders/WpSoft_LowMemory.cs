@@ -734,7 +734,7 @@ namespace Holders
     /// Holder for the current report item. This is one of the four classes here that stores a
     /// domain object instead of an instance of itself.
     /// </summary>
-    internal sealed class InstanceHolder13213
+    internal sealed class ReportItemHolder
     {
         /// <summary>
         /// Holds the report item being worked on. It starts as null, so readers must cope with the
@@ -789,7 +789,7 @@ namespace Holders
     /// <summary>
     /// Holder for the printer currently in use.
     /// </summary>
-    internal sealed class InstanceHolder1418
+    internal sealed class PrinterHolder
     {
         /// <summary>
         /// Holds the printer chosen for output. It starts as null, and one value is shared by all

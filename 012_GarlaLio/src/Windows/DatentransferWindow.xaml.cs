@@ -70,7 +70,7 @@ namespace GarlaLio.Windows
       // The fields set here come before the field assignments from the arguments, so the helpers
       // run below can rely on the document trees, the database and the existing-year list not
       // being null.
-      ItemStyle = StyleCast.ToStyle(SingletonHolder0573.Apply(StateHolder39.Invoke(), StringPool.ReadPackedString(61654)));
+      ItemStyle = StyleCast.ToStyle(ApplicationResourceFinder.FindResource(CurrentApplication.Get(), StringPool.ReadPackedString(61654)));
       DocumentNames = new Dictionary<Guid?, string>();
       sourceDocuments = new WpDocumentsTree();
       DocumentsTree = new WpDocumentsTree();

@@ -207,7 +207,7 @@ namespace GarlaLio.Windows
                         }
                         catch (ArgumentException ex)
                         {
-                            if (InstanceHolder1122.IsErrorEnabled(Logger))
+                            if (ErrorLogLevel.IsEnabled(Logger))
                             {
                                 InstanceHolder0737.Error(Logger, ex);
                             }
@@ -222,7 +222,7 @@ namespace GarlaLio.Windows
                             StaticHolder0543.Add(databases, new WpSoftDb((WpSoftDbType)EmbeddedData.GetInt(121428)));
                         }
                     }
-                    SingletonHolder0923.SetItemsSource(window.sourceComboBox, databases);
+                    ElementDataContext.Set(window.sourceComboBox, databases);
                     // By default the last entry in the list is selected; for example, five
                     // databases give a selected index of four when the subtracted value is one.
                     selectedIndex = Slot083.GetCount(databases) - EmbeddedData.GetInt(121432);

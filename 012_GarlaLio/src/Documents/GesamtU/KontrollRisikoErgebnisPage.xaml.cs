@@ -71,17 +71,17 @@ namespace GarlaLio.Documents.GesamtU
             Holder0764.GetPageValue(this);
             var riskValue = DeterminTrueRiskValues();
 
-            SingletonHolder0923.Apply(ResultGrid, WpDocument);
+            ElementDataContext.Set(ResultGrid, WpDocument);
             TokenHolder.Deactivate(this);
         }
 
         private void SetBasisDaten()
         {
-            SingletonHolder422.SetText(FirstValueTextBlock, Result.Find(StringPool.ReadPackedString(343738))?.ControlValue);
-            SingletonHolder422.SetText(ThirdValueTextBlock, Result.Find(StringPool.ReadPackedString(343803))?.ControlValue);
-            SingletonHolder422.SetText(FourthValueTextBlock, Result.Find(StringPool.ReadPackedString(343860))?.ControlValue);
-            SingletonHolder422.SetText(SecondValueTextBlock, Result.Find(StringPool.ReadPackedString(343911))?.ControlValue);
-            SingletonHolder422.SetText(FifthValueTextBlock, Result.Find(StringPool.ReadPackedString(343968))?.ControlValue);
+            TextBlockText.Set(FirstValueTextBlock, Result.Find(StringPool.ReadPackedString(343738))?.ControlValue);
+            TextBlockText.Set(ThirdValueTextBlock, Result.Find(StringPool.ReadPackedString(343803))?.ControlValue);
+            TextBlockText.Set(FourthValueTextBlock, Result.Find(StringPool.ReadPackedString(343860))?.ControlValue);
+            TextBlockText.Set(SecondValueTextBlock, Result.Find(StringPool.ReadPackedString(343911))?.ControlValue);
+            TextBlockText.Set(FifthValueTextBlock, Result.Find(StringPool.ReadPackedString(343968))?.ControlValue);
         }
 
         private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)

@@ -25,7 +25,7 @@ namespace GarlaLio.Documents.GesamtU
 
             TokenHolder.Activate(this);
 
-            SingletonHolder0923.Invoke(ContentGrid, WpDocument);
+            ElementDataContext.Set(ContentGrid, WpDocument);
         }
 
         public override void RefreshResult()

@@ -22,7 +22,7 @@ namespace GarlaLio.Documents.Lagebericht
         {
             if (Holders.SingletonHolder493.Check(Holders.Holder0103.GetCurrentContext()))
             {
-                Holders.SingletonHolder422.SetText(HeaderTextBlock, Holders.StringPool.ReadPackedString(320904));
+                Holders.TextBlockText.Set(HeaderTextBlock, Holders.StringPool.ReadPackedString(320904));
                 ResultOptionOne.Caption = Holders.StringPool.ReadPackedString(320991);
                 ResultOptionThree.Caption = Holders.StringPool.ReadPackedString(321030);
             }

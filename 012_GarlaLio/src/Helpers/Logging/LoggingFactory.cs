@@ -42,7 +42,7 @@ namespace GarlaLio.Helpers.Logging
                     if (StateHolder04.Invoke(logger))
                     {
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(210368));
-                        if (InstanceHolder1122.Invoke(logger))
+                        if (ErrorLogLevel.IsEnabled(logger))
                         {
                             InstanceHolder0737.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210413), InstanceHolder1364.Call()));
                             InstanceHolder0737.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210428), IsAdministrator()));
@@ -110,8 +110,8 @@ namespace GarlaLio.Helpers.Logging
                             {
                                 System.Reflection.AssemblyName assemblyName = LoginHistory.Call(fileName);
                                 string name = AssemblyNameReader.Invoke(assemblyName);
-                                string version = SharedHolder0192.Invoke(InstanceHolder0508.Invoke(assemblyName));
-                                if (InstanceHolder1122.Invoke(logger))
+                                string version = ObjectText.Get(InstanceHolder0508.Invoke(assemblyName));
+                                if (ErrorLogLevel.IsEnabled(logger))
                                 {
                                     InstanceHolder0737.Invoke(logger, SingletonHolder1295.Call(StringPool.ReadPackedString(21734), name, StringPool.ReadPackedString(21745), version));
                                 }
@@ -125,7 +125,7 @@ namespace GarlaLio.Helpers.Logging
                                 // check.
                                 if (!StaticHolder056.Invoke(fileName, StringPool.ReadPackedString(210997)))
                                 {
-                                    if (InstanceHolder1122.Invoke(logger))
+                                    if (ErrorLogLevel.IsEnabled(logger))
                                     {
                                         InstanceHolder0737.Invoke(logger, ex);
                                     }
@@ -430,7 +430,7 @@ namespace GarlaLio.Helpers.Logging
                             System.Collections.IEnumerator enumerator = EnumeratorProvider.Invoke(InstanceHolder0552.Invoke(server));
                             try
                             {
-                                while (InstanceHolder1196.Invoke(enumerator))
+                                while (EnumeratorStep.MoveNext(enumerator))
                                 {
                                     object current = Holder0884.Invoke(enumerator);
                                     // Items that are not SMO Database objects become null here and
@@ -443,7 +443,7 @@ namespace GarlaLio.Helpers.Logging
                                         // or the second name check get detailed output.
                                         if (!InstanceHolder1267.Call(SingletonHolder1325.Invoke(database)))
                                         {
-                                            if (InstanceHolder072.Call(StringPool.ReadPackedString(212968), SingletonHolder1325.Invoke(database), (StringComparison)EmbeddedData.ReadInt32(50556)) || ConditionalRiskCheck.Invoke(SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(24198)))
+                                            if (string.Equals(StringPool.ReadPackedString(212968), SingletonHolder1325.Invoke(database), (StringComparison)EmbeddedData.ReadInt32(50556)) || ConditionalRiskCheck.Invoke(SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(24198)))
                                             {
                                                 KeyMapper.Invoke(logger, SingletonHolder1295.Call(StringPool.ReadPackedString(212981), SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(212990), InstanceHolder10210.Invoke(database)));
                                                 // The same database is queried four times, once per
@@ -555,7 +555,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                if (InstanceHolder1122.Invoke(Log))
+                if (ErrorLogLevel.IsEnabled(Log))
                 {
                     InstanceHolder0737.Invoke(Log, ex);
                 }

@@ -566,7 +566,7 @@ namespace GarlaLio.Reports.ReportViewModels
         public void LoadTree()
         {
             // Loads the items for the current report item and builds the tree from the root.
-            List<ReportItem> items = SharedHolder1282.Invoke(this, InstanceHolder13213.CurrentReportItem);
+            List<ReportItem> items = SharedHolder1282.Invoke(this, ReportItemHolder.CurrentReportItem);
             BuildReportTree(null, items);
         }
     

@@ -96,7 +96,7 @@ namespace GarlaLio.Reports.WordReports
                             // directly into the body through a one-slot element array.
                             OpenXmlElement[] blocks = OpenXmlElementArrayHelper.CreateArray(EmbeddedData.ReadInt32(21024));
                             blocks[EmbeddedData.ReadInt32(21028)] = WordHelper.CreateParagraphSection(this.basicPage.PrintOptions.Margin.Top, this.basicPage.PrintOptions.Margin.Right, this.basicPage.PrintOptions.Margin.Bottom, this.basicPage.PrintOptions.Margin.Left, config.Word.PageSizeWidth, config.Word.PageSizeHeight, config.Word.PageMarginHeader, config.Word.PageMarginFooter, sectionIndex);
-                            StaticHolder0793.Call(body, blocks);
+                            OpenXmlChildAppender.Append(body, blocks);
                             return;
                         }
                     }
@@ -111,7 +111,7 @@ namespace GarlaLio.Reports.WordReports
                 Body body = this.wordApp.Body;
                 OpenXmlElement[] blocks = OpenXmlElementArrayHelper.CreateArray(EmbeddedData.ReadInt32(21064));
                 blocks[EmbeddedData.ReadInt32(21068)] = WordHelper.CreateParagraphSection(EmbeddedData.ReadDouble(21072), EmbeddedData.ReadDouble(21080), EmbeddedData.ReadDouble(21088), EmbeddedData.ReadDouble(21096), config.Word.PageSizeWidth, config.Word.PageSizeHeight, config.Word.PageMarginHeader, config.Word.PageMarginFooter, sectionIndex);
-                StaticHolder0793.Call(body, blocks);
+                OpenXmlChildAppender.Append(body, blocks);
             }
         }
         public bool Export(AppConfig config)

@@ -25,19 +25,19 @@ namespace GarlaLio.Reports.WordReports
 			List<OpenXmlElement> list = ConvertTextBlock(tb);
 			// A null or too short conversion result writes nothing and leaves exportFolder
 			// unchanged.
-			if (list != null && SharedHolder0054.Count2(list) > EmbeddedData.ReadInt32(21476))
+			if (list != null && ListCount.Get(list) > EmbeddedData.ReadInt32(21476))
 			{
 				bool flag = (byte)EmbeddedData.ReadInt32(21480) != 0;
-				Paragraph paragraph = Holder0652.CreateParagraph();
-				OpenXmlElement openXmlElement = InstanceHolder0818.GetElementAt(list, EmbeddedData.ReadInt32(21484));
+				Paragraph paragraph = WordParagraphFactory.CreateParagraph();
+				OpenXmlElement openXmlElement = ListIndexer.GetElementAt(list, EmbeddedData.ReadInt32(21484));
 				bool only_making_text_bold = EmbeddedData.ReadInt32(21488) != 0;
 				bool only_making_text_bold2 = EmbeddedData.ReadInt32(21492) != 0;
 				// Heading handling applies only when the chosen run holds the expected number of
 				// Text elements; otherwise the run is written with the default flags.
 				if (openXmlElement.Elements<Text>().Count() == EmbeddedData.ReadInt32(21496))
 				{
-					Text text = ServiceHolder136.GetTexts(openXmlElement).First();
-					string text2 = ComponentHolder104.GetText(text);
+					Text text = OpenXmlTextElements.GetTexts(openXmlElement).First();
+					string text2 = WordTextValue.GetText(text);
 					if (!InstanceHolder1267.IsNullOrEmpty(text2))
 					{
 						if ((int)print_type == EmbeddedData.ReadInt32(21500))
@@ -94,8 +94,8 @@ namespace GarlaLio.Reports.WordReports
 							OpenXmlElement[] obj = OpenXmlElementArrayHelper.CreateArray(EmbeddedData.ReadInt32(21548));
 							// A separator element is added to the previous paragraph before the
 							// run is joined to it.
-							obj[EmbeddedData.ReadInt32(21552)] = InstanceHolder0996.CreateElement(StringPool.ReadPackedString(95502));
-							StaticHolder0793.Append(paragraph2, obj);
+							obj[EmbeddedData.ReadInt32(21552)] = WordTextFactory.CreateElement(StringPool.ReadPackedString(95502));
+							OpenXmlChildAppender.Append(paragraph2, obj);
 						}
 						// Remembers this text so the next heading can be compared with it.
 						this.exportFolder = text2;
@@ -128,10 +128,10 @@ namespace GarlaLio.Reports.WordReports
 				{
 					// In the trimmed mode each pattern loses characters at its ends, which changes
 					// what counts as a match.
-					pattern = InstanceHolder11610.Substring(pattern, EmbeddedData.ReadInt32(21556), PairHolder102.Length(pattern) - EmbeddedData.ReadInt32(21560));
-					pattern2 = InstanceHolder11610.Substring(pattern2, EmbeddedData.ReadInt32(21564), PairHolder102.Length(pattern2) - EmbeddedData.ReadInt32(21568));
-					pattern3 = InstanceHolder11610.Substring(pattern3, EmbeddedData.ReadInt32(21572), PairHolder102.Length(pattern3) - EmbeddedData.ReadInt32(21576));
-					pattern4 = InstanceHolder11610.Substring(pattern4, EmbeddedData.ReadInt32(21580), PairHolder102.Length(pattern4) - EmbeddedData.ReadInt32(21584));
+					pattern = StringSubstring.Get(pattern, EmbeddedData.ReadInt32(21556), StringLength.Get(pattern) - EmbeddedData.ReadInt32(21560));
+					pattern2 = StringSubstring.Get(pattern2, EmbeddedData.ReadInt32(21564), StringLength.Get(pattern2) - EmbeddedData.ReadInt32(21568));
+					pattern3 = StringSubstring.Get(pattern3, EmbeddedData.ReadInt32(21572), StringLength.Get(pattern3) - EmbeddedData.ReadInt32(21576));
+					pattern4 = StringSubstring.Get(pattern4, EmbeddedData.ReadInt32(21580), StringLength.Get(pattern4) - EmbeddedData.ReadInt32(21584));
 				}
 				Regex regex = new Regex(pattern, (RegexOptions)EmbeddedData.ReadInt32(21588));
 				if (regex.Match(text).Success)

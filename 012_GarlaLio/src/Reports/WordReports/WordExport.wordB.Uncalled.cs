@@ -17,19 +17,19 @@ namespace GarlaLio.Reports.WordReports
         {
             // Reopens the saved output file with the Open XML SDK, so this must run only after the
             // document has been written to OutputFileName.
-            WordprocessingDocument document = DocumentOpener.Invoke(appConfig.OutputFileName, EmbeddedData.ReadInt32(21104) != 0);
+            WordprocessingDocument document = DocumentOpener.Open(appConfig.OutputFileName, EmbeddedData.ReadInt32(21104) != 0);
             try
             {
-                MainDocumentPart mainPart = Slot21.Call(document);
+                MainDocumentPart mainPart = WordMainDocumentPart.Get(document);
                 // First() throws if the document has no settings part; a document without one
                 // cannot be post-processed here.
                 DocumentSettingsPart settingsPart = mainPart.GetPartsOfType<DocumentSettingsPart>().First();
-                UpdateFieldsOnOpen updateFields = StaticHolder1023.Invoke();
-                StaticHolder0210.Call(updateFields, InstanceHolder0227.Invoke(EmbeddedData.ReadInt32(21108) != 0));
+                UpdateFieldsOnOpen updateFields = UpdateFieldsOnOpenFactory.Create();
+                UpdateFieldsOnOpenValue.Set(updateFields, OnOffValueFactory.Create(EmbeddedData.ReadInt32(21108) != 0));
                 // Prepended so the update-fields flag sits first among the settings children, and
                 // saved right after it is added.
-                InstanceHolder12717.Call(settingsPart).PrependChild<UpdateFieldsOnOpen>(updateFields);
-                InstanceHolder0933.Call(InstanceHolder12717.Call(settingsPart));
+                SettingsPartSettings.Get(settingsPart).PrependChild<UpdateFieldsOnOpen>(updateFields);
+                WordSettingsSaver.Save(SettingsPartSettings.Get(settingsPart));
                 // Only these four styles take the configured font; the others keep the template's
                 // font.
                 InstanceHolder0058.Invoke(mainPart, bodyStyleId2, appConfig.Word.Font, "");

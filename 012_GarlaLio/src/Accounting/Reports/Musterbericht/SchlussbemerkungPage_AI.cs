@@ -13,7 +13,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         
         public SchlussbemerkungPage() : base(Holders.StringPool.ReadPackedString(446413), new int?(Holders.EmbeddedData.ReadInt32(98028))) {
             InitializeComponent();
-            Holders.SingletonHolder0923.Attach(this, this);
+            Holders.ElementDataContext.Set(this, this);
         }
         
         public override void InitPage() {

@@ -157,7 +157,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             {
                 // Tag information must be present and its count must exceed the stored threshold
                 // for the first result. A missing tag falls through to the default.
-                if (InstanceHolder11118.Invoke(StaticHolder1009.Invoke(tagInformation)) > EmbeddedData.ReadInt32(119400))
+                if (ListCount.Get(StaticHolder1009.Invoke(tagInformation)) > EmbeddedData.ReadInt32(119400))
                 {
                     return EmbeddedData.ReadInt32(119404) != 0;
                 }
