@@ -10,7 +10,7 @@ namespace GarlaLio.Documents
     // CalculatedValue.GetValueAsDouble). Moved verbatim from the pieces named above each member.
     public partial class GroessenKlassePage : WpBasicPage
     {
-        // from GroessenKlassePage.2.xaml.cs
+        // from GroessenKlassePage.SectionsAndThresholds.xaml.cs
         /// <summary>
         /// Decides whether a management report is required. The rules are checked in a fixed order
         /// and the first one that matches gives the result.
@@ -69,7 +69,7 @@ namespace GarlaLio.Documents
             }
         }
 
-        // from GroessenKlassePage.3.xaml.cs
+        // from GroessenKlassePage.EnableStatus.xaml.cs
         /// <summary>
         /// Decides whether the attachment is included; checks run top to bottom and the first
         /// matching branch returns, so reordering the blocks changes the result.
@@ -150,7 +150,7 @@ namespace GarlaLio.Documents
             }
         }
 
-        // from GroessenKlassePage.3.xaml.cs
+        // from GroessenKlassePage.EnableStatus.xaml.cs
         /// <summary>
         /// Decides whether the step stops; the first matching branch wins.
         /// </summary>
@@ -322,7 +322,7 @@ namespace GarlaLio.Documents
             }
         }
 
-        // from GroessenKlassePage.7.xaml.cs
+        // from GroessenKlassePage.ResetAndRates.xaml.cs
         private void ZMRefreshButton_OnRefreshClicked(object sender, EventArgs e)
         {
             var msbRes = SynMessageBox.Show(Application.Current.MainWindow, "Zeitmanagementdaten aktualisieren?", "Aktualisieren", SynMessageBoxButton.JaNein,
