@@ -11,7 +11,7 @@ namespace GarlaLio.Documents
 {
     public partial class WpBasicPage
     {
-        // from WpBasicPage.5.cs
+        // from WpBasicPage.SignatureAndAttachments.cs
         protected void BindAttachmentBox()
         {
             Logger.Info("TOP");
@@ -45,7 +45,7 @@ namespace GarlaLio.Documents
             Logger.Info("END");
         }
 
-        // from WpBasicPage.5.cs
+        // from WpBasicPage.SignatureAndAttachments.cs
         private void AttachmentBox_OpenAttachmentReportClicked(object sender, EventArgs e)
         {
             IDocumentOpeningService attachmentOpeningService = App.Container.GetInstance<IDocumentOpeningService>();
@@ -53,7 +53,7 @@ namespace GarlaLio.Documents
             attachmentOpeningService.OpenDocument("GarlaLio.Documents.Reports.AuflistungDerDateianhangsDokumente.AuflistungDerDateianhangsDokumente");
         }
 
-        // from WpBasicPage.5.cs
+        // from WpBasicPage.SignatureAndAttachments.cs
         private void AttachmentBox_OpenAttachmentWindowClicked(object sender, EventArgs e)
         {
             AttachmentWindow attachmentWindow = new AttachmentWindow();

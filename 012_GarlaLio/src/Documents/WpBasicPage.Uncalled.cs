@@ -124,7 +124,7 @@ namespace GarlaLio.Documents
 			}
 		}
 
-        // from WpBasicPage.5.cs
+        // from WpBasicPage.SignatureAndAttachments.cs
         protected void SynRichtextBox_FilesDropped(object sender, List<string> filesList)
         {
             SynRichTextBox synRichTextBox = sender as SynRichTextBox;
@@ -154,7 +154,7 @@ namespace GarlaLio.Documents
             synRichTextBox.IsReadOnly = true;
         }
 
-        // from WpBasicPage.5.cs
+        // from WpBasicPage.SignatureAndAttachments.cs
         private void SynRichtextBox_OpenAttachmentWindowClicked(object sender, EventArgs e)
         {
             SynRichTextBox synRichTextBox = sender as SynRichTextBox;
@@ -172,7 +172,7 @@ namespace GarlaLio.Documents
             synRichTextBox.IsReadOnly = shouldBeReadOnly;
         }
 
-        // from WpBasicPage.6.cs
+        // from WpBasicPage.Saving.cs
         protected bool OpenAttachmentWindow(string contextId)
         {
             var attachWindow = new AttachmentWindow();
@@ -247,7 +247,7 @@ namespace GarlaLio.Documents
             return countContextAttachments > 0;
         }
 
-        // from WpBasicPage.7.cs
+        // from WpBasicPage.PostInitAndClosing.cs
         /// <summary>
         /// Null whenever document percentages are switched off. Otherwise the result depends only
         /// on TotalAssets and the bucket info.
@@ -269,7 +269,7 @@ namespace GarlaLio.Documents
             }
         }
 
-        // from WpBasicPage.7.cs
+        // from WpBasicPage.PostInitAndClosing.cs
         protected void InitDmsRichtextBoxFileDrop()
         {
 
@@ -339,7 +339,7 @@ namespace GarlaLio.Documents
             }
         }
 
-        // from WpBasicPage.7.cs
+        // from WpBasicPage.PostInitAndClosing.cs
         /// <summary>
         /// Only runs when the page has a note. Page filtering is applied only to cleaned pages that
         /// have a rich-text box on this page.
@@ -369,7 +369,7 @@ namespace GarlaLio.Documents
             }
         }
 
-        // from WpBasicPage.7.cs
+        // from WpBasicPage.PostInitAndClosing.cs
         /// <summary>
         /// Returns the share rounded to three decimals, for example 45 / 60 = 0.75. A TotalAssets
         /// of zero yields Infinity or NaN rather than an exception, because this is double
@@ -412,7 +412,7 @@ namespace GarlaLio.Documents
             return null;
         }
 
-        // from WpBasicPage.8.cs
+        // from WpBasicPage.Helpers.cs
         /// <summary>
         /// Returns null when the formula is blank or the computed percentage is null. NaN is only
         /// the starting value: with a formula present it is always replaced by the computed result.
@@ -498,7 +498,7 @@ namespace GarlaLio.Documents
             return null;
         }
 
-        // from WpBasicPage.7.cs
+        // from WpBasicPage.PostInitAndClosing.cs
         /// <summary>
         /// Returns false as soon as a non-standard note is found. In that case the check list is
         /// left untouched and both grids stay disabled.
