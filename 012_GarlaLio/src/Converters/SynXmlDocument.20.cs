@@ -1,7 +1,0 @@
-using GarlaLio.Reports;
-
-
-namespace GarlaLio.Converters {
-    public partial class SynXmlDocument : BaseExport {
-    }
-}
