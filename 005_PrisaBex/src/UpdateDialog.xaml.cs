@@ -12,9 +12,9 @@ using MinoTia;
 namespace PrisaBex
 {
 	/// <summary>
-	/// Interaction logic for FenraVikDialog.xaml
+	/// Interaction logic for UpdateDialog.xaml
 	/// </summary>
-	public partial class FenraVikDialog : Window
+	public partial class UpdateDialog : Window
 	{
 		#region CheckforUpdates DependendyProperty
 
@@ -23,7 +23,7 @@ namespace PrisaBex
 		/// </summary>
 		public static readonly DependencyProperty CheckForUpdatesProperty =
 			DependencyProperty.Register("CheckForProgramUpdates", typeof(bool),
-			typeof(FenraVikDialog), new UIPropertyMetadata(true));
+			typeof(UpdateDialog), new UIPropertyMetadata(true));
 
 		#endregion CheckforUpdates DependendyProperty
 
@@ -67,16 +67,16 @@ namespace PrisaBex
 		}
 
 		/// <summary>
-		/// Initializes a new instance of the <see cref="FenraVikDialog"/> class.
+		/// Initializes a new instance of the <see cref="UpdateDialog"/> class.
 		/// </summary>
-		public FenraVikDialog()
+		public UpdateDialog()
 		{
 			hasCheckedVersion = false;
 			InitializeComponent();
 			IsUpdating = false;
 			IsUpdateAvailable = false;
 
-			Loaded += StatusListDialogLoaded;
+			Loaded += UpdateDialogLoaded;
 		}
 
 		/// <summary>
@@ -218,12 +218,12 @@ namespace PrisaBex
 		}
 
 		/// <summary>
-		/// Handles the StatusListDialogLoaded event of the window.
+		/// Handles the UpdateDialogLoaded event of the window.
 		/// Check the latest version from the uri and display the result in the window.
 		/// </summary>
 		/// <param name="sender">The source of the event.</param>
 		/// <param name="e"><see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
-		private void StatusListDialogLoaded(object sender, RoutedEventArgs e)
+		private void UpdateDialogLoaded(object sender, RoutedEventArgs e)
 		{
 			if (!hasCheckedVersion)
 				UpdateVersionInfo();
@@ -492,22 +492,22 @@ namespace PrisaBex
 		/// <param name="url">The URL.</param>
 		public static void Show(ApplicationSettingsBase settings, string url)
 		{
-			var dlg = new FenraVikDialog();
+			var dlg = new UpdateDialog();
 
 			if (settings != null)
 			{
-				FenraVikDialog.settings = settings;
+				UpdateDialog.settings = settings;
 
-				dlg.CheckForProgramUpdates = (bool) FenraVikDialog.settings["CheckForProgramUpdates"];
+				dlg.CheckForProgramUpdates = (bool) UpdateDialog.settings["CheckForProgramUpdates"];
 			}
 
 			dlg.UpdateUrl = url;
 
 			dlg.ShowDialog();
 
-			if (FenraVikDialog.settings != null)
+			if (UpdateDialog.settings != null)
 			{
-				FenraVikDialog.settings["CheckForProgramUpdates"] = dlg.CheckForProgramUpdates;
+				UpdateDialog.settings["CheckForProgramUpdates"] = dlg.CheckForProgramUpdates;
 			}
 		}
 
@@ -518,13 +518,13 @@ namespace PrisaBex
 		/// <param name="updateUrl">The URL.</param> ///
 		public static void ShowIfUpdateAvailable(ApplicationSettingsBase settings, string updateUrl)
 		{
-			var dlg = new FenraVikDialog();
+			var dlg = new UpdateDialog();
 
 			if (settings != null)
 			{
-				FenraVikDialog.settings = settings;
+				UpdateDialog.settings = settings;
 
-				dlg.CheckForProgramUpdates = (bool) FenraVikDialog.settings["CheckForProgramUpdates"];
+				dlg.CheckForProgramUpdates = (bool) UpdateDialog.settings["CheckForProgramUpdates"];
 			}
 
 			dlg.UpdateUrl = updateUrl;
@@ -535,9 +535,9 @@ namespace PrisaBex
 				dlg.ShowDialog();
 			}
 
-			if (FenraVikDialog.settings != null)
+			if (UpdateDialog.settings != null)
 			{
-				FenraVikDialog.settings["CheckForProgramUpdates"] = dlg.CheckForProgramUpdates;
+				UpdateDialog.settings["CheckForProgramUpdates"] = dlg.CheckForProgramUpdates;
 			}
 			dlg.Close();
 		}
