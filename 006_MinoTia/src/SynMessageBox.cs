@@ -134,7 +134,7 @@ namespace MinoTia
 
 		public static void ShowTimed(Window owner, string text, string title, SynMessageBoxIcons icon, int autoCloseMillisecondsInterval)
 		{
-			SynMessageBoxResult result = ShowEx(owner, text, null, title, null, icon, null, autoCloseMillisecondsInterval, true);
+			ShowEx(owner, text, null, title, null, icon, null, autoCloseMillisecondsInterval, true);
 		}
 
 		public static SynMessageBoxResult ShowTimed(Window owner, string text, string title, IEnumerable<SynMessageBoxButton> buttons, SynMessageBoxIcons icon, SynMessageBoxResult? defaultResult, int autoCloseMillisecondsInterval)

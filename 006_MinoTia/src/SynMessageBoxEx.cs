@@ -24,8 +24,7 @@ namespace MinoTia
             var parentWindow = default(Window);
             var maxWidth = default(int?);
             var showTextBeginBold = false;
-            var resultEnum = ShowList(parentWindow, textBegin, listElements, textEnd, title, buttons, icon, maxWidth, showTextBeginBold);
-            return resultEnum;
+            return ShowList(parentWindow, textBegin, listElements, textEnd, title, buttons, icon, maxWidth, showTextBeginBold);
         }
 
         /// <summary>
@@ -36,9 +35,8 @@ namespace MinoTia
         {
             // A width of 1500 caps how wide long list items can stretch the box.
             var textEndModel = GetPopulateAction(listElements, textEnd, 1500);
-            SynMessageBoxResult result = SynMessageBox.ShowEx(null, textBegin, textEndModel, 
+            return SynMessageBox.ShowEx(null, textBegin, textEndModel, 
                 title, buttons, icon, null, null, false);
-            return result;
         }
 
         /// <summary>
@@ -48,9 +46,8 @@ namespace MinoTia
             string title, IEnumerable<SynMessageBoxButton> buttons, SynMessageBoxIcons icon)
         {
             var textEndModel = GetPopulateAction(listElements, textEnd, 1500, showTextBeginBold: true);
-            var result = SynMessageBox.ShowEx(null, textBegin, textEndModel,
+            return SynMessageBox.ShowEx(null, textBegin, textEndModel,
                 title, buttons, icon, null, null, false);
-            return result;
         }
 
         /// <summary>
@@ -62,9 +59,8 @@ namespace MinoTia
             bool waitForWindowClose)
         {
             var textEndModel = GetPopulateAction(listElements, textEnd, null);
-            var result = SynMessageBox.ShowEx(owner, textBegin, textEndModel,
+            return SynMessageBox.ShowEx(owner, textBegin, textEndModel,
                 title, buttons, icon, null, autoCloseInterval, waitForWindowClose);
-            return result;
         }
         #endregion
 
@@ -79,8 +75,7 @@ namespace MinoTia
         {
             var parentWindow = default(Window);
             // Passing null buttons leaves the button set to SynMessageBox.ShowEx.
-            SynMessageBoxResult result = ShowList(parentWindow, textBegin, listElements, textEnd, title, null, icon, autoCloseInterval, false);
-            return result;
+            return ShowList(parentWindow, textBegin, listElements, textEnd, title, null, icon, autoCloseInterval, false);
         }
 
         #endregion

@@ -799,7 +799,7 @@ namespace MinoTia
 
         private void SynRadioCheckBox_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
-            SynMessageBoxResult result = SynMessageBox.Show(AutomationProperties.GetItemStatus(this));
+            SynMessageBox.Show(AutomationProperties.GetItemStatus(this));
         }
 
         /// <summary>

@@ -368,7 +368,7 @@ namespace MinoTia
         #region ToolBarOpacity Properties
         public static readonly DependencyProperty ToolBarOpacityProperty =
                 DependencyProperty.Register("ToolBarOpacity", typeof(double), typeof(SynRichTextBoxExtended),
-                new PropertyMetadata((double)0.0, OnToolBarOpacityChanged));
+                new PropertyMetadata(0.0, OnToolBarOpacityChanged));
 
         public double ToolBarOpacity
         {
@@ -392,7 +392,7 @@ namespace MinoTia
         #region Spell Properties
         public static readonly DependencyProperty SpellCheckProperty =
                 DependencyProperty.Register("SpellCheck", typeof(bool), typeof(SynRichTextBoxExtended),
-                new PropertyMetadata((bool)true, OnSpellCheckChanged));
+                new PropertyMetadata(true, OnSpellCheckChanged));
 
         public bool SpellCheck
         {
@@ -502,7 +502,7 @@ namespace MinoTia
 
         public static readonly DependencyProperty RTBFontSizeProperty =
                 DependencyProperty.Register("RTBFontSize", typeof(double), typeof(SynRichTextBoxExtended),
-                new PropertyMetadata((double)10.0, OnRTBFontSizeChanged));
+                new PropertyMetadata(10.0, OnRTBFontSizeChanged));
 
         public double RTBFontSize
         {
