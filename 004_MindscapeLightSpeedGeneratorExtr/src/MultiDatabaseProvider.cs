@@ -56,8 +56,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
                 // Callers get a read-only wrapper, so the list cannot be changed through the
                 // returned collection; an empty table yields an empty collection, not null.
-                ICollection<string> returnValue = result.AsReadOnly();
-                return returnValue;
+                return result.AsReadOnly();
             }
         }
 

@@ -112,11 +112,10 @@ namespace PrisaBex
 				{
 					try
 					{
-						var tmp = file;
-						var move = tmp.Replace(tempFolder, string.Empty);
+						var move = file.Replace(tempFolder, string.Empty);
 						if (File.Exists(Directory.GetCurrentDirectory() + "\\" + move))
 							File.Delete(move);
-						File.Move(tmp, Directory.GetCurrentDirectory() + "\\" + move);
+						File.Move(file, Directory.GetCurrentDirectory() + "\\" + move);
 					}
 					catch (IOException ex)
 					{

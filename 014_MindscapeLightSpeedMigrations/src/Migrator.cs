@@ -95,8 +95,7 @@ namespace Mindscape.LightSpeed.Migrations
 
         public static Migrator CreateMigrator(IMigrationLoader source, ProviderType provider, string connectionString, MigrationVersion? toVersion, bool previewOnly)
 		{
-			var migrator = new Migrator(source, provider, connectionString, toVersion, previewOnly);
-            return migrator;
+			return new Migrator(source, provider, connectionString, toVersion, previewOnly);
 		}
 
     	#endregion
