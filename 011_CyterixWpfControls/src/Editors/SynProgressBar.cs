@@ -6,7 +6,7 @@ namespace Cyterix.Wpf.Controls.Editors
     /// <summary>
     /// Subclass with no members of its own, so a style can target this type.
     /// </summary>
-    public class ElvaTraressBar : ProgressBar
+    public class SynProgressBar : ProgressBar
     {
     }
 }
