@@ -22,11 +22,9 @@ namespace Mindscape.LightSpeed.Migrations
         /// Only word is upper-cased, so endsWith must already be upper case. ("ES", "boxes") is
         /// true, but ("es", "boxes") is false.
         /// </summary>
-        public static bool EndsWidth(string endsWith, string word)
+        public static bool EndsWith(string endsWith, string word)
         {
-            string temp = word.ToUpperInvariant();
-
-            return temp.EndsWith(endsWith, StringComparison.Ordinal);
+            return word.ToUpperInvariant().EndsWith(endsWith, StringComparison.Ordinal);
         }
     }
 }
