@@ -40,7 +40,7 @@ namespace GarlaLio.DataTransfer
 {
     public partial class DataTransferManager : DataTransferBase
     {
-        // ---- from DataTransferManager.4.cs ----
+        // ---- from DataTransferManager.CopyDocumentValue.cs ----
         private void TransferAttachment(QueryBuilder sourceQuery, AttachmentTransferInfo targetInfo)
         {
             var attachmentTransferingService = ServiceLocator.Current.GetInstance<IAttachmentTransferingService>();
@@ -545,7 +545,7 @@ namespace GarlaLio.DataTransfer
             SingletonHolder1334.AddInsertSelect(queryBuilder, StringPool.ReadPackedString(391336), valuesInsert2, string.Format(StringPool.ReadPackedString(395588), InstanceHolder923.GetDatabasePrefix(dataTransferInfo)), attachmentSettingFilter);
         }
 
-        // ---- from DataTransferManager.8.cs ----
+        // ---- from DataTransferManager.ReSharperNotes.cs ----
         private PruefungsTeamMitglied ResolveTeamMember(
             WpSoftDatabase db,
             PruefungsTeamMitglied teamMember,
@@ -743,7 +743,7 @@ namespace GarlaLio.DataTransfer
             }
         }
 
-        // ---- from DataTransferManager.9.cs ----
+        // ---- from DataTransferManager.ColumnsForKeys.cs ----
         /// <summary>
         /// Copies contract rows from the source database into the contracts table, stamping each
         /// copy with a new key and the given category. When a freistelle number is given, it is
@@ -872,7 +872,7 @@ namespace GarlaLio.DataTransfer
             }
         }
 
-        // ---- from DataTransferManager.11.cs ----
+        // ---- from DataTransferManager.AnlagenspiegelRecords.cs ----
 		private string BuildDocumentGuidList()
 		{
 			// Two ids g1 and g2 give "(g1,g2)". An empty list gives "()".
@@ -911,7 +911,7 @@ namespace GarlaLio.DataTransfer
 			updateCommand.ExecuteNonQuery();
 		}
 
-        // ---- from DataTransferManager.12.cs ----
+        // ---- from DataTransferManager.PredicateCache.cs ----
         /// <summary>
         /// Builds the header text of a SQL script from the given names; returns an empty string
         /// when the list is null or holds no items, so callers can append the result
@@ -1328,7 +1328,7 @@ namespace GarlaLio.DataTransfer
             }
         }
 
-        // ---- from DataTransferManager.12.cs (PredicateCache members nothing calls) ----
+        // ---- from DataTransferManager.PredicateCache.cs (PredicateCache members nothing calls) ----
         internal sealed partial class PredicateCache
         {
                 /// <summary>
@@ -1429,7 +1429,7 @@ namespace GarlaLio.DataTransfer
         }
     
 
-        // From CloneJap (DataTransferManager.2.cs): the engagement-row statements of the other layout (an engagement
+        // From CloneJap (DataTransferManager.CloneJap.cs): the engagement-row statements of the other layout (an engagement
         // table with CompanyId, IsDeleted, IsInEditMode, IsProtected, ReferenceNumber, LastDate, IsCopyOf columns, the
         // CloneHelpers/QueryBuilder.Var/ToDbValue statement builders). The live year-end row is Jahresabschluss, which
         // the transfer window saves before it calls CloneJap; moved verbatim, in their order.
@@ -1482,7 +1482,7 @@ namespace GarlaLio.DataTransfer
             builder.InsertInto($"update {db.WpDocuments.TableName}", firstChange, CloneHelpers.GetCloneWhere(transfer.Subject, DatabaseTables.WpDocuments), brief);
         }
 
-        // From CopyDocuments (DataTransferManager.3.cs): the steps of the other layout that move its per-year-end
+        // From CopyDocuments (DataTransferManager.CopyDocuments.cs): the steps of the other layout that move its per-year-end
         // document tables and document types, and its stand-alone mode (caption columns of its per-database object
         // table, CdeNames/SettingTypes/WpQuery); the live documents are rows of WpDocument. Moved verbatim, in order,
         // with SaveYearEndStatus, which only the stand-alone block called.
@@ -1544,7 +1544,7 @@ namespace GarlaLio.DataTransfer
 			mngrOld.SaveSettings();
 		}
 
-        // From CopyDocuments and CorrectOrderOfPositions (DataTransferManager.3.cs): the two statements on the other
+        // From CopyDocuments and CorrectOrderOfPositions (DataTransferManager.CopyDocuments.cs): the two statements on the other
         // layout's per-database object table tbPerDatabaseObjects (ClientId, WpDocType, WpDocRow, WpKeyGuid, WpCaption2-4,
         // WpPosition), which the live schema lacks; moved verbatim.
         private void AttachDocumentsOtherLayout(DbTransferInfo transfer)
@@ -1606,7 +1606,7 @@ namespace GarlaLio.DataTransfer
 			return copy;
 		}
 
-    // From DataTransferManager.10.cs and .11.cs: the fixed-asset statement transfer of the other product (tables
+    // From DataTransferManager.Anlagenspiegel.cs and .AnlagenspiegelRecords.cs: the fixed-asset statement transfer of the other product (tables
     // FIXASSET_STATEMENT, ASSETS_SCHEDULE, FIXASSET_STATEMENT_LINES, SP_CONTAINER, SchemeItem/SchemeItemGroup; OwnStatic,
     // Columns, Tablenames, Translations, CommonGenerator, BytesToGuid, Queries), which exist nowhere here. The body of
     // TransferAnlagenspiegel, moved verbatim:

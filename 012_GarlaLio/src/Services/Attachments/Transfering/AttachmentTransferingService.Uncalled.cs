@@ -15,7 +15,7 @@ using ColumnValues = GarlaLio.Helpers.Query.ColumnValues;
 namespace GarlaLio.Services.Attachments.Transfering
 {
     /// <summary>
-    /// The transfer of attachments: nothing calls TransferAttachments (DataTransferManager.4 asks for
+    /// The transfer of attachments: nothing calls TransferAttachments (DataTransferManager.TransferAttachment asks for
     /// an AddAttachmentTransferInfo that exists nowhere, from a path that runs on encoded strings), and
     /// it is written for another product's attachment table (DataOwnerId, LinkGroup, Removed, Editor,
     /// database levels MsSql2008-2016, ColNames/MsSql/Tables/Locales, InsertAttachment,
