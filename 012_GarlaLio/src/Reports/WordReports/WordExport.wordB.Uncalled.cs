@@ -10,7 +10,7 @@ using GarlaLio.Extensions.Open_XML_SDK.Helpers;
 namespace GarlaLio.Reports.WordReports
 {
     // Members of WordExport that nothing live calls and that need names existing nowhere
-    // (moved verbatim from WordExport.2.cs; kept out of the build).
+    // (moved verbatim from WordExport.Sections.cs; kept out of the build).
     public partial class WordExport
     {
         public void PostProcessing()
