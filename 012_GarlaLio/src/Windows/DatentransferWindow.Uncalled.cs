@@ -1,7 +1,7 @@
 // Members of DatentransferWindow that nothing calls: the document groups of the first tab, built by a layout
 // that needs CreateGroupContent, regexWpSoft2Versions, GetVisibility and WpDefaultDocument.LegacyRtfAddDate, which
 // exist nowhere. The loaded documents are listed by ImportWorker.OnLoadCompleted. Moved verbatim from
-// DatentransferWindow.4.xaml.cs.
+// DatentransferWindow.LoadDocuments.xaml.cs.
 using System.Windows;
 using System.Windows.Controls;
 using MinoTia;
