@@ -63,7 +63,7 @@ namespace GarlaLio.DataTransfer
             sourceQuery.AddInsertSelectStatement("WpAttachmentDbs", columnValuesReadIdentity, targetInfo.VersionNr + "ModifyDateTime,SubmitId,WpAttachmentId,VersionNr,IsCopy,IsManual,IsDeleted", columnValuesReadIdentityGetter);
         }
 
-        // ---- from DataTransferManager.5.cs ----
+        // ---- from a piece of DataTransferManager that held only these (dropped once empty) ----
         /// <summary>
         /// Both lookups share the command taken from queryBuilder, so each CommandText assignment
         /// replaces the previous query before it runs.
@@ -172,7 +172,7 @@ namespace GarlaLio.DataTransfer
             int AffectedRows = queryBuilder.ExecuteNonQuery(InsertCommand);
         }
 
-        // ---- from DataTransferManager.6.cs ----
+        // ---- from a piece of DataTransferManager that held only these (dropped once empty) ----
         /// <summary>
         /// Copies the document rows for one legacy id. Needs a source id, a query builder and
         /// transfer info. If any is missing, or the id is not above the stored threshold, only the
@@ -437,7 +437,7 @@ namespace GarlaLio.DataTransfer
                 log.Debug(StaticHolder1058.Invoke(StringPool.ReadPackedString(394147), idLegacy, sourceId));
         }
 
-        // ---- from DataTransferManager.7.cs ----
+        // ---- from a piece of DataTransferManager that held only these (dropped once empty) ----
         /// <summary>
         /// Replaces the target engagement's settings and attachment for its main numbers document
         /// with copies from the source engagement. The deletes happen on tempModel right away,
@@ -1136,7 +1136,7 @@ namespace GarlaLio.DataTransfer
             }
         }
 
-        // ---- from DataTransferManager.13.cs ----
+        // ---- from a piece of DataTransferManager that held only these (dropped once empty) ----
         private sealed partial class TimeItemMatchContext
         {
             internal bool MatchesTimeItem(
