@@ -45,7 +45,7 @@ namespace GarlaLio
 
         private bool CheckFileMatch()
         {
-            var context = Holder0103.GetCurrentContext();
+            var context = ProgramContext.GetCurrentContext();
             MatchResult match = FileMatcher.Match(context.LocalFilePath, context.ServerFilePath);
             if (match == (MatchResult)EmbeddedData.ReadInt32(11120))
             {
@@ -128,7 +128,7 @@ namespace GarlaLio
             /// </summary>
             internal void HandleWorkCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
             {
-                SingletonHolder0162.SetState(Owner._progressWindow, EmbeddedData.GetInt(120332) != 0);
+                ProgressCloseSetter.SetCanClose(Owner._progressWindow, EmbeddedData.GetInt(120332) != 0);
             }
         }
 
@@ -155,17 +155,17 @@ namespace GarlaLio
             {
                 // The status handler is attached before either transfer path starts. Attaching it
                 // later would miss the first progress reports.
-                SingletonHolder0225.AddTransferStatusChanged(Transfer, new System.EventHandler<GarlaLio.DataTransfer.TransferStatusEventArgs>(Context.Owner.DtmTransferStatusChanged));
+                TransferStatusSubscriber.AddTransferStatusChanged(Transfer, new System.EventHandler<GarlaLio.DataTransfer.TransferStatusEventArgs>(Context.Owner.DtmTransferStatusChanged));
                 // UseExistingTransfer selects the path that takes the connection name and the
                 // validation flag. The other path only takes the transfer object and the
                 // statement.
                 if (Context.UseExistingTransfer)
                 {
-                    SingletonHolder0033.TransferInto(Transfer, AnnualStatement, ConnectionName, Context.SkipValidation);
+                    CheckOutRunner.CheckOut(Transfer, AnnualStatement, ConnectionName, Context.SkipValidation);
                 }
                 else
                 {
-                    bool transferred = SingletonHolder0396.Transfer(Transfer, AnnualStatement);
+                    bool transferred = CheckInRunner.CheckIn(Transfer, AnnualStatement);
                 }
             }
         }
@@ -188,20 +188,20 @@ namespace GarlaLio
                 // update is skipped entirely, including the status text set at the end.
                 if (Owner._progressWindow != null)
                 {
-                    Holder17.Invoke(Owner._progressWindow);
+                    ProgressMessageClearer.ClearMessage(Owner._progressWindow);
                     // The value is read again after the check because it was passed by ref, and
                     // the check could have changed the local. Reading it again makes sure the
                     // value converted by DefaultHolder137 comes from TransferArgs.
-                    double? progress = Falcon.Invoke(TransferArgs);
+                    double? progress = TransferPercentageReader.GetPercentage(TransferArgs);
                     // The progress value is only applied when this check passes. The status text
                     // below is set either way.
                     if (SingletonHolder1205.Invoke(ref progress))
                     {
                         GarlaLio.Windows.ProgressInfoWindow window = Owner._progressWindow;
-                        progress = Falcon.Invoke(TransferArgs);
-                        SharedHolder0173.Invoke(window, DefaultHolder137.Invoke(ref progress));
+                        progress = TransferPercentageReader.GetPercentage(TransferArgs);
+                        ProgressValueSetter.SetProgressValue(window, DefaultHolder137.Invoke(ref progress));
                     }
-                    StaticHolder0027.Invoke(Owner._progressWindow, InstanceHolder0837.Invoke(TransferArgs));
+                    ProgressStatusWriter.AddStatusText(Owner._progressWindow, TransferMessageReader.GetMessage(TransferArgs));
                 }
             }
         }

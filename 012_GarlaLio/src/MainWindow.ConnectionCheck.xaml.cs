@@ -53,31 +53,31 @@ namespace GarlaLio
                 {
                     // The startup log line is built as alternating label and value pieces:
                     // connection type, database name, then server name.
-                    if (Singleton64.IsInfoEnabled(MainWindow.Logger))
+                    if (LogInfoLevel.IsInfoEnabled(MainWindow.Logger))
                     {
                         log4net.ILog logger = MainWindow.Logger;
                         string[] parts = StringArrayFactory.NewStringArray(EmbeddedData.GetInt(120344));
                         parts[EmbeddedData.GetInt(120348)] = StringPool.GetString2(534382);
-                        parts[EmbeddedData.GetInt(120352)] = SelfHolder018.GetConnectionType(XylemMarker.GetSettings());
+                        parts[EmbeddedData.GetInt(120352)] = ConnectionTypeReader.GetConnectionType(SettingsAccess.GetSettings());
                         parts[EmbeddedData.GetInt(120356)] = StringPool.GetString2(534423);
-                        parts[EmbeddedData.GetInt(120360)] = RouteHandler.GetDatabaseName(XylemMarker.GetSettings());
+                        parts[EmbeddedData.GetInt(120360)] = ClientDataFileReader.GetClientDataFile(SettingsAccess.GetSettings());
                         parts[EmbeddedData.GetInt(120364)] = StringPool.GetString2(534468);
-                        parts[EmbeddedData.GetInt(120368)] = InstanceHolder1314.GetServerName(XylemMarker.GetSettings());
+                        parts[EmbeddedData.GetInt(120368)] = ServerNameReader.GetServerName(SettingsAccess.GetSettings());
                         parts[EmbeddedData.GetInt(120372)] = StringPool.GetString2(68992);
-                        TokenMapper.Info(logger, Painter.Concat(parts));
+                        LogInfoWriter.Info(logger, Painter.Concat(parts));
                     }
-                    if (SelfHolder088.IsServerMode(XylemMarker.GetSettings()))
+                    if (TerminalServerSetting.IsTerminalServer(SettingsAccess.GetSettings()))
                     {
-                        if (Singleton64.IsInfoEnabled(MainWindow.Logger))
+                        if (LogInfoLevel.IsInfoEnabled(MainWindow.Logger))
                         {
-                            TokenMapper.Info(MainWindow.Logger, StringPool.GetString2(534497));
+                            LogInfoWriter.Info(MainWindow.Logger, StringPool.GetString2(534497));
                         }
                         // In server mode a failed test only sets the result and logs a warning. No
                         // local fallback is tried.
-                        if (!Holder0103.GetCurrentContext().TestDefaultDatabaseConnection())
+                        if (!ProgramContext.GetCurrentContext().TestDefaultDatabaseConnection())
                         {
                             Succeeded = EmbeddedData.GetInt(120376) != 0;
-                            if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
+                            if (LogWarnLevel.IsWarnEnabled(MainWindow.Logger))
                             {
                                 WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(534627));
                             }
@@ -85,61 +85,61 @@ namespace GarlaLio
                     }
                     else
                     {
-                        if (Singleton64.IsInfoEnabled(MainWindow.Logger))
+                        if (LogInfoLevel.IsInfoEnabled(MainWindow.Logger))
                         {
-                            TokenMapper.Info(MainWindow.Logger, StringPool.GetString2(534777));
+                            LogInfoWriter.Info(MainWindow.Logger, StringPool.GetString2(534777));
                         }
                         // In local mode a failed test first tries switching between two connection
                         // types. Whatever it switches to is written to the settings and saved
                         // before the retest.
-                        if (!Holder0103.GetCurrentContext().TestDefaultDatabaseConnection())
+                        if (!ProgramContext.GetCurrentContext().TestDefaultDatabaseConnection())
                         {
-                            if (SingletonHolder0432.AreStringsEqual(SelfHolder018.GetConnectionType(XylemMarker.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120380)).ToString()))
+                            if (SingletonHolder0432.AreStringsEqual(ConnectionTypeReader.GetConnectionType(SettingsAccess.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120380)).ToString()))
                             {
-                                if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
+                                if (LogWarnLevel.IsWarnEnabled(MainWindow.Logger))
                                 {
                                     WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(534862));
                                 }
-                                Relay.SetConnectionString(SingletonHolder0692.GetConnectionSettings(Holder0103.GetCurrentContext()), Holder0103.GetCurrentContext().BuildConnectionStringFor((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120384)));
-                                InstanceHolder06512.SetConnectionType(XylemMarker.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120388)).ToString());
-                                SharedHolder0302.Save(XylemMarker.GetSettings());
+                                DatabaseConnectionSetter.SetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext()), ProgramContext.GetCurrentContext().BuildConnectionStringFor((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120384)));
+                                ConnectionTypeSetter.SetConnectionType(SettingsAccess.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120388)).ToString());
+                                SettingsPersistence.Save(SettingsAccess.GetSettings());
                             }
-                            else if (SingletonHolder0432.AreStringsEqual(SelfHolder018.GetConnectionType(XylemMarker.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120392)).ToString()))
+                            else if (SingletonHolder0432.AreStringsEqual(ConnectionTypeReader.GetConnectionType(SettingsAccess.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120392)).ToString()))
                             {
-                                if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
+                                if (LogWarnLevel.IsWarnEnabled(MainWindow.Logger))
                                 {
                                     WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(535064));
                                 }
-                                Relay.SetConnectionString(SingletonHolder0692.GetConnectionSettings(Holder0103.GetCurrentContext()), Holder0103.GetCurrentContext().BuildConnectionStringFor((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120396)));
-                                InstanceHolder06512.SetConnectionType(XylemMarker.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120400)).ToString());
-                                SharedHolder0302.Save(XylemMarker.GetSettings());
+                                DatabaseConnectionSetter.SetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext()), ProgramContext.GetCurrentContext().BuildConnectionStringFor((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120396)));
+                                ConnectionTypeSetter.SetConnectionType(SettingsAccess.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120400)).ToString());
+                                SettingsPersistence.Save(SettingsAccess.GetSettings());
                             }
                             // The second test covers both the switched connection and an unchanged
                             // one. Attaching is the last resort.
-                            if (!Holder0103.GetCurrentContext().TestDefaultDatabaseConnection())
+                            if (!ProgramContext.GetCurrentContext().TestDefaultDatabaseConnection())
                             {
-                                if (ComponentHolder21.IsWarnEnabled(MainWindow.Logger))
+                                if (LogWarnLevel.IsWarnEnabled(MainWindow.Logger))
                                 {
                                     WarningLogWriter.Write(MainWindow.Logger, StringPool.GetString2(535266));
                                 }
                                 // The settings are rewritten to point at the database file and
                                 // saved before AttachDatabase runs. If the attach fails, the saved
                                 // settings still name the file.
-                                Microsoft.SqlServer.Management.Smo.Server server = GarlaLio.WpSingleton.ConnectToServerWithLogin(StaticHolder021.GetServer(), StaticHolder068.GetUser(), StaticHolder0893.GetPassword());
-                                InstanceHolder23.SetConnectionString(XylemMarker.GetSettings(), SingletonHolder1295.Concat(StaticHolder0983.GetDataSource(), StringPool.GetString2(26482), DatabaseFileHolder.GetFilePath(), StringPool.GetString2(48034)));
-                                InstanceHolder06512.SetConnectionType(XylemMarker.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120404)).ToString());
-                                SharedHolder0302.Save(XylemMarker.GetSettings());
+                                Microsoft.SqlServer.Management.Smo.Server server = GarlaLio.WpSingleton.ConnectToServerWithLogin(DefaultDatabaseUser.GetUser(), DefaultDatabasePassword.GetPassword(), DefaultLocalInstance.GetInstanceName());
+                                ClientDataFileSetter.SetClientDataFile(SettingsAccess.GetSettings(), FourStringConcat.Concat(CurrentDirectoryReader.GetCurrentDirectory(), StringPool.GetString2(26482), DefaultDatabaseName.GetName(), StringPool.GetString2(48034)));
+                                ConnectionTypeSetter.SetConnectionType(SettingsAccess.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120404)).ToString());
+                                SettingsPersistence.Save(SettingsAccess.GetSettings());
                                 // Only this path and the server-mode failure assign Succeeded in
                                 // the try block. On the other paths it keeps the value it had on
                                 // entry.
-                                Succeeded = GarlaLio.WpSingleton.AttachDatabase(server, DatabaseFileHolder.GetFilePath(), RouteHandler.GetDatabaseName(XylemMarker.GetSettings()));
+                                Succeeded = GarlaLio.WpSingleton.AttachDatabase(server, DefaultDatabaseName.GetName(), ClientDataFileReader.GetClientDataFile(SettingsAccess.GetSettings()));
                             }
                         }
                     }
                 }
                 catch (System.Exception ex)
                 {
-                    if (InstanceHolder03811.IsErrorEnabled(MainWindow.Logger))
+                    if (LogErrorLevel.IsErrorEnabled(MainWindow.Logger))
                     {
                         ErrorLogWriter.Write(MainWindow.Logger, ex);
                     }
@@ -154,7 +154,7 @@ namespace GarlaLio
             {
                 // Reads the result back from the event args rather than trusting the field, then
                 // starts the startup sequence with it.
-                Succeeded = (bool)SingletonHolder17.GetResult(e);
+                Succeeded = (bool)WorkerResultReader.GetResult(e);
                 Owner.RunStartupSequence(Succeeded);
             }
         }

@@ -45,7 +45,7 @@ namespace GarlaLio
             /// </summary>
             internal bool MatchesContent(AvalonDock.DocumentContent content)
             {
-                return (SingletonHolder372.Invoke(Content, content) ? 1 : 0) == EmbeddedData.ReadInt32(120328);
+                return (object.Equals(Content, content) ? 1 : 0) == EmbeddedData.ReadInt32(120328);
             }
         }
 
@@ -203,7 +203,7 @@ namespace GarlaLio
 
             internal bool IsMenuItemEnabled(System.Windows.Controls.MenuItem item)
             {
-                return LocalShell.Invoke(StringPool.ReadPackedString(534176), StaticHolder1078.Invoke(item));
+                return LocalShell.Invoke(StringPool.ReadPackedString(534176), MenuItemHeaderReader.GetHeader(item));
             }
 
             /// <summary>
@@ -212,9 +212,9 @@ namespace GarlaLio
             /// </summary>
             internal bool IsMenuItemVisible(System.Windows.Controls.MenuItem item)
             {
-                if (!LocalShell.Invoke(StringPool.ReadPackedString(534195), StaticHolder1078.Invoke(item)))
+                if (!LocalShell.Invoke(StringPool.ReadPackedString(534195), MenuItemHeaderReader.GetHeader(item)))
                 {
-                    return LocalShell.Invoke(StringPool.ReadPackedString(534337), StaticHolder1078.Invoke(item));
+                    return LocalShell.Invoke(StringPool.ReadPackedString(534337), MenuItemHeaderReader.GetHeader(item));
                 };
                 return EmbeddedData.ReadInt32(120320) != 0;
             }

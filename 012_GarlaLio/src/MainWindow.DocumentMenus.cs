@@ -36,11 +36,11 @@ namespace GarlaLio
 						{
 							// A failure to open the file is logged and shown to the user but never
 							// rethrown, so this click handler does not throw.
-							StaticHolder0635.Call(StaticHolder0082.Invoke(pdfFileInfo));
+							ProcessStarter.Start(FileSystemInfoFullName.GetFullName(pdfFileInfo));
 						}
 						catch (System.Exception ex)
 						{
-							if (InstanceHolder03811.Invoke(Logger))
+							if (LogErrorLevel.IsErrorEnabled(Logger))
 							{
 								ErrorLogWriter.Write(Logger, ex);
 							}
@@ -72,8 +72,8 @@ namespace GarlaLio
 			{
 				// The output path is a special folder plus a fixed subfolder, and the file name is
 				// built from the report.
-				string _tmpPath = PathCombiner.Call(DefaultRing.Call((System.Environment.SpecialFolder)EmbeddedData.ReadInt32(11360)), StringPool.ReadPackedString(24198));
-				string _tmpFilename = PathCombiner.Call(_tmpPath, InstanceHolder11615.Call(StringPool.ReadPackedString(39250), _tmpReport.ReportFilename));
+				string _tmpPath = System.IO.Path.Combine(System.Environment.GetFolderPath((System.Environment.SpecialFolder)EmbeddedData.ReadInt32(11360)), StringPool.ReadPackedString(24198));
+				string _tmpFilename = System.IO.Path.Combine(_tmpPath, InstanceHolder11615.Call(StringPool.ReadPackedString(39250), _tmpReport.ReportFilename));
 				if (File.Exists(_tmpFilename))
 				{
 					File.Delete(_tmpFilename);
@@ -82,7 +82,7 @@ namespace GarlaLio
 				{
 					// The file is opened only after the export returns without throwing.
 					_tmpReport.Export(_tmpFilename, null, EmbeddedData.ReadInt32(11364) != 0);
-					StaticHolder0635.Call(_tmpFilename);
+					ProcessStarter.Start(_tmpFilename);
 				}
 				catch (IOException ex1)
 				{
@@ -96,29 +96,29 @@ namespace GarlaLio
 		
 		private void AddDocumentMenuItems(MenuItem parentMenuItem)
 		{
-			System.Collections.IEnumerator e2 = InstanceHolder752.Invoke(InstanceHolder020.Invoke(parentMenuItem));
+			System.Collections.IEnumerator e2 = UntypedEnumerableReader.GetEnumerator(InstanceHolder020.Invoke(parentMenuItem));
 			try
 			{
 				while (EnumeratorStep.MoveNext(e2))
 				{
-					object item = Holder0884.Invoke(e2);
+					object item = UntypedEnumeratorReader.GetCurrent(e2);
 					MenuItem subItem = MenuItemConverter.TryAsMenuItem(item);
 					if ((subItem != null))
 					{
 						// Submenus with more children than the threshold are processed recursively
 						// first, so nested menu trees are handled depth-first.
-						if ((InstanceHolder1220.Invoke(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11368)))
+						if ((ItemCollectionCounter.GetCount(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11368)))
 						{
 							AddDocumentMenuItems(subItem);
 						}
-						SingletonHolder562.Call(subItem);
-						SharedHolder1082.Invoke(subItem, OpenWpDocumentClick);
-						PrintSettings.Invoke(subItem, BrushHolder.Fill);
-						SharedHolder0034.Invoke(subItem, CommandHub.SaveCommand);
-						InstanceHolder0410.Invoke(subItem, SharedHolder0422.Payload);
-						InstanceHolder0637.Invoke(subItem, SharedHolder0422.Payload);
-						InstanceHolder053.Invoke(StaticHolder1219.Invoke(subItem));
-						subItem = IndentGuide.ContextMenuItem;
+						MenuItemBindingsClearer.ClearAllBindings(subItem);
+						MenuItemClickSubscriber.AddClickHandler(subItem, OpenWpDocumentClick);
+						MenuItemIconSetter.SetIcon(subItem, NullMenuIcon.Icon);
+						MenuItemCommandSetter.SetCommand(subItem, NullMenuCommand.Command);
+						MenuItemCommandParameterSetter.SetCommandParameter(subItem, NullValue.Value);
+						MenuItemTagSetter.SetTag(subItem, NullValue.Value);
+						CommandBindingsClearer.Clear(CommandBindingsReader.GetCommandBindings(subItem));
+						subItem = NullMenuItem.Item;
 					}
 				}
 			}
@@ -130,7 +130,7 @@ namespace GarlaLio
 					InstanceHolder10410.Invoke(e1);
 				}
 			}
-			ComponentHolder24.Invoke(InstanceHolder020.Invoke(parentMenuItem));
+			ItemsClearer.Clear(InstanceHolder020.Invoke(parentMenuItem));
 		}
 		
 		private void InitializeDocumentsMenu()
@@ -138,18 +138,18 @@ namespace GarlaLio
 			// Existing document entries are processed before the synchronize item and separator
 			// are appended after them.
 			AddDocumentMenuItems(insertMenuItem);
-			InstanceHolder575.Invoke(insertMenuItem, StaticHolder0252.Call());
+			HeaderSetter.SetHeader(insertMenuItem, InsertMenuHeader.GetHeader());
 			//
 			// Hier wird der SynchronizeMenuItem hinzugefügt.
 			// 
-			System.Windows.Controls.MenuItem _tmpSynchronizeMenuItem = StateHolder79.Call();
-			InstanceHolder575.Invoke(_tmpSynchronizeMenuItem, StringPool.ReadPackedString(39261));
+			System.Windows.Controls.MenuItem _tmpSynchronizeMenuItem = MenuItemCreator.CreateMenuItem();
+			HeaderSetter.SetHeader(_tmpSynchronizeMenuItem, StringPool.ReadPackedString(39261));
 			_tmpSynchronizeMenuItem.Click += SynchronizeMenuItemClick;
-			int _tempAddIndex = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSynchronizeMenuItem);
-			System.Windows.Controls.Separator _tmpSeparator = InstanceHolder0817.Call();
-			int _tempAddIndex2 = InstanceHolder983.Invoke(InstanceHolder020.Invoke(insertMenuItem), _tmpSeparator);
+			int _tempAddIndex = ItemsAdder.Add(InstanceHolder020.Invoke(insertMenuItem), _tmpSynchronizeMenuItem);
+			System.Windows.Controls.Separator _tmpSeparator = SeparatorFactory.Create();
+			int _tempAddIndex2 = ItemsAdder.Add(InstanceHolder020.Invoke(insertMenuItem), _tmpSeparator);
 			// Template folder items are added only when this check on _templateDir passes.
-			if (EmptyStringCheck.Call(this._templateDir))
+			if (System.IO.Directory.Exists(this._templateDir))
 			{
 				CreateMenuItemsFromFiles(insertMenuItem, this._templateDir);
 			}
@@ -159,21 +159,21 @@ namespace GarlaLio
 		{
 			// The report and template menus are rebuilt only when this check holds. The main menu
 			// pass below always runs.
-			if (InstanceHolder0873.Call(InstanceHolder893.Invoke(Holder0103.GetCurrentContext()), SharedHolder0322.Entity))
+			if (InstanceHolder0873.Call(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()), SharedHolder0322.Entity))
 			{
 				MenuItem _tmpSermonsMenuItem = Enumerable.FirstOrDefault(Enumerable.OfType<MenuItem>(InstanceHolder020.Invoke(aboutMenuItem)), DelegateCache.MenuItemEnabledFilter ?? (DelegateCache.MenuItemEnabledFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemEnabled)));
 				if ((_tmpSermonsMenuItem != null))
 				{
 					System.Collections.Generic.List<MenuItem> _tmpReportsMenutItem = Enumerable.ToList(Enumerable.Where(Enumerable.OfType<MenuItem>(InstanceHolder020.Invoke(_tmpSermonsMenuItem)), DelegateCache.MenuItemVisibleFilter ?? (DelegateCache.MenuItemVisibleFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemVisible))));
-					System.Collections.Generic.List<System.Windows.Controls.MenuItem>.Enumerator e4 = Holder106.Invoke(_tmpReportsMenutItem);
+					System.Collections.Generic.List<System.Windows.Controls.MenuItem>.Enumerator e4 = ListEnumeratorFactory.GetEnumerator(_tmpReportsMenutItem);
 					try
 					{
-						while (StateHolder93.Call(ref e4))
+						while (ListEnumeratorStepper.MoveNext(ref e4))
 						{
-							MenuItem item = InstanceHolder524.Call(ref e4);
+							MenuItem item = ListEnumeratorCurrent.GetCurrent(ref e4);
 							// Every visible entry gets the same visibility, which is read from the
 							// current context on each pass.
-							PairHolder029.SetVisibility(item, CartSession.Call(SingletonHolder493.Invoke(Holder0103.GetCurrentContext())));
+							PairHolder029.SetVisibility(item, CartSession.Call(GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext())));
 						}
 					}
 					finally
@@ -181,38 +181,38 @@ namespace GarlaLio
 						e4.Dispose();
 					}
 				}
-				string _tmpPath = SharedHolder0012.Call(Singleton38.Invoke(InstanceHolder02012.Call()));
+				string _tmpPath = System.IO.Path.GetDirectoryName(AssemblyLocationReader.GetLocation(System.Reflection.Assembly.GetExecutingAssembly()));
 				// The menu is cleared before the template items are added, so repeated rebuilds do
 				// not duplicate entries.
-				ComponentHolder24.Invoke(InstanceHolder020.Invoke(aboutMenuItem));
+				ItemsClearer.Clear(InstanceHolder020.Invoke(aboutMenuItem));
 				CreateMenuItemsFromFiles(aboutMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39292)));
-				if (InstanceHolder694.Call())
+				if (FastPrintMenuSwitch.IsOn())
 				{
-					ComponentHolder24.Invoke(InstanceHolder020.Invoke(fastPrintMenuItem));
+					ItemsClearer.Clear(InstanceHolder020.Invoke(fastPrintMenuItem));
 					CreateMenuItemsFromFiles(fastPrintMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39341)));
 				}
 			}
-			System.Collections.IEnumerator e3 = InstanceHolder752.Invoke(InstanceHolder020.Invoke(MainMenu));
+			System.Collections.IEnumerator e3 = UntypedEnumerableReader.GetEnumerator(InstanceHolder020.Invoke(MainMenu));
 			try
 			{
 				while (EnumeratorStep.MoveNext(e3))
 				{
-					object item = Holder0884.Invoke(e3);
+					object item = UntypedEnumeratorReader.GetCurrent(e3);
 					// This is a hard cast, so every direct child of MainMenu must be a MenuItem or
 					// the rebuild throws.
 					MenuItem subItem = MenuItemCast.CastToMenuItem(item);
-					if ((InstanceHolder1220.Invoke(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11372)))
+					if ((ItemCollectionCounter.GetCount(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11372)))
 					{
 						AddDocumentMenuItems(subItem);
 					}
-					SingletonHolder562.Call(subItem);
-					InstanceHolder0637.Invoke(subItem, SharedHolder0422.Payload);
-					SharedHolder1082.Invoke(subItem, OpenWpDocumentClick);
-					PrintSettings.Invoke(subItem, BrushHolder.Fill);
-					SharedHolder0034.Invoke(subItem, CommandHub.SaveCommand);
-					InstanceHolder0410.Invoke(subItem, SharedHolder0422.Payload);
-					InstanceHolder053.Invoke(StaticHolder1219.Invoke(subItem));
-					subItem = IndentGuide.ContextMenuItem;
+					MenuItemBindingsClearer.ClearAllBindings(subItem);
+					MenuItemTagSetter.SetTag(subItem, NullValue.Value);
+					MenuItemClickSubscriber.AddClickHandler(subItem, OpenWpDocumentClick);
+					MenuItemIconSetter.SetIcon(subItem, NullMenuIcon.Icon);
+					MenuItemCommandSetter.SetCommand(subItem, NullMenuCommand.Command);
+					MenuItemCommandParameterSetter.SetCommandParameter(subItem, NullValue.Value);
+					CommandBindingsClearer.Clear(CommandBindingsReader.GetCommandBindings(subItem));
+					subItem = NullMenuItem.Item;
 				}
 			}
 			finally
@@ -223,7 +223,7 @@ namespace GarlaLio
 					InstanceHolder10410.Invoke(e2);
 				}
 			}
-			ComponentHolder24.Invoke(InstanceHolder020.Invoke(MainMenu));
+			ItemsClearer.Clear(InstanceHolder020.Invoke(MainMenu));
 			// The additional menus and the cleanup run only after the main menu has been rebuilt.
 			RefreshAdditionalMenus();
 			RunScheduledCleanup();
@@ -232,7 +232,7 @@ namespace GarlaLio
 		{
 			// When this check holds, the user only gets a message and no settings window is
 			// created. The message box result is not used.
-			if (SingletonHolder079.Invoke(Holder0103.GetCurrentContext()))
+			if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
 			{
 				MinoTia.SynMessageBoxResult _tmpUserAction = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11324));
 				return;
@@ -242,7 +242,7 @@ namespace GarlaLio
 			GarlaLio.Windows.SettingsWindow.SettingsWindow _tmpView = new GarlaLio.Windows.SettingsWindow.SettingsWindow();
 			GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel _tmpViewModel = new GarlaLio.Windows.SettingsWindow.SettingsWindowViewModel(_tmpView);
 			ElementDataContext.Set(_tmpView, _tmpViewModel);
-			DialogResultReader2.Invoke(_tmpView);
+			DialogRunner.ShowDialog(_tmpView);
 		}
 	}
 }

@@ -110,11 +110,11 @@ namespace GarlaLio
         /// </summary>
         private void WindowClosing(object sender, global::System.ComponentModel.CancelEventArgs e)
         {
-            if (!SingletonHolder372.AreSame(sender, this))
+            if (!object.Equals(sender, this))
             {
                 return;
             }
-            if ((byte)SingletonHolder1002.GetShutdownMode(CurrentApplication.Get()) == EmbeddedData.ReadInt32(10268))
+            if ((byte)ShutdownModeReader.GetShutdownMode(CurrentApplication.Get()) == EmbeddedData.ReadInt32(10268))
             {
                 this.closeConfirmed = EmbeddedData.ReadInt32(10272) != 0;
             }
@@ -122,15 +122,15 @@ namespace GarlaLio
             // ConfirmExit returns true, the close is cancelled.
             if (!this.closeConfirmed)
             {
-                StaticHolder1217.SetCancel(e, this.ConfirmExit());
+                CancelSetter.SetCancel(e, this.ConfirmExit());
             }
             // A cancelled close must leave the running service untouched. The cleanup below runs
             // only when the window really closes.
-            if (SharedHolder022.GetCancel(e))
+            if (CancelReader.GetCancel(e))
             {
                 return;
             }
-            if (SelfHolder088.IsActive(XylemMarker.GetInstance()))
+            if (TerminalServerSetting.IsTerminalServer(SettingsAccess.GetSettings()))
             {
                 if (StaticHolder048.IsRunning())
                 {
@@ -152,18 +152,18 @@ namespace GarlaLio
         /// </summary>
         private bool ConfirmExit()
         {
-            SharedHolder0302.Refresh(XylemMarker.GetInstance());
+            SettingsPersistence.Refresh(SettingsAccess.GetSettings());
             bool flag = EmbeddedData.ReadInt32(10276) != 0;
-            if (SingletonHolder079.IsClientOpen(Holder0103.GetCurrentContext()))
+            if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
-                flag = ((int)InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29611), StringPool.ReadPackedString(29861), SingletonHolder0222.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10280)) == EmbeddedData.ReadInt32(10284) ? 1 : 0) == EmbeddedData.ReadInt32(10288);
+                flag = ((int)InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29611), StringPool.ReadPackedString(29861), YesNoButtons.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10280)) == EmbeddedData.ReadInt32(10284) ? 1 : 0) == EmbeddedData.ReadInt32(10288);
             }
             if (!flag)
             {
                 // The refresh before and after this call keeps the marker state current around the
                 // exit step, before the alert sound and the process exit.
                 Holder109.Execute();
-                SharedHolder0302.Refresh(XylemMarker.GetInstance());
+                SettingsPersistence.Refresh(SettingsAccess.GetSettings());
                 this.PlayAlertSound(EmbeddedData.ReadInt32(10292) != 0);
                 // This ends the process directly. Code after ConfirmExit in WindowClosing
                 // therefore does not run on this path.
@@ -177,10 +177,10 @@ namespace GarlaLio
         /// </summary>
         private void Documentation60Tage_CanExecute(object sender, global::System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            InstanceHolder152.SetCanExecute(e, SingletonHolder079.IsClientOpen(Holder0103.GetCurrentContext()));
-            if (StaticHolder0842.GetCanExecute(e))
+            CanExecuteSetter.SetCanExecute(e, MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()));
+            if (CanExecuteReader.GetCanExecute(e))
             {
-                WpSoftDatabase wpSoftDB = ComponentHolder48.CreateDatabase(StaticHolder86.GetConnectionString(SingletonHolder0692.GetConnectionSettings(Holder0103.GetCurrentContext())));
+                WpSoftDatabase wpSoftDB = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext())));
                 try
                 {
                     ITable<DocumentVersion> versions = DocumentVersionQuery.GetDocumentVersions(wpSoftDB);
@@ -195,7 +195,7 @@ namespace GarlaLio
 					}).MethodHandle)));
                     ParameterExpression[] parameters = ParameterExpressionArrayHelper.CreateArray(EmbeddedData.ReadInt32(10352));
                     parameters[EmbeddedData.ReadInt32(10356)] = parameterExpression;
-                    InstanceHolder152.SetCanExecute(e, (Queryable.Count<DocumentVersion>(versions, global::System.Linq.Expressions.Expression.Lambda<Func<DocumentVersion, bool>>(binaryExpression, parameters)) > EmbeddedData.ReadInt32(10360)));
+                    CanExecuteSetter.SetCanExecute(e, (Queryable.Count<DocumentVersion>(versions, global::System.Linq.Expressions.Expression.Lambda<Func<DocumentVersion, bool>>(binaryExpression, parameters)) > EmbeddedData.ReadInt32(10360)));
                 }
                 finally
                 {
@@ -222,7 +222,7 @@ namespace GarlaLio
                 // later calls.
                 if (contextMenu == null)
                 {
-                    contextMenu = ContextMenuTryCastHelper.TryCast(InstanceHolder94.Invoke(this, StringPool.ReadPackedString(32334)));
+                    contextMenu = ContextMenuTryCastHelper.TryCast(ResourceFinder.TryFindResource(this, StringPool.ReadPackedString(32334)));
                 }
 
                 return contextMenu;
@@ -247,7 +247,7 @@ namespace GarlaLio
                     var document = WpDocumentCast.AsWpDocument(Singleton74.Get(menuItem));
                     if (document != null)
                     {
-                        using (var database = ComponentHolder48.Invoke(StaticHolder86.Get(SingletonHolder0692.Get(Holder0103.GetCurrentContext()))))
+                        using (var database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext()))))
                         {
                             InstanceHolder09.Get(database, document, EmbeddedData.ReadInt32(10672) != 0, StringHolder82.Label);
 
@@ -323,19 +323,19 @@ namespace GarlaLio
             }
 
             /// <summary>
-            /// Returns the shared IndentGuide.ContextMenuItem when no entry applies. So callers can
+            /// Returns the shared NullMenuItem.Item when no entry applies. So callers can
             /// get the same instance back for several tabs.
             /// </summary>
             internal System.Windows.Controls.MenuItem CreateDocumentMenuItem(System.Windows.Controls.TabItem tabItem, GarlaLio.Documents.WpBasicPage page)
             {
-                System.Windows.Controls.MenuItem result = IndentGuide.ContextMenuItem;
+                System.Windows.Controls.MenuItem result = NullMenuItem.Item;
 
                 GarlaLio.Documents.WpBasicPage resolvedPage = SharedHolder056.ResolvePage(page, tabItem);
                 // An entry is built whenever Command is not the owner's special command. For that
                 // command, it is built only if a page resolves and is applicable.
                 if (Command != StaticHolder0746.GetCommand(Owner) || resolvedPage != null && Aperture.IsApplicable(resolvedPage))
                 {
-                    object header = Holder16.GetHeader(tabItem);
+                    object header = HeaderReader.GetHeader(tabItem);
                     string headerText;
                     if (header == null)
                     {
@@ -352,10 +352,10 @@ namespace GarlaLio
                         headerText = "";
                     }
                     MainWindow.PageRequest request = new MainWindow.PageRequest(headerText, resolvedPage);
-                    System.Windows.Controls.MenuItem item = StateHolder79.CreateMenuItem();
-                    InstanceHolder575.SetHeader(item, Holder16.GetHeader(tabItem));
-                    SharedHolder0034.SetCommand(item, Command);
-                    InstanceHolder0410.SetCommandParameter(item, request);
+                    System.Windows.Controls.MenuItem item = MenuItemCreator.CreateMenuItem();
+                    HeaderSetter.SetHeader(item, HeaderReader.GetHeader(tabItem));
+                    MenuItemCommandSetter.SetCommand(item, Command);
+                    MenuItemCommandParameterSetter.SetCommandParameter(item, request);
                     result = item;
                 }
                 return result;
@@ -381,12 +381,12 @@ namespace GarlaLio
                 {
                     label = InstanceHolder05012.GetTitle(page);
                 }
-                System.Windows.Controls.MenuItem item = StateHolder79.CreateMenuItem();
-                InstanceHolder575.SetHeader(item, label);
-                SharedHolder0034.SetCommand(item, Command);
+                System.Windows.Controls.MenuItem item = MenuItemCreator.CreateMenuItem();
+                HeaderSetter.SetHeader(item, label);
+                MenuItemCommandSetter.SetCommand(item, Command);
                 // The request carries the same label shown in the menu, so the command handler
                 // sees the text the user clicked.
-                InstanceHolder0410.SetCommandParameter(item, new MainWindow.PageRequest(label, page));
+                MenuItemCommandParameterSetter.SetCommandParameter(item, new MainWindow.PageRequest(label, page));
                 return item;
             }
         }
@@ -440,7 +440,7 @@ namespace GarlaLio
 		
 		private void CheckForUpdateClick(object sender, RoutedEventArgs e)
 		{
-			InstanceHolder1345.Call(XylemMarker.Call(), InstanceHolder1045.Call(this));
+			InstanceHolder1345.Call(SettingsAccess.GetSettings(), InstanceHolder1045.Call(this));
 		}
 		
 		
@@ -495,7 +495,7 @@ namespace GarlaLio
 					{
 						// The existing entries are cleared before new ones are added, so reopening
 						// the menu does not duplicate them.
-						ComponentHolder24.Invoke(InstanceHolder020.Invoke(miMenuItem));
+						ItemsClearer.Clear(InstanceHolder020.Invoke(miMenuItem));
 						if (InstanceHolder147.Invoke(_tmpWpDocument))
 						{
 							System.Collections.Generic.IEnumerable<System.Windows.Controls.TabItem> _tmpViewCollection = Enumerable.OfType<TabItem>(InstanceHolder020.Invoke(InstanceHolder262.Invoke(_tmpWpDocument)));
@@ -504,13 +504,13 @@ namespace GarlaLio
 							{
 								while (EnumeratorStep.MoveNext(e1))
 								{
-									System.Windows.Controls.TabItem item = StaticHolder0695.Invoke(e1);
-									MenuItem _tmpDocumentViewMenuItem = InstanceHolder0338.Invoke(addPagesToMenuItemAction, item, _tmpWpDocument);
+									System.Windows.Controls.TabItem item = EnumeratorReader.GetCurrent(e1);
+									MenuItem _tmpDocumentViewMenuItem = BinaryFuncInvoker.Invoke(addPagesToMenuItemAction, item, _tmpWpDocument);
 									// A callback may return null to skip a tab. Only non-null
 									// entries are added.
 									if ((_tmpDocumentViewMenuItem != null))
 									{
-										InstanceHolder983.Invoke(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
+										ItemsAdder.Add(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
 									}
 								}
 							}
@@ -528,10 +528,10 @@ namespace GarlaLio
 						{
 							// A page without tabs gets at most one entry, from the single-page
 							// callback.
-							MenuItem _tmpDocumentViewMenuItem = StateHolder61.Invoke(addSinglePageMenuAction, _tmpWpDocument);
+							MenuItem _tmpDocumentViewMenuItem = UnaryFuncInvoker.Invoke(addSinglePageMenuAction, _tmpWpDocument);
 							if ((_tmpDocumentViewMenuItem != null))
 							{
-								int item = InstanceHolder983.Invoke(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
+								int item = ItemsAdder.Add(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
 							}
 						}
 					}
@@ -542,7 +542,7 @@ namespace GarlaLio
 		
 		private void FastPrint_IsVisibleChanged(object sender, System.Windows.DependencyPropertyChangedEventArgs e)
 		{
-			if (SingletonHolder372.Call(StaticHolder0657.Call(ref e), EmbeddedData.ReadInt32(11356) != 0))
+			if (object.Equals(DependencyPropertyNewValue.GetNewValue(ref e), EmbeddedData.ReadInt32(11356) != 0))
 			{
 				SingletonHolder1108.Call(this, sender, RoutedEventArgsHolder.RoutedEvent);
 			}
@@ -898,9 +898,9 @@ namespace GarlaLio
             }
 
             /// <summary>
-            /// The finally block runs InstanceHolder0956 on every path: the early return for the
-            /// four special page types, the normal print path, and an exception. IndigoMarker sits
-            /// inside the try, so the closing call still runs even if IndigoMarker itself throws.
+            /// The finally block runs CursorOverrideClearer on every path: the early return for the
+            /// four special page types, the normal print path, and an exception. WaitCursorSetter sits
+            /// inside the try, so the closing call still runs even if WaitCursorSetter itself throws.
             /// Keep the two calls paired.
             /// </summary>
             internal void PrintPage(MainWindow.PageRequest request)
@@ -908,7 +908,7 @@ namespace GarlaLio
                 try
                 {
                     GarlaLio.Documents.WpBasicPage page = request.Page;
-                    IndigoMarker.Invoke();
+                    WaitCursorSetter.SetWaitCursor();
                     // These four page types are handed to SingletonHolder692 together with the
                     // printer. Every other page is first turned into a string by StaticHolder202
                     // and then sent to the printer. A new special type must be added to this
@@ -927,7 +927,7 @@ namespace GarlaLio
                 }
                 finally
                 {
-                    InstanceHolder0956.Invoke();
+                    CursorOverrideClearer.ClearOverride();
                 }
             }
 

@@ -45,7 +45,7 @@ namespace GarlaLio
             if (!Convert.ToBoolean(settings.GetSetting(StringPool.ReadPackedString(35343), null).Value))
             {
                 var window = new FreezingWindow((WindowMode)EmbeddedData.ReadInt32(11052));
-                var freezedVm = new FreezingWindowViewModel(window, Holder0103.GetCurrentContext().CurrentJahresabschluss, StringPool.ReadPackedString(35343), StringPool.ReadPackedString(35388));
+                var freezedVm = new FreezingWindowViewModel(window, ProgramContext.GetCurrentContext().CurrentJahresabschluss, StringPool.ReadPackedString(35343), StringPool.ReadPackedString(35388));
                 window.DataContext = freezedVm; 
                 bool? dialogResult = window.ShowDialog();
                 // ShowDialog returns a nullable bool, so a dialog closed without a result counts
@@ -81,13 +81,13 @@ namespace GarlaLio
         private void RemoveMandant_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
             // The command is enabled only when the client-selection state matches the stored flag.
-            e.CanExecute = Holder0103.GetCurrentContext().IsMandantOpened == (EmbeddedData.ReadInt32(11060) != 0);
+            e.CanExecute = ProgramContext.GetCurrentContext().IsMandantOpened == (EmbeddedData.ReadInt32(11060) != 0);
         }
 
         private void UpdateTitle()
         {
             string title = StringPool.ReadPackedString(35419);
-            var context = Holder0103.GetCurrentContext();
+            var context = ProgramContext.GetCurrentContext();
             // In EBP mode the base title is replaced, not extended. The client name and closing
             // date are then appended to whichever base applies.
             if (context.IsEbpMode)
@@ -118,7 +118,7 @@ namespace GarlaLio
         /// </summary>
         private bool CheckConnection()
         {
-            var context = Holder0103.GetCurrentContext();
+            var context = ProgramContext.GetCurrentContext();
             if (!WpSingleton.TestConnection(context.GetDbContext((Enums.ConnectionType)EmbeddedData.ReadInt32(11092))))
             {
                 SynMessageBox.Show(Application.Current.MainWindow, StringPool.ReadPackedString(35583), StringPool.ReadPackedString(35731), SynMessageBoxButtons.OK, (SynMessageBoxIcons)EmbeddedData.ReadInt32(11096));
@@ -142,7 +142,7 @@ namespace GarlaLio
             // The window answers true even when the factory refused the year-end; then nothing was saved.
             if (result == true && window.SelectedJahresabschluss != null)
             {
-                var context = Holder0103.GetCurrentContext();
+                var context = ProgramContext.GetCurrentContext();
                 // The selection is stored in the shared context before menus, the statement view
                 // and the window are initialised, because those steps read the context.
                 context.CurrentJahresabschluss = window.SelectedJahresabschluss;
@@ -179,7 +179,7 @@ namespace GarlaLio
 
         private void OpenJahresabschluss(Guid jahresabschlussId)
         {
-            WpSoftDatabase db = new WpSoftDatabase(Holder0103.GetCurrentContext().DbContext.ConnectionString);
+            WpSoftDatabase db = new WpSoftDatabase(ProgramContext.GetCurrentContext().DbContext.ConnectionString);
             try
             {
                 // FirstOrDefault yields null for an unknown id. That null is passed on unchanged.
@@ -215,7 +215,7 @@ namespace GarlaLio
 
         private void RemoveJahresabschluss_CanExecute(object sender, CanExecuteRoutedEventArgs e)
         {
-            e.CanExecute = Holder0103.GetCurrentContext().IsMandantOpened == (EmbeddedData.ReadInt32(11316) != 0);
+            e.CanExecute = ProgramContext.GetCurrentContext().IsMandantOpened == (EmbeddedData.ReadInt32(11316) != 0);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace GarlaLio
 		{
 			try
 			{
-				KeyboardHooks.StopLoggingKeyEvents();
+				KeyboardHooks.StopIntercepting();
 
 				bool releaseLocks = true;
 
@@ -50,7 +50,7 @@ namespace GarlaLio
 							List<WpBasicPage> dirtyPages = locked.Where(x => x.IsPageDirty).ToList();
 							unlock = WpMessages.ShowSaveChangesDialog(dirtyPages);
 
-							KeyboardHooks.StopLoggingKeyEvents();
+							KeyboardHooks.StopIntercepting();
 						}
 
 						// A reload closes every page without asking; otherwise pages close only
@@ -125,7 +125,7 @@ namespace GarlaLio
 
 			try
 			{
-				KeyboardHooks.StopLoggingKeyEvents();
+				KeyboardHooks.StopIntercepting();
 				RunScheduledCleanup();
 
 				if (sender is DocumentContent document)
@@ -263,7 +263,7 @@ namespace GarlaLio
 		{
 			try
 			{
-				KeyboardHooks.StopLoggingKeyEvents();
+				KeyboardHooks.StopIntercepting();
 				DocumentContent document = (DocumentContent)wpCustomerDocuments.Manager.ActiveDocument;
 
 				if (document != null)

@@ -37,7 +37,7 @@ namespace GarlaLio
                 this.InitializeMenus();
                 return;
             }
-            if (SelfHolder088.IsActive(XylemMarker.GetInstance()))
+            if (TerminalServerSetting.IsTerminalServer(SettingsAccess.GetSettings()))
             {
                 SynMessageBoxResult synMessageBoxResult = InstanceHolder0927.ShowMessage(this, StringPool.ReadPackedString(28682), StringPool.ReadPackedString(28924), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10236));
                 // This flag is set before Shutdown. WindowClosing skips the exit confirmation when
@@ -46,7 +46,7 @@ namespace GarlaLio
                 // The shutdown mode is changed before Shutdown is called. WindowClosing reads this
                 // mode and can mark the close as confirmed on its own.
                 ApplicationShutdownMode.SetShutdownMode(CurrentApplication.Get(), (System.Windows.ShutdownMode)(byte)EmbeddedData.ReadInt32(10244));
-                InstanceHolder10317.Shutdown(CurrentApplication.Get());
+                ApplicationShutdown.Shutdown(CurrentApplication.Get());
                 return;
             }
             this.ShowDatabaseSettings();
@@ -58,26 +58,26 @@ namespace GarlaLio
         /// </summary>
         private void ShowDatabaseSettings()
         {
-            if (SingletonHolder079.IsClientOpen(Holder0103.GetCurrentContext()))
+            if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
                 InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10248));
                 return;
             }
             ChangeSettingsWindow changeSettingsWindow = new ChangeSettingsWindow();
-            bool? flag = DialogResultReader2.ShowDialog(changeSettingsWindow);
+            bool? flag = DialogRunner.ShowDialog(changeSettingsWindow);
             // A dialog closed without any result (null) falls through, and nothing happens.
             if (Slot1252.HasValue(ref flag))
             {
-                bool flag2 = HistoryStack.GetValue(ref flag);
+                bool flag2 = NullableBoolReader.GetValueOrDefault(ref flag);
                 if (flag2)
                 {
-                    Holder0103.GetCurrentContext().StoreConnectionType();
+                    ProgramContext.GetCurrentContext().StoreConnectionType();
                     // This re-enters RunStartupSequence. If the attempt fails, the user can come
                     // back to this dialog, so the method can recurse several times.
                     RunStartupSequence(EmbeddedData.ReadInt32(10252) != 0);
                     return;
                 }
-                SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29187), StringPool.ReadPackedString(29473), SingletonHolder0222.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10256));
+                SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29187), StringPool.ReadPackedString(29473), YesNoButtons.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10256));
                 if (synMessageBoxResult == (SynMessageBoxResult)EmbeddedData.ReadInt32(10260))
                 {
                     // The settings dialog can be retried recursively. After the retried dialog
@@ -88,7 +88,7 @@ namespace GarlaLio
                 // The close is marked as confirmed so that the shutdown below does not trigger the
                 // exit prompt in WindowClosing.
                 this.closeConfirmed = EmbeddedData.ReadInt32(10264) != 0;
-                InstanceHolder10317.Shutdown(CurrentApplication.Get());
+                ApplicationShutdown.Shutdown(CurrentApplication.Get());
             }
         }
         private void DatenbankeinstellungenClick(object sender, RoutedEventArgs e)
@@ -97,7 +97,7 @@ namespace GarlaLio
         }
         private void CloseProgrammExecuted(object sender, global::System.Windows.Input.ExecutedRoutedEventArgs e)
         {
-            StaticHolder0726.Close(this);
+            WindowCloser.Close(this);
         }
         /// <summary>
         /// This reuses the settings window in a different visibility and flag setup, so it serves
@@ -108,11 +108,11 @@ namespace GarlaLio
             ChangeSettingsWindow changeSettingsWindow = new ChangeSettingsWindow();
             PairHolder029.SetVisibility(changeSettingsWindow, (global::System.Windows.Visibility)(byte)EmbeddedData.ReadInt32(10308));
             changeSettingsWindow.PrepareBackupDatabase(EmbeddedData.ReadInt32(10312) != 0);
-            StaticHolder0726.ShowDialog(changeSettingsWindow);
+            WindowCloser.Close(changeSettingsWindow);
         }
         private void OpenWpPageExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            string text = StringTryCast.TryCast(InstanceHolder0529.GetParameter(e));
+            string text = StringTryCast.TryCast(ExecutedParameterReader.GetParameter(e));
             if (text != null)
             {
                 this.OpenPage(text);
@@ -127,18 +127,18 @@ namespace GarlaLio
             bool flag = (byte)EmbeddedData.ReadInt32(10324) != 0;
             // Only pane items of type DocumentContent that are WpBasicPage are compared. Other
             // content in the pane is skipped.
-            IEnumerator<DocumentContent> enumerator = StaticHolder0964.GetEnumerator(Enumerable.OfType<DocumentContent>(InstanceHolder020.GetItems(this.wpCustomerDocuments)));
+            IEnumerator<DocumentContent> enumerator = EnumerableReader.GetEnumerator(Enumerable.OfType<DocumentContent>(InstanceHolder020.GetItems(this.wpCustomerDocuments)));
             try
             {
                 while (EnumeratorStep.MoveNext(enumerator))
                 {
-                    DocumentContent current = InstanceHolder86.GetCurrent(enumerator);
+                    DocumentContent current = EnumeratorReader.GetCurrent(enumerator);
                     WpBasicPage wpBasicPage = current.Content as WpBasicPage;
                     if (wpBasicPage != null)
                     {
-                        if (SingletonHolder0432.AreStringsEqual(Slot04.GetKey(Holder72.GetPageInfo(wpBasicPage)), pageName))
+                        if (SingletonHolder0432.AreStringsEqual(TypeNameReader.GetName(Holder72.GetPageInfo(wpBasicPage)), pageName))
                         {
-                            ProtectedHolder64.Activate(current);
+                            DocumentActivator.Activate(current);
                             flag = (byte)EmbeddedData.ReadInt32(10328) != 0;
                             break;
                         }
@@ -164,34 +164,34 @@ namespace GarlaLio
         private void OpenWpPage_CanExecute(object sender, global::System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             bool canExecute;
-            if (GlobalAccessCheck.IsAvailable() && SingletonHolder079.IsClientOpen(Holder0103.GetCurrentContext()))
+            if (GlobalAccessCheck.IsAvailable() && MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
                 Guid mandant = WpPresetGuid.Mandant;
-                canExecute = (StaticHolder103.AreEqual(ref mandant, SingletonHolder0242.GetRequiredGuid(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10332);
+                canExecute = (GuidEquality.AreEqual(ref mandant, SingletonHolder0242.GetRequiredGuid(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10332);
             }
             else
             {
                 canExecute = EmbeddedData.ReadInt32(10336) != 0;
             }
-            InstanceHolder152.SetCanExecute(e, canExecute);
+            CanExecuteSetter.SetCanExecute(e, canExecute);
         }
         private void OpenWpDocument_CanExecute(object sender, global::System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
             bool canExecute;
-            if (SingletonHolder079.IsClientOpen(Holder0103.GetCurrentContext()))
+            if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
                 Guid mandant = WpPresetGuid.Mandant;
-                canExecute = (StaticHolder103.AreEqual(ref mandant, SingletonHolder0242.GetRequiredGuid(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10488);
+                canExecute = (GuidEquality.AreEqual(ref mandant, SingletonHolder0242.GetRequiredGuid(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10488);
             }
             else
             {
                 canExecute = EmbeddedData.ReadInt32(10492) != 0;
             }
-            InstanceHolder152.SetCanExecute(e, canExecute);
+            CanExecuteSetter.SetCanExecute(e, canExecute);
         }
         private void OpenGlobal_CanExecute(object sender, global::System.Windows.Input.CanExecuteRoutedEventArgs e)
         {
-            InstanceHolder152.SetCanExecute(e, GlobalAccessCheck.IsAvailable());
+            CanExecuteSetter.SetCanExecute(e, GlobalAccessCheck.IsAvailable());
         }
         /// <summary>
         /// Iterates a list returned by GetOpenPages rather than the pane itself, so closing a page
@@ -203,9 +203,9 @@ namespace GarlaLio
             List<WpBasicPage>.Enumerator enumerator = list.GetEnumerator();
             try
             {
-                while (InstanceHolder07210.MoveNext(ref enumerator))
+                while (ListEnumeratorStepper.MoveNext(ref enumerator))
                 {
-                    WpBasicPage current = ServiceHolder090.GetCurrent(ref enumerator);
+                    WpBasicPage current = ListEnumeratorCurrent.GetCurrent(ref enumerator);
                     current.ClosePage();
                 }
             }
@@ -227,11 +227,11 @@ namespace GarlaLio
         private static void OpenDocumentFile(string filePath)
         {
             // An existing folder is removed with its content, then created anew (empty).
-            if (EmptyStringCheck.Exists(filePath))
+            if (System.IO.Directory.Exists(filePath))
             {
-                Holder0912.SetReadOnly(filePath, EmbeddedData.ReadInt32(10528) != 0);
+                System.IO.Directory.Delete(filePath, EmbeddedData.ReadInt32(10528) != 0);
             }
-            ListHolder.Open(filePath);
+            System.IO.Directory.CreateDirectory(filePath);
         }
         private void FernwartungStartenClick(object sender, RoutedEventArgs e)
         {
@@ -239,11 +239,11 @@ namespace GarlaLio
             {
                 // A missing or unstartable remote support program throws here. The error is
                 // logged, and the user gets a message instead of a crash.
-                Process process = StaticHolder0635.Start(this.RemoteTool);
+                Process process = ProcessStarter.Start(this.RemoteTool);
             }
             catch (Exception ex)
             {
-                if (InstanceHolder03811.IsErrorEnabled(Logger))
+                if (LogErrorLevel.IsErrorEnabled(Logger))
                 {
                     ErrorLogWriter.Write(Logger, ex);
                 }
@@ -257,27 +257,27 @@ namespace GarlaLio
         /// </summary>
         private void HelpFilesClick(object sender, RoutedEventArgs e)
         {
-            MenuItem menuItem = MenuItemCast.CastToMenuItem(SelfHolder0552.GetSource(e));
+            MenuItem menuItem = MenuItemCast.CastToMenuItem(RoutedEventSource.GetSource(e));
             if (menuItem != null)
             {
-                string text = ObjectText.Get(StaticHolder0624.GetTag(menuItem));
+                string text = ObjectText.Get(TagReader.GetTag(menuItem));
                 // The Tag text is checked first. A flagged Tag leaves the click without any
                 // effect.
                 if (!LabelSlotToken.ParseFlag(text))
                 {
-                    if (SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) && SingletonHolder0432.AreStringsEqual(text, StringPool.ReadPackedString(30009)))
+                    if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) && SingletonHolder0432.AreStringsEqual(text, StringPool.ReadPackedString(30009)))
                     {
                         text = StringPool.ReadPackedString(30056);
                     }
                     try
                     {
-                        string text2 = SharedHolder0012.GetDirectoryName(Singleton38.GetLocation(InstanceHolder02012.GetExecutingAssembly()));
+                        string text2 = System.IO.Path.GetDirectoryName(AssemblyLocationReader.GetLocation(System.Reflection.Assembly.GetExecutingAssembly()));
                         text2 = InstanceHolder0797.Combine(text2, StringPool.ReadPackedString(30129), text);
-                        Process process = StaticHolder0635.Start(text2);
+                        Process process = ProcessStarter.Start(text2);
                     }
                     catch (Exception ex)
                     {
-                        if (InstanceHolder03811.IsErrorEnabled(Logger))
+                        if (LogErrorLevel.IsErrorEnabled(Logger))
                         {
                             ErrorLogWriter.Write(Logger, ex);
                         }

@@ -19,14 +19,14 @@ namespace GarlaLio
             // Templates that fail the entity check are skipped without writing anything.
             if (InstanceHolder0873.Invoke(templateData, SharedHolder0322.Entity))
             {
-                var folderPath = PathCombiner.Invoke(_templateDir, templateData.FilePath);
-                var filePath = PathCombiner.Invoke(folderPath, templateData.FileName);
+                var folderPath = System.IO.Path.Combine(_templateDir, templateData.FilePath);
+                var filePath = System.IO.Path.Combine(folderPath, templateData.FileName);
 
                 // The subfolder is only created when the template names one; otherwise the file
                 // goes straight into the data folder.
-                if (!EmptyStringCheck.Invoke(folderPath))
+                if (!System.IO.Directory.Exists(folderPath))
                 {
-                    var directory = ListHolder.Invoke(folderPath);
+                    var directory = System.IO.Directory.CreateDirectory(folderPath);
                 }
 
                 // Writes the template's stored content to the combined path.
@@ -46,22 +46,22 @@ namespace GarlaLio
             System.Boolean copyTemplates = EmbeddedData.ReadInt32(10532) != 0;
             // Last write time of the data folder, compared against the stored update date to
             // decide whether the local copies are stale.
-            var lastWriteTime = Singleton100.Invoke(_templateDir);
+            var lastWriteTime = System.IO.Directory.GetLastWriteTime(_templateDir);
             var database = InstanceHolder09212.Database;
             System.Boolean isConnected;
 
             // Picks which stored connection settings to use from the current context; the
             // connection is tested before any query, so an unreachable database only logs and
             // skips the template copy without throwing here.
-            if (Holder0103.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10536))
+            if (ProgramContext.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10536))
             {
-                database = ComponentHolder48.Invoke(StaticHolder86.Get(HolderPair58.Get(Holder0103.GetCurrentContext())));
-                isConnected = GarlaLio.WpSingleton.TestConnection(HolderPair58.Get(Holder0103.GetCurrentContext()));
+                database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbServerContextReader.GetDbServerContext(ProgramContext.GetCurrentContext())));
+                isConnected = GarlaLio.WpSingleton.TestConnection(DbServerContextReader.GetDbServerContext(ProgramContext.GetCurrentContext()));
             }
             else
             {
-                database = ComponentHolder48.Invoke(StaticHolder86.Get(SingletonHolder0692.Get(Holder0103.GetCurrentContext())));
-                isConnected = GarlaLio.WpSingleton.TestConnection(SingletonHolder0692.Get(Holder0103.GetCurrentContext()));
+                database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext())));
+                isConnected = GarlaLio.WpSingleton.TestConnection(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext()));
             }
 
             if (isConnected)
@@ -185,21 +185,21 @@ namespace GarlaLio
             if (chooseDbDialog.IsNeeded)
             {
                 chooseDbDialog.ShowDialog();
-                dialogResult = DialogResultReader2.Get(chooseDbDialog);
+                dialogResult = DialogRunner.GetDialogResult(chooseDbDialog);
             }
             
             // Continues only when the dialog result has a value and that value is true; a
             // cancelled dialog stops here.
-            if ( Slot1252.Invoke(ref dialogResult) && HistoryStack.Invoke(ref dialogResult) )
+            if ( Slot1252.Invoke(ref dialogResult) && NullableBoolReader.GetValueOrDefault(ref dialogResult) )
             {
                 var database = InstanceHolder09212.Database;
-                if (Holder0103.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10592))
+                if (ProgramContext.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10592))
                 {
-                    database = ComponentHolder48.Invoke(StaticHolder86.Get(HolderPair58.Get(Holder0103.GetCurrentContext())));
+                    database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbServerContextReader.GetDbServerContext(ProgramContext.GetCurrentContext())));
                 }
                 else
                 {
-                    database = ComponentHolder48.Invoke(StaticHolder86.Get(SingletonHolder0692.Get(Holder0103.GetCurrentContext())));
+                    database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext())));
                 }
 
                 using (var db = database)
@@ -236,15 +236,15 @@ namespace GarlaLio
             // run.
             var now = System.DateTime.Now;
 
-            if (now.AddMinutes(EmbeddedData.ReadDouble(10604)) > Holder0103.GetCurrentContext().LastGarbageCollection)
+            if (now.AddMinutes(EmbeddedData.ReadDouble(10604)) > ProgramContext.GetCurrentContext().LastGarbageCollection)
             {
                 // The new run time is recorded before the cleanup so a failure during cleanup does
                 // not make it repeat on every call.
-                Holder0103.GetCurrentContext().LastGarbageCollection = System.DateTime.Now;
+                ProgramContext.GetCurrentContext().LastGarbageCollection = System.DateTime.Now;
 
-                InstanceHolder1058.Invoke();
-                InstanceHolder0909.Invoke();
-                InstanceHolder1058.Invoke();
+                System.GC.Collect();
+                System.GC.WaitForPendingFinalizers();
+                System.GC.Collect();
             }
         }
 
@@ -255,17 +255,17 @@ namespace GarlaLio
         /// <param name="e"></param>
         private void ActivePageSelectionChanged(System.Object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            if (InstanceHolder03910.Get(e) != null)
+            if (AddedItemsReader.GetAddedItems(e) != null)
             {
-                if (SingletonHolder1085.Get(e) != null)
+                if (RemovedItemsReader.GetRemovedItems(e) != null)
                 {
                     // Reacts only when both the added and the removed items are of the expected
                     // kinds; every other selection change is ignored.
-                    if (InstanceHolder402.Get(InstanceHolder03910.Get(e)) == EmbeddedData.ReadInt32(10676) )
+                    if (UntypedListCounter.GetCount(AddedItemsReader.GetAddedItems(e)) == EmbeddedData.ReadInt32(10676) )
                     {
-                        if (InstanceHolder402.Get(SingletonHolder1085.Get(e)) == EmbeddedData.ReadInt32(10680))
+                        if (UntypedListCounter.GetCount(RemovedItemsReader.GetRemovedItems(e)) == EmbeddedData.ReadInt32(10680))
                         {
-                            var documentContent = DocumentContentTryCastHelper.TryCast(SelfHolder1112.Get(InstanceHolder03910.Get(e), EmbeddedData.ReadInt32(10684)));
+                            var documentContent = DocumentContentTryCastHelper.TryCast(UntypedListItemReader.GetItem(AddedItemsReader.GetAddedItems(e), EmbeddedData.ReadInt32(10684)));
                             if (documentContent != null)
                             {
                                 var page = Singleton74.Get(documentContent) as GarlaLio.Documents.WpBasicPage;
@@ -276,13 +276,13 @@ namespace GarlaLio
                                     {
                                         // A page with its own content updates the menu itself and
                                         // the main menu is left as is.
-                                        InstanceHolder99.Get(pageContent);
+                                        MenuPathMarker.Mark(pageContent);
                                         return;
                                     }
 
                                     // Reached only when the page has no content, so the main menu
                                     // falls back to its default state.
-                                    MenuUpdater.Invoke(MainMenu);
+                                    GarlaLio.Helpers.Menus.MenuPath.UnMark(MainMenu);
                                 }
                             }
                         }
@@ -307,7 +307,7 @@ namespace GarlaLio
             // the window.
             try
             {
-                IndigoMarker.Invoke();
+                WaitCursorSetter.SetWaitCursor();
 
                 if (MenuItemConverter.TryAsMenuItem(sender) != null)
                 {
@@ -335,9 +335,9 @@ namespace GarlaLio
                                         // same record.
                                         if (InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(page.WpDocument), SingletonHolder0242.GetRequiredGuid(document)))
                                         {
-                                            TaxRuleSet.Get(page, StaticHolder1193.Invoke(menuItem));
+                                            TaxRuleSet.Get(page, MenuPathFactory.Create(menuItem));
 
-                                            InstanceHolder99.Get(CoreRing.Get(page));
+                                            MenuPathMarker.Mark(CoreRing.Get(page));
                                         }
                                     }
                                 }
@@ -352,12 +352,12 @@ namespace GarlaLio
             }
             catch (System.Exception ex)
             {
-                if (InstanceHolder03811.Get(Logger))
+                if (LogErrorLevel.IsErrorEnabled(Logger))
                 {
                     ErrorLogWriter.Write(Logger, ex);
                 }
 
-                InstanceHolder0956.Invoke();
+                CursorOverrideClearer.ClearOverride();
             }
 
             // The closing log entry is written whether the open succeeded or failed.

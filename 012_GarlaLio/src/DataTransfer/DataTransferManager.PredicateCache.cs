@@ -54,7 +54,7 @@ namespace GarlaLio.DataTransfer
                 var documentGuid = default(Guid);
                 if (documentId != null)
                 {
-                    InstanceHolder064.Invoke(ref documentGuid, ObjectText.Get(documentId));
+                    GuidInitializer.Initialize(ref documentGuid, ObjectText.Get(documentId));
                     if (OldDefaultDocumentGuids.Contains(documentGuid))
                     {
                         if (documentId is string)

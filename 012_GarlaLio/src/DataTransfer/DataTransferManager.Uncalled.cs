@@ -1408,9 +1408,9 @@ namespace GarlaLio.DataTransfer
                 {
                     // Entries that fail the first check fall through to a fixed stored result and
                     // never reach the string conversion of the second field.
-                    if (LocalShell.Invoke(SingletonHolder0803.Invoke(entry, StringPool.ReadPackedString(162905)), EmbeddedData.ReadInt32(127532)))
+                    if (LocalShell.Invoke(DictionaryLookup.GetValue(entry, StringPool.ReadPackedString(162905)), EmbeddedData.ReadInt32(127532)))
                     {
-                        return (InstanceHolder1267.Invoke(StringConverter.CastToString(SingletonHolder0803.Invoke(entry, StringPool.ReadPackedString(160523)))) ? 1 : 0) == EmbeddedData.ReadInt32(127536);
+                        return (InstanceHolder1267.Invoke(StringConverter.CastToString(DictionaryLookup.GetValue(entry, StringPool.ReadPackedString(160523)))) ? 1 : 0) == EmbeddedData.ReadInt32(127536);
                     }
 
                     return EmbeddedData.ReadInt32(127540) != 0;

@@ -14,7 +14,7 @@ namespace GarlaLio.Documents
         public AnleitungPruefungsteamPage()
         {
             InitializeComponent();
-            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.EmbeddedData.ReadInt32(54056) != 0);
+            Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), Holders.EmbeddedData.ReadInt32(54056) != 0);
         }
 
         private bool _teilbereichspruefer = false;
@@ -28,7 +28,7 @@ namespace GarlaLio.Documents
 
         public override void InitPage()
         {
-            if (Holders.SingletonHolder493.Check(Holders.Holder0103.GetCurrentContext()))
+            if (Holders.GroupModeActiveCheck.IsKonzernModusActive(Holders.ProgramContext.GetCurrentContext()))
             {
                 this.HintText.Text = Holders.StringPool.ReadPackedString(224975);
             }
@@ -41,15 +41,15 @@ namespace GarlaLio.Documents
                 textbox.ValueChanged += AnleitungRCB_ValueChanged;
             }
 
-            Holders.TokenHolder.Activate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         public override void RefreshResult()
         {
-            this.ResultStatusBox.Visibility = Holders.CartSession.ToVisibility(Holders.NotificationPump.IsDocumentEditable(this));
+            this.ResultStatusBox.Visibility = Holders.CartSession.ToVisibility(Holders.RadioCheckBoxScan.AnyChecked(this));
 
             RefreshDummyErgebnis();
-            Holders.TokenHolder.Deactivate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
 
@@ -57,34 +57,34 @@ namespace GarlaLio.Documents
         {
             // Errors from the previous check are cleared first, because each check adds new ones
             // to the signature area and they would otherwise pile up.
-            Holders.InstanceHolder0955.ResetSignature(this.DocumentSignature);
+            Holders.OpenTaskClearer.ClearOpenTasks(this.DocumentSignature);
 
-            if (!Holders.NotificationPump.IsDocumentEditable(this))
+            if (!Holders.RadioCheckBoxScan.AnyChecked(this))
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, Res.ErrorNotSelected);
+                Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature, Res.ErrorNotSelected);
             }
 
             // The yes/no release choice is required only while the hours group is shown; when it
             // is collapsed, this check is skipped.
             if (this.UsedHoursGroupBox.Visibility == Visibility.Visible
-                && !Holders.StaticHolder0014.IsChecked(this.ReleaseRadioYes)
-                && !Holders.StaticHolder0014.IsChecked(this.ReleaseRadioNo))
+                && !Holders.CheckStateReader.IsChecked(this.ReleaseRadioYes)
+                && !Holders.CheckStateReader.IsChecked(this.ReleaseRadioNo))
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, Res.SelectExactlyOneElement);
+                Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature, Res.SelectExactlyOneElement);
             }
 
             // With release "No", a filled ResultStatement in the visible ExtraPanel is flagged as
             // an error, so this case blocks sign-off as long as the statement has text.
-            if (Holders.StaticHolder0014.IsChecked(this.ReleaseRadioNo) && Holders.InstanceHolder13112.HasText(this.ResultStatement)
+            if (Holders.CheckStateReader.IsChecked(this.ReleaseRadioNo) && Holders.RichTextEmptyCheck.IsEmpty(this.ResultStatement)
                 && this.ExtraPanel.IsVisible)
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(171093));
+                Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature, Holders.StringPool.ReadPackedString(171093));
             }
 
             // Every earlier check only adds an error to DocumentSignature; this call makes the
             // final decision, so later checks that also need to block sign-off must come before
             // it.
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, this.DocumentSignature, Holders.EmbeddedData.ReadInt32(54020) != 0);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, this.DocumentSignature, Holders.EmbeddedData.ReadInt32(54020) != 0);
         }
 
         #region Beanstandung
@@ -107,7 +107,7 @@ namespace GarlaLio.Documents
             // document is editable, so the non-editable layout is the default.
             SetupUIForBeanstandung();
 
-            if (Holders.NotificationPump.IsDocumentEditable(this))
+            if (Holders.RadioCheckBoxScan.AnyChecked(this))
             {
                 this.DummyResultPanel.Visibility = Visibility.Collapsed;
                 this.UsedHoursGroupBox.Visibility = Visibility.Visible;

@@ -46,7 +46,7 @@ namespace GarlaLio.Documents
             // change re-runs the visibility and signature update.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(cb => cb.ValueChanged += CheckBox_ValueChanged);
 
-            Holders.TokenHolder.Activate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
 
             InitObjectsForApplicableVersion();
         }
@@ -117,7 +117,7 @@ namespace GarlaLio.Documents
             UpdateResultControls();
             // The result controls are updated before the token is deactivated, while the page
             // still holds it.
-            Holders.TokenHolder.Deactivate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         /// <summary>
@@ -228,13 +228,13 @@ namespace GarlaLio.Documents
 
             // The signature value is recomputed on every update, so it follows the current reason
             // state.
-            Holders.GridStore.SetSignatureValue(DocumentSignatureControl, ValidateResultReason());
+            Holders.SignatureFinishSetter.SetCanBeFinished(DocumentSignatureControl, ValidateResultReason());
         }
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
             var result = ValidateResultReason();
-            Holders.GridStore.SetSignatureValue(DocumentSignatureControl, result);
+            Holders.SignatureFinishSetter.SetCanBeFinished(DocumentSignatureControl, result);
         }
     }
 }

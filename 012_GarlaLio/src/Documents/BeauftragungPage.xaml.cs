@@ -161,7 +161,7 @@ namespace GarlaLio.Documents
 
             // Page errors were collected into DocumentSignature above. The final decision is made
             // by ValidateSignedPage.
-            return InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, true);
+            return OpenTasksCheck.HasNoOpenTasks(this, DocumentSignature, true);
         }
 
         private void ResetResultVisibility()

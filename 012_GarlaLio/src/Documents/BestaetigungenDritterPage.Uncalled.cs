@@ -72,7 +72,7 @@ namespace GarlaLio.Documents
 
             // Runs after either branch, whether or not text was filled.
             Holders.InstanceHolder1388.Invoke(this, Holders.EmbeddedData.ReadInt32(55376) != 0);
-            Holders.TokenHolder.Activate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         private void ZMRefreshButton_RefreshClicked_Debitoren(object sender, EventArgs e)

@@ -52,7 +52,7 @@ namespace GarlaLio.Documents
         {
             InitializeComponent();
             Holders.ElementDataContext.Set(this, this);
-            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this),
+            Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this),
                 Holders.EmbeddedData.ReadInt32(55632) != 0);
         }
 
@@ -92,11 +92,11 @@ namespace GarlaLio.Documents
 
         public override void InitPage()
         {
-            // Radio groups are set up before TokenHolder.Activate, so any state they apply is in
+            // Radio groups are set up before ResultChangedRaiser.RaiseResultChangedEvent, so any state they apply is in
             // place before the token goes active.
             base.InitPage();
             this.InitRadioGroupsSelection();
-            Holders.TokenHolder.Activate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         public override void RefreshResult()
@@ -107,7 +107,7 @@ namespace GarlaLio.Documents
             if (this.GetJsonObjectList() != null &&
                 this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55284) &&
                 this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55288)) != null &&
-                !Holders.InstanceHolder13112.HasText(this.RichTextInput12))
+                !Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput12))
             {
                 // Only RichTextInput12 is changed on this path; RichTextInput11 keeps its current
                 // visibility.
@@ -115,7 +115,7 @@ namespace GarlaLio.Documents
             }
             else
                 this.RichTextInput11.Visibility = Holders.CartSession.ToVisibility(
-                    (Holders.InstanceHolder13112.HasText(this.RichTextInput11) ? 1 : 0) ==
+                    (Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput11) ? 1 : 0) ==
                     Holders.EmbeddedData.ReadInt32(55296));
 
             // Mirrors the receivables block above for the payables pair
@@ -123,19 +123,19 @@ namespace GarlaLio.Documents
             if (this.GetJsonObjectList() != null &&
                 this.GetJsonObjectList().Count() > Holders.EmbeddedData.ReadInt32(55300) &&
                 this.GetJsonObjectList().ElementAt(Holders.EmbeddedData.ReadInt32(55304)) != null &&
-                !Holders.InstanceHolder13112.HasText(this.RichTextInput68))
+                !Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput68))
             {
                 this.RichTextInput68.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55308);
             }
             else
                 this.RichTextInput67.Visibility = Holders.CartSession.ToVisibility(
-                    (Holders.InstanceHolder13112.HasText(this.RichTextInput67) ? 1 : 0) ==
+                    (Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput67) ? 1 : 0) ==
                     Holders.EmbeddedData.ReadInt32(55312));
 
             // Visibility is recomputed after the text boxes are settled, so section rules see the
-            // final state. TokenHolder is deactivated last.
+            // final state. The result-changed event is raised last.
             this.UpdatePageTypeVisibility();
-            Holders.TokenHolder.Deactivate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace GarlaLio.Documents
             this.UpdateKreditorenVisibility();
             this.UpdateBankenVisibility();
             this.UpdateSachverstaendigeVisibility();
-            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(this.DocumentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         /// <summary>
@@ -158,29 +158,29 @@ namespace GarlaLio.Documents
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            Holders.InstanceHolder0955.ResetSignature(this.DocumentSignature);
+            Holders.OpenTaskClearer.ClearOpenTasks(this.DocumentSignature);
             this.CheckJsonObject();
 
             // Receivables rules apply only when the matching default document is active.
             if (this.IsForderungenLulRelevant)
             {
-                if (!Holders.NotificationPump.IsDocumentEditable(this.DebitorenHeaderPanel))
+                if (!Holders.RadioCheckBoxScan.AnyChecked(this.DebitorenHeaderPanel))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(233019));
                 }
 
-                // The follow-up answer matters only in the context where SelfHolder007 is true and
+                // The follow-up answer matters only in the context where GroupModeInactiveCheck is true and
                 // RadioOption10 is chosen.
-                if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+                if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()))
                 {
                     if (this.RadioOption10.IsChecked)
                     {
                         if (this.RadioOption40.IsChecked ||
                             (this.RadioOption39.IsChecked &&
-                             Holders.InstanceHolder13112.HasText(this.RichTextInput41)))
+                             Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput41)))
                         {
-                            Holders.TooltipBinder.SetError(this.DocumentSignature,
+                            Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                                 Holders.StringPool.ReadPackedString(233169));
                         }
                     }
@@ -196,19 +196,19 @@ namespace GarlaLio.Documents
                      this.GroupSection58.Visibility == Visibility.Visible && !this.RadioOption61.IsChecked &&
                      !this.RadioOption60.IsChecked))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(233613));
                 }
 
                 // For each pair, the second option together with text in its explanation box
                 // triggers this error. Hidden groups are not excluded here.
                 if ((this.RadioOption49.IsChecked &&
-                     Holders.InstanceHolder13112.HasText(this.RichTextInput51)) ||
+                     Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput51)) ||
                     (this.RadioOption55.IsChecked &&
-                     Holders.InstanceHolder13112.HasText(this.RichTextInput57) ||
-                     this.RadioOption61.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput63)))
+                     Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput57) ||
+                     this.RadioOption61.IsChecked && Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput63)))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(233817));
                 }
             }
@@ -217,20 +217,20 @@ namespace GarlaLio.Documents
             // test below.
             if (this.IsVerbindlichkeitenLulRelevant)
             {
-                if (!Holders.NotificationPump.IsDocumentEditable(this.PanelSection64))
+                if (!Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection64))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(233971));
                 }
 
-                if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+                if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()) &&
                     this.RadioOption66.IsChecked)
                 {
                     if (this.RadioOption96.IsChecked ||
                         (this.RadioOption95.IsChecked &&
-                         Holders.InstanceHolder13112.HasText(this.RichTextInput97)))
+                         Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput97)))
                     {
-                        Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                             Holders.StringPool.ReadPackedString(234123));
                     }
                 }
@@ -242,34 +242,34 @@ namespace GarlaLio.Documents
                      this.GroupSection114.Visibility == Visibility.Visible &&
                      (!this.RadioOption117.IsChecked && !this.RadioOption116.IsChecked)))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(234569));
                 }
 
                 if ((this.RadioOption105.IsChecked &&
-                     Holders.InstanceHolder13112.HasText(this.RichTextInput107)) ||
+                     Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput107)) ||
                     (this.RadioOption111.IsChecked &&
-                     Holders.InstanceHolder13112.HasText(this.RichTextInput113) ||
-                     this.RadioOption117.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput119)))
+                     Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput113) ||
+                     this.RadioOption117.IsChecked && Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput119)))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(234777));
                 }
             }
 
             // Bank and expert checks run unconditionally, with no relevance flag.
-            if (!Holders.NotificationPump.IsDocumentEditable(this.PanelSection120))
+            if (!Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection120))
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(234933));
+                Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature, Holders.StringPool.ReadPackedString(234933));
             }
 
-            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+            if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()) &&
                 this.RadioOption124.IsChecked)
             {
                 if (this.RadioOption144.IsChecked ||
-                    (this.RadioOption143.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput145)))
+                    (this.RadioOption143.IsChecked && Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput145)))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(235099));
                 }
             }
@@ -278,7 +278,7 @@ namespace GarlaLio.Documents
             {
                 if (!this.RadioOption153.IsChecked && !this.RadioOption152.IsChecked)
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(235559));
                 }
             }
@@ -286,36 +286,36 @@ namespace GarlaLio.Documents
             // IsVisible, unlike Visibility, is also false when an ancestor group is collapsed, so
             // options in hidden groups are ignored here.
             if (this.RadioOption153.IsVisible && this.RadioOption153.IsChecked &&
-                Holders.InstanceHolder13112.HasText(this.RichTextInput154))
+                Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput154))
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(235779));
+                Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature, Holders.StringPool.ReadPackedString(235779));
             }
 
             // Uses the same message as the check above.
             if (this.RadioOption159.IsVisible && this.RadioOption159.IsChecked)
             {
-                if (Holders.InstanceHolder13112.HasText(this.RichTextInput161))
+                if (Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput161))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(235779));
                 }
             }
 
-            if (!Holders.NotificationPump.IsDocumentEditable(this.PanelSection162))
+            if (!Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection162))
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(235949));
+                Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature, Holders.StringPool.ReadPackedString(235949));
             }
 
-            // Both expert follow-ups are checked only in the context where SelfHolder007 is true.
-            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+            // Both expert follow-ups are checked only in the context where GroupModeInactiveCheck is true.
+            if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()))
             {
                 if (this.RadioOption164.IsChecked)
                 {
                     if (this.RadioOption182.IsChecked ||
                         (this.RadioOption181.IsChecked &&
-                         Holders.InstanceHolder13112.HasText(this.RichTextInput183)))
+                         Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput183)))
                     {
-                        Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                             Holders.StringPool.ReadPackedString(236149));
                     }
                 }
@@ -324,9 +324,9 @@ namespace GarlaLio.Documents
                 {
                     if (this.RadioOption203.IsChecked ||
                         (this.RadioOption202.IsChecked &&
-                         Holders.InstanceHolder13112.HasText(this.RichTextInput204)))
+                         Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput204)))
                     {
-                        Holders.TooltipBinder.SetError(this.DocumentSignature,
+                        Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                             Holders.StringPool.ReadPackedString(236627));
                     }
                 }
@@ -336,25 +336,25 @@ namespace GarlaLio.Documents
             // UpdateSachverstaendigeVisibility for when it is shown.
             if (this.GroupSection209.IsVisible && !this.RadioOption210.IsChecked && !this.RadioOption211.IsChecked)
             {
-                Holders.TooltipBinder.SetError(this.DocumentSignature, Holders.StringPool.ReadPackedString(237105));
+                Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature, Holders.StringPool.ReadPackedString(237105));
             }
 
             if (this.GroupSection209.IsVisible)
             {
-                if (this.RadioOption211.IsChecked && Holders.InstanceHolder13112.HasText(this.RichTextInput213))
+                if (this.RadioOption211.IsChecked && Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput213))
                 {
-                    Holders.TooltipBinder.SetError(this.DocumentSignature,
+                    Holders.OpenTaskAdder.AddOpenTask(this.DocumentSignature,
                         Holders.StringPool.ReadPackedString(237359));
                 }
             }
 
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, this.DocumentSignature,
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, this.DocumentSignature,
                 Holders.EmbeddedData.ReadInt32(55380) != 0);
         }
 
         private void ResultReson_KeyUp(object sender, KeyEventArgs e)
         {
-            bool b = Holders.Holder0764.GetPageValue(this);
+            bool b = Holders.PageFinishCheck.CheckCanBeFinished(this);
         }
 
         private void CheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -369,25 +369,25 @@ namespace GarlaLio.Documents
         private void DebitorenCheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
             this.UpdateDebitorenVisibility();
-            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(this.DocumentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         private void KreditorenCheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
             this.UpdateKreditorenVisibility();
-            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(this.DocumentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         private void BankenCheckBoxValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
             this.UpdateBankenVisibility();
-            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(this.DocumentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         private void SachverstaendigeCheckBoxValueChanged(object sender, RoutedEventArgs e)
         {
             this.UpdateSachverstaendigeVisibility();
-            Holders.GridStore.SetSignatureValue(this.DocumentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(this.DocumentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         /// <summary>
@@ -403,10 +403,10 @@ namespace GarlaLio.Documents
             this.GroupSection148.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55436);
 
             // && binds tighter than ||: PanelSection128 uses the first value when
-            // SingletonHolder493 is true on its own, or when SelfHolder007 is true and
+            // GroupModeActiveCheck is true on its own, or when GroupModeInactiveCheck is true and
             // RadioOption126 is checked.
-            if (Holders.SingletonHolder493.Evaluate(Holders.Holder0103.GetCurrentContext()) ||
-                Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+            if (Holders.GroupModeActiveCheck.IsKonzernModusActive(Holders.ProgramContext.GetCurrentContext()) ||
+                Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()) &&
                 this.RadioOption126.IsChecked)
             {
                 this.PanelSection128.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55440);
@@ -416,7 +416,7 @@ namespace GarlaLio.Documents
                 this.PanelSection128.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55444);
             }
 
-            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()) &&
+            if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()) &&
                 this.RadioOption124.IsChecked)
             {
                 // This assignment is overwritten below whenever anyChecked is true, so it lasts
@@ -429,11 +429,11 @@ namespace GarlaLio.Documents
             bool anyChecked = Holders.EmbeddedData.ReadInt32(55452) != 0;
             if (this.PanelSection125.Visibility == Visibility.Visible)
             {
-                anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection125);
+                anyChecked = Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection125);
             }
             else if (this.PanelSection140.Visibility == Visibility.Visible)
             {
-                anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection140);
+                anyChecked = Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection140);
             }
 
             if (anyChecked)
@@ -449,8 +449,8 @@ namespace GarlaLio.Documents
                     : (Visibility)Holders.EmbeddedData.ReadInt32(55468);
 
                 this.GroupSection157.Visibility = this.PanelSection140.Visibility != Visibility.Visible ||
-                                                  (Holders.SingletonHolder493.Evaluate(
-                                                       Holders.Holder0103.GetCurrentContext()) ||
+                                                  (Holders.GroupModeActiveCheck.IsKonzernModusActive(
+                                                       Holders.ProgramContext.GetCurrentContext()) ||
                                                    !this.RadioOption143.IsChecked)
                     ? (Visibility)Holders.EmbeddedData.ReadInt32(55472)
                     : (Visibility)Holders.EmbeddedData.ReadInt32(55476);
@@ -474,13 +474,13 @@ namespace GarlaLio.Documents
         }
 
         /// <summary>
-        /// Runs only in the context where SelfHolder007 is true. The logical children are copied
+        /// Runs only in the context where GroupModeInactiveCheck is true. The logical children are copied
         /// into a list before the loop, so the tree walk is finished before any box is modified.
         /// Only boxes whose value matches the pooled string are changed.
         /// </summary>
         private void InitRadioGroupsSelection()
         {
-            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+            if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()))
             {
                 List<SynRadioCheckBox> allRadioChkBox =
                     UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.PageRoot).ToList();
@@ -516,11 +516,11 @@ namespace GarlaLio.Documents
                 // PanelSection13 takes precedence over PanelSection38 when both are visible.
                 if (this.PanelSection13.Visibility == Visibility.Visible)
                 {
-                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection13);
+                    anyChecked = Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection13);
                 }
                 else if (this.PanelSection38.Visibility == Visibility.Visible)
                 {
-                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection38);
+                    anyChecked = Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection38);
                 }
 
                 if (anyChecked)
@@ -535,11 +535,11 @@ namespace GarlaLio.Documents
                         ? (Visibility)Holders.EmbeddedData.ReadInt32(55520)
                         : (Visibility)Holders.EmbeddedData.ReadInt32(55516);
 
-                    // Group 58 also requires SingletonHolder493 to be false and RadioOption39 to
+                    // Group 58 also requires GroupModeActiveCheck to be false and RadioOption39 to
                     // be checked.
                     this.GroupSection58.Visibility = this.PanelSection38.Visibility == Visibility.Visible &&
-                                                     !Holders.SingletonHolder493.Evaluate(
-                                                         Holders.Holder0103.GetCurrentContext()) &&
+                                                     !Holders.GroupModeActiveCheck.IsKonzernModusActive(
+                                                         Holders.ProgramContext.GetCurrentContext()) &&
                                                      this.RadioOption39.IsChecked
                         ? (Visibility)Holders.EmbeddedData.ReadInt32(55528)
                         : (Visibility)Holders.EmbeddedData.ReadInt32(55524);
@@ -584,11 +584,11 @@ namespace GarlaLio.Documents
                 bool anyChecked = Holders.EmbeddedData.ReadInt32(55560) != 0;
                 if (this.PanelSection69.Visibility == Visibility.Visible)
                 {
-                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection69);
+                    anyChecked = Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection69);
                 }
                 else if (this.PanelSection94.Visibility == Visibility.Visible)
                 {
-                    anyChecked = Holders.NotificationPump.IsDocumentEditable(this.PanelSection94);
+                    anyChecked = Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection94);
                 }
 
                 if (anyChecked)
@@ -604,8 +604,8 @@ namespace GarlaLio.Documents
                         : (Visibility)Holders.EmbeddedData.ReadInt32(55572);
 
                     this.GroupSection114.Visibility = this.PanelSection94.Visibility == Visibility.Visible &&
-                                                      !Holders.SingletonHolder493.Evaluate(
-                                                          Holders.Holder0103.GetCurrentContext()) &&
+                                                      !Holders.GroupModeActiveCheck.IsKonzernModusActive(
+                                                          Holders.ProgramContext.GetCurrentContext()) &&
                                                       this.RadioOption95.IsChecked
                         ? (Visibility)Holders.EmbeddedData.ReadInt32(55584)
                         : (Visibility)Holders.EmbeddedData.ReadInt32(55580);
@@ -630,7 +630,7 @@ namespace GarlaLio.Documents
         }
 
         /// <summary>
-        /// Both groups are reset first. The rest runs only in the context where SelfHolder007 is
+        /// Both groups are reset first. The rest runs only in the context where GroupModeInactiveCheck is
         /// true; otherwise the baseline values stay.
         /// </summary>
         private void UpdateSachverstaendigeVisibility()
@@ -639,7 +639,7 @@ namespace GarlaLio.Documents
             this.GroupSection208.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55600);
             this.GroupSection209.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55604);
 
-            if (Holders.SelfHolder007.Evaluate(Holders.Holder0103.GetCurrentContext()))
+            if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()))
             {
                 this.RichTextInput165.Visibility = Holders.CartSession.ToVisibility(this.RadioOption163.IsChecked);
                 this.RichTextInput186.Visibility = Holders.CartSession.ToVisibility(this.RadioOption184.IsChecked);
@@ -649,7 +649,7 @@ namespace GarlaLio.Documents
                 // because of the return.
                 if (this.RadioOption164.IsChecked && this.RadioOption182.IsChecked ||
                     (this.RadioOption185.IsChecked && this.RadioOption203.IsChecked ||
-                     !Holders.NotificationPump.IsDocumentEditable(this.PanelSection162)))
+                     !Holders.RadioCheckBoxScan.AnyChecked(this.PanelSection162)))
                 {
                     this.GroupSection208.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55608);
                     return;

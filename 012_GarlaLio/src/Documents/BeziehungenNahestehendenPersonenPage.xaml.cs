@@ -36,7 +36,7 @@ namespace GarlaLio.Documents
 		public BeziehungenNahestehendenPersonenPage()
 		{
 			InitializeComponent();
-			Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), false);
+			Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), false);
 			_ownedSubsidiaries = new MainResult(this).GetAvailableSubsidiariesOnWpBasicPage("KonzernrechnungslegungspflichtPage", this, GarlaLio.Interface.Constants.WpPersistenceId.Subsidiaries).ToList();
 
 			SetupTextBlocks();
@@ -182,7 +182,7 @@ namespace GarlaLio.Documents
 			// Every radio checkbox on the page triggers a refresh, so any answer change
 			// re-evaluates which transfer boxes are shown.
 			UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(radioCheckBox => radioCheckBox.ValueChanged += BeziehungenRCB_ValueChanged);
-			Holders.TokenHolder.Activate(this);
+			Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
 			DataContext = CheckedDocumentsForTransferNames;
 			CreatePositivLists();
 		}
@@ -190,7 +190,7 @@ namespace GarlaLio.Documents
 		public override void RefreshResult()
 		{
 			RefreshPositivLists();
-			Holders.TokenHolder.Deactivate(this);
+			Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
 		}
 
 		/// <summary>

@@ -14,7 +14,7 @@ namespace GarlaLio.Documents
         public InhaerentesRisikoZielePage()
         {
             InitializeComponent();
-            ExportOptions.ShowAttachments = InstanceHolder1353.GetConfiguration(this);
+            ExportOptions.ShowAttachments = AttachmentExportDefault.ShowAttachments(this);
         }
 
         // ==================== INIT ====================

@@ -161,11 +161,11 @@ namespace GarlaLio.Documents
                     .OfType<TabItem>()
                     .FirstOrDefault(x =>
                     {
-                        if (InstanceHolder0607.Matches(ObjectText.Get(Holder16.GetHeader(x)), StringPool.ReadPackedString(542263)))
+                        if (InstanceHolder0607.Matches(ObjectText.Get(HeaderReader.GetHeader(x)), StringPool.ReadPackedString(542263)))
                         {
                             if (x.Visibility == Visibility.Visible)
                             {
-                                return Holder0963.IsAvailable(x);
+                                return ElementEnabledReader.IsEnabled(x);
                             }
                         }
 
@@ -333,7 +333,7 @@ namespace GarlaLio.Documents
                 HolderPair138.Apply(this, EmbeddedData.ReadInt32(57404) != 0);
             }
 
-            if (InstanceHolder07211.IsEnabled(InstanceHolder893.GetSettings(Holder0103.GetCurrentContext())) && !Ember2.IsActive(this))
+            if (InstanceHolder07211.IsEnabled(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext())) && !Ember2.IsActive(this))
             {
                 this.UpdateCheckResult();
                 return;
@@ -348,7 +348,7 @@ namespace GarlaLio.Documents
         /// </summary>
         protected void CheckResult()
         {
-            if (StaticHolder086.IsExtended(this))
+            if (RadioCheckBoxScan.AnyChecked(this))
             {
                 if (ConnectionPool.Get(this) != null)
                 {
@@ -378,7 +378,7 @@ namespace GarlaLio.Documents
                 ThirdElementLocator.Get(this).Visibility = (Visibility)EmbeddedData.ReadInt32(57448);
             }
 
-            GridStore.SetSignatureValue(Holder0034.GetSignature(this), Holder0764.GetPageValue(this));
+            SignatureFinishSetter.SetCanBeFinished(Holder0034.GetSignature(this), PageFinishCheck.CheckCanBeFinished(this));
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace GarlaLio.Documents
                     var richTextBox = UIHelper.FindLogicalChildren<SynRichTextBox>(richTextBoxGrid).FirstOrDefault();
                     if (richTextBox != null)
                     {
-                        if (InstanceHolder13112.HasText(richTextBox))
+                        if (RichTextEmptyCheck.IsEmpty(richTextBox))
                         {
                             checkResult = EmbeddedData.ReadInt32(57488) != 0;
                         }
@@ -440,7 +440,7 @@ namespace GarlaLio.Documents
 
         protected void PrueffeldEinzelfallPruefungFreifelder_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            TokenHolder.Activate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
 

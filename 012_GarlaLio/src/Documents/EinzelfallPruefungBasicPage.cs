@@ -27,7 +27,7 @@ namespace GarlaLio.Documents
             // the property getters never return an unset value.
             this._isFilteringActivated = EmbeddedData.ReadInt32(57504) != 0;
             this._isDurchfuhrungEinzelfallPruefung = EmbeddedData.ReadInt32(57508) != 0;
-            ExportOptions.ShowAttachments = InstanceHolder1353.GetPageOptions(this);
+            ExportOptions.ShowAttachments = AttachmentExportDefault.ShowAttachments(this);
             this._hatNurAusweisUndVollstaendigkeit = EmbeddedData.ReadInt32(57512) != 0;
         }
 
@@ -192,13 +192,13 @@ namespace GarlaLio.Documents
         /// </summary>
         private void LoadZusatzHinweise()
         {
-            if (Holder0103.GetCurrentContext().IsAuditRequired(WpDocument))
+            if (ProgramContext.GetCurrentContext().IsAuditRequired(WpDocument))
             {
                 var hints = this.GetZusatzHinweise();
                 if (hints != null)
                 {
                     hints.IsNecessary = EmbeddedData.ReadInt32(57136) != 0;
-                    using (WpSoftDatabase db = ComponentHolder48.Open(StaticHolder86.GetConnectionString(SingletonHolder0692.GetConnection(Holder0103.GetCurrentContext()))))
+                    using (WpSoftDatabase db = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext()))))
                     {
                         WpDocument.AuditStrategyItem(db, WpDocument);
                         AuditStrategyItem item = WpDocument.AuditStrategyItem(db, WpDocument);
@@ -245,7 +245,7 @@ namespace GarlaLio.Documents
                         var richTextBox = UIHelper.FindLogicalChildren<SynRichTextBox>(UIHelper.TryFindParent<SynGroupBox>(checkBox)).FirstOrDefault();
                         if (richTextBox != null)
                         {
-                            if (InstanceHolder13112.HasText(richTextBox))
+                            if (RichTextEmptyCheck.IsEmpty(richTextBox))
                             {
                                 checkBox.IsChecked = EmbeddedData.ReadInt32(57416) != 0;
                                 SynMessageBoxResult result = InstanceHolder13715.ShowMessage(
@@ -272,7 +272,7 @@ namespace GarlaLio.Documents
         {
             var hasErrors = GetDocumentSignature();
             hasErrors.ClearOpenTasks();
-            if (!StaticHolder086.IsExtended(this))
+            if (!RadioCheckBoxScan.AnyChecked(this))
             {
                 hasErrors.AddOpenTask(Res.ErrorNotSelected);
             }
@@ -288,13 +288,13 @@ namespace GarlaLio.Documents
 
             if (this.GetResultUnwesentlicheFeststellungen.IsChecked || this.GetResultWesentlicheFeststellungen.IsChecked)
             {
-                if (InstanceHolder13112.HasText(this.GetResultReason))
+                if (RichTextEmptyCheck.IsEmpty(this.GetResultReason))
                 {
                     hasErrors.AddOpenTask("Gründe für das Vorliegen von Feststellungen");
                 }
             }
 
-            return InstanceHolder0779.ValidateSignedPage(this, hasErrors, EmbeddedData.ReadInt32(57496) != 0);
+            return OpenTasksCheck.HasNoOpenTasks(this, hasErrors, EmbeddedData.ReadInt32(57496) != 0);
         }
 
         public override void Dispose()

@@ -17,18 +17,18 @@ namespace GarlaLio.Documents
         {
             get
             {
-                // Takes precedence over every box on the page: when SingletonHolder493 reports
+                // Takes precedence over every box on the page: when GroupModeActiveCheck reports
                 // true for the current context, the stored value is returned without looking at
                 // the boxes.
-                if (SingletonHolder493.Get(Holder0103.GetCurrentContext()))
+                if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()))
                     return EmbeddedData.ReadInt32(58872) != 0;
 
                 if (ServiceHolder110.Flag(BorderOne) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(FourthOptionRadioBox))
+                    if (CheckStateReader.IsChecked(FourthOptionRadioBox))
                     {
-                        if (!StaticHolder0014.IsChecked(GroupOneFlagBox))
-                            return (StaticHolder0014.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58876);
+                        if (!CheckStateReader.IsChecked(GroupOneFlagBox))
+                            return (CheckStateReader.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58876);
                         else
                             return EmbeddedData.ReadInt32(58880) != 0;
                     }
@@ -36,10 +36,10 @@ namespace GarlaLio.Documents
 
                 if (ServiceHolder110.Flag(BorderThree) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(GroupTwoDirectBox))
+                    if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
-                        if (!StaticHolder0014.IsChecked(GroupTwoFlagBox))
-                            return (StaticHolder0014.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58884);
+                        if (!CheckStateReader.IsChecked(GroupTwoFlagBox))
+                            return (CheckStateReader.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58884);
                         else
                             return EmbeddedData.ReadInt32(58888) != 0;
                     }
@@ -47,10 +47,10 @@ namespace GarlaLio.Documents
 
                 if (ServiceHolder110.Flag(BorderFive) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(GroupThreeDirectBox))
+                    if (CheckStateReader.IsChecked(GroupThreeDirectBox))
                     {
-                        if (!StaticHolder0014.IsChecked(GroupThreeFlagBox))
-                            return (StaticHolder0014.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58892);
+                        if (!CheckStateReader.IsChecked(GroupThreeFlagBox))
+                            return (CheckStateReader.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58892);
                         else
                             return EmbeddedData.ReadInt32(58896) != 0;
                     }
@@ -67,32 +67,32 @@ namespace GarlaLio.Documents
         {
             get
             {
-                if (SingletonHolder493.Get(Holder0103.GetCurrentContext()))
+                if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()))
                     return EmbeddedData.ReadInt32(58904) != 0;
 
-                if (ServiceHolder110.Flag(BorderOne) == 0 && StaticHolder0014.IsChecked(FourthOptionRadioBox))
+                if (ServiceHolder110.Flag(BorderOne) == 0 && CheckStateReader.IsChecked(FourthOptionRadioBox))
                 {
-                    if (!StaticHolder0014.IsChecked(EighthOptionRadioBox))
-                        return (StaticHolder0014.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58908);
+                    if (!CheckStateReader.IsChecked(EighthOptionRadioBox))
+                        return (CheckStateReader.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58908);
                     else
                         return EmbeddedData.ReadInt32(58912) != 0;
                 }
 
                 if (ServiceHolder110.Flag(BorderThree) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(GroupTwoDirectBox))
+                    if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
-                        if (!StaticHolder0014.IsChecked(GroupTwoUrteilBox))
-                            return (StaticHolder0014.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58916);
+                        if (!CheckStateReader.IsChecked(GroupTwoUrteilBox))
+                            return (CheckStateReader.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58916);
                         else
                             return EmbeddedData.ReadInt32(58920) != 0;
                     }
                 }
 
-                if (ServiceHolder110.Flag(BorderFive) == 0 && StaticHolder0014.IsChecked(GroupThreeDirectBox))
+                if (ServiceHolder110.Flag(BorderFive) == 0 && CheckStateReader.IsChecked(GroupThreeDirectBox))
                 {
-                    if (!StaticHolder0014.IsChecked(GroupThreeUrteilBox))
-                        return (StaticHolder0014.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58924);
+                    if (!CheckStateReader.IsChecked(GroupThreeUrteilBox))
+                        return (CheckStateReader.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58924);
                     else
                         return EmbeddedData.ReadInt32(58928) != 0;
                 }

@@ -17,7 +17,7 @@ namespace GarlaLio.Documents {
             ApplyDummyVisibility();
             // The result and group box are shown or hidden only when every listed input box is
             // empty, so a single filled field keeps the state set by ApplyDummyVisibility.
-            if (StaticHolder0014.IsChecked(FifthFirstCheckBox) || StaticHolder0014.IsChecked(FifthSecondCheckBox)) {
+            if (CheckStateReader.IsChecked(FifthFirstCheckBox) || CheckStateReader.IsChecked(FifthSecondCheckBox)) {
                 SingletonHolder1359.SetValue(ExtendedSizeCheckBox, EmbeddedData.ReadInt32(58596) != 0);
                 if (StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FirstGroupThirdBox), string.Empty) && StaticHolder1117.AreEqual(InstanceHolder1106.GetText(SecondGroupThirdBox), string.Empty) && StaticHolder1117.AreEqual(InstanceHolder1106.GetText(DepthEndTextBox), string.Empty)) {
                     PairHolder029.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58600));
@@ -36,7 +36,7 @@ namespace GarlaLio.Documents {
                     // With the extended size option checked, the extended input boxes must also be
                     // empty before the visibility changes; without it the first group alone
                     // decides.
-                    if (StaticHolder0014.IsChecked(ExtendedSizeCheckBox)) {
+                    if (CheckStateReader.IsChecked(ExtendedSizeCheckBox)) {
                         if (StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FourthGroupFirstBox), string.Empty) &&
                         StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FourthGroupSecondBox), string.Empty) &&
                         StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FourthGroupThirdBox), string.Empty) &&
@@ -66,15 +66,15 @@ namespace GarlaLio.Documents {
                 HookRadioCheckBoxes(BorderThree);
                 // The three option radio boxes are reset only when neither the first nor the
                 // eleventh option is selected.
-                if (!StaticHolder0014.IsChecked(FirstOptionRadioBox)) {
-                    if (!StaticHolder0014.IsChecked(EleventhOptionRadioBox)) {
+                if (!CheckStateReader.IsChecked(FirstOptionRadioBox)) {
+                    if (!CheckStateReader.IsChecked(EleventhOptionRadioBox)) {
                         SingletonHolder1359.SetValue(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58624) != 0);
                         SingletonHolder1359.SetValue(SecondOptionRadioBox, EmbeddedData.ReadInt32(58628) != 0);
                         SingletonHolder1359.SetValue(FourthOptionRadioBox, EmbeddedData.ReadInt32(58632) != 0);
                     }
                 }
                 // Runs after the reset above, so it can override those two options again.
-                if (StaticHolder0014.IsChecked(EleventhOptionRadioBox) || StaticHolder0014.IsChecked(FourthOptionRadioBox)) {
+                if (CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckStateReader.IsChecked(FourthOptionRadioBox)) {
                     SingletonHolder1359.SetValue(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58636) != 0);
                     SingletonHolder1359.SetValue(SecondOptionRadioBox, EmbeddedData.ReadInt32(58640) != 0);
                 }
@@ -83,7 +83,7 @@ namespace GarlaLio.Documents {
                 HookRadioCheckBoxes(BorderOne);
             }
             // The signature value is refreshed on every run, after all visibility changes.
-            GridStore.SetSignatureValue(DocumentSignatureControl, Holder0764.GetPageValue(this));
+            SignatureFinishSetter.SetCanBeFinished(DocumentSignatureControl, PageFinishCheck.CheckCanBeFinished(this));
         }
         /// <summary>
         /// Compares the three key figures against the thresholds of several classes in turn and
@@ -95,7 +95,7 @@ namespace GarlaLio.Documents {
             int nn = EmbeddedData.ReadInt32(58644), ka = EmbeddedData.ReadInt32(58648), gr = EmbeddedData.ReadInt32(58652);
             // The first pass runs only when the current context is active; otherwise the
             // classification starts directly with the second pass.
-            if (SingletonHolder493.IsActive(Holder0103.GetCurrentContext())) {
+            if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext())) {
                 // Each figure adds to the counter only when it is strictly above its threshold; a
                 // figure exactly equal to the threshold adds nothing.
                 if (firstValue > GetRate((GroessenKlasse)EmbeddedData.ReadInt32(58656), DevSettingsHelper.IsGroessenKlasseBeiK(this))) {
@@ -159,7 +159,7 @@ namespace GarlaLio.Documents {
             string kk = string.Empty;
             // If any of these options is checked or either border is visible, a fixed class name
             // replaces the name passed in.
-            if (StaticHolder0014.IsChecked(ThirdOptionRadioBox) || (ServiceHolder110.Flag(BorderTwo) == Visibility.Visible || ServiceHolder110.Flag(BorderFour) == Visibility.Visible || StaticHolder0014.IsChecked(TwelfthOptionRadioBox) || StaticHolder0014.IsChecked(EleventhOptionRadioBox) || StaticHolder0014.IsChecked(GroupSixAltBox))) {
+            if (CheckStateReader.IsChecked(ThirdOptionRadioBox) || (ServiceHolder110.Flag(BorderTwo) == Visibility.Visible || ServiceHolder110.Flag(BorderFour) == Visibility.Visible || CheckStateReader.IsChecked(TwelfthOptionRadioBox) || CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckStateReader.IsChecked(GroupSixAltBox))) {
                 kk = ((GroessenKlasse)EmbeddedData.ReadInt32(58784)).ToString();
             }
             else {

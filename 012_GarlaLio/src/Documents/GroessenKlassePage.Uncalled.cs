@@ -19,48 +19,48 @@ namespace GarlaLio.Documents
             get {
                 // An eleventh or alternative option that passes the check and is checked decides
                 // the result before any border rule.
-                if (CheckedStateChecker.Check(EleventhOptionRadioBox) && StaticHolder0014.IsChecked(EleventhOptionRadioBox) || CheckedStateChecker.Check(GroupSixAltBox) && StaticHolder0014.IsChecked(GroupSixAltBox)) return EmbeddedData.ReadInt32(58788) != 0;
+                if (CheckedStateChecker.Check(EleventhOptionRadioBox) && CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckedStateChecker.Check(GroupSixAltBox) && CheckStateReader.IsChecked(GroupSixAltBox)) return EmbeddedData.ReadInt32(58788) != 0;
                 if (ServiceHolder110.Flag(BorderOne) == Visibility.Visible) {
-                    if (StaticHolder0014.IsChecked(FourthOptionRadioBox)) {
-                        if (!StaticHolder0014.IsChecked(ReliefMainOptionB)) {
+                    if (CheckStateReader.IsChecked(FourthOptionRadioBox)) {
+                        if (!CheckStateReader.IsChecked(ReliefMainOptionB)) {
                             // The result is true only when the checked state, counted as 0 or 1,
                             // equals the stored value.
-                            return (StaticHolder0014.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58792);
+                            return (CheckStateReader.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58792);
                         }
                         return EmbeddedData.ReadInt32(58796) != 0;
                     }
                 }
                 if (ServiceHolder110.Flag(BorderThree) == Visibility.Visible) {
-                    if (StaticHolder0014.IsChecked(GroupTwoDirectBox)) {
-                        if (!StaticHolder0014.IsChecked(FifteenthOptionRadioBox)) {
-                            return (StaticHolder0014.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58800);
+                    if (CheckStateReader.IsChecked(GroupTwoDirectBox)) {
+                        if (!CheckStateReader.IsChecked(FifteenthOptionRadioBox)) {
+                            return (CheckStateReader.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58800);
                         }
                         return EmbeddedData.ReadInt32(58804) != 0;
                     }
                 }
                 if (ServiceHolder110.Flag(BorderFive) == Visibility.Visible) {
-                    if (StaticHolder0014.IsChecked(GroupThreeDirectBox)) {
-                        if (!StaticHolder0014.IsChecked(ReliefGroupThreeOptionB)) {
-                            return (StaticHolder0014.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58808);
+                    if (CheckStateReader.IsChecked(GroupThreeDirectBox)) {
+                        if (!CheckStateReader.IsChecked(ReliefGroupThreeOptionB)) {
+                            return (CheckStateReader.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58808);
                         }
                         return EmbeddedData.ReadInt32(58812) != 0;
                     }
                 }
                 // The page state is read as a nullable bool and falls back to its default when
                 // unset.
-                bool? state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+                bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
                 if (Holder0673.GetValueOrDefault(ref state)) {
-                    if (!StaticHolder0014.IsChecked(ThirtySecondOptionRadioBox) && !StaticHolder0014.IsChecked(GroupSixAltBox)) {
+                    if (!CheckStateReader.IsChecked(ThirtySecondOptionRadioBox) && !CheckStateReader.IsChecked(GroupSixAltBox)) {
                         return EmbeddedData.ReadInt32(58816) != 0;
                     }
                 }
                 // The state is read again here, because an earlier branch may not have returned.
-                state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+                state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
                 if (!Holder0673.GetValueOrDefault(ref state)) {
                     // This applies only when the current value equals the name of the stored class
                     // and the eleventh option is not checked.
-                    if (SingletonHolder0432.AreStringsEqual(currentValue, ((GroessenKlasse)EmbeddedData.ReadInt32(58820)).ToString()) && !StaticHolder0014.IsChecked(EleventhOptionRadioBox)) {
-                        if (!StaticHolder0014.IsChecked(FirstOptionRadioBox) || !StaticHolder0014.IsChecked(SecondOptionRadioBox))
+                    if (SingletonHolder0432.AreStringsEqual(currentValue, ((GroessenKlasse)EmbeddedData.ReadInt32(58820)).ToString()) && !CheckStateReader.IsChecked(EleventhOptionRadioBox)) {
+                        if (!CheckStateReader.IsChecked(FirstOptionRadioBox) || !CheckStateReader.IsChecked(SecondOptionRadioBox))
                             return EmbeddedData.ReadInt32(58824) != 0;
                     }
                 }
@@ -80,24 +80,24 @@ namespace GarlaLio.Documents
             {
                 if (CheckedStateChecker.Check(GroupOneAnhangBox))
                 {
-                    if (StaticHolder0014.IsChecked(GroupOneAnhangBox))
+                    if (CheckStateReader.IsChecked(GroupOneAnhangBox))
                         return EmbeddedData.ReadInt32(58832) != 0;
                 }
 
                 // The && binds tighter than ||, so either box being both enabled and ticked is
                 // enough to take this branch.
-                if (CheckedStateChecker.Check(EleventhOptionRadioBox) && StaticHolder0014.IsChecked(EleventhOptionRadioBox)
-                    || CheckedStateChecker.Check(GroupSixAltBox) && StaticHolder0014.IsChecked(GroupSixAltBox))
+                if (CheckedStateChecker.Check(EleventhOptionRadioBox) && CheckStateReader.IsChecked(EleventhOptionRadioBox)
+                    || CheckedStateChecker.Check(GroupSixAltBox) && CheckStateReader.IsChecked(GroupSixAltBox))
                 {
                     return EmbeddedData.ReadInt32(58836) != 0;
                 }
 
                 if (ServiceHolder110.Flag(BorderOne) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(FourthOptionRadioBox))
+                    if (CheckStateReader.IsChecked(FourthOptionRadioBox))
                     {
-                        if (!StaticHolder0014.IsChecked(FifthOptionRadioBox))
-                            return (StaticHolder0014.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58840);
+                        if (!CheckStateReader.IsChecked(FifthOptionRadioBox))
+                            return (CheckStateReader.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58840);
                         else
                             return EmbeddedData.ReadInt32(58844) != 0;
                     }
@@ -107,14 +107,14 @@ namespace GarlaLio.Documents
                 // since the block above returns whenever that box is ticked; the result is then
                 // FirstOptionRadioBox's state and the BorderThree and BorderFive checks never run.
                 if (ServiceHolder110.Flag(BorderOne) == 0)
-                    return StaticHolder0014.IsChecked(FirstOptionRadioBox);
+                    return CheckStateReader.IsChecked(FirstOptionRadioBox);
 
                 if (ServiceHolder110.Flag(BorderThree) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(GroupTwoDirectBox))
+                    if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
-                        if (!StaticHolder0014.IsChecked(FourteenthOptionRadioBox))
-                            return (StaticHolder0014.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58848);
+                        if (!CheckStateReader.IsChecked(FourteenthOptionRadioBox))
+                            return (CheckStateReader.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58848);
                         else
                             return EmbeddedData.ReadInt32(58852) != 0;
                     }
@@ -122,10 +122,10 @@ namespace GarlaLio.Documents
 
                 if (ServiceHolder110.Flag(BorderFive) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(GroupThreeDirectBox))
+                    if (CheckStateReader.IsChecked(GroupThreeDirectBox))
                     {
-                        if (!StaticHolder0014.IsChecked(GroupThreeYesBox))
-                            return (StaticHolder0014.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58856);
+                        if (!CheckStateReader.IsChecked(GroupThreeYesBox))
+                            return (CheckStateReader.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58856);
                         else
                             return EmbeddedData.ReadInt32(58860) != 0;
                     }
@@ -133,13 +133,13 @@ namespace GarlaLio.Documents
 
                 // The page state is fetched again before the second check because Slot1252.Check
                 // takes it by ref and may change it.
-                bool? state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+                bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
                 if (Slot1252.Check(ref state))
                 {
-                    state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
-                    if (HistoryStack.Check(ref state) && !StaticHolder0014.IsChecked(GroupSixAltBox))
+                    state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
+                    if (NullableBoolReader.GetValueOrDefault(ref state) && !CheckStateReader.IsChecked(GroupSixAltBox))
                     {
-                        if (!StaticHolder0014.IsChecked(GroupSixFlagBox) || !StaticHolder0014.IsChecked(GroupSixBox))
+                        if (!CheckStateReader.IsChecked(GroupSixFlagBox) || !CheckStateReader.IsChecked(GroupSixBox))
                             return EmbeddedData.ReadInt32(58864) != 0;
                     }
                 }
@@ -159,32 +159,32 @@ namespace GarlaLio.Documents
             get
             {
                 // The && binds tighter than ||, so the BorderSeven test alone is enough to take
-                // this branch even when SingletonHolder493 returns false; the stop boxes only
-                // matter together with SingletonHolder493 and BorderSix.
-                if (SingletonHolder493.Get(Holder0103.GetCurrentContext())
+                // this branch even when GroupModeActiveCheck returns false; the stop boxes only
+                // matter together with GroupModeActiveCheck and BorderSix.
+                if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext())
                     && (CheckedStateChecker.Check(BorderSix)
-                        && (StaticHolder0014.IsChecked(StopOneBox) || StaticHolder0014.IsChecked(StopTwoBox)
-                            || StaticHolder0014.IsChecked(StopThreeBox) || StaticHolder0014.IsChecked(StopFourBox)))
-                    || CheckedStateChecker.Check(BorderSeven) && !StaticHolder0014.IsChecked(StopGroupBox))
+                        && (CheckStateReader.IsChecked(StopOneBox) || CheckStateReader.IsChecked(StopTwoBox)
+                            || CheckStateReader.IsChecked(StopThreeBox) || CheckStateReader.IsChecked(StopFourBox)))
+                    || CheckedStateChecker.Check(BorderSeven) && !CheckStateReader.IsChecked(StopGroupBox))
                 {
                     return EmbeddedData.ReadInt32(58936) != 0;
                 }
 
                 // Each condition in this nested block must hold, and GroupSixBox and
                 // GroupSixAltBox must both be unticked, before the stored value is returned.
-                if (SelfHolder007.Get(Holder0103.GetCurrentContext()))
+                if (GroupModeInactiveCheck.IsKonzernModusInactive(ProgramContext.GetCurrentContext()))
                 {
                     if (Aperture.Get(this))
                     {
-                        bool? state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+                        bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
                         if (Slot1252.Check(ref state))
                         {
                             // Re-read for the same reason as in HasAnhang: the previous check may
                             // have changed state through the ref parameter.
-                            state = NullableBoolConverter.Convert(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
-                            if (HistoryStack.Check(ref state) && ServiceHolder110.Flag(BorderEight) == 0 && !StaticHolder0014.IsChecked(GroupSixBox))
+                            state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
+                            if (NullableBoolReader.GetValueOrDefault(ref state) && ServiceHolder110.Flag(BorderEight) == 0 && !CheckStateReader.IsChecked(GroupSixBox))
                             {
-                                if (!StaticHolder0014.IsChecked(GroupSixAltBox))
+                                if (!CheckStateReader.IsChecked(GroupSixAltBox))
                                     return EmbeddedData.ReadInt32(58940) != 0;
                             }
                         }
@@ -195,24 +195,24 @@ namespace GarlaLio.Documents
                 {
                     // All three boxes must be ticked; any single unticked one lets evaluation fall
                     // through to the BorderThree group.
-                    if (StaticHolder0014.IsChecked(FirstOptionRadioBox) && StaticHolder0014.IsChecked(FourthOptionRadioBox) && StaticHolder0014.IsChecked(GroupOneCheckedBox))
+                    if (CheckStateReader.IsChecked(FirstOptionRadioBox) && CheckStateReader.IsChecked(FourthOptionRadioBox) && CheckStateReader.IsChecked(GroupOneCheckedBox))
                         return EmbeddedData.ReadInt32(58944) != 0;
                 }
 
                 if (ServiceHolder110.Flag(BorderThree) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(GroupTwoDirectBox))
+                    if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
-                        if (StaticHolder0014.IsChecked(EighteenthOptionRadioBox))
+                        if (CheckStateReader.IsChecked(EighteenthOptionRadioBox))
                             return EmbeddedData.ReadInt32(58948) != 0;
                     }
                 }
 
                 if (ServiceHolder110.Flag(BorderFive) == 0)
                 {
-                    if (StaticHolder0014.IsChecked(GroupThreeDirectBox))
+                    if (CheckStateReader.IsChecked(GroupThreeDirectBox))
                     {
-                        if (StaticHolder0014.IsChecked(GroupThreeCheckedBox))
+                        if (CheckStateReader.IsChecked(GroupThreeCheckedBox))
                             return EmbeddedData.ReadInt32(58952) != 0;
                     }
                 }

@@ -16,7 +16,7 @@ namespace GarlaLio.Documents
     {
         private void SetLabelTexts()
         {
-            if (Holder0103.GetCurrentContext().CompanyTypeSK191)
+            if (ProgramContext.GetCurrentContext().CompanyTypeSK191)
             {
                 SixthLabel.Text = StringPool.ReadPackedString(248099);
                 TitleTextBlock.Text = StringPool.ReadPackedString(248124);
@@ -50,7 +50,7 @@ namespace GarlaLio.Documents
                     p => Convert.ToString(p.Tag) == ETaxtype.HasVat.GetDescription()).ToList());
             }
 
-            bool? taxtype = Holder0103.GetCurrentContext().Settings.TaxTypeID;
+            bool? taxtype = ProgramContext.GetCurrentContext().Settings.TaxTypeID;
             // The checkbox is corrected only when it differs from the settings value; .Value
             // assumes TaxTypeID is set and throws if it is null.
             if (taxtype.Value != FifthFirstCheckBox.IsChecked)
@@ -68,12 +68,12 @@ namespace GarlaLio.Documents
                 UpdateSectionVisibility();
             }
 
-            TokenHolder.Activate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         private void SetOptionCaptions()
         {
-            bool? isActive = SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()).IsActive;
+            bool? isActive = CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()).IsActive;
             // .Value throws if the page state has no IsActive value.
             if (isActive.Value)
             {
@@ -87,7 +87,7 @@ namespace GarlaLio.Documents
         {
             Logger.Debug(string.Format(StringPool.ReadPackedString(248215), this.GetType().Name));
             UpdateSectionVisibility();
-            TokenHolder.Deactivate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
             Logger.Debug(string.Format(StringPool.ReadPackedString(248310), this.GetType().Name));
         }
     }

@@ -11,30 +11,30 @@ namespace GarlaLio.Documents
     /// </summary>
     private bool? IsKmuStandard {
       get {
-        if (StaticHolder0014.IsChecked(KmuStandardCheckBox)) {
+        if (CheckStateReader.IsChecked(KmuStandardCheckBox)) {
           return new bool?(EmbeddedData.ReadInt32(60952) != 0);
         }
-        if (SelfHolder007.IsSet(Holder0103.GetCurrentContext())) {
-          if (StaticHolder0014.IsChecked(KmuFirmaCheckBox)) {
-            if (StaticHolder0014.IsChecked(FirmaOptionOne) || StaticHolder0014.IsChecked(FirmaOptionThree) || StaticHolder0014.IsChecked(FirmaOptionFive)) {
+        if (GroupModeInactiveCheck.IsKonzernModusInactive(ProgramContext.GetCurrentContext())) {
+          if (CheckStateReader.IsChecked(KmuFirmaCheckBox)) {
+            if (CheckStateReader.IsChecked(FirmaOptionOne) || CheckStateReader.IsChecked(FirmaOptionThree) || CheckStateReader.IsChecked(FirmaOptionFive)) {
               return new bool?(EmbeddedData.ReadInt32(60956) != 0);
             }
           }
         }
         // Compared with the branch above, this context also accepts GroessenklasseOptionOne and
         // GrundlegendeOptionOne as deciding answers.
-        if (SingletonHolder493.IsActive(Holder0103.GetCurrentContext())) {
-          if (StaticHolder0014.IsChecked(KmuFirmaCheckBox)) {
-            if (StaticHolder0014.IsChecked(FirmaOptionOne) || StaticHolder0014.IsChecked(FirmaOptionThree) || StaticHolder0014.IsChecked(FirmaOptionFive) || StaticHolder0014.IsChecked(GroessenklasseOptionOne) || StaticHolder0014.IsChecked(GrundlegendeOptionOne)) {
+        if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext())) {
+          if (CheckStateReader.IsChecked(KmuFirmaCheckBox)) {
+            if (CheckStateReader.IsChecked(FirmaOptionOne) || CheckStateReader.IsChecked(FirmaOptionThree) || CheckStateReader.IsChecked(FirmaOptionFive) || CheckStateReader.IsChecked(GroessenklasseOptionOne) || CheckStateReader.IsChecked(GrundlegendeOptionOne)) {
               return new bool?(EmbeddedData.ReadInt32(60960) != 0);
             }
           }
         }
-        if (NotificationPump.IsDocumentEditable(this)) {
+        if (RadioCheckBoxScan.AnyChecked(this)) {
           // The first set is every checked box in DetailPanel. The second set is limited to
           // visible groups that pass the tag filter, so hidden groups and excluded tags cannot
           // block the result.
-          var rRBs1__ = D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(DetailPanel), rb => StaticHolder0014.IsChecked(rb));
+          var rRBs1__ = D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(DetailPanel), rb => CheckStateReader.IsChecked(rb));
           var rGBs2__ = D.Enumerable.ToList<SynGroupBox>(D.Enumerable.Where<SynGroupBox>(UIHelper.FindLogicalChildren<SynGroupBox>(DetailPanel), gb => {
             if (CheckedStateChecker.IsVisible(gb)) {
               if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543085), ElementTag.Get(gb))) {
@@ -50,11 +50,11 @@ namespace GarlaLio.Documents
             return EmbeddedData.ReadInt32(125608) != 0;
           }));
           var rRBs2__ = PartHost.CreateList();
-          var rGBEnumerator__ = InstanceHolder043.GetEnumerator(rGBs2__);
+          var rGBEnumerator__ = ListEnumeratorFactory.GetEnumerator(rGBs2__);
           try {
-            while (SingletonHolder442.MoveNext(ref rGBEnumerator__)) {
+            while (ListEnumeratorStepper.MoveNext(ref rGBEnumerator__)) {
               var rGB2__ = CyvaTec.GetCurrent(ref rGBEnumerator__);
-              StaticHolder1225.AddRange(rRBs2__, D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(rGB2__), rb => StaticHolder0014.IsChecked(rb)));
+              ListRangeAdder.AddRange(rRBs2__, D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(rGB2__), rb => CheckStateReader.IsChecked(rb)));
             }
           } finally {
             rGBEnumerator__.Dispose();
@@ -68,9 +68,9 @@ namespace GarlaLio.Documents
             return new bool?(EmbeddedData.ReadInt32(60968) != 0);
           }
           // Reading this property also changes ResultStatementBox visibility as a side effect.
-          if (StaticHolder0014.IsChecked(ResultStatementYes) || StaticHolder0014.IsChecked(ResultStatementNo)) {
+          if (CheckStateReader.IsChecked(ResultStatementYes) || CheckStateReader.IsChecked(ResultStatementNo)) {
             PairHolder029.SetVisibility(ResultStatementBox, (al)EmbeddedData.ReadInt32(60972));
-            return new bool?(StaticHolder0014.IsChecked(ResultStatementYes));
+            return new bool?(CheckStateReader.IsChecked(ResultStatementYes));
           }
         }
         bool? bResult__ = null;

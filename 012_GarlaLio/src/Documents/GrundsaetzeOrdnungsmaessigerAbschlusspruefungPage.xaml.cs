@@ -10,7 +10,7 @@ namespace GarlaLio.Documents
     /// </summary>
     public GrundsaetzeOrdnungsmaessigerAbschlusspruefungPage() {
       InitializeComponent();
-      InstanceHolder11812.ApplyConfiguration(CounterToken.GetPageHost(this), EmbeddedData.ReadInt32(61124) != 0);
+      ShowAttachmentsSetter.SetShowAttachments(ExportOptionsReader.GetExportOptions(this), EmbeddedData.ReadInt32(61124) != 0);
     }
     
     /// <summary>
@@ -23,7 +23,7 @@ namespace GarlaLio.Documents
       SetupPresetGroups();
       D.Enumerable.ToList<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)).ForEach(AttachValueChangedHandler);
       UpdateState();
-      Holder0764.GetPageValue(this);
+      PageFinishCheck.CheckCanBeFinished(this);
     }
     
     /// <summary>
@@ -35,22 +35,22 @@ namespace GarlaLio.Documents
       bool? bFlag__;
       // The Firma group is only touched when the context flag resolves to true. A null flag is
       // treated as false here, so the group stays unset and unlocked.
-      bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+      bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
       if (Holder0673.GetValueOrDefault(ref bFlag__)) {
         SynGroupBox gbFirma__ = FirmaBorderGroup;
-        bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+        bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
         PresetGroup(gbFirma__, new bool?(Holder0673.GetValueOrDefault(ref bFlag__)), new J.MouseButtonEventHandler(BorderFirma_PreviewMouseDown));
       }
       // This flag tracks whether the Groessenklasse group was preset from the text match. If it
       // was not, the fallback below presets it with a different value. Either way the group always
       // ends up preset and locked.
       var bGroessenklassePreset__ = false;
-      if (InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).IsGroessenKlasseDefined) {
+      if (CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()).IsGroessenKlasseDefined) {
         // The context item text is compared against two candidate strings. Each comparison uses
         // its own StringComparison read from embedded data, so the two comparisons may differ in
         // case sensitivity.
-        if (string.Equals(StringPool.ReadPackedString(253831), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60768)) || string.Equals(StringPool.ReadPackedString(244167), InstanceHolder893.GetItem(Holder0103.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
-          bFlag__ = ZucchiniMarker.GetValue(SharedHolder0603.GetPageState(Holder0103.GetCurrentContext()));
+        if (string.Equals(StringPool.ReadPackedString(253831), CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60768)) || string.Equals(StringPool.ReadPackedString(244167), CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
+          bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
           if (!Holder0673.GetValueOrDefault(ref bFlag__)) {
             PresetGroup(GroessenklasseBorder, new bool?(EmbeddedData.ReadInt32(60776) != 0), new J.MouseButtonEventHandler(BorderGroessenklasse_PreviewMouseDown));
             bGroessenklassePreset__ = true;
@@ -62,8 +62,8 @@ namespace GarlaLio.Documents
       }
       // The Modus preset value comes from comparing the context flag (as 0 or 1) against an
       // embedded integer. A null flag counts as 0.
-      if (SelfHolder007.IsSet(Holder0103.GetCurrentContext())) {
-        bFlag__ = FlagReader.Read(InstanceHolder893.GetItem(Holder0103.GetCurrentContext()));
+      if (GroupModeInactiveCheck.IsKonzernModusInactive(ProgramContext.GetCurrentContext())) {
+        bFlag__ = FlagReader.Read(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
         var bModus__ = Holder0673.GetValueOrDefault(ref bFlag__);
         PresetGroup(ModusGroup, new bool?((bModus__ ? 1 : 0) == EmbeddedData.ReadInt32(60784)), new J.MouseButtonEventHandler(BorderGrundlegendeFestlegungen_PreviewMouseDown));
       }
@@ -96,28 +96,28 @@ namespace GarlaLio.Documents
       if (!(groupBox is null)) {
         if (Slot1252.HasValue(ref value)) {
           var bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60812) != 0;
-          var rRadios__ = SingletonHolder593.GetEnumerator(UIHelper.FindLogicalChildren<A.Border>(groupBox));
+          var rRadios__ = EnumerableReader.GetEnumerator(UIHelper.FindLogicalChildren<A.Border>(groupBox));
           try {
             while (EnumeratorStep.MoveNext(rRadios__)) {
-              var brGBorder__ = InstanceHolder0234.GetCurrent(rRadios__);
+              var brGBorder__ = EnumeratorReader.GetCurrent(rRadios__);
               // Only borders that hold exactly the configured number of tag-filtered radio boxes
               // are treated as yes/no pairs. A and B are picked by tag, and both must exist before
               // anything is locked or checked.
               var rRRBs__ = D.Enumerable.ToList<SynRadioCheckBox>(D.Enumerable.Where<SynRadioCheckBox>(MinoTia.UIHelper.FindChildren<SynRadioCheckBox>((Y.DependencyObject)brGBorder__), rb => (LabelSlotToken.ParseFlag(FrameworkElementName.Get(rb)) ? 1 : 0) == EmbeddedData.ReadInt32(125600)));
-              if (InstanceHolder11310.GetCount(rRRBs__) == EmbeddedData.ReadInt32(60816)) {
+              if (CollectionCounter.GetCount(rRRBs__) == EmbeddedData.ReadInt32(60816)) {
                 var A__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299343)));
                 var B__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299476)));
                 if (A__ != null && B__ != null) {
                   if (mouseDownHandler != null) {
-                    StaticHolder1387.AddPreviewMouseDownHandler(brGBorder__, mouseDownHandler);
+                    PreviewMouseDownHook.AddPreviewMouseDownHandler(brGBorder__, mouseDownHandler);
                   }
                   // Boxes are only checked if they are not already checked. This keeps a stored
                   // answer from being rewritten and limits the refresh below to real changes.
-                  if (Holder0673.GetValueOrDefault(ref value) && !StaticHolder0014.IsChecked(A__)) {
+                  if (Holder0673.GetValueOrDefault(ref value) && !CheckStateReader.IsChecked(A__)) {
                     SingletonHolder1359.SetChecked(A__, EmbeddedData.ReadInt32(60820) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60824) != 0;
                   }
-                  if (Holder0673.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && Slot1252.HasValue(ref value) && !StaticHolder0014.IsChecked(B__)) {
+                  if (Holder0673.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && Slot1252.HasValue(ref value) && !CheckStateReader.IsChecked(B__)) {
                     SingletonHolder1359.SetChecked(B__, EmbeddedData.ReadInt32(60832) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60836) != 0;
                   }
@@ -140,11 +140,11 @@ namespace GarlaLio.Documents
     
     private void CheckBox_ValueChanged(object sender, Y.RoutedPropertyChangedEventArgs<bool> e) {
       UpdateState();
-      Holder0764.GetPageValue(this);
+      PageFinishCheck.CheckCanBeFinished(this);
     }
     
     private void ResultStatement_KeyUp(object sender, J.KeyEventArgs e) {
-      Holder0764.GetPageValue(this);
+      PageFinishCheck.CheckCanBeFinished(this);
     }
     
     /// <summary>
@@ -153,25 +153,25 @@ namespace GarlaLio.Documents
     /// wins. ValidateSignedPage makes the final decision.
     /// </summary>
     public override bool CheckCanBeFinished() {
-      InstanceHolder0955.ResetSignature(SignatureField);
+      OpenTaskClearer.ClearOpenTasks(SignatureField);
       // A non-editable document gets the missing-signature text. The completeness checks are then
       // skipped.
-      if (!NotificationPump.IsDocumentEditable(this)) {
-        TooltipBinder.SetError(SignatureField, AuthTokens.GetMissingSignatureText());
+      if (!RadioCheckBoxScan.AnyChecked(this)) {
+        OpenTaskAdder.AddOpenTask(SignatureField, NotSelectedMessage.GetText());
       } else {
         if (CheckedStateChecker.IsVisible(ResultStatementBox)) {
-          if (!StaticHolder0014.IsChecked(ResultStatementYes) && !StaticHolder0014.IsChecked(ResultStatementNo)) {
-            TooltipBinder.SetError(SignatureField, StringPool.ReadPackedString(254165));
+          if (!CheckStateReader.IsChecked(ResultStatementYes) && !CheckStateReader.IsChecked(ResultStatementNo)) {
+            OpenTaskAdder.AddOpenTask(SignatureField, StringPool.ReadPackedString(254165));
           }
         }
         // The editor text is checked only when the editor is visible and the Yes answer is chosen.
-        if (CheckedStateChecker.IsVisible(ResultStatementEditor) && StaticHolder0014.IsChecked(ResultStatementYes)) {
-          if (InstanceHolder13112.HasText(ResultStatementEditor)) {
-            TooltipBinder.SetError(SignatureField, StringPool.ReadPackedString(171093));
+        if (CheckedStateChecker.IsVisible(ResultStatementEditor) && CheckStateReader.IsChecked(ResultStatementYes)) {
+          if (RichTextEmptyCheck.IsEmpty(ResultStatementEditor)) {
+            OpenTaskAdder.AddOpenTask(SignatureField, StringPool.ReadPackedString(171093));
           }
         }
       }
-      return InstanceHolder0779.ValidateSignedPage(this, SignatureField, EmbeddedData.ReadInt32(60840) != 0);
+      return OpenTasksCheck.HasNoOpenTasks(this, SignatureField, EmbeddedData.ReadInt32(60840) != 0);
     }
     
     /// <summary>
@@ -182,29 +182,29 @@ namespace GarlaLio.Documents
     private string BuildSummaryText() {
       ag sbText__;
       sbText__ = SelfHolder0812.Create();
-      if (StaticHolder0014.IsChecked(ArtOptionTwo) || StaticHolder0014.IsChecked(KonzernOptionOne) || StaticHolder0014.IsChecked(PruefungOptionTwo) || StaticHolder0014.IsChecked(ErgebnisOptionOne) || StaticHolder0014.IsChecked(BestaetigungOptionOne)) {
-        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(255504) : StringPool.ReadPackedString(255358));
+      if (CheckStateReader.IsChecked(ArtOptionTwo) || CheckStateReader.IsChecked(KonzernOptionOne) || CheckStateReader.IsChecked(PruefungOptionTwo) || CheckStateReader.IsChecked(ErgebnisOptionOne) || CheckStateReader.IsChecked(BestaetigungOptionOne)) {
+        LineAppender.AppendLine(sbText__, GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) ? StringPool.ReadPackedString(255504) : StringPool.ReadPackedString(255358));
       }
-      if (StaticHolder0014.IsChecked(ArtOptionTwo)) {
-        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(255930) : StringPool.ReadPackedString(255704));
+      if (CheckStateReader.IsChecked(ArtOptionTwo)) {
+        LineAppender.AppendLine(sbText__, GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) ? StringPool.ReadPackedString(255930) : StringPool.ReadPackedString(255704));
       }
-      if (StaticHolder0014.IsChecked(KonzernOptionOne)) {
-        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(256388) : StringPool.ReadPackedString(256172));
+      if (CheckStateReader.IsChecked(KonzernOptionOne)) {
+        LineAppender.AppendLine(sbText__, GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) ? StringPool.ReadPackedString(256388) : StringPool.ReadPackedString(256172));
       }
-      if (StaticHolder0014.IsChecked(PruefungOptionTwo)) {
-        SingletonSlot17.Append(sbText__, StringPool.ReadPackedString(256598));
+      if (CheckStateReader.IsChecked(PruefungOptionTwo)) {
+        LineAppender.AppendLine(sbText__, StringPool.ReadPackedString(256598));
       }
-      if (StaticHolder0014.IsChecked(ErgebnisOptionOne)) {
-        SingletonSlot17.Append(sbText__, SingletonHolder493.IsActive(Holder0103.GetCurrentContext()) ? StringPool.ReadPackedString(256984) : StringPool.ReadPackedString(256766));
+      if (CheckStateReader.IsChecked(ErgebnisOptionOne)) {
+        LineAppender.AppendLine(sbText__, GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) ? StringPool.ReadPackedString(256984) : StringPool.ReadPackedString(256766));
       }
-      if (StaticHolder0014.IsChecked(BestaetigungOptionOne)) {
-        SingletonSlot17.Append(sbText__, StringPool.ReadPackedString(257218));
+      if (CheckStateReader.IsChecked(BestaetigungOptionOne)) {
+        LineAppender.AppendLine(sbText__, StringPool.ReadPackedString(257218));
       }
       return ObjectText.Get(sbText__);
     }
 
     private void AttachValueChangedHandler(SynRadioCheckBox checkBox) {
-      Nave.AddValueChangedHandler(checkBox, new Y.RoutedPropertyChangedEventHandler<bool>(CheckBox_ValueChanged));
+      ValueChangedHook.AddValueChangedHandler(checkBox, new Y.RoutedPropertyChangedEventHandler<bool>(CheckBox_ValueChanged));
     }
   }
 }

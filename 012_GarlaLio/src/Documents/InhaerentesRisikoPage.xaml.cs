@@ -34,7 +34,7 @@ namespace GarlaLio.Documents
         public InhaerentesRisikoPage()
         {
             InitializeComponent();
-            ExportOptions.ShowAttachments = InstanceHolder1353.GetConfiguration(this);
+            ExportOptions.ShowAttachments = AttachmentExportDefault.ShowAttachments(this);
         }
 
         public int RiscVariant

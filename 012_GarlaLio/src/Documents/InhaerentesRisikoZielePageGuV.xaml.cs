@@ -15,7 +15,7 @@ namespace GarlaLio.Documents
         {
             InitializeComponent();
 
-            ExportOptions.ShowAttachments = Holders.InstanceHolder1353.GetConfiguration(this);
+            ExportOptions.ShowAttachments = Holders.AttachmentExportDefault.ShowAttachments(this);
         }
 
         public override void InitPage()

@@ -175,7 +175,7 @@ namespace GarlaLio.Documents
 
             // When the document is not editable, the groups stay collapsed after ResetChilds.
             // CheckCanBeFinished then skips their required-answer checks.
-            if (Holders.NotificationPump.IsDocumentEditable(this))
+            if (Holders.RadioCheckBoxScan.AnyChecked(this))
             {
                 // The not-conducted group appears only when participation is yes and the first
                 // observation option is ticked.

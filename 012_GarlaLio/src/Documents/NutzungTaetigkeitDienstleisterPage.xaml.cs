@@ -47,7 +47,7 @@ namespace GarlaLio.Documents
 		public NutzungTaetigkeitDienstleisterPage()
 		{
 			InitializeComponent();
-			Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.EmbeddedData.ReadInt32(62984) != 0);
+			Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), Holders.EmbeddedData.ReadInt32(62984) != 0);
 		}
 
 		public override void InitPage()
@@ -79,7 +79,7 @@ namespace GarlaLio.Documents
 
 		private void UpdateVisibility()
 		{
-			if (Holders.NotificationPump.IsDocumentEditable(this))
+			if (Holders.RadioCheckBoxScan.AnyChecked(this))
 			{
 				ServiceGroupBox.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(62948);
 				FallbackResultPanel.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(62952);
@@ -89,37 +89,37 @@ namespace GarlaLio.Documents
 				ServiceGroupBox.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(62956);
 				FallbackResultPanel.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(62960);
 			}
-			Holders.GridStore.SetSignatureValue(Signature, Holders.Holder0764.GetPageValue(this));
+			Holders.SignatureFinishSetter.SetCanBeFinished(Signature, Holders.PageFinishCheck.CheckCanBeFinished(this));
 		}
 
 		public override bool CheckCanBeFinished()
 		{
-			Holders.InstanceHolder0955.ResetSignature(Signature);
-			if (!Holders.NotificationPump.IsDocumentEditable(this))
+			Holders.OpenTaskClearer.ClearOpenTasks(Signature);
+			if (!Holders.RadioCheckBoxScan.AnyChecked(this))
 			{
-				Holders.TooltipBinder.SetError(Signature, Holders.AuthTokens.GetMissingSignatureText());
+				Holders.OpenTaskAdder.AddOpenTask(Signature, Holders.NotSelectedMessage.GetText());
 			}
-			if (Holders.StaticHolder0014.IsChecked(ActivityOptionTwo) && Holders.Holder0103.GetCurrentContext().CurrentJahresabschluss == null)
+			if (Holders.CheckStateReader.IsChecked(ActivityOptionTwo) && Holders.ProgramContext.GetCurrentContext().CurrentJahresabschluss == null)
 			{
-				Holders.TooltipBinder.SetError(Signature, Holders.StringPool.ReadPackedString(277842));
+				Holders.OpenTaskAdder.AddOpenTask(Signature, Holders.StringPool.ReadPackedString(277842));
 			}
 			if (ServiceGroupBox.Visibility == System.Windows.Visibility.Visible)
 			{
-				if (!Holders.StaticHolder0014.IsChecked(ServiceOptionOne) && !Holders.StaticHolder0014.IsChecked(ServiceOptionTwo))
+				if (!Holders.CheckStateReader.IsChecked(ServiceOptionOne) && !Holders.CheckStateReader.IsChecked(ServiceOptionTwo))
 				{
-					Holders.TooltipBinder.SetError(Signature, Holders.InstanceHolder0297.GetMissingServiceText());
+					Holders.OpenTaskAdder.AddOpenTask(Signature, Holders.SelectExactlyOneMessage.GetText());
 				}
-				if (Holders.StaticHolder0014.IsChecked(ServiceOptionTwo) && Holders.InstanceHolder13112.HasText(ResultRichTextBox))
+				if (Holders.CheckStateReader.IsChecked(ServiceOptionTwo) && Holders.RichTextEmptyCheck.IsEmpty(ResultRichTextBox))
 				{
-					Holders.TooltipBinder.SetError(Signature, Holders.StringPool.ReadPackedString(171093));
+					Holders.OpenTaskAdder.AddOpenTask(Signature, Holders.StringPool.ReadPackedString(171093));
 				}
 			}
-			return Holders.InstanceHolder0779.ValidateSignedPage(this, Signature, Holders.EmbeddedData.ReadInt32(62964) != 0);
+			return Holders.OpenTasksCheck.HasNoOpenTasks(this, Signature, Holders.EmbeddedData.ReadInt32(62964) != 0);
 		}
 
 		private void ResultStatement_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
 		{
-			Holders.Holder0764.GetPageValue(this);
+			Holders.PageFinishCheck.CheckCanBeFinished(this);
 		}
 
 		[System.CodeDom.Compiler.GeneratedCode("PresentationBuildTasks", "9.0.11.0")]

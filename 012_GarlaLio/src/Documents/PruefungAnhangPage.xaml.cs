@@ -329,9 +329,9 @@ namespace GarlaLio.Documents
         public override bool CheckCanBeFinished()
         {
             this.SignatureControl.ClearOpenTasks();
-            if (!Holders.NotificationPump.IsDocumentEditable(this))
+            if (!Holders.RadioCheckBoxScan.AnyChecked(this))
             {
-                this.SignatureControl.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
+                this.SignatureControl.AddOpenTask(Holders.NotSelectedMessage.GetText());
             }
 
             if (this.ResultGroupBox.Visibility == Visibility.Visible)
@@ -361,7 +361,7 @@ namespace GarlaLio.Documents
                     this.SignatureControl.AddOpenTask("Bitte geben Sie an, ob der Abschluss nach den Verlautbarungen des IDW geprüft worden ist.");
                 }
             }
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, this.SignatureControl, true);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, this.SignatureControl, true);
         }
 
         private void Folge_ValueChanged(object sender, RoutedEventArgs e)

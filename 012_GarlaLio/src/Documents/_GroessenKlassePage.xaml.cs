@@ -16,7 +16,7 @@ namespace GarlaLio.Documents
     {
         public override bool CheckCanBeFinished()
         {
-            Holders.InstanceHolder0955.ResetSignature(DocumentSignatureControl);
+            Holders.OpenTaskClearer.ClearOpenTasks(DocumentSignatureControl);
 
             bool kannNichtFertiggestellt = false;
 
@@ -70,7 +70,7 @@ namespace GarlaLio.Documents
             }
 
 
-			return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignatureControl, kannNichtFertiggestellt);
+			return Holders.OpenTasksCheck.HasNoOpenTasks(this, DocumentSignatureControl, kannNichtFertiggestellt);
         }
 
         #region group box ergebnis click

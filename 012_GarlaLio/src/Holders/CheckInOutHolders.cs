@@ -8,7 +8,7 @@ namespace Holders
     /// <summary>
     /// Subscribes a handler to the transfer's status reports.
     /// </summary>
-    internal sealed class SingletonHolder0225
+    internal sealed class TransferStatusSubscriber
     {
         internal static void AddTransferStatusChanged(DataTransferBase transfer, EventHandler<TransferStatusEventArgs> handler) { transfer.TransferStatusChanged += handler; }
     }
@@ -16,62 +16,61 @@ namespace Holders
     /// <summary>
     /// Check-out of a year-end from the server into the local database, with lock comment and template flag.
     /// </summary>
-    internal sealed class SingletonHolder0033
+    internal sealed class CheckOutRunner
     {
-        internal static bool TransferInto(CheckInOut transfer, Jahresabschluss statement, string lockComment, bool checkoutAsTemplate) { return transfer.CheckOut(statement, lockComment, checkoutAsTemplate); }
+        internal static bool CheckOut(CheckInOut transfer, Jahresabschluss statement, string lockComment, bool checkoutAsTemplate) { return transfer.CheckOut(statement, lockComment, checkoutAsTemplate); }
     }
 
     /// <summary>
     /// Check-in of a year-end from the local database back to the server.
     /// </summary>
-    internal sealed class SingletonHolder0396
+    internal sealed class CheckInRunner
     {
-        internal static bool Transfer(CheckInOut transfer, Jahresabschluss statement) { return transfer.CheckIn(statement); }
+        internal static bool CheckIn(CheckInOut transfer, Jahresabschluss statement) { return transfer.CheckIn(statement); }
     }
 
     /// <summary>
     /// Enables or disables the progress window's close button.
     /// </summary>
-    internal sealed class SingletonHolder0162
+    internal sealed class ProgressCloseSetter
     {
-        internal static void SetState(ProgressInfoWindow window, bool canClose) { window.CanClose = canClose; }
+        internal static void SetCanClose(ProgressInfoWindow window, bool canClose) { window.CanClose = canClose; }
     }
 
     /// <summary>
     /// Clears the progress window's messages, so the status text that follows replaces the previous one.
     /// </summary>
-    internal sealed class Holder17
+    internal sealed class ProgressMessageClearer
     {
-        internal static void Invoke(ProgressInfoWindow window) { window.ClearMessage(); }
+        internal static void ClearMessage(ProgressInfoWindow window) { window.ClearMessage(); }
     }
 
     /// <summary>
     /// The percentage of a status report; null when it carries none.
     /// </summary>
-    internal sealed class Falcon
+    internal sealed class TransferPercentageReader
     {
-        internal static double? Invoke(TransferStatusEventArgs args) { return args.Percentage; }
+        internal static double? GetPercentage(TransferStatusEventArgs args) { return args.Percentage; }
     }
 
-    internal sealed class SharedHolder0173
+    internal sealed class ProgressValueSetter
     {
-        internal static void Invoke(ProgressInfoWindow window, double value) { window.ProgressValue = value; }
+        internal static void SetProgressValue(ProgressInfoWindow window, double value) { window.ProgressValue = value; }
     }
 
     /// <summary>
     /// Writes a status text into the progress window without advancing its bar.
     /// </summary>
-    internal sealed class StaticHolder0027
+    internal sealed class ProgressStatusWriter
     {
-        internal static void Invoke(ProgressInfoWindow window, string text) { window.AddMessage(text, false); }
-        internal static void SetText(ProgressInfoWindow window, string text) { window.AddMessage(text, false); }
+        internal static void AddStatusText(ProgressInfoWindow window, string text) { window.AddMessage(text, false); }
     }
 
     /// <summary>
     /// The message of a status report.
     /// </summary>
-    internal sealed class InstanceHolder0837
+    internal sealed class TransferMessageReader
     {
-        internal static string Invoke(TransferStatusEventArgs args) { return args.Msg; }
+        internal static string GetMessage(TransferStatusEventArgs args) { return args.Msg; }
     }
 }

@@ -125,7 +125,7 @@ namespace Holders
     /// <summary>
     /// Hooks an event handler onto an element; the handler stays attached as long as the element lives.
     /// </summary>
-    internal sealed class StaticHolder1387
+    internal sealed class PreviewMouseDownHook
     {
         internal static void AddPreviewMouseDownHandler(UIElement element, MouseButtonEventHandler handler)
         {
@@ -133,7 +133,7 @@ namespace Holders
         }
     }
 
-    internal sealed class InstanceHolder0233
+    internal sealed class MouseDownHook
     {
         internal static void AddMouseDownHandler(UIElement element, MouseButtonEventHandler handler)
         {
@@ -149,7 +149,7 @@ namespace Holders
         }
     }
 
-    internal sealed class Nave
+    internal sealed class ValueChangedHook
     {
         internal static void AddValueChangedHandler(SynRadioCheckBox checkBox, RoutedPropertyChangedEventHandler<bool> handler)
         {
@@ -157,7 +157,7 @@ namespace Holders
         }
     }
 
-    internal sealed class SingletonHolder096
+    internal sealed class SelectedDateChangedHook
     {
         internal static void AddSelectedDateChangedHandler(DatePicker datePicker, System.EventHandler<SelectionChangedEventArgs> handler)
         {
@@ -168,7 +168,7 @@ namespace Holders
     /// <summary>
     /// Reads the check state of a check box.
     /// </summary>
-    internal sealed class StaticHolder0014
+    internal sealed class CheckStateReader
     {
         internal static bool IsChecked(SynRadioCheckBox checkBox)
         {

@@ -47,6 +47,7 @@ namespace Holders
     internal sealed class RunFactory
     {
         internal static Run Create() { return new Run(); }
+        internal static Run Create(string text) { return new Run(text); }
     }
 
     internal sealed class RunTextSetter

@@ -47,7 +47,7 @@ namespace Holders
             // without one the list is not reloaded on note changes.
             if (aggregator != null)
             {
-                SubscriptionToken token = SingletonHolder89.Subscribe(aggregator.GetEvent<NoteChangedEvent>(), new Action<NoteChangedEvent>(OnNoteChanged));
+                SubscriptionToken token = EventSubscriber.Subscribe(aggregator.GetEvent<NoteChangedEvent>(), new Action<NoteChangedEvent>(OnNoteChanged));
             }
         }
 
@@ -70,25 +70,25 @@ namespace Holders
         private void ShowNoteWindow(NoteViewModel noteViewModel)
         {
             System.Windows.Size size = default(System.Windows.Size);
-            SharedHolder1012.Initialize(ref size, EmbeddedData.ToDoubleValue(72088), EmbeddedData.ToDoubleValue(72096));
+            SizeInitializer.Initialize(ref size, EmbeddedData.ToDoubleValue(72088), EmbeddedData.ToDoubleValue(72096));
             System.Windows.Point location = default(System.Windows.Point);
-            StaticHolder1269.Initialize(ref location, EmbeddedData.ToDoubleValue(72104), EmbeddedData.ToDoubleValue(72112));
+            PointInitializer.Initialize(ref location, EmbeddedData.ToDoubleValue(72104), EmbeddedData.ToDoubleValue(72112));
 
             // Before the old editor is closed, its width, height, left and top are copied so the
             // new editor opens where the user last left it.
             if (currentNoteWindow != null)
             {
-                WidthAssigner.SetWidth(ref size, StaticHolder84.GetWidth(currentNoteWindow));
-                InstanceHolder924.SetHeight(ref size, InstanceHolder03512.GetHeight(currentNoteWindow));
-                InstanceHolder08212.SetX(ref location, Holder1164.GetLeft(currentNoteWindow));
-                InstanceHolder003.SetY(ref location, Holder40.GetTop(currentNoteWindow));
-                StaticHolder0726.Close(currentNoteWindow);
+                WidthAssigner.SetWidth(ref size, ElementWidthReader.GetWidth(currentNoteWindow));
+                SizeHeightSetter.SetHeight(ref size, ElementHeightReader.GetHeight(currentNoteWindow));
+                PointXSetter.SetX(ref location, WindowLeftReader.GetLeft(currentNoteWindow));
+                PointYSetter.SetY(ref location, WindowTopReader.GetTop(currentNoteWindow));
+                WindowCloser.Close(currentNoteWindow);
             }
 
             EditNoteWindow editNoteWindow = EditNoteWindowFactory.Create();
 
             PairHolder029.SetVisibility(editNoteWindow, (Visibility)EmbeddedData.GetInt(72120));
-            InstanceHolder10418.SetOwner(editNoteWindow, StaticHolder1037.GetMainWindow(CurrentApplication.Get()));
+            WindowOwnerSetter.SetOwner(editNoteWindow, MainWindowReader.GetMainWindow(CurrentApplication.Get()));
             EditNoteWindowDocumentValue.Assign(editNoteWindow, NoteDocumentValue.Get(noteViewModel.Note));
             EditNoteWindowEventAggregator.SetEventAggregator(editNoteWindow, eventAggregator);
 
@@ -98,21 +98,21 @@ namespace Holders
 
             // Size and position are applied only when both parts pass their thresholds; otherwise
             // the window keeps its own defaults rather than taking a half-set size or location.
-            if (StaticHolder0613.GetWidth(ref size) > EmbeddedData.ToDoubleValue(72124))
+            if (SizeWidthReader.GetWidth(ref size) > EmbeddedData.ToDoubleValue(72124))
             {
                 if (SizeHeight.GetHeight(ref size) > EmbeddedData.ToDoubleValue(72132))
                 {
-                    currentNoteWindow.Width = StaticHolder0613.GetWidth(ref size);
+                    currentNoteWindow.Width = SizeWidthReader.GetWidth(ref size);
                     WindowHeight.SetHeight(currentNoteWindow, SizeHeight.GetHeight(ref size));
                 }
             }
 
-            if (GroupRegistry.GetX(ref location) > EmbeddedData.ToDoubleValue(72140))
+            if (PointXReader.GetX(ref location) > EmbeddedData.ToDoubleValue(72140))
             {
-                if (InstanceHolder1227.GetY(ref location) > EmbeddedData.ToDoubleValue(72148))
+                if (PointYReader.GetY(ref location) > EmbeddedData.ToDoubleValue(72148))
                 {
-                    SelfHolder0042.SetLeft(currentNoteWindow, GroupRegistry.GetX(ref location));
-                    StaticHolder0846.SetTop(currentNoteWindow, InstanceHolder1227.GetY(ref location));
+                    WindowLeftSetter.SetLeft(currentNoteWindow, PointXReader.GetX(ref location));
+                    WindowTopSetter.SetTop(currentNoteWindow, PointYReader.GetY(ref location));
                 }
             }
         }
@@ -150,13 +150,13 @@ namespace Holders
             // When no document anywhere carries a note, the list is not left empty; a single node
             // for the current document with a fixed caption is added, followed by a shared payload
             // item.
-            if (SingletonHolder0186.Count(collection) == 0)
+            if (CollectionCounter.GetCount(collection) == 0)
             {
                 var emptyNode = new DocumentNodeViewModel();
-                DocumentNodeDocument.SetDocument(emptyNode, DocumentHolder90.CurrentDocument);
+                DocumentNodeDocument.SetDocument(emptyNode, CurrentDocumentHolder.CurrentDocument);
                 DocumentNodeTitle.SetTitle(emptyNode, StringPool.GetString2(317726));
                 ObjectCollectionAdder.Add(collection, emptyNode);
-                ObjectCollectionAdder.Add(collection, SharedHolder0422.Payload);
+                ObjectCollectionAdder.Add(collection, NullValue.Value);
             }
         }
 
@@ -205,7 +205,7 @@ namespace Holders
                                 found = EmbeddedData.GetInt(72388) != 0;
                             }
 
-                            InstanceHolder1057.Add(items, CreateNoteViewModel(note));
+                            CollectionAdder.Add(items, CreateNoteViewModel(note));
                         }
 
                         foreach (var item in childDocuments)
@@ -237,7 +237,7 @@ namespace Holders
                                 DocumentNodeDocument.SetDocument(node, item);
                                 DocumentNodeTitle.SetTitle(node, DocumentDisplayName.GetUserdefinedNameOrDefault(item));
                                 DocumentNodeChildren.SetHasChildren(node, hasElements);
-                                StaticHolder0585.Insert(items, pos, node);
+                                IndexedItemInserter.Insert(items, pos, node);
                             }
                         }
                     }

@@ -6,9 +6,9 @@ namespace Holders
     /// First line of a GesamtU page's SavePage, before the page is saved: hands the page's export
     /// text to the page. No live code shows a rule for that text, so it does nothing.
     /// </summary>
-    internal sealed class InstanceHolder118
+    internal sealed class ExportTextHandover
     {
-        internal static void Invoke(GarlaLio.Documents.WpBasicPage page, string text)
+        internal static void HandOver(GarlaLio.Documents.WpBasicPage page, string text)
         {
         }
     }
@@ -17,9 +17,9 @@ namespace Holders
     /// KontrollRisikoErgebnisPage.CalculateRisc: works out the control risk from the page's text blocks
     /// into the risk level and result blocks. No live code shows the rule, so it does nothing.
     /// </summary>
-    internal sealed class Holder0334
+    internal sealed class ControlRiskCalculation
     {
-        internal static void Apply(GarlaLio.Documents.WpBasicPage page, string text, System.Windows.Controls.TextBlock levelTextBlock, System.Windows.Controls.TextBlock resultTextBlock)
+        internal static void Calculate(GarlaLio.Documents.WpBasicPage page, string text, System.Windows.Controls.TextBlock levelTextBlock, System.Windows.Controls.TextBlock resultTextBlock)
         {
         }
     }
@@ -28,9 +28,9 @@ namespace Holders
     /// KontrollRisikoErgebnisPage.CheckCanBeFinished, when all base values match: the page's own
     /// result for the signature. No live code shows the rule, so it does nothing.
     /// </summary>
-    internal sealed class DelayQueue
+    internal sealed class ControlRiskSignatureStep
     {
-        internal static void Enqueue(GarlaLio.Documents.WpBasicPage page, GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature signature)
+        internal static void Apply(GarlaLio.Documents.WpBasicPage page, GarlaLio.Documents.Helpers.WpDocumentSignature.WpDocumentSignature signature)
         {
         }
     }

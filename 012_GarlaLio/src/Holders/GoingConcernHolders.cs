@@ -27,7 +27,7 @@ namespace Holders
     /// Last step of the main page after the tab and page flags are set. No live code shows a rule
     /// for it, so it does nothing.
     /// </summary>
-    internal sealed class Dowel
+    internal sealed class GoingConcernFinalStep
     {
         internal static void Run(GarlaLio.Documents.WpBasicPage page)
         {
@@ -38,7 +38,7 @@ namespace Holders
     /// The result text of the going-concern assessment outside group mode: an encoded text read,
     /// and the encoded table is not part of this build.
     /// </summary>
-    internal sealed class InstanceHolder148
+    internal sealed class GoingConcernResultText
     {
         internal static string GetText()
         {

@@ -15,23 +15,18 @@ namespace Holders
     }
 
     /// <summary>
-    /// The menu path of a page (WpBasicPage.PathToPage, see CoreRing/TaxRuleSet in Holders/MainWindow.7.cs):
+    /// The menu path of a page (WpBasicPage.PathToPage, see CoreRing/TaxRuleSet in MainWindow.DelegateCache.cs):
     /// made from the menu item that opened the page, marked in the main menu when the page becomes active,
     /// unmarked when the page has none.
     /// </summary>
-    internal sealed class StaticHolder1193
+    internal sealed class MenuPathFactory
     {
-        internal static MenuPath Invoke(MenuItem menuItem) { return new MenuPath(menuItem); }
+        internal static MenuPath Create(MenuItem menuItem) { return new MenuPath(menuItem); }
     }
 
-    internal sealed class InstanceHolder99
+    internal sealed class MenuPathMarker
     {
-        internal static void Get(MenuPath path) { path.Mark(); }
-    }
-
-    internal sealed class MenuUpdater
-    {
-        internal static void Invoke(Menu menu) { MenuPath.UnMark(menu); }
+        internal static void Mark(MenuPath path) { path.Mark(); }
     }
 
     /// <summary>
@@ -39,85 +34,79 @@ namespace Holders
     /// bindings, icon, command, tag and command bindings are let go. The static fields are the null
     /// values the calls pass.
     /// </summary>
-    internal sealed class SingletonHolder562
+    internal sealed class MenuItemBindingsClearer
     {
-        internal static void Call(MenuItem menuItem) { BindingOperations.ClearAllBindings(menuItem); }
+        internal static void ClearAllBindings(MenuItem menuItem) { BindingOperations.ClearAllBindings(menuItem); }
     }
 
-    internal sealed class PrintSettings
+    internal sealed class MenuItemIconSetter
     {
-        internal static void Invoke(MenuItem menuItem, object icon) { menuItem.Icon = icon; }
+        internal static void SetIcon(MenuItem menuItem, object icon) { menuItem.Icon = icon; }
     }
 
-    internal sealed class BrushHolder
+    internal sealed class NullMenuIcon
     {
-        internal static readonly object Fill;
+        internal static readonly object Icon;
     }
 
-    internal sealed class CommandHub
+    internal sealed class NullMenuCommand
     {
-        internal static readonly ICommand SaveCommand;
+        internal static readonly ICommand Command;
     }
 
-    internal sealed class InstanceHolder0637
+    internal sealed class MenuItemTagSetter
     {
-        internal static void Invoke(MenuItem menuItem, object tag) { menuItem.Tag = tag; }
+        internal static void SetTag(MenuItem menuItem, object tag) { menuItem.Tag = tag; }
     }
 
-    internal sealed class StaticHolder1219
+    internal sealed class CommandBindingsReader
     {
-        internal static CommandBindingCollection Invoke(MenuItem menuItem) { return menuItem.CommandBindings; }
+        internal static CommandBindingCollection GetCommandBindings(MenuItem menuItem) { return menuItem.CommandBindings; }
     }
 
-    internal sealed class InstanceHolder053
+    internal sealed class CommandBindingsClearer
     {
-        internal static void Invoke(CommandBindingCollection commandBindings) { commandBindings.Clear(); }
+        internal static void Clear(CommandBindingCollection commandBindings) { commandBindings.Clear(); }
     }
 
-    internal sealed class IndentGuide
+    internal sealed class NullMenuItem
     {
-        internal static readonly MenuItem ContextMenuItem;
+        internal static readonly MenuItem Item;
     }
 
     /// <summary>
     /// The header the insert menu gets when it is rebuilt; nothing sets it.
     /// </summary>
-    internal sealed class StaticHolder0252
+    internal sealed class InsertMenuHeader
     {
         internal static object Header { get; set; }
 
-        internal static object Call() { return Header; }
+        internal static object GetHeader() { return Header; }
     }
 
     /// <summary>
     /// Whether the fast-print menu is rebuilt from its template folder; nothing sets it.
     /// </summary>
-    internal sealed class InstanceHolder694
+    internal sealed class FastPrintMenuSwitch
     {
         internal static bool IsFastPrintEnabled { get; set; }
 
-        internal static bool Call() { return IsFastPrintEnabled; }
+        internal static bool IsOn() { return IsFastPrintEnabled; }
     }
 
     /// <summary>
     /// Group mode is on (WpSingleton.IsKonzernModusActive).
     /// </summary>
-    internal sealed class SingletonHolder493
+    internal sealed class GroupModeActiveCheck
     {
-        internal static bool Invoke(WpSingleton context) { return context.IsKonzernModusActive; }
-        internal static bool Apply(WpSingleton context) { return context.IsKonzernModusActive; }
-        internal static bool IsActive(WpSingleton context) { return context.IsKonzernModusActive; }
-        internal static bool Evaluate(WpSingleton context) { return context.IsKonzernModusActive; }
-        internal static bool Get(WpSingleton context) { return context.IsKonzernModusActive; }
-        internal static bool Check(WpSingleton context) { return context.IsKonzernModusActive; }
-        internal static bool IsRestricted(WpSingleton context) { return context.IsKonzernModusActive; }
+        internal static bool IsKonzernModusActive(WpSingleton context) { return context.IsKonzernModusActive; }
     }
 
     /// <summary>
     /// The text a template menu entry is found by (its header, the folder name).
     /// </summary>
-    internal sealed class StaticHolder1078
+    internal sealed class MenuItemHeaderReader
     {
-        internal static object Invoke(MenuItem menuItem) { return menuItem.Header; }
+        internal static object GetHeader(MenuItem menuItem) { return menuItem.Header; }
     }
 }

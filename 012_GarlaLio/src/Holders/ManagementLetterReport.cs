@@ -70,7 +70,7 @@ namespace Holders {
         public System.Windows.Documents.FlowDocument Document {
             get {
                 if ((this.document == null)) {
-                    this.document = InstanceHolder0634.Call();
+                    this.document = FlowDocumentFactory.Create();
                 }
                 return this.document;
             }
@@ -83,7 +83,7 @@ namespace Holders {
         private System.Windows.Documents.FlowDocument MajorFindingsDocument {
             get {
                 if ((this.majorFindingsDocument == null)) {
-                    this.majorFindingsDocument = InstanceHolder0634.Call();
+                    this.majorFindingsDocument = FlowDocumentFactory.Create();
                 }
                 return this.majorFindingsDocument;
             }
@@ -92,7 +92,7 @@ namespace Holders {
         private System.Windows.Documents.FlowDocument MinorFindingsDocument {
             get {
                 if ((this.minorFindingsDocument == null)) {
-                    this.minorFindingsDocument = InstanceHolder0634.Call();
+                    this.minorFindingsDocument = FlowDocumentFactory.Create();
                 }
                 return this.minorFindingsDocument;
             }
@@ -101,7 +101,7 @@ namespace Holders {
         private System.Windows.Documents.FlowDocument ObjectionsDocument {
             get {
                 if ((this.objectionsDocument == null)) {
-                    this.objectionsDocument = InstanceHolder0634.Call();
+                    this.objectionsDocument = FlowDocumentFactory.Create();
                 }
                 return this.objectionsDocument;
             }
@@ -167,7 +167,7 @@ namespace Holders {
             // Runs after all sections are appended. If the body is still empty, nothing was sorted
             // in, and the no-findings note is the only content.
             if ((BlockCount.Get(FlowDocumentBlocks.Get(this.Document)) == 0)) {
-                BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), InlineParagraphFactory.Create(StaticHolder0503.Call(StringPool.ReadPackedString(278675))));
+                BlockAdder.Add(FlowDocumentBlocks.Get(this.Document), InlineParagraphFactory.Create(RunFactory.Create(StringPool.ReadPackedString(278675))));
             }
             return EmbeddedData.ReadInt32(63184) != 0;
         }
@@ -201,7 +201,7 @@ namespace Holders {
             // The format is applied before the blocks move, so they carry it into whichever
             // document receives them.
             StaticHolder1196.Invoke(blocks, new System.Action<System.Windows.Documents.Block>(ManagementLetterReport.ApplyBlockFormat));
-            System.Windows.Documents.Run titleRun = StaticHolder0503.Call(DocumentDisplayName.GetUserdefinedNameOrDefault(DefaultAnchor.Invoke(entry)));
+            System.Windows.Documents.Run titleRun = RunFactory.Create(DocumentDisplayName.GetUserdefinedNameOrDefault(DefaultAnchor.Invoke(entry)));
             // Kinds are compared as integers against stored values. Renumbering FindingKind
             // changes which section an item lands in.
             if ((((int)kind) == EmbeddedData.ReadInt32(63188))) {

@@ -59,7 +59,7 @@ namespace Holders
 
         private void AssignNewId(DataRow RowIndex)
         {
-            Guid newId = InstanceHolder013.Invoke();
+            Guid newId = System.Guid.NewGuid();
             Guid oldId = (Guid)Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87056)];
             // A row id that is already in IdMap is rejected, so the same record cannot be given
             // two new identifiers within one shared map.
@@ -129,18 +129,18 @@ namespace Holders
                 }
             }
             this.CommandText = StaticHolder1058.Invoke(StringPool.ReadPackedString(419062), this.TableName, filter);
-            if (Singleton64.Call(PageCache2.logger))
+            if (LogInfoLevel.IsInfoEnabled(PageCache2.logger))
             {
-                TokenMapper.Call(PageCache2.logger, SingletonHolder1295.Invoke(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419136), this.CommandText));
+                LogInfoWriter.Info(PageCache2.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419136), this.CommandText));
             }
             DataTable table = this.loader.LoadTable(this.CommandText, this.TableName, databaseType);
             // Checksum is computed after the load and depends on the table name and the filter
             // used. Related tables read it through SelectFilter, so this table must be loaded
             // before any table that lists it in Pages2.
             this.Checksum = InternalHolder140.Invoke(StringPool.ReadPackedString(419153), InstanceHolder0208.Call(InstanceHolder13812.Call(ServiceHolder080.Call(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
-            if (Singleton64.Call(PageCache2.logger))
+            if (LogInfoLevel.IsInfoEnabled(PageCache2.logger))
             {
-                TokenMapper.Call(PageCache2.logger, SingletonHolder1295.Invoke(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419208), this.CommandText));
+                LogInfoWriter.Info(PageCache2.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419208), this.CommandText));
             }
             // Ids are remapped only when the caller asks and the table is not in SkippedTables;
             // rows of skipped tables are returned exactly as loaded.

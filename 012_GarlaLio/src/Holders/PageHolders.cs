@@ -11,25 +11,25 @@ namespace Holders
     /// <summary>
     /// Adds a message to the signature's open tasks (the checks of CheckCanBeFinished).
     /// </summary>
-    internal sealed class TooltipBinder
+    internal sealed class OpenTaskAdder
     {
-        internal static void SetError(WpDocumentSignature signature, string text) { signature.AddOpenTask(text); }
+        internal static void AddOpenTask(WpDocumentSignature signature, string text) { signature.AddOpenTask(text); }
     }
 
     /// <summary>
     /// Clears the open tasks of an earlier check (first line of CheckCanBeFinished).
     /// </summary>
-    internal sealed class InstanceHolder0955
+    internal sealed class OpenTaskClearer
     {
-        internal static void ResetSignature(WpDocumentSignature signature) { signature.ClearOpenTasks(); }
+        internal static void ClearOpenTasks(WpDocumentSignature signature) { signature.ClearOpenTasks(); }
     }
 
     /// <summary>
     /// True when any radio check box under the element (a panel or the page) is checked.
     /// </summary>
-    internal sealed class NotificationPump
+    internal sealed class RadioCheckBoxScan
     {
-        internal static bool IsDocumentEditable(DependencyObject element)
+        internal static bool AnyChecked(DependencyObject element)
         {
             return UIHelper.FindLogicalChildren<SynRadioCheckBox>(element).Any(checkBox => checkBox.IsChecked);
         }
@@ -38,55 +38,53 @@ namespace Holders
     /// <summary>
     /// Runs the page's checks (its KeyUp handlers call it for the open tasks alone).
     /// </summary>
-    internal sealed class Holder0764
+    internal sealed class PageFinishCheck
     {
-        internal static bool GetPageValue(WpBasicPage page) { return page.CheckCanBeFinished(); }
+        internal static bool CheckCanBeFinished(WpBasicPage page) { return page.CheckCanBeFinished(); }
     }
 
     /// <summary>
     /// Tells the signature whether the page can be finished.
     /// </summary>
-    internal sealed class GridStore
+    internal sealed class SignatureFinishSetter
     {
-        internal static void SetSignatureValue(WpDocumentSignature signature, bool canBeFinished) { signature.CanBeFinished = canBeFinished; }
+        internal static void SetCanBeFinished(WpDocumentSignature signature, bool canBeFinished) { signature.CanBeFinished = canBeFinished; }
     }
 
     /// <summary>
     /// Last line of InitPage and RefreshResult: tells the main page that this page's result changed.
     /// </summary>
-    internal sealed class TokenHolder
+    internal sealed class ResultChangedRaiser
     {
-        internal static void Activate(WpBasicPage page) { page.RaiseResultChangedEvent(); }
-
-        internal static void Deactivate(WpBasicPage page) { page.RaiseResultChangedEvent(); }
+        internal static void RaiseResultChangedEvent(WpBasicPage page) { page.RaiseResultChangedEvent(); }
     }
 
     /// <summary>
     /// The page's export options (constructors set whether attachments are exported with it).
     /// </summary>
-    internal sealed class CounterToken
+    internal sealed class ExportOptionsReader
     {
-        internal static GarlaLio.Converters.SynXMLDocumentParams GetPageHost(WpBasicPage page) { return page.ExportOptions; }
+        internal static GarlaLio.Converters.SynXMLDocumentParams GetExportOptions(WpBasicPage page) { return page.ExportOptions; }
     }
 
-    internal sealed class InstanceHolder11812
+    internal sealed class ShowAttachmentsSetter
     {
-        internal static void ApplyConfiguration(GarlaLio.Converters.SynXMLDocumentParams options, bool showAttachments) { options.ShowAttachments = showAttachments; }
+        internal static void SetShowAttachments(GarlaLio.Converters.SynXMLDocumentParams options, bool showAttachments) { options.ShowAttachments = showAttachments; }
     }
 
     /// <summary>
     /// The message when no answer is chosen on the page.
     /// </summary>
-    internal sealed class AuthTokens
+    internal sealed class NotSelectedMessage
     {
-        internal static string GetMissingSignatureText() { return Res.ErrorNotSelected; }
+        internal static string GetText() { return Res.ErrorNotSelected; }
     }
 
     /// <summary>
     /// The message when neither of two options is chosen.
     /// </summary>
-    internal sealed class InstanceHolder0297
+    internal sealed class SelectExactlyOneMessage
     {
-        internal static string GetMissingServiceText() { return Res.SelectExactlyOneElement; }
+        internal static string GetText() { return Res.SelectExactlyOneElement; }
     }
 }

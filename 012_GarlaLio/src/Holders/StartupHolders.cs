@@ -6,28 +6,26 @@ namespace Holders
     /// <summary>
     /// The program's connection settings (connection type, database, server, client data file).
     /// </summary>
-    internal sealed class XylemMarker
+    internal sealed class SettingsAccess
     {
         internal static AppSettings GetSettings() { return AppSettings.Default; }
-        internal static AppSettings GetInstance() { return AppSettings.Default; }
     }
 
     /// <summary>
     /// Terminal-server operation: only the central server is tested, no local database is tried,
     /// and a failed connection ends the program instead of offering the settings dialog.
     /// </summary>
-    internal sealed class SelfHolder088
+    internal sealed class TerminalServerSetting
     {
-        internal static bool IsServerMode(AppSettings settings) { return settings.IsTerminalServer; }
-        internal static bool IsActive(AppSettings settings) { return settings.IsTerminalServer; }
+        internal static bool IsTerminalServer(AppSettings settings) { return settings.IsTerminalServer; }
     }
 
-    internal sealed class SelfHolder018
+    internal sealed class ConnectionTypeReader
     {
         internal static string GetConnectionType(AppSettings settings) { return settings.ConnectionType; }
     }
 
-    internal sealed class InstanceHolder06512
+    internal sealed class ConnectionTypeSetter
     {
         internal static void SetConnectionType(AppSettings settings, string connectionType) { settings.ConnectionType = connectionType; }
     }
@@ -35,27 +33,27 @@ namespace Holders
     /// <summary>
     /// The local database file (.mdf) that is attached when no connection works.
     /// </summary>
-    internal sealed class RouteHandler
+    internal sealed class ClientDataFileReader
     {
-        internal static string GetDatabaseName(AppSettings settings) { return settings.ClientDataFile; }
+        internal static string GetClientDataFile(AppSettings settings) { return settings.ClientDataFile; }
     }
 
-    internal sealed class InstanceHolder1314
+    internal sealed class ServerNameReader
     {
         internal static string GetServerName(AppSettings settings) { return settings.ServerName; }
     }
 
-    internal sealed class InstanceHolder23
+    internal sealed class ClientDataFileSetter
     {
-        internal static void SetConnectionString(AppSettings settings, string clientDataFile) { settings.ClientDataFile = clientDataFile; }
+        internal static void SetClientDataFile(AppSettings settings, string clientDataFile) { settings.ClientDataFile = clientDataFile; }
     }
 
-    internal sealed class SharedHolder0302
+    internal sealed class SettingsPersistence
     {
         internal static void Save(AppSettings settings) { settings.Save(); }
     }
 
-    internal sealed class Relay
+    internal sealed class DatabaseConnectionSetter
     {
         internal static void SetConnectionString(GarlaLio.Models.WpSoftDatabase database, string connectionString) { database.SetConnectionString(connectionString); }
     }
@@ -63,89 +61,54 @@ namespace Holders
     /// <summary>
     /// Login and instance for attaching the database file on the local instance (as ChangeSettingsWindow does).
     /// </summary>
-    internal sealed class StaticHolder021
+    internal sealed class DefaultDatabaseUser
     {
-        internal static string GetServer() { return WpSingleton.DatabaseDefaultUser; }
+        internal static string GetUser() { return WpSingleton.DatabaseDefaultUser; }
     }
 
-    internal sealed class StaticHolder068
+    internal sealed class DefaultDatabasePassword
     {
-        internal static string GetUser() { return WpSingleton.DatabaseDefaultPassword; }
+        internal static string GetPassword() { return WpSingleton.DatabaseDefaultPassword; }
     }
 
-    internal sealed class StaticHolder0893
+    internal sealed class DefaultLocalInstance
     {
-        internal static string GetPassword() { return WpSingleton.LocalInstanceDefaultName; }
+        internal static string GetInstanceName() { return WpSingleton.LocalInstanceDefaultName; }
     }
 
     /// <summary>
     /// The default database file is &lt;current directory&gt;\&lt;default database name&gt;.mdf (as ChangeSettingsWindow builds it).
     /// </summary>
-    internal sealed class StaticHolder0983
+    internal sealed class CurrentDirectoryReader
     {
-        internal static string GetDataSource() { return System.Environment.CurrentDirectory; }
+        internal static string GetCurrentDirectory() { return System.Environment.CurrentDirectory; }
     }
 
-    internal sealed class DatabaseFileHolder
+    internal sealed class DefaultDatabaseName
     {
-        internal static string GetFilePath() { return WpSingleton.DatabaseDefaultName; }
+        internal static string GetName() { return WpSingleton.DatabaseDefaultName; }
     }
 
     /// <summary>
     /// A dialog's nullable result read as a plain bool (no result counts as false).
     /// </summary>
-    internal sealed class HistoryStack
+    internal sealed class NullableBoolReader
     {
-        internal static bool GetValue(ref bool? value) { return value.GetValueOrDefault(); }
         internal static bool GetValueOrDefault(ref bool? value) { return value.GetValueOrDefault(); }
-        internal static bool Check(ref bool? value) { return value.GetValueOrDefault(); }
-        internal static bool Invoke(ref bool? value) { return value.GetValueOrDefault(); }
     }
 
-    internal sealed class DialogResultReader2
+    internal sealed class DialogRunner
     {
         internal static bool? ShowDialog(System.Windows.Window window) { return window.ShowDialog(); }
-        internal static bool? Get(System.Windows.Window window) { return window.DialogResult; }
-        internal static bool? Invoke(System.Windows.Window window) { return window.ShowDialog(); }
+        internal static bool? GetDialogResult(System.Windows.Window window) { return window.DialogResult; }
     }
 
     /// <summary>
     /// The Yes/No buttons of a question.
     /// </summary>
-    internal sealed class SingletonHolder0222
+    internal sealed class YesNoButtons
     {
         internal static System.Collections.Generic.IEnumerable<MinoTia.SynMessageBoxButton> GetButtons() { return MinoTia.SynMessageBoxButtons.YesNo; }
-    }
-
-    /// <summary>
-    /// The template data folder: whether it exists, removing it with its content, creating it.
-    /// </summary>
-    internal sealed class EmptyStringCheck
-    {
-        internal static bool Exists(string folderPath) { return System.IO.Directory.Exists(folderPath); }
-        internal static bool Invoke(string folderPath) { return System.IO.Directory.Exists(folderPath); }
-        internal static bool Call(string folderPath) { return System.IO.Directory.Exists(folderPath); }
-    }
-
-    internal sealed class Holder0912
-    {
-        internal static void SetReadOnly(string folderPath, bool recursive) { System.IO.Directory.Delete(folderPath, recursive); }
-    }
-
-    internal sealed class ListHolder
-    {
-        internal static System.IO.DirectoryInfo Open(string folderPath) { return System.IO.Directory.CreateDirectory(folderPath); }
-        internal static System.IO.DirectoryInfo Invoke(string folderPath) { return System.IO.Directory.CreateDirectory(folderPath); }
-    }
-
-    internal sealed class InstanceHolder1058
-    {
-        internal static void Invoke() { System.GC.Collect(); }
-    }
-
-    internal sealed class InstanceHolder0909
-    {
-        internal static void Invoke() { System.GC.WaitForPendingFinalizers(); }
     }
 
     /// <summary>
@@ -155,21 +118,21 @@ namespace Holders
     {
         internal static bool IsIntercepting { get; private set; } = true;
 
-        internal static void StopLoggingKeyEvents() { IsIntercepting = false; }
+        internal static void StopIntercepting() { IsIntercepting = false; }
 
         internal static void ResumeIntercepting() { IsIntercepting = true; }
     }
 
     /// <summary>
-    /// The wait cursor while a page is opened or printed (InstanceHolder0956 takes it away again).
+    /// The wait cursor while a page is opened or printed (CursorOverrideClearer takes it away again).
     /// </summary>
-    internal sealed class IndigoMarker
+    internal sealed class WaitCursorSetter
     {
-        internal static void Invoke() { System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait; }
+        internal static void SetWaitCursor() { System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait; }
     }
 
-    internal sealed class InstanceHolder0956
+    internal sealed class CursorOverrideClearer
     {
-        internal static void Invoke() { System.Windows.Input.Mouse.OverrideCursor = null; }
+        internal static void ClearOverride() { System.Windows.Input.Mouse.OverrideCursor = null; }
     }
 }

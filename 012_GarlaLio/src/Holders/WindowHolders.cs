@@ -12,61 +12,55 @@ namespace Holders
     /// <summary>
     /// Stands for a missing value; it is never assigned, so it always reads null.
     /// </summary>
-    internal sealed class SharedHolder0422
+    internal sealed class NullValue
     {
-        internal static readonly object Payload;
+        internal static readonly object Value;
     }
 
     /// <summary>
     /// Rounds to the given number of decimals with the given midpoint rule.
     /// </summary>
-    internal sealed class SharedHolder1083
+    internal sealed class MidpointRounder
     {
-        internal static double Call(double value, int digits, MidpointRounding mode) { return Math.Round(value, digits, mode); }
+        internal static double Round(double value, int digits, MidpointRounding mode) { return Math.Round(value, digits, mode); }
     }
 
-    internal sealed class InstanceHolder03811
+    internal sealed class LogErrorLevel
     {
         internal static bool IsErrorEnabled(ILog logger) { return logger.IsErrorEnabled; }
-        internal static bool Get(ILog logger) { return logger.IsErrorEnabled; }
-        internal static bool Invoke(ILog logger) { return logger.IsErrorEnabled; }
     }
 
-    internal sealed class ComponentHolder21
+    internal sealed class LogWarnLevel
     {
         internal static bool IsWarnEnabled(ILog logger) { return logger.IsWarnEnabled; }
     }
 
-    internal sealed class Singleton64
+    internal sealed class LogInfoLevel
     {
-        internal static bool Call(ILog logger) { return logger.IsInfoEnabled; }
         internal static bool IsInfoEnabled(ILog logger) { return logger.IsInfoEnabled; }
     }
 
-    internal sealed class TokenMapper
+    internal sealed class LogInfoWriter
     {
-        internal static void Call(ILog logger, object message) { logger.Info(message); }
         internal static void Info(ILog logger, object message) { logger.Info(message); }
     }
 
-    internal sealed class SingletonHolder1295
+    internal sealed class FourStringConcat
     {
-        internal static string Invoke(string first, string second, string third, string fourth) { return string.Concat(first, second, third, fourth); }
         internal static string Concat(string first, string second, string third, string fourth) { return string.Concat(first, second, third, fourth); }
-        internal static string Call(string first, string second, string third, string fourth) { return string.Concat(first, second, third, fourth); }
     }
 
-    internal sealed class ComponentHolder24
+    internal sealed class ItemsClearer
     {
-        internal static void Invoke(ItemCollection items) { items.Clear(); }
+        internal static void Clear(ItemCollection items) { items.Clear(); }
     }
 
-    internal sealed class InstanceHolder983
+    internal sealed class ItemsAdder
     {
-        internal static int Invoke(ItemCollection items, object newItem) { return items.Add(newItem); }
+        internal static int Add(ItemCollection items, object newItem) { return items.Add(newItem); }
     }
 
-    internal sealed class InstanceHolder152
+    internal sealed class CanExecuteSetter
     {
         internal static void SetCanExecute(CanExecuteRoutedEventArgs e, bool canExecute) { e.CanExecute = canExecute; }
     }
@@ -79,48 +73,41 @@ namespace Holders
         internal static void ResetNullableBool(ref bool? value) { value = null; }
     }
 
-    internal sealed class StaticHolder0726
+    /// <summary>
+    /// Closes the window (the settings window also runs its backup hidden, then is closed here).
+    /// </summary>
+    internal sealed class WindowCloser
     {
-        internal static void Invoke(Window window) { window.Close(); }
         internal static void Close(Window window) { window.Close(); }
-
-        /// <summary>
-        /// Closes the window too (the settings window runs its backup hidden, then is closed here).
-        /// </summary>
-        internal static void ShowDialog(Window window) { window.Close(); }
     }
 
-    internal sealed class SharedHolder0034
+    internal sealed class MenuItemCommandSetter
     {
-        internal static void Invoke(MenuItem menuItem, ICommand command) { menuItem.Command = command; }
         internal static void SetCommand(MenuItem menuItem, ICommand command) { menuItem.Command = command; }
     }
 
-    internal sealed class InstanceHolder575
+    internal sealed class HeaderSetter
     {
-        internal static void Invoke(HeaderedItemsControl menuItem, object header) { menuItem.Header = header; }
         internal static void SetHeader(HeaderedItemsControl menuItem, object header) { menuItem.Header = header; }
     }
 
-    internal sealed class StaticHolder0635
+    internal sealed class ProcessStarter
     {
         internal static Process Start(string fileName) { return Process.Start(fileName); }
-        internal static Process Call(string fileName) { return Process.Start(fileName); }
     }
 
-    internal sealed class Holder0173
+    internal sealed class ListAdder
     {
         internal static void Add<T>(List<T> list, T item) { list.Add(item); }
     }
 
-    internal sealed class InstanceHolder0634
+    internal sealed class FlowDocumentFactory
     {
-        internal static FlowDocument Call() { return new FlowDocument(); }
+        internal static FlowDocument Create() { return new FlowDocument(); }
     }
 
-    internal sealed class InstanceHolder0410
+    internal sealed class MenuItemCommandParameterSetter
     {
-        internal static void Invoke(MenuItem menuItem, object parameter) { menuItem.CommandParameter = parameter; }
         internal static void SetCommandParameter(MenuItem menuItem, object parameter) { menuItem.CommandParameter = parameter; }
     }
 
@@ -134,41 +121,28 @@ namespace Holders
         internal static MenuItem TryAsMenuItem(object value) { return value as MenuItem; }
     }
 
-    internal sealed class SelfHolder0552
+    internal sealed class RoutedEventSource
     {
         internal static object GetSource(RoutedEventArgs e) { return e.Source; }
     }
 
-    /// <summary>
-    /// Object equality (object.Equals): same reference, or equal values such as two boxed bools.
-    /// </summary>
-    internal sealed class SingletonHolder372
-    {
-        internal static bool AreSame(object left, object right) { return Equals(left, right); }
-        internal static bool Call(object left, object right) { return Equals(left, right); }
-        internal static bool Invoke(object left, object right) { return Equals(left, right); }
-    }
-
-    internal sealed class Holder0963
+    internal sealed class ElementEnabledReader
     {
         internal static bool IsEnabled(UIElement element) { return element.IsEnabled; }
-        internal static bool IsAvailable(UIElement element) { return element.IsEnabled; }
     }
 
-    internal sealed class SingletonHolder0116
+    internal sealed class ToggleButtonCheckedReader
     {
         internal static bool? GetIsChecked(System.Windows.Controls.Primitives.ToggleButton toggleButton) { return toggleButton.IsChecked; }
     }
 
-    internal sealed class StaticHolder0356
+    internal sealed class SelectedItemReader
     {
-        internal static object Apply(System.Windows.Controls.Primitives.Selector selector) { return selector.SelectedItem; }
-        internal static object Invoke(System.Windows.Controls.Primitives.Selector selector) { return selector.SelectedItem; }
+        internal static object GetSelectedItem(System.Windows.Controls.Primitives.Selector selector) { return selector.SelectedItem; }
     }
 
-    internal sealed class StateHolder79
+    internal sealed class MenuItemCreator
     {
-        internal static MenuItem Call() { return new MenuItem(); }
         internal static MenuItem CreateMenuItem() { return new MenuItem(); }
     }
 
@@ -177,19 +151,19 @@ namespace Holders
         internal static IDisposable AsDisposable(object value) { return value as IDisposable; }
     }
 
-    internal sealed class Holder0884
+    internal sealed class UntypedEnumeratorReader
     {
-        internal static object Invoke(System.Collections.IEnumerator enumerator) { return enumerator.Current; }
+        internal static object GetCurrent(System.Collections.IEnumerator enumerator) { return enumerator.Current; }
     }
 
-    internal sealed class InstanceHolder752
+    internal sealed class UntypedEnumerableReader
     {
-        internal static System.Collections.IEnumerator Invoke(System.Collections.IEnumerable items) { return items.GetEnumerator(); }
+        internal static System.Collections.IEnumerator GetEnumerator(System.Collections.IEnumerable items) { return items.GetEnumerator(); }
     }
 
-    internal sealed class StaticHolder0082
+    internal sealed class FileSystemInfoFullName
     {
-        internal static string Invoke(System.IO.FileSystemInfo info) { return info.FullName; }
+        internal static string GetFullName(System.IO.FileSystemInfo info) { return info.FullName; }
     }
 
     internal sealed class FileInfoAsCast
@@ -197,129 +171,85 @@ namespace Holders
         internal static System.IO.FileInfo AsFileInfo(object value) { return value as System.IO.FileInfo; }
     }
 
-    internal sealed class InstanceHolder02012
-    {
-        internal static System.Reflection.Assembly GetExecutingAssembly() { return System.Reflection.Assembly.GetExecutingAssembly(); }
-        internal static System.Reflection.Assembly Call() { return System.Reflection.Assembly.GetExecutingAssembly(); }
-    }
-
-    internal sealed class Singleton38
+    internal sealed class AssemblyLocationReader
     {
         internal static string GetLocation(System.Reflection.Assembly assembly) { return assembly.Location; }
-        internal static string Invoke(System.Reflection.Assembly assembly) { return assembly.Location; }
     }
 
-    internal sealed class SharedHolder0012
+    internal sealed class DatePickerSelectedDateReader
     {
-        internal static string GetDirectoryName(string path) { return System.IO.Path.GetDirectoryName(path); }
-        internal static string Call(string path) { return System.IO.Path.GetDirectoryName(path); }
+        internal static DateTime? GetSelectedDate(DatePicker datePicker) { return datePicker.SelectedDate; }
     }
 
-    internal sealed class InstanceHolder013
-    {
-        internal static Guid Call() { return Guid.NewGuid(); }
-        internal static Guid Invoke() { return Guid.NewGuid(); }
-    }
-
-    internal sealed class Holder0132
-    {
-        internal static DateTime? Invoke(DatePicker datePicker) { return datePicker.SelectedDate; }
-    }
-
-    internal sealed class StaticHolder1383
+    internal sealed class ToggleButtonCheckedSetter
     {
         internal static void SetIsChecked(System.Windows.Controls.Primitives.ToggleButton toggleButton, bool? isChecked) { toggleButton.IsChecked = isChecked; }
     }
 
-    internal sealed class StaticHolder0543
-    {
-        internal static void Add<T>(List<T> list, T item) { list.Add(item); }
-    }
-
-    internal sealed class InstanceHolder1227
+    internal sealed class PointYReader
     {
         internal static double GetY(ref Point point) { return point.Y; }
     }
 
-    internal sealed class StaticHolder0613
+    internal sealed class SizeWidthReader
     {
         internal static double GetWidth(ref Size size) { return size.Width; }
     }
 
-    internal sealed class InstanceHolder1220
+    internal sealed class ItemCollectionCounter
     {
-        internal static int Invoke(ItemCollection items) { return items.Count; }
+        internal static int GetCount(ItemCollection items) { return items.Count; }
     }
 
-    internal sealed class InstanceHolder10317
+    internal sealed class ApplicationShutdown
     {
         internal static void Shutdown(Application application) { application.Shutdown(); }
     }
 
-    internal sealed class SingletonHolder1002
+    internal sealed class ShutdownModeReader
     {
         internal static ShutdownMode GetShutdownMode(Application application) { return application.ShutdownMode; }
     }
 
-    internal sealed class SharedHolder1082
+    internal sealed class MenuItemClickSubscriber
     {
-        internal static void Invoke(MenuItem menuItem, RoutedEventHandler handler) { menuItem.Click += handler; }
+        internal static void AddClickHandler(MenuItem menuItem, RoutedEventHandler handler) { menuItem.Click += handler; }
     }
 
     /// <summary>
     /// List operations on the ordered node lists of a report.
     /// </summary>
-    internal sealed class InstanceHolder1195
+    internal sealed class IndexedItemReader
     {
-        internal static T Invoke<T>(IList<T> list, int index) { return list[index]; }
+        internal static T GetItem<T>(IList<T> list, int index) { return list[index]; }
     }
 
-    internal sealed class Singleton119
+    internal sealed class ListItemReader
     {
-        internal static T Invoke<T>(List<T> list, int index) { return list[index]; }
+        internal static T GetItem<T>(List<T> list, int index) { return list[index]; }
     }
 
-    internal sealed class AppendHolder
+    internal sealed class ListInserter
     {
-        internal static void Invoke<T>(List<T> list, T item) { list.Add(item); }
+        internal static void Insert<T>(List<T> list, int index, T item) { list.Insert(index, item); }
     }
 
-    internal sealed class InstanceHolder09312
-    {
-        internal static void Invoke<T>(List<T> list, int index, T item) { list.Insert(index, item); }
-    }
-
-    internal sealed class StaticHolder0503
-    {
-        internal static Run Call(string text) { return new Run(text); }
-    }
-
-    internal sealed class IndexHolder
+    internal sealed class SelectedIndexSetter
     {
         internal static void SetSelectedIndex(System.Windows.Controls.Primitives.Selector selector, int index) { selector.SelectedIndex = index; }
     }
 
-    internal sealed class Slot083
+    internal sealed class CollectionCounter
     {
         internal static int GetCount<T>(ICollection<T> items) { return items.Count; }
     }
 
-    internal sealed class InstanceHolder0563
-    {
-        internal static int GetCount<T>(ICollection<T> items) { return items.Count; }
-    }
-
-    internal sealed class SingletonSlot135
-    {
-        internal static T GetItem<T>(IList<T> items, int index) { return items[index]; }
-    }
-
-    internal sealed class StaticHolder94
+    internal sealed class CollectionRemover
     {
         internal static bool Remove<T>(ICollection<T> items, T item) { return items.Remove(item); }
     }
 
-    internal sealed class InstanceHolder162
+    internal sealed class DataTransferTargetListFactory
     {
         internal static List<GarlaLio.DataTransferTarget> Create() { return new List<GarlaLio.DataTransferTarget>(); }
     }
@@ -329,9 +259,9 @@ namespace Holders
         internal static ContextMenu TryCast(object value) { return value as ContextMenu; }
     }
 
-    internal sealed class InstanceHolder94
+    internal sealed class ResourceFinder
     {
-        internal static object Invoke(FrameworkElement element, object resourceKey) { return element.TryFindResource(resourceKey); }
+        internal static object TryFindResource(FrameworkElement element, object resourceKey) { return element.TryFindResource(resourceKey); }
     }
 
     internal sealed class ControlCast
@@ -349,7 +279,7 @@ namespace Holders
         internal static RichTextBox TryCast(object value) { return value as RichTextBox; }
     }
 
-    internal sealed class SingletonHolder17
+    internal sealed class WorkerResultReader
     {
         internal static object GetResult(System.ComponentModel.RunWorkerCompletedEventArgs e) { return e.Result; }
     }
@@ -359,45 +289,19 @@ namespace Holders
         internal static void SetResult(System.ComponentModel.DoWorkEventArgs e, object result) { e.Result = result; }
     }
 
-    internal sealed class Singleton100
-    {
-        internal static DateTime Invoke(string path) { return System.IO.Directory.GetLastWriteTime(path); }
-    }
-
-    internal sealed class PathCombiner
-    {
-        internal static string Invoke(string first, string second) { return System.IO.Path.Combine(first, second); }
-        internal static string Call(string first, string second) { return System.IO.Path.Combine(first, second); }
-    }
-
-    internal sealed class DefaultRing
-    {
-        internal static string Call(Environment.SpecialFolder folder) { return Environment.GetFolderPath(folder); }
-    }
-
-    internal sealed class InstanceHolder462
+    internal sealed class DataTransferTargetFactory
     {
         internal static GarlaLio.DataTransferTarget Create(string persistenceId, string contextId, string targetValue) { return new GarlaLio.DataTransferTarget(persistenceId, contextId, targetValue); }
     }
 
-    internal sealed class InstanceHolder00612
-    {
-        internal static int Invoke<T>(ICollection<T> items) { return items.Count; }
-    }
-
-    internal sealed class Singleton41
-    {
-        internal static int Invoke<T>(ICollection<T> items) { return items.Count; }
-    }
-
-    internal sealed class Holder16
+    internal sealed class HeaderReader
     {
         internal static object GetHeader(HeaderedContentControl control) { return control.Header; }
     }
 
-    internal sealed class Singleton08
+    internal sealed class NullableHasValue
     {
-        internal static bool Invoke<T>(ref T? value) where T : struct { return value.HasValue; }
+        internal static bool HasValue<T>(ref T? value) where T : struct { return value.HasValue; }
     }
 
     internal sealed class NullableIntResetter
@@ -405,7 +309,7 @@ namespace Holders
         internal static void Reset(ref int? value) { value = null; }
     }
 
-    internal sealed class StaticHolder103
+    internal sealed class GuidEquality
     {
         internal static bool AreEqual(ref Guid value, Guid other) { return value.Equals(other); }
     }
@@ -413,27 +317,27 @@ namespace Holders
     /// <summary>
     /// Constructs a struct in place, as its constructor does on an existing variable.
     /// </summary>
-    internal sealed class InstanceHolder064
+    internal sealed class GuidInitializer
     {
-        internal static void Invoke(ref Guid value, string text) { value = new Guid(text); }
+        internal static void Initialize(ref Guid value, string text) { value = new Guid(text); }
     }
 
-    internal sealed class StaticHolder1269
+    internal sealed class PointInitializer
     {
         internal static void Initialize(ref Point point, double x, double y) { point = new Point(x, y); }
     }
 
-    internal sealed class SharedHolder1012
+    internal sealed class SizeInitializer
     {
         internal static void Initialize(ref Size size, double width, double height) { size = new Size(width, height); }
     }
 
-    internal sealed class StaticHolder0657
+    internal sealed class DependencyPropertyNewValue
     {
-        internal static object Call(ref DependencyPropertyChangedEventArgs e) { return e.NewValue; }
+        internal static object GetNewValue(ref DependencyPropertyChangedEventArgs e) { return e.NewValue; }
     }
 
-    internal sealed class InstanceHolder04012
+    internal sealed class RoutedPropertyNewValue
     {
         internal static T GetNewValue<T>(RoutedPropertyChangedEventArgs<T> e) { return e.NewValue; }
     }
@@ -441,42 +345,37 @@ namespace Holders
     /// <summary>
     /// Enumerator steps over menu items, tabs and document panes.
     /// </summary>
-    internal sealed class StaticHolder0695
-    {
-        internal static T Invoke<T>(IEnumerator<T> enumerator) { return enumerator.Current; }
-    }
-
-    internal sealed class InstanceHolder86
+    internal sealed class EnumeratorReader
     {
         internal static T GetCurrent<T>(IEnumerator<T> enumerator) { return enumerator.Current; }
     }
 
-    internal sealed class StaticHolder0964
+    internal sealed class EnumerableReader
     {
         internal static IEnumerator<T> GetEnumerator<T>(IEnumerable<T> items) { return items.GetEnumerator(); }
     }
 
-    internal sealed class Holder106
+    internal sealed class ListEnumeratorFactory
     {
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) { return list.GetEnumerator(); }
+        internal static List<T>.Enumerator GetEnumerator<T>(List<T> list) { return list.GetEnumerator(); }
     }
 
-    internal sealed class StateHolder93
+    internal sealed class ListEnumeratorStepper
     {
-        internal static bool Call<T>(ref List<T>.Enumerator enumerator) { return enumerator.MoveNext(); }
+        internal static bool MoveNext<T>(ref List<T>.Enumerator enumerator) { return enumerator.MoveNext(); }
     }
 
-    internal sealed class InstanceHolder524
+    internal sealed class ListEnumeratorCurrent
     {
-        internal static T Call<T>(ref List<T>.Enumerator enumerator) { return enumerator.Current; }
+        internal static T GetCurrent<T>(ref List<T>.Enumerator enumerator) { return enumerator.Current; }
     }
 
-    internal sealed class InstanceHolder0817
+    internal sealed class SeparatorFactory
     {
-        internal static Separator Call() { return new Separator(); }
+        internal static Separator Create() { return new Separator(); }
     }
 
-    internal sealed class InstanceHolder0529
+    internal sealed class ExecutedParameterReader
     {
         internal static object GetParameter(ExecutedRoutedEventArgs e) { return e.Parameter; }
     }
@@ -486,70 +385,65 @@ namespace Holders
         internal static string TryCast(object value) { return value as string; }
     }
 
-    internal sealed class StaticHolder0624
+    internal sealed class TagReader
     {
         internal static object GetTag(FrameworkElement element) { return element.Tag; }
     }
 
-    internal sealed class SharedHolder022
+    internal sealed class CancelReader
     {
         internal static bool GetCancel(System.ComponentModel.CancelEventArgs e) { return e.Cancel; }
     }
 
-    internal sealed class StaticHolder1217
+    internal sealed class CancelSetter
     {
         internal static void SetCancel(System.ComponentModel.CancelEventArgs e, bool cancel) { e.Cancel = cancel; }
     }
 
-    internal sealed class StaticHolder0842
+    internal sealed class CanExecuteReader
     {
         internal static bool GetCanExecute(CanExecuteRoutedEventArgs e) { return e.CanExecute; }
     }
 
-    internal sealed class Slot04
+    internal sealed class TypeNameReader
     {
-        internal static string GetKey(Type type) { return type.Name; }
+        internal static string GetName(Type type) { return type.Name; }
     }
 
-    internal sealed class InstanceHolder11214
+    internal sealed class LogErrorWriter
     {
-        internal static void Invoke(ILog logger, object message, Exception exception) { logger.Error(message, exception); }
+        internal static void Error(ILog logger, object message, Exception exception) { logger.Error(message, exception); }
     }
 
     /// <summary>
     /// Appends a text line to the builder.
     /// </summary>
-    internal sealed class SingletonSlot17
+    internal sealed class LineAppender
     {
-        internal static System.Text.StringBuilder Append(System.Text.StringBuilder builder, string value) { return builder.AppendLine(value); }
+        internal static System.Text.StringBuilder AppendLine(System.Text.StringBuilder builder, string value) { return builder.AppendLine(value); }
     }
 
-    internal sealed class SingletonHolder1325
+    internal sealed class DatabaseNameReader
     {
-        internal static string Invoke(Microsoft.SqlServer.Management.Smo.Database database) { return database.Name; }
+        internal static string GetName(Microsoft.SqlServer.Management.Smo.Database database) { return database.Name; }
     }
 
-    internal sealed class SingletonHolder0803
+    internal sealed class DictionaryLookup
     {
-        internal static TValue Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary[key]; }
+        internal static TValue GetValue<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary[key]; }
     }
 
-    internal sealed class SingletonHolder0186
-    {
-        internal static int Count<T>(ICollection<T> items) { return items.Count; }
-    }
-
-    internal sealed class InstanceHolder1057
+    internal sealed class CollectionAdder
     {
         internal static void Add<T>(ICollection<T> items, T item) { items.Add(item); }
     }
 
-    internal sealed class StaticHolder0585
+    internal sealed class IndexedItemInserter
     {
         internal static void Insert<T>(IList<T> items, int index, T item) { items.Insert(index, item); }
     }
 
-    internal sealed class StaticHolder1037
+    internal sealed class MainWindowReader
     {
         internal static Window GetMainWindow(Application application) { return application.MainWindow; }
     }
@@ -559,48 +453,20 @@ namespace Holders
         internal static AvalonDock.DocumentContent TryCast(object value) { return value as AvalonDock.DocumentContent; }
     }
 
-    /// <summary>
-    /// List enumeration and list operations on control lists.
-    /// </summary>
-    internal sealed class InstanceHolder043
-    {
-        internal static List<T>.Enumerator GetEnumerator<T>(List<T> list) { return list.GetEnumerator(); }
-    }
-
-    internal sealed class SingletonHolder442
-    {
-        internal static bool MoveNext<T>(ref List<T>.Enumerator enumerator) { return enumerator.MoveNext(); }
-    }
-
-    internal sealed class SingletonHolder593
-    {
-        internal static IEnumerator<T> GetEnumerator<T>(IEnumerable<T> items) { return items.GetEnumerator(); }
-    }
-
-    internal sealed class InstanceHolder0234
-    {
-        internal static T GetCurrent<T>(IEnumerator<T> enumerator) { return enumerator.Current; }
-    }
-
-    internal sealed class InstanceHolder11310
-    {
-        internal static int GetCount<T>(ICollection<T> items) { return items.Count; }
-    }
-
-    internal sealed class StaticHolder1225
+    internal sealed class ListRangeAdder
     {
         internal static void AddRange<T>(List<T> list, IEnumerable<T> items) { list.AddRange(items); }
     }
 
-    internal sealed class Holder0474
+    internal sealed class ListIndexFinder
     {
-        internal static int Invoke<T>(List<T> list, Predicate<T> match) { return list.FindIndex(match); }
+        internal static int FindIndex<T>(List<T> list, Predicate<T> match) { return list.FindIndex(match); }
     }
 
     /// <summary>
     /// Queues an action on the element's dispatcher.
     /// </summary>
-    internal sealed class StaticHolder0974
+    internal sealed class DispatcherPoster
     {
         internal static void Post(System.Windows.Threading.DispatcherObject element, Action action) { element.Dispatcher.BeginInvoke(action); }
     }
@@ -608,57 +474,57 @@ namespace Holders
     /// <summary>
     /// Window placement of a note window: position and size read from and written to the window.
     /// </summary>
-    internal sealed class Holder40
+    internal sealed class WindowTopReader
     {
         internal static double GetTop(Window window) { return window.Top; }
     }
 
-    internal sealed class Holder1164
+    internal sealed class WindowLeftReader
     {
         internal static double GetLeft(Window window) { return window.Left; }
     }
 
-    internal sealed class InstanceHolder03512
+    internal sealed class ElementHeightReader
     {
         internal static double GetHeight(FrameworkElement element) { return element.Height; }
     }
 
-    internal sealed class StaticHolder84
+    internal sealed class ElementWidthReader
     {
         internal static double GetWidth(FrameworkElement element) { return element.Width; }
     }
 
-    internal sealed class StaticHolder0846
+    internal sealed class WindowTopSetter
     {
         internal static void SetTop(Window window, double top) { window.Top = top; }
     }
 
-    internal sealed class SelfHolder0042
+    internal sealed class WindowLeftSetter
     {
         internal static void SetLeft(Window window, double left) { window.Left = left; }
     }
 
-    internal sealed class InstanceHolder10418
+    internal sealed class WindowOwnerSetter
     {
         internal static void SetOwner(Window window, Window owner) { window.Owner = owner; }
     }
 
-    internal sealed class InstanceHolder003
+    internal sealed class PointYSetter
     {
         internal static void SetY(ref Point point, double y) { point.Y = y; }
     }
 
-    internal sealed class InstanceHolder08212
+    internal sealed class PointXSetter
     {
         internal static void SetX(ref Point point, double x) { point.X = x; }
     }
 
-    internal sealed class GroupRegistry
+    internal sealed class PointXReader
     {
         internal static double GetX(ref Point point) { return point.X; }
     }
 
-    internal sealed class InstanceHolder924
+    internal sealed class SizeHeightSetter
     {
         internal static void SetHeight(ref Size size, double height) { size.Height = height; }
     }
@@ -668,7 +534,7 @@ namespace Holders
         internal static void SetWidth(ref Size size, double width) { size.Width = width; }
     }
 
-    internal sealed class SingletonHolder89
+    internal sealed class EventSubscriber
     {
         internal static Microsoft.Practices.Prism.Events.SubscriptionToken Subscribe<T>(Microsoft.Practices.Prism.Events.CompositePresentationEvent<T> presentationEvent, Action<T> action)
         {
@@ -676,30 +542,20 @@ namespace Holders
         }
     }
 
-    internal sealed class InstanceHolder07210
-    {
-        internal static bool MoveNext<T>(ref List<T>.Enumerator enumerator) { return enumerator.MoveNext(); }
-    }
-
-    internal sealed class ServiceHolder090
-    {
-        internal static T GetCurrent<T>(ref List<T>.Enumerator enumerator) { return enumerator.Current; }
-    }
-
     /// <summary>
     /// Runs a menu-item factory callback.
     /// </summary>
-    internal sealed class InstanceHolder0338
+    internal sealed class BinaryFuncInvoker
     {
         internal static TResult Invoke<T1, T2, TResult>(Func<T1, T2, TResult> function, T1 first, T2 second) { return function(first, second); }
     }
 
-    internal sealed class StateHolder61
+    internal sealed class UnaryFuncInvoker
     {
         internal static TResult Invoke<T, TResult>(Func<T, TResult> function, T argument) { return function(argument); }
     }
 
-    internal sealed class ProtectedHolder64
+    internal sealed class DocumentActivator
     {
         internal static void Activate(AvalonDock.DocumentContent content) { content.Activate(); }
     }
@@ -707,41 +563,41 @@ namespace Holders
     /// <summary>
     /// Added and removed items of a selection change, and reading such a list.
     /// </summary>
-    internal sealed partial class InstanceHolder03910
+    internal sealed partial class AddedItemsReader
     {
-        internal static System.Collections.IList Get(SelectionChangedEventArgs e) { return e.AddedItems; }
+        internal static System.Collections.IList GetAddedItems(SelectionChangedEventArgs e) { return e.AddedItems; }
     }
 
-    internal sealed class SingletonHolder1085
+    internal sealed class RemovedItemsReader
     {
-        internal static System.Collections.IList Get(SelectionChangedEventArgs e) { return e.RemovedItems; }
+        internal static System.Collections.IList GetRemovedItems(SelectionChangedEventArgs e) { return e.RemovedItems; }
     }
 
-    internal sealed class InstanceHolder402
+    internal sealed class UntypedListCounter
     {
-        internal static int Get(System.Collections.IList items) { return items.Count; }
+        internal static int GetCount(System.Collections.IList items) { return items.Count; }
     }
 
-    internal sealed class SelfHolder1112
+    internal sealed class UntypedListItemReader
     {
-        internal static object Get(System.Collections.IList items, int index) { return items[index]; }
+        internal static object GetItem(System.Collections.IList items, int index) { return items[index]; }
     }
 
-    internal sealed partial class InstanceHolder09610
+    internal sealed partial class ExceptionMessageReader
     {
-        internal static string Invoke(Exception exception) { return exception.Message; }
+        internal static string GetMessage(Exception exception) { return exception.Message; }
     }
 
     /// <summary>
     /// True when the rich text box holds no text.
     /// </summary>
-    internal sealed partial class InstanceHolder13112
+    internal sealed partial class RichTextEmptyCheck
     {
-        internal static bool HasText(MinoTia.SynRichTextBox richTextBox) { return richTextBox.IsEmpty(); }
+        internal static bool IsEmpty(MinoTia.SynRichTextBox richTextBox) { return richTextBox.IsEmpty(); }
     }
 
-    internal sealed class InstanceHolder365
+    internal sealed class WindowTitleSetter
     {
-        internal static void Invoke(Window window, string title) { window.Title = title; }
+        internal static void SetTitle(Window window, string title) { window.Title = title; }
     }
 }

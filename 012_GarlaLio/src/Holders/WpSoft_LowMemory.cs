@@ -234,9 +234,9 @@ namespace Holders
         protected internal static readonly InstanceHolder03810 Instance;
     }
 
-    internal sealed partial class InstanceHolder03910
+    internal sealed partial class AddedItemsReader
     {
-        protected internal static readonly InstanceHolder03910 Instance;
+        protected internal static readonly AddedItemsReader Instance;
     }
 
     internal sealed class InstanceHolder04010
@@ -546,9 +546,9 @@ namespace Holders
         internal static readonly InstanceHolder09510 SharedInstance;
     }
 
-    internal sealed partial class InstanceHolder09610
+    internal sealed partial class ExceptionMessageReader
     {
-        protected internal static readonly InstanceHolder09610 Instance;
+        protected internal static readonly ExceptionMessageReader Instance;
     }
 
     internal sealed class InstanceHolder09710
@@ -725,9 +725,9 @@ namespace Holders
         protected internal static readonly InstanceHolder13013 Instance;
     }
 
-    internal sealed partial class InstanceHolder13112
+    internal sealed partial class RichTextEmptyCheck
     {
-        protected internal static readonly InstanceHolder13112 Instance;
+        protected internal static readonly RichTextEmptyCheck Instance;
     }
 
     /// <summary>

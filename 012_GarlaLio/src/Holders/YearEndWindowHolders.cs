@@ -11,14 +11,14 @@ namespace Holders
 {
     // Proxies of Windows/CreateJahresabschlu_Window.xaml.cs (new year-end window), each the plain call it stands for.
 
-    internal sealed class ServiceHolder060
+    internal sealed class DisplayMemberPathSetter
     {
-        internal static void Invoke(ComboBox comboBox, string path) { comboBox.DisplayMemberPath = path; }
+        internal static void SetDisplayMemberPath(ComboBox comboBox, string path) { comboBox.DisplayMemberPath = path; }
     }
 
-    internal sealed class MandantListHolder
+    internal sealed class MandantQuery
     {
-        internal static IQueryable<Mandant> Invoke(WpSoftDatabase db, bool withJaps) { return db.AllMandants(withJaps); }
+        internal static IQueryable<Mandant> AllMandants(WpSoftDatabase db, bool withJaps) { return db.AllMandants(withJaps); }
     }
 
     /// <summary>
@@ -29,48 +29,43 @@ namespace Holders
         internal static void Invoke(ComboBox comboBox, Guid id) { comboBox.SelectedItem = comboBox.Items.OfType<IEntity>().FirstOrDefault(item => item.Id == id); }
     }
 
-    internal sealed class Holder0974
+    internal sealed class StichtagReader
     {
-        internal static DateTime? Invoke(Jahresabschluss jahresabschluss) { return jahresabschluss.Stichtag; }
+        internal static DateTime? GetStichtag(Jahresabschluss jahresabschluss) { return jahresabschluss.Stichtag; }
     }
 
-    internal sealed class StaticHolder1294
+    internal sealed class YearAdder
     {
-        internal static DateTime Invoke(ref DateTime date, int years) { return date.AddYears(years); }
+        internal static DateTime AddYears(ref DateTime date, int years) { return date.AddYears(years); }
     }
 
-    internal sealed class ProtectedHolder105
+    internal sealed class SelectedDateSetter
     {
-        internal static void Invoke(WpDatePicker datePicker, DateTime? date) { datePicker.SelectedDate = date; }
+        internal static void SetSelectedDate(WpDatePicker datePicker, DateTime? date) { datePicker.SelectedDate = date; }
     }
 
-    internal sealed class Inkwell
+    internal sealed class DisplayDateStartSetter
     {
-        internal static void Invoke(WpDatePicker datePicker, DateTime? date) { datePicker.DisplayDateStart = date; }
+        internal static void SetDisplayDateStart(WpDatePicker datePicker, DateTime? date) { datePicker.DisplayDateStart = date; }
     }
 
-    internal sealed class Holder3
+    internal sealed class DisplayDateEndSetter
     {
-        internal static void Invoke(WpDatePicker datePicker, DateTime? date) { datePicker.DisplayDateEnd = date; }
+        internal static void SetDisplayDateEnd(WpDatePicker datePicker, DateTime? date) { datePicker.DisplayDateEnd = date; }
     }
 
-    internal sealed class SingletonHolder0612
+    internal sealed class ModeLabelReader
     {
-        internal static string Invoke(WpSingleton context) { return context.CurrentModeLabel; }
+        internal static string GetCurrentModeLabel(WpSingleton context) { return context.CurrentModeLabel; }
     }
 
-    internal sealed class SingletonHolder0893
+    internal sealed class SelectedDateValidCheck
     {
-        internal static bool Invoke(WpDatePicker datePicker) { return datePicker.SelectedDateIsValid; }
+        internal static bool IsSelectedDateValid(WpDatePicker datePicker) { return datePicker.SelectedDateIsValid; }
     }
 
     internal sealed class SelectedMandantSetter
     {
         internal static void Invoke(WpSingleton context, Mandant mandant) { context.CurrentMandant = mandant; }
-    }
-
-    internal sealed class LocalVessel
-    {
-        internal static Jahresabschluss Invoke(Mandant mandant, DateTime selectedDate, bool quiet, bool linkPreviousJahresabschluss) { return GarlaLio.Helpers.MandantFactory.CreateJahresabschluss(mandant, selectedDate, quiet, linkPreviousJahresabschluss); }
     }
 }

@@ -19,7 +19,7 @@ namespace GarlaLio.Windows
             InitializeComponent();
             // When the comparison holds, the dialog closes itself inside the constructor, so
             // callers must check IsNeeded rather than rely on DialogResult.
-            if (StaticHolder0182.Invoke(ServiceHolder094.Invoke(Holder0103.GetCurrentContext())) > EmbeddedData.ReadInt32(14488))
+            if (StaticHolder0182.Invoke(ServiceHolder094.Invoke(ProgramContext.GetCurrentContext())) > EmbeddedData.ReadInt32(14488))
             {
                 IsNeeded = EmbeddedData.ReadInt32(14492) != 0;
                 Close();

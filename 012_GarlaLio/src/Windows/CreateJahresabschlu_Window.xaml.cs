@@ -29,13 +29,13 @@ namespace GarlaLio.Windows
         {
             InitializeComponent();
             // im Konstruktor de Komboboxen füllen
-            WpSoftDatabase db = new WpSoftDatabase(StaticHolder86.Invoke(SingletonHolder0692.Invoke(Holder0103.GetCurrentContext())));
+            WpSoftDatabase db = new WpSoftDatabase(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext())));
 
             // refresh mandanten
             try
             {
-                ServiceHolder060.Invoke(mandantComboBox, StringPool.ReadPackedString(53407));
-                mandantComboBox.ItemsSource = MandantListHolder.Invoke(db, EmbeddedData.ReadInt32(14532) != 0).ToList();
+                DisplayMemberPathSetter.SetDisplayMemberPath(mandantComboBox, StringPool.ReadPackedString(53407));
+                mandantComboBox.ItemsSource = MandantQuery.AllMandants(db, EmbeddedData.ReadInt32(14532) != 0).ToList();
             }
             finally
             {
@@ -75,25 +75,25 @@ namespace GarlaLio.Windows
                 SingletonHolder0725.Invoke(mandantComboBox, EmbeddedData.ReadInt32(14536) != 0);
                 // Date defaults are set only when the context supplies a balance sheet date;
                 // without one, the picker is left as it is.
-                DateTime? _bilanzStichDatum = Holder0974.Invoke(InstanceHolder893.Invoke(Holder0103.GetCurrentContext()));
+                DateTime? _bilanzStichDatum = StichtagReader.GetStichtag(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
                 if (_bilanzStichDatum.HasValue)
                 {
                     WpDatePicker _dpBilanzStichtag = datePicker;
                     // The balance sheet date is read again from the context before each use rather
                     // than reusing the earlier value.
-                    _bilanzStichDatum = Holder0974.Invoke(InstanceHolder893.Invoke(Holder0103.GetCurrentContext()));
+                    _bilanzStichDatum = StichtagReader.GetStichtag(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
                     DateTime myDate = _bilanzStichDatum.Value;
                     // Both derived dates are computed from a copy of the context date passed by
                     // ref, so the context value itself is not changed.
-                    ProtectedHolder105.Invoke(_dpBilanzStichtag, new DateTime?(StaticHolder1294.Invoke(ref myDate, EmbeddedData.ReadInt32(14540))));
-                    Inkwell.Invoke(datePicker, Holder0974.Invoke(InstanceHolder893.Invoke(Holder0103.GetCurrentContext())));
+                    SelectedDateSetter.SetSelectedDate(_dpBilanzStichtag, new DateTime?(YearAdder.AddYears(ref myDate, EmbeddedData.ReadInt32(14540))));
+                    DisplayDateStartSetter.SetDisplayDateStart(datePicker, StichtagReader.GetStichtag(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext())));
                     WpDatePicker _dpBilanzerstellungstichtag = datePicker;
-                    _bilanzStichDatum = Holder0974.Invoke(InstanceHolder893.Invoke(Holder0103.GetCurrentContext()));
+                    _bilanzStichDatum = StichtagReader.GetStichtag(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
                     DateTime myDate2 = _bilanzStichDatum.Value;
-                    Holder3.Invoke(_dpBilanzerstellungstichtag, new DateTime?(StaticHolder1294.Invoke(ref myDate2, EmbeddedData.ReadInt32(14544))));
+                    DisplayDateEndSetter.SetDisplayDateEnd(_dpBilanzerstellungstichtag, new DateTime?(YearAdder.AddYears(ref myDate2, EmbeddedData.ReadInt32(14544))));
                 }
 
-                InstanceHolder365.Invoke(this, InstanceHolder0797.Invoke(StringPool.ReadPackedString(53412), SingletonHolder0612.Invoke(Holder0103.GetCurrentContext()), StringPool.ReadPackedString(53425)));
+                WindowTitleSetter.SetTitle(this, InstanceHolder0797.Invoke(StringPool.ReadPackedString(53412), ModeLabelReader.GetCurrentModeLabel(ProgramContext.GetCurrentContext()), StringPool.ReadPackedString(53425)));
             }
         }
 
@@ -132,23 +132,23 @@ namespace GarlaLio.Windows
                 return;
             }
 
-            DateTime? myDate = Holder0132.Invoke(datePicker);
+            DateTime? myDate = DatePickerSelectedDateReader.GetSelectedDate(datePicker);
             // Rejects both an empty date and a date the picker itself reports as invalid.
-            if (!myDate.HasValue || !SingletonHolder0893.Invoke(datePicker))
+            if (!myDate.HasValue || !SelectedDateValidCheck.IsSelectedDateValid(datePicker))
             {
-                InstanceHolder13715.ShowMessage(InstanceHolder0797.Invoke(StringPool.ReadPackedString(53198), SingletonHolder0612.Invoke(Holder0103.GetCurrentContext()), StringPool.ReadPackedString(53241)), StringPool.ReadPackedString(52572), InstanceHolder03113.Invoke(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(14504));
+                InstanceHolder13715.ShowMessage(InstanceHolder0797.Invoke(StringPool.ReadPackedString(53198), ModeLabelReader.GetCurrentModeLabel(ProgramContext.GetCurrentContext()), StringPool.ReadPackedString(53241)), StringPool.ReadPackedString(52572), InstanceHolder03113.Invoke(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(14504));
                 return;
             }
 
             // The chosen client is written into the current context first, and the closing is then
             // created for the client read back from it.
-            SelectedMandantSetter.Invoke(Holder0103.GetCurrentContext(), StaticHolder0356.Invoke(mandantComboBox) as Mandant);
+            SelectedMandantSetter.Invoke(ProgramContext.GetCurrentContext(), SelectedItemReader.GetSelectedItem(mandantComboBox) as Mandant);
 
-            Mandant _mandant = SharedHolder0603.GetPageState(Holder0103.GetCurrentContext());
+            Mandant _mandant = CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext());
 
 
-            myDate = Holder0132.Invoke(datePicker);
-            Jahresabschluss _jahresabschluss = LocalVessel.Invoke(
+            myDate = DatePickerSelectedDateReader.GetSelectedDate(datePicker);
+            Jahresabschluss _jahresabschluss = GarlaLio.Helpers.MandantFactory.CreateJahresabschluss(
                 _mandant,
                 myDate.Value,
                 EmbeddedData.ReadInt32(14508) != 0,
@@ -158,7 +158,7 @@ namespace GarlaLio.Windows
             // DialogResult is true either way, so callers must test SelectedJahresabschluss.
             if (InstanceHolder0873.Invoke(null, _jahresabschluss))
             {
-                SelectedMandant = SharedHolder0603.GetPageState(Holder0103.GetCurrentContext());
+                SelectedMandant = CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext());
                 SelectedJahresabschluss = _jahresabschluss;
             }
 

@@ -118,23 +118,23 @@ namespace GarlaLio.Windows
         }
         title = InstanceHolder11615.Concat(title, StringPool.ReadPackedString(535674));
         Owner.progressWindow.Title = title;
-        StaticHolder0027.SetText(Owner.progressWindow, StringPool.ReadPackedString(12683));
+        ProgressStatusWriter.AddStatusText(Owner.progressWindow, StringPool.ReadPackedString(12683));
 
         // Explicit targets are built only when the owner flag is set, preSelectAll is off and a
         // selection exists. A source other than the two checked below leaves the target list
         // empty.
         if (Owner.IsTransferIntoCurrentYear && !Owner.preSelectAll && SelectedDocuments != null)
         {
-          List<DataTransferTarget> targets = InstanceHolder162.Create();
+          List<DataTransferTarget> targets = DataTransferTargetListFactory.Create();
           if (Owner.transferSource == (TransferSource)EmbeddedData.ReadInt32(121340))
           {
-            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(238734), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(238822)));
-            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(238835), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(535709)));
+            ListAdder.Add(targets, DataTransferTargetFactory.Create(StringPool.ReadPackedString(238734), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(238822)));
+            ListAdder.Add(targets, DataTransferTargetFactory.Create(StringPool.ReadPackedString(238835), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(535709)));
           }
           else if (Owner.transferSource == (TransferSource)EmbeddedData.ReadInt32(121344))
           {
-            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(260611), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(238822)));
-            Holder0173.Add(targets, InstanceHolder462.Create(StringPool.ReadPackedString(298234), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(536129)));
+            ListAdder.Add(targets, DataTransferTargetFactory.Create(StringPool.ReadPackedString(260611), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(238822)));
+            ListAdder.Add(targets, DataTransferTargetFactory.Create(StringPool.ReadPackedString(298234), StringPool.ReadPackedString(238745), StringPool.ReadPackedString(536129)));
           }
           Owner.TransferDocuments(targets, SelectedDocuments, null, Owner.sourceDocuments.Documents, Mode);
         }
@@ -149,7 +149,7 @@ namespace GarlaLio.Windows
             && (InstanceHolder0873.NotEquals(firstCategoryDocument, SharedHolder0322.Entity)
                 || InstanceHolder0873.NotEquals(thirdCategoryDocument, SharedHolder0322.Entity)))
         {
-          StaticHolder94.Remove(PendingDocuments, secondCategoryDocument);
+          CollectionRemover.Remove(PendingDocuments, secondCategoryDocument);
         }
 
         List<WpDocument> existingDocuments = Owner.sourceDocuments.Documents;
@@ -201,8 +201,8 @@ namespace GarlaLio.Windows
         if (PendingDocuments != null)
           PendingDocuments = SharedHolder0953.Documents;
 
-        InstanceHolder1058.Invoke();
-        InstanceHolder0909.Invoke();
+        System.GC.Collect();
+        System.GC.WaitForPendingFinalizers();
 
         // ResultMessage is only assigned on success. On failure it keeps whatever was set before
         // this handler, which may be null.
@@ -213,7 +213,7 @@ namespace GarlaLio.Windows
             : StringPool.ReadPackedString(536608);
         }
 
-        StaticHolder0027.SetText(Owner.progressWindow, StringPool.ReadPackedString(12683));
+        ProgressStatusWriter.AddStatusText(Owner.progressWindow, StringPool.ReadPackedString(12683));
         Owner.progressWindow.Title = ResultMessage;
         Owner.progressWindow.CanClose = EmbeddedData.ReadInt32(121364) != 0;
 
@@ -233,7 +233,7 @@ namespace GarlaLio.Windows
         }
 
         if (Owner.IsTransferIntoCurrentYear && !Succeeded)
-          StaticHolder0726.Invoke(Owner);
+          WindowCloser.Close(Owner);
       }
     }
 

@@ -74,7 +74,7 @@ namespace GarlaLio.Windows
       DocumentNames = new Dictionary<Guid?, string>();
       sourceDocuments = new WpDocumentsTree();
       DocumentsTree = new WpDocumentsTree();
-      database = new WpSoftDb(Holder0103.GetCurrentContext().ServerDbType);
+      database = new WpSoftDb(ProgramContext.GetCurrentContext().ServerDbType);
       // Starts empty, so the tab logic gets an empty list when the year lookup below is skipped or
       // finds no matching database name.
       ExistingYearIds = new List<Guid>();
@@ -86,8 +86,8 @@ namespace GarlaLio.Windows
       preSelectAll = _preSelectAll;
       SkipExisting = _isCompleteTransferModeZm;
 
-      InstanceHolder1058.Invoke();
-      InstanceHolder0909.Invoke();
+      System.GC.Collect();
+      System.GC.WaitForPendingFinalizers();
       InitializeComponent();
 
       if (IsLogoTransferOffered)
@@ -116,7 +116,7 @@ namespace GarlaLio.Windows
           var filter = new AnnualStatementFilter();
           // documentIds is a deferred query. It is evaluated lazily inside
           // filter.HasAnnualStatement, so it must be used before the using block ends.
-          filter.documentIds = WpSingleton.CreateDbContext(Holder0103.GetCurrentContext().ServerDbType.ToString()).Jahresabschlusses.ToList()
+          filter.documentIds = WpSingleton.CreateDbContext(ProgramContext.GetCurrentContext().ServerDbType.ToString()).Jahresabschlusses.ToList()
             .Where(DelegateCache.Instance.HasFiscalGuid)
             .Select(DelegateCache.Instance.GetFiscalGuid);
           var databaseNames = WpSingleton.GetDatabaseNames();
@@ -124,7 +124,7 @@ namespace GarlaLio.Windows
           // stays the empty list set above.
           if (databaseNames.Any(DelegateCache.Instance.IsNamedValue))
           {
-            ExistingYearIds = WpSingleton.CreateDbContext(Holder0103.GetCurrentContext().ClientDbType.ToString()).Mandants.ToList()
+            ExistingYearIds = WpSingleton.CreateDbContext(ProgramContext.GetCurrentContext().ClientDbType.ToString()).Mandants.ToList()
               .Where(filter.HasAnnualStatement)
               .Select(DelegateCache.Instance.GetMandantGuid)
               .ToList();
@@ -150,9 +150,9 @@ namespace GarlaLio.Windows
         confirmButton.Content = StringPool.ReadPackedString(61686);
         // Current and previous statement are fetched by the same call on the same context, so both
         // start out with whatever that call returns.
-        CurrentAnnualStatement = InstanceHolder893.Apply(Holder0103.GetCurrentContext());
-        PreviousAnnualStatement = InstanceHolder893.Apply(Holder0103.GetCurrentContext());
-        InstanceHolder365.Invoke(this, StringPool.ReadPackedString(61805));
+        CurrentAnnualStatement = CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext());
+        PreviousAnnualStatement = CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext());
+        WindowTitleSetter.SetTitle(this, StringPool.ReadPackedString(61805));
         PairHolder029.SetVisibility(selectionTab, (Visibility)EmbeddedData.ReadInt32(16136));
         PairHolder029.SetVisibility(FirstTabItem, (Visibility)EmbeddedData.ReadInt32(16140));
         PairHolder029.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(16144));
@@ -178,7 +178,7 @@ namespace GarlaLio.Windows
 
     private void UpdateDocumentsTabVisibility()
     {
-      if (database.DbType <= Holder0103.GetCurrentContext().ClientDbType)
+      if (database.DbType <= ProgramContext.GetCurrentContext().ClientDbType)
       {
         SingletonHolder0725.Apply(documentsTab, EmbeddedData.ReadInt32(14588) != 0);
         return;
@@ -186,12 +186,12 @@ namespace GarlaLio.Windows
       SingletonHolder0725.Apply(documentsTab, EmbeddedData.ReadInt32(14592) != 0);
     }
 
-    public string SelectionTabHeader { get { return Holder0103.GetCurrentContext().IsKonzernModusActive ? StringPool.ReadPackedString(53654) : StringPool.ReadPackedString(53729); } }
+    public string SelectionTabHeader { get { return ProgramContext.GetCurrentContext().IsKonzernModusActive ? StringPool.ReadPackedString(53654) : StringPool.ReadPackedString(53729); } }
     public bool ShowExtraTab
     {
       get
       {
-        if (Holder0103.GetCurrentContext().IsKonzernModusInactive)
+        if (ProgramContext.GetCurrentContext().IsKonzernModusInactive)
         {
           if (!IsExistingYearCheckActive)
           {
@@ -246,8 +246,8 @@ namespace GarlaLio.Windows
       }
       PairHolder029.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(14620));
     }
-    private GarlaLio.Models.Entities.Mandant FromMandant     { get { return MandantAsCast.TryCastToMandant(StaticHolder0356.Apply(mandantComboBox)); } }
-    private GarlaLio.Models.Entities.Jahresabschluss FromJAP { get { return JahresabschlussCast.TryCastToJahresabschluss(StaticHolder0356.Apply(SourceYearCombo)); } }
+    private GarlaLio.Models.Entities.Mandant FromMandant     { get { return MandantAsCast.TryCastToMandant(SelectedItemReader.GetSelectedItem(mandantComboBox)); } }
+    private GarlaLio.Models.Entities.Jahresabschluss FromJAP { get { return JahresabschlussCast.TryCastToJahresabschluss(SelectedItemReader.GetSelectedItem(SourceYearCombo)); } }
     /// <summary>
     /// Falls back to the current tenant when the combo box has no mandant list or the check fails.
     /// FirstOrDefault can still give null when no entry matches.

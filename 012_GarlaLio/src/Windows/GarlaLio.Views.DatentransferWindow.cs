@@ -38,7 +38,7 @@ namespace GarlaLio.Windows
             {
                 // Disabled check boxes and those bound to something other than a document item
                 // fall back to the fixed result below.
-                if (Holder0963.IsEnabled(checkBox))
+                if (ElementEnabledReader.IsEnabled(checkBox))
                 {
                     DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
                     if (item != null)
@@ -56,7 +56,7 @@ namespace GarlaLio.Windows
 
             internal bool IsTargetDocumentChecked(CheckBox checkBox)
             {
-                if (Holder0963.IsEnabled(checkBox))
+                if (ElementEnabledReader.IsEnabled(checkBox))
                 {
                     DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
                     if (item != null)
@@ -76,8 +76,8 @@ namespace GarlaLio.Windows
             {
                 if (Slot1252.HasValue(ref checkedState))
                 {
-                    bool? isChecked = SingletonHolder0116.GetIsChecked(checkBox);
-                    bool expected = HistoryStack.GetValueOrDefault(ref checkedState);
+                    bool? isChecked = ToggleButtonCheckedReader.GetIsChecked(checkBox);
+                    bool expected = NullableBoolReader.GetValueOrDefault(ref checkedState);
                     // A check box whose state differs from the required one is rejected before its
                     // item is looked at; an indeterminate box never matches a required state.
                     if (!(Holder0673.GetValueOrDefault(ref isChecked) == expected & Slot1252.HasValue(ref isChecked)))
@@ -182,25 +182,25 @@ namespace GarlaLio.Windows
                     List<WpSoftDb> databases = new List<WpSoftDb>();
                     int currentIndex = EmbeddedData.GetInt(121412);
                     int selectedIndex;
-                    for (int i = EmbeddedData.GetInt(121416); i < InstanceHolder0563.GetCount(names); i += EmbeddedData.GetInt(121424))
+                    for (int i = EmbeddedData.GetInt(121416); i < CollectionCounter.GetCount(names); i += EmbeddedData.GetInt(121424))
                     {
-                        string name = SingletonSlot135.GetItem(names, i);
+                        string name = IndexedItemReader.GetItem(names, i);
                         WpSoftDbType dbType = (WpSoftDbType)Enum.Parse(typeof(WpSoftDbType), name);
                         try
                         {
-                            if (dbType <= Holder0103.GetCurrentContext().ServerDbType)
+                            if (dbType <= ProgramContext.GetCurrentContext().ServerDbType)
                             {
                                 // A database is listed only when it is allowed on the current
                                 // server type and either the context is restricted and the type
                                 // equals one fixed type, or the context has full access.
-                                if (SingletonHolder493.IsRestricted(Holder0103.GetCurrentContext()) && dbType == (WpSoftDbType)EmbeddedData.GetInt(121420) || SelfHolder007.HasFullAccess(Holder0103.GetCurrentContext()))
+                                if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) && dbType == (WpSoftDbType)EmbeddedData.GetInt(121420) || GroupModeInactiveCheck.IsKonzernModusInactive(ProgramContext.GetCurrentContext()))
                                 {
-                                    StaticHolder0543.Add(databases, new WpSoftDb(dbType));
-                                    if (dbType.Equals(Holder0103.GetCurrentContext().ClientDbType))
+                                    ListAdder.Add(databases, new WpSoftDb(dbType));
+                                    if (dbType.Equals(ProgramContext.GetCurrentContext().ClientDbType))
                                     {
                                         // The remembered index is the position in the filtered
                                         // database list, just after the entry was added.
-                                        currentIndex = Slot083.GetCount(databases) - 1;
+                                        currentIndex = CollectionCounter.GetCount(databases) - 1;
                                     }
                                 }
                             }
@@ -215,17 +215,17 @@ namespace GarlaLio.Windows
                     }
                     // The extra database is appended only when the option is not set and every
                     // listed entry passes the type check, including when the list is empty.
-                    if (!InstanceHolder1267.IsSet(InstanceHolder0759.GetOption(XylemMarker.GetInstance())))
+                    if (!InstanceHolder1267.IsSet(InstanceHolder0759.GetOption(SettingsAccess.GetSettings())))
                     {
                         if (databases.All(DelegateCache.Instance.IsDatabaseType))
                         {
-                            StaticHolder0543.Add(databases, new WpSoftDb((WpSoftDbType)EmbeddedData.GetInt(121428)));
+                            ListAdder.Add(databases, new WpSoftDb((WpSoftDbType)EmbeddedData.GetInt(121428)));
                         }
                     }
                     ElementDataContext.Set(window.sourceComboBox, databases);
                     // By default the last entry in the list is selected; for example, five
                     // databases give a selected index of four when the subtracted value is one.
-                    selectedIndex = Slot083.GetCount(databases) - EmbeddedData.GetInt(121432);
+                    selectedIndex = CollectionCounter.GetCount(databases) - EmbeddedData.GetInt(121432);
                     // With SkipExisting set, the current client's database wins over the default,
                     // but only when it was found while building the list.
                     if (window.SkipExisting && currentIndex >= EmbeddedData.GetInt(121436))
@@ -236,7 +236,7 @@ namespace GarlaLio.Windows
                     // and the earlier selection is not restored.
                     if (selectedIndex >= EmbeddedData.GetInt(121440))
                     {
-                        IndexHolder.SetSelectedIndex(window.sourceComboBox, selectedIndex);
+                        SelectedIndexSetter.SetSelectedIndex(window.sourceComboBox, selectedIndex);
                         window.RestoreSelection();
                     }
                 }
@@ -249,12 +249,12 @@ namespace GarlaLio.Windows
 
             internal void SetCheckedState(CheckBox target)
             {
-                StaticHolder1383.SetIsChecked(target, SingletonHolder0116.GetIsChecked(checkBox));
+                ToggleButtonCheckedSetter.SetIsChecked(target, ToggleButtonCheckedReader.GetIsChecked(checkBox));
             }
 
             internal void SetUncheckedState(CheckBox target)
             {
-                StaticHolder1383.SetIsChecked(target, SingletonHolder0116.GetIsChecked(checkBox));
+                ToggleButtonCheckedSetter.SetIsChecked(target, ToggleButtonCheckedReader.GetIsChecked(checkBox));
             }
         }
 

@@ -18,7 +18,7 @@ namespace GarlaLio.WpSettings
         {
             // Start from the current document so that a non-empty label matching none of the keys
             // still yields this fallback rather than null.
-            WpDocument _document = DocumentHolder90.CurrentDocument;
+            WpDocument _document = CurrentDocumentHolder.CurrentDocument;
 
             // Null and empty labels skip every comparison and keep the fallback, so the Contains
             // calls below never see a null label.

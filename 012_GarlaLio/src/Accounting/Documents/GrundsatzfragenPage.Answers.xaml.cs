@@ -48,7 +48,7 @@ namespace GarlaLio.Accounting.Documents
                 {
                     if (CheckBox195.IsChecked != true)
                     {
-                        ComboBox1.SelectedItem = Holders.SharedHolder0422.Payload;
+                        ComboBox1.SelectedItem = Holders.NullValue.Value;
                     }
                 }
             }

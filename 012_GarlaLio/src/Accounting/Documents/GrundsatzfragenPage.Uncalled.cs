@@ -696,11 +696,11 @@ namespace GarlaLio.Accounting.Documents
             {
                 // Both sides go through GetRequiredGuid, so the entity is matched to the current
                 // context's entry by identifier, not by reference.
-                if (SingletonHolder0242.GetRequiredGuid(jahresabschluss) == SingletonHolder0242.GetRequiredGuid(Holder0103.GetCurrentContext().Jahresabschluss)
+                if (SingletonHolder0242.GetRequiredGuid(jahresabschluss) == SingletonHolder0242.GetRequiredGuid(ProgramContext.GetCurrentContext().Jahresabschluss)
                     && jahresabschluss.IsAbgeschlossen)
                 {
                     DateTime? stichtag = jahresabschluss.Stichtag;
-                    DateTime? aktuellerStichtag = Holder0103.GetCurrentContext().Jahresabschluss.Stichtag;
+                    DateTime? aktuellerStichtag = ProgramContext.GetCurrentContext().Jahresabschluss.Stichtag;
 
                     // The single & evaluates both HasValue checks; if either date is missing, the
                     // stored fallback decides instead of a comparison against a default date.

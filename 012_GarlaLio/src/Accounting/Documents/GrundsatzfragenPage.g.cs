@@ -87,55 +87,55 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 29:
             this.CheckBox9 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox9, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox9, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
             return;
             case 30:
             this.CheckBox10 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox10, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox10, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
             return;
             case 31:
             this.GroupBox4 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 32:
             this.CheckBox11 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox11, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox11, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
             return;
             case 33:
             this.CheckBox12 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox12, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox12, new System.Windows.Input.MouseButtonEventHandler(this.CbNeugruendung_OnMouseDown));
             return;
             case 34:
             this.GroupBox5 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 35:
             this.CheckBox13 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox13, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox13, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
             return;
             case 36:
             this.CheckBox14 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox14, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox14, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
             return;
             case 37:
             this.DateLabel = Holders.LabelCaster.CastToLabel(target);
             return;
             case 38:
             this.DatePicker1 = Holders.DatePickerCast.CastToDatePicker(target);
-            Holders.SingletonHolder096.AddSelectedDateChangedHandler(this.DatePicker1, new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.Rumpfgeschaeft_OnSelectedDateChanged));
+            Holders.SelectedDateChangedHook.AddSelectedDateChangedHandler(this.DatePicker1, new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.Rumpfgeschaeft_OnSelectedDateChanged));
             return;
             case 39:
             this.GroupBox6 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 40:
             this.CheckBox15 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox15, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox15, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
             return;
             case 41:
             this.CheckBox16 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.InstanceHolder0233.AddMouseDownHandler(this.CheckBox16, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
+            Holders.MouseDownHook.AddMouseDownHandler(this.CheckBox16, new System.Windows.Input.MouseButtonEventHandler(this.CbRumpfgeschaeft_OnMouseDown));
             return;
             case 42:
             this.DatePicker2 = Holders.DatePickerCast.CastToDatePicker(target);
-            Holders.SingletonHolder096.AddSelectedDateChangedHandler(this.DatePicker2, new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.Rumpfgeschaeft_OnSelectedDateChanged));
+            Holders.SelectedDateChangedHook.AddSelectedDateChangedHandler(this.DatePicker2, new System.EventHandler<System.Windows.Controls.SelectionChangedEventArgs>(this.Rumpfgeschaeft_OnSelectedDateChanged));
             return;
             case 43:
             this.OptionPanel = Holders.StackPanelCaster.CastToStackPanel(target);
@@ -256,11 +256,11 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 82:
             this.CheckBox45 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox45, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.mitunterzeichner_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox45, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.mitunterzeichner_ValueChanged));
             return;
             case 83:
             this.CheckBox46 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox46, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.mitunterzeichner_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox46, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.mitunterzeichner_ValueChanged));
             return;
             case 84:
             this.GroupBox11 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
@@ -397,7 +397,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 127:
             this.CheckBox74 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox74, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbFormat_OnValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox74, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbFormat_OnValueChanged));
             return;
             case 128:
             this.Panel5 = Holders.StackPanelCaster.CastToStackPanel(target);
@@ -491,7 +491,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 158:
             this.CheckBox96 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox96, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox96, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 159:
             this.CheckBox97 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -505,17 +505,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 162:
             this.CheckBox98 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox98, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox98, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 163:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 164:
             this.GroupBox21 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 165:
             this.CheckBox99 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox99, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox99, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 166:
             this.CheckBox100 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -529,17 +529,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 169:
             this.CheckBox101 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox101, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox101, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 170:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 171:
             this.GroupBox22 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 172:
             this.CheckBox102 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox102, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox102, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 173:
             this.CheckBox103 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -553,17 +553,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 176:
             this.CheckBox104 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox104, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox104, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 177:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 178:
             this.GroupBox23 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 179:
             this.CheckBox105 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox105, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox105, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 180:
             this.CheckBox106 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -577,17 +577,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 183:
             this.CheckBox107 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox107, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox107, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 184:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 185:
             this.GroupBox24 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 186:
             this.CheckBox108 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox108, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox108, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 187:
             this.CheckBox109 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -601,17 +601,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 190:
             this.CheckBox110 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox110, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox110, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 191:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 192:
             this.GroupBox25 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 193:
             this.CheckBox111 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox111, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox111, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 194:
             this.CheckBox112 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -625,17 +625,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 197:
             this.CheckBox113 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox113, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox113, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 198:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 199:
             this.GroupBox26 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 200:
             this.CheckBox114 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox114, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox114, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 201:
             this.CheckBox115 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -649,17 +649,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 204:
             this.CheckBox116 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox116, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox116, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 205:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 206:
             this.GroupBox27 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 207:
             this.CheckBox117 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox117, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox117, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 208:
             this.CheckBox118 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -673,17 +673,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 211:
             this.CheckBox119 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox119, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox119, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 212:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 213:
             this.GroupBox28 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 214:
             this.CheckBox120 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox120, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox120, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 215:
             this.CheckBox121 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -697,17 +697,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 218:
             this.CheckBox122 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox122, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox122, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 219:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 220:
             this.GroupBox29 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 221:
             this.CheckBox123 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox123, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox123, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 222:
             this.CheckBox124 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -721,17 +721,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 225:
             this.CheckBox125 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox125, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox125, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 226:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 227:
             this.GroupBox30 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 228:
             this.CheckBox126 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox126, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox126, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 229:
             this.CheckBox127 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -745,17 +745,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 232:
             this.CheckBox128 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox128, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox128, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 233:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 234:
             this.GroupBox31 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 235:
             this.CheckBox129 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox129, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox129, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 236:
             this.CheckBox130 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -769,17 +769,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 239:
             this.CheckBox131 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox131, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox131, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 240:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 241:
             this.GroupBox32 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 242:
             this.CheckBox132 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox132, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox132, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 243:
             this.CheckBox133 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -793,17 +793,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 246:
             this.CheckBox134 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox134, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox134, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 247:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 248:
             this.GroupBox33 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 249:
             this.CheckBox135 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox135, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox135, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 250:
             this.CheckBox136 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -817,17 +817,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 253:
             this.CheckBox137 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox137, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox137, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 254:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 255:
             this.GroupBox34 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 256:
             this.CheckBox138 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox138, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox138, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 257:
             this.CheckBox139 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -841,17 +841,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 260:
             this.CheckBox140 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox140, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox140, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 261:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 262:
             this.GroupBox35 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 263:
             this.CheckBox141 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox141, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox141, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 264:
             this.CheckBox142 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -865,17 +865,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 267:
             this.CheckBox143 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox143, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox143, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 268:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 269:
             this.GroupBox36 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 270:
             this.CheckBox144 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox144, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox144, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 271:
             this.CheckBox145 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -889,17 +889,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 274:
             this.CheckBox146 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox146, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox146, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 275:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 276:
             this.GroupBox37 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 277:
             this.CheckBox147 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox147, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox147, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 278:
             this.CheckBox148 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -913,17 +913,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 281:
             this.CheckBox149 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox149, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox149, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 282:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 283:
             this.GroupBox38 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 284:
             this.CheckBox150 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox150, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox150, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 285:
             this.CheckBox151 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -937,17 +937,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 288:
             this.CheckBox152 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox152, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox152, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 289:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 290:
             this.GroupBox39 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 291:
             this.CheckBox153 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox153, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox153, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbAttachment_ValueChanged));
             return;
             case 292:
             this.CheckBox154 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -961,10 +961,10 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 295:
             this.CheckBox155 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox155, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox155, new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 296:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.CheckFileName_OnPreviewMouseDown));
             return;
             case 297:
             this.CheckBox156 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -986,11 +986,11 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 303:
             this.CheckBox160 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox160, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox160, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
             return;
             case 304:
             this.CheckBox161 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox161, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox161, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
             return;
             case 305:
             this.DetailTextBoxTwo = Holders.RichTextBoxExplicitCast.CastToRichTextBox(target);
@@ -1033,17 +1033,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 318:
             this.CheckBox168 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox168, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox168, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 319:
             this.CheckBox169 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox169, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox169, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 320:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 321:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 322:
             this.GroupBox42 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
@@ -1059,17 +1059,17 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 326:
             this.CheckBox172 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox172, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox172, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 327:
             this.CheckBox173 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox173, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox173, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 328:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 329:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 330:
             this.GroupBox43 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
@@ -1094,11 +1094,11 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 337:
             this.AlternativeCheckBox = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.AlternativeCheckBox, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.AlternativeCheckBox, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
             return;
             case 338:
             this.CheckBox179 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox179, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox179, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.CbPruefungsbericht_OnValueChanged));
             return;
             case 339:
             this.RichText10 = Holders.RichTextBoxExplicitCast.CastToRichTextBox(target);
@@ -1126,13 +1126,13 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 347:
             this.CheckBox182 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(this.CheckBox182, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(this.CheckBox182, new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 348:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 349:
-            Holders.StaticHolder1387.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
+            Holders.PreviewMouseDownHook.AddPreviewMouseDownHandler(Holders.RadioCheckBoxCastHelper.Cast(target), new System.Windows.Input.MouseButtonEventHandler(this.WatchAttachments_OnValueChanged));
             return;
             case 350:
             this.GroupBox46 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
@@ -1160,7 +1160,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 358:
             this.CheckBox189 = Holders.RadioCheckBoxCastHelper.Cast(target);
-            Holders.Nave.AddValueChangedHandler(this.CheckBox189, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbHGrGJa_ValueChanged));
+            Holders.ValueChangedHook.AddValueChangedHandler(this.CheckBox189, new System.Windows.RoutedPropertyChangedEventHandler<bool>(this.cbHGrGJa_ValueChanged));
             return;
             case 359:
             this.CheckBox190 = Holders.RadioCheckBoxCastHelper.Cast(target);

@@ -90,7 +90,7 @@ namespace GarlaLio.Documents.Berichtskritik
             }
 
             // The last argument is true only when BK_Art is 2.
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, SignatureControl, Settings.Default.BK_Art == 2);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, SignatureControl, Settings.Default.BK_Art == 2);
         }
 
         private void BerichtskritikRCB_ValueChanged(object sender, System.Windows.RoutedEventArgs e)

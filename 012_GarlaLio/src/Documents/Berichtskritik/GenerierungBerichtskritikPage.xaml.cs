@@ -28,7 +28,7 @@ namespace GarlaLio.Documents.Berichtskritik
         public DurchfuehrungBerichtskritikPage()
         {
             this.InitializeComponent();
-            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.InstanceHolder1353.GetConfiguration(this));
+            Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), Holders.AttachmentExportDefault.ShowAttachments(this));
         }
 
         public override void InitPage()
@@ -112,7 +112,7 @@ namespace GarlaLio.Documents.Berichtskritik
             }
             // When the conclusion group is collapsed, that fact is passed on. This is the case
             // outside edit mode and while neither criticism option is chosen.
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, ConclusionGroupBox.Visibility == Visibility.Collapsed);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, DocumentSignature, ConclusionGroupBox.Visibility == Visibility.Collapsed);
         }
 
         private void DurchfuehrungBerichtskritikRCB_ValueChanged(object sender, RoutedEventArgs e)

@@ -69,7 +69,7 @@ namespace GarlaLio.Documents.Berichtskritik
 
             // The hints collected above make the final decision (the page can be finished when
             // none is open).
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, Signature, UseEinzelfallAsPruefungGrundlage);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, Signature, UseEinzelfallAsPruefungGrundlage);
         }
 
         // Einzelfallprüfung als Prüfungsgrundlage (nothing sets it)

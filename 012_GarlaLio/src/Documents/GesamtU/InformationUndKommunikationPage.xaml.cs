@@ -13,7 +13,7 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
     public InformationUndKommunikationPage()
     {
         InitializeComponent();
-        Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.InstanceHolder1353.Create(this));
+        Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), Holders.AttachmentExportDefault.ShowAttachments(this));
     }
 
     public override void InitPage()
@@ -64,7 +64,7 @@ public partial class InformationUndKommunikationPage : WpGesamtUBasicPage
 
     public override void SavePage()
     {
-        Holders.InstanceHolder118.Invoke(this, "InformationUndKommunikation");
+        Holders.ExportTextHandover.HandOver(this, "InformationUndKommunikation");
         base.SavePage();
         wpMainPageVM.Result.OnPropertyChanged(nameof(wpMainPageVM.Result.FremdeBetriebsstaetten));
     }

@@ -71,7 +71,7 @@ namespace GarlaLio.Documents.GesamtU
 
         public override void SavePage()
         {
-            Holders.InstanceHolder118.Invoke(this, "Risiko092_Finanzwirtschaftliche_Information");
+            Holders.ExportTextHandover.HandOver(this, "Risiko092_Finanzwirtschaftliche_Information");
 
             base.SavePage();
         }

@@ -24,7 +24,7 @@ namespace GarlaLio.Documents.GesamtU
 
         /// <summary>
         /// Marks the cell of the export text the page saves under the name. No live code shows a rule
-        /// for it, so it does nothing (as InstanceHolder118 on the sibling pages).
+        /// for it, so it does nothing (as ExportTextHandover on the sibling pages).
         /// </summary>
         private void ActivateCellByName(string name)
         {

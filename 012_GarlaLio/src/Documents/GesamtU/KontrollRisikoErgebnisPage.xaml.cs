@@ -35,32 +35,32 @@ namespace GarlaLio.Documents.GesamtU
 
         private void RadioCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            Holder0764.GetPageValue(this);
+            PageFinishCheck.CheckCanBeFinished(this);
         }
 
         protected void CalculateRisc()
         {
-            Holder0334.Apply(this, StringPool.ReadPackedString(243779), RiskLevelTextBlock, RiskResultTextBlock);
+            ControlRiskCalculation.Calculate(this, StringPool.ReadPackedString(243779), RiskLevelTextBlock, RiskResultTextBlock);
         }
 
         public override bool CheckCanBeFinished()
         {
             var signature = SignatureControl;
-            InstanceHolder0955.ResetSignature(signature);
+            OpenTaskClearer.ClearOpenTasks(signature);
             if (!StaticHolder1117.Matches(InstanceHolder0865.GetText(FirstValueTextBlock), StringPool.ReadPackedString(227288))
                 || !StaticHolder1117.Matches(InstanceHolder0865.GetText(SecondValueTextBlock), StringPool.ReadPackedString(227288))
                 || !StaticHolder1117.Matches(InstanceHolder0865.GetText(ThirdValueTextBlock), StringPool.ReadPackedString(227288))
                 || !StaticHolder1117.Matches(InstanceHolder0865.GetText(FourthValueTextBlock), StringPool.ReadPackedString(227288))
                 || !StaticHolder1117.Matches(InstanceHolder0865.GetText(FifthValueTextBlock), StringPool.ReadPackedString(227288)))
             {
-                TooltipBinder.SetError(signature, StringPool.ReadPackedString(340656));
+                OpenTaskAdder.AddOpenTask(signature, StringPool.ReadPackedString(340656));
             }
             else
             {
-                DelayQueue.Enqueue(this, signature);
+                ControlRiskSignatureStep.Apply(this, signature);
             }
 
-            return InstanceHolder0779.ValidateSignedPage(this, signature, EmbeddedData.ReadInt32(78332) != 0);
+            return OpenTasksCheck.HasNoOpenTasks(this, signature, EmbeddedData.ReadInt32(78332) != 0);
         }
 
         public override void RefreshResult()
@@ -68,11 +68,11 @@ namespace GarlaLio.Documents.GesamtU
             SetBasisDaten();
 
             CalculateRisc();
-            Holder0764.GetPageValue(this);
+            PageFinishCheck.CheckCanBeFinished(this);
             var riskValue = DeterminTrueRiskValues();
 
             ElementDataContext.Set(ResultGrid, WpDocument);
-            TokenHolder.Deactivate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         private void SetBasisDaten()
@@ -93,9 +93,9 @@ namespace GarlaLio.Documents.GesamtU
         {
             var result = EmbeddedData.ReadDouble(78336);
             Visib(EmbeddedData.ReadInt32(78344) != 0);
-            if (StaticHolder0014.IsChecked(OtherAgreementCheckBox))
+            if (CheckStateReader.IsChecked(OtherAgreementCheckBox))
             {
-                var pruefCtrl = UIHelper.FindLogicalChildren<SynRadioCheckBox>(RadioStackPanel).FirstOrDefault(ctrl => StaticHolder0014.IsChecked(ctrl));
+                var pruefCtrl = UIHelper.FindLogicalChildren<SynRadioCheckBox>(RadioStackPanel).FirstOrDefault(ctrl => CheckStateReader.IsChecked(ctrl));
                 if (pruefCtrl is not null)
                 {
                     Visib(EmbeddedData.ReadInt32(78348) != 0);

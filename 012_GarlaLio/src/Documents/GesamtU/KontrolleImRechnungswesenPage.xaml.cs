@@ -150,7 +150,7 @@ namespace GarlaLio.Documents.GesamtU
 
         public override void SavePage()
         {
-            Holders.InstanceHolder118.Invoke(this, StringTable.WpDocument_OhneBezeichnung);
+            Holders.ExportTextHandover.HandOver(this, StringTable.WpDocument_OhneBezeichnung);
             base.SavePage();
         }
 

@@ -30,7 +30,7 @@ namespace GarlaLio.Documents.GesamtU {
       // can read them.
       SetIsKmuDocument();
       this.InitializeComponent();
-      Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), true);
+      Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), true);
       _settings = WpSettingsManager.Instance;
     }
     #endregion Constructors and Destructors
@@ -144,7 +144,7 @@ namespace GarlaLio.Documents.GesamtU {
       RefreshChoicePanels();
       RefreshPageState(this);
       ProceedExaminerConfirmation();
-      Holders.TokenHolder.Deactivate(this);
+      Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
       // Print group box visibility is only managed for Konzern/IDW/Fall2; in other contexts it
       // keeps whatever it had.
       if (WpSoftContext.Instance.IsKonzernOrIdwStandardOrFall2) {
@@ -339,7 +339,7 @@ namespace GarlaLio.Documents.GesamtU {
           SetAgButtonCollapsed(true);
         }
       }
-      Holders.GridStore.SetSignatureValue(SignatureControl, Holders.Holder0764.GetPageValue(this));
+      Holders.SignatureFinishSetter.SetCanBeFinished(SignatureControl, Holders.PageFinishCheck.CheckCanBeFinished(this));
       // Runs after the consent handler's rule and overrides AuditorPanel for KMU/Fall2: hidden for
       // Fall2 on a non-KMU-standard document, otherwise visible.
       if (WpSoftContext.Instance.IsKmuStandardOrFall2) {

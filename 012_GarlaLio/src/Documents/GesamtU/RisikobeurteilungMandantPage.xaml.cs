@@ -14,7 +14,7 @@ namespace GarlaLio.Documents.GesamtU
         public RisikobeurteilungMandantPage()
         {
             InitializeComponent();
-            InstanceHolder11812.ApplyConfiguration(CounterToken.GetPageHost(this), EmbeddedData.ReadInt32(78476) != 0);
+            ShowAttachmentsSetter.SetShowAttachments(ExportOptionsReader.GetExportOptions(this), EmbeddedData.ReadInt32(78476) != 0);
         }
 
         public override void InitPage()
@@ -23,21 +23,21 @@ namespace GarlaLio.Documents.GesamtU
 
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(RisiklyChildIfNecessary);
 
-            TokenHolder.Activate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
 
             ElementDataContext.Set(ContentGrid, WpDocument);
         }
 
         public override void RefreshResult()
         {
-            Holder0764.GetPageValue(this);
+            PageFinishCheck.CheckCanBeFinished(this);
             cbPrueferEinverstanden_Changed();
-            TokenHolder.Deactivate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         private void RiscCheckBox_ValueChanged(object sender, RoutedEventArgs e)
         {
-            Holder0764.GetPageValue(this);
+            PageFinishCheck.CheckCanBeFinished(this);
         }
 
         private void cbPrueferEinverstanden_ValueChanged(object sender, RoutedEventArgs e)
@@ -56,7 +56,7 @@ namespace GarlaLio.Documents.GesamtU
             }
 
 
-            GridStore.SetSignatureValue(SignatureControl, Holder0764.GetPageValue(this));
+            SignatureFinishSetter.SetCanBeFinished(SignatureControl, PageFinishCheck.CheckCanBeFinished(this));
             DetailsGroupBox.SetVisibility(!ReadOnly ? Visibility.Visible : Visibility.Collapsed);
         }
 
@@ -68,7 +68,7 @@ namespace GarlaLio.Documents.GesamtU
 
         public override void SavePage()
         {
-            InstanceHolder118.Invoke(this, StringPool.ReadPackedString(341264));
+            ExportTextHandover.HandOver(this, StringPool.ReadPackedString(341264));
             base.SavePage();
         }
 

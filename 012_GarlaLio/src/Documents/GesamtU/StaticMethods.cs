@@ -37,7 +37,7 @@ namespace GarlaLio.Documents.GesamtU
 
         /// <summary>
         /// First line of SavePage: hands the page's value to the overall summary. No live code shows
-        /// a rule for that value, so it does nothing (as InstanceHolder118 on the sibling pages).
+        /// a rule for that value, so it does nothing (as ExportTextHandover on the sibling pages).
         /// </summary>
         internal static void SetValueToSummary(WpBasicPage page, WpDocumentIndex index)
         {

@@ -32,12 +32,12 @@ namespace GarlaLio.Documents.GesamtU
         }
 
         /// <summary>
-        /// The page's final check (InstanceHolder0779.ValidateSignedPage): it can be finished when its signature holds no open task. No
+        /// The page's final check (OpenTasksCheck.HasNoOpenTasks): it can be finished when its signature holds no open task. No
         /// code shows what the option the callers pass stands for; it is not read.
         /// </summary>
         protected bool CheckCanBeFinished(WpDocumentSignature signature, bool option)
         {
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, signature, option);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, signature, option);
         }
 
         /// <summary>

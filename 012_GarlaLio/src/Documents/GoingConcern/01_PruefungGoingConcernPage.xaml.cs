@@ -17,7 +17,7 @@ namespace GarlaLio.Documents.GoingConcern
         public PruefungGoingConcernPage()
         {
             InitializeComponent();
-            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.InstanceHolder1353.GetConfiguration(this));
+            Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), Holders.AttachmentExportDefault.ShowAttachments(this));
 
             fill_PruefungsSchritte();
         }
@@ -95,7 +95,7 @@ namespace GarlaLio.Documents.GoingConcern
                 DocumentSignature.AddOpenTask(Default.PleaseCompleteSecondStep);
             }
 
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, true);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, DocumentSignature, true);
         }
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace GarlaLio.Documents.GoingConcern
             }
             else
             {
-                text = Holders.InstanceHolder148.GetText();
+                text = Holders.GoingConcernResultText.GetText();
             }
 
             resultTextBlock.Text = text;
@@ -180,7 +180,7 @@ namespace GarlaLio.Documents.GoingConcern
             // InitView, so the visible sections always match the current choices.
             UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach(RegisterValueChanged);
 
-            Holders.TokenHolder.Activate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         public override void RefreshResult()
@@ -188,7 +188,7 @@ namespace GarlaLio.Documents.GoingConcern
             // The view is rebuilt before the token holder is deactivated.
             InitView();
 
-            Holders.TokenHolder.Deactivate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         private void ResetView()
@@ -220,7 +220,7 @@ namespace GarlaLio.Documents.GoingConcern
                 documentSignature.CompareValue = MsgText(64);
             }
 
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, documentSignature, false);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, documentSignature, false);
         }
 
         private void EinschaetzungRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -241,7 +241,7 @@ namespace GarlaLio.Documents.GoingConcern
             {
                 dummyResult.Visibility = Visibility.Visible;
 
-                if (Holders.SelfHolder007.Check(Holders.Holder0103.GetCurrentContext()))
+                if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()))
                 {
                     panelSubordinate.Visibility = Visibility.Visible;
 
@@ -276,7 +276,7 @@ namespace GarlaLio.Documents.GoingConcern
                 // and detail are shown, replacing what the assessment branch set.
                 if (WpSingleton.IsKonzernModuleActive)
                 {
-                    if (!Holders.Holder0103.GetCurrentContext().IsKonzernModusActive)
+                    if (!Holders.ProgramContext.GetCurrentContext().IsKonzernModusActive)
                     {
                         groupConcernResult.Visibility = Visibility.Collapsed;
                         groupNote.Visibility = Visibility.Collapsed;
@@ -296,7 +296,7 @@ namespace GarlaLio.Documents.GoingConcern
 
                 // This block runs after the group block above. Its visibility settings override
                 // earlier ones whenever both apply.
-                if (Holders.Holder0103.GetCurrentContext().IsKonzernModusActive)
+                if (Holders.ProgramContext.GetCurrentContext().IsKonzernModusActive)
                 {
                     panelSubordinate.Visibility = Visibility.Visible;
 

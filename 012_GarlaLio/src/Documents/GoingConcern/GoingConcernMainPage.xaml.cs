@@ -71,9 +71,9 @@ namespace GarlaLio.Documents.GoingConcern
                     pruef.IsEnabled = EmbeddedData.ReadInt32(127036) != 0;
                 }
                 // Runs after either branch, once the tab and page flags are set.
-                Dowel.Run(this);
+                GoingConcernFinalStep.Run(this);
             };
-            StaticHolder0974.Post(this, act);
+            DispatcherPoster.Post(this, act);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
 
 
             // The exemption options and result stay hidden until an answer is chosen on the page.
-            if (Holders.NotificationPump.IsDocumentEditable(this))
+            if (Holders.RadioCheckBoxScan.AnyChecked(this))
             {
                 ExemptionGroupBox.Visibility = Visibility.Visible;
                 // The reason box shows only while the third option is checked.
@@ -79,9 +79,9 @@ namespace GarlaLio.Documents.Haftungsverhaeltnisse
             // up across calls.
             Signature.ClearOpenTasks();
 
-            if (!Holders.NotificationPump.IsDocumentEditable(this))
+            if (!Holders.RadioCheckBoxScan.AnyChecked(this))
             {
-                Signature.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
+                Signature.AddOpenTask(Holders.NotSelectedMessage.GetText());
             }
 
             // Option errors count only while the exemption box is visible. CheckCheckBoxes sets

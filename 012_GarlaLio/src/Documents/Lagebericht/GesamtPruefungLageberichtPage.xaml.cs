@@ -15,12 +15,12 @@ namespace GarlaLio.Documents.Lagebericht
         {
             InitializeComponent();
 
-            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), Holders.InstanceHolder1353.Create(this));
+            Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), Holders.AttachmentExportDefault.ShowAttachments(this));
         }
 
         public override void InitPage()
         {
-            if (Holders.SingletonHolder493.Check(Holders.Holder0103.GetCurrentContext()))
+            if (Holders.GroupModeActiveCheck.IsKonzernModusActive(Holders.ProgramContext.GetCurrentContext()))
             {
                 Holders.TextBlockText.Set(HeaderTextBlock, Holders.StringPool.ReadPackedString(320904));
                 ResultOptionOne.Caption = Holders.StringPool.ReadPackedString(320991);
@@ -29,14 +29,14 @@ namespace GarlaLio.Documents.Lagebericht
             base.InitPage();
             // Every SynRadioCheckBox on the page re-runs ShowHideControls on change, keeping
             // visibility and the signature value in step with the selection.
-            UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach((cb) => Holders.Nave.AddValueChangedHandler(cb, new RoutedPropertyChangedEventHandler<bool>(PruefungLageberichRCB_ValueChanged)));
-            Holders.TokenHolder.Activate(this);
+            UIHelper.FindLogicalChildren<SynRadioCheckBox>(this).ToList().ForEach((cb) => Holders.ValueChangedHook.AddValueChangedHandler(cb, new RoutedPropertyChangedEventHandler<bool>(PruefungLageberichRCB_ValueChanged)));
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         public override void RefreshResult()
         {
             ShowHideControls();
-            Holders.TokenHolder.Deactivate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         /// <summary>
@@ -46,26 +46,26 @@ namespace GarlaLio.Documents.Lagebericht
         /// </summary>
         public override bool CheckCanBeFinished()
         {
-            Holders.InstanceHolder0955.ResetSignature(SignatureControl);
-            if (!Holders.NotificationPump.IsDocumentEditable(this))
+            Holders.OpenTaskClearer.ClearOpenTasks(SignatureControl);
+            if (!Holders.RadioCheckBoxScan.AnyChecked(this))
             {
-                Holders.TooltipBinder.SetError(SignatureControl, Holders.AuthTokens.GetMissingSignatureText());
+                Holders.OpenTaskAdder.AddOpenTask(SignatureControl, Holders.NotSelectedMessage.GetText());
             }
             // The result checks run only while ResultGroupBox is visible, so a page showing
             // DummyResultPanel instead can finish without a chosen result.
             if (Holders.ServiceHolder110.Flag(ResultGroupBox) == Visibility.Visible)
-                if (!Holders.StaticHolder0014.IsChecked(ResultOptionOne) &&
-                    !Holders.StaticHolder0014.IsChecked(ResultOptionTwo) &&
-                    !Holders.StaticHolder0014.IsChecked(ResultOptionThree))
-                    Holders.TooltipBinder.SetError(SignatureControl, Holders.StringPool.ReadPackedString(171717));
+                if (!Holders.CheckStateReader.IsChecked(ResultOptionOne) &&
+                    !Holders.CheckStateReader.IsChecked(ResultOptionTwo) &&
+                    !Holders.CheckStateReader.IsChecked(ResultOptionThree))
+                    Holders.OpenTaskAdder.AddOpenTask(SignatureControl, Holders.StringPool.ReadPackedString(171717));
             // The reason must sit in the field matching the chosen result: option three with text
             // in ReasonTextBoxTwo, or option two with text in ReasonTextBoxOne, counts as a
             // mismatch. Option one is not checked here.
             if (Holders.ServiceHolder110.Flag(ResultGroupBox) == Visibility.Visible)
-                if ((Holders.StaticHolder0014.IsChecked(ResultOptionThree) && Holders.InstanceHolder13112.HasText(ReasonTextBoxTwo)) ||
-            (Holders.StaticHolder0014.IsChecked(ResultOptionTwo) && Holders.InstanceHolder13112.HasText(ReasonTextBoxOne)))
-                    Holders.TooltipBinder.SetError(SignatureControl, Holders.StringPool.ReadPackedString(171093));
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, SignatureControl, Holders.EmbeddedData.ReadInt32(73856) != 0);
+                if ((Holders.CheckStateReader.IsChecked(ResultOptionThree) && Holders.RichTextEmptyCheck.IsEmpty(ReasonTextBoxTwo)) ||
+            (Holders.CheckStateReader.IsChecked(ResultOptionTwo) && Holders.RichTextEmptyCheck.IsEmpty(ReasonTextBoxOne)))
+                    Holders.OpenTaskAdder.AddOpenTask(SignatureControl, Holders.StringPool.ReadPackedString(171093));
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, SignatureControl, Holders.EmbeddedData.ReadInt32(73856) != 0);
         }
 
         private void PruefungLageberichRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -86,12 +86,12 @@ namespace GarlaLio.Documents.Lagebericht
         private void ShowHideControls()
         {
             SetDefaultVisibility();
-            if (Holders.NotificationPump.IsDocumentEditable(this))
+            if (Holders.RadioCheckBoxScan.AnyChecked(this))
             {
                 Holders.PairHolder029.SetVisibility(ResultGroupBox, (Visibility)Holders.EmbeddedData.ReadInt32(73868));
                 Holders.PairHolder029.SetVisibility(DummyResultPanel, (Visibility)Holders.EmbeddedData.ReadInt32(73872));
             }
-            Holders.GridStore.SetSignatureValue(SignatureControl, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(SignatureControl, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace GarlaLio.Documents.Lagebericht
         /// </summary>
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            Holders.Holder0764.GetPageValue(this);
+            Holders.PageFinishCheck.CheckCanBeFinished(this);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace GarlaLio.Documents.Lagebericht
         public GrundlegendePruefungLageberichtPage()
         {
             InitializeComponent();
-            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), true);
+            Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), true);
         }
 
         #region WpBasicPage
@@ -91,7 +91,7 @@ namespace GarlaLio.Documents.Lagebericht
                 DocumentSignature.AddOpenTask(Texte.REGUIREMENTS_NOT_FULFILLED);
             }
 
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, true);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, DocumentSignature, true);
         }
 
         #endregion WpBasicPage
@@ -197,7 +197,7 @@ namespace GarlaLio.Documents.Lagebericht
                 DummyResultControl.Visibility = Visibility.Hidden;
             }
 
-            Holders.GridStore.SetSignatureValue(DocumentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(DocumentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         #endregion Interne Methoden

@@ -52,7 +52,7 @@ namespace GarlaLio.Documents.Lagebericht
 
         internal static bool EvaluateControlValue(WpBasicPage page)
         {
-            return Holders.Holder0764.GetPageValue(page);
+            return Holders.PageFinishCheck.CheckCanBeFinished(page);
         }
     }
 

@@ -167,7 +167,7 @@ namespace GarlaLio.Documents.Lagebericht
             }
             // The gaps stay as the signature's open tasks; the page can be finished only without
             // any (whether LbOption is 0 or not).
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, DocumentSignature, LbOption != 0);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, DocumentSignature, LbOption != 0);
         }
 
         #endregion Private methods

@@ -59,8 +59,8 @@ namespace GarlaLio.Helpers.Logging
                             KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(210686), SelfHolder0242.Invoke(BackupScheduler.Call())));
                             // The folder result is used only for logging, and the check runs only
                             // while the logger is enabled.
-                            HasRights(logger, ListSorter.Call(StaticHolder0983.Call()), (FileSystemRights)EmbeddedData.ReadInt32(50364));
-                            bool hasFileRights = HasRights(logger, FileInfoFactory.Call(RouteHandler.Invoke(XylemMarker.Call())), (FileSystemRights)EmbeddedData.ReadInt32(50368));
+                            HasRights(logger, ListSorter.Call(CurrentDirectoryReader.GetCurrentDirectory()), (FileSystemRights)EmbeddedData.ReadInt32(50364));
+                            bool hasFileRights = HasRights(logger, FileInfoFactory.Call(ClientDataFileReader.GetClientDataFile(SettingsAccess.GetSettings())), (FileSystemRights)EmbeddedData.ReadInt32(50368));
                             KeyMapper.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210725), Holder1345.Call()));
                             // The adapters are read once into an array, and each one is logged
                             // with four values in a fixed slot order.
@@ -83,7 +83,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(210916), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(210916), ex);
             }
         }
 
@@ -113,7 +113,7 @@ namespace GarlaLio.Helpers.Logging
                                 string version = ObjectText.Get(InstanceHolder0508.Invoke(assemblyName));
                                 if (ErrorLogLevel.IsEnabled(logger))
                                 {
-                                    InstanceHolder0737.Invoke(logger, SingletonHolder1295.Call(StringPool.ReadPackedString(21734), name, StringPool.ReadPackedString(21745), version));
+                                    InstanceHolder0737.Invoke(logger, FourStringConcat.Concat(StringPool.ReadPackedString(21734), name, StringPool.ReadPackedString(21745), version));
                                 }
                             }
                             catch (System.BadImageFormatException)
@@ -141,7 +141,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(211065), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(211065), ex);
             }
         }
 
@@ -159,15 +159,15 @@ namespace GarlaLio.Helpers.Logging
                     try
                     {
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(211090));
-                        // Holder0103.GetCurrentContext must already return a context here. An
+                        // ProgramContext.GetCurrentContext must already return a context here. An
                         // exception from it is caught below and skips both servers.
-                        LogDatabaseServer(logger, StringPool.ReadPackedString(211117), StaticHolder86.Invoke(SingletonHolder145.Invoke(Holder0103.GetCurrentContext())));
-                        LogDatabaseServer(logger, StringPool.ReadPackedString(211150), StaticHolder86.Invoke(HolderPair58.Invoke(Holder0103.GetCurrentContext())));
+                        LogDatabaseServer(logger, StringPool.ReadPackedString(211117), ConnectionStringReader.GetConnectionString(DbClientContextReader.GetDbClientContext(ProgramContext.GetCurrentContext())));
+                        LogDatabaseServer(logger, StringPool.ReadPackedString(211150), ConnectionStringReader.GetConnectionString(DbServerContextReader.GetDbServerContext(ProgramContext.GetCurrentContext())));
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(211183));
                     }
                     catch (System.Exception ex)
                     {
-                        InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(211212), ex);
+                        LogErrorWriter.Error(Log, StringPool.ReadPackedString(211212), ex);
                     }
                 }
             }
@@ -203,7 +203,7 @@ namespace GarlaLio.Helpers.Logging
                         }
                         catch (Microsoft.SqlServer.Management.Smo.UnsupportedFeatureException ex)
                         {
-                            detail = InstanceHolder09610.Invoke(ex);
+                            detail = ExceptionMessageReader.GetMessage(ex);
                         }
                         catch (ConnectionFailureException)
                         {
@@ -295,7 +295,7 @@ namespace GarlaLio.Helpers.Logging
                         }
                         catch (ConnectionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211626), InstanceHolder09610.Invoke(ex)));
+                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211626), ExceptionMessageReader.GetMessage(ex)));
                         }
                         // Not guarded locally; a failure here skips file info and everything after
                         // it, up to the outer catch.
@@ -337,7 +337,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(212021), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(212021), ex);
             }
         }
 
@@ -362,7 +362,7 @@ namespace GarlaLio.Helpers.Logging
                         }
                         catch (ConnectionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212190), InstanceHolder09610.Invoke(ex)));
+                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212190), ExceptionMessageReader.GetMessage(ex)));
                         }
                         try
                         {
@@ -372,15 +372,15 @@ namespace GarlaLio.Helpers.Logging
                         }
                         catch (ExecutionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212370), InstanceHolder09610.Invoke(ex)));
+                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212370), ExceptionMessageReader.GetMessage(ex)));
                         }
                         catch (ConnectionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212467), InstanceHolder09610.Invoke(ex)));
+                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212467), ExceptionMessageReader.GetMessage(ex)));
                         }
                         catch (Microsoft.SqlServer.Management.Smo.UnknownPropertyException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212564), InstanceHolder09610.Invoke(ex)));
+                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212564), ExceptionMessageReader.GetMessage(ex)));
                         }
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(212651));
                     }
@@ -388,7 +388,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(212714), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(212714), ex);
             }
         }
 
@@ -432,7 +432,7 @@ namespace GarlaLio.Helpers.Logging
                             {
                                 while (EnumeratorStep.MoveNext(enumerator))
                                 {
-                                    object current = Holder0884.Invoke(enumerator);
+                                    object current = UntypedEnumeratorReader.GetCurrent(enumerator);
                                     // Items that are not SMO Database objects become null here and
                                     // are skipped.
                                     Database database = SmoDatabaseCast2.AsSmoDatabase(current);
@@ -441,18 +441,18 @@ namespace GarlaLio.Helpers.Logging
                                         // Databases are skipped when this check on the name
                                         // passes. Only those that then match the name comparison
                                         // or the second name check get detailed output.
-                                        if (!InstanceHolder1267.Call(SingletonHolder1325.Invoke(database)))
+                                        if (!InstanceHolder1267.Call(DatabaseNameReader.GetName(database)))
                                         {
-                                            if (string.Equals(StringPool.ReadPackedString(212968), SingletonHolder1325.Invoke(database), (StringComparison)EmbeddedData.ReadInt32(50556)) || ConditionalRiskCheck.Invoke(SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(24198)))
+                                            if (string.Equals(StringPool.ReadPackedString(212968), DatabaseNameReader.GetName(database), (StringComparison)EmbeddedData.ReadInt32(50556)) || ConditionalRiskCheck.Invoke(DatabaseNameReader.GetName(database), StringPool.ReadPackedString(24198)))
                                             {
-                                                KeyMapper.Invoke(logger, SingletonHolder1295.Call(StringPool.ReadPackedString(212981), SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(212990), InstanceHolder10210.Invoke(database)));
+                                                KeyMapper.Invoke(logger, FourStringConcat.Concat(StringPool.ReadPackedString(212981), DatabaseNameReader.GetName(database), StringPool.ReadPackedString(212990), InstanceHolder10210.Invoke(database)));
                                                 // The same database is queried four times, once per
                                                 // object name. Each call has its own try, so one
                                                 // failing query does not stop the rest.
-                                                LogDatabaseObjectInfo(logger, server, SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(213007));
-                                                LogDatabaseObjectInfo(logger, server, SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(213024));
-                                                LogDatabaseObjectInfo(logger, server, SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(213045));
-                                                LogDatabaseObjectInfo(logger, server, SingletonHolder1325.Invoke(database), StringPool.ReadPackedString(213072));
+                                                LogDatabaseObjectInfo(logger, server, DatabaseNameReader.GetName(database), StringPool.ReadPackedString(213007));
+                                                LogDatabaseObjectInfo(logger, server, DatabaseNameReader.GetName(database), StringPool.ReadPackedString(213024));
+                                                LogDatabaseObjectInfo(logger, server, DatabaseNameReader.GetName(database), StringPool.ReadPackedString(213045));
+                                                LogDatabaseObjectInfo(logger, server, DatabaseNameReader.GetName(database), StringPool.ReadPackedString(213072));
                                             }
                                         }
                                     }
@@ -475,7 +475,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(212714), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(212714), ex);
             }
         }
 
@@ -533,7 +533,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(213666), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(213666), ex);
             }
         }
 
@@ -576,14 +576,14 @@ namespace GarlaLio.Helpers.Logging
                     {
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(213705));
                         KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
-                        KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(213762), StaticHolder86.Invoke(context), InstanceHolder1397.Invoke(context)));
+                        KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(213762), ConnectionStringReader.GetConnectionString(context), InstanceHolder1397.Invoke(context)));
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(213845));
                     }
                 }
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(213904), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(213904), ex);
             }
         }
 
@@ -649,7 +649,7 @@ namespace GarlaLio.Helpers.Logging
                         }
                         catch (System.Exception ex)
                         {
-                            InstanceHolder11214.Invoke(logger, StringPool.ReadPackedString(214149), ex);
+                            LogErrorWriter.Error(logger, StringPool.ReadPackedString(214149), ex);
                         }
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(214194));
                     }
@@ -657,7 +657,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(214245), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(214245), ex);
             }
         }
 
@@ -718,7 +718,7 @@ namespace GarlaLio.Helpers.Logging
                         }
                         catch (System.Exception ex)
                         {
-                            InstanceHolder11214.Invoke(logger, StringPool.ReadPackedString(214490), ex);
+                            LogErrorWriter.Error(logger, StringPool.ReadPackedString(214490), ex);
                         }
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(214529));
                     }
@@ -726,7 +726,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(214245), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(214245), ex);
             }
         }
 
@@ -747,7 +747,7 @@ namespace GarlaLio.Helpers.Logging
                         KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
                         if (InstanceHolder0873.Call(jap, SharedHolder0322.Entity))
                         {
-                            KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(214615), Holder0974.Invoke(jap), SingletonHolder0242.GetRequiredGuid(jap)));
+                            KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(214615), StichtagReader.GetStichtag(jap), SingletonHolder0242.GetRequiredGuid(jap)));
                             // The related entity is logged only when it passes the same check
                             // against SharedHolder0322.Entity.
                             if (InstanceHolder0873.Call(InstanceHolder0726.Invoke(jap), SharedHolder0322.Entity))
@@ -766,7 +766,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(214735), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(214735), ex);
             }
         }
 
@@ -798,7 +798,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(214896), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(214896), ex);
             }
         }
 
@@ -831,7 +831,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(215230), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(215230), ex);
             }
         }
 
@@ -864,7 +864,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(215453), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(215453), ex);
             }
         }
 
@@ -919,13 +919,13 @@ namespace GarlaLio.Helpers.Logging
                     // relies on when it casts each rule's identity.
                     AuthorizationRuleCollection rules = Singleton112.Invoke(DirectorySecurityReader.Invoke(directory), EmbeddedData.ReadInt32(50612) != 0, EmbeddedData.ReadInt32(50616) != 0, ContentTypeHost.Create(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
                     hasRights = CheckRights(rights, rules);
-                    KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215545), InstanceHolder13712.Invoke(CreditToken.Call()), hasRights, StaticHolder0082.Invoke(directory)));
+                    KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215545), InstanceHolder13712.Invoke(CreditToken.Call()), hasRights, FileSystemInfoFullName.GetFullName(directory)));
                     KeyMapper.Invoke(logger, StringPool.ReadPackedString(215638));
                 }
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(215705), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(215705), ex);
             }
             return hasRights;
         }
@@ -948,14 +948,14 @@ namespace GarlaLio.Helpers.Logging
                         // folder overload.
                         AuthorizationRuleCollection rules = Singleton112.Invoke(InstanceHolder1217.Invoke(file), EmbeddedData.ReadInt32(50624) != 0, EmbeddedData.ReadInt32(50628) != 0, ContentTypeHost.Create(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
                         hasRights = CheckRights(rights, rules);
-                        KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215545), InstanceHolder13712.Invoke(CreditToken.Call()), hasRights, StaticHolder0082.Invoke(file)));
+                        KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215545), InstanceHolder13712.Invoke(CreditToken.Call()), hasRights, FileSystemInfoFullName.GetFullName(file)));
                         KeyMapper.Invoke(logger, StringPool.ReadPackedString(215809));
                     }
                 }
             }
             catch (System.Exception ex)
             {
-                InstanceHolder11214.Invoke(Log, StringPool.ReadPackedString(215866), ex);
+                LogErrorWriter.Error(Log, StringPool.ReadPackedString(215866), ex);
             }
             return hasRights;
         }

@@ -43,7 +43,7 @@ namespace GarlaLio.Konzern.Documents
             // Outside edit mode the whole content is read-only, not just the signature.
             ContentGrid.IsEnabled = IsEnabled;
 
-            Holders.GridStore.SetSignatureValue(SignatureControl, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(SignatureControl, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         protected override void UpdateVisibility()
@@ -92,7 +92,7 @@ namespace GarlaLio.Konzern.Documents
         /// </summary>
         private void ResultReason_OnKeyUp(object sender, KeyEventArgs e)
         {
-            Holders.GridStore.SetSignatureValue(SignatureControl, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(SignatureControl, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
     }
 }

@@ -10,7 +10,7 @@ namespace GarlaLio.Konzern.Documents
     {
         private void Folge_ValueChanged(object sender, RoutedEventArgs e)
         {
-            Holders.GridStore.SetSignatureValue(documentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(documentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         private bool _hasComp()

@@ -61,7 +61,7 @@ namespace GarlaLio.Konzern.Documents
             _subFreifelderValidation = UIHelper.FindLogicalChildren<SynGroupBox>(this)
                 .Where(o => o.Visibility != Visibility.Visible && o.Tag?.ToString() != string.Empty).ToList();
 
-            Holders.TokenHolder.Activate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
 
         private void FreieFragen_QuestionVisibilityChanged(FreifelderBasic arg1, FreifelderVisibilityChangedEventArgs arg2)
@@ -81,11 +81,11 @@ namespace GarlaLio.Konzern.Documents
 
             if (jaNeins.Any(o =>
                 {
-                    if (Holders.InstanceHolder13112.HasText(o.QuestionText) ||
+                    if (Holders.RichTextEmptyCheck.IsEmpty(o.QuestionText) ||
                         !UIHelper.FindLogicalChildren<SynRadioCheckBox>(o.Frame).All(rb => !rb.IsChecked))
                     {
                         return UIHelper.FindLogicalChildren<SynRadioCheckBox>(o.Frame).Any(rb => rb.IsChecked) &&
-                               Holders.InstanceHolder13112.HasText(o.QuestionText);
+                               Holders.RichTextEmptyCheck.IsEmpty(o.QuestionText);
                     }
 
                     // This is reached when the question has no text and no checked radio, and it
@@ -120,7 +120,7 @@ namespace GarlaLio.Konzern.Documents
 
         public override void RefreshResult()
         {
-            Holders.TokenHolder.Deactivate(this);
+            Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);
             AddFreieFragen();
         }
 
@@ -128,11 +128,11 @@ namespace GarlaLio.Konzern.Documents
         {
             // Clears the signature state first, so the errors set below reflect only this check.
             // Several errors can be set in one pass before the final validation.
-            Holders.InstanceHolder0955.ResetSignature(documentSignature);
+            Holders.OpenTaskClearer.ClearOpenTasks(documentSignature);
 
-            if (!Holders.NotificationPump.IsDocumentEditable(this))
+            if (!Holders.RadioCheckBoxScan.AnyChecked(this))
             {
-                Holders.TooltipBinder.SetError(documentSignature, Holders.AuthTokens.GetMissingSignatureText());
+                Holders.OpenTaskAdder.AddOpenTask(documentSignature, Holders.NotSelectedMessage.GetText());
             }
 
             // The findings answer is mandatory only while the result box is visible, which
@@ -142,24 +142,24 @@ namespace GarlaLio.Konzern.Documents
                 if (resultYesRadio.IsChecked != true)
                 {
                     if (resultNoRadio.IsChecked != true)
-                        Holders.TooltipBinder.SetError(documentSignature, Properties.Resources.MandatoryText_Anhang_17);
+                        Holders.OpenTaskAdder.AddOpenTask(documentSignature, Properties.Resources.MandatoryText_Anhang_17);
                 }
             }
 
             if (resultNoRadio.IsChecked == true)
             {
-                if (Holders.InstanceHolder13112.HasText(resultRichTextBox))
-                    Holders.TooltipBinder.SetError(documentSignature, Properties.Resources.MandatoryText_Anhang_18);
+                if (Holders.RichTextEmptyCheck.IsEmpty(resultRichTextBox))
+                    Holders.OpenTaskAdder.AddOpenTask(documentSignature, Properties.Resources.MandatoryText_Anhang_18);
             }
 
             // Uses the completeness flag from the last free-question visibility change. It is not
             // recomputed here.
             if (!_hasResolutions)
             {
-                Holders.TooltipBinder.SetError(documentSignature, Properties.Resources.MandatoryText_Anhang_21);
+                Holders.OpenTaskAdder.AddOpenTask(documentSignature, Properties.Resources.MandatoryText_Anhang_21);
             }
 
-            return Holders.InstanceHolder0779.ValidateSignedPage(this, documentSignature, true);
+            return Holders.OpenTasksCheck.HasNoOpenTasks(this, documentSignature, true);
         }
 
         private void PruefungAnhangRCB_ValueChanged(object sender, RoutedEventArgs e)
@@ -188,7 +188,7 @@ namespace GarlaLio.Konzern.Documents
 
             ValidationFreifelder();
 
-            if (Holders.NotificationPump.IsDocumentEditable(this))
+            if (Holders.RadioCheckBoxScan.AnyChecked(this))
             {
                 if (_hasResolutions)
                 {
@@ -197,7 +197,7 @@ namespace GarlaLio.Konzern.Documents
                 }
             }
 
-            Holders.GridStore.SetSignatureValue(documentSignature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(documentSignature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         private void AnlageVermoegen_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e)
@@ -321,7 +321,7 @@ namespace GarlaLio.Konzern.Documents
 
         private void ResultFeststellungen_KeyUp(object sender, KeyEventArgs e)
         {
-            var dummy = Holders.Holder0764.GetPageValue(this);
+            var dummy = Holders.PageFinishCheck.CheckCanBeFinished(this);
         }
 
         #endregion Events

@@ -68,7 +68,7 @@ namespace GarlaLio.Konzern.Documents
                 ReasonGroupBox.Visibility = Visibility.Visible;
                 ResultPlaceholder.Visibility = Visibility.Collapsed;
             }
-            Holders.GridStore.SetSignatureValue(Signature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(Signature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         public override bool CheckCanBeFinished()
@@ -78,7 +78,7 @@ namespace GarlaLio.Konzern.Documents
             Signature.ClearOpenTasks();
             if (!IsEnabled)
             {
-                Signature.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
+                Signature.AddOpenTask(Holders.NotSelectedMessage.GetText());
             }
             // The result checks apply only while the reason box is visible, so a collapsed box
             // never blocks finishing.
@@ -95,7 +95,7 @@ namespace GarlaLio.Konzern.Documents
 
         private new void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            Holders.Holder0764.GetPageValue(this);
+            Holders.PageFinishCheck.CheckCanBeFinished(this);
         }
     }
 }

@@ -66,7 +66,7 @@ namespace GarlaLio.Konzern.Documents
                 ReasonGroupBox.Visibility = Visibility.Visible;
                 ResultPlaceholder.Visibility = Visibility.Collapsed;
             }
-            Holders.GridStore.SetSignatureValue(Signature, Holders.Holder0764.GetPageValue(this));
+            Holders.SignatureFinishSetter.SetCanBeFinished(Signature, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }
 
         public override bool CheckCanBeFinished()
@@ -75,7 +75,7 @@ namespace GarlaLio.Konzern.Documents
             Signature.ClearOpenTasks();
             if (!IsEnabled)
             {
-                Signature.AddOpenTask(Holders.AuthTokens.GetMissingSignatureText());
+                Signature.AddOpenTask(Holders.NotSelectedMessage.GetText());
             }
             // Skipped whenever the reason box is collapsed; the answer is then not required for
             // finishing.
@@ -93,7 +93,7 @@ namespace GarlaLio.Konzern.Documents
 
         private new void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            Holders.Holder0764.GetPageValue(this);
+            Holders.PageFinishCheck.CheckCanBeFinished(this);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace GarlaLio.Konzern.Documents
 				c.ValueChanged += CheckBox_ValueChanged;
 			});
 
-			TokenHolder.Activate(this);
+			ResultChangedRaiser.RaiseResultChangedEvent(this);
 		}
 
 		public override void RefreshResult()
@@ -83,7 +83,7 @@ namespace GarlaLio.Konzern.Documents
 				ResultPlaceholder.Visibility = Visibility.Visible;
 			}
 
-			SignatureControl.SetVisibility(Holder0764.GetPageValue(this).ToVisibility());
+			SignatureControl.SetVisibility(PageFinishCheck.CheckCanBeFinished(this).ToVisibility());
 		}
 		#endregion Methods
 
@@ -118,7 +118,7 @@ namespace GarlaLio.Konzern.Documents
 				{
 					// The error is appended when the reason box has text while the second option
 					// is checked.
-					if (InstanceHolder13112.HasText(ResultReasonBox))
+					if (RichTextEmptyCheck.IsEmpty(ResultReasonBox))
 					{
 						SignatureControl.AddOpenTask(Res.MissingReasonOfNegativeEvaluation);
 					}
@@ -134,7 +134,7 @@ namespace GarlaLio.Konzern.Documents
 		#region Events
 		private void ResultReason_KeyUp(object sender, KeyEventArgs e)
 		{
-			Holder0764.GetPageValue(this);
+			PageFinishCheck.CheckCanBeFinished(this);
 		}
 		#endregion Events
 	}

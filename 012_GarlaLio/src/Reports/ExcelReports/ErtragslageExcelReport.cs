@@ -315,7 +315,7 @@ namespace GarlaLio.Reports.ExcelReports
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28592)].Value = Report.Stichtag;
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28596)].Style.Numberformat.Format = StringPool.ReadPackedString(99403);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28600)].Style.HorizontalAlignment = (ExcelHorizontalAlignment)EmbeddedData.ReadInt32(28604);
-            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28608)].Value = Holder0103.GetCurrentContext().CurrentMandant.MandantName;
+            worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28608)].Value = ProgramContext.GetCurrentContext().CurrentMandant.MandantName;
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28612)].Style.Numberformat.Format = StringPool.ReadPackedString(99422);
             worksheet.Cells[CurrentRow, EmbeddedData.ReadInt32(28616)].Style.HorizontalAlignment = (ExcelHorizontalAlignment)EmbeddedData.ReadInt32(28620);
             worksheet.Row(CurrentRow).Style.Font.Bold = EmbeddedData.ReadInt32(28624) != 0;

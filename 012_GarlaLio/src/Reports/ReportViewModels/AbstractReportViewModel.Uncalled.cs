@@ -330,18 +330,18 @@ namespace GarlaLio.Reports.ReportViewModels
             List<Node<ReportItem>> ordered = StaticHolder039.Call();
 
             // First pass: builds the ordered list of rows from the input list.
-            for (int index = EmbeddedData.ReadInt32(22532); index < InstanceHolder00612.Invoke(nodes); index += EmbeddedData.ReadInt32(22564))
+            for (int index = EmbeddedData.ReadInt32(22532); index < CollectionCounter.GetCount(nodes); index += EmbeddedData.ReadInt32(22564))
             {
                 var rowValues = new RowValues();
-                Node<ReportItem> node = InstanceHolder1195.Invoke(nodes, index);
+                Node<ReportItem> node = IndexedItemReader.GetItem(nodes, index);
                 Node<ReportItem> mergedNode = ReportTreeHolder.ReportItemRoot;
                 // The row's threshold decides where it is inserted in the ordered list through
                 // IsAboveThreshold.
                 rowValues.Threshold = SingletonHolder0446.Invoke(Holder36.Invoke(node));
 
-                if (index < InstanceHolder00612.Invoke(nodes) - EmbeddedData.ReadInt32(22536))
+                if (index < CollectionCounter.GetCount(nodes) - EmbeddedData.ReadInt32(22536))
                 {
-                    Node<ReportItem> next = InstanceHolder1195.Invoke(nodes, index + EmbeddedData.ReadInt32(22540));
+                    Node<ReportItem> next = IndexedItemReader.GetItem(nodes, index + EmbeddedData.ReadInt32(22540));
                     var nodeKey = Holder36.Invoke(node);
                     var nextKey = Holder36.Invoke(next);
                     // A row is paired with the next row only when that row is a total, sits in the
@@ -386,15 +386,15 @@ namespace GarlaLio.Reports.ReportViewModels
                 // Finds the insertion point from the rows already ordered; the row goes in after
                 // the found position, or at the end when that position is near the end of the
                 // list.
-                int found = Holder0474.Invoke(ordered, new Predicate<Node<ReportItem>>(rowValues.IsAboveThreshold));
+                int found = ListIndexFinder.FindIndex(ordered, new Predicate<Node<ReportItem>>(rowValues.IsAboveThreshold));
                 int insertAt = found + EmbeddedData.ReadInt32(22548);
-                if (found < Singleton41.Invoke(ordered) - EmbeddedData.ReadInt32(22552))
+                if (found < CollectionCounter.GetCount(ordered) - EmbeddedData.ReadInt32(22552))
                 {
-                    InstanceHolder09312.Invoke(ordered, insertAt, node);
+                    ListInserter.Insert(ordered, insertAt, node);
                 }
                 else
                 {
-                    AppendHolder.Invoke(ordered, node);
+                    ListAdder.Add(ordered, node);
                 }
 
                 // The paired total is inserted right after its row so that the pair stays adjacent
@@ -403,13 +403,13 @@ namespace GarlaLio.Reports.ReportViewModels
                 {
                     int previous = insertAt;
                     insertAt = previous + EmbeddedData.ReadInt32(22556);
-                    if (previous < Singleton41.Invoke(ordered) - EmbeddedData.ReadInt32(22560))
+                    if (previous < CollectionCounter.GetCount(ordered) - EmbeddedData.ReadInt32(22560))
                     {
-                        InstanceHolder09312.Invoke(ordered, insertAt, mergedNode);
+                        ListInserter.Insert(ordered, insertAt, mergedNode);
                     }
                     else
                     {
-                        AppendHolder.Invoke(ordered, mergedNode);
+                        ListAdder.Add(ordered, mergedNode);
                     }
                 }
             }
@@ -418,21 +418,21 @@ namespace GarlaLio.Reports.ReportViewModels
             double? firstValue = null;
             double? secondValue = null;
             int position = EmbeddedData.ReadInt32(22568);
-            while (position < Singleton41.Invoke(ordered))
+            while (position < CollectionCounter.GetCount(ordered))
             {
                 // Both values are cleared for each row so that a row without data never inherits
                 // the previous row's result.
                 DoubleNullableResetHelper.Clear(ref firstValue);
                 DoubleNullableResetHelper.Clear(ref secondValue);
 
-                Node<ReportItem> current = Singleton119.Invoke(ordered, position);
+                Node<ReportItem> current = ListItemReader.GetItem(ordered, position);
                 // When a row is paired with its total, the values are written to the total row and
                 // the row itself is skipped.
                 Node<ReportItem> target = current;
 
-                if (position < InstanceHolder00612.Invoke(nodes) - EmbeddedData.ReadInt32(22572))
+                if (position < CollectionCounter.GetCount(nodes) - EmbeddedData.ReadInt32(22572))
                 {
-                    Node<ReportItem> following = Singleton119.Invoke(ordered, position + EmbeddedData.ReadInt32(22576));
+                    Node<ReportItem> following = ListItemReader.GetItem(ordered, position + EmbeddedData.ReadInt32(22576));
                     var currentKey = Holder36.Invoke(current);
                     var followingKey = Holder36.Invoke(following);
                     if (currentKey != null && followingKey != null
@@ -482,7 +482,7 @@ namespace GarlaLio.Reports.ReportViewModels
                                 if (SentinelSix.Call(DefaultHolder137.Call(ref value)) - SentinelSix.Call(firstRest) > EmbeddedData.ReadDouble(22584))
                                 {
                                     value = SingletonHolder0446.Invoke(targetKey);
-                                    EdgeList.Call(ref firstValue, SharedHolder1083.Call(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22592), EmbeddedData.ReadInt32(22600), (MidpointRounding)EmbeddedData.ReadInt32(22604)) - firstRest);
+                                    EdgeList.Call(ref firstValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22592), EmbeddedData.ReadInt32(22600), (MidpointRounding)EmbeddedData.ReadInt32(22604)) - firstRest);
                                     firstRest = EmbeddedData.ReadDouble(22608);
                                 }
                                 else
@@ -492,7 +492,7 @@ namespace GarlaLio.Reports.ReportViewModels
                                     // on to a later, larger row.
                                     EdgeList.Call(ref firstValue, EmbeddedData.ReadDouble(22616));
                                     value = SingletonHolder0446.Invoke(targetKey);
-                                    firstRest -= SharedHolder1083.Call(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22624), EmbeddedData.ReadInt32(22632), (MidpointRounding)EmbeddedData.ReadInt32(22636));
+                                    firstRest -= MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22624), EmbeddedData.ReadInt32(22632), (MidpointRounding)EmbeddedData.ReadInt32(22636));
                                 }
                             }
                             else
@@ -500,7 +500,7 @@ namespace GarlaLio.Reports.ReportViewModels
                                 // Rows for which this check holds take the plain rounded share and
                                 // leave the remainder unchanged.
                                 value = SingletonHolder0446.Invoke(targetKey);
-                                EdgeList.Call(ref firstValue, SharedHolder1083.Call(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22640), EmbeddedData.ReadInt32(22648), (MidpointRounding)EmbeddedData.ReadInt32(22652)));
+                                EdgeList.Call(ref firstValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22640), EmbeddedData.ReadInt32(22648), (MidpointRounding)EmbeddedData.ReadInt32(22652)));
                             }
                         }
 
@@ -514,20 +514,20 @@ namespace GarlaLio.Reports.ReportViewModels
                                 if (SentinelSix.Call(DefaultHolder137.Call(ref value)) - SentinelSix.Call(secondRest) > EmbeddedData.ReadDouble(22656))
                                 {
                                     value = StaticHolder12.Invoke(targetKey);
-                                    EdgeList.Call(ref secondValue, SharedHolder1083.Call(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22664), EmbeddedData.ReadInt32(22672), (MidpointRounding)EmbeddedData.ReadInt32(22676)) - secondRest);
+                                    EdgeList.Call(ref secondValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22664), EmbeddedData.ReadInt32(22672), (MidpointRounding)EmbeddedData.ReadInt32(22676)) - secondRest);
                                     secondRest = EmbeddedData.ReadDouble(22680);
                                 }
                                 else
                                 {
                                     EdgeList.Call(ref secondValue, EmbeddedData.ReadDouble(22688));
                                     value = StaticHolder12.Invoke(targetKey);
-                                    secondRest -= SharedHolder1083.Call(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22696), EmbeddedData.ReadInt32(22704), (MidpointRounding)EmbeddedData.ReadInt32(22708));
+                                    secondRest -= MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22696), EmbeddedData.ReadInt32(22704), (MidpointRounding)EmbeddedData.ReadInt32(22708));
                                 }
                             }
                             else
                             {
                                 value = StaticHolder12.Invoke(targetKey);
-                                EdgeList.Call(ref secondValue, SharedHolder1083.Call(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22712), EmbeddedData.ReadInt32(22720), (MidpointRounding)EmbeddedData.ReadInt32(22724)));
+                                EdgeList.Call(ref secondValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22712), EmbeddedData.ReadInt32(22720), (MidpointRounding)EmbeddedData.ReadInt32(22724)));
                             }
                         }
 

@@ -42,7 +42,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         /// </summary>
         private void Unterschrift_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e) {
             // Only the switch to on shows the message; unchecking the second option stays silent.
-            if (Holders.InstanceHolder04012.GetNewValue(e)) {
+            if (Holders.RoutedPropertyNewValue.GetNewValue(e)) {
                 Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(446003), Holders.StringPool.ReadPackedString(258747), Holders.InstanceHolder03113.Get(), (MinoTia.SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(98004));
             }
         }
@@ -52,8 +52,8 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         /// made, including the second option, is never overridden.
         /// </summary>
         private void SelectDefaultSignatureOption() {
-            if (!Holders.StaticHolder0014.IsChecked(FirstOptionCheckBox)) {
-                if (!Holders.StaticHolder0014.IsChecked(SecondOptionCheckBox)) {
+            if (!Holders.CheckStateReader.IsChecked(FirstOptionCheckBox)) {
+                if (!Holders.CheckStateReader.IsChecked(SecondOptionCheckBox)) {
                     Holders.SingletonHolder1359.SetChecked(FirstOptionCheckBox, Holders.EmbeddedData.ReadInt32(98008) != 0);
                 }
             }

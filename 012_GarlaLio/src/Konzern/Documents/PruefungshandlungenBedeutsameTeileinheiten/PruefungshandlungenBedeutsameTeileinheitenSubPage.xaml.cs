@@ -39,7 +39,7 @@ namespace GarlaLio.Konzern.Documents.PruefungshandlungenBedeutsameTeileinheiten
 
             // Runs after InitializeComponent because the configuration may use controls that are
             // connected from XAML.
-            Holders.InstanceHolder11812.ApplyConfiguration(Holders.CounterToken.GetPageHost(this), true);
+            Holders.ShowAttachmentsSetter.SetShowAttachments(Holders.ExportOptionsReader.GetExportOptions(this), true);
         }
 
         /// <summary>

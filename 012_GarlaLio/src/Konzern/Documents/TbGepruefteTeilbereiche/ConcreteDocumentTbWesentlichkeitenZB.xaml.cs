@@ -29,7 +29,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
         public TeilbereichsWesentlichkeitenPage()
         {
             this.InitializeComponent();
-            InstanceHolder11812.ApplyConfiguration(CounterToken.GetPageHost(this), true);
+            ShowAttachmentsSetter.SetShowAttachments(ExportOptionsReader.GetExportOptions(this), true);
             _ueberholteUeberschriften = new List<TextBlock> {
                 OutdatedHeadingOne,
                 OutdatedHeadingTwo,
@@ -65,13 +65,13 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             UIHelper.FindLogicalChildren<TextBox>(this)
                 .Where(textBox => textBox.Name.StartsWith(StringPool.ReadPackedString(428354)))
                 .ToList().ForEach(textBox => textBox.PreviewMouseDoubleClick += WesentlichkeitTB_PreviewMouseDoubleClick);
-            TokenHolder.Activate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
             this.PrintOptions.Orientation = PageOrientation.Portrait;
         }
         public override void RefreshResult()
         {
             RefreshResults();
-            TokenHolder.Deactivate(this);
+            ResultChangedRaiser.RaiseResultChangedEvent(this);
         }
         public override bool HasRichtextboxAttachments => false;
         #endregion
@@ -114,7 +114,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                         SignatureControl.AddOpenTask("Die obere und untere Wesentlichkeit des Teilbereichs müssen erfasst werden.");
                     }
                 }
-                if (ResultGroupBox.Visibility == Visibility.Visible && InstanceHolder13112.HasText(ResultReasonRichTextBox))
+                if (ResultGroupBox.Visibility == Visibility.Visible && RichTextEmptyCheck.IsEmpty(ResultReasonRichTextBox))
                 {
                     SignatureControl.AddOpenTask("Einen der beiden Textfelder müssen Sie mit einem Begründungstext belegen.");
                 }
@@ -135,7 +135,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 
                 if (SecondaryResultReasonBoxB.Visibility == Visibility.Visible)
                 {
-                    if (InstanceHolder13112.HasText(SecondaryResultReasonBoxB))
+                    if (RichTextEmptyCheck.IsEmpty(SecondaryResultReasonBoxB))
                     {
                         SignatureControl.AddOpenTask("Einen der beiden Textfelder müssen Sie mit einem Begründungstext belegen.");
                     }
@@ -167,8 +167,8 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 SignatureControl.AddOpenTask("Die Einheit fehlt.");
             }
 
-            if (ResultGroupBoxB.Visibility == Visibility.Visible && InstanceHolder13112.HasText(ResultReasonRichTextBoxB)
-                || ResultGroupBoxE.Visibility == Visibility.Visible && InstanceHolder13112.HasText(SecondaryResultReasonBox))
+            if (ResultGroupBoxB.Visibility == Visibility.Visible && RichTextEmptyCheck.IsEmpty(ResultReasonRichTextBoxB)
+                || ResultGroupBoxE.Visibility == Visibility.Visible && RichTextEmptyCheck.IsEmpty(SecondaryResultReasonBox))
             {
                 SignatureControl.AddOpenTask("Einen der beiden Textfelder muss leer sein.");
             }
@@ -186,7 +186,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 SignatureControl.AddOpenTask("Die Wesentlichkeit hat mehr als 15 Ziffern, so dass eine Berechnung nicht durchgeführt werden kann.");
             }
 
-            return InstanceHolder0779.ValidateSignedPage(this, SignatureControl, false);
+            return OpenTasksCheck.HasNoOpenTasks(this, SignatureControl, false);
         }
         private void ResetResultVisibility()
         {
@@ -236,7 +236,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
                 UpdateResultVisibility(true);
             }
             UpdateVisibility();
-            GridStore.SetSignatureValue(SignatureControl, CheckCanBeFinished());
+            SignatureFinishSetter.SetCanBeFinished(SignatureControl, CheckCanBeFinished());
         }
         /// <summary>
         /// Shows the result area only when every checked method row has produced a value, counted
@@ -743,7 +743,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
 
         private void ResultReason_KeyUp(object sender, KeyEventArgs e)
         {
-            GridStore.SetSignatureValue(SignatureControl, CheckCanBeFinished());
+            SignatureFinishSetter.SetCanBeFinished(SignatureControl, CheckCanBeFinished());
         }
         #endregion
     }

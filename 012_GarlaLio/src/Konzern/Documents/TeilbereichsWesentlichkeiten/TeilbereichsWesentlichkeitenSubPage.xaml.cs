@@ -789,7 +789,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
                 // The refresh button is shown only in editable mode; in the closing meeting the
                 // planning rows are disabled so that only the closing-meeting values can change.
-                if (Holders.NotificationPump.IsDocumentEditable(this))
+                if (Holders.RadioCheckBoxScan.AnyChecked(this))
                     SecondRefreshButton.Visibility = Visibility.Visible;
 
                 RefreshHintTextBlock.Visibility = Visibility.Visible;
@@ -800,7 +800,7 @@ namespace GarlaLio.Konzern.Documents.TeilbereichsWesentlichkeiten
 
             ResultStackPanel.IsEnabled = true;
 
-            if (Holders.NotificationPump.IsDocumentEditable(this))
+            if (Holders.RadioCheckBoxScan.AnyChecked(this))
                 RefreshButton.Visibility = Visibility.Visible;
 
             SecondRefreshButton.Visibility = Visibility.Collapsed;

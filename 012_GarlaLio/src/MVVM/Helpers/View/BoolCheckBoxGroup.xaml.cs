@@ -19,13 +19,13 @@ namespace GarlaLio.MVVM.Helpers.View
         private void genericPreviewLeftButtonDown(bool isJa, MouseButtonEventArgs args)
         {
             var boolContent = BoolCheckBoxGroupViewModelTryCastHelper.TryCastToBoolCheckBoxGroupViewModel(
-                SharedHolder0303.Resolve(this));
+                DataContextReader.GetDataContext(this));
             // When the resolved object is not the expected view model, the click is left unhandled
             // and the box keeps its default toggle.
             if (boolContent != null)
             {
                 bool? newValue = null;
-                var oldValue = BufferHelper.GetValue(boolContent);
+                var oldValue = BoolValueReader.GetBoolValue(boolContent);
 
                 // With no answer yet, the clicked box's flag becomes the answer.
                 if (!Slot1252.HasValue(ref oldValue))
@@ -60,7 +60,7 @@ namespace GarlaLio.MVVM.Helpers.View
 
                 // Only an accepted change marks the click handled; a refused one falls through to
                 // the box's default behaviour.
-                var resp = ComponentHolder30.Apply(boolContent, newValue);
+                var resp = BoolValueChanger.TrySetBoolValue(boolContent, newValue);
                 if (resp)
                 {
                     MouseEventHandledSetter.SetHandled(args,

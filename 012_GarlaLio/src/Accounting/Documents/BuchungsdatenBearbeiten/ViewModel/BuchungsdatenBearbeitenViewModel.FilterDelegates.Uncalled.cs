@@ -33,7 +33,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         int? accountNumber = Holders.PairHolder040.Invoke(account);
         // The guid is looked at only when the account number passes the check on its nullable
         // value. Otherwise a stored flag decides the result.
-        if(Holders.Singleton08.Invoke(ref accountNumber)) {
+        if(Holders.NullableHasValue.HasValue(ref accountNumber)) {
           Guid? accountGuid = Holders.AccountGuidHolder.Invoke(account);
           return Holders.InstanceHolder12614.HasNoValue(ref accountGuid);
         }
@@ -56,7 +56,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       internal bool IsLevelAtMostLimit(WpDocument document ) {
         // The document's level is compared first. The guid comparison against the current
         // context's entity runs only for levels within the stored limit.
-        return Holders.LilacMarker.Invoke(document) <= Holders.EmbeddedData.ReadInt32(129512) ? Holders.InstanceHolder0885.AreEqual(Holders.MailToken.Invoke(document), Holders.SingletonHolder0242.GetRequiredGuid(Holders.InstanceHolder392.Invoke(Holders.Holder0103.GetCurrentContext()))) : Holders.EmbeddedData.ReadInt32(129516) != 0;
+        return Holders.LilacMarker.Invoke(document) <= Holders.EmbeddedData.ReadInt32(129512) ? Holders.InstanceHolder0885.AreEqual(Holders.MailToken.Invoke(document), Holders.SingletonHolder0242.GetRequiredGuid(Holders.InstanceHolder392.Invoke(Holders.ProgramContext.GetCurrentContext()))) : Holders.EmbeddedData.ReadInt32(129516) != 0;
       }
       internal bool HasAssignedAccounts(WpDocument document ) {
         // A null assignment collection is handled the same way as an empty one. The other checks

@@ -45,7 +45,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 // The text is generated once so that the document value and the user document
                 // receive the same string. Generating it separately for each would let the two
                 // drift apart.
-                string text = InstanceHolder013.Call().ToString();
+                string text = System.Guid.NewGuid().ToString();
                 WpDocumentValue item = DocumentValueFactory.Call(SchedulerHolder.Invoke(valueItem), StringPool.ReadPackedString(162588), text);
                 // The required Guid is read from the value item's data before the value is added
                 // to the repository. This ties the stored value to that item.

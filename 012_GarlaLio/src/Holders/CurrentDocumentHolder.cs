@@ -4,7 +4,7 @@ namespace Holders {
     /// <summary>
     /// Null means no document is currently set; readers should check before use.
     /// </summary>
-    internal sealed class DocumentHolder90 {
+    internal sealed class CurrentDocumentHolder {
         internal static WpDocument CurrentDocument;
     }
 }
