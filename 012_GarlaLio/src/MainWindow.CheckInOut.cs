@@ -191,15 +191,15 @@ namespace GarlaLio
                     ProgressMessageClearer.ClearMessage(Owner._progressWindow);
                     // The value is read again after the check because it was passed by ref, and
                     // the check could have changed the local. Reading it again makes sure the
-                    // value converted by DefaultHolder137 comes from TransferArgs.
+                    // value converted by NullableFallback comes from TransferArgs.
                     double? progress = TransferPercentageReader.GetPercentage(TransferArgs);
                     // The progress value is only applied when this check passes. The status text
                     // below is set either way.
-                    if (SingletonHolder1205.Invoke(ref progress))
+                    if (NullableState.HasValue(ref progress))
                     {
                         GarlaLio.Windows.ProgressInfoWindow window = Owner._progressWindow;
                         progress = TransferPercentageReader.GetPercentage(TransferArgs);
-                        ProgressValueSetter.SetProgressValue(window, DefaultHolder137.Invoke(ref progress));
+                        ProgressValueSetter.SetProgressValue(window, NullableFallback.GetValueOrDefault(ref progress));
                     }
                     ProgressStatusWriter.AddStatusText(Owner._progressWindow, TransferMessageReader.GetMessage(TransferArgs));
                 }

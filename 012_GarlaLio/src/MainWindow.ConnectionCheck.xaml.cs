@@ -64,7 +64,7 @@ namespace GarlaLio
                         parts[EmbeddedData.GetInt(120364)] = StringPool.GetString2(534468);
                         parts[EmbeddedData.GetInt(120368)] = ServerNameReader.GetServerName(SettingsAccess.GetSettings());
                         parts[EmbeddedData.GetInt(120372)] = StringPool.GetString2(68992);
-                        LogInfoWriter.Info(logger, Painter.Concat(parts));
+                        LogInfoWriter.Info(logger, StringPartsConcat.Concat(parts));
                     }
                     if (TerminalServerSetting.IsTerminalServer(SettingsAccess.GetSettings()))
                     {
@@ -94,7 +94,7 @@ namespace GarlaLio
                         // before the retest.
                         if (!ProgramContext.GetCurrentContext().TestDefaultDatabaseConnection())
                         {
-                            if (SingletonHolder0432.AreStringsEqual(ConnectionTypeReader.GetConnectionType(SettingsAccess.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120380)).ToString()))
+                            if (object.Equals(ConnectionTypeReader.GetConnectionType(SettingsAccess.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120380)).ToString()))
                             {
                                 if (LogWarnLevel.IsWarnEnabled(MainWindow.Logger))
                                 {
@@ -104,7 +104,7 @@ namespace GarlaLio
                                 ConnectionTypeSetter.SetConnectionType(SettingsAccess.GetSettings(), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120388)).ToString());
                                 SettingsPersistence.Save(SettingsAccess.GetSettings());
                             }
-                            else if (SingletonHolder0432.AreStringsEqual(ConnectionTypeReader.GetConnectionType(SettingsAccess.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120392)).ToString()))
+                            else if (object.Equals(ConnectionTypeReader.GetConnectionType(SettingsAccess.GetSettings()), ((GarlaLio.Enums.ConnectionType)EmbeddedData.GetInt(120392)).ToString()))
                             {
                                 if (LogWarnLevel.IsWarnEnabled(MainWindow.Logger))
                                 {
@@ -173,13 +173,13 @@ namespace GarlaLio
             /// </summary>
             internal bool IsDocumentMatch(GarlaLio.Models.Entities.WpDocument document)
             {
-                System.Nullable<System.Guid> referenceId = DocumentGuidReader.GetReferenceId(document);
-                System.Guid documentId = SingletonHolder0242.GetRequiredGuid(Document);
-                if (!InstanceHolder12614.HasNoValue(ref referenceId))
+                System.Nullable<System.Guid> referenceId = DocumentParentId.GetParentId(document);
+                System.Guid documentId = EntityIdReader.GetRequiredGuid(Document);
+                if (!NullableState.HasValue(ref referenceId))
                 {
                     return EmbeddedData.GetInt(120412) != 0;
                 }
-                return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref referenceId), documentId);
+                return GuidEquality.AreEqual(NullableValue.GetValue(ref referenceId), documentId);
             }
         }
 
@@ -196,7 +196,7 @@ namespace GarlaLio
             /// </summary>
             internal bool MatchesDocumentId(System.Guid id)
             {
-                return InstanceHolder0885.AreEqual(id, SingletonHolder0242.GetRequiredGuid(Document));
+                return GuidEquality.AreEqual(id, EntityIdReader.GetRequiredGuid(Document));
             }
         }
 

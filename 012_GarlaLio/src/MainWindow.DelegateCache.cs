@@ -149,7 +149,7 @@ namespace GarlaLio
             
             internal int GetDocumentOrder(GarlaLio.Models.Entities.WpDocument document)
             {
-                return FilterHolder.Invoke(document);
+                return DocumentPosition.GetPosition(document);
             }
 
             /// <summary>
@@ -158,12 +158,12 @@ namespace GarlaLio
             /// </summary>
             internal bool IsWorkflowItemActive(GarlaLio.Controls.WorkflowMenuItem item)
             {
-                return (byte)ServiceHolder110.Flag(item) == EmbeddedData.ReadInt32(120272);
+                return (byte)VisibilityReader.GetVisibility(item) == EmbeddedData.ReadInt32(120272);
             }
 
             internal System.Guid GetDocumentId(GarlaLio.Models.Entities.WpDocument document)
             {
-                return SingletonHolder0242.GetRequiredGuid(document);
+                return EntityIdReader.GetRequiredGuid(document);
             }
 
             /// <summary>
@@ -173,7 +173,7 @@ namespace GarlaLio
             internal bool IsConfirmableDirty(MinoTia.IConfirmable confirmable)
             {
                 if (RichTextBoxCast.TryCast(confirmable) != null)
-                    return StringContains.IsStringEqual(ElementTag.Get(RichTextBoxExplicitCast.CastToRichTextBox(confirmable)), StringPool.ReadPackedString(266942));
+                    return object.Equals(ElementTag.Get(RichTextBoxExplicitCast.CastToRichTextBox(confirmable)), StringPool.ReadPackedString(266942));
                 return EmbeddedData.ReadInt32(120288) != 0;
             }
 
@@ -181,7 +181,7 @@ namespace GarlaLio
             {
                 // Same 0/1 comparison as in DocumentMatcher. Any embedded value other than 0 or 1
                 // makes this always false.
-                return ((StringContains.IsStringEqual(ElementTag.Get(richTextBox), StringPool.ReadPackedString(266942)) ? 1 : 0) == EmbeddedData.ReadInt32(120292));
+                return ((object.Equals(ElementTag.Get(richTextBox), StringPool.ReadPackedString(266942)) ? 1 : 0) == EmbeddedData.ReadInt32(120292));
             }
 
             /// <summary>
@@ -193,7 +193,7 @@ namespace GarlaLio
             {
                 GarlaLio.Documents.WpBasicPage page = request.Page;
                 string name = request.Name;
-                if (InstanceHolder07810.Invoke(Holder72.Invoke(page), ContentTypeHost.Create(MusterberichtMainPageTypeHelper.GetTypeHandle())))
+                if (InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(MusterberichtMainPageTypeHelper.GetTypeHandle())))
                 {
                     PagePreview.PrintPreview(page);
                     return;
@@ -203,7 +203,7 @@ namespace GarlaLio
 
             internal bool IsMenuItemEnabled(System.Windows.Controls.MenuItem item)
             {
-                return LocalShell.Invoke(StringPool.ReadPackedString(534176), MenuItemHeaderReader.GetHeader(item));
+                return InstanceEquality.AreEqual(StringPool.ReadPackedString(534176), MenuItemHeaderReader.GetHeader(item));
             }
 
             /// <summary>
@@ -212,9 +212,9 @@ namespace GarlaLio
             /// </summary>
             internal bool IsMenuItemVisible(System.Windows.Controls.MenuItem item)
             {
-                if (!LocalShell.Invoke(StringPool.ReadPackedString(534195), MenuItemHeaderReader.GetHeader(item)))
+                if (!InstanceEquality.AreEqual(StringPool.ReadPackedString(534195), MenuItemHeaderReader.GetHeader(item)))
                 {
-                    return LocalShell.Invoke(StringPool.ReadPackedString(534337), MenuItemHeaderReader.GetHeader(item));
+                    return InstanceEquality.AreEqual(StringPool.ReadPackedString(534337), MenuItemHeaderReader.GetHeader(item));
                 };
                 return EmbeddedData.ReadInt32(120320) != 0;
             }
@@ -224,7 +224,7 @@ namespace GarlaLio
             /// </summary>
             internal int GetDocumentSortIndex(GarlaLio.Models.Entities.WpDocument document)
             {
-                return FilterHolder.Invoke(document);
+                return DocumentPosition.GetPosition(document);
             }
 
             /// <summary>
@@ -233,7 +233,7 @@ namespace GarlaLio
             /// </summary>
             internal bool IsWorkflowItemPending(GarlaLio.Controls.WorkflowMenuItem item)
             {
-                return (byte)ServiceHolder110.Flag(item) == EmbeddedData.ReadInt32(120324);
+                return (byte)VisibilityReader.GetVisibility(item) == EmbeddedData.ReadInt32(120324);
             }
 
         }

@@ -27,11 +27,11 @@ namespace GarlaLio
 			if ((MenuItemConverter.TryAsMenuItem(sender) != null))
 			{
 				MenuItem senderMenuItem = MenuItemConverter.TryAsMenuItem(sender);
-				if ((Singleton74.Invoke(senderMenuItem) != null))
+				if ((ElementTag.Get(senderMenuItem) != null))
 				{
-					if ((FileInfoAsCast.AsFileInfo(Singleton74.Invoke(senderMenuItem)) != null))
+					if ((FileInfoAsCast.AsFileInfo(ElementTag.Get(senderMenuItem)) != null))
 					{
-						FileInfo pdfFileInfo = FileInfoAsCast.AsFileInfo(Singleton74.Invoke(senderMenuItem));
+						FileInfo pdfFileInfo = FileInfoAsCast.AsFileInfo(ElementTag.Get(senderMenuItem));
 						try
 						{
 							// A failure to open the file is logged and shown to the user but never
@@ -44,7 +44,7 @@ namespace GarlaLio
 							{
 								ErrorLogWriter.Write(Logger, ex);
 							}
-							InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11320));
+							MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11320));
 						}
 					}
 				}
@@ -73,7 +73,7 @@ namespace GarlaLio
 				// The output path is a special folder plus a fixed subfolder, and the file name is
 				// built from the report.
 				string _tmpPath = System.IO.Path.Combine(System.Environment.GetFolderPath((System.Environment.SpecialFolder)EmbeddedData.ReadInt32(11360)), StringPool.ReadPackedString(24198));
-				string _tmpFilename = System.IO.Path.Combine(_tmpPath, InstanceHolder11615.Call(StringPool.ReadPackedString(39250), _tmpReport.ReportFilename));
+				string _tmpFilename = System.IO.Path.Combine(_tmpPath, TwoStringConcat.Concat(StringPool.ReadPackedString(39250), _tmpReport.ReportFilename));
 				if (File.Exists(_tmpFilename))
 				{
 					File.Delete(_tmpFilename);
@@ -88,7 +88,7 @@ namespace GarlaLio
 				{
 					if (ErrorLogLevel.IsEnabled(Logger))
 					{
-						InstanceHolder0737.Invoke(Logger, ex1);
+						ErrorLogWriter.Write(Logger, ex1);
 					}
 				}
 			}
@@ -96,7 +96,7 @@ namespace GarlaLio
 		
 		private void AddDocumentMenuItems(MenuItem parentMenuItem)
 		{
-			System.Collections.IEnumerator e2 = UntypedEnumerableReader.GetEnumerator(InstanceHolder020.Invoke(parentMenuItem));
+			System.Collections.IEnumerator e2 = UntypedEnumerableReader.GetEnumerator(ItemsControlItems.GetItems(parentMenuItem));
 			try
 			{
 				while (EnumeratorStep.MoveNext(e2))
@@ -107,7 +107,7 @@ namespace GarlaLio
 					{
 						// Submenus with more children than the threshold are processed recursively
 						// first, so nested menu trees are handled depth-first.
-						if ((ItemCollectionCounter.GetCount(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11368)))
+						if ((ItemCollectionCounter.GetCount(ItemsControlItems.GetItems(subItem)) > EmbeddedData.ReadInt32(11368)))
 						{
 							AddDocumentMenuItems(subItem);
 						}
@@ -127,10 +127,10 @@ namespace GarlaLio
 				System.IDisposable e1 = DisposableAsCast.AsDisposable(e2);
 				if ((e1 != null))
 				{
-					InstanceHolder10410.Invoke(e1);
+					Disposer.Dispose(e1);
 				}
 			}
-			ItemsClearer.Clear(InstanceHolder020.Invoke(parentMenuItem));
+			ItemsClearer.Clear(ItemsControlItems.GetItems(parentMenuItem));
 		}
 		
 		private void InitializeDocumentsMenu()
@@ -145,9 +145,9 @@ namespace GarlaLio
 			System.Windows.Controls.MenuItem _tmpSynchronizeMenuItem = MenuItemCreator.CreateMenuItem();
 			HeaderSetter.SetHeader(_tmpSynchronizeMenuItem, StringPool.ReadPackedString(39261));
 			_tmpSynchronizeMenuItem.Click += SynchronizeMenuItemClick;
-			int _tempAddIndex = ItemsAdder.Add(InstanceHolder020.Invoke(insertMenuItem), _tmpSynchronizeMenuItem);
+			int _tempAddIndex = ItemsAdder.Add(ItemsControlItems.GetItems(insertMenuItem), _tmpSynchronizeMenuItem);
 			System.Windows.Controls.Separator _tmpSeparator = SeparatorFactory.Create();
-			int _tempAddIndex2 = ItemsAdder.Add(InstanceHolder020.Invoke(insertMenuItem), _tmpSeparator);
+			int _tempAddIndex2 = ItemsAdder.Add(ItemsControlItems.GetItems(insertMenuItem), _tmpSeparator);
 			// Template folder items are added only when this check on _templateDir passes.
 			if (System.IO.Directory.Exists(this._templateDir))
 			{
@@ -159,12 +159,12 @@ namespace GarlaLio
 		{
 			// The report and template menus are rebuilt only when this check holds. The main menu
 			// pass below always runs.
-			if (InstanceHolder0873.Call(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()), SharedHolder0322.Entity))
+			if (!object.Equals(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()), NullEntity.Entity))
 			{
-				MenuItem _tmpSermonsMenuItem = Enumerable.FirstOrDefault(Enumerable.OfType<MenuItem>(InstanceHolder020.Invoke(aboutMenuItem)), DelegateCache.MenuItemEnabledFilter ?? (DelegateCache.MenuItemEnabledFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemEnabled)));
+				MenuItem _tmpSermonsMenuItem = Enumerable.FirstOrDefault(Enumerable.OfType<MenuItem>(ItemsControlItems.GetItems(aboutMenuItem)), DelegateCache.MenuItemEnabledFilter ?? (DelegateCache.MenuItemEnabledFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemEnabled)));
 				if ((_tmpSermonsMenuItem != null))
 				{
-					System.Collections.Generic.List<MenuItem> _tmpReportsMenutItem = Enumerable.ToList(Enumerable.Where(Enumerable.OfType<MenuItem>(InstanceHolder020.Invoke(_tmpSermonsMenuItem)), DelegateCache.MenuItemVisibleFilter ?? (DelegateCache.MenuItemVisibleFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemVisible))));
+					System.Collections.Generic.List<MenuItem> _tmpReportsMenutItem = Enumerable.ToList(Enumerable.Where(Enumerable.OfType<MenuItem>(ItemsControlItems.GetItems(_tmpSermonsMenuItem)), DelegateCache.MenuItemVisibleFilter ?? (DelegateCache.MenuItemVisibleFilter = new System.Func<MenuItem, bool>(DelegateCache.Instance.IsMenuItemVisible))));
 					System.Collections.Generic.List<System.Windows.Controls.MenuItem>.Enumerator e4 = ListEnumeratorFactory.GetEnumerator(_tmpReportsMenutItem);
 					try
 					{
@@ -173,7 +173,7 @@ namespace GarlaLio
 							MenuItem item = ListEnumeratorCurrent.GetCurrent(ref e4);
 							// Every visible entry gets the same visibility, which is read from the
 							// current context on each pass.
-							PairHolder029.SetVisibility(item, CartSession.Call(GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext())));
+							VisibilitySetter.SetVisibility(item, VisibleOrCollapsed.ToVisibility(GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext())));
 						}
 					}
 					finally
@@ -184,15 +184,15 @@ namespace GarlaLio
 				string _tmpPath = System.IO.Path.GetDirectoryName(AssemblyLocationReader.GetLocation(System.Reflection.Assembly.GetExecutingAssembly()));
 				// The menu is cleared before the template items are added, so repeated rebuilds do
 				// not duplicate entries.
-				ItemsClearer.Clear(InstanceHolder020.Invoke(aboutMenuItem));
-				CreateMenuItemsFromFiles(aboutMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39292)));
+				ItemsClearer.Clear(ItemsControlItems.GetItems(aboutMenuItem));
+				CreateMenuItemsFromFiles(aboutMenuItem, TwoStringConcat.Concat(_tmpPath, StringPool.ReadPackedString(39292)));
 				if (FastPrintMenuSwitch.IsOn())
 				{
-					ItemsClearer.Clear(InstanceHolder020.Invoke(fastPrintMenuItem));
-					CreateMenuItemsFromFiles(fastPrintMenuItem, InstanceHolder11615.Call(_tmpPath, StringPool.ReadPackedString(39341)));
+					ItemsClearer.Clear(ItemsControlItems.GetItems(fastPrintMenuItem));
+					CreateMenuItemsFromFiles(fastPrintMenuItem, TwoStringConcat.Concat(_tmpPath, StringPool.ReadPackedString(39341)));
 				}
 			}
-			System.Collections.IEnumerator e3 = UntypedEnumerableReader.GetEnumerator(InstanceHolder020.Invoke(MainMenu));
+			System.Collections.IEnumerator e3 = UntypedEnumerableReader.GetEnumerator(ItemsControlItems.GetItems(MainMenu));
 			try
 			{
 				while (EnumeratorStep.MoveNext(e3))
@@ -201,7 +201,7 @@ namespace GarlaLio
 					// This is a hard cast, so every direct child of MainMenu must be a MenuItem or
 					// the rebuild throws.
 					MenuItem subItem = MenuItemCast.CastToMenuItem(item);
-					if ((ItemCollectionCounter.GetCount(InstanceHolder020.Invoke(subItem)) > EmbeddedData.ReadInt32(11372)))
+					if ((ItemCollectionCounter.GetCount(ItemsControlItems.GetItems(subItem)) > EmbeddedData.ReadInt32(11372)))
 					{
 						AddDocumentMenuItems(subItem);
 					}
@@ -220,10 +220,10 @@ namespace GarlaLio
 				System.IDisposable e2 = DisposableAsCast.AsDisposable(e3);
 				if ((e2 != null))
 				{
-					InstanceHolder10410.Invoke(e2);
+					Disposer.Dispose(e2);
 				}
 			}
-			ItemsClearer.Clear(InstanceHolder020.Invoke(MainMenu));
+			ItemsClearer.Clear(ItemsControlItems.GetItems(MainMenu));
 			// The additional menus and the cleanup run only after the main menu has been rebuilt.
 			RefreshAdditionalMenus();
 			RunScheduledCleanup();
@@ -234,7 +234,7 @@ namespace GarlaLio
 			// created. The message box result is not used.
 			if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
 			{
-				MinoTia.SynMessageBoxResult _tmpUserAction = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.Call(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11324));
+				MinoTia.SynMessageBoxResult _tmpUserAction = MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(11324));
 				return;
 			}
 			// The view is created first because the view model is built from it, and both are

@@ -156,7 +156,7 @@ namespace GarlaLio
             bool flag = EmbeddedData.ReadInt32(10276) != 0;
             if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
-                flag = ((int)InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29611), StringPool.ReadPackedString(29861), YesNoButtons.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10280)) == EmbeddedData.ReadInt32(10284) ? 1 : 0) == EmbeddedData.ReadInt32(10288);
+                flag = ((int)MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(29611), StringPool.ReadPackedString(29861), YesNoButtons.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10280)) == EmbeddedData.ReadInt32(10284) ? 1 : 0) == EmbeddedData.ReadInt32(10288);
             }
             if (!flag)
             {
@@ -184,11 +184,11 @@ namespace GarlaLio
                 try
                 {
                     ITable<DocumentVersion> versions = DocumentVersionQuery.GetDocumentVersions(wpSoftDB);
-                    ParameterExpression parameterExpression = InstanceHolder0420.CreateParameter(ContentTypeHost.Create(DocumentVersionTypeHandle.TypeHandleOfDocumentVersion()), StringPool.ReadPackedString(30231));
+                    ParameterExpression parameterExpression = Expression.Parameter(Type.GetTypeFromHandle(DocumentVersionTypeHandle.TypeHandleOfDocumentVersion()), StringPool.ReadPackedString(30231));
                     // Builds the expression v => v.JahresabschlussId ==
                     // WpSingleton.Instance.CurrentJahresabschluss.Id with Guid equality. linq2db
                     // translates it to SQL, so it is counted on the server rather than in memory.
-                    BinaryExpression binaryExpression = SingletonSlot29.MakeEqual(PrimaryCell.MakeProperty(parameterExpression, MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(DocumentVersion).GetMethod("get_JahresabschlussId", new Type[0]).MethodHandle))), PrimaryCell.MakeProperty(PrimaryCell.MakeProperty(PrimaryCell.MakeProperty(null, MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(GarlaLio.WpSingleton).GetMethod("get_Instance").MethodHandle))), MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(GarlaLio.WpSingleton).GetMethod("get_CurrentJahresabschluss").MethodHandle))), MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(GarlaLio.DataAccess.DataModels.Utils.Entity).GetMethod("get_Id", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[0], null).MethodHandle))), EmbeddedData.ReadInt32(10348) != 0, MethodInfoCast.CastToMethodInfo(InstanceHolder0702.GetMethod(typeof(Guid).GetMethod("op_Equality", new Type[]
+                    BinaryExpression binaryExpression = Expression.Equal(PropertyExpressionFactory.MakeProperty(parameterExpression, MethodInfoCast.CastToMethodInfo(MethodBase.GetMethodFromHandle(typeof(DocumentVersion).GetMethod("get_JahresabschlussId", new Type[0]).MethodHandle))), PropertyExpressionFactory.MakeProperty(PropertyExpressionFactory.MakeProperty(PropertyExpressionFactory.MakeProperty(null, MethodInfoCast.CastToMethodInfo(MethodBase.GetMethodFromHandle(typeof(GarlaLio.WpSingleton).GetMethod("get_Instance").MethodHandle))), MethodInfoCast.CastToMethodInfo(MethodBase.GetMethodFromHandle(typeof(GarlaLio.WpSingleton).GetMethod("get_CurrentJahresabschluss").MethodHandle))), MethodInfoCast.CastToMethodInfo(MethodBase.GetMethodFromHandle(typeof(GarlaLio.DataAccess.DataModels.Utils.Entity).GetMethod("get_Id", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[0], null).MethodHandle))), EmbeddedData.ReadInt32(10348) != 0, MethodInfoCast.CastToMethodInfo(MethodBase.GetMethodFromHandle(typeof(Guid).GetMethod("op_Equality", new Type[]
 					{
 						typeof(Guid),
 						typeof(Guid)
@@ -203,7 +203,7 @@ namespace GarlaLio
                     // the query throws.
                     if (wpSoftDB != null)
                     {
-                        InstanceHolder10410.Dispose(wpSoftDB);
+                        Disposer.Dispose(wpSoftDB);
                     }
                 }
             }
@@ -242,14 +242,14 @@ namespace GarlaLio
             {
                 // Only menu items whose data context holds a document trigger a delete; anything
                 // else is ignored.
-                if (Singleton74.Get(menuItem) != null)
+                if (ElementTag.Get(menuItem) != null)
                 {
-                    var document = WpDocumentCast.AsWpDocument(Singleton74.Get(menuItem));
+                    var document = WpDocumentCast.AsWpDocument(ElementTag.Get(menuItem));
                     if (document != null)
                     {
                         using (var database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext()))))
                         {
-                            InstanceHolder09.Get(database, document, EmbeddedData.ReadInt32(10672) != 0, StringHolder82.Label);
+                            InstanceHolder09.Get(database, document, EmbeddedData.ReadInt32(10672) != 0, NoText.Value);
 
                             // Menus are rebuilt so the deleted document no longer appears.
                             RebuildMenus();
@@ -368,14 +368,14 @@ namespace GarlaLio
             /// </summary>
             internal System.Windows.Controls.MenuItem CreateFileMenuItem(GarlaLio.Documents.WpBasicPage page)
             {
-                string label = StringHolder82.Label;
+                string label = NoText.Value;
                 if (page != null
-                    && InstanceHolder0873.AreNotEqual(null, SingletonHolder57.GetDocument(page))
-                    && InstanceHolder0873.AreNotEqual(null, StaticHolder0433.GetTemplate(page)))
+                    && !object.Equals(null, SingletonHolder57.GetDocument(page))
+                    && !object.Equals(null, StaticHolder0433.GetTemplate(page)))
                 {
                     // An empty document name falls back to the template name. For example,
                     // document "" with template "Balance" gives the label "Balance".
-                    label = InstanceHolder1267.IsNullOrEmpty(SharedHolder1003.GetDocumentName(SingletonHolder57.GetDocument(page))) ? SharedHolder0564.GetTemplateName(StaticHolder0433.GetTemplate(page)) : SharedHolder1003.GetDocumentName(SingletonHolder57.GetDocument(page));
+                    label = string.IsNullOrEmpty(SharedHolder1003.GetDocumentName(SingletonHolder57.GetDocument(page))) ? SharedHolder0564.GetTemplateName(StaticHolder0433.GetTemplate(page)) : SharedHolder1003.GetDocumentName(SingletonHolder57.GetDocument(page));
                 }
                 else if (page != null)
                 {
@@ -405,7 +405,7 @@ namespace GarlaLio
 
             internal bool IsMatchingSetting(GarlaLio.Models.Entities.WpSetting setting)
             {
-                return StringContains.IsStringEqual(RosemaryMarker.GetSettingName(setting), SingletonHolder63.GetMenuItemName(MenuItem));
+                return object.Equals(RosemaryMarker.GetSettingName(setting), SingletonHolder63.GetMenuItemName(MenuItem));
             }
         }
 
@@ -427,9 +427,9 @@ namespace GarlaLio
             {
                 if (SingletonHolder1036.GetFileName(attachment) != null)
                 {
-                    if (!StringContains.IsStringEqual(SingletonHolder1036.GetFileName(attachment), FileName))
+                    if (!object.Equals(SingletonHolder1036.GetFileName(attachment), FileName))
                     {
-                        return StaticHolder056.MatchesFileName(SingletonHolder1036.GetFileName(attachment), FileName);
+                        return StringEquality.AreEqual(SingletonHolder1036.GetFileName(attachment), FileName);
                     }
                     return EmbeddedData.GetInt(120336) != 0;
                 }
@@ -490,15 +490,15 @@ namespace GarlaLio
 				AvalonDock.DocumentContent _tmpDocContent = DocumentContentTryCastHelper.TryCast(GlobalShell.Invoke(Holder065.Invoke(wpCustomerDocuments)));
 				if ((_tmpDocContent != null))
 				{
-					_tmpWpDocument = WpBasicPageTryCasts.TryCastToWpBasicPage(Singleton74.Invoke(_tmpDocContent));
+					_tmpWpDocument = WpBasicPageTryCasts.TryCastToWpBasicPage(ElementTag.Get(_tmpDocContent));
 					if ((_tmpWpDocument != null))
 					{
 						// The existing entries are cleared before new ones are added, so reopening
 						// the menu does not duplicate them.
-						ItemsClearer.Clear(InstanceHolder020.Invoke(miMenuItem));
+						ItemsClearer.Clear(ItemsControlItems.GetItems(miMenuItem));
 						if (InstanceHolder147.Invoke(_tmpWpDocument))
 						{
-							System.Collections.Generic.IEnumerable<System.Windows.Controls.TabItem> _tmpViewCollection = Enumerable.OfType<TabItem>(InstanceHolder020.Invoke(InstanceHolder262.Invoke(_tmpWpDocument)));
+							System.Collections.Generic.IEnumerable<System.Windows.Controls.TabItem> _tmpViewCollection = Enumerable.OfType<TabItem>(ItemsControlItems.GetItems(InstanceHolder262.Invoke(_tmpWpDocument)));
 							System.Collections.Generic.IEnumerator<System.Windows.Controls.TabItem> e1 = DiscountRules.Invoke(_tmpViewCollection);
 							try
 							{
@@ -510,7 +510,7 @@ namespace GarlaLio
 									// entries are added.
 									if ((_tmpDocumentViewMenuItem != null))
 									{
-										ItemsAdder.Add(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
+										ItemsAdder.Add(ItemsControlItems.GetItems(miMenuItem), _tmpDocumentViewMenuItem);
 									}
 								}
 							}
@@ -520,7 +520,7 @@ namespace GarlaLio
 								// through the tabs.
 								if ((e1 != null))
 								{
-									InstanceHolder10410.Invoke(e1);
+									Disposer.Dispose(e1);
 								}
 							}
 						}
@@ -531,7 +531,7 @@ namespace GarlaLio
 							MenuItem _tmpDocumentViewMenuItem = UnaryFuncInvoker.Invoke(addSinglePageMenuAction, _tmpWpDocument);
 							if ((_tmpDocumentViewMenuItem != null))
 							{
-								int item = ItemsAdder.Add(InstanceHolder020.Invoke(miMenuItem), _tmpDocumentViewMenuItem);
+								int item = ItemsAdder.Add(ItemsControlItems.GetItems(miMenuItem), _tmpDocumentViewMenuItem);
 							}
 						}
 					}
@@ -778,7 +778,7 @@ namespace GarlaLio
         {
             internal bool IsSettingVisible(GarlaLio.Models.Entities.WpSetting setting)
             {
-                return ConditionalRiskCheck.Invoke(RosemaryMarker.GetSettingName(setting), StringPool.ReadPackedString(534143));
+                return TextStartsWith.StartsWith(RosemaryMarker.GetSettingName(setting), StringPool.ReadPackedString(534143));
             }
 
             internal string GetSettingText(GarlaLio.Models.Entities.WpSetting setting)
@@ -825,12 +825,12 @@ namespace GarlaLio
             }
 
             /// <summary>
-            /// Compares the page's document with SharedHolder0322.Entity using the same lookup that
+            /// Compares the page's document with NullEntity.Entity using the same lookup that
             /// GetPageDocument uses.
             /// </summary>
             internal bool HasEmptyDocumentId(GarlaLio.Documents.WpBasicPage page)
             {
-                return InstanceHolder0873.Invoke(SingletonHolder57.Invoke(page), SharedHolder0322.Entity);
+                return !object.Equals(SingletonHolder57.Invoke(page), NullEntity.Entity);
             }
 
             internal GarlaLio.Models.Entities.WpDocument GetPageDocument(GarlaLio.Documents.WpBasicPage page)
@@ -844,7 +844,7 @@ namespace GarlaLio
             /// </summary>
             internal GarlaLio.Documents.WpBasicPage GetContentPage(AvalonDock.DocumentContent content)
             {
-                return WpBasicPageTryCasts.TryCastToWpBasicPage(Singleton74.Invoke(content));
+                return WpBasicPageTryCasts.TryCastToWpBasicPage(ElementTag.Get(content));
             }
 
             /// <summary>
@@ -882,7 +882,7 @@ namespace GarlaLio
 
             internal GarlaLio.Documents.WpBasicPage GetDocumentPage(AvalonDock.DocumentContent content)
             {
-                return WpBasicPageCasts.CastToWpBasicPage(Singleton74.Invoke(content));
+                return WpBasicPageCasts.CastToWpBasicPage(ElementTag.Get(content));
             }
 
             /// <summary>
@@ -913,10 +913,10 @@ namespace GarlaLio
                     // printer. Every other page is first turned into a string by StaticHolder202
                     // and then sent to the printer. A new special type must be added to this
                     // chain, or it will take the string path.
-                    if (InstanceHolder07810.Invoke(Holder72.Invoke(page), ContentTypeHost.Create(MusterberichtMainPageTypeHelper.GetTypeHandle()))
-                        || InstanceHolder07810.Invoke(Holder72.Invoke(page), ContentTypeHost.Create(ZugeordneteKontenMainPageHandles.GetZugeordneteKontenMainPageTypeHandle()))
-                        || InstanceHolder07810.Invoke(Holder72.Invoke(page), ContentTypeHost.Create(ZugeordneteKontenEndgueltigAccess.GetZugeordneteKontenEndgueltigMainPageHandle()))
-                        || InstanceHolder07810.Invoke(Holder72.Invoke(page), ContentTypeHost.Create(AnlagenspiegelPageHandles.GetAnlagenspiegelPageTypeHandle())))
+                    if (InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(MusterberichtMainPageTypeHelper.GetTypeHandle()))
+                        || InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(ZugeordneteKontenMainPageHandles.GetZugeordneteKontenMainPageTypeHandle()))
+                        || InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(ZugeordneteKontenEndgueltigAccess.GetZugeordneteKontenEndgueltigMainPageHandle()))
+                        || InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(AnlagenspiegelPageHandles.GetAnlagenspiegelPageTypeHandle())))
                     {
                         SingletonHolder692.Invoke(page, StaticHolder1015.Invoke());
                         return;

@@ -39,7 +39,7 @@ namespace GarlaLio
             }
             if (TerminalServerSetting.IsTerminalServer(SettingsAccess.GetSettings()))
             {
-                SynMessageBoxResult synMessageBoxResult = InstanceHolder0927.ShowMessage(this, StringPool.ReadPackedString(28682), StringPool.ReadPackedString(28924), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10236));
+                SynMessageBoxResult synMessageBoxResult = OwnedMessageBoxDisplay.ShowMessage(this, StringPool.ReadPackedString(28682), StringPool.ReadPackedString(28924), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10236));
                 // This flag is set before Shutdown. WindowClosing skips the exit confirmation when
                 // it is set, so the forced shutdown does not prompt the user.
                 this.closeConfirmed = EmbeddedData.ReadInt32(10240) != 0;
@@ -60,13 +60,13 @@ namespace GarlaLio
         {
             if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
-                InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10248));
+                MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(29037), StringPool.ReadPackedString(29154), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10248));
                 return;
             }
             ChangeSettingsWindow changeSettingsWindow = new ChangeSettingsWindow();
             bool? flag = DialogRunner.ShowDialog(changeSettingsWindow);
             // A dialog closed without any result (null) falls through, and nothing happens.
-            if (Slot1252.HasValue(ref flag))
+            if (NullableState.HasValue(ref flag))
             {
                 bool flag2 = NullableBoolReader.GetValueOrDefault(ref flag);
                 if (flag2)
@@ -77,7 +77,7 @@ namespace GarlaLio
                     RunStartupSequence(EmbeddedData.ReadInt32(10252) != 0);
                     return;
                 }
-                SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29187), StringPool.ReadPackedString(29473), YesNoButtons.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10256));
+                SynMessageBoxResult synMessageBoxResult = MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(29187), StringPool.ReadPackedString(29473), YesNoButtons.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10256));
                 if (synMessageBoxResult == (SynMessageBoxResult)EmbeddedData.ReadInt32(10260))
                 {
                     // The settings dialog can be retried recursively. After the retried dialog
@@ -106,7 +106,7 @@ namespace GarlaLio
         private void BackupDatabase_Executed(object sender, global::System.Windows.Input.ExecutedRoutedEventArgs e)
         {
             ChangeSettingsWindow changeSettingsWindow = new ChangeSettingsWindow();
-            PairHolder029.SetVisibility(changeSettingsWindow, (global::System.Windows.Visibility)(byte)EmbeddedData.ReadInt32(10308));
+            VisibilitySetter.SetVisibility(changeSettingsWindow, (global::System.Windows.Visibility)(byte)EmbeddedData.ReadInt32(10308));
             changeSettingsWindow.PrepareBackupDatabase(EmbeddedData.ReadInt32(10312) != 0);
             WindowCloser.Close(changeSettingsWindow);
         }
@@ -127,7 +127,7 @@ namespace GarlaLio
             bool flag = (byte)EmbeddedData.ReadInt32(10324) != 0;
             // Only pane items of type DocumentContent that are WpBasicPage are compared. Other
             // content in the pane is skipped.
-            IEnumerator<DocumentContent> enumerator = EnumerableReader.GetEnumerator(Enumerable.OfType<DocumentContent>(InstanceHolder020.GetItems(this.wpCustomerDocuments)));
+            IEnumerator<DocumentContent> enumerator = EnumerableReader.GetEnumerator(Enumerable.OfType<DocumentContent>(ItemsControlItems.GetItems(this.wpCustomerDocuments)));
             try
             {
                 while (EnumeratorStep.MoveNext(enumerator))
@@ -136,7 +136,7 @@ namespace GarlaLio
                     WpBasicPage wpBasicPage = current.Content as WpBasicPage;
                     if (wpBasicPage != null)
                     {
-                        if (SingletonHolder0432.AreStringsEqual(TypeNameReader.GetName(Holder72.GetPageInfo(wpBasicPage)), pageName))
+                        if (object.Equals(TypeNameReader.GetName(RuntimeTypeReader.GetRuntimeType(wpBasicPage)), pageName))
                         {
                             DocumentActivator.Activate(current);
                             flag = (byte)EmbeddedData.ReadInt32(10328) != 0;
@@ -149,7 +149,7 @@ namespace GarlaLio
             {
                 if (enumerator != null)
                 {
-                    InstanceHolder10410.Dispose(enumerator);
+                    Disposer.Dispose(enumerator);
                 }
             }
             if (!flag)
@@ -167,7 +167,7 @@ namespace GarlaLio
             if (GlobalAccessCheck.IsAvailable() && MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
                 Guid mandant = WpPresetGuid.Mandant;
-                canExecute = (GuidEquality.AreEqual(ref mandant, SingletonHolder0242.GetRequiredGuid(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10332);
+                canExecute = (GuidEquality.AreEqual(ref mandant, EntityIdReader.GetRequiredGuid(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10332);
             }
             else
             {
@@ -181,7 +181,7 @@ namespace GarlaLio
             if (MandantOpenCheck.IsMandantOpened(ProgramContext.GetCurrentContext()))
             {
                 Guid mandant = WpPresetGuid.Mandant;
-                canExecute = (GuidEquality.AreEqual(ref mandant, SingletonHolder0242.GetRequiredGuid(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10488);
+                canExecute = (GuidEquality.AreEqual(ref mandant, EntityIdReader.GetRequiredGuid(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()))) ? 1 : 0) == EmbeddedData.ReadInt32(10488);
             }
             else
             {
@@ -247,7 +247,7 @@ namespace GarlaLio
                 {
                     ErrorLogWriter.Write(Logger, ex);
                 }
-                InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(29916), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10300));
+                MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(29916), StringPool.ReadPackedString(27008), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10300));
             }
         }
         /// <summary>
@@ -265,14 +265,14 @@ namespace GarlaLio
                 // effect.
                 if (!LabelSlotToken.ParseFlag(text))
                 {
-                    if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) && SingletonHolder0432.AreStringsEqual(text, StringPool.ReadPackedString(30009)))
+                    if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) && object.Equals(text, StringPool.ReadPackedString(30009)))
                     {
                         text = StringPool.ReadPackedString(30056);
                     }
                     try
                     {
                         string text2 = System.IO.Path.GetDirectoryName(AssemblyLocationReader.GetLocation(System.Reflection.Assembly.GetExecutingAssembly()));
-                        text2 = InstanceHolder0797.Combine(text2, StringPool.ReadPackedString(30129), text);
+                        text2 = ThreeValueConcat.Concat(text2, StringPool.ReadPackedString(30129), text);
                         Process process = ProcessStarter.Start(text2);
                     }
                     catch (Exception ex)
@@ -281,7 +281,7 @@ namespace GarlaLio
                         {
                             ErrorLogWriter.Write(Logger, ex);
                         }
-                        SynMessageBoxResult synMessageBoxResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), InstanceHolder03113.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10304));
+                        SynMessageBoxResult synMessageBoxResult = MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(30152), StringPool.ReadPackedString(27008), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons)EmbeddedData.ReadInt32(10304));
                     }
                 }
             }

@@ -17,7 +17,7 @@ namespace GarlaLio
         private void CopyTemplate(GarlaLio.Models.Entities.TemplateData templateData)
         {
             // Templates that fail the entity check are skipped without writing anything.
-            if (InstanceHolder0873.Invoke(templateData, SharedHolder0322.Entity))
+            if (!object.Equals(templateData, NullEntity.Entity))
             {
                 var folderPath = System.IO.Path.Combine(_templateDir, templateData.FilePath);
                 var filePath = System.IO.Path.Combine(folderPath, templateData.FileName);
@@ -47,7 +47,7 @@ namespace GarlaLio
             // Last write time of the data folder, compared against the stored update date to
             // decide whether the local copies are stale.
             var lastWriteTime = System.IO.Directory.GetLastWriteTime(_templateDir);
-            var database = InstanceHolder09212.Database;
+            var database = UnsetDatabase.Database;
             System.Boolean isConnected;
 
             // Picks which stored connection settings to use from the current context; the
@@ -72,7 +72,7 @@ namespace GarlaLio
                 {
                     var templateConfig = db.TemplateConfigs.FirstOrDefault();
 
-                    if (InstanceHolder0873.Invoke(templateConfig, SharedHolder0322.Entity))
+                    if (!object.Equals(templateConfig, NullEntity.Entity))
                     {
                         var lastUpdate = templateConfig.VersionDate;
                         // The update date is only compared when it has a value; otherwise the
@@ -141,7 +141,7 @@ namespace GarlaLio
 
             if (_hasCriticalUpdate)
             {
-                InstanceHolder0927.Invoke(this, StringPool.ReadPackedString(30983), StringPool.ReadPackedString(31345), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10548));
+                OwnedMessageBoxDisplay.ShowMessage(this, StringPool.ReadPackedString(30983), StringPool.ReadPackedString(31345), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10548));
             }
 
             if (_successorUpdateInformation != null)
@@ -157,7 +157,7 @@ namespace GarlaLio
                 messageParts[EmbeddedData.ReadInt32(10572)] = StringPool.ReadPackedString(31590);
                 messageParts[EmbeddedData.ReadInt32(10576)] = _successorUpdateInformation.AuditDate;
                 messageParts[EmbeddedData.ReadInt32(10580)] = StringPool.ReadPackedString(31631);
-                var messageResult = InstanceHolder0927.Invoke(owner, Painter.Invoke(messageParts), StringPool.ReadPackedString(31839), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10584));
+                var messageResult = OwnedMessageBoxDisplay.ShowMessage(owner, StringPartsConcat.Concat(messageParts), StringPool.ReadPackedString(31839), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10584));
 
                 // The error is reset after it is shown so it is reported only once.
                 _successorUpdateInformation = null;
@@ -190,9 +190,9 @@ namespace GarlaLio
             
             // Continues only when the dialog result has a value and that value is true; a
             // cancelled dialog stops here.
-            if ( Slot1252.Invoke(ref dialogResult) && NullableBoolReader.GetValueOrDefault(ref dialogResult) )
+            if ( NullableState.HasValue(ref dialogResult) && NullableBoolReader.GetValueOrDefault(ref dialogResult) )
             {
-                var database = InstanceHolder09212.Database;
+                var database = UnsetDatabase.Database;
                 if (ProgramContext.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10592))
                 {
                     database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbServerContextReader.GetDbServerContext(ProgramContext.GetCurrentContext())));
@@ -208,7 +208,7 @@ namespace GarlaLio
                     // An empty template list shows a notice and leaves the data folder untouched.
                     if (templates.Count() == 0)
                     {
-                        var emptyResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(31914), StringPool.ReadPackedString(32176), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10596));
+                        var emptyResult = MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(31914), StringPool.ReadPackedString(32176), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10596));
                         return;
                     }
 
@@ -222,7 +222,7 @@ namespace GarlaLio
                     // restart.
                     InitializeDocumentsMenu();
 
-                    var doneResult = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(32225), StringPool.ReadPackedString(32176), InstanceHolder03113.Invoke(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10600));
+                    var doneResult = MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(32225), StringPool.ReadPackedString(32176), OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons) EmbeddedData.ReadInt32(10600));
                 }
             }
         }
@@ -268,7 +268,7 @@ namespace GarlaLio
                             var documentContent = DocumentContentTryCastHelper.TryCast(UntypedListItemReader.GetItem(AddedItemsReader.GetAddedItems(e), EmbeddedData.ReadInt32(10684)));
                             if (documentContent != null)
                             {
-                                var page = Singleton74.Get(documentContent) as GarlaLio.Documents.WpBasicPage;
+                                var page = ElementTag.Get(documentContent) as GarlaLio.Documents.WpBasicPage;
                                 if (page != null)
                                 {
                                     var pageContent = CoreRing.Get(page);
@@ -298,9 +298,9 @@ namespace GarlaLio
         /// <param name="e"></param>
         private void OpenWpDocumentClick(System.Object sender, System.Windows.RoutedEventArgs e)
         {
-            if (StateHolder04.Get(Logger))
+            if (DebugLogCheck.IsDebugEnabled(Logger))
             {
-                KeyMapper.Get(Logger, StringPool.ReadPackedString(32426));
+                DebugLogWriter.Debug(Logger, StringPool.ReadPackedString(32426));
             }
 
             // Any failure while opening is logged and handled here so a click never brings down
@@ -313,11 +313,11 @@ namespace GarlaLio
                 {
                     var menuItem = MenuItemCast.CastToMenuItem(sender);
 
-                    if (Singleton74.Get(menuItem) != null)
+                    if (ElementTag.Get(menuItem) != null)
                     {
-                        if (WpDocumentCast.AsWpDocument(Singleton74.Get(menuItem)) != null)
+                        if (WpDocumentCast.AsWpDocument(ElementTag.Get(menuItem)) != null)
                         {
-                            var document = WpDocumentCastHelper.CastToWpDocument(Singleton74.Get(menuItem));
+                            var document = WpDocumentCastHelper.CastToWpDocument(ElementTag.Get(menuItem));
 
                             // The document is loaded first, then the active page is checked to see
                             // whether it shows this same document.
@@ -326,14 +326,14 @@ namespace GarlaLio
                             
                             if (page != null)
                             {
-                                if (InstanceHolder0873.Invoke(page.WpDocument, SharedHolder0322.Entity))
+                                if (!object.Equals(page.WpDocument, NullEntity.Entity))
                                 {
-                                    if (InstanceHolder0873.Invoke(document, SharedHolder0322.Entity))
+                                    if (!object.Equals(document, NullEntity.Entity))
                                     {
                                         // Page and document are matched by their required GUIDs;
                                         // the menu item's value is applied only when both are the
                                         // same record.
-                                        if (InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(page.WpDocument), SingletonHolder0242.GetRequiredGuid(document)))
+                                        if (GuidEquality.AreEqual(EntityIdReader.GetRequiredGuid(page.WpDocument), EntityIdReader.GetRequiredGuid(document)))
                                         {
                                             TaxRuleSet.Get(page, MenuPathFactory.Create(menuItem));
 
@@ -361,9 +361,9 @@ namespace GarlaLio
             }
 
             // The closing log entry is written whether the open succeeded or failed.
-            if (StateHolder04.Get(Logger))
+            if (DebugLogCheck.IsDebugEnabled(Logger))
             {
-                KeyMapper.Get(Logger, StringPool.ReadPackedString(32483));
+                DebugLogWriter.Debug(Logger, StringPool.ReadPackedString(32483));
             }
         }
     }

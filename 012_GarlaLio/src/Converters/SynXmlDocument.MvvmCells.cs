@@ -120,10 +120,10 @@ namespace GarlaLio.Converters
                 // appended node is its only content.
                 XmlNode xTitelRun = InstanceHolder132.Invoke(xCell);
                 SingletonSlot83.Invoke(xTitelRun, "");
-                XmlNode xtTitelRun = InstanceHolder232.Invoke(xTitelRun, StaticHolder0143.Invoke(this.document, InstanceHolder0797.Call(StringPool.ReadPackedString(430530), smallText, StringPool.ReadPackedString(430662))));
+                XmlNode xtTitelRun = InstanceHolder232.Invoke(xTitelRun, StaticHolder0143.Invoke(this.document, ThreeValueConcat.Concat(StringPool.ReadPackedString(430530), smallText, StringPool.ReadPackedString(430662))));
                 // Marks the run node with a fixed attribute name and format value taken from the
                 // embedded table.
-                SingletonHolder0833.Invoke(StaticHolder1156.Invoke(Holder0622.Invoke(xTitelRun), ((AtributeType)EmbeddedData.ReadInt32(92576)).ToString()), ((FormatType)EmbeddedData.ReadInt32(92580)).ToString());
+                SingletonHolder0833.Invoke(StaticHolder1156.Invoke(XmlNodeAttributes.GetAttributes(xTitelRun), ((AtributeType)EmbeddedData.ReadInt32(92576)).ToString()), ((FormatType)EmbeddedData.ReadInt32(92580)).ToString());
             }
 
 
@@ -186,12 +186,12 @@ namespace GarlaLio.Converters
             xCellJa = CreateElement(PrintType.TableCell);
 
             // Zelle 1 => JA
-            XmlAttribute xaCbJaWidth = InstanceHolder293.Invoke(Holder0622.Invoke(xCellJa), MakeAttribute(AtributeType.Width, StringPool.ReadPackedString(428140)));
+            XmlAttribute xaCbJaWidth = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellJa), MakeAttribute(AtributeType.Width, StringPool.ReadPackedString(428140)));
             // The format is always the checked small checkbox. Whether the box shows as ticked
             // comes from isJa, set below, not from this format.
-            XmlAttribute xaCbJaFormat = InstanceHolder293.Invoke(Holder0622.Invoke(xCellJa), CreateTypeAttribute(AtributeType.Format, FormatType.CheckboxSmallChecked));
+            XmlAttribute xaCbJaFormat = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellJa), CreateTypeAttribute(AtributeType.Format, FormatType.CheckboxSmallChecked));
             // The orientation name is stored as text on the cell for the layout to read.
-            XmlAttribute xaCbJaOrientation = InstanceHolder293.Invoke(Holder0622.Invoke(xCellJa), MakeAttribute(AtributeType.Data, orientation.ToString()));
+            XmlAttribute xaCbJaOrientation = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellJa), MakeAttribute(AtributeType.Data, orientation.ToString()));
             InstanceHolder10213.Invoke(xCellJa, Holder129.Call(ref isJa));
 
             StaticHolder522.Invoke(xCellsCheckbox, xCellJa);
@@ -219,10 +219,10 @@ namespace GarlaLio.Converters
             xCellJa = CreateElement(PrintType.TableCell);
 
             // Zelle 1 => JA
-            XmlAttribute xaCbJaWidth = InstanceHolder293.Invoke(Holder0622.Invoke(xCellJa), MakeAttribute(AtributeType.Width, StringPool.ReadPackedString(428140)));
-            XmlAttribute xaCbJaFormat = InstanceHolder293.Invoke(Holder0622.Invoke(xCellJa), CreateTypeAttribute(AtributeType.Format, FormatType.CheckboxSmallChecked));
-            XmlAttribute xaCbJaText = InstanceHolder293.Invoke(Holder0622.Invoke(xCellJa), MakeAttribute(AtributeType.Data, StringPool.ReadPackedString(44547)));
-            XmlAttribute xaCbJaOrientation = InstanceHolder293.Invoke(Holder0622.Invoke(xCellJa), MakeAttribute(AtributeType.Data, orientation.ToString()));
+            XmlAttribute xaCbJaWidth = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellJa), MakeAttribute(AtributeType.Width, StringPool.ReadPackedString(428140)));
+            XmlAttribute xaCbJaFormat = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellJa), CreateTypeAttribute(AtributeType.Format, FormatType.CheckboxSmallChecked));
+            XmlAttribute xaCbJaText = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellJa), MakeAttribute(AtributeType.Data, StringPool.ReadPackedString(44547)));
+            XmlAttribute xaCbJaOrientation = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellJa), MakeAttribute(AtributeType.Data, orientation.ToString()));
             InstanceHolder10213.Invoke(xCellJa, Holder129.Call(ref isJa));
 
             // The yes cell is added before the no cell. Callers that place the cells by index
@@ -235,11 +235,11 @@ namespace GarlaLio.Converters
             xCellNein = CreateElement(PrintType.TableCell);
 
             // Zelle NEIN
-            XmlAttribute xaCbNeinWidth = InstanceHolder293.Invoke(Holder0622.Invoke(xCellNein), MakeAttribute(AtributeType.Width, StringPool.ReadPackedString(428140)));
+            XmlAttribute xaCbNeinWidth = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellNein), MakeAttribute(AtributeType.Width, StringPool.ReadPackedString(428140)));
             // Same checked format as the yes cell; only isNein tells the two states apart.
-            XmlAttribute xaCbNeinFormat = InstanceHolder293.Invoke(Holder0622.Invoke(xCellNein), CreateTypeAttribute(AtributeType.Format, FormatType.CheckboxSmallChecked));
-            XmlAttribute xaCbNeinText = InstanceHolder293.Invoke(Holder0622.Invoke(xCellNein), MakeAttribute(AtributeType.Data, StringPool.ReadPackedString(93881)));
-            XmlAttribute xaCbNeinOrientation = InstanceHolder293.Invoke(Holder0622.Invoke(xCellNein), MakeAttribute(AtributeType.Data, orientation.ToString()));
+            XmlAttribute xaCbNeinFormat = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellNein), CreateTypeAttribute(AtributeType.Format, FormatType.CheckboxSmallChecked));
+            XmlAttribute xaCbNeinText = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellNein), MakeAttribute(AtributeType.Data, StringPool.ReadPackedString(93881)));
+            XmlAttribute xaCbNeinOrientation = XmlAttributeAppend.Append(XmlNodeAttributes.GetAttributes(xCellNein), MakeAttribute(AtributeType.Data, orientation.ToString()));
             // isJa and isNein are independent, so both, one or neither box can come out checked.
             InstanceHolder10213.Invoke(xCellNein, Holder129.Call(ref isNein));
 

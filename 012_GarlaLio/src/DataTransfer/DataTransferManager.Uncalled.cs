@@ -187,27 +187,27 @@ namespace GarlaLio.DataTransfer
             {
                 if (sourceId.HasValue && queryBuilder != null && transferInfo != null)
                 {
-                    IValue statusValue = Holder025.QueryValue;
+                    IValue statusValue = NoQueryValue.QueryValue;
 
                     if (StaticHolder0043.Invoke(this)
                         && SharedHolder0694.Call(transferInfo, (WpSoftDbType)EmbeddedData.ReadInt32(84892)))
                     {
-                        statusValue = SingletonHolder1327.Invoke(StringPool.ReadPackedString(23252));
+                        statusValue = DbValueFactory.Create(StringPool.ReadPackedString(23252));
                     }
                     else
                     {
-                        statusValue = StaticHolder152.Invoke(EmbeddedData.ReadInt32(84896) != 0);
+                        statusValue = VarValueFactory.Create(EmbeddedData.ReadInt32(84896) != 0);
                     }
 
                     // This check always runs and overwrites the status chosen just above, so only
                     // its result reaches the inserted rows.
                     if (SharedHolder0694.Call(transferInfo, (WpSoftDbType)EmbeddedData.ReadInt32(84900)))
                     {
-                        statusValue = SingletonHolder1327.Invoke(StringPool.ReadPackedString(23252));
+                        statusValue = DbValueFactory.Create(StringPool.ReadPackedString(23252));
                     }
                     else
                     {
-                        statusValue = StaticHolder152.Invoke(EmbeddedData.ReadInt32(84904) != 0);
+                        statusValue = VarValueFactory.Create(EmbeddedData.ReadInt32(84904) != 0);
                     }
 
                     string[] columnNames = new string[EmbeddedData.ReadInt32(84908)];
@@ -216,13 +216,13 @@ namespace GarlaLio.DataTransfer
                     columnNames[EmbeddedData.ReadInt32(84916)] = StringPool.ReadPackedString(393384);
                     columnNames[EmbeddedData.ReadInt32(84920)] = StringPool.ReadPackedString(393419);
 
-                    string tableClause = SingletonHolder0254.Invoke(StringPool.ReadPackedString(393452), InstanceHolder923.Call(transferInfo));
-                    string filterClause = StaticHolder1058.Invoke(StringPool.ReadPackedString(393626), SingletonHolder0242.GetRequiredGuid(SingletonHolder28.Call(transferInfo)), idLegacy);
+                    string tableClause = OneValueFormat.Format(StringPool.ReadPackedString(393452), InstanceHolder923.Call(transferInfo));
+                    string filterClause = TwoValueFormat.Format(StringPool.ReadPackedString(393626), EntityIdReader.GetRequiredGuid(SingletonHolder28.Call(transferInfo)), idLegacy);
 
                     Dictionary<Guid, Guid> linkedIDDictionary = new Dictionary<Guid, Guid>();
 
                     SqlCommand cmd = InstanceHolder163.Call(queryBuilder);
-                    cmd.CommandText = InternalHolder140.Invoke(StringPool.ReadPackedString(208907), SharedVessel.Invoke(StringPool.ReadPackedString(68664), columnNames), tableClause, filterClause);
+                    cmd.CommandText = ThreeValueFormat.Format(StringPool.ReadPackedString(208907), StringJoin.Join(StringPool.ReadPackedString(68664), columnNames), tableClause, filterClause);
 
                     using (SqlDataReader idReader = cmd.ExecuteReader())
                     {
@@ -244,11 +244,11 @@ namespace GarlaLio.DataTransfer
                         return;
                     }
 
-                    string legacyFilterClause = StaticHolder1058.Invoke(StringPool.ReadPackedString(393626), SingletonHolder0242.GetRequiredGuid(SingletonHolder021.Call(transferInfo)), idLegacy);
+                    string legacyFilterClause = TwoValueFormat.Format(StringPool.ReadPackedString(393626), EntityIdReader.GetRequiredGuid(SingletonHolder021.Call(transferInfo)), idLegacy);
 
                     List<Guid> legacyIDs = new List<Guid>();
 
-                    cmd.CommandText = SingletonHolder0254.Invoke(StringPool.ReadPackedString(393729), legacyFilterClause);
+                    cmd.CommandText = OneValueFormat.Format(StringPool.ReadPackedString(393729), legacyFilterClause);
 
                     using (SqlDataReader idReader2 = cmd.ExecuteReader())
                     {
@@ -265,8 +265,8 @@ namespace GarlaLio.DataTransfer
                     // was matched.
                     foreach (Guid legacyID in legacyIDs)
                     {
-                        InstanceHolder11012.Call(queryBuilder, StringPool.ReadPackedString(393929), SingletonHolder0254.Invoke(StringPool.ReadPackedString(393954), legacyID));
-                        InstanceHolder11012.Call(queryBuilder, StringPool.ReadPackedString(122144), SingletonHolder0254.Invoke(StringPool.ReadPackedString(393997), legacyID));
+                        InstanceHolder11012.Call(queryBuilder, StringPool.ReadPackedString(393929), OneValueFormat.Format(StringPool.ReadPackedString(393954), legacyID));
+                        InstanceHolder11012.Call(queryBuilder, StringPool.ReadPackedString(122144), OneValueFormat.Format(StringPool.ReadPackedString(393997), legacyID));
                     }
 
                     foreach (KeyValuePair<Guid, Guid> linkedID in linkedIDDictionary)
@@ -288,7 +288,7 @@ namespace GarlaLio.DataTransfer
                         {
                             // Overwritten by TryGetValue, and set to null when the id is not
                             // found. That case skips the whole branch.
-                            string typeName = StringHolder82.Label;
+                            string typeName = NoText.Value;
 
                             if (namesById.TryGetValue(InstanceHolder0228.Call(lookup.Legacy), out typeName))
                             {
@@ -311,7 +311,7 @@ namespace GarlaLio.DataTransfer
                                         pendingDocuments.Add(lookup.Legacy);
 
                                         // Walks up the parent chain. Each ancestor whose type name
-                                        // resolves, passes the InstanceHolder1267 check and is not
+                                        // resolves, passes the string.IsNullOrEmpty check and is not
                                         // yet in idsByName is inserted into pendingDocuments at
                                         // the stored index. The walk ends when there is no parent
                                         // reference, the reference yields no id, or the parent is
@@ -328,7 +328,7 @@ namespace GarlaLio.DataTransfer
 
                                             if (lookup.Legacy != null
                                                 && namesById.TryGetValue(InstanceHolder0228.Call(lookup.Legacy), out parentTypeName)
-                                                && !InstanceHolder1267.Invoke(parentTypeName)
+                                                && !string.IsNullOrEmpty(parentTypeName)
                                                 && !idsByName.TryGetValue(parentTypeName, out parentTypeId))
                                             {
                                                 pendingDocuments.Insert(EmbeddedData.ReadInt32(84924), lookup.Legacy);
@@ -380,9 +380,9 @@ namespace GarlaLio.DataTransfer
                         if (documentTypeId.HasValue)
                         {
                             Dictionary<string, IValue> documentValues = new Dictionary<string, IValue>();
-                            documentValues.Add(StringPool.ReadPackedString(53407), StaticHolder152.Invoke(newDocumentId));
-                            documentValues.Add(StringPool.ReadPackedString(25415), SingletonHolder1327.Invoke(StringPool.ReadPackedString(25415)));
-                            documentValues.Add(StringPool.ReadPackedString(157097), StaticHolder152.Invoke(documentTypeId));
+                            documentValues.Add(StringPool.ReadPackedString(53407), VarValueFactory.Create(newDocumentId));
+                            documentValues.Add(StringPool.ReadPackedString(25415), DbValueFactory.Create(StringPool.ReadPackedString(25415)));
+                            documentValues.Add(StringPool.ReadPackedString(157097), VarValueFactory.Create(documentTypeId));
                             documentValues.Add(StringPool.ReadPackedString(23252), statusValue);
 
                             ColumnValues documentColumnValues = SharedHolder0752.Invoke(documentValues);
@@ -399,28 +399,28 @@ namespace GarlaLio.DataTransfer
                             ColumnValues documentSourceValues = new ColumnValues();
                             // The insert reads its data from the source row whose key equals the
                             // value InstanceHolder0934 takes from the matched pair.
-                            documentSourceValues.Add(StringPool.ReadPackedString(53407), StaticHolder152.Invoke(InstanceHolder0934.Invoke(ref keyHolder.GuidPair)));
+                            documentSourceValues.Add(StringPool.ReadPackedString(53407), VarValueFactory.Create(InstanceHolder0934.Invoke(ref keyHolder.GuidPair)));
 
                             SingletonHolder1334.Call(queryBuilder, StringPool.ReadPackedString(122144), documentColumnValues,
-                                InstanceHolder11615.Invoke(InstanceHolder923.Call(transferInfo), StringPool.ReadPackedString(394018)), documentSourceValues);
+                                TwoStringConcat.Concat(InstanceHolder923.Call(transferInfo), StringPool.ReadPackedString(394018)), documentSourceValues);
 
                             Dictionary<string, IValue> linkValues = new Dictionary<string, IValue>();
-                            linkValues.Add(StringPool.ReadPackedString(53407), SingletonHolder1327.Invoke(StringPool.ReadPackedString(208729)));
-                            linkValues.Add(StringPool.ReadPackedString(160523), SingletonHolder1327.Invoke(StringPool.ReadPackedString(160523)));
-                            linkValues.Add(StringPool.ReadPackedString(162861), StaticHolder152.Invoke(newDocumentId));
-                            linkValues.Add(StringPool.ReadPackedString(162888), SingletonHolder1327.Invoke(StringPool.ReadPackedString(162888)));
-                            linkValues.Add(StringPool.ReadPackedString(162905), SingletonHolder1327.Invoke(StringPool.ReadPackedString(162905)));
-                            linkValues.Add(StringPool.ReadPackedString(162928), SingletonHolder1327.Invoke(StringPool.ReadPackedString(162928)));
+                            linkValues.Add(StringPool.ReadPackedString(53407), DbValueFactory.Create(StringPool.ReadPackedString(208729)));
+                            linkValues.Add(StringPool.ReadPackedString(160523), DbValueFactory.Create(StringPool.ReadPackedString(160523)));
+                            linkValues.Add(StringPool.ReadPackedString(162861), VarValueFactory.Create(newDocumentId));
+                            linkValues.Add(StringPool.ReadPackedString(162888), DbValueFactory.Create(StringPool.ReadPackedString(162888)));
+                            linkValues.Add(StringPool.ReadPackedString(162905), DbValueFactory.Create(StringPool.ReadPackedString(162905)));
+                            linkValues.Add(StringPool.ReadPackedString(162928), DbValueFactory.Create(StringPool.ReadPackedString(162928)));
 
                             ColumnValues linkColumnValues = SharedHolder0752.Invoke(linkValues);
 
                             ColumnValues linkSourceValues = new ColumnValues();
                             // The link row is filled the same way, matched on the link column and
                             // using the same key from the pair as the document insert.
-                            linkSourceValues.Add(StringPool.ReadPackedString(162861), StaticHolder152.Invoke(InstanceHolder0934.Invoke(ref keyHolder.GuidPair)));
+                            linkSourceValues.Add(StringPool.ReadPackedString(162861), VarValueFactory.Create(InstanceHolder0934.Invoke(ref keyHolder.GuidPair)));
 
                             SingletonHolder1334.Call(queryBuilder, StringPool.ReadPackedString(393929), linkColumnValues,
-                                InstanceHolder11615.Invoke(InstanceHolder923.Call(transferInfo), StringPool.ReadPackedString(394053)), linkSourceValues);
+                                TwoStringConcat.Concat(InstanceHolder923.Call(transferInfo), StringPool.ReadPackedString(394053)), linkSourceValues);
                         }
                         else if (log.IsDebugEnabled)
                         {
@@ -434,7 +434,7 @@ namespace GarlaLio.DataTransfer
 
             // Reached only when the guard at the top fails, since a completed run returns earlier.
             if (log.IsDebugEnabled)
-                log.Debug(StaticHolder1058.Invoke(StringPool.ReadPackedString(394147), idLegacy, sourceId));
+                log.Debug(TwoValueFormat.Format(StringPool.ReadPackedString(394147), idLegacy, sourceId));
         }
 
         // ---- from a piece of DataTransferManager that held only these (dropped once empty) ----
@@ -492,18 +492,18 @@ namespace GarlaLio.DataTransfer
             // as the parent DomainId of the attachment setting. Both inserts must share it.
             var documentSettingId = System.Guid.NewGuid();
             var documentSettingColumns = new Dictionary<string, IValue>();
-            documentSettingColumns.Add(StringPool.ReadPackedString(53407), StaticHolder152.Create(documentSettingId));
-            documentSettingColumns.Add(StringPool.ReadPackedString(106212), SingletonHolder1327.Create(StringPool.ReadPackedString(394297)));
-            documentSettingColumns.Add(StringPool.ReadPackedString(160586), SingletonHolder1327.Create(StringPool.ReadPackedString(394312)));
-            documentSettingColumns.Add(StringPool.ReadPackedString(106221), SingletonHolder1327.Create(StringPool.ReadPackedString(394327)));
-            documentSettingColumns.Add(StringPool.ReadPackedString(163225), SingletonHolder1327.Create(StringPool.ReadPackedString(394344)));
-            documentSettingColumns.Add(StringPool.ReadPackedString(163246), StaticHolder152.Create(sourceJapId));
-            documentSettingColumns.Add(StringPool.ReadPackedString(394371), SingletonHolder1327.Create(StringPool.ReadPackedString(391412)));
-            documentSettingColumns.Add(StringPool.ReadPackedString(394396), SingletonHolder1327.Create(StringPool.ReadPackedString(391412)));
+            documentSettingColumns.Add(StringPool.ReadPackedString(53407), VarValueFactory.Create(documentSettingId));
+            documentSettingColumns.Add(StringPool.ReadPackedString(106212), DbValueFactory.Create(StringPool.ReadPackedString(394297)));
+            documentSettingColumns.Add(StringPool.ReadPackedString(160586), DbValueFactory.Create(StringPool.ReadPackedString(394312)));
+            documentSettingColumns.Add(StringPool.ReadPackedString(106221), DbValueFactory.Create(StringPool.ReadPackedString(394327)));
+            documentSettingColumns.Add(StringPool.ReadPackedString(163225), DbValueFactory.Create(StringPool.ReadPackedString(394344)));
+            documentSettingColumns.Add(StringPool.ReadPackedString(163246), VarValueFactory.Create(sourceJapId));
+            documentSettingColumns.Add(StringPool.ReadPackedString(394371), DbValueFactory.Create(StringPool.ReadPackedString(391412)));
+            documentSettingColumns.Add(StringPool.ReadPackedString(394396), DbValueFactory.Create(StringPool.ReadPackedString(391412)));
             var valuesInsert = new ColumnValues(documentSettingColumns);
             var documentSettingFilter = new ColumnValues();
-            documentSettingFilter.Add(StringPool.ReadPackedString(394421), StaticHolder152.Create(targetJahresabschlussId));
-            documentSettingFilter.Add(StringPool.ReadPackedString(394344), StaticHolder152.Create(EmbeddedData.ReadInt32(85028)));
+            documentSettingFilter.Add(StringPool.ReadPackedString(394421), VarValueFactory.Create(targetJahresabschlussId));
+            documentSettingFilter.Add(StringPool.ReadPackedString(394344), VarValueFactory.Create(EmbeddedData.ReadInt32(85028)));
             // Insert-select, so the row is only created if the filtered source query returns a
             // match. With no match, nothing is inserted, and the attachment setting below then
             // refers to a missing parent.
@@ -524,24 +524,24 @@ namespace GarlaLio.DataTransfer
             var attachmentTargetQuery = string.Format(StringPool.ReadPackedString(395366), targetJahresabschlussId);
             // The attachment copy is queued before its setting so the referenced attachment id
             // exists when the setting row is inserted.
-            TransferAttachment(queryBuilder, new AttachmentTransferInfo(SingletonHolder0242.GetRequiredGuid(dynamicWpDocument), dataTransferInfo, targetJapId, id, attachmentSourceQuery, attachmentTargetQuery));
+            TransferAttachment(queryBuilder, new AttachmentTransferInfo(EntityIdReader.GetRequiredGuid(dynamicWpDocument), dataTransferInfo, targetJapId, id, attachmentSourceQuery, attachmentTargetQuery));
 
             var attachmentSettingId = System.Guid.NewGuid();
             var attachmentSettingColumns = new Dictionary<string, IValue>();
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(53407), StaticHolder152.Create(attachmentSettingId));
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(106212), SingletonHolder1327.Create(StringPool.ReadPackedString(395417)));
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(160586), SingletonHolder1327.Create(StringPool.ReadPackedString(395434)));
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(106221), StaticHolder152.Create(id));
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(163225), SingletonHolder1327.Create(StringPool.ReadPackedString(395451)));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(53407), VarValueFactory.Create(attachmentSettingId));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(106212), DbValueFactory.Create(StringPool.ReadPackedString(395417)));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(160586), DbValueFactory.Create(StringPool.ReadPackedString(395434)));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(106221), VarValueFactory.Create(id));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(163225), DbValueFactory.Create(StringPool.ReadPackedString(395451)));
             // Links the attachment setting to the document setting inserted above.
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(163246), StaticHolder152.Create(documentSettingId));
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(395480), SingletonHolder1327.Create(StringPool.ReadPackedString(391412)));
-            attachmentSettingColumns.Add(StringPool.ReadPackedString(395507), SingletonHolder1327.Create(StringPool.ReadPackedString(391412)));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(163246), VarValueFactory.Create(documentSettingId));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(395480), DbValueFactory.Create(StringPool.ReadPackedString(391412)));
+            attachmentSettingColumns.Add(StringPool.ReadPackedString(395507), DbValueFactory.Create(StringPool.ReadPackedString(391412)));
             var valuesInsert2 = new ColumnValues(attachmentSettingColumns);
             var attachmentSettingFilter = new ColumnValues();
-            attachmentSettingFilter.Add(StringPool.ReadPackedString(395534), StaticHolder152.Create(targetJahresabschlussId));
-            attachmentSettingFilter.Add(StringPool.ReadPackedString(395451), StaticHolder152.Create(EmbeddedData.ReadInt32(85068)));
-            attachmentSettingFilter.Add(StringPool.ReadPackedString(395559), StaticHolder152.Create(EmbeddedData.ReadInt32(85072)));
+            attachmentSettingFilter.Add(StringPool.ReadPackedString(395534), VarValueFactory.Create(targetJahresabschlussId));
+            attachmentSettingFilter.Add(StringPool.ReadPackedString(395451), VarValueFactory.Create(EmbeddedData.ReadInt32(85068)));
+            attachmentSettingFilter.Add(StringPool.ReadPackedString(395559), VarValueFactory.Create(EmbeddedData.ReadInt32(85072)));
             SingletonHolder1334.AddInsertSelect(queryBuilder, StringPool.ReadPackedString(391336), valuesInsert2, string.Format(StringPool.ReadPackedString(395588), InstanceHolder923.GetDatabasePrefix(dataTransferInfo)), attachmentSettingFilter);
         }
 
@@ -594,7 +594,7 @@ namespace GarlaLio.DataTransfer
                          || Holders.SingletonHolder912.Invoke(context.OtherTeamMember))
                 {
                     result = Holders.StaticHolder0904.Invoke(context.OtherTeamMember);
-                    Holders.InstanceHolder1126.Invoke(result, Holders.SingletonHolder0242.GetRequiredGuid(context.AnnualReport));
+                    Holders.InstanceHolder1126.Invoke(result, Holders.EntityIdReader.GetRequiredGuid(context.AnnualReport));
 
                     // Only these two kinds of member replace existing holders; the deletions run
                     // before the new member is saved, so the old and new holder never coexist in
@@ -632,7 +632,7 @@ namespace GarlaLio.DataTransfer
                     // A second copy of the source member is saved for the same statement, with the
                     // flag set from embedded data.
                     PruefungsTeamMitglied copy = Holders.StaticHolder0904.Invoke(context.OtherTeamMember);
-                    Holders.InstanceHolder1126.Invoke(copy, Holders.SingletonHolder0242.GetRequiredGuid(context.AnnualReport));
+                    Holders.InstanceHolder1126.Invoke(copy, Holders.EntityIdReader.GetRequiredGuid(context.AnnualReport));
                     Holders.Hearth2.Invoke(copy, Holders.EmbeddedData.ReadInt32(85092) != 0);
                     Holders.InstanceHolder1266.Invoke(db, copy);
                     // ProcessedIds is updated only after both inserts, so a failure before this
@@ -683,7 +683,7 @@ namespace GarlaLio.DataTransfer
                 Holders.StringPool.ReadPackedString(396174)
                 + legacyId.ToString()
                 + Holders.StringPool.ReadPackedString(367365)
-                + Holders.SingletonHolder0242.GetRequiredGuid(Holders.SingletonHolder28.Invoke(dbTransferInfo)).ToString()
+                + Holders.EntityIdReader.GetRequiredGuid(Holders.SingletonHolder28.Invoke(dbTransferInfo)).ToString()
                 + Holders.StringPool.ReadPackedString(19577));
 
             string targetTable = Holders.StringPool.ReadPackedString(135569);
@@ -696,7 +696,7 @@ namespace GarlaLio.DataTransfer
                 Holders.StringPool.ReadPackedString(396174)
                 + legacyId.ToString()
                 + Holders.StringPool.ReadPackedString(367365)
-                + Holders.SingletonHolder0242.GetRequiredGuid(Holders.SingletonHolder021.Invoke(dbTransferInfo)).ToString()
+                + Holders.EntityIdReader.GetRequiredGuid(Holders.SingletonHolder021.Invoke(dbTransferInfo)).ToString()
                 + Holders.StringPool.ReadPackedString(19577));
 
             // Nothing is copied unless exactly one row matches on each side; zero or several
@@ -969,9 +969,9 @@ namespace GarlaLio.DataTransfer
             /// </summary>
             internal bool IsMatchingValue(WpDocumentValue value)
             {
-                if (DocumentValueDocumentId.GetDocumentId(value) == SingletonHolder0242.GetRequiredGuid(Document2))
+                if (DocumentValueDocumentId.GetDocumentId(value) == EntityIdReader.GetRequiredGuid(Document2))
                 {
-                    if (SingletonHolder0432.AreStringsEqual(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(107746)))
+                    if (object.Equals(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(107746)))
                     {
                         var linkedGuid = StateHolder37.Invoke(value);
                         return linkedGuid.HasValue;
@@ -996,7 +996,7 @@ namespace GarlaLio.DataTransfer
             internal bool MatchesTeamMember(PruefungsTeamMitglied member)
             {
                 var memberGuid = SingletonSlot16.Invoke(member);
-                return memberGuid.Equals(SingletonHolder0242.GetRequiredGuid(SingletonHolder021.Invoke(Info)));
+                return memberGuid.Equals(EntityIdReader.GetRequiredGuid(SingletonHolder021.Invoke(Info)));
             }
 
             /// <summary>
@@ -1006,7 +1006,7 @@ namespace GarlaLio.DataTransfer
             internal bool MatchesCurrentDocument(LegacyDocumentInfo document)
             {
                 var documentGuid = SingletonSlot24.Invoke(document);
-                var currentGuid = InstanceHolder1288.GetDocumentGuid(Info.CurrentWpDocument);
+                var currentGuid = DocumentDefaultId.GetDocumentGuid(Info.CurrentWpDocument);
                 if (!currentGuid.HasValue)
                 {
                     return EmbeddedData.ReadInt32(127560) != 0;
@@ -1081,7 +1081,7 @@ namespace GarlaLio.DataTransfer
             /// </summary>
             internal bool IsSameMember(PruefungsTeamMitglied member)
             {
-                if (InstanceHolder0607.Invoke(InstanceHolder11210.Invoke(member), InstanceHolder11210.Invoke(Member)))
+                if (object.Equals(InstanceHolder11210.Invoke(member), InstanceHolder11210.Invoke(Member)))
                 {
                     if (InstanceHolder244.Invoke(member) == InstanceHolder244.Invoke(Member)
                         && InstanceHolder1092.Invoke(member) == InstanceHolder1092.Invoke(Member)
@@ -1381,9 +1381,9 @@ namespace GarlaLio.DataTransfer
                 {
                     // The second comparison runs only when the first one succeeds; otherwise the
                     // result is a fixed stored value.
-                    if (StaticHolder1117.Invoke(code, StringPool.ReadPackedString(158990)))
+                    if (StringEquality.AreEqual(code, StringPool.ReadPackedString(158990)))
                     {
-                        return StaticHolder1117.Invoke(code, StringPool.ReadPackedString(159090));
+                        return StringEquality.AreEqual(code, StringPool.ReadPackedString(159090));
                     }
 
                     return EmbeddedData.ReadInt32(127528) != 0;
@@ -1408,9 +1408,9 @@ namespace GarlaLio.DataTransfer
                 {
                     // Entries that fail the first check fall through to a fixed stored result and
                     // never reach the string conversion of the second field.
-                    if (LocalShell.Invoke(DictionaryLookup.GetValue(entry, StringPool.ReadPackedString(162905)), EmbeddedData.ReadInt32(127532)))
+                    if (InstanceEquality.AreEqual(DictionaryLookup.GetValue(entry, StringPool.ReadPackedString(162905)), EmbeddedData.ReadInt32(127532)))
                     {
-                        return (InstanceHolder1267.Invoke(StringConverter.CastToString(DictionaryLookup.GetValue(entry, StringPool.ReadPackedString(160523)))) ? 1 : 0) == EmbeddedData.ReadInt32(127536);
+                        return (string.IsNullOrEmpty(StringConverter.CastToString(DictionaryLookup.GetValue(entry, StringPool.ReadPackedString(160523)))) ? 1 : 0) == EmbeddedData.ReadInt32(127536);
                     }
 
                     return EmbeddedData.ReadInt32(127540) != 0;

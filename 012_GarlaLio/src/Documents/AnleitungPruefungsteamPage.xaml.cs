@@ -46,7 +46,7 @@ namespace GarlaLio.Documents
 
         public override void RefreshResult()
         {
-            this.ResultStatusBox.Visibility = Holders.CartSession.ToVisibility(Holders.RadioCheckBoxScan.AnyChecked(this));
+            this.ResultStatusBox.Visibility = Holders.VisibleOrCollapsed.ToVisibility(Holders.RadioCheckBoxScan.AnyChecked(this));
 
             RefreshDummyErgebnis();
             Holders.ResultChangedRaiser.RaiseResultChangedEvent(this);

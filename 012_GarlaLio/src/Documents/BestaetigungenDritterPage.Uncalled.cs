@@ -36,13 +36,13 @@ namespace GarlaLio.Documents
                     Holders.InstanceHolder0303.Invoke(this.RichTextInput12);
                     // A refresh that fills the text also sets the signature's finished checkbox to
                     // a configured value.
-                    Holders.SingletonHolder1359.Invoke(this.DocumentSignature.isFinishedCheckBox,
+                    Holders.RadioCheckBoxChecker.SetChecked(this.DocumentSignature.isFinishedCheckBox,
                         Holders.EmbeddedData.ReadInt32(55340) != 0);
                 }
                 else if (Holders.InstanceHolder0773.Invoke())
                 {
-                    Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(232602),
-                        Holders.StringPool.ReadPackedString(232954), Holders.InstanceHolder03113.Invoke(),
+                    Holders.MessageBoxDisplay.ShowMessage(Holders.StringPool.ReadPackedString(232602),
+                        Holders.StringPool.ReadPackedString(232954), Holders.OkButtonSet.GetButtons(),
                         (SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(55344));
                 }
             }
@@ -59,13 +59,13 @@ namespace GarlaLio.Documents
                     this.RichTextInput68.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55360);
                     this.RichTextInput67.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55364);
                     Holders.InstanceHolder0303.Invoke(this.RichTextInput68);
-                    Holders.SingletonHolder1359.Invoke(this.DocumentSignature.isFinishedCheckBox,
+                    Holders.RadioCheckBoxChecker.SetChecked(this.DocumentSignature.isFinishedCheckBox,
                         Holders.EmbeddedData.ReadInt32(55368) != 0);
                 }
                 else if (Holders.InstanceHolder0773.Invoke())
                 {
-                    Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(232602),
-                        Holders.StringPool.ReadPackedString(232954), Holders.InstanceHolder03113.Invoke(),
+                    Holders.MessageBoxDisplay.ShowMessage(Holders.StringPool.ReadPackedString(232602),
+                        Holders.StringPool.ReadPackedString(232954), Holders.OkButtonSet.GetButtons(),
                         (SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(55372));
                 }
             }

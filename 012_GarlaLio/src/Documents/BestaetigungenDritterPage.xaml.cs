@@ -114,7 +114,7 @@ namespace GarlaLio.Documents
                 this.RichTextInput12.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55292);
             }
             else
-                this.RichTextInput11.Visibility = Holders.CartSession.ToVisibility(
+                this.RichTextInput11.Visibility = Holders.VisibleOrCollapsed.ToVisibility(
                     (Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput11) ? 1 : 0) ==
                     Holders.EmbeddedData.ReadInt32(55296));
 
@@ -128,7 +128,7 @@ namespace GarlaLio.Documents
                 this.RichTextInput68.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55308);
             }
             else
-                this.RichTextInput67.Visibility = Holders.CartSession.ToVisibility(
+                this.RichTextInput67.Visibility = Holders.VisibleOrCollapsed.ToVisibility(
                     (Holders.RichTextEmptyCheck.IsEmpty(this.RichTextInput67) ? 1 : 0) ==
                     Holders.EmbeddedData.ReadInt32(55312));
 
@@ -486,7 +486,7 @@ namespace GarlaLio.Documents
                     UIHelper.FindLogicalChildren<SynRadioCheckBox>(this.PageRoot).ToList();
                 foreach (var currentRadioChkBox in allRadioChkBox)
                 {
-                    if (Holders.SingletonHolder0432.AreStringsEqual(Holders.FrameworkElementName.Get(currentRadioChkBox),
+                    if (object.Equals(Holders.FrameworkElementName.Get(currentRadioChkBox),
                             Holders.StringPool.ReadPackedString(237933)))
                     {
                         currentRadioChkBox.Text = Holders.StringPool.ReadPackedString(93881);
@@ -506,9 +506,9 @@ namespace GarlaLio.Documents
             this.GroupSection52.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55492);
             this.GroupSection58.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55496);
             this.GroupSection44.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55500);
-            this.PanelSection50.Visibility = Holders.CartSession.ToVisibility(this.RadioOption49.IsChecked);
-            this.PanelSection56.Visibility = Holders.CartSession.ToVisibility(this.RadioOption55.IsChecked);
-            this.PanelSection62.Visibility = Holders.CartSession.ToVisibility(this.RadioOption61.IsChecked);
+            this.PanelSection50.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption49.IsChecked);
+            this.PanelSection56.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption55.IsChecked);
+            this.PanelSection62.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption61.IsChecked);
 
             if (this.IsForderungenLulRelevant)
             {
@@ -575,9 +575,9 @@ namespace GarlaLio.Documents
             this.GroupSection108.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55548);
             this.GroupSection114.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55552);
             this.GroupSection100.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55556);
-            this.PanelSection106.Visibility = Holders.CartSession.ToVisibility(this.RadioOption105.IsChecked);
-            this.PanelSection112.Visibility = Holders.CartSession.ToVisibility(this.RadioOption111.IsChecked);
-            this.PanelSection118.Visibility = Holders.CartSession.ToVisibility(this.RadioOption117.IsChecked);
+            this.PanelSection106.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption105.IsChecked);
+            this.PanelSection112.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption111.IsChecked);
+            this.PanelSection118.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption117.IsChecked);
 
             if (this.IsVerbindlichkeitenLulRelevant)
             {
@@ -641,8 +641,8 @@ namespace GarlaLio.Documents
 
             if (Holders.GroupModeInactiveCheck.IsKonzernModusInactive(Holders.ProgramContext.GetCurrentContext()))
             {
-                this.RichTextInput165.Visibility = Holders.CartSession.ToVisibility(this.RadioOption163.IsChecked);
-                this.RichTextInput186.Visibility = Holders.CartSession.ToVisibility(this.RadioOption184.IsChecked);
+                this.RichTextInput165.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption163.IsChecked);
+                this.RichTextInput186.Visibility = Holders.VisibleOrCollapsed.ToVisibility(this.RadioOption184.IsChecked);
 
                 // Reads as (164 and 182) or (185 and 203) or "panel 162 not editable". When this
                 // matches, only GroupSection208 changes, and GroupSection209 keeps its baseline

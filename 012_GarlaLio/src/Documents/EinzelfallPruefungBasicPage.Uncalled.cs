@@ -87,7 +87,7 @@ namespace GarlaLio.Documents
                                 {
                                     if (x.Name == StringPool.ReadPackedString(542151))
                                     {
-                                        return CheckedStateChecker.IsActive(x);
+                                        return VisibleCheck.IsVisible(x);
                                     }
 
                                     return EmbeddedData.ReadInt32(125360) != 0;
@@ -118,11 +118,11 @@ namespace GarlaLio.Documents
                                 hasHighRiskValue = UIHelper.FindLogicalChildren<SynRadioCheckBox>(ahrpb)
                                     .Any(x =>
                                     {
-                                        if (StringContains.IsStringEqual(x.Name, StringPool.ReadPackedString(242093)))
+                                        if (object.Equals(x.Name, StringPool.ReadPackedString(242093)))
                                         {
                                             if (x.IsChecked)
                                             {
-                                                return CheckedStateChecker.IsActive(x);
+                                                return VisibleCheck.IsVisible(x);
                                             }
                                         }
 
@@ -139,10 +139,10 @@ namespace GarlaLio.Documents
             }
 
             // If no matching group exists, nothing changes. The computed value is simply dropped.
-            var resultGroup = UIHelper.FindLogicalChildren<SynGroupBox>(this).FirstOrDefault(x => InstanceHolder0607.Matches(x.Name, StringPool.ReadPackedString(542192)));
+            var resultGroup = UIHelper.FindLogicalChildren<SynGroupBox>(this).FirstOrDefault(x => object.Equals(x.Name, StringPool.ReadPackedString(542192)));
             if (resultGroup != null)
             {
-                resultGroup.Visibility = CartSession.ToVisibility(hasHighRiskValue);
+                resultGroup.Visibility = VisibleOrCollapsed.ToVisibility(hasHighRiskValue);
             }
         }
 
@@ -157,11 +157,11 @@ namespace GarlaLio.Documents
             var pmb = InstanceHolder0153.GetMainPage(this) as PrueffeldMainBasicPage;
             if (InstanceHolder262.GetTabControl(pmb) != null)
             {
-                var tabItem = ((IEnumerable)InstanceHolder020.GetItems(InstanceHolder262.GetTabControl(pmb)))
+                var tabItem = ((IEnumerable)ItemsControlItems.GetItems(InstanceHolder262.GetTabControl(pmb)))
                     .OfType<TabItem>()
                     .FirstOrDefault(x =>
                     {
-                        if (InstanceHolder0607.Matches(ObjectText.Get(HeaderReader.GetHeader(x)), StringPool.ReadPackedString(542263)))
+                        if (object.Equals(ObjectText.Get(HeaderReader.GetHeader(x)), StringPool.ReadPackedString(542263)))
                         {
                             if (x.Visibility == Visibility.Visible)
                             {
@@ -180,10 +180,10 @@ namespace GarlaLio.Documents
             var description = UIHelper.FindLogicalChildren<PrueffeldEinzelfallPruefungPageDescription>(this).FirstOrDefault();
             if (description != null)
             {
-                var firstPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => InstanceHolder0607.Matches(x.Name, StringPool.ReadPackedString(542288)));
-                var secondPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => InstanceHolder0607.Matches(x.Name, StringPool.ReadPackedString(542319)));
-                var thirdPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => InstanceHolder0607.Matches(x.Name, StringPool.ReadPackedString(542366)));
-                var fourthPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => InstanceHolder0607.Matches(x.Name, StringPool.ReadPackedString(542391)));
+                var firstPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => object.Equals(x.Name, StringPool.ReadPackedString(542288)));
+                var secondPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => object.Equals(x.Name, StringPool.ReadPackedString(542319)));
+                var thirdPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => object.Equals(x.Name, StringPool.ReadPackedString(542366)));
+                var fourthPanel = UIHelper.FindLogicalChildren<StackPanel>(description).FirstOrDefault(x => object.Equals(x.Name, StringPool.ReadPackedString(542391)));
                 // All four panels must be found. If any one is missing, none are touched.
                 if (firstPanel != null && secondPanel != null && thirdPanel != null && fourthPanel != null)
                 {
@@ -236,12 +236,12 @@ namespace GarlaLio.Documents
                 // The first panel is shown when hasRisk equals the flag. The second is shown
                 // exactly when hasRisk is true, so under one flag setting the two panels move
                 // together, and under the other they swap.
-                firstPanel.Visibility = CartSession.ToVisibility(hasRisk == (EmbeddedData.ReadInt32(57132) != 0));
+                firstPanel.Visibility = VisibleOrCollapsed.ToVisibility(hasRisk == (EmbeddedData.ReadInt32(57132) != 0));
             }
 
             if (secondPanel != null)
             {
-                secondPanel.Visibility = CartSession.ToVisibility(hasRisk);
+                secondPanel.Visibility = VisibleOrCollapsed.ToVisibility(hasRisk);
             }
         }
 
@@ -262,7 +262,7 @@ namespace GarlaLio.Documents
                 {
                     // Only values whose key matches and that belong to this page's name are
                     // considered.
-                    if (ConditionalRiskCheck.Matches(InstanceHolder0849.GetKey(x), StringPool.ReadPackedString(244351)))
+                    if (TextStartsWith.StartsWith(DocumentValuePersistenceId.GetPersistenceId(x), StringPool.ReadPackedString(244351)))
                     {
                         return StaticHolder0735.GetPageName(x) == PairHolder050.GetPageName(page);
                     }
@@ -272,26 +272,26 @@ namespace GarlaLio.Documents
             foreach (var value in values)
             {
                 var isSelected = EmbeddedData.ReadInt32(57380) != 0;
-                if (Singleton76.GetValue(value) != null)
+                if (DocumentValueText.GetControlValue(value) != null)
                 {
-                    if (bool.TryParse(Singleton76.GetValue(value), out isSelected))
+                    if (bool.TryParse(DocumentValueText.GetControlValue(value), out isSelected))
                     {
-                        if (StaticHolder056.Matches(InstanceHolder0849.GetKey(value), StringPool.ReadPackedString(241962)))
+                        if (StringEquality.AreEqual(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(241962)))
                         {
                             firstSelected = isSelected;
                         }
 
-                        if (StaticHolder056.Matches(InstanceHolder0849.GetKey(value), StringPool.ReadPackedString(241977)))
+                        if (StringEquality.AreEqual(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(241977)))
                         {
                             secondSelected = isSelected;
                         }
 
-                        if (StaticHolder056.Matches(InstanceHolder0849.GetKey(value), StringPool.ReadPackedString(241992)))
+                        if (StringEquality.AreEqual(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(241992)))
                         {
                             thirdSelected = isSelected;
                         }
 
-                        if (StaticHolder056.Matches(InstanceHolder0849.GetKey(value), StringPool.ReadPackedString(242025)))
+                        if (StringEquality.AreEqual(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(242025)))
                         {
                             fourthSelected = isSelected;
                         }
@@ -390,7 +390,7 @@ namespace GarlaLio.Documents
         {
             var result = EmbeddedData.ReadInt32(57480) != 0;
             var checkResult = EmbeddedData.ReadInt32(57484) != 0;
-            if (StaticHolder056.Matches(GroupBoxTextReader.GetText(sender), StringPool.ReadPackedString(242698)))
+            if (StringEquality.AreEqual(GroupBoxTextReader.GetText(sender), StringPool.ReadPackedString(242698)))
             {
                 // The text box is located by its grid column. If the layout columns change, the
                 // lookup returns null and checkResult keeps its default.
@@ -412,7 +412,7 @@ namespace GarlaLio.Documents
             if (checkResult)
             {
                 Border border;
-                if (StaticHolder0542.Check(this) && !StaticHolder056.Matches(GroupBoxTextReader.GetText(sender), StringPool.ReadPackedString(242698)))
+                if (StaticHolder0542.Check(this) && !StringEquality.AreEqual(GroupBoxTextReader.GetText(sender), StringPool.ReadPackedString(242698)))
                 {
                     border = UIHelper.FindLogicalChildren<Border>(sender).FirstOrDefault(x => (int)x.GetValue(Grid.ColumnProperty) == EmbeddedData.ReadInt32(125432));
                 }

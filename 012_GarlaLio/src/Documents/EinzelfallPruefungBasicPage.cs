@@ -74,7 +74,7 @@ namespace GarlaLio.Documents
             // The radio filter keeps a control when its name match equals the flag. Flipping the
             // flag selects the complementary set of controls.
             var radioButtons = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
-                .Where(x => StaticHolder056.Matches(x.Name, StringPool.ReadPackedString(93890)) == (EmbeddedData.ReadInt32(125348) != 0))
+                .Where(x => StringEquality.AreEqual(x.Name, StringPool.ReadPackedString(93890)) == (EmbeddedData.ReadInt32(125348) != 0))
                 .ToList();
 
             radioButtons.ForEach(x =>
@@ -88,11 +88,11 @@ namespace GarlaLio.Documents
                 .Where(x =>
                 {
                     var text = x.Name;
-                    if (!InstanceHolder1267.IsEmpty(text))
+                    if (!string.IsNullOrEmpty(text))
                     {
-                        if (!StaticHolder056.Matches(text, StringPool.ReadPackedString(542125)))
+                        if (!StringEquality.AreEqual(text, StringPool.ReadPackedString(542125)))
                         {
-                            return StaticHolder056.Matches(text, StringPool.ReadPackedString(542138));
+                            return StringEquality.AreEqual(text, StringPool.ReadPackedString(542138));
                         }
 
                         return EmbeddedData.ReadInt32(125352) != 0;
@@ -167,8 +167,8 @@ namespace GarlaLio.Documents
                 // The persistence id is composed of the document prefix, a fixed segment and the
                 // box's own PersistenceIdProperty. Boxes without that property contribute a null
                 // part.
-                var persistenceId = InstanceHolder0797.Combine(
-                    Holder72.GetDocument(this).Name,
+                var persistenceId = ThreeValueConcat.Concat(
+                    RuntimeTypeReader.GetRuntimeType(this).Name,
                     StringPool.ReadPackedString(1836),
                     (string)rich.GetValue(DocumentPersistenceManager.PersistenceIdProperty));
                 rich.LoadFromBytes(GetResult()?.Find(persistenceId)?.ControlValueBlob);
@@ -204,7 +204,7 @@ namespace GarlaLio.Documents
                         AuditStrategyItem item = WpDocument.AuditStrategyItem(db, WpDocument);
                         // The hint text is set only when the stored item matches the entity.
                         // Otherwise the control keeps its previous text.
-                        if (InstanceHolder0873.Matches(item, SharedHolder0322.Entity))
+                        if (!object.Equals(item, NullEntity.Entity))
                         {
                             hints.LoadFromBytes(item.ZusatzHinweise2);
                         }
@@ -238,20 +238,20 @@ namespace GarlaLio.Documents
                 {
                     var checkBox = (SynRadioCheckBox)sender;
                     var key = DocumentPersistenceManager.GetPersistenceId(checkBox);
-                    var index = ServiceHolder034.IndexOf(key, StringPool.ReadPackedString(242438));
+                    var index = TextIndexOf.IndexOf(key, StringPool.ReadPackedString(242438));
                     if (index != EmbeddedData.ReadInt32(57412))
                     {
-                        var groupName = InstanceHolder11615.Combine(StringPool.ReadPackedString(242443), PageFactory.Cut(key, index));
+                        var groupName = TwoStringConcat.Concat(StringPool.ReadPackedString(242443), TextSubstring.Substring(key, index));
                         var richTextBox = UIHelper.FindLogicalChildren<SynRichTextBox>(UIHelper.TryFindParent<SynGroupBox>(checkBox)).FirstOrDefault();
                         if (richTextBox != null)
                         {
                             if (RichTextEmptyCheck.IsEmpty(richTextBox))
                             {
                                 checkBox.IsChecked = EmbeddedData.ReadInt32(57416) != 0;
-                                SynMessageBoxResult result = InstanceHolder13715.ShowMessage(
+                                SynMessageBoxResult result = MessageBoxDisplay.ShowMessage(
                                     StringPool.ReadPackedString(242458),
                                     StringPool.ReadPackedString(242594),
-                                    InstanceHolder03113.GetButtons(),
+                                    OkButtonSet.GetButtons(),
                                     (SynMessageBoxIcons)EmbeddedData.ReadInt32(57420));
                             }
                         }
@@ -300,7 +300,7 @@ namespace GarlaLio.Documents
         public override void Dispose()
         {
             var radioButtons = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
-                .Where(x => StaticHolder056.Matches(x.Name, StringPool.ReadPackedString(93890)) == (EmbeddedData.ReadInt32(125440) != 0))
+                .Where(x => StringEquality.AreEqual(x.Name, StringPool.ReadPackedString(93890)) == (EmbeddedData.ReadInt32(125440) != 0))
                 .ToList();
 
             radioButtons.ForEach(x =>
@@ -312,11 +312,11 @@ namespace GarlaLio.Documents
                 .Where(x =>
                 {
                     var text = x.Name;
-                    if (!InstanceHolder1267.IsEmpty(text))
+                    if (!string.IsNullOrEmpty(text))
                     {
-                        if (!StaticHolder056.Matches(text, StringPool.ReadPackedString(542125)))
+                        if (!StringEquality.AreEqual(text, StringPool.ReadPackedString(542125)))
                         {
-                            return StaticHolder056.Matches(text, StringPool.ReadPackedString(542138));
+                            return StringEquality.AreEqual(text, StringPool.ReadPackedString(542138));
                         }
 
                         return EmbeddedData.ReadInt32(125444) != 0;
@@ -383,7 +383,7 @@ namespace GarlaLio.Documents
             get
             {
                 var teilergebnisCheckbox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
-                    .FirstOrDefault(x => InstanceHolder0607.Matches(x.Name, StringPool.ReadPackedString(542151)));
+                    .FirstOrDefault(x => object.Equals(x.Name, StringPool.ReadPackedString(542151)));
                 if (teilergebnisCheckbox != null)
                 {
                     return teilergebnisCheckbox.IsChecked;
@@ -395,7 +395,7 @@ namespace GarlaLio.Documents
             set
             {
                 var teilergebnisCheckbox = UIHelper.FindLogicalChildren<SynRadioCheckBox>(this)
-                    .FirstOrDefault(x => InstanceHolder0607.Matches(x.Name, StringPool.ReadPackedString(542151)));
+                    .FirstOrDefault(x => object.Equals(x.Name, StringPool.ReadPackedString(542151)));
                 if (teilergebnisCheckbox != null)
                 {
                     teilergebnisCheckbox.IsChecked = value;

@@ -23,7 +23,7 @@ namespace GarlaLio.Documents
                 if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()))
                     return EmbeddedData.ReadInt32(58872) != 0;
 
-                if (ServiceHolder110.Flag(BorderOne) == 0)
+                if (VisibilityReader.GetVisibility(BorderOne) == 0)
                 {
                     if (CheckStateReader.IsChecked(FourthOptionRadioBox))
                     {
@@ -34,7 +34,7 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                if (ServiceHolder110.Flag(BorderThree) == 0)
+                if (VisibilityReader.GetVisibility(BorderThree) == 0)
                 {
                     if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
@@ -45,7 +45,7 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                if (ServiceHolder110.Flag(BorderFive) == 0)
+                if (VisibilityReader.GetVisibility(BorderFive) == 0)
                 {
                     if (CheckStateReader.IsChecked(GroupThreeDirectBox))
                     {
@@ -70,7 +70,7 @@ namespace GarlaLio.Documents
                 if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()))
                     return EmbeddedData.ReadInt32(58904) != 0;
 
-                if (ServiceHolder110.Flag(BorderOne) == 0 && CheckStateReader.IsChecked(FourthOptionRadioBox))
+                if (VisibilityReader.GetVisibility(BorderOne) == 0 && CheckStateReader.IsChecked(FourthOptionRadioBox))
                 {
                     if (!CheckStateReader.IsChecked(EighthOptionRadioBox))
                         return (CheckStateReader.IsChecked(GroupOneCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58908);
@@ -78,7 +78,7 @@ namespace GarlaLio.Documents
                         return EmbeddedData.ReadInt32(58912) != 0;
                 }
 
-                if (ServiceHolder110.Flag(BorderThree) == 0)
+                if (VisibilityReader.GetVisibility(BorderThree) == 0)
                 {
                     if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
@@ -89,7 +89,7 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                if (ServiceHolder110.Flag(BorderFive) == 0 && CheckStateReader.IsChecked(GroupThreeDirectBox))
+                if (VisibilityReader.GetVisibility(BorderFive) == 0 && CheckStateReader.IsChecked(GroupThreeDirectBox))
                 {
                     if (!CheckStateReader.IsChecked(GroupThreeUrteilBox))
                         return (CheckStateReader.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58924);

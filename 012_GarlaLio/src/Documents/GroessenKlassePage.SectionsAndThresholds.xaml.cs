@@ -18,42 +18,42 @@ namespace GarlaLio.Documents {
             // The result and group box are shown or hidden only when every listed input box is
             // empty, so a single filled field keeps the state set by ApplyDummyVisibility.
             if (CheckStateReader.IsChecked(FifthFirstCheckBox) || CheckStateReader.IsChecked(FifthSecondCheckBox)) {
-                SingletonHolder1359.SetValue(ExtendedSizeCheckBox, EmbeddedData.ReadInt32(58596) != 0);
-                if (StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FirstGroupThirdBox), string.Empty) && StaticHolder1117.AreEqual(InstanceHolder1106.GetText(SecondGroupThirdBox), string.Empty) && StaticHolder1117.AreEqual(InstanceHolder1106.GetText(DepthEndTextBox), string.Empty)) {
-                    PairHolder029.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58600));
-                    PairHolder029.SetVisibility(FourteenthGroupBox, (Visibility)EmbeddedData.ReadInt32(58604));
+                RadioCheckBoxChecker.SetChecked(ExtendedSizeCheckBox, EmbeddedData.ReadInt32(58596) != 0);
+                if (StringEquality.AreEqual(TextBoxText.GetText(FirstGroupThirdBox), string.Empty) && StringEquality.AreEqual(TextBoxText.GetText(SecondGroupThirdBox), string.Empty) && StringEquality.AreEqual(TextBoxText.GetText(DepthEndTextBox), string.Empty)) {
+                    VisibilitySetter.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58600));
+                    VisibilitySetter.SetVisibility(FourteenthGroupBox, (Visibility)EmbeddedData.ReadInt32(58604));
                 }
             }
-            else if (StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FirstGroupFirstBox), string.Empty)) {
-                if (StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FirstGroupSecondBox), string.Empty) &&
-                    StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FirstGroupThirdBox), string.Empty) &&
-                    StaticHolder1117.AreEqual(InstanceHolder1106.GetText(DepthStartTextBox), string.Empty) &&
-                    StaticHolder1117.AreEqual(InstanceHolder1106.GetText(SecondGroupSecondBox), string.Empty) &&
-                    StaticHolder1117.AreEqual(InstanceHolder1106.GetText(SecondGroupThirdBox), string.Empty) &&
-                    StaticHolder1117.AreEqual(InstanceHolder1106.GetText(DepthMaxTextBox), string.Empty) &&
-                    StaticHolder1117.AreEqual(InstanceHolder1106.GetText(DepthMinTextBox), string.Empty) &&
-                    StaticHolder1117.AreEqual(InstanceHolder1106.GetText(DepthEndTextBox), string.Empty)) {
+            else if (StringEquality.AreEqual(TextBoxText.GetText(FirstGroupFirstBox), string.Empty)) {
+                if (StringEquality.AreEqual(TextBoxText.GetText(FirstGroupSecondBox), string.Empty) &&
+                    StringEquality.AreEqual(TextBoxText.GetText(FirstGroupThirdBox), string.Empty) &&
+                    StringEquality.AreEqual(TextBoxText.GetText(DepthStartTextBox), string.Empty) &&
+                    StringEquality.AreEqual(TextBoxText.GetText(SecondGroupSecondBox), string.Empty) &&
+                    StringEquality.AreEqual(TextBoxText.GetText(SecondGroupThirdBox), string.Empty) &&
+                    StringEquality.AreEqual(TextBoxText.GetText(DepthMaxTextBox), string.Empty) &&
+                    StringEquality.AreEqual(TextBoxText.GetText(DepthMinTextBox), string.Empty) &&
+                    StringEquality.AreEqual(TextBoxText.GetText(DepthEndTextBox), string.Empty)) {
                     // With the extended size option checked, the extended input boxes must also be
                     // empty before the visibility changes; without it the first group alone
                     // decides.
                     if (CheckStateReader.IsChecked(ExtendedSizeCheckBox)) {
-                        if (StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FourthGroupFirstBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FourthGroupSecondBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(FourthGroupThirdBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(EleventhThirdTextBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(EleventhSecondTextBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(EleventhFirstTextBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(PrimaryDepthMinTextBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(SecondaryDepthMinTextBox), string.Empty) &&
-                        StaticHolder1117.AreEqual(InstanceHolder1106.GetText(SixthGroupThirdBox), string.Empty)) {
+                        if (StringEquality.AreEqual(TextBoxText.GetText(FourthGroupFirstBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(FourthGroupSecondBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(FourthGroupThirdBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(EleventhThirdTextBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(EleventhSecondTextBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(EleventhFirstTextBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(PrimaryDepthMinTextBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(SecondaryDepthMinTextBox), string.Empty) &&
+                        StringEquality.AreEqual(TextBoxText.GetText(SixthGroupThirdBox), string.Empty)) {
 
-                            PairHolder029.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58608));
-                            PairHolder029.SetVisibility(FourteenthGroupBox, (Visibility)EmbeddedData.ReadInt32(58612));
+                            VisibilitySetter.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58608));
+                            VisibilitySetter.SetVisibility(FourteenthGroupBox, (Visibility)EmbeddedData.ReadInt32(58612));
                         }
                     }
                     else {
-                        PairHolder029.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58616));
-                        PairHolder029.SetVisibility(FourteenthGroupBox, (Visibility)EmbeddedData.ReadInt32(58620));
+                        VisibilitySetter.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58616));
+                        VisibilitySetter.SetVisibility(FourteenthGroupBox, (Visibility)EmbeddedData.ReadInt32(58620));
                     }
                 }
             }
@@ -62,24 +62,24 @@ namespace GarlaLio.Documents {
             UpdateVisibility();
             // Only one of the two borders has its radio boxes hooked, and the first border is
             // checked first.
-            if (ServiceHolder110.Flag(BorderOne) == Visibility.Visible) {
+            if (VisibilityReader.GetVisibility(BorderOne) == Visibility.Visible) {
                 HookRadioCheckBoxes(BorderThree);
                 // The three option radio boxes are reset only when neither the first nor the
                 // eleventh option is selected.
                 if (!CheckStateReader.IsChecked(FirstOptionRadioBox)) {
                     if (!CheckStateReader.IsChecked(EleventhOptionRadioBox)) {
-                        SingletonHolder1359.SetValue(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58624) != 0);
-                        SingletonHolder1359.SetValue(SecondOptionRadioBox, EmbeddedData.ReadInt32(58628) != 0);
-                        SingletonHolder1359.SetValue(FourthOptionRadioBox, EmbeddedData.ReadInt32(58632) != 0);
+                        RadioCheckBoxChecker.SetChecked(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58624) != 0);
+                        RadioCheckBoxChecker.SetChecked(SecondOptionRadioBox, EmbeddedData.ReadInt32(58628) != 0);
+                        RadioCheckBoxChecker.SetChecked(FourthOptionRadioBox, EmbeddedData.ReadInt32(58632) != 0);
                     }
                 }
                 // Runs after the reset above, so it can override those two options again.
                 if (CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckStateReader.IsChecked(FourthOptionRadioBox)) {
-                    SingletonHolder1359.SetValue(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58636) != 0);
-                    SingletonHolder1359.SetValue(SecondOptionRadioBox, EmbeddedData.ReadInt32(58640) != 0);
+                    RadioCheckBoxChecker.SetChecked(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58636) != 0);
+                    RadioCheckBoxChecker.SetChecked(SecondOptionRadioBox, EmbeddedData.ReadInt32(58640) != 0);
                 }
             }
-            else if (ServiceHolder110.Flag(BorderThree) == Visibility.Visible) {
+            else if (VisibilityReader.GetVisibility(BorderThree) == Visibility.Visible) {
                 HookRadioCheckBoxes(BorderOne);
             }
             // The signature value is refreshed on every run, after all visibility changes.
@@ -155,11 +155,11 @@ namespace GarlaLio.Documents {
         /// the result depends on the option state.
         /// </summary>
         private string GetSizeClassName(string name) {
-            if (!InstanceHolder1267.IsNullOrEmpty(name) && SingletonHolder0432.AreStringsEqual(name, StringPool.ReadPackedString(248567))) return string.Empty;
+            if (!string.IsNullOrEmpty(name) && object.Equals(name, StringPool.ReadPackedString(248567))) return string.Empty;
             string kk = string.Empty;
             // If any of these options is checked or either border is visible, a fixed class name
             // replaces the name passed in.
-            if (CheckStateReader.IsChecked(ThirdOptionRadioBox) || (ServiceHolder110.Flag(BorderTwo) == Visibility.Visible || ServiceHolder110.Flag(BorderFour) == Visibility.Visible || CheckStateReader.IsChecked(TwelfthOptionRadioBox) || CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckStateReader.IsChecked(GroupSixAltBox))) {
+            if (CheckStateReader.IsChecked(ThirdOptionRadioBox) || (VisibilityReader.GetVisibility(BorderTwo) == Visibility.Visible || VisibilityReader.GetVisibility(BorderFour) == Visibility.Visible || CheckStateReader.IsChecked(TwelfthOptionRadioBox) || CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckStateReader.IsChecked(GroupSixAltBox))) {
                 kk = ((GroessenKlasse)EmbeddedData.ReadInt32(58784)).ToString();
             }
             else {

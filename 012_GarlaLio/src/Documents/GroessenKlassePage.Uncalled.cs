@@ -19,8 +19,8 @@ namespace GarlaLio.Documents
             get {
                 // An eleventh or alternative option that passes the check and is checked decides
                 // the result before any border rule.
-                if (CheckedStateChecker.Check(EleventhOptionRadioBox) && CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckedStateChecker.Check(GroupSixAltBox) && CheckStateReader.IsChecked(GroupSixAltBox)) return EmbeddedData.ReadInt32(58788) != 0;
-                if (ServiceHolder110.Flag(BorderOne) == Visibility.Visible) {
+                if (VisibleCheck.IsVisible(EleventhOptionRadioBox) && CheckStateReader.IsChecked(EleventhOptionRadioBox) || VisibleCheck.IsVisible(GroupSixAltBox) && CheckStateReader.IsChecked(GroupSixAltBox)) return EmbeddedData.ReadInt32(58788) != 0;
+                if (VisibilityReader.GetVisibility(BorderOne) == Visibility.Visible) {
                     if (CheckStateReader.IsChecked(FourthOptionRadioBox)) {
                         if (!CheckStateReader.IsChecked(ReliefMainOptionB)) {
                             // The result is true only when the checked state, counted as 0 or 1,
@@ -30,7 +30,7 @@ namespace GarlaLio.Documents
                         return EmbeddedData.ReadInt32(58796) != 0;
                     }
                 }
-                if (ServiceHolder110.Flag(BorderThree) == Visibility.Visible) {
+                if (VisibilityReader.GetVisibility(BorderThree) == Visibility.Visible) {
                     if (CheckStateReader.IsChecked(GroupTwoDirectBox)) {
                         if (!CheckStateReader.IsChecked(FifteenthOptionRadioBox)) {
                             return (CheckStateReader.IsChecked(EighteenthOptionRadioBox) ? 1 : 0) == EmbeddedData.ReadInt32(58800);
@@ -38,7 +38,7 @@ namespace GarlaLio.Documents
                         return EmbeddedData.ReadInt32(58804) != 0;
                     }
                 }
-                if (ServiceHolder110.Flag(BorderFive) == Visibility.Visible) {
+                if (VisibilityReader.GetVisibility(BorderFive) == Visibility.Visible) {
                     if (CheckStateReader.IsChecked(GroupThreeDirectBox)) {
                         if (!CheckStateReader.IsChecked(ReliefGroupThreeOptionB)) {
                             return (CheckStateReader.IsChecked(GroupThreeCheckedBox) ? 1 : 0) == EmbeddedData.ReadInt32(58808);
@@ -49,17 +49,17 @@ namespace GarlaLio.Documents
                 // The page state is read as a nullable bool and falls back to its default when
                 // unset.
                 bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-                if (Holder0673.GetValueOrDefault(ref state)) {
+                if (NullableFallback.GetValueOrDefault(ref state)) {
                     if (!CheckStateReader.IsChecked(ThirtySecondOptionRadioBox) && !CheckStateReader.IsChecked(GroupSixAltBox)) {
                         return EmbeddedData.ReadInt32(58816) != 0;
                     }
                 }
                 // The state is read again here, because an earlier branch may not have returned.
                 state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-                if (!Holder0673.GetValueOrDefault(ref state)) {
+                if (!NullableFallback.GetValueOrDefault(ref state)) {
                     // This applies only when the current value equals the name of the stored class
                     // and the eleventh option is not checked.
-                    if (SingletonHolder0432.AreStringsEqual(currentValue, ((GroessenKlasse)EmbeddedData.ReadInt32(58820)).ToString()) && !CheckStateReader.IsChecked(EleventhOptionRadioBox)) {
+                    if (object.Equals(currentValue, ((GroessenKlasse)EmbeddedData.ReadInt32(58820)).ToString()) && !CheckStateReader.IsChecked(EleventhOptionRadioBox)) {
                         if (!CheckStateReader.IsChecked(FirstOptionRadioBox) || !CheckStateReader.IsChecked(SecondOptionRadioBox))
                             return EmbeddedData.ReadInt32(58824) != 0;
                     }
@@ -78,7 +78,7 @@ namespace GarlaLio.Documents
         {
             get
             {
-                if (CheckedStateChecker.Check(GroupOneAnhangBox))
+                if (VisibleCheck.IsVisible(GroupOneAnhangBox))
                 {
                     if (CheckStateReader.IsChecked(GroupOneAnhangBox))
                         return EmbeddedData.ReadInt32(58832) != 0;
@@ -86,13 +86,13 @@ namespace GarlaLio.Documents
 
                 // The && binds tighter than ||, so either box being both enabled and ticked is
                 // enough to take this branch.
-                if (CheckedStateChecker.Check(EleventhOptionRadioBox) && CheckStateReader.IsChecked(EleventhOptionRadioBox)
-                    || CheckedStateChecker.Check(GroupSixAltBox) && CheckStateReader.IsChecked(GroupSixAltBox))
+                if (VisibleCheck.IsVisible(EleventhOptionRadioBox) && CheckStateReader.IsChecked(EleventhOptionRadioBox)
+                    || VisibleCheck.IsVisible(GroupSixAltBox) && CheckStateReader.IsChecked(GroupSixAltBox))
                 {
                     return EmbeddedData.ReadInt32(58836) != 0;
                 }
 
-                if (ServiceHolder110.Flag(BorderOne) == 0)
+                if (VisibilityReader.GetVisibility(BorderOne) == 0)
                 {
                     if (CheckStateReader.IsChecked(FourthOptionRadioBox))
                     {
@@ -106,10 +106,10 @@ namespace GarlaLio.Documents
                 // Reached when BorderOne's flag is zero but FourthOptionRadioBox is unticked,
                 // since the block above returns whenever that box is ticked; the result is then
                 // FirstOptionRadioBox's state and the BorderThree and BorderFive checks never run.
-                if (ServiceHolder110.Flag(BorderOne) == 0)
+                if (VisibilityReader.GetVisibility(BorderOne) == 0)
                     return CheckStateReader.IsChecked(FirstOptionRadioBox);
 
-                if (ServiceHolder110.Flag(BorderThree) == 0)
+                if (VisibilityReader.GetVisibility(BorderThree) == 0)
                 {
                     if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
@@ -120,7 +120,7 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                if (ServiceHolder110.Flag(BorderFive) == 0)
+                if (VisibilityReader.GetVisibility(BorderFive) == 0)
                 {
                     if (CheckStateReader.IsChecked(GroupThreeDirectBox))
                     {
@@ -131,10 +131,10 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                // The page state is fetched again before the second check because Slot1252.Check
+                // The page state is fetched again before the second check because NullableState.HasValue
                 // takes it by ref and may change it.
                 bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-                if (Slot1252.Check(ref state))
+                if (NullableState.HasValue(ref state))
                 {
                     state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
                     if (NullableBoolReader.GetValueOrDefault(ref state) && !CheckStateReader.IsChecked(GroupSixAltBox))
@@ -162,10 +162,10 @@ namespace GarlaLio.Documents
                 // this branch even when GroupModeActiveCheck returns false; the stop boxes only
                 // matter together with GroupModeActiveCheck and BorderSix.
                 if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext())
-                    && (CheckedStateChecker.Check(BorderSix)
+                    && (VisibleCheck.IsVisible(BorderSix)
                         && (CheckStateReader.IsChecked(StopOneBox) || CheckStateReader.IsChecked(StopTwoBox)
                             || CheckStateReader.IsChecked(StopThreeBox) || CheckStateReader.IsChecked(StopFourBox)))
-                    || CheckedStateChecker.Check(BorderSeven) && !CheckStateReader.IsChecked(StopGroupBox))
+                    || VisibleCheck.IsVisible(BorderSeven) && !CheckStateReader.IsChecked(StopGroupBox))
                 {
                     return EmbeddedData.ReadInt32(58936) != 0;
                 }
@@ -177,12 +177,12 @@ namespace GarlaLio.Documents
                     if (Aperture.Get(this))
                     {
                         bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-                        if (Slot1252.Check(ref state))
+                        if (NullableState.HasValue(ref state))
                         {
                             // Re-read for the same reason as in HasAnhang: the previous check may
                             // have changed state through the ref parameter.
                             state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-                            if (NullableBoolReader.GetValueOrDefault(ref state) && ServiceHolder110.Flag(BorderEight) == 0 && !CheckStateReader.IsChecked(GroupSixBox))
+                            if (NullableBoolReader.GetValueOrDefault(ref state) && VisibilityReader.GetVisibility(BorderEight) == 0 && !CheckStateReader.IsChecked(GroupSixBox))
                             {
                                 if (!CheckStateReader.IsChecked(GroupSixAltBox))
                                     return EmbeddedData.ReadInt32(58940) != 0;
@@ -191,7 +191,7 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                if (ServiceHolder110.Flag(BorderOne) == 0)
+                if (VisibilityReader.GetVisibility(BorderOne) == 0)
                 {
                     // All three boxes must be ticked; any single unticked one lets evaluation fall
                     // through to the BorderThree group.
@@ -199,7 +199,7 @@ namespace GarlaLio.Documents
                         return EmbeddedData.ReadInt32(58944) != 0;
                 }
 
-                if (ServiceHolder110.Flag(BorderThree) == 0)
+                if (VisibilityReader.GetVisibility(BorderThree) == 0)
                 {
                     if (CheckStateReader.IsChecked(GroupTwoDirectBox))
                     {
@@ -208,7 +208,7 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                if (ServiceHolder110.Flag(BorderFive) == 0)
+                if (VisibilityReader.GetVisibility(BorderFive) == 0)
                 {
                     if (CheckStateReader.IsChecked(GroupThreeDirectBox))
                     {
@@ -255,9 +255,9 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                // Comparing against SharedHolder0322.Entity marks an item as absent; each of the
+                // Comparing against NullEntity.Entity marks an item as absent; each of the
                 // four deductions below follows the same pattern and is skipped for such an item.
-                if (umsatzSteuern19 != SharedHolder0322.Entity)
+                if (umsatzSteuern19 != NullEntity.Entity)
                 {
                     // The current value is deducted only when its rounded amount exceeds the
                     // configured threshold, while the prior-year value is deducted whenever both
@@ -269,7 +269,7 @@ namespace GarlaLio.Documents
                         previousTotal = previousTotal - umsatzSteuern19.PreviousValue.Value;
                 }
 
-                if (umsatzSteuern7 != SharedHolder0322.Entity)
+                if (umsatzSteuern7 != NullEntity.Entity)
                 {
                     if (Math.Round(umsatzSteuern7.Value) > EmbeddedData.ReadDouble(58424))
                         currentTotal = currentTotal - umsatzSteuern7.Value;
@@ -278,7 +278,7 @@ namespace GarlaLio.Documents
                         previousTotal = previousTotal - umsatzSteuern7.PreviousValue.Value;
                 }
 
-                if (umsatzSteuernOhneSteuer != SharedHolder0322.Entity)
+                if (umsatzSteuernOhneSteuer != NullEntity.Entity)
                 {
                     if (Math.Round(umsatzSteuernOhneSteuer.Value) > EmbeddedData.ReadDouble(58432))
                         currentTotal = currentTotal - umsatzSteuernOhneSteuer.Value;
@@ -287,7 +287,7 @@ namespace GarlaLio.Documents
                         previousTotal = previousTotal - umsatzSteuernOhneSteuer.PreviousValue.Value;
                 }
 
-                if (umsatzSteuern16 != SharedHolder0322.Entity)
+                if (umsatzSteuern16 != NullEntity.Entity)
                 {
                     if (Math.Round(umsatzSteuern16.Value) > EmbeddedData.ReadDouble(58440))
                         currentTotal = currentTotal - umsatzSteuern16.Value;
@@ -312,7 +312,7 @@ namespace GarlaLio.Documents
             // Revenue is computed whether or not the total parsed, so the revenue boxes can
             // refresh on their own.
             CalculatedValue umsatz = this.GetCalculatedValue(EmbeddedData.ReadInt32(58448));
-            if (umsatz != SharedHolder0322.Entity)
+            if (umsatz != NullEntity.Entity)
             {
                 SecondGroupThirdBox.Text = string.Format(StringPool.ReadPackedString(105484), umsatz.Value);
                 if (umsatz.PreviousValue.HasValue)

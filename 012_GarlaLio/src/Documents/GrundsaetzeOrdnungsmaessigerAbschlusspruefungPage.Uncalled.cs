@@ -36,12 +36,12 @@ namespace GarlaLio.Documents
           // block the result.
           var rRBs1__ = D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(DetailPanel), rb => CheckStateReader.IsChecked(rb));
           var rGBs2__ = D.Enumerable.ToList<SynGroupBox>(D.Enumerable.Where<SynGroupBox>(UIHelper.FindLogicalChildren<SynGroupBox>(DetailPanel), gb => {
-            if (CheckedStateChecker.IsVisible(gb)) {
-              if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543085), ElementTag.Get(gb))) {
-                if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543122), ElementTag.Get(gb))) {
-                  if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543155), ElementTag.Get(gb))) {
-                    if (!InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543188), ElementTag.Get(gb))) {
-                      return (InstanceHolder0607.AreEqual(StringPool.ReadPackedString(543229), ElementTag.Get(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
+            if (VisibleCheck.IsVisible(gb)) {
+              if (!object.Equals(StringPool.ReadPackedString(543085), ElementTag.Get(gb))) {
+                if (!object.Equals(StringPool.ReadPackedString(543122), ElementTag.Get(gb))) {
+                  if (!object.Equals(StringPool.ReadPackedString(543155), ElementTag.Get(gb))) {
+                    if (!object.Equals(StringPool.ReadPackedString(543188), ElementTag.Get(gb))) {
+                      return (object.Equals(StringPool.ReadPackedString(543229), ElementTag.Get(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
                     }
                   }
                 }
@@ -69,7 +69,7 @@ namespace GarlaLio.Documents
           }
           // Reading this property also changes ResultStatementBox visibility as a side effect.
           if (CheckStateReader.IsChecked(ResultStatementYes) || CheckStateReader.IsChecked(ResultStatementNo)) {
-            PairHolder029.SetVisibility(ResultStatementBox, (al)EmbeddedData.ReadInt32(60972));
+            VisibilitySetter.SetVisibility(ResultStatementBox, (al)EmbeddedData.ReadInt32(60972));
             return new bool?(CheckStateReader.IsChecked(ResultStatementYes));
           }
         }

@@ -36,10 +36,10 @@ namespace GarlaLio.Documents
       // The Firma group is only touched when the context flag resolves to true. A null flag is
       // treated as false here, so the group stays unset and unlocked.
       bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-      if (Holder0673.GetValueOrDefault(ref bFlag__)) {
+      if (NullableFallback.GetValueOrDefault(ref bFlag__)) {
         SynGroupBox gbFirma__ = FirmaBorderGroup;
         bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-        PresetGroup(gbFirma__, new bool?(Holder0673.GetValueOrDefault(ref bFlag__)), new J.MouseButtonEventHandler(BorderFirma_PreviewMouseDown));
+        PresetGroup(gbFirma__, new bool?(NullableFallback.GetValueOrDefault(ref bFlag__)), new J.MouseButtonEventHandler(BorderFirma_PreviewMouseDown));
       }
       // This flag tracks whether the Groessenklasse group was preset from the text match. If it
       // was not, the fallback below presets it with a different value. Either way the group always
@@ -51,7 +51,7 @@ namespace GarlaLio.Documents
         // case sensitivity.
         if (string.Equals(StringPool.ReadPackedString(253831), CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60768)) || string.Equals(StringPool.ReadPackedString(244167), CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
           bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-          if (!Holder0673.GetValueOrDefault(ref bFlag__)) {
+          if (!NullableFallback.GetValueOrDefault(ref bFlag__)) {
             PresetGroup(GroessenklasseBorder, new bool?(EmbeddedData.ReadInt32(60776) != 0), new J.MouseButtonEventHandler(BorderGroessenklasse_PreviewMouseDown));
             bGroessenklassePreset__ = true;
           }
@@ -64,7 +64,7 @@ namespace GarlaLio.Documents
       // embedded integer. A null flag counts as 0.
       if (GroupModeInactiveCheck.IsKonzernModusInactive(ProgramContext.GetCurrentContext())) {
         bFlag__ = FlagReader.Read(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
-        var bModus__ = Holder0673.GetValueOrDefault(ref bFlag__);
+        var bModus__ = NullableFallback.GetValueOrDefault(ref bFlag__);
         PresetGroup(ModusGroup, new bool?((bModus__ ? 1 : 0) == EmbeddedData.ReadInt32(60784)), new J.MouseButtonEventHandler(BorderGrundlegendeFestlegungen_PreviewMouseDown));
       }
     }
@@ -75,17 +75,17 @@ namespace GarlaLio.Documents
     /// </summary>
     private void BorderFirma_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
       MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(60788) != 0);
-      var bResult__ = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(253842), StringPool.ReadPackedString(245178), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60792));
+      var bResult__ = MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(253842), StringPool.ReadPackedString(245178), OkButtonSet.GetButtons(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60792));
     }
     
     private void BorderGroessenklasse_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
       MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(60796) != 0);
-      InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(253982), StringPool.ReadPackedString(254138), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60800));
+      MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(253982), StringPool.ReadPackedString(254138), OkButtonSet.GetButtons(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60800));
     }
     
     private void BorderGrundlegendeFestlegungen_PreviewMouseDown(object sender, J.MouseButtonEventArgs e) {
       MouseEventHandledSetter.SetHandled(e, EmbeddedData.ReadInt32(60804) != 0);
-      var bResult__ = InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(175930), StringPool.ReadPackedString(176110), InstanceHolder03113.Create(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60808));
+      var bResult__ = MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(175930), StringPool.ReadPackedString(176110), OkButtonSet.GetButtons(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(60808));
     }
     
     /// <summary>
@@ -94,7 +94,7 @@ namespace GarlaLio.Documents
     /// </summary>
     private void PresetGroup(SynGroupBox groupBox, bool? value, J.MouseButtonEventHandler mouseDownHandler) {
       if (!(groupBox is null)) {
-        if (Slot1252.HasValue(ref value)) {
+        if (NullableState.HasValue(ref value)) {
           var bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60812) != 0;
           var rRadios__ = EnumerableReader.GetEnumerator(UIHelper.FindLogicalChildren<A.Border>(groupBox));
           try {
@@ -105,20 +105,20 @@ namespace GarlaLio.Documents
               // anything is locked or checked.
               var rRRBs__ = D.Enumerable.ToList<SynRadioCheckBox>(D.Enumerable.Where<SynRadioCheckBox>(MinoTia.UIHelper.FindChildren<SynRadioCheckBox>((Y.DependencyObject)brGBorder__), rb => (LabelSlotToken.ParseFlag(FrameworkElementName.Get(rb)) ? 1 : 0) == EmbeddedData.ReadInt32(125600)));
               if (CollectionCounter.GetCount(rRRBs__) == EmbeddedData.ReadInt32(60816)) {
-                var A__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299343)));
-                var B__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => ConditionalRiskCheck.Matches(InstanceHolder283.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299476)));
+                var A__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => TextStartsWith.StartsWith(TextConversion.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299343)));
+                var B__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => TextStartsWith.StartsWith(TextConversion.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299476)));
                 if (A__ != null && B__ != null) {
                   if (mouseDownHandler != null) {
                     PreviewMouseDownHook.AddPreviewMouseDownHandler(brGBorder__, mouseDownHandler);
                   }
                   // Boxes are only checked if they are not already checked. This keeps a stored
                   // answer from being rewritten and limits the refresh below to real changes.
-                  if (Holder0673.GetValueOrDefault(ref value) && !CheckStateReader.IsChecked(A__)) {
-                    SingletonHolder1359.SetChecked(A__, EmbeddedData.ReadInt32(60820) != 0);
+                  if (NullableFallback.GetValueOrDefault(ref value) && !CheckStateReader.IsChecked(A__)) {
+                    RadioCheckBoxChecker.SetChecked(A__, EmbeddedData.ReadInt32(60820) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60824) != 0;
                   }
-                  if (Holder0673.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && Slot1252.HasValue(ref value) && !CheckStateReader.IsChecked(B__)) {
-                    SingletonHolder1359.SetChecked(B__, EmbeddedData.ReadInt32(60832) != 0);
+                  if (NullableFallback.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && NullableState.HasValue(ref value) && !CheckStateReader.IsChecked(B__)) {
+                    RadioCheckBoxChecker.SetChecked(B__, EmbeddedData.ReadInt32(60832) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60836) != 0;
                   }
                 }
@@ -126,7 +126,7 @@ namespace GarlaLio.Documents
             }
           } finally {
             if (rRadios__ != null) {
-              InstanceHolder10410.Dispose(rRadios__);
+              Disposer.Dispose(rRadios__);
             }
           }
           // The group box is refreshed once, after all borders are processed, rather than once per
@@ -159,13 +159,13 @@ namespace GarlaLio.Documents
       if (!RadioCheckBoxScan.AnyChecked(this)) {
         OpenTaskAdder.AddOpenTask(SignatureField, NotSelectedMessage.GetText());
       } else {
-        if (CheckedStateChecker.IsVisible(ResultStatementBox)) {
+        if (VisibleCheck.IsVisible(ResultStatementBox)) {
           if (!CheckStateReader.IsChecked(ResultStatementYes) && !CheckStateReader.IsChecked(ResultStatementNo)) {
             OpenTaskAdder.AddOpenTask(SignatureField, StringPool.ReadPackedString(254165));
           }
         }
         // The editor text is checked only when the editor is visible and the Yes answer is chosen.
-        if (CheckedStateChecker.IsVisible(ResultStatementEditor) && CheckStateReader.IsChecked(ResultStatementYes)) {
+        if (VisibleCheck.IsVisible(ResultStatementEditor) && CheckStateReader.IsChecked(ResultStatementYes)) {
           if (RichTextEmptyCheck.IsEmpty(ResultStatementEditor)) {
             OpenTaskAdder.AddOpenTask(SignatureField, StringPool.ReadPackedString(171093));
           }
@@ -181,7 +181,7 @@ namespace GarlaLio.Documents
     /// </summary>
     private string BuildSummaryText() {
       ag sbText__;
-      sbText__ = SelfHolder0812.Create();
+      sbText__ = StringBuilderFactory.Create();
       if (CheckStateReader.IsChecked(ArtOptionTwo) || CheckStateReader.IsChecked(KonzernOptionOne) || CheckStateReader.IsChecked(PruefungOptionTwo) || CheckStateReader.IsChecked(ErgebnisOptionOne) || CheckStateReader.IsChecked(BestaetigungOptionOne)) {
         LineAppender.AppendLine(sbText__, GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) ? StringPool.ReadPackedString(255504) : StringPool.ReadPackedString(255358));
       }

@@ -144,7 +144,7 @@ namespace GarlaLio.Documents
             FillTextBlock(FourthSubtitleLabel, "{0:N2} %", GetTertiaryRate(GroessenKlasse.Mittelgross, DevSettingsHelper.IsGroessenKlasseBeiK(this)));
 
 
-            OptionsStackPanel.Visibility = Holders.CartSession.ToVisibility(DevSettingsHelper.HasGroessenKlasseOptionen(this));
+            OptionsStackPanel.Visibility = Holders.VisibleOrCollapsed.ToVisibility(DevSettingsHelper.HasGroessenKlasseOptionen(this));
 
             // This branch returns early, so SizePanel and its labels stay collapsed and the lines
             // below never run for this case.
@@ -157,14 +157,14 @@ namespace GarlaLio.Documents
 
                 // The unit label and the value label are exact opposites, so exactly one of them
                 // is visible depending on the K setting.
-                FourthUnitLabel.Visibility = Holders.CartSession.ToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
-                FourthValueLabel.Visibility = Holders.CartSession.ToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
+                FourthUnitLabel.Visibility = Holders.VisibleOrCollapsed.ToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
+                FourthValueLabel.Visibility = Holders.VisibleOrCollapsed.ToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
                 return;
             }
 
             SizePanel.Visibility = Visibility.Visible;
-            SizeLabel.Visibility = Holders.CartSession.ToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
-            SizeUnitLabel.Visibility = Holders.CartSession.ToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
+            SizeLabel.Visibility = Holders.VisibleOrCollapsed.ToVisibility(DevSettingsHelper.IsGroessenKlasseBeiK(this));
+            SizeUnitLabel.Visibility = Holders.VisibleOrCollapsed.ToVisibility(!DevSettingsHelper.IsGroessenKlasseBeiK(this));
         }
 
         private void GroessenKlasseTB_PreviewMouseDoubleClick(object sender, RoutedEventArgs e)

@@ -15,7 +15,7 @@ namespace Holders
         /// </summary>
         private static bool Has(AuditReportType value, int key)
         {
-            return Singleton20.HasFlag(value, (AuditReportType)EmbeddedData.ReadInt32(key));
+            return EnumFlagCheck.HasFlag(value, (AuditReportType)EmbeddedData.ReadInt32(key));
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace Holders
             // Offsets with no case, including negative ones, fall back to a plain flag test of
             // value against other.
             default:
-                return Singleton20.HasFlag(value, other);
+                return EnumFlagCheck.HasFlag(value, other);
             }
         }
 

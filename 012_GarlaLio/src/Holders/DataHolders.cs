@@ -10,7 +10,8 @@ using MinoTia;
 namespace Holders
 {
     /// <summary>
-    /// Logger of the class the calling method belongs to.
+    /// The pieces of a class logger. GetCurrentMethod runs here, so the logger built from its
+    /// declaring type is named after Slot114, not after the calling class.
     /// </summary>
     internal sealed class Slot114
     {
@@ -18,16 +19,14 @@ namespace Holders
         internal static MethodBase Call() { return MethodBase.GetCurrentMethod(); }
     }
 
-    internal sealed class InstanceHolder0620
+    internal sealed class DeclaringTypeReader
     {
-        internal static Type Call(MemberInfo member) { return member.DeclaringType; }
-        internal static Type Invoke(MemberInfo member) { return member.DeclaringType; }
+        internal static Type GetDeclaringType(MemberInfo member) { return member.DeclaringType; }
     }
 
-    internal sealed class ColorPalette2
+    internal sealed class TypeLogger
     {
-        internal static ILog Invoke(Type type) { return LogManager.GetLogger(type); }
-        internal static ILog Call(Type type) { return LogManager.GetLogger(type); }
+        internal static ILog GetLogger(Type type) { return LogManager.GetLogger(type); }
     }
 
     internal sealed class StringArrayFactory
@@ -38,69 +37,69 @@ namespace Holders
     /// <summary>
     /// Id remapping of restored table rows.
     /// </summary>
-    internal sealed class InstanceHolder08812
+    internal sealed class InvalidOperationFactory
     {
-        internal static InvalidOperationException Invoke(string message) { return new InvalidOperationException(message); }
+        internal static InvalidOperationException Create(string message) { return new InvalidOperationException(message); }
     }
 
-    internal sealed class InstanceHolder11918
+    internal sealed class ArgumentExceptionFactory
     {
-        internal static ArgumentException Invoke(string message) { return new ArgumentException(message); }
+        internal static ArgumentException Create(string message) { return new ArgumentException(message); }
     }
 
-    internal sealed class Keystone2
+    internal sealed class DataRowItems
     {
-        internal static object[] Call(DataRow row) { return row.ItemArray; }
+        internal static object[] GetItemArray(DataRow row) { return row.ItemArray; }
     }
 
-    internal sealed class StreamPool
+    internal sealed class DictionaryContainsKey
     {
-        internal static bool Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary.ContainsKey(key); }
+        internal static bool ContainsKey<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary.ContainsKey(key); }
     }
 
-    internal sealed class InstanceHolder0176
+    internal sealed class DictionaryLookup
     {
-        internal static TValue Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary[key]; }
+        internal static TValue GetValue<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary[key]; }
     }
 
-    internal sealed class SharedHolder109
+    internal sealed class DictionaryAdd
     {
-        internal static void Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) { dictionary.Add(key, value); }
+        internal static void Add<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) { dictionary.Add(key, value); }
     }
 
-    internal sealed class SingletonHolder22
+    internal sealed class DictionaryCount
     {
-        internal static int Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary) { return dictionary.Count; }
+        internal static int GetCount<TKey, TValue>(Dictionary<TKey, TValue> dictionary) { return dictionary.Count; }
     }
 
-    internal sealed class InstanceHolder914
+    internal sealed class PairKey
     {
-        internal static TKey Invoke<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) { return pair.Key; }
+        internal static TKey GetKey<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) { return pair.Key; }
     }
 
-    internal sealed class SharedHolder127
+    internal sealed class PairValue
     {
-        internal static TValue Invoke<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) { return pair.Value; }
+        internal static TValue GetValue<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) { return pair.Value; }
     }
 
-    internal sealed class ImportQueue2
+    internal sealed class DataRowTable
     {
-        internal static DataTable Call(DataRow row) { return row.Table; }
+        internal static DataTable GetTable(DataRow row) { return row.Table; }
     }
 
-    internal sealed class ServiceHolder080
+    internal sealed class DataTableColumns
     {
-        internal static DataColumnCollection Call(DataTable table) { return table.Columns; }
+        internal static DataColumnCollection GetColumns(DataTable table) { return table.Columns; }
     }
 
-    internal sealed class Holder0084
+    internal sealed class DataTableRows
     {
-        internal static DataRowCollection Call(DataTable table) { return table.Rows; }
+        internal static DataRowCollection GetRows(DataTable table) { return table.Rows; }
     }
 
-    internal sealed class Counts
+    internal sealed class DataColumnCount
     {
-        internal static int Call(DataColumnCollection columns) { return columns.Count; }
+        internal static int GetCount(DataColumnCollection columns) { return columns.Count; }
     }
 
     internal sealed partial class InstanceHolder13812
@@ -108,32 +107,32 @@ namespace Holders
         internal static DataColumn Call(DataColumnCollection columns, int index) { return columns[index]; }
     }
 
-    internal sealed class ProtectedHolder53
+    internal sealed class DataColumnType
     {
-        internal static Type Call(DataColumn column) { return column.DataType; }
+        internal static Type GetDataType(DataColumn column) { return column.DataType; }
     }
 
-    internal sealed class InstanceHolder0208
+    internal sealed class DataColumnName
     {
-        internal static string Call(DataColumn column) { return column.ColumnName; }
+        internal static string GetColumnName(DataColumn column) { return column.ColumnName; }
     }
 
-    internal sealed class RowValues
+    internal sealed class DataRowValue
     {
-        internal static object Call(DataRow row, int columnIndex) { return row[columnIndex]; }
+        internal static object GetValue(DataRow row, int columnIndex) { return row[columnIndex]; }
     }
 
-    internal sealed class Holder040
+    internal sealed class DataRowValueSetter
     {
-        internal static void Call(DataRow row, int columnIndex, object value) { row[columnIndex] = value; }
+        internal static void SetValue(DataRow row, int columnIndex, object value) { row[columnIndex] = value; }
     }
 
     /// <summary>
     /// The value as a Guid, or null for DBNull and other types.
     /// </summary>
-    internal sealed class Fetches
+    internal sealed class NullableGuidCast
     {
-        internal static Guid? Get(object value) { return value as Guid?; }
+        internal static Guid? AsGuid(object value) { return value as Guid?; }
     }
 
     internal sealed class GuidHandle
@@ -149,54 +148,42 @@ namespace Holders
         internal static bool Invoke(Type left, Type right) { return left == right; }
     }
 
-    internal sealed class Holder72
+    internal sealed class RuntimeTypeReader
     {
-        internal static Type Invoke(object value) { return value.GetType(); }
-        internal static Type GetDocument(object value) { return value.GetType(); }
-        internal static Type GetPageInfo(object value) { return value.GetType(); }
+        internal static Type GetRuntimeType(object value) { return value.GetType(); }
     }
 
     /// <summary>
     /// Span dictionary and base-style parts of a report row's cell style.
     /// </summary>
-    internal sealed class ServiceHolder031
+    internal sealed class DictionaryStore
     {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary.ContainsKey(key); }
+        internal static void SetValue<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) { dictionary[key] = value; }
     }
 
-    internal sealed class InstanceHolder0695
+    internal sealed class DictionaryClear
     {
-        internal static TValue Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary[key]; }
+        internal static void Clear<TKey, TValue>(Dictionary<TKey, TValue> dictionary) { dictionary.Clear(); }
     }
 
-    internal sealed class InstanceHolder0356
+    internal sealed class CellStyleBorder
     {
-        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) { dictionary[key] = value; }
+        internal static BrimeZoCellBorderType GetBorder(BrimeZoCellStyle style) { return style.Border; }
     }
 
-    internal sealed class InstanceHolder0862
+    internal sealed class CellStyleFontWeight
     {
-        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary) { dictionary.Clear(); }
+        internal static FontWeight GetFontWeight(BrimeZoCellStyle style) { return style.FontWeight; }
     }
 
-    internal sealed class InstanceHolder986
+    internal sealed class CellStyleTextWrapping
     {
-        internal static BrimeZoCellBorderType Invoke(BrimeZoCellStyle style) { return style.Border; }
+        internal static TextWrapping GetTextWrapping(BrimeZoCellStyle style) { return style.TextWrapping; }
     }
 
-    internal sealed class StaticHolder0662
+    internal sealed class CellStyleTextAlignment
     {
-        internal static FontWeight Invoke(BrimeZoCellStyle style) { return style.FontWeight; }
-    }
-
-    internal sealed class InstanceHolder0376
-    {
-        internal static TextWrapping Invoke(BrimeZoCellStyle style) { return style.TextWrapping; }
-    }
-
-    internal sealed class StaticHolder0105
-    {
-        internal static TextAlignment Invoke(BrimeZoCellStyle style) { return style.TextAlignment; }
+        internal static TextAlignment GetTextAlignment(BrimeZoCellStyle style) { return style.TextAlignment; }
     }
 
     internal sealed class CellBrushReader
@@ -204,19 +191,19 @@ namespace Holders
         internal static Brush Invoke(BrimeZoCellStyle style) { return style.Background; }
     }
 
-    internal sealed class StaticHolder0562
+    internal sealed class CellStyleFontStyle
     {
-        internal static FontStyle Invoke(BrimeZoCellStyle style) { return style.FontStyle; }
+        internal static FontStyle GetFontStyle(BrimeZoCellStyle style) { return style.FontStyle; }
     }
 
-    internal sealed class ProxyRouter
+    internal sealed class CellStyleRowSpan
     {
-        internal static int Invoke(BrimeZoCellStyle style) { return style.RowSpan; }
+        internal static int GetRowSpan(BrimeZoCellStyle style) { return style.RowSpan; }
     }
 
-    internal sealed class InstanceHolder0973
+    internal sealed class CellStylePadding
     {
-        internal static Thickness? Invoke(BrimeZoCellStyle style) { return style.Padding; }
+        internal static Thickness? GetPadding(BrimeZoCellStyle style) { return style.Padding; }
     }
 
     internal sealed class CellStyleFactory
@@ -228,14 +215,14 @@ namespace Holders
         }
     }
 
-    internal sealed class InstanceHolder715
+    internal sealed class ApplicationResources
     {
-        internal static ResourceDictionary Invoke(Application application) { return application.Resources; }
+        internal static ResourceDictionary GetResources(Application application) { return application.Resources; }
     }
 
-    internal sealed class InstanceHolder0382
+    internal sealed class ResourceLookup
     {
-        internal static object Invoke(ResourceDictionary resources, object key) { return resources[key]; }
+        internal static object GetResource(ResourceDictionary resources, object key) { return resources[key]; }
     }
 
     internal sealed class BrushCasts

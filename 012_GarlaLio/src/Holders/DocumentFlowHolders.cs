@@ -87,6 +87,7 @@ namespace Holders
 
     internal sealed class TextBlockText
     {
+        internal static string GetText(TextBlock textBlock) { return textBlock.Text; }
         internal static void Set(TextBlock textBlock, string text) { textBlock.Text = text; }
     }
 

@@ -87,7 +87,7 @@ namespace Holders
 
             EditNoteWindow editNoteWindow = EditNoteWindowFactory.Create();
 
-            PairHolder029.SetVisibility(editNoteWindow, (Visibility)EmbeddedData.GetInt(72120));
+            VisibilitySetter.SetVisibility(editNoteWindow, (Visibility)EmbeddedData.GetInt(72120));
             WindowOwnerSetter.SetOwner(editNoteWindow, MainWindowReader.GetMainWindow(CurrentApplication.Get()));
             EditNoteWindowDocumentValue.Assign(editNoteWindow, NoteDocumentValue.Get(noteViewModel.Note));
             EditNoteWindowEventAggregator.SetEventAggregator(editNoteWindow, eventAggregator);
@@ -164,7 +164,7 @@ namespace Holders
         {
             bool found = EmbeddedData.GetInt(72384) != 0;
 
-            if (InstanceHolder0873.IsAccessible(document, SharedHolder0322.Entity))
+            if (!object.Equals(document, NullEntity.Entity))
             {
                 if (items != null)
                 {
@@ -173,25 +173,25 @@ namespace Holders
                     // document order.
                     var childDocuments = System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Where(documents, doc =>
                     {
-                        Guid? parentGuid = DocumentGuidReader.GetParentGuid(doc);
-                        Guid documentGuid = SingletonHolder0242.GetRequiredGuid(document);
+                        Guid? parentGuid = DocumentParentId.GetParentId(doc);
+                        Guid documentGuid = EntityIdReader.GetRequiredGuid(document);
                         // A document with no parent guid returns the fixed flag instead of being
                         // compared, so root documents are never taken as children here.
-                        if (!InstanceHolder12614.HasNoValue(ref parentGuid))
+                        if (!NullableState.HasValue(ref parentGuid))
                         {
                             return EmbeddedData.GetInt(126712) != 0;
                         }
-                        return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref parentGuid), documentGuid);
+                        return GuidEquality.AreEqual(NullableValue.GetValue(ref parentGuid), documentGuid);
                     }), doc =>
                     {
-                        return FilterHolder.GetPosition(doc);
+                        return DocumentPosition.GetPosition(doc);
                     }));
 
                     // Notes belonging to this document, matched by the guid of the document each
                     // note resolves to.
                     var documentNotes = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(notes, note =>
                     {
-                        return InstanceHolder0885.AreEqual(DocumentValueDocumentId.GetDocumentId(NoteDocumentValue.Get(note)), SingletonHolder0242.GetRequiredGuid(document));
+                        return GuidEquality.AreEqual(DocumentValueDocumentId.GetDocumentId(NoteDocumentValue.Get(note)), EntityIdReader.GetRequiredGuid(document));
                     }));
 
                     // With neither children nor notes there is nothing to show below this
@@ -224,13 +224,13 @@ namespace Holders
                                 // not those carry notes.
                                 var hasElements = System.Linq.Enumerable.Any(documents, doc =>
                                 {
-                                    Guid? parentGuid = DocumentGuidReader.GetParentGuid(doc);
-                                    Guid itemGuid = SingletonHolder0242.GetRequiredGuid(item);
-                                    if (!InstanceHolder12614.HasNoValue(ref parentGuid))
+                                    Guid? parentGuid = DocumentParentId.GetParentId(doc);
+                                    Guid itemGuid = EntityIdReader.GetRequiredGuid(item);
+                                    if (!NullableState.HasValue(ref parentGuid))
                                     {
                                         return EmbeddedData.GetInt(126716) != 0;
                                     }
-                                    return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref parentGuid), itemGuid);
+                                    return GuidEquality.AreEqual(NullableValue.GetValue(ref parentGuid), itemGuid);
                                 });
 
                                 var node = new DocumentNodeViewModel();

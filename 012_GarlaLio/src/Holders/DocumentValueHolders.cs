@@ -6,23 +6,21 @@ namespace Holders
     /// <summary>
     /// The stored text of a document value.
     /// </summary>
-    internal sealed class Singleton76
+    internal sealed class DocumentValueText
     {
-        internal static string Invoke(WpDocumentValue value) { return value.ControlValue; }
-        internal static string GetValue(WpDocumentValue value) { return value.ControlValue; }
+        internal static string GetControlValue(WpDocumentValue value) { return value.ControlValue; }
     }
 
     /// <summary>
     /// The persistence id (control key) of a document value.
     /// </summary>
-    internal sealed class InstanceHolder0849
+    internal sealed class DocumentValuePersistenceId
     {
-        internal static string Invoke(WpDocumentValue value) { return value.PersistenceId; }
-        internal static string GetKey(WpDocumentValue value) { return value.PersistenceId; }
+        internal static string GetPersistenceId(WpDocumentValue value) { return value.PersistenceId; }
     }
 
-    internal sealed class Slot091
+    internal sealed class DocumentValuesReader
     {
-        internal static List<WpDocumentValue> Invoke(WpDocument document) { return document.WpDocumentValues; }
+        internal static List<WpDocumentValue> GetValues(WpDocument document) { return document.WpDocumentValues; }
     }
 }

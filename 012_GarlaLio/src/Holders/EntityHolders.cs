@@ -6,7 +6,7 @@ namespace Holders
     /// <summary>
     /// The key of a stored record; a null record throws NullReferenceException.
     /// </summary>
-    internal sealed class SingletonHolder0242
+    internal sealed class EntityIdReader
     {
         internal static Guid GetRequiredGuid(IEntity entity) { return entity.Id; }
     }

@@ -10,22 +10,20 @@ namespace Holders
     /// <summary>
     /// Query values: a column reference by name, or a literal value.
     /// </summary>
-    internal sealed class SingletonHolder1327
+    internal sealed class DbValueFactory
     {
-        internal static IValue Invoke(string columnName) { return new DbValue(columnName); }
         internal static IValue Create(string columnName) { return new DbValue(columnName); }
     }
 
-    internal sealed class StaticHolder152
+    internal sealed class VarValueFactory
     {
-        internal static IValue Invoke(object value) { return new VarValue(value); }
         internal static IValue Create(object value) { return new VarValue(value); }
     }
 
     /// <summary>
     /// Stands for "no query value yet"; it is never assigned, so it always reads null.
     /// </summary>
-    internal sealed class Holder025
+    internal sealed class NoQueryValue
     {
         internal static readonly IValue QueryValue;
     }

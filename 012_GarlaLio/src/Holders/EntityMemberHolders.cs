@@ -7,34 +7,28 @@ using GarlaLio.Models.Entities;
 
 namespace Holders
 {
-    internal sealed class Slot85
+    internal sealed class DocumentAssignments
     {
-        internal static List<AccountToWpDocumentAssignment> Invoke(WpDocument document) { return document.Assignments; }
+        internal static List<AccountToWpDocumentAssignment> GetAssignments(WpDocument document) { return document.Assignments; }
     }
 
-    internal sealed class FilterHolder
+    internal sealed class DocumentPosition
     {
-        internal static int Invoke(WpDocument document) { return document.Position; }
-        internal static int GetId(WpDocument document) { return document.Position; }
         internal static int GetPosition(WpDocument document) { return document.Position; }
     }
 
     /// <summary>
     /// The id of the document a document sits under, or null for a root document.
     /// </summary>
-    internal sealed class DocumentGuidReader
+    internal sealed class DocumentParentId
     {
-        internal static Guid? Invoke(WpDocument document) { return document.ParentWpDocumentId; }
-        internal static Guid? ReadGuid(WpDocument document) { return document.ParentWpDocumentId; }
-        internal static Guid? GetSourceDocumentId(WpDocument document) { return document.ParentWpDocumentId; }
-        internal static Guid? GetParentGuid(WpDocument document) { return document.ParentWpDocumentId; }
-        internal static Guid? GetReferenceId(WpDocument document) { return document.ParentWpDocumentId; }
+        internal static Guid? GetParentId(WpDocument document) { return document.ParentWpDocumentId; }
     }
 
     /// <summary>
     /// The id of the default (template) document a document was made from.
     /// </summary>
-    internal sealed class InstanceHolder1288
+    internal sealed class DocumentDefaultId
     {
         internal static Guid? GetDocumentGuid(WpDocument document) { return document.WpDefaultDocumentId; }
     }
@@ -42,8 +36,8 @@ namespace Holders
     /// <summary>
     /// The annual statement a document belongs to.
     /// </summary>
-    internal sealed class MailToken
+    internal sealed class DocumentJahresabschlussId
     {
-        internal static Guid Invoke(WpDocument document) { return document.JahresabschlussId; }
+        internal static Guid GetJahresabschlussId(WpDocument document) { return document.JahresabschlussId; }
     }
 }

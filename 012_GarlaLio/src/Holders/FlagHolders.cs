@@ -5,7 +5,7 @@ namespace Holders
     /// <summary>
     /// Flag test of an enum value (Enum.HasFlag).
     /// </summary>
-    internal sealed class Singleton20
+    internal sealed class EnumFlagCheck
     {
         internal static bool HasFlag(Enum value, Enum flag) { return value.HasFlag(flag); }
     }

@@ -40,27 +40,27 @@ namespace Holders
 		{
 			// Modifier and statement lookups normalize the word first; the type, reserved and
 			// literal lookups compare the word as given.
-			return Slot19.Contains(modifierWords, StaticHolder1235.Normalize(word));
+			return ArrayListContains.Contains(modifierWords, LowerCase.ToLower(word));
 		}
 
 		internal static bool IsTypeWord(string word)
 		{
-			return Slot19.Contains(typeWords, word);
+			return ArrayListContains.Contains(typeWords, word);
 		}
 
 		internal static bool IsReservedWord(string word)
 		{
-			return Slot19.Contains(reservedWords, word);
+			return ArrayListContains.Contains(reservedWords, word);
 		}
 
 		internal static bool IsLiteralWord(string word)
 		{
-			return Slot19.Contains(literalWords, word);
+			return ArrayListContains.Contains(literalWords, word);
 		}
 
 		internal static bool IsStatementWord(string word)
 		{
-			return Slot19.Contains(statementWords, StaticHolder1235.Normalize(word));
+			return ArrayListContains.Contains(statementWords, LowerCase.ToLower(word));
 		}
 
 		internal static bool IsKeywordInContext(string word, string context)
@@ -84,7 +84,7 @@ namespace Holders
 						// Within one length group, a single character position tells the candidate
 						// words apart, so each word is compared in full only after that character
 						// matches.
-						c = SelfHolder0212.GetChar(word, EmbeddedData.ReadInt32(6900));
+						c = TextCharAt.GetChar(word, EmbeddedData.ReadInt32(6900));
 						// Characters at or below the stored bound are tested again for two
 						// specific values; larger ones are matched against three others.
 						if (c <= (uint)EmbeddedData.ReadInt32(6904))
@@ -97,14 +97,14 @@ namespace Holders
 								}
 								if (IsWord(word, 16283))
 								{
-									return Slot19.Contains(contextWords6, context);
+									return ArrayListContains.Contains(contextWords6, context);
 								}
 							}
 							else if (c == EmbeddedData.ReadInt32(6912))
 							{
 								if (IsWord(word, 16303))
 								{
-									return Slot19.Contains(contextWords9, context);
+									return ArrayListContains.Contains(contextWords9, context);
 								}
 							}
 						}
@@ -112,14 +112,14 @@ namespace Holders
 						{
 							if (IsWord(word, 16293))
 							{
-								return Slot19.Contains(contextWords4, context);
+								return ArrayListContains.Contains(contextWords4, context);
 							}
 						}
 						else if (c == EmbeddedData.ReadInt32(6920))
 						{
 							if (IsWord(word, 16298))
 							{
-								return Slot19.Contains(contextWords10, context);
+								return ArrayListContains.Contains(contextWords10, context);
 							}
 						}
 						else if (c == EmbeddedData.ReadInt32(6924))
@@ -134,26 +134,26 @@ namespace Holders
 					case 3:
 						break;
 					case 4:
-						c = SelfHolder0212.GetChar(word, EmbeddedData.ReadInt32(6928));
+						c = TextCharAt.GetChar(word, EmbeddedData.ReadInt32(6928));
 						if (c == EmbeddedData.ReadInt32(6932))
 						{
 							if (IsWord(word, 16311))
 							{
-								return Slot19.Contains(contextWords5, context);
+								return ArrayListContains.Contains(contextWords5, context);
 							}
 						}
 						else if (c == EmbeddedData.ReadInt32(6936))
 						{
 							if (IsWord(word, 16322))
 							{
-								return Slot19.Contains(contextWords7, context);
+								return ArrayListContains.Contains(contextWords7, context);
 							}
 						}
 						else if (c == EmbeddedData.ReadInt32(6940))
 						{
 							if (IsWord(word, 16333))
 							{
-								return Slot19.Contains(contextWords8, context);
+								return ArrayListContains.Contains(contextWords8, context);
 							}
 						}
 						break;
@@ -176,7 +176,7 @@ namespace Holders
 		{
 			// The answer is read from stored flags instead of being a literal true or false; a
 			// name that is missing takes the second flag.
-			if (SingletonHolder017.ContainsKey(escapes, name))
+			if (HashtableContainsKey.ContainsKey(escapes, name))
 			{
 				return EmbeddedData.ReadInt32(6960) != 0;
 			}
@@ -187,9 +187,9 @@ namespace Holders
 		{
 			// The key is checked before the value is read; an unknown name yields the stored
 			// default character rather than an exception.
-			if (SingletonHolder017.ContainsKey(escapes, name))
+			if (HashtableContainsKey.ContainsKey(escapes, name))
 			{
-				return (char)StaticHolder011.GetValue(escapes, name);
+				return (char)HashtableLookup.GetValue(escapes, name);
 			}
 			return (char)EmbeddedData.ReadInt32(6968);
 		}
@@ -199,7 +199,7 @@ namespace Holders
 		/// </summary>
 		private static bool IsWord(string word, int index)
 		{
-			return SingletonHolder0432.AreStringsEqual(word, StringPool.ReadPackedString(index));
+			return object.Equals(word, StringPool.ReadPackedString(index));
 		}
 
 		/// <summary>
@@ -209,7 +209,7 @@ namespace Holders
 		/// </summary>
 		private static bool IsTypeWordIn(ArrayList contexts, string context, int fallbackIndex)
 		{
-			if (Slot19.Contains(contexts, context))
+			if (ArrayListContains.Contains(contexts, context))
 			{
 				return IsTypeWord(context);
 			}
@@ -221,10 +221,10 @@ namespace Holders
 		/// </summary>
 		private static ArrayList CreateList(params int[] indices)
 		{
-			ArrayList list = Holder69.CreateList();
+			ArrayList list = ArrayListFactory.CreateList();
 			foreach (int index in indices)
 			{
-				InstanceHolder11913.Add(list, StringPool.ReadPackedString(index));
+				ArrayListAdd.Add(list, StringPool.ReadPackedString(index));
 			}
 			return list;
 		}
@@ -315,13 +315,13 @@ namespace Holders
 				19469, 19482, 19489, 19498, 19507, 19516, 19525, 19532
 			};
 
-			escapes = StaticHolder742.CreateTable();
+			escapes = HashtableFactory.CreateTable();
 			for (int i = 0; i < nameIndices.Length; i++)
 			{
 				// The character for name i comes from a table of 4-byte entries; for example, name
 				// index 2 reads offset 6972 + 2 * 4 = 6980. The name array's order must therefore
 				// match the character table's order.
-				InstanceHolder12418.Put(escapes, StringPool.ReadPackedString(nameIndices[i]), (object)(char)EmbeddedData.ReadInt32(6972 + i * 4));
+				HashtableStore.Put(escapes, StringPool.ReadPackedString(nameIndices[i]), (object)(char)EmbeddedData.ReadInt32(6972 + i * 4));
 			}
 		}
 	}

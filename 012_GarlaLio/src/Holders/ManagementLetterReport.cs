@@ -200,7 +200,7 @@ namespace Holders {
             System.Collections.Generic.List<System.Windows.Documents.Block> blocks = System.Linq.Enumerable.ToList<System.Windows.Documents.Block>(FlowDocumentBlocks.Get(content));
             // The format is applied before the blocks move, so they carry it into whichever
             // document receives them.
-            StaticHolder1196.Invoke(blocks, new System.Action<System.Windows.Documents.Block>(ManagementLetterReport.ApplyBlockFormat));
+            ListForEach.ForEach(blocks, new System.Action<System.Windows.Documents.Block>(ManagementLetterReport.ApplyBlockFormat));
             System.Windows.Documents.Run titleRun = RunFactory.Create(DocumentDisplayName.GetUserdefinedNameOrDefault(DefaultAnchor.Invoke(entry)));
             // Kinds are compared as integers against stored values. Renumbering FindingKind
             // changes which section an item lands in.
@@ -231,25 +231,25 @@ namespace Holders {
         /// default result.
         /// </summary>
         protected ManagementLetterReport.FindingKind DetermineStatus(GarlaLio.Models.Entities.WpDocument document) {
-            if (InstanceHolder0873.Call(document, SharedHolder0322.Entity)) {
-                if ((Slot091.Invoke(document) != null)) {
+            if (!object.Equals(document, NullEntity.Entity)) {
+                if ((DocumentValuesReader.GetValues(document) != null)) {
                     // Major is considered only when this check passes. Otherwise a document with
                     // major values can still end up minor or objection.
                     if (StaticHolder0714.Call(this, document)) {
-                        if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsMajorValue))) {
+                        if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(DocumentValuesReader.GetValues(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsMajorValue))) {
                             return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63200)));
                         }
                     }
-                    if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsMinorValue))) {
+                    if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(DocumentValuesReader.GetValues(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsMinorValue))) {
                         return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63204)));
                     }
-                    if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsObjectionValue))) {
+                    if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(DocumentValuesReader.GetValues(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsObjectionValue))) {
                         return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63208)));
                     }
                     // Consequence is checked last and only under this extra condition, so it never
                     // wins over the other kinds.
                     if (InstanceHolder21.Call(this, document)) {
-                        if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(Slot091.Invoke(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsConsequenceValue))) {
+                        if (System.Linq.Enumerable.Any<GarlaLio.Models.Entities.WpDocumentValue>(DocumentValuesReader.GetValues(document), new System.Func<GarlaLio.Models.Entities.WpDocumentValue, bool>(ManagementLetterReport.IsConsequenceValue))) {
                             return ((ManagementLetterReport.FindingKind)(EmbeddedData.ReadInt32(63212)));
                         }
                     }
@@ -267,10 +267,10 @@ namespace Holders {
         /// tests also matches. A mismatch on the name returns the stored default.
         /// </summary>
         private static bool IsMajorValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (string.Equals(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125888))))) {
-                if (!InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543390), ((System.StringComparison)(EmbeddedData.ReadInt32(125892))))) {
-                    if (!InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543445), ((System.StringComparison)(EmbeddedData.ReadInt32(125896))))) {
-                        return InstanceHolder0483.Invoke(InstanceHolder0849.Invoke(value), StringPool.ReadPackedString(543502), ((System.StringComparison)(EmbeddedData.ReadInt32(125900))));
+            if (string.Equals(StringPool.ReadPackedString(93881), DocumentValueText.GetControlValue(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125888))))) {
+                if (!StringComparisonEquality.AreEqual(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(543390), ((System.StringComparison)(EmbeddedData.ReadInt32(125892))))) {
+                    if (!StringComparisonEquality.AreEqual(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(543445), ((System.StringComparison)(EmbeddedData.ReadInt32(125896))))) {
+                        return StringComparisonEquality.AreEqual(DocumentValuePersistenceId.GetPersistenceId(value), StringPool.ReadPackedString(543502), ((System.StringComparison)(EmbeddedData.ReadInt32(125900))));
                     }
                 }
                 return EmbeddedData.ReadInt32(125904) != 0;
@@ -282,15 +282,15 @@ namespace Holders {
         /// Two alternative names qualify. The first match short-circuits to the stored result.
         /// </summary>
         private static bool IsMinorValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (!string.Equals(StringPool.ReadPackedString(91435), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125912))))) {
-                return string.Equals(StringPool.ReadPackedString(227096), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125916))));
+            if (!string.Equals(StringPool.ReadPackedString(91435), DocumentValueText.GetControlValue(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125912))))) {
+                return string.Equals(StringPool.ReadPackedString(227096), DocumentValueText.GetControlValue(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125916))));
             }
             return EmbeddedData.ReadInt32(125920) != 0;
         }
         
         private static bool IsObjectionValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (!string.Equals(StringPool.ReadPackedString(91664), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125924))))) {
-                return string.Equals(StringPool.ReadPackedString(227196), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125928))));
+            if (!string.Equals(StringPool.ReadPackedString(91664), DocumentValueText.GetControlValue(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125924))))) {
+                return string.Equals(StringPool.ReadPackedString(227196), DocumentValueText.GetControlValue(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125928))));
             }
             return EmbeddedData.ReadInt32(125932) != 0;
         }
@@ -300,8 +300,8 @@ namespace Holders {
         /// IsMajorValue tests, so the second field alone separates the two.
         /// </summary>
         private static bool IsConsequenceValue(GarlaLio.Models.Entities.WpDocumentValue value) {
-            if (string.Equals(StringPool.ReadPackedString(244351), InstanceHolder0849.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125936))))) {
-                return string.Equals(StringPool.ReadPackedString(93881), Singleton76.Invoke(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125940))));
+            if (string.Equals(StringPool.ReadPackedString(244351), DocumentValuePersistenceId.GetPersistenceId(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125936))))) {
+                return string.Equals(StringPool.ReadPackedString(93881), DocumentValueText.GetControlValue(value), ((System.StringComparison)(EmbeddedData.ReadInt32(125940))));
             }
             return EmbeddedData.ReadInt32(125944) != 0;
         }

@@ -69,7 +69,7 @@ namespace Holders {
             while (reader.MoveToNextAttribute()) {
                 // The default entry applies to unrecognised attribute names. An entry is appended
                 // only when it is not null.
-                string entry = StringHolder82.Label;
+                string entry = NoText.Value;
                 string name = reader.LocalName;
                 if (name != null) {
                     if (name == StringPool.ReadPackedString(12745)) {
@@ -82,7 +82,7 @@ namespace Holders {
                         entry = StringPool.ReadPackedString(13429) + reader.Value + StringPool.ReadPackedString(6832);
                     }
                     else if (name == StringPool.ReadPackedString(12808)) {
-                        entry = StringPool.ReadPackedString(13477) + StaticHolder1235.Invoke(reader.Value) + StringPool.ReadPackedString(6832);
+                        entry = StringPool.ReadPackedString(13477) + LowerCase.ToLower(reader.Value) + StringPool.ReadPackedString(6832);
                     }
                     else if (name == StringPool.ReadPackedString(12850)) {
                         entry = StringPool.ReadPackedString(13675) + reader.Value + StringPool.ReadPackedString(6832);
@@ -94,7 +94,7 @@ namespace Holders {
                         writer.WriteAttributeString(StringPool.ReadPackedString(13736), reader.Value);
                     }
                     else if (name == StringPool.ReadPackedString(12892)) {
-                        entry = StringPool.ReadPackedString(13454) + StaticHolder1235.Invoke(reader.Value) + StringPool.ReadPackedString(6832);
+                        entry = StringPool.ReadPackedString(13454) + LowerCase.ToLower(reader.Value) + StringPool.ReadPackedString(6832);
                     }
                     else if (name == StringPool.ReadPackedString(12957)) {
                         entry = StringPool.ReadPackedString(13648) + NormalizePrefix(reader.Value) + StringPool.ReadPackedString(6832);
@@ -145,8 +145,8 @@ namespace Holders {
         /// it becomes the prefix plus the transformed value; otherwise it is returned unchanged.
         /// </summary>
         private static string NormalizePrefix(string value) {
-            if (ConditionalRiskCheck.Invoke(value, StringPool.ReadPackedString(13861))) {
-                value = StringPool.ReadPackedString(13861) + PageFactory.Invoke(value, EmbeddedData.ReadInt32(6028));
+            if (TextStartsWith.StartsWith(value, StringPool.ReadPackedString(13861))) {
+                value = StringPool.ReadPackedString(13861) + TextSubstring.Substring(value, EmbeddedData.ReadInt32(6028));
             }
             return value;
         }
@@ -247,7 +247,7 @@ namespace Holders {
                 if (isElement) {
                     // Matching children are consumed and produce no output. They can still add a
                     // marker to the parent's condensed attributes.
-                    if (StaticHolder056.Invoke(reader.LocalName, StringPool.ReadPackedString(1836))) {
+                    if (StringEquality.AreEqual(reader.LocalName, StringPool.ReadPackedString(1836))) {
                         SkipElement(reader, attributes);
                         continue;
                     }
@@ -269,7 +269,7 @@ namespace Holders {
                         if (!flushed && attributes.Length > EmbeddedData.ReadInt32(6168)) {
                             writer.WriteAttributeString(StringPool.ReadPackedString(13867), attributes.ToString());
                         }
-                        SharedHolder003.Invoke(writer, reader.Value);
+                        XmlWriterText.WriteString(writer, reader.Value);
                     }
                     flushed = EmbeddedData.ReadInt32(6172) != 0;
                 }
@@ -280,7 +280,7 @@ namespace Holders {
                                 writer.WriteAttributeString(StringPool.ReadPackedString(13867), attributes.ToString());
                             }
                         }
-                        InstanceHolder0698.Invoke(writer, reader.Value);
+                        XmlWriterCData.WriteCData(writer, reader.Value);
                     }
                     flushed = EmbeddedData.ReadInt32(6180) != 0;
                 }
@@ -294,7 +294,7 @@ namespace Holders {
         /// </summary>
         private static void SkipElement(XmlTextReader reader, StringBuilder attributes) {
             if (attributes != null) {
-                if (StringContains.IsStringEqual(reader.LocalName, StringPool.ReadPackedString(13878))) {
+                if (object.Equals(reader.LocalName, StringPool.ReadPackedString(13878))) {
                     attributes.Append(StringPool.ReadPackedString(13536));
                 }
             }
@@ -312,7 +312,7 @@ namespace Holders {
                 ProcessContent(reader, null, StringBuilderHolder.Builder);
                 return;
             }
-            string elementName = StringHolder82.Label;
+            string elementName = NoText.Value;
             string name = reader.LocalName;
             if (name != null) {
                 if (name == StringPool.ReadPackedString(13911) 

@@ -20,7 +20,7 @@ namespace Holders
         public Dictionary<string, PageCache2> Pages2;
         static PageCache2()
         {
-            PageCache2.logger = ColorPalette2.Invoke(InstanceHolder0620.Call(Slot114.Invoke()));
+            PageCache2.logger = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.Invoke()));
             string[] tables = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(87084));
             tables[EmbeddedData.ReadInt32(87088)] = StringPool.ReadPackedString(135532);
             tables[EmbeddedData.ReadInt32(87092)] = StringPool.ReadPackedString(130416);
@@ -36,11 +36,11 @@ namespace Holders
         {
             if (this.IdMap == null)
             {
-                throw InstanceHolder08812.Invoke(StringPool.ReadPackedString(418884));
+                throw InvalidOperationFactory.Create(StringPool.ReadPackedString(418884));
             }
             // For this one table the row keeps an id from another mapping instead of getting a new
             // one. If the id is not in IdMap, the row is left unchanged.
-            if (SingletonHolder0432.AreStringsEqual(this.TableName, StringPool.ReadPackedString(78387)))
+            if (object.Equals(this.TableName, StringPool.ReadPackedString(78387)))
             {
                 this.RemapExistingId(RowIndex);
                 return;
@@ -50,24 +50,24 @@ namespace Holders
 
         private void RemapExistingId(DataRow RowIndex)
         {
-            Guid oldId = (Guid)Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87048)];
-            if (StreamPool.Call(this.IdMap, oldId))
+            Guid oldId = (Guid)DataRowItems.GetItemArray(RowIndex)[EmbeddedData.ReadInt32(87048)];
+            if (DictionaryContainsKey.ContainsKey(this.IdMap, oldId))
             {
-                RowIndex[EmbeddedData.ReadInt32(87052)] = InstanceHolder0176.Call(this.IdMap, oldId);
+                RowIndex[EmbeddedData.ReadInt32(87052)] = DictionaryLookup.GetValue(this.IdMap, oldId);
             }
         }
 
         private void AssignNewId(DataRow RowIndex)
         {
             Guid newId = System.Guid.NewGuid();
-            Guid oldId = (Guid)Keystone2.Call(RowIndex)[EmbeddedData.ReadInt32(87056)];
+            Guid oldId = (Guid)DataRowItems.GetItemArray(RowIndex)[EmbeddedData.ReadInt32(87056)];
             // A row id that is already in IdMap is rejected, so the same record cannot be given
             // two new identifiers within one shared map.
-            if (StreamPool.Call(this.IdMap, oldId))
+            if (DictionaryContainsKey.ContainsKey(this.IdMap, oldId))
             {
-                throw InstanceHolder11918.Invoke(StringPool.ReadPackedString(418947));
+                throw ArgumentExceptionFactory.Create(StringPool.ReadPackedString(418947));
             }
-            SharedHolder109.Call(this.IdMap, oldId, newId);
+            DictionaryAdd.Add(this.IdMap, oldId, newId);
             RowIndex[EmbeddedData.ReadInt32(87060)] = newId;
         }
 
@@ -79,28 +79,28 @@ namespace Holders
                 // Every column whose type matches the given type is checked. Only values that are
                 // present and found in IdMap are replaced. Ids that are not mapped are kept, so
                 // references to records outside this restore stay as they are.
-                while (column < Counts.Call(ServiceHolder080.Call(ImportQueue2.Call(RowIndex))))
+                while (column < DataColumnCount.GetCount(DataTableColumns.GetColumns(DataRowTable.GetTable(RowIndex))))
                 {
-                    if (InstanceHolder07810.Invoke(ProtectedHolder53.Call(InstanceHolder13812.Call(ServiceHolder080.Call(ImportQueue2.Call(RowIndex)), column)), ContentTypeHost.Create(GuidHandle.GetGuidHandle())))
+                    if (InstanceHolder07810.Invoke(DataColumnType.GetDataType(InstanceHolder13812.Call(DataTableColumns.GetColumns(DataRowTable.GetTable(RowIndex)), column)), Type.GetTypeFromHandle(GuidHandle.GetGuidHandle())))
                     {
-                        if (Fetches.Get(RowValues.Call(RowIndex, column)) != null && StreamPool.Call(this.IdMap, (Guid)RowValues.Call(RowIndex, column)))
+                        if (NullableGuidCast.AsGuid(DataRowValue.GetValue(RowIndex, column)) != null && DictionaryContainsKey.ContainsKey(this.IdMap, (Guid)DataRowValue.GetValue(RowIndex, column)))
                         {
-                            Guid newId = InstanceHolder0176.Call(this.IdMap, (Guid)RowValues.Call(RowIndex, column));
-                            Holder040.Call(RowIndex, column, newId);
+                            Guid newId = DictionaryLookup.GetValue(this.IdMap, (Guid)DataRowValue.GetValue(RowIndex, column));
+                            DataRowValueSetter.SetValue(RowIndex, column, newId);
                         }
                     }
                     column += EmbeddedData.ReadInt32(87068);
                 }
                 return;
             }
-            throw InstanceHolder08812.Invoke(StringPool.ReadPackedString(418884));
+            throw InvalidOperationFactory.Create(StringPool.ReadPackedString(418884));
         }
 
         public DataTable LoadData(GarlaLio.DataBackup.DatabaseType databaseType, bool remapIds)
         {
             // A null or empty Pages2 adds no key constraint; only a non-empty one contributes a
             // clause to the filter.
-            bool hasPages = (byte)((this.Pages2 == null) ? EmbeddedData.ReadInt32(87076) : ((SingletonHolder22.Call(this.Pages2) > EmbeddedData.ReadInt32(87072)) ? 1 : 0)) != 0;
+            bool hasPages = (byte)((this.Pages2 == null) ? EmbeddedData.ReadInt32(87076) : ((DictionaryCount.GetCount(this.Pages2) > EmbeddedData.ReadInt32(87072)) ? 1 : 0)) != 0;
             string filter = "";
             if (hasPages)
             {
@@ -111,24 +111,24 @@ namespace Holders
                 {
                     selector = (PageCache2.KeySelectors.FilterSelector = new Func<KeyValuePair<string, PageCache2>, string>(PageCache2.KeySelectors.Instance.SelectFilter));
                 }
-                string joined = SharedVessel.Invoke(separator, pages.Select(selector).ToArray());
-                filter = InstanceHolder11615.Invoke(StringPool.ReadPackedString(80629), joined);
+                string joined = StringJoin.Join(separator, pages.Select(selector).ToArray());
+                filter = TwoStringConcat.Concat(StringPool.ReadPackedString(80629), joined);
             }
             // Filter2 is added after the page clauses. If there are no page clauses it becomes the
             // whole filter with the same prefix; otherwise it is joined onto them with the same
             // separator.
-            if (!InstanceHolder1267.Invoke(this.Filter2))
+            if (!string.IsNullOrEmpty(this.Filter2))
             {
-                if (InstanceHolder1267.Invoke(filter))
+                if (string.IsNullOrEmpty(filter))
                 {
-                    filter = InstanceHolder11615.Invoke(StringPool.ReadPackedString(80629), this.Filter2);
+                    filter = TwoStringConcat.Concat(StringPool.ReadPackedString(80629), this.Filter2);
                 }
                 else
                 {
-                    filter = InstanceHolder0797.Invoke(filter, StringPool.ReadPackedString(208715), this.Filter2);
+                    filter = ThreeValueConcat.Concat(filter, StringPool.ReadPackedString(208715), this.Filter2);
                 }
             }
-            this.CommandText = StaticHolder1058.Invoke(StringPool.ReadPackedString(419062), this.TableName, filter);
+            this.CommandText = TwoValueFormat.Format(StringPool.ReadPackedString(419062), this.TableName, filter);
             if (LogInfoLevel.IsInfoEnabled(PageCache2.logger))
             {
                 LogInfoWriter.Info(PageCache2.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419136), this.CommandText));
@@ -137,7 +137,7 @@ namespace Holders
             // Checksum is computed after the load and depends on the table name and the filter
             // used. Related tables read it through SelectFilter, so this table must be loaded
             // before any table that lists it in Pages2.
-            this.Checksum = InternalHolder140.Invoke(StringPool.ReadPackedString(419153), InstanceHolder0208.Call(InstanceHolder13812.Call(ServiceHolder080.Call(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
+            this.Checksum = ThreeValueFormat.Format(StringPool.ReadPackedString(419153), DataColumnName.GetColumnName(InstanceHolder13812.Call(DataTableColumns.GetColumns(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
             if (LogInfoLevel.IsInfoEnabled(PageCache2.logger))
             {
                 LogInfoWriter.Info(PageCache2.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419208), this.CommandText));
@@ -146,7 +146,7 @@ namespace Holders
             // rows of skipped tables are returned exactly as loaded.
             if (remapIds && !PageCache2.SkippedTables.Contains(this.TableName))
             {
-                IEnumerable<DataRow> rows = ((IEnumerable)Holder0084.Call(table)).Cast<DataRow>();
+                IEnumerable<DataRow> rows = ((IEnumerable)DataTableRows.GetRows(table)).Cast<DataRow>();
                 // Every row gets its new identifier before any reference is rewritten, so a row
                 // can point to a record that comes later in the table. Merging the two loops would
                 // leave such forward references unmapped.
@@ -178,11 +178,11 @@ namespace Holders
                 KeyValuePair<string, PageCache2> page)
             {
                 return
-                    StaticHolder1058.Invoke(
+                    TwoValueFormat.Format(
                         StringPool.ReadPackedString(544563),
-                        InstanceHolder914.Invoke(
+                        PairKey.GetKey(
                             ref page),
-                        SharedHolder127.Invoke(
+                        PairValue.GetValue(
                             ref page).Checksum);
             }
         }

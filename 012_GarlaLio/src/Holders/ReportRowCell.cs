@@ -69,17 +69,17 @@ namespace Holders
         {
             get
             {
-                if (ServiceHolder031.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111420)))
+                if (DictionaryContainsKey.ContainsKey(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111420)))
                 {
                     return
-                        InstanceHolder0695.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111424));
+                        DictionaryLookup.GetValue(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111424));
                 }
 
                 return EmbeddedData.ReadInt32(111428);
             }
             set
             {
-                InstanceHolder0356.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111432), value);
+                DictionaryStore.SetValue(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111432), value);
             }
         }
 
@@ -87,17 +87,17 @@ namespace Holders
         {
             get
             {
-                if (ServiceHolder031.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111436)))
+                if (DictionaryContainsKey.ContainsKey(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111436)))
                 {
                     return
-                        InstanceHolder0695.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111440));
+                        DictionaryLookup.GetValue(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111440));
                 }
 
                 return EmbeddedData.ReadInt32(111444);
             }
             set
             {
-                InstanceHolder0356.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111448), value);
+                DictionaryStore.SetValue(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111448), value);
             }
         }
 
@@ -105,17 +105,17 @@ namespace Holders
         {
             get
             {
-                if (ServiceHolder031.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111452)))
+                if (DictionaryContainsKey.ContainsKey(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111452)))
                 {
                     return
-                        InstanceHolder0695.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111456));
+                        DictionaryLookup.GetValue(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111456));
                 }
 
                 return EmbeddedData.ReadInt32(111460);
             }
             set
             {
-                InstanceHolder0356.Invoke(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111464), value);
+                DictionaryStore.SetValue(colspans, (AssetScheduleTable.ColumnIdx)EmbeddedData.ReadInt32(111464), value);
             }
         }
 
@@ -124,7 +124,7 @@ namespace Holders
         /// </summary>
         public void ClearColumnValues()
         {
-            InstanceHolder0862.Invoke(colspans);
+            DictionaryClear.Clear(colspans);
         }
 
         /// <summary>
@@ -145,23 +145,23 @@ namespace Holders
 
         {
             MinoTia.BrimeZoCellStyle baseStyle = StaticHolder0923.Call(this, args);
-            MinoTia.BrimeZoCellBorderType borderType = InstanceHolder986.Invoke(baseStyle);
-            var fontWeight = StaticHolder0662.Invoke(baseStyle);
-            var textWrapping = InstanceHolder0376.Invoke(baseStyle);
+            MinoTia.BrimeZoCellBorderType borderType = CellStyleBorder.GetBorder(baseStyle);
+            var fontWeight = CellStyleFontWeight.GetFontWeight(baseStyle);
+            var textWrapping = CellStyleTextWrapping.GetTextWrapping(baseStyle);
             bool numberFormat = 0 != EmbeddedData.ReadInt32(111472);
 
-            var textAlignment = StaticHolder0105.Invoke(baseStyle);
+            var textAlignment = CellStyleTextAlignment.GetTextAlignment(baseStyle);
             var background = CellBrushReader.Invoke(baseStyle);
             var colSpan = EmbeddedData.ReadInt32(111476);
             if (DamsonMarker.Call(this) == 0)
             {
-                if (InstanceHolder1384.ColumnIndex(args) < SingletonSlot78.Invoke(Holder0433.Call(this)))
+                if (GridCellColumn.ColumnIndex(args) < SingletonSlot78.Invoke(Holder0433.Call(this)))
                 {
                     // A cell only joins a span when the cell at this column index passes the check
                     // and the index is past a fixed leading column. Such a cell is folded into the
                     // span of an earlier cell, so it does not draw its own content.
-                    bool spanned = InstanceHolder1267.Call(InstanceHolder0209.Invoke(Orchard.Invoke(Holder0433.Call(this), InstanceHolder1384.ColumnIndex(args))))
-                        && InstanceHolder1384.ColumnIndex(args) > EmbeddedData.ReadInt32(111480);
+                    bool spanned = string.IsNullOrEmpty(InstanceHolder0209.Invoke(Orchard.Invoke(Holder0433.Call(this), GridCellColumn.ColumnIndex(args))))
+                        && GridCellColumn.ColumnIndex(args) > EmbeddedData.ReadInt32(111480);
                     if (spanned)
                     {
                         colSpan = EmbeddedData.ReadInt32(111484);
@@ -170,11 +170,11 @@ namespace Holders
                     else
                     {
                         fontWeight = BoldFontWeight.Get();
-                        var column = InstanceHolder1384.ColumnIndex(args) + EmbeddedData.ReadInt32(111492);
+                        var column = GridCellColumn.ColumnIndex(args) + EmbeddedData.ReadInt32(111492);
                         // The span grows by one step for each following cell that passes the same
                         // check. The walk stops at the column count from Holder0433, so a span
                         // never runs past the last column.
-                        while (column < SingletonSlot78.Invoke(Holder0433.Call(this)) && InstanceHolder1267.Call(InstanceHolder0209.Invoke(Orchard.Invoke(Holder0433.Call(this), column))))
+                        while (column < SingletonSlot78.Invoke(Holder0433.Call(this)) && string.IsNullOrEmpty(InstanceHolder0209.Invoke(Orchard.Invoke(Holder0433.Call(this), column))))
                         {
                             column += EmbeddedData.ReadInt32(111496);
                             colSpan += EmbeddedData.ReadInt32(111500);
@@ -182,17 +182,17 @@ namespace Holders
 
                         // For these fixed start columns the span is cut by a per-row amount. This
                         // keeps a wide span from covering the value columns that follow it.
-                        if (InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111504))
+                        if (GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111504))
                         {
                             colSpan -= InstanceHolder0593.Call(this);
                         }
 
-                        if (InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111508))
+                        if (GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111508))
                         {
                             colSpan -= ChildIndentReader.Call(this);
                         }
 
-                        if (InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111512))
+                        if (GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111512))
                         {
                             colSpan -= StaticHolder0654.Call(this);
                         }
@@ -203,7 +203,7 @@ namespace Holders
             // The first column gets its own border and number-format rule. Its border depends on
             // the row type, and one row type also gets a fixed span and the weight from
             // BoldFontWeight.
-            if (InstanceHolder1384.ColumnIndex(args) == 0)
+            if (GridCellColumn.ColumnIndex(args) == 0)
             {
                 numberFormat = EmbeddedData.ReadInt32(111516) != 0;
                 borderType = (MinoTia.BrimeZoCellBorderType)EmbeddedData.ReadInt32(111520);
@@ -224,7 +224,7 @@ namespace Holders
             // the spanning step, so they replace any border set there, leading columns excepted.
             if (StaticHolder0597.Call(this))
             {
-                if (InstanceHolder1384.ColumnIndex(args) > EmbeddedData.ReadInt32(111540))
+                if (GridCellColumn.ColumnIndex(args) > EmbeddedData.ReadInt32(111540))
                 {
                     borderType = (MinoTia.BrimeZoCellBorderType)EmbeddedData.ReadInt32(111544);
                 }
@@ -232,7 +232,7 @@ namespace Holders
 
             if (SharedBox.Call(this))
             {
-                if (InstanceHolder1384.ColumnIndex(args) > EmbeddedData.ReadInt32(111548))
+                if (GridCellColumn.ColumnIndex(args) > EmbeddedData.ReadInt32(111548))
                 {
                     borderType = (MinoTia.BrimeZoCellBorderType)EmbeddedData.ReadInt32(111552);
                 }
@@ -243,16 +243,16 @@ namespace Holders
             // background.
             if (DamsonMarker.Call(this) > EmbeddedData.ReadInt32(111556))
             {
-                if (InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111560) || InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111564) || InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111568) || InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111572))
+                if (GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111560) || GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111564) || GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111568) || GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111572))
                 {
-                    background = BrushCasts.CastToBrush(InstanceHolder0382.Invoke(InstanceHolder715.Invoke(CurrentApplication.Get()), StringPool.ReadPackedString(241770)));
+                    background = BrushCasts.CastToBrush(ResourceLookup.GetResource(ApplicationResources.GetResources(CurrentApplication.Get()), StringPool.ReadPackedString(241770)));
                 }
             }
 
             // This last column check runs after every earlier rule. Whatever it sets for this
             // column wins, and only one row type keeps its formatting and gets a fixed span
             // instead.
-            if (InstanceHolder1384.ColumnIndex(args) == EmbeddedData.ReadInt32(111576))
+            if (GridCellColumn.ColumnIndex(args) == EmbeddedData.ReadInt32(111576))
             {
                 if (DamsonMarker.Call(this) == EmbeddedData.ReadInt32(111580))
                 {
@@ -267,10 +267,10 @@ namespace Holders
                 }
             }
 
-            // Font family and size, plus the values from ProxyRouter and InstanceHolder0973, pass
+            // Font family and size, plus the values from CellStyleRowSpan and CellStylePadding, pass
             // through unchanged from the base style. Only the values set above differ from it.
-            var result = CellStyleFactory.Call(borderType, textAlignment, textWrapping, fontWeight, StaticHolder0562.Invoke(baseStyle), numberFormat,
-                    colSpan, ProxyRouter.Invoke(baseStyle), InstanceHolder0973.Invoke(baseStyle),
+            var result = CellStyleFactory.Call(borderType, textAlignment, textWrapping, fontWeight, CellStyleFontStyle.GetFontStyle(baseStyle), numberFormat,
+                    colSpan, CellStyleRowSpan.GetRowSpan(baseStyle), CellStylePadding.GetPadding(baseStyle),
                     background, (Visibility)EmbeddedData.ReadInt32(111604));
             return result;
         }

@@ -12,45 +12,35 @@ namespace Holders
     /// <summary>
     /// Access-rule checks of the current Windows user on a folder or file.
     /// </summary>
-    internal sealed class StaticHolder0307
+    internal sealed class WindowsPrincipalFactory
     {
-        internal static WindowsIdentity Call() { return WindowsIdentity.GetCurrent(); }
+        internal static WindowsPrincipal Create(WindowsIdentity identity) { return new WindowsPrincipal(identity); }
     }
 
-    internal sealed class InstanceHolder28
+    internal sealed class PrincipalRoleCheck
     {
-        internal static WindowsPrincipal Call(WindowsIdentity identity) { return new WindowsPrincipal(identity); }
+        internal static bool IsInRole(WindowsPrincipal principal, WindowsBuiltInRole role) { return principal.IsInRole(role); }
     }
 
-    internal sealed class SharedHolder050
+    internal sealed class PrincipalSidCheck
     {
-        internal static bool Invoke(WindowsPrincipal principal, WindowsBuiltInRole role) { return principal.IsInRole(role); }
+        internal static bool IsInRole(WindowsPrincipal principal, SecurityIdentifier sid) { return principal.IsInRole(sid); }
     }
 
-    internal sealed class StaticHolder0945
+    internal sealed class IdentityName
     {
-        internal static bool Invoke(WindowsPrincipal principal, SecurityIdentifier sid) { return principal.IsInRole(sid); }
+        internal static string GetName(WindowsIdentity identity) { return identity.Name; }
     }
 
-    internal sealed class CreditToken
+    internal sealed class IdentityUser
     {
-        internal static WindowsIdentity Call() { return WindowsIdentity.GetCurrent(); }
-    }
-
-    internal sealed class InstanceHolder13712
-    {
-        internal static string Invoke(WindowsIdentity identity) { return identity.Name; }
-    }
-
-    internal sealed class BrushHolder2
-    {
-        internal static SecurityIdentifier Invoke(WindowsIdentity identity) { return identity.User; }
+        internal static SecurityIdentifier GetUser(WindowsIdentity identity) { return identity.User; }
     }
 
     /// <summary>
     /// Stands for "no identity"; it is never assigned, so it always reads null.
     /// </summary>
-    internal sealed class InstanceHolder0075
+    internal sealed class NoSecurityIdentifier
     {
         internal static readonly SecurityIdentifier SecurityIdentity;
     }
@@ -58,17 +48,17 @@ namespace Holders
     /// <summary>
     /// The SecurityIdentifier inequality operator.
     /// </summary>
-    internal sealed class NoriMarker
+    internal sealed class SecurityIdentifierInequality
     {
-        internal static bool Call(SecurityIdentifier left, SecurityIdentifier right) { return left != right; }
+        internal static bool AreNotEqual(SecurityIdentifier left, SecurityIdentifier right) { return left != right; }
     }
 
     /// <summary>
     /// Instance Equals of the first value; a null first value throws.
     /// </summary>
-    internal sealed class LocalShell
+    internal sealed class InstanceEquality
     {
-        internal static bool Invoke(object value, object other) { return value.Equals(other); }
+        internal static bool AreEqual(object value, object other) { return value.Equals(other); }
     }
 
     internal sealed class DirectorySecurityReader
@@ -76,14 +66,14 @@ namespace Holders
         internal static DirectorySecurity Invoke(DirectoryInfo directory) { return directory.GetAccessControl(); }
     }
 
-    internal sealed class InstanceHolder1217
+    internal sealed class FileSecurityReader
     {
-        internal static FileSecurity Invoke(FileInfo file) { return file.GetAccessControl(); }
+        internal static FileSecurity GetAccessControl(FileInfo file) { return file.GetAccessControl(); }
     }
 
-    internal sealed class Singleton112
+    internal sealed class AccessRulesReader
     {
-        internal static AuthorizationRuleCollection Invoke(CommonObjectSecurity security, bool includeExplicit, bool includeInherited, Type targetType)
+        internal static AuthorizationRuleCollection GetAccessRules(CommonObjectSecurity security, bool includeExplicit, bool includeInherited, Type targetType)
         {
             return security.GetAccessRules(includeExplicit, includeInherited, targetType);
         }
@@ -94,14 +84,14 @@ namespace Holders
         internal static RuntimeTypeHandle TypeHandleOfSecurityIdentifier() { return typeof(SecurityIdentifier).TypeHandle; }
     }
 
-    internal sealed class InstanceHolder12016
+    internal sealed class AuthorizationRuleCount
     {
-        internal static int Invoke(AuthorizationRuleCollection rules) { return rules.Count; }
+        internal static int GetCount(AuthorizationRuleCollection rules) { return rules.Count; }
     }
 
-    internal sealed class SharedHolder092
+    internal sealed class AuthorizationRuleAt
     {
-        internal static AuthorizationRule Invoke(AuthorizationRuleCollection rules, int index) { return rules[index]; }
+        internal static AuthorizationRule GetRule(AuthorizationRuleCollection rules, int index) { return rules[index]; }
     }
 
     internal sealed class FileSystemAccessRuleCaster
@@ -109,9 +99,9 @@ namespace Holders
         internal static FileSystemAccessRule CastToFileSystemAccessRule(AuthorizationRule rule) { return rule as FileSystemAccessRule; }
     }
 
-    internal sealed class StaticHolder035
+    internal sealed class RuleIdentity
     {
-        internal static IdentityReference Invoke(AuthorizationRule rule) { return rule.IdentityReference; }
+        internal static IdentityReference GetIdentityReference(AuthorizationRule rule) { return rule.IdentityReference; }
     }
 
     internal sealed class SecurityIdentifierCasts
@@ -119,73 +109,67 @@ namespace Holders
         internal static SecurityIdentifier CastToSecurityIdentifier(IdentityReference identity) { return (SecurityIdentifier)identity; }
     }
 
-    internal sealed class Holder1112
+    internal sealed class AccessRuleType
     {
-        internal static AccessControlType Invoke(AccessRule rule) { return rule.AccessControlType; }
+        internal static AccessControlType GetAccessControlType(AccessRule rule) { return rule.AccessControlType; }
     }
 
-    internal sealed class InstanceHolder09311
+    internal sealed class FileSystemRightsReader
     {
-        internal static FileSystemRights Invoke(FileSystemAccessRule rule) { return rule.FileSystemRights; }
+        internal static FileSystemRights GetRights(FileSystemAccessRule rule) { return rule.FileSystemRights; }
     }
 
-    internal sealed class SingletonHolder0165
+    internal sealed class RuleInheritance
     {
-        internal static bool Invoke(AuthorizationRule rule) { return rule.IsInherited; }
+        internal static bool IsInherited(AuthorizationRule rule) { return rule.IsInherited; }
     }
 
     /// <summary>
     /// Reading a diagnostic query row by row.
     /// </summary>
-    internal sealed class SingletonHolder19
+    internal sealed class SqlCommandFactory
     {
-        internal static SqlCommand Call(string commandText, SqlConnection connection) { return new SqlCommand(commandText, connection); }
+        internal static SqlCommand Create(string commandText, SqlConnection connection) { return new SqlCommand(commandText, connection); }
     }
 
-    internal sealed class Holder0364
+    internal sealed class SqlCommandReader
     {
-        internal static SqlDataReader Invoke(SqlCommand command) { return command.ExecuteReader(); }
+        internal static SqlDataReader ExecuteReader(SqlCommand command) { return command.ExecuteReader(); }
     }
 
-    internal sealed class Holder100
+    internal sealed class SqlReaderHasRows
     {
-        internal static bool Invoke(SqlDataReader reader) { return reader.HasRows; }
+        internal static bool HasRows(SqlDataReader reader) { return reader.HasRows; }
     }
 
-    internal sealed class InstanceHolder10614
+    internal sealed class SqlReaderRead
     {
-        internal static bool Invoke(SqlDataReader reader) { return reader.Read(); }
+        internal static bool Read(SqlDataReader reader) { return reader.Read(); }
     }
 
-    internal sealed class ServiceHolder092
+    internal sealed class SqlReaderFieldCount
     {
-        internal static int Invoke(SqlDataReader reader) { return reader.FieldCount; }
+        internal static int GetFieldCount(SqlDataReader reader) { return reader.FieldCount; }
     }
 
-    internal sealed class InstanceHolder11810
+    internal sealed class SqlReaderFieldName
     {
-        internal static string Invoke(SqlDataReader reader, int ordinal) { return reader.GetName(ordinal); }
+        internal static string GetName(SqlDataReader reader, int ordinal) { return reader.GetName(ordinal); }
     }
 
-    internal sealed class InstanceHolder84
+    internal sealed class SqlReaderFieldValue
     {
-        internal static object Invoke(SqlDataReader reader, int ordinal) { return reader.GetValue(ordinal); }
+        internal static object GetValue(SqlDataReader reader, int ordinal) { return reader.GetValue(ordinal); }
     }
 
-    internal sealed class JicamaMarker
+    internal sealed class SqlReaderClose
     {
-        internal static void Invoke(SqlDataReader reader) { reader.Close(); }
+        internal static void Close(SqlDataReader reader) { reader.Close(); }
     }
 
-    internal sealed class KeyMapper
+    internal sealed class DebugLogWriter
     {
-        internal static void Invoke(ILog logger, object message) { logger.Debug(message); }
-        internal static void Get(ILog logger, object message) { logger.Debug(message); }
-    }
-
-    internal sealed class Holder86
-    {
-        internal static NetworkInterface[] Call() { return NetworkInterface.GetAllNetworkInterfaces(); }
+        internal static void Debug(ILog logger, object message) { logger.Debug(message); }
     }
 
     internal sealed class NetworkInterfaceCountCast
@@ -196,28 +180,26 @@ namespace Holders
     /// <summary>
     /// Connecting to the SQL server whose details are logged.
     /// </summary>
-    internal sealed class InstanceHolder0609
+    internal sealed class ServerConnectionFactory
     {
-        internal static Microsoft.SqlServer.Management.Common.ServerConnection Call() { return new Microsoft.SqlServer.Management.Common.ServerConnection(); }
+        internal static Microsoft.SqlServer.Management.Common.ServerConnection Create() { return new Microsoft.SqlServer.Management.Common.ServerConnection(); }
     }
 
-    internal sealed class InstanceHolder150
+    internal sealed class ServerConnectionString
     {
-        internal static void Invoke(Microsoft.SqlServer.Management.Common.ServerConnection connection, string connectionString) { connection.ConnectionString = connectionString; }
+        internal static void SetConnectionString(Microsoft.SqlServer.Management.Common.ServerConnection connection, string connectionString) { connection.ConnectionString = connectionString; }
     }
 
-    internal sealed class SharedHolder104
+    internal sealed class SmoServerFactory
     {
-        internal static Microsoft.SqlServer.Management.Smo.Server Call(Microsoft.SqlServer.Management.Common.ServerConnection connection) { return new Microsoft.SqlServer.Management.Smo.Server(connection); }
+        internal static Microsoft.SqlServer.Management.Smo.Server Create(Microsoft.SqlServer.Management.Common.ServerConnection connection) { return new Microsoft.SqlServer.Management.Smo.Server(connection); }
     }
 
     /// <summary>
     /// Building log lines from parts.
     /// </summary>
-    internal sealed class Painter
+    internal sealed class StringPartsConcat
     {
-        internal static string Call(string[] parts) { return string.Concat(parts); }
-        internal static string Invoke(string[] parts) { return string.Concat(parts); }
         internal static string Concat(string[] parts) { return string.Concat(parts); }
     }
 
@@ -226,18 +208,16 @@ namespace Holders
         internal static object[] CreateObjectArray(int length) { return new object[length]; }
     }
 
-    internal sealed class YuccaMarker
+    internal sealed class ArrayFormat
     {
-        internal static string Call(string format, object[] args) { return string.Format(format, args); }
-        internal static string Invoke(string format, object[] args) { return string.Format(format, args); }
+        internal static string Format(string format, object[] args) { return string.Format(format, args); }
     }
 
     /// <summary>
     /// Runs an SQL statement on a database connection and returns the affected row count.
     /// </summary>
-    internal sealed class ComponentHolder92
+    internal sealed class SqlStatementRunner
     {
         internal static int Execute(LinqToDB.Data.DataConnection database, string sql) { return database.Execute(sql); }
-        internal static int ApplyDB(LinqToDB.Data.DataConnection database, string sql) { return database.Execute(sql); }
     }
 }

@@ -8,64 +8,55 @@ namespace Holders
     /// <summary>
     /// Stands for "no text yet"; it is never assigned, so it always reads null.
     /// </summary>
-    internal sealed class StringHolder82
+    internal sealed class NoText
     {
-        internal static readonly string Label;
+        internal static readonly string Value;
     }
 
     /// <summary>
     /// Lower-case form of a word, as the keyword and rule lookups compare it.
     /// </summary>
-    internal sealed class StaticHolder1235
+    internal sealed class LowerCase
     {
-        internal static string Invoke(string text) { return text.ToLower(); }
-        internal static string Normalize(string text) { return text.ToLower(); }
+        internal static string ToLower(string text) { return text.ToLower(); }
     }
 
-    internal sealed class StaticHolder1237
+    internal sealed class TextTrim
     {
-        internal static string Invoke(string text) { return text.Trim(); }
+        internal static string Trim(string text) { return text.Trim(); }
     }
 
-    internal sealed class ConditionalRiskCheck
+    internal sealed class TextStartsWith
     {
-        internal static bool Invoke(string text, string prefix) { return text.StartsWith(prefix); }
-        internal static bool Matches(string text, string prefix) { return text.StartsWith(prefix); }
-    }
-
-    internal sealed class StringContains
-    {
-        internal static bool IsStringEqual(object left, object right) { return Equals(left, right); }
+        internal static bool StartsWith(string text, string prefix) { return text.StartsWith(prefix); }
     }
 
     /// <summary>
     /// The rest of a string from the given position on.
     /// </summary>
-    internal sealed class PageFactory
+    internal sealed class TextSubstring
     {
-        internal static string Invoke(string text, int startIndex) { return text.Substring(startIndex); }
-        internal static string Cut(string text, int startIndex) { return text.Substring(startIndex); }
+        internal static string Substring(string text, int startIndex) { return text.Substring(startIndex); }
     }
 
-    internal sealed class ServiceHolder034
+    internal sealed class TextIndexOf
     {
-        internal static int Invoke(string text, string value) { return text.IndexOf(value); }
         internal static int IndexOf(string text, string value) { return text.IndexOf(value); }
     }
 
-    internal sealed class ServiceHolder030
+    internal sealed class TextIndexOfFrom
     {
-        internal static int Invoke(string text, string value, int startIndex) { return text.IndexOf(value, startIndex); }
+        internal static int IndexOf(string text, string value, int startIndex) { return text.IndexOf(value, startIndex); }
     }
 
-    internal sealed class SharedHolder0582
+    internal sealed class CharIndexOf
     {
-        internal static int Invoke(string text, char value) { return text.IndexOf(value); }
+        internal static int IndexOf(string text, char value) { return text.IndexOf(value); }
     }
 
-    internal sealed class SingletonHolder743
+    internal sealed class TextSplit
     {
-        internal static string[] Invoke(string text, char[] separators) { return text.Split(separators); }
+        internal static string[] Split(string text, char[] separators) { return text.Split(separators); }
     }
 
     internal sealed class CharArrayFactory
@@ -78,63 +69,62 @@ namespace Holders
         internal static int GetLength(string[] array) { return array.Length; }
     }
 
-    internal sealed class SelfHolder0212
+    internal sealed class TextCharAt
     {
         internal static char GetChar(string text, int index) { return text[index]; }
     }
 
-    internal sealed class SelfHolder0812
+    internal sealed class StringBuilderFactory
     {
-        internal static StringBuilder Execute() { return new StringBuilder(); }
         internal static StringBuilder Create() { return new StringBuilder(); }
     }
 
-    internal sealed class SharedHolder1353
+    internal sealed class StringBuilderAppend
     {
-        internal static StringBuilder Invoke(StringBuilder builder, string value) { return builder.Append(value); }
+        internal static StringBuilder Append(StringBuilder builder, string value) { return builder.Append(value); }
     }
 
-    internal sealed class StaticHolder046
+    internal sealed class StringBuilderLength
     {
-        internal static int Invoke(StringBuilder builder) { return builder.Length; }
+        internal static int GetLength(StringBuilder builder) { return builder.Length; }
     }
 
-    internal sealed class SingletonHolder141
+    internal sealed class StringBuilderCharAt
     {
-        internal static char Invoke(StringBuilder builder, int index) { return builder[index]; }
+        internal static char GetChar(StringBuilder builder, int index) { return builder[index]; }
     }
 
-    internal sealed class InstanceHolder06812
+    internal sealed class StringBuilderSubstring
     {
-        internal static string Invoke(StringBuilder builder, int startIndex, int length) { return builder.ToString(startIndex, length); }
+        internal static string Substring(StringBuilder builder, int startIndex, int length) { return builder.ToString(startIndex, length); }
     }
 
     /// <summary>
     /// The element's name.
     /// </summary>
-    internal sealed class CommonBay
+    internal sealed class XmlElementName
     {
-        internal static string Invoke(XmlElement element) { return element.Name; }
+        internal static string GetName(XmlElement element) { return element.Name; }
     }
 
-    internal sealed class Singleton136
+    internal sealed class XmlAttributeReader
     {
-        internal static string Execute(XmlElement element, string name) { return element.GetAttribute(name); }
+        internal static string GetAttribute(XmlElement element, string name) { return element.GetAttribute(name); }
     }
 
-    internal sealed class StaticHolder0545
+    internal sealed class XmlFirstChild
     {
-        internal static XmlNode Invoke(XmlNode node) { return node.FirstChild; }
+        internal static XmlNode GetFirstChild(XmlNode node) { return node.FirstChild; }
     }
 
-    internal sealed class StaticHolder0197
+    internal sealed class XmlNextSibling
     {
-        internal static XmlNode Invoke(XmlNode node) { return node.NextSibling; }
+        internal static XmlNode GetNextSibling(XmlNode node) { return node.NextSibling; }
     }
 
-    internal sealed class StaticHolder0287
+    internal sealed class XmlNodeValue
     {
-        internal static string Invoke(XmlNode node) { return node.Value; }
+        internal static string GetValue(XmlNode node) { return node.Value; }
     }
 
     internal sealed class XmlElementConverter
@@ -157,50 +147,45 @@ namespace Holders
         internal static XmlComment TryCastToXmlComment(XmlNode node) { return node as XmlComment; }
     }
 
-    internal sealed class InstanceHolder0182
+    internal sealed class ListItemAt
     {
-        internal static T Invoke<T>(List<T> list, int index) { return list[index]; }
-    }
-
-    internal sealed class FeeToken
-    {
-        internal static int Invoke<T>(List<T> list) { return list.Count; }
+        internal static T GetItem<T>(List<T> list, int index) { return list[index]; }
     }
 
     /// <summary>
     /// Word lists and the escape table of the keyword lookups.
     /// </summary>
-    internal sealed class Slot19
+    internal sealed class ArrayListContains
     {
         internal static bool Contains(ArrayList list, object item) { return list.Contains(item); }
     }
 
-    internal sealed class Holder69
+    internal sealed class ArrayListFactory
     {
         internal static ArrayList CreateList() { return new ArrayList(); }
     }
 
-    internal sealed class InstanceHolder11913
+    internal sealed class ArrayListAdd
     {
         internal static int Add(ArrayList list, object item) { return list.Add(item); }
     }
 
-    internal sealed class StaticHolder742
+    internal sealed class HashtableFactory
     {
         internal static Hashtable CreateTable() { return new Hashtable(); }
     }
 
-    internal sealed class InstanceHolder12418
+    internal sealed class HashtableStore
     {
         internal static void Put(Hashtable table, object key, object value) { table[key] = value; }
     }
 
-    internal sealed class SingletonHolder017
+    internal sealed class HashtableContainsKey
     {
         internal static bool ContainsKey(Hashtable table, object key) { return table.ContainsKey(key); }
     }
 
-    internal sealed class StaticHolder011
+    internal sealed class HashtableLookup
     {
         internal static object GetValue(Hashtable table, object key) { return table[key]; }
     }
@@ -213,53 +198,53 @@ namespace Holders
         internal static StringBuilder Builder = new StringBuilder();
     }
 
-    internal sealed class SharedHolder003
+    internal sealed class XmlWriterText
     {
-        internal static void Invoke(XmlWriter writer, string text) { writer.WriteString(text); }
+        internal static void WriteString(XmlWriter writer, string text) { writer.WriteString(text); }
     }
 
-    internal sealed class InstanceHolder0698
+    internal sealed class XmlWriterCData
     {
-        internal static void Invoke(XmlWriter writer, string text) { writer.WriteCData(text); }
+        internal static void WriteCData(XmlWriter writer, string text) { writer.WriteCData(text); }
     }
 
     /// <summary>
     /// Instance string equality under the given comparison rule; a null left side throws.
     /// </summary>
-    internal sealed class InstanceHolder0483
+    internal sealed class StringComparisonEquality
     {
-        internal static bool Invoke(string left, string right, System.StringComparison comparisonType) { return left.Equals(right, comparisonType); }
+        internal static bool AreEqual(string left, string right, System.StringComparison comparisonType) { return left.Equals(right, comparisonType); }
     }
 
-    internal sealed class StaticHolder1196
+    internal sealed class ListForEach
     {
-        internal static void Invoke<T>(List<T> list, System.Action<T> action) { list.ForEach(action); }
+        internal static void ForEach<T>(List<T> list, System.Action<T> action) { list.ForEach(action); }
     }
 
     /// <summary>
     /// The attribute list of an XML node, and adding an attribute to it.
     /// </summary>
-    internal sealed class Holder0622
+    internal sealed class XmlNodeAttributes
     {
-        internal static XmlAttributeCollection Invoke(XmlNode node) { return node.Attributes; }
+        internal static XmlAttributeCollection GetAttributes(XmlNode node) { return node.Attributes; }
     }
 
-    internal sealed class InstanceHolder293
+    internal sealed class XmlAttributeAppend
     {
-        internal static XmlAttribute Invoke(XmlAttributeCollection attributes, XmlAttribute attribute) { return attributes.Append(attribute); }
+        internal static XmlAttribute Append(XmlAttributeCollection attributes, XmlAttribute attribute) { return attributes.Append(attribute); }
     }
 
-    internal sealed class InstanceHolder0508
+    internal sealed class AssemblyVersionReader
     {
-        internal static System.Version Invoke(System.Reflection.AssemblyName name) { return name.Version; }
+        internal static System.Version GetVersion(System.Reflection.AssemblyName name) { return name.Version; }
     }
 
-    internal sealed class InternalHolder95
+    internal sealed class StringCompare
     {
         internal static int Compare(string left, string right, bool ignoreCase) { return string.Compare(left, right, ignoreCase); }
     }
 
-    internal sealed class InstanceHolder283
+    internal sealed class TextConversion
     {
         internal static string ConvertToString(object value) { return System.Convert.ToString(value); }
     }

@@ -309,11 +309,6 @@ namespace Holders
         internal static void Reset(ref int? value) { value = null; }
     }
 
-    internal sealed class GuidEquality
-    {
-        internal static bool AreEqual(ref Guid value, Guid other) { return value.Equals(other); }
-    }
-
     /// <summary>
     /// Constructs a struct in place, as its constructor does on an existing variable.
     /// </summary>
@@ -426,11 +421,6 @@ namespace Holders
     internal sealed class DatabaseNameReader
     {
         internal static string GetName(Microsoft.SqlServer.Management.Smo.Database database) { return database.Name; }
-    }
-
-    internal sealed class DictionaryLookup
-    {
-        internal static TValue GetValue<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) { return dictionary[key]; }
     }
 
     internal sealed class CollectionAdder

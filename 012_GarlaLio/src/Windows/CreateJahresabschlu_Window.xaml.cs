@@ -54,9 +54,9 @@ namespace GarlaLio.Windows
         public CreateJahresabschlussWindow(Mandant mandant)
             : this()
         {
-            if (InstanceHolder0873.Invoke(mandant, SharedHolder0322.Entity))
+            if (!object.Equals(mandant, NullEntity.Entity))
             {
-                SelectedItemSetter.Invoke(mandantComboBox, SingletonHolder0242.GetRequiredGuid(mandant));
+                SelectedItemSetter.Invoke(mandantComboBox, EntityIdReader.GetRequiredGuid(mandant));
             }
         }
 
@@ -72,7 +72,7 @@ namespace GarlaLio.Windows
             {
                 // Linking to the previous closing applies a setting to the client combo box before
                 // any dates are filled in.
-                SingletonHolder0725.Invoke(mandantComboBox, EmbeddedData.ReadInt32(14536) != 0);
+                ElementEnabler.SetEnabled(mandantComboBox, EmbeddedData.ReadInt32(14536) != 0);
                 // Date defaults are set only when the context supplies a balance sheet date;
                 // without one, the picker is left as it is.
                 DateTime? _bilanzStichDatum = StichtagReader.GetStichtag(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
@@ -93,7 +93,7 @@ namespace GarlaLio.Windows
                     DisplayDateEndSetter.SetDisplayDateEnd(_dpBilanzerstellungstichtag, new DateTime?(YearAdder.AddYears(ref myDate2, EmbeddedData.ReadInt32(14544))));
                 }
 
-                WindowTitleSetter.SetTitle(this, InstanceHolder0797.Invoke(StringPool.ReadPackedString(53412), ModeLabelReader.GetCurrentModeLabel(ProgramContext.GetCurrentContext()), StringPool.ReadPackedString(53425)));
+                WindowTitleSetter.SetTitle(this, ThreeValueConcat.Concat(StringPool.ReadPackedString(53412), ModeLabelReader.GetCurrentModeLabel(ProgramContext.GetCurrentContext()), StringPool.ReadPackedString(53425)));
             }
         }
 
@@ -128,7 +128,7 @@ namespace GarlaLio.Windows
             // confirmation.
             if (mandantComboBox.SelectedIndex < EmbeddedData.ReadInt32(14496))
             {
-                InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(53071), StringPool.ReadPackedString(52572), InstanceHolder03113.Invoke(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(14500));
+                MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(53071), StringPool.ReadPackedString(52572), OkButtonSet.GetButtons(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(14500));
                 return;
             }
 
@@ -136,7 +136,7 @@ namespace GarlaLio.Windows
             // Rejects both an empty date and a date the picker itself reports as invalid.
             if (!myDate.HasValue || !SelectedDateValidCheck.IsSelectedDateValid(datePicker))
             {
-                InstanceHolder13715.ShowMessage(InstanceHolder0797.Invoke(StringPool.ReadPackedString(53198), ModeLabelReader.GetCurrentModeLabel(ProgramContext.GetCurrentContext()), StringPool.ReadPackedString(53241)), StringPool.ReadPackedString(52572), InstanceHolder03113.Invoke(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(14504));
+                MessageBoxDisplay.ShowMessage(ThreeValueConcat.Concat(StringPool.ReadPackedString(53198), ModeLabelReader.GetCurrentModeLabel(ProgramContext.GetCurrentContext()), StringPool.ReadPackedString(53241)), StringPool.ReadPackedString(52572), OkButtonSet.GetButtons(), (SynMessageBoxIcons)EmbeddedData.ReadInt32(14504));
                 return;
             }
 
@@ -156,7 +156,7 @@ namespace GarlaLio.Windows
 
             // The selection properties are only filled when the check on the result passes;
             // DialogResult is true either way, so callers must test SelectedJahresabschluss.
-            if (InstanceHolder0873.Invoke(null, _jahresabschluss))
+            if (!object.Equals(null, _jahresabschluss))
             {
                 SelectedMandant = CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext());
                 SelectedJahresabschluss = _jahresabschluss;

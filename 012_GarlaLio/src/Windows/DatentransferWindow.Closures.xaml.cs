@@ -39,21 +39,21 @@ namespace GarlaLio.Windows
       /// </summary>
       internal bool MatchesDocument(WpDocument document)
       {
-        Guid? documentGuid = DocumentGuidReader.ReadGuid(document);
+        Guid? documentGuid = DocumentParentId.GetParentId(document);
         Guid itemGuid;
         if (!Item.IsDocumentMissing)
         {
-          itemGuid = SingletonHolder0242.GetRequiredGuid(Item.Document);
-          if (!InstanceHolder12614.HasNoValue(ref documentGuid))
+          itemGuid = EntityIdReader.GetRequiredGuid(Item.Document);
+          if (!NullableState.HasValue(ref documentGuid))
             return EmbeddedData.ReadInt32(121312) != 0;
         }
         else
         {
           itemGuid = Item.LegacyInfo.Id;
-          if (!InstanceHolder12614.HasNoValue(ref documentGuid))
+          if (!NullableState.HasValue(ref documentGuid))
             return EmbeddedData.ReadInt32(121316) != 0;
         }
-        return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref documentGuid), itemGuid);
+        return GuidEquality.AreEqual(NullableValue.GetValue(ref documentGuid), itemGuid);
       }
 
       /// <summary>
@@ -63,14 +63,14 @@ namespace GarlaLio.Windows
       /// </summary>
       internal bool MatchesCheckedItem(CheckBox checkBox)
       {
-        DocumentItem checkedItem = Singleton74.GetContext(checkBox) as DocumentItem;
-        if (checkedItem != null && InstanceHolder0873.NotEquals(checkedItem.Document, SharedHolder0322.Entity))
+        DocumentItem checkedItem = ElementTag.Get(checkBox) as DocumentItem;
+        if (checkedItem != null && !object.Equals(checkedItem.Document, NullEntity.Entity))
         {
-          Guid? documentGuid = DocumentGuidReader.ReadGuid(checkedItem.Document);
-          Guid itemGuid = SingletonHolder0242.GetRequiredGuid(Item.Document);
-          if (!InstanceHolder12614.HasNoValue(ref documentGuid))
+          Guid? documentGuid = DocumentParentId.GetParentId(checkedItem.Document);
+          Guid itemGuid = EntityIdReader.GetRequiredGuid(Item.Document);
+          if (!NullableState.HasValue(ref documentGuid))
             return EmbeddedData.ReadInt32(121320) != 0;
-          return InstanceHolder0885.AreEqual(SingletonSlot121.GetValue(ref documentGuid), itemGuid);
+          return GuidEquality.AreEqual(NullableValue.GetValue(ref documentGuid), itemGuid);
         }
         return EmbeddedData.ReadInt32(121324) != 0;
       }
@@ -116,7 +116,7 @@ namespace GarlaLio.Windows
             ? StringPool.ReadPackedString(535633)
             : StringPool.ReadPackedString(58623);
         }
-        title = InstanceHolder11615.Concat(title, StringPool.ReadPackedString(535674));
+        title = TwoStringConcat.Concat(title, StringPool.ReadPackedString(535674));
         Owner.progressWindow.Title = title;
         ProgressStatusWriter.AddStatusText(Owner.progressWindow, StringPool.ReadPackedString(12683));
 
@@ -145,9 +145,9 @@ namespace GarlaLio.Windows
         WpDocument firstCategoryDocument = PendingDocuments.FirstOrDefault(DelegateCache.Instance.HasDocumentCategoryOne);
         WpDocument secondCategoryDocument = PendingDocuments.FirstOrDefault(DelegateCache.Instance.HasDocumentCategoryTwo);
         WpDocument thirdCategoryDocument = PendingDocuments.FirstOrDefault(DelegateCache.Instance.HasDocumentCategoryThree);
-        if (InstanceHolder0873.NotEquals(secondCategoryDocument, SharedHolder0322.Entity)
-            && (InstanceHolder0873.NotEquals(firstCategoryDocument, SharedHolder0322.Entity)
-                || InstanceHolder0873.NotEquals(thirdCategoryDocument, SharedHolder0322.Entity)))
+        if (!object.Equals(secondCategoryDocument, NullEntity.Entity)
+            && (!object.Equals(firstCategoryDocument, NullEntity.Entity)
+                || !object.Equals(thirdCategoryDocument, NullEntity.Entity)))
         {
           CollectionRemover.Remove(PendingDocuments, secondCategoryDocument);
         }
@@ -199,7 +199,7 @@ namespace GarlaLio.Windows
 
         // PendingDocuments is only replaced when it was set, so a null list stays null.
         if (PendingDocuments != null)
-          PendingDocuments = SharedHolder0953.Documents;
+          PendingDocuments = NoPendingDocuments.Documents;
 
         System.GC.Collect();
         System.GC.WaitForPendingFinalizers();
@@ -224,12 +224,12 @@ namespace GarlaLio.Windows
         // These steps run only after a failed transfer. The last three act on the progress window.
         if (!Succeeded)
         {
-          SingletonHolder26.Invoke(Owner.PreviousAnnualStatement);
-          InstanceHolder0307.Invoke();
+          TransferFailureLog.LogFailure(Owner.PreviousAnnualStatement);
+          ExclamationSound.Play();
           DepartmentTable.Invoke(EmbeddedData.ReadInt32(121372));
-          SingletonHolder1117.Apply(Owner.progressWindow);
-          SharedHolder134.Apply(Owner.progressWindow);
-          SharedHolder1002.Apply(Owner.progressWindow);
+          ProgressWarning.MarkAsWarning(Owner.progressWindow);
+          ProgressWindowCloseEnabler.AllowClose(Owner.progressWindow);
+          ProgressWindowActivator.Activate(Owner.progressWindow);
         }
 
         if (Owner.IsTransferIntoCurrentYear && !Succeeded)
@@ -251,12 +251,12 @@ namespace GarlaLio.Windows
       internal bool MatchesLegacyDocument(DocumentItem item)
       {
         if (item.LegacyInfo != null
-            && InstanceHolder0885.AreEqual(item.LegacyInfo.Id, LegacyDocument.Id))
+            && GuidEquality.AreEqual(item.LegacyInfo.Id, LegacyDocument.Id))
         {
           return EmbeddedData.ReadInt32(121380) != 0;
         }
-        if (InstanceHolder0873.NotEquals(item.Document, SharedHolder0322.Entity))
-          return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(item.Document), LegacyDocument.Id);
+        if (!object.Equals(item.Document, NullEntity.Entity))
+          return GuidEquality.AreEqual(EntityIdReader.GetRequiredGuid(item.Document), LegacyDocument.Id);
         return EmbeddedData.ReadInt32(121376) != 0;
       }
     }

@@ -92,11 +92,11 @@ namespace GarlaLio.Windows
 
       if (IsLogoTransferOffered)
       {
-        PairHolder029.SetVisibility(logoButton, (Visibility)EmbeddedData.ReadInt32(16124));
+        VisibilitySetter.SetVisibility(logoButton, (Visibility)EmbeddedData.ReadInt32(16124));
       }
       else
       {
-        PairHolder029.SetVisibility(logoButton, (Visibility)EmbeddedData.ReadInt32(16128));
+        VisibilitySetter.SetVisibility(logoButton, (Visibility)EmbeddedData.ReadInt32(16128));
       }
 
       // The pre-select visibility change applies only when pre-selection was asked for and
@@ -104,7 +104,7 @@ namespace GarlaLio.Windows
       // down.
       if (preSelectAll && !SkipExisting)
       {
-        PairHolder029.Invoke(this, (Visibility)EmbeddedData.ReadInt32(16132));
+        VisibilitySetter.SetVisibility(this, (Visibility)EmbeddedData.ReadInt32(16132));
       }
 
       // The year query and the filter exist only inside this using block. ExistingYearIds is
@@ -153,9 +153,9 @@ namespace GarlaLio.Windows
         CurrentAnnualStatement = CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext());
         PreviousAnnualStatement = CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext());
         WindowTitleSetter.SetTitle(this, StringPool.ReadPackedString(61805));
-        PairHolder029.SetVisibility(selectionTab, (Visibility)EmbeddedData.ReadInt32(16136));
-        PairHolder029.SetVisibility(FirstTabItem, (Visibility)EmbeddedData.ReadInt32(16140));
-        PairHolder029.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(16144));
+        VisibilitySetter.SetVisibility(selectionTab, (Visibility)EmbeddedData.ReadInt32(16136));
+        VisibilitySetter.SetVisibility(FirstTabItem, (Visibility)EmbeddedData.ReadInt32(16140));
+        VisibilitySetter.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(16144));
         // Selects the first tab before LoadDocuments runs, so the tree fills while it is the
         // active tab.
         MainTabControl.SelectedItem = FirstTabItem;
@@ -180,10 +180,10 @@ namespace GarlaLio.Windows
     {
       if (database.DbType <= ProgramContext.GetCurrentContext().ClientDbType)
       {
-        SingletonHolder0725.Apply(documentsTab, EmbeddedData.ReadInt32(14588) != 0);
+        ElementEnabler.SetEnabled(documentsTab, EmbeddedData.ReadInt32(14588) != 0);
         return;
       }
-      SingletonHolder0725.Apply(documentsTab, EmbeddedData.ReadInt32(14592) != 0);
+      ElementEnabler.SetEnabled(documentsTab, EmbeddedData.ReadInt32(14592) != 0);
     }
 
     public string SelectionTabHeader { get { return ProgramContext.GetCurrentContext().IsKonzernModusActive ? StringPool.ReadPackedString(53654) : StringPool.ReadPackedString(53729); } }
@@ -238,13 +238,13 @@ namespace GarlaLio.Windows
     {
       if (ShowExtraTab)
       {
-        PairHolder029.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(14612));
+        VisibilitySetter.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(14612));
         // The extra options panel is enabled when SkipExisting, as 1 or 0, equals the embedded
         // value. With a stored 0 it is enabled only while existing items are not skipped.
-        SingletonHolder0725.Apply(extraOptionsPanel, (SkipExisting ? 1 : 0) == EmbeddedData.ReadInt32(14616));
+        ElementEnabler.SetEnabled(extraOptionsPanel, (SkipExisting ? 1 : 0) == EmbeddedData.ReadInt32(14616));
         return;
       }
-      PairHolder029.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(14620));
+      VisibilitySetter.SetVisibility(SecondTabItem, (Visibility)EmbeddedData.ReadInt32(14620));
     }
     private GarlaLio.Models.Entities.Mandant FromMandant     { get { return MandantAsCast.TryCastToMandant(SelectedItemReader.GetSelectedItem(mandantComboBox)); } }
     private GarlaLio.Models.Entities.Jahresabschluss FromJAP { get { return JahresabschlussCast.TryCastToJahresabschluss(SelectedItemReader.GetSelectedItem(SourceYearCombo)); } }
@@ -260,7 +260,7 @@ namespace GarlaLio.Windows
         var mandantList = MandantListCast.AsMandantList(MandantComboBox.ItemsSource);
         if (mandantList != null)
         {
-          if (InstanceHolder0873.Invoke(WpSingleton.Instance.CurrentMandant, SharedHolder0322.Entity))
+          if (!object.Equals(WpSingleton.Instance.CurrentMandant, NullEntity.Entity))
           {
             result = mandantList.FirstOrDefault(IsCurrentMandant);
           }
@@ -278,7 +278,7 @@ namespace GarlaLio.Windows
       {
         var mandant = EquivalentToMandant;
         var result = WpSingleton.Instance.CurrentJahresabschluss;
-        if (InstanceHolder0873.Invoke(mandant, SharedHolder0322.Entity))
+        if (!object.Equals(mandant, NullEntity.Entity))
         {
           var japList = mandant.Jahresabschluesse.ToList();
           result = japList.FirstOrDefault(IsSameClosingDate);

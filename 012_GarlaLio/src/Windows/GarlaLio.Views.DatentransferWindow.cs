@@ -22,7 +22,7 @@ namespace GarlaLio.Windows
                 // all other kinds are appended, and only the error kind is marked as an error.
                 if ((int)StatusArgs.Status == EmbeddedData.GetInt(121384))
                 {
-                    SelfHolder0782.SetMessage(Owner.progressWindow, StatusArgs.Msg);
+                    ProgressMessage.SetMessage(Owner.progressWindow, StatusArgs.Msg);
                     return;
                 }
                 bool isError = (int)StatusArgs.Status == EmbeddedData.GetInt(121388);
@@ -40,7 +40,7 @@ namespace GarlaLio.Windows
                 // fall back to the fixed result below.
                 if (ElementEnabledReader.IsEnabled(checkBox))
                 {
-                    DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
+                    DocumentItem item = ElementTag.Get(checkBox) as DocumentItem;
                     if (item != null)
                     {
                         return item.MatchesId(documentId);
@@ -58,7 +58,7 @@ namespace GarlaLio.Windows
             {
                 if (ElementEnabledReader.IsEnabled(checkBox))
                 {
-                    DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
+                    DocumentItem item = ElementTag.Get(checkBox) as DocumentItem;
                     if (item != null)
                     {
                         return item.MatchesId(targetDocumentId);
@@ -74,18 +74,18 @@ namespace GarlaLio.Windows
 
             internal bool MatchesCheckedState(CheckBox checkBox)
             {
-                if (Slot1252.HasValue(ref checkedState))
+                if (NullableState.HasValue(ref checkedState))
                 {
                     bool? isChecked = ToggleButtonCheckedReader.GetIsChecked(checkBox);
                     bool expected = NullableBoolReader.GetValueOrDefault(ref checkedState);
                     // A check box whose state differs from the required one is rejected before its
                     // item is looked at; an indeterminate box never matches a required state.
-                    if (!(Holder0673.GetValueOrDefault(ref isChecked) == expected & Slot1252.HasValue(ref isChecked)))
+                    if (!(NullableFallback.GetValueOrDefault(ref isChecked) == expected & NullableState.HasValue(ref isChecked)))
                     {
                         return EmbeddedData.GetInt(121400) != 0;
                     }
                 }
-                DocumentItem item = Singleton74.GetDataContext(checkBox) as DocumentItem;
+                DocumentItem item = ElementTag.Get(checkBox) as DocumentItem;
                 if (item != null)
                 {
                     return item.IsFlagged;
@@ -102,9 +102,9 @@ namespace GarlaLio.Windows
             {
                 // Only targets of the matching entity kind are compared by id; any other target
                 // gives the fixed result.
-                if (InstanceHolder0873.Matches(info.TargetWpDoc, SharedHolder0322.Entity))
+                if (!object.Equals(info.TargetWpDoc, NullEntity.Entity))
                 {
-                    return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(info.TargetWpDoc), SingletonHolder0242.GetRequiredGuid(owner.Document));
+                    return GuidEquality.AreEqual(EntityIdReader.GetRequiredGuid(info.TargetWpDoc), EntityIdReader.GetRequiredGuid(owner.Document));
                 }
                 return EmbeddedData.GetInt(121404) != 0;
             }
@@ -129,7 +129,7 @@ namespace GarlaLio.Windows
 
             internal bool ContainsDocumentId(Jahresabschluss statement)
             {
-                return documentIds.Contains(SingletonHolder0242.GetRequiredGuid(statement));
+                return documentIds.Contains(EntityIdReader.GetRequiredGuid(statement));
             }
         }
 
@@ -139,7 +139,7 @@ namespace GarlaLio.Windows
 
             internal bool MatchesDocumentId(WpDocument document)
             {
-                return InstanceHolder0885.AreEqual(SingletonHolder0242.GetRequiredGuid(document), documentId);
+                return GuidEquality.AreEqual(EntityIdReader.GetRequiredGuid(document), documentId);
             }
         }
 
@@ -149,15 +149,15 @@ namespace GarlaLio.Windows
 
             internal bool IsSameDocument(WpDocument other)
             {
-                Guid otherId = SingletonHolder0242.GetRequiredGuid(other);
-                Guid? sourceId = DocumentGuidReader.GetSourceDocumentId(document);
+                Guid otherId = EntityIdReader.GetRequiredGuid(other);
+                Guid? sourceId = DocumentParentId.GetParentId(document);
                 // Documents without a source document id give the fixed result; otherwise the
                 // other document must carry exactly that source id.
-                if (!InstanceHolder12614.HasNoValue(ref sourceId))
+                if (!NullableState.HasValue(ref sourceId))
                 {
                     return EmbeddedData.GetInt(121408) != 0;
                 }
-                return InstanceHolder0885.AreEqual(otherId, SingletonSlot121.GetValue(ref sourceId));
+                return GuidEquality.AreEqual(otherId, NullableValue.GetValue(ref sourceId));
             }
         }
 
@@ -209,13 +209,13 @@ namespace GarlaLio.Windows
                         {
                             if (ErrorLogLevel.IsEnabled(Logger))
                             {
-                                InstanceHolder0737.Error(Logger, ex);
+                                ErrorLogWriter.Write(Logger, ex);
                             }
                         }
                     }
                     // The extra database is appended only when the option is not set and every
                     // listed entry passes the type check, including when the list is empty.
-                    if (!InstanceHolder1267.IsSet(InstanceHolder0759.GetOption(SettingsAccess.GetSettings())))
+                    if (!string.IsNullOrEmpty(ClientDataFileSetting.GetClientDataFile(SettingsAccess.GetSettings())))
                     {
                         if (databases.All(DelegateCache.Instance.IsDatabaseType))
                         {
@@ -264,7 +264,7 @@ namespace GarlaLio.Windows
 
             internal void CollectDocument(LegacyDocumentInfo info)
             {
-                SelfHolder139.CollectInto(info, collectedDocuments);
+                LegacyDocumentTarget.FindTarget(info, collectedDocuments);
             }
         }
 

@@ -22,7 +22,7 @@ namespace GarlaLio.WpSettings
                 // with a pooled string, with the third argument taken from a stored int being
                 // nonzero. The result counts as a match only when it equals another stored int, so
                 // no fixed value of Compare is assumed.
-                return Holders.InternalHolder95.Compare(Holders.FrameworkElementName.Get(checkBox), Holders.StringPool.GetString2(32778), Holders.EmbeddedData.GetInt(120632) != 0) == Holders.EmbeddedData.GetInt(120636);
+                return Holders.StringCompare.Compare(Holders.FrameworkElementName.Get(checkBox), Holders.StringPool.GetString2(32778), Holders.EmbeddedData.GetInt(120632) != 0) == Holders.EmbeddedData.GetInt(120636);
             }
 
             /// <summary>
@@ -33,7 +33,7 @@ namespace GarlaLio.WpSettings
             {
                 // Same scheme as the first option, but with its own pooled string and stored ints.
                 // Changing one method's lookups does not affect the other.
-                return Holders.InternalHolder95.Compare(Holders.FrameworkElementName.Get(checkBox), Holders.StringPool.GetString2(331224), Holders.EmbeddedData.GetInt(120640) != 0) == Holders.EmbeddedData.GetInt(120644);
+                return Holders.StringCompare.Compare(Holders.FrameworkElementName.Get(checkBox), Holders.StringPool.GetString2(331224), Holders.EmbeddedData.GetInt(120640) != 0) == Holders.EmbeddedData.GetInt(120644);
             }
 
             internal bool IsBilanzDocument(WpDocument document)

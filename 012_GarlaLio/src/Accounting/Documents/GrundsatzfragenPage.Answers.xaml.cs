@@ -58,7 +58,7 @@ namespace GarlaLio.Accounting.Documents
                 // The margin falls back to the shared print margin unless 209 is checked.
                 if (CheckBox209 != null && CheckBox209.IsChecked != true)
                 {
-                    MarginEditor.PrintMargin = Holders.SharedHolder031.PrintMargin;
+                    MarginEditor.PrintMargin = Holders.DefaultPrintMargin.PrintMargin;
                 }
             }
 

@@ -696,7 +696,7 @@ namespace GarlaLio.Accounting.Documents
             {
                 // Both sides go through GetRequiredGuid, so the entity is matched to the current
                 // context's entry by identifier, not by reference.
-                if (SingletonHolder0242.GetRequiredGuid(jahresabschluss) == SingletonHolder0242.GetRequiredGuid(ProgramContext.GetCurrentContext().Jahresabschluss)
+                if (EntityIdReader.GetRequiredGuid(jahresabschluss) == EntityIdReader.GetRequiredGuid(ProgramContext.GetCurrentContext().Jahresabschluss)
                     && jahresabschluss.IsAbgeschlossen)
                 {
                     DateTime? stichtag = jahresabschluss.Stichtag;

@@ -47,11 +47,11 @@ namespace GarlaLio.Documents.GesamtU
         {
             var signature = SignatureControl;
             OpenTaskClearer.ClearOpenTasks(signature);
-            if (!StaticHolder1117.Matches(InstanceHolder0865.GetText(FirstValueTextBlock), StringPool.ReadPackedString(227288))
-                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(SecondValueTextBlock), StringPool.ReadPackedString(227288))
-                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(ThirdValueTextBlock), StringPool.ReadPackedString(227288))
-                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(FourthValueTextBlock), StringPool.ReadPackedString(227288))
-                || !StaticHolder1117.Matches(InstanceHolder0865.GetText(FifthValueTextBlock), StringPool.ReadPackedString(227288)))
+            if (!StringEquality.AreEqual(TextBlockText.GetText(FirstValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StringEquality.AreEqual(TextBlockText.GetText(SecondValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StringEquality.AreEqual(TextBlockText.GetText(ThirdValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StringEquality.AreEqual(TextBlockText.GetText(FourthValueTextBlock), StringPool.ReadPackedString(227288))
+                || !StringEquality.AreEqual(TextBlockText.GetText(FifthValueTextBlock), StringPool.ReadPackedString(227288)))
             {
                 OpenTaskAdder.AddOpenTask(signature, StringPool.ReadPackedString(340656));
             }
@@ -100,31 +100,31 @@ namespace GarlaLio.Documents.GesamtU
                 {
                     Visib(EmbeddedData.ReadInt32(78348) != 0);
                     var pruefErgebnis = pruefCtrl.Tag;
-                    if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(341317)))
+                    if (object.Equals(pruefErgebnis, StringPool.ReadPackedString(341317)))
                     {
                         result = EmbeddedData.ReadDouble(78352);
                     }
-                    else if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(238822)))
+                    else if (object.Equals(pruefErgebnis, StringPool.ReadPackedString(238822)))
                     {
                         result = EmbeddedData.ReadDouble(78360);
                     }
-                    else if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(239735)))
+                    else if (object.Equals(pruefErgebnis, StringPool.ReadPackedString(239735)))
                     {
                         result = EmbeddedData.ReadDouble(78368);
                     }
-                    else if (SingletonHolder0432.AreStringsEqual(pruefErgebnis, StringPool.ReadPackedString(341340)))
+                    else if (object.Equals(pruefErgebnis, StringPool.ReadPackedString(341340)))
                     {
                         result = EmbeddedData.ReadDouble(78376);
                     }
                 }
                 else
                 {
-                    result = System.Convert.ToDouble(InstanceHolder0865.GetText(RiskResultTextBlock));
+                    result = System.Convert.ToDouble(TextBlockText.GetText(RiskResultTextBlock));
                 }
             }
             else
             {
-                result = System.Convert.ToDouble(InstanceHolder0865.GetText(RiskResultTextBlock));
+                result = System.Convert.ToDouble(TextBlockText.GetText(RiskResultTextBlock));
             }
             return result;
         }

@@ -303,15 +303,15 @@ namespace GarlaLio.Documents.GoingConcern
                     // The setup of radioCompleted depends on whether it is already checked. The
                     // unchecked path also applies a setting to groupCompleted; the checked path
                     // does not.
-                    if (!Holders.CheckedStateChecker.Check(radioCompleted))
+                    if (!Holders.VisibleCheck.IsVisible(radioCompleted))
                     {
-                        Holders.SingletonHolder1359.Apply(radioCompleted, Holders.EmbeddedData.ReadInt32(77132) != 0);
-                        Holders.SingletonHolder0725.Apply(radioCompleted, Holders.EmbeddedData.ReadInt32(77136) != 0);
+                        Holders.RadioCheckBoxChecker.SetChecked(radioCompleted, Holders.EmbeddedData.ReadInt32(77132) != 0);
+                        Holders.ElementEnabler.SetEnabled(radioCompleted, Holders.EmbeddedData.ReadInt32(77136) != 0);
                         groupCompleted.Refresh();
                     }
                     else
                     {
-                        Holders.SingletonHolder0725.Apply(radioCompleted, Holders.EmbeddedData.ReadInt32(77140) != 0);
+                        Holders.ElementEnabler.SetEnabled(radioCompleted, Holders.EmbeddedData.ReadInt32(77140) != 0);
                     }
 
                     // Any of the odd-numbered review choices, including the ninth, shows the

@@ -40,7 +40,7 @@ namespace GarlaLio.Documents.GoingConcern
             if (cond == null)
                 return;
 
-            SingletonHolder0725.Apply(EinschaetzungTab, EmbeddedData.ReadInt32(77184) != 0);
+            ElementEnabler.SetEnabled(EinschaetzungTab, EmbeddedData.ReadInt32(77184) != 0);
             // The audit-tab update is posted as a delegate instead of running inline, so it runs
             // after this handler returns.
             Action act = delegate
@@ -60,14 +60,14 @@ namespace GarlaLio.Documents.GoingConcern
                 // off.
                 if (einsch.IsPruefungNeeded)
                 {
-                    SingletonHolder0725.Apply(PruefungTab, EmbeddedData.ReadInt32(127020) != 0);
+                    ElementEnabler.SetEnabled(PruefungTab, EmbeddedData.ReadInt32(127020) != 0);
                     pruef.IsEnabled = EmbeddedData.ReadInt32(127024) != 0;
                     // This extra state call is made only in the positive branch.
                     PruefungPageStateController.Apply(pruef, EmbeddedData.ReadInt32(127028) != 0);
                 }
                 else
                 {
-                    SingletonHolder0725.Apply(PruefungTab, EmbeddedData.ReadInt32(127032) != 0);
+                    ElementEnabler.SetEnabled(PruefungTab, EmbeddedData.ReadInt32(127032) != 0);
                     pruef.IsEnabled = EmbeddedData.ReadInt32(127036) != 0;
                 }
                 // Runs after either branch, once the tab and page flags are set.

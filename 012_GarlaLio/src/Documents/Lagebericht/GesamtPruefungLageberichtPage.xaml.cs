@@ -53,7 +53,7 @@ namespace GarlaLio.Documents.Lagebericht
             }
             // The result checks run only while ResultGroupBox is visible, so a page showing
             // DummyResultPanel instead can finish without a chosen result.
-            if (Holders.ServiceHolder110.Flag(ResultGroupBox) == Visibility.Visible)
+            if (Holders.VisibilityReader.GetVisibility(ResultGroupBox) == Visibility.Visible)
                 if (!Holders.CheckStateReader.IsChecked(ResultOptionOne) &&
                     !Holders.CheckStateReader.IsChecked(ResultOptionTwo) &&
                     !Holders.CheckStateReader.IsChecked(ResultOptionThree))
@@ -61,7 +61,7 @@ namespace GarlaLio.Documents.Lagebericht
             // The reason must sit in the field matching the chosen result: option three with text
             // in ReasonTextBoxTwo, or option two with text in ReasonTextBoxOne, counts as a
             // mismatch. Option one is not checked here.
-            if (Holders.ServiceHolder110.Flag(ResultGroupBox) == Visibility.Visible)
+            if (Holders.VisibilityReader.GetVisibility(ResultGroupBox) == Visibility.Visible)
                 if ((Holders.CheckStateReader.IsChecked(ResultOptionThree) && Holders.RichTextEmptyCheck.IsEmpty(ReasonTextBoxTwo)) ||
             (Holders.CheckStateReader.IsChecked(ResultOptionTwo) && Holders.RichTextEmptyCheck.IsEmpty(ReasonTextBoxOne)))
                     Holders.OpenTaskAdder.AddOpenTask(SignatureControl, Holders.StringPool.ReadPackedString(171093));
@@ -75,8 +75,8 @@ namespace GarlaLio.Documents.Lagebericht
 
         private void SetDefaultVisibility()
         {
-            Holders.PairHolder029.SetVisibility(ResultGroupBox, (Visibility)Holders.EmbeddedData.ReadInt32(73860));
-            Holders.PairHolder029.SetVisibility(DummyResultPanel, (Visibility)Holders.EmbeddedData.ReadInt32(73864));
+            Holders.VisibilitySetter.SetVisibility(ResultGroupBox, (Visibility)Holders.EmbeddedData.ReadInt32(73860));
+            Holders.VisibilitySetter.SetVisibility(DummyResultPanel, (Visibility)Holders.EmbeddedData.ReadInt32(73864));
         }
 
         /// <summary>
@@ -88,8 +88,8 @@ namespace GarlaLio.Documents.Lagebericht
             SetDefaultVisibility();
             if (Holders.RadioCheckBoxScan.AnyChecked(this))
             {
-                Holders.PairHolder029.SetVisibility(ResultGroupBox, (Visibility)Holders.EmbeddedData.ReadInt32(73868));
-                Holders.PairHolder029.SetVisibility(DummyResultPanel, (Visibility)Holders.EmbeddedData.ReadInt32(73872));
+                Holders.VisibilitySetter.SetVisibility(ResultGroupBox, (Visibility)Holders.EmbeddedData.ReadInt32(73868));
+                Holders.VisibilitySetter.SetVisibility(DummyResultPanel, (Visibility)Holders.EmbeddedData.ReadInt32(73872));
             }
             Holders.SignatureFinishSetter.SetCanBeFinished(SignatureControl, Holders.PageFinishCheck.CheckCanBeFinished(this));
         }

@@ -30,7 +30,7 @@ namespace GarlaLio.Helpers.Logging
         }
 
         // class logger
-        private static readonly ILog Log = ColorPalette2.Call(InstanceHolder0620.Invoke(Slot114.Call()));
+        private static readonly ILog Log = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.Call()));
 
         // log machine info
         public static void LogMachineInfo(ILog logger)
@@ -39,32 +39,32 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(210368));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(210368));
                         if (ErrorLogLevel.IsEnabled(logger))
                         {
-                            InstanceHolder0737.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210413), InstanceHolder1364.Call()));
-                            InstanceHolder0737.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210428), IsAdministrator()));
-                            InstanceHolder0737.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210453), FlagHolder.Call()));
+                            ErrorLogWriter.Write(logger, OneValueFormat.Format(StringPool.ReadPackedString(210413), InstanceHolder1364.Call()));
+                            ErrorLogWriter.Write(logger, OneValueFormat.Format(StringPool.ReadPackedString(210428), IsAdministrator()));
+                            ErrorLogWriter.Write(logger, OneValueFormat.Format(StringPool.ReadPackedString(210453), FlagHolder.Call()));
                         }
-                        if (StateHolder04.Invoke(logger))
+                        if (DebugLogCheck.IsDebugEnabled(logger))
                         {
-                            KeyMapper.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210470), InstanceHolder822.Call()));
-                            KeyMapper.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210499), SharedHolder052.Call()));
-                            KeyMapper.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210538), InstanceHolder1346.Call()));
-                            KeyMapper.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210569), LabelHolder.Call()));
-                            KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(210608), SelfHolder0242.Invoke(SelfHolder0542.Call())));
-                            KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(210657), SelfHolder0242.Invoke(InstanceHolder08814.Call())));
-                            KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(210686), SelfHolder0242.Invoke(BackupScheduler.Call())));
+                            DebugLogWriter.Debug(logger, OneValueFormat.Format(StringPool.ReadPackedString(210470), InstanceHolder822.Call()));
+                            DebugLogWriter.Debug(logger, OneValueFormat.Format(StringPool.ReadPackedString(210499), SharedHolder052.Call()));
+                            DebugLogWriter.Debug(logger, OneValueFormat.Format(StringPool.ReadPackedString(210538), InstanceHolder1346.Call()));
+                            DebugLogWriter.Debug(logger, OneValueFormat.Format(StringPool.ReadPackedString(210569), LabelHolder.Call()));
+                            DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(210608), SelfHolder0242.Invoke(SelfHolder0542.Call())));
+                            DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(210657), SelfHolder0242.Invoke(InstanceHolder08814.Call())));
+                            DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(210686), SelfHolder0242.Invoke(BackupScheduler.Call())));
                             // The folder result is used only for logging, and the check runs only
                             // while the logger is enabled.
                             HasRights(logger, ListSorter.Call(CurrentDirectoryReader.GetCurrentDirectory()), (FileSystemRights)EmbeddedData.ReadInt32(50364));
                             bool hasFileRights = HasRights(logger, FileInfoFactory.Call(ClientDataFileReader.GetClientDataFile(SettingsAccess.GetSettings())), (FileSystemRights)EmbeddedData.ReadInt32(50368));
-                            KeyMapper.Invoke(logger, SingletonHolder0254.Call(StringPool.ReadPackedString(210725), Holder1345.Call()));
+                            DebugLogWriter.Debug(logger, OneValueFormat.Format(StringPool.ReadPackedString(210725), Holder1345.Call()));
                             // The adapters are read once into an array, and each one is logged
                             // with four values in a fixed slot order.
-                            System.Net.NetworkInformation.NetworkInterface[] networkInterfaces = Holder86.Call();
+                            System.Net.NetworkInformation.NetworkInterface[] networkInterfaces = NetworkInterface.GetAllNetworkInterfaces();
                             System.Net.NetworkInformation.NetworkInterface[] interfacesToLog = networkInterfaces;
                             for (int index = EmbeddedData.ReadInt32(50372); index < NetworkInterfaceCountCast.GetLength(interfacesToLog); index += EmbeddedData.ReadInt32(50396))
                             {
@@ -74,10 +74,10 @@ namespace GarlaLio.Helpers.Logging
                                 interfaceValues[EmbeddedData.ReadInt32(50384)] = ShapeHost.Invoke(networkInterface);
                                 interfaceValues[EmbeddedData.ReadInt32(50388)] = InstanceHolder0476.Invoke(networkInterface);
                                 interfaceValues[EmbeddedData.ReadInt32(50392)] = StaticHolder0464.Invoke(networkInterface);
-                                KeyMapper.Invoke(logger, YuccaMarker.Call(StringPool.ReadPackedString(210764), interfaceValues));
+                                DebugLogWriter.Debug(logger, ArrayFormat.Format(StringPool.ReadPackedString(210764), interfaceValues));
                             }
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(210869));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(210869));
                     }
                 }
             }
@@ -97,9 +97,9 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(210945));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(210945));
                         string[] libraryFiles = FileListProvider.Call(StringPool.ReadPackedString(1836), StringPool.ReadPackedString(210986));
                         string[] files = libraryFiles;
                         int index = EmbeddedData.ReadInt32(50400);
@@ -110,10 +110,10 @@ namespace GarlaLio.Helpers.Logging
                             {
                                 System.Reflection.AssemblyName assemblyName = LoginHistory.Call(fileName);
                                 string name = AssemblyNameReader.Invoke(assemblyName);
-                                string version = ObjectText.Get(InstanceHolder0508.Invoke(assemblyName));
+                                string version = ObjectText.Get(AssemblyVersionReader.GetVersion(assemblyName));
                                 if (ErrorLogLevel.IsEnabled(logger))
                                 {
-                                    InstanceHolder0737.Invoke(logger, FourStringConcat.Concat(StringPool.ReadPackedString(21734), name, StringPool.ReadPackedString(21745), version));
+                                    ErrorLogWriter.Write(logger, FourStringConcat.Concat(StringPool.ReadPackedString(21734), name, StringPool.ReadPackedString(21745), version));
                                 }
                             }
                             catch (System.BadImageFormatException)
@@ -123,11 +123,11 @@ namespace GarlaLio.Helpers.Logging
                             {
                                 // Other failures are logged unless the file name matches this
                                 // check.
-                                if (!StaticHolder056.Invoke(fileName, StringPool.ReadPackedString(210997)))
+                                if (!StringEquality.AreEqual(fileName, StringPool.ReadPackedString(210997)))
                                 {
                                     if (ErrorLogLevel.IsEnabled(logger))
                                     {
-                                        InstanceHolder0737.Invoke(logger, ex);
+                                        ErrorLogWriter.Write(logger, ex);
                                     }
                                 }
                             }
@@ -135,7 +135,7 @@ namespace GarlaLio.Helpers.Logging
                             // even after an exception.
                             index += EmbeddedData.ReadInt32(50404);
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(211022));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(211022));
                     }
                 }
             }
@@ -154,16 +154,16 @@ namespace GarlaLio.Helpers.Logging
         {
             if (logger != null)
             {
-                if (StateHolder04.Invoke(logger))
+                if (DebugLogCheck.IsDebugEnabled(logger))
                 {
                     try
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(211090));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(211090));
                         // ProgramContext.GetCurrentContext must already return a context here. An
                         // exception from it is caught below and skips both servers.
                         LogDatabaseServer(logger, StringPool.ReadPackedString(211117), ConnectionStringReader.GetConnectionString(DbClientContextReader.GetDbClientContext(ProgramContext.GetCurrentContext())));
                         LogDatabaseServer(logger, StringPool.ReadPackedString(211150), ConnectionStringReader.GetConnectionString(DbServerContextReader.GetDbServerContext(ProgramContext.GetCurrentContext())));
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(211183));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(211183));
                     }
                     catch (System.Exception ex)
                     {
@@ -185,18 +185,18 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(211223));
-                        ServerConnection connection = InstanceHolder0609.Call();
-                        InstanceHolder150.Invoke(connection, connectionString);
-                        Server server = SharedHolder104.Call(connection);
-                        KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(211223));
+                        ServerConnection connection = ServerConnectionFactory.Create();
+                        ServerConnectionString.SetConnectionString(connection, connectionString);
+                        Server server = SmoServerFactory.Create(connection);
+                        DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(211266), prefix));
                         LogServerPermissions(logger, server);
                         // The default label is kept only if a property read throws an exception
                         // type that is not caught here. Such an exception ends the whole method at
                         // the outer catch.
-                        string detail = StringHolder82.Label;
+                        string detail = NoText.Value;
                         try
                         {
                             detail = StaticHolder0797.Call(ServerInfoReader.Invoke(server));
@@ -209,7 +209,7 @@ namespace GarlaLio.Helpers.Logging
                         {
                             detail = StringPool.ReadPackedString(211283);
                         }
-                        string serviceDetail = StringHolder82.Label;
+                        string serviceDetail = NoText.Value;
                         try
                         {
                             serviceDetail = SingletonHolder1386.Invoke(server);
@@ -231,8 +231,8 @@ namespace GarlaLio.Helpers.Logging
                         serverParts[EmbeddedData.ReadInt32(50424)] = detail;
                         serverParts[EmbeddedData.ReadInt32(50428)] = StringPool.ReadPackedString(211385);
                         serverParts[EmbeddedData.ReadInt32(50432)] = serviceDetail;
-                        KeyMapper.Invoke(logger, Painter.Call(serverParts));
-                        string firstSetting = StringHolder82.Label;
+                        DebugLogWriter.Debug(logger, StringPartsConcat.Concat(serverParts));
+                        string firstSetting = NoText.Value;
                         try
                         {
                             firstSetting = StaticHolder79.Invoke(server);
@@ -241,7 +241,7 @@ namespace GarlaLio.Helpers.Logging
                         {
                             firstSetting = StringPool.ReadPackedString(211306);
                         }
-                        string secondSetting = StringHolder82.Label;
+                        string secondSetting = NoText.Value;
                         try
                         {
                             secondSetting = InstanceHolder0407.Invoke(server);
@@ -254,7 +254,7 @@ namespace GarlaLio.Helpers.Logging
                         {
                             secondSetting = StringPool.ReadPackedString(211306);
                         }
-                        string thirdSetting = StringHolder82.Label;
+                        string thirdSetting = NoText.Value;
                         try
                         {
                             thirdSetting = StaticHolder1073.Invoke(server);
@@ -279,7 +279,7 @@ namespace GarlaLio.Helpers.Logging
                             settingValues[EmbeddedData.ReadInt32(50444)] = secondSetting;
                             settingValues[EmbeddedData.ReadInt32(50448)] = thirdSetting;
                             settingValues[EmbeddedData.ReadInt32(50452)] = Holder1295.Invoke(server);
-                            KeyMapper.Invoke(logger, YuccaMarker.Call(StringPool.ReadPackedString(211406), settingValues));
+                            DebugLogWriter.Debug(logger, ArrayFormat.Format(StringPool.ReadPackedString(211406), settingValues));
                             string[] configurationParts = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(50456));
                             configurationParts[EmbeddedData.ReadInt32(50460)] = StringPool.ReadPackedString(211499);
                             configurationParts[EmbeddedData.ReadInt32(50464)] = StaticHolder96.Invoke(server);
@@ -291,16 +291,16 @@ namespace GarlaLio.Helpers.Logging
                             configurationParts[EmbeddedData.ReadInt32(50488)] = StaticHolder141.Invoke(server);
                             configurationParts[EmbeddedData.ReadInt32(50492)] = StringPool.ReadPackedString(211603);
                             configurationParts[EmbeddedData.ReadInt32(50496)] = InstanceHolder0535.Invoke(server);
-                            KeyMapper.Invoke(logger, Painter.Call(configurationParts));
+                            DebugLogWriter.Debug(logger, StringPartsConcat.Concat(configurationParts));
                         }
                         catch (ConnectionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211626), ExceptionMessageReader.GetMessage(ex)));
+                            ErrorLogWriter.Write(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(211626), ExceptionMessageReader.GetMessage(ex)));
                         }
                         // Not guarded locally; a failure here skips file info and everything after
                         // it, up to the outer catch.
-                        KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(211705), ServerPropertyReader.Invoke(server), InstanceHolder40.Invoke(server), InstanceHolder0657.Invoke(ComponentHolder60.Invoke(InstanceHolder1166.Invoke(server)))));
-                        string primaryFileInfo = StringHolder82.Label;
+                        DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(211705), ServerPropertyReader.Invoke(server), InstanceHolder40.Invoke(server), InstanceHolder0657.Invoke(ComponentHolder60.Invoke(InstanceHolder1166.Invoke(server)))));
+                        string primaryFileInfo = NoText.Value;
                         // The primary and secondary file details are read separately, so a server
                         // that lacks one still reports the other.
                         try
@@ -311,7 +311,7 @@ namespace GarlaLio.Helpers.Logging
                         {
                             primaryFileInfo = StringPool.ReadPackedString(211283);
                         }
-                        string secondaryFileInfo = StringHolder82.Label;
+                        string secondaryFileInfo = NoText.Value;
                         try
                         {
                             secondaryFileInfo = StaticHolder0797.Call(InstanceHolder0657.Invoke(SingletonHolder1336.Invoke(InstanceHolder1166.Invoke(server))));
@@ -327,11 +327,11 @@ namespace GarlaLio.Helpers.Logging
                         fileValues[EmbeddedData.ReadInt32(50508)] = primaryFileInfo;
                         fileValues[EmbeddedData.ReadInt32(50512)] = InstanceHolder0657.Invoke(InstanceHolder086.Invoke(InstanceHolder1166.Invoke(server)));
                         fileValues[EmbeddedData.ReadInt32(50516)] = secondaryFileInfo;
-                        KeyMapper.Invoke(logger, YuccaMarker.Call(StringPool.ReadPackedString(211798), fileValues));
+                        DebugLogWriter.Debug(logger, ArrayFormat.Format(StringPool.ReadPackedString(211798), fileValues));
                         // Hands the same connection string on for further logging before the
                         // closing line.
                         DefaultHolder85.Call(logger, connectionString);
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(211976));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(211976));
                     }
                 }
             }
@@ -352,37 +352,37 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(212048));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(212048));
                         Server server = ServerFactory.Call(serverName);
                         try
                         {
-                            KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(212109), ProtectedHolder132.Invoke(server), StaticHolder0110.Invoke(server), InstanceHolder0347.Invoke(server)));
+                            DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(212109), ProtectedHolder132.Invoke(server), StaticHolder0110.Invoke(server), InstanceHolder0347.Invoke(server)));
                         }
                         catch (ConnectionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212190), ExceptionMessageReader.GetMessage(ex)));
+                            ErrorLogWriter.Write(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(212190), ExceptionMessageReader.GetMessage(ex)));
                         }
                         try
                         {
                             // Each exception type gets its own message, so the log shows whether
                             // the query, the connection or a missing property caused the failure.
-                            KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(212287), ProtectedHolder43.Invoke(server), (Singleton82.Invoke(server) / EmbeddedData.ReadInt32(50520))));
+                            DebugLogWriter.Debug(logger, TwoValueFormat.Format(StringPool.ReadPackedString(212287), ProtectedHolder43.Invoke(server), (Singleton82.Invoke(server) / EmbeddedData.ReadInt32(50520))));
                         }
                         catch (ExecutionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212370), ExceptionMessageReader.GetMessage(ex)));
+                            ErrorLogWriter.Write(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(212370), ExceptionMessageReader.GetMessage(ex)));
                         }
                         catch (ConnectionFailureException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212467), ExceptionMessageReader.GetMessage(ex)));
+                            ErrorLogWriter.Write(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(212467), ExceptionMessageReader.GetMessage(ex)));
                         }
                         catch (Microsoft.SqlServer.Management.Smo.UnknownPropertyException ex)
                         {
-                            InstanceHolder0737.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(212564), ExceptionMessageReader.GetMessage(ex)));
+                            ErrorLogWriter.Write(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(212564), ExceptionMessageReader.GetMessage(ex)));
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(212651));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(212651));
                     }
                 }
             }
@@ -404,9 +404,9 @@ namespace GarlaLio.Helpers.Logging
                 {
                     if (server != null)
                     {
-                        if (StateHolder04.Invoke(logger))
+                        if (DebugLogCheck.IsDebugEnabled(logger))
                         {
-                            KeyMapper.Invoke(logger, StringPool.ReadPackedString(212759));
+                            DebugLogWriter.Debug(logger, StringPool.ReadPackedString(212759));
                             ServerPermissionInfo[] permissions = StaticHolder0056.Invoke(server);
                             int index;
                             ServerPermissionInfo permission;
@@ -422,7 +422,7 @@ namespace GarlaLio.Helpers.Logging
                                 permissionValues[EmbeddedData.ReadInt32(50540)] = InstanceHolder0859.Invoke(permission);
                                 permissionValues[EmbeddedData.ReadInt32(50544)] = PasswordPolicy.Invoke(permission);
                                 permissionValues[EmbeddedData.ReadInt32(50548)] = InstanceHolder11712.Invoke(permission);
-                                KeyMapper.Invoke(Log, YuccaMarker.Call(StringPool.ReadPackedString(212832), permissionValues));
+                                DebugLogWriter.Debug(Log, ArrayFormat.Format(StringPool.ReadPackedString(212832), permissionValues));
                             }
                             // The enumerator is taken manually and disposed in finally, so an
                             // exception while reading a database releases it before the outer
@@ -441,11 +441,11 @@ namespace GarlaLio.Helpers.Logging
                                         // Databases are skipped when this check on the name
                                         // passes. Only those that then match the name comparison
                                         // or the second name check get detailed output.
-                                        if (!InstanceHolder1267.Call(DatabaseNameReader.GetName(database)))
+                                        if (!string.IsNullOrEmpty(DatabaseNameReader.GetName(database)))
                                         {
-                                            if (string.Equals(StringPool.ReadPackedString(212968), DatabaseNameReader.GetName(database), (StringComparison)EmbeddedData.ReadInt32(50556)) || ConditionalRiskCheck.Invoke(DatabaseNameReader.GetName(database), StringPool.ReadPackedString(24198)))
+                                            if (string.Equals(StringPool.ReadPackedString(212968), DatabaseNameReader.GetName(database), (StringComparison)EmbeddedData.ReadInt32(50556)) || TextStartsWith.StartsWith(DatabaseNameReader.GetName(database), StringPool.ReadPackedString(24198)))
                                             {
-                                                KeyMapper.Invoke(logger, FourStringConcat.Concat(StringPool.ReadPackedString(212981), DatabaseNameReader.GetName(database), StringPool.ReadPackedString(212990), InstanceHolder10210.Invoke(database)));
+                                                DebugLogWriter.Debug(logger, FourStringConcat.Concat(StringPool.ReadPackedString(212981), DatabaseNameReader.GetName(database), StringPool.ReadPackedString(212990), InstanceHolder10210.Invoke(database)));
                                                 // The same database is queried four times, once per
                                                 // object name. Each call has its own try, so one
                                                 // failing query does not stop the rest.
@@ -465,10 +465,10 @@ namespace GarlaLio.Helpers.Logging
                                 System.IDisposable disposable = DisposableAsCast.AsDisposable(enumerator);
                                 if (disposable != null)
                                 {
-                                    InstanceHolder10410.Invoke(disposable);
+                                    Disposer.Dispose(disposable);
                                 }
                             }
-                            KeyMapper.Invoke(logger, StringPool.ReadPackedString(213091));
+                            DebugLogWriter.Debug(logger, StringPool.ReadPackedString(213091));
                         }
                     }
                 }
@@ -489,10 +489,10 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(213166));
-                        KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(213221), objectName));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(213166));
+                        DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(213221), objectName));
                         // The part order matters: the literal fragments must surround the names
                         // exactly as the query expects.
                         string[] queryParts = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(50560));
@@ -501,33 +501,33 @@ namespace GarlaLio.Helpers.Logging
                         queryParts[EmbeddedData.ReadInt32(50572)] = StringPool.ReadPackedString(213317);
                         queryParts[EmbeddedData.ReadInt32(50576)] = objectName;
                         queryParts[EmbeddedData.ReadInt32(50580)] = StringPool.ReadPackedString(213412);
-                        string query = Painter.Call(queryParts);
+                        string query = StringPartsConcat.Concat(queryParts);
                         // The reader is closed in the if branch and disposed in finally in every
                         // case, including when reading a row throws.
                         SqlDataReader reader = InstanceHolder08511.Invoke(SharedHolder1224.Invoke(server), query);
                         try
                         {
-                            if (Holder100.Invoke(reader))
+                            if (SqlReaderHasRows.HasRows(reader))
                             {
-                                while (InstanceHolder10614.Invoke(reader))
+                                while (SqlReaderRead.Read(reader))
                                 {
-                                    KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(213465), LockToken.Invoke(reader, StringPool.ReadPackedString(47776)), LockToken.Invoke(reader, StringPool.ReadPackedString(213540)), LockToken.Invoke(reader, StringPool.ReadPackedString(213559))));
+                                    DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(213465), LockToken.Invoke(reader, StringPool.ReadPackedString(47776)), LockToken.Invoke(reader, StringPool.ReadPackedString(213540)), LockToken.Invoke(reader, StringPool.ReadPackedString(213559))));
                                 }
-                                JicamaMarker.Invoke(reader);
+                                SqlReaderClose.Close(reader);
                             }
                             else
                             {
-                                KeyMapper.Invoke(logger, StringPool.ReadPackedString(213582));
+                                DebugLogWriter.Debug(logger, StringPool.ReadPackedString(213582));
                             }
                         }
                         finally
                         {
                             if (reader != null)
                             {
-                                InstanceHolder10410.Invoke(reader);
+                                Disposer.Dispose(reader);
                             }
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(213609));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(213609));
                     }
                 }
             }
@@ -546,18 +546,18 @@ namespace GarlaLio.Helpers.Logging
             bool isAdministrator = EmbeddedData.ReadInt32(50584) != 0;
             try
             {
-                System.Security.Principal.WindowsIdentity identity = StaticHolder0307.Call();
+                System.Security.Principal.WindowsIdentity identity = WindowsIdentity.GetCurrent();
                 if (identity != null)
                 {
-                    System.Security.Principal.WindowsPrincipal principal = InstanceHolder28.Call(identity);
-                    isAdministrator = SharedHolder050.Invoke(principal, (System.Security.Principal.WindowsBuiltInRole)EmbeddedData.ReadInt32(50588));
+                    System.Security.Principal.WindowsPrincipal principal = WindowsPrincipalFactory.Create(identity);
+                    isAdministrator = PrincipalRoleCheck.IsInRole(principal, (System.Security.Principal.WindowsBuiltInRole)EmbeddedData.ReadInt32(50588));
                 }
             }
             catch (System.Exception ex)
             {
                 if (ErrorLogLevel.IsEnabled(Log))
                 {
-                    InstanceHolder0737.Invoke(Log, ex);
+                    ErrorLogWriter.Write(Log, ex);
                 }
             }
             return isAdministrator;
@@ -572,12 +572,12 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(213705));
-                        KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
-                        KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(213762), ConnectionStringReader.GetConnectionString(context), InstanceHolder1397.Invoke(context)));
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(213845));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(213705));
+                        DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(211266), prefix));
+                        DebugLogWriter.Debug(logger, TwoValueFormat.Format(StringPool.ReadPackedString(213762), ConnectionStringReader.GetConnectionString(context), InstanceHolder1397.Invoke(context)));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(213845));
                     }
                 }
             }
@@ -598,42 +598,42 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(213945));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(213945));
                         // The inner catch writes to the caller's logger, so the closing line is
                         // still written after a failed query.
                         try
                         {
-                            SqlCommand command = SingletonHolder19.Call(StringPool.ReadPackedString(213994), connection);
+                            SqlCommand command = SqlCommandFactory.Create(StringPool.ReadPackedString(213994), connection);
                             try
                             {
-                                SqlDataReader reader = Holder0364.Invoke(command);
+                                SqlDataReader reader = SqlCommandReader.ExecuteReader(command);
                                 try
                                 {
-                                    if (Holder100.Invoke(reader))
+                                    if (SqlReaderHasRows.HasRows(reader))
                                     {
-                                        while (InstanceHolder10614.Invoke(reader))
+                                        while (SqlReaderRead.Read(reader))
                                         {
                                             // Columns are logged one line each, so a row with n
                                             // columns produces n lines.
-                                            for (int column = EmbeddedData.ReadInt32(50592); column < ServiceHolder092.Invoke(reader); column += EmbeddedData.ReadInt32(50596))
+                                            for (int column = EmbeddedData.ReadInt32(50592); column < SqlReaderFieldCount.GetFieldCount(reader); column += EmbeddedData.ReadInt32(50596))
                                             {
-                                                KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(214027), column, InstanceHolder11810.Invoke(reader, column), InstanceHolder84.Invoke(reader, column)));
+                                                DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(214027), column, SqlReaderFieldName.GetName(reader, column), SqlReaderFieldValue.GetValue(reader, column)));
                                             }
                                         }
-                                        JicamaMarker.Invoke(reader);
+                                        SqlReaderClose.Close(reader);
                                     }
                                     else
                                     {
-                                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214104));
+                                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214104));
                                     }
                                 }
                                 finally
                                 {
                                     if (reader != null)
                                     {
-                                        InstanceHolder10410.Invoke(reader);
+                                        Disposer.Dispose(reader);
                                     }
                                 }
                             }
@@ -643,7 +643,7 @@ namespace GarlaLio.Helpers.Logging
                                 // first.
                                 if (command != null)
                                 {
-                                    InstanceHolder10410.Invoke(command);
+                                    Disposer.Dispose(command);
                                 }
                             }
                         }
@@ -651,7 +651,7 @@ namespace GarlaLio.Helpers.Logging
                         {
                             LogErrorWriter.Error(logger, StringPool.ReadPackedString(214149), ex);
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214194));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214194));
                     }
                 }
             }
@@ -671,40 +671,40 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214278));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214278));
                         try
                         {
-                            SqlCommand command = SingletonHolder19.Call(StringPool.ReadPackedString(214333), connection);
+                            SqlCommand command = SqlCommandFactory.Create(StringPool.ReadPackedString(214333), connection);
                             try
                             {
-                                SqlDataReader reader = Holder0364.Invoke(command);
+                                SqlDataReader reader = SqlCommandReader.ExecuteReader(command);
                                 try
                                 {
-                                    if (Holder100.Invoke(reader))
+                                    if (SqlReaderHasRows.HasRows(reader))
                                     {
-                                        while (InstanceHolder10614.Invoke(reader))
+                                        while (SqlReaderRead.Read(reader))
                                         {
                                             int column = EmbeddedData.ReadInt32(50600);
-                                            while (column < ServiceHolder092.Invoke(reader))
+                                            while (column < SqlReaderFieldCount.GetFieldCount(reader))
                                             {
-                                                KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(214360), column, InstanceHolder11810.Invoke(reader, column), InstanceHolder84.Invoke(reader, column)));
+                                                DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(214360), column, SqlReaderFieldName.GetName(reader, column), SqlReaderFieldValue.GetValue(reader, column)));
                                                 column += EmbeddedData.ReadInt32(50604);
                                             }
                                         }
-                                        JicamaMarker.Invoke(reader);
+                                        SqlReaderClose.Close(reader);
                                     }
                                     else
                                     {
-                                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214439));
+                                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214439));
                                     }
                                 }
                                 finally
                                 {
                                     if (reader != null)
                                     {
-                                        InstanceHolder10410.Invoke(reader);
+                                        Disposer.Dispose(reader);
                                     }
                                 }
                             }
@@ -712,7 +712,7 @@ namespace GarlaLio.Helpers.Logging
                             {
                                 if (command != null)
                                 {
-                                    InstanceHolder10410.Invoke(command);
+                                    Disposer.Dispose(command);
                                 }
                             }
                         }
@@ -720,7 +720,7 @@ namespace GarlaLio.Helpers.Logging
                         {
                             LogErrorWriter.Error(logger, StringPool.ReadPackedString(214490), ex);
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214529));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214529));
                     }
                 }
             }
@@ -741,16 +741,16 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214586));
-                        KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
-                        if (InstanceHolder0873.Call(jap, SharedHolder0322.Entity))
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214586));
+                        DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(211266), prefix));
+                        if (!object.Equals(jap, NullEntity.Entity))
                         {
-                            KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(214615), StichtagReader.GetStichtag(jap), SingletonHolder0242.GetRequiredGuid(jap)));
+                            DebugLogWriter.Debug(logger, TwoValueFormat.Format(StringPool.ReadPackedString(214615), StichtagReader.GetStichtag(jap), EntityIdReader.GetRequiredGuid(jap)));
                             // The related entity is logged only when it passes the same check
-                            // against SharedHolder0322.Entity.
-                            if (InstanceHolder0873.Call(InstanceHolder0726.Invoke(jap), SharedHolder0322.Entity))
+                            // against NullEntity.Entity.
+                            if (!object.Equals(InstanceHolder0726.Invoke(jap), NullEntity.Entity))
                             {
                                 InternalHolder86.Call(logger, StringPool.ReadPackedString(214658), InstanceHolder0726.Invoke(jap));
                             }
@@ -758,9 +758,9 @@ namespace GarlaLio.Helpers.Logging
                         }
                         else
                         {
-                            KeyMapper.Invoke(logger, StringPool.ReadPackedString(214681));
+                            DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214681));
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214704));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214704));
                     }
                 }
             }
@@ -772,7 +772,7 @@ namespace GarlaLio.Helpers.Logging
 
         /// <summary>
         /// Logs two values of the client entity, or a fixed line when the check against
-        /// SharedHolder0322.Entity fails.
+        /// NullEntity.Entity fails.
         /// </summary>
         public static void LogMandant(ILog logger, string prefix, Mandant mandant)
         {
@@ -780,19 +780,19 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214748));
-                        KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
-                        if (InstanceHolder0873.Call(mandant, SharedHolder0322.Entity))
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214748));
+                        DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(211266), prefix));
+                        if (!object.Equals(mandant, NullEntity.Entity))
                         {
-                            KeyMapper.Invoke(logger, StaticHolder1058.Call(StringPool.ReadPackedString(214785), InstanceHolder1028.Invoke(mandant), SingletonHolder0242.GetRequiredGuid(mandant)));
+                            DebugLogWriter.Debug(logger, TwoValueFormat.Format(StringPool.ReadPackedString(214785), InstanceHolder1028.Invoke(mandant), EntityIdReader.GetRequiredGuid(mandant)));
                         }
                         else
                         {
-                            KeyMapper.Invoke(logger, StringPool.ReadPackedString(214826));
+                            DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214826));
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214857));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214857));
                     }
                 }
             }
@@ -812,20 +812,20 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(214917));
-                        KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(214917));
+                        DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(211266), prefix));
                         if (connection != null)
                         {
-                            KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(214966), SingletonHolder1299.Invoke(connection), MainRing.Invoke(connection), SingletonHolder492.Invoke(connection)));
-                            KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215055), Slot1052.Invoke(connection), InstanceHolder0718.Invoke(connection), MenuBuilder2.Invoke(connection)));
+                            DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(214966), SingletonHolder1299.Invoke(connection), MainRing.Invoke(connection), SingletonHolder492.Invoke(connection)));
+                            DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(215055), Slot1052.Invoke(connection), InstanceHolder0718.Invoke(connection), MenuBuilder2.Invoke(connection)));
                         }
                         else
                         {
-                            KeyMapper.Invoke(logger, StringPool.ReadPackedString(215142));
+                            DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215142));
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(215179));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215179));
                     }
                 }
             }
@@ -845,20 +845,20 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(215263));
-                        KeyMapper.Invoke(logger, InstanceHolder11615.Call(StringPool.ReadPackedString(211266), prefix));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215263));
+                        DebugLogWriter.Debug(logger, TwoStringConcat.Concat(StringPool.ReadPackedString(211266), prefix));
                         if (command != null)
                         {
-                            KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215306), InstanceHolder0513.Invoke(command), SingletonHolder0056.Invoke(command), DayHelper.Invoke(command)));
+                            DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(215306), InstanceHolder0513.Invoke(command), SingletonHolder0056.Invoke(command), DayHelper.Invoke(command)));
                             InstanceHolder0576.Call(logger, prefix, StaticHolder1097.Invoke(command));
                         }
                         else
                         {
-                            KeyMapper.Invoke(logger, StringPool.ReadPackedString(215377));
+                            DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215377));
                         }
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(215408));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215408));
                     }
                 }
             }
@@ -880,7 +880,7 @@ namespace GarlaLio.Helpers.Logging
                 WindowsIdentity user = currentUser;
                 if (user == null)
                 {
-                    user = StaticHolder0307.Call();
+                    user = WindowsIdentity.GetCurrent();
                     currentUser = user;
                 }
                 return user;
@@ -896,7 +896,7 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (currentPrincipal == null)
                 {
-                    currentPrincipal = InstanceHolder28.Call(StaticHolder0307.Call());
+                    currentPrincipal = WindowsPrincipalFactory.Create(WindowsIdentity.GetCurrent());
                 }
                 return currentPrincipal;
             }
@@ -912,15 +912,15 @@ namespace GarlaLio.Helpers.Logging
             bool hasRights = EmbeddedData.ReadInt32(50608) != 0;
             try
             {
-                if (logger != null && StateHolder04.Invoke(logger))
+                if (logger != null && DebugLogCheck.IsDebugEnabled(logger))
                 {
-                    KeyMapper.Invoke(logger, StringPool.ReadPackedString(215480));
+                    DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215480));
                     // Rules are read with SecurityIdentifier as the target type, which CheckRights
                     // relies on when it casts each rule's identity.
-                    AuthorizationRuleCollection rules = Singleton112.Invoke(DirectorySecurityReader.Invoke(directory), EmbeddedData.ReadInt32(50612) != 0, EmbeddedData.ReadInt32(50616) != 0, ContentTypeHost.Create(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
+                    AuthorizationRuleCollection rules = AccessRulesReader.GetAccessRules(DirectorySecurityReader.Invoke(directory), EmbeddedData.ReadInt32(50612) != 0, EmbeddedData.ReadInt32(50616) != 0, Type.GetTypeFromHandle(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
                     hasRights = CheckRights(rights, rules);
-                    KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215545), InstanceHolder13712.Invoke(CreditToken.Call()), hasRights, FileSystemInfoFullName.GetFullName(directory)));
-                    KeyMapper.Invoke(logger, StringPool.ReadPackedString(215638));
+                    DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(215545), IdentityName.GetName(WindowsIdentity.GetCurrent()), hasRights, FileSystemInfoFullName.GetFullName(directory)));
+                    DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215638));
                 }
             }
             catch (System.Exception ex)
@@ -941,15 +941,15 @@ namespace GarlaLio.Helpers.Logging
             {
                 if (logger != null)
                 {
-                    if (StateHolder04.Invoke(logger))
+                    if (DebugLogCheck.IsDebugEnabled(logger))
                     {
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(215754));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215754));
                         // Reads the file's rules as SecurityIdentifier for the same reason as the
                         // folder overload.
-                        AuthorizationRuleCollection rules = Singleton112.Invoke(InstanceHolder1217.Invoke(file), EmbeddedData.ReadInt32(50624) != 0, EmbeddedData.ReadInt32(50628) != 0, ContentTypeHost.Create(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
+                        AuthorizationRuleCollection rules = AccessRulesReader.GetAccessRules(FileSecurityReader.GetAccessControl(file), EmbeddedData.ReadInt32(50624) != 0, EmbeddedData.ReadInt32(50628) != 0, Type.GetTypeFromHandle(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
                         hasRights = CheckRights(rights, rules);
-                        KeyMapper.Invoke(logger, InternalHolder140.Call(StringPool.ReadPackedString(215545), InstanceHolder13712.Invoke(CreditToken.Call()), hasRights, FileSystemInfoFullName.GetFullName(file)));
-                        KeyMapper.Invoke(logger, StringPool.ReadPackedString(215809));
+                        DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(215545), IdentityName.GetName(WindowsIdentity.GetCurrent()), hasRights, FileSystemInfoFullName.GetFullName(file)));
+                        DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215809));
                     }
                 }
             }
@@ -973,30 +973,30 @@ namespace GarlaLio.Helpers.Logging
             bool inheritedDenied = EmbeddedData.ReadInt32(50640) != 0;
             // Walks every rule in collection order. It can return early from inside the loop, so
             // rules after a matching explicit rule of the first control type are never examined.
-            for (int index = EmbeddedData.ReadInt32(50644); index < InstanceHolder12016.Invoke(rules); index += EmbeddedData.ReadInt32(50672))
+            for (int index = EmbeddedData.ReadInt32(50644); index < AuthorizationRuleCount.GetCount(rules); index += EmbeddedData.ReadInt32(50672))
             {
-                FileSystemAccessRule rule = FileSystemAccessRuleCaster.CastToFileSystemAccessRule(SharedHolder092.Invoke(rules, index));
+                FileSystemAccessRule rule = FileSystemAccessRuleCaster.CastToFileSystemAccessRule(AuthorizationRuleAt.GetRule(rules, index));
                 if (rule != null)
                 {
                     // Rules are compared only when the comparison on the current identity passes.
                     // If it fails for every rule, all three flags keep their initial values and
                     // the final fall-through result is returned.
-                    if (NoriMarker.Call(BrushHolder2.Invoke(CreditToken.Call()), InstanceHolder0075.SecurityIdentity))
+                    if (SecurityIdentifierInequality.AreNotEqual(IdentityUser.GetUser(WindowsIdentity.GetCurrent()), NoSecurityIdentifier.SecurityIdentity))
                     {
                         // A rule applies if its identity matches the identity value, or if the
                         // SecurityIdentifier check passes on it. The cast means the rules must
                         // have been read as SecurityIdentifier, which the callers request when
                         // they build the collection.
-                        if (LocalShell.Invoke(BrushHolder2.Invoke(CreditToken.Call()), StaticHolder035.Invoke(rule)) || StaticHolder0945.Invoke(SingletonHolder1013.Call(), SecurityIdentifierCasts.CastToSecurityIdentifier(StaticHolder035.Invoke(rule))))
+                        if (InstanceEquality.AreEqual(IdentityUser.GetUser(WindowsIdentity.GetCurrent()), RuleIdentity.GetIdentityReference(rule)) || PrincipalSidCheck.IsInRole(SingletonHolder1013.Call(), SecurityIdentifierCasts.CastToSecurityIdentifier(RuleIdentity.GetIdentityReference(rule))))
                         {
                             // First control type: a non-inherited rule with a full match decides
                             // the result at once. An inherited one only records inheritedDenied
                             // and the scan continues.
-                            if (Holder1112.Invoke(rule).Equals((AccessControlType)EmbeddedData.ReadInt32(50648)))
+                            if (AccessRuleType.GetAccessControlType(rule).Equals((AccessControlType)EmbeddedData.ReadInt32(50648)))
                             {
-                                if ((InstanceHolder09311.Invoke(rule) & rights) == rights)
+                                if ((FileSystemRightsReader.GetRights(rule) & rights) == rights)
                                 {
-                                    if (SingletonHolder0165.Invoke(rule))
+                                    if (RuleInheritance.IsInherited(rule))
                                     {
                                         inheritedDenied = EmbeddedData.ReadInt32(50652) != 0;
                                     }
@@ -1006,11 +1006,11 @@ namespace GarlaLio.Helpers.Logging
                                     }
                                 }
                             }
-                            else if (Holder1112.Invoke(rule).Equals((AccessControlType)EmbeddedData.ReadInt32(50660)))
+                            else if (AccessRuleType.GetAccessControlType(rule).Equals((AccessControlType)EmbeddedData.ReadInt32(50660)))
                             {
-                                if ((InstanceHolder09311.Invoke(rule) & rights) == rights)
+                                if ((FileSystemRightsReader.GetRights(rule) & rights) == rights)
                                 {
-                                    if (SingletonHolder0165.Invoke(rule))
+                                    if (RuleInheritance.IsInherited(rule))
                                     {
                                         inheritedAllowed = (byte)EmbeddedData.ReadInt32(50664) != 0;
                                     }

@@ -33,7 +33,7 @@ public class AddKonzernIsaFolders : Migration
             mitBenutzerdaten: true,
             parentOrdnerGuid: WpDefaultFolderKonzernGuid.Hauptakte.BasisDaten,
             linkTo: WpDefaultDocumentKonzernGuid.GrundsaetzeOrdnungsmaessigerAbschlusspruefung,
-            params1: StringHolder82.Label);
+            params1: NoText.Value);
 
         // Adds a schema link for the folder added just above.
         InsertDefaultOrdnerTemplateSchema(db, WpDefaultFolderKonzernGuid.Hauptakte.GrundsaetzeOrdnungsmaessigerAbschlusspruefung.ToString());
@@ -49,7 +49,7 @@ public class AddKonzernIsaFolders : Migration
             mitBenutzerdaten: true,
             parentOrdnerGuid: WpDefaultFolderKonzernGuid.Hauptakte.Verstaendnis,
             linkTo: WpDefaultDocumentKonzernGuid.NutzungTaetigkeitSvAbschlusspruefer,
-            params1: StringHolder82.Label);
+            params1: NoText.Value);
 
         // These two deletes are keyed by the document GUID, not the folder GUID; the schema row
         // goes first, then the template row with the same GUID.
@@ -69,7 +69,7 @@ public class AddKonzernIsaFolders : Migration
             mitBenutzerdaten: true,
             parentOrdnerGuid: WpDefaultFolderKonzernGuid.Hauptakte.Verstaendnis,
             linkTo: WpDefaultDocumentKonzernGuid.NutzungTaetigkeitSvManagement,
-            params1: StringHolder82.Label);
+            params1: NoText.Value);
 
         AddDefaultDokumentOrdnerTemplate(db,
             folderGuid: WpDefaultFolderKonzernGuid.Hauptakte.NutzungTaetigkeitDienstleister,
@@ -82,7 +82,7 @@ public class AddKonzernIsaFolders : Migration
             mitBenutzerdaten: true,
             parentOrdnerGuid: WpDefaultFolderKonzernGuid.Hauptakte.Verstaendnis,
             linkTo: WpDefaultDocumentKonzernGuid.NutzungTaetigkeitDienstleister,
-            params1: StringHolder82.Label);
+            params1: NoText.Value);
 
         AddDefaultDokumentOrdnerTemplate(db,
             folderGuid: WpDefaultFolderKonzernGuid.Hauptakte.NutzungTaetigkeitInterneRevision,
@@ -95,7 +95,7 @@ public class AddKonzernIsaFolders : Migration
             mitBenutzerdaten: true,
             parentOrdnerGuid: WpDefaultFolderKonzernGuid.Hauptakte.Verstaendnis,
             linkTo: WpDefaultDocumentKonzernGuid.NutzungTaetigkeitInterneRevision,
-            params1: StringHolder82.Label);
+            params1: NoText.Value);
 
         // Detaches this folder from its parent by clearing ParentOrdnerGuid; the row itself stays.
         db.Execute($"UPDATE [DefaultOrdner_Template] SET [ParentOrdnerGuid] = null WHERE [Guid] = '{WpDefaultFolderKonzernGuid.Hauptakte.EmptyDefaultFolderVerstaendnis1}' ");

@@ -125,10 +125,10 @@ namespace GarlaLio.Models.Migrations
 
             // The document row is applied first so the follow-up record below refers to a page
             // that already exists.
-            var val1 = ComponentHolder92.ApplyDB(db, sqlCmd);
+            var val1 = SqlStatementRunner.Execute(db, sqlCmd);
             // The follow-up record takes the guid as a string. Its text form is the lowercase
             // hyphenated one that Guid.ToString() produces.
-            var val2 = ComponentHolder92.ApplyDB(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(guid.ToString()));
+            var val2 = SqlStatementRunner.Execute(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(guid.ToString()));
         }
 
     }

@@ -24,7 +24,7 @@ namespace GarlaLio.Models.Migrations
         {
             // The same statement is run against the group-level folder guid before anything is
             // added, so the rows added below are not affected by it.
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.SingletonHolder0254.Invoke(
+            Helpers2.SqlStatementRunner.Execute(db, Holders.OneValueFormat.Format(
                 Helpers2.StringPool.ReadPackedString(134213),
                 global::GarlaLio.Interface.Constants.WpDefaultFolderKonzernGuid.Hauptakte.PruefungKonzernebene));
 
@@ -42,7 +42,7 @@ namespace GarlaLio.Models.Migrations
                 Helpers2.EmbeddedData.ReadInt32(37488) != 0,
                 global::GarlaLio.Interface.Constants.WpDefaultFolderKonzernGuid.Hauptakte.PruefungKonzernebene,
                 global::GarlaLio.Interface.Constants.WpDefaultDocumentKonzernGuid.Organisationsstruktur,
-                Helpers2.StringHolder82.Label
+                Holders.NoText.Value
             );
             //WpDefaultTemplateDocument.AnalyseFinanzwirtschaftlicherInformationen
             Add_WpDefaultTemplateDocument(db, global::GarlaLio.Interface.Constants.WpDefaultDocumentKonzernGuid.AnalyseFinanzwirtschaftlicherInformationen, Helpers2.StringPool.ReadPackedString(134538),
@@ -57,7 +57,7 @@ namespace GarlaLio.Models.Migrations
                 Helpers2.EmbeddedData.ReadInt32(37512) != 0,
                 global::GarlaLio.Interface.Constants.WpDefaultFolderKonzernGuid.Hauptakte.PruefungKonzernebene,
                 global::GarlaLio.Interface.Constants.WpDefaultDocumentKonzernGuid.AnalyseFinanzwirtschaftlicherInformationen,
-                Helpers2.StringHolder82.Label
+                Holders.NoText.Value
             );
 
             // The folder guid is passed as a string, because the helper forwards it unchanged as a
@@ -72,7 +72,7 @@ namespace GarlaLio.Models.Migrations
         private void Create_WpDefaultTemplateFolder(WpSoftDatabase db, Guid folderguid, string content, int insertWpItemTypeID, string hintcontent, bool prn_wpdoknr, bool prn_wpdoknr_second, bool hintfixed, bool headline_second, Guid? parentfolderguid, Guid? dochtmlguid, string label)
         {
             //Add new Folder
-            Helpers2.ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultFolder(
+            Helpers2.SqlStatementRunner.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultFolder(
                 folderguid,
                 content,
                 insertWpItemTypeID,
@@ -98,7 +98,7 @@ namespace GarlaLio.Models.Migrations
             // The boolean and integer settings come from fixed embedded offsets, so both documents
             // added by this migration share them; only guid, content, item type, ext and
             // documenttype vary.
-            Helpers2.ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultDocument(
+            Helpers2.SqlStatementRunner.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultDocument(
                 guid,
                 content,
                 content,
@@ -117,12 +117,12 @@ namespace GarlaLio.Models.Migrations
                 Helpers2.EmbeddedData.ReadInt32(37536)));
             // This second statement works on the guid just inserted, so it must run after the
             // insert above.
-            Helpers2.ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(guid.ToString()));
+            Helpers2.SqlStatementRunner.Execute(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(guid.ToString()));
         }
 
         private void Update_WpDefaultTemplateFolder(WpSoftDatabase db, string folderguid)
         {
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.InstanceHolder0797.Invoke(
+            Helpers2.SqlStatementRunner.Execute(db, Holders.ThreeValueConcat.Concat(
                 Helpers2.StringPool.ReadPackedString(134731),
                 folderguid,
                 Helpers2.StringPool.ReadPackedString(19577)));

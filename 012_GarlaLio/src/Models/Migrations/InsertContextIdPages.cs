@@ -29,32 +29,32 @@ namespace GarlaLio.Models.Migrations
             AddContext(db, Constants.WpDefaultDocumentKonzernGuid.AuswirkungenVI, Constants.WpDefaultDocumentKonzernGuid.NichtGepruefteTeilbereiche);
             SetActive(db, Constants.WpDefaultDocumentKonzernGuid.AuswirkungenVI.ToString(), EmbeddedData.ReadInt32(37596) != 0);
 
-            AddContext(db, StringPool.ReadPackedString(129178), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(129178), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(129178), EmbeddedData.ReadInt32(37600) != 0);
-            AddContext(db, StringPool.ReadPackedString(126771), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(126771), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(126771), EmbeddedData.ReadInt32(37604) != 0);
-            AddContext(db, StringPool.ReadPackedString(127611), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(127611), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(127611), EmbeddedData.ReadInt32(37608) != 0);
-            AddContext(db, StringPool.ReadPackedString(129364), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(129364), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(129364), EmbeddedData.ReadInt32(37612) != 0);
-            AddContext(db, StringPool.ReadPackedString(127073), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(127073), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(127073), EmbeddedData.ReadInt32(37616) != 0);
-            AddContext(db, StringPool.ReadPackedString(127684), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(127684), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(127684), EmbeddedData.ReadInt32(37620) != 0);
-            AddContext(db, StringPool.ReadPackedString(127921), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(127921), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(127921), EmbeddedData.ReadInt32(37624) != 0);
-            AddContext(db, StringPool.ReadPackedString(128150), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(128150), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(128150), EmbeddedData.ReadInt32(37628) != 0);
-            AddContext(db, StringPool.ReadPackedString(128353), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(128353), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(128353), EmbeddedData.ReadInt32(37632) != 0);
-            AddContext(db, StringPool.ReadPackedString(128556), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(128556), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(128556), EmbeddedData.ReadInt32(37636) != 0);
-            AddContext(db, StringPool.ReadPackedString(128801), StringHolder82.Label);
+            AddContext(db, StringPool.ReadPackedString(128801), NoText.Value);
             SetActive(db, StringPool.ReadPackedString(128801), EmbeddedData.ReadInt32(37640) != 0);
 
             // Unlike the pairs above, these four contexts are all added before any of them gets
-            // its state. Three of them carry their own caption instead of StringHolder82.Label.
-            AddContext(db, StringPool.ReadPackedString(135459), StringHolder82.Label);
+            // its state. Three of them carry their own caption instead of NoText.Value.
+            AddContext(db, StringPool.ReadPackedString(135459), NoText.Value);
             AddContext(db, StringPool.ReadPackedString(129028), StringPool.ReadPackedString(131167));
             AddContext(db, StringPool.ReadPackedString(126601), StringPool.ReadPackedString(130623));
             AddContext(db, StringPool.ReadPackedString(127451), StringPool.ReadPackedString(130963));
@@ -64,15 +64,15 @@ namespace GarlaLio.Models.Migrations
             SetActive(db, StringPool.ReadPackedString(126601), EmbeddedData.ReadInt32(37652) != 0);
             SetActive(db, StringPool.ReadPackedString(127451), EmbeddedData.ReadInt32(37656) != 0);
 
-            int qa = ComponentHolder92.Execute(db, DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(135532), StringPool.ReadPackedString(130449), StringPool.ReadPackedString(120327), StringPool.ReadPackedString(120334), StringPool.ReadPackedString(8140)));
-            int qg = ComponentHolder92.Execute(db, DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(135569), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(129640), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
+            int qa = SqlStatementRunner.Execute(db, DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(135532), StringPool.ReadPackedString(130449), StringPool.ReadPackedString(120327), StringPool.ReadPackedString(120334), StringPool.ReadPackedString(8140)));
+            int qg = SqlStatementRunner.Execute(db, DefaultConfigHelpers.AddColumn(StringPool.ReadPackedString(135569), StringPool.ReadPackedString(129621), StringPool.ReadPackedString(129640), StringPool.ReadPackedString(129667), StringPool.ReadPackedString(129667)));
             string ca = StringPool.ReadPackedString(135592);
-            ComponentHolder92.Execute(db, ca);
+            SqlStatementRunner.Execute(db, ca);
             string cf = StringPool.ReadPackedString(135764);
-            int qj = ComponentHolder92.Execute(db, cf);
+            int qj = SqlStatementRunner.Execute(db, cf);
             // This statement is built from a Guid, like PrepareContextPage, rather than from a
             // plain string.
-            int qk = ComponentHolder92.Execute(db, SingletonHolder0254.Invoke(StringPool.ReadPackedString(135896), Constants.WpDefaultDocumentKonzernGuid.BeziehungenNahestendePersonen));
+            int qk = SqlStatementRunner.Execute(db, OneValueFormat.Format(StringPool.ReadPackedString(135896), Constants.WpDefaultDocumentKonzernGuid.BeziehungenNahestendePersonen));
 
             // Each page is added in two steps. First the context Guid is prepared, then the page
             // is inserted under its own ContextPage Guid, with the context Guid passed as
@@ -95,15 +95,15 @@ namespace GarlaLio.Models.Migrations
         /// </summary>
         private void SetActive(WpSoftDatabase db, string contextId, bool isActive)
         {
-            ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(136629), contextId, StringPool.ReadPackedString(136853)));
-            ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(136858), contextId, StringPool.ReadPackedString(136853)));
-            ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(137072), contextId, StringPool.ReadPackedString(136853)));
-            ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(137290), contextId, StringPool.ReadPackedString(19577)));
+            SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(136629), contextId, StringPool.ReadPackedString(136853)));
+            SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(136858), contextId, StringPool.ReadPackedString(136853)));
+            SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(137072), contextId, StringPool.ReadPackedString(136853)));
+            SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(137290), contextId, StringPool.ReadPackedString(19577)));
             // With false, the method never runs the fifth statement. It does not undo it, so an
             // earlier active state is only reset by the unconditional statements above.
             if (isActive)
             {
-                ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(137397), contextId, StringPool.ReadPackedString(19577)));
+                SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(137397), contextId, StringPool.ReadPackedString(19577)));
             }
         }
 
@@ -116,19 +116,19 @@ namespace GarlaLio.Models.Migrations
         {
             if (!LabelSlotToken.ParseFlag(contextId))
             {
-                ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(137484), contextId, StringPool.ReadPackedString(136853)));
+                SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(137484), contextId, StringPool.ReadPackedString(136853)));
             }
             if (!LabelSlotToken.ParseFlag(caption))
             {
-                ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(123191), caption, StringPool.ReadPackedString(19577)));
-                ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(123191), caption, StringPool.ReadPackedString(19577)));
-                ComponentHolder92.Execute(db, InstanceHolder0797.Invoke(StringPool.ReadPackedString(123290), caption, StringPool.ReadPackedString(19577)));
+                SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(123191), caption, StringPool.ReadPackedString(19577)));
+                SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(123191), caption, StringPool.ReadPackedString(19577)));
+                SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(123290), caption, StringPool.ReadPackedString(19577)));
             }
         }
 
         private void PrepareContextPage(WpSoftDatabase db, Guid contextId)
         {
-            ComponentHolder92.Execute(db, SingletonHolder0254.Invoke(StringPool.ReadPackedString(137688), contextId));
+            SqlStatementRunner.Execute(db, OneValueFormat.Format(StringPool.ReadPackedString(137688), contextId));
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace GarlaLio.Models.Migrations
         /// </summary>
         private void AddContext(WpSoftDatabase db, Guid contextId, Guid defaultKonzernGuid)
         {
-            ComponentHolder92.Execute(db, StaticHolder1058.Invoke(StringPool.ReadPackedString(137898), defaultKonzernGuid, contextId));
+            SqlStatementRunner.Execute(db, TwoValueFormat.Format(StringPool.ReadPackedString(137898), defaultKonzernGuid, contextId));
         }
 
         /// <summary>
@@ -148,10 +148,10 @@ namespace GarlaLio.Models.Migrations
         {
             // Four text fields are always written as string.Empty. The last argument is a further
             // Int32 from embedded data that is the same for every page.
-            ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultDocument(contextId, string.Empty, string.Empty, category, string.Empty, location, caption, reference, isEditable, isRequired, isWithContextResult, defaultKonzernGuid, detAssertionAndResRisk, string.Empty, responsibleForCreation, EmbeddedData.ReadInt32(37732)));
+            SqlStatementRunner.Execute(db, DefaultConfigHelpers.GetSQLInsertDefaultDocument(contextId, string.Empty, string.Empty, category, string.Empty, location, caption, reference, isEditable, isRequired, isWithContextResult, defaultKonzernGuid, detAssertionAndResRisk, string.Empty, responsibleForCreation, EmbeddedData.ReadInt32(37732)));
             // The follow-up statement is keyed by the page Guid in string form, not by
             // defaultKonzernGuid.
-            ComponentHolder92.Execute(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(contextId.ToString()));
+            SqlStatementRunner.Execute(db, DefaultConfigHelpers.GetSQLInsertDocumentByDefaultDocument(contextId.ToString()));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace GarlaLio.Models.Migrations
 
         public override void Migrate(WpSoftDatabase db)
         {
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.SingletonHolder0254.Invoke(
+            Helpers2.SqlStatementRunner.Execute(db, Holders.OneValueFormat.Format(
                 Helpers2.StringPool.ReadPackedString(134969),
                 global::GarlaLio.Interface.Constants.WpDefaultDocumentKonzernGuid.GrundsaetzeOrdnungsmaessigerAbschlusspruefung));
             //Neue Seiten anlegen:
@@ -43,8 +43,8 @@ namespace GarlaLio.Models.Migrations
             args[Helpers2.EmbeddedData.ReadInt32(37560)] = guid;
             // The document row is written first, because the follow-up statement passes the same
             // guid and content.
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.YuccaMarker.Invoke(sql, args));
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.StaticHolder1058.Invoke(
+            Helpers2.SqlStatementRunner.Execute(db, Holders.ArrayFormat.Format(sql, args));
+            Helpers2.SqlStatementRunner.Execute(db, Holders.TwoValueFormat.Format(
                 Helpers2.StringPool.ReadPackedString(135299),
                 content,
                 guid));

@@ -43,8 +43,8 @@ namespace GarlaLio.Models.Migrations
             args[Helpers2.EmbeddedData.ReadInt32(37572)] = content;
             args[Helpers2.EmbeddedData.ReadInt32(37576)] = content;
             args[Helpers2.EmbeddedData.ReadInt32(37580)] = guid;
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.YuccaMarker.Invoke(sql, args));
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.StaticHolder1058.Invoke(
+            Helpers2.SqlStatementRunner.Execute(db, Holders.ArrayFormat.Format(sql, args));
+            Helpers2.SqlStatementRunner.Execute(db, Holders.TwoValueFormat.Format(
                 Helpers2.StringPool.ReadPackedString(135299),
                 content,
                 guid));
@@ -56,7 +56,7 @@ namespace GarlaLio.Models.Migrations
         /// </summary>
         private void Update_WpDefaultTemplateDocument(WpSoftDatabase db, Guid guid)
         {
-            Helpers2.ComponentHolder92.Execute(db, Helpers2.SingletonHolder0254.Invoke(
+            Helpers2.SqlStatementRunner.Execute(db, Holders.OneValueFormat.Format(
                 Helpers2.StringPool.ReadPackedString(134969),
                 guid));
         }

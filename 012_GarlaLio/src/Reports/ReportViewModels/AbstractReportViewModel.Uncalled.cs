@@ -310,9 +310,9 @@ namespace GarlaLio.Reports.ReportViewModels
             double firstRest = EmbeddedData.ReadDouble(22508);
             // The remainder is sum minus total only when a total is given, as at the top level or
             // when the parent produced a value; otherwise the preset starting remainder stays.
-            if (SingletonHolder1205.Call(ref firstTotal))
+            if (NullableState.HasValue(ref firstTotal))
             {
-                firstRest = firstSum - DefaultHolder137.Call(ref firstTotal);
+                firstRest = firstSum - NullableFallback.GetValueOrDefault(ref firstTotal);
             }
 
             // The second column repeats the same remainder set-up, using the amount check and the
@@ -321,9 +321,9 @@ namespace GarlaLio.Reports.ReportViewModels
                 .Where(node => DelegateCache.Instance.NodeHasAmount(node))
                 .Sum(node => DelegateCache.Instance.ComputeAverageValue(node));
             double secondRest = EmbeddedData.ReadDouble(22516);
-            if (SingletonHolder1205.Call(ref secondTotal))
+            if (NullableState.HasValue(ref secondTotal))
             {
-                secondRest = secondSum - DefaultHolder137.Call(ref secondTotal);
+                secondRest = secondSum - NullableFallback.GetValueOrDefault(ref secondTotal);
             }
 
             double? value;
@@ -349,22 +349,22 @@ namespace GarlaLio.Reports.ReportViewModels
                     if (nodeKey != null && nextKey != null
                         && ItemIsTotalCheck.Invoke(nextKey)
                         && GridRegistry.Invoke(nextKey) == GridRegistry.Invoke(nodeKey)
-                        && InstanceHolder1267.Call(InstanceHolder07413.Invoke(nextKey)))
+                        && string.IsNullOrEmpty(InstanceHolder07413.Invoke(nextKey)))
                     {
                         value = SingletonHolder0446.Invoke(nodeKey);
                         // Pairing also needs the first column empty on this row but present on the
                         // total, and the same for the second column; a row that already carries
                         // its own values stays unpaired.
-                        if (!SingletonHolder1205.Call(ref value))
+                        if (!NullableState.HasValue(ref value))
                         {
                             value = SingletonHolder0446.Invoke(nextKey);
-                            if (SingletonHolder1205.Call(ref value))
+                            if (NullableState.HasValue(ref value))
                             {
                                 value = StaticHolder12.Invoke(nodeKey);
-                                if (!SingletonHolder1205.Call(ref value))
+                                if (!NullableState.HasValue(ref value))
                                 {
                                     value = StaticHolder12.Invoke(nextKey);
-                                    if (SingletonHolder1205.Call(ref value))
+                                    if (NullableState.HasValue(ref value))
                                     {
                                         mergedNode = next;
                                         // The total row is consumed here, so the loop step must
@@ -372,7 +372,7 @@ namespace GarlaLio.Reports.ReportViewModels
                                         index += EmbeddedData.ReadInt32(22544);
                                         // A row without a threshold takes the threshold of its
                                         // total so the pair sorts as one.
-                                        if (!SingletonHolder1205.Call(ref rowValues.Threshold))
+                                        if (!NullableState.HasValue(ref rowValues.Threshold))
                                         {
                                             rowValues.Threshold = SingletonHolder0446.Invoke(nextKey);
                                         }
@@ -438,19 +438,19 @@ namespace GarlaLio.Reports.ReportViewModels
                     if (currentKey != null && followingKey != null
                         && ItemIsTotalCheck.Invoke(followingKey)
                         && GridRegistry.Invoke(followingKey) == GridRegistry.Invoke(currentKey)
-                        && InstanceHolder1267.Call(InstanceHolder07413.Invoke(followingKey)))
+                        && string.IsNullOrEmpty(InstanceHolder07413.Invoke(followingKey)))
                     {
                         value = SingletonHolder0446.Invoke(currentKey);
-                        if (!SingletonHolder1205.Call(ref value))
+                        if (!NullableState.HasValue(ref value))
                         {
                             value = SingletonHolder0446.Invoke(followingKey);
-                            if (SingletonHolder1205.Call(ref value))
+                            if (NullableState.HasValue(ref value))
                             {
                                 value = StaticHolder12.Invoke(currentKey);
-                                if (!SingletonHolder1205.Call(ref value))
+                                if (!NullableState.HasValue(ref value))
                                 {
                                     value = StaticHolder12.Invoke(followingKey);
-                                    if (SingletonHolder1205.Call(ref value))
+                                    if (NullableState.HasValue(ref value))
                                     {
                                         target = following;
                                         position += EmbeddedData.ReadInt32(22580);
@@ -469,7 +469,7 @@ namespace GarlaLio.Reports.ReportViewModels
                     if (targetKey != null && !InstanceHolder164.Invoke(targetKey) && !InstanceHolder0738.Invoke(targetKey))
                     {
                         value = SingletonHolder0446.Invoke(targetKey);
-                        if (SingletonHolder1205.Call(ref value))
+                        if (NullableState.HasValue(ref value))
                         {
                             if (!Eyelet.Invoke(targetKey))
                             {
@@ -479,10 +479,10 @@ namespace GarlaLio.Reports.ReportViewModels
                                 // rounded share minus the remainder, after which the remainder is
                                 // reset. For example, a share rounding to 10 with a remainder of
                                 // 0.3 gives 9.7.
-                                if (SentinelSix.Call(DefaultHolder137.Call(ref value)) - SentinelSix.Call(firstRest) > EmbeddedData.ReadDouble(22584))
+                                if (SentinelSix.Call(NullableFallback.GetValueOrDefault(ref value)) - SentinelSix.Call(firstRest) > EmbeddedData.ReadDouble(22584))
                                 {
                                     value = SingletonHolder0446.Invoke(targetKey);
-                                    EdgeList.Call(ref firstValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22592), EmbeddedData.ReadInt32(22600), (MidpointRounding)EmbeddedData.ReadInt32(22604)) - firstRest);
+                                    EdgeList.Call(ref firstValue, MidpointRounder.Round(NullableFallback.GetValueOrDefault(ref value) / EmbeddedData.ReadDouble(22592), EmbeddedData.ReadInt32(22600), (MidpointRounding)EmbeddedData.ReadInt32(22604)) - firstRest);
                                     firstRest = EmbeddedData.ReadDouble(22608);
                                 }
                                 else
@@ -492,7 +492,7 @@ namespace GarlaLio.Reports.ReportViewModels
                                     // on to a later, larger row.
                                     EdgeList.Call(ref firstValue, EmbeddedData.ReadDouble(22616));
                                     value = SingletonHolder0446.Invoke(targetKey);
-                                    firstRest -= MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22624), EmbeddedData.ReadInt32(22632), (MidpointRounding)EmbeddedData.ReadInt32(22636));
+                                    firstRest -= MidpointRounder.Round(NullableFallback.GetValueOrDefault(ref value) / EmbeddedData.ReadDouble(22624), EmbeddedData.ReadInt32(22632), (MidpointRounding)EmbeddedData.ReadInt32(22636));
                                 }
                             }
                             else
@@ -500,46 +500,46 @@ namespace GarlaLio.Reports.ReportViewModels
                                 // Rows for which this check holds take the plain rounded share and
                                 // leave the remainder unchanged.
                                 value = SingletonHolder0446.Invoke(targetKey);
-                                EdgeList.Call(ref firstValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22640), EmbeddedData.ReadInt32(22648), (MidpointRounding)EmbeddedData.ReadInt32(22652)));
+                                EdgeList.Call(ref firstValue, MidpointRounder.Round(NullableFallback.GetValueOrDefault(ref value) / EmbeddedData.ReadDouble(22640), EmbeddedData.ReadInt32(22648), (MidpointRounding)EmbeddedData.ReadInt32(22652)));
                             }
                         }
 
                         // The second column follows the same three cases with its own remainder.
                         value = StaticHolder12.Invoke(targetKey);
-                        if (SingletonHolder1205.Call(ref value))
+                        if (NullableState.HasValue(ref value))
                         {
                             if (!Eyelet.Invoke(targetKey))
                             {
                                 value = StaticHolder12.Invoke(targetKey);
-                                if (SentinelSix.Call(DefaultHolder137.Call(ref value)) - SentinelSix.Call(secondRest) > EmbeddedData.ReadDouble(22656))
+                                if (SentinelSix.Call(NullableFallback.GetValueOrDefault(ref value)) - SentinelSix.Call(secondRest) > EmbeddedData.ReadDouble(22656))
                                 {
                                     value = StaticHolder12.Invoke(targetKey);
-                                    EdgeList.Call(ref secondValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22664), EmbeddedData.ReadInt32(22672), (MidpointRounding)EmbeddedData.ReadInt32(22676)) - secondRest);
+                                    EdgeList.Call(ref secondValue, MidpointRounder.Round(NullableFallback.GetValueOrDefault(ref value) / EmbeddedData.ReadDouble(22664), EmbeddedData.ReadInt32(22672), (MidpointRounding)EmbeddedData.ReadInt32(22676)) - secondRest);
                                     secondRest = EmbeddedData.ReadDouble(22680);
                                 }
                                 else
                                 {
                                     EdgeList.Call(ref secondValue, EmbeddedData.ReadDouble(22688));
                                     value = StaticHolder12.Invoke(targetKey);
-                                    secondRest -= MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22696), EmbeddedData.ReadInt32(22704), (MidpointRounding)EmbeddedData.ReadInt32(22708));
+                                    secondRest -= MidpointRounder.Round(NullableFallback.GetValueOrDefault(ref value) / EmbeddedData.ReadDouble(22696), EmbeddedData.ReadInt32(22704), (MidpointRounding)EmbeddedData.ReadInt32(22708));
                                 }
                             }
                             else
                             {
                                 value = StaticHolder12.Invoke(targetKey);
-                                EdgeList.Call(ref secondValue, MidpointRounder.Round(DefaultHolder137.Call(ref value) / EmbeddedData.ReadDouble(22712), EmbeddedData.ReadInt32(22720), (MidpointRounding)EmbeddedData.ReadInt32(22724)));
+                                EdgeList.Call(ref secondValue, MidpointRounder.Round(NullableFallback.GetValueOrDefault(ref value) / EmbeddedData.ReadDouble(22712), EmbeddedData.ReadInt32(22720), (MidpointRounding)EmbeddedData.ReadInt32(22724)));
                             }
                         }
 
                         // A column is written to the row only when a value came out, and each
                         // write also sets the flag that goes with it.
-                        if (SingletonHolder1205.Call(ref firstValue))
+                        if (NullableState.HasValue(ref firstValue))
                         {
                             InstanceHolder12910.Invoke(targetKey, firstValue);
                             StaticHolder0713.Invoke(targetKey, EmbeddedData.ReadInt32(22728) != 0);
                         }
 
-                        if (SingletonHolder1205.Call(ref secondValue))
+                        if (NullableState.HasValue(ref secondValue))
                         {
                             SingletonSlot41.Invoke(targetKey, secondValue);
                             InstanceHolder0206.Invoke(targetKey, EmbeddedData.ReadInt32(22732) != 0);

@@ -38,7 +38,7 @@ namespace GarlaLio.Reports.WordReports
 				{
 					Text text = OpenXmlTextElements.GetTexts(openXmlElement).First();
 					string text2 = WordTextValue.GetText(text);
-					if (!InstanceHolder1267.IsNullOrEmpty(text2))
+					if (!string.IsNullOrEmpty(text2))
 					{
 						if ((int)print_type == EmbeddedData.ReadInt32(21500))
 						{
@@ -118,7 +118,7 @@ namespace GarlaLio.Reports.WordReports
 		/// </summary>
 		private bool MatchesHeadingPattern(string text, bool only_making_text_bold = false)
 		{
-			if (!InstanceHolder1267.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(text))
 			{
 				string pattern = StringPool.ReadPackedString(95509);
 				string pattern2 = StringPool.ReadPackedString(95530);

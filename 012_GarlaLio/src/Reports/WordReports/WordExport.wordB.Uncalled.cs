@@ -44,7 +44,7 @@ namespace GarlaLio.Reports.WordReports
                 // handle on the output file.
                 if (document != null)
                 {
-                    InstanceHolder10410.Call(document);
+                    Disposer.Dispose(document);
                 }
             }
         }

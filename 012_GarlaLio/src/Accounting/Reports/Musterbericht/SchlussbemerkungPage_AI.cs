@@ -22,7 +22,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
             // segment is marked for print.
             if (RemarksTextBox.Parent != null) {
                 IEnumerable<Run> runs = MinoTia.UIHelper.FindLogicalChildren<Run>(RemarksTextBox.Parent)
-                    .Where(candidate => Holders.StaticHolder056.Matches(candidate.Text, Holders.StringPool.ReadPackedString(95653)));
+                    .Where(candidate => Holders.StringEquality.AreEqual(candidate.Text, Holders.StringPool.ReadPackedString(95653)));
                 foreach (Run run in runs) {
                     WpProperties.SetPrintType(run, (GarlaLio.Converters.PrintType)Holders.EmbeddedData.ReadInt32(98000));
                 }
@@ -43,7 +43,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         private void Unterschrift_ValueChanged(object sender, RoutedPropertyChangedEventArgs<bool> e) {
             // Only the switch to on shows the message; unchecking the second option stays silent.
             if (Holders.RoutedPropertyNewValue.GetNewValue(e)) {
-                Holders.InstanceHolder13715.ShowMessage(Holders.StringPool.ReadPackedString(446003), Holders.StringPool.ReadPackedString(258747), Holders.InstanceHolder03113.Get(), (MinoTia.SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(98004));
+                Holders.MessageBoxDisplay.ShowMessage(Holders.StringPool.ReadPackedString(446003), Holders.StringPool.ReadPackedString(258747), Holders.OkButtonSet.GetButtons(), (MinoTia.SynMessageBoxIcons)Holders.EmbeddedData.ReadInt32(98004));
             }
         }
         
@@ -54,7 +54,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         private void SelectDefaultSignatureOption() {
             if (!Holders.CheckStateReader.IsChecked(FirstOptionCheckBox)) {
                 if (!Holders.CheckStateReader.IsChecked(SecondOptionCheckBox)) {
-                    Holders.SingletonHolder1359.SetChecked(FirstOptionCheckBox, Holders.EmbeddedData.ReadInt32(98008) != 0);
+                    Holders.RadioCheckBoxChecker.SetChecked(FirstOptionCheckBox, Holders.EmbeddedData.ReadInt32(98008) != 0);
                 }
             }
         }

@@ -27,21 +27,21 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             // alike.
             Holders.EndnoteHost.Create(this, FirstTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435532));
             // The stored value counts as on for any non-zero int, off only for zero.
-            Holders.SingletonHolder0725.Invoke(FirstTab, Holders.EmbeddedData.ReadInt32(94620) != 0);
+            Holders.ElementEnabler.SetEnabled(FirstTab, Holders.EmbeddedData.ReadInt32(94620) != 0);
             Holders.EndnoteHost.Create(this, SecondTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435559));
-            Holders.SingletonHolder0725.Invoke(SecondTab, Holders.EmbeddedData.ReadInt32(94624) != 0);
+            Holders.ElementEnabler.SetEnabled(SecondTab, Holders.EmbeddedData.ReadInt32(94624) != 0);
             Holders.EndnoteHost.Create(this, ThirdTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(40748));
-            Holders.SingletonHolder0725.Invoke(ThirdTab, Holders.EmbeddedData.ReadInt32(94628) != 0);
+            Holders.ElementEnabler.SetEnabled(ThirdTab, Holders.EmbeddedData.ReadInt32(94628) != 0);
             Holders.EndnoteHost.Create(this, FourthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(41271));
-            Holders.SingletonHolder0725.Invoke(FourthTab, Holders.EmbeddedData.ReadInt32(94632) != 0);
+            Holders.ElementEnabler.SetEnabled(FourthTab, Holders.EmbeddedData.ReadInt32(94632) != 0);
             Holders.EndnoteHost.Create(this, FifthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(41290));
-            Holders.SingletonHolder0725.Invoke(FifthTab, Holders.EmbeddedData.ReadInt32(94636) != 0);
+            Holders.ElementEnabler.SetEnabled(FifthTab, Holders.EmbeddedData.ReadInt32(94636) != 0);
             Holders.EndnoteHost.Create(this, SixthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435588));
-            Holders.SingletonHolder0725.Invoke(SixthTab, Holders.EmbeddedData.ReadInt32(94640) != 0);
+            Holders.ElementEnabler.SetEnabled(SixthTab, Holders.EmbeddedData.ReadInt32(94640) != 0);
             Holders.EndnoteHost.Create(this, SeventhTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435619));
             // Flag offsets step by four bytes, one int per tab, from 94620 to 94644; adding a tab
             // means taking the next free offset.
-            Holders.SingletonHolder0725.Invoke(SeventhTab, Holders.EmbeddedData.ReadInt32(94644) != 0);
+            Holders.ElementEnabler.SetEnabled(SeventhTab, Holders.EmbeddedData.ReadInt32(94644) != 0);
             if (s_logger.IsDebugEnabled) s_logger.Debug(Holders.StringPool.ReadPackedString(435630));
         }
         /// <summary>

@@ -403,7 +403,7 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             if (showError)
             {
                 textBox.Text = string.Empty;
-                InstanceHolder13715.ShowMessage(StringPool.ReadPackedString(181226), StringPool.ReadPackedString(181366), Application.Current.MainWindow, SynMessageBoxIcons.Error);
+                MessageBoxDisplay.ShowMessage(StringPool.ReadPackedString(181226), StringPool.ReadPackedString(181366), Application.Current.MainWindow, SynMessageBoxIcons.Error);
             }
             else
             {

@@ -28,11 +28,11 @@ namespace GarlaLio.MVVM.Helpers.View
                 var oldValue = BoolValueReader.GetBoolValue(boolContent);
 
                 // With no answer yet, the clicked box's flag becomes the answer.
-                if (!Slot1252.HasValue(ref oldValue))
+                if (!NullableState.HasValue(ref oldValue))
                 {
                     NullableBoolAssigner.Assign(ref newValue, isJa);
                 }
-                else if (Holder0673.GetValueOrDefault(ref oldValue))
+                else if (NullableFallback.GetValueOrDefault(ref oldValue))
                 {
                     // Clicking the box that matches the current answer clears it.
                     if (isJa)

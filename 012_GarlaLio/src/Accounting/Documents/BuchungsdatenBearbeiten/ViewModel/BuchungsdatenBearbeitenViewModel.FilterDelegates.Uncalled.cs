@@ -22,12 +22,12 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         return (Holders.SingletonHolder0146.Invoke(treeItem) ? 1 : 0) == Holders.EmbeddedData.ReadInt32(129500);
       }
       internal bool MatchesAssignment ( WpDocAssignmentTreeItem assignmentItem ) {
-        return Holders.InstanceHolder0873.Invoke(Holders.InstanceHolder1343.Invoke(assignmentItem), Holders.SharedHolder0322.Entity);
+        return !object.Equals(Holders.InstanceHolder1343.Invoke(assignmentItem), Holders.NullEntity.Entity);
       }
       internal Guid GetAccountGuid(Account account ) {
         // Both GetAccountGuid and GetAccountId return the required guid of the account through the
         // same call.
-        return Holders.SingletonHolder0242.GetRequiredGuid(account);
+        return Holders.EntityIdReader.GetRequiredGuid(account);
       }
       internal bool HasAccountWithGuid(Account account) {
         int? accountNumber = Holders.PairHolder040.Invoke(account);
@@ -35,7 +35,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         // value. Otherwise a stored flag decides the result.
         if(Holders.NullableHasValue.HasValue(ref accountNumber)) {
           Guid? accountGuid = Holders.AccountGuidHolder.Invoke(account);
-          return Holders.InstanceHolder12614.HasNoValue(ref accountGuid);
+          return Holders.NullableState.HasValue(ref accountGuid);
         }
         return Holders.EmbeddedData.ReadInt32(129504) != 0;
       }
@@ -56,20 +56,20 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       internal bool IsLevelAtMostLimit(WpDocument document ) {
         // The document's level is compared first. The guid comparison against the current
         // context's entity runs only for levels within the stored limit.
-        return Holders.LilacMarker.Invoke(document) <= Holders.EmbeddedData.ReadInt32(129512) ? Holders.InstanceHolder0885.AreEqual(Holders.MailToken.Invoke(document), Holders.SingletonHolder0242.GetRequiredGuid(Holders.InstanceHolder392.Invoke(Holders.ProgramContext.GetCurrentContext()))) : Holders.EmbeddedData.ReadInt32(129516) != 0;
+        return Holders.LilacMarker.Invoke(document) <= Holders.EmbeddedData.ReadInt32(129512) ? Holders.GuidEquality.AreEqual(Holders.DocumentJahresabschlussId.GetJahresabschlussId(document), Holders.EntityIdReader.GetRequiredGuid(Holders.InstanceHolder392.Invoke(Holders.ProgramContext.GetCurrentContext()))) : Holders.EmbeddedData.ReadInt32(129516) != 0;
       }
       internal bool HasAssignedAccounts(WpDocument document ) {
         // A null assignment collection is handled the same way as an empty one. The other checks
         // run only when there are no assignments.
-        if(Holders.Slot85.Invoke(document) == null || !Enumerable.Any<AccountToWpDocumentAssignment>(Holders.Slot85.Invoke(document))) {
+        if(Holders.DocumentAssignments.GetAssignments(document) == null || !Enumerable.Any<AccountToWpDocumentAssignment>(Holders.DocumentAssignments.GetAssignments(document))) {
           if(!Holders.InstanceHolder01713.Invoke(document))
             return Holders.SharedHolder0634.Invoke(document);
         }
         return Holders.EmbeddedData.ReadInt32(129520) != 0;
       }
       internal bool HasValidGuid(WpDocument document ) {
-        Guid? documentGuid = Holders.DocumentGuidReader.Invoke(document);
-        return Holders.InstanceHolder12614.HasNoValue(ref documentGuid);
+        Guid? documentGuid = Holders.DocumentParentId.GetParentId(document);
+        return Holders.NullableState.HasValue(ref documentGuid);
       }
       internal bool IsDeepLevel(WpDocument document ) {
         return (Holders.LilacMarker.Invoke(document) > Holders.EmbeddedData.ReadInt32(129524) ? 1 : 0) == Holders.EmbeddedData.ReadInt32(129528);
@@ -97,7 +97,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       internal bool HasUnassignedAccounts(WpDocument document ) {
         // The body is identical to HasAssignedAccounts, so a change to one predicate needs the
         // same change here to keep them equal.
-        if(Holders.Slot85.Invoke(document) == null || !Enumerable.Any<AccountToWpDocumentAssignment>(Holders.Slot85.Invoke(document))) {
+        if(Holders.DocumentAssignments.GetAssignments(document) == null || !Enumerable.Any<AccountToWpDocumentAssignment>(Holders.DocumentAssignments.GetAssignments(document))) {
           if(!Holders.InstanceHolder01713.Invoke(document))
             return Holders.SharedHolder0634.Invoke(document);
         }
@@ -107,10 +107,10 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         // The assignment collection is read only when the level check passes and the collection is
         // non-null. Otherwise the result comes from embedded data, so a null collection never
         // reaches Any.
-        return Holders.LilacMarker.Invoke(document) != Holders.EmbeddedData.ReadInt32(129580) && Holders.Slot85.Invoke(document) != null ? Enumerable.Any<AccountToWpDocumentAssignment>(Holders.Slot85.Invoke(document)) : Holders.EmbeddedData.ReadInt32(129584) != 0;
+        return Holders.LilacMarker.Invoke(document) != Holders.EmbeddedData.ReadInt32(129580) && Holders.DocumentAssignments.GetAssignments(document) != null ? Enumerable.Any<AccountToWpDocumentAssignment>(Holders.DocumentAssignments.GetAssignments(document)) : Holders.EmbeddedData.ReadInt32(129584) != 0;
       }
       internal Guid GetAccountId(Account account ) {
-        return Holders.SingletonHolder0242.GetRequiredGuid(account);
+        return Holders.EntityIdReader.GetRequiredGuid(account);
       }
       internal int GetRecordNumber(AccountingRecord record) {
         return Holders.SharedHolder1004.Invoke(record);
@@ -125,17 +125,17 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       }
       internal bool IsDocumentOfType(WpDocument document) {
         // The owning entity must pass both checks before its own flag is compared.
-        if(Holders.InstanceHolder0873.Invoke(Holders.MainHub.Invoke(document), Holders.SharedHolder0322.Entity) && Holders.Holder0742.Invoke(Holders.MainHub.Invoke(document)))
+        if(!object.Equals(Holders.MainHub.Invoke(document), Holders.NullEntity.Entity) && Holders.Holder0742.Invoke(Holders.MainHub.Invoke(document)))
           return (Holders.StaticHolder024.Invoke(Holders.MainHub.Invoke(document)) ? 1 : 0) == Holders.EmbeddedData.ReadInt32(129600);
         return Holders.EmbeddedData.ReadInt32(129604) != 0;
       }
       internal bool IsRevenueDocument ( WpDocument document ) {
-        Guid? documentGuid = Holders.InstanceHolder1288.GetDocumentGuid(document);
+        Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(document);
         Guid expectedGuid = WpDefaultDocumentGuid.Umsatzerloese;
         // The stored guid is unwrapped and compared with the fixed Umsatzerloese identifier only
         // when the guard on the nullable passes. Otherwise the result is an embedded flag, not a
         // plain false.
-        return Holders.InstanceHolder12614.HasNoValue(ref documentGuid) ? Holders.InstanceHolder0885.AreEqual(Holders.SingletonSlot121.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129608) != 0;
+        return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129608) != 0;
       }
       internal double GetAssignmentAmount ( WpDocAssignmentTreeItem assignmentItem ) {
         return Holders.AmountHolder.Invoke(assignmentItem);
@@ -144,22 +144,22 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         return Holders.InstanceHolder0079.Invoke(assignmentItem);
       }
       internal bool IsProfitCarryForwardItem(WpDocTreeItem treeItem) {
-        Guid? documentGuid = Holders.InstanceHolder1288.GetDocumentGuid(Holders.SchedulerHolder.Invoke(treeItem));
+        Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.SchedulerHolder.Invoke(treeItem));
         Guid expectedGuid = WpDefaultDocumentGuid.GewinnVerlustvortrag;
         // Same pattern as IsRevenueDocument, but the guid comes from the document behind the tree
         // item and is compared with GewinnVerlustvortrag.
-        return Holders.InstanceHolder12614.HasNoValue(ref documentGuid) ? Holders.InstanceHolder0885.AreEqual(Holders.SingletonSlot121.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129612) != 0;
+        return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129612) != 0;
       }
       internal bool IsPriorYearCarryForwardItem(WpDocTreeItem treeItem) {
-        Guid? documentGuid = Holders.InstanceHolder1288.GetDocumentGuid(Holders.SchedulerHolder.Invoke(treeItem));
+        Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.SchedulerHolder.Invoke(treeItem));
         Guid expectedGuid = WpDefaultDocumentGuid.GewinnVerlustvortragAusVorjahr;
         // Compared with GewinnVerlustvortragAusVorjahr. Keep this separate from
         // IsProfitCarryForwardItem, because the two identifiers are distinct defaults.
-        return Holders.InstanceHolder12614.HasNoValue(ref documentGuid) ? Holders.InstanceHolder0885.AreEqual(Holders.SingletonSlot121.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129616) != 0;
+        return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129616) != 0;
       }
       internal bool IsAssignmentOfAccount ( WpDocAssignmentTreeItem assignmentItem ) {
         // The null check must come first, because the same item is dereferenced twice afterwards.
-        return (object)Holders.InstanceHolder13212.Invoke(assignmentItem) != null && Holders.InstanceHolder0873.Invoke(Holders.SchedulerHolder.Invoke(Holders.InstanceHolder13212.Invoke(assignmentItem)), Holders.SharedHolder0322.Entity) ? Holders.InstanceHolder017.Invoke(Holders.SchedulerHolder.Invoke(Holders.InstanceHolder13212.Invoke(assignmentItem))) : Holders.EmbeddedData.ReadInt32(129620) != 0;
+        return (object)Holders.InstanceHolder13212.Invoke(assignmentItem) != null && !object.Equals(Holders.SchedulerHolder.Invoke(Holders.InstanceHolder13212.Invoke(assignmentItem)), Holders.NullEntity.Entity) ? Holders.InstanceHolder017.Invoke(Holders.SchedulerHolder.Invoke(Holders.InstanceHolder13212.Invoke(assignmentItem))) : Holders.EmbeddedData.ReadInt32(129620) != 0;
       }
       internal WpDocument GetAssignmentDocument ( WpDocAssignmentTreeItem assignmentItem ) {
         return Holders.SchedulerHolder.Invoke(Holders.InstanceHolder13212.Invoke(assignmentItem));
@@ -178,11 +178,11 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         // Both conditions must hold before the guid is looked at: the mapped entity must pass the
         // entity check, and its level must equal ItemLevel exactly. Any other item gets the
         // embedded fallback.
-        if(Holders.InstanceHolder0873.Invoke(Holders.StaticHolder1315.Invoke(reportItem), Holders.SharedHolder0322.Entity) && Holders.LilacMarker.Invoke(Holders.StaticHolder1315.Invoke(reportItem)) == ItemLevel) {
-          Guid? documentGuid = Holders.InstanceHolder1288.GetDocumentGuid(Holders.StaticHolder1315.Invoke(reportItem));
+        if(!object.Equals(Holders.StaticHolder1315.Invoke(reportItem), Holders.NullEntity.Entity) && Holders.LilacMarker.Invoke(Holders.StaticHolder1315.Invoke(reportItem)) == ItemLevel) {
+          Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.StaticHolder1315.Invoke(reportItem));
           Guid expectedGuid = WpDefaultDocumentGuid.UserDefined;
           // Only items whose document guid is the UserDefined default can match.
-          return Holders.InstanceHolder12614.HasNoValue(ref documentGuid) ? Holders.InstanceHolder0885.AreEqual(Holders.SingletonSlot121.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129664) != 0;
+          return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129664) != 0;
         }
         return Holders.EmbeddedData.ReadInt32(129668) != 0;
       }
@@ -194,11 +194,11 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       internal bool MatchesDocumentGuid(WpDocument document) {
         // The guid is read from the Document field, not from the argument, and then read again
         // after the argument's required guid is fetched. The comparison uses the second read.
-        Guid? documentGuid = Holders.DocumentGuidReader.Invoke(Document);
-        if(Holders.InstanceHolder12614.HasNoValue(ref documentGuid)) {
-          Guid otherGuid = Holders.SingletonHolder0242.GetRequiredGuid(document);
-          documentGuid = Holders.DocumentGuidReader.Invoke(Document);
-          return Holders.InstanceHolder12614.HasNoValue(ref documentGuid) ? Holders.InstanceHolder0885.AreEqual(otherGuid, Holders.SingletonSlot121.GetValue(ref documentGuid)) : Holders.EmbeddedData.ReadInt32(129672) != 0;
+        Guid? documentGuid = Holders.DocumentParentId.GetParentId(Document);
+        if(Holders.NullableState.HasValue(ref documentGuid)) {
+          Guid otherGuid = Holders.EntityIdReader.GetRequiredGuid(document);
+          documentGuid = Holders.DocumentParentId.GetParentId(Document);
+          return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(otherGuid, Holders.NullableValue.GetValue(ref documentGuid)) : Holders.EmbeddedData.ReadInt32(129672) != 0;
         }
         return Holders.EmbeddedData.ReadInt32(129676) != 0;
       }
@@ -207,11 +207,11 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       /// twice and the Document field supplies the required guid.
       /// </summary>
       internal bool IsDocumentGuidOrdered ( WpDocument document ) {
-        Guid? documentGuid = Holders.DocumentGuidReader.Invoke(document);
-        if(Holders.InstanceHolder12614.HasNoValue(ref documentGuid)) {
-          documentGuid = Holders.DocumentGuidReader.Invoke(document);
-          Guid otherGuid = Holders.SingletonHolder0242.GetRequiredGuid(Document);
-          return Holders.InstanceHolder12614.HasNoValue(ref documentGuid) ? Holders.InstanceHolder0885.AreEqual(Holders.SingletonSlot121.GetValue(ref documentGuid), otherGuid) : Holders.EmbeddedData.ReadInt32(129680) != 0;
+        Guid? documentGuid = Holders.DocumentParentId.GetParentId(document);
+        if(Holders.NullableState.HasValue(ref documentGuid)) {
+          documentGuid = Holders.DocumentParentId.GetParentId(document);
+          Guid otherGuid = Holders.EntityIdReader.GetRequiredGuid(Document);
+          return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), otherGuid) : Holders.EmbeddedData.ReadInt32(129680) != 0;
         }
         return Holders.EmbeddedData.ReadInt32(129684) != 0;
       }

@@ -41,7 +41,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                     Holders.NullableIntResetter.Reset(ref result);
                     return result;
                 }
-                return Holders.FilterHolder.GetId(document);
+                return Holders.DocumentPosition.GetPosition(document);
             }
 
             /// <summary>
@@ -72,25 +72,25 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             {
                 // The tree item is first resolved to its document, then to that document's guid,
                 // which is nullable.
-                Guid? documentGuid = Holders.InstanceHolder1288.GetDocumentGuid(Holders.SchedulerHolder.GetDocument(item));
+                Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.SchedulerHolder.GetDocument(item));
                 Guid sonderpostenBilanz = WpDefaultDocumentGuid.SonderpostenBilanz;
                 // The guid is compared with the special balance guid only when this check returns
                 // true; in the other case the answer is a stored flag and the guid is not
                 // compared.
-                if (!Holders.InstanceHolder12614.HasNoValue(ref documentGuid))
+                if (!Holders.NullableState.HasValue(ref documentGuid))
                 {
                     return Holders.EmbeddedData.ReadInt32(129420) != 0;
                 }
                 // The guid is unwrapped through the holder before the comparison, so the
                 // comparison is always between two plain guids.
-                return Holders.InstanceHolder0885.AreEqual(Holders.SingletonSlot121.GetValue(ref documentGuid), sonderpostenBilanz);
+                return Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), sonderpostenBilanz);
             }
 
             internal bool IsFlaggedDocument(WpDocTreeItem document)
             {
                 // Documents that differ from the shared entity are judged by their own flag; the
                 // shared entity itself gets a fixed stored answer.
-                if (Holders.InstanceHolder0873.NotEquals(Holders.SchedulerHolder.GetDocument(document), Holders.SharedHolder0322.Entity))
+                if (!object.Equals(Holders.SchedulerHolder.GetDocument(document), Holders.NullEntity.Entity))
                 {
                     // The flag is turned into 0 or 1 and compared with a stored integer. The
                     // result is true only when the document's flag matches that stored value.
@@ -121,7 +121,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetAmount(IWpTreeItem item)
             {
                 double? amount = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.SingletonHolder1205.HasValue(ref amount))
+                if (!Holders.NullableState.HasValue(ref amount))
                 {
                     return Holders.EmbeddedData.ReadDouble(129436);
                 }
@@ -130,7 +130,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 amount = Holders.InstanceHolder06813.GetNumber(item);
                 // The sort key is the converted plain double; after the value check above, a null
                 // can no longer reach the conversion.
-                return Holders.SentinelSix.Convert(Holders.DefaultHolder137.GetValueOrDefault(ref amount));
+                return Holders.SentinelSix.Convert(Holders.NullableFallback.GetValueOrDefault(ref amount));
             }
 
             internal IOrderedEnumerable<IWpTreeItem> OrderByAmountDescending(IEnumerable<IWpTreeItem> items)
@@ -147,19 +147,19 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetAmountForDescendingSort(IWpTreeItem item)
             {
                 double? amount = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.SingletonHolder1205.HasValue(ref amount))
+                if (!Holders.NullableState.HasValue(ref amount))
                 {
                     return Holders.EmbeddedData.ReadDouble(129444);
                 }
                 amount = Holders.InstanceHolder06813.GetNumber(item);
-                return Holders.SentinelSix.Convert(Holders.DefaultHolder137.GetValueOrDefault(ref amount));
+                return Holders.SentinelSix.Convert(Holders.NullableFallback.GetValueOrDefault(ref amount));
             }
 
             internal bool IsAssignableDocument(WpDocTreeItem document)
             {
                 // Same rule as the other document checks: a real document answers from its own
                 // state, and the shared entity falls back to a stored flag.
-                if (Holders.InstanceHolder0873.NotEquals(Holders.SchedulerHolder.GetDocument(document), Holders.SharedHolder0322.Entity))
+                if (!object.Equals(Holders.SchedulerHolder.GetDocument(document), Holders.NullEntity.Entity))
                 {
                     return Holders.SingletonHolder173.GetState(Holders.SchedulerHolder.GetDocument(document));
                 }
@@ -220,7 +220,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             /// </summary>
             internal bool IsDocumentAssignable(WpDocTreeItem document)
             {
-                if (Holders.InstanceHolder0873.NotEquals(Holders.SchedulerHolder.GetDocument(document), Holders.SharedHolder0322.Entity))
+                if (!object.Equals(Holders.SchedulerHolder.GetDocument(document), Holders.NullEntity.Entity))
                 {
                     return Holders.SingletonHolder173.GetState(Holders.SchedulerHolder.GetDocument(document));
                 }
@@ -238,7 +238,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
 
             internal bool IsDocumentEditable(WpDocTreeItem document)
             {
-                if (Holders.InstanceHolder0873.NotEquals(Holders.SchedulerHolder.GetDocument(document), Holders.SharedHolder0322.Entity))
+                if (!object.Equals(Holders.SchedulerHolder.GetDocument(document), Holders.NullEntity.Entity))
                 {
                     return Holders.SingletonHolder173.GetState(Holders.SchedulerHolder.GetDocument(document));
                 }
@@ -257,12 +257,12 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetValue(IWpTreeItem item)
             {
                 double? value = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.SingletonHolder1205.HasValue(ref value))
+                if (!Holders.NullableState.HasValue(ref value))
                 {
                     return Holders.EmbeddedData.ReadDouble(129464);
                 }
                 value = Holders.InstanceHolder06813.GetNumber(item);
-                return Holders.SentinelSix.Convert(Holders.DefaultHolder137.GetValueOrDefault(ref value));
+                return Holders.SentinelSix.Convert(Holders.NullableFallback.GetValueOrDefault(ref value));
             }
 
             internal IOrderedEnumerable<IWpTreeItem> OrderByValueDescending(IEnumerable<IWpTreeItem> items)
@@ -273,12 +273,12 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetValueForDescendingSort(IWpTreeItem item)
             {
                 double? value = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.SingletonHolder1205.HasValue(ref value))
+                if (!Holders.NullableState.HasValue(ref value))
                 {
                     return Holders.EmbeddedData.ReadDouble(129472);
                 }
                 value = Holders.InstanceHolder06813.GetNumber(item);
-                return Holders.SentinelSix.Convert(Holders.DefaultHolder137.GetValueOrDefault(ref value));
+                return Holders.SentinelSix.Convert(Holders.NullableFallback.GetValueOrDefault(ref value));
             }
 
             /// <summary>

@@ -49,7 +49,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 WpDocumentValue item = DocumentValueFactory.Call(SchedulerHolder.Invoke(valueItem), StringPool.ReadPackedString(162588), text);
                 // The required Guid is read from the value item's data before the value is added
                 // to the repository. This ties the stored value to that item.
-                StaticHolder28.Invoke(item, SingletonHolder0242.GetRequiredGuid(SchedulerHolder.Invoke(valueItem)));
+                StaticHolder28.Invoke(item, EntityIdReader.GetRequiredGuid(SchedulerHolder.Invoke(valueItem)));
                 InstanceHolder1172.Invoke(Repository.DocumentValues, item);
                 // The flag is turned into 0 or 1 and compared with a stored integer, so the
                 // argument can be true for either state of the flag.
@@ -66,11 +66,11 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 InstanceHolder0911.Invoke(ContextHolder.Call(this), InstanceHolder13710.Call(this), treeItem);
                 // Only entity-typed data that also passes the second check leads to the document
                 // lookup. Other tree items stop after the first call.
-                if (InstanceHolder0873.Call(SchedulerHolder.Invoke(treeItem), SharedHolder0322.Entity) && InstanceHolder017.Invoke(SchedulerHolder.Invoke(treeItem)))
+                if (!object.Equals(SchedulerHolder.Invoke(treeItem), NullEntity.Entity) && InstanceHolder017.Invoke(SchedulerHolder.Invoke(treeItem)))
                 {
                     DocumentMenuFilterContext context = new DocumentMenuFilterContext();
                     context.Document = FindDocument(SchedulerHolder.Invoke(treeItem));
-                    if (InstanceHolder0873.Call(context.Document, SharedHolder0322.Entity))
+                    if (!object.Equals(context.Document, NullEntity.Entity))
                     {
                         // A matching menu item takes precedence: the document is handed to the
                         // repository and the method returns without looking up its tree item.
@@ -132,7 +132,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
         private void SelectFirstAssignment()
         {
             // On an empty queue, FirstOrDefault passes null as the item to select.
-            InstanceHolder0811.Call(this, TaskQueue.Call(this).FirstOrDefault(), StringHolder82.Label);
+            InstanceHolder0811.Call(this, TaskQueue.Call(this).FirstOrDefault(), NoText.Value);
         }
 
         private void SelectOrCreateItem()
@@ -146,7 +146,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             }
             if (WpDocAssignmentTreeItemCast.TryCast(ComponentHolder97.Call(this)) != null)
             {
-                InstanceHolder0811.Call(this, WpDocAssignmentTreeItemCast.TryCast(ComponentHolder97.Call(this)), StringHolder82.Label);
+                InstanceHolder0811.Call(this, WpDocAssignmentTreeItemCast.TryCast(ComponentHolder97.Call(this)), NoText.Value);
             }
         }
 

@@ -5,8 +5,8 @@ namespace Holders
     /// <summary>
     /// Lets the user close the progress window (its close button).
     /// </summary>
-    internal sealed class SharedHolder134
+    internal sealed class ProgressWindowCloseEnabler
     {
-        internal static void Apply(ProgressInfoWindow window) { window.CanClose = true; }
+        internal static void AllowClose(ProgressInfoWindow window) { window.CanClose = true; }
     }
 }

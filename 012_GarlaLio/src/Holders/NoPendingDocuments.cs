@@ -7,7 +7,7 @@ namespace Holders
     /// The documents DatentransferWindow takes as its pending list once a transfer has finished.
     /// Null until assigned; every caller shares this one static list.
     /// </summary>
-    internal sealed class SharedHolder0953
+    internal sealed class NoPendingDocuments
     {
         internal static List<WpDocument> Documents;
     }

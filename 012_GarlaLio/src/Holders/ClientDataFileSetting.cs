@@ -6,8 +6,8 @@ namespace Holders
     /// The local client data file of the connection settings; the data transfer offers the client database
     /// as a source when one is set.
     /// </summary>
-    internal sealed class InstanceHolder0759
+    internal sealed class ClientDataFileSetting
     {
-        internal static string GetOption(AppSettings settings) { return settings.ClientDataFile; }
+        internal static string GetClientDataFile(AppSettings settings) { return settings.ClientDataFile; }
     }
 }

@@ -5,7 +5,7 @@ namespace Holders
     /// <summary>
     /// Replaces the progress window's text with the given message.
     /// </summary>
-    internal sealed class SelfHolder0782
+    internal sealed class ProgressMessage
     {
         internal static void SetMessage(ProgressInfoWindow window, string message)
         {

@@ -5,8 +5,8 @@ namespace Holders
     /// <summary>
     /// Marks the progress window's text as a warning (a failed transfer).
     /// </summary>
-    internal sealed class SingletonHolder1117
+    internal sealed class ProgressWarning
     {
-        internal static void Apply(ProgressInfoWindow window) { window.IsLabelWarning = true; }
+        internal static void MarkAsWarning(ProgressInfoWindow window) { window.IsLabelWarning = true; }
     }
 }

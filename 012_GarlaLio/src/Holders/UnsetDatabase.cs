@@ -5,7 +5,7 @@ namespace Holders
 	/// <summary>
 	/// Plain static field with no locking; readers see null until some caller assigns it.
 	/// </summary>
-	internal sealed class InstanceHolder09212
+	internal sealed class UnsetDatabase
 	{
 		internal static WpSoftDatabase Database;
 	}

@@ -5,8 +5,8 @@ namespace Holders
     /// <summary>
     /// Brings the progress window to the front, so a failed transfer is seen.
     /// </summary>
-    internal sealed class SharedHolder1002
+    internal sealed class ProgressWindowActivator
     {
-        internal static void Apply(ProgressInfoWindow window) { window.Activate(); }
+        internal static void Activate(ProgressInfoWindow window) { window.Activate(); }
     }
 }
