@@ -1,7 +1,7 @@
 namespace GarlaLio.Documents
 {
     /// <summary>
-    /// Texts of the top-level Documents pages (toppages): messages added to a page's signature.
+    /// Texts of the top-level Documents pages: messages added to a page's signature.
     /// </summary>
     internal static partial class Res
     {
