@@ -193,7 +193,7 @@ namespace GarlaLio
             {
                 GarlaLio.Documents.WpBasicPage page = request.Page;
                 string name = request.Name;
-                if (InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(MusterberichtMainPageTypeHelper.GetTypeHandle())))
+                if (TypeEquality.AreEqual(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(MusterberichtMainPageTypeHelper.GetTypeHandle())))
                 {
                     PagePreview.PrintPreview(page);
                     return;

@@ -913,10 +913,10 @@ namespace GarlaLio
                     // printer. Every other page is first turned into a string by StaticHolder202
                     // and then sent to the printer. A new special type must be added to this
                     // chain, or it will take the string path.
-                    if (InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(MusterberichtMainPageTypeHelper.GetTypeHandle()))
-                        || InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(ZugeordneteKontenMainPageHandles.GetZugeordneteKontenMainPageTypeHandle()))
-                        || InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(ZugeordneteKontenEndgueltigAccess.GetZugeordneteKontenEndgueltigMainPageHandle()))
-                        || InstanceHolder07810.Invoke(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(AnlagenspiegelPageHandles.GetAnlagenspiegelPageTypeHandle())))
+                    if (TypeEquality.AreEqual(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(MusterberichtMainPageTypeHelper.GetTypeHandle()))
+                        || TypeEquality.AreEqual(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(ZugeordneteKontenMainPageHandles.GetZugeordneteKontenMainPageTypeHandle()))
+                        || TypeEquality.AreEqual(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(ZugeordneteKontenEndgueltigAccess.GetZugeordneteKontenEndgueltigMainPageHandle()))
+                        || TypeEquality.AreEqual(RuntimeTypeReader.GetRuntimeType(page), Type.GetTypeFromHandle(AnlagenspiegelPageHandles.GetAnlagenspiegelPageTypeHandle())))
                     {
                         SingletonHolder692.Invoke(page, StaticHolder1015.Invoke());
                         return;

@@ -102,9 +102,9 @@ namespace Holders
         internal static int GetCount(DataColumnCollection columns) { return columns.Count; }
     }
 
-    internal sealed partial class InstanceHolder13812
+    internal sealed partial class DataColumnAt
     {
-        internal static DataColumn Call(DataColumnCollection columns, int index) { return columns[index]; }
+        internal static DataColumn Get(DataColumnCollection columns, int index) { return columns[index]; }
     }
 
     internal sealed class DataColumnType
@@ -143,9 +143,9 @@ namespace Holders
     /// <summary>
     /// Type identity (the Type == operator).
     /// </summary>
-    internal sealed partial class InstanceHolder07810
+    internal sealed partial class TypeEquality
     {
-        internal static bool Invoke(Type left, Type right) { return left == right; }
+        internal static bool AreEqual(Type left, Type right) { return left == right; }
     }
 
     internal sealed class RuntimeTypeReader

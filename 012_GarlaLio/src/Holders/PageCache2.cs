@@ -81,7 +81,7 @@ namespace Holders
                 // references to records outside this restore stay as they are.
                 while (column < DataColumnCount.GetCount(DataTableColumns.GetColumns(DataRowTable.GetTable(RowIndex))))
                 {
-                    if (InstanceHolder07810.Invoke(DataColumnType.GetDataType(InstanceHolder13812.Call(DataTableColumns.GetColumns(DataRowTable.GetTable(RowIndex)), column)), Type.GetTypeFromHandle(GuidHandle.GetGuidHandle())))
+                    if (TypeEquality.AreEqual(DataColumnType.GetDataType(DataColumnAt.Get(DataTableColumns.GetColumns(DataRowTable.GetTable(RowIndex)), column)), Type.GetTypeFromHandle(GuidHandle.GetGuidHandle())))
                     {
                         if (NullableGuidCast.AsGuid(DataRowValue.GetValue(RowIndex, column)) != null && DictionaryContainsKey.ContainsKey(this.IdMap, (Guid)DataRowValue.GetValue(RowIndex, column)))
                         {
@@ -137,7 +137,7 @@ namespace Holders
             // Checksum is computed after the load and depends on the table name and the filter
             // used. Related tables read it through SelectFilter, so this table must be loaded
             // before any table that lists it in Pages2.
-            this.Checksum = ThreeValueFormat.Format(StringPool.ReadPackedString(419153), DataColumnName.GetColumnName(InstanceHolder13812.Call(DataTableColumns.GetColumns(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
+            this.Checksum = ThreeValueFormat.Format(StringPool.ReadPackedString(419153), DataColumnName.GetColumnName(DataColumnAt.Get(DataTableColumns.GetColumns(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
             if (LogInfoLevel.IsInfoEnabled(PageCache2.logger))
             {
                 LogInfoWriter.Info(PageCache2.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419208), this.CommandText));

@@ -443,9 +443,9 @@ namespace Holders
         protected internal static readonly InstanceHolder07710 Instance;
     }
 
-    internal sealed partial class InstanceHolder07810
+    internal sealed partial class TypeEquality
     {
-        internal static readonly InstanceHolder07810 SharedInstance;
+        internal static readonly TypeEquality SharedInstance;
     }
 
     internal sealed class InstanceHolder07910
@@ -769,9 +769,9 @@ namespace Holders
         protected internal static readonly InstanceHolder13711 Instance;
     }
 
-    internal sealed partial class InstanceHolder13812
+    internal sealed partial class DataColumnAt
     {
-        protected internal static readonly InstanceHolder13812 Instance;
+        protected internal static readonly DataColumnAt Instance;
     }
 
     internal sealed class InstanceHolder13912
