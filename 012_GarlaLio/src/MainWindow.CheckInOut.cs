@@ -195,7 +195,7 @@ namespace GarlaLio
                     double? progress = TransferPercentageReader.GetPercentage(TransferArgs);
                     // The progress value is only applied when this check passes. The status text
                     // below is set either way.
-                    if (NullableState.HasValue(ref progress))
+                    if (NullableHasValue.HasValue(ref progress))
                     {
                         GarlaLio.Windows.ProgressInfoWindow window = Owner._progressWindow;
                         progress = TransferPercentageReader.GetPercentage(TransferArgs);

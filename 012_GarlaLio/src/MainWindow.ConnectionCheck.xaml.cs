@@ -175,7 +175,7 @@ namespace GarlaLio
             {
                 System.Nullable<System.Guid> referenceId = DocumentParentId.GetParentId(document);
                 System.Guid documentId = EntityIdReader.GetRequiredGuid(Document);
-                if (!NullableState.HasValue(ref referenceId))
+                if (!NullableHasValue.HasValue(ref referenceId))
                 {
                     return EmbeddedData.GetInt(120412) != 0;
                 }

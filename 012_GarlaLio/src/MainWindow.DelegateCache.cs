@@ -173,7 +173,7 @@ namespace GarlaLio
             internal bool IsConfirmableDirty(MinoTia.IConfirmable confirmable)
             {
                 if (RichTextBoxCast.TryCast(confirmable) != null)
-                    return object.Equals(ElementTag.Get(RichTextBoxExplicitCast.CastToRichTextBox(confirmable)), StringPool.ReadPackedString(266942));
+                    return object.Equals(TagReader.GetTag(RichTextBoxExplicitCast.CastToRichTextBox(confirmable)), StringPool.ReadPackedString(266942));
                 return EmbeddedData.ReadInt32(120288) != 0;
             }
 
@@ -181,7 +181,7 @@ namespace GarlaLio
             {
                 // Same 0/1 comparison as in DocumentMatcher. Any embedded value other than 0 or 1
                 // makes this always false.
-                return ((object.Equals(ElementTag.Get(richTextBox), StringPool.ReadPackedString(266942)) ? 1 : 0) == EmbeddedData.ReadInt32(120292));
+                return ((object.Equals(TagReader.GetTag(richTextBox), StringPool.ReadPackedString(266942)) ? 1 : 0) == EmbeddedData.ReadInt32(120292));
             }
 
             /// <summary>

@@ -27,11 +27,11 @@ namespace GarlaLio
 			if ((MenuItemConverter.TryAsMenuItem(sender) != null))
 			{
 				MenuItem senderMenuItem = MenuItemConverter.TryAsMenuItem(sender);
-				if ((ElementTag.Get(senderMenuItem) != null))
+				if ((TagReader.GetTag(senderMenuItem) != null))
 				{
-					if ((FileInfoAsCast.AsFileInfo(ElementTag.Get(senderMenuItem)) != null))
+					if ((FileInfoAsCast.AsFileInfo(TagReader.GetTag(senderMenuItem)) != null))
 					{
-						FileInfo pdfFileInfo = FileInfoAsCast.AsFileInfo(ElementTag.Get(senderMenuItem));
+						FileInfo pdfFileInfo = FileInfoAsCast.AsFileInfo(TagReader.GetTag(senderMenuItem));
 						try
 						{
 							// A failure to open the file is logged and shown to the user but never
@@ -86,7 +86,7 @@ namespace GarlaLio
 				}
 				catch (IOException ex1)
 				{
-					if (ErrorLogLevel.IsEnabled(Logger))
+					if (LogErrorLevel.IsErrorEnabled(Logger))
 					{
 						ErrorLogWriter.Write(Logger, ex1);
 					}

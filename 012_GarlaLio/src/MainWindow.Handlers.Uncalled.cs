@@ -242,9 +242,9 @@ namespace GarlaLio
             {
                 // Only menu items whose data context holds a document trigger a delete; anything
                 // else is ignored.
-                if (ElementTag.Get(menuItem) != null)
+                if (TagReader.GetTag(menuItem) != null)
                 {
-                    var document = WpDocumentCast.AsWpDocument(ElementTag.Get(menuItem));
+                    var document = WpDocumentCast.AsWpDocument(TagReader.GetTag(menuItem));
                     if (document != null)
                     {
                         using (var database = DatabaseOpener.Open(ConnectionStringReader.GetConnectionString(DbContextReader.GetDbContext(ProgramContext.GetCurrentContext()))))
@@ -490,7 +490,7 @@ namespace GarlaLio
 				AvalonDock.DocumentContent _tmpDocContent = DocumentContentTryCastHelper.TryCast(GlobalShell.Invoke(Holder065.Invoke(wpCustomerDocuments)));
 				if ((_tmpDocContent != null))
 				{
-					_tmpWpDocument = WpBasicPageTryCasts.TryCastToWpBasicPage(ElementTag.Get(_tmpDocContent));
+					_tmpWpDocument = WpBasicPageTryCasts.TryCastToWpBasicPage(TagReader.GetTag(_tmpDocContent));
 					if ((_tmpWpDocument != null))
 					{
 						// The existing entries are cleared before new ones are added, so reopening
@@ -844,7 +844,7 @@ namespace GarlaLio
             /// </summary>
             internal GarlaLio.Documents.WpBasicPage GetContentPage(AvalonDock.DocumentContent content)
             {
-                return WpBasicPageTryCasts.TryCastToWpBasicPage(ElementTag.Get(content));
+                return WpBasicPageTryCasts.TryCastToWpBasicPage(TagReader.GetTag(content));
             }
 
             /// <summary>
@@ -882,7 +882,7 @@ namespace GarlaLio
 
             internal GarlaLio.Documents.WpBasicPage GetDocumentPage(AvalonDock.DocumentContent content)
             {
-                return WpBasicPageCasts.CastToWpBasicPage(ElementTag.Get(content));
+                return WpBasicPageCasts.CastToWpBasicPage(TagReader.GetTag(content));
             }
 
             /// <summary>

@@ -66,7 +66,7 @@ namespace GarlaLio
             ChangeSettingsWindow changeSettingsWindow = new ChangeSettingsWindow();
             bool? flag = DialogRunner.ShowDialog(changeSettingsWindow);
             // A dialog closed without any result (null) falls through, and nothing happens.
-            if (NullableState.HasValue(ref flag))
+            if (NullableHasValue.HasValue(ref flag))
             {
                 bool flag2 = NullableBoolReader.GetValueOrDefault(ref flag);
                 if (flag2)

@@ -190,7 +190,7 @@ namespace GarlaLio
             
             // Continues only when the dialog result has a value and that value is true; a
             // cancelled dialog stops here.
-            if ( NullableState.HasValue(ref dialogResult) && NullableBoolReader.GetValueOrDefault(ref dialogResult) )
+            if ( NullableHasValue.HasValue(ref dialogResult) && NullableBoolReader.GetValueOrDefault(ref dialogResult) )
             {
                 var database = UnsetDatabase.Database;
                 if (ProgramContext.GetCurrentContext().CurrentTemplateConfig.UsedDatabase == EmbeddedData.ReadInt32(10592))
@@ -268,7 +268,7 @@ namespace GarlaLio
                             var documentContent = DocumentContentTryCastHelper.TryCast(UntypedListItemReader.GetItem(AddedItemsReader.GetAddedItems(e), EmbeddedData.ReadInt32(10684)));
                             if (documentContent != null)
                             {
-                                var page = ElementTag.Get(documentContent) as GarlaLio.Documents.WpBasicPage;
+                                var page = TagReader.GetTag(documentContent) as GarlaLio.Documents.WpBasicPage;
                                 if (page != null)
                                 {
                                     var pageContent = CoreRing.Get(page);
@@ -313,11 +313,11 @@ namespace GarlaLio
                 {
                     var menuItem = MenuItemCast.CastToMenuItem(sender);
 
-                    if (ElementTag.Get(menuItem) != null)
+                    if (TagReader.GetTag(menuItem) != null)
                     {
-                        if (WpDocumentCast.AsWpDocument(ElementTag.Get(menuItem)) != null)
+                        if (WpDocumentCast.AsWpDocument(TagReader.GetTag(menuItem)) != null)
                         {
-                            var document = WpDocumentCastHelper.CastToWpDocument(ElementTag.Get(menuItem));
+                            var document = WpDocumentCastHelper.CastToWpDocument(TagReader.GetTag(menuItem));
 
                             // The document is loaded first, then the active page is checked to see
                             // whether it shows this same document.

@@ -131,10 +131,10 @@ namespace GarlaLio.Documents
                     }
                 }
 
-                // The page state is fetched again before the second check because NullableState.HasValue
+                // The page state is fetched again before the second check because NullableHasValue.HasValue
                 // takes it by ref and may change it.
                 bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-                if (NullableState.HasValue(ref state))
+                if (NullableHasValue.HasValue(ref state))
                 {
                     state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
                     if (NullableBoolReader.GetValueOrDefault(ref state) && !CheckStateReader.IsChecked(GroupSixAltBox))
@@ -177,7 +177,7 @@ namespace GarlaLio.Documents
                     if (Aperture.Get(this))
                     {
                         bool? state = NullableBoolConverter.Convert(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
-                        if (NullableState.HasValue(ref state))
+                        if (NullableHasValue.HasValue(ref state))
                         {
                             // Re-read for the same reason as in HasAnhang: the previous check may
                             // have changed state through the ref parameter.

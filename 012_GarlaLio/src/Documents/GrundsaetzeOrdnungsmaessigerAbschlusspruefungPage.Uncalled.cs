@@ -37,11 +37,11 @@ namespace GarlaLio.Documents
           var rRBs1__ = D.Enumerable.Where<SynRadioCheckBox>(UIHelper.FindLogicalChildren<SynRadioCheckBox>(DetailPanel), rb => CheckStateReader.IsChecked(rb));
           var rGBs2__ = D.Enumerable.ToList<SynGroupBox>(D.Enumerable.Where<SynGroupBox>(UIHelper.FindLogicalChildren<SynGroupBox>(DetailPanel), gb => {
             if (VisibleCheck.IsVisible(gb)) {
-              if (!object.Equals(StringPool.ReadPackedString(543085), ElementTag.Get(gb))) {
-                if (!object.Equals(StringPool.ReadPackedString(543122), ElementTag.Get(gb))) {
-                  if (!object.Equals(StringPool.ReadPackedString(543155), ElementTag.Get(gb))) {
-                    if (!object.Equals(StringPool.ReadPackedString(543188), ElementTag.Get(gb))) {
-                      return (object.Equals(StringPool.ReadPackedString(543229), ElementTag.Get(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
+              if (!object.Equals(StringPool.ReadPackedString(543085), TagReader.GetTag(gb))) {
+                if (!object.Equals(StringPool.ReadPackedString(543122), TagReader.GetTag(gb))) {
+                  if (!object.Equals(StringPool.ReadPackedString(543155), TagReader.GetTag(gb))) {
+                    if (!object.Equals(StringPool.ReadPackedString(543188), TagReader.GetTag(gb))) {
+                      return (object.Equals(StringPool.ReadPackedString(543229), TagReader.GetTag(gb)) ? 1 : 0) == EmbeddedData.ReadInt32(125604);
                     }
                   }
                 }

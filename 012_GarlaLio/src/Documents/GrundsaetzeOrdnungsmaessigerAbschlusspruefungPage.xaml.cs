@@ -94,7 +94,7 @@ namespace GarlaLio.Documents
     /// </summary>
     private void PresetGroup(SynGroupBox groupBox, bool? value, J.MouseButtonEventHandler mouseDownHandler) {
       if (!(groupBox is null)) {
-        if (NullableState.HasValue(ref value)) {
+        if (NullableHasValue.HasValue(ref value)) {
           var bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60812) != 0;
           var rRadios__ = EnumerableReader.GetEnumerator(UIHelper.FindLogicalChildren<A.Border>(groupBox));
           try {
@@ -117,7 +117,7 @@ namespace GarlaLio.Documents
                     RadioCheckBoxChecker.SetChecked(A__, EmbeddedData.ReadInt32(60820) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60824) != 0;
                   }
-                  if (NullableFallback.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && NullableState.HasValue(ref value) && !CheckStateReader.IsChecked(B__)) {
+                  if (NullableFallback.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && NullableHasValue.HasValue(ref value) && !CheckStateReader.IsChecked(B__)) {
                     RadioCheckBoxChecker.SetChecked(B__, EmbeddedData.ReadInt32(60832) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60836) != 0;
                   }

@@ -128,7 +128,7 @@ namespace Holders {
                     // Only the last element of the path is tested, using only the last part of the
                     // key after splitting, so earlier parts of a compound selector never affect
                     // the match.
-                    if (IsMatch(selector, ListItemAt.GetItem(path, ListCount.Get(path) - EmbeddedData.ReadInt32(5784)))) {
+                    if (IsMatch(selector, ListItemReader.GetItem(path, ListCount.Get(path) - EmbeddedData.ReadInt32(5784)))) {
                         return entries[index].Value;
                     }
                 }

@@ -114,11 +114,6 @@ namespace Holders
         internal static void SetShutdownMode(Application application, ShutdownMode shutdownMode) { application.ShutdownMode = shutdownMode; }
     }
 
-    internal sealed class ElementTag
-    {
-        internal static object Get(FrameworkElement element) { return element.Tag; }
-    }
-
     /// <summary>
     /// The element's name (x:Name).
     /// </summary>
@@ -145,11 +140,6 @@ namespace Holders
     internal sealed class ErrorLogWriter
     {
         internal static void Write(ILog logger, object message) { logger.Error(message); }
-    }
-
-    internal sealed class ErrorLogLevel
-    {
-        internal static bool IsEnabled(ILog logger) { return logger.IsErrorEnabled; }
     }
 
     internal sealed class WarningLogWriter

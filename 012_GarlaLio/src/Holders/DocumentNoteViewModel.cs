@@ -177,7 +177,7 @@ namespace Holders
                         Guid documentGuid = EntityIdReader.GetRequiredGuid(document);
                         // A document with no parent guid returns the fixed flag instead of being
                         // compared, so root documents are never taken as children here.
-                        if (!NullableState.HasValue(ref parentGuid))
+                        if (!NullableHasValue.HasValue(ref parentGuid))
                         {
                             return EmbeddedData.GetInt(126712) != 0;
                         }
@@ -226,7 +226,7 @@ namespace Holders
                                 {
                                     Guid? parentGuid = DocumentParentId.GetParentId(doc);
                                     Guid itemGuid = EntityIdReader.GetRequiredGuid(item);
-                                    if (!NullableState.HasValue(ref parentGuid))
+                                    if (!NullableHasValue.HasValue(ref parentGuid))
                                     {
                                         return EmbeddedData.GetInt(126716) != 0;
                                     }

@@ -53,11 +53,6 @@ namespace Holders
         internal static Paragraph CreateParagraph() { return new Paragraph(); }
     }
 
-    internal sealed class ListIndexer
-    {
-        internal static T GetElementAt<T>(List<T> list, int index) { return list[index]; }
-    }
-
     internal sealed class OpenXmlTextElements
     {
         internal static IEnumerable<Text> GetTexts(OpenXmlElement element) { return element.Elements<Text>(); }

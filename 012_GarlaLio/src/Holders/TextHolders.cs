@@ -147,11 +147,6 @@ namespace Holders
         internal static XmlComment TryCastToXmlComment(XmlNode node) { return node as XmlComment; }
     }
 
-    internal sealed class ListItemAt
-    {
-        internal static T GetItem<T>(List<T> list, int index) { return list[index]; }
-    }
-
     /// <summary>
     /// Word lists and the escape table of the keyword lookups.
     /// </summary>

@@ -72,13 +72,8 @@ namespace Holders
     }
 
     /// <summary>
-    /// Reads a nullable value passed by reference.
+    /// The value of a nullable passed by reference, or the type's default when it has none.
     /// </summary>
-    internal sealed class NullableState
-    {
-        internal static bool HasValue<T>(ref T? value) where T : struct { return value.HasValue; }
-    }
-
     internal sealed class NullableFallback
     {
         internal static T GetValueOrDefault<T>(ref T? value) where T : struct { return value.GetValueOrDefault(); }

@@ -44,13 +44,13 @@ namespace GarlaLio.Windows
         if (!Item.IsDocumentMissing)
         {
           itemGuid = EntityIdReader.GetRequiredGuid(Item.Document);
-          if (!NullableState.HasValue(ref documentGuid))
+          if (!NullableHasValue.HasValue(ref documentGuid))
             return EmbeddedData.ReadInt32(121312) != 0;
         }
         else
         {
           itemGuid = Item.LegacyInfo.Id;
-          if (!NullableState.HasValue(ref documentGuid))
+          if (!NullableHasValue.HasValue(ref documentGuid))
             return EmbeddedData.ReadInt32(121316) != 0;
         }
         return GuidEquality.AreEqual(NullableValue.GetValue(ref documentGuid), itemGuid);
@@ -63,12 +63,12 @@ namespace GarlaLio.Windows
       /// </summary>
       internal bool MatchesCheckedItem(CheckBox checkBox)
       {
-        DocumentItem checkedItem = ElementTag.Get(checkBox) as DocumentItem;
+        DocumentItem checkedItem = TagReader.GetTag(checkBox) as DocumentItem;
         if (checkedItem != null && !object.Equals(checkedItem.Document, NullEntity.Entity))
         {
           Guid? documentGuid = DocumentParentId.GetParentId(checkedItem.Document);
           Guid itemGuid = EntityIdReader.GetRequiredGuid(Item.Document);
-          if (!NullableState.HasValue(ref documentGuid))
+          if (!NullableHasValue.HasValue(ref documentGuid))
             return EmbeddedData.ReadInt32(121320) != 0;
           return GuidEquality.AreEqual(NullableValue.GetValue(ref documentGuid), itemGuid);
         }

@@ -40,7 +40,7 @@ namespace GarlaLio.Windows
                 // fall back to the fixed result below.
                 if (ElementEnabledReader.IsEnabled(checkBox))
                 {
-                    DocumentItem item = ElementTag.Get(checkBox) as DocumentItem;
+                    DocumentItem item = TagReader.GetTag(checkBox) as DocumentItem;
                     if (item != null)
                     {
                         return item.MatchesId(documentId);
@@ -58,7 +58,7 @@ namespace GarlaLio.Windows
             {
                 if (ElementEnabledReader.IsEnabled(checkBox))
                 {
-                    DocumentItem item = ElementTag.Get(checkBox) as DocumentItem;
+                    DocumentItem item = TagReader.GetTag(checkBox) as DocumentItem;
                     if (item != null)
                     {
                         return item.MatchesId(targetDocumentId);
@@ -74,18 +74,18 @@ namespace GarlaLio.Windows
 
             internal bool MatchesCheckedState(CheckBox checkBox)
             {
-                if (NullableState.HasValue(ref checkedState))
+                if (NullableHasValue.HasValue(ref checkedState))
                 {
                     bool? isChecked = ToggleButtonCheckedReader.GetIsChecked(checkBox);
                     bool expected = NullableBoolReader.GetValueOrDefault(ref checkedState);
                     // A check box whose state differs from the required one is rejected before its
                     // item is looked at; an indeterminate box never matches a required state.
-                    if (!(NullableFallback.GetValueOrDefault(ref isChecked) == expected & NullableState.HasValue(ref isChecked)))
+                    if (!(NullableFallback.GetValueOrDefault(ref isChecked) == expected & NullableHasValue.HasValue(ref isChecked)))
                     {
                         return EmbeddedData.GetInt(121400) != 0;
                     }
                 }
-                DocumentItem item = ElementTag.Get(checkBox) as DocumentItem;
+                DocumentItem item = TagReader.GetTag(checkBox) as DocumentItem;
                 if (item != null)
                 {
                     return item.IsFlagged;
@@ -153,7 +153,7 @@ namespace GarlaLio.Windows
                 Guid? sourceId = DocumentParentId.GetParentId(document);
                 // Documents without a source document id give the fixed result; otherwise the
                 // other document must carry exactly that source id.
-                if (!NullableState.HasValue(ref sourceId))
+                if (!NullableHasValue.HasValue(ref sourceId))
                 {
                     return EmbeddedData.GetInt(121408) != 0;
                 }
@@ -207,7 +207,7 @@ namespace GarlaLio.Windows
                         }
                         catch (ArgumentException ex)
                         {
-                            if (ErrorLogLevel.IsEnabled(Logger))
+                            if (LogErrorLevel.IsErrorEnabled(Logger))
                             {
                                 ErrorLogWriter.Write(Logger, ex);
                             }
@@ -215,7 +215,7 @@ namespace GarlaLio.Windows
                     }
                     // The extra database is appended only when the option is not set and every
                     // listed entry passes the type check, including when the list is empty.
-                    if (!string.IsNullOrEmpty(ClientDataFileSetting.GetClientDataFile(SettingsAccess.GetSettings())))
+                    if (!string.IsNullOrEmpty(ClientDataFileReader.GetClientDataFile(SettingsAccess.GetSettings())))
                     {
                         if (databases.All(DelegateCache.Instance.IsDatabaseType))
                         {

@@ -42,7 +42,7 @@ namespace GarlaLio.Helpers.Logging
                     if (DebugLogCheck.IsDebugEnabled(logger))
                     {
                         DebugLogWriter.Debug(logger, StringPool.ReadPackedString(210368));
-                        if (ErrorLogLevel.IsEnabled(logger))
+                        if (LogErrorLevel.IsErrorEnabled(logger))
                         {
                             ErrorLogWriter.Write(logger, OneValueFormat.Format(StringPool.ReadPackedString(210413), InstanceHolder1364.Call()));
                             ErrorLogWriter.Write(logger, OneValueFormat.Format(StringPool.ReadPackedString(210428), IsAdministrator()));
@@ -111,7 +111,7 @@ namespace GarlaLio.Helpers.Logging
                                 System.Reflection.AssemblyName assemblyName = LoginHistory.Call(fileName);
                                 string name = AssemblyNameReader.Invoke(assemblyName);
                                 string version = ObjectText.Get(AssemblyVersionReader.GetVersion(assemblyName));
-                                if (ErrorLogLevel.IsEnabled(logger))
+                                if (LogErrorLevel.IsErrorEnabled(logger))
                                 {
                                     ErrorLogWriter.Write(logger, FourStringConcat.Concat(StringPool.ReadPackedString(21734), name, StringPool.ReadPackedString(21745), version));
                                 }
@@ -125,7 +125,7 @@ namespace GarlaLio.Helpers.Logging
                                 // check.
                                 if (!StringEquality.AreEqual(fileName, StringPool.ReadPackedString(210997)))
                                 {
-                                    if (ErrorLogLevel.IsEnabled(logger))
+                                    if (LogErrorLevel.IsErrorEnabled(logger))
                                     {
                                         ErrorLogWriter.Write(logger, ex);
                                     }
@@ -555,7 +555,7 @@ namespace GarlaLio.Helpers.Logging
             }
             catch (System.Exception ex)
             {
-                if (ErrorLogLevel.IsEnabled(Log))
+                if (LogErrorLevel.IsErrorEnabled(Log))
                 {
                     ErrorLogWriter.Write(Log, ex);
                 }

@@ -310,7 +310,7 @@ namespace GarlaLio.Reports.ReportViewModels
             double firstRest = EmbeddedData.ReadDouble(22508);
             // The remainder is sum minus total only when a total is given, as at the top level or
             // when the parent produced a value; otherwise the preset starting remainder stays.
-            if (NullableState.HasValue(ref firstTotal))
+            if (NullableHasValue.HasValue(ref firstTotal))
             {
                 firstRest = firstSum - NullableFallback.GetValueOrDefault(ref firstTotal);
             }
@@ -321,7 +321,7 @@ namespace GarlaLio.Reports.ReportViewModels
                 .Where(node => DelegateCache.Instance.NodeHasAmount(node))
                 .Sum(node => DelegateCache.Instance.ComputeAverageValue(node));
             double secondRest = EmbeddedData.ReadDouble(22516);
-            if (NullableState.HasValue(ref secondTotal))
+            if (NullableHasValue.HasValue(ref secondTotal))
             {
                 secondRest = secondSum - NullableFallback.GetValueOrDefault(ref secondTotal);
             }
@@ -355,16 +355,16 @@ namespace GarlaLio.Reports.ReportViewModels
                         // Pairing also needs the first column empty on this row but present on the
                         // total, and the same for the second column; a row that already carries
                         // its own values stays unpaired.
-                        if (!NullableState.HasValue(ref value))
+                        if (!NullableHasValue.HasValue(ref value))
                         {
                             value = SingletonHolder0446.Invoke(nextKey);
-                            if (NullableState.HasValue(ref value))
+                            if (NullableHasValue.HasValue(ref value))
                             {
                                 value = StaticHolder12.Invoke(nodeKey);
-                                if (!NullableState.HasValue(ref value))
+                                if (!NullableHasValue.HasValue(ref value))
                                 {
                                     value = StaticHolder12.Invoke(nextKey);
-                                    if (NullableState.HasValue(ref value))
+                                    if (NullableHasValue.HasValue(ref value))
                                     {
                                         mergedNode = next;
                                         // The total row is consumed here, so the loop step must
@@ -372,7 +372,7 @@ namespace GarlaLio.Reports.ReportViewModels
                                         index += EmbeddedData.ReadInt32(22544);
                                         // A row without a threshold takes the threshold of its
                                         // total so the pair sorts as one.
-                                        if (!NullableState.HasValue(ref rowValues.Threshold))
+                                        if (!NullableHasValue.HasValue(ref rowValues.Threshold))
                                         {
                                             rowValues.Threshold = SingletonHolder0446.Invoke(nextKey);
                                         }
@@ -441,16 +441,16 @@ namespace GarlaLio.Reports.ReportViewModels
                         && string.IsNullOrEmpty(InstanceHolder07413.Invoke(followingKey)))
                     {
                         value = SingletonHolder0446.Invoke(currentKey);
-                        if (!NullableState.HasValue(ref value))
+                        if (!NullableHasValue.HasValue(ref value))
                         {
                             value = SingletonHolder0446.Invoke(followingKey);
-                            if (NullableState.HasValue(ref value))
+                            if (NullableHasValue.HasValue(ref value))
                             {
                                 value = StaticHolder12.Invoke(currentKey);
-                                if (!NullableState.HasValue(ref value))
+                                if (!NullableHasValue.HasValue(ref value))
                                 {
                                     value = StaticHolder12.Invoke(followingKey);
-                                    if (NullableState.HasValue(ref value))
+                                    if (NullableHasValue.HasValue(ref value))
                                     {
                                         target = following;
                                         position += EmbeddedData.ReadInt32(22580);
@@ -469,7 +469,7 @@ namespace GarlaLio.Reports.ReportViewModels
                     if (targetKey != null && !InstanceHolder164.Invoke(targetKey) && !InstanceHolder0738.Invoke(targetKey))
                     {
                         value = SingletonHolder0446.Invoke(targetKey);
-                        if (NullableState.HasValue(ref value))
+                        if (NullableHasValue.HasValue(ref value))
                         {
                             if (!Eyelet.Invoke(targetKey))
                             {
@@ -506,7 +506,7 @@ namespace GarlaLio.Reports.ReportViewModels
 
                         // The second column follows the same three cases with its own remainder.
                         value = StaticHolder12.Invoke(targetKey);
-                        if (NullableState.HasValue(ref value))
+                        if (NullableHasValue.HasValue(ref value))
                         {
                             if (!Eyelet.Invoke(targetKey))
                             {
@@ -533,13 +533,13 @@ namespace GarlaLio.Reports.ReportViewModels
 
                         // A column is written to the row only when a value came out, and each
                         // write also sets the flag that goes with it.
-                        if (NullableState.HasValue(ref firstValue))
+                        if (NullableHasValue.HasValue(ref firstValue))
                         {
                             InstanceHolder12910.Invoke(targetKey, firstValue);
                             StaticHolder0713.Invoke(targetKey, EmbeddedData.ReadInt32(22728) != 0);
                         }
 
-                        if (NullableState.HasValue(ref secondValue))
+                        if (NullableHasValue.HasValue(ref secondValue))
                         {
                             SingletonSlot41.Invoke(targetKey, secondValue);
                             InstanceHolder0206.Invoke(targetKey, EmbeddedData.ReadInt32(22732) != 0);

@@ -29,7 +29,7 @@ namespace GarlaLio.Reports.WordReports
 			{
 				bool flag = (byte)EmbeddedData.ReadInt32(21480) != 0;
 				Paragraph paragraph = WordParagraphFactory.CreateParagraph();
-				OpenXmlElement openXmlElement = ListIndexer.GetElementAt(list, EmbeddedData.ReadInt32(21484));
+				OpenXmlElement openXmlElement = ListItemReader.GetItem(list, EmbeddedData.ReadInt32(21484));
 				bool only_making_text_bold = EmbeddedData.ReadInt32(21488) != 0;
 				bool only_making_text_bold2 = EmbeddedData.ReadInt32(21492) != 0;
 				// Heading handling applies only when the chosen run holds the expected number of

@@ -28,7 +28,7 @@ namespace GarlaLio.MVVM.Helpers.View
                 var oldValue = BoolValueReader.GetBoolValue(boolContent);
 
                 // With no answer yet, the clicked box's flag becomes the answer.
-                if (!NullableState.HasValue(ref oldValue))
+                if (!NullableHasValue.HasValue(ref oldValue))
                 {
                     NullableBoolAssigner.Assign(ref newValue, isJa);
                 }

@@ -35,7 +35,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         // value. Otherwise a stored flag decides the result.
         if(Holders.NullableHasValue.HasValue(ref accountNumber)) {
           Guid? accountGuid = Holders.AccountGuidHolder.Invoke(account);
-          return Holders.NullableState.HasValue(ref accountGuid);
+          return Holders.NullableHasValue.HasValue(ref accountGuid);
         }
         return Holders.EmbeddedData.ReadInt32(129504) != 0;
       }
@@ -69,7 +69,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       }
       internal bool HasValidGuid(WpDocument document ) {
         Guid? documentGuid = Holders.DocumentParentId.GetParentId(document);
-        return Holders.NullableState.HasValue(ref documentGuid);
+        return Holders.NullableHasValue.HasValue(ref documentGuid);
       }
       internal bool IsDeepLevel(WpDocument document ) {
         return (Holders.LilacMarker.Invoke(document) > Holders.EmbeddedData.ReadInt32(129524) ? 1 : 0) == Holders.EmbeddedData.ReadInt32(129528);
@@ -135,7 +135,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         // The stored guid is unwrapped and compared with the fixed Umsatzerloese identifier only
         // when the guard on the nullable passes. Otherwise the result is an embedded flag, not a
         // plain false.
-        return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129608) != 0;
+        return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129608) != 0;
       }
       internal double GetAssignmentAmount ( WpDocAssignmentTreeItem assignmentItem ) {
         return Holders.AmountHolder.Invoke(assignmentItem);
@@ -148,14 +148,14 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         Guid expectedGuid = WpDefaultDocumentGuid.GewinnVerlustvortrag;
         // Same pattern as IsRevenueDocument, but the guid comes from the document behind the tree
         // item and is compared with GewinnVerlustvortrag.
-        return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129612) != 0;
+        return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129612) != 0;
       }
       internal bool IsPriorYearCarryForwardItem(WpDocTreeItem treeItem) {
         Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.SchedulerHolder.Invoke(treeItem));
         Guid expectedGuid = WpDefaultDocumentGuid.GewinnVerlustvortragAusVorjahr;
         // Compared with GewinnVerlustvortragAusVorjahr. Keep this separate from
         // IsProfitCarryForwardItem, because the two identifiers are distinct defaults.
-        return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129616) != 0;
+        return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129616) != 0;
       }
       internal bool IsAssignmentOfAccount ( WpDocAssignmentTreeItem assignmentItem ) {
         // The null check must come first, because the same item is dereferenced twice afterwards.
@@ -182,7 +182,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
           Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.StaticHolder1315.Invoke(reportItem));
           Guid expectedGuid = WpDefaultDocumentGuid.UserDefined;
           // Only items whose document guid is the UserDefined default can match.
-          return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129664) != 0;
+          return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129664) != 0;
         }
         return Holders.EmbeddedData.ReadInt32(129668) != 0;
       }
@@ -195,10 +195,10 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         // The guid is read from the Document field, not from the argument, and then read again
         // after the argument's required guid is fetched. The comparison uses the second read.
         Guid? documentGuid = Holders.DocumentParentId.GetParentId(Document);
-        if(Holders.NullableState.HasValue(ref documentGuid)) {
+        if(Holders.NullableHasValue.HasValue(ref documentGuid)) {
           Guid otherGuid = Holders.EntityIdReader.GetRequiredGuid(document);
           documentGuid = Holders.DocumentParentId.GetParentId(Document);
-          return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(otherGuid, Holders.NullableValue.GetValue(ref documentGuid)) : Holders.EmbeddedData.ReadInt32(129672) != 0;
+          return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(otherGuid, Holders.NullableValue.GetValue(ref documentGuid)) : Holders.EmbeddedData.ReadInt32(129672) != 0;
         }
         return Holders.EmbeddedData.ReadInt32(129676) != 0;
       }
@@ -208,10 +208,10 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
       /// </summary>
       internal bool IsDocumentGuidOrdered ( WpDocument document ) {
         Guid? documentGuid = Holders.DocumentParentId.GetParentId(document);
-        if(Holders.NullableState.HasValue(ref documentGuid)) {
+        if(Holders.NullableHasValue.HasValue(ref documentGuid)) {
           documentGuid = Holders.DocumentParentId.GetParentId(document);
           Guid otherGuid = Holders.EntityIdReader.GetRequiredGuid(Document);
-          return Holders.NullableState.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), otherGuid) : Holders.EmbeddedData.ReadInt32(129680) != 0;
+          return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), otherGuid) : Holders.EmbeddedData.ReadInt32(129680) != 0;
         }
         return Holders.EmbeddedData.ReadInt32(129684) != 0;
       }

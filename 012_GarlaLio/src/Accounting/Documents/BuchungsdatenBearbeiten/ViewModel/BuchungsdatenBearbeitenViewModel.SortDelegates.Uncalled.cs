@@ -77,7 +77,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
                 // The guid is compared with the special balance guid only when this check returns
                 // true; in the other case the answer is a stored flag and the guid is not
                 // compared.
-                if (!Holders.NullableState.HasValue(ref documentGuid))
+                if (!Holders.NullableHasValue.HasValue(ref documentGuid))
                 {
                     return Holders.EmbeddedData.ReadInt32(129420) != 0;
                 }
@@ -121,7 +121,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetAmount(IWpTreeItem item)
             {
                 double? amount = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.NullableState.HasValue(ref amount))
+                if (!Holders.NullableHasValue.HasValue(ref amount))
                 {
                     return Holders.EmbeddedData.ReadDouble(129436);
                 }
@@ -147,7 +147,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetAmountForDescendingSort(IWpTreeItem item)
             {
                 double? amount = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.NullableState.HasValue(ref amount))
+                if (!Holders.NullableHasValue.HasValue(ref amount))
                 {
                     return Holders.EmbeddedData.ReadDouble(129444);
                 }
@@ -257,7 +257,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetValue(IWpTreeItem item)
             {
                 double? value = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.NullableState.HasValue(ref value))
+                if (!Holders.NullableHasValue.HasValue(ref value))
                 {
                     return Holders.EmbeddedData.ReadDouble(129464);
                 }
@@ -273,7 +273,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             internal double GetValueForDescendingSort(IWpTreeItem item)
             {
                 double? value = Holders.InstanceHolder06813.GetNumber(item);
-                if (!Holders.NullableState.HasValue(ref value))
+                if (!Holders.NullableHasValue.HasValue(ref value))
                 {
                     return Holders.EmbeddedData.ReadDouble(129472);
                 }
