@@ -147,7 +147,7 @@ namespace GarlaLio
                 }
                 // The result travels through e.Result so that OnConnectionCheckCompleted can read
                 // it on the UI thread.
-                WorkResultHolder.SetResult(e, Succeeded);
+                WorkResultSetter.SetResult(e, Succeeded);
             }
 
             internal void OnConnectionCheckCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)

@@ -1006,7 +1006,7 @@ namespace GarlaLio.DataTransfer
             internal bool MatchesCurrentDocument(LegacyDocumentInfo document)
             {
                 var documentGuid = SingletonSlot24.Invoke(document);
-                var currentGuid = DocumentDefaultId.GetDocumentGuid(Info.CurrentWpDocument);
+                var currentGuid = DocumentDefaultId.GetDefaultDocumentId(Info.CurrentWpDocument);
                 if (!currentGuid.HasValue)
                 {
                     return EmbeddedData.ReadInt32(127560) != 0;

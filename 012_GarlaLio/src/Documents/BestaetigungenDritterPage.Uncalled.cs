@@ -36,7 +36,7 @@ namespace GarlaLio.Documents
                     Holders.InstanceHolder0303.Invoke(this.RichTextInput12);
                     // A refresh that fills the text also sets the signature's finished checkbox to
                     // a configured value.
-                    Holders.RadioCheckBoxChecker.SetChecked(this.DocumentSignature.isFinishedCheckBox,
+                    Holders.RadioCheckBoxCheckedSetter.SetChecked(this.DocumentSignature.isFinishedCheckBox,
                         Holders.EmbeddedData.ReadInt32(55340) != 0);
                 }
                 else if (Holders.InstanceHolder0773.Invoke())
@@ -59,7 +59,7 @@ namespace GarlaLio.Documents
                     this.RichTextInput68.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55360);
                     this.RichTextInput67.Visibility = (Visibility)Holders.EmbeddedData.ReadInt32(55364);
                     Holders.InstanceHolder0303.Invoke(this.RichTextInput68);
-                    Holders.RadioCheckBoxChecker.SetChecked(this.DocumentSignature.isFinishedCheckBox,
+                    Holders.RadioCheckBoxCheckedSetter.SetChecked(this.DocumentSignature.isFinishedCheckBox,
                         Holders.EmbeddedData.ReadInt32(55368) != 0);
                 }
                 else if (Holders.InstanceHolder0773.Invoke())

@@ -18,7 +18,7 @@ namespace GarlaLio.Documents {
             // The result and group box are shown or hidden only when every listed input box is
             // empty, so a single filled field keeps the state set by ApplyDummyVisibility.
             if (CheckStateReader.IsChecked(FifthFirstCheckBox) || CheckStateReader.IsChecked(FifthSecondCheckBox)) {
-                RadioCheckBoxChecker.SetChecked(ExtendedSizeCheckBox, EmbeddedData.ReadInt32(58596) != 0);
+                RadioCheckBoxCheckedSetter.SetChecked(ExtendedSizeCheckBox, EmbeddedData.ReadInt32(58596) != 0);
                 if (StringEquality.AreEqual(TextBoxText.GetText(FirstGroupThirdBox), string.Empty) && StringEquality.AreEqual(TextBoxText.GetText(SecondGroupThirdBox), string.Empty) && StringEquality.AreEqual(TextBoxText.GetText(DepthEndTextBox), string.Empty)) {
                     VisibilitySetter.SetVisibility(DummyResult, (Visibility)EmbeddedData.ReadInt32(58600));
                     VisibilitySetter.SetVisibility(FourteenthGroupBox, (Visibility)EmbeddedData.ReadInt32(58604));
@@ -68,15 +68,15 @@ namespace GarlaLio.Documents {
                 // eleventh option is selected.
                 if (!CheckStateReader.IsChecked(FirstOptionRadioBox)) {
                     if (!CheckStateReader.IsChecked(EleventhOptionRadioBox)) {
-                        RadioCheckBoxChecker.SetChecked(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58624) != 0);
-                        RadioCheckBoxChecker.SetChecked(SecondOptionRadioBox, EmbeddedData.ReadInt32(58628) != 0);
-                        RadioCheckBoxChecker.SetChecked(FourthOptionRadioBox, EmbeddedData.ReadInt32(58632) != 0);
+                        RadioCheckBoxCheckedSetter.SetChecked(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58624) != 0);
+                        RadioCheckBoxCheckedSetter.SetChecked(SecondOptionRadioBox, EmbeddedData.ReadInt32(58628) != 0);
+                        RadioCheckBoxCheckedSetter.SetChecked(FourthOptionRadioBox, EmbeddedData.ReadInt32(58632) != 0);
                     }
                 }
                 // Runs after the reset above, so it can override those two options again.
                 if (CheckStateReader.IsChecked(EleventhOptionRadioBox) || CheckStateReader.IsChecked(FourthOptionRadioBox)) {
-                    RadioCheckBoxChecker.SetChecked(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58636) != 0);
-                    RadioCheckBoxChecker.SetChecked(SecondOptionRadioBox, EmbeddedData.ReadInt32(58640) != 0);
+                    RadioCheckBoxCheckedSetter.SetChecked(ThirdOptionRadioBox, EmbeddedData.ReadInt32(58636) != 0);
+                    RadioCheckBoxCheckedSetter.SetChecked(SecondOptionRadioBox, EmbeddedData.ReadInt32(58640) != 0);
                 }
             }
             else if (VisibilityReader.GetVisibility(BorderThree) == Visibility.Visible) {

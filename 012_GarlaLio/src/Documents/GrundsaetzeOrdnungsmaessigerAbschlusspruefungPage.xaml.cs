@@ -114,11 +114,11 @@ namespace GarlaLio.Documents
                   // Boxes are only checked if they are not already checked. This keeps a stored
                   // answer from being rewritten and limits the refresh below to real changes.
                   if (NullableFallback.GetValueOrDefault(ref value) && !CheckStateReader.IsChecked(A__)) {
-                    RadioCheckBoxChecker.SetChecked(A__, EmbeddedData.ReadInt32(60820) != 0);
+                    RadioCheckBoxCheckedSetter.SetChecked(A__, EmbeddedData.ReadInt32(60820) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60824) != 0;
                   }
                   if (NullableFallback.GetValueOrDefault(ref value) == (EmbeddedData.ReadInt32(60828) != 0) && NullableHasValue.HasValue(ref value) && !CheckStateReader.IsChecked(B__)) {
-                    RadioCheckBoxChecker.SetChecked(B__, EmbeddedData.ReadInt32(60832) != 0);
+                    RadioCheckBoxCheckedSetter.SetChecked(B__, EmbeddedData.ReadInt32(60832) != 0);
                     bBorderClicked__ = (byte)EmbeddedData.ReadInt32(60836) != 0;
                   }
                 }

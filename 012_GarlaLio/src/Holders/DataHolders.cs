@@ -15,8 +15,7 @@ namespace Holders
     /// </summary>
     internal sealed class Slot114
     {
-        internal static MethodBase Invoke() { return MethodBase.GetCurrentMethod(); }
-        internal static MethodBase Call() { return MethodBase.GetCurrentMethod(); }
+        internal static MethodBase GetCurrentMethod() { return MethodBase.GetCurrentMethod(); }
     }
 
     internal sealed class DeclaringTypeReader
@@ -188,7 +187,7 @@ namespace Holders
 
     internal sealed class CellBrushReader
     {
-        internal static Brush Invoke(BrimeZoCellStyle style) { return style.Background; }
+        internal static Brush GetBackground(BrimeZoCellStyle style) { return style.Background; }
     }
 
     internal sealed class CellStyleFontStyle
@@ -208,7 +207,7 @@ namespace Holders
 
     internal sealed class CellStyleFactory
     {
-        internal static BrimeZoCellStyle Call(BrimeZoCellBorderType border, TextAlignment textAlignment, TextWrapping textWrapping, FontWeight fontWeight,
+        internal static BrimeZoCellStyle Create(BrimeZoCellBorderType border, TextAlignment textAlignment, TextWrapping textWrapping, FontWeight fontWeight,
             FontStyle fontStyle, bool isEditable, int colSpan, int rowSpan, Thickness? padding, Brush background, Visibility visibility)
         {
             return new BrimeZoCellStyle(border, textAlignment, textWrapping, fontWeight, fontStyle, isEditable, colSpan, rowSpan, padding, background, visibility);

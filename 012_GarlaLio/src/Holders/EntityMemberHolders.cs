@@ -30,7 +30,7 @@ namespace Holders
     /// </summary>
     internal sealed class DocumentDefaultId
     {
-        internal static Guid? GetDocumentGuid(WpDocument document) { return document.WpDefaultDocumentId; }
+        internal static Guid? GetDefaultDocumentId(WpDocument document) { return document.WpDefaultDocumentId; }
     }
 
     /// <summary>

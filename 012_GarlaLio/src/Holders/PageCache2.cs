@@ -20,7 +20,7 @@ namespace Holders
         public Dictionary<string, PageCache2> Pages2;
         static PageCache2()
         {
-            PageCache2.logger = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.Invoke()));
+            PageCache2.logger = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.GetCurrentMethod()));
             string[] tables = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(87084));
             tables[EmbeddedData.ReadInt32(87088)] = StringPool.ReadPackedString(135532);
             tables[EmbeddedData.ReadInt32(87092)] = StringPool.ReadPackedString(130416);

@@ -151,7 +151,7 @@ namespace Holders
             bool numberFormat = 0 != EmbeddedData.ReadInt32(111472);
 
             var textAlignment = CellStyleTextAlignment.GetTextAlignment(baseStyle);
-            var background = CellBrushReader.Invoke(baseStyle);
+            var background = CellBrushReader.GetBackground(baseStyle);
             var colSpan = EmbeddedData.ReadInt32(111476);
             if (DamsonMarker.Call(this) == 0)
             {
@@ -269,7 +269,7 @@ namespace Holders
 
             // Font family and size, plus the values from CellStyleRowSpan and CellStylePadding, pass
             // through unchanged from the base style. Only the values set above differ from it.
-            var result = CellStyleFactory.Call(borderType, textAlignment, textWrapping, fontWeight, CellStyleFontStyle.GetFontStyle(baseStyle), numberFormat,
+            var result = CellStyleFactory.Create(borderType, textAlignment, textWrapping, fontWeight, CellStyleFontStyle.GetFontStyle(baseStyle), numberFormat,
                     colSpan, CellStyleRowSpan.GetRowSpan(baseStyle), CellStylePadding.GetPadding(baseStyle),
                     background, (Visibility)EmbeddedData.ReadInt32(111604));
             return result;

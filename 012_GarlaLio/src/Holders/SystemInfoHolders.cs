@@ -63,7 +63,7 @@ namespace Holders
 
     internal sealed class DirectorySecurityReader
     {
-        internal static DirectorySecurity Invoke(DirectoryInfo directory) { return directory.GetAccessControl(); }
+        internal static DirectorySecurity GetAccessControl(DirectoryInfo directory) { return directory.GetAccessControl(); }
     }
 
     internal sealed class FileSecurityReader
@@ -96,7 +96,7 @@ namespace Holders
 
     internal sealed class FileSystemAccessRuleCaster
     {
-        internal static FileSystemAccessRule CastToFileSystemAccessRule(AuthorizationRule rule) { return rule as FileSystemAccessRule; }
+        internal static FileSystemAccessRule TryCastToFileSystemAccessRule(AuthorizationRule rule) { return rule as FileSystemAccessRule; }
     }
 
     internal sealed class RuleIdentity
@@ -172,7 +172,7 @@ namespace Holders
         internal static void Debug(ILog logger, object message) { logger.Debug(message); }
     }
 
-    internal sealed class NetworkInterfaceCountCast
+    internal sealed class NetworkInterfaceArrayLength
     {
         internal static int GetLength(NetworkInterface[] interfaces) { return interfaces.Length; }
     }

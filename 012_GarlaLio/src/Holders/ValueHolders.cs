@@ -123,7 +123,7 @@ namespace Holders
         internal static Visibility ToVisibility(bool visible) { return visible ? Visibility.Visible : Visibility.Collapsed; }
     }
 
-    internal sealed class RadioCheckBoxChecker
+    internal sealed class RadioCheckBoxCheckedSetter
     {
         internal static void SetChecked(SynRadioCheckBox checkBox, bool isChecked) { checkBox.IsChecked = isChecked; }
     }

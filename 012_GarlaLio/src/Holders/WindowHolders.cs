@@ -284,7 +284,7 @@ namespace Holders
         internal static object GetResult(System.ComponentModel.RunWorkerCompletedEventArgs e) { return e.Result; }
     }
 
-    internal sealed class WorkResultHolder
+    internal sealed class WorkResultSetter
     {
         internal static void SetResult(System.ComponentModel.DoWorkEventArgs e, object result) { e.Result = result; }
     }

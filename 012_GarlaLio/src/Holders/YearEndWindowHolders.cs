@@ -26,7 +26,7 @@ namespace Holders
     /// </summary>
     internal sealed class SelectedItemSetter
     {
-        internal static void Invoke(ComboBox comboBox, Guid id) { comboBox.SelectedItem = comboBox.Items.OfType<IEntity>().FirstOrDefault(item => item.Id == id); }
+        internal static void SelectById(ComboBox comboBox, Guid id) { comboBox.SelectedItem = comboBox.Items.OfType<IEntity>().FirstOrDefault(item => item.Id == id); }
     }
 
     internal sealed class StichtagReader
@@ -64,8 +64,8 @@ namespace Holders
         internal static bool IsSelectedDateValid(WpDatePicker datePicker) { return datePicker.SelectedDateIsValid; }
     }
 
-    internal sealed class SelectedMandantSetter
+    internal sealed class CurrentMandantSetter
     {
-        internal static void Invoke(WpSingleton context, Mandant mandant) { context.CurrentMandant = mandant; }
+        internal static void SetCurrentMandant(WpSingleton context, Mandant mandant) { context.CurrentMandant = mandant; }
     }
 }

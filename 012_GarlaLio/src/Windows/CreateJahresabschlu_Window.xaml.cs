@@ -56,7 +56,7 @@ namespace GarlaLio.Windows
         {
             if (!object.Equals(mandant, NullEntity.Entity))
             {
-                SelectedItemSetter.Invoke(mandantComboBox, EntityIdReader.GetRequiredGuid(mandant));
+                SelectedItemSetter.SelectById(mandantComboBox, EntityIdReader.GetRequiredGuid(mandant));
             }
         }
 
@@ -142,7 +142,7 @@ namespace GarlaLio.Windows
 
             // The chosen client is written into the current context first, and the closing is then
             // created for the client read back from it.
-            SelectedMandantSetter.Invoke(ProgramContext.GetCurrentContext(), SelectedItemReader.GetSelectedItem(mandantComboBox) as Mandant);
+            CurrentMandantSetter.SetCurrentMandant(ProgramContext.GetCurrentContext(), SelectedItemReader.GetSelectedItem(mandantComboBox) as Mandant);
 
             Mandant _mandant = CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext());
 

@@ -305,7 +305,7 @@ namespace GarlaLio.Documents.GoingConcern
                     // does not.
                     if (!Holders.VisibleCheck.IsVisible(radioCompleted))
                     {
-                        Holders.RadioCheckBoxChecker.SetChecked(radioCompleted, Holders.EmbeddedData.ReadInt32(77132) != 0);
+                        Holders.RadioCheckBoxCheckedSetter.SetChecked(radioCompleted, Holders.EmbeddedData.ReadInt32(77132) != 0);
                         Holders.ElementEnabler.SetEnabled(radioCompleted, Holders.EmbeddedData.ReadInt32(77136) != 0);
                         groupCompleted.Refresh();
                     }

@@ -30,7 +30,7 @@ namespace GarlaLio.Helpers.Logging
         }
 
         // class logger
-        private static readonly ILog Log = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.Call()));
+        private static readonly ILog Log = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.GetCurrentMethod()));
 
         // log machine info
         public static void LogMachineInfo(ILog logger)
@@ -66,7 +66,7 @@ namespace GarlaLio.Helpers.Logging
                             // with four values in a fixed slot order.
                             System.Net.NetworkInformation.NetworkInterface[] networkInterfaces = NetworkInterface.GetAllNetworkInterfaces();
                             System.Net.NetworkInformation.NetworkInterface[] interfacesToLog = networkInterfaces;
-                            for (int index = EmbeddedData.ReadInt32(50372); index < NetworkInterfaceCountCast.GetLength(interfacesToLog); index += EmbeddedData.ReadInt32(50396))
+                            for (int index = EmbeddedData.ReadInt32(50372); index < NetworkInterfaceArrayLength.GetLength(interfacesToLog); index += EmbeddedData.ReadInt32(50396))
                             {
                                 System.Net.NetworkInformation.NetworkInterface networkInterface = interfacesToLog[index];
                                 object[] interfaceValues = ObjectArrayFactories.CreateObjectArray(EmbeddedData.ReadInt32(50376));
@@ -917,7 +917,7 @@ namespace GarlaLio.Helpers.Logging
                     DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215480));
                     // Rules are read with SecurityIdentifier as the target type, which CheckRights
                     // relies on when it casts each rule's identity.
-                    AuthorizationRuleCollection rules = AccessRulesReader.GetAccessRules(DirectorySecurityReader.Invoke(directory), EmbeddedData.ReadInt32(50612) != 0, EmbeddedData.ReadInt32(50616) != 0, Type.GetTypeFromHandle(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
+                    AuthorizationRuleCollection rules = AccessRulesReader.GetAccessRules(DirectorySecurityReader.GetAccessControl(directory), EmbeddedData.ReadInt32(50612) != 0, EmbeddedData.ReadInt32(50616) != 0, Type.GetTypeFromHandle(SecurityIdentifierTypeHelper.TypeHandleOfSecurityIdentifier()));
                     hasRights = CheckRights(rights, rules);
                     DebugLogWriter.Debug(logger, ThreeValueFormat.Format(StringPool.ReadPackedString(215545), IdentityName.GetName(WindowsIdentity.GetCurrent()), hasRights, FileSystemInfoFullName.GetFullName(directory)));
                     DebugLogWriter.Debug(logger, StringPool.ReadPackedString(215638));
@@ -975,7 +975,7 @@ namespace GarlaLio.Helpers.Logging
             // rules after a matching explicit rule of the first control type are never examined.
             for (int index = EmbeddedData.ReadInt32(50644); index < AuthorizationRuleCount.GetCount(rules); index += EmbeddedData.ReadInt32(50672))
             {
-                FileSystemAccessRule rule = FileSystemAccessRuleCaster.CastToFileSystemAccessRule(AuthorizationRuleAt.GetRule(rules, index));
+                FileSystemAccessRule rule = FileSystemAccessRuleCaster.TryCastToFileSystemAccessRule(AuthorizationRuleAt.GetRule(rules, index));
                 if (rule != null)
                 {
                     // Rules are compared only when the comparison on the current identity passes.

@@ -54,7 +54,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht {
         private void SelectDefaultSignatureOption() {
             if (!Holders.CheckStateReader.IsChecked(FirstOptionCheckBox)) {
                 if (!Holders.CheckStateReader.IsChecked(SecondOptionCheckBox)) {
-                    Holders.RadioCheckBoxChecker.SetChecked(FirstOptionCheckBox, Holders.EmbeddedData.ReadInt32(98008) != 0);
+                    Holders.RadioCheckBoxCheckedSetter.SetChecked(FirstOptionCheckBox, Holders.EmbeddedData.ReadInt32(98008) != 0);
                 }
             }
         }

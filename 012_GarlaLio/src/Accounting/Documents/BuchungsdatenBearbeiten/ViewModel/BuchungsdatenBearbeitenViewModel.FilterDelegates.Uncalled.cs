@@ -130,7 +130,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         return Holders.EmbeddedData.ReadInt32(129604) != 0;
       }
       internal bool IsRevenueDocument ( WpDocument document ) {
-        Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(document);
+        Guid? documentGuid = Holders.DocumentDefaultId.GetDefaultDocumentId(document);
         Guid expectedGuid = WpDefaultDocumentGuid.Umsatzerloese;
         // The stored guid is unwrapped and compared with the fixed Umsatzerloese identifier only
         // when the guard on the nullable passes. Otherwise the result is an embedded flag, not a
@@ -144,14 +144,14 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         return Holders.InstanceHolder0079.Invoke(assignmentItem);
       }
       internal bool IsProfitCarryForwardItem(WpDocTreeItem treeItem) {
-        Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.SchedulerHolder.Invoke(treeItem));
+        Guid? documentGuid = Holders.DocumentDefaultId.GetDefaultDocumentId(Holders.SchedulerHolder.Invoke(treeItem));
         Guid expectedGuid = WpDefaultDocumentGuid.GewinnVerlustvortrag;
         // Same pattern as IsRevenueDocument, but the guid comes from the document behind the tree
         // item and is compared with GewinnVerlustvortrag.
         return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129612) != 0;
       }
       internal bool IsPriorYearCarryForwardItem(WpDocTreeItem treeItem) {
-        Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.SchedulerHolder.Invoke(treeItem));
+        Guid? documentGuid = Holders.DocumentDefaultId.GetDefaultDocumentId(Holders.SchedulerHolder.Invoke(treeItem));
         Guid expectedGuid = WpDefaultDocumentGuid.GewinnVerlustvortragAusVorjahr;
         // Compared with GewinnVerlustvortragAusVorjahr. Keep this separate from
         // IsProfitCarryForwardItem, because the two identifiers are distinct defaults.
@@ -179,7 +179,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel {
         // entity check, and its level must equal ItemLevel exactly. Any other item gets the
         // embedded fallback.
         if(!object.Equals(Holders.StaticHolder1315.Invoke(reportItem), Holders.NullEntity.Entity) && Holders.LilacMarker.Invoke(Holders.StaticHolder1315.Invoke(reportItem)) == ItemLevel) {
-          Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.StaticHolder1315.Invoke(reportItem));
+          Guid? documentGuid = Holders.DocumentDefaultId.GetDefaultDocumentId(Holders.StaticHolder1315.Invoke(reportItem));
           Guid expectedGuid = WpDefaultDocumentGuid.UserDefined;
           // Only items whose document guid is the UserDefined default can match.
           return Holders.NullableHasValue.HasValue(ref documentGuid) ? Holders.GuidEquality.AreEqual(Holders.NullableValue.GetValue(ref documentGuid), expectedGuid) : Holders.EmbeddedData.ReadInt32(129664) != 0;

@@ -72,7 +72,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             {
                 // The tree item is first resolved to its document, then to that document's guid,
                 // which is nullable.
-                Guid? documentGuid = Holders.DocumentDefaultId.GetDocumentGuid(Holders.SchedulerHolder.GetDocument(item));
+                Guid? documentGuid = Holders.DocumentDefaultId.GetDefaultDocumentId(Holders.SchedulerHolder.GetDocument(item));
                 Guid sonderpostenBilanz = WpDefaultDocumentGuid.SonderpostenBilanz;
                 // The guid is compared with the special balance guid only when this check returns
                 // true; in the other case the answer is a stored flag and the guid is not
