@@ -311,7 +311,7 @@ namespace GarlaLio.DataTransfer
                                         pendingDocuments.Add(lookup.Legacy);
 
                                         // Walks up the parent chain. Each ancestor whose type name
-                                        // resolves, passes the string.IsNullOrEmpty check and is not
+                                        // resolves, is neither null nor empty and is not
                                         // yet in idsByName is inserted into pendingDocuments at
                                         // the stored index. The walk ends when there is no parent
                                         // reference, the reference yields no id, or the parent is

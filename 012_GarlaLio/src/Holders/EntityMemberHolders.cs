@@ -34,7 +34,7 @@ namespace Holders
     }
 
     /// <summary>
-    /// The annual statement a document belongs to.
+    /// The id of the annual statement a document belongs to.
     /// </summary>
     internal sealed class DocumentJahresabschlussId
     {

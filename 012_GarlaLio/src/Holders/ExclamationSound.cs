@@ -3,7 +3,7 @@ using System.Media;
 namespace Holders
 {
     /// <summary>
-    /// The warning sound after a failed data transfer (the window's piece 5 imports System.Media for it).
+    /// The warning sound after a failed data transfer (DatentransferWindow.DocumentsGroup.xaml.cs imports System.Media for it).
     /// </summary>
     internal sealed class ExclamationSound
     {

@@ -72,7 +72,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public override bool CanBePrinted()
         {
             var retVal = true;
-            // Without a MusterberichtDocument document the page prints by default; with one, printing
+            // Without a MusterberichtDocument the page prints by default; with one, printing
             // follows IsBricht.
             var dox = (MusterberichtDocument)this.Dox();
             if (dox != null)
