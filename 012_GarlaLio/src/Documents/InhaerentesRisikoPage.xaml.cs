@@ -468,7 +468,7 @@ namespace GarlaLio.Documents
         /// </summary>
         private bool IsDurchschnittAboveGesamtrisiko(double durchschnitt)
         {
-            if (!!WpSingleton.Instance.CurrentJahresabschluss.IsKmuStandard)
+            if (WpSingleton.Instance.CurrentJahresabschluss.IsKmuStandard)
                 return durchschnitt > gesamtRisikoInhaerent;
 
             UIHelper.SetVisibility(FirstInfoDisplay, Visibility.Collapsed);
