@@ -482,7 +482,7 @@ namespace GarlaLio.Documents
         /// <summary>
         /// Nothing sets it, so SavePage_Executed never raises the extra saved event for a DefaultPrinter attachment.
         /// </summary>
-        private bool hansDampf;
+        private bool raiseSavedEventForDefaultPrinter;
 
         /// <summary>
         /// Handles the Execute event of the cmdSavePage control.
@@ -500,7 +500,7 @@ namespace GarlaLio.Documents
             }
             // Runs even when the sender was not a WpBasicPage. Raises PageSavedEvent for the first
             // attachment marked DefaultPrinter only, then stops.
-            if (this.hansDampf)
+            if (this.raiseSavedEventForDefaultPrinter)
             {
                 var tb = UIHelper.FindLogicalChildren<SynAttachmentBox>(this).FirstOrDefault();
                 if (tb != null)
