@@ -17,14 +17,14 @@ namespace GarlaLio.Documents
     public partial class WpBasicPage : Page, IDisposable, INotifyPropertyChanged, IHasEventAggregator
     {
 
-        public CalculatedValue GetCalculcatedValueByType(int calculatedValue)
+        public CalculatedValue GetCalculatedValueByType(int valueType)
         {
             // A new connection is opened per call and disposed before returning. The entity is
             // returned detached.
             using (var db = new WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString()))
             {
                 return db.CalculatedValues
-                    .Where(cv => cv.JahresabschlussId == this.WpDocument.JahresabschlussId && cv.ValueType == calculatedValue).FirstOrDefault();
+                    .Where(cv => cv.JahresabschlussId == this.WpDocument.JahresabschlussId && cv.ValueType == valueType).FirstOrDefault();
             }
         }
 

@@ -450,7 +450,7 @@ namespace GarlaLio.Documents
 
                         // The stored result is appended only when a PD value exists for this
                         // statement and its string is not blank.
-                        var resultString = this.GetCalculcatedValueByType((int)Enums.CalculatedValueType.PD)?.ValueString;
+                        var resultString = this.GetCalculatedValueByType((int)Enums.CalculatedValueType.PD)?.ValueString;
 
 
                         if (!string.IsNullOrWhiteSpace(resultString))
