@@ -50,7 +50,7 @@ namespace GarlaLio.Models.Entities
             }
         }
 
-        private CalculatedValue FindCalculatedValue(int year)
+        private CalculatedValue FindCalculatedValue(int valueType)
         {
             CalculatedValue calculatedValue = null;
 
@@ -58,8 +58,7 @@ namespace GarlaLio.Models.Entities
             // from it.
             using (WpSoftDatabase context = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                // The year argument is compared against ValueType, not a date field.
-                calculatedValue = context.CalculatedValues.FirstOrDefault(v => v.JahresabschlussId.Equals(this.JahresabschlussId) && v.ValueType.Equals(year));
+                calculatedValue = context.CalculatedValues.FirstOrDefault(v => v.JahresabschlussId.Equals(this.JahresabschlussId) && v.ValueType.Equals(valueType));
             }
 
             return calculatedValue;
