@@ -14,60 +14,60 @@ namespace GarlaLio.Windows
     {
 
         private SynGroupBox BuildDocumentsGroup(MVVM.WpDocumentsTree documentsTree, string statustext
-            , string[] issueCheckboxTexts, bool checkedCheckbox)
+            , string[] checkboxTexts, bool checkedCheckbox)
         {
-            var issueBox = new SynGroupBox();
-            issueBox.Margin = new Thickness(0, 5, 0, 5);
-            var spIssues = new StackPanel();
-            spIssues.Margin = new Thickness(3);
-            spIssues.Orientation = Orientation.Vertical;
+            var groupBox = new SynGroupBox();
+            groupBox.Margin = new Thickness(0, 5, 0, 5);
+            var spGroup = new StackPanel();
+            spGroup.Margin = new Thickness(3);
+            spGroup.Orientation = Orientation.Vertical;
 
-            var cbIssue = new CheckBox();
-            cbIssue.Margin = new Thickness(0, 0, 0, 0);
-            var tbkIssue = new TextBlock();
-            tbkIssue.Margin = new Thickness(5, 0, 0, 0);
-            tbkIssue.TextWrapping = TextWrapping.Wrap;
-            tbkIssue.Text = statustext;
+            var cbGroup = new CheckBox();
+            cbGroup.Margin = new Thickness(0, 0, 0, 0);
+            var tbkStatus = new TextBlock();
+            tbkStatus.Margin = new Thickness(5, 0, 0, 0);
+            tbkStatus.TextWrapping = TextWrapping.Wrap;
+            tbkStatus.Text = statustext;
 
-            cbIssue.Content = tbkIssue;
+            cbGroup.Content = tbkStatus;
 
             // Set the starting state before the handlers are attached, so building the box never
             // fires the selection handling. With preSelectAll the box starts unchecked; otherwise
             // it follows SkipExisting.
             if (preSelectAll)
-                cbIssue.IsChecked = false;
+                cbGroup.IsChecked = false;
             else
-                cbIssue.IsChecked = SkipExisting;
+                cbGroup.IsChecked = SkipExisting;
 
             // Both events go to one handler, so that handler has to read IsChecked itself to tell
             // check from uncheck.
-            cbIssue.Checked += cb_CheckedWoDocument;
-            cbIssue.Unchecked += cb_CheckedWoDocument;
-            spIssues.Children.Add(cbIssue);
+            cbGroup.Checked += cb_CheckedWoDocument;
+            cbGroup.Unchecked += cb_CheckedWoDocument;
+            spGroup.Children.Add(cbGroup);
 
             var rtbStates = new RichTextBox();
             rtbStates.Margin = new Thickness(0, 0, 0, 0);
             var fdStates = new FlowDocument();
 
             //Alle Text zu dieser Checkbox erstellen
-            foreach (var text in issueCheckboxTexts)
+            foreach (var text in checkboxTexts)
             {
-                var paraIssueText = new Paragraph();
-                paraIssueText.Margin = new Thickness(40, 0, 0, 0);
-                paraIssueText.TextIndent = 0;
-                var inlinesIssueText = paraIssueText.Inlines;
-                var runIssueText = new Run();
-                runIssueText.Text = text;
-                inlinesIssueText.Add(runIssueText);
-                fdStates.Blocks.Add(paraIssueText);
+                var paraText = new Paragraph();
+                paraText.Margin = new Thickness(40, 0, 0, 0);
+                paraText.TextIndent = 0;
+                var inlinesText = paraText.Inlines;
+                var runText = new Run();
+                runText.Text = text;
+                inlinesText.Add(runText);
+                fdStates.Blocks.Add(paraText);
             }
             rtbStates.Document = fdStates;
-            spIssues.Children.Add(rtbStates);
+            spGroup.Children.Add(rtbStates);
 
             // Every group shares the same ItemStyle instance.
-            issueBox.Style = ItemStyle;
-            issueBox.Content = spIssues;
-            return issueBox;
+            groupBox.Style = ItemStyle;
+            groupBox.Content = spGroup;
+            return groupBox;
         }
 
         /// <summary>
