@@ -106,7 +106,7 @@ namespace GarlaLio.Reports.WordReports
                         _borderSize = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
                                         SubHeaderParagraphSpacing);
 
-                        WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, spacingStr, _borderSize.ToString());
+                        WordHelper.ApplyParagraphSpaceBetweenLines(paragraph, spacingStr, _borderSize.ToString());
                     }
 
                     break;
@@ -149,7 +149,7 @@ namespace GarlaLio.Reports.WordReports
                         int _borderSize = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
                             SubHeaderParagraphSpacing);
 
-                        WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, _borderSize.ToString(), _borderSize.ToString());
+                        WordHelper.ApplyParagraphSpaceBetweenLines(paragraph, _borderSize.ToString(), _borderSize.ToString());
                     }
 
                     break;
@@ -174,7 +174,7 @@ namespace GarlaLio.Reports.WordReports
                         int borderSize = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
                              SubHeaderParagraphSpacing);
 
-                        WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, borderSize.ToString(), borderSize.ToString());
+                        WordHelper.ApplyParagraphSpaceBetweenLines(paragraph, borderSize.ToString(), borderSize.ToString());
                     }
                     break;
             }
@@ -191,7 +191,7 @@ namespace GarlaLio.Reports.WordReports
                     int listSpacing = Extensions.Open_XML_SDK.Helpers.NumberHelper.Centimeter2Points(
                         SubHeaderParagraphSpacing);
 
-                    WordHelper.ApplyParagraphSpaceBeetweenLines(
+                    WordHelper.ApplyParagraphSpaceBetweenLines(
                         lister,
                         listSpacing.ToString(),
                         listSpacing.ToString());
@@ -324,7 +324,7 @@ namespace GarlaLio.Reports.WordReports
                             {
                                 foreach (var p in els)
                                 {
-                                    WordHelper.ApplyParagraphSpaceBeetweenLines(p, "10", "10");
+                                    WordHelper.ApplyParagraphSpaceBetweenLines(p, "10", "10");
                                     paragraphs.Add(p);
                                 }
                                 continue;

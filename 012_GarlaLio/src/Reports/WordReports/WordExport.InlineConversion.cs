@@ -207,7 +207,7 @@ namespace GarlaLio.Reports.WordReports
             }
 
             // Set the paragraph spacing
-            WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, Convert.ToInt32(0d).ToString()
+            WordHelper.ApplyParagraphSpaceBetweenLines(paragraph, Convert.ToInt32(0d).ToString()
               , Convert.ToInt32(0d).ToString());
 
             // Could be an issue with section elements where the paragraph has *no* runs

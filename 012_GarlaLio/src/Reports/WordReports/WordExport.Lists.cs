@@ -115,7 +115,7 @@ namespace GarlaLio.Reports.WordReports
                 // Paragraph that fails IsParagraph.
                 if (paragraphs.LastOrDefault() is Paragraph lastpara && lastpara != null && !WordHelper.IsParagraphEmpty(lastpara))
                 {
-                    WordHelper.ApplyParagraphSpaceBeetweenLines(lastpara, Convert.ToInt32(0d).ToString(), Convert.ToInt32(240d).ToString());
+                    WordHelper.ApplyParagraphSpaceBetweenLines(lastpara, Convert.ToInt32(0d).ToString(), Convert.ToInt32(240d).ToString());
                 }
             }
             return null;

@@ -409,7 +409,7 @@ namespace GarlaLio.Reports.WordReports
                     int lineHeight = Convert.ToInt32(240.0);
                     string lineFactorHeight = lineHeight.ToString();
                     lineHeight = Convert.ToInt32(0.0);
-                    SpacingBetweenLines spacingBetweenLines = WordHelper.ApplyParagraphSpaceBeetweenLines(openXmlElement, lineFactorHeight, lineHeight.ToString());
+                    SpacingBetweenLines spacingBetweenLines = WordHelper.ApplyParagraphSpaceBetweenLines(openXmlElement, lineFactorHeight, lineHeight.ToString());
 
                     OpenXmlElement checkpoint = wordApp.Body.AppendChild(elements.ElementAt(0));
                 }

@@ -242,7 +242,7 @@ namespace GarlaLio.Reports.WordReports
                             var innen = Convert.ToInt32(WordIndentHelper.Indent6);
                             var before = innen.ToString();
                             innen = Convert.ToInt32(WordIndentHelper.Indent6);
-                            var spacingLines = WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, before, innen.ToString());
+                            var spacingLines = WordHelper.ApplyParagraphSpaceBetweenLines(paragraph, before, innen.ToString());
                         }
                     }
 
@@ -262,7 +262,7 @@ namespace GarlaLio.Reports.WordReports
                                 var innenabstand = Convert.ToInt32(WordIndentHelper.Indent18);
                                 var before = innenabstand.ToString();
                                 innenabstand = Convert.ToInt32(WordIndentHelper.Indent18);
-                                var spacingLines = WordHelper.ApplyParagraphSpaceBeetweenLines(lastParagraph, before, innenabstand.ToString());
+                                var spacingLines = WordHelper.ApplyParagraphSpaceBetweenLines(lastParagraph, before, innenabstand.ToString());
                             }
                         }
 
@@ -282,7 +282,7 @@ namespace GarlaLio.Reports.WordReports
                             var innen = 10;
                             var before = innen.ToString();
                             innen = 10;
-                            WordHelper.ApplyParagraphSpaceBeetweenLines(paragraph, before, innen.ToString());
+                            WordHelper.ApplyParagraphSpaceBetweenLines(paragraph, before, innen.ToString());
                         }
 
                     }

@@ -232,7 +232,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         /// <param name="before">The space value applied to the before of the line</param>
         /// <param name="after">The value value applied to the after of the line</param>
         /// <returns>Returns an <see cref="SpacingBetweenLines" /> object.</returns>
-        public static SpacingBetweenLines ApplyParagraphSpaceBeetweenLines(OpenXmlElement para, string before, string after)
+        public static SpacingBetweenLines ApplyParagraphSpaceBetweenLines(OpenXmlElement para, string before, string after)
         {
             var paraProps = para.Elements<ParagraphProperties>().FirstOrDefault();
             if (paraProps is null)
@@ -384,10 +384,10 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
         /// </summary>
         /// <param name="para">The input <see cref="OpenXmlElement" /> representing a Paragraph.</param>
         /// <param name="format">The paragraph style id to apply.</param>
-        /// <param name="numeringId">The numbering definition id.</param>
+        /// <param name="numberingId">The numbering definition id.</param>
         /// <param name="level">The list level.</param>
         /// <returns>Returns the populated <see cref="ParagraphStyleId" /> object.</returns>
-        public static ParagraphStyleId ApplyParagraphStyle(OpenXmlElement para, string format, int numeringId, int level = 0)
+        public static ParagraphStyleId ApplyParagraphStyle(OpenXmlElement para, string format, int numberingId, int level = 0)
         {
             var paraProps = para.Elements<ParagraphProperties>().FirstOrDefault();
 
@@ -415,7 +415,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
 
             if (numbering is null)
             {
-                numbering = new NumberingProperties(new NumberingId { Val = new Int32Value(numeringId) }, new NumberingLevelReference { Val = new Int32Value(level) });
+                numbering = new NumberingProperties(new NumberingId { Val = new Int32Value(numberingId) }, new NumberingLevelReference { Val = new Int32Value(level) });
                 // A new NumberingProperties is prepended, so it becomes the first child of the
                 // paragraph properties, ahead of the style id added above. An existing one is
                 // updated where it stands.
@@ -426,7 +426,7 @@ namespace GarlaLio.Extensions.Open_XML_SDK.Apps
                 // Any existing NumberingProperties must already hold both a NumberingId and a
                 // NumberingLevelReference child; if either is absent, its Val cannot be set and
                 // this throws.
-                numbering.NumberingId.Val = new Int32Value(numeringId);
+                numbering.NumberingId.Val = new Int32Value(numberingId);
                 numbering.NumberingLevelReference.Val = new Int32Value(level);
             }
 
