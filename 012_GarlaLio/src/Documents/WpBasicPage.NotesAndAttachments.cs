@@ -189,15 +189,13 @@ namespace GarlaLio.Documents
                 eventAgg.GetEvent<AttachmentRenamedEvent>().Subscribe(OnAttachmentRenamed);
             }
 
-            var eventAgg2 = this.EventAggregator;
-
             // With no aggregator neither attachment handler is registered.
-            if (eventAgg2 == null)
+            if (eventAgg == null)
             {
                 return;
             }
 
-            var attachmentRemovedEventSubscription = eventAgg2.GetEvent<AttachmentRemovedEvent>()
+            eventAgg.GetEvent<AttachmentRemovedEvent>()
                 .Subscribe(OnAttachmentRemoved);
             #endregion
         }
