@@ -22,8 +22,7 @@ public partial class WpPrinter
 	private string RenderPageToPdf(string HtmlContent, GarlaLio.Documents.WpBasicPage myPage)
 	{
 		List<string> paper = new List<string>();
-		List<string> paper2 = paper;
-		paper2.Add(HtmlContent);
+		paper.Add(HtmlContent);
 		KeyValuePair<string, HtmlToPdfResult> pdfProcess = Print(paper, myPage, 30000).ElementAt(0);
 		return pdfProcess.Key;
 	}

@@ -16,7 +16,6 @@ namespace GarlaLio.Reports
     {
         private static string BuildOutputPath()
         {
-            var fileName = "Print.pdf";
             // The PDF goes into the FolderSettings.WpManager subfolder of the user's Documents
             // folder.
             var folderName = Path.Combine(Environment.GetFolderPath(global::System.Environment.SpecialFolder.MyDocuments), FolderSettings.WpManager);
