@@ -16,8 +16,7 @@ namespace GarlaLio.Models.Entities
         /// </summary>
         public static WpDocument GetKonzernDocumentOrDefault(WpSoftDatabase db, Guid wpDefaultDocumentId)
         {
-            var result = default(WpDocument);
-            result = db.GetTable<WpDocument>().FirstOrDefault(iter =>
+            var result = db.GetTable<WpDocument>().FirstOrDefault(iter =>
                 (iter.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id)
                 && (iter.WpDefaultDocumentId == wpDefaultDocumentId));
             return result;
@@ -28,8 +27,7 @@ namespace GarlaLio.Models.Entities
         /// </summary>
         public static WpDefaultDocument GetKonzernDefaultDocumentOrDefault(WpSoftDatabase db, Guid wpDefaultDocumentId)
         {
-            var result = default(WpDefaultDocument);
-            result = db.GetTable<WpDefaultDocument>().FirstOrDefault(iter => (iter.Id == wpDefaultDocumentId));
+            var result = db.GetTable<WpDefaultDocument>().FirstOrDefault(iter => (iter.Id == wpDefaultDocumentId));
             return result;
         }
 
