@@ -257,14 +257,14 @@ namespace Holders
         internal static void Save(GarlaLio.Documents.WpBasicPage page, string fileName, bool onlyFinishedDocuments) { page.SaveAsPdf(fileName, onlyFinishedDocuments); }
     }
 
-    internal sealed class CoreRing
+    internal sealed class PagePathReader
     {
-        internal static GarlaLio.Helpers.Menus.MenuPath Get(GarlaLio.Documents.WpBasicPage page) { return page.PathToPage; }
+        internal static GarlaLio.Helpers.Menus.MenuPath GetPathToPage(GarlaLio.Documents.WpBasicPage page) { return page.PathToPage; }
     }
 
-    internal sealed class TaxRuleSet
+    internal sealed class PagePathSetter
     {
-        internal static void Get(GarlaLio.Documents.WpBasicPage page, GarlaLio.Helpers.Menus.MenuPath path) { page.PathToPage = path; }
+        internal static void SetPathToPage(GarlaLio.Documents.WpBasicPage page, GarlaLio.Helpers.Menus.MenuPath path) { page.PathToPage = path; }
     }
 
     /// <summary>

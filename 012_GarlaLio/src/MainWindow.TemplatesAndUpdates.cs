@@ -271,7 +271,7 @@ namespace GarlaLio
                                 var page = TagReader.GetTag(documentContent) as GarlaLio.Documents.WpBasicPage;
                                 if (page != null)
                                 {
-                                    var pageContent = CoreRing.Get(page);
+                                    var pageContent = PagePathReader.GetPathToPage(page);
                                     if (pageContent != null)
                                     {
                                         // A page with its own content updates the menu itself and
@@ -335,9 +335,9 @@ namespace GarlaLio
                                         // same record.
                                         if (GuidEquality.AreEqual(EntityIdReader.GetRequiredGuid(page.WpDocument), EntityIdReader.GetRequiredGuid(document)))
                                         {
-                                            TaxRuleSet.Get(page, MenuPathFactory.Create(menuItem));
+                                            PagePathSetter.SetPathToPage(page, MenuPathFactory.Create(menuItem));
 
-                                            MenuPathMarker.Mark(CoreRing.Get(page));
+                                            MenuPathMarker.Mark(PagePathReader.GetPathToPage(page));
                                         }
                                     }
                                 }

@@ -35,10 +35,10 @@ namespace GarlaLio.Documents
       bool? bFlag__;
       // The Firma group is only touched when the context flag resolves to true. A null flag is
       // treated as false here, so the group stays unset and unlocked.
-      bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
+      bFlag__ = FirmaPresetFlag.Read(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
       if (NullableFallback.GetValueOrDefault(ref bFlag__)) {
         SynGroupBox gbFirma__ = FirmaBorderGroup;
-        bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
+        bFlag__ = FirmaPresetFlag.Read(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
         PresetGroup(gbFirma__, new bool?(NullableFallback.GetValueOrDefault(ref bFlag__)), new J.MouseButtonEventHandler(BorderFirma_PreviewMouseDown));
       }
       // This flag tracks whether the Groessenklasse group was preset from the text match. If it
@@ -50,7 +50,7 @@ namespace GarlaLio.Documents
         // its own StringComparison read from embedded data, so the two comparisons may differ in
         // case sensitivity.
         if (string.Equals(StringPool.ReadPackedString(253831), CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60768)) || string.Equals(StringPool.ReadPackedString(244167), CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()).GroessenKlasse, (M.StringComparison)EmbeddedData.ReadInt32(60772))) {
-          bFlag__ = ZucchiniMarker.GetValue(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
+          bFlag__ = FirmaPresetFlag.Read(CurrentMandantReader.GetCurrentMandant(ProgramContext.GetCurrentContext()));
           if (!NullableFallback.GetValueOrDefault(ref bFlag__)) {
             PresetGroup(GroessenklasseBorder, new bool?(EmbeddedData.ReadInt32(60776) != 0), new J.MouseButtonEventHandler(BorderGroessenklasse_PreviewMouseDown));
             bGroessenklassePreset__ = true;
@@ -63,7 +63,7 @@ namespace GarlaLio.Documents
       // The Modus preset value comes from comparing the context flag (as 0 or 1) against an
       // embedded integer. A null flag counts as 0.
       if (GroupModeInactiveCheck.IsKonzernModusInactive(ProgramContext.GetCurrentContext())) {
-        bFlag__ = FlagReader.Read(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
+        bFlag__ = ModusPresetFlag.Read(CurrentJahresabschlussReader.GetCurrentJahresabschluss(ProgramContext.GetCurrentContext()));
         var bModus__ = NullableFallback.GetValueOrDefault(ref bFlag__);
         PresetGroup(ModusGroup, new bool?((bModus__ ? 1 : 0) == EmbeddedData.ReadInt32(60784)), new J.MouseButtonEventHandler(BorderGrundlegendeFestlegungen_PreviewMouseDown));
       }

@@ -7,16 +7,16 @@ namespace Holders
     /// (GrundsaetzeOrdnungsmaessigerAbschlusspruefungPage.SetupPresetGroups); no member of Mandant
     /// is shown to hold it, so it is unset (null: the page leaves the group unset and unlocked).
     /// </summary>
-    internal sealed class ZucchiniMarker
+    internal sealed class FirmaPresetFlag
     {
-        internal static bool? GetValue(Mandant mandant) { return null; }
+        internal static bool? Read(Mandant mandant) { return null; }
     }
 
     /// <summary>
     /// A flag of the open year-end that presets the mode group of the GoA page; no member of
     /// Jahresabschluss is shown to hold it, so it is unset (null counts as false there).
     /// </summary>
-    internal sealed class FlagReader
+    internal sealed class ModusPresetFlag
     {
         internal static bool? Read(Jahresabschluss jahresabschluss) { return null; }
     }

@@ -1,6 +1,6 @@
 namespace Holders {
 
-internal sealed class TemplateConfigHolder2 {
+internal sealed class TemplateConfigHolder {
     
     /// <summary>
     /// Static field, null until some screen assigns it.

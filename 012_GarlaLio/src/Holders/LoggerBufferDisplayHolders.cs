@@ -1,6 +1,6 @@
 namespace Holders
 {
-    internal sealed class LoggerHolder2
+    internal sealed class LoggerHolder
     {
         /// <summary>
         /// Static field, so one instance is shared by every caller; unset until assigned, so it

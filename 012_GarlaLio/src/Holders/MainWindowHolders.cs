@@ -15,7 +15,7 @@ namespace Holders
     }
 
     /// <summary>
-    /// The menu path of a page (WpBasicPage.PathToPage, see CoreRing/TaxRuleSet in MainWindow.DelegateCache.cs):
+    /// The menu path of a page (WpBasicPage.PathToPage, see PagePathReader/PagePathSetter in MainWindow.DelegateCache.cs):
     /// made from the menu item that opened the page, marked in the main menu when the page becomes active,
     /// unmarked when the page has none.
     /// </summary>

@@ -72,9 +72,9 @@ namespace GarlaLio.Konzern.Documents.TbGepruefteTeilbereiche
             var wpContext = new GarlaLio.Models.WpSoftDatabase(WpSingleton.Instance.BuildCurrentConnectionString());
             try
             {
-                // The current program user's team entry is Holders.TeamMemberHolder9.CurrentTeamMember.
+                // The current program user's team entry is Holders.CurrentTeamMemberHolder.CurrentTeamMember.
                 teamMitglied = wpContext.PruefungsTeamMitglieder()
-                                          .FirstOrDefault(p => p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && !p.IsArchived && p.Id == Holders.TeamMemberHolder9.CurrentTeamMember?.Id);
+                                          .FirstOrDefault(p => p.JahresabschlussId == WpSingleton.Instance.CurrentJahresabschluss.Id && !p.IsArchived && p.Id == Holders.CurrentTeamMemberHolder.CurrentTeamMember?.Id);
             }
             finally
             {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using GarlaLio.Controls;
 
 namespace Holders {
-    internal sealed class SingletonHolder0316 {
+    internal sealed class WorkflowMenuItemsHolder {
         /// <summary>
         /// Unsynchronized static list, null until assigned; concurrent writers would need their own
         /// locking.

@@ -4,7 +4,7 @@ namespace Holders {
     /// <summary>
     /// Keeps the page reachable as long as referenced, so it is never collected.
     /// </summary>
-    internal sealed class LageberichtPageHolder130 {
+    internal sealed class LageberichtPageHolder {
         internal static WeiterePruefungLageberichtPage LageberichtPage;
     }
 }

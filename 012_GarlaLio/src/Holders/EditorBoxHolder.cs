@@ -4,7 +4,7 @@ namespace Holders {
     /// <summary>
     /// Holds one editor control; WPF controls should only be touched on their UI thread.
     /// </summary>
-    internal sealed class EditorHolder88 {
+    internal sealed class EditorBoxHolder {
         internal static RichTextBox EditorBox;
     }
 }

@@ -1,7 +1,7 @@
 using Microsoft.SqlServer.Management.Smo;
 
 namespace Holders {
-    internal sealed class SingletonHolder0486 {
+    internal sealed class SqlServerHolder {
         /// <summary>
         /// Static field, null until assigned; every reader shares this one Server instance.
         /// </summary>

@@ -4,7 +4,7 @@ namespace Holders {
     /// <summary>
     /// Only one tab is held; assigning another replaces the previous reference.
     /// </summary>
-    internal sealed class TabHolder144 {
+    internal sealed class ActiveTabHolder {
         internal static TabItem ActiveTab;
     }
 }

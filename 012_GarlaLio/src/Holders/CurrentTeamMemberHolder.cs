@@ -4,7 +4,7 @@ namespace Holders {
     /// <summary>
     /// Static field shared across the whole app; stays null until some code assigns it.
     /// </summary>
-    internal sealed class TeamMemberHolder9 {
+    internal sealed class CurrentTeamMemberHolder {
         internal static PruefungsTeamMitglied CurrentTeamMember;
     }
 }

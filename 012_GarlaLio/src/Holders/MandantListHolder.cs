@@ -5,7 +5,7 @@ namespace Holders {
     /// <summary>
     /// One shared list for all readers; null until assigned, never created here.
     /// </summary>
-    internal sealed class MandantListHolder67 {
+    internal sealed class MandantListHolder {
         internal static List<Mandant> Mandants;
     }
 }

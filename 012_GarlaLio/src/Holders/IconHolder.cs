@@ -1,7 +1,7 @@
 using System.Windows.Media;
 
 namespace Holders {
-    internal sealed class SingletonHolder0296 {
+    internal sealed class IconHolder {
         /// <summary>
         /// Plain static field with no initializer, so it stays null until assigned; readers must
         /// check.

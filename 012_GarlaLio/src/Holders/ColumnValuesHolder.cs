@@ -5,7 +5,7 @@ namespace Holders
 	/// <summary>
 	/// Static field only; nothing here sets it, so it stays null until assigned elsewhere.
 	/// </summary>
-	internal sealed class InstanceHolder02612
+	internal sealed class ColumnValuesHolder
 	{
 		internal static ColumnValues ColumnValues;
 	}
