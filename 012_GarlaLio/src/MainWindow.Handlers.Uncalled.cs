@@ -868,8 +868,8 @@ namespace GarlaLio
             {
                 if (ControlCast.TryCast(confirmable) != null)
                 {
-                    if (!SessionState.Invoke(ControlCast2.CastToControl(confirmable)))
-                        return SingletonHolder074.Invoke(ControlCast2.CastToControl(confirmable));
+                    if (!SessionState.Invoke(ControlExplicitCast.CastToControl(confirmable)))
+                        return SingletonHolder074.Invoke(ControlExplicitCast.CastToControl(confirmable));
                     return EmbeddedData.ReadInt32(120296) != 0;
                 }
                 return EmbeddedData.ReadInt32(120300) != 0;

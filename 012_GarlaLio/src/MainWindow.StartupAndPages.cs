@@ -263,7 +263,7 @@ namespace GarlaLio
                 string text = ObjectText.Get(TagReader.GetTag(menuItem));
                 // The Tag text is checked first. A flagged Tag leaves the click without any
                 // effect.
-                if (!LabelSlotToken.ParseFlag(text))
+                if (!NullOrEmptyCheck.IsNullOrEmpty(text))
                 {
                     if (GroupModeActiveCheck.IsKonzernModusActive(ProgramContext.GetCurrentContext()) && object.Equals(text, StringPool.ReadPackedString(30009)))
                     {

@@ -103,7 +103,7 @@ namespace GarlaLio.Documents
               // Only borders that hold exactly the configured number of tag-filtered radio boxes
               // are treated as yes/no pairs. A and B are picked by tag, and both must exist before
               // anything is locked or checked.
-              var rRRBs__ = D.Enumerable.ToList<SynRadioCheckBox>(D.Enumerable.Where<SynRadioCheckBox>(MinoTia.UIHelper.FindChildren<SynRadioCheckBox>((Y.DependencyObject)brGBorder__), rb => (LabelSlotToken.ParseFlag(FrameworkElementName.Get(rb)) ? 1 : 0) == EmbeddedData.ReadInt32(125600)));
+              var rRRBs__ = D.Enumerable.ToList<SynRadioCheckBox>(D.Enumerable.Where<SynRadioCheckBox>(MinoTia.UIHelper.FindChildren<SynRadioCheckBox>((Y.DependencyObject)brGBorder__), rb => (NullOrEmptyCheck.IsNullOrEmpty(FrameworkElementName.Get(rb)) ? 1 : 0) == EmbeddedData.ReadInt32(125600)));
               if (CollectionCounter.GetCount(rRRBs__) == EmbeddedData.ReadInt32(60816)) {
                 var A__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => TextStartsWith.StartsWith(TextConversion.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299343)));
                 var B__ = D.Enumerable.FirstOrDefault<SynRadioCheckBox>((Q.IEnumerable<SynRadioCheckBox>)rRRBs__, rb => TextStartsWith.StartsWith(TextConversion.ConvertToString(FrameworkElementName.Get(rb)), StringPool.ReadPackedString(299476)));

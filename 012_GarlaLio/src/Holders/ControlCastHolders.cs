@@ -58,7 +58,7 @@ namespace Holders
         }
     }
 
-    internal sealed class GridConverter
+    internal sealed class GridCaster
     {
         internal static Grid CastToGrid(object target)
         {
@@ -106,7 +106,7 @@ namespace Holders
         }
     }
 
-    internal sealed class BorderCast2
+    internal sealed class BorderCaster
     {
         internal static Border CastToBorder(object target)
         {
@@ -141,7 +141,7 @@ namespace Holders
         }
     }
 
-    internal sealed class TextChangedRouter
+    internal sealed class TextChangedHook
     {
         internal static void AddTextChangedHandler(TextBoxBase textBox, TextChangedEventHandler handler)
         {

@@ -269,7 +269,7 @@ namespace Holders
         internal static Control TryCast(object value) { return value as Control; }
     }
 
-    internal sealed class ControlCast2
+    internal sealed class ControlExplicitCast
     {
         internal static Control CastToControl(object value) { return (Control)value; }
     }

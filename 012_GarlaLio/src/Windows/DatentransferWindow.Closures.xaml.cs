@@ -226,7 +226,7 @@ namespace GarlaLio.Windows
         {
           TransferFailureLog.LogFailure(Owner.PreviousAnnualStatement);
           ExclamationSound.Play();
-          DepartmentTable.Invoke(EmbeddedData.ReadInt32(121372));
+          ThreadSleeper.Sleep(EmbeddedData.ReadInt32(121372));
           ProgressWarning.MarkAsWarning(Owner.progressWindow);
           ProgressWindowCloseEnabler.AllowClose(Owner.progressWindow);
           ProgressWindowActivator.Activate(Owner.progressWindow);

@@ -17,7 +17,7 @@ namespace GarlaLio.Accounting.Documents {
             this.RootDockPanel = Holders.DockPanelCaster.CastToDockPanel(target);
             return;
             case 6:
-            this.ContentGrid = Holders.GridConverter.CastToGrid(target);
+            this.ContentGrid = Holders.GridCaster.CastToGrid(target);
             return;
             case 7:
             this.HeaderTextBlock = Holders.TextBlockCast.CastToTextBlock(target);
@@ -83,7 +83,7 @@ namespace GarlaLio.Accounting.Documents {
             this.ErstpruefungGroup = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
             return;
             case 28:
-            this.ErstpruefungBorder = Holders.BorderCast2.CastToBorder(target);
+            this.ErstpruefungBorder = Holders.BorderCaster.CastToBorder(target);
             return;
             case 29:
             this.CheckBox9 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -147,7 +147,7 @@ namespace GarlaLio.Accounting.Documents {
             this.CheckBox18 = Holders.RadioCheckBoxCastHelper.Cast(target);
             return;
             case 46:
-            this.Grid2 = Holders.GridConverter.CastToGrid(target);
+            this.Grid2 = Holders.GridCaster.CastToGrid(target);
             return;
             case 47:
             this.ListBox1 = Holders.ListBoxCast.CastToListBox(target);
@@ -273,11 +273,11 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 87:
             this.TextInput1 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput1, new System.Windows.Controls.TextChangedEventHandler(this.mitunterzeichner_TextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput1, new System.Windows.Controls.TextChangedEventHandler(this.mitunterzeichner_TextChanged));
             return;
             case 88:
             this.TextInput2 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput2, new System.Windows.Controls.TextChangedEventHandler(this.mitunterzeichner_TextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput2, new System.Windows.Controls.TextChangedEventHandler(this.mitunterzeichner_TextChanged));
             return;
             case 89:
             this.CheckBox49 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -287,7 +287,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 91:
             this.TextInput3 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput3, new System.Windows.Controls.TextChangedEventHandler(this.tbKurz_TextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput3, new System.Windows.Controls.TextChangedEventHandler(this.tbKurz_TextChanged));
             return;
             case 92:
             this.GroupBox12 = Holders.SynGroupBoxCasts.CastToSynGroupBox(target);
@@ -300,7 +300,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 95:
             this.AmountTextBox = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.AmountTextBox, new System.Windows.Controls.TextChangedEventHandler(this.tbKurz_TextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.AmountTextBox, new System.Windows.Controls.TextChangedEventHandler(this.tbKurz_TextChanged));
             return;
             case 96:
             this.CheckBox53 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -501,7 +501,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 161:
             this.TextInput5 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput5, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput5, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 162:
             this.CheckBox98 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -525,7 +525,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 168:
             this.TextInput6 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput6, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput6, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 169:
             this.CheckBox101 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -549,7 +549,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 175:
             this.TextInput7 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput7, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput7, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 176:
             this.CheckBox104 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -573,7 +573,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 182:
             this.TextInput8 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput8, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput8, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 183:
             this.CheckBox107 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -597,7 +597,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 189:
             this.TextInput9 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput9, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput9, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 190:
             this.CheckBox110 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -621,7 +621,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 196:
             this.TextInput10 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput10, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput10, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 197:
             this.CheckBox113 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -645,7 +645,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 203:
             this.TextInput11 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput11, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput11, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 204:
             this.CheckBox116 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -669,7 +669,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 210:
             this.TextInput12 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput12, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput12, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 211:
             this.CheckBox119 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -693,7 +693,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 217:
             this.TextInput13 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput13, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput13, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 218:
             this.CheckBox122 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -717,7 +717,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 224:
             this.TextInput14 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput14, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput14, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 225:
             this.CheckBox125 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -741,7 +741,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 231:
             this.TextInput15 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput15, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput15, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 232:
             this.CheckBox128 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -765,7 +765,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 238:
             this.TextInput16 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput16, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput16, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 239:
             this.CheckBox131 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -789,7 +789,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 245:
             this.TextInput17 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput17, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput17, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 246:
             this.CheckBox134 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -813,7 +813,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 252:
             this.TextInput18 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput18, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput18, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 253:
             this.CheckBox137 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -837,7 +837,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 259:
             this.TextInput19 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput19, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput19, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 260:
             this.CheckBox140 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -861,7 +861,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 266:
             this.TextInput20 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput20, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput20, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 267:
             this.CheckBox143 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -885,7 +885,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 273:
             this.TextInput21 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput21, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput21, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 274:
             this.CheckBox146 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -909,7 +909,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 280:
             this.FirstNumberTextBox = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.FirstNumberTextBox, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.FirstNumberTextBox, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 281:
             this.CheckBox149 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -933,7 +933,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 287:
             this.SecondNumberTextBox = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.SecondNumberTextBox, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.SecondNumberTextBox, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 288:
             this.CheckBox152 = Holders.RadioCheckBoxCastHelper.Cast(target);
@@ -957,7 +957,7 @@ namespace GarlaLio.Accounting.Documents {
             return;
             case 294:
             this.TextInput24 = Holders.TextBoxCasts.CastToTextBox(target);
-            Holders.TextChangedRouter.AddTextChangedHandler(this.TextInput24, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
+            Holders.TextChangedHook.AddTextChangedHandler(this.TextInput24, new System.Windows.Controls.TextChangedEventHandler(this.TbUserAttachment_OnTextChanged));
             return;
             case 295:
             this.CheckBox155 = Holders.RadioCheckBoxCastHelper.Cast(target);

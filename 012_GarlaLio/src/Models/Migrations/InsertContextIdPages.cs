@@ -114,11 +114,11 @@ namespace GarlaLio.Models.Migrations
         /// </summary>
         private void AddContext(WpSoftDatabase db, string contextId, string caption)
         {
-            if (!LabelSlotToken.ParseFlag(contextId))
+            if (!NullOrEmptyCheck.IsNullOrEmpty(contextId))
             {
                 SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(137484), contextId, StringPool.ReadPackedString(136853)));
             }
-            if (!LabelSlotToken.ParseFlag(caption))
+            if (!NullOrEmptyCheck.IsNullOrEmpty(caption))
             {
                 SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(123191), caption, StringPool.ReadPackedString(19577)));
                 SqlStatementRunner.Execute(db, ThreeValueConcat.Concat(StringPool.ReadPackedString(123191), caption, StringPool.ReadPackedString(19577)));

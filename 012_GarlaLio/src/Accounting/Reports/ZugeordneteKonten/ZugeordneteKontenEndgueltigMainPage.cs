@@ -25,20 +25,20 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
             if (s_logger.IsDebugEnabled) s_logger.Debug(Texts.InitPageWithContext(this.GetType().FullName));
             // Tab titles are shared with the development page, so both variants label their tabs
             // alike.
-            Holders.EndnoteHost.Create(this, FirstTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435532));
+            Holders.TabPageInitializer.InitTabPage(this, FirstTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435532));
             // The stored value counts as on for any non-zero int, off only for zero.
             Holders.ElementEnabler.SetEnabled(FirstTab, Holders.EmbeddedData.ReadInt32(94620) != 0);
-            Holders.EndnoteHost.Create(this, SecondTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435559));
+            Holders.TabPageInitializer.InitTabPage(this, SecondTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435559));
             Holders.ElementEnabler.SetEnabled(SecondTab, Holders.EmbeddedData.ReadInt32(94624) != 0);
-            Holders.EndnoteHost.Create(this, ThirdTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(40748));
+            Holders.TabPageInitializer.InitTabPage(this, ThirdTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(40748));
             Holders.ElementEnabler.SetEnabled(ThirdTab, Holders.EmbeddedData.ReadInt32(94628) != 0);
-            Holders.EndnoteHost.Create(this, FourthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(41271));
+            Holders.TabPageInitializer.InitTabPage(this, FourthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(41271));
             Holders.ElementEnabler.SetEnabled(FourthTab, Holders.EmbeddedData.ReadInt32(94632) != 0);
-            Holders.EndnoteHost.Create(this, FifthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(41290));
+            Holders.TabPageInitializer.InitTabPage(this, FifthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(41290));
             Holders.ElementEnabler.SetEnabled(FifthTab, Holders.EmbeddedData.ReadInt32(94636) != 0);
-            Holders.EndnoteHost.Create(this, SixthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435588));
+            Holders.TabPageInitializer.InitTabPage(this, SixthTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435588));
             Holders.ElementEnabler.SetEnabled(SixthTab, Holders.EmbeddedData.ReadInt32(94640) != 0);
-            Holders.EndnoteHost.Create(this, SeventhTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435619));
+            Holders.TabPageInitializer.InitTabPage(this, SeventhTab, typeof(ZugeordneteKontenEndgueltigSubPage), Holders.StringPool.ReadPackedString(435619));
             // Flag offsets step by four bytes, one int per tab, from 94620 to 94644; adding a tab
             // means taking the next free offset.
             Holders.ElementEnabler.SetEnabled(SeventhTab, Holders.EmbeddedData.ReadInt32(94644) != 0);

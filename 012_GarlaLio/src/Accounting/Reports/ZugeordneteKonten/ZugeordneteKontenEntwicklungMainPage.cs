@@ -22,21 +22,21 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
         public override void InitPage()
         {
             if (s_logger.IsDebugEnabled) s_logger.Debug(Texts.InitPageWithContext(this.GetType().FullName));
-            Holders.EndnoteHost.Create(this, FirstTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435532));
+            Holders.TabPageInitializer.InitTabPage(this, FirstTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435532));
             // These flags start at 94652, right after the final page's block and its sub-view
             // value at 94648, so the two pages never share a flag.
             Holders.ElementEnabler.SetEnabled(FirstTab, Holders.EmbeddedData.ReadInt32(94652) != 0);
-            Holders.EndnoteHost.Create(this, SecondTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435559));
+            Holders.TabPageInitializer.InitTabPage(this, SecondTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435559));
             Holders.ElementEnabler.SetEnabled(SecondTab, Holders.EmbeddedData.ReadInt32(94656) != 0);
-            Holders.EndnoteHost.Create(this, ThirdTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(40748));
+            Holders.TabPageInitializer.InitTabPage(this, ThirdTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(40748));
             Holders.ElementEnabler.SetEnabled(ThirdTab, Holders.EmbeddedData.ReadInt32(94660) != 0);
-            Holders.EndnoteHost.Create(this, FourthTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(41271));
+            Holders.TabPageInitializer.InitTabPage(this, FourthTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(41271));
             Holders.ElementEnabler.SetEnabled(FourthTab, Holders.EmbeddedData.ReadInt32(94664) != 0);
-            Holders.EndnoteHost.Create(this, FifthTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(41290));
+            Holders.TabPageInitializer.InitTabPage(this, FifthTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(41290));
             Holders.ElementEnabler.SetEnabled(FifthTab, Holders.EmbeddedData.ReadInt32(94668) != 0);
-            Holders.EndnoteHost.Create(this, SixthTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435588));
+            Holders.TabPageInitializer.InitTabPage(this, SixthTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435588));
             Holders.ElementEnabler.SetEnabled(SixthTab, Holders.EmbeddedData.ReadInt32(94672) != 0);
-            Holders.EndnoteHost.Create(this, SeventhTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435619));
+            Holders.TabPageInitializer.InitTabPage(this, SeventhTab, typeof(ZugeordneteKontenEntwicklungSubPage), Holders.StringPool.ReadPackedString(435619));
             // Last tab flag is at 94676; the block covers seven ints from 94652.
             Holders.ElementEnabler.SetEnabled(SeventhTab, Holders.EmbeddedData.ReadInt32(94676) != 0);
             // Closing log text differs from the final page's, so logs show which variant finished.

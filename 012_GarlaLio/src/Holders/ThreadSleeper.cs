@@ -6,8 +6,8 @@ namespace Holders
     /// A pause of the given milliseconds before the progress window shows a failed transfer, as
     /// ProgressInfoWindow.Close(int) pauses before it closes.
     /// </summary>
-    internal sealed class DepartmentTable
+    internal sealed class ThreadSleeper
     {
-        internal static void Invoke(int milliseconds) { Thread.Sleep(milliseconds); }
+        internal static void Sleep(int milliseconds) { Thread.Sleep(milliseconds); }
     }
 }

@@ -7,9 +7,9 @@ namespace Holders
     /// <summary>
     /// Fills a tab of the assigned-accounts list with its page under the given header.
     /// </summary>
-    internal static class EndnoteHost
+    internal static class TabPageInitializer
     {
-        internal static void Create(ZugeordneteKontenMainPage page, TabItem tabItem, Type pageType, string header)
+        internal static void InitTabPage(ZugeordneteKontenMainPage page, TabItem tabItem, Type pageType, string header)
         {
             ZugeordneteKontenMainPage.InitTabPage(page, tabItem, pageType, header);
         }
