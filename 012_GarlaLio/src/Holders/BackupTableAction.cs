@@ -6,27 +6,27 @@ using System.Linq;
 
 namespace Holders
 {
-    internal class PageCache2
+    internal class BackupTableAction
     {
         private static readonly log4net.ILog logger;
         private static readonly string[] SkippedTables;
         public Dictionary<Guid, Guid> IdMap;
         public BackupDataAccess loader;
-        public List<PageCache2> Children;
+        public List<BackupTableAction> Children;
         public string TableName;
-        public string Filter2;
+        public string WhereCondition;
         private string CommandText;
-        private string Checksum;
-        public Dictionary<string, PageCache2> Pages2;
-        static PageCache2()
+        private string KeyQuery;
+        public Dictionary<string, BackupTableAction> ParentActions;
+        static BackupTableAction()
         {
-            PageCache2.logger = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.GetCurrentMethod()));
+            BackupTableAction.logger = TypeLogger.GetLogger(DeclaringTypeReader.GetDeclaringType(Slot114.GetCurrentMethod()));
             string[] tables = StringArrayFactory.NewStringArray(EmbeddedData.ReadInt32(87084));
             tables[EmbeddedData.ReadInt32(87088)] = StringPool.ReadPackedString(135532);
             tables[EmbeddedData.ReadInt32(87092)] = StringPool.ReadPackedString(130416);
             tables[EmbeddedData.ReadInt32(87096)] = StringPool.ReadPackedString(419231);
             tables[EmbeddedData.ReadInt32(87100)] = StringPool.ReadPackedString(384557);
-            PageCache2.SkippedTables = tables;
+            BackupTableAction.SkippedTables = tables;
         }
 
         /// <summary>
@@ -98,53 +98,53 @@ namespace Holders
 
         public DataTable LoadData(GarlaLio.DataBackup.DatabaseType databaseType, bool remapIds)
         {
-            // A null or empty Pages2 adds no key constraint; only a non-empty one contributes a
+            // A null or empty ParentActions adds no key constraint; only a non-empty one contributes a
             // clause to the filter.
-            bool hasPages = (byte)((this.Pages2 == null) ? EmbeddedData.ReadInt32(87076) : ((DictionaryCount.GetCount(this.Pages2) > EmbeddedData.ReadInt32(87072)) ? 1 : 0)) != 0;
+            bool hasPages = (byte)((this.ParentActions == null) ? EmbeddedData.ReadInt32(87076) : ((DictionaryCount.GetCount(this.ParentActions) > EmbeddedData.ReadInt32(87072)) ? 1 : 0)) != 0;
             string filter = "";
             if (hasPages)
             {
                 string separator = StringPool.ReadPackedString(208715);
-                var pages = this.Pages2;
-                Func<KeyValuePair<string, PageCache2>, string> selector;
-                if ((selector = PageCache2.KeySelectors.FilterSelector) == null)
+                var pages = this.ParentActions;
+                Func<KeyValuePair<string, BackupTableAction>, string> selector;
+                if ((selector = BackupTableAction.KeySelectors.FilterSelector) == null)
                 {
-                    selector = (PageCache2.KeySelectors.FilterSelector = new Func<KeyValuePair<string, PageCache2>, string>(PageCache2.KeySelectors.Instance.SelectFilter));
+                    selector = (BackupTableAction.KeySelectors.FilterSelector = new Func<KeyValuePair<string, BackupTableAction>, string>(BackupTableAction.KeySelectors.Instance.SelectFilter));
                 }
                 string joined = StringJoin.Join(separator, pages.Select(selector).ToArray());
                 filter = TwoStringConcat.Concat(StringPool.ReadPackedString(80629), joined);
             }
-            // Filter2 is added after the page clauses. If there are no page clauses it becomes the
+            // WhereCondition is added after the parent clauses. If there are no parent clauses it becomes the
             // whole filter with the same prefix; otherwise it is joined onto them with the same
             // separator.
-            if (!string.IsNullOrEmpty(this.Filter2))
+            if (!string.IsNullOrEmpty(this.WhereCondition))
             {
                 if (string.IsNullOrEmpty(filter))
                 {
-                    filter = TwoStringConcat.Concat(StringPool.ReadPackedString(80629), this.Filter2);
+                    filter = TwoStringConcat.Concat(StringPool.ReadPackedString(80629), this.WhereCondition);
                 }
                 else
                 {
-                    filter = ThreeValueConcat.Concat(filter, StringPool.ReadPackedString(208715), this.Filter2);
+                    filter = ThreeValueConcat.Concat(filter, StringPool.ReadPackedString(208715), this.WhereCondition);
                 }
             }
             this.CommandText = TwoValueFormat.Format(StringPool.ReadPackedString(419062), this.TableName, filter);
-            if (LogInfoLevel.IsInfoEnabled(PageCache2.logger))
+            if (LogInfoLevel.IsInfoEnabled(BackupTableAction.logger))
             {
-                LogInfoWriter.Info(PageCache2.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419136), this.CommandText));
+                LogInfoWriter.Info(BackupTableAction.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419136), this.CommandText));
             }
             DataTable table = this.loader.LoadTable(this.CommandText, this.TableName, databaseType);
-            // Checksum is computed after the load and depends on the table name and the filter
+            // KeyQuery is computed after the load and depends on the table name and the filter
             // used. Related tables read it through SelectFilter, so this table must be loaded
-            // before any table that lists it in Pages2.
-            this.Checksum = ThreeValueFormat.Format(StringPool.ReadPackedString(419153), DataColumnName.GetColumnName(DataColumnAt.Get(DataTableColumns.GetColumns(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
-            if (LogInfoLevel.IsInfoEnabled(PageCache2.logger))
+            // before any table that lists it in ParentActions.
+            this.KeyQuery = ThreeValueFormat.Format(StringPool.ReadPackedString(419153), DataColumnName.GetColumnName(DataColumnAt.Get(DataTableColumns.GetColumns(table), EmbeddedData.ReadInt32(87080))), this.TableName, filter);
+            if (LogInfoLevel.IsInfoEnabled(BackupTableAction.logger))
             {
-                LogInfoWriter.Info(PageCache2.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419208), this.CommandText));
+                LogInfoWriter.Info(BackupTableAction.logger, FourStringConcat.Concat(StringPool.ReadPackedString(419109), this.TableName, StringPool.ReadPackedString(419208), this.CommandText));
             }
             // Ids are remapped only when the caller asks and the table is not in SkippedTables;
             // rows of skipped tables are returned exactly as loaded.
-            if (remapIds && !PageCache2.SkippedTables.Contains(this.TableName))
+            if (remapIds && !BackupTableAction.SkippedTables.Contains(this.TableName))
             {
                 IEnumerable<DataRow> rows = ((IEnumerable)DataTableRows.GetRows(table)).Cast<DataRow>();
                 // Every row gets its new identifier before any reference is rewritten, so a row
@@ -165,17 +165,17 @@ namespace Holders
         [Serializable]
         internal sealed class KeySelectors
         {
-            public static readonly PageCache2.KeySelectors Instance =
+            public static readonly BackupTableAction.KeySelectors Instance =
                 Slot011.Invoke();
-            public static Func<KeyValuePair<string, PageCache2>, string>
+            public static Func<KeyValuePair<string, BackupTableAction>, string>
                 FilterSelector;
 
             /// <summary>
-            /// Builds one filter clause for a related table from its key and that table's Checksum.
-            /// That table must already have run LoadData, or Checksum is still null.
+            /// Builds one filter clause for a related table from its key and that table's KeyQuery.
+            /// That table must already have run LoadData, or KeyQuery is still null.
             /// </summary>
             internal string SelectFilter(
-                KeyValuePair<string, PageCache2> page)
+                KeyValuePair<string, BackupTableAction> page)
             {
                 return
                     TwoValueFormat.Format(
@@ -183,7 +183,7 @@ namespace Holders
                         PairKey.GetKey(
                             ref page),
                         PairValue.GetValue(
-                            ref page).Checksum);
+                            ref page).KeyQuery);
             }
         }
     }

@@ -7,12 +7,12 @@ namespace Holders {
     /// Holds rules in definition order, loaded from XML text, and answers lookups for the most
     /// recent matching rule.
     /// </summary>
-    internal class ConfigLoader2 {
+    internal class SelectorRuleSet {
         private List<SettingEntry> entries;
         /// <summary>
         /// A null element gives a loader with no rules.
         /// </summary>
-        public ConfigLoader2(XmlElement element) {
+        public SelectorRuleSet(XmlElement element) {
             if (element != null) {
                 LoadElement(element);
             }
