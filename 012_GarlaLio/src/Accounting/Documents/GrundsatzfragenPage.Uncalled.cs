@@ -229,7 +229,7 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
-        // from GrundsatzfragenPage.12.xaml.cs
+        // from a piece of GrundsatzfragenPage that held only these (dropped once empty)
         private void PresetButton_OnPresetClicked(object sender, System.EventArgs e)
         {
             // Nothing is loaded or changed unless the user answers Yes.
@@ -1143,7 +1143,7 @@ namespace GarlaLio.Accounting.Documents
             }
         }
 
-        // from GrundsatzfragenPage.9.xaml.cs
+        // from a piece of GrundsatzfragenPage that held only these (dropped once empty)
         /// <summary>
         /// Returns true when nothing was written and false once any shareholder text or calculated
         /// value changed. Nothing runs in read mode or when the balance sheet is not calculated.
