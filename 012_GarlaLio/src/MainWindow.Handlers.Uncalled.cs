@@ -60,7 +60,7 @@ namespace GarlaLio
 {
     internal partial class MainWindow
     {
-        // ---- from FormViewWP.xaml.cs ----
+        // ---- from MainWindow.PagesAndMandant.xaml.cs ----
 
         private void MiMustervorlagenPreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -586,7 +586,7 @@ namespace GarlaLio
             InitializeMenus();
             SharedHolder0763.Invoke(this, null, SingletonHolder302.Invoke());
         }
-        // ---- from MainWindow.Click.cs ----
+        // ---- from MainWindow.ExportFile.cs ----
 
         /// <summary>
         /// Prints the report with the given title into the given file.
