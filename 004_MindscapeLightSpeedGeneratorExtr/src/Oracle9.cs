@@ -779,7 +779,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
         case "binary_double":
           return ModelDataType.Double;
         case "bfile":
-          return ModelDataType.Double;
+          return ModelDataType.Blob;
         case "pls_integer":
         case "binary_integer":
           return ModelDataType.Int32;
