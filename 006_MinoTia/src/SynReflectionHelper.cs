@@ -98,8 +98,8 @@ namespace MinoTia
         }
 
         /// <summary>
-        /// Sets the last property reached on the object that owns it. With "Address.City" and a
-        /// non-null Address, City is set on that Address.
+        /// Sets the last property of the path on the object that owns it. With "Address.City" and a
+        /// non-null Address, City is set on that Address; with a null Address nothing is set.
         /// </summary>
         public static bool SetBindingValue(this Binding expression, object dataItem, object newValue)
         {
@@ -135,13 +135,17 @@ namespace MinoTia
                         o = pi.GetValue(o, null);
                         if (o == null)
                         {
+                            // A null middle segment leaves no object that owns the last property.
+                            if (i < properties.Length - 1)
+                            {
+                                pi = null;
+                            }
                             break;
                         }
                     }
                 }
 
-                // If a middle segment returns null, the walk stops there and that middle property
-                // is overwritten with newValue instead of the final one.
+                // If a middle segment returns null, pi is cleared there and nothing is set.
                 if (pi != null && parent != null)
                 {
                     pi.SetValue(parent, newValue, null);
