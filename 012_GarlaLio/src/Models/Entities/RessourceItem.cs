@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Media.Imaging;
 
@@ -83,7 +84,7 @@ namespace GarlaLio.Models.Entities
             {
                 var arrBytes = Content;
                 using var memStream = new MemoryStream();
-                BinaryFormatter binForm = new();
+                BinaryFormatter binForm = new() { Binder = new AskedTypeBinder(typeof(T)) };
                 memStream.Write(arrBytes, 0, arrBytes.Length);
                 memStream.Seek(0, SeekOrigin.Begin);
                 return (T)binForm.Deserialize(memStream);
@@ -141,6 +142,23 @@ namespace GarlaLio.Models.Entities
         }
 
         #endregion
+
+        /// <summary>
+        /// Lets GetContent&lt;T&gt; rebuild only the asked type T from the stored bytes; any other type
+        /// name throws a SerializationException, so GetContent&lt;T&gt; returns null without building it.
+        /// </summary>
+        private sealed class AskedTypeBinder : SerializationBinder
+        {
+            private readonly Type _type;
+
+            public AskedTypeBinder(Type type) { _type = type; }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == _type.FullName) return _type;
+                throw new SerializationException("Unerwarteter Typ: " + typeName);
+            }
+        }
 
     }
 }
