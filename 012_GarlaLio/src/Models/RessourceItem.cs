@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Media.Imaging;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Diagnostics;
@@ -108,7 +109,7 @@ namespace GarlaLio.Models
             try
             {
                 var inputBytes = Content;
-                var binFormatter = new BinaryFormatter();
+                var binFormatter = new BinaryFormatter { Binder = new AskedTypeBinder(typeof(T)) };
                 T retValue;
                 using (MemoryStream bn = new MemoryStream())
                 {
@@ -163,6 +164,23 @@ namespace GarlaLio.Models
                 return;
             var fullPath = Path.Combine(path, item.Name);
             File.WriteAllBytes(fullPath, item.Content);
+        }
+
+        /// <summary>
+        /// Lets GetContent&lt;T&gt; rebuild only the asked type T from the stored bytes; any other type
+        /// name throws a SerializationException, so GetContent&lt;T&gt; returns null without building it.
+        /// </summary>
+        private sealed class AskedTypeBinder : SerializationBinder
+        {
+            private readonly Type _type;
+
+            public AskedTypeBinder(Type type) { _type = type; }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == _type.FullName) return _type;
+                throw new SerializationException("Unerwarteter Typ: " + typeName);
+            }
         }
 
     }
