@@ -50,10 +50,10 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.ViewModel
             // account that already exists.
             var succ = Repository.InsertAccount(acc);
             // With no parent given, the assignment goes under the repository root. Otherwise it
-            // goes under the parent that the item itself reports.
+            // goes under the given parent.
             if (parent != null)
             {
-                var succ2 = Repository.InsertAssignment((item.Parent as WpDocItem<WpDocAssignmentTreeItem>), item);
+                var succ2 = Repository.InsertAssignment((parent as WpDocItem<WpDocAssignmentTreeItem>), item);
             }
             else
             {
