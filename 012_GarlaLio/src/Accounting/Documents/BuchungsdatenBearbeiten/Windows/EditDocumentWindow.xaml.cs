@@ -288,10 +288,14 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
                 targetItem.FixedSum = null;
             }
 
-            // Only the positive option is stored; IsNegativeChecked is never written back.
-            targetItem.Document.IsBookingValuePositive = IsPositiveChecked;
-            targetItem.Document.HideAccounts = HideAccounts;
-            targetItem.Document.IsRoundingBlocked = IsRoundingBlocked;
+            // Only the positive option is stored; IsNegativeChecked is never written back. A tree
+            // item without a document keeps only its name and fixed sum.
+            if (targetItem.Document != null)
+            {
+                targetItem.Document.IsBookingValuePositive = IsPositiveChecked;
+                targetItem.Document.HideAccounts = HideAccounts;
+                targetItem.Document.IsRoundingBlocked = IsRoundingBlocked;
+            }
 
             // ShowSum and PrintSum change only when the HideSum option is shown, so hidden options
             // leave both as they were.
