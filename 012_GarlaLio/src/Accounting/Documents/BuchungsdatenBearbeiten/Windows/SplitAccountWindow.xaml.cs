@@ -186,9 +186,8 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             // The OK button is enabled again on every edit, based on the GetIsValid state of the base
             // class.
             AddButton.IsEnabled = GetIsValid();
-            // Raising a change for a name that does not exist makes WPF re-read the bound
-            // properties, such as NewAccountsSum in the total label.
-            NotifyThatPropertyChanged("Dummy");
+            // Raising a change for NewAccountsSum makes WPF re-read the total label.
+            NotifyThatPropertyChanged(nameof(NewAccountsSum));
         }
 
         #region internal functions
@@ -363,7 +362,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
 
             // Auslösen
             AddButton.IsEnabled = GetIsValid();
-            NotifyThatPropertyChanged("Dummy");
+            NotifyThatPropertyChanged(nameof(NewAccountsSum));
         }
 
         /// <summary>
@@ -393,7 +392,7 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             if (e.Key.Equals(Key.Tab))
             {
                 SyncZeroResidue(sender as TextBox);
-                NotifyThatPropertyChanged("Dummy");
+                NotifyThatPropertyChanged(nameof(NewAccountsSum));
             }
         }
 
