@@ -102,25 +102,26 @@ namespace GarlaLio.Accounting.Documents
             {
                 // Groups whose names start with "Bewertung" are revealed in order: each group
                 // takes the visibility computed from the groups before it, so the first one is
-                // always collapsed.
+                // always shown.
                 var sgb = UIHelper.FindLogicalChildren<SynGroupBox>(this).Where(x => x.Name.StartsWith("Bewertung"));
 
-                var visibility = Visibility.Collapsed;
+                var visibility = Visibility.Visible;
                 foreach (var element in sgb)
                 {
-                    // Once any group turns the state Visible, it never reverts, so every later
-                    // group is shown as well.
+                    // Once any group turns the state Collapsed, it never reverts, so every later
+                    // group is hidden as well.
                     element.Visibility = visibility;
-                    // A group that is shown is cleared each time this runs, so its earlier answers
-                    // are reset.
-                    if (visibility == Visibility.Visible)
+                    // A group that is hidden is cleared each time this runs, so answers do not
+                    // remain in groups the user cannot see.
+                    if (visibility == Visibility.Collapsed)
                         element.UncheckAll();
                     var rads = UIHelper.FindLogicalChildren<SynRadioCheckBox>(element).Where(x => x.Name != null && x.Name.Contains("_")).ToList();
 
                     // A group counts as answered when it has no boxes with "_" in the name, or
-                    // when one of them is checked.
-                    if (!rads.Any() || rads.Any(x => x.IsChecked == true))
-                        visibility = Visibility.Visible;
+                    // when one of them is checked; a group not yet answered hides the ones after
+                    // it.
+                    if (rads.Any() && !rads.Any(x => x.IsChecked == true))
+                        visibility = Visibility.Collapsed;
                 }
             }
         }
