@@ -1171,12 +1171,12 @@ namespace GarlaLio.Accounting.Documents
                         // lists have entries, and that null is then compared with and stored
                         // against the calculated values.
                         double? totalBezuege = null, totalGewinnentnahmen = null;
-                        CalculatedValue jahresueberschussCalculatedValue = ViewModelContext.Current.CurrentJahresabschluss.GetCalculatedValue(15);
+                        CalculatedValue jahresueberschussCalculatedValue = ViewModelContext.Current.CurrentJahresabschluss.GetCalculatedValue(23);
                         double? jahresueberschuss = null;
                         if (jahresueberschussCalculatedValue != null) {
                             jahresueberschuss = jahresueberschussCalculatedValue.ToDouble();
                         }
-                        CalculatedValue entnahmenCalculatedValue = ViewModelContext.Current.CurrentJahresabschluss.GetCalculatedValue(19);
+                        CalculatedValue entnahmenCalculatedValue = ViewModelContext.Current.CurrentJahresabschluss.GetCalculatedValue(25);
                         double? entnahmen = null;
                         if (entnahmenCalculatedValue != null) {
                             entnahmen = entnahmenCalculatedValue.ToDouble();
