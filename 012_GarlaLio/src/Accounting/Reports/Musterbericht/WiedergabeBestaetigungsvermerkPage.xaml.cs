@@ -243,10 +243,10 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
                     {
                         var inputText = textBlock.Text;
                         // Each call tests for the keyword in the original text but replaces in the
-                        // current text. The order therefore matters only when one replacement
-                        // produces another keyword.
+                        // current text. The previous-year keyword goes first, because the balance
+                        // date keyword is part of it and would otherwise replace its tail.
+                        ReplaceKeyword (textBlock, inputText, KeywordsKey.VORJAHRESSTICHTAG, KeywordsKey.VORJAHRESSTICHTAG_FORMAT);
                         ReplaceKeyword (textBlock, inputText, KeywordsKey.STICHTAG, KeywordsKey.STICHTAG_FORMAT);
-                        ReplaceKeyword (textBlock, inputText, KeywordsKey.VORJAHRESSTICHTAG, KeywordsKey.STICHTAG_FORMAT);
                         ReplaceKeyword (textBlock, inputText, KeywordsKey.GESCHAEFTSJAHR, KeywordsKey.GESCHAEFTSJAHR_FORMAT);
                     }
                 }
@@ -908,6 +908,7 @@ namespace GarlaLio.Accounting.Reports.Musterbericht
         public const string STICHTAG = "STICHTAG";
         public const string STICHTAG_FORMAT = "STICHTAG_FORMAT";
         public const string VORJAHRESSTICHTAG = "VORJAHRESSTICHTAG";
+        public const string VORJAHRESSTICHTAG_FORMAT = "VORJAHRESSTICHTAG_FORMAT";
         public const string GESCHAEFTSJAHR = "GESCHAEFTSJAHR";
         public const string GESCHAEFTSJAHR_FORMAT = "GESCHAEFTSJAHR_FORMAT";
         public const string PROROGATION = "PROROGATION";
