@@ -90,7 +90,8 @@ namespace GarlaLio.Accounting.Reports.ZugeordneteKonten
                     if (preenit != null)
                     {
                         // This reuses amount from the EnitAmount branch; if EnitAmount was null,
-                        // amount is still null here.
+                        // it takes Amount times multiplier, as other lines than revenue lines do.
+                        amount ??= account.Value * multiplier;
                         template.Set(UISynBase.InitialValueProperty, GetFormatedValue(amount.Value));
                         id = GarlaLioMonitoringEntwicklungConst;
                     }
