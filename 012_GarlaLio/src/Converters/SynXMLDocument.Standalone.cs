@@ -222,7 +222,7 @@ namespace GarlaLio.Converters
             this.AppendNodeToRoot(this.ExtractDocumentSignature());
             this.AppendNodeToRoot(this.ExtractAttachmentsBox());
           
-            this.doc.Save("c:\\ApDeckblatt.xml");
+            this.doc.Save(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ApDeckblatt.xml"));
         }
 
         private List<XmlElement> ExtractElement(PrintType printType)
