@@ -501,8 +501,8 @@ namespace GarlaLio.DataBackup
                 target = DatabaseType.LocalDB;
             }
 
-            // The flag is true only when writing into the temporary file.
-            BackupQueryHelper tempStringMandant = new BackupQueryHelper(target == DatabaseType.BackupDB);
+            // The flag is true only when writing into the current database, so a failed import is rolled back.
+            BackupQueryHelper tempStringMandant = new BackupQueryHelper(target == DatabaseType.LocalDB);
 
             try
             {

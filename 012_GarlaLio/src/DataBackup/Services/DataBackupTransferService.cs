@@ -75,8 +75,8 @@ namespace GarlaLio.DataBackup.Services
                 to = DatabaseType.Sdf;
             }
 
-            // The flag is true only when the compact database is the target.
-            var transferContext = new BackupQueryHelper(to == DatabaseType.Sdf);
+            // The flag is true only when SQL Server is the target, so a failed restore is rolled back.
+            var transferContext = new BackupQueryHelper(to == DatabaseType.Sql);
             try
             {
                 var columnInfoDictionary = new Dictionary<Guid, Guid>();
@@ -233,6 +233,7 @@ namespace GarlaLio.DataBackup.Services
                     transferContext.LocalDbSetCheckAll();
 
                     transferContext.ExecuteGenericUpdate(string.Format("SELECT COUNT(*) FROM Mitarbeiter WHERE Id IN ({0})", sb), to);
+                    transferContext.LocalDbCommit();
                 }
                 else if (to == DatabaseType.Sdf)
                 {
