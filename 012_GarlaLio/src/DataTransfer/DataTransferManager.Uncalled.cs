@@ -1681,8 +1681,8 @@ namespace GarlaLio.DataTransfer
 
         UpdateLinkedRecords(transfer, builder, flistPreviousGuid);
 
-        // Reports the finish with the same status as the error paths.
-        StatusChanged(CommonGenerator.CreateTransferEmpty(string.Empty, Translations.FinishedTransferFixAssetStatement, TransferStatus.Error));
+        // Reports the finish as a success.
+        StatusChanged(CommonGenerator.CreateTransferEmpty(string.Empty, Translations.FinishedTransferFixAssetStatement, TransferStatus.Success));
       }
       finally
       {
