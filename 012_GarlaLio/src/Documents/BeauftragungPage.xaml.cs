@@ -137,7 +137,7 @@ namespace GarlaLio.Documents
         {
             DocumentSignature.ClearOpenTasks();
 
-            if (!IsSvAbschlussprüfungEingeklappt())
+            if (IsSvAbschlussprüfungEingeklappt())
                 DocumentSignature.AddOpenTask(WPLocalizer.S("075120"));
 
             // A missing answer is reported only when the result group is shown and neither radio
