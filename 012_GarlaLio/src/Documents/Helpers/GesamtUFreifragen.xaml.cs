@@ -59,9 +59,9 @@ namespace GarlaLio.Documents.Helpers
                 }
                 else
                 {
-                    // Example: for format "abc_erkennung" the inner Replace gives "abc", so the
-                    // result is the suffix followed by "_erkennung".
-                    format = format.Replace(format.Replace("_erkennung", ""), namensZusatz);
+                    // Example: for format "abc_erkennung" the suffix goes before the marker, so the
+                    // result is "abc", the suffix, then "_erkennung".
+                    format = format.Replace("_erkennung", namensZusatz + "_erkennung");
                 }
                 
             }
