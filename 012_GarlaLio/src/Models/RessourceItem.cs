@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Media.Imaging;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Diagnostics;
@@ -109,7 +108,7 @@ namespace GarlaLio.Models
             try
             {
                 var inputBytes = Content;
-                var binFormatter = new BinaryFormatter { Binder = new AskedTypeBinder(typeof(T)) };
+                var binFormatter = new BinaryFormatter { Binder = new Entities.RessourceItem.AskedTypeBinder(typeof(T)) };
                 T retValue;
                 using (MemoryStream bn = new MemoryStream())
                 {
@@ -164,23 +163,6 @@ namespace GarlaLio.Models
                 return;
             var fullPath = Path.Combine(path, item.Name);
             File.WriteAllBytes(fullPath, item.Content);
-        }
-
-        /// <summary>
-        /// Lets GetContent&lt;T&gt; rebuild only the asked type T from the stored bytes; any other type
-        /// name throws a SerializationException, so GetContent&lt;T&gt; returns null without building it.
-        /// </summary>
-        private sealed class AskedTypeBinder : SerializationBinder
-        {
-            private readonly Type _type;
-
-            public AskedTypeBinder(Type type) { _type = type; }
-
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                if (typeName == _type.FullName) return _type;
-                throw new SerializationException("Unerwarteter Typ: " + typeName);
-            }
         }
 
     }

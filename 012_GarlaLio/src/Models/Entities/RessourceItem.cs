@@ -147,7 +147,7 @@ namespace GarlaLio.Models.Entities
         /// Lets GetContent&lt;T&gt; rebuild only the asked type T from the stored bytes; any other type
         /// name throws a SerializationException, so GetContent&lt;T&gt; returns null without building it.
         /// </summary>
-        private sealed class AskedTypeBinder : SerializationBinder
+        internal sealed class AskedTypeBinder : SerializationBinder
         {
             private readonly Type _type;
 
