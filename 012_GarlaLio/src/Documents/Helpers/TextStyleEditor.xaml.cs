@@ -130,9 +130,8 @@ namespace GarlaLio.Documents.Helpers
         /// </summary>
         public void SetStyle(WpPrintStyle styles)
         {
-            // This flag stays set after SetStyle returns. The next SelectionChanged clears it and
-            // ignores that one event, so loading the combo box text does not feed back into
-            // UserFontSize.
+            // This flag is set only while SetStyle runs, so the SelectionChanged raised by loading
+            // the combo box text does not feed back into UserFontSize.
             _inSetStyle = true;
 
             this.Bold = styles.Bold;
@@ -146,6 +145,8 @@ namespace GarlaLio.Documents.Helpers
             this.fontSizeComboBox.Text = styles.FontSize.ToString();
 
             this.TextAlignment = styles.TextAlignment;
+
+            _inSetStyle = false;
         }
 
         /// <summary>
@@ -215,8 +216,8 @@ namespace GarlaLio.Documents.Helpers
         private void FontSize_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBox cb = sender as ComboBox;
-            // The first selection change after SetStyle is swallowed once, and the flag is reset
-            // so later user picks are handled.
+            // A selection change raised while SetStyle runs is swallowed, so only user picks are
+            // handled.
             if (cb == null || _inSetStyle)
             {
                 _inSetStyle = false;
