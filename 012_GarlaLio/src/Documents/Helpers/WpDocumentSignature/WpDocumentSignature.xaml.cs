@@ -701,7 +701,7 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
             {
                 DateTime parsedDate;
                 // The box is checked only when the typed date parses in the application culture.
-                // Handled stops the box's own click from toggling it back.
+                // Handled stops the box's own click from toggling it, whether or not the date parses.
                 if (DateTime.TryParse(reviewedDatePicker.Text, GarlaLio.Interface.Constants.General.DeCultureInfo, DateTimeStyles.AssumeLocal, out parsedDate))
                 {
                     reviewedDatePicker.SelectedDate = parsedDate;
@@ -709,8 +709,8 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                     // The finished event is raised only here. Unchecking the box or setting
                     // approval does not raise it.
                     OnRaiseIsFinishedChangedEvent(false, true);
-                    e.Handled = true;
                 }
+                e.Handled = true;
             }
         }
 
@@ -769,8 +769,8 @@ namespace GarlaLio.Documents.Helpers.WpDocumentSignature
                 {
                     approvedDatePicker.SelectedDate = parsedDate;
                     isApprovedCheckBox.IsChecked = true;
-                    e.Handled = true;
                 }
+                e.Handled = true;
             }
         }
 
