@@ -624,7 +624,8 @@ namespace GarlaLio.Documents
             // count. Otherwise an interactive session with non-numeric ReportData shows a warning.
             if (Begruendungen != null && Begruendungen.Count > EmbeddedData.GetInt(61844))
             {
-                // BeginChange and EndChange group the rebuild into one change on the box.
+                // BeginChange and EndChange group the clearing into one change on the box. The new
+                // document is set only after the block is closed, as the box refuses it inside one.
                 MotivationRichTextBox.BeginChange();
                 MotivationRichTextBox.Document.Blocks.Clear();
                 var flowDocument = new FlowDocument();
@@ -632,8 +633,8 @@ namespace GarlaLio.Documents
                 {
                     flowDocument.Blocks.Add(new Paragraph(new Run(begruendung)));
                 }
-                MotivationRichTextBox.Document = flowDocument;
                 MotivationRichTextBox.EndChange();
+                MotivationRichTextBox.Document = flowDocument;
             }
             else if (Environment.UserInteractive && ReportData != null)
             {
