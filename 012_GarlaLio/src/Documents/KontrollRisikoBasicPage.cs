@@ -232,14 +232,14 @@ namespace GarlaLio.Documents
 
                     var ctrlRtbTmp = UIHelper.FindLogicalChildren<SynRichTextBox>(this).FirstOrDefault(ctrlRtb => ctrlRtb.Tag.Equals(tagRtb));
 
-                    // When the linked text box already holds text, the checkbox is set to
-                    // ProgramHelper.IsChecked before the message box appears.
+                    // When the linked text box already holds text, the user is asked whether to go
+                    // on. On No the checkbox goes back to its state before the change.
                     if (ctrlRtbTmp != null && !String.IsNullOrEmpty(ctrlRtbTmp.Text))
                     {
                         // prüfe, ob bereits Rtb gefüllt ist
-                        checkbox.IsChecked = ProgramHelper.IsChecked;
-
                         var result = SynMessageBox.Show(Properties.Resources.DocumentMessageLossText, Properties.Resources.DocumentMessageLossText_Titel, MessageBoxButton.YesNo, SynMessageBoxIcons.Information);
+                        if (result == SynMessageBoxResult.No)
+                            checkbox.IsChecked = ((RoutedPropertyChangedEventArgs<bool>)e).OldValue;
                     }
 
                     // The result is recomputed on every change, even when the message box was
