@@ -54,7 +54,8 @@ namespace GarlaLio.Documents
         {
             SignatureControl.ClearOpenTasks();
 
-            if (WpSingleton.Instance.CurrentJahresabschluss?.IsUsedAsTemplate != true)
+            if (WpSingleton.Instance.CurrentJahresabschluss?.IsUsedAsTemplate != true
+                && !FirstOptionRadio.Checked && !SecondOptionRadio.Checked)
             {
                 SignatureControl.AddOpenTask(Res.ErrorNotSelected);
             }
