@@ -202,8 +202,8 @@ namespace GarlaLio
 
         private void CreateMandantExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            // True means a Mandant is open; the user is told about unsaved data and the command
-            // stops.
+            // True means a Mandant is open and the user, told about unsaved data, did not confirm;
+            // the command stops.
             if (this.ConfirmMandantSwitch()) return;
 
             var cMandWindow = new CreateMandantWindow();
@@ -234,34 +234,35 @@ namespace GarlaLio
         }
 
         /// <summary>
-        /// Returns true whenever a Mandant is open, and only the message text differs for the
-        /// preset Mandant. The caller always cancels on true.
+        /// Returns true when a Mandant is open and the user does not confirm the switch with OK;
+        /// only the message text differs for the preset Mandant. The caller cancels on true.
         /// </summary>
         public bool ConfirmMandantSwitch()
         {
             if (!WpSingleton.Instance.IsMandantOpened) return false;
 
+            SynMessageBoxResult result;
             if (WpPresetGuid.Mandant.Equals(WpSingleton.Instance.CurrentMandant.Id))
             {
-                SynMessageBox.Show(
+                result = SynMessageBox.Show(
                                    "Bitte beachten Sie, dass die aktuellen Daten im System nicht gespeichert werden!\n\n" +
                                    "Klicken Sie auf \"Abbrechen\", um den Vorgang abzubrechen und Ihre Datensätze zu speichern",
                                    "Mandanten öffnen",
-                                   SynMessageBoxButtons.OK,
+                                   SynMessageBoxButtons.OKCancel,
                                    SynMessageBoxIcons.Information
                                   );
             }
             else
             {
-                SynMessageBox.Show(
+                result = SynMessageBox.Show(
                                    "Bitte beachten Sie, dass die aktuellen Daten im System NICHT gespeichert werden!",
                                    "Mandanten öffnen",
-                                   SynMessageBoxButtons.OK,
+                                   SynMessageBoxButtons.OKCancel,
                                    SynMessageBoxIcons.Question
                                   );
             }
 
-            return true;
+            return result != SynMessageBoxResult.OK;
         }
 
         private void CloseMandantExecuted(object sender, ExecutedRoutedEventArgs e)
