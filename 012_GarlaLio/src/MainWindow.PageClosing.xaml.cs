@@ -207,9 +207,9 @@ namespace GarlaLio
 
 					if (currentOpenedPage != null)
 					{
-						// The page is marked Closed even when the close is cancelled, so the next
-						// closing attempt is not cancelled again.
-						currentOpenedPage.BeforeClosing = WpBasicPage.BeforeClosingAnswer.Closed;
+						// The page is marked Closed only when it closes; a cancelled close clears the
+						// answer, so the next closing attempt asks to save again.
+						currentOpenedPage.BeforeClosing = e.Cancel ? WpBasicPage.BeforeClosingAnswer.NoAnswer : WpBasicPage.BeforeClosingAnswer.Closed;
 
 						if (!e.Cancel)
 						{
