@@ -57,9 +57,13 @@ namespace GarlaLio.Konzern.Documents.NichtGepruefteTeilbereiche {
 
 		/// <summary>
 		/// SelectionChanged is a routed event, so selection changes inside child controls can
-		/// bubble up to here too; the type check keeps the refresh to the audit-step page only.
+		/// bubble up to here too; only changes of this tab control itself are handled.
 		/// </summary>
 		private void tcSubPagesContainer_SelectionChanged(object sender, SelectionChangedEventArgs e) {
+			if (!Equals(SubPagesTabControl, e.OriginalSource)) {
+				return;
+			}
+
 			// Only the audit-step page is reloaded on a tab switch, so it picks up relevance
 			// changes made on the other tab.
 			var currentPage = GetActivePage() as PruefungshandlungenRelevanteTeilbereichePage;
