@@ -13,9 +13,7 @@ namespace GarlaLio.Models.Entities
             bool result = true;
             using (WpSoftDatabase dc = new WpSoftDatabase(WpSingleton.Instance.DbContext.ConnectionString))
             {
-                // The lookup filters on ValueType only, not on this statement's Id, so it can
-                // return a row that belongs to another statement.
-                CalculatedValue cv = dc.CalculatedValues.FirstOrDefault(p => p.ValueType == _valueType);
+                CalculatedValue cv = dc.CalculatedValues.FirstOrDefault(p => p.JahresabschlussId == Id && p.ValueType == _valueType);
                 // At least one value given: the row is created or updated and the method returns
                 // false.
                 if (_currentValue.HasValue || _previousValue.HasValue)
