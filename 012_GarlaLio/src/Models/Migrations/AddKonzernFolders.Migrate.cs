@@ -231,9 +231,9 @@ namespace GarlaLio.Models.Migrations
 
 			db.AddWpFolder(WpDefaultFolderKonzernGuid.Arbeitspapiere.EmptyDefaultFolderPruefungWeitereBestandteile1, "", 20, "EmptyFolder", false, false, false, false, WpDefaultFolderKonzernGuid.Arbeitspapiere.PruefungWeitereBestandteile, LocalizationManager.GetString("AccessRightText"));
 
-			// This reuses the PruefungLagebericht GUID already passed at the Hauptakte step, here
-			// with a different text key and with the root as parent.
-			db.AddWpDocumentToFolder(WpDefaultDocumentKonzernGuid.PruefungLagebericht, LocalizationManager.GetString("Prüfung des Lageberichts"), 1, LocalizationManager.GetString("PruefungLageberichtArbeitspapiereText"), false, false, false, false, WpDefaultFolderKonzernGuid.KonzernRoot, LocalizationManager.GetString("AccessRightText"));
+			// The PruefungLagebericht document was added at the Hauptakte step, so here it only gets
+			// a second folder entry, with the root as parent.
+			db.Insert(new WpDefaultFolder { Id = System.Guid.NewGuid(), FolderName = LocalizationManager.GetString("Prüfung des Lageberichts"), Position = 1, FolderNumbering = string.Empty, ParentDefaultFolderId = WpDefaultFolderKonzernGuid.KonzernRoot, WpDefaultDocumentId = WpDefaultDocumentKonzernGuid.PruefungLagebericht, Comment = LocalizationManager.GetString("AccessRightText") });
 			// Added directly under the root like the entry above, with no wrapping folder.
 			db.AddWpDocumentToFolder(WpDefaultDocumentKonzernGuid.NachtraeglicheEreignisse, LocalizationManager.GetString("Nachträgliche Ereignisse"), 1, LocalizationManager.GetString("NachtraeglicheEreignisseText"), false, false, false, false, WpDefaultFolderKonzernGuid.KonzernRoot, LocalizationManager.GetString("AccessRightText"));
 
