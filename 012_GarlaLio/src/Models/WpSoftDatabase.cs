@@ -356,7 +356,7 @@ namespace GarlaLio.Models
                 belongsToArbeitspapiere, hasChangeableFolderName, parentDefaultFolderId, id, comment);
         }
 
-        private void AddWpFolder(Guid id, string folderName, int position, string folderNumbering,
+        public void AddWpFolder(Guid id, string folderName, int position, string folderNumbering,
             bool belongsToDauerakte, bool belongsToHauptakte, bool belongsToArbeitspapiere, bool hasChangeableFolderName,
             Guid parentDefaultFolderId, Guid? wpDefaultDocumentId, string comment)
         {

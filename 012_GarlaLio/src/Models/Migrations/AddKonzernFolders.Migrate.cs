@@ -233,7 +233,7 @@ namespace GarlaLio.Models.Migrations
 
 			// The PruefungLagebericht document was added at the Hauptakte step, so here it only gets
 			// a second folder entry, with the root as parent.
-			db.Insert(new WpDefaultFolder { Id = System.Guid.NewGuid(), FolderName = LocalizationManager.GetString("Prüfung des Lageberichts"), Position = 1, FolderNumbering = string.Empty, ParentDefaultFolderId = WpDefaultFolderKonzernGuid.KonzernRoot, WpDefaultDocumentId = WpDefaultDocumentKonzernGuid.PruefungLagebericht, Comment = LocalizationManager.GetString("AccessRightText") });
+			db.AddWpFolder(System.Guid.NewGuid(), LocalizationManager.GetString("Prüfung des Lageberichts"), 1, string.Empty, false, false, false, false, WpDefaultFolderKonzernGuid.KonzernRoot, WpDefaultDocumentKonzernGuid.PruefungLagebericht, LocalizationManager.GetString("AccessRightText"));
 			// Added directly under the root like the entry above, with no wrapping folder.
 			db.AddWpDocumentToFolder(WpDefaultDocumentKonzernGuid.NachtraeglicheEreignisse, LocalizationManager.GetString("Nachträgliche Ereignisse"), 1, LocalizationManager.GetString("NachtraeglicheEreignisseText"), false, false, false, false, WpDefaultFolderKonzernGuid.KonzernRoot, LocalizationManager.GetString("AccessRightText"));
 
