@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using LinqToDB;
 using GarlaLio.Models;
+using GarlaLio.MVVM;
 using GarlaLio.DataAccess.DataModels.Utils;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
@@ -90,6 +92,20 @@ namespace GarlaLio.Tests
             mandant.MandantName = "Muster AG";
 
             Assert.Equal(EntityState.Modified, mandant.EntityState);
+        }
+
+        // A loaded document tree keeps its top-level documents, so GetRoots and PopulateTree start from them;
+        // the step after each load dropped every document without a parent.
+        [Fact]
+        public void LoadedDocumentTreeKeepsItsRoots()
+        {
+            var root = new WpDocument { Id = Guid.NewGuid() };
+            var child = new WpDocument { Id = Guid.NewGuid(), ParentWpDocumentId = root.Id };
+            var tree = new WpDocumentsTree { Documents = new List<WpDocument> { root, child } };
+
+            typeof(WpDocumentsTree).GetMethod("ConstructTreeNodePath", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, null);
+
+            Assert.Same(root, Assert.Single(tree.GetRoots()));
         }
     }
 }

@@ -275,10 +275,8 @@ namespace GarlaLio.MVVM
 
         private void ConstructTreeNodePath()
         {
-            // Every document with no parent is dropped from the list, so after loading, GetRoots
-            // finds only documents whose parent was itself excluded; the result count is
-            // discarded.
-            var rt = Documents.RemoveAll(x => x.ParentWpDocumentId == null);
+            // Documents with no parent stay in the list: they are the roots that GetRoots and
+            // PopulateTree build the tree from.
         }
 
         public void Attach(WpSoftDatabase db)
