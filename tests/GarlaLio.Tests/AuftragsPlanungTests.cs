@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using GarlaLio.Documents.AuftragsPlanung.ViewModel;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
+using MinoTia.Algorithm;
 using Xunit;
 
 namespace GarlaLio.Tests
@@ -26,6 +28,21 @@ namespace GarlaLio.Tests
 
             var root = tree.Roots.OfType<CategoryViewModel>().First(r => r.Document == category);
             Assert.IsType<JobItemViewModel>(Assert.Single(root.Children));
+        }
+
+        // Renumbering a level steps over a tree node that holds no document, as the order check does,
+        // instead of failing on it.
+        [Fact]
+        public void RenumberingALevelStepsOverANodeWithoutDocument()
+        {
+            var first = new WpDocument { Id = Guid.NewGuid(), WpDefaultDocumentId = Guid.NewGuid(), Position = 0 };
+            var second = new WpDocument { Id = Guid.NewGuid(), WpDefaultDocumentId = Guid.NewGuid(), Position = 10 };
+            var tree = new WpTree(WpTreeType.AuftragsPlanung, new WpTreeRepository { Documents = new List<WpDocument> { first, second } });
+            var level = new List<ITreeItem> { new WpDocTreeItem(tree, null, null), new WpDocTreeItem(tree, null, first), new WpDocTreeItem(tree, null, second) };
+
+            typeof(WpDocTreeItem).GetMethod("UpdatePositions", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { level });
+
+            Assert.Equal(new[] { 10, 20 }, new[] { first.Position, second.Position });
         }
     }
 }

@@ -212,8 +212,8 @@ namespace GarlaLio.MVVM.Trees
 
                 var documents = new List<WpDocument>();
                 // Collects every stored document under each parent found at this level. These are
-                // the siblings that are not in the tree.
-                var parentIds = rawChildren.OfType<WpDocTreeItem>().Select(item => item.Document).Select(doc => doc.ParentWpDocumentId).Distinct().ToList();
+                // the siblings that are not in the tree. Items without a document give no parent.
+                var parentIds = rawChildren.OfType<WpDocTreeItem>().Select(item => item.Document).Where(doc => doc != null).Select(doc => doc.ParentWpDocumentId).Distinct().ToList();
                 foreach (var parentId in parentIds)
                 {
                     documents.AddRange(tree.Documents.Where(doc => doc.ParentWpDocumentId == parentId).OrderBy(doc => doc.Position));
@@ -222,7 +222,7 @@ namespace GarlaLio.MVVM.Trees
                 var selectedItems = tree.FindSelectedTreeItems<WpDocTreeItem>().ToList();
                 // Selected items are taken out of the stored list, so that they keep their tree
                 // order during the merge and are not placed twice.
-                selectedItems.ForEach(item => documents.RemoveAll(doc => doc.Id == item.Document.Id));
+                selectedItems.ForEach(item => documents.RemoveAll(doc => doc.Id == item.Document?.Id));
 
                 var mergedDocuments = MergeDocuments(rawChildren.OfType<WpDocTreeItem>().Select(item => item.Document).ToList(), documents);
                 for (var i = 0; i < mergedDocuments.Count; i++)
