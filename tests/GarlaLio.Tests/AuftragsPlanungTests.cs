@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using GarlaLio.Documents.AuftragsPlanung.ViewModel;
+using GarlaLio.Interface.Constants;
 using GarlaLio.Models.Entities;
 using GarlaLio.MVVM.Trees;
 using MinoTia.Algorithm;
@@ -28,6 +29,20 @@ namespace GarlaLio.Tests
 
             var root = tree.Roots.OfType<CategoryViewModel>().First(r => r.Document == category);
             Assert.IsType<JobItemViewModel>(Assert.Single(root.Children));
+        }
+
+        // The checklist tab loads its balance-menu tree the same way: the load must switch child updates back on
+        // as the job tree's load does, not leave them off.
+        [Fact]
+        public void TheChecklistTreeSwitchesChildUpdatesBackOnAfterLoading()
+        {
+            var menu = new WpDocument { Id = Guid.NewGuid(), WpDefaultDocumentId = WpDefaultDocumentGuid.MenuV };
+            var category = new WpDocument { Id = Guid.NewGuid(), ParentWpDocumentId = menu.Id, Position = 10 };
+            var tree = new WpTree(WpTreeType.AuftragsPlanungMenu, new WpTreeRepository { Documents = new List<WpDocument> { menu, category } });
+
+            tree.LoadAuftragsplanungTree();
+
+            Assert.False(tree.IsUpdateChildrenDisabled);
         }
 
         // Renumbering a level steps over a tree node that holds no document, as the order check does,

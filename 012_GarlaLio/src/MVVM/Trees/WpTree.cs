@@ -137,8 +137,7 @@ namespace GarlaLio.MVVM.Trees
                     AddItem(null, document);
                 }
 
-                // Only the account planning branch refreshes positions. The balance sheet branch
-                // leaves IsUpdateChildrenDisabled set to true.
+                // Positions are refreshed, which also switches child updates back on.
                 RefreshDocPositions();
 
                 return;
@@ -156,6 +155,8 @@ namespace GarlaLio.MVVM.Trees
                 {
                     AddItem(null, document);
                 }
+
+                RefreshDocPositions();
             }
             else
             {
