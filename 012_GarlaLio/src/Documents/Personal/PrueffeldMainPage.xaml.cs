@@ -24,7 +24,7 @@ namespace GarlaLio.Documents.Personal
 
         protected override WpBasicPage GetInhaerentesRisikoZielePage()
         {
-            return FindPageByContextId("");
+            return FindPageByContextId(WpDocumentContextIds.J5000InhaerentesRisikoAkzeptanzInklRisikoziele);
         }
     }
 }
