@@ -237,13 +237,13 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                         }
                         else
                         {
+                            rec.Position = position++;
                             db.Save(rec);
                             accounts.ForEach(x =>
                             {
                                 x.SourceAccountingRecordId = rec.Id;
                                 db.Save(x);
                             });
-                            rec.Position = position++;
 
                             foreach (var removed in vm.DeletedRecordTargets)
                                 db.Delete(removed);
