@@ -275,6 +275,10 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                         }
                         else
                         {
+                            // The position is set before the record is written. Only records that
+                            // pass every check take a number, and the numbers follow list order.
+                            accountingRecord.Position = sortOrder++;
+
                             try
                             {
                                 db.InsertOrReplace(accountingRecord);
@@ -308,11 +312,6 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                                     Logger.Error(Properties.Resources.STR_LogErrorText49, e);
                                 }
                             }
-
-                            // SortOrder is set after the record has already been written above.
-                            // Only records that pass every check take a number, and the numbers
-                            // follow list order.
-                            accountingRecord.Position = sortOrder++;
 
                             foreach (var target in accountingRecordItemViewModel.DeletedRecordTargets)
                             {
