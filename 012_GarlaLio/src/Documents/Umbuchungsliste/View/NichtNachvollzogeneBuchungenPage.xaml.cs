@@ -278,8 +278,8 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                             {
                                 if (string.Equals(deleted.Id.ToString(), attachment.ContextId, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    db.Save(attachment);
                                     attachment.ContextId = string.Empty;
+                                    db.Save(attachment);
                                 }
                             }
                         }

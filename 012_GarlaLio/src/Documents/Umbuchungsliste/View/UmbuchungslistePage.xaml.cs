@@ -356,8 +356,8 @@ namespace GarlaLio.Documents.Umbuchungsliste.View
                                     // CheckForRemovedAttachment.
                                     if (string.Equals(accountingRecord.Id.ToString(), attachment.ContextId, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        db.InsertOrReplace(attachment);
                                         attachment.ContextId = string.Empty;
+                                        db.InsertOrReplace(attachment);
                                     }
                                 }
                             }
