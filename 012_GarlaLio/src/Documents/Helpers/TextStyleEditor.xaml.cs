@@ -220,7 +220,6 @@ namespace GarlaLio.Documents.Helpers
             // handled.
             if (cb == null || _inSetStyle)
             {
-                _inSetStyle = false;
                 return;
             }
 
