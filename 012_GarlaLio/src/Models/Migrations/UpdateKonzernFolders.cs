@@ -9,7 +9,7 @@ namespace GarlaLio.Models.Migrations
     /// The attribute number orders this migration after others; its digits read as a date and time,
     /// so later migrations need larger numbers.
     /// </summary>
-    [Migration(20260411150500)]
+    [Migration(20260427135000)]
     public class UpdateKonzernFolders : Migration
     {
         public UpdateKonzernFolders() { }
@@ -74,7 +74,7 @@ namespace GarlaLio.Models.Migrations
 
         /// <summary>
         /// Attaches the existing disclosure folder under the closing-memo folder. That folder is
-        /// created in UpdateKonzernFolders3, which carries a later migration number.
+        /// created in UpdateKonzernFolders3, which carries an earlier migration number.
         /// </summary>
         private void AddOffenlegungFolder(WpSoftDatabase db)
         {
