@@ -11,11 +11,11 @@ namespace GarlaLio.Models.Migrations
 
         public override void Migrate(WpSoftDatabase db)
         {
-            // Passes the closing-memo GUID as both the parent and the folder, with no order, title
-            // or editability given, so those come from the procedure's defaults.
+            // Registers the closing-memo folder under the group root, with no order, title or
+            // editability given, so those come from the procedure's defaults.
             db.ExecuteProcedure("up_createDefaultFolder", new
             {
-                p_parentDefaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.AbschlussMemo,
+                p_parentDefaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.KonzernRoot,
                 p_defaultFolderGuid = Constants.WpDefaultFolderKonzernGuid.Hauptakte.AbschlussMemo
             });
         }
