@@ -201,7 +201,7 @@ namespace ReportGenerator.ReportViewModels
                     {
                         // The active sums are taken before and after adding fixed assets; a change
                         // of a cent or more in the current or previous column means the fixed
-                        // asset block altered the totals, and that difference is stored under
+                        // asset block altered the totals, and both differences are stored under
                         // result index 1.
                         var anlageVermoegenValues = GetSumDoubleValues(this);
 
@@ -218,9 +218,7 @@ namespace ReportGenerator.ReportViewModels
                         if (Math.Abs(anlageVermoegenSumDifference) >= 0.01 || Math.Abs(anlageVermoegenPreviousDifference) >= 0.01)
                         {
                             sumsAreOK = false;
-                            // The stored value is the current-year change minus the previous-year
-                            // change, e.g. 120.00 and 20.00 give 100.00.
-                            AddReportToResultSetAndSaveToDatabase(this, db, 1, anlageVermoegenSumDifference - anlageVermoegenPreviousDifference, null);
+                            AddReportToResultSetAndSaveToDatabase(this, db, 1, anlageVermoegenSumDifference, anlageVermoegenPreviousDifference);
                         }
                     }
                     else if (mappingType == VirtualMappingType.UmlaufVermoegen)
