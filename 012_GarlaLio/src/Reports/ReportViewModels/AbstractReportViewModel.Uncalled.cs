@@ -334,7 +334,7 @@ namespace GarlaLio.Reports.ReportViewModels
             {
                 var rowValues = new RowValues();
                 Node<ReportItem> node = IndexedItemReader.GetItem(nodes, index);
-                Node<ReportItem> mergedNode = ReportTreeHolder.ReportItemRoot;
+                Node<ReportItem> mergedNode = null;
                 // The row's threshold decides where it is inserted in the ordered list through
                 // IsAboveThreshold.
                 rowValues.Threshold = SingletonHolder0446.Invoke(Holder36.Invoke(node));
