@@ -120,13 +120,15 @@ namespace GarlaLio.Reports
                     }
                     page.ClosePage();
                 }
-                // The cursor and progress window are reset only on success; on an exception the
-                // user is notified instead.
+                // The cursor and progress window are reset here on success and in the handler
+                // below, before the user is notified, on an exception.
                 Mouse.OverrideCursor = null;
                 ShowProgressHelper.Close();
             }
             catch (Exception exx)
             {
+                Mouse.OverrideCursor = null;
+                ShowProgressHelper.Close();
                 if (Log.IsErrorEnabled)
                 {
                     Log.Error(exx);
