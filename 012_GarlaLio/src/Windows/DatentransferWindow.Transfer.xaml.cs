@@ -25,12 +25,11 @@ namespace GarlaLio.Windows
         {
             progressWindow.CanClose = true;
 
-            var parentWindow = Window.GetWindow(this);
-            if (parentWindow != null)
+            // The application's main window, not this dialog (GetWindow on a window returns itself).
+            var mainWindow = Application.Current.MainWindow as MainWindow;
+            if (mainWindow != null)
             {
                 DateTime dt = DateTime.Now;
-                // The cast throws if this dialog is hosted by any window other than MainWindow.
-                MainWindow mainWindow = (MainWindow)parentWindow;
                 // The duration is measured from the main window's StartTime, so that value has to
                 // be set before the transfer begins or the shown time is wrong.
                 TimeSpan executionTime = DateTime.Now - mainWindow.StartTime;
