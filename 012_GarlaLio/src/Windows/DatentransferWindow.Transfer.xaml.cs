@@ -27,7 +27,9 @@ namespace GarlaLio.Windows
 
             // The application's main window, not this dialog (GetWindow on a window returns itself).
             var mainWindow = Application.Current.MainWindow as MainWindow;
-            if (mainWindow != null)
+            // A failed transfer has marked the progress window as a warning (in the handler that
+            // runs before this one), so no success is reported for it.
+            if (mainWindow != null && !progressWindow.IsLabelWarning)
             {
                 DateTime dt = DateTime.Now;
                 // The duration is measured from the main window's StartTime, so that value has to
