@@ -278,12 +278,13 @@ namespace GarlaLio.Accounting.Documents.BuchungsdatenBearbeiten.Windows
             targetItem.Name = DocumentName;
 
             // Text that does not parse as a decimal, including an empty field, clears the fixed
-            // sum instead of keeping the old value.
+            // sum instead of keeping the old value; change documents and types without an editable
+            // fixed sum never load the text, so they keep the stored sum.
             if (FixedSum.GetDecimalValueCurrent(out decimal fixedSum))
             {
                 targetItem.FixedSum = fixedSum;
             }
-            else
+            else if (!IsChangeDocument && IsFixedSumEditable)
             {
                 targetItem.FixedSum = null;
             }
