@@ -119,9 +119,9 @@ namespace GarlaLio.Models
         }
 
         /// <summary>
-        /// Any cast failure is caught below, so a row with a missing column or a DBNull leaves the
-        /// fields read so far set and the rest at their defaults, and no exception reaches the
-        /// caller.
+        /// A DBNull in a text or value column becomes an empty string or the type's default. Any
+        /// other cast failure is caught below, so a row with a missing column leaves the fields
+        /// read so far set and the rest at their defaults, and no exception reaches the caller.
         /// </summary>
         public WpSoft3_DocumentValue(System.Data.SqlClient.SqlDataReader reader):this()
         {
@@ -131,17 +131,17 @@ namespace GarlaLio.Models
                 if (reader != null)
                 {
                     this.ControlsId = (Guid)reader["ControlsId"];
-                    // Direct string casts throw on DBNull, which the catch turns into a partially
-                    // filled object.
-                    this.ControlName = (string)reader["ControlName"];
+                    // Each row fills only the value column of its own control type, so DBNull in
+                    // the text and value columns is read as empty instead of ending the read.
+                    this.ControlName = reader["ControlName"] as string ?? String.Empty;
                     this.IstChk = (bool)reader["IstChk"];
                     this.IstCbo = (bool)reader["IstCbo"];
                     this.IstTxt = (bool)reader["IstTxt"];
                     this.IstMaskedText = (bool)reader["IstMaskedText"];
-                    this.ControlValueCheckBox = (bool)reader["ControlValueCheckBox"];
-                    this.ControlValueTextBox = (string)reader["ControlValueTextBox"];
-                    this.ControlValueCbo = (Guid)reader["ControlValueCbo"];
-                    this.ControlValueMaskedText = (string)reader["ControlValueMaskedText"];
+                    this.ControlValueCheckBox = reader["ControlValueCheckBox"] as bool? ?? false;
+                    this.ControlValueTextBox = reader["ControlValueTextBox"] as string ?? String.Empty;
+                    this.ControlValueCbo = reader["ControlValueCbo"] as Guid? ?? Guid.Empty;
+                    this.ControlValueMaskedText = reader["ControlValueMaskedText"] as string ?? String.Empty;
                     this.JahresabschlussId = (Guid)reader["JahresabschlussId"];
                     this.MandantId = (Guid)reader["MandantId"];
                     // Convert.ToInt64 accepts int, long or numeric column types, unlike the direct
