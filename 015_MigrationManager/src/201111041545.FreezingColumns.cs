@@ -17,8 +17,7 @@ namespace MigrationManager
         /// </summary>
         public override void Up()
         {
-            // Despite its name this column is created as Boolean, not DateTime.
-            AddColumn("Referenzen",null, "AufHoldGestelltAm",  ModelDataType.Boolean,false);
+            AddColumn("Referenzen",null, "AufHoldGestelltAm",  ModelDataType.DateTime,false);
             AddColumn("Referenzen",null, "AufHoldGestelltKommentar", ModelDataType.String,false, 512);
             AddColumn("Referenzen", null, "AufHoldGestelltBis", ModelDataType.DateTime, false);
             // The holder's id is stored as a 255-character string, not as a Guid foreign key.

@@ -28,7 +28,7 @@ namespace MigrationManager.Tests
             Assert.Equal("20200415184100", migrations.Last().Version.ToString());
         }
 
-        // Two DSL-only pairs: the short AddColumn/DropColumn forms, and steps whose table and column names come from the resources.
+        // DSL-only pairs: the short AddColumn/DropColumn forms, steps whose table and column names come from the resources, and the on-hold dates.
         [Theory]
         [InlineData("CREATE TABLE WpDocumentValues (Id uuid); CREATE TABLE Jahresabschluss (JahresabschlussId uuid);",
             "20100103145519", "20100103145520", "20100103150417",
@@ -36,6 +36,9 @@ namespace MigrationManager.Tests
         [InlineData("CREATE TABLE AccountingRecords (Id uuid, Description varchar(100) NOT NULL); CREATE TABLE WpDefaultDocuments (Id uuid);",
             "20150320105428", "20150320105429", "20150320123827",
             "accountingrecords.description:character varying(500),accountingrecords.id:uuid,dbversion.version:bigint,wpdefaultdocuments.id:uuid,wpdefaultdocuments.ismitunterzeichner:boolean")]
+        [InlineData("CREATE TABLE Referenzen (Id uuid);", "20111104121222", "20111104154519", "20111110074206",
+            "dbversion.version:bigint,referenzen.aufholdgestelltam:timestamp without time zone,referenzen.aufholdgestelltbis:timestamp without time zone,referenzen.aufholdgestelltkommentar:character varying(512)," +
+            "referenzen.aufholdgestelltvonid:character varying(255),referenzen.id:uuid,ressourceitem.data:bytea,ressourceitem.id:character(36),ressourceitem.name:character varying(512),ressourceitem.namefile:character varying(255)")]
         public void LSMigrateAppliesDslMigrationsOnPostgreSql(string baseTables, string before, string first, string last, string columns)
         {
             // The base tables the migrations touch, and the version just before the first of them.
