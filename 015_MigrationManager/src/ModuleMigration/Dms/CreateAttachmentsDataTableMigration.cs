@@ -22,15 +22,14 @@ namespace MigrationManager.ModuleMigration.Dms
                 connection.Open();
                 var cmd = connection.CreateCommand();
 
-                // ALTER DATABASE CURRENT targets the database of the connection string, not
-                // DatabaseName. The file path is the group name plus ".mdf", which is relative.
+                // The attachment bytes are stored as FILESTREAM in the filegroup that
+                // PrepareDatabaseForDmsMigration created; FILESTREAM needs the ROWGUIDCOL key.
                 cmd.CommandText = $@"
-                            ALTER DATABASE CURRENT
-                            ADD FILE (
-                                NAME = [Dms_log],
-                                FILENAME = '{DmsHelper.EscapeLiteral(filestreamGroupName)}.mdf'
+                            CREATE TABLE [dbo].[AttachmentsData] (
+                                [AttachmentId] uniqueidentifier ROWGUIDCOL NOT NULL CONSTRAINT [PK_AttachmentsData] PRIMARY KEY,
+                                [Data] varbinary(max) FILESTREAM NOT NULL
                             )
-                            TO FILEGROUP [{DmsHelper.EscapeIdentifier(filestreamGroupName)}]
+                            FILESTREAM_ON [{DmsHelper.EscapeIdentifier(filestreamGroupName)}]
                             ";
 
                 cmd.ExecuteNonQuery();
