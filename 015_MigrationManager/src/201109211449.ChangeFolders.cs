@@ -50,7 +50,7 @@ namespace MigrationManager
             //Änderungen - Formulare
             ExecuteNativeCommand(DefaultConfigHelpers.GetSQLRenameFolder(new System.Guid("{AAE79710-725A-4b02-9D12-F98D6A6466B6}"), "16-13.41"));
             //Änderungen - Prüfung - Baustellenbesprechung
-            ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultFolder(new Guid("{C9867772-6A85-4a43-B4DA-1C7E1ABC4CB0}"), "16-13.51", 0, "Änderungen - Pr\x00dffung", false, false, true, false, null, null, ""));
+            ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultFolder(new Guid("{C9867772-6A85-4a43-B4DA-1C7E1ABC4CB0}"), "16-13.51", 0, "Änderungen - Pr\x00fcfung", false, false, true, false, null, null, ""));
 
             //Aufmaße
             ExecuteNativeCommand(DefaultConfigHelpers.GetSQLUpdateFolder(new Guid("{1F7D2441-C36C-482c-B6A6-377078FA4404}"),"00-00.16",0,"Aufma\x00dfe",true,false,false,false,new Guid("{C9867772-6A85-4a43-B4DA-1C7E1ABC4CB0}"),new Guid("{8AE9F71A-6842-4c4d-BC92-03EC58B8C897}"),""));
@@ -81,7 +81,7 @@ namespace MigrationManager
             
             
             //16-13.52 Mängelfanyalyse
-            ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultFolder(new Guid("{E7BEC318-FF5A-4d6d-9B99-76491AE4B168}"), "16-13.52", 0, "M\u0023ngelfanyalyse", false, false, true, false, new Guid("{B8ADBD62-DA85-4fc7-8C13-53FFD08C3B05}"), Guid.Empty, ""));
+            ExecuteNativeCommand(DefaultConfigHelpers.GetSQLInsertDefaultFolder(new Guid("{E7BEC318-FF5A-4d6d-9B99-76491AE4B168}"), "16-13.52", 0, "M\u00e4ngelfanyalyse", false, false, true, false, new Guid("{B8ADBD62-DA85-4fc7-8C13-53FFD08C3B05}"), Guid.Empty, ""));
 
         }
 
