@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Diagnostics;
+using System.Text;
+using ICSharpCode.SharpZipLib.BZip2;
+using ICSharpCode.SharpZipLib.GZip;
+using ICSharpCode.SharpZipLib.Tar;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace RunUpdate
@@ -264,10 +268,10 @@ namespace RunUpdate
         {
             if (File.Exists(filePath))
             {
-                using (ZipInputStream s = new ZipInputStream(File.OpenRead(filePath)))
+                using (Stream s = OpenArchive(filePath))
                 {
                     ZipEntry theEntry;
-                    while ((theEntry = s.GetNextEntry()) != null)
+                    while ((theEntry = GetNextEntry(s)) != null)
                     {
                         if (!IsInsideDirectory(Directory.GetCurrentDirectory(), theEntry.Name))
                         {
@@ -317,6 +321,25 @@ namespace RunUpdate
                 }
             }
         }
+        private static Stream OpenArchive(string filePath)
+        {
+            Stream file = File.OpenRead(filePath);
+            switch (Path.GetExtension(filePath).ToLowerInvariant())
+            {
+                case ".tar": return new TarInputStream(file, Encoding.UTF8);
+                case ".gzip": return new TarInputStream(new GZipInputStream(file), Encoding.UTF8);
+                case ".bzip2": return new TarInputStream(new BZip2InputStream(file), Encoding.UTF8);
+                default: return new ZipInputStream(file);
+            }
+        }
+        // A tar entry is handed on as a zip entry of the same name; UnPack reads only the name.
+        private static ZipEntry GetNextEntry(Stream s)
+        {
+            if (s is ZipInputStream zip)
+                return zip.GetNextEntry();
+            TarEntry entry = ((TarInputStream)s).GetNextEntry();
+            return entry == null ? null : new ZipEntry(entry.Name);
+        }
         private static bool IsInsideDirectory(string baseDirectory, string path)
         {
             string basePath = Path.GetFullPath(baseDirectory);
@@ -325,7 +348,7 @@ namespace RunUpdate
             string fullPath = Path.GetFullPath(Path.Combine(basePath, path));
             return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
-        private static void ExtractSingleFile(ZipInputStream s, string filename)
+        private static void ExtractSingleFile(Stream s, string filename)
         {
             using (FileStream streamWriter = File.Create(filename))
             {

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using ICSharpCode.SharpZipLib.Tar;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
@@ -74,6 +75,24 @@ namespace RunUpdate.Tests
             Assert.Equal("content of docs/a.txt", File.ReadAllText(Path.Combine(program, "docs", "a.txt")));
             Assert.False(File.Exists(zip));
             Assert.Contains("Update der Datei: docs/a.txt abgeschlossen", LogText);
+        }
+
+        [Fact]
+        public void FileArgument_UnpacksTarPackage()
+        {
+            var tar = Path.Combine(Directory.CreateDirectory(Path.Combine(root, "incoming")).FullName, "update.tar");
+            using (var stream = new TarOutputStream(File.Create(tar), Encoding.UTF8))
+            {
+                var entry = TarEntry.CreateTarEntry("a.txt");
+                entry.Size = 1;
+                stream.PutNextEntry(entry);
+                stream.WriteByte((byte)'x');
+                stream.CloseEntry();
+            }
+
+            Run("/file=" + tar);
+
+            Assert.Equal("x", File.ReadAllText(Path.Combine(program, "a.txt")));
         }
 
         [Fact]
