@@ -38,29 +38,26 @@ namespace SynNet.HTTP
             WebRequest.ContentType = "application/x-www-form-urlencoded";
             WebRequest.Method = "POST";
 
-            if (parameters.Count > 0)
+            var encodedString = GetEncodedString(parameters);
+            if(encodedString != null)
             {
-                var encodedString = GetEncodedString(parameters);
-                if(encodedString != null)
+                var bytes = Encoding.ASCII.GetBytes(encodedString);
+                WebRequest.ContentLength = bytes.Length;
+                using (var stream = WebRequest.GetRequestStream())
                 {
-                    var bytes = Encoding.ASCII.GetBytes(encodedString);
-                    WebRequest.ContentLength = bytes.Length;
-                    using (var stream = WebRequest.GetRequestStream())
-                    {
-                        stream.Write(bytes, 0, bytes.Length);
-                    }
+                    stream.Write(bytes, 0, bytes.Length);
                 }
+            }
 
-                try
-                {
-                    WebResponse = (HttpWebResponse)WebRequest.GetResponse();
-                    if (WebResponse.StatusCode == HttpStatusCode.OK)
-                        status = true;
-                }
-                catch (WebException ex)
-                {
-                    Console.WriteLine(ex.Message);
-                }
+            try
+            {
+                WebResponse = (HttpWebResponse)WebRequest.GetResponse();
+                if (WebResponse.StatusCode == HttpStatusCode.OK)
+                    status = true;
+            }
+            catch (WebException ex)
+            {
+                Console.WriteLine(ex.Message);
             }
             
             return status;

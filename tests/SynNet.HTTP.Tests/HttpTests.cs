@@ -127,6 +127,16 @@ namespace SynNet.HTTP.Tests
             }
         }
 
+        [Fact]
+        public async Task DoPost_EmptyList_SendsRequest()
+        {
+            Serve(200, "ok");
+
+            Assert.True(new HTTPPost { Uri = new Uri(url) }.DoPost(new List<KeyValuePair<string, string>>()));
+            await Task.WhenAny(served, Task.Delay(10000));
+            Assert.Equal("POST", method);
+        }
+
         [Theory]
         [InlineData(202)]
         [InlineData(500)]
