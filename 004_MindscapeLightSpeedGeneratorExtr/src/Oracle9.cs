@@ -400,7 +400,7 @@ namespace Mindscape.LightSpeed.Generator.Extraction
 
       if (string.IsNullOrEmpty(objectName.Owner))
       {
-        return string.IsNullOrEmpty(this.UserName);
+        return true;
       }
 
       return objectName.Owner.Equals(this.UserName, StringComparison.OrdinalIgnoreCase);
