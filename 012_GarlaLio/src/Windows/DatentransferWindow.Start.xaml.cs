@@ -284,8 +284,8 @@ namespace GarlaLio.Windows
             worker.RunWorkerCompleted += state.OnTransferCompleted;
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
             // The completion handler measures the transfer's duration from this start time.
-            if (Application.Current.MainWindow is MainWindow mainWindow)
-                mainWindow.StartTime = DateTime.Now;
+            if (MainWindow.Instance != null)
+                MainWindow.Instance.StartTime = DateTime.Now;
             worker.RunWorkerAsync();
 
             // The range is the sum of selected documents plus legacy entries; with zero of both

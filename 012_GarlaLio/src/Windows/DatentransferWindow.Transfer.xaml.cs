@@ -26,7 +26,7 @@ namespace GarlaLio.Windows
             progressWindow.CanClose = true;
 
             // The application's main window, not this dialog (GetWindow on a window returns itself).
-            var mainWindow = Application.Current.MainWindow as MainWindow;
+            var mainWindow = MainWindow.Instance;
             // A failed transfer has marked the progress window as a warning (in the handler that
             // runs before this one), so no success is reported for it.
             if (mainWindow != null && !progressWindow.IsLabelWarning)
